@@ -1,0 +1,187 @@
+namespace ESRI.ArcGIS.PE {
+    /// <summary>
+    /// Vertical datum codes. Values are not unique: some names are aliases of others. So a reverse
+    /// lookup from a value to a name cannot tell those names apart.
+    /// </summary>
+    public class PeVDatumDefs {
+        public const int PE_VERTD_EGM2008_GEOID = 1027;
+        public const int PE_VERTD_FAO_1979 = 1028;
+        public const int PE_VERTD_N2000 = 1030;
+        public const int PE_VERTD_NZVD_2009 = 1039;
+        public const int PE_VERTD_DUNEDIN_BLUFF_1960 = 1040;
+        public const int PE_VERTD_INCHEON = 1049;
+        public const int PE_VERTD_TRIESTE = 1050;
+        public const int PE_VERTD_GENOA = 1051;
+        public const int PE_VERTD_SRI_LANKA_VERTICAL_DATUM = 1054;
+        public const int PE_VERTD_FAROE_ISLANDS_VR_2009 = 1059;
+        public const int PE_VERTD_FEH_VR_2010 = 1079;
+        public const int PE_VERTD_LAT = 1080;
+        public const int PE_VERTD_HAT = 1082;
+        public const int PE_VERTD_LLWLT = 1083;
+        public const int PE_VERTD_HHWLT = 1084;
+        public const int PE_VERTD_ISLW = 1085;
+        public const int PE_VERTD_MLLWS = 1086;
+        public const int PE_VERTD_MLWS = 1087;
+        public const int PE_VERTD_MHWS = 1088;
+        public const int PE_VERTD_MLLW = 1089;
+        public const int PE_VERTD_MHHW = 1090;
+        public const int PE_VERTD_MLW = 1091;
+        public const int PE_VERTD_MHW = 1092;
+        public const int PE_VERTD_LW = 1093;
+        public const int PE_VERTD_HW = 1094;
+        public const int PE_VERTD_NORWAY_NORMAL_NULL_2000 = 1096;
+        public const int PE_VERTD_GRAND_CAYMAN_VERTICAL_DATUM_1954 = 1097;
+        public const int PE_VERTD_LITTLE_CAYMAN_VERTICAL_DATUM_1961 = 1098;
+        public const int PE_VERTD_CAYMAN_BRAC_VERTICAL_DATUM_1961 = 1099;
+        public const int PE_VERTD_CAIS_DA_PONTINHA_FUNCHAL = 1101;
+        public const int PE_VERTD_CAIS_DA_VILA_PORTO_SANTO = 1102;
+        public const int PE_VERTD_CAIS_DAS_VELAS = 1103;
+        public const int PE_VERTD_HORTA = 1104;
+        public const int PE_VERTD_CAIS_DA_MADALENA = 1105;
+        public const int PE_VERTD_SANTA_CRUZ_DA_GRACIOSA = 1106;
+        public const int PE_VERTD_CAIS_DA_FIGUEIRINHA = 1107;
+        public const int PE_VERTD_SANTA_CRUZ_DAS_FLORES = 1108;
+        public const int PE_VERTD_CAIS_DA_VILA_DO_PORTO = 1109;
+        public const int PE_VERTD_PONTA_DELGADA = 1110;
+        public const int PE_VERTD_NORTHERN_MARIANAS_2003 = 1119;
+        public const int PE_VERTD_TUTUILA_1962 = 1121;
+        public const int PE_VERTD_GUAM_1963 = 1122;
+        public const int PE_VERTD_PUERTO_RICO_2002 = 1123;
+        public const int PE_VERTD_VIRGIN_ISLANDS_2009 = 1124;
+        public const int PE_VERTD_AMERICAN_SAMOA_2002 = 1125;
+        public const int PE_VERTD_GUAM_2004 = 1126;
+        public const int PE_VERTD_CANADIAN_GEODETIC_VERTICAL_DATUM_2013 = 1127;
+        public const int PE_VERTD_JAPANESE_STANDARD_LEVELLING_DATUM_1972 = 1129;
+        public const int PE_VERTD_JAPANESE_GEODETIC_DATUM_2000 = 1130;
+        public const int PE_VERTD_JAPANESE_GEODETIC_DATUM_2011 = 1131;
+        public const int PE_VERTD_SINGAPORE_HEIGHT_DATUM = 1140;
+        public const int PE_VERTD_MSL = 5100;
+        public const int PE_VERTD_OD_NEWLYN = 5101;
+        public const int PE_VERTD_NGVD_1929 = 5102;
+        public const int PE_VERTD_NAVD_1988 = 5103;
+        public const int PE_VERTD_YELLOW_SEA_1956 = 5104;
+        public const int PE_VERTD_BALTIC_SEA = 5105;
+        public const int PE_VERTD_CASPIAN_SEA = 5106;
+        public const int PE_VERTD_NAP = 5109;
+        public const int PE_VERTD_OOSTENDE = 5110;
+        public const int PE_VERTD_AHD = 5111;
+        public const int PE_VERTD_AHD_TASMANIA = 5112;
+        public const int PE_VERTD_SEA_LEVEL = 5113;
+        public const int PE_VERTD_CGVD_1928 = 5114;
+        public const int PE_VERTD_PIRAEUS_HARBOUR_1986 = 5115;
+        public const int PE_VERTD_HELSINKI_1960 = 5116;
+        public const int PE_VERTD_RH70 = 5117;
+        public const int PE_VERTD_NGF_LALLEMAND = 5118;
+        public const int PE_VERTD_NGF_IGN69 = 5119;
+        public const int PE_VERTD_NGF_IGN78 = 5120;
+        public const int PE_VERTD_MAPUTO = 5121;
+        public const int PE_VERTD_JAPAN_STD_LEVEL_DATUM_1969 = 5122;
+        public const int PE_VERTD_PDO_HEIGHT_DATUM_1993 = 5123;
+        public const int PE_VERTD_FAHUD_HEIGHT_DATUM = 5124;
+        public const int PE_VERTD_HA_TIEN_1960 = 5125;
+        public const int PE_VERTD_HON_DAU_1992 = 5126;
+        public const int PE_VERTD_LN_1902 = 5127;
+        public const int PE_VERTD_LHN95 = 5128;
+        public const int PE_VERTD_EVRF_2000 = 5129;
+        public const int PE_VERTD_MALIN_HEAD = 5130;
+        public const int PE_VERTD_BELFAST = 5131;
+        public const int PE_VERTD_DANSK_NORMAL_NUL = 5132;
+        public const int PE_VERTD_AIOC_1995 = 5133;
+        public const int PE_VERTD_BLACK_SEA = 5134;
+        public const int PE_VERTD_HONG_KONG_PRINCIPAL_DATUM = 5135;
+        public const int PE_VERTD_HONG_KONG_CHART_DATUM = 5136;
+        public const int PE_VERTD_YELLOW_SEA_1985 = 5137;
+        public const int PE_VERTD_OD_NEWLYN_ORKNEY_ISLES = 5138;
+        public const int PE_VERTD_FAIR_ISLE = 5139;
+        public const int PE_VERTD_LERWICK = 5140;
+        public const int PE_VERTD_FOULA = 5141;
+        public const int PE_VERTD_SULE_SKERRY = 5142;
+        public const int PE_VERTD_NORTH_RONA = 5143;
+        public const int PE_VERTD_STORNOWAY = 5144;
+        public const int PE_VERTD_ST_KILDA = 5145;
+        public const int PE_VERTD_FLANNAN_ISLES = 5146;
+        public const int PE_VERTD_ST_MARYS = 5147;
+        public const int PE_VERTD_DOUGLAS = 5148;
+        public const int PE_VERTD_FAO = 5149;
+        public const int PE_VERTD_BANDAR_ABBAS = 5150;
+        public const int PE_VERTD_NGNC = 5151;
+        public const int PE_VERTD_POOLBEG = 5152;
+        public const int PE_VERTD_NGG_1977 = 5153;
+        public const int PE_VERTD_IGN_1987 = 5154;
+        public const int PE_VERTD_IGN_1988 = 5155;
+        public const int PE_VERTD_IGN_1989 = 5156;
+        public const int PE_VERTD_AUCKLAND = 5157;
+        public const int PE_VERTD_BLUFF = 5158;
+        public const int PE_VERTD_DUNEDIN = 5159;
+        public const int PE_VERTD_GISBORNE = 5160;
+        public const int PE_VERTD_LYTTLETON = 5161;
+        public const int PE_VERTD_MOTURIKI = 5162;
+        public const int PE_VERTD_NAPIER = 5163;
+        public const int PE_VERTD_NELSON = 5164;
+        public const int PE_VERTD_ONE_TREE_POINT = 5165;
+        public const int PE_VERTD_TARARU = 5166;
+        public const int PE_VERTD_TARANAKI = 5167;
+        public const int PE_VERTD_WELLINGTON = 5168;
+        public const int PE_VERTD_CHATHAM_ISLAND = 5169;
+        public const int PE_VERTD_STEWART_ISLAND = 5170;
+        public const int PE_VERTD_EGM96_GEOID = 5171;
+        public const int PE_VERTD_NG_L = 5172;
+        public const int PE_VERTD_ANTALYA = 5173;
+        public const int PE_VERTD_NN54 = 5174;
+        public const int PE_VERTD_DURRES = 5175;
+        public const int PE_VERTD_GHA = 5176;
+        public const int PE_VERTD_NVN99 = 5177;
+        public const int PE_VERTD_CASCAIS = 5178;
+        public const int PE_VERTD_CONSTANTA = 5179;
+        public const int PE_VERTD_ALICANTE = 5180;
+        public const int PE_VERTD_DHHN92 = 5181;
+        public const int PE_VERTD_DHHN85 = 5182;
+        public const int PE_VERTD_SNN76 = 5183;
+        public const int PE_VERTD_BALTIC_1982 = 5184;
+        public const int PE_VERTD_BALTIC_1980 = 5185;
+        public const int PE_VERTD_KUWAIT_PWD = 5186;
+        public const int PE_VERTD_KOC_WELL_DATUM = 5187;
+        public const int PE_VERTD_KOC_CONSTRUCTION_DATUM = 5188;
+        public const int PE_VERTD_NGC_1948 = 5189;
+        public const int PE_VERTD_DANGER_1950 = 5190;
+        public const int PE_VERTD_MAYOTTE_1950 = 5191;
+        public const int PE_VERTD_MARTINIQUE_1955 = 5192;
+        public const int PE_VERTD_GUADELOUPE_1951 = 5193;
+        public const int PE_VERTD_LAGOS_1955 = 5194;
+        public const int PE_VERTD_NGPF = 5195;
+        public const int PE_VERTD_IGN_1966 = 5196;
+        public const int PE_VERTD_MOOREA_SAU_1981 = 5197;
+        public const int PE_VERTD_RAIATEA_SAU_2001 = 5198;
+        public const int PE_VERTD_MAUPITI_SAU_2001 = 5199;
+        public const int PE_VERTD_HUAHINE_SAU_2001 = 5200;
+        public const int PE_VERTD_TAHAA_SAU_2001 = 5201;
+        public const int PE_VERTD_BORA_BORA_SAU_2001 = 5202;
+        public const int PE_VERTD_EGM84_GEOID = 5203;
+        public const int PE_VERTD_IGLD_1955 = 5204;
+        public const int PE_VERTD_IGLD_1985 = 5205;
+        public const int PE_VERTD_DANSK_VERT_REF_1990 = 5206;
+        public const int PE_VERTD_CROATIAN_VRS_1971 = 5207;
+        public const int PE_VERTD_RH2000 = 5208;
+        public const int PE_VERTD_RH1900 = 5209;
+        public const int PE_VERTD_IGN_1988_LS = 5210;
+        public const int PE_VERTD_IGN_1988_MG = 5211;
+        public const int PE_VERTD_IGN_1992_LD = 5212;
+        public const int PE_VERTD_IGN_1988_SB = 5213;
+        public const int PE_VERTD_IGN_1988_SM = 5214;
+        public const int PE_VERTD_EUROPEAN_VRF_2007 = 5215;
+        /// <summary>
+        /// The 105100 range holds codes outside the 1000 and 5000 series used above.
+        /// </summary>
+        public const int PE_VERTD_WGS_1984_GEOID = 105100;
+        public const int PE_VERTD_REDNAP = 105103;
+        /// <summary>
+        /// Same value as PE_VERTD_NGF_LALLEMAND (5118). Both names resolve to the same datum.
+        /// </summary>
+        public const int PE_VERTD_NGF_LALLE = 5118;
+        /// <summary>
+        /// Same value as PE_VERTD_JAPAN_STD_LEVEL_DATUM_1969 (5122). Both names resolve to the same
+        /// datum.
+        /// </summary>
+        public const int PE_VERTD_JAPAN_STD_LEVEL_DATUM_1949 = 5122;
+    };
+}

@@ -1,0 +1,11 @@
+namespace NORVOTOR.Data.Reporting
+{
+	/// <summary>
+	/// VarsInCols is 0.
+	/// </summary>
+	public enum SingleCaseOrientation
+	{
+		VarsInCols,
+		VarsInRows
+	}
+}

@@ -1,0 +1,29 @@
+namespace NORVOTOR.Utilities.Numerics
+{
+    public enum AcceptableRangeSource
+    {
+        None,
+        Specified,
+        Average,
+        Median
+    }
+
+
+    /// <summary>
+    /// SampleData is the settable input. IsOutlier and TreatedData are read-only results.
+    /// </summary>
+    public interface IOutlierDetector
+    {
+        double[] SampleData { get; set; }
+
+        bool[] IsOutlier
+        {
+            get;
+        }
+
+        double[] TreatedData
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Velroren.Ocean.Core
+{
+    /// <summary>
+    /// The class representing the namespace documentation.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

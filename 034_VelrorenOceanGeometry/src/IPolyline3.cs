@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace Velroren.Ocean.Geometry
+{
+    /// <summary>
+    /// Interface to be implemented by serializers of geometries, which points sets
+    /// are made of a sequential collection of point3 sets; closed or open.
+    /// </summary>
+    public interface IPolyline3 : IPoint3Set, IEnumerable<Point3>
+    {
+        /// <summary>
+        /// Whether the point set should be closed or not.
+        /// </summary>
+        bool IsClosed { get; }
+    }
+}

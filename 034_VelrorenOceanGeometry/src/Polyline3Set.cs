@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using System.Collections;
+using System.ComponentModel;
+
+namespace Velroren.Ocean.Geometry
+{
+	/// <summary>
+	/// A set of <see cref="Polyline3"/> objects.
+	/// </summary>
+	[TypeConverter(typeof(Polyline3SetTypeConverter))]
+	public class Polyline3Set : IPolyline3Set
+	{
+		/// <summary>
+		/// A null polylines argument leaves this shared empty set in place.
+		/// </summary>
+		private readonly IEnumerable<IPolyline3> polylines = Empty;
+
+		private Polyline3Set(IEnumerable<IPolyline3> polylines, bool copy)
+		{
+			if (polylines != null)
+			{
+				// A copy holds only the references to the polylines; the polylines themselves are
+				// still shared.
+				this.polylines = copy ? new List<IPolyline3>(polylines) : polylines;
+			}
+		}
+
+		/// <summary>
+		/// A polyline set.
+		/// </summary>
+		/// <param name="polylines">The polylines in this set.</param>
+		public Polyline3Set(IEnumerable<IPolyline3> polylines)
+			: this(polylines, true)
+		{
+		}
+
+		/// <summary>
+		/// Returns an enumerator that iterates through each polyline in this polyline set.
+		/// </summary>
+		/// <returns>An enumerator that iterates through each polyline in this polyline set.</returns>
+		public IEnumerator<IPolyline3> GetEnumerator()
+		{
+			return this.polylines.GetEnumerator();
+		}
+
+		#region IEnumerable Members
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return this.GetEnumerator();
+		}
+
+		#endregion
+
+		#region IPoint3SetSource Members
+
+		/// <summary>
+		/// All the points in this polyline set.
+		/// </summary>
+		public IPoint3Set Points
+		{
+			get
+			{
+				// Built fresh on each access and holding a lazy sequence, so it reflects the
+				// polylines at the time of enumeration; closed polylines contribute no extra
+				// closing point.
+				return CompositePoint3Set.CreateByReference(this.GetPointSets());
+			}
+		}
+
+		/// <summary>
+		/// Each polyline is itself a point set, so it is yielded directly without copying its
+		/// points.
+		/// </summary>
+		private IEnumerable<IPoint3Set> GetPointSets()
+		{
+			foreach (IPolyline3 polyline in this.polylines)
+			{
+				yield return polyline;
+			}
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Creates a polyline set that has a reference to the source polylines instead of a deep copy.
+		/// </summary>
+		/// <param name="polylines">The polylines used for the polylines in the created instance.</param>
+		/// <returns>A polyline set based on the specified polylines.</returns>
+		public static Polyline3Set CreateByReference(IEnumerable<IPolyline3> polylines)
+		{
+			// Shares the caller's sequence, so later additions or removals there change this set.
+			return new Polyline3Set(polylines, false);
+		}
+
+		/// <summary>
+		/// An empty polyline set.
+		/// </summary>
+		public static readonly IPolyline3Set Empty = new Polyline3Set(new Polyline3[0]);
+	}
+}

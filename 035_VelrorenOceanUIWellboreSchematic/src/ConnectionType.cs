@@ -1,0 +1,26 @@
+namespace Velroren.Ocean.UI.WellboreSchematic
+{
+    using System;
+
+    /// <summary>
+    /// Connection Type of T  Item
+    /// </summary>
+    [Serializable]
+	public enum ConnectionType
+    {
+        /// <summary>
+        /// Not Specified Connection Type
+        /// </summary>
+        None,
+        
+        /// <summary>
+        /// Line Connection Type
+        /// </summary>
+        Line,
+
+        /// <summary>
+        /// Shape Connection Type
+        /// </summary>
+        Shape
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.IO;
+
+namespace Velroren.Petrel.Log.IO.Las
+{
+    /// <summary>
+    /// Well section provider
+    /// </summary>
+    internal class WellSectionProvider : SectionProvider
+    {
+        /// <summary>
+        /// Initializes a new instance of the WellSectionProvider class
+        /// </summary>
+        /// <param name="token">first line of the data</param>
+        public WellSectionProvider(string token)
+            : base(token)
+        {
+        }
+
+        /// <summary>
+        /// Load the well section info into the project and raise exceptions for skipped parameters
+        /// </summary>
+        /// <param name="configuration">las configuration</param>
+        /// <param name="data">well section</param>
+        /// <param name="errors">exceptions</param>
+        /// <returns>section info</returns>
+        public override SectionInfo LoadSectionInfo(LasConfiguration configuration, string data, out ICollection<Exception> errors)
+        {
+            ICollection<Exception> loadErrors = new Collection<Exception>();
+            string[] lines = data.Split(new string[] { "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+            NamedIndexCollection<IParameter> namedIndexCollection = new NamedIndexCollection<IParameter>();
+            Collection<string> comments = new Collection<string>();
+            // Starts at 1 because line 0 is the title. Throws at the title read if data holds no
+            // lines.
+            for (int i = 1; i < lines.Length; i++)
+            {
+                string lineInfo = lines[i].Trim();
+
+                if (lineInfo.Trim().Length > 0)
+                {
+                    if (lineInfo.StartsWith(SR.HASH))
+                    {
+                        comments.Add(lineInfo);
+                    }
+                    else
+                    {
+                        try
+                        {
+                            IParameter parameter = GetGenericParameterInfo(lineInfo, configuration.Delimiter, true, ref loadErrors);
+
+                            // Runs before the null check, so the association text is passed even
+                            // when no parameter was created.
+                            if (lineInfo.IndexOf(SR.VerticalBar) > 0)
+                            {
+                                this.UpdateUnidentifiedAssociations(lineInfo.Substring(lineInfo.IndexOf(SR.VerticalBar) + 1), parameter);
+                            }
+
+                            if (parameter != null)
+                            {
+                                bool existing = false;
+
+                                foreach (IParameter info in namedIndexCollection)
+                                {
+                                    // Duplicate names are matched case-sensitively; the first one
+                                    // is kept, and later ones are dropped without an error.
+                                    if (string.Compare(info.Name, parameter.Name, false, CultureInfo.InvariantCulture).Equals(0))
+                                    {
+                                        existing = true;
+                                        break;
+                                    }
+                                }
+
+                                if (!existing)
+                                {
+                                    namedIndexCollection.Add(parameter);
+                                }
+                            }
+                        }
+                        catch (ArgumentException argEx)
+                        {
+                            InvalidDataException exception = new InvalidDataException(SR.ParameterNotCreated);
+                            exception.Data.Add(argEx.Data.Count, lineInfo);
+                            loadErrors.Add(exception);
+                        }
+                        catch (FormatException formatEx)
+                        {
+                            InvalidDataException exception = new InvalidDataException(formatEx.Message, formatEx);
+                            exception.Data.Add(formatEx.Data.Count, lineInfo);
+                            loadErrors.Add(exception);
+                        }
+                        catch (InvalidOperationException invalidOpEx)
+                        {
+                            InvalidDataException exception = new InvalidDataException(invalidOpEx.Message, invalidOpEx);
+                            exception.Data.Add(invalidOpEx.Data.Count, lineInfo);
+                            loadErrors.Add(exception);
+                        }
+                    }
+                }
+            }
+
+            // The section name comes from the title line with tildes removed.
+            WellSectionInfo wellSectionInfo = new WellSectionInfo(SectionProviderHelper.GetSectionName(lines[0]), namedIndexCollection);
+
+            for (int i = 0; i < comments.Count; i++)
+            {
+                wellSectionInfo.Comments.Add(comments[i]);
+            }
+
+            errors = loadErrors;
+            return wellSectionInfo;
+        }
+    }
+}

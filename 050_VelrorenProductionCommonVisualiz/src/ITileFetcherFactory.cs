@@ -1,0 +1,10 @@
+namespace Velroren.Production.Common.Visualization.Basemaps
+{
+    /// <summary>
+    /// Creates fetchers, one per use.
+    /// </summary>
+    public interface ITileFetcherFactory
+    {
+        ITileFetcher Create();
+    }
+}

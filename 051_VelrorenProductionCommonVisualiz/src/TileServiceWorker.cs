@@ -1,0 +1,39 @@
+using System.Threading.Tasks;
+using Velroren.Production.Common.ActiveServices.ActiveObjects;
+using System;
+
+namespace Velroren.Production.Common.Visualization.Basemaps.Impl
+{
+    /// <summary>
+    /// Performs one fetch at a time on its own scheduler. Every failure becomes a response instead
+    /// of an exception.
+    /// </summary>
+    internal sealed class TileServiceWorker : ActiveObject<TileServiceWorkerInitialization>, ITileServiceWorker
+    {
+        private TileServiceWorkerInitialization _internals;
+
+        protected override void OnStartScheduled(TileServiceWorkerInitialization parameter)
+        {
+            _internals = parameter;
+            base.OnStartScheduled(parameter);
+        }
+
+        public Task<ITileResponse> Request(TileRequest request)
+        {
+            return ScheduleFunction(() => RequestScheduled(request));
+        }
+
+        private ITileResponse RequestScheduled(TileRequest request)
+        {
+            try
+            {
+                var image = _internals.TileFetcher.Fetch(request);
+                return _internals.TileResponseFactory.Create(request, image);
+            }
+            catch (Exception e)
+            {
+                return _internals.TileResponseFactory.Create(request, e);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Velroren.Production.Common.Visualization.Drawing.Events
+{
+    public interface IMousePressEventInfo : IMouseButtonEventInfo
+    {
+        /// <summary>
+        /// Set only on the second press of a double click.
+        /// </summary>
+        bool IsDoubleClick { get; }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Immutable;
+using Velroren.Production.Common.Visualization.Primitives;
+
+namespace Velroren.Production.Common.Visualization.Model.Impl
+{
+    /// <summary>
+    /// Handles only polygons whose style is PolygonStyle.PolygonStyle. Other styles fail the style
+    /// check, so they never publish an updated event.
+    /// </summary>
+    public sealed class PolygonPointsFeed : PolygonFeedBase
+    {
+        protected override bool TryGetLines(IReadOnlyPolygon polygon, out IImmutableList<ImmutableList<Coordinates2D<ModelCT>>> lines)
+        {
+            lines = null;
+            return polygon.Style == PolygonStyle.PolygonStyle && base.TryGetLines(polygon, out lines);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Velroren.Production.Engineering.Catalogs
+{
+    /// <summary>
+    /// One point on a submersible pump performance curve.
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    public class ESPCurve : IImplESPCurvePoint
+    {
+        public int ID { get; set; }
+
+        public int PumpID { get; set; }
+
+        public double? Flowrate { get; set; }
+
+        public double? Head { get; set; }
+
+        public double? Efficiency { get; set; }
+
+        public double? Power { get; set; }
+
+        public virtual ESPPump ESPPump { get; set; }
+    }
+}

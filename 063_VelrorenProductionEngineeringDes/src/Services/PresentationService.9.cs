@@ -1,0 +1,20 @@
+#region Using directives
+
+using Velroren.Production.Engineering.Common.Services;
+using Velroren.Production.Engineering.Desktop.Properties;
+using Velroren.Production.Engineering.Desktop.Services.Presentation;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+
+#endregion
+
+namespace Velroren.Production.Engineering.Desktop.Services
+{
+    internal partial class PresentationService : IPresentationService
+    {
+        private static readonly IGeographicClusterEngine<Equipment> ClusterEngine =
+            new GeographicClusterEngine<Equipment>(new GISNetwork.Services.EquipmentClusterRules());
+    }
+}

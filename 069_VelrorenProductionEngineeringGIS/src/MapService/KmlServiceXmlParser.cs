@@ -1,0 +1,21 @@
+using System.Xml;
+using Velroren.Production.Engineering.GISNetwork.Properties;
+using Velroren.Production.Engineering.GISNetwork.ViewModels;
+
+namespace Velroren.Production.Engineering.GISNetwork.MapService
+{
+    /// <summary>
+    /// Parses Xml representation of a KML map service into an object
+    /// </summary>
+    internal class KmlServiceXmlParser : ServiceSettingsParserBase<IKmlServiceSettings>
+    {
+        public KmlServiceXmlParser(string xmlKey, XmlNode node) : base(node, new KmlServiceSettings(xmlKey)) { }
+
+        public override IMapServiceSettings Parse()
+        {
+            ParseCommonProperties();
+
+            return _serviceSettings;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement.Publish
+{
+  /// <summary>
+  /// Message received after a publish completes.
+  /// </summary>
+  public interface IPublishedMessage
+  {
+    IPublishedModelMessage Model { get; }
+  }
+}

@@ -1,0 +1,51 @@
+using System;
+namespace Velroren.Production.Engineering.Model.Infrastructure
+{
+    /// <summary>
+    /// Possible request OutputVariableType
+    /// </summary>
+    public enum OutputVariableType
+    {
+        /// <summary>
+        /// System is a single system values, like the liquid flow rate for whole system.
+        /// </summary>
+        System = 1,
+
+        /// <summary>
+        /// Profile is the profile along the path for some variables, like flow rate at each cell.
+        /// </summary>
+        Profile = 2,
+
+        /// <summary>
+        /// Object is the variables for all the individual objects for this type of objects, like the pressure drop 
+        /// of pipes, or topside facilities.
+        /// </summary>
+        Object = 3
+    }
+
+    /// <summary>
+    /// Output variable and it's basic info.
+    /// </summary>
+    public interface IOutputVariable
+    {
+        /// <summary>
+        /// Engine code
+        /// </summary>
+        string Code { get; }
+
+        /// <summary>
+        /// The name of the variable (in engine code format)
+        /// </summary>
+        string Name { get; }
+
+        /// <summary>
+        /// The key of the variable, it is the combination of engine code and type code.
+        /// </summary>
+        string VariableKey { get; }
+
+        /// <summary>
+        /// The type of the variable, Profile, System or an individual object.
+        /// </summary>
+        OutputVariableType VariableType { get; }
+    }
+}

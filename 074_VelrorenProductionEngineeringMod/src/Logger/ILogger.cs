@@ -1,0 +1,39 @@
+namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
+{
+    /// <summary>
+    /// Interface for a general purpose Logging facility
+    /// </summary>
+    public interface ILogger
+    {
+        /// <summary>
+        /// Writes LogEntryItem to a file
+        /// </summary>
+        void Write(LogEntryItem logEntryItem);
+    }
+
+    /// <summary>
+    /// Defines categories for messages being logged.
+    /// Enumerated so that the selected category can be set and maintained from a GUI.
+    /// </summary>
+    public enum LogCategories
+    {
+        /// <summary>
+        /// Messages standard to the operation of the application.
+        /// </summary>
+        User,
+        
+        /// <summary>
+        /// Messages related to debugging the application and should never 
+        /// be enabled in production.
+        /// </summary>
+        Diagnostic,
+        
+        /// <summary>
+        /// Messages in this category are meant to be directed to
+        /// any console attached to the running system.  These messages
+        /// may exist to assist external software, such as a Unit Test 
+        /// harness, in analyzing the operation of the system.
+        /// </summary>
+        Console
+    }
+}

@@ -1,0 +1,15 @@
+namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
+{
+  /// <summary>
+  /// The type of plugin
+  /// </summary>
+  public enum PluginType
+  {
+    /// <summary>
+    /// Plugin kinds, numbered from 1 with explicit stable values.
+    /// </summary>
+    FlowCorrelation = 1,
+    UserEquipment = 2,
+    UserProfile = 3,
+  }
+}

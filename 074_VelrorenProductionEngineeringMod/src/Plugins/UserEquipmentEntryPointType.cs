@@ -1,0 +1,13 @@
+namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
+{
+  public enum UserEquipmentEntryPointType
+  {
+    /// <summary>
+    /// Values 4 to 6 follow the flow correlation entry points 1 to 3, so entry point kinds do not
+    /// overlap.
+    /// </summary>
+    Surface = 4,
+    ArtificialLift = 5,
+    Downhole = 6,
+  }
+}

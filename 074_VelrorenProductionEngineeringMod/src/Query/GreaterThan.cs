@@ -1,0 +1,21 @@
+namespace Velroren.Production.Engineering.Model.Infrastructure.Query
+{
+    internal class GreaterThan : Operator
+    {
+        public GreaterThan(string name, object value)
+            : base(name, ">", value)
+        { }
+
+        internal override Operator Create(string name, object value)
+        {
+            return new GreaterThan(name, value);
+        }
+
+        public override object Clone()
+        {
+            // The copied operator shares the same Value object as the original. The name is copied
+            // through string Clone.
+            return new GreaterThan(Name.Clone() as string, Value);
+        }
+    }
+}

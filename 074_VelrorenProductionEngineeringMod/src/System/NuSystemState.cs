@@ -1,0 +1,33 @@
+namespace Velroren.Production.Engineering.Model.Infrastructure.System
+{
+  /// <summary>
+  /// This is the state of the system.
+  /// </summary>
+  public enum NuSystemState
+  {
+    /// <summary>
+    /// None
+    /// </summary>
+    None,
+    /// <summary>
+    /// Initializing
+    /// </summary>
+    Initializing,
+    /// <summary>
+    /// Integrating
+    /// </summary>
+    Integrating,
+    /// <summary>
+    /// For clients only, for <see cref="Internals.ILegacyModule.IntegratePresentation"/>.
+    /// </summary>
+    IntegratingPresentation,
+    /// <summary>
+    /// Running
+    /// </summary>
+    Running,
+    /// <summary>
+    /// Disintegrating
+    /// </summary>
+    Disintegrating
+  }
+}

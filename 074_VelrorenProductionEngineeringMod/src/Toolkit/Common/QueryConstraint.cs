@@ -1,0 +1,41 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Velroren.Production.Engineering.Model.Infrastructure.Security;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
+
+namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
+{
+    /// <summary>
+    /// The abstract base class for all queries constraints. All query constraints must inherit from this base class.
+    /// </summary>
+    public abstract class QueryConstraint
+    {
+
+        /// <summary>
+        /// One factory instance is shared by every constraint subclass and created when the type is
+        /// initialized.
+        /// </summary>
+        private static readonly IStructuredQueryFactory ms_StarfishQueryFactory = new StructuredQueryFactory();
+
+        /// <summary>
+        /// The Starfish standard Query Factory
+        /// </summary>
+        public static IStructuredQueryFactory StarfishQueryFactory
+        {
+            get
+            {
+                return ms_StarfishQueryFactory;
+            }
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="QueryConstraint"/> class.
+        /// </summary>
+        protected QueryConstraint()
+        {
+        }
+    }
+}

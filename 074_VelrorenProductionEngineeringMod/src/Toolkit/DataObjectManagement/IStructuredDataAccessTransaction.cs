@@ -1,0 +1,16 @@
+using System.Data;
+using System.Transactions;
+
+namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement
+{
+  /// <summary>
+  /// NestedLevel gives the depth of nesting of this transaction within enclosing ones.
+  /// </summary>
+  public interface IStructuredDataAccessTransaction
+  {
+    int NestedLevel { get; }
+    TransactionStatus Status { get; }
+    System.Data.IsolationLevel IsolationLevel { get; }
+    TransactionOptions Options { get; }
+  }
+}

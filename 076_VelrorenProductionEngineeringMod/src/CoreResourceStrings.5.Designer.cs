@@ -1,0 +1,921 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    public partial class CoreResourceStrings
+    {
+        /// <summary>
+        ///   Looks up a localized string similar to Max. Mean Velocity.
+        /// </summary>
+        public static string MaxMeanVelocity
+        {
+            get
+            {
+                return ResourceManager.GetString("MaxMeanVelocity", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Max. Pressure.
+        /// </summary>
+        public static string MaxPressure
+        {
+            get
+            {
+                return ResourceManager.GetString("MaxPressure", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Max. Ratio (Critical/Actual).
+        /// </summary>
+        public static string MaxRatioCritical
+        {
+            get
+            {
+                return ResourceManager.GetString("MaxRatioCritical", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Host not found.
+        /// </summary>
+        public static string MdbImporterrHostNotFound
+        {
+            get
+            {
+                return ResourceManager.GetString("MdbImporterrHostNotFound", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mean Velocity.
+        /// </summary>
+        public static string MeanVelocity
+        {
+            get
+            {
+                return ResourceManager.GetString("MeanVelocity", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error while executing the operation. Please try again..
+        /// </summary>
+        public static string Message_EngineBusy
+        {
+            get
+            {
+                return ResourceManager.GetString("Message_EngineBusy", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to There is no source system defined for the input line..
+        /// </summary>
+        public static string Message_OperationNotSet
+        {
+            get
+            {
+                return ResourceManager.GetString("Message_OperationNotSet", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to min.
+        /// </summary>
+        public static string Min_Abbrevation
+        {
+            get
+            {
+                return ResourceManager.GetString("Min_Abbrevation", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum Flowing Pressure.
+        /// </summary>
+        public static string MinimumFlowingPressure
+        {
+            get
+            {
+                return ResourceManager.GetString("MinimumFlowingPressure", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Missing Conditions.
+        /// </summary>
+        public static string MissingCondition
+        {
+            get
+            {
+                return ResourceManager.GetString("MissingCondition", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Model.
+        /// </summary>
+        public static string Model
+        {
+            get
+            {
+                return ResourceManager.GetString("Model", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Model Import Warning.
+        /// </summary>
+        public static string ModelImportWarning
+        {
+            get
+            {
+                return ResourceManager.GetString("ModelImportWarning", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Flow Correlation.
+        /// </summary>
+        public static string ModelItemType_FlowCorrelation_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("ModelItemType_FlowCorrelation_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Nodal Point.
+        /// </summary>
+        public static string ModelItemType_NodalPoint_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("ModelItemType_NodalPoint_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Motor Current.
+        /// </summary>
+        public static string MotorCurrent
+        {
+            get
+            {
+                return ResourceManager.GetString("MotorCurrent", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Motor Efficiency.
+        /// </summary>
+        public static string MotorEfficiency
+        {
+            get
+            {
+                return ResourceManager.GetString("MotorEfficiency", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Motor Load.
+        /// </summary>
+        public static string MotorLoad
+        {
+            get
+            {
+                return ResourceManager.GetString("MotorLoad", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Motor Power Factor.
+        /// </summary>
+        public static string MotorPowerFactor
+        {
+            get
+            {
+                return ResourceManager.GetString("MotorPowerFactor", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Motor Voltage.
+        /// </summary>
+        public static string MotorVoltage
+        {
+            get
+            {
+                return ResourceManager.GetString("MotorVoltage", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MPIExec not found.
+        /// </summary>
+        public static string MPIExecNotFound
+        {
+            get
+            {
+                return ResourceManager.GetString("MPIExecNotFound", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The property might have volume fractions as well as concentration set. Hence, on change of the value the volume fraction will be lost..
+        /// </summary>
+        public static string MultiflashComponent_DataLoss
+        {
+            get
+            {
+                return ResourceManager.GetString("MultiflashComponent_DataLoss", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Multiflash Release License Failure. Please restart the simulator..
+        /// </summary>
+        public static string MultiflashReleaseLicenseFailure
+        {
+            get
+            {
+                return ResourceManager.GetString("MultiflashReleaseLicenseFailure", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Multiple Pointing.
+        /// </summary>
+        public static string MultiPointingWarning
+        {
+            get
+            {
+                return ResourceManager.GetString("MultiPointingWarning", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to N2 Contaminants.
+        /// </summary>
+        public static string N2Contaminants
+        {
+            get
+            {
+                return ResourceManager.GetString("N2Contaminants", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Name.
+        /// </summary>
+        public static string Name
+        {
+            get
+            {
+                return ResourceManager.GetString("Name", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New equipment specifications are copied..
+        /// </summary>
+        public static string NetworkEditorCopyEquipement
+        {
+            get
+            {
+                return ResourceManager.GetString("NetworkEditorCopyEquipement", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Please select an element of the network to copy its specifications into new equipment..
+        /// </summary>
+        public static string NetworkEditorCopyEquipementFirst
+        {
+            get
+            {
+                return ResourceManager.GetString("NetworkEditorCopyEquipementFirst", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New equipment is created and inserted into the network..
+        /// </summary>
+        public static string NetworkEditorInsertEquipement
+        {
+            get
+            {
+                return ResourceManager.GetString("NetworkEditorInsertEquipement", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Start New Workspace.
+        /// </summary>
+        public static string NewWorkspace
+        {
+            get
+            {
+                return ResourceManager.GetString("NewWorkspace", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No Flow Path in the Network. PIPESIM cannot solve this case.
+        /// </summary>
+        public static string NoFlowPathFound
+        {
+            get
+            {
+                return ResourceManager.GetString("NoFlowPathFound", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No Profile.
+        /// </summary>
+        public static string NoProfileData
+        {
+            get
+            {
+                return ResourceManager.GetString("NoProfileData", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to There are multiple matches for the selected items in the library..
+        /// </summary>
+        public static string NoUniqueMapping_Message
+        {
+            get
+            {
+                return ResourceManager.GetString("NoUniqueMapping_Message", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Result Objects Are Null.
+        /// </summary>
+        public static string NullResultObject
+        {
+            get
+            {
+                return ResourceManager.GetString("NullResultObject", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Hydraulic Frac Number.
+        /// </summary>
+        public static string NumHydraulicFrac
+        {
+            get
+            {
+                return ResourceManager.GetString("NumHydraulicFrac", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Oil Holdup.
+        /// </summary>
+        public static string OilHoldup
+        {
+            get
+            {
+                return ResourceManager.GetString("OilHoldup", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Oil Sg.
+        /// </summary>
+        public static string OilSG
+        {
+            get
+            {
+                return ResourceManager.GetString("OilSG", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Please link both well pumps and riser/flowline pumps to melteto pump model..
+        /// </summary>
+        public static string MelteToPumpModel
+        {
+            get
+            {
+                return ResourceManager.GetString("MelteToPumpModel", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Opening Area.
+        /// </summary>
+        public static string OpeningArea
+        {
+            get
+            {
+                return ResourceManager.GetString("OpeningArea", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Opening Model.
+        /// </summary>
+        public static string OpeningModel
+        {
+            get
+            {
+                return ResourceManager.GetString("OpeningModel", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Operation Cancelled.
+        /// </summary>
+        public static string OperationCancelled
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationCancelled", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ok.
+        /// </summary>
+        public static string OperationStatus_All_Fine
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationStatus_All_Fine", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gas flowrate is not set..
+        /// </summary>
+        public static string OperationStatus_Gas_flowrate_Is_Not_Set
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationStatus_Gas_flowrate_Is_Not_Set", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Inlet pressure is not set..
+        /// </summary>
+        public static string OperationStatus_Inlet_Pressure_Is_Not_Set
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationStatus_Inlet_Pressure_Is_Not_Set", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This operation is not possible..
+        /// </summary>
+        public static string OperationStatus_Invalid_Operation
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationStatus_Invalid_Operation", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Liquid (oil/water) flowrate is not set..
+        /// </summary>
+        public static string OperationStatus_Liquid_flowrate_Is_Not_Set
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationStatus_Liquid_flowrate_Is_Not_Set", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mass flowrate is not set..
+        /// </summary>
+        public static string OperationStatus_Mass_flowrate_Is_Not_Set
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationStatus_Mass_flowrate_Is_Not_Set", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Outlet pressure is not set..
+        /// </summary>
+        public static string OperationStatus_Outlet_Pressure_Is_Not_Set
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationStatus_Outlet_Pressure_Is_Not_Set", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Producer for given operation can not be found..
+        /// </summary>
+        public static string OperationStatus_Producer_Is_Not_Specified
+        {
+            get
+            {
+                return ResourceManager.GetString("OperationStatus_Producer_Is_Not_Specified", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to In order to add a Constraint you have to configure at least one Control Variable..
+        /// </summary>
+        public static string OptimizerAtLeastOneControlVariableMessage
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerAtLeastOneControlVariableMessage", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Choke Size.
+        /// </summary>
+        public static string OptimizerInitialChokeSize
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerInitialChokeSize", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Initial Choke Size.
+        /// </summary>
+        public static string OptimizerInitialChokeSizeTooltip
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerInitialChokeSizeTooltip", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ESP Frequency.
+        /// </summary>
+        public static string OptimizerInitialESP_Frequency
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerInitialESP_Frequency", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Initial ESP Frequency.
+        /// </summary>
+        public static string OptimizerInitialESP_FrequencyTooltip
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerInitialESP_FrequencyTooltip", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Injection Gas Rate.
+        /// </summary>
+        public static string OptimizerInitialInjectionGas
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerInitialInjectionGas", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The Initial Injection Gas.
+        /// </summary>
+        public static string OptimizerInitialInjectionGasTooltip
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerInitialInjectionGasTooltip", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to PCP Speed.
+        /// </summary>
+        public static string OptimizerInitialPCP_Speed
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerInitialPCP_Speed", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Initial PCP Speed.
+        /// </summary>
+        public static string OptimizerInitialPCP_SpeedTooltip
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerInitialPCP_SpeedTooltip", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Several control variables are selected at different branches of the network. They will be synchronous to each other..
+        /// </summary>
+        public static string OptimizerMinimumTwoControlledWellsMessage
+        {
+            get
+            {
+                return ResourceManager.GetString("OptimizerMinimumTwoControlledWellsMessage", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Q.
+        /// </summary>
+        public static string OutletFlowrate_Abbreviation
+        {
+            get
+            {
+                return ResourceManager.GetString("OutletFlowrate_Abbreviation", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Outlet Pressure.
+        /// </summary>
+        public static string OutletPressure
+        {
+            get
+            {
+                return ResourceManager.GetString("OutletPressure", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Outlet Output Pressure.
+        /// </summary>
+        public static string OutletPressureDerivativeOfFlowrate
+        {
+            get
+            {
+                return ResourceManager.GetString("OutletPressureDerivativeOfFlowrate", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output Gas Flowrate.
+        /// </summary>
+        public static string OutputGasFlowrate
+        {
+            get
+            {
+                return ResourceManager.GetString("OutputGasFlowrate", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output Liquid Flowrate.
+        /// </summary>
+        public static string OutputLiquidFlowrate
+        {
+            get
+            {
+                return ResourceManager.GetString("OutputLiquidFlowrate", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output Oil Flowrate.
+        /// </summary>
+        public static string OutputOilFlowrate
+        {
+            get
+            {
+                return ResourceManager.GetString("OutputOilFlowrate", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output Pressure.
+        /// </summary>
+        public static string OutputPressure
+        {
+            get
+            {
+                return ResourceManager.GetString("OutputPressure", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output Total Mass Flowrate.
+        /// </summary>
+        public static string OutputTotalMassFlowrate
+        {
+            get
+            {
+                return ResourceManager.GetString("OutputTotalMassFlowrate", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output Water Flowrate.
+        /// </summary>
+        public static string OutputWaterFlowrate
+        {
+            get
+            {
+                return ResourceManager.GetString("OutputWaterFlowrate", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slug Frequency (1 in 10).
+        /// </summary>
+        public static string OV_1_in_10_Slug_Frequency
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_10_Slug_Frequency", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 1/Tns.
+        /// </summary>
+        public static string OV_1_in_10_Slug_Frequency_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_10_Slug_Frequency_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slug Length (1 in 10).
+        /// </summary>
+        public static string OV_1_in_10_Slug_Length
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_10_Slug_Length", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Lns/10.
+        /// </summary>
+        public static string OV_1_in_10_Slug_Length_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_10_Slug_Length_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slug Volume (1 in 10).
+        /// </summary>
+        public static string OV_1_in_10_Slug_Volume
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_10_Slug_Volume", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Vns/10.
+        /// </summary>
+        public static string OV_1_in_10_Slug_Volume_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_10_Slug_Volume_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slug Frequency (1 in 100).
+        /// </summary>
+        public static string OV_1_in_100_Slug_Frequency
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_100_Slug_Frequency", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 1/Tns100.
+        /// </summary>
+        public static string OV_1_in_100_Slug_Frequency_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_100_Slug_Frequency_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slug Length (1 in 100).
+        /// </summary>
+        public static string OV_1_in_100_Slug_Length
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_100_Slug_Length", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Lns100.
+        /// </summary>
+        public static string OV_1_in_100_Slug_Length_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_100_Slug_Length_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slug Volume (1 in 100).
+        /// </summary>
+        public static string OV_1_in_100_Slug_Volume
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_100_Slug_Volume", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Vns100.
+        /// </summary>
+        public static string OV_1_in_100_Slug_Volume_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_100_Slug_Volume_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slug Frequency (1 in 1000).
+        /// </summary>
+        public static string OV_1_in_1000_Slug_Frequency
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Frequency", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 1/Tns1000.
+        /// </summary>
+        public static string OV_1_in_1000_Slug_Frequency_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Frequency_SN", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slug Length (1 in 1000).
+        /// </summary>
+        public static string OV_1_in_1000_Slug_Length
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Length", uhp59whgk_4xvh5);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Lns1000.
+        /// </summary>
+        public static string OV_1_in_1000_Slug_Length_SN
+        {
+            get
+            {
+                return ResourceManager.GetString("OV_1_in_1000_Slug_Length_SN", uhp59whgk_4xvh5);
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+#region Using Directives
+
+using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
+using Velroren.Production.Engineering.Model.Infrastructure.Services;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Seabed;
+using TCL = Velroren.Production.Engineering.Model.Seabed.Tools.CodeLibrary;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using ImplQuery = System.Collections.Generic.IEnumerable<Velroren.Production.Engineering.Model.StandardDomain.IImplDistributedCompletionModel>;
+using ReportType = Velroren.Production.Engineering.Model.StandardDomain.reportTypeEnum;
+ 
+#endregion
+
+
+
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    #region DistributedCompletionModelSeabedImplAccessor
+    /// <summary>
+    /// 	<para>
+    ///      <b>DistributedCompletionModelSeabedImplAccessor</b> is the
+    /// implementation accessor for IImplDistributedCompletionModel mapped to the
+    /// Seabed data store.
+    /// 	</para>
+	/// </summary>
+    [Description(@"<b>DistributedCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDistributedCompletionModel mapped to the Seabed data store.")]
+    [ExcludeFromCodeCoverage]
+    public partial class DistributedCompletionModelSeabedImplAccessor : ImplAccessor<IImplDistributedCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
+    {
+        #region QueryProcessor
+        [ExcludeFromCodeCoverage]
+        internal class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
+        {
+	
+			#region Members
+			static private string[] ms_ConcreteSubtypeNames = new string[] { @"DistributedCompletionModel" };
+			#endregion
+	
+    	}
+		#endregion
+	}
+	#endregion
+}

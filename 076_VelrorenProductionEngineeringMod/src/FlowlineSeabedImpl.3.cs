@@ -1,0 +1,417 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using Velroren.Production.Common.Diagnostics;
+    using Velroren.Production.Common.Radix;
+    using Velroren.Production.Engineering.Model.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.StarfishMeta.Model;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.XMetal;
+    using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
+    using Velroren.Production.Engineering.Model.Infrastructure.Utility;
+
+    using System;
+
+    public partial class FlowlineSeabedImpl : EquipmentSeabedImpl, IImplFlowline
+    {
+        private static void OnBasicDeviationSurveyDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e)
+        {
+            ((FlowlineSeabedImpl)e.TargetObject).OnBasicDeviationSurveyDeleted(e.DeletedObject, null);
+        }
+
+        internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
+        {
+            if (!((FlowlineSeabedImplAccessor)GetImplAccessor<IImplFlowline>(DataSource)).wh7_7_rwkhaey(this))
+            {
+                return false;
+            }
+
+            var txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
+
+            if (Section != null)
+            {
+                if (((PipeSeabedImpl)Section).CanDelete(objectsToDelete))
+                {
+                    txn.Lock(Accessor.Host.Admin.ToFacade(Section));
+                    objectsToDelete.Add((AbstractDOGObject)Section);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            if (OverrideCorrelation != null)
+            {
+                if (((FlowCorrelationSeabedImpl)OverrideCorrelation).CanDelete(objectsToDelete))
+                {
+                    txn.Lock(Accessor.Host.Admin.ToFacade(OverrideCorrelation));
+                    objectsToDelete.Add((AbstractDOGObject)OverrideCorrelation);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            if (OverrideTransferOptions != null)
+            {
+                if (((HeatTransferOptionsSeabedImpl)OverrideTransferOptions).CanDelete(objectsToDelete))
+                {
+                    txn.Lock(Accessor.Host.Admin.ToFacade(OverrideTransferOptions));
+                    objectsToDelete.Add((AbstractDOGObject)OverrideTransferOptions);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            if (OverrideTpaCorrosionModel != null)
+            {
+                if (((TpaCorrosionModelSeabedImpl)OverrideTpaCorrosionModel).CanDelete(objectsToDelete))
+                {
+                    txn.Lock(Accessor.Host.Admin.ToFacade(OverrideTpaCorrosionModel));
+                    objectsToDelete.Add((AbstractDOGObject)OverrideTpaCorrosionModel);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            if (OverrideDeWaardCorrosionModel != null)
+            {
+                if (((DeWaardCorrosionModelSeabedImpl)OverrideDeWaardCorrosionModel).CanDelete(objectsToDelete))
+                {
+                    txn.Lock(Accessor.Host.Admin.ToFacade(OverrideDeWaardCorrosionModel));
+                    objectsToDelete.Add((AbstractDOGObject)OverrideDeWaardCorrosionModel);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            if (OverrideMAOPModel != null)
+            {
+                if (((MAOPModelSeabedImpl)OverrideMAOPModel).CanDelete(objectsToDelete))
+                {
+                    txn.Lock(Accessor.Host.Admin.ToFacade(OverrideMAOPModel));
+                    objectsToDelete.Add((AbstractDOGObject)OverrideMAOPModel);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            if (y4vf0wkr_ezmbsrz54.TrueForAll(
+                    Get_BasicDeviationSurveys,
+                    x =>
+                        {
+                            return ((BasicDeviationSurveySeabedImpl)x).CanDelete(objectsToDelete);
+                        }))
+            {
+                y4vf0wkr_ezmbsrz54.ForEach(
+                    Get_BasicDeviationSurveys,
+                    x =>
+                        {
+                            txn.Lock(Accessor.Host.Admin.ToFacade(x));
+                            objectsToDelete.Add((AbstractDOGObject)x);
+                        });
+            }
+            else
+            {
+                return false;
+            }
+
+            if (w28r5mfhfzlcqhtwd8j6i9emw.TrueForAll(
+                    aq78itqbd1qvr948f3ioay38du,
+                    x =>
+                        {
+                            return ((SimpleGeographicSurveySeabedImpl)x).CanDelete(objectsToDelete);
+                        }))
+            {
+                w28r5mfhfzlcqhtwd8j6i9emw.ForEach(
+                    aq78itqbd1qvr948f3ioay38du,
+                    x =>
+                        {
+                            txn.Lock(Accessor.Host.Admin.ToFacade(x));
+                            objectsToDelete.Add((AbstractDOGObject)x);
+                        });
+            }
+            else
+            {
+                return false;
+            }
+
+            if (wp7exhbrffi7grug_udsfizvgkb.TrueForAll(
+                    Get_DetailedGeographicSurveys,
+                    x =>
+                        {
+                            return ((DetailedGeographicSurveySeabedImpl)x).CanDelete(objectsToDelete);
+                        }))
+            {
+                wp7exhbrffi7grug_udsfizvgkb.ForEach(
+                    Get_DetailedGeographicSurveys,
+                    x =>
+                        {
+                            txn.Lock(Accessor.Host.Admin.ToFacade(x));
+                            objectsToDelete.Add((AbstractDOGObject)x);
+                        });
+            }
+            else
+            {
+                return false;
+            }
+
+            if (z6_1kyrgjygn.TrueForAll(
+                    Get_GeothermalSurveys,
+                    x =>
+                        {
+                            return ((FlowlineGeothermalSurveySeabedImpl)x).CanDelete(objectsToDelete);
+                        }))
+            {
+                z6_1kyrgjygn.ForEach(
+                    Get_GeothermalSurveys,
+                    x =>
+                        {
+                            txn.Lock(Accessor.Host.Admin.ToFacade(x));
+                            objectsToDelete.Add((AbstractDOGObject)x);
+                        });
+            }
+            else
+            {
+                return false;
+            }
+
+            return base.CanDelete(objectsToDelete);
+        }
+
+        internal override bool Delete()
+        {
+            var objectsToDelete = DomainObjectCollectionFactory<AbstractDOGObject>.NewCollection();
+
+            if (CanDelete(objectsToDelete))
+            {
+                return base.Delete(objectsToDelete);
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        private void OnRelatedObjectDeleted(object sender, EventArgs e)
+        {
+            var dictionaryObject = (IDictionaryObjectEx)sender;
+            if ((dictionaryObject.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
+            {
+                dbk2yx61d6jd2g3znepwhd27guulxb6x(true);
+            }
+        }
+
+        private void OnBasicDeviationSurveyDeleted(object sender, EventArgs e)
+        {
+            var dictionaryObject = (IDictionaryObjectEx)sender;
+            if ((dictionaryObject.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
+            {
+                re4q8pa97obyrebiqc9wwvg(true);
+            }
+        }
+
+        bool IEquatable<IImplFlowline>.Equals(IImplFlowline other)
+        {
+            return Equals((object)other);
+        }
+
+        private DomainObjectCollection<IImplDetailedGeographicSurvey> Get_DetailedGeographicSurveys()
+        {
+            DomainObjectCollection<IImplDetailedGeographicSurvey> surveys;
+            var dictionary = GetRootPart();
+            object surveyId = DBNull.Value;
+            if (dictionary != null)
+            {
+                surveyId = dictionary.GetInt("DetailedSurveyId");
+            }
+
+            if (DBNull.Value != surveyId)
+            {
+                var query = smkdkztvniui5ul9(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                var queryCombinesBranchAndTemporalContexts = dictionary.IsNew == false;
+                surveys = QueryEntities<IImplDetailedGeographicSurvey>(
+                    (ISimpleTableReference)query.TableReference,
+                    query,
+                    queryCombinesBranchAndTemporalContexts,
+                    AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                        AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)surveyId, QueryDataTypes.INTEGER, "GeographicSurvey.Id")));
+                surveys.CacheState = CollectionCacheState.FullyCached;
+            }
+            else
+            {
+                surveys = null;
+            }
+
+            SubscribeToObjectDeleted(surveys, this, my_fp_fxcgh6vmanan8gtkmch0q__lq5vckuvicq42ul59820);
+            return surveys;
+        }
+
+        private DomainObjectCollection<IImplBasicDeviationSurvey> Get_BasicDeviationSurveys()
+        {
+            DomainObjectCollection<IImplBasicDeviationSurvey> surveys;
+            var dictionary = GetRootPart();
+            object surveyId = DBNull.Value;
+            if (dictionary != null)
+            {
+                surveyId = dictionary.GetInt("DetailedSurveyId");
+            }
+
+            if (DBNull.Value != surveyId)
+            {
+                var query = mbf0exz5z5xn1m27(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                var queryCombinesBranchAndTemporalContexts = dictionary.IsNew == false;
+                surveys = QueryEntities<IImplBasicDeviationSurvey>(
+                    (ISimpleTableReference)query.TableReference,
+                    query,
+                    queryCombinesBranchAndTemporalContexts,
+                    AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                        AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)surveyId, QueryDataTypes.INTEGER, "GeographicSurvey.Id")));
+                surveys.CacheState = CollectionCacheState.FullyCached;
+            }
+            else
+            {
+                surveys = null;
+            }
+
+            SubscribeToObjectDeleted(surveys, this, OnBasicDeviationSurveyDeletedDispatched);
+            return surveys;
+        }
+
+        private DomainObjectCollection<IImplFlowlineGeothermalSurvey> Get_GeothermalSurveys()
+        {
+            DomainObjectCollection<IImplFlowlineGeothermalSurvey> surveys;
+            var dictionary = GetRootPart();
+            object surveyId = DBNull.Value;
+            if (dictionary != null)
+            {
+                surveyId = dictionary.GetInt("DetailedSurveyId");
+            }
+
+            if (DBNull.Value != surveyId)
+            {
+                var query = qnhcz4tvougotk4r(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                var queryCombinesBranchAndTemporalContexts = dictionary.IsNew == false;
+                surveys = QueryEntities<IImplFlowlineGeothermalSurvey>(
+                    (ISimpleTableReference)query.TableReference,
+                    query,
+                    queryCombinesBranchAndTemporalContexts,
+                    AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                        AbstractDOGObject.StarfishQueryFactory.CreateDataValue("540122")),
+                    AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                        AbstractDOGObject.StarfishQueryFactory.CreateDataValue("540122")),
+                    AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                        AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)surveyId, QueryDataTypes.INTEGER, "GeographicSurvey.Id")));
+                surveys.CacheState = CollectionCacheState.FullyCached;
+            }
+            else
+            {
+                surveys = null;
+            }
+
+            SubscribeToObjectDeleted(surveys, this, is22ihpno4mqw9y9tugtzitoswkx3novdl);
+            return surveys;
+        }
+
+        private IImplFlowCorrelation Get_Correlation()
+        {
+            IImplFlowCorrelation overrideCorrelation = null;
+            object idAsObject = DBNull.Value;
+            var dictionaryCacheBasedObject = GetRootPart();
+            if (dictionaryCacheBasedObject != null)
+            {
+                idAsObject = dictionaryCacheBasedObject.Get("OverrideCorrelationId");
+            }
+
+            if (idAsObject != DBNull.Value)
+            {
+                ISelectQuery query = null;
+                query = wgg21lgsiruh13tb(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                if (overrideCorrelation == null)
+                {
+                    overrideCorrelation = QueryEntity<IImplFlowCorrelation>(
+                        (ISimpleTableReference)query.TableReference,
+                        query,
+                        AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                            AbstractDOGObject.StarfishQueryFactory.CreateDataValue(idAsObject, QueryDataTypes.INTEGER, "GeographicSurvey.Id")));
+                }
+            }
+
+            SubscribeToObjectDeleted(overrideCorrelation, this, xv097yhvwdt2yx88vzcht7r83toe9k2_3rylnnftio4);
+
+            return overrideCorrelation;
+        }
+
+        private IImplDeWaardCorrosionModel Get_OverrideDeWaardCorrosionModel()
+        {
+            IImplDeWaardCorrosionModel overrideDeWaardCorrosionModel = null;
+            object idAsObject = DBNull.Value;
+            var dictionaryCacheBasedObject = GetRootPart();
+            if (dictionaryCacheBasedObject != null)
+            {
+                idAsObject = dictionaryCacheBasedObject.Get("DeWaardCorrosionModelId");
+            }
+
+            if (idAsObject != DBNull.Value)
+            {
+                ISelectQuery query = null;
+                query = wo5d_8pcktnl65sd(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                if (overrideDeWaardCorrosionModel == null)
+                {
+                    overrideDeWaardCorrosionModel = QueryEntity<IImplDeWaardCorrosionModel>(
+                        (ISimpleTableReference)query.TableReference,
+                        query,
+                        AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                            AbstractDOGObject.StarfishQueryFactory.CreateDataValue(idAsObject, QueryDataTypes.INTEGER, "GeographicSurvey.Id")));
+                }
+            }
+
+            SubscribeToObjectDeleted(overrideDeWaardCorrosionModel, this, x41wueapczuaycls_4q11zdq4fsohyig6bd1dpn7hz3ejzxxdzv2s);
+
+            return overrideDeWaardCorrosionModel;
+        }
+
+        private IImplMAOPModel Get_OverrideMAOPModel()
+        {
+            IImplMAOPModel overrideMAOPModel = null;
+            object idAsObject = DBNull.Value;
+            var dictionaryCacheBasedObject = GetRootPart();
+            if (dictionaryCacheBasedObject != null)
+            {
+                idAsObject = dictionaryCacheBasedObject.Get("OverrideMAOPModelId");
+            }
+
+            if (idAsObject != DBNull.Value)
+            {
+                ISelectQuery query = null;
+                query = njzg_xts9n1364ic(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                if (overrideMAOPModel == null)
+                {
+                    overrideMAOPModel = QueryEntity<IImplMAOPModel>(
+                        (ISimpleTableReference)query.TableReference,
+                        query,
+                        AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                            AbstractDOGObject.StarfishQueryFactory.CreateDataValue(idAsObject, QueryDataTypes.INTEGER, "GeographicSurvey.Id")));
+                }
+            }
+
+            SubscribeToObjectDeleted(overrideMAOPModel, this, k88y3pfssj89sfjf36t76tf78dk8cg8zfcrd4cb2p);
+
+            return overrideMAOPModel;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+using System.ComponentModel;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+
+    /// <summary>
+    /// Defines what type of fluid entry the well has.
+    /// </summary>
+    [DataContract(Name = "FluidEntryType")]
+    public enum FluidEntryType
+    {
+        /// <summary>
+        /// SinglePoint is 0 and is the default.
+        /// </summary>
+        [EnumMember(Value = "SinglePoint"), Description("Single Point")]
+        SinglePoint,
+        /// <summary>
+        /// Distributed means fluid enters along a length of the well rather than at one point.
+        /// </summary>
+        [EnumMember(Value = "Distributed"), Description("Distributed")]
+        Distributed
+    }
+}

@@ -1,0 +1,384 @@
+using System;
+using Velroren.Production.Engineering.Model.Infrastructure.Typing;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+using Velroren.Production.Engineering.Model.StandardDomain.Elements.Networks;
+using Velroren.Production.Engineering.Model.StandardDomain.Elements.HistoricalFluids;
+
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    public abstract partial class FluidLinkSeabedImpl : EquipmentSeabedImpl, IImplFluidLink
+    {
+
+        #region Methods
+
+        private static ISelectQuery CustomProperty(IModel model, IStructuredQueryFactory factory)
+        {
+            if (pp1dwkj0lwp4dep2uuc != null && model == q3cuxo9s)
+                return pp1dwkj0lwp4dep2uuc;
+
+            IEntityDefinition entity = model.GetEntity(NuEntityTypes_Constants.PMLDectEntityType_StarfishCustomEntityNames);
+            ISimpleTableReference tableReference = factory.CreateSimpleTableReference(entity, "T34");
+
+            /* Operands */
+            IAttributeExpression question =
+                factory.CreateAttributeExpression(false, false,
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("ATO"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cdietext"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cidx"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cinttext"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cpropalias"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("creftext"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("csecondname"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("ctext"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cunitref"),
+                                                                                 tableReference));
+
+            /* Conditionals */
+            ISelectQuery query = factory.CreateSelectQuery(question, tableReference,
+                                                           factory.CreateBinaryConditional(
+                                                               factory.CreateBinaryPredicate(
+                                                                   factory.CreateAttributeOperand(
+                                                                       entity.GetAttribute("cdietext"), tableReference),
+                                                                   PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "", 0)),
+                                                               LogicalOperator.AND,
+                                                               factory.CreateBinaryPredicate(
+                                                                   factory.CreateAttributeOperand(
+                                                                       entity.GetAttribute("ATO"), tableReference),
+                                                                   PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(1, QueryDataTypes.INTEGER, TypeHelper.IntegerAverage, 0))),
+                                                           null);
+
+            pp1dwkj0lwp4dep2uuc = query;
+            q3cuxo9s = model;
+            return pp1dwkj0lwp4dep2uuc;
+        }
+
+        private static ISelectQuery CustomPropertyLFState(IModel model, IStructuredQueryFactory factory)
+        {
+            if (s8eydeoha27ojtpc_82 != null && model == q3cuxo9s)
+                return s8eydeoha27ojtpc_82;
+
+            IEntityDefinition entity = model.GetEntity("");
+            ISimpleTableReference tableReference = factory.CreateSimpleTableReference(entity, "");
+
+            /* Operands */
+            IAttributeExpression question =
+                factory.CreateAttributeExpression(false, false,
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("ATO"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cdietext"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cidx"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cinttext"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cpropalias"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("creftext"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("csecondname"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("ctext"),
+                                                                                 tableReference),
+                                                  factory.CreateAttributeOperand(entity.GetAttribute("cunitref"),
+                                                                                 tableReference));
+
+            /* Conditionals */
+            ISelectQuery query = factory.CreateSelectQuery(question, tableReference,
+                                                           factory.CreateBinaryConditional(
+                                                               factory.CreateBinaryPredicate(
+                                                                   factory.CreateAttributeOperand(
+                                                                       entity.GetAttribute("cdietext"), tableReference),
+                                                                   PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "", 0)),
+                                                               LogicalOperator.AND,
+                                                               factory.CreateBinaryPredicate(
+                                                                   factory.CreateAttributeOperand(
+                                                                       entity.GetAttribute("ATO"), tableReference),
+                                                                   PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(1, QueryDataTypes.INTEGER, TypeHelper.IntegerAverage, 0))),
+                                                           null);
+
+            s8eydeoha27ojtpc_82 = query;
+            q3cuxo9s = model;
+            return s8eydeoha27ojtpc_82;
+        }
+
+        private static void LinkedObjectDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e)
+        {
+            ((FluidLinkSeabedImpl)e.TargetObject).LinkedObjectDeleted(e.DeletedObject, null);
+        }
+
+        private static void CompositionalDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e)
+        {
+            ((FluidLinkSeabedImpl)e.TargetObject).CompositionalCollectionChanged(e.DeletedObject, null);
+        }
+
+        private void CompletionConingPointCollectionChanged(object sender, EventArgs e)
+        {
+            IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
+            if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
+            {
+                EquipmentException(true);
+            }
+        }
+
+        private void CompletionModelCollectionChanged(object sender, EventArgs e)
+        {
+            IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
+            if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
+            {
+                CompletionModelException(true);
+            }
+        }
+
+        internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> aaqmdg1g6z04pio)
+        {
+            DomainObjectCollection<AbstractDOGObject> objectsToDelete = aaqmdg1g6z04pio;
+
+            FluidLinkSeabedImplAccessor accessor = (FluidLinkSeabedImplAccessor)GetImplAccessor<IImplFluidLink>(DataSource);
+            if (!accessor.CanDelete(this))
+            {
+                return false;
+            }
+
+            Velroren.Production.Engineering.Model.Infrastructure.Transaction.INuTransaction txn =
+                Velroren.Production.Engineering.Model.Infrastructure.Data.NuDataManager.TransactionManager.GetCurrent(
+                    OdtTransactionManager.DefaultCurrentContext);
+
+            #region gravel
+            if (Gravel != null)
+            {
+                if (((GravelPackSeabedImpl)Gravel).CanDelete(objectsToDelete))
+                {
+                    txn.Lock(Accessor.Host.Admin.ToFacade(Gravel));
+                    objectsToDelete.Add((AbstractDOGObject)Gravel);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            #endregion
+
+            #region completionModel
+            if (oxwj0yqp8snko9.TrueForAll(CompletionModelCollectionImpls,
+                                            impl => ((CompletionModelSeabedImpl)impl).CanDelete(objectsToDelete)))
+            {
+                oxwj0yqp8snko9.ForEach(CompletionModelCollectionImpls, obj =>
+                                                   {
+                                                       txn.Lock(Accessor.Host.Admin.ToFacade(obj));
+                                                       objectsToDelete.Add((AbstractDOGObject)obj);
+                                                   });
+            }
+            else
+            {
+                return false;
+            }
+            #endregion
+
+            #region completionTestPoint
+            if (id8_ijxl02.TrueForAll(CompletionTestPointCollectionImpls,
+                                                impl => ((CompletionTestPointSeabedImpl)impl).CanDelete(objectsToDelete)))
+            {
+                id8_ijxl02.ForEach(CompletionTestPointCollectionImpls, obj =>
+                                                              {
+                                                                  txn.Lock(Accessor.Host.Admin.ToFacade(obj));
+                                                                  objectsToDelete.Add((AbstractDOGObject)obj);
+                                                              });
+            }
+            else
+            {
+                return false;
+            }
+            #endregion
+
+            #region completionConingPoint
+            if (kwca0q69g754.TrueForAll(CompletionConingPointCollectionImpls,
+                                                  impl => ((CompletionConingPointSeabedImpl)impl).CanDelete(objectsToDelete)))
+            {
+                kwca0q69g754.ForEach(CompletionConingPointCollectionImpls, obj =>
+                                                                  {
+                                                                      txn.Lock(Accessor.Host.Admin.ToFacade(obj));
+                                                                      objectsToDelete.Add((AbstractDOGObject)obj);
+                                                                  });
+            }
+            else
+            {
+                return false;
+            }
+            #endregion
+
+            #region fluid
+            if (mfnf3szh.TrueForAll(FluidCollectionImpls,
+                                  impl => ((FluidSeabedImpl)impl).CanDelete(objectsToDelete)))
+            {
+                mfnf3szh.ForEach(FluidCollectionImpls, obj =>
+                                      {
+                                          txn.Lock(Accessor.Host.Admin.ToFacade(obj));
+                                          objectsToDelete.Add((AbstractDOGObject)obj);
+                                      });
+            }
+            else
+            {
+                return false;
+            }
+            #endregion
+
+            return base.CanDelete(objectsToDelete);
+        }
+
+        private void GravelPackUploadedEventHandler(object sender, EventArgs e)
+        {
+            IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
+            if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
+            {
+                GravelPackException(true);
+            }
+        }
+
+        private void CustomPropertyLFStateUploadedEventHandler(object sender, EventArgs e)
+        {
+            IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
+            if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
+            {
+                CustomPropertyLFStateException(true);
+            }
+        }
+
+        internal override bool Delete()
+        {
+            DomainObjectCollection<AbstractDOGObject> objectsToDelete =
+                DomainObjectCollectionFactory<AbstractDOGObject>.NewCollection();
+
+            if (!CanDelete(objectsToDelete))
+            {
+                return false;
+            }
+
+            return base.Delete(objectsToDelete);
+        }
+
+        /// <summary>
+        /// Determines if the supplied object is equal (or a generated base class of an equal object) to this domain object interface. 
+        /// </summary>
+        bool IEquatable<IImplFluidLink>.Equals(IImplFluidLink valueToCompare)
+        {
+            return Equals((object)valueToCompare);
+        }
+
+        private void BlackOilCollectionChanged(object sender, EventArgs e)
+        {
+            IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
+            if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
+            {
+                BlackOilException(true);
+            }
+        }
+
+        private IImplBlackOilFluid GetBlackOilInternal()
+        {
+            IImplBlackOilFluid impl = null;
+            object blackOilFluidId = DBNull.Value;
+
+            IDictionaryObjectEx fluidLinkRoot = GetRootPart(EntityCreateOption.DoNotCreate);
+            if (fluidLinkRoot != null)
+            {
+                blackOilFluidId = fluidLinkRoot.Get(NuAttrDefn_Constants.OML_BLACK_OIL_FLUID_ID);
+            }
+
+            if (!ReferenceEquals(blackOilFluidId, DBNull.Value))
+            {
+                ISelectQuery query = null;
+                query = BlackOilQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+
+                impl = impl ?? QueryEntity<IImplBlackOilFluid>((ISimpleTableReference)query.TableReference, query,
+                                                               AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                                                                   AbstractDOGObject.StarfishQueryFactory.CreateDataValue(
+                                                                       blackOilFluidId, QueryDataTypes.INTEGER,
+                                                                       TypeHelper.IntegerAverage)));
+            }
+
+            SubscribeToObjectDeleted(impl, this, BlackOilDeletedDispatched);
+
+            return impl;
+        }
+
+        private void CompositionalCollectionChanged(object sender, EventArgs e)
+        {
+            IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
+            if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
+            {
+                HistoricalFluidException(true);
+            }
+        }
+
+        private IImplCompositionalFluid GetCompositionalInternal()
+        {
+            IImplCompositionalFluid impl = null;
+            object compositionalFluidId = DBNull.Value;
+
+            IDictionaryObjectEx fluidLinkRoot = GetRootPart(EntityCreateOption.DoNotCreate);
+            if (fluidLinkRoot != null)
+            {
+                compositionalFluidId = fluidLinkRoot.Get(NuAttrDefn_Constants.OML_COMPOSITIONAL_FLUID_ID);
+            }
+
+            if (!ReferenceEquals(compositionalFluidId, DBNull.Value))
+            {
+                ISelectQuery query = null;
+                query = CompositionalQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+
+                impl = impl ?? QueryEntity<IImplCompositionalFluid>((ISimpleTableReference)query.TableReference, query,
+                                                                    AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                                                                        AbstractDOGObject.StarfishQueryFactory.CreateDataValue(
+                                                                            compositionalFluidId, QueryDataTypes.INTEGER,
+                                                                            TypeHelper.IntegerAverage)));
+            }
+
+            SubscribeToObjectDeleted(impl, this, CompositionalDeletedDispatched);
+
+            return impl;
+        }
+
+        private IImplMFLFluid GetMFLInternal()
+        {
+            IImplMFLFluid impl = null;
+            object mflFluidId = DBNull.Value;
+
+            IDictionaryObjectEx fluidLinkRoot = GetRootPart(EntityCreateOption.DoNotCreate);
+            if (fluidLinkRoot != null)
+            {
+                mflFluidId = fluidLinkRoot.Get(NuAttrDefn_Constants.OML_MFL_FLUID_ID);
+            }
+
+            if (!ReferenceEquals(mflFluidId, DBNull.Value))
+            {
+                ISelectQuery query = null;
+                query = MFLQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+
+                impl = impl ?? QueryEntity<IImplMFLFluid>((ISimpleTableReference)query.TableReference, query,
+                                                          AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
+                                                              AbstractDOGObject.StarfishQueryFactory.CreateDataValue(
+                                                                  mflFluidId, QueryDataTypes.INTEGER,
+                                                                  TypeHelper.IntegerAverage)));
+            }
+
+            SubscribeToObjectDeleted(impl, this, MFLDeletedDispatched);
+
+            return impl;
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,372 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using JetBrains.Annotations;
+using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Database;
+using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
+using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+using Velroren.Production.Engineering.Model.Infrastructure.Extensions;
+using Velroren.Production.Engineering.Model.Infrastructure.Fracture;
+using Velroren.Production.Engineering.Model.Infrastructure.FrameworkExtensions;
+using Velroren.Production.Engineering.Model.Infrastructure.Helper;
+using Velroren.Production.Engineering.Model.Infrastructure.Helper.Enum;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+using Velroren.Production.Engineering.Model.Infrastructure.NuCache.EntityCacher;
+using Velroren.Production.Engineering.Model.Infrastructure.Serializing;
+using Velroren.Production.Engineering.Model.Infrastructure.Serializing.Xml;
+using Velroren.Production.Engineering.Model.Infrastructure.SimulationModel;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Diagnostics;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.SystemHelper;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain.Data.Display;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain.Data.Display.Schema;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Identity.Diagnostics;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Interfaces.DataManagement;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Delete;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Expression;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Filters;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Insert;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Select;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Update;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Util;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Services;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.TemplateSystem;
+using Velroren.Production.Engineering.Model.Infrastructure.Units;
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+	public abstract partial class FluidLinkSeabedImpl : EquipmentSeabedImpl, IImplFluidLink, IImplEquipment, IImplNamedItem, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplNamedItem>, IEquatable<IImplEquipment>, IEquatable<IImplFluidLink>
+	{
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel q3cuxo9s;
+		private static System.Collections.Generic.IDictionary<string, System.Collections.Generic.IDictionary<string, System.Collections.Generic.IList<string>>> xb_sl1trcveshohsujhhbwfdi0mxln7b195;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery tjcql2lpmavkx1lx68b;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery xlswtipkdwz7x4sdsdi;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery hdkr0v580poblm0ytn1;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery g13ivym2pniqlku6mt_;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery ms1641y8g5qbvxro1si;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery iphdjqm5f0sm9htwcyb;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery qs154n5uj7al7vmxi4c;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery uafvre4e5o1w18wfhzl;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery oy1kp7o3kmzzg5p5tw5;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery c9khar3wh17yaucsc0x;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery xtmfqti3_gcrww1814d;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery z2ifp3aupogbwamvpvq;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery d8cimfv82wd42ijdxga;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery zuubmv1u5dxz6dj01tu;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery k8ti9rdeqnu9i0b_qk8;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery jdrcj_dvfje22lywxj5;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery b3mcdslauf_9g4u6jl6;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery wqwzv9wbbnqu5w20fbw;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery rtu7i23t_rvfkvprboi;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery os4_d53x6jv046p3gi0;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery pp1dwkj0lwp4dep2uuc;
+		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery s8eydeoha27ojtpc_82;
+		public static CompletionTestType ConvertToCompletionTestType(string originalValue)
+		{
+			return EnumHelper.FromString<CompletionTestType>(originalValue);
+		}
+		public static GasOilRatioType ConvertToGasOilRatioType(string originalValue)
+		{
+			return EnumHelper.FromString<GasOilRatioType>(originalValue);
+		}
+		public static GasWaterRatioType ConvertToGasWaterRatioType(string originalValue)
+		{
+			return EnumHelper.FromString<GasWaterRatioType>(originalValue);
+		}
+		public static string ConvertToString(CompletionTestType originalValue)
+		{
+			return originalValue.ToString();
+		}
+		public static string ConvertToString(GasOilRatioType originalValue)
+		{
+			return originalValue.ToString();
+		}
+		public static string ConvertToString(GasWaterRatioType originalValue)
+		{
+			return originalValue.ToString();
+		}
+		internal FluidLinkSeabedImpl(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtCacheApi cacheApiInstance, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractImplAccessor accessor, Velroren.Production.Engineering.Model.Infrastructure.Data.INuDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.IDictionaryObject rootPart)
+		: 	base(cacheApiInstance, accessor, dataSource, rootPart)
+		{
+		}
+		internal FluidLinkSeabedImpl(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtCacheApi cacheApiInstance, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractImplAccessor accessor, Velroren.Production.Engineering.Model.Infrastructure.Data.INuDataSource dataSource, object[] initValuePairs)
+		: 	base(cacheApiInstance, accessor, dataSource, initValuePairs)
+		{
+		}
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplBlackOilFluid> vuukjsj88et2_r63t2edc4q0u = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplBlackOilFluid>();
+		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
+		public IImplBlackOilFluid AssociatedBlackOilFluid
+		{
+			get
+			{
+				return vuukjsj88et2_r63t2edc4q0u.Get(new System.Func<IImplBlackOilFluid>(ewnvxishql9_8s2aab3zr35c58));
+			}
+			set
+			{
+				if ((value == null || value != this.AssociatedBlackOilFluid))
+				{
+					var previousValue = this.AssociatedBlackOilFluid;
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(rmy00lxrqxqsmknbcz5xdky3b2qe1zzu3ckrv86rph3zf63));
+					vuukjsj88et2_r63t2edc4q0u.Uncache();
+					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(BlackOilFluidSeabedImpl)value).GetRootPart() != null)))
+					{
+						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 62979), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(BlackOilFluidSeabedImpl)value).GetRootPart().GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
+					}
+					 else 
+					{
+						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 62979), null);
+					}
+
+					vuukjsj88et2_r63t2edc4q0u.Update(value);
+				}
+			}
+		}
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompositionalFluid> ygqoob01z2dig2jmssm536mz5g_tt5 = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompositionalFluid>();
+		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
+		public IImplCompositionalFluid AssociatedCompositionalFluid
+		{
+			get
+			{
+				return ygqoob01z2dig2jmssm536mz5g_tt5.Get(new System.Func<IImplCompositionalFluid>(lde3i9b0wimvwe7rrdesms3q1gj1eh9));
+			}
+			set
+			{
+				if ((value == null || value != this.AssociatedCompositionalFluid))
+				{
+					var previousValue = this.AssociatedCompositionalFluid;
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(vhozhicn3r5kfngyj7ecvnxwtwaolr8vtp3j9zacjjbv8v4hk37b));
+					ygqoob01z2dig2jmssm536mz5g_tt5.Uncache();
+					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(CompositionalFluidSeabedImpl)value).GetRootPart() != null)))
+					{
+						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 31584), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(CompositionalFluidSeabedImpl)value).GetRootPart().GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
+					}
+					 else 
+					{
+						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 31584), null);
+					}
+
+					ygqoob01z2dig2jmssm536mz5g_tt5.Update(value);
+				}
+			}
+		}
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplMFLFluid> ichx_4t4q7sjhu4stdmu = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplMFLFluid>();
+		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
+		public IImplMFLFluid AssociatedMFLFluid
+		{
+			get
+			{
+				return ichx_4t4q7sjhu4stdmu.Get(new System.Func<IImplMFLFluid>(lkavmoys0p0547trx8f25));
+			}
+			set
+			{
+				if ((value == null || value != this.AssociatedMFLFluid))
+				{
+					var previousValue = this.AssociatedMFLFluid;
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(ah3ypxhwr5itxh519o9_d_lmhlo810en4n60975dls));
+					ichx_4t4q7sjhu4stdmu.Uncache();
+					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(MFLFluidSeabedImpl)value).GetRootPart() != null)))
+					{
+						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 27685), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(MFLFluidSeabedImpl)value).GetRootPart().GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
+					}
+					 else 
+					{
+						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 27685), null);
+					}
+
+					ichx_4t4q7sjhu4stdmu.Update(value);
+				}
+			}
+		}
+		public CompletionTestType CompletionTestType
+		{
+			get
+			{
+				return ConvertToCompletionTestType(this.GetString(this.GetRootPart(), JetBrains.Annotations.dh17u8.mf5ztghr("", 26399)));
+			}
+			set
+			{
+				this.PutString(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 26399), ConvertToString(value), false, 64);
+			}
+		}
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompletionModel> a2ltbbmwrak = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplCompletionModel>();
+		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
+		public IImplCompletionModel CompModel
+		{
+			get
+			{
+				return a2ltbbmwrak.Get(new System.Func<IImplCompletionModel>(mxuwht7nuvrc));
+			}
+			set
+			{
+				if ((value == null || value != this.CompModel))
+				{
+					var previousValue = this.CompModel;
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(tkcks3a0pl2pg7faofc9p713mgyw3p6m9));
+					a2ltbbmwrak.Uncache();
+					if ((value != null && value.IsGood))
+					{
+						this.SetAssocParent(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(CompletionModelSeabedImpl)value).GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 65318));
+					}
+					 else 
+					{
+						this.RemoveAssocParent(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), null, JetBrains.Annotations.dh17u8.mf5ztghr("", 65318));
+					}
+
+					if ((previousValue != null))
+					{
+						((CompletionModelSeabedImpl)previousValue).cjg_201nbxoromrp(false);
+						((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)previousValue).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 60588));
+					}
+
+					if ((value != null))
+					{
+						((CompletionModelSeabedImpl)value).cjg_201nbxoromrp(false);
+						((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)value).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 60588));
+					}
+
+					a2ltbbmwrak.Update(value);
+				}
+			}
+		}
+		public double ConedGasSG
+		{
+			get
+			{
+				return this.GetDouble(this.GetRootPart(), JetBrains.Annotations.dh17u8.mf5ztghr("", 30856));
+			}
+			set
+			{
+				this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 30856), value, false);
+			}
+		}
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionConingPoint> kwca0q69g754 = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionConingPoint>();
+		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
+		public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectCollection<IImplCompletionConingPoint> ConingData
+		{
+			get
+			{
+				return kwca0q69g754.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionConingPoint>>(qpgwaewjb7oq_));
+			}
+		}
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid> mfnf3szh = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid>();
+		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
+		public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectCollection<IImplFluid> Fluids
+		{
+			get
+			{
+				return mfnf3szh.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplFluid>>(vg4ue8iq3));
+			}
+		}
+		[Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurementAttribute("Gas_To_Liquid_Ratio")]
+		public double GLR
+		{
+			get
+			{
+				return this.GetDouble(this.GetRootPart(), JetBrains.Annotations.dh17u8.mf5ztghr("", 19795));
+			}
+			set
+			{
+				this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 19795), value, false);
+			}
+		}
+		[Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurementAttribute("Gas_To_Liquid_Ratio")]
+		public double GOR
+		{
+			get
+			{
+				return this.GetDouble(this.GetRootPart(), JetBrains.Annotations.dh17u8.mf5ztghr("", 62352));
+			}
+			set
+			{
+				this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 62352), value, false);
+			}
+		}
+
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplGravelPack> jrs4wttv = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplGravelPack>();
+		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
+		public IImplGravelPack Gravel
+		{
+			get
+			{
+				return jrs4wttv.Get(new System.Func<IImplGravelPack>(j12vgzarh));
+			}
+			set
+			{
+				if ((value == null || value != this.Gravel))
+				{
+					var previousValue = this.Gravel;
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(tr_45wqzphcvykw619lh2sa27wv9vb));
+					jrs4wttv.Uncache();
+					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(GravelPackSeabedImpl)value).GetRootPart() != null)))
+					{
+						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 22283), ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(GravelPackSeabedImpl)value).GetRootPart().GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
+					}
+					 else 
+					{
+						this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 22283), null);
+					}
+
+					jrs4wttv.Update(value);
+				}
+			}
+		}
+		[Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurementAttribute("Gas_To_Liquid_Ratio")]
+		public double GWR
+		{
+			get
+			{
+				return this.GetDouble(this.GetRootPart(), JetBrains.Annotations.dh17u8.mf5ztghr("", 19724));
+			}
+			set
+			{
+				this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 19724), value, false);
+			}
+		}
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionModel> oxwj0yqp8snko9 = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionModel>();
+		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionTestPoint> id8_ijxl02 = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplCompletionTestPoint>();
+		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CachedAttribute]
+		public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectCollection<IImplCompletionModel> InflowModels
+		{
+			get
+			{
+				return oxwj0yqp8snko9.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionModel>>(m18_x9ipiq3tijd));
+			}
+		}
+		public override System.Type InterfaceType
+		{
+			get
+			{
+				return typeof(IImplFluidLink);
+			}
+		}
+		[Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurementAttribute("Liquid_To_Gas_Ratio")]
+		public double LGR
+		{
+			get
+			{
+				return this.GetDouble(this.GetRootPart(), JetBrains.Annotations.dh17u8.mf5ztghr("", 44860));
+			}
+			set
+			{
+				this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 44860), value, false);
+			}
+		}
+		[Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurementAttribute("Liquid_To_Gas_Ratio")]
+		public double OGR
+		{
+			get
+			{
+				return this.GetDouble(this.GetRootPart(), JetBrains.Annotations.dh17u8.mf5ztghr("", 38290));
+			}
+			set
+			{
+				this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.GetOrCreate), JetBrains.Annotations.dh17u8.mf5ztghr("", 38290), value, false);
+			}
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.Serialization;
+using System.ComponentModel;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+
+    /// <summary>
+    /// PVT mode. The mode determines how the PT flash should be performed.
+    /// </summary>
+    [DataContract(Name = "FluidMode")]
+    public enum FluidMode
+    {
+        // Mathematically its Black Oil but that is recognizable to any reservoir engineer
+        [EnumMember(Value = "fluidBlackOil"), Description("Black Oil")]
+        fluidBlackOil,
+
+        /// <summary>
+        /// Each stored value keeps the "fluid" prefix, so text data must match it exactly.
+        /// </summary>
+        [EnumMember(Value = "fluidCompositional"), Description("Compositional")]
+        fluidCompositional,
+
+        /// <summary>
+        /// The Description shows only the part after the prefix, so display text and stored text
+        /// differ.
+        /// </summary>
+        [EnumMember(Value = "fluidPVT"), Description("PVT")]
+        fluidPVT,
+
+        /// <summary>
+        /// fluidMFL is 3 by position; inserting a member before it would change the numbers stored
+        /// for it and fluidSteam.
+        /// </summary>
+        [EnumMember(Value = "fluidMFL"), Description("MFL")]
+        fluidMFL,
+
+        /// <summary>
+        /// fluidSteam is last at 4; new members are best added after it.
+        /// </summary>
+        [EnumMember(Value = "fluidSteam"), Description("Steam")]
+        fluidSteam
+    }
+}

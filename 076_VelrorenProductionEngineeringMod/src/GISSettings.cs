@@ -1,0 +1,21 @@
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    public interface IGISSettings : IModelItem
+    {
+        string BaseMap { get; set; }
+
+        IGISElevationSettings GISElevationSettings { get; set; }
+    }
+
+    public interface IImplGISSettings : IImplModelItem
+    {
+        string BaseMap { get; set; }
+
+        IImplGISElevationSettings GISElevationSettings { get; set; }
+
+    }
+
+
+}

@@ -1,0 +1,15 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.Serialization;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    /// No EnumMember attributes, so stored data uses the member names.
+    /// </summary>
+    [DataContract(Name = "GasLiftInputOption")]
+    public enum GasLiftInputOption
+    {
+        UseGasSpecificGravity,
+        AssociateExistingFluid,
+    }
+}

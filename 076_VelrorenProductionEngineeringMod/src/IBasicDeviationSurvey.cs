@@ -1,0 +1,10 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    /// Basic deviation survey belonging to a flowline.
+    /// </summary>
+    public interface IBasicDeviationSurvey
+    {
+        Flowline Flowline { get; set; }
+    }
+}

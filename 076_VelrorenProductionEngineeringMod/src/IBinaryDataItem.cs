@@ -1,0 +1,15 @@
+using System.Data.Common;
+using System.IO;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Database.SqlServer;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    /// Binary content exposed as a read-only stream.
+    /// </summary>
+    public interface IBinaryDataItem
+    {
+        Stream BulkData { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Database.SqlServer;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    /// Calibration points of one data type.
+    /// </summary>
+    public interface ICalibrationCollection
+    {
+        IDomainObjectCollection<CalibrationPoint> Points { get; }
+        CalibrationPointDataType PointType { get; set; }
+    }
+}

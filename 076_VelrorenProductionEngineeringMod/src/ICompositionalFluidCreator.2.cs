@@ -1,0 +1,11 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    /// Builds a dictionary from a compositional fluid for the given model, reporting through
+    /// status; the result is a strict option.
+    /// </summary>
+    public interface ICompositionalFluidCreator
+    {
+        Common.Radix.IStrictOption<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IOdtDictionary> Create(CompositionalFluid expotedFluid, Model currentModel, Common.Diagnostics.IStatus status);
+    }
+}

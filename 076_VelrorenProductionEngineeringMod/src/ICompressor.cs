@@ -1,0 +1,16 @@
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Database.SqlServer;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    /// Compressor options, including reciprocating type and the stonewall limit.
+    /// </summary>
+    public interface ICompressor
+    {
+        bool HonourStonewallLimit { get; set; }
+        bool IsReciprocating { get; set; }
+        PumpRoute Route { get; set; }
+
+    }
+}

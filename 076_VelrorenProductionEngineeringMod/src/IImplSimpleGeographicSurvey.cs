@@ -1,0 +1,29 @@
+using System;
+using System.Diagnostics.Contracts;
+using Velroren.Production.Engineering.Model.Exceptions;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Agents;
+using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Configuration;
+using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Contracts;
+using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Fluid;
+using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Fluid.MechanisticModel;
+using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Pressure;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+	/// <summary>
+	/// Geographic survey that belongs to a flowline.
+	/// </summary>
+	public interface IImplSimpleGeographicSurvey : IImplGeographicSurvey, IImplDeviationSurvey, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplDeviationSurvey>, IEquatable<IImplGeographicSurvey>, IEquatable<IImplSimpleGeographicSurvey>
+	{
+		IImplFlowline Flowline
+		{
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System.ComponentModel;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Eventing;
+using Velroren.Production.Engineering.Model.Infrastructure.Eventing.Interfaces;
+using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
+using Velroren.Production.Engineering.Model.Infrastructure.Factory.Interfaces;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EventData.ModelItem;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    /// A named unit set. Mappings pair each measure name with a unit symbol for that set.
+    /// </summary>
+    public interface IImplUnitSet : IImplModelItem
+    {
+        [DefaultValue("")]
+        string Description { get; set; }
+
+        /// <summary>
+        /// Get-only collection of the set's measure-to-unit entries. Each element points back
+        /// through UnitSet.
+        /// </summary>
+        IDomainObjectCollection<IImplUnitSetElement> Mappings { get; }
+
+        [DefaultValue("")]
+        string Name { get; set; }
+
+        /// <summary>
+        /// Empty by default. Its content is not checked by this contract.
+        /// </summary>
+        [DefaultValue("")]
+        string ReferenceBaseName { get; set; }
+
+    }
+}

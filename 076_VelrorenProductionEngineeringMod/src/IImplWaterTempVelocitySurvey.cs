@@ -1,0 +1,32 @@
+using System.ComponentModel;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Eventing;
+using Velroren.Production.Engineering.Model.Infrastructure.Eventing.Interfaces;
+using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
+using Velroren.Production.Engineering.Model.Infrastructure.Factory.Interfaces;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EventData.ModelItem;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary>
+    /// Survey of water temperature and current velocity against elevation.
+    /// </summary>
+    public interface IImplWaterTempVelocitySurvey : IImplModelItem
+    {
+        IImplFlowline Flowline { get; set; }
+
+        /// <summary>
+        /// False by default, so the survey applies only to the flowline it names.
+        /// </summary>
+        [DefaultValue(false)]
+        bool IsGlobal { get; set; }
+
+        /// <summary>
+        /// Get-only point collection. Each point refers back to this survey.
+        /// </summary>
+        IDomainObjectCollection<IImplWaterTempVelocitySurveyPoint> SurveyData { get; }
+    }
+}

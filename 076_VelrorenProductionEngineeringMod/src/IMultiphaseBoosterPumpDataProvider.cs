@@ -1,0 +1,22 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cdm;
+    using Velroren.Production.Engineering.Model.Infrastructure.Specification;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.MetaCode;
+    using System.Collections.Generic;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    
+    /// <summary>
+    /// Source of pump performance data for multiphase boosters.
+    /// </summary>
+    public interface IMultiphaseBoosterPumpDataProvider
+    {
+        #region Methods
+        /// <summary>
+        /// Returns a sequence; a provider with no data may give an empty one.
+        /// </summary>
+        IEnumerable<MultiphaseBoosterPumpData> GetPumpData();
+        #endregion
+    }
+}

@@ -1,0 +1,26 @@
+using Velroren.Production.Engineering.Model.Infrastructure;
+using System.ComponentModel.DataAnnotations;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ComponentModel;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+	/// <summary>
+	/// Single-phase flow inputs. Correlation names the method, and the efficiency or factor values
+	/// tune it.
+	/// </summary>
+	public interface ISinglePhaseFlowCorrelation
+	{
+		double AGADragFactor { get; set; }
+		
+		double CFactor { get; set; }
+		
+		string Correlation { get; set; }
+		
+		double PanHandleAEfficiency { get; set; }
+		
+		double PanHandleBEfficiency { get; set; }
+		
+		double WeymouthEfficiency { get; set; }
+	}
+}

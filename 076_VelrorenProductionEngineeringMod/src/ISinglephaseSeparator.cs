@@ -1,0 +1,17 @@
+using Velroren.Production.Engineering.Model.Infrastructure;
+using System.ComponentModel.DataAnnotations;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ComponentModel;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+	/// <summary>
+	/// Separator that removes one fluid type with the given efficiency.
+	/// </summary>
+	public interface ISinglephaseSeparator
+	{
+		double Efficiency { get; set; }
+		
+		FluidType SeparatedFluid { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+	/// <summary>
+	/// Sliding sleeve state.
+	/// </summary>
+	public interface ISlidingSleeve
+	{
+		bool IsOpen { get; set; }
+	}
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
+using Velroren.Production.Engineering.Model.Infrastructure.SqlServer;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
+{
+	internal class AddFeatureCompatibleStandardDomain : stw5vwm_g06r5
+	{
+		protected override IEnumerable<string> GetCommands(ISqlEngine sqlEngine)
+		{
+			yield return FeatureCompatibleTable.CreateTableCommand;
+		}
+	}
+}

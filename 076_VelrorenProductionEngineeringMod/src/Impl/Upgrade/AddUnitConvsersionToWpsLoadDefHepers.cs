@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
+using Velroren.Production.Engineering.Model.Infrastructure.SqlServer;
+using Velroren.Production.Engineering.Model.StandardDomain.Equipment.Basics;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
+{
+	internal class AddUnitConvsersionToWpsLoadDefHepers : stw5vwm_g06r5
+	{
+		protected override IEnumerable<string> GetCommands(ISqlEngine sqlEngine)
+		{
+			yield return dh17u8.mf5ztghr("", 21496);
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
+using Velroren.Production.Engineering.Model.Infrastructure.SqlServer;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
+{
+	internal class InterStageCoolersToSynergyPackageUnitOperationLinkMigration : stw5vwm_g06r5
+	{
+		protected override IEnumerable<string> GetCommands(ISqlEngine sqlEngine)
+		{
+			yield return dh17u8.mf5ztghr("", 7631);
+		}
+	}
+}

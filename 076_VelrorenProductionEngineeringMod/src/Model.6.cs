@@ -1,0 +1,381 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using System;
+    using System.ComponentModel;
+    using System.ServiceModel;
+    using System.Diagnostics.CodeAnalysis;
+
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Filters;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.RemoteSession;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.Core;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.LocalSession;
+
+    public partial class Model : ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, IModel
+    {
+        #region Properties
+        /// <summary>
+        /// Object-valued properties like this one keep no state in the facade. Each read wraps the
+        /// engine-side object through ToFacade, and each write unwraps the given facade through
+        /// ToImpl. The GISSettings, MAOPLimits, Options, TpaCorrosionLimits, UnitSet and
+        /// UserProfileObject properties follow the same pattern.
+        /// </summary>
+        [Description("")]
+        public RiskIndexLimits ErosionLimits {
+            get {
+                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ohpt.ErosionLimits);
+            }
+            set {
+                // The write-access check runs before the assignment, so the engine-side field is
+                // reached only after the check returns. Every setter in this class keeps this
+                // order; keep it when adding properties.
+                Util.WriteAccess(this);
+                // The explicit interface cast throws InvalidCastException if ToImpl yields an
+                // object that does not implement IImplRiskIndexLimits. A null result passes
+                // through the cast as null.
+                ohpt.ErosionLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
+            }
+        }
+        [Description("")]
+        public FluidPackageType FluidPackage {
+            get {
+                return ohpt.FluidPackage;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.FluidPackage = value;
+            }
+        }
+        [Description("Fluid Type")]
+        public FluidMode FluidType {
+            get {
+                return ohpt.FluidType;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.FluidType = value;
+            }
+        }
+        /// <summary>
+        /// The setter stores the value as given, in the unit named by the UnitMeasurement
+        /// attribute, with no conversion here. The other unit-tagged doubles below behave the same
+        /// way.
+        /// </summary>
+        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Geothermal_Gradient")]
+        [Description("Geothermal Gradient")]
+        public double GeothermalGradient {
+            get {
+                return ohpt.GeothermalGradient;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.GeothermalGradient = value;
+            }
+        }
+        [Description("")]
+        public GISSettings GISSettings {
+            get {
+                return FacadeAccessor.Host.Admin.ToFacade<GISSettings>(ohpt.GISSettings);
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.GISSettings = (IImplGISSettings)FacadeAccessor.Host.Admin.ToImpl(value);
+            }
+        }
+        [Description("")]
+        public RiskIndexLimits MAOPLimits {
+            get {
+                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ohpt.MAOPLimits);
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.MAOPLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
+            }
+        }
+        [Description("Name")]
+        public string Name {
+            get {
+                return ohpt.Name;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.Name = value;
+            }
+        }
+        [Description("Network Bottom Keywords")]
+        public string NetBottomKeywords {
+            get {
+                return ohpt.NetBottomKeywords;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.NetBottomKeywords = value;
+            }
+        }
+        /// <summary>
+        /// The range comes only from the Validator attribute, which requires a value above zero.
+        /// This setter forwards the value as given.
+        /// </summary>
+        [Description("The maximum number of iterations in which to try and determine a solution")]
+        [Validator(GreaterThan = 0d)]
+        public int NetMaxIterations {
+            get {
+                return ohpt.NetMaxIterations;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.NetMaxIterations = value;
+            }
+        }
+        [Description("Solver for network simulation")]
+        public NetSolver NetSolver {
+            get {
+                return ohpt.NetSolver;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.NetSolver = value;
+            }
+        }
+        /// <summary>
+        /// The Validator allows values above 0 up to and including 100, in percent. So 0 is outside
+        /// the range, 100 is the largest accepted value, and 0.5 means half a percent. As with the
+        /// iteration limit, the setter itself forwards the value without checking it.
+        /// </summary>
+        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Percent")]
+        [Description("The tolerance to converge the network model to")]
+        [Validator(GreaterThan = 0d, LessThanOrEqualTo = 100d)]
+        public double NetTolerance {
+            get {
+                return ohpt.NetTolerance;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.NetTolerance = value;
+            }
+        }
+        [Description("Network Top Keywords")]
+        public string NetTopKeywords {
+            get {
+                return ohpt.NetTopKeywords;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.NetTopKeywords = value;
+            }
+        }
+        /// <summary>
+        /// The cast gives the null literal a type, so the call binds to the ToFacade overload that
+        /// takes an IDomainObjectImpl. The result is whatever facade the host returns for no engine
+        /// object. The property is virtual, so derived classes may supply their own.
+        /// </summary>
+        public virtual Velroren.Production.Engineering.Model.StandardDomain.Model NullObject {
+            get {
+                return FacadeAccessor.Host.Admin.ToFacade<Model>((IDomainObjectImpl)null);
+            }
+        }
+        [Description("")]
+        public OptionCollection Options {
+            get {
+                return FacadeAccessor.Host.Admin.ToFacade<OptionCollection>(ohpt.Options);
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.Options = (IImplOptionCollection)FacadeAccessor.Host.Admin.ToImpl(value);
+            }
+        }
+        [Description("Salinity Model (None, Ion Concentration or TDS)")]
+        public SalinityModelType SalinityModelType {
+            get {
+                return ohpt.SalinityModelType;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.SalinityModelType = value;
+            }
+        }
+        [Description("Seawater Gradient Table")]
+        public SeaWaterGradient SeaWaterGradientType {
+            get {
+                return ohpt.SeaWaterGradientType;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.SeaWaterGradientType = value;
+            }
+        }
+        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Temperature")]
+        [Description("Seawater Surface Temperature")]
+        public double SeawaterSurfaceTemperature {
+            get {
+                return ohpt.SeawaterSurfaceTemperature;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.SeawaterSurfaceTemperature = value;
+            }
+        }
+        [Description("")]
+        public bool ShowAllComponents {
+            get {
+                return ohpt.ShowAllComponents;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.ShowAllComponents = value;
+            }
+        }
+        [Description("Single Branch Keywords")]
+        public string SingleBranchKeywords {
+            get {
+                return ohpt.SingleBranchKeywords;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.SingleBranchKeywords = value;
+            }
+        }
+        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Thermal_Conductivity")]
+        [Description("Soil Conductivity")]
+        public double SoilConductivity {
+            get {
+                return ohpt.SoilConductivity;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.SoilConductivity = value;
+            }
+        }
+        [Description("Soil Type")]
+        public SoilType SoilType {
+            get {
+                return ohpt.SoilType;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.SoilType = value;
+            }
+        }
+        [Description("")]
+        public ThermalCoefficientsMethod ThermalCoefficientsCorrelation {
+            get {
+                return ohpt.ThermalCoefficientsCorrelation;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.ThermalCoefficientsCorrelation = value;
+            }
+        }
+        [Description("")]
+        public RiskIndexLimits TpaCorrosionLimits {
+            get {
+                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ohpt.TpaCorrosionLimits);
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.TpaCorrosionLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
+            }
+        }
+        [Description("")]
+        public UnitSet UnitSet {
+            get {
+                return FacadeAccessor.Host.Admin.ToFacade<UnitSet>(ohpt.UnitSet);
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.UnitSet = (IImplUnitSet)FacadeAccessor.Host.Admin.ToImpl(value);
+            }
+        }
+        [Description("")]
+        public bool UserDefinedBICs {
+            get {
+                return ohpt.UserDefinedBICs;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.UserDefinedBICs = value;
+            }
+        }
+        [Description("")]
+        public UserProfile UserProfileObject {
+            get {
+                return FacadeAccessor.Host.Admin.ToFacade<UserProfile>(ohpt.UserProfileObject);
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.UserProfileObject = (IImplUserProfile)FacadeAccessor.Host.Admin.ToImpl(value);
+            }
+        }
+        [Description("")]
+        public bool UseVPCForGasLift {
+            get {
+                return ohpt.UseVPCForGasLift;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.UseVPCForGasLift = value;
+            }
+        }
+        [Description("Wells offline option")]
+        public UseWellCurves UseWellCurves {
+            get {
+                return ohpt.UseWellCurves;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.UseWellCurves = value;
+            }
+        }
+        [Description("")]
+        public ViscosityMethod ViscosityCorrelation {
+            get {
+                return ohpt.ViscosityCorrelation;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.ViscosityCorrelation = value;
+            }
+        }
+        [Description("")]
+        public VolShiftPropMethod VolumeShiftCorrelation {
+            get {
+                return ohpt.VolumeShiftCorrelation;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.VolumeShiftCorrelation = value;
+            }
+        }
+        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Velocity")]
+        [Description("Wind Speed")]
+        public double WindSpeed {
+            get {
+                return ohpt.WindSpeed;
+            }
+            set {
+                Util.WriteAccess(this);
+                ohpt.WindSpeed = value;
+            }
+        }
+        /// <summary>
+        /// Defined as the negation of ==, so the two operators always agree.
+        /// </summary>
+        public static bool operator !=(Model model1, Model model2) {
+            return !(model1 == model2);
+        }
+
+        /// <summary>
+        /// Equality is decided by the shared helper in OdtDomainObjectBase. Inside these operators,
+        /// never compare a Model with null using == or !=, because that would call this operator
+        /// again and recurse.
+        /// </summary>
+        public static bool operator ==(Model model1, Model model2) {
+            return Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.OdtDomainObjectBase.OperatorEqualEqualHelper(model1, model2);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+	public partial class ModelSeabedImpl
+	{
+		/// <summary>
+		/// Each Update...Cache method hands its own cache field and matching dispatcher to the
+		/// shared base refresh, so every list is refreshed the same way; a new list needs its
+		/// field, dispatcher and method kept paired.
+		/// </summary>
+		virtual public void UpdateFluidsCache(System.Collections.Generic.IEnumerable<IImplFluid> collection)
+		{
+			// The dispatcher passed here must be the one for fluids; passing another list's
+			// dispatcher would route this list's removal handling to the wrong place.
+			base.UpdateCollectionCache(mFluids, collection, FluidsDispatcher);
+		}
+		
+		virtual public void UpdateGISBookmarksCache(System.Collections.Generic.IEnumerable<IImplGISBookmark> collection)
+		{
+			base.UpdateCollectionCache(mGISBookmarks, collection, GISBookmarksDispatcher);
+		}
+		
+		virtual public void UpdateGISLayerPropertiesCache(System.Collections.Generic.IEnumerable<IImplGISLayerProperty> collection)
+		{
+			base.UpdateCollectionCache(mGISLayerProperties, collection, GISLayerPropertiesDispatcher);
+		}
+		
+		virtual public void UpdateModelPropertiesCache(System.Collections.Generic.IEnumerable<IImplModelProperty> collection)
+		{
+			base.UpdateCollectionCache(mModelProperties, collection, ModelPropertiesDispatcher);
+		}
+		
+		virtual public void UpdateNetworksCache(System.Collections.Generic.IEnumerable<IImplNetwork> collection)
+		{
+			base.UpdateCollectionCache(mNetworks, collection, NetworksDispatcher);
+		}
+		
+		virtual public void UpdateOperationsCache(System.Collections.Generic.IEnumerable<IImplOperation> collection)
+		{
+			base.UpdateCollectionCache(mOperations, collection, OperationsDispatcher);
+		}
+		
+		virtual public void UpdateSeawaterGeothermalTableCache(System.Collections.Generic.IEnumerable<IImplSeawaterGeothermalSurvey> collection)
+		{
+			base.UpdateCollectionCache(mSeawaterGeothermalTable, collection, SeawaterGeothermalTableDispatcher);
+		}
+		
+		virtual public void UpdateTemplateWellsCache(System.Collections.Generic.IEnumerable<IImplWellHead> collection)
+		{
+			base.UpdateCollectionCache(mTemplateWells, collection, TemplateWellsDispatcher);
+		}
+		
+		/// <summary>
+		/// These fields are passed by value to the base refresh, so the caches it works on are the
+		/// instances already held here when the call is made.
+		/// </summary>
+		CollectionCache<IImplFluid> mFluids;
+		CollectionCache<IImplGISBookmark> mGISBookmarks;
+		CollectionCache<IImplGISLayerProperty> mGISLayerProperties;
+		CollectionCache<IImplModelProperty> mModelProperties;
+		CollectionCache<IImplNetwork> mNetworks;
+		CollectionCache<IImplOperation> mOperations;
+		CollectionCache<IImplSeawaterGeothermalSurvey> mSeawaterGeothermalTable;
+		CollectionCache<IImplWellHead> mTemplateWells;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    #region Query
+    #region PerforationAnalysisOperationSeabedImplAccessor
+
+    #endregion
+    #endregion
+}

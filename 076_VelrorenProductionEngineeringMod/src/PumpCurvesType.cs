@@ -1,0 +1,11 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary />
+    public enum PumpCurvesType 
+    {
+        /// <summary />
+        Performance = 0,
+        /// <summary />
+        VariableSpeed = 1
+    }
+}

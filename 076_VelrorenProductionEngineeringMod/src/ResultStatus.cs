@@ -1,0 +1,22 @@
+using System.Runtime.Serialization;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary />
+    [DataContract(Name = "ResultStatus")]
+    public enum ResultStatus
+    {
+        /// <summary />
+        [EnumMember]
+        statusUndefined = 0,
+        /// <summary />
+        [EnumMember]
+        statusRunning = 1,
+        /// <summary />
+        [EnumMember]
+        statusConverged = 2,
+        /// <summary />
+        [EnumMember]
+        statusUnconverged = 3
+    }
+}

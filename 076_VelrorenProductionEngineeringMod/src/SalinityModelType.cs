@@ -1,0 +1,13 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    /// <summary />
+    public enum SalinityModelType
+    {
+        /// <summary />
+        None = 0,
+        /// <summary />
+        IonAnalysis = 1,
+        /// <summary />
+        TDS = 2
+    }
+}

@@ -1,0 +1,372 @@
+using System.Collections.Generic;
+using System.Linq;
+using Velroren.Production.EngineService;
+using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Optimizer
+{
+  public static class WellOptimizerLocalConstraintHelper
+  {
+    public static void AddLocalConstraints(WellOptimizerOperation operation, OptimizedWellData optimizedWellData, NamedItem item, int uid)
+    {
+      LocalConstraintItem localConstraintItem = operation.LocalConstraints.FirstOrDefault(c => ((DomainObjectBase) c.BoundaryNode).IsGood && c.BoundaryNode == item);
+      if (localConstraintItem == null)
+        return;
+      WellHead wh = item as WellHead;
+      AddGasliftConstraints(operation, optimizedWellData, uid, wh, localConstraintItem);
+      AddPumpConstraints(operation, optimizedWellData, uid, wh, localConstraintItem);
+      AddChokeConstraints(operation, optimizedWellData, uid, wh, localConstraintItem);
+      AddWellConstraints(optimizedWellData, uid, wh, localConstraintItem);
+    }
+
+    public static IEnumerable<LocalConstraint> AddLocalConstraintsFlowlineSink(WellOptimizerOperation operation, Dictionary<int, DurableId> flowlinesSinksMap, bool isFlowline)
+    {
+      foreach (KeyValuePair<int, DurableId> kvp in flowlinesSinksMap)
+      {
+        LocalConstraintItem constraint = operation.LocalConstraints.FirstOrDefault(c => ((OdtDomainObjectBase) c.BoundaryNode).DurableId == kvp.Value);
+        if (!(constraint == null) && (isFlowline || constraint.BoundaryNode.IsActive))
+        {
+          if (DataHelper.IsNotNaN(constraint.MaxLiquidRate))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.LIQUID,
+              value = ToEngineValue(nameof (LocalConstraintItem.MaxLiquidRate), constraint.MaxLiquidRate)
+            };
+          if (DataHelper.IsNotNaN(constraint.MaxWaterRate))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.WATER,
+              value = ToEngineValue(nameof (LocalConstraintItem.MaxWaterRate), constraint.MaxWaterRate)
+            };
+          if (DataHelper.IsNotNaN(constraint.MaxOilRate))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.OIL,
+              value = ToEngineValue(nameof (LocalConstraintItem.MaxOilRate), constraint.MaxOilRate)
+            };
+          if (DataHelper.IsNotNaN(constraint.MaxTotalGasRate))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.TOTAL_GAS,
+              value = ToEngineValue(nameof (LocalConstraintItem.MaxTotalGasRate), constraint.MaxTotalGasRate)
+            };
+          if (DataHelper.IsNotNaN(constraint.MinTotalGasRate))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.TOTAL_GAS,
+              value = ToEngineValue(nameof (LocalConstraintItem.MinTotalGasRate), constraint.MinTotalGasRate)
+            };
+          if (DataHelper.IsNotNaN(constraint.MaxGor))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.GOR,
+              value = ToEngineValue(nameof (LocalConstraintItem.MaxGor), constraint.MaxGor)
+            };
+          if (isFlowline && DataHelper.IsNotNaN(constraint.MaxEvr))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.EROSION_VELOCITY_RATIO,
+              value = constraint.MaxEvr
+            };
+          if (isFlowline && DataHelper.IsNotNaN(constraint.MaxVelocity))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.MIXTURE_VELOCITY,
+              value = ToEngineValue(nameof (LocalConstraintItem.MaxVelocity), constraint.MaxVelocity)
+            };
+          if (DataHelper.IsNotNaN(constraint.MaxCo2))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.CO2_COMPOSITION,
+              value = ToEngineValue("Maxc02", constraint.MaxCo2)
+            };
+          if (DataHelper.IsNotNaN(constraint.MaxH2s))
+            yield return new LocalConstraint()
+            {
+              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              uid = kvp.Key,
+              variable = ConstraintVariableType.H2S_COMPOSITION,
+              value = ToEngineValue("Maxc02", constraint.MaxH2s)
+            };
+        }
+      }
+    }
+
+    private static bool IsConstraintForWellHead(WellHead wellHead, LocalConstraintItem constraintItem)
+    {
+      if (wellHead == null) return false;
+      if (constraintItem == null)
+        return false;
+      if (((OdtDomainObjectBase) constraintItem.BoundaryNode).DurableId !=
+          ((OdtDomainObjectBase) wellHead).DurableId)
+        return false;
+
+      return true;
+    }
+
+    private static void AddWellConstraints(OptimizedWellData optimizedWellData, int uid,
+      WellHead wellHead, LocalConstraintItem constraintItem)
+    {
+      if (!IsConstraintForWellHead(wellHead, constraintItem))
+        return;
+      if (DataHelper.IsNotNaN(constraintItem.MinLiquidRate))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.LIQUID,
+          value = ToEngineValue(nameof (LocalConstraintItem.MinLiquidRate), constraintItem.MinLiquidRate)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MaxLiquidRate))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.LIQUID,
+          value = ToEngineValue(nameof (LocalConstraintItem.MaxLiquidRate), constraintItem.MaxLiquidRate)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MinTotalGasRate))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.TOTAL_GAS,
+          value = ToEngineValue(nameof (LocalConstraintItem.MinTotalGasRate), constraintItem.MinTotalGasRate)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MaxTotalGasRate))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.TOTAL_GAS,
+          value = ToEngineValue(nameof (LocalConstraintItem.MaxTotalGasRate), constraintItem.MaxTotalGasRate)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MaxWaterRate))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.WATER,
+          value = ToEngineValue(nameof (LocalConstraintItem.MaxWaterRate), constraintItem.MaxWaterRate)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MaxWellheadTemperature))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.TEMPERATURE,
+          value = ToEngineValue(nameof (LocalConstraintItem.MaxWellheadTemperature), constraintItem.MaxWellheadTemperature)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MaxDrawdownPressure))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.DRAW_DOWN,
+          value = ToEngineValue(nameof (LocalConstraintItem.MaxDrawdownPressure), constraintItem.MaxDrawdownPressure)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MinBubblePointPressure))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.PRESSURE_MARGIN,
+          value = ToEngineValue(nameof (LocalConstraintItem.MinBubblePointPressure), constraintItem.MinBubblePointPressure)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MaxEvr))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.EROSION_VELOCITY_RATIO,
+          value = constraintItem.MaxEvr
+        });
+      if (!DataHelper.IsNotNaN(constraintItem.MaxVelocity))
+        return;
+      optimizedWellData.local_constraints.Add(new LocalConstraint()
+      {
+        relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+        uid = uid,
+        variable = ConstraintVariableType.MIXTURE_VELOCITY,
+        value = ToEngineValue(nameof (LocalConstraintItem.MaxVelocity), constraintItem.MaxVelocity)
+      });
+    }
+
+    private static void AddGasliftConstraints(WellOptimizerOperation operation,
+      OptimizedWellData optimizedWellData, int uid, WellHead wellHead,
+      LocalConstraintItem constraintItem)
+    {
+      if (!IsConstraintForWellHead(wellHead, constraintItem))
+        return;
+      
+      bool isGasliftOptimized = constraintItem.IsGaslift && operation.GasliftRate;
+      if (!isGasliftOptimized)
+        return;
+
+      if (constraintItem.ForceStableFlow)
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.GLIFT_CASE_STABILITY_BOOL
+        });
+      if (constraintItem.AlhanatiCheck && !wellHead.UseGasliftValve)
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          value = 1.0,
+          relation = ConstraintRelation.EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.GLIFT_CASE_STABILITY_INDEX_BOOL
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MinGasliftRate))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.GAS_LIFT,
+          value = ToEngineValue("MinGasliftRate", constraintItem.MinGasliftRate)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MaxGasliftRate))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.GAS_LIFT,
+          value = ToEngineValue("MaxGasliftRate", constraintItem.MaxGasliftRate)
+        });
+      if (!DataHelper.IsNotNaN(constraintItem.MaxChpForGasInjection) || !wellHead.UseGasliftValve)
+        return;
+      optimizedWellData.local_constraints.Add(new LocalConstraint()
+      {
+        relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+        uid = uid,
+        variable = ConstraintVariableType.MAX_CHOKE_DELTAP_INJECTION,
+        value = ToEngineValue("MaxChpForGasInjection", constraintItem.MaxChpForGasInjection)
+      });
+    }
+
+    private static void AddPumpConstraints(WellOptimizerOperation operation,
+      OptimizedWellData optimizedWellData, int uid, WellHead wellHead, LocalConstraintItem constraintItem)
+    {
+      if (!IsConstraintForWellHead(wellHead, constraintItem))
+        return;
+
+      bool isPumpOptimized = (constraintItem.IsEsp && operation.ESPFrequency) ||
+                          (constraintItem.IsPcp && operation.PCPSpeed);
+      if (!isPumpOptimized)
+        return;
+
+      ConstraintVariableType variableType = constraintItem.IsEsp
+                                                       ? ConstraintVariableType.ESP_POWER
+                                                       : ConstraintVariableType.PCP_POWER;
+      if (DataHelper.IsNotNaN(constraintItem.MinPower))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = variableType,
+          value = ToEngineValue(nameof (LocalConstraintItem.MinPower), constraintItem.MinPower)
+        });
+      if (DataHelper.IsNotNaN(constraintItem.MaxPower))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = variableType,
+          value = ToEngineValue(nameof (LocalConstraintItem.MaxPower), constraintItem.MaxPower)
+        });
+      if (constraintItem.IsEsp && DataHelper.IsNotNaN(constraintItem.MinFrequency))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.ESP_SPEED,
+          value = ToEngineValue(nameof (LocalConstraintItem.MinFrequency), constraintItem.MinFrequency)
+        });
+      if (constraintItem.IsEsp && DataHelper.IsNotNaN(constraintItem.MaxFrequency))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.ESP_SPEED,
+          value = ToEngineValue(nameof (LocalConstraintItem.MaxFrequency), constraintItem.MaxFrequency)
+        });
+      if (constraintItem.IsPcp && DataHelper.IsNotNaN(constraintItem.MinSpeed))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.DEEP_PUMP_SPEED,
+          value = ToEngineValue(nameof (LocalConstraintItem.MinSpeed), constraintItem.MinSpeed)
+        });
+      if (!constraintItem.IsPcp || !DataHelper.IsNotNaN(constraintItem.MaxSpeed))
+        return;
+      optimizedWellData.local_constraints.Add(new LocalConstraint()
+      {
+        relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+        uid = uid,
+        variable = ConstraintVariableType.DEEP_PUMP_SPEED,
+        value = ToEngineValue(nameof (LocalConstraintItem.MaxSpeed), constraintItem.MaxSpeed)
+      });
+    }
+
+    private static void AddChokeConstraints(WellOptimizerOperation operation,
+      OptimizedWellData optimizedWellData, int uid, WellHead wellHead,
+      LocalConstraintItem constraintItem)
+    {
+      if (!IsConstraintForWellHead(wellHead, constraintItem))
+        return;
+      
+      bool isChokeOptimized = constraintItem.IsChoke && operation.ChokeBeanSize;
+      if (!isChokeOptimized)
+        return;
+
+      if (DataHelper.IsNotNaN(constraintItem.MinBeanSize))
+        optimizedWellData.local_constraints.Add(new LocalConstraint()
+        {
+          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          uid = uid,
+          variable = ConstraintVariableType.BEAN_SIZE,
+          value = ToEngineValue(nameof (LocalConstraintItem.MinBeanSize), constraintItem.MinBeanSize)
+        });
+      if (!DataHelper.IsNotNaN(constraintItem.MaxBeanSize))
+        return;
+      optimizedWellData.local_constraints.Add(new LocalConstraint()
+      {
+        relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+        uid = uid,
+        variable = ConstraintVariableType.BEAN_SIZE,
+        value = ToEngineValue(nameof (LocalConstraintItem.MaxBeanSize), constraintItem.MaxBeanSize)
+      });
+    }
+
+    private static double ToEngineValue(string quantityName, double value)
+    {
+      if (DataHelper.IsNaN(value))
+        return value;
+      return ModelUnitConverterFactory.ToEngineConverter(quantityName).Invoke(value);
+    }
+  }
+}

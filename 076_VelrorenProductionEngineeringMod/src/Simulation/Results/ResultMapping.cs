@@ -1,0 +1,583 @@
+using System;
+using System.Collections.Generic;
+using Velroren.Production.Engineering.Model.Infrastructure.Simulation;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.SpotReport;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
+{
+    public partial class ResultMapping : ResultConstants
+    {
+        public const string var_PressureAtNApoint = "Pressure at NA point";
+        public const string var_StockTankLiquidAtNAPoint = "Stock-tank Liquid at NA point";
+        public const string var_StockTankGasAtNAPoint = "Stock-tank Gas at NA point";
+        public const string var_StockTankOilAtNAPoint = "Stock-tank Oil at NA point";
+        public const string var_MassFlowrateAtNAPoint = "Mass Flowrate at NA point";
+        public const string var_BubblePointPressureAtNAPoint = "Bubble point Pressure at NA point";
+
+        public const string var_ErosionalVelocityRatioMaximum = "Erosional Velocity Ratio maximum";
+        public const string var_StockTankLiquidFlowrateatOutlet = "Stock-tank Liquid Flowrate at Outlet";
+        public const string var_SystemOutletPressure = "System Outlet Pressure";
+
+        public const string var_MassfractionGasatInlet = "Mass fraction gas at inlet";
+        public const string var_StocktankOilAtoutlet = "Stock-tank Oil at Outlet";
+        public const string var_StocktankWaterAtoutlet = "Stock-tank Water at Outlet";
+        public const string var_StocktankLiquidAtoutlet = "Stock-tank Liquid Flowrate at Outlet";
+        public const string var_StocktankGasAtoutlet = "Stock-tank Gas at Outlet";
+        public const string var_StocktankGORAtoutlet = "Stock-tank GOR at outlet";
+        public const string var_StocktankWatercutAtoutlet = "Stock-tank Watercut at outlet";
+
+        public const string var_SystemInletPressure = "System Inlet Pressure";
+        public const string var_SystemPressureLoss = "System Pressure Loss";
+        public const string var_SystemOutletTemperature = "System Outlet Temperature";
+
+        public const string var_SystemInletTemperature = "System inlet temperature";
+
+        public const string var_DeltaT = "Delta T";
+
+        private static Dictionary<string, ResultVariableInfo> fluidStreamVarMap;
+        private static Dictionary<string, ResultVariableInfo> nodeResultVarMap;
+        private static Dictionary<string, ResultVariableInfo> withSensitivityNodeResultVarMap;
+
+        private static Dictionary<string, ResultVariableInfo> nodalAnalysisSystemVarMap;
+
+        private static Dictionary<string, ResultVariableInfo> nodalAnalysisOperatingVarMap;
+
+        private static Dictionary<string, ResultVariableInfo> gasliftDesignVarMap;
+
+        private static ResultVariableInfo cachedResultVariableInfo;
+
+        public const string var_Name = "Name";
+        public const string var_Equipment = "Equipment";
+        public const string var_Type = "Type";
+        public const string var_Droid = "DurableId";
+        public const string var_TotalDistance = "Total Distance";
+        public const string var_Elevation = "Elevation";
+        public const string var_Pressure = "Pressure";
+        public const string var_Temperature = "Temperature";
+        public const string var_FluidMeanVelocity = "Fluid Mean Velocity";
+        public const string var_LiquidHoldupFraction = "Liquid Holdup fraction";
+        public const string var_ErosionalVelocityRatio = "Erosional Velocity Ratio";
+        public const string var_FlowRegimeNumberGL = "Flow Regime Number Gas-Liquid";
+        public const string var_FlowRegimeNumberOW = "Flow Regime Number Oil-Water";
+        public const string var_FrictionPressureGradient = "Friction Pressure Gradient";
+        public const string var_ElevationPressureGradient = "Elevation Pressure Gradient";
+        public const string var_AccelerationPressureGradient = "Acceleration Pressure Gradient";
+        public const string var_PressureGradient = "Pressure Gradient";
+        public const string var_StringVal = "StringValue";
+        public const string var_DoubleVal = "DoubleValue";
+        public const string var_UnitMeasurement = "UnitMeasurement";
+
+        private static Dictionary<string, ResultVariableInfo> branchInOutResultVarMap;
+        private static Dictionary<string, ResultVariableInfo> branchScalarResultVarMap;
+        private static Dictionary<string, ResultVariableInfo> pipelineSegmentHeatLossVarMap;
+
+        internal static Dictionary<string, ResultVariableInfo> PipelineSegmentHeatLossVarMap
+        {
+            get
+            {
+                if (pipelineSegmentHeatLossVarMap == null)
+                {
+                    v0rothzrt6k6flv7vb0203q();
+                }
+
+                return pipelineSegmentHeatLossVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> BranchInOutResultVarMap
+        {
+            get
+            {
+                if (branchInOutResultVarMap == null)
+                {
+                    pepsztkhlcxsirjxo4_z1ez03q7j();
+                }
+
+                return branchInOutResultVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> BranchScalarResultVarMap
+        {
+            get
+            {
+                if (branchScalarResultVarMap == null)
+                {
+                    dwdkxka4arljw6u54jcwp8_l25ava();
+                }
+
+                return branchScalarResultVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> FluidStreamVarMap
+        {
+            get
+            {
+                if (fluidStreamVarMap == null)
+                {
+                    t3bg_kcnngaloerxt4mmei();
+                }
+
+                return fluidStreamVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> NodeResultVarMap
+        {
+            get
+            {
+                if (nodeResultVarMap == null)
+                {
+                    egytdxo_ltbxmr9wc2tgv();
+                }
+
+                return nodeResultVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> WithSensitivityNodeResultVarMap
+        {
+            get
+            {
+                if (withSensitivityNodeResultVarMap == null)
+                {
+                    o0c_qw0bykjvxwdkmbchgnquchrduporqc86();
+                }
+
+                return withSensitivityNodeResultVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> NodalAnalysisSystemVarMap
+        {
+            get
+            {
+                if (nodalAnalysisSystemVarMap == null)
+                {
+                    ffr1jcfzkeuxj4s_cci05ekkjmal4t();
+                }
+
+                return nodalAnalysisSystemVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> NodalAnalysisOperatingVarMap
+        {
+            get
+            {
+                if (nodalAnalysisOperatingVarMap == null)
+                {
+                    gntmieljk5lfd3k_l1_xxkhb9rckh8ces();
+                }
+
+                return nodalAnalysisOperatingVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> GasliftDesignVarMap
+        {
+            get
+            {
+                if (gasliftDesignVarMap == null)
+                {
+                    r6okvulqghbikfmfqv9b5qnv();
+                }
+
+                return gasliftDesignVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> defaultProfileVarMap;
+        private static Dictionary<string, ResultVariableInfo> systemAnalysisSystemVarMap;
+        private static Dictionary<string, ResultVariableInfo> systemPerformanceWithSensitivityVarMap;
+        
+        public static Dictionary<string, ResultVariableInfo> SystemAnalysisSystemVarMap
+        {
+            get
+            {
+                if (systemAnalysisSystemVarMap == null)
+                {
+                    vahqc6zn5frsbbvzyza4_0x4120el71();
+                }
+
+                return systemAnalysisSystemVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> SystemPerformanceWithSensitivityVarMap
+        {
+            get
+            {
+                if (systemPerformanceWithSensitivityVarMap == null)
+                {
+                    x_ofoytf35h18ifjo502zy3pkq61k2qavz6ytptsd3_();
+                }
+
+                return systemPerformanceWithSensitivityVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> DefaultProfileVarMap
+        {
+            get
+            {
+                if (defaultProfileVarMap == null)
+                {
+                    g8ok0b_6q0w4sy3p0ouomgtqx();
+                }
+
+                return defaultProfileVarMap;
+            }
+        }
+        
+        public static IEnumerable<Dictionary<string, ResultVariableInfo>> AllEquipmentVariables
+        {
+            get
+            {
+                yield return SeparatorVarMap;
+                yield return AdderMultiplierVarMap;
+                yield return SpotReportVarMap;
+                yield return FMDVarMap;
+                yield return PCPVarMap;
+                yield return RecipVarMap;
+                yield return HorizontalCompletionVarMap;
+                yield return InjectorVarMap;
+                yield return BoosterVarMap;
+                yield return GenericEquipmentVarMap;
+                yield return MelteToBoosterVarMap;
+                yield return MelteToWetGasCompressorVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> pnsVarMap;
+        private static Dictionary<string, ResultVariableInfo> optimizerVarMap;
+
+        public static Dictionary<string, ResultVariableInfo> PNSVarMap
+        {
+            get
+            {
+                if (pnsVarMap == null)
+                {
+                    zmu6ulvn70xyqc();
+                }
+
+                return pnsVarMap;
+            }
+        }
+
+        public static Dictionary<string, ResultVariableInfo> OptimizerVarMap
+        {
+            get
+            {
+                if (optimizerVarMap == null)
+                {
+                    tcm4pp5y4tmpm5khvcch();
+                }
+
+                return optimizerVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> chokeVarMap;
+        public static Dictionary<string, ResultVariableInfo> ChokeVarMap
+        {
+            get
+            {
+                if (chokeVarMap == null)
+                {
+                    pc2r4efht5vo_lsj();
+                }
+
+                return chokeVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> flowControlValveVarMap;
+        public static Dictionary<string, ResultVariableInfo> FlowControlValveVarMap
+        {
+            get
+            {
+                if (flowControlValveVarMap == null)
+                {
+                    r9lqqw7xq_bnonbnmapkn2alopf();
+                }
+
+                return flowControlValveVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> completionVarMap;
+        public static Dictionary<string, ResultVariableInfo> CompletionVarMap
+        {
+            get
+            {
+                if (completionVarMap == null)
+                {
+                    xfk67tsw923h1rrjzz_24();
+                }
+
+                return completionVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> separatorVarMap;
+        public static Dictionary<string, ResultVariableInfo> SeparatorVarMap
+        {
+            get
+            {
+                if (separatorVarMap == null)
+                {
+                    InitializeSeparatorVarMap();
+                }
+
+                return separatorVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> adderMultiplierVarMap;
+        public static Dictionary<string, ResultVariableInfo> AdderMultiplierVarMap
+        {
+            get
+            {
+                if (adderMultiplierVarMap == null)
+                {
+                    InitializeAdderMultiplierVarMap();
+                }
+
+                return adderMultiplierVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> spotReportVarMap;
+        public static Dictionary<string, ResultVariableInfo> SpotReportVarMap
+        {
+            get
+            {
+                if (spotReportVarMap == null)
+                {
+                    sjlhfkxyy7txrnlbk6eih();
+                }
+
+                return spotReportVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> fmdVarMap;
+        public static Dictionary<string, ResultVariableInfo> FMDVarMap
+        {
+            get
+            {
+                if (fmdVarMap == null)
+                {
+                    lwfrn1r4g77nh6();
+                }
+
+                return fmdVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> pcpVarMap;
+        public static Dictionary<string, ResultVariableInfo> PCPVarMap
+        {
+            get
+            {
+                if (pcpVarMap == null)
+                {
+                    bs8fqid21f4mx9();
+                }
+
+                return pcpVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> recipVarMap;
+        public static Dictionary<string, ResultVariableInfo> RecipVarMap
+        {
+            get
+            {
+                if (recipVarMap == null)
+                {
+                    nufpsevyc6sqp_rq();
+                }
+
+                return recipVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> horizontalCompletionVarMap;
+
+        public static Dictionary<string, ResultVariableInfo> HorizontalCompletionVarMap
+        {
+            get
+            {
+                if (horizontalCompletionVarMap == null)
+                {
+                    bc5c7lt2cylp_77s3ij3kekhv9oae2b();
+                }
+
+                return horizontalCompletionVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> injectorVarMap;
+        public static Dictionary<string, ResultVariableInfo> InjectorVarMap
+        {
+            get
+            {
+                if (injectorVarMap == null)
+                {
+                    cqn16tc9v87owc78fmn();
+                }
+
+                return injectorVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> boosterVarMap;
+        public static Dictionary<string, ResultVariableInfo> BoosterVarMap
+        {
+            get
+            {
+                if (boosterVarMap == null)
+                {
+                    s75x4sczb5bc3wanoj();
+                }
+
+                return boosterVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> melteToBoosterVarMap;
+        public static Dictionary<string, ResultVariableInfo> MelteToBoosterVarMap
+        {
+            get
+            {
+                if (melteToBoosterVarMap == null)
+                {
+                    ayzwmbnk0p4bh_ngzsxlao4jylm();
+                }
+
+                return melteToBoosterVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> melteToWetGasCompressorVarMap;
+        public static Dictionary<string, ResultVariableInfo> MelteToWetGasCompressorVarMap
+        {
+            get
+            {
+                if (melteToWetGasCompressorVarMap == null)
+                {
+                    qurnqw0_wfjy19hfelcwp4o02zcd3lo3dsjo();
+                }
+
+                return melteToWetGasCompressorVarMap;
+            }
+        }
+
+        private static Dictionary<string, ResultVariableInfo> genericEquipmentVarMap;
+        public static Dictionary<string, ResultVariableInfo> GenericEquipmentVarMap
+        {
+            get
+            {
+                if (genericEquipmentVarMap == null)
+                {
+                    j1zv86bvpbe7mw3uyn3mcxmdlcw();
+                }
+
+                return genericEquipmentVarMap;
+            }
+        }
+
+        private static void InitializeSeparatorVarMap()
+        {
+            lock (y_yo1qbkazwzkunexv1m)
+            {
+                if (separatorVarMap != null)
+                    return;
+
+                var svm = new Dictionary<string, ResultVariableInfo>();
+                AddResultVarInfoToMap(CoreResourceStrings.ResultVarDiscardFluidInSeparatorName, CoreResourceStrings.ResultVarDiscardFluidInSeparatorDesc, CoreResourceStrings.DiscardFluidHandle, string.Empty, CoreResourceStrings.UnitsSCF, 
+                    true, svm, typeof(int), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.ResultVarHeepFluidInSeparatorName, CoreResourceStrings.ResultVarHeepFluidInSeparatorDesc, CoreResourceStrings.HeepFluidHandle, string.Empty, CoreResourceStrings.UnitsSCF, 
+                    true, svm, typeof(int), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.ResultVarMassRateRemovedFromStreamName, CoreResourceStrings.ResultVarMassRateRemovedFromStreamDesc, CoreResourceStrings.MassRateRemoved, string.Empty, CoreResourceStrings.UnitsKgs,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.LiquidRemoved, string.Empty, CoreResourceStrings.LiquidRemoved, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.WaterFlowrate, string.Empty, CoreResourceStrings.WaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.GasFlowrate, string.Empty, CoreResourceStrings.GasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.KeepStreamDensityName, CoreResourceStrings.KeepStreamDensityDesc, CoreResourceStrings.KeepStreamDensity, string.Empty, CoreResourceStrings.UnitsLbft3,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.ElevationDifference, string.Empty, CoreResourceStrings.ElevationDifference, string.Empty, CoreResourceStrings.UnitsFt,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.InletPressure, string.Empty, CoreResourceStrings.InletPressure, string.Empty, CoreResourceStrings.UnitsPsia,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.InletTemperature, string.Empty, CoreResourceStrings.InletTemperature, string.Empty, CoreResourceStrings.DegreeFahrenheit,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.PressureDrop, string.Empty, CoreResourceStrings.PressureDrop, string.Empty, CoreResourceStrings.UnitsPsia,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                AddResultVarInfoToMap(CoreResourceStrings.TemperatureDrop, string.Empty, CoreResourceStrings.TemperatureDrop, string.Empty, CoreResourceStrings.DegreeFahrenheit,
+                    true, svm, typeof(double), typeof(SinglephaseSeparator));
+
+                separatorVarMap = svm;
+            }
+        }
+
+        private static void InitializeAdderMultiplierVarMap()
+        {
+            lock (zi6i2yebpx1_ferga0ey35aonm)
+            {
+                if (adderMultiplierVarMap != null)
+                    return;
+
+                var map = new Dictionary<string, ResultVariableInfo>();
+                AddResultVarInfoToMap(CoreResourceStrings.InputTotalMassFlowrate,string.Empty, CoreResourceStrings.InputTotalMassFlowrate, string.Empty, CoreResourceStrings.UnitsKgs,
+                    true,map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.InputLiquidFlowrate,string.Empty, CoreResourceStrings.InputLiquidFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                    true,map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.InputGasFlowrate,string.Empty, CoreResourceStrings.InputGasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
+                    true,map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.InputOilFlowrate,string.Empty, CoreResourceStrings.InputOilFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                    true, map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.InputWaterFlowrate,string.Empty, CoreResourceStrings.InputWaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
+                    true, map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.OutputTotalMassFlowrate, string.Empty, CoreResourceStrings.OutputTotalMassFlowrate, string.Empty, CoreResourceStrings.UnitsKgs,
+                    true, map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.OutputLiquidFlowrate, string.Empty, CoreResourceStrings.OutputLiquidFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                    true, map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.OutputGasFlowrate, string.Empty, CoreResourceStrings.OutputGasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
+                    true, map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.OutputOilFlowrate, string.Empty, CoreResourceStrings.OutputOilFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                    true, map, typeof(double), typeof(MultiplierAdder));
+
+                AddResultVarInfoToMap(CoreResourceStrings.OutputWaterFlowrate, string.Empty, CoreResourceStrings.OutputWaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
+                    true, map, typeof(double), typeof(MultiplierAdder));
+               
+                adderMultiplierVarMap = map;
+            }
+        }
+    }
+}

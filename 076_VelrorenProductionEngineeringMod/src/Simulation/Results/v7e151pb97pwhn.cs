@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Linq;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
+using System.Runtime.CompilerServices;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Structures.Define;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Structures.Network;
+using IUnitProperties = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Structures.Network.IUnitProperties;
+using Velroren.Production.Engineering.Model.Infrastructure;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
+{
+    class ImplResultsContext : IImplResultsContext
+    {
+        public IOperationExtension Operation { get; private set; }
+        public int[] RequestedCaseIDs { get; private set; }
+        public IDictionary<string, Result> ResultSets { get; private set; }
+        public IEnumerable<IOutputVariable> OutputVariables { get; private set; }
+
+        // Specialization checks
+        public bool IsNodalAnalysisOperation { get { return Operation is NodalAnalysisOperation; } }
+        public bool IsPressureTemperatureProfileOperation { get { return Operation is PressureTempProfileOperation; } }
+        public bool IsVFPTablesOperation { get { return Operation is VFPTablesOperation; } }
+        public bool IsNetworkSimOperation { get { return Operation is NetworkSimOperation; } }
+        public bool IsSystemAnalysisOperation { get { return Operation is SystemAnalysisOperation; } }
+        public bool IsFCMatchingOperation { get { return Operation is ModelCalibrationOperation; } }
+        public IEnumerable<UserDefinedFlowPathNode> UserDefinedFlowPathNodes { get; private set; }
+        public string OnCaseFinishedEventArgContext { get { return string.Empty; } }
+        public string GetDescription(string description)
+        {
+            return description;
+        }
+        public IEnumerable<ISensitivityVariableExtension> Sensitivities { get; private set; }
+        public static IImplResultsContext Create(IOperationExtension operation, int[] requestedCaseIDs, IDictionary<string, Result> resultSets,
+            IEnumerable<IOutputVariable> outputVariables, IEnumerable<ISensitivityVariableExtension> sensitivities)
+        {
+            var outputVars = outputVariables.ToList();
+            var additionalOutputVars = operation.AdditionalOutputVariables.Where(variable => !outputVars.Any(o => o.Code == variable.Code && o.VariableType == variable.VariableType)).ToList();
+            outputVars.AddRange(additionalOutputVars);
+
+            return new ImplResultsContext
+            {
+                Operation = operation,
+                RequestedCaseIDs = requestedCaseIDs,
+                ResultSets = resultSets,
+                OutputVariables = outputVars,
+                UserDefinedFlowPathNodes = new List<UserDefinedFlowPathNode>(),
+                Sensitivities = sensitivities
+            };
+        }
+    }
+
+    static class ImplResultsContextExtensions
+    {
+        public static bool IsMultiPointing(this IImplResultsContext context)
+        {
+            var wellOp = context.Operation as SingleBranchOperation;
+            return wellOp != null && wellOp.IsWellMultiPointing;
+        }
+
+        public static WellHead WellHead(this IImplResultsContext context)
+        {
+            var wellOp = context.Operation as SingleBranchOperation;
+            return wellOp != null ? wellOp.Context as WellHead : null;
+        }
+    }
+
+    static class ImplResultsContextFactory
+    {
+        public static IImplResultsContext Create(IOperationExtension operation, Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesign.ESPDesignOperationContext espDesignOperationContext,
+            int[] requestedCaseIDs, IDictionary<string, Result> resultSets, IEnumerable<IOutputVariable> outputVariables, IEnumerable<ISensitivityVariableExtension> sensitivities)
+        {
+            if (operation is ESPDesignOperation)
+            {
+                return ilo83blg2bbdtjofi9qdh1w.Create(espDesignOperationContext, requestedCaseIDs, resultSets, outputVariables);
+            }
+            else
+            {
+                return ImplResultsContext.Create(operation, requestedCaseIDs, resultSets, outputVariables, sensitivities);
+            }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Validation;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
+{
+    public class DeWaardValidator : GroupValidator<DeWaardCorrosionModel>
+    {
+        public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items,
+            ILegacyValidationCruft legacyCruft)
+        {
+            using (new DurationLogger(true))
+            {
+                items = items.ToList();
+                DeWaardCorrosionModelAccessor.Prime(items.Select(x => x.RootObject).OfType<DeWaardCorrosionModel>());
+                foreach (var item in items)
+                {
+                    var deWaardModel = item.TargetObject as DeWaardCorrosionModel;
+                    Validate(deWaardModel, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
+                }
+            }
+            return ValidationIssue.None;
+        }
+
+        private static void Validate(DeWaardCorrosionModel deWaardModel,
+            ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
+            Dictionary<ValidationRuleKey, ValidationRule> rules,
+            string path,
+            ModelItem rootItem)
+        {
+            List<string> excludedProperties = new List<string>
+            {
+                nameof(DeWaardCorrosionModel.CorrosionMixType)
+            };
+            if (!deWaardModel.CalculatePH)
+            {
+                excludedProperties.Add(nameof(DeWaardCorrosionModel.Ph));
+            }
+            var validationIssues = deWaardModel.GetPropertyListIssues(issues, rules, path, rootItem, excludedProperties);
+
+            // Set Redirection Model
+            var model = Model.GetCurrentModel();
+            foreach (var issue in validationIssues)
+            {
+                issue.RedirectTo = model;
+            }
+        }
+    }
+}

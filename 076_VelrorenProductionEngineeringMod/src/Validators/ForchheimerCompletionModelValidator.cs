@@ -1,0 +1,22 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using StandardDomain;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
+{
+    public class ForchheimerCompletionModelValidator : CompletionModelValidatorBase<ForchheimerCompletionModel> 
+    {
+        protected override void Validate(ForchheimerCompletionModel forchheimerCompletionModel,
+            ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem)
+        {
+            var properties = new List<string>
+            {
+                NameOf.PropertyGet(() => forchheimerCompletionModel.Inertial),
+                NameOf.PropertyGet(() => forchheimerCompletionModel.Viscous)
+            };
+            ValidateProperties(forchheimerCompletionModel, issues, rules, rootItem, properties);
+        }
+    }
+}

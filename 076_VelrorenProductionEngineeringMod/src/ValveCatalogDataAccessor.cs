@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Velroren.Production.Engineering.Model.StandardDomain.Details.Aspect;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    [ExcludeFromCodeCoverage]
+    [Description("Facade accessor for ValveCatalogData")]
+    public class ValveCatalogDataAccessor : Accessor<ValveCatalogData, IImplValveCatalogData>
+    {
+        public event EventHandler<DomainObjectEventGroup> Created
+        {
+            add
+            {
+                base.Created += value;
+            }
+            remove
+            {
+                base.Created -= value;
+            }
+        }
+
+        public event EventHandler<DomainObjectEventGroup> Deleted
+        {
+            add
+            {
+                base.Deleted += value;
+            }
+            remove
+            {
+                base.Deleted -= value;
+            }
+        }
+
+        public event EventHandler<DomainObjectEventGroup> Changed
+        {
+            add
+            {
+                base.Changed += value;
+            }
+            remove
+            {
+                base.Changed -= value;
+            }
+        }
+
+        private ValveCatalogDataAccessor(IDomainObjectHost host) : base(host)
+        {
+        }
+
+        protected override IList<Type> ImmediateSubtypes
+        {
+            get
+            {
+                return new Type[0];
+            }
+        }
+
+        internal static ValveCatalogDataAccessor CreateAccessor(IDomainObjectHost host)
+        {
+            return new ValveCatalogDataAccessor(host);
+        }
+
+        public static ValveCatalogDataAccessor GetFacadeAccessor(IDomainObjectHost host)
+        {
+            return (ValveCatalogDataAccessor)Accessor<ValveCatalogData, IImplValveCatalogData>.GetFacadeAccessor(host);
+        }
+
+        public ISelectQuery GetQuery(INuDataSource dataSource, QueryCriteria criteria, out IValueOperand[] parameterBindings)
+        {
+            return base.GetQuery(dataSource, criteria, out parameterBindings);
+        }
+
+        public override ValveCatalogData Materialize(IImplValveCatalogData domainObjectImpl)
+        {
+            return new ValveCatalogData(this, domainObjectImpl);
+        }
+
+        public ICollection<ValveCatalogData> Query(INuDataSource dataSource, QueryCriteria criteria)
+        {
+            return base.Query(dataSource, criteria);
+        }
+
+        public ICollection<ValveCatalogData> Query(INuDataSource dataSource, QueryCriteria criteria, string[] propertyNames)
+        {
+            return base.Query(dataSource, criteria, propertyNames);
+        }
+
+        public int QueryCount(INuDataSource dataSource, QueryCriteria criteria)
+        {
+            return base.QueryCount(dataSource, criteria);
+        }
+
+        [ExcludeFromCodeCoverage]
+        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        {
+            public QueryConstraint<string> Manufacturer;
+            public QueryConstraint<string> Type;
+            public QueryConstraint<string> Model;
+            public QueryConstraint<double> NominalDiameter;
+            public QueryConstraint<int> Position;
+            public QueryConstraint<ValveCoefficient> Coefficients;
+        }
+    }
+}

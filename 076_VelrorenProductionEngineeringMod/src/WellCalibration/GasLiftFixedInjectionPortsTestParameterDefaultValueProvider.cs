@@ -1,0 +1,29 @@
+using System;
+using JetBrains.Annotations;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.StandardDomain.GasLifties;
+using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CalibrationValueProvider;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
+{
+	public class GasLiftFixedInjectionPortsTestParameterDefaultValueProvider : NamedItemTestParameterDefaultValueProvider<GasLiftInjection>
+	{
+		public override double DefaultValue
+		{
+			get
+			{
+				if (NamedItem.GasLiftType == GLType.FixedInjection && PropertyKeyConstant.Equals(nameof(CoreStrings.WellCalibrationParameter_FixedPorts_InjectionRate)))
+				{
+					return this.NamedItem.GasRate;
+				}
+				return double.NaN;
+			}
+		}
+
+		public override Object Clone()
+		{
+			return new GasLiftFixedInjectionPortsTestParameterDefaultValueProvider();
+		}
+	}
+}

@@ -1,0 +1,282 @@
+using JetBrains.Annotations;
+using Velroren.Production.Engineering.Model;
+using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+using Velroren.Production.Engineering.Model.Infrastructure.Operation;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
+using System;
+using System.Collections.Generic;
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    public partial class WellHeadSeabedImpl : EquipmentSeabedImpl, IImplWellHead, IEquatable<IImplWellHead>
+    {
+        private void Handle_OdtObjectStateChanged(object sender, EventArgs args)
+        {
+            IDictionaryObjectEx dictionaryObject1 = (IDictionaryObjectEx)sender;
+            if ((dictionaryObject1.State & OdtObjectState.Loading) == OdtObjectState.Loading)
+            {
+                xqxc_e8a2xlvma0ucdzxq70be(true);
+            }
+        }
+        private void Handle_SecondaryOdtObjectStateChanged(object sender, System.EventArgs args)
+        {
+            IDictionaryObjectEx dictionaryObject1 = (IDictionaryObjectEx)sender;
+            if ((dictionaryObject1.State & OdtObjectState.Loading) == OdtObjectState.Loading)
+            {
+                faz3wx22cf363k6t(true);
+            }
+        }
+
+        internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
+        {
+            if (!((WellHeadSeabedImplAccessor)GetImplAccessor<IImplWellHead>(DataSource)).ig_z31sl0u11f(this)) return false;
+
+            INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
+            Action<IDomainObjectImpl> markForDeletion = impl =>
+            {
+                txn.Lock(new object[] { Accessor.Host.Admin.ToFacade(impl) });
+                objectsToDelete.Add((AbstractDOGObject)impl);
+            };
+
+            if (OverrideCorrelation != null)
+            {
+                if (!((FlowCorrelationSeabedImpl)OverrideCorrelation).CanDelete(objectsToDelete)) return false;
+                markForDeletion((IDomainObjectImpl)OverrideCorrelation);
+            }
+            if (OverrideTransferOptions != null)
+            {
+                if (!((HeatTransferOptionsSeabedImpl)OverrideTransferOptions).CanDelete(objectsToDelete)) return false;
+                markForDeletion((IDomainObjectImpl)OverrideTransferOptions);
+            }
+            if (OverrideTpaCorrosionModel != null)
+            {
+                if (!((TpaCorrosionModelSeabedImpl)OverrideTpaCorrosionModel).CanDelete(objectsToDelete)) return false;
+                markForDeletion((IDomainObjectImpl)OverrideTpaCorrosionModel);
+            }
+            if (OverrideDeWaardCorrosionModel != null)
+            {
+                if (!((DeWaardCorrosionModelSeabedImpl)OverrideDeWaardCorrosionModel).CanDelete(objectsToDelete)) return false;
+                markForDeletion((IDomainObjectImpl)OverrideDeWaardCorrosionModel);
+            }
+            if (WellStreamOutlet != null)
+            {
+                if (!((SourceSeabedImpl)WellStreamOutlet).CanDelete(objectsToDelete)) return false;
+                markForDeletion((IDomainObjectImpl)WellStreamOutlet);
+            }
+
+            if (!ma1bolugt11.TrueForAll(LoadBoreholeCache, impl => ((BoreholeSeabedImpl)impl).CanDelete(objectsToDelete))) return false;
+            ma1bolugt11.ForEach(LoadBoreholeCache, obj => markForDeletion((IDomainObjectImpl)obj));
+
+            if (!vq7z2phq.TrueForAll(LoadFluidCache, impl => ((FluidSeabedImpl)impl).CanDelete(objectsToDelete))) return false;
+            vq7z2phq.ForEach(LoadFluidCache, obj => markForDeletion((IDomainObjectImpl)obj));
+
+            return base.CanDelete(objectsToDelete);
+        }
+
+        private IImplBlackOilFluid LoadFluid()
+        {
+            IImplBlackOilFluid result = null;
+            ISelectQuery query;
+            object surrogateKey = DBNull.Value;
+            IDictionaryObjectEx rootPart1 = GetRootPart(EntityCreateOption.DoNotCreate);
+            if (rootPart1 != null) { surrogateKey = rootPart1.Get("fluid"); }
+            if (surrogateKey != DBNull.Value)
+            {
+                query = hw1l568r4xuxhnkk(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                if (result == null) { result = QueryEntity<IImplBlackOilFluid>((ISimpleTableReference)query.TableReference, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(surrogateKey, QueryDataTypes.INTEGER, "id"))); }
+            }
+            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, n9gv28w82c44zmtzk0ua0g3bsvjsnmnrvdv_3_32iyh5z6z);
+            return result;
+        }
+
+        private IImplCompositionalFluid LoadCompositionalFluid()
+        {
+            IImplCompositionalFluid result = null;
+            ISelectQuery query;
+            object surrogateKey = DBNull.Value;
+            IDictionaryObjectEx rootPart1 = GetRootPart(EntityCreateOption.DoNotCreate);
+            if (rootPart1 != null) { surrogateKey = rootPart1.Get("compositional_fluid"); }
+            if (surrogateKey != DBNull.Value)
+            {
+                query = h6aso6lu09vhc1hl(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                if (result == null) { result = QueryEntity<IImplCompositionalFluid>((ISimpleTableReference)query.TableReference, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(surrogateKey, QueryDataTypes.INTEGER, "id"))); }
+            }
+            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, ndc5oaz7kprf3ndl70lugs5j87769y24bqve52ka10ofn11j5ul3);
+            return result;
+        }
+
+        private IImplMFLFluid LoadMFLFluid()
+        {
+            IImplMFLFluid result = null;
+            ISelectQuery query;
+            object surrogateKey = DBNull.Value;
+            IDictionaryObjectEx rootPart1 = GetRootPart(EntityCreateOption.DoNotCreate);
+            if (rootPart1 != null) { surrogateKey = rootPart1.Get("mfl_fluid"); }
+            if (surrogateKey != DBNull.Value)
+            {
+                query = uv06hyac8gfwq53g(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                if (result == null) { result = QueryEntity<IImplMFLFluid>((ISimpleTableReference)query.TableReference, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(surrogateKey, QueryDataTypes.INTEGER, "id"))); }
+            }
+            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, ovl9u1ujyuroio9x9sa1dg82uuzbt501g7nngau6ek);
+            return result;
+        }
+
+        internal override bool Delete()
+        {
+            DomainObjectCollection<AbstractDOGObject> objectsToDelete = DomainObjectCollectionFactory<AbstractDOGObject>.NewCollection();
+            if (!CanDelete(objectsToDelete)) return false;
+            return base.Delete((IDomainObjectCollection<AbstractDOGObject>)objectsToDelete);
+        }
+
+        bool IEquatable<IImplWellHead>.Equals(IImplWellHead other)
+        {
+            return this.Equals((object)other);
+        }
+
+        private void Handle_TertiaryOdtObjectStateChanged(object sender, System.EventArgs args)
+        {
+            IDictionaryObjectEx dictionaryObject1 = (IDictionaryObjectEx)sender;
+            if ((dictionaryObject1.State & OdtObjectState.Loading) == OdtObjectState.Loading)
+            {
+                unzcmswmlfrs7(true);
+            }
+        }
+
+        private DomainObjectCollection<IImplBorehole> LoadBoreholeCache()
+        {
+            IDictionaryObjectEx context;
+            object id;
+            ISelectQuery query;
+            DomainObjectCollection<IImplBorehole> result;
+            context = GetRootPart(EntityCreateOption.DoNotCreate);
+
+            id = DBNull.Value;
+            if (context != null) { id = context.GetInt("id"); }
+
+            if (DBNull.Value == id) { result = null; }
+            else
+            {
+                query = b2h_06dytw9bq_th(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                result = QueryEntities<IImplBorehole>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
+                result.CacheState = CollectionCacheState.Loading;
+            }
+            SubscribeToObjectDeleted<IImplBorehole>(result, this, vmrt33wqg45v78s09g8bb7rjmr_zlb5cx);
+            return result;
+        }
+
+        private DomainObjectCollection<IImplFluid> LoadFluidCache()
+        {
+            DomainObjectCollection<IImplFluid> colResult = DomainObjectCollectionFactory<IImplFluid>.NewCollection();
+
+            {
+                IDictionaryObjectEx context;
+                object id;
+                ISelectQuery query;
+                DomainObjectCollection<IImplFluid> result;
+                context = GetRootPart(EntityCreateOption.DoNotCreate);
+
+                id = DBNull.Value;
+                if (context != null) { id = context.GetInt("id"); }
+
+                if (DBNull.Value == id) { result = null; }
+                else
+                {
+                    query = afts4g2bwflxq99l(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
+                    result.CacheState = CollectionCacheState.Loading;
+                }
+
+                colResult.AddRange(result);
+            }
+            {
+                IDictionaryObjectEx context;
+                object id;
+                ISelectQuery query;
+                DomainObjectCollection<IImplFluid> result;
+                context = GetRootPart(EntityCreateOption.DoNotCreate);
+
+                id = DBNull.Value;
+                if (context != null) { id = context.GetInt("id"); }
+
+                if (DBNull.Value == id) { result = null; }
+                else
+                {
+                    query = m397i63ykt996lgl(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
+                    result.CacheState = CollectionCacheState.Loading;
+                }
+
+                colResult.AddRange(result);
+            }
+            {
+                IDictionaryObjectEx context;
+                object id;
+                ISelectQuery query;
+                DomainObjectCollection<IImplFluid> result;
+                context = GetRootPart(EntityCreateOption.DoNotCreate);
+
+                id = DBNull.Value;
+                if (context != null) { id = context.GetInt("id"); }
+
+                if (DBNull.Value == id) { result = null; }
+                else
+                {
+                    query = q2n178sbeb51acjx(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
+                    result.CacheState = CollectionCacheState.Loading;
+                }
+
+                colResult.AddRange(result);
+            }
+            {
+                IDictionaryObjectEx context;
+                object id;
+                ISelectQuery query;
+                DomainObjectCollection<IImplFluid> result;
+                context = GetRootPart(EntityCreateOption.DoNotCreate);
+
+                id = DBNull.Value;
+                if (context != null) { id = context.GetInt("id"); }
+
+                if (DBNull.Value == id) { result = null; }
+                else
+                {
+                    query = j1a77hjxa7532k61(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
+                    result.CacheState = CollectionCacheState.Loading;
+                }
+
+                colResult.AddRange(result);
+            }
+            {
+                IDictionaryObjectEx context;
+                object id;
+                ISelectQuery query;
+                DomainObjectCollection<IImplFluid> result;
+                context = GetRootPart(EntityCreateOption.DoNotCreate);
+
+                id = DBNull.Value;
+                if (context != null) { id = context.GetInt("id"); }
+
+                if (DBNull.Value == id) { result = null; }
+                else
+                {
+                    query = wxqdqzwiv3krg8ot(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
+                    result.CacheState = CollectionCacheState.Loading;
+                }
+
+                colResult.AddRange(result);
+            }
+            if (colResult != null) { colResult.CacheState = CollectionCacheState.Loading; }
+            SubscribeToObjectDeleted<IImplFluid>(colResult, this, quljncm03vhg55hn_587kxcug_g57y);
+            return colResult;
+        }
+    }
+}

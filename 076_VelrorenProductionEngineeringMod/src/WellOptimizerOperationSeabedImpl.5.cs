@@ -1,0 +1,46 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ServiceModel;
+using System.Reactive.Subjects;
+using Velroren.Production.Engineering.Core.Runtime.Server;
+using Velroren.Production.Engineering.EngineService.Messages.Managed;
+using Velroren.Production.Common.Diagnostics;
+using Velroren.Production.Common.Radix;
+using Velroren.Production.Engineering.Model.Infrastructure.Domain;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+using Velroren.Production.Common.Diagnostics.Impl;
+using System.Collections.Immutable;
+
+#pragma warning disable 1591
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    public partial class WellOptimizerOperationSeabedImpl : OperationSeabedImpl, IImplWellOptimizerOperation
+    {
+        #region Methods
+
+        /// <summary>
+        /// Replaces the cached group entity list with the given collection through the shared base
+        /// cache routine; the field passed last is handed along with the list, so changes to this
+        /// cache go through the same path as other collection caches.
+        /// </summary>
+        public virtual void UpdateGroupEntitiesCache(IEnumerable<IImplGroupEntity> collection)
+        {
+            base.UpdateCollectionCache<IImplGroupEntity>(gp2y70idjrq8_m0, collection, hqwyngbv8asyaqcwrvhdrpqgyp0uc5n4q901z);
+        }
+
+        /// <summary>
+        /// Same pattern as the group entity cache, applied to the local constraint items with their
+        /// own cache field and companion field.
+        /// </summary>
+        public virtual void UpdateLocalConstraintsCache(IEnumerable<IImplLocalConstraintItem> collection)
+        {
+            base.UpdateCollectionCache<IImplLocalConstraintItem>(dc_a85vqob0lr_bsp2, collection, nz0b8acwy5_d6tpb892geneih_31uc_0k7vkvn9l);
+        }
+
+        #endregion
+    }
+}
+
+#pragma warning restore 1591

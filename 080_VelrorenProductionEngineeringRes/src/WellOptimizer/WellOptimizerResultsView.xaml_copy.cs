@@ -1,0 +1,6 @@
+namespace Velroren.Production.Engineering.Results.WellOptimizer
+{
+    public partial class WellOptimizerResultsView
+    {
+    }
+}

@@ -1,0 +1,25 @@
+namespace Velroren.Production.Engineering.Simulation.SystemPerformance
+{
+    using System.Diagnostics.CodeAnalysis;
+    using System.Windows;
+    using System.Windows.Controls;
+
+    using Velroren.Production.Engineering.Common;
+    using Velroren.Production.Engineering.Common.Utilities;
+    using Velroren.Production.Engineering.Model.Infrastructure;
+    using Velroren.Production.Engineering.Model.StandardDomain.NodalDomain;
+    using Velroren.Production.Engineering.Model.StandardDomain.NodalDomain.BoundaryConditions;
+    using Velroren.Production.Engineering.Model.StandardDomain.NodalDomain.Fluids;
+    using Velroren.Production.Engineering.Model.StandardDomain.NodalDomain.RateTypes;
+
+    [ExcludeFromCodeCoverage]
+    public partial class SystemPerformanceBoundaryConditionsView : UserControl
+    {
+        public SystemPerformanceBoundaryConditionsView()
+        {
+            // Loads the XAML and assigns the named grid, column and element fields. They stay null
+            // until this call returns, so any setup that touches them must come after it.
+            this.InitializeComponent();
+        }
+    }
+}

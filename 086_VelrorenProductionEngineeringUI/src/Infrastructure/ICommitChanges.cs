@@ -1,0 +1,10 @@
+namespace Velroren.Production.Engineering.UI.Infrastructure
+{
+    public interface ICommitChanges
+    {
+        /// <summary>
+        /// Forces any pending edits to be committed now.
+        /// </summary>
+        void ForceCommit();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Velroren.Production.Engineering.UI.Primitives
+{
+    /// <summary>
+    /// Whether a value was entered by the user or calculated.
+    /// </summary>
+    internal enum ValueSpecification
+    {
+        UserDefined,
+
+        Calculated
+    };
+}

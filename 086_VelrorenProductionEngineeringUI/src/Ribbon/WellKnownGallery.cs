@@ -1,0 +1,10 @@
+namespace Velroren.Production.Engineering.UI.Ribbon
+{
+    /// <summary>
+    /// Galleries reachable through IRibbonService.GetElement; only one exists.
+    /// </summary>
+    public enum WellKnownGallery
+    {
+        UserEquipment
+    }
+}

@@ -1,0 +1,22 @@
+using System.Diagnostics.CodeAnalysis;
+using Velroren.Production.Engineering.UI.Infrastructure;
+using System.Windows.Controls;
+using Velroren.Production.Engineering.UI.Controls;
+
+namespace Velroren.Production.Engineering.Views.Catalog
+{
+    /// <summary>
+    /// Interaction logic for GenericPumpCatalogSelectorView.xaml
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    [ViewBehavior(FloatSize = SizeDimension.Percent80)]
+    public partial class GenericPumpCatalogSelectorView : UserControl
+    {
+        public GenericPumpCatalogSelectorView()
+        {
+            // Loads the XAML; any x:Name element added to the markup stays null until this call
+            // returns.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Velroren.Production.Engineering.Catalogs;
+using Velroren.Production.Engineering.Shared;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Catalogs.Services;
+using Velroren.Production.Engineering.Catalogs.Validation;
+using Velroren.Production.Engineering.Model.StandardDomain;
+
+namespace Velroren.Production.Engineering.Views.Catalog
+{
+    class GenericPumpEditorViewModelFactory : CatalogEditorViewModelFactory<Pump>
+    {
+        public override CatalogEditorViewModelBase CreateEditorViewModel(int? catalogId)
+        {
+            // The same catalog and validation services used by the valve editor are passed here; a
+            // null catalogId means a new pump.
+            return new GenericPumpEditorModel(ServiceDirectory.GetService<ICatalogDataService>(), ServiceDirectory.GetService<IValidationService>(), catalogId);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using Velroren.Production.Engineering.Model.StandardDomain;
+
+namespace Velroren.Production.Engineering.Views.Well
+{
+    /// <summary>
+    /// Notifies changes of downhole items
+    /// </summary>
+    public interface IDownholeItemChanged
+    {
+        /// <summary>
+        /// Gets the action invoked for a new item.
+        /// </summary>
+        Action<DownholeEquipmentViewModel, WellString, double> NewItemAction { get; }
+
+        /// <summary>
+        /// Gets the action invoked when a location changes.
+        /// </summary>
+        Action LocationChangedAction { get; }
+
+        /// <summary>
+        /// Suspends the downhole collection changed handling until disposed.
+        /// </summary>
+        IDisposable SuspendDownholeCollectionChanged();
+    }
+}

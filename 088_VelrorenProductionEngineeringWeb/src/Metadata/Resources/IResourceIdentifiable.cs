@@ -1,0 +1,9 @@
+namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
+{
+    /// <summary>
+    /// A resource with a string id.
+    /// </summary>
+    public interface IResourceIdentifiable {
+        string Id { get; }
+    }
+}

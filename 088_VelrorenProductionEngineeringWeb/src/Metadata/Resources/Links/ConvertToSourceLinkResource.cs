@@ -1,0 +1,48 @@
+using System;
+using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
+
+namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
+{
+    /// <summary>
+    /// Convert to source link resource class.
+    /// </summary>
+    public class ConvertToSourceLinkResource : BaseLinkResource
+    {
+        private const string ClassName = "ConvertToSourceLink";
+        /// <summary>
+        /// Same template as the other conversion links: {id} names the source node and {toType} the
+        /// requested type.
+        /// </summary>
+        private const string QueryString = "From={id}&ToType={toType}";
+        protected static DomainObjectMetadata _metaData;
+
+
+        /// <summary>
+        /// Gets the metadata.
+        /// </summary>
+        public static new DomainObjectMetadata MetaData
+        {
+            get
+            {
+                if (_metaData == null)
+                {
+                    var operations = new[]
+                    {
+                        new SupportedOperationMetadata(
+                            ClassName, "Post",
+                            SupportedOperationMetadata.OperationType.Post,
+                            DomainObjectMetadata.BuildClassName(NodeConverterResource.MetaData.Name), GetUri(ClassName, QueryString))
+                    };
+                    // It has no explicit properties because its only a link
+                    _metaData = new DomainObjectMetadata(ClassName, typeof(ConvertToSourceLinkResource).FullName, operations)
+                    {
+                        ReturnType = "hydra:Link",
+                        Parent = MetaDataBase
+                    };
+
+                }
+                return _metaData;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Velroren.Production.Engineering.WebApi.Stingray
+{
+    public interface IPerformanceWatch : IDisposable
+    {
+        void PrintElapsed(string additional=null);
+    }
+}

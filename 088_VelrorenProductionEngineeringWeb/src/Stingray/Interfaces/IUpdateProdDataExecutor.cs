@@ -1,0 +1,15 @@
+namespace Velroren.Production.Engineering.WebApi.Stingray.Interfaces
+{
+    using Common.Diagnostics;
+    using Common.Radix;
+    using Controllers.Helpers;
+    using Metadata.Resources;
+
+    /// <summary>
+    /// Applies one production data update request and reports failure through the fallible result.
+    /// </summary>
+    public interface IUpdateProdDataExecutor
+    {
+        IFallibleOption<ProductionDataUpdateResource> Update(ProductionDataUpdateRequestBody requestBody, IStatus status);
+    }
+}

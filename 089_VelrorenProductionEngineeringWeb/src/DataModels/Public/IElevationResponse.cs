@@ -1,0 +1,17 @@
+namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
+    using System.Collections.Generic;
+
+    using Resources.Elevation;
+
+    using Velroren.Production.Common.Radix;
+
+    /// <summary>
+    /// Represents the response for elevation.
+    /// </summary>
+    public interface IElevationResponse {
+        /// <summary>
+        /// Gets or sets the elevation (Map of locations to elevation).
+        /// </summary>
+        IStrictOption<IList<IElevation>> Elevation { get; set; }
+    }
+}

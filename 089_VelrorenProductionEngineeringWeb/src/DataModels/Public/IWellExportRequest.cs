@@ -1,0 +1,14 @@
+namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
+    using System.Collections.Generic;
+
+    using TypeSystem;
+
+    /// <summary>
+    /// Wells to export can be named or linked.
+    /// </summary>
+    public interface IWellExportRequest: IISJsonLdSerializable {
+        void AddRange(IEnumerable<string> wellNames);
+        void AddRange(IEnumerable<IWebApiLink> items);
+
+    }
+}

@@ -1,0 +1,14 @@
+namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem {
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Wells to pair or unpair as dual strings; ResetAll covers every pair.
+    /// </summary>
+    public interface IDualStringRequest: IISJsonLdSerializable {
+        void SetPairs(IEnumerable<IWebApiLink> wells);
+        void SetUnPairs(IEnumerable<IWebApiLink> wells);
+
+        Boolean ResetAll { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Velroren.Production.Ofm.Api
+{
+    /// <summary>
+    /// Represents the type of entity category.
+    /// </summary>
+    [SuppressMessage("Microsoft.Naming", "CA1717:OnlyFlagsEnumsShouldHavePluralNames", Justification = "Following the naming convention used in the standard epiSuite sample and final usage in OFM.")]
+    [SuppressMessage("Microsoft.Design", "CA1008:EnumsShouldHaveZeroValue", Justification = "This enum has many scattered values.")]
+    public enum CategoryType
+    {
+        /// <summary>
+        /// The None category type exists to handle the case where the current (system) category is None.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Represents the Completion category type (such as Injector or Producer).
+        /// </summary>
+        Completion = 1,
+
+        /// <summary>
+        /// Represents the Wellbore category type (such as Groups or Zones).
+        /// </summary>
+        Wellbore = 2,
+
+        /// <summary>
+        /// Represents the Pattern Set category type.
+        /// </summary>
+        PatternSet = 3,
+
+        /// <summary>
+        /// A generic entity category (such as User Category).
+        /// </summary>
+        Category = 4,
+
+        /// <summary>
+        /// Represents the Filter
+        /// </summary>
+        FilterArchive = 5,
+    }
+}

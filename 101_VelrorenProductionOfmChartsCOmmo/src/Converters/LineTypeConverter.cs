@@ -1,0 +1,43 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Markup;
+using Velroren.Production.Ofm.Api;
+using Velroren.Production.Ofm.Charts.Common.Series;
+using Velroren.Production.Ofm.Common.Extensions;
+
+namespace Velroren.Production.Ofm.Charts.Common.Converters
+{
+    public class LineTypeConverter : MarkupExtension, IValueConverter
+    {
+        public override object ProvideValue(IServiceProvider serviceProvider)
+        {
+            return this;
+        }
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // Non-string values are treated as series line types; anything else, including null,
+            // falls back to a solid style.
+            if (!(value is string))
+            {
+                var type = value as OfmSeriesLineType;
+                return type != null ?
+                    type.PenPattern :
+                    OfmLineStyleEnum.Solid;
+            }
+            // A cast rather than "as": only strings reach this point.
+            string lineType = (string)value;
+            // Dash and Dot return the line type itself, not a dash array, so the target must
+            // accept both kinds of result.
+            if (lineType == "Dash") return LineType.Dash;
+            if (lineType == "Dot") return LineType.Dot;
+            // Unrecognised names parse to Solid before being turned into a dash array.
+            return lineType.ParseEnum( LineType.Solid ).ToDashArray();
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

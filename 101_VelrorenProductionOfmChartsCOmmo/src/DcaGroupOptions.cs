@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace Velroren.Production.Ofm.Charts.Common
+{
+    /// <summary>
+    /// Criterion used to group decline-curve results.
+    /// </summary>
+    public enum DcaGroupOptions
+    {
+        [Description("Case")]
+        Case,
+        [Description("Phase")]
+        Phase,
+        [Description("Entity")]
+        Entity
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace Velroren.Production.Ofm.Charts.Common
+{
+    /// <summary>
+    /// Whether tooltips cover one curve, several, or none.
+    /// </summary>
+    public enum ToolTipOptions
+    {
+        [Description("Single Curve")]
+        Single,
+        [Description("Multiple Curves")]
+        Multiple,
+        [Description("None")]
+        None
+    }
+}

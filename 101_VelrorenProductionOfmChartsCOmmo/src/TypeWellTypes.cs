@@ -1,0 +1,14 @@
+namespace Velroren.Production.Ofm.Charts.Common
+{
+    /// <summary>
+    /// Type-well curve statistics.
+    /// </summary>
+    public enum TypeWellTypes
+    {
+        P10,
+        P50,
+        P90,
+        PAvg,
+        PEv
+    }
+}

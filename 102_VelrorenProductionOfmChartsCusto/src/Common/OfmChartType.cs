@@ -1,0 +1,53 @@
+namespace Velroren.Production.Ofm.Charts.CustomSeries.Common
+{
+	/// <summary>
+	/// Type of chart.
+	/// </summary>
+	public enum OfmChartType
+	{
+		/// <summary>
+		/// The none.
+		/// </summary>
+		None = 0,
+
+		/// <summary>
+		/// The line.
+		/// </summary>
+		Line = 1,
+
+		/// <summary>
+		/// The stacked.
+		/// </summary>
+		Stacked = 2,
+
+		/// <summary>
+		/// The sum.
+		/// </summary>
+		Sum = 3,
+
+		/// <summary>
+		/// The average.
+		/// </summary>
+		Average = 4,
+
+		/// <summary>
+		/// The percent.
+		/// </summary>
+		Percent = 5,
+
+		/// <summary>
+		/// The bar.
+		/// </summary>
+		Bar = 6,
+
+		/// <summary>
+		/// The stacked bar.
+		/// </summary>
+		StackedBar = 7,
+
+		/// <summary>
+		/// The unstacked bar.
+		/// </summary>
+		UnstackedBar = 8
+	}
+}

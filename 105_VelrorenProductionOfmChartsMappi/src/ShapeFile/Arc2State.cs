@@ -1,0 +1,26 @@
+using System.Windows;
+using Velroren.Production.Ofm.Charts.Mapping.Drawing;
+
+namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
+{
+    /// <summary>
+    /// ARC2 arguments are: x y xRadius yRadius degreesStart degreesEnd.
+    /// </summary>
+    public class Arc2State : ShapeFileState
+    {
+        public override void Parse(IShapeParser context, string[] parts)
+        {
+            double x = double.Parse(parts[1]);
+            double y = double.Parse(parts[2]);
+            context.X = x;
+            context.Y = y;
+            context.PointList.Add(new Point(x, y));
+            context.XRadius = double.Parse(parts[3]);
+            context.YRadius = double.Parse(parts[4]);
+            // The cast truncates toward zero: 45.9 becomes 45 and -10.5 becomes -10.
+            context.DegreesStart = (int)double.Parse(parts[5]);
+            context.DegreesEnd = (int)double.Parse(parts[6]);
+            context.CurrentFigureType = FigureType.Arc.ToString();
+        }
+    }
+}

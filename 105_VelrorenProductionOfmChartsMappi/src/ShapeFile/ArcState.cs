@@ -1,0 +1,36 @@
+using System.Windows;
+using Velroren.Production.Ofm.Charts.Mapping.Drawing;
+
+namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
+{
+    /// <summary>
+    /// Expected line parts: x, y, radius, start degrees, end degrees. The single radius is used for
+    /// both axes, so the arc is always circular.
+    /// </summary>
+    public class ArcState : ShapeFileState
+    {
+        public override void Parse(IShapeParser context, string[] parts)
+        { 
+            double x = double.Parse(parts[1]);
+            double y = double.Parse(parts[2]);
+
+            context.X = x;
+            context.Y = y;
+
+
+            context.PointList.Add(new Point(x, y));
+         
+            context.XRadius = double.Parse(parts[3]);
+            context.YRadius = double.Parse(parts[3]);
+            // Degree values are truncated toward zero, so 45.9 becomes 45.
+            context.DegreesStart = (int) double.Parse(parts[4]);
+            context.DegreesEnd = (int) double.Parse(parts[5]);
+            context.CurrentFigureType = FigureType.Arc.ToString();
+            // Point size is a quarter of the radius, truncated. For example, radius 10 gives 2.
+            context.CurrentPointSize = (int) (double.Parse(parts[3])/4.0);
+
+            // An arc is outline only, so the outline follows the line colour.
+            context.CurrentOutlineColor = context.CurrentColor;
+        }
+    }
+}

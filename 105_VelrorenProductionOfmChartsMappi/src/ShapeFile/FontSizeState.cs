@@ -1,0 +1,19 @@
+using System.Windows;
+
+namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
+{
+    /// <summary>
+    /// Stores the font size from parts[1]. Text that is not a number keeps the previous size.
+    /// </summary>
+    public class FontSizeState: ShapeFileState
+    {
+        public override void Parse(IShapeParser context, string[] parts)
+        {
+            double fontSize;
+            if (double.TryParse(parts[1],out fontSize))
+            {
+                context.CurrentFontSize = fontSize;
+            }
+        }
+    }
+}

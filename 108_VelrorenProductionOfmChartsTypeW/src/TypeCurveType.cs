@@ -1,0 +1,20 @@
+using System.Windows.Markup;
+using Velroren.Production.Ofm.Common;
+using Velroren.Production.Ofm.Common.Controls.Extensions;
+using Velroren.Production.Ofm.Common.Utilities;
+using Velroren.Production.Ofm.Common.Utilities.Converters;
+
+namespace Velroren.Production.Ofm.Charts.TypeWell
+{
+    /// <summary>
+    /// The kinds of curve a type-well chart can plot.
+    /// </summary>
+    public enum TypeCurveType
+    {
+        Production,
+        TypeCurve,
+        Arps,
+        Cumulative,
+        WellCount
+    }
+}

@@ -1,0 +1,15 @@
+namespace Velroren.Production.Ofm.Common.Series
+{
+    public enum OfmLineType
+    {
+        /// <summary>
+        /// None means no line is drawn; keep the explicit values stable.
+        /// </summary>
+        None = 0,
+        Solid = 1,
+        Dash = 2,
+        Dot = 3,
+        DashDot = 4,
+        DashDotDot = 5
+    }
+}

@@ -1,0 +1,27 @@
+namespace Velroren.Production.Ofm.Common.Series
+{
+    public enum OfmPointType
+    {
+        /// <summary>
+        /// Automatic leaves the marker choice to the chart; None draws no marker.
+        /// </summary>
+        None = 0,
+        Automatic = 1,
+        Circle = 2,
+        Diamond = 3,
+        Hexagon = 4,
+        Hexagram = 5,
+        Pentagon = 6,
+        Pentagram = 7,
+        Pyramid = 8,
+        Square = 9,
+        Tetragram = 10,
+        Triangle = 11,
+        X = 12,
+
+        /// <summary>
+        ///     Use Well Symbol Marker Type
+        /// </summary>
+        WellSymbol = 13
+    }
+}

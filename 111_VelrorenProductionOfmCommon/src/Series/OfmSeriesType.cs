@@ -1,0 +1,11 @@
+namespace Velroren.Production.Ofm.Common.Series
+{
+    public enum OfmSeriesType
+    {
+        /// <summary>
+        /// Values are implicit, so inserting a member renumbers the ones after it.
+        /// </summary>
+        Line,
+        StepLine
+    }
+}

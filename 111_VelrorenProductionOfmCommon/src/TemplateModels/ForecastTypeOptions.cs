@@ -1,0 +1,27 @@
+using System.ComponentModel;
+using Velroren.Production.Ofm.Common.Utilities;
+
+namespace Velroren.Production.Ofm.Common.TemplateModels
+{
+    /// <summary>
+    /// The converter shows the Description text, so renaming a member leaves the UI label
+    /// unchanged.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ForecastTypeOptions
+    {
+        /// <summary>
+        /// Implicit values; add new options at the end so stored ordinals keep their meaning.
+        /// </summary>
+        [Description("Arps")]
+        Arps,
+        [Description("Duong")]
+        Duong,
+        [Description("SEPD")]
+        SEPD,
+        [Description("Power Law")]
+        PowerLaw,
+        [Description("Calculated")]
+        Calculated
+    }
+}

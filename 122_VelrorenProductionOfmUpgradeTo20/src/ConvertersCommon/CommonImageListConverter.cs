@@ -1,0 +1,17 @@
+namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
+{
+    using System.Xml.Linq;
+
+    using Velroren.Production.Ofm.UpgradeTo2017.Data;
+
+    /// <summary>
+    /// Always returns an empty ImageList; graph is not read.
+    /// </summary>
+    public static class CommonImageListConverter
+    {
+        public static XElement Convert(GraphData graph)
+        {
+            return new XElement("ImageList", "");
+        }
+    } 
+}
