@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.AppMetrics
             }
 
             TelemetryServiceContext context = new TelemetryServiceContext(config, metric, session);
-            _appEventService = TelemetryServiceFactory.Create(context);
+            _appEventService = Velroren.Petrel.Apm.TelemetryServiceFactory.Create(context);
         }
         private static string GetAppEventsLogFile(string version)
         {

@@ -1,6 +1,8 @@
 namespace Velroren.Production.Engineering.AppMetricsCommon
 {
     using System;
+    using System.IO;
+    using System.Runtime.InteropServices;
 
     public static class TelemetryConstants
     {
@@ -84,6 +86,25 @@ namespace Velroren.Production.Engineering.AppMetricsCommon
         public static readonly string OsVersion = string.Empty;
 
         public static readonly string Exception = UnhandledException;
+
+        public const string PIPAuthentication = PipGuidHeaderName;
+        public const string RequestIdName = PipGuidHeaderName;
+        public const string AppEvent_Domain = DomainName;
+        public const string EnvAppMetricsEnabled = PIPESIM_FEAT_DIABLEAPPMETRICS;
+        public const string EnvAppMetricsCollect = PIPESIM_FEAT_APPMETRICS;
+        public const string EnvVelrorenQuarter = PIPESIM_FEAT_APPMETRICS_DISABLETELEMETRYADDITIONALCONTEXT;
+        public const string FileEnvDataLauncher = PipEnvDataFileName;
+        public const string AppDeliveryEnvType = PipEnvLauncher;
+        public const string ProductionEnvType = PipEnvPts;
+        public const string VarEnv = ENV_DELFI_LAUNCHER_ENV;
+        public const string PtsVarEnv = ENV_DELFI_PTS;
+        public const string ProcessVarEnv = ENV_PROJECT_DELFI_LAUNCHER_ENV;
+        public const string EnvSeparator = "-";
+        public const string FolderTelemetryBinX64Release = AppMetricsFolderName;
+
+        // The host program's file: the apphost has no extension outside Windows.
+        public static readonly string FileTelemetryHost = RuntimeInformation.IsOSPlatform(OSPlatform.Windows)
+            ? AppMetricsHostName : Path.GetFileNameWithoutExtension(AppMetricsHostName);
 
         public static string GetPipGuid()
         {

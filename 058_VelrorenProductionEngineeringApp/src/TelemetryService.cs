@@ -20,6 +20,12 @@ namespace Velroren.Production.Engineering.AppMetricsCommon
         private const string Host             = "http://localhost";
         private const string ActivityApi      = "activity";
 
+        internal TelemetryService(string hostPath, TelemetryAppInfo appInfo)
+        {
+            _appInfo = appInfo;
+            _ = StartTelemetryServer(hostPath);
+        }
+
         public async Task<bool> AddActivity(ActivityRequest activityRequest)
         {
             try
@@ -39,7 +45,7 @@ namespace Velroren.Production.Engineering.AppMetricsCommon
         {
             try
             {
-                string url = $"{Host}:{_portNumber}/{ActivityApi}/";
+                string url = $"{Host}:{_portNumber}/{ActivityApi}/start";
                 var response = await PostJsonAsync(url, activityRequest);
                 string jsonResponse = await response.Content.ReadAsStringAsync();
                 var actResponse = JsonConvert.DeserializeObject<ActivityResponse>(jsonResponse);
@@ -57,7 +63,7 @@ namespace Velroren.Production.Engineering.AppMetricsCommon
         {
             try
             {
-                string url = $"{Host}:{_portNumber}/{ActivityApi}/{activityId}";
+                string url = $"{Host}:{_portNumber}/{ActivityApi}/{activityId}/stop";
                 await PostJsonAsync(url, null);
                 return true;
             }

@@ -23,7 +23,7 @@ public class ActivityController : ControllerBase
     public IActionResult StartActivity([FromBody] ActivityRequest request)
     {
         var tempId = TelemetryManager.Instance.StartActivity(request);
-        return Ok(new { id = tempId });
+        return Ok(new ActivityResponse { ActivityId = tempId });
     }
 
     [HttpPost("{id}/tags")]

@@ -1,6 +1,5 @@
 using Microsoft.ApplicationInsights;
 using Microsoft.ApplicationInsights.DataContracts;
-using Velroren.Petrel.Apm.Data;
 using Velroren.Petrel.Apm.Pipes;
 using Velroren.Petrel.Apm.Pipes.Types;
 using Microsoft.ApplicationInsights.Extensibility;

@@ -3,8 +3,6 @@ using Microsoft.ApplicationInsights.Channel;
 using Microsoft.ApplicationInsights.DataContracts;
 using Microsoft.ApplicationInsights.Extensibility;
 using Microsoft.ApplicationInsights.WindowsServer.TelemetryChannel;
-using Velroren.AppEvents.EMQueue;
-using Velroren.AppEvents.EventMonitor;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -38,7 +36,7 @@ namespace Velroren.AppEvents.Engine
         /// The disposed flag makes repeated calls do nothing, so the buffer is flushed and stopped
         /// only once. Flush comes before Stop.
         /// </summary>
-        protected virtual void Dispose(bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (!this.disposed)
             {

@@ -1,3 +1,5 @@
+using Velroren.AppEvents.Engine;
+
 namespace Velroren.Petrel.Apm
 {
     /// <summary>

@@ -13,5 +13,7 @@ namespace Velroren.Petrel.Apm
         File         = 1,
         AppInsights  = 16,
         Sundry       = File + AppInsights,
+        LocalFile    = File,
+        ApplicationInsights = AppInsights,
     }
 }
