@@ -391,7 +391,7 @@ namespace Velroren.Ocean.Basics
     /// <param name="y">The second value.</param>
     /// <param name="epsilon">The applicable epsilon value.</param>
     /// <returns>True if they are almost equal, false otherwise.</returns>
-    public static bool AlmostEqual(double x, double y, double epsilon)
+    public static bool AlmostEqual(this double x, double y, double epsilon)
     {
       double diff = Math.Abs(x - y) / (1.0 + (0.5 * (Math.Abs(x) + Math.Abs(y))));
       // A zero epsilon asks for an exactly zero scaled difference, and a negative one always gives

@@ -1,6 +1,7 @@
 namespace Velroren.Ocean.Core
 {
     using System.Linq;
+    using Velroren.Ocean.Core.Configuration;
 
     internal static class IPluginProviderExtensions
     {

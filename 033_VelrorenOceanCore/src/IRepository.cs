@@ -4,8 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Velroren.Ocean.Core.Xml;
-using Velroren.CSharp.Resources;
 using System.Xml.Serialization;
 
 namespace Velroren.Ocean.Core

@@ -145,7 +145,7 @@ namespace Velroren.Ocean.Core
 
             // Adding modules is only allowed before start-up or while running. Any other state
             // throws.
-            if (CoreSystem.State != SystemState.NotStarted && CoreSystem.State != SystemState.Running)
+            if (CoreSystem.State != SystemState.None && CoreSystem.State != SystemState.Running)
                 throw new SystemInitializationException(Resources.ExceptionCannotAddModulesToOceanNow);
 
             if (!IsKnownTrust(trustName))

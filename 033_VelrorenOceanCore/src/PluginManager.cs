@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Xml.Schema;
+using Velroren.Ocean.Core.Configuration;
 
 namespace Velroren.Ocean.Core
 {

@@ -246,7 +246,7 @@ namespace Velroren.Ocean.Geometry
 		/// </summary>
 		/// <param name="arg">instance to cast.</param>
 		[SuppressMessage("Microsoft.Design", "CA1043:UseIntegralOrStringArgumentForIndexers", Justification = "It actually is an operator, we use it like that in our code")]
-		public static explicit operator Line2(Segment2 arg)
+		public static implicit operator Line2(Segment2 arg)
 		{
 			// The line runs through both ends and beyond them, so the segment's extent is lost.
 			return new Line2(arg.Begin, arg.End);

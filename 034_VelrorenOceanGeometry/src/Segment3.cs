@@ -260,7 +260,7 @@ namespace Velroren.Ocean.Geometry
         /// <returns>
         /// The corresponding line.
         /// </returns>
-        public static explicit operator Line3(Segment3 arg)
+        public static implicit operator Line3(Segment3 arg)
         {
             return new Line3(arg.Begin, arg.End);
         }

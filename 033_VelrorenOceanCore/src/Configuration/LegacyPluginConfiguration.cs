@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Ocean.Core.Configuration.Generated;
 
 namespace Velroren.Ocean.Core.Configuration
 {

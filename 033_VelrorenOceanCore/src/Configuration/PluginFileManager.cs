@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using Velroren.Ocean.Core.Config;
 
 namespace Velroren.Ocean.Core.Configuration
 {

@@ -38,7 +38,7 @@ namespace Velroren.Ocean.Core.Internal
 		static private void LogAndAnnotateException (Exception ex, ModuleState moduleState, IModule module)
 		{
 			ex.Source = string.Format (CultureInfo.InvariantCulture, "{0}, {1}",
-				moduleState == ModuleState.New ? "ctor" : moduleState.ToString (),
+				moduleState == ModuleState.None ? "ctor" : moduleState.ToString (),
 				module.GetType ().AssemblyQualifiedName);
 
 			ex.Data [typeof (ModuleState)] = moduleState;

@@ -309,7 +309,7 @@ namespace Velroren.Ocean.Core.Internal
 		/// <param name="moduleType">The type of module that threw the exception.</param>
 		/// <param name="trustName"></param>
 		/// <returns>exception</returns>
-		internal static T TagExceptionWithFailedModule<T> (T exception, Type moduleType, string trustName) where T : Exception
+		internal static T TagExceptionWithFailedModule<T> (this T exception, Type moduleType, string trustName) where T : Exception
 		{
 			if (moduleType != null) {
 				exception.Data [typeof (Type)] = moduleType;
