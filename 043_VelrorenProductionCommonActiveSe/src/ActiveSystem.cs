@@ -115,7 +115,8 @@ namespace Velroren.Production.Common.ActiveServices
                 systemName,
                 new RootSupervisor(lookup),
                 ActiveObjectStateChangeStrategy.Default,
-                subRegion);
+                subRegion,
+                null);
         }
 
         /// <summary>
@@ -278,13 +279,13 @@ namespace Velroren.Production.Common.ActiveServices
 
             foreach (var sortedChild in sortedChildren.Values)
             {
-                var childRegion = region.AddStatusEntry(
+                var childRegion = StrictOption.Apply(region.AddStatusEntry(
                     StatusEntryKind.Section,
                     DateTime.UtcNow,
                     Guid.Empty,
                     sortedChild.Name,
                     sortedChild.ActorClassName,
-                    sortedChild.GetDiagnosticSnapshotProperties());
+                    sortedChild.GetDiagnosticSnapshotProperties()));
 
                 // If a section cannot be opened, an error is signalled and the remaining siblings
                 // at this level are skipped rather than written into the wrong region.
@@ -385,7 +386,7 @@ namespace Velroren.Production.Common.ActiveServices
                 return SupervisorDecision.ResumeAndThrow;
             }
 
-            ITrickleDownLookup IObjectSource<ITrickleDownLookup>.GetSourcedObject()
+            ITrickleDownLookup Radix.IObjectSource<ITrickleDownLookup>.GetSourcedObject()
             {
                 return trickleDownLookup;
             }

@@ -17,7 +17,7 @@ namespace Velroren.Production.Common.Diagnostics
 	/// Entry points for creating, combining, writing and reading status logs. New, Any and Realize
 	/// choose among the configured factories and fall back to an in-memory TestingImplementation.
 	/// </summary>
-	public static class Status
+	public static partial class Status
 	{
 		private const string StatusXmlContentType = "application/vnd.velroren.merak.status+xml";
 		private const string StatusJsonContentType = "application/vnd.velroren.merak.status+json";

@@ -43,5 +43,20 @@ namespace Velroren.Production.Common.Radix
                 ? aggregate.FlattenIfNeeded().InnerExceptions ?? Enumerable.Empty<System.Exception>()
                 : Enumerable.Repeat(exception, 1);
         }
+
+        /// <summary>
+        /// Flattens the aggregate when one of its inner exceptions is itself an
+        /// aggregate; otherwise gives the aggregate back as it is.
+        /// </summary>
+        [NotNull]
+        internal static System.AggregateException FlattenIfNeeded
+        (
+            [NotNull] this System.AggregateException aggregate
+        )
+        {
+            return aggregate.InnerExceptions.Any(e => e is System.AggregateException)
+                ? aggregate.Flatten()
+                : aggregate;
+        }
     }
 }

@@ -25,7 +25,7 @@ namespace Velroren.Production.Common.ActiveServices.ActiveObjects
         , INamed
         , INavigable
         , ITrickleDownLookupSource
-        , IObjectSource<ITrickleDownLookup>
+        , Radix.IObjectSource<ITrickleDownLookup>
         , IDisposable
     {
         /// <summary>
@@ -89,7 +89,7 @@ namespace Velroren.Production.Common.ActiveServices.ActiveObjects
             // Created cold; it is started once, by StopAsync or TakePoisonPill.
             terminationTask = new Task<StopReason>(TerminationFunction);
             StateChangeStrategy = ActiveObjectStateChangeStrategy.Default;
-            StatusRegion = DoNothingStatus.Instance;
+            StatusRegion = Status.DoNothing();
             supervisor = DoNothingActiveObjectSupervisor.Instance;
             objectCreationState = ActiveObjectCreationState.DerivedConstruction;
         }
@@ -358,7 +358,7 @@ namespace Velroren.Production.Common.ActiveServices.ActiveObjects
             return (parentNavigable != null);
         }
 
-        ITrickleDownLookup IObjectSource<ITrickleDownLookup>.GetSourcedObject()
+        ITrickleDownLookup Radix.IObjectSource<ITrickleDownLookup>.GetSourcedObject()
         {
             return registry;
         }
@@ -453,7 +453,7 @@ namespace Velroren.Production.Common.ActiveServices.ActiveObjects
 
             // An object can be started once. The fields below are set before the start task is
             // queued, so scheduled start work sees them.
-            if (State != ActiveObjectState.Initialized)
+            if (State != ActiveObjectState.Created)
             {
                 throw new InvalidOperationException("The active object has already been started.");
             }
@@ -492,7 +492,7 @@ namespace Velroren.Production.Common.ActiveServices.ActiveObjects
                 return result;
             }
 
-            var source = candidate as IObjectSource<T>;
+            var source = candidate as Radix.IObjectSource<T>;
             if (source != null)
             {
                 result = source.GetSourcedObject();
@@ -1006,7 +1006,7 @@ namespace Velroren.Production.Common.ActiveServices.ActiveObjects
         private void StartScheduled(object parameter)
         {
             // Guards against a second start already queued for the same object.
-            if (state != ActiveObjectState.Initialized)
+            if (state != ActiveObjectState.Created)
             {
                 return;
             }

@@ -94,9 +94,9 @@ namespace Velroren.Production.Common.ActiveServices.UntypedActors
             {
                 INavigable navigable;
 
-                if (this.cell.TryNavigateUp(out navigable))
+                if (((INavigable)this.cell).TryNavigateUp(out navigable))
                 {
-                    var objectSource = navigable as IObjectSource<IActorRef>;
+                    var objectSource = navigable as Radix.IObjectSource<IActorRef>;
 
                     var parent = objectSource == null ? null : objectSource.GetSourcedObject();
 

@@ -20,7 +20,7 @@ namespace Velroren.Production.Common.ActiveServices.UntypedActors
     /// <remarks>
     /// 	<para>The actor cell is internal only since there is no intended use for derivation by application code.</para>
     /// </remarks>
-    internal class ActorCell : ActiveObject<ActorCellParameters>, IActiveObjectChild, IActorCell
+    internal class ActorCell : ActiveObject<ActorCellParameters>, IActiveObjectChild, IActorCell, ITrickleDownLookup, ITrickleDownLookupSource
     {
         /// <summary>
         /// Replaced on every restart; ActorBase instances are never reused.

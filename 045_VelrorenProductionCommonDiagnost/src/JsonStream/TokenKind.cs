@@ -15,6 +15,8 @@ namespace Velroren.Production.Common.Diagnostics.JsonStream
         Double,
         Bool,
         Colon,
-        Comma
+        Comma,
+        /// <summary>An object key; the tokenizer gives keys as String, and Expect accepts either.</summary>
+        Key
     };
 }

@@ -126,6 +126,9 @@ namespace Velroren.Production.Common.PackMan.Internals
 				this.State = stateLimit;
 			} while (result && (stateLimit < newState));
 
+			// A failed step marks the assembly failed, so PlugInRunner lists none of its components.
+			this.IsFailed |= !result;
+
 			return result;
 		}
 
