@@ -14,6 +14,8 @@ namespace Velroren.Production.Ofm.Api
         /// </summary>
         None = 0,
 
+        Name = None, // the name the plug-in API's report columns use
+
         /// <summary>
         /// Represents the Completion category type (such as Injector or Producer).
         /// </summary>

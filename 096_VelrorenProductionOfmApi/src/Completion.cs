@@ -6,7 +6,7 @@ namespace Velroren.Production.Ofm.Api
 	/// <summary>
 	/// A completion in a workspace.
     /// </summary>
-    [WorkspaceItem(Internals.WorkspaceItemType.Completion)]
+    [Internals.WorkspaceItemAttribute(Internals.WorkspaceItemType.Completion)]
     [DataContract]
     public sealed class Completion : NamedWorkspaceItem, IEntitySource
 	{

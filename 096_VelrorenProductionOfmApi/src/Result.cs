@@ -151,7 +151,7 @@ namespace Velroren.Production.Ofm.Api
 
             // Only the first value's runtime type is checked. When it is double and T is DateTime,
             // every value is read as an OFM date number. A null first value throws here.
-            var isDateType = Type.GetTypeCode(source.ValuesAsObjects.First().GetType()) == TypeCode.Double &&
+            var isDateType = Type.GetTypeCode(source.ValuesAsObjects.First().GetType()) == System.TypeCode.Double &&
                              typeof (T) == typeof (DateTime);
 
             var index = 0;
@@ -186,11 +186,11 @@ namespace Velroren.Production.Ofm.Api
         {
             switch (Type.GetTypeCode(t))
             {
-                case TypeCode.Double:
+                case System.TypeCode.Double:
                     return ResultValueTypeCode.Double;
-                case TypeCode.String:
+                case System.TypeCode.String:
                     return ResultValueTypeCode.String;
-                case TypeCode.DateTime:
+                case System.TypeCode.DateTime:
                     return ResultValueTypeCode.Date;
                 default:
                     throw new ArgumentOutOfRangeException("t");
@@ -213,11 +213,11 @@ namespace Velroren.Production.Ofm.Api
                     return Variable.DisplayUnitsWithMultiplierName;
                 }
 
-                // SI metric uses the unit's DisplayName, English uses EnglishName, and any other
-                // system falls back to MetricName. A missing unit adds nothing.
+                // The workspace's current system uses the unit's DisplayName, English uses
+                // EnglishName, and metric uses MetricName. A missing unit adds nothing.
                 var unitsString = Variable.Unit == null
                     ? string.Empty
-                    : Variable.DisplayUnitSystem == UnitSystem.SIMetric
+                    : Variable.DisplayUnitSystem == UnitSystem.Current
                         ? Variable.Unit.DisplayName
                         : Variable.DisplayUnitSystem == UnitSystem.English
                             ? Variable.Unit.EnglishName

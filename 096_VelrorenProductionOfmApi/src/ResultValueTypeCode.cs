@@ -14,5 +14,7 @@ namespace Velroren.Production.Ofm.Api
         String = 18, // TypeCode.String
         Date = 16,   // TypeCode.DateTime
         Int32 = 9,   // TypeCode.Int32
+        DateTime = Date,
+        Int = Int32,
     }
 }

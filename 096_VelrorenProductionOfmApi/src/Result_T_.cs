@@ -75,7 +75,7 @@ namespace Velroren.Production.Ofm.Api
         /// </summary>
         public T DefaultValue()
         {
-            if (Type.GetTypeCode(typeof(T)) == TypeCode.Double)
+            if (Type.GetTypeCode(typeof(T)) == System.TypeCode.Double)
             {
                 return (T) (object) double.NaN;
             }

@@ -153,7 +153,7 @@ namespace Velroren.Production.Ofm.Api.PlugIn
         /// The platform is used without a null check, so call this only when WorkspaceItem.Platform
         /// is set. The returned handle is also kept for release in Dispose.
         /// </summary>
-        protected virtual IDisposable SubscribeToNotifications(Action<Notification> action, string pathPrefix, ChangeAction actions = ChangeAction.Update | ChangeAction.Insert | ChangeAction.Delete)
+        protected virtual IDisposable SubscribeToNotifications(Action<Notification> action, string pathPrefix, ChangeAction actions = ChangeAction.Changed | ChangeAction.Added | ChangeAction.Removed)
         {
             var platform = WorkspaceItem.Platform;
             var filter = new SubscriptionFilter(pathPrefix, actions);

@@ -122,26 +122,26 @@ namespace Velroren.Production.Ofm.Api.PlugIn
     {
       switch (Type.GetTypeCode(type))
       {
-        case TypeCode.DateTime:
+        case System.TypeCode.DateTime:
           resultTypeCode = ResultValueTypeCode.DateTime;
           scalarHint = true;
           break;
-        case TypeCode.Double:
+        case System.TypeCode.Double:
           resultTypeCode = ResultValueTypeCode.Double;
           scalarHint = true;
           break;
-        case TypeCode.String:
+        case System.TypeCode.String:
           resultTypeCode = ResultValueTypeCode.String;
           scalarHint = true;
           break;
-        case TypeCode.Int32:
+        case System.TypeCode.Int32:
           resultTypeCode = ResultValueTypeCode.Int;
           scalarHint = false;
           break;
         // Type.GetTypeCode reports Object for every class, so Result<T> types are recognised by
         // assignability. A subclass of Result<double> is therefore accepted as Double, and the
         // first matching check wins.
-        case TypeCode.Object:
+        case System.TypeCode.Object:
           if (typeof(Result<DateTime>).IsAssignableFrom(type))
           {
             resultTypeCode = ResultValueTypeCode.DateTime;
@@ -330,7 +330,7 @@ namespace Velroren.Production.Ofm.Api.PlugIn
               {
                 processedParameters[i] =
                   workspace.ResultsServices.CreateResult(
-                    ResultTimePeriodLength.Instantaneous, processedResult, processedResult);
+                    ResultTimePeriodLength.Instant, processedResult, processedResult);
               }
             }
             else

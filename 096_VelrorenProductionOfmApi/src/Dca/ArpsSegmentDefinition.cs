@@ -71,7 +71,7 @@ namespace Velroren.Production.Ofm.Api.Dca
             StartTime_MonthsFromEnd = 0;
             // A segment with index 1 or lower takes its start rate from the data. Every later
             // segment takes it from regression.
-            StartRateType = Index > 1 ? StartRateType.Regression : StartRateType.FromData;
+            StartRateType = Index > 1 ? StartRateType.FromFit : StartRateType.FromHistorical;
             StartRate_Value = 0;
             StartRate_ChangeBy = 0;
             StartRate_ChangeByPercent = 0;

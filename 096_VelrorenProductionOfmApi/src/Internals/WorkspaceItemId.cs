@@ -24,7 +24,7 @@ namespace Velroren.Production.Ofm.Api.Internals
       return new WorkspaceItemId(workspaceId, itemType, WorkspaceItem.Platform.ItemAccess.AllocateNewInstanceId(workspaceId));
     }
 
-    internal WorkspaceItemId(ushort workspaceId, WorkspaceItemType itemType, uint InstanceId)
+    internal WorkspaceItemId(ushort workspaceId, WorkspaceItemType itemType, uint InstanceId = 0)
     {
       // Workspace 2, type 5 and instance 7 give 0x0002000500000007.
       _id = ((ulong)workspaceId << 48) | ((ulong)(int)itemType << 32) | InstanceId;
