@@ -1,11 +1,12 @@
 namespace Velroren.Ocean.Units.ReferenceCatalog
 {
+    using System.Collections;
     using System.Collections.Generic;
 
     /// <summary>
     /// Unit system
     /// </summary>
-    internal class UnitSystemSpec
+    internal class UnitSystemSpec : IEnumerable
     {
         private string _name;
         private IDictionary<string, string> _unitMeasurementToUnit;
@@ -74,6 +75,14 @@ namespace Velroren.Ocean.Units.ReferenceCatalog
             // Each measurement name may map to only one unit symbol; adding the same name again
             // throws ArgumentException.
             _unitMeasurementToUnit.Add(unitMeasurementName, unitSymbol);
+        }
+
+        /// <summary>
+        /// Enumerates the mapping, so a system can be written with a collection initializer.
+        /// </summary>
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return _unitMeasurementToUnit.GetEnumerator();
         }
         #endregion
     }

@@ -73,7 +73,10 @@ namespace Velroren.Petrel.Log.IO.Basics
         /// </summary>
         StaticDataLoad,
         BulkDataLoad,
-        RealTimeDataLoad
+        RealTimeDataLoad,
+        Metadata = StaticDataLoad,
+        Bulk = BulkDataLoad,
+        RealTimeData = RealTimeDataLoad
     }
 
     /// <summary>
@@ -104,7 +107,13 @@ namespace Velroren.Petrel.Log.IO.Basics
         /// <summary>
         /// Load with errors.
         /// </summary>
-        LoadedWithErrors
+        LoadedWithErrors,
+
+        None = NotLoaded,
+        MetadataPending = NotLoaded,
+        Success = LoadedSuccessfully,
+        OK = LoadedSuccessfully,
+        Error = LoadedWithErrors
     }
 
     /// <summary>

@@ -16,7 +16,9 @@ namespace Velroren.Petrel.Log.IO.Basics
         /// <summary>
         /// Index is the value of the one of the data column index.
         /// </summary>
-        IndexValue
+        IndexValue,
+
+        Index = FrameNumber
     }
 
     /// <summary>

@@ -110,6 +110,8 @@ namespace Velroren.Petrel.Log.IO.Las
 			// The constructor rejects an editable or already referenced definition.
 			LasDataSet newLasDataSetCollection = new LasDataSet(name, refDefinitionSection);
 			newLasDataSetCollection.ServiceProvider = this.ServiceProvider;
+			newLasDataSetCollection.ChannelSection.ServiceProvider = this.ServiceProvider;
+			newLasDataSetCollection.ParameterSection.ServiceProvider = this.ServiceProvider;
 			lasDataSetCollection.Add(name.ToUpper(CultureInfo.InvariantCulture), newLasDataSetCollection);
 
 			return newLasDataSetCollection;

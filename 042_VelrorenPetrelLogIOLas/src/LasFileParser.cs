@@ -355,7 +355,7 @@ namespace Velroren.Petrel.Log.IO.Las
                     if (string.IsNullOrEmpty(args.DefinitionSectionName))
                         return;
                     //lets get the index channel name from curves
-                    var indexChannelName = this.GetTokenHeaderName(SR.Tilde, lineData.Trim());
+                    var indexChannelName = GetTokenHeaderName(SR.Tilde, lineData.Trim());
                     int arrayCount = getExactDataColumnCount(args.DefinitionSectionName);
 
                     var indexMapper = new IndexMapper(indexChannelName, config.BufferSize, arrayCount);

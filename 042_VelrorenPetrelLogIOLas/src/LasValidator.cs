@@ -317,7 +317,7 @@ namespace Velroren.Petrel.Log.IO.Las
                         throw new System.IO.InvalidDataException(SR.VersionSectionNotPresent);
                     }
 
-                    ArrayList mnemonics = ValidationHelper.GetMnemonics(filterSections);
+                    IList mnemonics = ValidationHelper.GetMnemonics(filterSections);
                     if (!mnemonics.Contains(SR.VERS))
                     {
                         throw new System.IO.InvalidDataException(SR.VersionSectionDoesntHaveVERS);

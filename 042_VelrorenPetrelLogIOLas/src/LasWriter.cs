@@ -4,10 +4,10 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Globalization;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Velroren.Petrel.Log.IO.Basics;
-using Velroren.Petrel.Log.IO.Basics.Services;
 
 namespace Velroren.Petrel.Log.IO.Las
 {
@@ -409,6 +409,13 @@ namespace Velroren.Petrel.Log.IO.Las
         /// <returns>true or false of the write permission of a directory</returns>
         private static bool HasWritePermission(string fileName)
         {
+            // Windows access control lists exist only on Windows; elsewhere the system is asked
+            // whether this process may write in the folder.
+            if (Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX)
+            {
+                return access(fileName, 2) == 0;
+            }
+
             bool get_allowed = false;
             bool get_denied = false;
 
@@ -436,6 +443,12 @@ namespace Velroren.Petrel.Log.IO.Las
             }
             return get_allowed && !get_denied;
         }
+
+        /// <summary>
+        /// The POSIX access check; mode 2 asks for write permission. Returns 0 when it is granted.
+        /// </summary>
+        [DllImport("libc", SetLastError = true)]
+        private static extern int access(string path, int mode);
         #endregion
     }
 }

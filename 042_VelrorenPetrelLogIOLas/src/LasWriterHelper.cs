@@ -9,6 +9,7 @@ using System.Resources;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.XPath;
+using Velroren.Petrel.Log.Basics;
 
 namespace Velroren.Petrel.Log.IO.Las
 {

@@ -18,7 +18,7 @@ namespace Velroren.Petrel.Log.IO.Las
 		/// </summary>
 		internal List<List<int>> m_ArrayChannelAssIndexList;
 		internal List<int> m_ArrayChannelIndexes;
-		internal ICollection<IChannel> m_AssociatedChannels;
+		internal IList<IChannel> m_AssociatedChannels;
 		internal ICollection<Parameter> m_AssociatedParameters;
 		private Comments m_Comments;
 		private string m_Description;

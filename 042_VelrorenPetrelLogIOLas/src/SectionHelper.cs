@@ -8,6 +8,7 @@ namespace Velroren.Petrel.Log.IO.Las
     using System.Linq;
     using System.Text;
     using System.Text.RegularExpressions;
+    using Velroren.Petrel.Log.Basics;
 
     // Helps to format both data to las format string and other format string to las format string
     internal static class SectionHelper

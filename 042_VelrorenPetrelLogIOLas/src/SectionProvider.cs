@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Velroren.Petrel.Log.Basics;
-using Velroren.Petrel.Log.Basics.Services;
 namespace Velroren.Petrel.Log.IO.Las
 {
     internal abstract class SectionProvider : ISectionProvider

@@ -2,6 +2,7 @@ namespace Velroren.Petrel.Log.IO.Las
 {
 	using System;
 	using System.Text;
+	using Velroren.Petrel.Log.Basics;
 
 	/// <summary>
 	/// <see cref="System.String"/> data type.

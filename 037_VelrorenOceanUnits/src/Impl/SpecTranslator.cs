@@ -1,6 +1,6 @@
 namespace Velroren.Ocean.Units.Impl
 {
-   class SpecTranslator
+   partial class SpecTranslator
    {
       /// <summary>
       /// The private constructor prevents instances from being created outside this class.

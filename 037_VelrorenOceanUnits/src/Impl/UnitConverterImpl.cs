@@ -5,7 +5,7 @@ namespace Velroren.Ocean.Units.Impl
    /// <summary>
    /// This class wraps a Velroren.Units.UnitConverterMap.
    /// </summary>
-   internal class UnitConverterImpl
+   internal partial class UnitConverterImpl
       : IUnitConverter
    {
       private unsafe Velroren.Units.UnitConverterMap* converter_;

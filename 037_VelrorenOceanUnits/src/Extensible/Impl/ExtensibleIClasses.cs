@@ -37,18 +37,21 @@ namespace Velroren.Ocean.Units.Extensible.Impl
      : ExtensibleUnitMeasurementImpl
      , IExtensibleBaseMeasurement
 	{
+		public unsafe ExtensibleBaseMeasurementImpl(Velroren.Units.Extensible.IExtensibleBaseMeasurement* measurement)
+			: base((Velroren.Units.Extensible.IExtensibleUnitMeasurement*)measurement)
+		{
+			this.baseMeasurement_ = measurement;
+		}
+
 		/// <summary>
-		/// This method hides, rather than overrides, the base GetNativeReference. The result
-		/// depends on the static type the call is made through.
+		/// This method hides, rather than overrides, the base GetNativeReference. Both fields hold
+		/// the same address, so the static type of the call does not change the result.
 		/// </summary>
 		public virtual unsafe Velroren.Units.Extensible.IExtensibleBaseMeasurement* GetNativeReference()
 		{
 			return this.baseMeasurement_;
 		}
 
-		/// <summary>
-		/// Nothing shown assigns this field, so it stays null unless it is set elsewhere.
-		/// </summary>
 		private unsafe Velroren.Units.Extensible.IExtensibleBaseMeasurement* baseMeasurement_;
 	}
 
@@ -57,6 +60,12 @@ namespace Velroren.Ocean.Units.Extensible.Impl
      : ExtensibleBaseMeasurementImpl
      , IExtensibleBaseMeasurement
 	{
+		public unsafe CustomBaseMeasurementImpl(Velroren.Units.Extensible.IExtensibleBaseMeasurement* measurement)
+			: base(measurement)
+		{
+			this.measurement_ = measurement;
+		}
+
 		/// <summary>
 		/// This method returns its own field, which is distinct from the base classes' fields of
 		/// the same name.

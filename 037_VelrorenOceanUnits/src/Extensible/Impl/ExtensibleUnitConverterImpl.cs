@@ -6,7 +6,7 @@ namespace Velroren.Ocean.Units.Extensible.Impl
    /// <summary>
    /// This class wraps a Velroren.Units.UnitConverterMap.
    /// </summary>
-   internal class ExtensibleUnitConverterImpl
+   internal partial class ExtensibleUnitConverterImpl
       : IUnitConverter
    {
 #pragma warning disable 1591

@@ -1,6 +1,6 @@
 namespace Velroren.Ocean.Units.Extensible.Impl
 {
-   internal class ExtensibleUnitImpl : Velroren.Ocean.Units.IUnit
+   internal partial class ExtensibleUnitImpl : Velroren.Ocean.Units.IUnit
    {
       /// <summary>
       /// The wrapper stores the native unit pointer as it is, without a null check.

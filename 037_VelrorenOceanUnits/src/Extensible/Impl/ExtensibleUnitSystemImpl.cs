@@ -3,7 +3,7 @@ namespace Velroren.Ocean.Units.Extensible.Impl
    /// <summary>
    /// Wraps a Velroren.Units.Extensible.IExtensibleUnitSystem UnitSystem.
    /// </summary>
-   internal class ExtensibleUnitSystemImpl
+   internal partial class ExtensibleUnitSystemImpl
       : IExtensibleUnitSystem
    {
       /// <summary>

@@ -1,0 +1,11 @@
+namespace Velroren.Ocean.Units
+{
+    using System;
+
+    /// <summary>
+    /// Arguments of <see cref="IUnitServiceSettings.SettingsChanged"/>.
+    /// </summary>
+    public class UnitSettingsEventArgs : EventArgs
+    {
+    }
+}
