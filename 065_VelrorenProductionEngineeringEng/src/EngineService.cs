@@ -14,13 +14,13 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
         /// </summary>
         protected override Task<IProcessManagerSupervisorActor> CreateProcessManagerSupervisor(string actorName, ProcessManagerSupervisorActorInitialState processManagerSupervisorActorInitialState)
         {
-            return CreateChildActiveObjectAsync<IProcessManagerSupervisorActor, ProcessManagerSupervisorActor, ProcessManagerSupervisorActorInitialState>(actorName, processManagerSupervisorActorInitialState);
+            return this.CreateChildActiveObjectAsync<IProcessManagerSupervisorActor, ProcessManagerSupervisorActor, ProcessManagerSupervisorActorInitialState>(actorName, processManagerSupervisorActorInitialState);
 
         }
 
         protected override Task<ISimulationActorErrorKernel> CreateSimulationActorErrorKernel(string actorName, SimulationActorErrorKernelInitialState initialState)
         {
-            return CreateChildActiveObjectAsync<ISimulationActorErrorKernel, SimulationActorErrorKernel, SimulationActorErrorKernelInitialState>(actorName, initialState);
+            return this.CreateChildActiveObjectAsync<ISimulationActorErrorKernel, SimulationActorErrorKernel, SimulationActorErrorKernelInitialState>(actorName, initialState);
         }
     }
 }

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Velroren.Production.Common.ActiveServices;
 using Velroren.Production.Common.ActiveServices.ActiveObjects;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.EngineService.Simulation;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation;
@@ -197,7 +196,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
             {
                 model_text = flowpath,
                 debug_numbers = string.Empty,
-                model_type = Velroren.Production.EngineService.Simulation.KeywordModelType.SinglePhase,
+                model_type = Velroren.Production.EngineService.Simulation.KeywordModelType.SingleBranch,
                 attachments = attachmentList ?? new List<AttachmentFile>()
             };
             var simulationService = await SetupSimulationService(keywordModel, NumberOfProcess);
@@ -215,7 +214,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
             {
                 model_text = flowpath,
                 debug_numbers = string.Empty,
-                model_type = Velroren.Production.EngineService.Simulation.KeywordModelType.SinglePhase,
+                model_type = Velroren.Production.EngineService.Simulation.KeywordModelType.SingleBranch,
                 attachments = attachmentList ?? new List<AttachmentFile>()
             };
             var simulationService = await SetupSimulationService(keywordModel, NumberOfProcess);
@@ -349,7 +348,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
 
 
             ISPANServiceActor spanServiceActor =
-                await CreateChildActiveObjectAsync<ISPANServiceActor, SPANServiceActor, SPANServiceActorInitialState>(
+                await this.CreateChildActiveObjectAsync<ISPANServiceActor, SPANServiceActor, SPANServiceActorInitialState>(
                     actorName, initialState);
 
             await spanServiceActor.Initialize();
@@ -380,7 +379,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
 
             ISimulationServiceActor simulationService =
                 await
-                    CreateChildActiveObjectAsync<ISimulationServiceActor, SimulationServiceActor,
+                    this.CreateChildActiveObjectAsync<ISimulationServiceActor, SimulationServiceActor,
                         SimulationServiceActorInitialState>(actorName, initialState);
 
             await simulationService.Initialize();

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using Velroren.Production.Common.ActiveServices;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management;
 
 namespace Velroren.Production.Engineering.EngineService.Client.Managed

@@ -1,3 +1,5 @@
+using Velroren.Production.EngineService;
+
 namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_management
 {
     /// <summary>

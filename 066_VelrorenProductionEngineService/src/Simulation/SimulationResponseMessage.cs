@@ -273,8 +273,8 @@ namespace Velroren.Production.EngineService.Simulation
 				"type\"" +
 				":{\"type\":\"enum\",\"name\":\"ActivityStatus\",\"namespace\":\"Velroren.Production.EngineService." +
 				"Simulation\",\"symbols\":[\"Operational\",\"Bypassed\",\"Delete\"]}},{\"name\":\"props\",\"type\":{" +
-				"\"type\":\"array\",\"items\":{\"type\":\"record\",\"name\":\"ModelProperty\",\"namespace\":\"S" +
-				"lb.Production.EngineService.Simulation\",\"fields\":[{\"name\":\"subcode\",\"type\":\"strin" +
+				"\"type\":\"array\",\"items\":{\"type\":\"record\",\"name\":\"ModelProperty\",\"namespace\":\"Velroren" +
+				".Production.EngineService.Simulation\",\"fields\":[{\"name\":\"subcode\",\"type\":\"strin" +
 				"g\"},{\"name\":\"value\",\"type\":[\"double\",\"int\",\"string\"]}]}}},{\"name\":\"main_code\",\"" +
 				"type\":\"string\"},{\"name\":\"type\",\"type\":{\"type\":\"enum\",\"name\":\"ModelEquipmentTyp" +
 				"e\",\"namespace\":\"Velroren.Production.EngineService.Simulation\",\"symbols\":[\"Null\",\"Pipe" +
@@ -306,8 +306,8 @@ namespace Velroren.Production.EngineService.Simulation
 				"array\",\"items\":{\"type\":\"record\",\"name\":\"ModelFluidComponent\",\"namespace\":\"Velroren.Pr" +
 				"oduction.EngineService.Simulation\",\"fields\":[{\"name\":\"name\",\"type\":\"string\"},{\"na" +
 				"me\":\"mole_fraction\",\"type\":\"double\"},{\"name\":\"molecular_weight\",\"type\":\"double\"},{" +
-				"\"name\":\"type\",\"type\":{\"type\":\"enum\",\"name\":\"FluidComponentType\",\"namespace\":\"Sl" +
-				"b.Production.EngineService.Simulation\",\"symbols\":[\"LibraryAqueous\",\"LibraryHydroCar" +
+				"\"name\":\"type\",\"type\":{\"type\":\"enum\",\"name\":\"FluidComponentType\",\"namespace\":\"Velroren" +
+				".Production.EngineService.Simulation\",\"symbols\":[\"LibraryAqueous\",\"LibraryHydroCar" +
 				"bon\",\"PetroleumFraction\"]}}]}}}]}]}]}}}]}]},{\"name\":\"well_curves_response_message\",\"ty" +
 				"pe\":[\"null\",{\"type\":\"record\",\"name\":\"WellCurvesResponseMessage\",\"namespace\":\"Velroren" +
 				".Production.EngineService.Simulation\",\"fields\":[{\"name\":\"service_context\",\"type\":" +

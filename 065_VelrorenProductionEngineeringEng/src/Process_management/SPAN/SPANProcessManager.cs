@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
             var task = ((ActiveObjectBase)iprProcessActor).Deathwatch;
             task.ContinueWith(actorDeathwatch =>
             {
-                if (actorDeathwatch.Result != StopReason.Requested)
+                if (actorDeathwatch.Result != StopReason.Normal)
                 {
                     ScheduleFunction<Task>(() => RestartSPANProcessScheduled(iprProcessActor)).Unwrap();
                 }

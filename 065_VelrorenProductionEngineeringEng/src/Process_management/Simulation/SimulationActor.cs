@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Velroren.Production.Common.ActiveServices.ActiveObjects;
 using Velroren.Production.Common.ActiveServices.Awaitables;
 using Velroren.Production.Common.Diagnostics;
-using org.apache.qpid.messaging;
 using Velroren.Production.EngineService.Simulation;
 
 namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation

@@ -3,13 +3,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using Velroren.Production.Common.ActiveServices.ActiveObjects;
 using Velroren.Production.Common.ActiveServices.Supervision;
-using org.apache.qpid.messaging;
 using Velroren.Production.EngineService.Simulation;
 
 namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation
 {
   internal interface ISimulationActorErrorKernel : ISimulationActor
   {
+    Task<ISimulationActor> CreateSimulationActor(string actorName, SimulationActorInitialState initialState);
   }
 
   /// <summary>

@@ -1,4 +1,3 @@
-using org.apache.qpid.messaging;
 using Velroren.Production.EngineService.Simulation;
 
 namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation

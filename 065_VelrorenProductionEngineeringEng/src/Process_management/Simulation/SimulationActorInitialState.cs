@@ -1,5 +1,4 @@
 using Velroren.Production.EngineService.Simulation;
-using org.apache.qpid.messaging;
 
 namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation
 {

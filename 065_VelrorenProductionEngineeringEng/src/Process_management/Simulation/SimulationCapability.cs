@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using org.apache.qpid.messaging;
 using Velroren.Production.EngineService.Simulation;
 
 namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation
@@ -74,12 +73,12 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
               new Velroren.Production.EngineService.MessageItem() 
               { 
                 message = "Catastrophic Error occured during simulation!",
-                severity = Velroren.Production.EngineService.MessageType.Error
+                severity = Velroren.Production.EngineService.MessageType.ES_ERROR
               },
               new Velroren.Production.EngineService.MessageItem()
               { 
                 message = simulationException.Message,
-                severity = Velroren.Production.EngineService.MessageType.Error
+                severity = Velroren.Production.EngineService.MessageType.ES_ERROR
               },
             }
           }

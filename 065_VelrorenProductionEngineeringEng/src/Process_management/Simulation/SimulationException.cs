@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
                         {
                             new MessageItem
                             {
-                               Severity = MessageType.Fatal, Message = message,
+                               Severity = Production.EngineService.MessageType.ES_FATAL, Message = message,
                             }
                         };
         }
@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
             _messages = messages.ToList();
             _messages.Add(new MessageItem
                           {
-                              Severity = MessageType.Fatal, Message = what,
+                              Severity = Production.EngineService.MessageType.ES_FATAL, Message = what,
                           }
                          );
         }

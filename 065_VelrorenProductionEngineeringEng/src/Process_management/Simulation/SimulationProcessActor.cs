@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Velroren.Production.Common.ActiveServices.ActiveObjects;
 using Velroren.Production.Common.ActiveServices.Awaitables;
 using Velroren.Production.Common.ActiveServices.Supervision;
-using org.apache.qpid.messaging;
 using Velroren.Production.Common.Diagnostics;
 
 namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation
@@ -16,6 +15,10 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
     Task Initialize();
 
     Task Terminate();
+
+    void SetIdentity(SimulationJobIdentity identity);
+
+    SimulationJobIdentity GetProposedIdentity();
   }
 
   /// <summary>

@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
       {
          var simulationRequest = new SimulationRequestMessage
          {
-            type = SimulationType.GasLiftDesign,
+            type = SimulationType.GasLift,
             options = new List<string>(),
             gas_lift_request_message = requestMessage
          };
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
       {
          var simulationRequest = new SimulationRequestMessage
          {
-            type = SimulationType.GLR,
+            type = SimulationType.GasLiftResponse,
             options = new List<string>(),
             glr_request_message = requestMessage
          };

@@ -107,13 +107,13 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
       {
          switch (status)
          {
-            case UnloadingValveStatus.open:
+            case UnloadingValveStatus.Open:
                return ValveStatus.Open;
-            case UnloadingValveStatus.closed:
+            case UnloadingValveStatus.Closed:
                return ValveStatus.Closed;
-            case UnloadingValveStatus.submerged:
+            case UnloadingValveStatus.Submerged:
                return ValveStatus.Submerged;
-            case UnloadingValveStatus.transition:
+            case UnloadingValveStatus.Transition:
                return ValveStatus.Transition;
             default:
                throw new ArgumentException("UnloadingValve.SetValveStatus: Unknown valve status");

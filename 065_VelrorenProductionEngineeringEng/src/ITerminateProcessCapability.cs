@@ -1,0 +1,7 @@
+namespace Velroren.Production.Engineering.EngineService.Client.Managed
+{
+    internal interface ITerminateProcessCapability
+    {
+        void Terminate();
+    }
+}
