@@ -435,7 +435,7 @@ namespace NORVOTOR.Utilities
 		/// <summary>
 		/// Converts a CamelCase name into space-delimited sentence
 		/// </summary>
-		public static string CamelCaseToSentence(string sourceString)
+		public static string CamelCaseToSentence(this string sourceString)
 		{
 			// A space is put after a lower-case letter followed by a capital, and after a capital
 			// that starts an acronym's last letter before a word. For example "HTMLParser" becomes

@@ -1,14 +1,5 @@
 namespace NORVOTOR.Utilities.Numerics
 {
-    public enum AcceptableRangeSource
-    {
-        None,
-        Specified,
-        Average,
-        Median
-    }
-
-
     /// <summary>
     /// SampleData is the settable input. IsOutlier and TreatedData are read-only results.
     /// </summary>
