@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.CommonInterfaces.QueryInterfaces;
 using Velroren.Production.Engineering.DatabaseProviderSqLite.QueryTools;
 using Velroren.Production.Engineering.DatabaseProviderSqLite.QueryUpgrade;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
+using CommandType = System.Data.CommandType;
 
 namespace Velroren.Production.Engineering.DatabaseProviderSqLite
 {

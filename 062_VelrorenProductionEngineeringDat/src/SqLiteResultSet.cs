@@ -63,6 +63,9 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite
                 throw new NullReferenceException(SqLiteResourceStrings.CommandNotSqlCeCommand);
             }
 
+            // The command runs the insert, so its reader is closed first, as in Delete.
+            CloseReader();
+
             var insert = "INSERT INTO " + _tableName + " ";
 
             var fieldNames = new List<string>();
@@ -227,7 +230,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite
             if (originalCommandTextSelectIndex >= 0)
             {
                 // Cut off everything before select
-                modifiedCommandText = "SELECT " + originalCommandText.Substring(originalCommandTextSelectIndex);
+                modifiedCommandText = "SELECT " + originalCommandText.Substring(originalCommandTextSelectIndex + "SELECT".Length);
 
                 var torderByTextSelectIndex = modifiedCommandText.ToUpper().IndexOf("ORDER BY", StringComparison.InvariantCulture);
                 if (torderByTextSelectIndex >= 0)
@@ -252,7 +255,10 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite
 
             if (options == ResultSetTypes.ReadOnly)
             {
+                // All rows are read before the reader is closed.
+                ReadAllData();
                 CloseReader();
+                _allDataRead = true;
             }
         }
 

@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
 					// Determine whether logging is enabled by checking the query performance logging flag in the database.
 					// Ensure that logging is enabled if the model is not being used.
 
-					if (NuSystem.State == NuState.NotStarted)
+					if (NuSystem.State == NuSystemState.None)
 					{
 						// Returns without caching, so the database flag is read on the first call
 						// after NuSystem leaves NotStarted.

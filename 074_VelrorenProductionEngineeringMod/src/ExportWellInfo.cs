@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
 			{
 				// Unchanged and Deleted wells give an empty name; any other status gives, for
 				// example, "W1" -> "W1.pips".
-				return Status != ChangeStatus.Unchanged && Status != ChangeStatus.Deleted 
+				return Status != ChangeStatus.Untouched && Status != ChangeStatus.Deleted 
 						   ? WellName + ".pips" : string.Empty;
 			}
 		}

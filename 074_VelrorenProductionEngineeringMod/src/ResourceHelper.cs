@@ -1,8 +1,8 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure
 {
-    using System;
-    using System.Text;
-    using System.Runtime.CompilerServices;
+    using global::System;
+    using global::System.Text;
+    using global::System.Runtime.CompilerServices;
 
     /// <summary>
     /// Class that exposes all resources in strongly typed manner
@@ -179,7 +179,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
             /// Gets or sets the culture that overrides currect culture for resource retrival and string formatting.
             /// </summary>
             /// <value>The defaulkt culture to use if nothing is specified explicitly.</value> 
-            public static System.Globalization.CultureInfo Culture
+            public static global::System.Globalization.CultureInfo Culture
             {
                 // Static and shared by every thread and every caller in the application domain.
                 // Setting it changes the language of all messages produced afterwards, not just
@@ -233,7 +233,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
             /// Stays null until Culture is set, so by default lookups follow the thread's UI
             /// culture.
             /// </summary>
-            static System.Globalization.CultureInfo _culture;
+            static global::System.Globalization.CultureInfo _culture;
 
             #endregion
         }

@@ -1,5 +1,5 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure {
-    using System;
+    using global::System;
     
     
     /// <summary>

@@ -255,7 +255,8 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryUpgrade
                 var tokenValue = queryTokens[index].Trim();
                 if (tokenValue.StartsWith(alterCommand ?? string.Empty) || tokenValue.StartsWith(@"," + alterCommand))
                 {
-                    queryTokens[index] = string.Join(" ", columnAlterCommand).Replace(";", "") ?? "";
+                    // The new definition keeps the comma that separated the old one.
+                    queryTokens[index] = (tokenValue.StartsWith(",") ? "," : "") + string.Join(" ", columnAlterCommand).Replace(";", "") + (tokenValue.EndsWith(",") ? "," : "");
                     isCommandValid = true;
                     break;
                 }

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Data
         /// <summary>
         /// Occurs when the save is completed
         /// </summary>
-        event System.EventHandler Saved;
+        event global::System.EventHandler Saved;
 
         /// <summary>
         /// Occurs when the save has been requested and can be vetoed

@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
             // object is tested.
             if (filterCriteria.Length % 3 != 0)
             {
-                throw new System.InvalidProgramException(ResourceStrings.InvalidFilterCriteria);
+                throw new global::System.InvalidProgramException(ResourceStrings.InvalidFilterCriteria);
             }
 
             // go over the input
@@ -91,11 +91,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
                 string field = filterCriteria[i] as string;
                 if (!(filterCriteria[i + 1] is ObjectFilter.FilterOperator))
                 {
-                    throw new System.InvalidProgramException(ResourceStrings.InvalidOperator);
+                    throw new global::System.InvalidProgramException(ResourceStrings.InvalidOperator);
                 }
                 if (field == null)
                 {
-                    throw new System.InvalidProgramException(ResourceStrings.InvalidField);
+                    throw new global::System.InvalidProgramException(ResourceStrings.InvalidField);
                 }
             }
 
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
                                 // their regex meaning.
                                 smatch = smatch.Replace("%", ".*");
                                 smatch = smatch.Replace("_", ".");
-                                System.Text.RegularExpressions.Regex regex = Velroren.Production.Engineering.Model.Infrastructure.Basics.SafeRegex.Create(smatch, System.Text.RegularExpressions.RegexOptions.None);
+                                global::System.Text.RegularExpressions.Regex regex = Velroren.Production.Engineering.Model.Infrastructure.Basics.SafeRegex.Create(smatch, global::System.Text.RegularExpressions.RegexOptions.None);
                                 // IsMatch is not anchored, so the pattern can match anywhere in
                                 // the value: "ab" matches "xaby".
                                 filterPasses = regex.IsMatch(value);
@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
                                     string value = feature.ToString();
                                     smatch = smatch.Replace("%", ".*");
                                     smatch = smatch.Replace("_", ".");
-                                    System.Text.RegularExpressions.Regex regex = Velroren.Production.Engineering.Model.Infrastructure.Basics.SafeRegex.Create(smatch, System.Text.RegularExpressions.RegexOptions.None);
+                                    global::System.Text.RegularExpressions.Regex regex = Velroren.Production.Engineering.Model.Infrastructure.Basics.SafeRegex.Create(smatch, global::System.Text.RegularExpressions.RegexOptions.None);
                                     filterPasses = regex.IsMatch(value);
                                     filterPasses = !filterPasses;
                                 }
@@ -481,7 +481,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
                         }
                     default:
                         {
-                            throw new System.ArgumentException(ResourceStrings.outerOp, "outerOp");
+                            throw new global::System.ArgumentException(ResourceStrings.outerOp, "outerOp");
                         }
                 }
             }
@@ -507,13 +507,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
                 default:
                     break;
             }
-            throw new System.ArgumentException(ResourceStrings.outerOp, "outerOp");
+            throw new global::System.ArgumentException(ResourceStrings.outerOp, "outerOp");
         }
 
         /// <summary>
         /// Implements a sort criteria. Passed to an Arraylist.Sort to sort a collection in the specified order.
         /// </summary>
-        private class FilterSorter : System.Collections.IComparer
+        private class FilterSorter : global::System.Collections.IComparer
         {
             private readonly ObjectFilter.FieldAccessor m_access;
             private readonly string m_field;
@@ -567,7 +567,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
         /// <summary>
         /// Multisorter compares a list of sorters looking for the first comparison that's not zero.
         /// </summary>
-        private class FilterMultiSorter : System.Collections.IComparer
+        private class FilterMultiSorter : global::System.Collections.IComparer
         {
             private readonly IComparer[] m_FieldSorters;
 
@@ -575,7 +575,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
             /// Constructs a multisorter given a list of fieldsorters.
             /// </summary>
             /// <param name="fieldSorters">A list of IComparers. FilterSorters is the natural type.</param>
-            public FilterMultiSorter(System.Collections.IComparer[] fieldSorters)
+            public FilterMultiSorter(global::System.Collections.IComparer[] fieldSorters)
             {
                 m_FieldSorters = fieldSorters;
             }

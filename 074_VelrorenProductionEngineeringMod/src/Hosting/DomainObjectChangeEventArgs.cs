@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
 			}
 		}
 
-		public DomainObjectChangeEventArgs(EventSource eventSource, IDomainObject obj, System.Collections.ICollection propNames) : base(eventSource, obj)
+		public DomainObjectChangeEventArgs(EventSource eventSource, IDomainObject obj, global::System.Collections.ICollection propNames) : base(eventSource, obj)
 		{
 			if (propNames != null)
 			{
@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
 		{
 		}		
 
-		public DomainObjectChangeEventArgs(IDomainObject obj, System.Collections.ICollection propNames) : this(new EventSource(), obj, propNames)
+		public DomainObjectChangeEventArgs(IDomainObject obj, global::System.Collections.ICollection propNames) : this(new EventSource(), obj, propNames)
 		{
 		}
 

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
         /// <param name="eventConsumer">The event consumer, which can accept and process the event.</param>
         /// <param name="del">The delegate.</param>
         /// <param name="eventArgs">The event arguments</param>
-        void AddEvent(IEventConsumer eventConsumer, System.Delegate del, System.EventArgs eventArgs);
+        void AddEvent(IEventConsumer eventConsumer, global::System.Delegate del, global::System.EventArgs eventArgs);
 
         /// <summary>
         /// Whether or not current bag contains events.

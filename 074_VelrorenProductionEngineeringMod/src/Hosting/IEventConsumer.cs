@@ -12,13 +12,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
         /// </summary>
         /// <param name="del">The empty delegate to invoke.</param>
         /// <param name="eventArg">The event arguments.</param>
-        void SendEvent(System.Delegate del, EventArgs eventArg);
+        void SendEvent(global::System.Delegate del, EventArgs eventArg);
 
         /// <summary>
         /// Cancels an event.
         /// </summary>
         /// <param name="del">The delegate to cancel.</param>
         /// <param name="eventArg">The event arguments.</param>
-        void CancelEvent(System.Delegate del, EventArgs eventArg);
+        void CancelEvent(global::System.Delegate del, EventArgs eventArg);
     }
 }

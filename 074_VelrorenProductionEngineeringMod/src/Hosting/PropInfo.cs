@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
 {

@@ -5,7 +5,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
     /// <summary>
     /// Enumeration of property permissions.
     /// </summary>
-    [System.Flags]
+    [global::System.Flags]
     public enum PropertyPermissions
     {
         /// <summary>

@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject
         /// <param name="interfaceType">the type to generate</param>
         /// <param name="overrides">a IDictionary <string, object></param>
         /// <returns>the generated null object</returns>
-        public INullObject CreateNullInstance(Type interfaceType, System.Collections.IDictionary overrides)
+        public INullObject CreateNullInstance(Type interfaceType, global::System.Collections.IDictionary overrides)
         {
             try
             {

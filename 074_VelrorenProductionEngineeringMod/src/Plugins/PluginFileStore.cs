@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
         /// The file name depends on process bitness, so 32- and 64-bit processes keep separate
         /// registries.
         /// </summary>
-        public PluginFileStore() : this(System.IntPtr.Size == 8 ? "x64" : "x86")
+        public PluginFileStore() : this(global::System.IntPtr.Size == 8 ? "x64" : "x86")
         {
         }
 
@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
         {
             var name = "Plugins";
             var pluignfile = name + "_" + bit + ".xml";
-            PluginsFile = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData)
+            PluginsFile = Path.Combine(global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.CommonApplicationData)
                 , "VELROREN", "Pipesim 2026.2", pluignfile);
 
         }

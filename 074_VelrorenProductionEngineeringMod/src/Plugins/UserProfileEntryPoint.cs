@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.Serializers;
 using System.Runtime.Serialization;
-using Velroren.Nsl.Common;
 using System.Diagnostics;
 
 
@@ -72,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
             // clear message instead of a null dereference.
             if (this.Plugin == null)
             {
-                throw new System.InvalidOperationException("Plugin property is not set yet.");
+                throw new global::System.InvalidOperationException("Plugin property is not set yet.");
             }
 
             StringBuilder inBuilder = new StringBuilder();
@@ -94,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
         {
             if (this.Plugin == null)
             {
-                throw new System.InvalidOperationException("Plugin property is not set yet.");
+                throw new global::System.InvalidOperationException("Plugin property is not set yet.");
             }
 
             StringBuilder inBuilder = new StringBuilder();
@@ -119,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
                 {
                     string parameterString1 = parameterString.ToString();
 
-                    int index = parameterString1.IndexOf(" ",parameterString1.IndexOf("?", System.StringComparison.InvariantCulture), System.StringComparison.InvariantCulture); 
+                    int index = parameterString1.IndexOf(" ",parameterString1.IndexOf("?", global::System.StringComparison.InvariantCulture), global::System.StringComparison.InvariantCulture); 
                                    
                     parameterString.Remove(index, parameterString.Length - index);
                 }

@@ -41,6 +41,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Query
 		ICollection<TFacade> Query<TFacade>(IPredicate domainObjectPredicate) where TFacade : class, IDomainObject;
 
 		/// <summary>Return objects from input that match the specified predicate</summary> 
-		IEnumerable Filter(IEnumerable objects, System.Type objectType, IPredicate predicate);
+		IEnumerable Filter(IEnumerable objects, global::System.Type objectType, IPredicate predicate);
 	}
 }

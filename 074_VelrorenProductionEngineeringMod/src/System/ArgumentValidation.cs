@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.System
     /// Shared guard helpers that throw the standard argument exceptions with invariant-culture
     /// messages.
     /// </summary>
-    internal static class ArgumentValidation
+    public static class ArgumentValidation
     {
         /// <summary>
         /// Checks that the <string>variable</string> parameter is not null, and that it's not an empty string.

@@ -4,10 +4,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.System
     using global::System.Diagnostics;
     using Data;
     using Hosting;
-    using Data.Bridge;
     using Transaction;
     using Workspace;
-    using Workspace.Bridge;
     using Zeeland.Internal;
     using Zeeland;
 

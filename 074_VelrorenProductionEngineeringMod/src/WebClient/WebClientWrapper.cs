@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.WebClient
     /// WebClient exposed through IWebClient so callers can be given other implementations; each
     /// instance gets credentials and proxy set on construction.
     /// </summary>
-    internal class WebClientWrapper : System.Net.WebClient, IWebClient
+    internal class WebClientWrapper : global::System.Net.WebClient, IWebClient
     {
         public WebClientWrapper()
         {

@@ -4,6 +4,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Workspace
     using global::System.Collections.Generic;
     using global::System.Collections.ObjectModel;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.Infrastructure.Zeeland;
 
     /// <summary>

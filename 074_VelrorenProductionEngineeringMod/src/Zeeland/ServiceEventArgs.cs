@@ -3,9 +3,22 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Zeeland
     using global::System;
 
     /// <summary>
-    /// Carries no data; subscribers only learn that the set of services changed.
+    /// The service added or removed; the service locator sends it empty when its set of services changed.
     /// </summary>
-    internal sealed class ServiceEventArgs : EventArgs
+    public sealed class ServiceEventArgs : EventArgs
     {
+        internal ServiceEventArgs()
+        {
+        }
+
+        public ServiceEventArgs(Type serviceType, object serviceInstance)
+        {
+            ServiceType = serviceType;
+            ServiceInstance = serviceInstance;
+        }
+
+        public Type ServiceType { get; }
+
+        public object ServiceInstance { get; }
     }
 }

@@ -6,7 +6,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.I
     /// </summary>
     internal class DictionaryAccessorBag
     {
-        private readonly System.Collections.IDictionary m_accessorTable = new System.Collections.Hashtable();
+        private readonly global::System.Collections.IDictionary m_accessorTable = new global::System.Collections.Hashtable();
         private IDictionaryAccessor m_DefaultAccessor = null;
         
         internal IDictionaryAccessor GetAccessor(IDataModelType dataModelType)

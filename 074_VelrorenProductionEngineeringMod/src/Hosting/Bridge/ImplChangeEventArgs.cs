@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge
                     names.Append(" ");
                 names.Append(m_AttributeNames[i]);
             }
-            return String.Format(System.Globalization.CultureInfo.InvariantCulture,
+            return String.Format(global::System.Globalization.CultureInfo.InvariantCulture,
               ResourceStrings.Attributes, base.ToString(), names);
         }
 

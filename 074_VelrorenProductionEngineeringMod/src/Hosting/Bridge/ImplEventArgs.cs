@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge
 
         public override string ToString()
         {
-            return String.Format(System.Globalization.CultureInfo.InvariantCulture,
+            return String.Format(global::System.Globalization.CultureInfo.InvariantCulture,
                 ResourceStrings.EventDomainObjectEventSource,
                 GetType(), m_Impl, EventSource);
         }

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.NullObject;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Transaction.Internal;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal
 {
@@ -92,7 +91,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal
 		internal static void CheckForRegistration(IDomainObject facade)
 		{
 			if (facade.Implementation is INullObject) return;
-			IFacadeAccessorInternal accessor = facade.FacadeAccessor;
+			IFacadeAccessor accessor = facade.FacadeAccessor;
 			if (accessor.Host.Admin.HasFacade(facade) == false)
 				throw new DanglingRefException(
 				                 string.Format(CultureInfo.InvariantCulture, ResourceStrings.CannotPerformOperation, facade.GetType().FullName, facade));

@@ -1,12 +1,9 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.Internal;
 using Velroren.Production.Engineering.Model.Infrastructure.NullObject;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
-using Velroren.Production.Engineering.Model.Infrastructure.Transaction.Internal;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal
 {

@@ -7,11 +7,7 @@ using System.Xml.Serialization;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.Infrastructure.Transaction.Internal;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
-using Velroren.Production.Engineering.Model.Infrastructure.Geometry;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.Internal;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin.Internal;
 using Velroren.Production.Engineering.Model.Infrastructure.NullObject;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Model.Infrastructure.Transaction.Internal;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal
 {

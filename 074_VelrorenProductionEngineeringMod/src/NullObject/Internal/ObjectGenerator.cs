@@ -1,11 +1,11 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject.Internal
 {
-	using System;
-	using System.Globalization;
-	using System.Collections;
-	using System.Reflection;
-	using System.Reflection.Emit;
-	using System.ComponentModel; 
+	using global::System;
+	using global::System.Globalization;
+	using global::System.Collections;
+	using global::System.Reflection;
+	using global::System.Reflection.Emit;
+	using global::System.ComponentModel; 
 
 	/// <summary>
 	/// This is the object generator for Null Class Factory Engine. It

@@ -1,14 +1,14 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject.Internal
 {
-	using System;
-	using System.Globalization;
-	using System.Collections;
-	using System.Collections.Specialized;
-	using System.Reflection;
-	using System.Reflection.Emit;
-	using System.Threading;
-	using System.Runtime.InteropServices;
-	using System.ComponentModel;
+	using global::System;
+	using global::System.Globalization;
+	using global::System.Collections;
+	using global::System.Collections.Specialized;
+	using global::System.Reflection;
+	using global::System.Reflection.Emit;
+	using global::System.Threading;
+	using global::System.Runtime.InteropServices;
+	using global::System.ComponentModel;
 
 	/// <summary>
 	/// Holds one dynamic assembly and module per generator instance; every type it generates lives

@@ -1,9 +1,9 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject.Internal
 {
-    using System;
-    using System.Collections;
-    using System.Reflection;
-    using System.ComponentModel;
+    using global::System;
+    using global::System.Collections;
+    using global::System.Reflection;
+    using global::System.ComponentModel;
     /// <summary>
     /// Core Internal Utility for the Null Object Framework.
     /// </summary>
@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject.Intern
         /// <param name="overrides">Hash table of defaults</param>
         /// <param name="name">name of the property/method</param>
         /// <param name="val">default value</param>
-        private static void Add(System.Collections.Hashtable overrides, string name, System.Object val)
+        private static void Add(global::System.Collections.Hashtable overrides, string name, global::System.Object val)
         {
             // The same name may come from several interfaces. A repeat is accepted only if its
             // default value equals the first one, and null matches only null.
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject.Intern
             // interfaces are collected too.
             types.AddRange(interfaceType.GetInterfaces());
 
-            System.Collections.Hashtable overrides = new System.Collections.Hashtable();
+            global::System.Collections.Hashtable overrides = new global::System.Collections.Hashtable();
 
             foreach (Type t in types)
             {

@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStrea
             // A legacy column without a text pointer has no value to cut.
             if ( !m_IsVarMaxDataType && m_BlobData == null )
             {
-                throw new System.IO.IOException( );
+                throw new global::System.IO.IOException( );
             }
 
             if ( value > m_DbStreamLength )
@@ -348,7 +348,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStrea
                         // cannot be created.
                         if ( m_MemStreamOffset > m_DbStreamLength )
                         {
-                            throw new System.IO.IOException( ResourceStrings.SEEK_EXCEED_BUFFER_POSI );
+                            throw new global::System.IO.IOException( ResourceStrings.SEEK_EXCEED_BUFFER_POSI );
                         }
                         if ( !m_TruncateOperation )
                         {

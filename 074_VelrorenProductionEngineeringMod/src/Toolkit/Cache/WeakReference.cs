@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache
     /// </summary>
     /// <typeparam name="T">The type of the referenced object.</typeparam>
     [Serializable]
-    partial class WeakReference<T> : System.WeakReference, ITrackedReference<T> where T: class
+    partial class WeakReference<T> : global::System.WeakReference, ITrackedReference<T> where T: class
     {
         #region Member Variables
 

@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 		{
 			// While Running, this returns without setting the flag, so a later call after shutdown
 			// still unregisters.
-			if (NuSystem.State != OperationalState.Running && !FacadeAccessorsUnregistered)
+			if (NuSystem.State != NuSystemState.Running && !FacadeAccessorsUnregistered)
 			{
 				// Set before the host lookup, so a missing host is logged once and never retried.
 				FacadeAccessorsUnregistered = true;  // Unregister facade accessors only once

@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
     /// getter delegates the subclass registers, so each read calls the getter and sees the current
     /// value.
     /// </summary>
-    public abstract class AbstractQCDictionaryBase : AbstractQueryCriteria, IDictionary<string, object>, ICollection<System.Collections.Generic.KeyValuePair<string, object>>, System.Collections.IEnumerable
+    public abstract class AbstractQCDictionaryBase : AbstractQueryCriteria, IDictionary<string, object>, ICollection<global::System.Collections.Generic.KeyValuePair<string, object>>, global::System.Collections.IEnumerable
     {
         /// <summary>
         /// Called once, on first read access, to fill the key-to-getter map; the key set is fixed
@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
             // The collection test must come before the single-value cast, or a list would be cast
             // to T and fail.
-            var collection = constraint as System.Collections.Generic.ICollection<T>;
+            var collection = constraint as global::System.Collections.Generic.ICollection<T>;
             if (collection != null)
                 return new QueryConstraint<T>(collection);
 
@@ -96,12 +96,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
             return m_GetterDelegates.ContainsKey(key);
         }
 
-        System.Collections.Generic.ICollection<string> IDictionary<string, object>.Keys
+        global::System.Collections.Generic.ICollection<string> IDictionary<string, object>.Keys
         {
             get 
             {
                 BuildGetterDictionary();
-                return new System.Collections.Generic.List<string>(m_GetterDelegates.Keys); 
+                return new global::System.Collections.Generic.List<string>(m_GetterDelegates.Keys); 
             }
         }
 
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// Builds a fresh list on each access by calling every getter, in the same order as the
         /// keys.
         /// </summary>
-        System.Collections.Generic.ICollection<object> IDictionary<string, object>.Values
+        global::System.Collections.Generic.ICollection<object> IDictionary<string, object>.Values
         {
             get 
             {
@@ -171,12 +171,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
         #region ICollection<KeyValuePair<string,object>> implementation
 
-        void ICollection<System.Collections.Generic.KeyValuePair<string, object>>.Add(System.Collections.Generic.KeyValuePair<string, object> item)
+        void ICollection<global::System.Collections.Generic.KeyValuePair<string, object>>.Add(global::System.Collections.Generic.KeyValuePair<string, object> item)
         {
             throw new NotSupportedException();
         }
 
-        void ICollection<System.Collections.Generic.KeyValuePair<string, object>>.Clear()
+        void ICollection<global::System.Collections.Generic.KeyValuePair<string, object>>.Clear()
         {
             throw new NotSupportedException();
         }
@@ -185,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// A pair matches only if the key exists and the current getter value equals the pair
         /// value; two nulls count as equal.
         /// </summary>
-        bool ICollection<System.Collections.Generic.KeyValuePair<string, object>>.Contains(System.Collections.Generic.KeyValuePair<string, object> item)
+        bool ICollection<global::System.Collections.Generic.KeyValuePair<string, object>>.Contains(global::System.Collections.Generic.KeyValuePair<string, object> item)
         {
             BuildGetterDictionary();
 
@@ -200,14 +200,14 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
                 return value.Equals(item.Value);
         }
 
-        void ICollection<System.Collections.Generic.KeyValuePair<string, object>>.CopyTo(System.Collections.Generic.KeyValuePair<string, object>[] array, int arrayIndex)
+        void ICollection<global::System.Collections.Generic.KeyValuePair<string, object>>.CopyTo(global::System.Collections.Generic.KeyValuePair<string, object>[] array, int arrayIndex)
         {
             BuildGetterDictionary();
 
             ToIDictionary(m_GetterDelegates).CopyTo(array, arrayIndex);
         }
 
-        int ICollection<System.Collections.Generic.KeyValuePair<string, object>>.Count
+        int ICollection<global::System.Collections.Generic.KeyValuePair<string, object>>.Count
         {
             get
             {
@@ -216,12 +216,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
             }
         }
 
-        bool ICollection<System.Collections.Generic.KeyValuePair<string, object>>.IsReadOnly
+        bool ICollection<global::System.Collections.Generic.KeyValuePair<string, object>>.IsReadOnly
         {
             get { return true; }
         }
 
-        bool ICollection<System.Collections.Generic.KeyValuePair<string, object>>.Remove(System.Collections.Generic.KeyValuePair<string, object> item)
+        bool ICollection<global::System.Collections.Generic.KeyValuePair<string, object>>.Remove(global::System.Collections.Generic.KeyValuePair<string, object> item)
         {
             throw new NotSupportedException();
         }
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// Enumerates a snapshot, so values do not change during enumeration even if the underlying
         /// properties do.
         /// </summary>
-        System.Collections.Generic.IEnumerator<System.Collections.Generic.KeyValuePair<string, object>> System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>.GetEnumerator()
+        global::System.Collections.Generic.IEnumerator<global::System.Collections.Generic.KeyValuePair<string, object>> global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<string, object>>.GetEnumerator()
         {
             BuildGetterDictionary();
             return ToIDictionary(m_GetterDelegates).GetEnumerator();
@@ -244,9 +244,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
         #region IEnumerable implementation
 
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
         {
-            return ((System.Collections.Generic.IEnumerable<KeyValuePair<string, object>>)this).GetEnumerator();
+            return ((global::System.Collections.Generic.IEnumerable<KeyValuePair<string, object>>)this).GetEnumerator();
         }
 
         #endregion

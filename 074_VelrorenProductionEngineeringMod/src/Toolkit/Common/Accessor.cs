@@ -1,16 +1,15 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Reflection;
+    using global::System;
+    using global::System.Collections;
+    using global::System.Collections.Generic;
+    using global::System.Linq;
+    using global::System.Reflection;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.StorageAbstraction;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
     public abstract class Accessor<FacadeType, BridgeInterfaceType> : AbstractOdtFacadeAccessor,

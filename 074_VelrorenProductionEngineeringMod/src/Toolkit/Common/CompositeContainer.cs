@@ -326,7 +326,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
             // Reference match. Returns the first key holding the item, or null when the item is
             // not held.
-            foreach (System.Collections.Generic.KeyValuePair<String, Object> kvp in this.items)
+            foreach (global::System.Collections.Generic.KeyValuePair<String, Object> kvp in this.items)
             {
 
                 if (kvp.Value == item)
@@ -491,7 +491,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// </summary>
         /// <param name="component">The component that is about to change.</param>
         /// <param name="member">The member that is about to change.</param>
-        public virtual void OnComponentChanging(object component, System.ComponentModel.MemberDescriptor member)
+        public virtual void OnComponentChanging(object component, global::System.ComponentModel.MemberDescriptor member)
         {
             this.OnComponentChanging(this, component, member);
         }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Globalization;
 using System.Runtime.InteropServices;
+using Velroren.Production.Engineering.Model.Infrastructure.Zeeland;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 {

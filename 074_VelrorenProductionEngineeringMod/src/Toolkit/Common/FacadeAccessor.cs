@@ -7,10 +7,8 @@ using System.Runtime.Caching;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Reflection;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Reflection;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common

@@ -1,8 +1,8 @@
 using System;
+using Velroren.Production.Engineering.Model.Infrastructure.Zeeland;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 {
-  using Velroren.Production.Engineering.Model.Infrastructure.Services;
 
   /// <summary>
   /// Raises events both before (Adding, Removing) and after (Added, Removed) a service is added or

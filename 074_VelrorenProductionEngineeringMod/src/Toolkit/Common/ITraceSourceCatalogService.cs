@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.Services;
 
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common

@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryFormation;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
@@ -975,7 +974,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 									return Convert.ToInt32(reader[0]);
 							}
 						}
-						catch (System.Data.Common.DbException e)
+						catch (global::System.Data.Common.DbException e)
 						{
 							// Database errors are rethrown wrapped together with the query,
 							// parameters and command for diagnosis.

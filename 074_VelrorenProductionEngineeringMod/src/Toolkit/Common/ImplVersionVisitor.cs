@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Relationship;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 {
@@ -36,7 +35,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
                 Interlocked.Increment(ref m_RecursionDepth);
                 switch (GetVisitorStatus(target))
                 {
-                    case VisitorStatus.NotVisited:
+                    case VisitorStatus.Unvisited:
                         {
                             // Marking the target before it is copied means a cycle back to it
                             // during MakeNewVersion is answered from the visited map instead of
@@ -49,11 +48,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
                             IVersionableImpl result = target.ExecuteOnDomainObjectFields(this, newImpl, m_CloningContext, destinationDataSource);
 
                             var odtFacade = (OdtDomainObjectBase)m_Host.Admin.ToFacade((IDomainObjectImpl)result);
-                            odtFacade.Initialize(forNewObject: true, withDefaults: true);
+                            odtFacade.Initialize(isCreate: true, isClone: true);
 
                             return result;
                         }
-                    case VisitorStatus.Visiting:
+                    case VisitorStatus.VisitedAndUpdated:
                     case VisitorStatus.Visited:
                         // An object already seen, or still being copied, yields the copy recorded
                         // for it instead of a second one.

@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 	/// Carries the object a deletion was dispatched to together with the dictionary object that was
 	/// deleted.
 	/// </summary>
-	public class ObjectDeletedDispatchedEventArgs : System.EventArgs
+	public class ObjectDeletedDispatchedEventArgs : global::System.EventArgs
 	{
 		public readonly INuIdentifiable TargetObject;
 		public readonly IDictionaryObjectEx DeletedObject;

@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
             return m_GetterDelegates.ContainsKey( key );
         }
 
-        public System.Collections.Generic.ICollection<string> Keys
+        public global::System.Collections.Generic.ICollection<string> Keys
         {
             get
             {
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
             return false;
         }
 
-        public System.Collections.Generic.ICollection<object> Values
+        public global::System.Collections.Generic.ICollection<object> Values
         {
             get
             {
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
         #region IEnumerable<KeyValuePair<string,object>> Members
 
-        public System.Collections.Generic.IEnumerator<KeyValuePair<string, object>> GetEnumerator()
+        public global::System.Collections.Generic.IEnumerator<KeyValuePair<string, object>> GetEnumerator()
         {
             BuildGetterDictionary();
             return ToIDictionary( this, m_GetterDelegates ).GetEnumerator();
@@ -266,7 +266,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
         #region IEnumerable Members
 
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
         {
             return GetEnumerator();
         }

@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         // later changes to the collection.
         var p1 = new string[args.FieldCollection.Count];
         args.FieldCollection.CopyTo(p1, 0);
-        DomainObjectChangeEventArgs evArgs = new DomainObjectChangeEventArgs(new EventSource(), this, args.Transaction, args.Value, p1);
+        DomainObjectChangeEventArgs evArgs = new DomainObjectChangeEventArgs(new EventSource(), (IDomainObject)this, args.Transaction, args.Value, p1);
         // Changed is queued rather than raised at once, unlike Changing. The instance handlers are
         // queued before the accessor-wide handler, and both get the same args.
         FacadeAccessor.Host.EventService.QueueEvent(this, Changed, evArgs);
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
         var p1 = new string[args.FieldCollection.Count];
         args.FieldCollection.CopyTo(p1, 0);
-        DomainObjectChangeEventArgs evArgs = new DomainObjectChangeEventArgs(new EventSource(), this, args.Transaction, p1);
+        DomainObjectChangeEventArgs evArgs = new DomainObjectChangeEventArgs(new EventSource(), (IDomainObject)this, args.Transaction, p1);
 
         // Invoke instance event listeners before FacadeAccessor, so that listeners for legacy accessor can see the changes from new accessors
         if (Changing != null)
@@ -321,7 +321,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
           Changing(this, evArgs);
         }
         
-        ((AbstractOdtFacadeAccessor)FacadeAccessor).RaiseChangingEvent(this, evArgs);
+        ((AbstractOdtFacadeAccessor)FacadeAccessor).RaiseChangingEvent((IDomainObject)this, evArgs);
       }
     }
     #endregion

@@ -376,6 +376,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         public abstract IDomainObjectImpl CastImpl(AbstractDOGObject implObject);
         internal abstract IDomainObjectImpl MakeNewImplInternal(IDictionaryObjectEx dataObject);
         public abstract IDomainObjectImpl CreateImpl(IDictionaryObjectEx rootPart);
+        protected abstract AbstractQueryProcessor MakeQueryProcessor(IModel metaModel);
 
         #endregion
 

@@ -207,12 +207,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// </summary>
         private void OnCoreSystemStateChange(object sender, Infrastructure.System.NuSystemStateEventArgs args)
         {
-            // Both Starting and Running drain the queue; every other state only reports missing
+            // Both Initializing and Running drain the queue; every other state only reports missing
             // modules.
             switch (args.State)
             {
                 case NuSystemState.Running:
-                case NuSystemState.Starting:
+                case NuSystemState.Initializing:
                     {
                         while (m_QueuedModuleCollectionsToLoad.Count > 0)
                         {

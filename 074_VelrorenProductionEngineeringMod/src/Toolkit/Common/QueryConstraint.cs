@@ -39,3 +39,26 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         }
     }
 }
+
+namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
+{
+    using global::System.Collections.Generic;
+
+    /// <summary>
+    /// A query criterion on one property: the property must equal the value, or one of the values.
+    /// </summary>
+    public class QueryConstraint<T> : QueryConstraint
+    {
+        public QueryConstraint(T value)
+        {
+            Values = new List<T> { value };
+        }
+
+        public QueryConstraint(IEnumerable<T> values)
+        {
+            Values = new List<T>(values);
+        }
+
+        public IList<T> Values { get; }
+    }
+}

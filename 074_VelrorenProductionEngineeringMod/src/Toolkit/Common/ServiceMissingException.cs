@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// <param name="component">Object requesting the service</param>
         public ServiceMissingException(Type serviceType, object component) :
             base(String.Format(
-                System.Globalization.CultureInfo.CurrentCulture, ResourceStrings.ServiceMissingException_Message,
+                global::System.Globalization.CultureInfo.CurrentCulture, ResourceStrings.ServiceMissingException_Message,
                     serviceType, component.ToString()))
         { }
 
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// <param name="component">Object requesting the service</param>
         public ServiceMissingException(Type serviceType, object component, Exception innerException) :
             base(String.Format(
-                System.Globalization.CultureInfo.CurrentCulture,
+                global::System.Globalization.CultureInfo.CurrentCulture,
                 ResourceStrings.ServiceMissingException_Message, serviceType, component.ToString()), innerException)
         { }
 

@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
 
     /// <summary>
     /// Hash-based set built on a dictionary with unused byte values; order follows the dictionary,

@@ -67,5 +67,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
         public override void SetParameterDBType(DbParameter parameter, QueryDataTypes dataType)
         {
         }
+
+        public override TransactionErrorTypes AnalyzeDBException(DbException exception)
+        {
+            // There is no database behind a flat file, so no error can be told apart.
+            return TransactionErrorTypes.Unknown;
+        }
     }
 }

@@ -7,8 +7,6 @@ using System.Text;
 using System.Threading;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Synchronization;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.AbstractDataTypes;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStream;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection.SqlCeClient;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
@@ -163,7 +161,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
 
             // The hint list always starts with the lock level, so a request with no level bit and
             // only XLOCK or NOWAIT yields a leading comma, e.g. " WITH (, NOWAIT) ".
-            if (tableReference.LockRequest != LockTypes.NoLock) // add lock hints with the table name so users can make the referenced table to have the right lock level
+            if (tableReference.LockRequest != LockTypes.None) // add lock hints with the table name so users can make the referenced table to have the right lock level
             {
                 strBuilder.Append(" WITH (");
                 switch (tableReference.LockRequest & LockTypes.LockLevelMask)
@@ -226,7 +224,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
             }
             else
             {
-                DbType dbType = QueryFormation.QueryBuilder.GetDbType(dataType);
+                DbType dbType = Query.QueryFormation.QueryBuilder.GetDbType(dataType);
                 // Object and fixed-length ANSI string types are sent as DbType.String, e.g. a CHAR
                 // value is bound as a Unicode string.
                 parameter.DbType = (dbType == DbType.Object ||

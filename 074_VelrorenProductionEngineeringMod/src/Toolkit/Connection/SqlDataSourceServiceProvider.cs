@@ -8,14 +8,11 @@ using System.Threading;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Synchronization;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.AbstractDataTypes;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStream;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.TypeReflection;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection
 {
@@ -184,7 +181,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
         {
             base.GetSimpleTableReferenceSql( strBuilder, tableReference, schema, pmVals ); 
 
-            if (tableReference.LockRequest != LockTypes.NoLock) // add lock hints with the table name so users can make the referenced table to have the right lock level
+            if (tableReference.LockRequest != LockTypes.None) // add lock hints with the table name so users can make the referenced table to have the right lock level
             {
                 strBuilder.Append(" WITH (");
                 // Only one lock-level hint is written; values outside these three cases add no
@@ -280,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
             {
                 // Unlike the SqlCe provider, the mapped DbType is applied unchanged, including
                 // Object and fixed-length ANSI string types.
-                parameter.DbType = QueryFormation.QueryBuilder.GetDbType(dataType);
+                parameter.DbType = Query.QueryFormation.QueryBuilder.GetDbType(dataType);
             }
         }
 

@@ -5,8 +5,6 @@ using System.Runtime.Serialization;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection.ConnectionImpl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Datastore;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement

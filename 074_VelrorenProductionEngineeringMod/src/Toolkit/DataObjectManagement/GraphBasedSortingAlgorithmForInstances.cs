@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                             }
                         }
                         deletedGraph.RemoveVertex(source);
-                        ((DataObject)source.Obj).SetState((source.Obj.State | DataObjectStates.DataStoreDeleted) & ~DataObjectStates.CascadeDeletedFromLink);
+                        ((DataObject)source.Obj).SetState((source.Obj.State | DataObjectStates.DataStoreDeleted) & ~DataObjectStates.DeletePending);
                     }
                 }
 

@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                                             // Marks the object as deleted in the store and clears
                                             // any pending update flag, so no update is written for
                                             // a row the cascade removes.
-                                            odo.SetState((state | DataObjectStates.DataStoreDeleted) & (~DataObjectStates.DbUpdated));
+                                            odo.SetState((state | DataObjectStates.DataStoreDeleted) & (~DataObjectStates.UpdatePending));
                                         }
                                     }
                                     // When every item of the source group cascades away, the
@@ -976,7 +976,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             // pre-check relationship's mandatory, if found, return immediately
             foreach (IRelationship relationship in edgeAnnotations.Keys)
             {
-                IKey key = relationship.SourceEntityKey;
+                IEntityKey key = relationship.SourceEntityKey;
                 if (key.IsMandatory)
                 {
                     return false;
@@ -997,7 +997,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                 IRelationship relationship = entry.Key;
 
                 // get source attributes
-                IKey sourceKey = relationship.SourceEntityKey;
+                IEntityKey sourceKey = relationship.SourceEntityKey;
                 IAttributeDefinition[] sourceAttributes = sourceKey.Attributes;
 
                 // foreach pair of source item and target item, reset source item and add it to updated set
@@ -1082,7 +1082,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                 // pre-check relationship's mandatory, if found, return immediately
                 foreach (IRelationship relationship in edgeAnnotationsExceptSelfEdge.Keys)
                 {
-                    IKey key = relationship.SourceEntityKey;
+                    IEntityKey key = relationship.SourceEntityKey;
                     if (key.IsMandatory)
                     {
                         return false;
@@ -1095,7 +1095,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                     IRelationship relationship = entry.Key;
 
                     // get source attributes
-                    IKey sourceKey = relationship.SourceEntityKey;
+                    IEntityKey sourceKey = relationship.SourceEntityKey;
                     IAttributeDefinition[] sourceAttributes = sourceKey.Attributes;
 
                     var seabedRel = relationship as ISeabedRelationship;

@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             {
                 return result;
             }
-            else if (item.Type != OdtTransactionItem.ItemType.Created)
+            else if (item.Type != DictionaryCache.TransactionItem.ItemType.Create)
             {
                 return item.Obj.RawGet(attributeName);
             }

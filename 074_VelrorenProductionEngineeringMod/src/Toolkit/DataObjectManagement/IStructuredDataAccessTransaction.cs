@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
   {
     int NestedLevel { get; }
     TransactionStatus Status { get; }
-    System.Data.IsolationLevel IsolationLevel { get; }
+    global::System.Data.IsolationLevel IsolationLevel { get; }
     TransactionOptions Options { get; }
   }
 }

@@ -20,15 +20,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
     /// The size overloads matter for variable-length types; isStoredProc marks parameters meant for
     /// procedure calls.
     /// </summary>
-    DbParameter CreateParameter(string parameterName, System.Data.DbType type,
-      System.Data.ParameterDirection direction, int size, bool isStoredProc);
+    DbParameter CreateParameter(string parameterName, global::System.Data.DbType type,
+      global::System.Data.ParameterDirection direction, int size, bool isStoredProc);
 
     DbParameter CreateParameter(string parameterName, object value,
-      System.Data.DbType type,
-      System.Data.ParameterDirection direction, bool isStoredProc);
+      global::System.Data.DbType type,
+      global::System.Data.ParameterDirection direction, bool isStoredProc);
 
     DbParameter CreateParameter(string parameterName, object value,
-      System.Data.DbType type, System.Data.ParameterDirection direction, int size,
+      global::System.Data.DbType type, global::System.Data.ParameterDirection direction, int size,
       bool isStoredProc);
 
     IStructuredDataSource DataSource { get; }

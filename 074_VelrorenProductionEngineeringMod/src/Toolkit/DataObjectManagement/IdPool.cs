@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Runtime.InteropServices;
 
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Model.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;

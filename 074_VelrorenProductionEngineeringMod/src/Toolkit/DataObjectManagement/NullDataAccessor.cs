@@ -11,7 +11,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryFormation;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.ObjectFilter;
+using static Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.ObjectFilter;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement

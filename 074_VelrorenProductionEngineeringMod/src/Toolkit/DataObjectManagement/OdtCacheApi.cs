@@ -12,7 +12,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-    using Velroren.Production.Engineering.Model.Infrastructure.Smf;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Impl;

@@ -1,25 +1,24 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement
 {
-	using System;
-	using System.Collections;
-	using System.Collections.Generic;
-	using System.Collections.Immutable;
-	using System.Collections.Specialized;
-	using System.Configuration;
-	using System.Data;
-	using System.Data.Common;
-	using System.Data.SqlClient;
-	using System.Diagnostics;
-	using System.IO;
-	using System.Linq;
-	using System.Text;
+	using global::System;
+	using global::System.Collections;
+	using global::System.Collections.Generic;
+	using global::System.Collections.Immutable;
+	using global::System.Collections.Specialized;
+	using global::System.Configuration;
+	using global::System.Data;
+	using global::System.Data.Common;
+	using global::System.Data.SqlClient;
+	using global::System.Diagnostics;
+	using global::System.IO;
+	using global::System.Linq;
+	using global::System.Text;
 
 	using Velroren.Production.Engineering.CommonInterfaces;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-	using Velroren.Production.Engineering.Model.Infrastructure.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.ObjectFilter;
+	using static Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.ObjectFilter;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStream;
@@ -1126,6 +1125,44 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             return cond;
         }
 		#endregion
+
+		/// <summary>
+		/// The dictionary cache hands the initial values over as a plain dictionary; they are copied
+		/// into a typed one and the values the create adds (generated keys) are copied back.
+		/// </summary>
+		IDictionaryObject IDictionaryAccessor.CreateInTransaction(CacheApi cacheApi, IDataModelType dataModelType,
+			INuDataSource dataSource, ref IDictionary init)
+		{
+			IDictionary<string, object> values = new Dictionary<string, object>();
+			if (init != null)
+			{
+				foreach (DictionaryEntry entry in init)
+				{
+					values[(string)entry.Key] = entry.Value;
+				}
+			}
+
+			IDictionaryObject result = this.CreateInTransaction(cacheApi, dataModelType, dataSource, ref values);
+			if (init != null)
+			{
+				foreach (KeyValuePair<string, object> value in values)
+				{
+					init[value.Key] = value.Value;
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// ODT objects are committed through the <see cref="OdtCacheApi"/> transaction state
+		/// (<see cref="DoTransaction(OdtTransactionState, IList{OdtTransactionItem})"/>), not through the
+		/// plain dictionary cache.
+		/// </summary>
+		void IDictionaryAccessor.DoTransaction(TransactionItem[] trans)
+		{
+			throw new NotSupportedException(ResourceHelper.Exception_InvalidCacheApi(typeof(CacheApi).Name));
+		}
 
 		#region Fetch
 		/// <summary>
@@ -3042,7 +3079,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 								// Create throws on failure, so the state bits change only after
 								// the row was written.
 								this.Create(transactionState, dataObject, item.Fields, item);
-								dataObject.SetState((dataObject.State | DataObjectStates.Created) & ~DataObjectStates.CreatePending);
+								dataObject.SetState((dataObject.State | DataObjectStates.Created) & ~DataObjectStates.InitialCreatePending);
 							}
 						}
 						if (sortedUpdated != null && sortedUpdated.Count > 0)
@@ -4086,7 +4123,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                 }
             }
             // After any refresh the object no longer counts as never fetched.
-            dataObject.SetState(dataObject.State & ~DataObjectStates.NoFetchAtAll);
+            dataObject.SetState(dataObject.State & ~DataObjectStates.Uncached);
 
             for (int i = 0; i < entityDefinition.Relationships.Length; i++)
             {
@@ -4165,7 +4202,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                     }
                 }
             }
-            targetObj.SetState(targetObj.State & ~DataObjectStates.NoFetchAtAll);
+            targetObj.SetState(targetObj.State & ~DataObjectStates.Uncached);
 
             for (int i = 0; i < entityDefinition.Relationships.Length; i++)
             {

@@ -126,6 +126,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 			}
 		}
 
+        /// <summary>
+        /// Gives a new id for a record of the entity. The kinds of data source that generate ids
+        /// (Seabed, flat file) override this.
+        /// </summary>
+        public virtual int GetUniqueId(IEntityDefinition entity)
+        {
+            throw new NotSupportedException(ResourceStrings.UnableToGetUniqueId);
+        }
+
         #region INuDataSource Members
 
         public string Id

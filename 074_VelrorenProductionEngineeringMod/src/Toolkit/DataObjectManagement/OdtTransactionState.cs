@@ -380,7 +380,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             Action<DataObject> action = delegate (DataObject dataObject) {
                 if (dataObject != null) {
                     if (!m_Created.ContainsKey(dataObject.DurableId)) {
-                        dataObject.SetState(dataObject.State & ~(DataObjectStates.DataStoreDeleted | DataObjectStates.DataStoreCreated) | DataObjectStates.Created);
+                        dataObject.SetState(dataObject.State & ~(DataObjectStates.DataStoreDeleted | DataObjectStates.Created) | DataObjectStates.Created);
                     }
                     else {
                         dataObject.SetState(DataObjectStates.DataStoreDeleted);

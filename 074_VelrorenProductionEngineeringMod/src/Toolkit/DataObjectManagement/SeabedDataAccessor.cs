@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Backend;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 #endregion

@@ -1,13 +1,12 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Threading;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Linq;
+    using global::System.Threading;
     using Cache;
     using Cache.Impl;
     using Connection;
-    using Connection.ConnectionImpl;
     using Query;
     using Query.Impl;
 
@@ -164,8 +163,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
         /// <param name="entity">The entity.</param>
         /// <param name="attributes">The attributes.</param>
         /// <returns>Operands after filtering.</returns>
-        internal override System.Collections.Generic.IEnumerable<IAttributeDefinition> FilterSelectAttributes(
-            IEntityDefinition entity, System.Collections.Generic.IEnumerable<IAttributeDefinition> attributes)
+        internal override global::System.Collections.Generic.IEnumerable<IAttributeDefinition> FilterSelectAttributes(
+            IEntityDefinition entity, global::System.Collections.Generic.IEnumerable<IAttributeDefinition> attributes)
         {
             var attributesAfterFileter = attributes;
 

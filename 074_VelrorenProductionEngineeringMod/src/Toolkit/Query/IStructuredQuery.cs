@@ -13,6 +13,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
     /// <summary>
     /// Parameters are ordered by position.
     /// </summary>
-    System.Collections.Generic.IList<IParameterOperand> Parameters { get; }
+    global::System.Collections.Generic.IList<IParameterOperand> Parameters { get; }
   }
 }

@@ -204,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
       IAttributeExpression attributeExpression,
       ITableReference tableReference,
       IConditional conditional,
-      IOrderSpecification[] orderSpecifications);
+      IOrderSpecification[] orderSpecifications = null);
 
     ISelectQuery CreateSelectQuery(
       IAttributeExpression attributeExpression,
@@ -275,6 +275,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
     /// <summary>
     /// parameters are passed through to the procedure unchanged.
     /// </summary>
-    IStoredProcedureQuery CreateStoredProcedureQuery(string procedureName, StoredProcedureType type, System.Data.IDataParameter[] parameters);
+    IStoredProcedureQuery CreateStoredProcedureQuery(string procedureName, StoredProcedureType type, global::System.Data.IDataParameter[] parameters);
   }
 }

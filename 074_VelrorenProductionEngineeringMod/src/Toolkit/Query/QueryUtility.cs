@@ -441,8 +441,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
         /// </summary>
         private static List<IJoinedTableReference> PickJoins(List<IJoinedTableReference> joins, string correlationName)
         {
-            return joins.FindAll(delegate(IJoinedTableReference jtr) { return jtr.Left.CorrelationName == correlationName ||
-                                                                              jtr.Right.CorrelationName == correlationName; });
+            return joins.FindAll(delegate(IJoinedTableReference jtr) { return ((ISimpleTableReference)jtr.Left).CorrelationName == correlationName ||
+                                                                              ((ISimpleTableReference)jtr.Right).CorrelationName == correlationName; });
         }
 
         /// <summary>
@@ -524,13 +524,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
                 // If the root is on the right, the join is flipped so the root becomes Left. Each
                 // child subtree is therefore hung on the Right side, which is what
                 // FindLowerRightLeaf relies on.
-                if (elemJoin.Left.CorrelationName == rootCorrelationName)
+                if (((ISimpleTableReference)elemJoin.Left).CorrelationName == rootCorrelationName)
                 {
                     joins.Remove(elemJoin);
                     // When the neighbour has joins of its own, the subtree replaces the join's
                     // simple right table. The neighbour should appear as a Left inside that
                     // subtree.
-                    IJoinedTableReference right = SortJoins(joins, elemJoin.Right.CorrelationName);
+                    IJoinedTableReference right = SortJoins(joins, ((ISimpleTableReference)elemJoin.Right).CorrelationName);
                     if (right == null)
                     {
                         sortedJoin = elemJoin;
@@ -541,10 +541,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
                                                                                 elemJoin.JoinType, elemJoin.JoinRelationship);
                     }
                 }
-                else if (elemJoin.Right.CorrelationName == rootCorrelationName)
+                else if (((ISimpleTableReference)elemJoin.Right).CorrelationName == rootCorrelationName)
                 {
                     joins.Remove(elemJoin);
-                    IJoinedTableReference left = SortJoins(joins, elemJoin.Left.CorrelationName);
+                    IJoinedTableReference left = SortJoins(joins, ((ISimpleTableReference)elemJoin.Left).CorrelationName);
                     if (left == null)
                     {
                         sortedJoin = elemJoin;

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using NullObject_Internal = Velroren.Production.Engineering.Model.Infrastructure.NullObject.Internal;
-using Velroren.Production.Engineering.Model.Infrastructure.Misc;
 using Internal_EventService = Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal.EventService;
 using Data = Velroren.Production.Engineering.Model.Infrastructure.Data;
 

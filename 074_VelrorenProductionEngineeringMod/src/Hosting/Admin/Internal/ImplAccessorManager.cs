@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin.Int
 
             foreach (var item in impl.Accessors.Values)
             {
-                Common.AbstractImplAccessor aba = item as Common.AbstractImplAccessor;
+                Toolkit.Common.AbstractImplAccessor aba = item as Toolkit.Common.AbstractImplAccessor;
                 if (aba != null)
                      aba.DataSource = newDataSource;
             }

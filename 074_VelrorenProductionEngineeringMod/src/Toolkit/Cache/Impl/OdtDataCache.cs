@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtCacheApi;
+using static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtCacheApi;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;

@@ -389,9 +389,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
 
         #region IEnumerable Members
 
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
         {
-            return (m_PKToObjectsMap as System.Collections.IEnumerable).GetEnumerator();
+            return (m_PKToObjectsMap as global::System.Collections.IEnumerable).GetEnumerator();
         }
 
         #endregion IEnumerable Members

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
         /// <summary>
         /// Shared by every subclass; stays null if loading the provider failed.
         /// </summary>
-        protected static System.Reflection.Assembly ms_Assembly = null;
+        protected static global::System.Reflection.Assembly ms_Assembly = null;
         /// <summary>
         /// Set before the load is attempted, so a failed load is never retried during the process's
         /// lifetime.
@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
         protected static Type[] ms_EmptyArgumentTypes = new Type[0];
         protected static object[] ms_EmptyArgument = new object[0];
         #region Properties
-        internal static System.Reflection.Assembly Assembly
+        internal static global::System.Reflection.Assembly Assembly
         {
             get
             {
@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
                     IDatabaseService databaseService = ServiceDirectory.GetService<IDatabaseService>();
                     // Any load failure is swallowed here; it surfaces later as a null ms_Assembly
                     // inside InitializeType.
-                    ms_Assembly = System.Reflection.Assembly.Load(databaseService.ProviderName);
+                    ms_Assembly = global::System.Reflection.Assembly.Load(databaseService.ProviderName);
                 }
                 catch (Exception) { }
             }

@@ -3,7 +3,6 @@ using System.Configuration;
 using System.IO;
 using System.Reflection;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Config;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 
 

@@ -1,5 +1,4 @@
 using System.Configuration;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Config;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Config
 {

@@ -1,6 +1,5 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Config {
     using global::System.Configuration;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Config;
 
     /// <summary>
     /// Represents a collection of configuration information.

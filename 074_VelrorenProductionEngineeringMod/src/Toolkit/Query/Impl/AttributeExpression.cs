@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 
-using Velroren.Production.Engineering.BasicTypes;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 
-using Velroren.Production.Engineering.BasicTypes;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl
 {

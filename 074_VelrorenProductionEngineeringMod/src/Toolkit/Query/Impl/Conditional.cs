@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 
         internal abstract void GetSql(StringBuilder strBuilder);
 
-        internal virtual void GetSql(StringBuilder strBuilder, System.Data.IDbConnection connection, string schema)
+        internal virtual void GetSql(StringBuilder strBuilder, global::System.Data.IDbConnection connection, string schema)
         {
             // The schema argument is passed to the four-argument overload as null, so a condition
             // built this way gets no schema prefix.
@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
         }
         
         internal abstract void GetSql(StringBuilder strBuilder,
-            System.Data.IDbConnection connection, string schema, IValueOperand[] parameterBindings);
+            global::System.Data.IDbConnection connection, string schema, IValueOperand[] parameterBindings);
 
         internal abstract IList<IParameterOperand> GetParameters();
 

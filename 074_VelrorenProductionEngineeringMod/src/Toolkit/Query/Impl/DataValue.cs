@@ -1,6 +1,4 @@
 using System;
-using Velroren.Production.Engineering.CommonInterface;
-using Velroren.Production.Engineering.Model.Common.Resources;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl
 {

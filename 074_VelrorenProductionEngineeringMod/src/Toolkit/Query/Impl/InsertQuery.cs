@@ -118,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 
                 // OLE DB connections get each column name in square brackets. Other providers get
                 // the bare name.
-                if (connection is System.Data.OleDb.OleDbConnection)
+                if (connection is global::System.Data.OleDb.OleDbConnection)
                 {
                     strBuilder.AppendFormat("[{0}]", m_attrDefinitions[i].Name);
                 } else {
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                     // A null or DBNull binding is written as the literal NULL, so this SQL only
                     // fits the current bindings.
                     if (parameterBindings[p.Position].Value == null ||
-                        parameterBindings[p.Position].Value.Object is System.DBNull)
+                        parameterBindings[p.Position].Value.Object is global::System.DBNull)
                     {
                         // For Oracle, can't use the '?' parameter -- has to be left
                         // as the 'NULL' SQL standard paradigm.

@@ -1,8 +1,8 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl {
-	using System;
-	using System.Text;
+	using global::System;
+	using global::System.Text;
 
-	using System.Data;
+	using global::System.Data;
 
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryFormation;

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Text;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Meta;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryFormation;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
@@ -24,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 		private IConditional                            m_conditional;
 		private IOrderSpecification[]                   m_orderSpecifications;
 		private ITableReference                         m_tableReference;
-		private System.Collections.Generic.IList<IParameterOperand>   m_Parameters;
+		private global::System.Collections.Generic.IList<IParameterOperand>   m_Parameters;
 		/// <summary>
 		/// Starts true and is only ever cleared; once a non-cacheable part is seen, this query
 		/// never caches again.
@@ -71,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
         /// Built on first read and then reused, so parameters added to the table reference or
         /// conditional afterwards are not picked up.
         /// </summary>
-        public override System.Collections.Generic.IList<IParameterOperand> Parameters
+        public override global::System.Collections.Generic.IList<IParameterOperand> Parameters
 		{
 			get
 			{
@@ -540,11 +539,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 		/// Returns a list of parameters used in this structured query
 		/// </summary>
 		/// <returns></returns>
-		private System.Collections.Generic.IList<IParameterOperand> GetParameters()
+		private global::System.Collections.Generic.IList<IParameterOperand> GetParameters()
 		{
 			// Table-reference parameters come before conditional parameters, and this order fixes
 			// their positions in the list.
-			System.Collections.Generic.List<IParameterOperand> parameters = new System.Collections.Generic.List<IParameterOperand>();
+			global::System.Collections.Generic.List<IParameterOperand> parameters = new global::System.Collections.Generic.List<IParameterOperand>();
 
 			// begin - add any entity based parameters
 			if (m_tableReference != null)

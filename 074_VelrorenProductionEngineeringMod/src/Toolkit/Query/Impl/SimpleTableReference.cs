@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 			}
 		}
 
-        internal override System.Collections.Generic.IList<IParameterOperand> GetParameters()
+        internal override global::System.Collections.Generic.IList<IParameterOperand> GetParameters()
         {
             return this.QueryEntityParameter != null ? 
                  new IParameterOperand[] { this.QueryEntityParameter } :

@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 
 		#region IStructuredQuery Members
 
-		public override System.Collections.Generic.IList<IParameterOperand> Parameters
+		public override global::System.Collections.Generic.IList<IParameterOperand> Parameters
 		{
 			get
 			{

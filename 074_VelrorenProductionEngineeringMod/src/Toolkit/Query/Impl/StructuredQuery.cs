@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 		/// <summary>
 		/// Operand for the query
 		/// </summary>
-		public abstract System.Collections.Generic.IList<IParameterOperand> Parameters
+		public abstract global::System.Collections.Generic.IList<IParameterOperand> Parameters
 		{
 			get;
 		}

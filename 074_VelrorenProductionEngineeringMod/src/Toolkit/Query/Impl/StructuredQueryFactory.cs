@@ -705,9 +705,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
         /// <param name="orderSpecifications">an array of operands describing the order for attributes</param>
         /// <returns>a select query</returns>
         public ISelectQuery CreateSelectQuery(IAttributeExpression attributeExpression,
-            ITableReference tableReference, IConditional conditional, IOrderSpecification[] orderSpecifications)
+            ITableReference tableReference, IConditional conditional, IOrderSpecification[] orderSpecifications = null)
         {
-            return new SelectQuery(attributeExpression, tableReference, conditional, orderSpecifications);
+            return new SelectQuery(attributeExpression, tableReference, conditional, orderSpecifications ?? new IOrderSpecification[0]);
         }
         /// <summary>
         /// Select query based on a table reference.
@@ -1083,7 +1083,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
             // Null is rejected here; every non-null string gets a type, so this is the only
             // failure path.
             if (dataType == null)
-                throw new System.ArgumentNullException("dataType");
+                throw new global::System.ArgumentNullException("dataType");
 
             // Matching uses exact, case-sensitive CLR type names, so "System.String" maps to CHAR
             // but "string" or "system.string" falls through to the CHAR default below. Only these

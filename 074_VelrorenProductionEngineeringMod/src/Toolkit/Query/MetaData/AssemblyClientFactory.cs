@@ -1,14 +1,14 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData
 {
-	using System;
-	using System.Collections;
-	using System.Collections.Generic;
-	using System.Data;
-	using System.Data.Common;
-	using System.Diagnostics.CodeAnalysis;
-	using System.IO;
-	using System.Reflection;
-    using System.Text.RegularExpressions;
+	using global::System;
+	using global::System.Collections;
+	using global::System.Collections.Generic;
+	using global::System.Data;
+	using global::System.Data.Common;
+	using global::System.Diagnostics.CodeAnalysis;
+	using global::System.IO;
+	using global::System.Reflection;
+    using global::System.Text.RegularExpressions;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 
 	using DBFramework = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
@@ -315,23 +315,23 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
                     // Attributes are matched by the end of their ToString text, not by type. The
                     // member is read by name through reflection, so a matching attribute that
                     // lacks the named property throws MissingMethodException.
-                    tmp = Convert.ToString(attribute.GetType().InvokeMember(Name, System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }));
+                    tmp = Convert.ToString(attribute.GetType().InvokeMember(Name, global::System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }));
                 }
                 if (Domain.Equals("DisplayNameAttribute") && attribute.ToString().EndsWith("DisplayNameAttribute"))
                 {
-                    tmp = "DisplayName(\"" + attribute.GetType().InvokeMember(Name, System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\")";
+                    tmp = "DisplayName(\"" + attribute.GetType().InvokeMember(Name, global::System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\")";
                 }
                 if (Domain.Equals("UnitMeasurementAttribute") && attribute.ToString().EndsWith("UnitMeasurementAttribute"))
                 {
-                    tmp = "UnitMeasurement(\"" + attribute.GetType().InvokeMember(Name, System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\")";
+                    tmp = "UnitMeasurement(\"" + attribute.GetType().InvokeMember(Name, global::System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\")";
                 }
                 if (Domain.Equals("RelationTypeAttribute") && attribute.ToString().EndsWith("RelationTypeAttribute"))
                 {
-                    tmp = "RelationType(\"" + attribute.GetType().InvokeMember(Name, System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\")";
+                    tmp = "RelationType(\"" + attribute.GetType().InvokeMember(Name, global::System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\")";
                 }
                 if (Domain.Equals("InverseOfAttribute") && attribute.ToString().EndsWith("InverseOfAttribute"))
                 {
-                    tmp = "InverseOf(\"" + attribute.GetType().InvokeMember(Name, System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\")";
+                    tmp = "InverseOf(\"" + attribute.GetType().InvokeMember(Name, global::System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\")";
                 }
                 Value = Append(Value, tmp, "|");                                   
             }
@@ -358,15 +358,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
                 {
                     if (attribute.ToString().EndsWith("CustomAttributeAttribute"))
                     {
-                        return Convert.ToString(attribute.GetType().InvokeMember(Name, System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }));
+                        return Convert.ToString(attribute.GetType().InvokeMember(Name, global::System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }));
                     }
                     if (attribute.ToString().EndsWith("DisplayNameAttribute"))
                     {
-                        return "DisplayName(\"" + attribute.GetType().InvokeMember(Name, System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\"";
+                        return "DisplayName(\"" + attribute.GetType().InvokeMember(Name, global::System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\"";
                     }
                     if (attribute.ToString().EndsWith("UnitMeasurementAttribute"))
                     {
-                        return "UnitMeasurement(\"" + attribute.GetType().InvokeMember(Name, System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\"";
+                        return "UnitMeasurement(\"" + attribute.GetType().InvokeMember(Name, global::System.Reflection.BindingFlags.GetProperty, null, attribute, new object[] { }).ToString() + "\"";
                     }
                 }
             }
@@ -1020,7 +1020,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
                     // "_Id".
                     foreach (PropertyInfo p in t.GetProperties())
                     {
-                        if (p.PropertyType == typeof(System.Collections.Generic.Dictionary<string, object>))
+                        if (p.PropertyType == typeof(global::System.Collections.Generic.Dictionary<string, object>))
                         {                            
                             string link = GetTypeName(t);
                             string entity = p.PropertyType.ToString();

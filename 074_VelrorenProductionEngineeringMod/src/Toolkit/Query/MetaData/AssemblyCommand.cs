@@ -1,11 +1,11 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData
 {
-  using System;
-  using System.Data;
-  using System.Data.Common;
+  using global::System;
+  using global::System.Data;
+  using global::System.Data.Common;
 
   [UsedByDog]
-  [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+  [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
   public class AssemblyCommand : DbCommand
   {
     /// <summary>

@@ -1,14 +1,14 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData
 {
-  using System;
+  using global::System;
 
-  using System.Data;
-  using System.Data.Common;
+  using global::System.Data;
+  using global::System.Data.Common;
 
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
   [UsedByDog]
-  [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+  [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
   public class AssemblyConnectionStringBuilder : DbConnectionStringBuilder
   {
     /// <summary>
@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
   }
 
   [UsedByDog]
-  [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+  [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
   public class AssemblyConnection : DbConnection
   {
     /// <summary>

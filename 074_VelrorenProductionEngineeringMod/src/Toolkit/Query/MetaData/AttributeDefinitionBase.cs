@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
             // The dictionary is created only when a first property is set, so attributes without
             // properties allocate none. A repeated name overwrites the earlier value.
             if (this.m_Properties == null)
-                this.m_Properties = new System.Collections.Specialized.ListDictionary();
+                this.m_Properties = new global::System.Collections.Specialized.ListDictionary();
             this.m_Properties[name] = value;
             return this;
         }
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
                 // Callers never get null. The returned dictionary is live, so writes to it change
                 // this attribute's properties.
                 if (this.m_Properties == null)
-                    this.m_Properties = new System.Collections.Specialized.ListDictionary();
+                    this.m_Properties = new global::System.Collections.Specialized.ListDictionary();
                 return this.m_Properties;    
             }
         }

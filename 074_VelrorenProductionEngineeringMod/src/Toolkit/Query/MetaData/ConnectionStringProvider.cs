@@ -2,9 +2,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData
 {
-  using System.Configuration;
-  using System.ComponentModel.Design;
-  using System.Diagnostics.CodeAnalysis;
+  using global::System.Configuration;
+  using global::System.ComponentModel.Design;
+  using global::System.Diagnostics.CodeAnalysis;
 
   [UsedByDog]
   [ExcludeFromCodeCoverage]

@@ -1,11 +1,11 @@
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData
 {
-  using System;
-  using System.Collections.Generic;
-  using System.Data.Common;
-  using System.ComponentModel.Design;
-  using System.Diagnostics.CodeAnalysis;
-    using System.Data.SqlClient;
+  using global::System;
+  using global::System.Collections.Generic;
+  using global::System.Data.Common;
+  using global::System.ComponentModel.Design;
+  using global::System.Diagnostics.CodeAnalysis;
+    using global::System.Data.SqlClient;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
   /// <summary>

@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
         private EntityModifier          m_Modifier = null;
         private string                  m_Name = null;
         // entitity scope
-        private EntityScope             m_Scope = null;
+        private EntityScope             m_Scope;
         /// <summary>
         /// Cache all restricting relationships where this entity is the destination.
         /// Note that SetRestrictingRelationships can override this prior to first use
@@ -399,7 +399,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
             {
                 // Entities keep no properties. Each read returns a new empty Hashtable, so values
                 // written into it are lost.
-                return new System.Collections.Hashtable();
+                return new global::System.Collections.Hashtable();
             }
         }
 

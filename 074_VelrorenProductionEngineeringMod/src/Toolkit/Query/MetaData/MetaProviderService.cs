@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
       } // public void RemoveDirectoryHint(string hintDirectory)
       
       protected T GetProviderFactory<T>(string assemblyOrFileName)
-        where T : ICloneable, System.Runtime.Serialization.ISerializable
+        where T : ICloneable, global::System.Runtime.Serialization.ISerializable
       {
         string assemblyFileName, assemblyName;
         Assembly entryAssembly = Assembly.GetEntryAssembly();
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
               } // if typeof(IMetaProvider).IsAssignableFrom(types[i])
             } // foreach      
           } // try
-          catch (System.Reflection.ReflectionTypeLoadException rtle)
+          catch (global::System.Reflection.ReflectionTypeLoadException rtle)
           {
             Console.WriteLine("Failed to enumerate types in " + assemblyOrFileName);
             // LoaderExceptions can hold null entries, hence the check before writing each one.

@@ -177,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
       get
       {
         // A new empty table on every call, so entries added to it are not kept.
-        return new System.Collections.Hashtable();
+        return new global::System.Collections.Hashtable();
       }
     }
 

@@ -13,9 +13,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection.Provider;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration.Settings;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataSourceServices;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStream;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryFormation

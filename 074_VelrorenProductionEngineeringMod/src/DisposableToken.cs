@@ -1,0 +1,33 @@
+namespace Velroren.Production.Engineering.Model.Infrastructure
+{
+    using global::System;
+    using global::System.Threading;
+
+    /// <summary>
+    /// Runs an action when it is disposed, once; optionally runs another action when it is made.
+    /// </summary>
+    public sealed class DisposableToken : IDisposable
+    {
+        private Action m_OnDispose;
+
+        public DisposableToken(Action onDispose)
+        {
+            m_OnDispose = onDispose;
+        }
+
+        /// <summary>Runs <paramref name="onCreate"/> now when <paramref name="runNow"/> is set.</summary>
+        public DisposableToken(Action onCreate, Action onDispose, bool runNow)
+            : this(onDispose)
+        {
+            if (runNow)
+            {
+                onCreate();
+            }
+        }
+
+        public void Dispose()
+        {
+            Interlocked.Exchange(ref m_OnDispose, null)?.Invoke();
+        }
+    }
+}

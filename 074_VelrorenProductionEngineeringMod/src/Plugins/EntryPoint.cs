@@ -1,0 +1,131 @@
+namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
+{
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Globalization;
+    using global::System.Runtime.Serialization;
+
+    /// <summary>
+    /// A function that a plug-in library exports to the engine: its names, how it links and its
+    /// parameters. The kinds of entry point derive from it.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [KnownType(typeof(Parameter))]
+    public class EntryPoint
+    {
+        public EntryPoint()
+        {
+            Parameters = new List<Parameter>();
+        }
+
+        [DataMember]
+        public string Name { get; set; }
+
+        [DataMember]
+        public string DisplayName { get; set; }
+
+        [DataMember]
+        public string FunctionName { get; set; }
+
+        [DataMember]
+        public LinkageInfo LinkageInfo { get; set; }
+
+        [DataMember]
+        public Plugin Plugin { get; set; }
+
+        [DataMember]
+        public ICollection<Parameter> Parameters { get; set; }
+
+        /// <summary>The text of a parameter value as the engine reads it (invariant culture).</summary>
+        protected static string GetParameterValueString(Plugin plugin, string measurement, object value)
+        {
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+    }
+
+    /// <summary>An entry point that computes a flow correlation, and the view that edits it.</summary>
+    [Serializable]
+    [DataContract]
+    public class FlowCorrelationEntryPoint : EntryPoint
+    {
+        [DataMember]
+        public FlowCorrelationEntryPointType EntryPointType { get; set; }
+
+        [DataMember]
+        public FlowCorrelationEntryPointType UsedAsType { get; set; }
+
+        [DataMember]
+        public string ViewTypeName { get; set; }
+
+        public Type ViewType { get; set; }
+
+        public Type ViewModelType { get; set; }
+    }
+
+    /// <summary>One choice of an <see cref="OptionParameter"/>.</summary>
+    [Serializable]
+    [DataContract]
+    public class Option
+    {
+        [DataMember]
+        public string Name { get; set; }
+
+        [DataMember]
+        public object Value { get; set; }
+
+        public Option Clone()
+        {
+            return (Option)MemberwiseClone();
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+
+    /// <summary>
+    /// The plug-in service of the plug-ins that ship with the product; the host registers it in the
+    /// service directory beside the user plug-in service.
+    /// </summary>
+    public abstract class BuiltinPluginService : IPluginService
+    {
+        public abstract IEnumerable<Plugin> Plugins { get; }
+
+        public abstract IEnumerable<PluginLoadError> LoadErros { get; }
+
+        public abstract IEnumerable<EntryPoint> ConfiguredEntryPoints { get; }
+
+        public abstract event EventHandler<PluginSettingsSavedEventArgs> SettingsSaved;
+
+        public abstract event EventHandler<global::System.Collections.Specialized.NotifyCollectionChangedEventArgs> PluginsCollectionChanged;
+
+        public abstract void InitializePlugins();
+
+        public abstract Logger.LogEntryItem RegisterPlugin(Plugin plugin, bool replaceExisting);
+
+        public abstract Logger.LogEntryItem RegisterPlugin(string pluginLibraryName, bool replaceExisting);
+
+        public abstract void UnregisterPlugin(Plugin plugin);
+
+        public abstract IEnumerable<Plugin> GetPlugins(PluginType pluginType);
+
+        public abstract Plugin GetPlugin(PluginType pluginType, string pluginDisplayName);
+
+        public abstract EntryPoint GetEntryPoint(string pluginDisplayName, string entryPointName);
+
+        public abstract void SaveConfiguredEntryPoint(EntryPoint entryPoint);
+
+        public abstract void ProductionWorkspaceReady();
+
+        public abstract IEnumerable<EntryPoint> GetConfiguredEntryPoints(bool removeOrphand);
+
+        public abstract void RemoveEntryPoint(IEnumerable<EntryPoint> entries);
+    }
+
+    /// <summary>Raised when the plug-in settings were saved.</summary>
+    public class PluginSettingsSavedEventArgs : EventArgs
+    {
+    }
+}

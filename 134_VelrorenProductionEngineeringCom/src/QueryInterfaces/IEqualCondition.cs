@@ -1,0 +1,9 @@
+namespace Velroren.Production.Engineering.CommonInterfaces.QueryInterfaces
+{
+    /// <summary>
+    /// A column equals a value.
+    /// </summary>
+    public interface IEqualCondition : IBasicCondition
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Velroren.Production.Engineering.CommonInterfaces.QueryInterfaces
+{
+    /// <summary>
+    /// A column takes one of a list of values.
+    /// </summary>
+    public interface IInCondition : IBasicCondition
+    {
+    }
+}
