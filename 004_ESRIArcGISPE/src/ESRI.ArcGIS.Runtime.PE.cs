@@ -103,7 +103,7 @@ namespace ESRI.ArcGIS.PE {
         }
     }
 
-    public class PeGeogtran
+    public partial class PeGeogtran
         : PeObject {
         private PeAuthority mAuthority;
 

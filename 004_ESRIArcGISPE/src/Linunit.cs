@@ -26,7 +26,7 @@ namespace ESRI.ArcGIS.PE
 
 			// The stored factor is whatever the validator returns for this name, so it need not
 			// equal the argument.
-			factor = expressions.validate.PeUnitValidate.validateLinunit(factor,a_name);
+			factor = PeUnitValidate.validateLinunit(factor,a_name);
 
 			// init() replaces the header, so the name and status must be set after it, never
 			// before.
@@ -58,7 +58,7 @@ namespace ESRI.ArcGIS.PE
 	
 			string a_name = fixName(name);
 
-			factor = expressions.validate.PeUnitValidate.validateLinunit(factor,a_name);
+			factor = PeUnitValidate.validateLinunit(factor,a_name);
 
 			init();
 			/*
@@ -120,7 +120,7 @@ namespace ESRI.ArcGIS.PE
 				if (str == null) { 
 					throw new PeProjectionException("PeLinunit.fromString()",Peq.PEE_NULL_PTR);
 				}
-				Token.PeTokenList tl = new Token.PeTokenList();
+				PeTokenList tl = new PeTokenList();
 
 				// The LINUNIT keyword is tried first. The generic UNIT keyword is parsed only if
 				// that fails.
@@ -278,7 +278,7 @@ namespace ESRI.ArcGIS.PE
 		/// Reads keyword, name and factor, then optional strings and one AUTHORITY node. Returns
 		/// the index just past this object's subtree.
 		/// </summary>
-		internal int parse(Token.PeTokenList tl, int start) // parse LINUNIT object
+		internal int parse(PeTokenList tl, int start) // parse LINUNIT object
 		{
 			PeAuthority authority = null;
 			string name = null;
@@ -417,7 +417,7 @@ namespace ESRI.ArcGIS.PE
 			 * Validate object
 			 */
 			name = fixName(name);
-			factor = expressions.validate.PeUnitValidate.validateLinunit(factor,name);
+			factor = PeUnitValidate.validateLinunit(factor,name);
 
 			/*
 			 * Initialize

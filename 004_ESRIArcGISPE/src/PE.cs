@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using ESRI.ArcGIS.PE.DB.Builtin;
-using ESRI.ArcGIS.PE.DB.Objedit;
 
 namespace ESRI.ArcGIS.PE
 {

@@ -42,6 +42,9 @@ namespace ESRI.ArcGIS.PE
         public const int DB_KEY_CODE_NEW = (0x07);
         public const int DB_KEY_CATEGORY = (0x08);
 
+        /* no flags for init */
+        public const int PE_DATABASE_FLAGS_NONE = 0;
+
 
 
         /* options values */

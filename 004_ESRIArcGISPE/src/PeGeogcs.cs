@@ -516,7 +516,7 @@ public class PeGeogcs : PeCoordsys
 /// <summary>
 /// The PE constants class.
 /// </summary>
-internal class PeConstants
+internal partial class PeConstants
 {
 /// <summary>
 /// The ivals field.

@@ -250,7 +250,7 @@ namespace ESRI.ArcGIS.PE
       if (tl.getLevel(start) < level + 1)
         throw new PeProjectionException("PeMetadata.parse()", 460);
       // The factor goes through angular-unit validation before it is stored.
-      peGcsExtent.setFactor(PeUnitValidate.validateAngunit(PeConvert.atod(tl.getString(start)), (PeUnit) null));
+      peGcsExtent.setFactor(PeUnitValidate.validateAngunit(PeConvert.atod(tl.getString(start)), (string) null));
       if (start + 1 < nodeEnd && tl.getLevel(start) == level + 1)
       {
         ++start;

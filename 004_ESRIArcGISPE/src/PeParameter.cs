@@ -5,7 +5,7 @@ namespace ESRI.ArcGIS.PE
     /// value of 0). Only the name and value of the parameter are known. It is used to hold various global lists and the results of a query. To find
     /// the index, use the getIndex method.
     /// </summary>
-    public class PeParameter : PeObject
+    public partial class PeParameter : PeObject
     {
         PeAuthority mAuthority;
         // parameter values

@@ -3,7 +3,7 @@ using System;
 namespace ESRI.ArcGIS.PE
 {
 
-public class PeString
+public partial class PeString
 {
     // Returns true if the char can be ignored in an enum name
     public static bool isIgnoreable(char c)

@@ -5,7 +5,7 @@ namespace ESRI.ArcGIS.PE
     /// <summary>
     /// Summary description for PeUnit.
     /// </summary>
-    public class PeUnit : PeObject
+    public partial class PeUnit : PeObject
     {
         protected String mDisplay;
         protected String mPlural;

@@ -4,7 +4,6 @@ namespace ESRI.ArcGIS.PE
 {
 using System;
 
-using ESRI.ArcGIS.CoreAE;
 
 using pe_verttran_code = System.Int32;
 using pe_transform_code = System.Int32;

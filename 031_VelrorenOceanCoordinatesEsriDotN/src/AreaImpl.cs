@@ -37,7 +37,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
       // The constructor never throws on bad XML; the outcome is carried in Status and returned
       // here, so callers must check it before using the area.
       area = new AreaImpl(element, engine);
-      return new ReturnStatus(area.Status);
+      return new ReturnStatus(area.Status, string.Empty);
     }
 
     #endregion

@@ -501,7 +501,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
           if (int.TryParse(m_AuthorityCode.Code, out intCode))
           {
             // We have a numeric code that we can use to inject the authority code
-            PeAuthority peAuth = new PeAuthority(m_AuthorityCode.Authority, intCode);
+            PeAuthority peAuth = new PeAuthority(m_AuthorityCode.Authority, intCode, "");
 
             // The new authority is pushed into the PE objects only when the engine allows it and
             // the code is numeric; otherwise only this wrapper changes.

@@ -18,7 +18,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
     /// Base for this engine's coordinate systems. A system is Earth-centred when it holds an
     /// EcefSystem, and that object then decides comparison and storage.
     /// </summary>
-    abstract class CoordinateReferenceSystemImpl : ICoordinateReferenceSystem
+    abstract class CoordinateReferenceSystemImpl : ICoordinateReferenceSystem, IEngineSource
     {
         #region MEMBERS
 
@@ -283,6 +283,31 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
         #endregion
 
         abstract public XmlElement ToXml(XmlDocument doc);
+
+        /// <summary>
+        /// Factory systems by code, as the engine that made them last filed them in its catalog.
+        /// </summary>
+        private static readonly System.Collections.Generic.Dictionary<int, ICoordinateReferenceSystem> s_FactorySystems = new System.Collections.Generic.Dictionary<int, ICoordinateReferenceSystem>();
+
+        internal static void AddFactoryCoordSys(int factoryCode, ICoordinateReferenceSystem crs)
+        {
+            lock (s_FactorySystems)
+            {
+                s_FactorySystems[factoryCode] = crs;
+            }
+        }
+
+        /// <summary>
+        /// The factory system of a code, or null when no engine has made one.
+        /// </summary>
+        internal static ICoordinateReferenceSystem GetFactoryCoordSys(int factoryCode)
+        {
+            lock (s_FactorySystems)
+            {
+                ICoordinateReferenceSystem crs;
+                return s_FactorySystems.TryGetValue(factoryCode, out crs) ? crs : null;
+            }
+        }
 
         internal static Int32[] GetProjectedFactoryCodes()
         {

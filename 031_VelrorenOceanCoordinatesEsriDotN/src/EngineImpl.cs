@@ -527,6 +527,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
             // Factory systems are never user-defined.
             crs.UserDefined = false;
             csList.Add(crs);
+            CoordinateReferenceSystemImpl.AddFactoryCoordSys(factoryCode, crs);
             lbcrs = crs;
             return new ReturnStatus(ReturnStatusCode.Ok, @"Made a new 'late bound' coordinate system: " + crs.Name);
         }
@@ -1592,7 +1593,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
                     // This factor converts one radian into the geographic system's native surface
                     // unit. If that unit is the degree, the factor is about 57.29578, so 0.01
                     // becomes about 0.5729578.
-                    double radianFactor = this.m_UnitCatalog.GetConverter(radianUnit, geographicCrs.NativeSurfaceUnit).Convert(1);
+                    double radianFactor = this.m_UnitCatalog.GetConverter(radianUnit, geographicCrs.NativeSurfaceUnit).Convert(1.0);
 
                     // See http://webhelp.esri.com/arcgisdesktop/9.3/index.cfm?TopicName=Azimuthal_Equidistant for numeric code 43032
                     string referenceLatitude = (referencePoint.Y * radianFactor).ToString(CultureInfo.InvariantCulture);

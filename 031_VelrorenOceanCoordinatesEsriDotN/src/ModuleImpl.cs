@@ -3,6 +3,7 @@ using System.IO;
 using System.Configuration;
 using System.Web;
 using Velroren.Ocean.Basics;
+using Velroren.Ocean.Coordinates.Internal;
 using Velroren.Ocean.Core;
 using Velroren.Ocean.Core.Configuration;
 
@@ -92,7 +93,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
 				//suppress - path does not exist
 			}
 			// Make sure the home directory exist and is valid
-			string testFile = Path.Combine(valueFromConfig, "gdaldata\\ecw_cs.wkt");
+			string testFile = Path.Combine(valueFromConfig, "gdaldata", "ecw_cs.wkt");
 			// The catalog is accepted only if this known file exists under it; otherwise startup
 			// fails.
 			if (!File.Exists(testFile))
@@ -101,6 +102,17 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
 			}
 			// store the home directory
 			m_EsriHome = valueFromConfig;
+		}
+
+		/// <summary>
+		/// Integrate - builds the engine over the services the coordinate module registered in its
+		/// Initialize, with the unit catalog of that coordinate system, and adds it to the engines
+		/// of the coordinate service.
+		/// </summary>
+		public void Integrate()
+		{
+			m_Engine = new EngineImpl(CoreSystem.GetService<ICoordinateService>(), CoreSystem.GetService<ICatalogService>(), UnitCatalogImpl.CurrentCatalog, m_EsriHome);
+			CoreSystem.GetService<IEngineService>().Add(m_Engine);
 		}
 
 		public void IntegratePresentation()

@@ -1150,7 +1150,7 @@ namespace Velroren.Ocean.Coordinates.Internal
                     if (returnStatus.IsOk())
                     {
                         IUnit unitM = this.unitCatalog.GetUnit("rad");
-                        double fromRadToNativeAngularUnit = this.unitCatalog.GetConverter(unitM, coordinateReferenceSystem.NativeSurfaceUnit).Convert(1);
+                        double fromRadToNativeAngularUnit = this.unitCatalog.GetConverter(unitM, coordinateReferenceSystem.NativeSurfaceUnit).Convert(1.0);
                         string lowerLeftLat = (refPoint.Y * fromRadToNativeAngularUnit).ToString(CultureInfo.InvariantCulture);
                         string lowerLeftLon = (refPoint.X * fromRadToNativeAngularUnit).ToString(CultureInfo.InvariantCulture);
 

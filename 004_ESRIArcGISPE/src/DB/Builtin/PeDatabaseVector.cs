@@ -4,7 +4,6 @@ namespace ESRI.ArcGIS.PE.DB.Builtin
 {
 using System;
 
-using ESRI.ArcGIS.CoreAE;
 
 /// <summary>
 /// 
@@ -33,18 +32,18 @@ public class PeDatabaseVector
 		// addrec, updrec, delrec, count, index, search in step with the PeDatabaseRoutineVector
 		// constructor.
 		return new PeDatabaseRoutineVector(
-			new DB.PeDatabaseOpenRtn(DB.Builtin.PeDBbuiltin.Open),
-			new DB.PeDatabaseCloseRtn(DB.Builtin.PeDBbuiltin.Close),
-			new DB.PeDatabaseMaskRtn(DB.Builtin.PeDBbuiltin.Mask),
-			new DB.PeDatabaseCreateRtn(DB.Builtin.PeDBbuiltin.Create),
-			new DB.PeDatabaseDeleteRtn(DB.Builtin.PeDBbuiltin.Delete),
-			new DB.PeDatabaseFlushRtn(DB.Builtin.PeDBbuiltin.Flush),
-			new DB.PeDatabaseAddrecRtn(DB.Builtin.PeDBbuiltin.Addrec),
-			new DB.PeDatabaseUpdrecRtn(DB.Builtin.PeDBbuiltin.Updrec),
-			new DB.PeDatabaseDelrecRtn(DB.Builtin.PeDBbuiltin.Delrec),
-			new DB.PeDatabaseCountRtn(DB.Builtin.PeDBbuiltin.Count),
-			new DB.PeDatabaseIndexRtn(DB.Builtin.PeDBbuiltin.Index),
-			new DB.PeDatabaseSearchRtn(DB.Builtin.PeDBbuiltin.Search)
+			new PeDatabaseOpenRtn(DB.Builtin.PeDBbuiltin.Open),
+			new PeDatabaseCloseRtn(DB.Builtin.PeDBbuiltin.Close),
+			new PeDatabaseMaskRtn(DB.Builtin.PeDBbuiltin.Mask),
+			new PeDatabaseCreateRtn(DB.Builtin.PeDBbuiltin.Create),
+			new PeDatabaseDeleteRtn(DB.Builtin.PeDBbuiltin.Delete),
+			new PeDatabaseFlushRtn(DB.Builtin.PeDBbuiltin.Flush),
+			new PeDatabaseAddrecRtn(DB.Builtin.PeDBbuiltin.Addrec),
+			new PeDatabaseUpdrecRtn(DB.Builtin.PeDBbuiltin.Updrec),
+			new PeDatabaseDelrecRtn(DB.Builtin.PeDBbuiltin.Delrec),
+			new PeDatabaseCountRtn(DB.Builtin.PeDBbuiltin.Count),
+			new PeDatabaseIndexRtn(DB.Builtin.PeDBbuiltin.Index),
+			new PeDatabaseSearchRtn(DB.Builtin.PeDBbuiltin.Search)
             	);
 	}
 }
