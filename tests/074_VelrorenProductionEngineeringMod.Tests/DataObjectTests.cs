@@ -14,37 +14,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
             new DurableId("Model", new ObjectId("Well", "Id", "7").ToString());
 
         [Fact]
-        public void ObjectIsCreatedChangedAndDeletedWithStateFlagsAndChangeEvents()
-        {
-            var well = new DataObject(null, new StringDataModelType("Well"), WellId,
-                new Dictionary<string, object> { { "Id", 7 }, { "Name", "W1" } }, true);
-            var states = new List<DataObjectStates>();
-            var changes = new List<DictionaryObjectEventArgs>();
-            well.StateChanged += (s, e) => states.Add(((DataObject)s).State);
-            well.ValueChanged += (s, e) => changes.Add(e);
-
-            Assert.True(well.IsNew);
-            Assert.Equal("W1", well.RawGetNoFetch("name"));
-
-            // Committed: no longer new; then changed and deleted.
-            well.SetState(DataObjectStates.Created);
-            well.RawSet("Name", "W2");
-            well.OnValueChange("Name", "W1", DataChangeReason.Set);
-            well.SetState(well.State | DataObjectStates.DeletePending);
-
-            Assert.False(well.IsNew);
-            Assert.False(well.IsGood);
-            Assert.Equal("W2", well.RawGetNoFetch("Name"));
-            Assert.Equal(new[] { DataObjectStates.Created, DataObjectStates.Created | DataObjectStates.DeletePending }, states.ToArray());
-            Assert.Equal("Name", Assert.Single(changes).Field);
-            Assert.Equal("W1", changes[0].OriginalValue);
-
-            well.RemoveEventSubscriptions();
-            well.SetState(DataObjectStates.DataStoreDeleted);
-            Assert.Equal(2, states.Count);
-        }
-
-        [Fact]
         public void UncachingDropsValuesAndTellsWhichField()
         {
             var well = new DataObject(null, new StringDataModelType("Well"), WellId,

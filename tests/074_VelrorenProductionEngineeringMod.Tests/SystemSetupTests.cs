@@ -17,17 +17,17 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
     /// <summary>The system factory a program hands to NuSystem.SetupBase (as the model converter does).</summary>
     internal sealed class ProgramSystemFactory : NuSystemFactory
     {
-        protected override INuDataSourceManager CreateDataSourceManager()
+        protected internal override INuDataSourceManager CreateDataSourceManager()
         {
             return new OdtDataSourceManager();
         }
 
-        protected override INuDataSourceManager CreateDataSourceManager(INuWorkspace workspace)
+        protected internal override INuDataSourceManager CreateDataSourceManager(INuWorkspace workspace)
         {
             return CreateDataSourceManager();
         }
 
-        protected override INuTransactionManager CreateTransactionManager()
+        protected internal override INuTransactionManager CreateTransactionManager()
         {
             return new OdtTransactionManager();
         }

@@ -3,6 +3,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
     using global::System.Data;
     using global::System.Data.Common;
     using DataObjectManagement;
+    using Infrastructure.System;
 
     /// <summary>
     /// A connection to a relational data store through an ADO.NET provider factory: connections are
@@ -40,6 +41,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
         public override ConnectionPool ConnectionPool
         {
             get { return m_ConnectionPool; }
+        }
+
+        /// <summary>The provider that the data source service module registered for this factory.</summary>
+        public override AbstractDataSourceServiceProvider DataSourceServiceProvider
+        {
+            get { return (AbstractDataSourceServiceProvider)NuSystem.GetService(m_ProviderFactory.GetType(), typeof(AbstractDataSourceServiceProvider)); }
         }
 
         internal override void StartTransaction(object context, TransactionOptions transactionOptions)

@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Velroren.Production.Engineering.CommonInterfaces;
+using Velroren.Production.Engineering.DatabaseManager;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Internals;
+using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+using Xunit;
+
+namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
+{
+    /// <summary>
+    /// Data objects on a SQLite model file, joined as a program joins them: the system set up,
+    /// the database service started, a data source of the configured data model added.
+    /// </summary>
+    [Collection("NuSystem")]
+    public class DataSourceTests : SystemFixture, IDisposable
+    {
+        private static readonly StringDataModelType Well = new StringDataModelType("Well");
+        private readonly string _file = Path.Combine(Path.GetTempPath(), "wells-" + Guid.NewGuid().ToString("N") + ".pips");
+        private readonly IDatabaseService _service;
+        private readonly SeabedDataSource _source;
+        private readonly ILegacyModule _module = new DataSourceServiceModule();
+
+        public DataSourceTests()
+        {
+            DatabaseSelector.StartDatabaseService();
+            // The model's start-up registers the data source service providers.
+            _module.Initialize();
+            _service = ServiceDirectory.GetService<IDatabaseService>();
+            _service.CreateDatabase(_file);
+            var connectionString = "Data Source=" + _file;
+            using (var connection = _service.NewConnection(connectionString))
+            {
+                connection.Open();
+                _service.CreateTablePrimaryId("Well", connection, new[] { "Id INTEGER NOT NULL", "Name NVARCHAR(100)", "Depth FLOAT" }, "Id");
+                _service.CreateTablePrimaryId("Assoc_", connection, new[] { "Entity_Id INTEGER NOT NULL", "Entity_Type NVARCHAR(100)", "Property_Code NVARCHAR(100) NOT NULL",
+                    "Property_Type NVARCHAR(100)", "Property_Id INTEGER NOT NULL", "Rank INTEGER" }, "Entity_Id, Property_Code, Property_Id");
+            }
+
+            var dataConnection = new SqlDbConnection("", new ConnectionSpecification("", connectionString, (string)null), _service.GetFactory());
+            _source = new SeabedDataSource("Model", dataConnection, "Wells");
+            NuDataManager.DataSourceManager.AddSource(_source);
+        }
+
+        public new void Dispose()
+        {
+            NuDataManager.DataSourceManager.RemoveSource(_source);
+            _source.Dispose();
+            _module.Disintegrate();
+            base.Dispose();
+            File.Delete(_file);
+        }
+
+        private List<object[]> Rows()
+        {
+            var rows = new List<object[]>();
+            using (var connection = _service.NewConnection("Data Source=" + _file))
+            {
+                connection.Open();
+                using (var command = _service.NewCommand("SELECT Id, Name, Depth FROM Well ORDER BY Id", connection))
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        var values = new object[3];
+                        reader.GetValues(values);
+                        rows.Add(values);
+                    }
+                }
+            }
+            return rows;
+        }
+
+        private DataObject CreateWell()
+        {
+            using (var transaction = NuDataManager.NewTransaction())
+            {
+                var well = (DataObject)_source.Cache.CreateObject(Well, _source, new object[] { "Id", 7, "Name", "W1", "Depth", 2500.5 });
+                Assert.True(well.IsNew);
+                transaction.Commit();
+                return well;
+            }
+        }
+
+        [Fact]
+        public void ObjectIsCreatedChangedAndDeletedInTransactions()
+        {
+            var well = CreateWell();
+            Assert.Equal(DataObjectStates.Created, well.State);
+            Assert.Equal(new object[] { 7L, "W1", 2500.5 }, Rows().Single());
+
+            var states = new List<DataObjectStates>();
+            var changes = new List<DictionaryObjectEventArgs>();
+            well.StateChanged += (s, e) => states.Add(((DataObject)s).State);
+            well.ValueChanged += (s, e) => changes.Add(e);
+            using (var transaction = NuDataManager.NewTransaction())
+            {
+                well.Set("Name", "W2");
+                Assert.Equal("W2", well.Get("Name"));
+                Assert.Equal("W1", Rows().Single()[1]);
+                transaction.Commit();
+            }
+            Assert.Equal("W2", well.Get("Name"));
+            Assert.Equal("W2", Rows().Single()[1]);
+            var change = Assert.Single(changes);
+            Assert.Equal("Name", change.Field);
+            Assert.Equal(DataChangeReason.Set, change.Reason);
+
+            using (var transaction = NuDataManager.NewTransaction())
+            {
+                Assert.True(_source.Cache.RemoveObject(well));
+                Assert.False(well.IsGood);
+                transaction.Commit();
+            }
+            Assert.Equal(new[] { DataObjectStates.Created | DataObjectStates.DeletePending }, states.ToArray());
+            Assert.Equal(DataObjectStates.Created | DataObjectStates.DataStoreDeleted, well.State);
+            Assert.Empty(Rows());
+        }
+
+        [Fact]
+        public void TransactionLeftUncommittedIsRolledBack()
+        {
+            var well = CreateWell();
+            using (NuDataManager.NewTransaction())
+            {
+                well.Set("Name", "W2");
+            }
+            // The change is dropped and the value read again from the file.
+            Assert.False(well.HasCachedField("Name"));
+            Assert.Equal("W1", well.Get("Name"));
+
+            DataObject other;
+            using (NuDataManager.NewTransaction())
+            {
+                other = (DataObject)_source.Cache.CreateObject(Well, _source, new object[] { "Id", 8 });
+            }
+            Assert.Equal(DataObjectStates.DataStoreDeleted, other.State);
+            Assert.Single(Rows());
+            Assert.Throws<InvalidOperationException>(() => _source.Cache.CreateObject(Well, _source, new object[] { "Id", 9 }));
+        }
+    }
+}
