@@ -51,7 +51,7 @@ namespace OFMAggrBdleWpfV2.Pages
         {
             // The bundle state is set before planning, so whatever runs after the plan sees an
             // uninstall.
-            MainWindow.Main.BundleState = States.UnInstall;
+            MainWindow.Main.BundleState = States.Uninstall;
 
             // Uninstall goes ahead only when no plugins are found under the resolved
             // InstallFolder. Otherwise the user is first shown the plugin list.

@@ -90,7 +90,7 @@ namespace OFMAggrBdleWpfV2.Pages
                 }
 
             // Set reboot variable
-            this.MainWindow.Main.DoAReboot = AllaRix.RebootPage.RebootLater;
+            this.MainWindow.Main.DoAReboot = AllaRix.RebootPage.Reboot;
             
             // Log
             this.MainWindow.Engine.Log( Microsoft.Tools.WindowsInstallerXml.Bootstrapper.LogLevel.Standard, "UI: Reboot later page, doing a reboot" );

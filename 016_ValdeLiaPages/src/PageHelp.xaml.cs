@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using OFMWpfControls;
 using OFMBundleInterface;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 

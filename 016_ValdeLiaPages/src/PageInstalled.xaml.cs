@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
-using OFMWpfControls;
 
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 
@@ -63,7 +62,7 @@ namespace ValdeLia.Pages
         {
             // The state is set before the plugin check so both branches go on with the uninstall
             // state.
-            MainWindow.Main.BundleState = AllaRix.States.UNINSTALL;                        
+            MainWindow.Main.BundleState = AllaRix.States.Uninstall;                        
 
             // has any components been installed?
             if (AllaRix.PluginEnumerator.GetPlugins(MainWindow.Engine.FormatString(MainWindow.Engine.StringVariables["InstallFolder"])).Length == 0)
@@ -95,7 +94,7 @@ namespace ValdeLia.Pages
 
         private void btnRepair_Click(object sender, RoutedEventArgs e)
         {
-            MainWindow.Main.BundleState = AllaRix.States.MODIFY;
+            MainWindow.Main.BundleState = AllaRix.States.Modify;
 
             MainWindow.ShowProgressPage(this, null);
             // The progress title is set after ShowProgressPage so it is not overwritten by the

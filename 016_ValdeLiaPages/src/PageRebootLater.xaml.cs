@@ -80,7 +80,7 @@ namespace ValdeLia.Pages
             if (AddBundleToScheduler == true)
                 MainWindow.Main.AddRestartTask ();
 
-            MainWindow.Main.DoAReboot  = AllaRix.RebootPage.DoAReboot ;
+            MainWindow.Main.DoAReboot  = AllaRix.RebootPage.Reboot ;
             MainWindow.Engine.Log(Microsoft.Tools.WindowsInstallerXml.Bootstrapper.LogLevel.Standard, "UI: Reboot later page, doing a reboot");
             MainWindow.Close();
             return true;

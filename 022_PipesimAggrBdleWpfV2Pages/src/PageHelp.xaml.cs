@@ -7,12 +7,12 @@ namespace PipesimAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageHelp.xaml
     /// </summary>
-    public partial class PageHelp : UserControl, InterfacesAggr.IPage
+    public partial class PageHelp : UserControl, IPage
     {
         #region IPage Members
 
         public string PageTitle { get; set; }
-        public InterfacesAggr.BundleWindow MainWindow { get; set; }
+        public BundleWindow MainWindow { get; set; }
         #endregion
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using InterfacesAggr;
 
 namespace PipesimAggrBdleWpfV2.Pages
 {
@@ -13,7 +12,7 @@ namespace PipesimAggrBdleWpfV2.Pages
         #region IPage Members
 
         public string PageTitle { get; set; }
-        public InterfacesAggr.BundleWindow MainWindow { get; set; }
+        public BundleWindow MainWindow { get; set; }
 
         #endregion
 
@@ -69,7 +68,7 @@ namespace PipesimAggrBdleWpfV2.Pages
         {
             // BundleState is set before any branch so both paths see the uninstall state.
             MainWindow.Main.BundleState = PipesimBundleUI.States.Uninstall;
-            if (PipesimBundleUI.PluginEnumerator.GetPlugins(MainWindow.Engine.FormatString(MainWindow.Engine.StringVariables["InstallFolder"])).Length == 0)
+            if (AllaRix.PluginEnumerator.GetPlugins(MainWindow.Engine.FormatString(MainWindow.Engine.StringVariables["InstallFolder"])).Length == 0)
             {
                 MainWindow.ShowProgressPage(this, null);
                 MainWindow.setActionButtonText("_Cancel");

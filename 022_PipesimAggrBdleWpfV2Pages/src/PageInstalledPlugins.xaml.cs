@@ -8,12 +8,12 @@ namespace PipesimAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageInstalled.xaml
     /// </summary>
-    public partial class PageInstalledPlugins : UserControl, InterfacesAggr.IPage
+    public partial class PageInstalledPlugins : UserControl, IPage
     {
         #region IPage Members
 
         public string PageTitle { get; set; }
-        public InterfacesAggr.BundleWindow MainWindow { get; set; }
+        public BundleWindow MainWindow { get; set; }
 
         #endregion
 
@@ -81,7 +81,7 @@ namespace PipesimAggrBdleWpfV2.Pages
         {
             // InstallFolder is passed through FormatString so that engine variable references
             // inside it are expanded.
-            string[] woodpipefiles = PluginEnumerator.GetPlugins(MainWindow.Engine.FormatString(MainWindow.Engine.StringVariables["InstallFolder"]));
+            string[] woodpipefiles = AllaRix.PluginEnumerator.GetPlugins(MainWindow.Engine.FormatString(MainWindow.Engine.StringVariables["InstallFolder"]));
 
             if (woodpipefiles.Length == 0)
             {

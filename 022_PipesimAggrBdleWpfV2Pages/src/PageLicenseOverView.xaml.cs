@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using InterfacesAggr;
 
 
 namespace PipesimAggrBdleWpfV2.Pages
@@ -14,7 +13,7 @@ namespace PipesimAggrBdleWpfV2.Pages
         #region IPage Members
 
         public string PageTitle { get; set; }
-        public InterfacesAggr.BundleWindow MainWindow { get; set; }
+        public BundleWindow MainWindow { get; set; }
         #endregion
 
         public PageLicenseOverView()

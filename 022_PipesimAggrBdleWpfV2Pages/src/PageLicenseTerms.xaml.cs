@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.IO;
 using System.Diagnostics;
-using InterfacesAggr;
 using PipesimBundleUI;
 
 
@@ -14,12 +13,12 @@ namespace PipesimAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageLicenseTerms.xaml
     /// </summary>
-    public partial class PageLicenseTerms : UserControl, InterfacesAggr.IPage
+    public partial class PageLicenseTerms : UserControl, IPage
     {
         #region IPage Members
 
         public string PageTitle { get; set; }
-        public InterfacesAggr.BundleWindow MainWindow { get; set; }
+        public BundleWindow MainWindow { get; set; }
 
         #endregion
 
@@ -153,7 +152,7 @@ namespace PipesimAggrBdleWpfV2.Pages
         {
             // The agreement document is looked up next to the assembly and opened through
             // EmbeddedDocs.
-            EmbeddedDocs.ShowDocument(MainWindow.Main.GetAssemblyLocation("SoftwareUseAgreement.rtf"));
+            AllaRix.EmbeddedDocs.ShowDocument(MainWindow.Main.GetAssemblyLocation("SoftwareUseAgreement.rtf"));
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using PipesimBundleInterface;
-using InterfacesAggr;
 using PipesimBundleUI;
 
 namespace PipesimAggrBdleWpfV2.Pages
@@ -11,12 +10,12 @@ namespace PipesimAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageModify.xaml
     /// </summary>
-    public partial class PageModify : UserControl, InterfacesAggr.IPage
+    public partial class PageModify : UserControl, IPage
     {
         #region IPage Members
 
         public string PageTitle { get; set; }
-        public InterfacesAggr.BundleWindow MainWindow { get; set; }
+        public BundleWindow MainWindow { get; set; }
         
         #endregion
 

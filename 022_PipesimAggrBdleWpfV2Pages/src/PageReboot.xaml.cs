@@ -55,7 +55,7 @@ namespace PipesimAggrBdleWpfV2.Pages
             MainWindow.Engine.Log(LogLevel.Standard, "UI: Reboot page, reboot set.");
             // The restart request is stored on Main when the page loads, before either button is
             // clicked.
-            MainWindow.Main.DoAReboot = RebootPage.DoReboot;
+            MainWindow.Main.DoAReboot = RebootPage.Reboot;
         }
 
         public bool CommandButton_Click(object sender, RoutedEventArgs e)

@@ -54,13 +54,13 @@ namespace PipesimAggrBdleWpfV2.Pages {
         /// Opens a PDF resolved by BundleMain; the file name must match the packaged document.
         /// </summary>
         private void btnViewReleaseNotes_Click(object sender, RoutedEventArgs e) {
-            var bm = new BundleMain();
-            EmbeddedDocs.ShowDocument(bm.GetAssemblyLocation("release_notes.pdf"));
+            var bm = MainWindow.Main;
+            AllaRix.EmbeddedDocs.ShowDocument(bm.GetAssemblyLocation("release_notes.pdf"));
         }
 
         private void btnViewInstallGuide_Click_1(object sender, RoutedEventArgs e) {
-            var bm = new BundleMain();
-            EmbeddedDocs.ShowDocument(bm.GetAssemblyLocation("License and Installation Guide.pdf"));
+            var bm = MainWindow.Main;
+            AllaRix.EmbeddedDocs.ShowDocument(bm.GetAssemblyLocation("License and Installation Guide.pdf"));
         }
 
         private void btnInstallProducts_Click_1(object sender, RoutedEventArgs e) {

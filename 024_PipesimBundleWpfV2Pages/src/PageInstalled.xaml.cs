@@ -44,9 +44,9 @@ namespace PipesimBundleWpfV2.Pages
         /// </summary>
         private void btnUninstall_Click(object sender, RoutedEventArgs e)
         {
-            MainWindow.Main.BundleState = States.Uninstalling;
+            MainWindow.Main.BundleState = States.Uninstall;
             string dir = MainWindow.Engine.FormatString(MainWindow.Engine.StringVariables["InstallFolder"]);
-            if (PluginEnumerator.GetPlugins(dir).Length == 0)
+            if (AllaRix.PluginEnumerator.GetPlugins(dir).Length == 0)
             {
                 // The success page text and buttons are prepared before Plan, because planning
                 // runs on without coming back to this page.
@@ -70,7 +70,7 @@ namespace PipesimBundleWpfV2.Pages
         /// </summary>
         private void btnRepair_Click(object sender, RoutedEventArgs e)
         {
-            MainWindow.Main.BundleState = States.Repairing;
+            MainWindow.Main.BundleState = States.Repair;
             MainWindow.ShowProgressPage(this, null);
             MainWindow.pageProgress.PageTitle = "Repairing...";
             MainWindow.setActionButtonText("_Cancel");

@@ -63,7 +63,7 @@ namespace PipesimBundleWpfV2.Pages
         /// </summary>
         private void _getPlugins()
         {
-            string[] plugins = PluginEnumerator.GetPlugins(MainWindow.Engine.FormatString(MainWindow.Engine.StringVariables["InstallFolder"]));
+            string[] plugins = AllaRix.PluginEnumerator.GetPlugins(MainWindow.Engine.FormatString(MainWindow.Engine.StringVariables["InstallFolder"]));
             if (plugins.Length == 0)
             {
                 var noitem = new ListBoxItem();

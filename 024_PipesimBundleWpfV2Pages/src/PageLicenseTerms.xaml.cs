@@ -106,7 +106,7 @@ namespace PipesimBundleWpfV2.Pages
         /// </summary>
         private void btnRtf_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            PipesimBundleUI.EmbeddedDocs.ShowDocument(MainWindow.Main.GetAssemblyLocation("SoftwareUseAgreement.rtf"));
+            AllaRix.EmbeddedDocs.ShowDocument(MainWindow.Main.GetAssemblyLocation("SoftwareUseAgreement.rtf"));
         }
 
     }

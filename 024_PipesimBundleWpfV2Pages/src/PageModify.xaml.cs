@@ -48,7 +48,7 @@ namespace PipesimBundleWpfV2.Pages
 
         public bool CommandButton_Click(object sender, RoutedEventArgs e)
         {
-            MainWindow.Main.BundleState = PipesimBundleUI.States.Modifying;
+            MainWindow.Main.BundleState = PipesimBundleUI.States.Modify;
             MainWindow.pageProgress.PageTitle = "Modifying...";
             MainWindow.pageSuccess.SetSuccessText("The modification has successfully completed.");
             MainWindow.ShowProgressPage(this, new PipesimBundleInterface.ShowPageEventArgs());

@@ -50,7 +50,7 @@ namespace PipesimBundleWpfV2.Pages
             // buttons.
             MainWindow.DisableWndCloseButton(true);
             MainWindow.Engine.Log(LogLevel.Standard, "UI: Reboot page, reboot set.");
-            MainWindow.Main.DoAReboot = RebootPage.Yes;
+            MainWindow.Main.DoAReboot = RebootPage.Reboot;
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace PipesimBundleWpfV2.Pages
 				MainWindow.Main.AddRestartTask();
 			}
 
-			MainWindow.Main.DoAReboot = RebootPage.ShowReboot;
+			MainWindow.Main.DoAReboot = RebootPage.Reboot;
 			MainWindow.Engine.Log(Microsoft.Tools.WindowsInstallerXml.Bootstrapper.LogLevel.Standard, "UI: Reboot later page, doing a reboot");
 			MainWindow.Close();
 			return true;

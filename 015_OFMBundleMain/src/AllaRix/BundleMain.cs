@@ -1913,7 +1913,7 @@ namespace AllaRix
             {
                 // Looks up an uninstall key in the 32-bit registry view. A missing key, or a
                 // lookup error, counts as not installed.
-                return Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\" + IsOFMSuiteGuid) != null ? true : false;
+                return Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\" + IsOFMSuiteGuid) != null ? true : false;
             }
 
             catch (ArgumentException)

@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Shell;
-using AllaRix.Util;
 
 #endregion
 
