@@ -127,7 +127,7 @@ namespace Velroren.Production.Engineering.Model.Cloud
                 if(!File.Exists(filePath))
                 {
                     var errMsg = "Update production data failed: " + filePath +  " does not exist";
-                    NuLogger.Error(errMsg, LogCategories.Cloud);
+                    NuLogger.Error(errMsg, LogCategories.User);
                     _errors.Add(new PtsError(ErrorTypes.General, errMsg));
                     return null;
                 }
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.Cloud
             }
             catch (Exception ex)
             {
-                NuLogger.Error("Update production data failed", LogCategories.Cloud, ex);
+                NuLogger.Error("Update production data failed", LogCategories.User, ex);
                 _errors.Add(new PtsError(ErrorTypes.General, "Update production data failed"));
                 return null;
             }
@@ -161,7 +161,7 @@ namespace Velroren.Production.Engineering.Model.Cloud
             }
             catch (Exception ex)
             {
-                NuLogger.Error("Update production data failed", LogCategories.Cloud, ex);
+                NuLogger.Error("Update production data failed", LogCategories.User, ex);
                 _errors.Add(new PtsError(ErrorTypes.General, "Update production data failed"));
                 return null;
             }
@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.Cloud
             bool urlValidationSuccess = _callbackValidator.Validate(_launchData.CallbackUrl);
             if (!urlValidationSuccess)
             {
-                NuLogger.Error(ApprovedUrlError, LogCategories.Cloud);
+                NuLogger.Error(ApprovedUrlError, LogCategories.User);
                 _errors.Add(new PtsError(ErrorTypes.UrlError, ApprovedUrlError));
                 return false;
             }
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.Cloud
             var token = _launchData.AccessToken;
             if (string.IsNullOrEmpty(token))
             {
-                NuLogger.Error("Failed to GetAccessToken.", LogCategories.Cloud);
+                NuLogger.Error("Failed to GetAccessToken.", LogCategories.User);
                 var message = "Failed to get a valid token";
                 if (!string.IsNullOrEmpty(_launchData.AccessTokenErrorMessage))
                 {
@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Model.Cloud
             if (!File.Exists(filePath))
             {
                 var errMsg = "File " + filePath + " does not exist";
-                NuLogger.Error(errMsg, LogCategories.Cloud);
+                NuLogger.Error(errMsg, LogCategories.User);
                 _errors.Add(new PtsError(ErrorTypes.UrlError, errMsg));
                 return false;
             }
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.Cloud
             catch (Exception ex)
             {
                 const string message = "Upload failed";
-                NuLogger.Error("Upload failed", LogCategories.Cloud, ex);
+                NuLogger.Error("Upload failed", LogCategories.User, ex);
                 _errors.Add(new PtsError(ErrorTypes.General, message));
                 return false;
             }

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using Newtonsoft.Json;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.Infrastructure.Validation;
 
 namespace Velroren.Production.Engineering.Model.Cloud.ProductionData
 {

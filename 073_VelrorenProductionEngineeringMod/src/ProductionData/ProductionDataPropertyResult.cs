@@ -1,5 +1,3 @@
-using Velroren.Production.Engineering.Model.Cloud.ModelRunnerData;
-using Velroren.Production.Engineering.Model.Infrastructure.Requests;
 
 namespace Velroren.Production.Engineering.Model.Cloud.ProductionData
 {

@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
 
             if (!isValid)
             {
-                NuLogger.Error("Invalid input url: " + url, LogCategories.Cloud);
+                NuLogger.Error("Invalid input url: " + url, LogCategories.User);
             }
             return isValid;
         }

@@ -35,7 +35,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
                 catch (Exception ex)
                 {
                     ErrorMessage = ex.Message;
-                    NuLogger.Error("Error when calling GetAccessTokenAsync: " + ex.Message, LogCategories.Cloud);
+                    NuLogger.Error("Error when calling GetAccessTokenAsync: " + ex.Message, LogCategories.User);
                 }
             }).Wait();
             return token;
@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
                 catch (Exception ex)
                 {
                     ErrorMessage = ex.Message;
-                    NuLogger.Error("Error when calling GetApplicationUser: " + ex.Message, LogCategories.Cloud);
+                    NuLogger.Error("Error when calling GetApplicationUser: " + ex.Message, LogCategories.User);
                 }
             }).Wait();
             return user;
@@ -133,12 +133,12 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
             }
             catch (HttpRequestException ex)
             {
-                NuLogger.Error("Cirrus access request failed. " + ex.Message, LogCategories.Cloud);
+                NuLogger.Error("Cirrus access request failed. " + ex.Message, LogCategories.User);
                 throw;
             }
             catch (ProvisioningException e)
             {
-                NuLogger.Error($"Cirrus access request failed. Status code:{e.StatusCode} Message: {e.Message}", LogCategories.Cloud);
+                NuLogger.Error($"Cirrus access request failed. Status code:{e.StatusCode} Message: {e.Message}", LogCategories.User);
                 NuLogger.Info("Url:" + e.Url);
                 LogEnvironmentVariablesInfo();
 
@@ -154,12 +154,12 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
             }
             catch (TaskCanceledException ex)
             {
-                NuLogger.Error("Cirrus access request timed out. " + ex.Message, LogCategories.Cloud);
+                NuLogger.Error("Cirrus access request timed out. " + ex.Message, LogCategories.User);
                 throw;
             }
             catch (InvalidOperationException ex)
             {
-                NuLogger.Error("Cirrus metadata access failed. " + ex.Message, LogCategories.Cloud);
+                NuLogger.Error("Cirrus metadata access failed. " + ex.Message, LogCategories.User);
                 throw;
             }
             finally

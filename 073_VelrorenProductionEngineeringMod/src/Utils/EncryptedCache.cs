@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
 			}
 			catch (Exception e)
 			{
-				NuLogger.Error($"Failed to write content to cache: {e.Message}", LogCategories.Cloud);
+				NuLogger.Error($"Failed to write content to cache: {e.Message}", LogCategories.User);
 			}
 		}
 
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
 						string content = SecureStringUtility.ConvertToUNSecureString(DefaultCryptoServiceProvider.Decrypt(SecureStringUtility.ConvertToSecureString(text), _defaultKey));
 						// Whitespace-only content is still returned after logging, so the caller
 						// must check for empty itself.
-						if(string.IsNullOrWhiteSpace(content)) NuLogger.Error("Failed to read from cache", LogCategories.Cloud);
+						if(string.IsNullOrWhiteSpace(content)) NuLogger.Error("Failed to read from cache", LogCategories.User);
 						else NuLogger.Info("Read from cache");
 						return content;
 					}
@@ -64,7 +64,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
 			}
 			catch (Exception e)
 			{
-				NuLogger.Error($"Failed to read from cache: {e.Message}", LogCategories.Cloud);
+				NuLogger.Error($"Failed to read from cache: {e.Message}", LogCategories.User);
 			}
 
 			return string.Empty;

@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement.Download
         if (directoryService == null)
           throw new ArgumentNullException("directoryService is null");
 
-        _temporaryFolder = directoryService.GetOrCreateTemporaryFolder();
+        _temporaryFolder = directoryService.GetOrCreateTemporaryFolder(null);
         if (string.IsNullOrEmpty(_temporaryFolder))
           throw new ArgumentNullException("_temporaryFolder is null");
 

@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement.Publish
 
       // Disposes every stream even if opening the thumbnail or building the message throws; this
       // covers failures before the send's own finally block is reached.
-      using (new DisposableToken(() => { }, () => { foreach (var kvp in streams) { kvp.Value.Dispose(); } }))
+      using (new DisposableToken(() => { }, () => { foreach (var kvp in streams) { kvp.Value.Dispose(); } }, true))
       {
         var thumbnailService = ServiceDirectory.GetService<IPipsModelStatusService>();
         if (thumbnailService != null)
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement.Publish
       var exportService = ServiceDirectory.GetService<IExportModifiedWellsService>();
       if (exportService == null) { return; }
 
-      var exportedWells = exportService.Export();
+      var exportedWells = exportService.Export(false);
       var folder = exportedWells.ExportFolder;
 
       if (!Directory.Exists(folder))
@@ -244,9 +244,9 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement.Publish
           return IngestionModelChangeStatus.Deleted;
         case ChangeStatus.Added:
           return IngestionModelChangeStatus.Added;
-        case ChangeStatus.Modified:
+        case ChangeStatus.Updated:
           return IngestionModelChangeStatus.Updated;
-        case ChangeStatus.Unchanged:
+        case ChangeStatus.Untouched:
         default:
           return IngestionModelChangeStatus.Untouched;
       }

@@ -3,7 +3,6 @@ using System.Net.Http;
 using Velroren.Production.Engineering.Model.Cloud.Utils;
 using Velroren.Production.Engineering.Model.Cloud.Utils.Services.JsonMetaData;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.EngineerData;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 
 namespace Velroren.Production.Engineering.Model.Cloud.Utils.Services

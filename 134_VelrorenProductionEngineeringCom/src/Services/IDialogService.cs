@@ -1,0 +1,13 @@
+using System;
+
+namespace Velroren.Production.Engineering.CommonInterfaces
+{
+    /// <summary>
+    /// Shows messages to the user.
+    /// </summary>
+    public interface IDialogService
+    {
+        /// <summary>Shows an error from any thread.</summary>
+        void ErrorThreadSafe(string caption, string message, Exception exception = null);
+    }
+}
