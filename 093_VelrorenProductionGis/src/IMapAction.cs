@@ -12,7 +12,6 @@ using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.Data;
 using Velroren.Production.Gis.Map;
 using Velroren.Production.Gis.Animation;
-using Velroren.Production.Gis.NaturalEarth;
 
 namespace Velroren.Production.Gis
 {

@@ -4,7 +4,6 @@ using System.Windows;
 
 using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.Data;
-using Velroren.Production.Gis.NaturalEarth;
 
 
 namespace Velroren.Production.Gis

@@ -679,10 +679,10 @@ namespace Velroren.Production.Ofm.Data
 		private string getXml(List<StringPair[]> extendedProps, List<StringPair> tblExtProps, IDataReader dr)
 		{
 			// Set a numbering system agnostic culture:
-			System.Globalization.CultureInfo tmp = ThreadUtils.CurrentCulture;
+			System.Globalization.CultureInfo tmp = ThreadUtil.CurrentCulture;
 			// Forces '.' as the decimal separator in val.ToString(), so numbers in the XML do not
 			// depend on the caller's culture. The caller's culture is restored in finally.
-			ThreadUtils.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+			ThreadUtil.CurrentCulture = new System.Globalization.CultureInfo("en-US");
 
 			try
 			{
@@ -753,7 +753,7 @@ namespace Velroren.Production.Ofm.Data
 			}
 			finally
 			{
-				ThreadUtils.CurrentCulture = tmp;
+				ThreadUtil.CurrentCulture = tmp;
 			}
 		}
 

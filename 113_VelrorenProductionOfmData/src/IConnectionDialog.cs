@@ -1015,4 +1015,28 @@ namespace Velroren.Production.Ofm.Data
         }
 
     }
+
+    /// <summary>
+    /// The view that ConnectionDialogPresenter drives. Written for this build: the first commit
+    /// holds the presenter and the dialog that implements it, but not the interface.
+    /// </summary>
+    public interface IConnectionDialog
+    {
+        event EventHandler TestConnection;
+        event EventHandler GetDatabases;
+        event EventHandler GetServers;
+
+        string ConnectionString { get; set; }
+        string[] DataSources { set; }
+        string ConnectionName { get; set; }
+        string DataSource { get; set; }
+        string Server { get; set; }
+        string[] Servers { set; }
+        bool MicrosoftOracleDriver { get; set; }
+        bool IntegratedSecurity { get; set; }
+        string UserName { get; set; }
+        string Password { get; set; }
+        string DataBase { get; set; }
+        string[] DataBases { set; }
+    }
 }

@@ -12,7 +12,7 @@ namespace Velroren.Production.Gis.Data
     /// bounds and cursor moves all pass through to that record set; the local key list is used only
     /// when it is null.
     /// </summary>
-    public class AnimatableRasterSet : IAnimatableRasterSet
+    public class AnimatableRasterSet : IAnimatableRasterSet, IEnumerable, IEnumerator
     {
         /// <summary>
         /// Static, so one lock is shared by every instance of this class, and adds or updates on

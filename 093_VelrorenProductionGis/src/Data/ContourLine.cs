@@ -1,7 +1,5 @@
 using System;
-using Velroren.Production.Gis.Geometry;
 using Velroren.Production.Gis.Shape;
-using Velroren.Production.Gis.Tool;
 using Velroren.Production.Gis.Utilities;
 
 namespace Velroren.Production.Gis.Data

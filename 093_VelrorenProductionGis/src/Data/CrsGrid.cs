@@ -1,6 +1,4 @@
-using Velroren.Production.Gis.Geometry;
 using Velroren.Production.Gis.Shape;
-using Velroren.Production.Gis.Tool;
 
 namespace Velroren.Production.Gis.Data
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Velroren.Production.Gis.Tool;
 using Velroren.Production.Gis.Utilities;
 using Velroren.Production.Gis.Renderer;
-using Velroren.Production.Gis.Data.Fields;
 
 namespace Velroren.Production.Gis.Data
 {

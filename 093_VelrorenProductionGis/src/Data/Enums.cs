@@ -19,12 +19,14 @@ namespace Velroren.Production.Gis.Data
 
     public enum ComponentTarget
     {
+        UNKNOWN = -1,
         MAP = 0,
         LAYOUT = 1,
     }
 
     public enum ControlToolUsage
     {
+        NONE = -1,
         SINGLE = 0,
         MULTIPLE = 1,
     }

@@ -1,5 +1,3 @@
-using Velroren.Production.Gis.Console;
-using Velroren.Production.Gis.Graphics;
 using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.Symbol;
 

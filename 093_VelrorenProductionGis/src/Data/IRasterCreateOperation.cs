@@ -1,6 +1,5 @@
 using System;
 using Velroren.Production.Gis.Shape;
-using Velroren.Production.Gis.Resources;
 
 namespace Velroren.Production.Gis.Data
 {

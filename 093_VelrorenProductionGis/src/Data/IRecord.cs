@@ -1,5 +1,3 @@
-using Velroren.Production.Gis.Console;
-using Velroren.Production.Gis.Plot;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
 

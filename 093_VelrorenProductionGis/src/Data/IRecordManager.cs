@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Velroren.Production.Gis.Console;
-using Velroren.Production.Gis.Graphics;
 using Velroren.Production.Gis.Symbol;
 using Velroren.Production.Gis.Shape;
 

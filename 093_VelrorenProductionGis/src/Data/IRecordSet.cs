@@ -1,4 +1,3 @@
-using Velroren.Production.Gis.Console;
 using System.Runtime.InteropServices;
 using Velroren.Production.Gis.Symbol;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Velroren.Production.Gis.Symbol;
-using Velroren.Production.Gis.Console;
-using Velroren.Production.Gis.Graphics;
 using Velroren.Production.Gis.Shape;
 
 namespace Velroren.Production.Gis.Data

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 
 using Velroren.Production.Gis.Shape;
-using Velroren.Production.Gis.Tools;
 using Velroren.Production.Gis.Utilities;
 
 namespace Velroren.Production.Gis.Data

@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Velroren.Production.Gis.Data;
-using Velroren.Production.Gis.Mukaru;
 using Velroren.Production.Gis.Renderer;
 using Velroren.Production.Gis.Shape;
-using Velroren.Production.Gis.Symbols;
 using Velroren.Production.Gis.Utilities;
 
 namespace Velroren.Production.Gis.Data

@@ -1,12 +1,10 @@
-using Velroren.Production.Gis.Core;
-using Velroren.Production.Gis.Data.Esri;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace Velroren.Production.Gis.Data
 {
-    public class RecordSet : IRecordSet
+    public class RecordSet : IRecordSet, IEnumerable, IEnumerator
     {
         private static string UNKNOWN = "Unknown";
 

@@ -5,11 +5,9 @@ using Velroren.Production.Gis.Renderer;
 using Velroren.Production.Gis.Symbol;
 using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.Utilities;
-using Velroren.Production.Gis.DataStructures.Utilities;
 
 namespace Velroren.Production.Gis.Data
 {
-    public delegate void GetSymbolScaleCallBack(IField idField, out double symbolScale);
 
     public class ShapeRecordSet: RecordSet, IShapeRecordSet
     {
@@ -239,8 +237,8 @@ namespace Velroren.Production.Gis.Data
                 _shapeField = record.ShapeField;
             }
             // The shape value is cast to IShape with no null check. A record whose shape field
-            // holds null or a non-shape value throws here, while the shape type is still NONE.
-            if (_shapeType == ShapeType.NONE)
+            // holds null or a non-shape value throws here, while the shape type is still UNKNOWN.
+            if (_shapeType == ShapeType.UNKNOWN)
             {
                 IField field = record.ShapeField;
                 IShape shape = (IShape)record.GetValue(field);

@@ -4,9 +4,7 @@ using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.Utilities;
 using Velroren.Production.Gis.Layer;
 using Velroren.Production.Gis.Renderer;
-using Velroren.Production.Gis.Style;
 using Velroren.Production.Gis.Symbol;
-using Velroren.Production.Gis.Config;
 using System.ComponentModel;
 
 namespace Velroren.Production.Gis.Data

@@ -1,6 +1,5 @@
 using Velroren.Production.Gis.Map;
 using Velroren.Production.Gis.Layer;
-using Velroren.Production.Gis.Resources;
 
 namespace Velroren.Production.Gis.Layout
 {

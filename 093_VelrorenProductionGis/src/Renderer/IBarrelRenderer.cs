@@ -1,8 +1,6 @@
 using Velroren.Production.Gis.Data;
-using Velroren.Production.Gis.Graphics;
 using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.Symbol;
-using Velroren.Production.Gis.Console;
 using Velroren.Production.Gis.Map;
 
 namespace Velroren.Production.Gis.Renderer

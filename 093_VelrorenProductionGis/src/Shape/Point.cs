@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Velroren.Production.Gis.Data;
 using System.Runtime.Serialization;
-using Velroren.Production.Gis.Tool;
-using Velroren.Production.Gis.Geometry;
 
 namespace Velroren.Production.Gis.Shape
 {

@@ -116,6 +116,19 @@ namespace Velroren.Production.Gis.Shape
             return _innerPointCollections;
         }
 
+        /// <summary>
+        /// Inner rings are cut out of the outer ring, so they leave the extent as it is.
+        /// </summary>
+        public void AddDonutPointCollection(IPointCollection pointCollection)
+        {
+            _innerPointCollections.Add(pointCollection);
+        }
+
+        public void RemoveDonutPointCollection(IPointCollection pointCollection)
+        {
+            _innerPointCollections.Remove(pointCollection);
+        }
+
         public IExtent Extent
         {
             get { return _extent; }

@@ -13,7 +13,7 @@ namespace Velroren.Production.Gis.Symbol
     {
         private double _transparency;
         private int _width = 1;
-        private LineSymbolType _type = LineSymbolType.LINESTRING;
+        private LineSymbolType _type = LineSymbolType.SOLID;
         private Color _color = Color.Black;
         /// <summary>
         /// Public and static, so changing it alters the starting halo size of every LineSymbol

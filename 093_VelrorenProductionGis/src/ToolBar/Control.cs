@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Input;
 using Velroren.Production.Gis.Data;
 using Velroren.Production.Gis.Utilities;
-using Velroren.Production.Gis.Utilities.Settings;
 
 
 namespace Velroren.Production.Gis.ToolBar

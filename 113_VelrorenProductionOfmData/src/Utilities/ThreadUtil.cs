@@ -15,6 +15,14 @@ namespace Velroren.Production.Ofm.Data.Utilities
         /// <exclude/>
         public static readonly bool IsSingleCpuMachine = Environment.ProcessorCount == 1;
         /// <summary>
+        /// Culture of the calling thread.
+        /// </summary>
+        public static System.Globalization.CultureInfo CurrentCulture
+        {
+            get { return Thread.CurrentThread.CurrentCulture; }
+            set { Thread.CurrentThread.CurrentCulture = value; }
+        }
+        /// <summary>
         /// Voluntarily stalls the current thread execution.
         /// </summary>
         /// <externalAPI/>

@@ -24,7 +24,7 @@ namespace Velroren.Production.Ofm.SecurityProviderShim
 
         public ProviderShim()
         {
-            var providerDirectory = Path.GetDirectoryName((GetType().Assembly.Location)) + @"\secondaryproviders\";
+            var providerDirectory = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "secondaryproviders");
             if (!Directory.Exists(providerDirectory)) return;
 
             foreach (var assemblyFile in Directory.EnumerateFiles(providerDirectory, "*.dll"))

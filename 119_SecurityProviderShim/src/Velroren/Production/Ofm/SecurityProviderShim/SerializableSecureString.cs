@@ -17,6 +17,22 @@ namespace Velroren.Production.Ofm.SecurityProviderShim
         [DllImport("kernel32.dll", EntryPoint = "GlobalSize")]
         private static extern uint GlobalSize(IntPtr hMem);
 
+        // kernel32 exists on Windows only; elsewhere the ANSI copy is measured up to its terminator.
+        private static int AllocatedSize(IntPtr hMem)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                return (int)GlobalSize(hMem);
+            }
+
+            int size = 0;
+            while (Marshal.ReadByte(hMem, size++) != 0)
+            {
+            }
+
+            return size;
+        }
+
         [DataMember(Name = "data")]
         private byte[] Data;
         [DataMember(Name = "iv")]
@@ -48,7 +64,7 @@ namespace Velroren.Production.Ofm.SecurityProviderShim
             try
             {
                 unmanagedString = Marshal.SecureStringToGlobalAllocAnsi(ss);
-                int bSize = (int)GlobalSize(unmanagedString);
+                int bSize = AllocatedSize(unmanagedString);
                 b = new byte[bSize];
                 Marshal.Copy(unmanagedString, b, 0, bSize);
 

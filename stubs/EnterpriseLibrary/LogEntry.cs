@@ -1,0 +1,18 @@
+// Stand-in for the Enterprise Library 5.0 logging block, which can't be had here: the entry that
+// a logger fills in. It only holds its values; nothing is written anywhere.
+using System.Collections.Generic;
+using System.Diagnostics;
+
+namespace Microsoft.Practices.EnterpriseLibrary.Logging
+{
+    public class LogEntry
+    {
+        public string Title { get; set; }
+
+        public string Message { get; set; }
+
+        public TraceEventType Severity { get; set; }
+
+        public IDictionary<string, object> ExtendedProperties { get; set; }
+    }
+}
