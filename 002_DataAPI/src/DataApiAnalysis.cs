@@ -11,7 +11,6 @@ using Velroren.Production.Ofm.Api.PlugIn;
 using System.Windows;
 using System.Windows.Forms;
 
-using DataAPI.Properties;
 
 namespace DataAPI
 {
@@ -89,7 +88,7 @@ namespace DataAPI
                 var entity = wb.GetEntity();
                 // The entity is narrowed to the current filter before its completions are listed,
                 // so the details show only completions that pass the filter.
-                entity.Intersect(Workspace.CurrentFilter);
+                entity = entity.Intersect(Workspace.CurrentFilter);
                 _details = entity.Completions;
             }
             else if (_selectedItem is WellboreDeviation)
@@ -275,10 +274,8 @@ namespace DataAPI
 
         private void Export()
         {
-            // The path is built by plain concatenation, so a folder that already ends in a
-            // backslash gives a doubled separator. For example, Documents plus the prefix Export
-            // gives Documents\Export_xy.csv.
-            string sFolderPrefix = ExportFolder + @"\" + ExportFilePrefix;
+            // For example, Documents plus the prefix Export gives Documents/Export_xy.csv.
+            string sFolderPrefix = Path.Combine(ExportFolder, ExportFilePrefix);
 
             if (ExportCompletions)
             {

@@ -141,7 +141,7 @@ namespace NORVOTOR.Data
 				bool add_revision = false;
 				// A revision suffix is added only in case hierarchies, and only for nodes that
 				// have a real revision.
-				if (HierarchyType.Case == Owner.HierarchyType && -1 != Revision)
+				if (HierarchyType.CaseSelection == Owner.HierarchyType && -1 != Revision)
 				{
 					if (HierarchyStyle.ByRevision == Owner.HierarchyStyle)
 					{

@@ -16,7 +16,6 @@ using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using Microsoft.Win32;
-using NORVOTOR.Data.DataDictionary;
 using NORVOTOR.Data.Display;
 using NORVOTOR.Data.PSEntities;
 using NORVOTOR.Data.Reporting;
@@ -2104,7 +2103,7 @@ namespace NORVOTOR.Data
              CollectionType = "Folder"
           };
 
-          StorageMethod method = ( 0 == parentId ) ? StorageMethod.LocalStorageMethod : StorageMethod.NetworkStorageMethod;
+          StorageMethod method = ( 0 == parentId ) ? StorageMethod.NewCollection : StorageMethod.NewChild;
 
           if ( CollectionStorage.StoreCollection( this, folder, method ) )
           {

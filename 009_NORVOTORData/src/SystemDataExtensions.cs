@@ -180,7 +180,7 @@ namespace NORVOTOR.Data
             return Convert.ToDouble(dataRow[columnOrdinal]);
         }
 
-        public static double GetDoubleValueOrDefault(this DataRow dataRow, int columnOrdinal, double defaultValue)
+        public static double GetDoubleValueOrDefault(this DataRow dataRow, int columnOrdinal, double defaultValue = default(double))
         {
             if (dataRow.IsNull(columnOrdinal))
                 return defaultValue;
@@ -207,7 +207,7 @@ namespace NORVOTOR.Data
             return (T)Convert.ChangeType(value, TypeExtensions.GetUnderlyingType(typeof(T)));
         }
 
-        public static T GetValueOrDefault<T>(this DataRow dataRow, int columnOrdinal, T defaultValue)
+        public static T GetValueOrDefault<T>(this DataRow dataRow, int columnOrdinal, T defaultValue = default(T))
         {
             if (dataRow.IsNull(columnOrdinal))
                 return defaultValue;
@@ -222,7 +222,7 @@ namespace NORVOTOR.Data
             return (T)Convert.ChangeType(value, TypeExtensions.GetUnderlyingType(typeof(T)));
         }
 
-        public static T GetValueOrDefault<T>(this DataRow dataRow, string columnName, T defaultValue)
+        public static T GetValueOrDefault<T>(this DataRow dataRow, string columnName, T defaultValue = default(T))
         {
             if (!dataRow.Table.Columns.Contains(columnName) || dataRow.IsNull(columnName))
                 return defaultValue;

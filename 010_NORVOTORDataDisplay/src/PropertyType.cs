@@ -19,9 +19,25 @@ namespace NORVOTOR.Data.Display
             InternalUnits = string.Empty;
             CppFormat = "%.4g";
             CanPerformMathOperations = true;
+            MinValue = -1.0e30;
+            MaxValue = 1.0e30;
         }
 
         public string Name { get; private set; }
+
+        /// <summary>
+        /// The name in words: "MassFlow" gives "Mass Flow".
+        /// </summary>
+        public string DisplayName
+        {
+            get { return System.Text.RegularExpressions.Regex.Replace(Name, "(?<=[a-z0-9])(?=[A-Z])|(?<=[A-Z])(?=[A-Z][a-z])", " "); }
+        }
+
+        /// <summary>
+        /// The range of values of this type in internal units; ±1e30 stands for no bound.
+        /// </summary>
+        public double MinValue { get; internal set; }
+        public double MaxValue { get; internal set; }
         public VariableType VariableType { get; private set; }
         public string InternalUnits { get; internal set; }
         /// <summary>
@@ -73,7 +89,7 @@ namespace NORVOTOR.Data.Display
         /// True when values of this type can be shown in units; empty units count only with
         /// allowEmpty, and stand for the internal units.
         /// </summary>
-        public bool ValidateUnits(string units, bool allowEmpty)
+        public bool ValidateUnits(string units, bool allowEmpty = false)
         {
             if (string.IsNullOrWhiteSpace(units))
                 return allowEmpty;
@@ -103,6 +119,20 @@ namespace NORVOTOR.Data.Display
         {
             var uom = Resolve(units);
             return uom == null ? value : uom.InternalToDisplay(value);
+        }
+
+        /// <summary>
+        /// The text a report shows for a value of this type: numbers in CppFormat, other values
+        /// as they are, and nothing for a missing value (null, DBNull or -32767).
+        /// </summary>
+        public string FormatValue(object value)
+        {
+            if (value == null || value == DBNull.Value)
+                return string.Empty;
+            if (value is string || !(value is IConvertible) || !CanPerformMathOperations)
+                return value.ToString();
+            double number = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+            return -32767.0 == number ? string.Empty : NORVOTOR.Utilities.CppFormat.sprintf(number, CppFormat);
         }
 
         /// <summary>

@@ -125,7 +125,11 @@ namespace NORVOTOR.Data.Display
             foreach (var type in new[] { Text, DateTime, Boolean, Enum, Attribute, Selection, Object, Null, Unknown, Ignored })
                 type.CanPerformMathOperations = false;
             foreach (var type in new[] { VapourFraction, MoleFraction, MassFraction, VolFraction, PhaseMoleFrac, PhaseMassFrac, PhaseVolFrac, LiquidFraction, Fraction })
+            {
                 type.CppFormat = "%.4f";
+                type.MinValue = 0;
+                type.MaxValue = 1;
+            }
             foreach (var type in new[] { Index, Count, PageNumber })
                 type.CppFormat = "%.0f";
             foreach (var type in new[] { Temperature, Pressure, PressureDrop, DeltaTemp, Percent })

@@ -11,5 +11,18 @@ namespace NORVOTOR.Utilities
         {
             MessageBox.Show(message, IAppInfo.RegisteredAppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
+
+        public static void ShowInfo(string message)
+        {
+            MessageBox.Show(message, IAppInfo.RegisteredAppName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// True when the user answers Yes.
+        /// </summary>
+        public static bool Ask(string question)
+        {
+            return DialogResult.Yes == MessageBox.Show(question, IAppInfo.RegisteredAppName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        }
     }
 }

@@ -23,8 +23,10 @@ namespace NORVOTOR.Utilities
     {
         [Display(Name = "Unknown")]
         Unknown = -1,
+        None = Unknown,
         [Display(Name="OK")]
         OK = 0, 
+        NoErrors = OK,
         
         [Display(Name="Missing Optional Information")]
         MissingOptional, 

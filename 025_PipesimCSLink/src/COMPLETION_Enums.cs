@@ -14,6 +14,8 @@ namespace PipesimCSLink
         DeadOilDensity = 1
     }
 
+    // Another version of the enum in StreamEnums.cs (the black-oil engine's codes), which is built.
+#if OTHER_VERSION
     /// <summary>
     /// Each Description is the engine's keyword for the correlation; changing the text or the
     /// numbers changes which correlation gets selected.
@@ -31,6 +33,7 @@ namespace PipesimCSLink
         [Description("MODIFIE")]
         ModifiedAbdulMajeed = 4
     }
+#endif
 
     public enum DistributedProductivityIndexTypes
     {

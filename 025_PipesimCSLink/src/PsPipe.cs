@@ -135,7 +135,7 @@ namespace PipesimCSLink
 
                     // The inlet is flashed first so that the native side receives a fully resolved
                     // stream.
-                    var istreamNative = Fman.FlashStreamToSimpleResult(istream).ToNativeStructure();
+                    var istreamNative = ((NativeStructureWrapper<fman_stream_type>)Fman.FlashStreamToSimpleResult(istream)).ToNativeStructure();
                     var ostreamNative = new fman_stream_type();
 
                     // Subscriptions are made before the native call because callbacks arrive

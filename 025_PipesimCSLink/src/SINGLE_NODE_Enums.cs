@@ -20,6 +20,8 @@ namespace PipesimCSLink
         OilGasRatio = 3
     }
 
+    // Another version of the enum in StreamEnums.cs (the black-oil engine's codes), which is built.
+#if OTHER_VERSION
     public enum UnderSaturatedOilViscosityCorrelations
     {
         [Description("ABDUL")]
@@ -37,6 +39,7 @@ namespace PipesimCSLink
         [Description("MODIFIE")]
         ModifiedAbdulMajeed = 4
     }
+#endif
 
     /// <summary>
     /// The numbers here differ from DeadOilViscosityCorrelations even where the Description

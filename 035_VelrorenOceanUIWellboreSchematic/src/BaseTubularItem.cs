@@ -14,8 +14,8 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
     public abstract class BaseTubularItem : BaseWellboreItem
     {
-        internal const double InsertOffset = 1.0 / 9.0;
-        internal const double ConnectionOffset = 1.123076923076923; // Picture with thread is 3.65 wide, without 3.25
+        internal readonly double InsertOffset = 1.0 / 9.0;
+        internal readonly double ConnectionOffset = 1.123076923076923; // Picture with thread is 3.65 wide, without 3.25
         public static readonly DependencyProperty FillBrushProperty;
         public static readonly DependencyProperty FillBrushGroupProperty;
         public static readonly DependencyProperty FillPenProperty;

@@ -21,6 +21,10 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         /// <summary>
         /// Shape Connection Type
         /// </summary>
-        Shape
+        Shape,
+
+        Regular = Shape,
+
+        Flush = Line
     }
 }

@@ -17,6 +17,11 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 		/// <summary>
 		/// The tubular
 		/// </summary>
-		Tubular
+		Tubular,
+		Annulus = Annular,
+		// Where the engineering item views (part 087) dock their equipment.
+		Slumped,
+		Tail,
+		OuterDiameter
 	}
 }

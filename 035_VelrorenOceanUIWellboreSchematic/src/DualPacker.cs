@@ -414,7 +414,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                     }
                 }
             }
-            if (!dragItemIsDocking || this == this.Wellbore.Root)
+            if (!dragItemIsDocking || (BaseWellboreItem)this == this.Wellbore.Root)
             {
                 return;
             }

@@ -569,7 +569,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
       Rect state = new Rect(Bounds.Size);
 
       StreamGeometry stemGeometry = new StreamGeometry();
-      if (Wellbore.View == WellboreViewType.DrawingView)
+      if (Wellbore.View == WellboreView.Vertical)
       {
         using (StreamGeometryContext geometryContext = stemGeometry.Open())
         {

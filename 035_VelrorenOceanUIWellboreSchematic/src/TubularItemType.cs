@@ -14,6 +14,8 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         Accessory,
         Tubing,
         Packer,
-        TubingHanger
+        TubingHanger,
+        Anchor,
+        Unknown = Accessory
     }
 }

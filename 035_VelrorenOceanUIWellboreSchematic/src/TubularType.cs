@@ -20,6 +20,21 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         Casing,
         OpenHole,
         InnerString,
-        BOP
+        BOP,
+        All,
+        NotDefined = None,
+        Unknown = None,
+        DualString = ShortDualTubing,
+
+        // The string kinds that the engineering views (part 087) give their strings.
+        FluidString,
+        CasingString,
+        EquipmentString,
+        TubingString,
+        ShortTubingString,
+        LongTubingString,
+        LongTubing,
+        CasingInner,
+        CasingOuter
     }
 }

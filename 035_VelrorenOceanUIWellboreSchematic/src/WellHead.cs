@@ -42,7 +42,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             // Delete the current wellhead.
             if (this.Wellbore.WellHead != null)
             {
-                this.Wellbore.WellHead.Delete();
+                ((BaseWellboreItem)this.Wellbore.WellHead).Delete();
                 this.Wellbore.WellHead = null;
             }
 

@@ -14,6 +14,17 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         HALF,
         QUARTER,
         FULL,
-        NONE
+        NONE,
+        LEFT,
+        Cross,
+        View2D,
+        View3D,
+
+        // The views of the engineering item views (part 087).
+        Simple,
+        Extended,
+        Schematic,
+        ThreeDimensional,
+        Injection
     }
 }

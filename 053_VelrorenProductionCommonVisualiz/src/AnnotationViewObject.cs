@@ -160,8 +160,8 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
         private SoFont CreateFont()
         {
             var font = new SoFont();
-            font.name.Value = this.WrappedViewObject.CanvasStyle.GetStyle<string>(CanvasStyle.StyleKey.EntityFontName);
-            font.size.Value = this.WrappedViewObject.CanvasStyle.GetStyle<int>(CanvasStyle.StyleKey.EntityFontSize);
+            font.name.Value = this.WrappedViewObject.CanvasStyle.GetStyle<string>(CanvasStyle.StyleKey.AnnotationFontName);
+            font.size.Value = this.WrappedViewObject.CanvasStyle.GetStyle<int>(CanvasStyle.StyleKey.AnnotationFontSize);
             return font;
         }
 

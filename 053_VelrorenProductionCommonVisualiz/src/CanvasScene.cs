@@ -104,7 +104,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
 
          _networkSwitch = new SoSwitch();
          NetworkRoot = new ViewObject(this, _fixedScreenScaler, _dynamicScreenScaler, clusterCircle, clusterIcon);
-         _networkSwitch.AddChild(NetworkRoot.GetSoSeparator());
+         _networkSwitch.AddChild((SoNode)NetworkRoot.GetSoSeparator());
          // Sets _networkTrans, which ToggleIconification depends on. It also reuses the fixed
          // scaler, so the icon keeps its screen size.
          _networkIcon = CreateNetworkIcon();
@@ -324,7 +324,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             {
                _canvasStyle = value;
                SetBackgroundColor(value.GetStyle<Drawing::Color>(CanvasStyle.StyleKey.BackgroundColor).ToSbColor(),
-                  value.GetStyle<string>(CanvasStyle.StyleKey.AutomationId));
+                  value.GetStyle<string>(CanvasStyle.StyleKey.Id));
             }
          }
       }

@@ -311,7 +311,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             SetupLineSize(commentLines);
 
             var textColor = Utilities.ColorUtility
-                .ToSoBaseColorByCanvasStyle(WrappedViewObject.CanvasStyle, CanvasStyle.StyleKey.CommentText);
+                .ToSoBaseColorByCanvasStyle(WrappedViewObject.CanvasStyle, CanvasStyle.StyleKey.LabelColor);
             var draw_style = new SoDrawStyle();
 
             draw_style.style.Value = SoDrawStyle.Styles.LINES;

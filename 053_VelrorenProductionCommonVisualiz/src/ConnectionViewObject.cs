@@ -113,9 +113,9 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             _wrappedViewObject = root.Create();
             _isGradientVisible = isGradientVisible;
             _isSelected = isSelected;
-            _connectionSeparator = _wrappedViewObject.GetSoSeparator();
-            _scalar = _wrappedViewObject.ScreenScalar;
-            _flowDirection = _wrappedViewObject.FlowDirection;
+            _connectionSeparator = (SoSeparator)_wrappedViewObject.GetSoSeparator();
+            _scalar = (SoScale)_wrappedViewObject.ScreenScalar;
+            _flowDirection = (SoSeparator)_wrappedViewObject.FlowDirection;
 
             // Must be set before the decorators and segments are built below, because they place
             // their geometry at this z.
@@ -164,16 +164,16 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 _connectionSeparator.AddChild(_arrowSeparator);
             }
 
-            if (_fixedValues.FlowDirection != FlowDirection.Unspecified)
+            if (_fixedValues.FlowDirection != FlowDirection.Undefined)
             {
                 _flowDirectionSeparator = GetIndicatorSeparator(IndicatorType.FlowDirection, IsFlowDirectionFlipped(_fixedValues.FlowDirection), 0.3333f);
                 _connectionSeparator.AddChild(_flowDirectionSeparator);
             }
 
-            if (_fixedValues.EndPointMarkerPosition != EndPointPosition.None)
+            if (_fixedValues.EndPointMarkerPosition != EndPointPosition.Undefined)
             {
                 // The marker goes at 10% or 90% of the length, not on the end point itself.
-                var markerPosition = _fixedValues.EndPointMarkerPosition == EndPointPosition.StartPoint ? 0.1f : 0.9f;
+                var markerPosition = _fixedValues.EndPointMarkerPosition == EndPointPosition.Start ? 0.1f : 0.9f;
                 _connectionSeparator.AddChild(GetIndicatorSeparator(IndicatorType.InOutLet, false, markerPosition));
             }
 
@@ -287,7 +287,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
         public void UpdateStreamIndicator(IDrawingCoordinateConverter coordinateConverter, IScreenConvert screenConverter)
         {
             _streamSeparator.RemoveAllChildren();
-            if (_fixedValues.FluidMarker is null || _fixedValues.FluidMarker.Position == EndPointPosition.None)
+            if (_fixedValues.FluidMarker is null || _fixedValues.FluidMarker.Position == EndPointPosition.Undefined)
             {
                 return;
             }
@@ -296,7 +296,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             List<Coordinates2D<OivCT>> oivPoints;
             // The stream always starts at point 0 of these lists, so for an end-point marker the
             // lists are reversed.
-            if (_fixedValues.FluidMarker.Position == EndPointPosition.StartPoint)
+            if (_fixedValues.FluidMarker.Position == EndPointPosition.Start)
             {
                 points = _modelPoints.ToList();
                 oivPoints = _oivPoints.ToList();
@@ -425,7 +425,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 _connectionSeparator.RemoveChild(_flowDirectionSeparator);
                 _flowDirectionSeparator = null;
             }
-            if (updEvt.FlowDirection != FlowDirection.Unspecified)
+            if (updEvt.FlowDirection != FlowDirection.Undefined)
             {
                 _flowDirectionSeparator = GetIndicatorSeparator(IndicatorType.FlowDirection, IsFlowDirectionFlipped(updEvt.FlowDirection), 0.3333f);
                 _connectionSeparator.AddChild(_flowDirectionSeparator);
@@ -434,9 +434,9 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
 
         private bool IsFlowDirectionFlipped(FlowDirection flowDirection)
         {
-            // Only Inward keeps the segment direction; Outward and any other value point the arrow
-            // the other way.
-            return flowDirection != FlowDirection.Inward;
+            // Only Forward keeps the segment direction; any other value points the arrow the
+            // other way.
+            return flowDirection != FlowDirection.Forward;
         }
 
         private void UpdateLabel(IConnectionUpdated updEvt)
@@ -728,12 +728,12 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             var translation = new SoTranslation();
             translation.translation.Value = offset;
             var font = new SoFont();
-            font.name.Value = CanvasStyle.GetStyle<string>(CanvasStyle.StyleKey.GlobalFontName);
-            font.size.Value = CanvasStyle.GetStyle<int>(CanvasStyle.StyleKey.GlobalFontSize);
+            font.name.Value = CanvasStyle.GetStyle<string>(CanvasStyle.StyleKey.LabelFontName);
+            font.size.Value = CanvasStyle.GetStyle<int>(CanvasStyle.StyleKey.LabelFontSize);
             var text = new SoText3();
             text.stringField.SetValue(label);
             text.justification.Value = SoText3.Justifications.LEFT;
-            var myMaterialObject = CanvasStyle.ToSoBaseColorByCanvasStyle(CanvasStyle.StyleKey.ConnectionTextColor);
+            var myMaterialObject = CanvasStyle.ToSoBaseColorByCanvasStyle(CanvasStyle.StyleKey.LabelColor);
             SoSwitch sw = new SoSwitch();
             sw.AddChild(translation);
             sw.AddChild(myMaterialObject);
@@ -750,7 +750,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 // Gradient legends blend colours continuously; any other legend style uses
                 // discrete bands. Without a visible gradient or a legend, the default gradient is
                 // used.
-                return legend.Style == LegendStyle.Gradient
+                return legend.Style == LegendStyle.GradientColor
                            ? (IColorGradient)new ContinuousColorGradient(legend)
                            : new DiscreteColorGradient(legend);
             }

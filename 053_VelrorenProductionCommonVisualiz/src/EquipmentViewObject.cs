@@ -101,7 +101,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             imageSep.AddChild(faceSet);
 
             var translation = new SoTranslation();
-            ZValue = ZValueRange.GetValue((int) NodeZIndex.Equipment);
+            ZValue = ZValueRange.GetValue(2, 0);
             translation.translation.Value = new SbVec3f(0, 0, (float) ZValue);
 
             var rotation = new SoRotationXYZ();
@@ -137,7 +137,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 var translation1 = new SoTranslation();
                 // Ports are lifted to the port z offset of the equipment band so they draw over
                 // the image. The same z is stored in the pick so the hit depth matches.
-                var portZ = (float) ZValueRange.GetOffset((int) NodeZIndex.Equipment, NodeZIndexOffset.Port);
+                var portZ = (float) ZValueRange.GetOffset(2, 1);
                 translation1.translation.SetValue(
                     (float) (Ports.X(port)*xOffset), (float) (0.8*Ports.Y(port)*yOffset), portZ);
                 portSep.AddChild(translation1);

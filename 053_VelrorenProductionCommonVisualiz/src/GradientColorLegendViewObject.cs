@@ -45,7 +45,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
         {
             labelRoot.AddChild(this.CreateTitle());
 
-            SoBaseColor soBaseColor = this.CanvasStyle.ToSoBaseColorByCanvasStyle(CanvasStyle.StyleKey.LegendPointColor);
+            SoBaseColor soBaseColor = this.CanvasStyle.ToSoBaseColorByCanvasStyle(CanvasStyle.StyleKey.LabelColor);
 
             var soFont = new SoFont();
             soFont.name.Value = "Arial";
@@ -79,7 +79,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 var value = this.FixedValues.Min + ((this.FixedValues.Max - this.FixedValues.Min) * i / 4.0);
                 // Invariant culture keeps the decimal separator the same whatever the machine
                 // locale.
-                soText2.stringField.SetValue(value.ToString(this.LabelFormat, CultureInfo.InvariantCulture));
+                soText2.stringField.SetValue(value.ToString(LabelFormat, CultureInfo.InvariantCulture));
                 soText2.justification.Value = SoText2.Justifications.LEFT;
 
                 var textProperty = new SoTextProperty();

@@ -153,7 +153,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
         protected SoSeparator CreateTitle()
         {
             // frame color
-            SoBaseColor baseColorNode = ColorUtility.ToSoBaseColorByCanvasStyle(CanvasStyle, CanvasStyle.StyleKey.ViewObjectFrameColor);
+            SoBaseColor baseColorNode = ColorUtility.ToSoBaseColorByCanvasStyle(CanvasStyle, CanvasStyle.StyleKey.LabelColor);
 
             // font properties
             SoFont fontNode = new SoFont();

@@ -14,7 +14,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 case LegendStyle.SingleColor:
                     ret = new SingleColorLegendViewObject(updateEvt);
                     break;
-                case LegendStyle.Discrete:
+                case LegendStyle.DiscreteColor:
                     ret = new DiscreteColorLegendViewObject(updateEvt);
                     break;
                 // Gradient stands as a default style

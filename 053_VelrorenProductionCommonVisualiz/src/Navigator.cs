@@ -46,7 +46,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 // Requests finer than _maxResolution are raised to it, so this setter never goes
                 // past the zoom limit.
                 value = Math.Max(_maxResolution, value);
-                var height = _viewPort.Height > 1 ? _viewPort.Height : 1;
+                double height = _viewPort.Height > 1 ? _viewPort.Height : 1;
                 height = value*height;
                 _camHeight = _converter.ConvertFromModelToOiv(height);
                 Update(_camCenter, _camHeight, _camRatio);

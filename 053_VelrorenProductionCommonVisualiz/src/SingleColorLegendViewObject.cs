@@ -29,7 +29,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
         {
             labelRoot.AddChild(CreateTitle());
 
-            var baseColor = ColorUtility.ToSoBaseColorByCanvasStyle(CanvasStyle, CanvasStyle.StyleKey.LegendLabelColor);
+            var baseColor = ColorUtility.ToSoBaseColorByCanvasStyle(CanvasStyle, CanvasStyle.StyleKey.LabelColor);
 
             var labelSep = new SoSeparator();
 

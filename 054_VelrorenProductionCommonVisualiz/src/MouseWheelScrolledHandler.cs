@@ -4,7 +4,6 @@ using System.Reactive.Linq;
 
 using Velroren.Production.Common.Visualization.Drawing.Events;
 using Velroren.Production.Common.Visualization.Primitives;
-using Factory = Velroren.Production.Common.Visualization.Primitives.Factory;
 
 namespace Velroren.Production.Common.Visualization.Integration
 {

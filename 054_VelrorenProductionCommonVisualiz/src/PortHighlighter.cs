@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.Linq;
 using Velroren.Production.Common.Visualization.Drawing;
 using Velroren.Production.Common.Visualization.Drawing.Impl;

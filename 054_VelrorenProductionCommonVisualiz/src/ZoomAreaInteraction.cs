@@ -38,7 +38,7 @@ namespace Velroren.Production.Common.Visualization.Integration
                 Color = Color.Red,
                 IsDashed = true,
                 IsVisible = true,
-                Style = PolygonStyle.Line
+                Style = PolygonStyle.Lines
             };
 
             // Disposing the interaction also deletes the rectangle polygon from the model.

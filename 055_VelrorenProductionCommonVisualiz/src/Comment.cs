@@ -18,10 +18,10 @@ namespace Velroren.Production.Common.Visualization.Model
         internal static readonly Property<Coordinates2D<ModelCT>> SchematicLocationProperty = new Property<Coordinates2D<ModelCT>>("SchematicLocation", false);
 
         /// <summary>
-        /// The default is true, so the constructor for a new comment writes the marker explicitly,
-        /// and the id-based constructor checks it.
+        /// The constructor for a new comment writes the marker, and the id-based constructor
+        /// checks it.
         /// </summary>
-        private static readonly Property<bool> IsCommentProperty = new Property<bool>(defaultValue: true);
+        private static readonly Property<bool> IsCommentProperty = new Property<bool>(isPreserved: true);
         /// <summary>
         /// The stored entry is a mutable reference type, so changing its fields in place bypasses
         /// SetValue; assign a new entry instead.

@@ -70,6 +70,7 @@ namespace Velroren.Production.Common.Visualization.Model
         Middle,
         MiddleRight,
         BottomLeft,
-        BottomRight
+        BottomRight,
+        Any
     }
 }

@@ -14,11 +14,10 @@ namespace Velroren.Production.Common.Visualization.Model
         public Coordinates2D<ModelCT> Position { get { return GetValue(Properties.PointPosition); } private set { SetValue(Properties.PointPosition, value); } }
 
         /// <summary>
-        /// Passes null as the resolver, unlike the other visuals, and is tagged through the shared
-        /// IsPin property.
+        /// Tagged through the shared IsPin property.
         /// </summary>
         public Pin(ITransactionContext ctxt, string label, Coordinates2D<ModelCT> pos)
-            : base(ctxt, null)
+            : base(ctxt, Resolver)
         {
             SetValue(Properties.IsPin, true);
             Position = pos;
@@ -28,11 +27,13 @@ namespace Velroren.Production.Common.Visualization.Model
         /// <summary>
         /// Throws InvalidOperationException when the id was not created as a pin.
         /// </summary>
-        public Pin(ITransactionContext ctxt, Id id)
+        public Pin(IVisualContext ctxt, Id id)
             : base(ctxt, id)
         {
             if (!GetValue(Properties.IsPin))
                 throw new InvalidOperationException(string.Format("Id \"{0}\" does not correspond to an existing pin", id));
         }
+
+        internal static readonly IResolver Resolver = new Resolver<Pin>(Properties.IsPin, (x, id) => new Pin(x, id));
     }
 }

@@ -1,6 +1,7 @@
 namespace Velroren.Production.Common.Visualization.Model.Impl
 {
     using System.Collections.Generic;
+    using System.Collections.Immutable;
     using System.Drawing;
     using System.Linq;
     using Velroren.Production.Common.Visualization.Primitives;

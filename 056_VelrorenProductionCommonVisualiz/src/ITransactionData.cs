@@ -9,6 +9,7 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
     /// </summary>
     internal interface ITransactionData
         : ITransactionSystemLink
+        , ITransactionSystemToken
     {
         /// <summary>
         /// Returns the ids that were touched before clearing, so the host can refresh them.

@@ -146,7 +146,7 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
         {
             // The transaction system is created as a child actor and receives this actor as its
             // visual host.
-            return this.CreateChildActiveObject<ITransactionSystemActor, TransactionSystemActor, IVisualHostInternal>(name: "transaction_system", arg: this);
+            return this.CreateChildActiveObject<ITransactionSystemActor, TransactionSystemActor, IVisualHostInternal>(name: "transaction_system", startParameter: this);
         }
     }
 }

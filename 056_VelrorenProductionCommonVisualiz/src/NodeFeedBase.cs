@@ -36,12 +36,12 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
 
         protected virtual bool CanFlip(IReadOnlyNode node)
         {
-            return node.RFStatus == NodeRotationFlipStatus.Flip;
+            return node.RFStatus == NodeRotationFlipStatus.CanFlip;
         }
 
         protected virtual bool CanRotate(IReadOnlyNode node)
         {
-            return node.RFStatus == NodeRotationFlipStatus.Rotate;
+            return node.RFStatus == NodeRotationFlipStatus.CanRotate;
         }
         
         protected abstract TEvent CreateUpdatedEvent(IReadOnlyNode node, IReadOnlyModel queryable, double angle, bool flipped);

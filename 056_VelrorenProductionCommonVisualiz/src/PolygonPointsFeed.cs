@@ -4,7 +4,7 @@ using Velroren.Production.Common.Visualization.Primitives;
 namespace Velroren.Production.Common.Visualization.Model.Impl
 {
     /// <summary>
-    /// Handles only polygons whose style is PolygonStyle.PolygonStyle. Other styles fail the style
+    /// Handles only polygons whose style is PolygonStyle.Points. Other styles fail the style
     /// check, so they never publish an updated event.
     /// </summary>
     public sealed class PolygonPointsFeed : PolygonFeedBase
@@ -12,7 +12,7 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
         protected override bool TryGetLines(IReadOnlyPolygon polygon, out IImmutableList<ImmutableList<Coordinates2D<ModelCT>>> lines)
         {
             lines = null;
-            return polygon.Style == PolygonStyle.PolygonStyle && base.TryGetLines(polygon, out lines);
+            return polygon.Style == PolygonStyle.Points && base.TryGetLines(polygon, out lines);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
         protected override bool TryGetLines(IReadOnlyPolygon polygon, out IImmutableList<ImmutableList<Coordinates2D<ModelCT>>> lines)
         {
             lines = null;
-            return polygon.Style == PolygonStyle.PolyLineStyle  && base.TryGetLines(polygon, out lines);
+            return polygon.Style == PolygonStyle.Lines  && base.TryGetLines(polygon, out lines);
         }
     }
 }

@@ -12,7 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation.Hooks;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Common.Diagnostics;

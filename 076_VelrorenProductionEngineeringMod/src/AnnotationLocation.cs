@@ -7,14 +7,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Productsim.Interface;
-using Velroren.Production.Engineering.Model.Impl.Productsim.Common.Utils;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.ServiceHosting;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Model.Impl.Infrastructure.Hosting.Common.Loggers;
-using Velroren.Production.Engineering.Model.Core.Implementation.Common.NestedContainers;
-using Velroren.Production.Engineering.Model.Core.Implementation.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.DataIO;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

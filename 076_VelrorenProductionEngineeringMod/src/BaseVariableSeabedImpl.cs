@@ -25,6 +25,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[ExcludeFromCodeCoverage]
 	public abstract class BaseVariableSeabedImpl : ModelItemSeabedImpl, IImplBaseVariable, IEquatable<IImplBaseVariable>, IEquatable<IImplModelItem>, Infrastructure.Data.INuIdentifiable, Infrastructure.Hosting.Bridge.IDomainObjectImpl
 	{
+		internal BaseVariableSeabedImpl(Infrastructure.Toolkit.DataObjectManagement.OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, Infrastructure.Data.INuDataSource dataSource, object[] initValuePairs)
+			: base(cacheApiInstance, accessor, dataSource, initValuePairs)
+		{
+		}
+
+		internal BaseVariableSeabedImpl(Infrastructure.Toolkit.DataObjectManagement.OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, Infrastructure.Data.INuDataSource dataSource, IDictionaryObject rootPart)
+			: base(cacheApiInstance, accessor, dataSource, rootPart)
+		{
+		}
 
 		#region private
 		/// <summary>Supports the CachedAttribute on the BaseObject property.</summary>

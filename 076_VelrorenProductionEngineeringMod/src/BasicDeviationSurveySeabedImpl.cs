@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Information;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

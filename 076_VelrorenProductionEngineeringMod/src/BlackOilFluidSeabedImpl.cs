@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Attributes;
-using Velroren.Production.Engineering.Model.Infrastructure.Attributes.Helpers;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

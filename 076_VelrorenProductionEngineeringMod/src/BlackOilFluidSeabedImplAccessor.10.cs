@@ -6,11 +6,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Diagnostics.CodeAnalysis;
 	using Velroren.Production.Common.Diagnostics;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metric;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-	using Velroren.Production.Engineering.Model.Metric.Impl;
-	using Velroren.Production.Engineering.Model.StandardDomain.ExtentIterator;
 
 	/// <summary>
 	/// <b>BlackOilFluidSeabedImplAccessor</b> is the implementation accessor for IImplBlackOilFluid mapped to the Seabed data store.

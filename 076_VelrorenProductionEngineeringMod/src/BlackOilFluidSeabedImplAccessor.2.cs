@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Int;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
@@ -76,7 +75,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         
             private static StringDataModelType dataModelType = new StringDataModelType("BlackOilFluidSeabed");
 
-            [ExcludeFromCodeCoverage]
             internal partial class QueryProcessor : FluidSeabedImplAccessor.QueryProcessor {
                 public QueryProcessor(IModel metaModel) : base(metaModel) { }
         

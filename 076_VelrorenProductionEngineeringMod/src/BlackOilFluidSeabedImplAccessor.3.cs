@@ -10,14 +10,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>BlackOilFluidSeabedImplAccessor</b> is the implementation accessor for IImplBlackOilFluid mapped to the Seabed data store.
     /// </summary>
-    [Description("<b>BlackOilFluidSeabedImplAccessor</b> is the implementation accessor for IImplBlackOilFluid mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class BlackOilFluidSeabedImplAccessor : ImplAccessor<IImplBlackOilFluid>, IAbstractEntityImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         /// <summary>
         /// Query processor for black oil fluids mapped to the Seabed data store.
         /// </summary>
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : FluidSeabedImplAccessor.QueryProcessor
         {
             /// <summary>

@@ -1,10 +1,6 @@
-using Velroren.Production.Engineering.Common.Indicators;
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Commands;
-using Velroren.Production.Engineering.Model.Commands.WellContent;
-using Velroren.Production.Engineering.Model.Infrastructure.Seabed;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Runtime.Contract;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Runtime;

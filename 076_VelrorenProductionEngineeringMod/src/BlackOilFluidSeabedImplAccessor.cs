@@ -11,8 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [Description("<b>BlackOilFluidSeabedImplAccessor</b> is the implementation accessor for IImplBlackOilFluid mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class BlackOilFluidSeabedImplAccessor :
         ImplAccessor<IImplBlackOilFluid>,
         IAbstractEntityImplAccessor<IImplFluid>,

@@ -1,4 +1,5 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain {
+  using JetBrains.Annotations;
   using System;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Common.Core.Utilities;

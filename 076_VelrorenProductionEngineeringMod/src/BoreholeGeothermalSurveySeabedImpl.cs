@@ -6,12 +6,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Production;
-using Velroren.Production.Engineering.Model.Infrastructure.Plugin;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Generator;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Strategies.Common;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

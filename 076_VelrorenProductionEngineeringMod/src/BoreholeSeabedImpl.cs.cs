@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Diagnostics.Impl;
-using Velroren.Production.Engineering.AppMetrics.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -15,7 +14,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Attributes;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Standard;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 

@@ -17,10 +17,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [ExcludeFromCodeCoverage]
     [Description("<b>BoundaryPairSeabedImplAccessor</b> is the implementation accessor for IImplBoundaryPair mapped to the Seabed data store.")]
-    public class BoundaryPairSeabedImplAccessor : ImplAccessor<IImplBoundaryPair>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class BoundaryPairSeabedImplAccessor : ImplAccessor<IImplBoundaryPair>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetMassFlowRate(BoundaryPairAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {

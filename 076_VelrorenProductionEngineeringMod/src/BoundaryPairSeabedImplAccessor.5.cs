@@ -12,14 +12,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>BoundaryPairSeabedImplAccessor</b> is the implementation accessor for IImplBoundaryPair mapped to the Seabed data store.
     /// </summary>  
-    [ExcludeFromCodeCoverage]
-    [Description("<b>BoundaryPairSeabedImplAccessor</b> is the implementation accessor for IImplBoundaryPair mapped to the Seabed data store.")]
     public partial class BoundaryPairSeabedImplAccessor : ImplAccessor<IImplBoundaryPair>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
                 /// <summary>
         /// <b>QueryProcessor</b> is the accessor's concrete Seabed/Starfish query processor implementation.
         /// </summary>
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
         {
                         /// <summary>

@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     using System.Diagnostics.CodeAnalysis;
 
-    [ExcludeFromCodeCoverage, Description("<b>BoundaryPairSeabedImplAccessor</b> is the implementation accessor for IImplBoundaryPair mapped to the Seabed data store.")]
     public partial class BoundaryPairSeabedImplAccessor : ImplAccessor<IImplBoundaryPair>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region SpecificQueryCriteria
@@ -24,7 +23,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// It provides the methods for creating database queries that are based on the providing specific query
         /// criteria.
         /// </remarks>
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
         {
             #region Overridable methods

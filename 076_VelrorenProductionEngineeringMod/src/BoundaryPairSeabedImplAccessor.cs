@@ -18,9 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   /// <summary>
   /// <b>BoundaryPairSeabedImplAccessor</b> is the implementation accessor for IImplBoundaryPair mapped to the Seabed data store.
   /// </summary>
-  [ExcludeFromCodeCoverage]
-  [Description( "<b>BoundaryPairSeabedImplAccessor</b> is the implementation accessor for IImplBoundaryPair mapped to the Seabed data store." )]
-  public class BoundaryPairSeabedImplAccessor : ImplAccessor<IImplBoundaryPair>,
+  public partial class BoundaryPairSeabedImplAccessor : ImplAccessor<IImplBoundaryPair>,
     IAbstractEntityImplAccessor<IImplNamedItem>,
     IAbstractEntityImplAccessor<IImplModelItem>
   {
@@ -368,8 +366,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       return base.PrimeRelationship( objects, relationshipName, propertyNames );
     }
 
-    [ExcludeFromCodeCoverage]
-    internal class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
+    internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
     {
       public QueryProcessor( IModel metaModel )
         : base( metaModel )

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.StandardDomain.Business;
 using System;
 using System.Collections.Generic;
 

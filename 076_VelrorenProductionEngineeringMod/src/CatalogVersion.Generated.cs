@@ -1,5 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
+    using JetBrains.Annotations;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -7,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Setup;
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.Logging;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;

@@ -16,7 +16,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectCoordination;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

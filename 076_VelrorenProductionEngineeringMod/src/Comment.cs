@@ -5,12 +5,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.GeneratedInterface;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.StandardDomain.ChangeMessage;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ServerSideChange;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.OdtJournalClient;
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 

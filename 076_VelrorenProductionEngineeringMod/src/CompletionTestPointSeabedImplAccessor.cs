@@ -9,7 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-	using Velroren.Production.Engineering.Model.Infrastructure.Document;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;

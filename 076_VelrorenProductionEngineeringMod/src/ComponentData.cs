@@ -6,8 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Diagnostics;
-using Velroren.Production.Globalization;
-using Velroren.Production.Engineering.Services;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

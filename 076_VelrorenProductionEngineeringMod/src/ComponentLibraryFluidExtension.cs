@@ -7,7 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Reflection;
     using System.Runtime.CompilerServices;
 
-    using Velroren.Production.Engineering.Model.DefaultSettings;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.PVTToolboxWrapper;
 

@@ -11,16 +11,10 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.HelperFactories;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.SchemaFiresideSync;
-using Velroren.Production.Engineering.Model.Infrastructure.SchemaFiresideSync.MetaModel;
-using Velroren.Production.Engineering.Model.Infrastructure.RepositoryService;
-using Velroren.Production.Engineering.Model.Infrastructure.NodeMigration.Unit;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.CommonInterfaces.Scenarios;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Validation;
 

@@ -5,8 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Diagnostics.CodeAnalysis;
 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Decoration;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistence.DataPumps;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
     /// <summary>

@@ -11,15 +11,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Navigation;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Structural;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Minimal;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ReadOnly;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ConnectionModel;
 
-	using Velroren.Production.Engineering.Model.Infrastructure.CSharp.ConnectionModel;
 	
 	using Velroren.Production.Common.Radix;
 
@@ -32,8 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	public partial class CompositionalFluidSeabedImplAccessor : ImplAccessor<IImplCompositionalFluid>, IAbstractEntityImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 #pragma warning restore 1591
-		[ExcludeFromCodeCoverage]
-		new internal class QueryProcessor : FluidSeabedImplAccessor.QueryProcessor
+		new internal partial class QueryProcessor : FluidSeabedImplAccessor.QueryProcessor
 		{
 			protected IConditional GetSaltWaterTemperature(CompositionalFluidAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{

@@ -3,17 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Seabed;
-using Velroren.Production.Common.Seabed.Query;
-using Velroren.Production.Common.Seabed.Schema;
-using Velroren.Production.Engineering.Model.Infrastructure.SchemaHealthCheck;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Model;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Runtime;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Write;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Write.Rules;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -1,23 +1,13 @@
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistent.CacheInternals;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Common;
-using Velroren.Production.Engineering.Model.Common.InternalMappings;
 using Velroren.Production.Engineering.Model.Infrastructure.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistent;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistent.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistent.Common.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistent.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistent.Seabed.Implementation;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistent;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistent.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Persistent.Common;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	public partial class CompositionalFluidSeabedImplAccessor : ImplAccessor<IImplCompositionalFluid>, IAbstractEntityImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>

@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </remarks>
     [Description("<b>CompositionalFluidSeabedImplAccessor</b> is the implementation accessor for IImplCompositionalFluid mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage()]
-    public class CompositionalFluidSeabedImplAccessor : ImplAccessor<IImplCompositionalFluid>, IAbstractEntityImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class CompositionalFluidSeabedImplAccessor : ImplAccessor<IImplCompositionalFluid>, IAbstractEntityImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         private CompositionalFluidSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
             : base(dataSource, host, associationService)
@@ -428,7 +428,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Internal class for building queries against CompositionalFluidSeabedImplAccessor
         /// </summary>
         [ExcludeFromCodeCoverage()]
-        internal class QueryProcessor : FluidSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : FluidSeabedImplAccessor.QueryProcessor
         {
             /// <summary>
             /// Constructor

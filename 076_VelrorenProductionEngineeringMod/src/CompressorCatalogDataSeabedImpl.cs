@@ -6,15 +6,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.Diagnostics.CodeAnalysis;
   using System.Linq;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
-  using Velroren.Production.Engineering.Model.Infrastructure.PartObject;
-  using Velroren.Production.Engineering.Model.Infrastructure.RelationshipMapping;
   using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-  using Velroren.Production.Engineering.Model.StandardApi;
   
   #pragma warning disable 1591
   

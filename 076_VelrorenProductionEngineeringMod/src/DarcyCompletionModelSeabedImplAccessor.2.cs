@@ -2,16 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.DataTypes;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.Utilities;
-using Velroren.Production.Engineering.Model.Infrastructure.GenericInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.PowerFit;
-using Velroren.Production.Engineering.Model.Infrastructure.ModifiedOliverSimulation;
-using Velroren.Production.Engineering.Model.Infrastructure.Powerfit.PowerFitSimulator;
-using Velroren.Production.Engineering.Model.Infrastructure.Timeseries.HistorySimulation;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -21,8 +14,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// <summary>
 	/// <b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.
 	/// </summary>
-	[Description("<b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.")]
-	[ExcludeFromCodeCoverage]
 	public partial class DarcyCompletionModelSeabedImplAccessor : ImplAccessor<IImplDarcyCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		#region Specific
@@ -156,8 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region QueryProcessor
 
-		[ExcludeFromCodeCoverage]
-		internal class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
+		internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
 		{
 			public QueryProcessor(IModel metaModel) : base(metaModel) { }
 

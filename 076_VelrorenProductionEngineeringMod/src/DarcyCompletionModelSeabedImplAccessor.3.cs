@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Core.Model.Seabed;
 using Velroren.Production.Engineering.EngineService.Messages;
-using Velroren.Production.Engineering.EngineService.Messages.Fields;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 

@@ -6,15 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.RadixModel.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Modify;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Compile;
-using Velroren.Production.Engineering.Model.Infrastructure.RadixModel.Compile.QueryToRadixWorkflows;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.TransactionLog;
-using Velroren.Production.Engineering.Model.Infrastructure.OnDemand.Toolkit.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Navigation;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Navigation.ExistRelationships;
-using Velroren.Production.Common.Radix.Support.Translation;
 using Velroren.Production.Common.Radix;
 
 

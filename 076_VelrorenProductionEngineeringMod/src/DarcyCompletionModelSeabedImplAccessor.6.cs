@@ -19,8 +19,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// implementation details of this module and its dependencies. This information should not be needed by consumers, whose
     /// usage must be based on the interface documentation for this module and any of its dependencies on external modules.
     /// </remarks>
-    [ExcludeFromCodeCoverage]
-    [Description(@"<b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.")]
     public partial class DarcyCompletionModelSeabedImplAccessor : ImplAccessor<IImplDarcyCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         
@@ -28,7 +26,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         #region Nested Type QueryProcessor
         
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
         {   
             protected IConditional GetShapeFactor(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)

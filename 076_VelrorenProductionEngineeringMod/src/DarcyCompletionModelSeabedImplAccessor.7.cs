@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Behavior;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 // ReSharper disable OptionalParameterRefOut
@@ -15,13 +14,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.
     /// </summary>
-    [ExcludeFromCodeCoverage]
-    [Description("<b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.")]
-    public class DarcyCompletionModelSeabedImplAccessor : ImplAccessor<IImplDarcyCompletionModel> , IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class DarcyCompletionModelSeabedImplAccessor : ImplAccessor<IImplDarcyCompletionModel> , IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region QueryProcessor
-        [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetUseFractureSkin(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System.Collections.Generic;
-using PVT.PVTCOM;
 using System;
 using System.Linq;
 

@@ -9,12 +9,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// <summary>
 	/// <b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.
 	/// </summary>
-	[Description("<b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.")]
-	[ExcludeFromCodeCoverage]
 	public partial class DarcyCompletionModelSeabedImplAccessor : ImplAccessor<IImplDarcyCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
-		[ExcludeFromCodeCoverage]
-		internal class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
+		internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
 		{
 			private static string[] ms_ConcreteSubtypeNames = new string[1]
 			{"DarcyCompletionModelSeabedImplAccessor"};

@@ -24,8 +24,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// <summary>
 	/// <b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.
 	/// </summary>
-	[Description("<b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.")]
-	[ExcludeFromCodeCoverage]
 	public partial class DarcyCompletionModelSeabedImplAccessor : ImplAccessor<IImplDarcyCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		#region Constructor

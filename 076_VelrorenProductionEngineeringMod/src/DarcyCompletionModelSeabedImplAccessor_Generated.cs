@@ -12,11 +12,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.
     /// </summary>
-    [Description("<b>DarcyCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDarcyCompletionModel mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public  partial class DarcyCompletionModelSeabedImplAccessor : ImplAccessor<IImplDarcyCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
 	    internal new partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetFractureProppantPermeability(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)

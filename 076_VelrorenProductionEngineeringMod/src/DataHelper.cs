@@ -8,11 +8,9 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain.Collections;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

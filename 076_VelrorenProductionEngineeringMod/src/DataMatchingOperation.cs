@@ -5,11 +5,8 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Internal;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using UtilityLib;
 using cabin=Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Cabin;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Cabin;
 using Description = System.ComponentModel.DescriptionAttribute;
 
 #pragma warning disable 1591 //Disable missing comment warning.

@@ -9,12 +9,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Facade;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Scripting;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain.Schema;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Attributes;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain.Serialization;
 
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Foundation;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

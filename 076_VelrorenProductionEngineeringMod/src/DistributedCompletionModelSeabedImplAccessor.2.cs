@@ -12,11 +12,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Events;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BinaryCache;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.ImplementationProxies;
 
 	/// <content> Part of <see cref="DistributedCompletionModelSeabedImplAccessor"/>. </content>
 	public partial class DistributedCompletionModelSeabedImplAccessor : ImplAccessor<IImplDistributedCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
@@ -29,7 +27,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <summary>
 		/// Class defining the <see cref="QueryProcessor"/> mechanism used by the <see cref="DistributedCompletionModelSeabedImplAccessor"/>.
 		/// </summary>
-		[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 		internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
 		{
 			 /// <summary>

@@ -10,13 +10,10 @@ using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Catalog;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Converters;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Transaction;
-using Velroren.Production.Engineering.Model.Toolkit.Catalog;
 using JetBrains.Annotations;
 using Newtonsoft.Json;
 using Velroren.Production.Common.Radix;
@@ -30,11 +27,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>DistributedCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDistributedCompletionModel mapped to the Seabed data store.
     /// </summary>
-    [Description("<b>DistributedCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDistributedCompletionModel mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class DistributedCompletionModelSeabedImplAccessor : ImplAccessor<IImplDistributedCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
         {
 

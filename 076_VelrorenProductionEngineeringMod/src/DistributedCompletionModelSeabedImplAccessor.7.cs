@@ -16,12 +16,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <b>DistributedCompletionModelSeabedImplAccessor</b> is the implementation accessor for 
     /// IImplDistributedCompletionModel mapped to the Seabed data store.
     /// </summary>
-   [Description("<b>DistributedCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDistributedCompletionModel mapped to the Seabed data store.")]
-   [ExcludeFromCodeCoverage]
    public partial class DistributedCompletionModelSeabedImplAccessor: Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplAccessor<IImplDistributedCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
    {       
         
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : Velroren.Production.Engineering.Model.StandardDomain.CompletionModelSeabedImplAccessor.QueryProcessor
         {
             //property access-methods

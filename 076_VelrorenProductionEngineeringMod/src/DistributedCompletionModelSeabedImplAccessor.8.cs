@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.StandardDomain.Seabed.Model;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -12,7 +11,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Enumerations;
 
 	/// <summary>
 	/// <b>DistributedCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDistributedCompletionModel mapped to the Seabed data store.
@@ -30,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	public partial class DistributedCompletionModelSeabedImplAccessor : ImplAccessor<IImplDistributedCompletionModel>,IAbstractEntityImplAccessor<IImplCompletionModel>,IAbstractEntityImplAccessor<IImplModelItem>
 	{
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        internal class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
         {
             /// <summary>
             /// Creates a <see cref="IConditional">conditional</see> using the well completion type (and its corresponding operator) and bindings given.

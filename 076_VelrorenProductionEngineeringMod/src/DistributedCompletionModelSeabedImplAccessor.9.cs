@@ -3,7 +3,6 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Seabed;
 using TCL = Velroren.Production.Engineering.Model.Seabed.Tools.CodeLibrary;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,13 +25,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Seabed data store.
     /// 	</para>
 	/// </summary>
-    [Description(@"<b>DistributedCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDistributedCompletionModel mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class DistributedCompletionModelSeabedImplAccessor : ImplAccessor<IImplDistributedCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region QueryProcessor
-        [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
         {
 	
 			#region Members

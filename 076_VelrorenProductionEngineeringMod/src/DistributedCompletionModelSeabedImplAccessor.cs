@@ -5,8 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [System.ComponentModel.Description(@"<b>DistributedCompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplDistributedCompletionModel mapped to the Seabed data store.")]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial    class DistributedCompletionModelSeabedImplAccessor : ImplAccessor<IImplDistributedCompletionModel>,IAbstractEntityImplAccessor<IImplCompletionModel>,IAbstractEntityImplAccessor<IImplModelItem>
     {
         private DistributedCompletionModelSeabedImplAccessor(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService): base(dataSource, host, associationService) 

@@ -5,12 +5,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.Net.Sockets;
   using Newtonsoft.Json;
   using Velroren.Production.Common.Diagnostics;
-  using Velroren.Production.Common.SBL.Diagnostics;
   using Velroren.Production.Engineering.EngineService;
-  using Velroren.Production.Engineering.EngineService.Client.WcfAgent;
-  using Velroren.Production.Engineering.EngineService.Messages.DataRequests;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Platform;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
   using Velroren.Production.Common.Radix;

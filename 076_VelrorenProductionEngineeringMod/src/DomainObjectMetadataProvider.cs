@@ -9,10 +9,8 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
-using Velroren.Production.Engineering.Model.Infrastructure.SchemaUtilities;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.MetaModel;
-using Velroren.Production.Engineering.Model.StandardDomain.MetaModel.ExternallyImplemented;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

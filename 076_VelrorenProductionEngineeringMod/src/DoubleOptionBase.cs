@@ -10,11 +10,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Proxy;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Rights;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ShareIO;
     using Velroren.Production.Engineering.Model.Infrastructure.Impl;
     [Serializable]
     [Description("")]

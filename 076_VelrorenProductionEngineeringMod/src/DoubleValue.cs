@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.ValueTypeObjects;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.StandardDomain;
 

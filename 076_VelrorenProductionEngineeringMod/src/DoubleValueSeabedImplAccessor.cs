@@ -11,11 +11,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using ResolveCacheItem = System.Tuple<Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.IDomainObjectImpl, System.Collections.Generic.IList<System.Tuple<uint, System.Collections.Generic.IList<(string, object)>>>>;
 
-using Velroren.Production.Engineering.Model.StandardDomain.Enums;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Collections.Generic;
 #endregion
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

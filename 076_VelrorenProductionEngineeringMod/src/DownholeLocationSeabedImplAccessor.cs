@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.DeltaQueryControls;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;

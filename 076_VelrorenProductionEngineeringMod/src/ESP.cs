@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
-using Velroren.Production.Engineering.Model.Infrastructure.ModelProvider;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

@@ -11,14 +11,12 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Tracing;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Interfaces.Cache.Local;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Proxy;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

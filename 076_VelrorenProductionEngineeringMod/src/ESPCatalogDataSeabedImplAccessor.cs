@@ -14,7 +14,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl.SqlModel;
 
    /// <summary>
    /// <b>ESPCatalogDataSeabedImplAccessor</b> is the implementation accessor for IImplESPCatalogData mapped to the Seabed

@@ -15,12 +15,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain.Serialization;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Operation;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Geometry;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.PVTServicesWrapper;
 using Velroren.Production.PVTToolboxWrapper;
-using Velroren.Production.Engineering.Model.Infrastructure.ModelUnitConverter.MetricSI;
 
 
 #pragma warning disable 660,661

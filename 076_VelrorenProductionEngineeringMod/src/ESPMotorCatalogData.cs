@@ -7,8 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.VirtuosTypes.Model;
-    using Velroren.Production.Engineering.Model.Infrastructure.ExtendedTypes.Model;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 

@@ -15,7 +15,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-    using Velroren.Production.Engineering.Model.Infrastructure.UnitConversion;
 
     [global::System.ComponentModel.Description("<b>ESPMotorCoefficientSeabedImplAccessor</b> is the implementation accessor for IImplESPMotorCoefficient mapped to the Seabed data store.")]
     [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]

@@ -9,10 +9,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Core.ImplM.Catalog;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Plus;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Builder;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 

@@ -9,13 +9,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Xml.Serialization;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Definition;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.StandardDomain.Model;
-	using Velroren.Production.Engineering.Model.StandardDomain.StructuredType;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Plans;
-	using Velroren.Production.Engineering.Model.Infrastructure.DataAccessLayer.Common;
 	using SD = Velroren.Production.Engineering.Model.StandardDomain;
 
 	#region Accessors

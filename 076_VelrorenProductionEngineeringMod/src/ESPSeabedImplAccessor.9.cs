@@ -4,8 +4,6 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.AppMetricsCommon;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.OleDBAccess;
-using Velroren.Production.Engineering.Model.Toolkit.Seabed;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -11,9 +11,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [Description("<b>ESPSeabedImplAccessor</b> is the implementation accessor for IImplESP mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
-    public class ESPSeabedImplAccessor : ImplAccessor<IImplESP>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class ESPSeabedImplAccessor : ImplAccessor<IImplESP>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         private ESPSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
       : base(dataSource, host, associationService)
@@ -316,8 +314,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         private static StringDataModelType _dataModelType = new StringDataModelType("ESP");
 
-        [ExcludeFromCodeCoverage]
-        internal new class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
+        internal new partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(IModel metaModel) : base(metaModel) { }
             protected override string RootEntityTypeName

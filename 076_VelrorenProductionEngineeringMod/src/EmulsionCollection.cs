@@ -5,12 +5,8 @@ using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.ValueTypeObjects;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.RadixQueries;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Common.Radix.Specifications;
-using Velroren.Production.Engineering.Common.SpecificationTree;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

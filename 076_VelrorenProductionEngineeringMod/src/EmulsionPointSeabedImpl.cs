@@ -17,7 +17,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.External;
     [ExcludeFromCodeCoverage]
     public class EmulsionPointSeabedImpl : ModelItemSeabedImpl, IImplEmulsionPoint
     {

@@ -1,12 +1,10 @@
 using JetBrains.Annotations;
-using Velroren.Production.Core.Common;
 using Velroren.Production.Engineering.EngineService.Client_CLR;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.EngineService.Simulation;
-using Velroren.Production.ProcessControl;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
     using System.Collections.Immutable;
-    using System.ComponentModel.Composition;
     using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Xml.XPath;
@@ -12,16 +11,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
-    using Velroren.Production.Engineering.Model.Infrastructure.Ontology;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.StandardDomain;
 
-    [Description(@"<b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class ModelSeabedImplAccessor : ImplAccessor<IImplModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             private static string[] ms_ConcreteSubtypeNames = new string[] { "Model" };

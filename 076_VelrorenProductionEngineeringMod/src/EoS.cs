@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.PvtToolbox.Radix;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

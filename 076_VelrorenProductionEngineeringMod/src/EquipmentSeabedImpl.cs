@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using JetBrains.Annotations;
 
-using Velroren.Production.Engineering.Model.StandardDomain.Types;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

@@ -6,12 +6,8 @@ using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.NuSpecification;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Facade;
-using Velroren.Production.Engineering.Model.Infrastructure.Aspects;
-using Velroren.Production.Engineering.Model.Infrastructure.Aspects.Facade;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Aggregation;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 // Source file: StandardDomain/Equipment_Flow.cs

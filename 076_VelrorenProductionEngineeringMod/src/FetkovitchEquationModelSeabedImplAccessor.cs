@@ -1,23 +1,15 @@
-using Velroren.Production.Engineering.Model.Business;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.CLR;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Service;
 using Velroren.Production.Engineering.Model.Infrastructure.Common;
-using Velroren.Production.Engineering.Model.Hosting.Service;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.DataOps.Querying;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities.Metadata;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Lazy;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
 	/// <summary>

@@ -15,11 +15,8 @@ using System.Threading.Tasks;
 using Velroren.Production.Common.ActiveServices;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Diagnostics.Impl;
-using Velroren.Production.Common.I18N;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.AppMetrics;
 using Velroren.Production.Engineering.Core.ImplM;
-using Velroren.Production.Engineering.Model.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -28,24 +25,11 @@ using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.StandardDomain.FeatureCompatible;
-using Velroren.Production.Engineering.Model.StandardDomain.IR.Document;
-using Velroren.Production.Engineering.Model.StandardDomain.IR.Document.Delfi;
-using Velroren.Production.Engineering.Model.StandardDomain.IR.Document.Pipesim.Pipesim2024;
-using Velroren.Production.Engineering.Model.StandardDomain.IR.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;
-using Velroren.Production.Engineering.Model.StandardDomain.Impl.ArchiveSave;
-using Velroren.Production.Engineering.Model.StandardDomain.Impl.Deserializer.JSON.DIO;
-using Velroren.Production.Engineering.Model.StandardDomain.Impl.RawSave;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade.VersionMapping;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Analytical.PsaCasing;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.PipesimCSProvider;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.PipesimCSProvider.Helper;
-using Velroren.Production.Engineering.Model.StandardDomain.Well;
-using Velroren.Production.Engineering.Model.StandardDomain.Well.Convention;
-using Velroren.Production.Engineering.Model.StandardDomain.Well.Tubular;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
     internal sealed class FileArchiveManager : IArchiveService, IDisposable, IJsonVersionInfoProvider, IStorageLocations {

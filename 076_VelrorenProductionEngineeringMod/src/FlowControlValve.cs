@@ -2,14 +2,9 @@ using System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters;
-using Velroren.Production.Engineering.Common.Utility.Options;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Constraints;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Entity;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Reference;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Label;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
 	/*An object containing reference data about the dimensions and maximum flow rates through a choke or FCV.*/

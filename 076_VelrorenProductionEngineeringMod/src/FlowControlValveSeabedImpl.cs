@@ -10,19 +10,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Engineering.CommonInterfaces;
     using Velroren.Production.Common.Radix;
-    using Velroren.Production.Common.Radix.Collections;
-    using Velroren.Production.Common.Radix.Collections.Specialized;
     using Velroren.Production.Engineering.AppMetricsCommon;
-    using Velroren.Pipesim.CommonService;
     using Velroren.Production.Engineering.Core.ImplM;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.General;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Auditing;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Dom;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 

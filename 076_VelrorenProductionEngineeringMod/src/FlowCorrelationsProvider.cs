@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
-using Velroren.Production.Engineering.Dl.Plugin;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
-using Velroren.Production.Engineering.Model.Infrastructure.Csv;
 using JetBrains.Annotations;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

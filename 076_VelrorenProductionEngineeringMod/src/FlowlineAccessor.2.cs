@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Linq;
     using JetBrains.Annotations;
     using Infrastructure;
-    using Infrastructure.Common;
     using Infrastructure.Data;
     using Infrastructure.Hosting;
     using Infrastructure.Hosting.Bridge;

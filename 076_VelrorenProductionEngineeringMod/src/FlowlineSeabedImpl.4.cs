@@ -2,18 +2,7 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Common.Radix.Interfaces;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.Domain;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.Domain.Configuration;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.Domain.DataTypes;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.Domain.Enums;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.Domain.Interfaces;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.Domain.OperatingConditions;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.Domain.Profiling;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.Domain.Sampling;
-using Velroren.Production.Engineering.CommonInterfaces.ModelInterface.EngineSupport;
 using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
@@ -21,7 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ObjectRelationalMapping;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -4,14 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Decoration;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Validation;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Decoration;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Reflection;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
 using System.Xml.Linq;
 

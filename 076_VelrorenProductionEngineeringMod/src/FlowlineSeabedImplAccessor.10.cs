@@ -3,7 +3,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.StandardDomain.Seabed;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,12 +14,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <b>FlowlineSeabedImplAccessor</b> is the implementation accessor for IImplFlowline mapped
     /// to the Seabed data store.
     /// </summary>
-    [Description("<b>FlowlineSeabedImplAccessor</b> is the implementation accessor for" +
-        " IImplFlowline mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling",
         Justification = "Accepting the code generator defaults.")]
-    public class FlowlineSeabedImplAccessor
+    public partial class FlowlineSeabedImplAccessor
         : ImplAccessor<IImplFlowline>
         , IAbstractEntityImplAccessor<IImplEquipment>
         , IAbstractEntityImplAccessor<IImplNamedItem>
@@ -34,10 +30,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// operations against the physical query model.  For example, translation of
         /// instance and class queries.
         /// </summary>
-        [ExcludeFromCodeCoverage]
         [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling",
             Justification = "Accepting the code generator defaults.")]
-        internal class QueryProcessor
+        internal partial class QueryProcessor
             : EquipmentSeabedImplAccessor.QueryProcessor
         {
             #region Protected Helpers

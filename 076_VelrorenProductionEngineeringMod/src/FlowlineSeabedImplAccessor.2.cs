@@ -44,7 +44,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType ms_DataModelType = new Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType(JetBrains.Annotations.dh17u8.mf5ztghr("·¶ç¹ÊÎÉÎÅÀÉÁãæ®¼ÆÌÍá×ÈÍÆÅËÉÇÅ", 4359));
 
-        [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel metaModel) : base(metaModel) { }

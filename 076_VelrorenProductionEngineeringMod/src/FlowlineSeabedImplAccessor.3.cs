@@ -6,34 +6,17 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.DataStore;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.DataStore.Seabed;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.EntityIdManager;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.IO;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Persistence;
 using Velroren.Production.Engineering.Model.Infrastructure.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.ToolboxIntegration.IO;
-using Velroren.Production.Engineering.Model.Infrastructure.ToolboxIntegration.LinkServices;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Simulation;
-using Velroren.Production.Engineering.Model.Public.Common;
-using Velroren.Production.Engineering.Model.Public.Common.Backcheck;
-using Velroren.Production.Engineering.Model.Public.Common.PVT;
-using Velroren.Production.Engineering.Model.Public.Common.Topside.Extensions;
-using Velroren.Production.Engineering.Model.Public.Transfer;
-using Velroren.Production.Engineering.Model.Public.Violation;
 
 using JetBrains.Annotations;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [Description("<b>FlowlineSeabedImplAccessor</b> is the implementation accessor for IImplFlowline mapped to the Seabed data store.")]
-[ExcludeFromCodeCoverage]
     public partial class FlowlineSeabedImplAccessor : ImplAccessor<IImplFlowline>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetDepthAtStart(FlowlineAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {

@@ -13,8 +13,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-	[Description("<b>FlowlineSeabedImplAccessor</b> is the implementation accessor for IImplFlowline mapped to the Seabed data store.")]
-	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 	public partial class FlowlineSeabedImplAccessor : ImplAccessor<IImplFlowline>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplModelItem>, IAbstractEntityImplAccessor<IImplNamedItem>
 	{
 		protected override StringDataModelType DataModelType => km8pssbteb54yvew;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.AgentInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -11,9 +10,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;
-using Velroren.Production.Engineering.Model.StandardDomain.Internal;
 using Velroren.Production.PVTToolboxWrapper;
-using Velroren.Production.PVTToolboxWrapper.Internal;
 using System.ComponentModel;
 using Utils = Velroren.Production.Engineering.Model.StandardDomain.Internal.Utils;
 

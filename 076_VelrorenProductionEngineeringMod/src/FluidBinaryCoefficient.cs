@@ -10,8 +10,6 @@ using System.Windows.Markup;
 using System.ComponentModel.Design;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Search;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Reflect;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

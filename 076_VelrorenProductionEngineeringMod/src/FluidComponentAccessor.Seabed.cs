@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             public override bool MakeQueryFromCriteria(AbstractQueryCriteria xcriteria,
                                                         IList<IConditional> conditions,

@@ -7,11 +7,8 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Configuration.Attribute;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exception;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Predicate;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System;
 using System.Collections;
@@ -22,18 +19,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Catalogue;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Configuration;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Expression;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Project;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Project.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Select.Composable;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Select.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Select;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Sort;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Predicate;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exception;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -9,26 +9,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Linq;
     using System.Transactions; 
     using Velroren.Production.Common.Diagnostics; 
-    using Velroren.Production.Engineering.Messages; 
     using Velroren.Production.Engineering.Model.Metadata; 
     using Velroren.Production.Engineering.Model.Infrastructure; 
     using Velroren.Production.Engineering.Model.Infrastructure.Data; 
-    using Velroren.Production.Engineering.Model.Infrastructure.UOM; 
-    using Velroren.Production.Engineering.Model.Infrastructure.Provider; 
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting; 
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge; 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit; 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common; 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query; 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl; 
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Provider; 
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Generator;
 
     using JetBrains.Annotations;
     using Actual = global::Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Provider.DataStore;
     using ComponentModel = global::System.ComponentModel;
 
     using StdValueProc = Velroren.Production.Engineering.Model.Infrastructure.StandardValueProcessor;

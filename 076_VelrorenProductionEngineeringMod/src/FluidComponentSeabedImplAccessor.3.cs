@@ -4,18 +4,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Exceptions;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Invariants;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Marshal;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Model;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Parts;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persist;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Read;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Sequence;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Version;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Write;
-    using Velroren.Production.Engineering.Model.Infrastructure.WellKnown;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;

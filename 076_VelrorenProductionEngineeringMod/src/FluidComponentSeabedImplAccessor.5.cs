@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.FromClause;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -17,8 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         /// <b>QueryProcessor</b>
         /// </summary>
-        [ExcludeFromCodeCoverage]
-        internal new class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+        internal new partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             /// <override></override>
             public override IOperand[] GetPrimaryKeyAttributes()

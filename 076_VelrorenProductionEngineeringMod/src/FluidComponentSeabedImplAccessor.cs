@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Port;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,11 +9,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ImplCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Securable;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Workflow;
-using Velroren.Production.Engineering.Model.Infrastructure.UnitSystem;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using QSPV = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryPropertyDefinition.SortPriority;
 using SO = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.OrderDirection;
@@ -25,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	#region FluidComponentSeabedImplAccessor
 	[Description(@"<b>FluidComponentSeabedImplAccessor</b> is the implementation accessor for IImplFluidComponent mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
-	public class FluidComponentSeabedImplAccessor : ImplAccessor<IImplFluidComponent>, 
+	public partial class FluidComponentSeabedImplAccessor : ImplAccessor<IImplFluidComponent>, 
 		IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		#region Private Constructor
@@ -461,8 +456,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region QueryProcessor
 
-		[ExcludeFromCodeCoverage]
-		internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+		internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
 		{
 			public QueryProcessor(IModel metaModel) : base(metaModel)
 			{

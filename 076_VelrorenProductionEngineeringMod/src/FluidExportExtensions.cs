@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Core.Checkers;
-using Velroren.Production.Engineering.Core.Compositional;
-using Velroren.Production.Engineering.Core.Constants;
-using Velroren.Production.Engineering.Core.Enumerations;
 using Velroren.Production.PVTToolboxWrapper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

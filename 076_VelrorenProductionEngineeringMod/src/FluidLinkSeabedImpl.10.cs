@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [ExcludeFromCodeCoverage]
 #pragma warning disable S2094
-    public abstract class FluidLinkSeabedImpl : EquipmentSeabedImpl, IImplFluidLink
+    public abstract partial class FluidLinkSeabedImpl : EquipmentSeabedImpl, IImplFluidLink
 #pragma warning restore S2094
     {
         #region IImplFluidLink

@@ -1,16 +1,10 @@
 using System.Linq;
 using System.Collections.Immutable;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Model.Infrastructure.Core.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.Core.Trace;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Fundamental;
 using Velroren.Production.Engineering.Model.Infrastructure.Interfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Interfaces.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ImplHelper;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Services;
 using LC = Velroren.Production.Engineering.Model.Infrastructure.Interfaces.Query.QueryLanguageConstants;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {

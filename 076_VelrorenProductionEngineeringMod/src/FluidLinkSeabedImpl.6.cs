@@ -1,11 +1,8 @@
 using System;
-using Velroren.Production.Engineering.Model.Infrastructure.Typing;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.StandardDomain.Elements.Networks;
-using Velroren.Production.Engineering.Model.StandardDomain.Elements.HistoricalFluids;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

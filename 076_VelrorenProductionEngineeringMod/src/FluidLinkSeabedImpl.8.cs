@@ -6,7 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	
-	[ExcludeFromCodeCoverage]
 	public abstract partial class FluidLinkSeabedImpl : EquipmentSeabedImpl, IImplFluidLink, IImplEquipment, IImplNamedItem, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplNamedItem>, IEquatable<IImplEquipment>, IEquatable<IImplFluidLink> {
 		/// <summary>
 		/// Builds the completion-model collection for this link by running eleven queries against

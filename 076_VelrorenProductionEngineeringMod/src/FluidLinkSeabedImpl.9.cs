@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Export;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -12,11 +11,9 @@ using DoaSchemaConst = Velroren.Production.Engineering.Model.StandardDomain.DoaG
 using DoaExportEvent = Velroren.Production.Engineering.Model.Infrastructure.Data.StarfishEvents.IDoaExportEvent;
 using DoaExportEventType = Velroren.Production.Engineering.Model.Infrastructure.Data.StarfishEvents.DoaExportEventType;
 using TKM = Velroren.Production.Engineering.Model.StandardDomain.StandardResources;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities.AALComponents;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {   
-    [ExcludeFromCodeCoverage]
     public abstract partial class FluidLinkSeabedImpl: EquipmentSeabedImpl, IImplFluidLink
     {
 		#region Protected properties

@@ -4,42 +4,17 @@ using System.Collections;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Database;
 using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Extensions;
-using Velroren.Production.Engineering.Model.Infrastructure.Fracture;
-using Velroren.Production.Engineering.Model.Infrastructure.FrameworkExtensions;
-using Velroren.Production.Engineering.Model.Infrastructure.Helper;
-using Velroren.Production.Engineering.Model.Infrastructure.Helper.Enum;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.NuCache.EntityCacher;
-using Velroren.Production.Engineering.Model.Infrastructure.Serializing;
-using Velroren.Production.Engineering.Model.Infrastructure.Serializing.Xml;
-using Velroren.Production.Engineering.Model.Infrastructure.SimulationModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.SystemHelper;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain.Data.Display;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain.Data.Display.Schema;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Identity.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Interfaces.DataManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Delete;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Expression;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Filters;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Insert;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Select;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Update;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Util;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Services;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.TemplateSystem;
 using Velroren.Production.Engineering.Model.Infrastructure.Units;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 	public abstract partial class FluidLinkSeabedImpl : EquipmentSeabedImpl, IImplFluidLink, IImplEquipment, IImplNamedItem, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplNamedItem>, IEquatable<IImplEquipment>, IEquatable<IImplFluidLink>
 	{
 		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel q3cuxo9s;

@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Environment.Persistence;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using EntityCreateOption = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption;
 using StarfishQueryFactory = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory;

@@ -2,16 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.Domains;
 using Velroren.Production.Engineering.Model.Infrastructure.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ModelEnvironment;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.StandardDomain.Seabed;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -8,14 +8,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     [Description("<b>FluidLinkSeabedImplAccessor</b> is the implementation accessor for IImplFluidLink mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
-    public class FluidLinkSeabedImplAccessor:ImplAccessor<IImplFluidLink>
+    public partial class FluidLinkSeabedImplAccessor:ImplAccessor<IImplFluidLink>
         , IAbstractEntityImplAccessor<IImplFluidLink>
         , IAbstractEntityImplAccessor<IImplEquipment>
         , IAbstractEntityImplAccessor<IImplNamedItem>
         , IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
-		internal class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
+		internal partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
         
             protected IConditional GetUseFluidOverrides(

@@ -10,13 +10,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Seabed.Expressions;
-using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper.Core;
     
 
     /// <summary><b>FluidLinkSeabedImplAccessor</b> is the implementation accessor for IImplFluidLink mapped to the Seabed data store.</summary>
-    [System.ComponentModel.Description("<b>FluidLinkSeabedImplAccessor</b> is the implementation accessor for IImplFluidLink mapped to the Seabed data store.")]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class FluidLinkSeabedImplAccessor : ImplAccessor<IImplFluidLink>, IAbstractEntityImplAccessor<IImplFluidLink>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         private Dictionary<string, IList<IAbstractEntityImplAccessor<IImplFluidLink>>> m_implAccessors;

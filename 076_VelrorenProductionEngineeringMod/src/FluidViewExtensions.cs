@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Common.Radix.Fx;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
@@ -28,7 +27,6 @@ using System.IO;
 using System.Linq.Expressions;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.Services;
-using Velroren.Production.Engineering.Model.StandardDomain.Calculations;
 using Trace = System.Diagnostics.Trace;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

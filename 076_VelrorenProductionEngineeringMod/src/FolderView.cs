@@ -1,5 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
+    using JetBrains.Annotations;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;

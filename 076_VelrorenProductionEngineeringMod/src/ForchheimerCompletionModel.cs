@@ -13,12 +13,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Serialization;
-    using Velroren.Production.Engineering.Model.Infrastructure.Serialization.Xml;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DependencyManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DependencyManagement.Design;
     [System.Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]

@@ -5,25 +5,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.Diagnostics.CodeAnalysis;
   using System.Linq;
   using Velroren.Production.Engineering.CommonInterfaces;
-  using Velroren.Production.Engineering.EngineService.Messages.RadixProxies;
   using Velroren.Production.Engineering.Model.Infrastructure;
-  using Velroren.Production.Engineering.Model.Infrastructure.Converters;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
   using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-  using Velroren.Production.Engineering.Model.Infrastructure.DynamicPropCache;
   using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-  using Velroren.Production.Engineering.Model.Infrastructure.Hosting.TransactionEvents;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.PropertyCaches;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Transactions;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Unitization;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Visualization;
-  using Velroren.Production.Engineering.Model.Infrastructure.Types;
   
   /// <summary>
   /// GISArcGISLayerPropertySeabedImplAccessor is the implementation accessor for IImplGISArcGISLayerProperty mapped to the Seabed data store.

@@ -15,16 +15,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Newtonsoft.Json;
 
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataMapper;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataMapper.Dialects;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Concurrency;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Repository;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Repository.Search;
     using Velroren.Production.Engineering.Model.Infrastructure.Tracing;
     using Velroren.Production.Common.Diagnostics;
     //======================================================================
@@ -42,7 +37,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Tools;
     using Velroren.Production.Engineering.Model.Infrastructure.Tracing;
-    using Velroren.Production.Engineering.Model.Infrastructure.Tracing.Category;
     using Velroren.Production.Common.Diagnostics;
 
     /// <summary>

@@ -1,7 +1,4 @@
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Executor;
-using Velroren.Production.Engineering.Model.Executor.SeabedModel;
-using Velroren.Production.Engineering.Model.ImplementationBase;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
@@ -9,8 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Utilities.Queries.ModellingQueryUtility;
-using Velroren.Production.Engineering.Model.Utilities.Queries.ModellingQueryUtility.StructuredQueryModel;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

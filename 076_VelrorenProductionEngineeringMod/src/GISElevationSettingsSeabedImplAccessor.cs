@@ -14,10 +14,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-   using Velroren.Production.Engineering.Model.Infrastructure.Ddms.Sdo;
-   using Velroren.Production.Engineering.Model.Infrastructure.Data.Metamodel;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryFilters;
 
    /// <summary>
    /// <b>GISElevationSettingsSeabedImplAccessor</b> is the implementation accessor for IImplGISElevationSettings mapped to the Seabed data store.

@@ -1,5 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
+    using JetBrains.Annotations;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;

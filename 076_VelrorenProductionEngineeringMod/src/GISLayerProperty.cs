@@ -7,12 +7,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Markers;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Attributes;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Helper;
 
 [ExcludeFromCodeCoverage]
 [Description("")]

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         IGISElevationSettings GISElevationSettings { get; set; }
     }
 
-    public interface IImplGISSettings : IImplModelItem
+    public partial interface IImplGISSettings : IImplModelItem
     {
         string BaseMap { get; set; }
 

@@ -9,10 +9,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using System.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Performance;
 using System.Collections;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Utils;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [ExcludeFromCodeCoverage]

@@ -6,9 +6,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-	using Velroren.Production.Engineering.Model.Machina.Sets;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Commands;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Velroren.Production.Common.Diagnostics;

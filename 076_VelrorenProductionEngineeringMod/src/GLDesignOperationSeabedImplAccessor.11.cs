@@ -4,21 +4,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Linq;
     using System.Collections;
     using System.Collections.Generic;
-    using Velroren.Production.Engineering.Model.Infrastructure.Operand;
     using Velroren.Production.Engineering.Model.Infrastructure.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.EntityCriteria;
-    using Velroren.Production.Engineering.Model.Infrastructure.Edit;
     using Velroren.Production.Engineering.Model.Infrastructure.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.DatabaseRecordFormats;
-    using Velroren.Production.Engineering.Model.Infrastructure.Connector;
-    using Velroren.Production.Engineering.Model.Infrastructure.StorageReferences;
     using Velroren.Production.Engineering.Model.Infrastructure.Units;
-    using Velroren.RadixDamNcl;
     using Velroren.Production.Engineering.EngineService;
-    using Velroren.Production.Engineering.EngineService.Messages.Responses;
     using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
     #region GLDesignOperationSeabedImplAccessor

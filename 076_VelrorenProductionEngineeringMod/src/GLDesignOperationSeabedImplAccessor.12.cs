@@ -6,7 +6,6 @@ using Velroren.Production.Common.ActiveServices;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.NET;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -4,13 +4,7 @@
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
-using Velroren.Production.Engineering.Model.StandardDomain.AbstractEntities;
-using Velroren.Production.Engineering.Model.StandardDomain.ConcreteEntities;
-using Velroren.Production.Engineering.Model.StandardDomain.Configuration;
-using Velroren.Production.Engineering.Model.StandardDomain.EntityContainers;
-using Velroren.Production.Engineering.Model.StandardDomain.QueryPredicates;
 using Velroren.Production.Engineering.Model.StandardDomain.Serialization;
-using Velroren.Production.Engineering.Model.StandardDomain.UnitOfWork;
 
 #endregion Using Directives
 

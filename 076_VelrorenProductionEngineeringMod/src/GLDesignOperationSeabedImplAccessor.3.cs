@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Extensions;
-using Velroren.Production.Common.Diagnostics.Trace;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
@@ -15,11 +13,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.IO;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ModelSchema;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utilities;
-using Velroren.Production.Engineering.Model.Infrastructure.Transactions;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
 	public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLDesignOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem> {
@@ -84,7 +79,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         private static readonly StringDataModelType ms_MassTransferOperationType = new StringDataModelType("Pipesim$MassTransferOperation");
 
-        [ExcludeFromCodeCoverage]
 		internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor {
 
 			public QueryProcessor(IModel metaModel) : base(metaModel) {

@@ -3,19 +3,14 @@
   using System.ComponentModel;
   using System.Diagnostics.CodeAnalysis;
   using System.Linq;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Case;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.History;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Impl;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
   namespace Velroren.Production.Engineering.Model.StandardDomain
   {
-      [Description("<b>GLDesignOperationSeabedImplAccessor</b> is the implementation accessor for IImplGLDesignOperation mapped to the Seabed data store.")]
-      [ExcludeFromCodeCoverage]
       public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLDesignOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
       {
-          [ExcludeFromCodeCoverage]
           internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
           {
               protected Infrastructure.Toolkit.Query.IConditional GetGasSpecificGravity(GLDesignOperationAccessor.QueryCriteria criteria, IList<Infrastructure.Toolkit.Query.IValueOperand> parameterBindings)

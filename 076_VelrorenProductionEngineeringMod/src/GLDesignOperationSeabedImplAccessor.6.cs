@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Cache;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.CompoundModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Starfish;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

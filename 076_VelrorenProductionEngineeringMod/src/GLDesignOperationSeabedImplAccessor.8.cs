@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.Profile;
 
 /// <summary>
 /// <para>

@@ -10,21 +10,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Repository.Common;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Repository.Seabed;
 	using Velroren.Production.Engineering.Model.StandardDomain;
 
 	/// <summary>
 	/// <b>GLDesignOperationSeabedImplAccessor</b> is the implementation accessor for IImplGLDesignOperation mapped to the Seabed data store.
 	/// </summary>
 	
-	[ExcludeFromCodeCoverage]
-	[Description("<b>GLDesignOperationSeabedImplAccessor</b> is the implementation accessor for IImplGLDesignOperation mapped to the Seabed data store.")]
 	public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLDesignOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		
-		[ExcludeFromCodeCoverage]
-		internal new class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
+		internal new partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
 		{
 			protected IConditional GetTestRackTemperature(GLDesignOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{

@@ -13,8 +13,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// <summary>
 	/// <b>GLDesignOperationSeabedImplAccessor</b> is the implementation accessor for IImplGLDesignOperation mapped to the Seabed data store.
 	/// </summary>
-	[Description("<b>GLDesignOperationSeabedImplAccessor</b> is the implementation accessor for IImplGLDesignOperation mapped to the Seabed data store.")]
-	[ExcludeFromCodeCoverage()]
 	public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLDesignOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		/// <summary>

@@ -1,10 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Coordinator;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Entity;
 using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.ExtensionMethod;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.System;

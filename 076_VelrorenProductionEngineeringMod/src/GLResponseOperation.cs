@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Messages;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -24,7 +23,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [Serializable]
     [Description("")]
-    [ExcludeFromCodeCoverage]
     public partial class GLResponseOperation : SingleBranchOperation, IDipOperation, IOperationOutletPressure, IGLResponseOperation
     {
         private NitrogenTemperatureCorrectionType m_NitrogenTemperatureCorrectionType;

@@ -12,8 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.SysOptions;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.SysTunings;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
     using Velroren.Production.Engineering.Model.Infrastructure.Units;
 

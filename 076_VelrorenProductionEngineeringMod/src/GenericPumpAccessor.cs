@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-    using Velroren.Production.Engineering.Model.StandardDomain.Persistence;
 
     /// <summary>
     /// Facade accessor for GenericPump.

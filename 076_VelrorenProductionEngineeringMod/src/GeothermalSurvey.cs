@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Mapping;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using OdtDictionaryBase = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.OdtDictionaryBase;
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Validation;
-using Velroren.Production.Engineering.Model.Infrastructure.Verb;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

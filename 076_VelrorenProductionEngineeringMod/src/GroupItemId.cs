@@ -1,24 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Model.Core.Impl;
-using Velroren.Production.Engineering.Model.Framework;
-using Velroren.Production.Engineering.Model.Framework.Constraints;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Facade.Helper;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
-using Velroren.Production.Engineering.Model.Infrastructure.Resource;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Facade.Custom;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Util;
 using System.ComponentModel;
-using Velroren.Production.Engineering.Simulation.Helper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -4,12 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.SystemUtility;
 using IFacadeAccessor = Velroren.Production.Engineering.Model.Infrastructure.Hosting.IFacadeAccessor;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Unit;
 using Velroren.Production.Engineering.Model.Infrastructure.Schema;
 
 

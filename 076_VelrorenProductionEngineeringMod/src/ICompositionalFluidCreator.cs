@@ -5,12 +5,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;
-    using Velroren.Production.Engineering.Model.DefaultSettings;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Collections;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain.Export;
-    using Velroren.Production.Engineering.Model.StandardDomain.Options;
 
     /// <summary>
     /// Adapts a exported fluid <see cref="CompositionalFluid"/> to a Fluid

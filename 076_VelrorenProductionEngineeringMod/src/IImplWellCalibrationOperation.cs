@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Calibration run that fits parameters to test data. Parameters choose what is calibrated, and
     /// TestData holds the measurements.
     /// </summary>
-    public interface IImplWellCalibrationOperation : IImplSingleBranchOperation
+    public interface IImplWellCalibrationOperation : IImplSingleBranchOperation, System.IEquatable<IImplWellCalibrationOperation>
     {
         IDomainObjectCollection<IImplWellCalibrationParameter> CalibrationParameters { get; }
         

@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// One well test used by calibration, with its own factors and data points.
     /// </summary>
-    public interface IImplWellCalibrationTestData : IImplModelItem
+    public interface IImplWellCalibrationTestData : IImplModelItem, IEquatable<IImplWellCalibrationTestData>
     {
         [DefaultValue("")]
         string Comments { get; set; }

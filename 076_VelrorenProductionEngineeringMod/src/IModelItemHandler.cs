@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.LifeCycle;
     
     /// <summary>
     /// Creates, checks and deletes model items tied to a network or model, reporting problems

@@ -3,8 +3,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cdm;
-    using Velroren.Production.Engineering.Model.Infrastructure.Specification;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.MetaCode;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     
     /// <summary>

@@ -3,8 +3,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cdm;
-    using Velroren.Production.Engineering.Model.Infrastructure.Specification;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.MetaCode;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
     using System;
     using System.Collections.Generic;

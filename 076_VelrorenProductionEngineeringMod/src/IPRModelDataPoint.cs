@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ReferenceFrames;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -3,20 +3,12 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Timers;
 using System.ComponentModel;
-using Velroren.Production.Engineering.Utilities.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Abstraction;
-using Velroren.Production.Engineering.Model.Infrastructure.Abstraction.Extended;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Mapping;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.SQL;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Core.Common;
-using Velroren.Production.Engineering.Core.Common.Extended;
-using Velroren.Production.Engineering.Model.StandardDomain.CustomDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Serialization;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -2,15 +2,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cdm;
-    using Velroren.Production.Engineering.Model.Infrastructure.Specification;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.MetaCode;
     using System;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     
     /// <summary>
     /// Application and database version bounds for opening and upgrading stored data.
     /// </summary>
-    public interface IPipesimVersion
+    public partial interface IPipesimVersion
     {
         #region Fields
         /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.StandardDomain.Toolkit.Common;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
   using System;
-  using Velroren.Production.CommonInterfaces;
 
   #region Impl_RootPart
   using System.Collections.Generic;

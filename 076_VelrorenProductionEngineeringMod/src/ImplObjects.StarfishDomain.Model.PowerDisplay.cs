@@ -21,7 +21,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 #line 1
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 #line 1
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Rdb.GenericDataSource;
 #line 1
 #line 1
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;

@@ -18,7 +18,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Serialization;
 using System.ComponentModel;
-using Velroren.Production.Engineering.Model.Infrastructure.Profiling;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {   /// <summary>

@@ -13,29 +13,12 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.DataCache;
-using Velroren.Production.Engineering.Model.Infrastructure.Consistency;
-using Velroren.Production.Engineering.Model.Infrastructure.Expression;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.CollectionProcessing;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.LogicalDataModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Common.Diagnostics;
 
 // SoftwarePlatform: Engineering Centric Interfaces Library
-using Velroren.Production.Engineering.CommonInterfaces.General;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.FlowSystem;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Results;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Results.Keywords;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Results.Network;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Results.System;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Strategies;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Strategies.Network;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Strategies.PressureLoss;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Strategies.Reservoir;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Strategies.Well;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

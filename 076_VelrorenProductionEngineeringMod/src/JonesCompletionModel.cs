@@ -6,7 +6,6 @@ using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataAccess;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -9,14 +9,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    using System.Linq;
    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
    using Velroren.Production.Engineering.Model.Infrastructure.Data;
-   using Velroren.Production.Engineering.Model.Infrastructure.Data.Dynamic;
-   using Velroren.Production.Engineering.Model.Infrastructure.Dto;
    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EntityBrowserAdapter;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EntityBrowserAdapter.Impl;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 

@@ -8,11 +8,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
-    [Description("<b>LocalConstraintItemSeabedImplAccessor</b> is the implementation accessor for IImplLocalConstraintItem mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class LocalConstraintItemSeabedImplAccessor : ImplAccessor<IImplLocalConstraintItem>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
         internal new partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetMaxWellheadTemperature(Velroren.Production.Engineering.Model.StandardDomain.LocalConstraintItemAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)

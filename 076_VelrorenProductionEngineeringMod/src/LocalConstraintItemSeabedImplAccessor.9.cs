@@ -7,15 +7,12 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [Description( "<b>LocalConstraintItemSeabedImplAccessor</b> is the implementation accessor for IImplLocalConstraintItem mapped to the Seabed data store." )]
-    [ExcludeFromCodeCoverage]
-    public class LocalConstraintItemSeabedImplAccessor : ImplAccessor<IImplLocalConstraintItem>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class LocalConstraintItemSeabedImplAccessor : ImplAccessor<IImplLocalConstraintItem>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         /// <summary>
         /// <b>QueryProcessor</b> implements the query(criteria) method for its class.
         /// </summary>
-        [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
         {
             public override bool MakeQueryFromCriteria( AbstractQueryCriteria xcriteria, IList<IConditional> conditions, IList<IValueOperand> parameterBindings )
             {

@@ -13,10 +13,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
-using Velroren.Production.Engineering.Model.StandardDomain.FieldInstrumentationDataManagement;
-using Velroren.Production.Engineering.Model.StandardDomain.OilSandsDesign;
-using Velroren.Production.Engineering.Model.StandardDomain.DownholeCompletionDesign;
-using Velroren.Production.Engineering.Simulation.Nodal.Data;
  
  
  namespace Velroren.Production.Engineering.Model.StandardDomain

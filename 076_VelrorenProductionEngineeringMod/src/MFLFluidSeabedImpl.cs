@@ -36,12 +36,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return originalValue.ToString();
         }
 
-        internal MFLFluidSeabedImpl(Toolkit.DataObjectManagement.OdtCacheApi cacheApiInstance, Common.AbstractImplAccessor accessor, Data.INuDataSource dataSource, IDictionaryObject rootPart)
+        internal MFLFluidSeabedImpl(Toolkit.DataObjectManagement.OdtCacheApi cacheApiInstance, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractImplAccessor accessor, Data.INuDataSource dataSource, IDictionaryObject rootPart)
             : base(cacheApiInstance, accessor, dataSource, rootPart)
         {
         }
 
-        internal MFLFluidSeabedImpl(Toolkit.DataObjectManagement.OdtCacheApi cacheApiInstance, Common.AbstractImplAccessor accessor, Data.INuDataSource dataSource, object[] initValuePairs)
+        internal MFLFluidSeabedImpl(Toolkit.DataObjectManagement.OdtCacheApi cacheApiInstance, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractImplAccessor accessor, Data.INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)
         {
         }
@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
 
-        [Common.Cached]
+        [Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Cached]
         public IImplEmulsionCollection EmulsionData
         {
             get
@@ -68,13 +68,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     IImplEmulsionCollection previousEmulsionData = this.EmulsionData;
                     SubscribeToObjectDeleted(value, this, OnObjectDeletedDispatched);
                     emulsionDataReference.Uncache();
-                    if (value != null && value.IsGood && ((EmulsionCollectionSeabedImpl)value).GetRootPart(Common.EntityCreateOption.ETransient) != null)
+                    if (value != null && value.IsGood && ((EmulsionCollectionSeabedImpl)value).GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient) != null)
                     {
-                        this.PutColumn(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "IdEmulsionCollection", ((EmulsionCollectionSeabedImpl)value).GetRootPart(Common.EntityCreateOption.ETransient).GetInt("Id"));
+                        this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "IdEmulsionCollection", ((EmulsionCollectionSeabedImpl)value).GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).GetInt("Id"));
                     }
                     else
                     {
-                        this.PutColumn(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "IdEmulsionCollection", null);
+                        this.PutColumn(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "IdEmulsionCollection", null);
                     }
                     emulsionDataReference.Update(value);
                 }
@@ -85,11 +85,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ConvertToEmulsionViscosityMethod(this.GetString(this.GetRootPart(Common.EntityCreateOption.ETransient), "LiquidViscosityCalc"));
+                return ConvertToEmulsionViscosityMethod(this.GetString(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient), "LiquidViscosityCalc"));
             }
             set
             {
-                this.PutString(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "LiquidViscosityCalc", ConvertToString(value), false, 64);
+                this.PutString(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "LiquidViscosityCalc", ConvertToString(value), false, 64);
             }
         }
 
@@ -97,11 +97,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.GetDouble(this.GetRootPart(Common.EntityCreateOption.ETransient), "Richardsonkoiw");
+                return this.GetDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient), "Richardsonkoiw");
             }
             set
             {
-                this.PutDouble(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "Richardsonkoiw", value, false);
+                this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "Richardsonkoiw", value, false);
             }
         }
 
@@ -109,11 +109,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.GetDouble(this.GetRootPart(Common.EntityCreateOption.ETransient), "Richardsonkwio");
+                return this.GetDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient), "Richardsonkwio");
             }
             set
             {
-                this.PutDouble(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "Richardsonkwio", value, false);
+                this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "Richardsonkwio", value, false);
             }
         }
 
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                int getInt = this.GetInt(this.GetRootPart(Common.EntityCreateOption.ETransient), "UseBraunerUllmanEquation");
+                int getInt = this.GetInt(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient), "UseBraunerUllmanEquation");
                 bool result = false;
                 if (getInt != 0)
                 {
@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     value2 = 1;
                 }
-                this.PutInt(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "UseBraunerUllmanEquation", value2, false);
+                this.PutInt(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "UseBraunerUllmanEquation", value2, false);
             }
         }
 
@@ -153,11 +153,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.GetDouble(this.GetRootPart(Common.EntityCreateOption.ETransient), "UserWatercutCutOff");
+                return this.GetDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient), "UserWatercutCutOff");
             }
             set
             {
-                this.PutDouble(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "UserWatercutCutOff", value, false);
+                this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "UserWatercutCutOff", value, false);
             }
         }
 
@@ -165,11 +165,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.GetDouble(this.GetRootPart(Common.EntityCreateOption.ETransient), "UserFitCoefficient1");
+                return this.GetDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient), "UserFitCoefficient1");
             }
             set
             {
-                this.PutDouble(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "UserFitCoefficient1", value, false);
+                this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "UserFitCoefficient1", value, false);
             }
         }
 
@@ -177,11 +177,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.GetDouble(this.GetRootPart(Common.EntityCreateOption.ETransient), "UserFitCoefficient2");
+                return this.GetDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient), "UserFitCoefficient2");
             }
             set
             {
-                this.PutDouble(this.GetRootPart(Common.EntityCreateOption.EBestEffort), "UserFitCoefficient2", value, false);
+                this.PutDouble(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "UserFitCoefficient2", value, false);
             }
         }
 
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return emulsionDataQuery;
         }
 
-        internal override bool CanDelete(Common.DomainObjectCollection<Common.AbstractDOGObject> objectsToDelete)
+        internal override bool CanDelete(Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> objectsToDelete)
         {
             if (!((MFLFluidSeabedImplAccessor)GetImplAccessor<IImplMFLFluid>(this.DataSource)).x777s5l_5mdqv(this))
             {
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (((EmulsionCollectionSeabedImpl)this.EmulsionData).CanDelete(objectsToDelete))
                 {
                     current.Lock(base.Accessor.Host.Admin.ToFacade(this.EmulsionData));
-                    objectsToDelete.Add((Common.AbstractDOGObject)this.EmulsionData);
+                    objectsToDelete.Add((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)this.EmulsionData);
                 }
                 else
                 {
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool Delete()
         {
-            Common.DomainObjectCollection<Common.AbstractDOGObject> domainObjectCollection = Common.DomainObjectCollectionFactory<Common.AbstractDOGObject>.NewCollection();
+            Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> domainObjectCollection = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollectionFactory<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject>.NewCollection();
             if (!CanDelete(domainObjectCollection))
             {
                 return false;
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
 
-        private static void OnObjectDeletedDispatched(object sender, Common.ObjectDeletedDispatchedEventArgs args)
+        private static void OnObjectDeletedDispatched(object sender, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedEventArgs args)
         {
             ((MFLFluidSeabedImpl)args.TargetObject).OnEmulsionDataDeleted(args.DeletedObject, null);
         }
@@ -254,17 +254,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             IImplEmulsionCollection result = null;
             object obj = DBNull.Value;
-            Toolkit.DataObjectManagement.IDictionaryObjectEx rootPart = this.GetRootPart(Common.EntityCreateOption.ETransient);
+            Toolkit.DataObjectManagement.IDictionaryObjectEx rootPart = this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient);
             if (rootPart != null)
             {
                 obj = rootPart.Get("IdEmulsionCollection");
             }
             if (obj != DBNull.Value)
             {
-                ISelectQuery data = GetEmulsionDataQuery(base.OdtDataSource.StarfishMetaModel, Common.AbstractDOGObject.StarfishQueryFactory);
+                ISelectQuery data = GetEmulsionDataQuery(base.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
                 if (result == null)
                 {
-                    result = QueryEntity<IImplEmulsionCollection>((ISimpleTableReference)data.TableReference, data, Common.AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(Common.AbstractDOGObject.StarfishQueryFactory.CreateDataValue(obj, QueryDataTypes.INTEGER, "IdEmulsionCollection")));
+                    result = QueryEntity<IImplEmulsionCollection>((ISimpleTableReference)data.TableReference, data, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory.CreateDataValue(obj, QueryDataTypes.INTEGER, "IdEmulsionCollection")));
                 }
             }
             SubscribeToObjectDeleted(result, this, OnObjectDeletedDispatched);
@@ -329,31 +329,31 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             emulsionDataReference.Uncache();
         }
 
-        public override Common.IVersionableImpl ExecuteOnDomainObjectFields(Common.DomainObjectImplVisitorBase visitor, Common.IVersionableImpl implVersion, object cloningContext, Data.INuDataSource destinationDataSource)
+        public override Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl ExecuteOnDomainObjectFields(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectImplVisitorBase visitor, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl implVersion, object cloningContext, Data.INuDataSource destinationDataSource)
         {
             MFLFluidSeabedImpl implVersionMFLFluid = (MFLFluidSeabedImpl)implVersion;
             if (implVersionMFLFluid == null)
             {
                 return null;
             }
-            Common.ChasingTechnique chasingTechnique;
+            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique chasingTechnique;
             if (this.EmulsionData != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("EmulsionData", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     EmulsionCollectionSeabedImpl cloneObjectTarget127 = (EmulsionCollectionSeabedImpl)this.EmulsionData;
                     implVersionMFLFluid.EmulsionData = (IImplEmulsionCollection)visitor.Execute(cloneObjectTarget127, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     EmulsionCollectionSeabedImpl cloneObjectTarget128 = (EmulsionCollectionSeabedImpl)this.EmulsionData;
-                    visitor.Resolve(cloneObjectTarget128, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget128, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.EmulsionData = (EmulsionCollectionSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.EmulsionData = null;
                 }
@@ -361,20 +361,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (this.FluidLink != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("FluidLink", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     FluidLinkSeabedImpl cloneObjectTarget129 = (FluidLinkSeabedImpl)this.FluidLink;
                     implVersionMFLFluid.FluidLink = (IImplFluidLink)visitor.Execute(cloneObjectTarget129, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     FluidLinkSeabedImpl cloneObjectTarget130 = (FluidLinkSeabedImpl)this.FluidLink;
-                    visitor.Resolve(cloneObjectTarget130, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget130, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.FluidLink = (FluidLinkSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.FluidLink = null;
                 }
@@ -382,20 +382,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (this.Injector != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("Injector", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     InjectorSeabedImpl cloneObjectTarget131 = (InjectorSeabedImpl)this.Injector;
                     implVersionMFLFluid.Injector = (IImplInjector)visitor.Execute(cloneObjectTarget131, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     InjectorSeabedImpl cloneObjectTarget132 = (InjectorSeabedImpl)this.Injector;
-                    visitor.Resolve(cloneObjectTarget132, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget132, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.Injector = (InjectorSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.Injector = null;
                 }
@@ -403,20 +403,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (this.Model != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("Model", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     ModelSeabedImpl cloneObjectTarget133 = (ModelSeabedImpl)this.Model;
                     implVersionMFLFluid.Model = (IImplModel)visitor.Execute(cloneObjectTarget133, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     ModelSeabedImpl cloneObjectTarget134 = (ModelSeabedImpl)this.Model;
-                    visitor.Resolve(cloneObjectTarget134, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget134, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.Model = (ModelSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.Model = null;
                 }
@@ -424,20 +424,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (this.Source != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("Source", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     SourceSeabedImpl cloneObjectTarget135 = (SourceSeabedImpl)this.Source;
                     implVersionMFLFluid.Source = (IImplSource)visitor.Execute(cloneObjectTarget135, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     SourceSeabedImpl cloneObjectTarget136 = (SourceSeabedImpl)this.Source;
-                    visitor.Resolve(cloneObjectTarget136, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget136, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.Source = (SourceSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.Source = null;
                 }
@@ -445,20 +445,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (this.Zone != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("Zone", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     ZoneSeabedImpl cloneObjectTarget137 = (ZoneSeabedImpl)this.Zone;
                     implVersionMFLFluid.Zone = (IImplZone)visitor.Execute(cloneObjectTarget137, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     ZoneSeabedImpl cloneObjectTarget138 = (ZoneSeabedImpl)this.Zone;
-                    visitor.Resolve(cloneObjectTarget138, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget138, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.Zone = (ZoneSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.Zone = null;
                 }
@@ -466,20 +466,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (this.UserEquipment != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("UserEquipment", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     UserEquipmentSeabedImpl cloneObjectTarget139 = (UserEquipmentSeabedImpl)this.UserEquipment;
                     implVersionMFLFluid.UserEquipment = (IImplUserEquipment)visitor.Execute(cloneObjectTarget139, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     UserEquipmentSeabedImpl cloneObjectTarget140 = (UserEquipmentSeabedImpl)this.UserEquipment;
-                    visitor.Resolve(cloneObjectTarget140, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget140, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.UserEquipment = (UserEquipmentSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.UserEquipment = null;
                 }
@@ -487,20 +487,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (this.WellHead != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("WellHead", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     WellHeadSeabedImpl cloneObjectTarget141 = (WellHeadSeabedImpl)this.WellHead;
                     implVersionMFLFluid.WellHead = (IImplWellHead)visitor.Execute(cloneObjectTarget141, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     WellHeadSeabedImpl cloneObjectTarget142 = (WellHeadSeabedImpl)this.WellHead;
-                    visitor.Resolve(cloneObjectTarget142, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget142, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.WellHead = (WellHeadSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.WellHead = null;
                 }
@@ -508,20 +508,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (this.TemplateFluid != null)
             {
                 chasingTechnique = implVersion.GetCloningRule("TemplateFluid", cloningContext);
-                if (chasingTechnique == Common.ChasingTechnique.Create)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Create)
                 {
                     FluidSeabedImpl cloneObjectTarget143 = (FluidSeabedImpl)this.TemplateFluid;
                     implVersionMFLFluid.TemplateFluid = (IImplFluid)visitor.Execute(cloneObjectTarget143, destinationDataSource);
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Resolve)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Resolve)
                 {
                     FluidSeabedImpl cloneObjectTarget144 = (FluidSeabedImpl)this.TemplateFluid;
-                    visitor.Resolve(cloneObjectTarget144, destinationDataSource, delegate (Common.IVersionableImpl obj)
+                    visitor.Resolve(cloneObjectTarget144, destinationDataSource, delegate (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl obj)
                     {
                         implVersionMFLFluid.TemplateFluid = (FluidSeabedImpl)obj;
                     });
                 }
-                if (chasingTechnique == Common.ChasingTechnique.Null)
+                if (chasingTechnique == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ChasingTechnique.Null)
                 {
                     implVersionMFLFluid.TemplateFluid = null;
                 }
@@ -529,33 +529,33 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return implVersionMFLFluid;
         }
 
-        public override Common.IVersionableImpl MakeNewVersion(Common.DomainObjectImplVisitorBase visitor, string versionInfo, Data.INuDataSource destinationDataSource)
+        public override Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl MakeNewVersion(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectImplVisitorBase visitor, string versionInfo, Data.INuDataSource destinationDataSource)
         {
             MFLFluidSeabedImpl mFLFluidSeabedImpl = null;
             IDomainObject obj = ((MFLFluidAccessor)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], bThrowExceptionIfDeleted: true);
             mFLFluidSeabedImpl = (MFLFluidSeabedImpl)base.Accessor.Host.Admin.ToImpl<IImplMFLFluid>(obj);
-            if (this.GetRootPart(Common.EntityCreateOption.ETransient) != null)
+            if (this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient) != null)
             {
-                Toolkit.DataObjectManagement.IDictionaryObjectEx rootPart = mFLFluidSeabedImpl.GetRootPart(Common.EntityCreateOption.EBestEffort);
+                Toolkit.DataObjectManagement.IDictionaryObjectEx rootPart = mFLFluidSeabedImpl.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort);
                 ((IDictionaryObject)rootPart).Set("VersionInfo", versionInfo);
-                ((IDictionaryObject)rootPart).Set("LiquidViscosityCalc", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("LiquidViscosityCalc"));
-                ((IDictionaryObject)rootPart).Set("Richardsonkoiw", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("Richardsonkoiw"));
-                ((IDictionaryObject)rootPart).Set("Richardsonkwio", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("Richardsonkwio"));
-                ((IDictionaryObject)rootPart).Set("UseBraunerUllmanEquation", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("UseBraunerUllmanEquation"));
-                ((IDictionaryObject)rootPart).Set("UserWatercutCutOff", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("UserWatercutCutOff"));
-                ((IDictionaryObject)rootPart).Set("UserFitCoefficient1", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("UserFitCoefficient1"));
-                ((IDictionaryObject)rootPart).Set("UserFitCoefficient2", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("UserFitCoefficient2"));
-                ((IDictionaryObject)rootPart).Set("Name", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("Name"));
-                ((IDictionaryObject)rootPart).Set("CreateDate", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("CreateDate"));
-                ((IDictionaryObject)rootPart).Set("CreateTime", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("CreateTime"));
-                ((IDictionaryObject)rootPart).Set("CreateUserName", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("CreateUserName"));
-                ((IDictionaryObject)rootPart).Set("ParentVersionId", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("ParentVersionId"));
-                ((IDictionaryObject)rootPart).Set("VersionName", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("VersionName"));
-                ((IDictionaryObject)rootPart).Set("DatasetNumber", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("DatasetNumber"));
-                ((IDictionaryObject)rootPart).Set("TotalRuns", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("TotalRuns"));
-                ((IDictionaryObject)rootPart).Set("DescriptionNotes", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("DescriptionNotes"));
-                ((IDictionaryObject)rootPart).Set("Options", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("Options"));
-                ((IDictionaryObject)rootPart).Set("ConcurrencyNumber", this.GetRootPart(Common.EntityCreateOption.ETransient).Get("ConcurrencyNumber"));
+                ((IDictionaryObject)rootPart).Set("LiquidViscosityCalc", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("LiquidViscosityCalc"));
+                ((IDictionaryObject)rootPart).Set("Richardsonkoiw", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("Richardsonkoiw"));
+                ((IDictionaryObject)rootPart).Set("Richardsonkwio", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("Richardsonkwio"));
+                ((IDictionaryObject)rootPart).Set("UseBraunerUllmanEquation", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("UseBraunerUllmanEquation"));
+                ((IDictionaryObject)rootPart).Set("UserWatercutCutOff", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("UserWatercutCutOff"));
+                ((IDictionaryObject)rootPart).Set("UserFitCoefficient1", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("UserFitCoefficient1"));
+                ((IDictionaryObject)rootPart).Set("UserFitCoefficient2", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("UserFitCoefficient2"));
+                ((IDictionaryObject)rootPart).Set("Name", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("Name"));
+                ((IDictionaryObject)rootPart).Set("CreateDate", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("CreateDate"));
+                ((IDictionaryObject)rootPart).Set("CreateTime", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("CreateTime"));
+                ((IDictionaryObject)rootPart).Set("CreateUserName", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("CreateUserName"));
+                ((IDictionaryObject)rootPart).Set("ParentVersionId", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("ParentVersionId"));
+                ((IDictionaryObject)rootPart).Set("VersionName", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("VersionName"));
+                ((IDictionaryObject)rootPart).Set("DatasetNumber", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("DatasetNumber"));
+                ((IDictionaryObject)rootPart).Set("TotalRuns", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("TotalRuns"));
+                ((IDictionaryObject)rootPart).Set("DescriptionNotes", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("DescriptionNotes"));
+                ((IDictionaryObject)rootPart).Set("Options", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("Options"));
+                ((IDictionaryObject)rootPart).Set("ConcurrencyNumber", this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient).Get("ConcurrencyNumber"));
             }
             return mFLFluidSeabedImpl;
         }

@@ -1,16 +1,7 @@
-using LinqLib.Operators;
-using SeabedForDataAccess.BusinessAccessLib;
-using SeabedForDataAccess.BusinessAccessLib.StarfishQueries;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sqlite.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl.Sqlite;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl.SqlLinq;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Objects.Impl;
-using Velroren.TechnologyToolkit;
-using StarfishQueryLib;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

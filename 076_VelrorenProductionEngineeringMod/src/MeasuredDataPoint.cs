@@ -2,6 +2,7 @@
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
+  using JetBrains.Annotations;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;

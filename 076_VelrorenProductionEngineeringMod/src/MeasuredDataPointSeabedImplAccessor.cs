@@ -6,7 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Diagnostics.CodeAnalysis;
 
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Common.Diagnostics.Extension;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -15,8 +14,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Data.Metadata;
-    using Velroren.Production.Engineering.Model.Infrastructure.Data.Metadata.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using System.Collections.Immutable;
 

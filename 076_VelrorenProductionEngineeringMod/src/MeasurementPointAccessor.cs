@@ -13,22 +13,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Common;
-	using Velroren.Production.Engineering.Model.Infrastructure.Common.Comparers;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
-	using Velroren.Production.Engineering.Model.Infrastructure.Data.Materializers;
-	using Velroren.Production.Engineering.Model.Infrastructure.Data.Query;
-	using Velroren.Production.Engineering.Model.Infrastructure.Data.Query.Operands;
-	using Velroren.Production.Engineering.Model.Infrastructure.Data.Query.Operators;
-	using Velroren.Production.Engineering.Model.Infrastructure.Data.Query.ValueSources;
-	using Velroren.Production.Engineering.Model.Infrastructure.Detail;
-	using Velroren.Production.Engineering.Model.Infrastructure.History;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Experimental;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MemoryQueries;
 	using NuSystem = Velroren.Production.Engineering.Model.Infrastructure.System;
 
 	#endregion

@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -19,7 +18,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 
-using Model;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
   /// <summary>

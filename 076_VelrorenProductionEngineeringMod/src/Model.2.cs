@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.DataObjectModels;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
@@ -17,7 +16,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    public partial class Model : ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, IModel
+    public partial class Model : ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, Specification.IModel
     {
         public void WellPropertyChanged(WellHead well)
         {

@@ -2,24 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using PipeSimCSLib;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.CoreData.Impl.FluidProperty;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.SharedLibrary;
-using Velroren.Production.Engineering.CoreData.FluidProperty;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Simulation.WellModel;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     /// <summary>
     /// Represents a domain model acceptable to PIPESIM(TM)
     /// </summary>
-    public partial class Model : ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, IModel
+    public partial class Model : ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, Specification.IModel
     {
         /// <summary>
         /// This operation is used for flow correlation matching

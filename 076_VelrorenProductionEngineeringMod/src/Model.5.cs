@@ -10,7 +10,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-public partial class Model: ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, IModel
+public partial class Model: ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, Specification.IModel
 {
 		private readonly Dictionary<FluidMode, System.Type> typeMapping = new Dictionary<FluidMode, System.Type>
 		{

@@ -1,8 +1,8 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
+  using JetBrains.Annotations;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-  using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.ExtensionApi;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using System;
   using System.Collections.Generic;

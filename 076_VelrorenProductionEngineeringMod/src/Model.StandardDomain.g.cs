@@ -9,43 +9,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 	using System.Security.Cryptography;
 	using JetBrains.Annotations;
 	using Newtonsoft.Json;
-	using Velroren.Production.Common.BackInTime;
 	using Velroren.Production.Common.Diagnostics;
 	using Velroren.Production.Common.Radix;
-	using Velroren.Production.Engineering.Core.Interfaces;
-	using Velroren.Production.Engineering.Core.Interfaces.AppPlugin;
-	using Velroren.Production.Engineering.Core.Interfaces.Simulation;
 	using Velroren.Production.Engineering.EngineService.Client;
 	using Velroren.Production.Engineering.EngineService.Messages;
-	using Velroren.Production.Engineering.FieldLink.Interface;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-	using Velroren.Production.Engineering.Model.Infrastructure.Diff;
 	using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-	using Velroren.Production.Engineering.Model.Infrastructure.Formats;
-	using Velroren.Production.Engineering.Model.Infrastructure.Formats.OperationPropertiesV1;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Impl;
-	using Velroren.Production.Engineering.Model.Infrastructure.InletPipeAdapter;
-	using Velroren.Production.Engineering.Model.Infrastructure.Messages;
 	using Velroren.Production.Engineering.Model.Infrastructure.Model;
-	using Velroren.Production.Engineering.Model.Infrastructure.OPS;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Json;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Annotations;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl.Optimizer;
 	using Velroren.Production.Engineering.Model.Infrastructure.Utility;
-	using Velroren.Production.Engineering.Model.Resource;
 	using Velroren.Production.Engineering.Model.StandardDomain;
-	using Velroren.Production.Engineering.Model.StandardDomain.Annotations;
 	using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 	using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
-	using Velroren.Production.Engineering.Interfaces;
 	
 	/// <summary><b>WellCalibrationOperationSeabedImplAccessor</b> is the implementation accessor for
 	/// IImplWellCalibrationOperation mapped to the Seabed data store.</summary>

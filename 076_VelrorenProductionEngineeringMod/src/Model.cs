@@ -9,27 +9,18 @@ using System.Threading.Tasks;
 using System.Xml.Serialization;
 using JetBrains.Annotations;
 using Newtonsoft.Json;
-using Velroren.Production.Common.Diagnostics.Status;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.Schematic;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.EssCall;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Delfi;
-using Velroren.Production.Engineering.Model.StandardDomain.ESS;
 using Velroren.Production.Engineering.Model.StandardDomain.Export;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
-using Velroren.Production.Engineering.Model.StandardDomain.IPR;
 using Velroren.Production.Engineering.Model.StandardDomain.ModifiedWells;
-using Velroren.Production.Engineering.Model.StandardDomain.ProfileData;
-using Velroren.Production.Engineering.Model.StandardDomain.SetParser;
-using Velroren.Production.Engineering.Model.StandardDomain.SolverHighlighter;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
-using Velroren.Production.Engineering.Model.StandardDomain.WellVisualizationDataModel;
 using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -40,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    [Serializable]
    [Description("")]
    [ExcludeFromCodeCoverage]
-   public partial class Model : ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, IModel
+   public partial class Model : ModelItem, ICorrosionModel, IDeWaardCorrosionModelOverridable, ITpaCorrosionModelOverridable, IMAOPModelSupport, Specification.IModel
    {
       private IProductionLogDataManager _prodLogDataManager;
       private const int OutputVariableTemplateMaxLength = 4096;

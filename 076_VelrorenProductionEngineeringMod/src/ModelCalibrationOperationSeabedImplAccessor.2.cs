@@ -16,8 +16,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>ModelCalibrationOperationSeabedImplAccessor</b> is the implementation accessor for IImplModelCalibrationOperation mapped to the Seabed data store.
     /// </summary>
-    [ComponentModel.Description("<b>ModelCalibrationOperationSeabedImplAccessor</b> is the implementation accessor for IImplModelCalibrationOperation mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class ModelCalibrationOperationSeabedImplAccessor : Implementation.ImplAccessor<IImplModelCalibrationOperation>,
                                                                        Implementation.IAbstractEntityImplAccessor<IImplModelCalibrationOperation>,
                                                                        Implementation.IAbstractEntityImplAccessor<IImplSingleBranchOperation>,
@@ -25,7 +23,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                        Implementation.IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region QueryProcessor
-        [ExcludeFromCodeCoverage]
         internal new partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
         {
             protected Query.IConditional GetFlSurveyName(ModelCalibrationOperationAccessor.QueryCriteria criteria,
@@ -36,8 +33,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if ( (criteria.FlSurveyName.Operator==Query.PredicateOperator.IS_NULL)                   ||
                      (criteria.FlSurveyName.Operator==Query.PredicateOperator.IS_NOT_NULL) )
                 {
-                    predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1),
+                    predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1),
                                                                                                             criteria.FlSurveyName.Operator);
                 }
                 else if ( (criteria.FlSurveyName.Operator!=Query.PredicateOperator.BETWEEN) &&
@@ -48,11 +45,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     ///
                     if (criteria.FlSurveyName.IsCaseInsensitive)
                     {
-                        predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1)),
+                        predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1)),
                             criteria.FlSurveyName.Operator,
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                             Query.QueryDataTypes.NVARCHAR,
                             String.Empty));
                         if (criteria.FlSurveyName.SetConstraintValues != null)
@@ -63,31 +60,31 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 values[i] = values[i].ToUpper();
                             }
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values)));
                         }
                         else
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyName.SingletonConstraintValue.ToUpper())));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyName.SingletonConstraintValue.ToUpper())));
                         }
                     }
                     else
                     {
-                        predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1),
+                        predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1),
                                                                                                             criteria.FlSurveyName.Operator,
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                                                                                                                                                                                 Query.QueryDataTypes.NVARCHAR,
                                                                                                                                                                                 String.Empty));
                         if (criteria.FlSurveyName.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                              Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((String[])criteria.FlSurveyName.SetConstraintValues)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                              Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((String[])criteria.FlSurveyName.SetConstraintValues)));
                         }
                         else
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                              Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyName.SingletonConstraintValue)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                              Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyName.SingletonConstraintValue)));
                         }
                     }
                 }
@@ -102,27 +99,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if ( (criteria.FlSurveyOilRate.Operator==Query.PredicateOperator.IS_NULL)                   ||
                      (criteria.FlSurveyOilRate.Operator==Query.PredicateOperator.IS_NOT_NULL) )
                 {
-                    predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_OIL_RATE"), tableReference1),
+                    predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_OIL_RATE"), tableReference1),
                                                                                                             criteria.FlSurveyOilRate.Operator);
                 }
                 else if ( (criteria.FlSurveyOilRate.Operator!=Query.PredicateOperator.BETWEEN) &&
                           (criteria.FlSurveyOilRate.Operator!=Query.PredicateOperator.NOT_BETWEEN) )
                 {
-                    predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_OIL_RATE"), tableReference1),
+                    predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_OIL_RATE"), tableReference1),
                                                                                                             criteria.FlSurveyOilRate.Operator,
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                                                                                                                                                                                 Query.QueryDataTypes.DOUBLE,
                                                                                                                                                                                 0.0));
                     if (criteria.FlSurveyOilRate.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                          Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.FlSurveyOilRate.SetConstraintValues)));
+                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                          Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.FlSurveyOilRate.SetConstraintValues)));
                     }
                     else
                     {
-                        parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                          Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyOilRate.SingletonConstraintValue)));
+                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                          Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyOilRate.SingletonConstraintValue)));
                     }
                 }
                 return predicate;
@@ -136,8 +133,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if ( (criteria.FlSurveyPhase.Operator==Query.PredicateOperator.IS_NULL)                   ||
                      (criteria.FlSurveyPhase.Operator==Query.PredicateOperator.IS_NOT_NULL) )
                 {
-                    predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1),
+                    predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1),
                                                                                                             criteria.FlSurveyPhase.Operator);
                 }
                 else if ( (criteria.FlSurveyPhase.Operator!=Query.PredicateOperator.BETWEEN) &&
@@ -148,11 +145,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     ///
                     if (criteria.FlSurveyPhase.IsCaseInsensitive)
                     {
-                        predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1)),
+                        predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1)),
                             criteria.FlSurveyPhase.Operator,
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                             Query.QueryDataTypes.NVARCHAR,
                             String.Empty));
                         if (criteria.FlSurveyPhase.SetConstraintValues != null)
@@ -163,31 +160,31 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 values[i] = values[i].ToUpper();
                             }
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values)));
                         }
                         else
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyPhase.SingletonConstraintValue.ToUpper())));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyPhase.SingletonConstraintValue.ToUpper())));
                         }
                     }
                     else
                     {
-                        predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1),
+                        predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1),
                                                                                                             criteria.FlSurveyPhase.Operator,
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                                                                                                                                                                                 Query.QueryDataTypes.NVARCHAR,
                                                                                                                                                                                 String.Empty));
                         if (criteria.FlSurveyPhase.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                              Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((String[])criteria.FlSurveyPhase.SetConstraintValues)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                              Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((String[])criteria.FlSurveyPhase.SetConstraintValues)));
                         }
                         else
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                              Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyPhase.SingletonConstraintValue)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                              Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyPhase.SingletonConstraintValue)));
                         }
                     }
                 }
@@ -202,8 +199,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if ( (criteria.FlSurveyType.Operator==Query.PredicateOperator.IS_NULL)                   ||
                      (criteria.FlSurveyType.Operator==Query.PredicateOperator.IS_NOT_NULL) )
                 {
-                    predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1),
+                    predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1),
                                                                                                             criteria.FlSurveyType.Operator);
                 }
                 else if ( (criteria.FlSurveyType.Operator!=Query.PredicateOperator.BETWEEN) &&
@@ -214,11 +211,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     ///
                     if (criteria.FlSurveyType.IsCaseInsensitive)
                     {
-                        predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1)),
+                        predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1)),
                             criteria.FlSurveyType.Operator,
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                             Query.QueryDataTypes.NVARCHAR,
                             String.Empty));
                         if (criteria.FlSurveyType.SetConstraintValues != null)
@@ -229,31 +226,31 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 values[i] = values[i].ToUpper();
                             }
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values)));
                         }
                         else
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyType.SingletonConstraintValue.ToUpper())));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyType.SingletonConstraintValue.ToUpper())));
                         }
                     }
                     else
                     {
-                        predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1),
+                        predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1),
                                                                                                             criteria.FlSurveyType.Operator,
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                                                                                                                                                                                 Query.QueryDataTypes.NVARCHAR,
                                                                                                                                                                                 String.Empty));
                         if (criteria.FlSurveyType.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                              Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((String[])criteria.FlSurveyType.SetConstraintValues)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                              Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((String[])criteria.FlSurveyType.SetConstraintValues)));
                         }
                         else
                         {
-                            parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                              Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyType.SingletonConstraintValue)));
+                            parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                              Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyType.SingletonConstraintValue)));
                         }
                     }
                 }
@@ -268,27 +265,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if ( (criteria.FlSurveyWaterGasRatio.Operator==Query.PredicateOperator.IS_NULL)                   ||
                      (criteria.FlSurveyWaterGasRatio.Operator==Query.PredicateOperator.IS_NOT_NULL) )
                 {
-                    predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_WATER_GAS_RATIO"), tableReference1),
+                    predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_WATER_GAS_RATIO"), tableReference1),
                                                                                                             criteria.FlSurveyWaterGasRatio.Operator);
                 }
                 else if ( (criteria.FlSurveyWaterGasRatio.Operator!=Query.PredicateOperator.BETWEEN) &&
                           (criteria.FlSurveyWaterGasRatio.Operator!=Query.PredicateOperator.NOT_BETWEEN) )
                 {
-                    predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_WATER_GAS_RATIO"), tableReference1),
+                    predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_WATER_GAS_RATIO"), tableReference1),
                                                                                                             criteria.FlSurveyWaterGasRatio.Operator,
-                                                                                                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+                                                                                                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                                                                                                                                                                                 Query.QueryDataTypes.DOUBLE,
                                                                                                                                                                                 0.0));
                     if (criteria.FlSurveyWaterGasRatio.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                          Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.FlSurveyWaterGasRatio.SetConstraintValues)));
+                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                          Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.FlSurveyWaterGasRatio.SetConstraintValues)));
                     }
                     else
                     {
-                        parameterBindings.Add(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                          Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyWaterGasRatio.SingletonConstraintValue)));
+                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
+                                                          Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlSurveyWaterGasRatio.SingletonConstraintValue)));
                     }
                 }
                 return predicate;

@@ -7,7 +7,6 @@ using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Attributes;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Messaging;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;

@@ -3,13 +3,9 @@
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
 	using Velroren.Production.Engineering.Model.StandardDomain;
-	using Velroren.Production.Engineering.Common.Radix.Extensions;
-	using Velroren.Production.Engineering.Common.Radix.Data;
-	using Velroren.Production.Engineering.Common.Radix.Geometry;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.Infrastructure.Implementation;
 	using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 	using Velroren.Production.Common.Diagnostics;
 	

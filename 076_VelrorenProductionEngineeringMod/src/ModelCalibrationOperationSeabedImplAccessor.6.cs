@@ -8,8 +8,6 @@ using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	/// <summary><b>ModelCalibrationOperationSeabedImplAccessor</b> is the implementation accessor for <see cref="IImplModelCalibrationOperation"/> mapped to the Seabed data store.</summary>
-	[Description(@"<b>ModelCalibrationOperationSeabedImplAccessor</b> is the implementation accessor for IImplModelCalibrationOperation mapped to the Seabed data store.")]
-	[ExcludeFromCodeCoverage]
 	public partial class ModelCalibrationOperationSeabedImplAccessor :
 		Toolkit.Common.ImplAccessor<IImplModelCalibrationOperation>,
 		Toolkit.Common.IAbstractEntityImplAccessor<IImplModelCalibrationOperation>,
@@ -20,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Seabed implementation query processor for ModelCalibrationOperation entities.</summary>
 		[ExcludeFromCodeCoverage]
-		internal class QueryProcessor :
+		internal partial class QueryProcessor :
 			SingleBranchOperationSeabedImplAccessor.QueryProcessor
 		{
 			/// <summary>Generates the where clause for query attribute WellLevelMeasuredData.</summary>

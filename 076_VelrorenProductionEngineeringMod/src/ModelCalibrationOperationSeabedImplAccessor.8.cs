@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Velroren.Production.Engineering;
 using Velroren.Production.Engineering.Common.Diagnostics;
-using Velroren.Production.Engineering.Common.Radix;
-using Velroren.Production.Engineering.Common.Radix.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Util;

@@ -8,27 +8,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    using System.Linq;
    using System.ServiceModel.Description;
    using Velroren.Production.Engineering.Model.Infrastructure;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Lookup;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Util;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Services;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exception.Services.Model;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exception.Services.Query;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.View;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Expression;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.StarfishServiceClient;
-   using Velroren.Production.Engineering.Model.Infrastructure.Messages.Generated;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.File;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Context;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Attribute;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Migration;
 
    public partial class ModelCalibrationOperationSeabedImplAccessor : ImplAccessor<IImplModelCalibrationOperation>, IAbstractEntityImplAccessor<IImplModelCalibrationOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
    {
       #region Private Classes
-      [ExcludeFromCodeCoverage]
       internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
       {
          #region Conditional Builders

@@ -14,7 +14,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Native;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Utility.Legend;
 
 /*M**************************generated**************M*/
 namespace Velroren.Production.Engineering.Model.StandardDomain

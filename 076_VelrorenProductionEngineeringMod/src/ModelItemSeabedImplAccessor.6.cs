@@ -13,13 +13,10 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-	[Description("<b>ModelItemSeabedImplAccessor</b> is the implementation accessor for IImplModelItem mapped to the Seabed data store.")]
-	[ExcludeFromCodeCoverage]
 	public partial class ModelItemSeabedImplAccessor : ImplAccessor<IImplModelItem>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 #region QueryProcessor
 
-		[ExcludeFromCodeCoverage]
 		internal partial class QueryProcessor : AbstractQueryProcessor
 		{
 			public override Boolean MakeQueryFromCriteria(AbstractQueryCriteria xcriteria, IList<IConditional> conditions, IList<IValueOperand> parameterBindings)

@@ -8,8 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [Description("<b>ModelItemSeabedImplAccessor</b> is the implementation accessor for IImplModelItem mapped to the Seabed data store.")]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class ModelItemSeabedImplAccessor : ImplAccessor<IImplModelItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region Private/internal methods

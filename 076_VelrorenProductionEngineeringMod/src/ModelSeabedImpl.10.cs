@@ -13,7 +13,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// Domain Object Implementation for object type ModelSeabedImpl.
     /// </summary>
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class ModelSeabedImpl : Velroren.Production.Engineering.Model.StandardDomain.ModelItemSeabedImpl, IImplModel, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplModel>
     {
         private static global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery _CreateSelectQueryForGetsSeabedByModelId(global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel aModel, global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory aFactory)

@@ -9,9 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Units;
 	using Velroren.Production.Engineering.Model.StandardDomain;
 	using Velroren.Production.Engineering.Model.StandardDomain.PVT;
-	using Velroren.Production.Engineering.Model.StandardDomain.WellBatchRun;
-	using Velroren.Production.Engineering.Toolbox;
-	using Velroren.Production.Engineering.Toolbox.Ext;
 	using System;
 	using System.Diagnostics.CodeAnalysis;
 

@@ -8,27 +8,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Modeling;
   using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
-  using Velroren.Production.Engineering.Model.Infrastructure.Query.Drilling;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Formula;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Summary;
-  using Velroren.Production.Engineering.Model.StandardDomain.Extended;
-  using Velroren.Production.Engineering.Model.Infrastructure.BuiltIn;
   using Velroren.Production.Engineering.Model.Infrastructure.Common.Extensions;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
   using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-  using Velroren.Production.Engineering.Model.Infrastructure.Modeling.Query;
-  using Velroren.Production.Engineering.Model.Infrastructure.Modeling.Summary;
-  using Velroren.Production.Engineering.Model.Infrastructure.Operational.Discovery;
-  using Velroren.Production.Engineering.Model.Infrastructure.Operational.Discovery.Events;
-  using Velroren.Production.Engineering.Model.Infrastructure.Operational.Modeling.SummarySpecification;
   using Velroren.Production.Engineering.Model.Infrastructure.Schema;
-  using Velroren.Production.Engineering.Model.Partitioning;
   using Velroren.Production.Engineering.Utilities;
-  using Velroren.Production.Engineering.Utilities.Logging.Performance;
-  using Velroren.Production.Engineering.ScopeTelemetry;
 
 
 

@@ -5,20 +5,13 @@ using System.ServiceModel;
 using System.CodeDom.Compiler;
 using Velroren.Production.Engineering.Model;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.DataProvider;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Session;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.StarfishProvider;
-using Velroren.Production.Engineering.Model.Infrastructure.StoreAndForward;
-using Velroren.Production.Engineering.Model.Infrastructure.StoreAndForward.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.StoreAndForward.Patterns;
-using Velroren.Production.Engineering.Model.Infrastructure.StarfishProvider.SQLite;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.DataProvider.Starfish;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

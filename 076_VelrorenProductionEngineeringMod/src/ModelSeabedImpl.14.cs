@@ -12,7 +12,6 @@ using System.Diagnostics.CodeAnalysis;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 
-    [ExcludeFromCodeCoverage]
     public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplModel>
     {
         /// <summary>

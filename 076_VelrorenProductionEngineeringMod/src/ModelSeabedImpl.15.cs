@@ -7,28 +7,16 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Common.Radix;
-using Velroren.Production.Engineering.Json.Serialization.StandardModel;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.InheritedProperty;
-using Velroren.Production.Engineering.Model.Infrastructure.Structure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Command;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Operation;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Type;
 using Velroren.Production.Engineering.Model.Infrastructure.Utility;
-using Velroren.Production.Engineering.Model.Infrastructure.Utility.Logging;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructure.Querying;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructure.SchemaVersioning;
-using Velroren.Production.Engineering.Model.StandardDomain.QueryHelper;
-using Velroren.Production.Engineering.Model.StandardDomain.ValidationAndConflicts;
 
 
 

@@ -1,21 +1,10 @@
 using JetBrains.Annotations;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Common.Radix.Engine;
-using Velroren.Production.Common.Radix.Materialization;
-using Velroren.Production.Common.Radix.Materialization.Impl;
-using Velroren.Production.Common.Radix.Store.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Comparison;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.GenericDomain;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.DomainObject.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Package;
-using Velroren.Production.Engineering.Model.Infrastructure.Qualified;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Entity;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Validation;
-using Velroren.Production.Subsurface.Model.ModelItem;
 using System;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

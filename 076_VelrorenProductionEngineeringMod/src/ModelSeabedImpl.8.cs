@@ -3,28 +3,13 @@ using JetBrains.Annotations;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-using Velroren.Production.Engineering.Model.Impl;
-using Velroren.Production.Engineering.Model.Data;
-using Velroren.Production.Engineering.Model.DataAST;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Configuration;
-using Velroren.Production.Engineering.Model.Infrastructure.Context;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.DataContract;
-using Velroren.Production.Engineering.Model.Infrastructure.ErrorHandling;
-using Velroren.Production.Engineering.Model.Infrastructure.EventSystem;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Interaction;
-using Velroren.Production.Engineering.Model.Infrastructure.Investigation;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Tasks;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
-using Velroren.Production.Engineering.Model.Infrastructure.Undo;
-using Velroren.Production.Engineering.Model.Language;
-using Velroren.Production.Engineering.Model.Resource;
-using Velroren.Production.Engineering.Model.BindingSupport.Impl;
-using Velroren.Production.Engineering.Model.BindingSupport.Intf;
 
 #region Namespace Aliases
 using Attribute = Velroren.Production.Engineering.Model.Impl.Attribute;

@@ -2,31 +2,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using JetBrains.Annotations;
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.CustomProc;
     using Velroren.Production.Engineering.AppMetricsCommon;
     using Velroren.Production.Engineering.CommonInterfaces;
     using Velroren.Production.Engineering.EngineService.Client.Managed;
     using Velroren.Production.Engineering.EngineService.Messages.Managed;
-    using Velroren.Production.Engineering.Model.Domain.Facade;
-    using Velroren.Production.Engineering.Model.Domain.Facade.Reports;
-    using Velroren.Production.Engineering.Model.Domain.Facade.Reports.Depths;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataObjectManagement.InteractionStrategies;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataObjectManagement.Storage;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataObjectManagement.Strategies;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ModelCore;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Scripting;
     using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
     using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
-    using Velroren.Production.EwIncl;
-    using Velroren.Production.Ew.HelperInterface;
-    using Velroren.Production.Libraries;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -35,7 +24,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Text;
     
     
-    [ExcludeFromCodeCoverage()]
     public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
         private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel queryModel;

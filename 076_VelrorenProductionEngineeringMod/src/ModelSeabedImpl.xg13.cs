@@ -55,7 +55,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         /// <b>QueryProcessor</b> for the query criteria for the Model entity on the Seabed implementation model
         /// </summary>
-        [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute()]
         internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             /// <summary>

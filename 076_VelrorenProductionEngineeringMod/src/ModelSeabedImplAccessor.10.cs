@@ -15,11 +15,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Logging;
 using Velroren.Production.Engineering.Model.Infrastructure.Messaging;
 using Velroren.Production.Engineering.Model.Infrastructure.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure.Security;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Security;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -1,10 +1,5 @@
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.Abstraction;
-using Velroren.Production.Engineering.Model.Infrastructure.Constants.Setup;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Helper;
-using Velroren.Production.Engineering.Model.Infrastructure.Mapping;
-using Velroren.Production.Engineering.Model.Infrastructure.Mapping.DataSource;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System;

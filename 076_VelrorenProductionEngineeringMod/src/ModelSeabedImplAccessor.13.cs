@@ -14,13 +14,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <para><b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.</para>
     /// </summary>
-    [ExcludeFromCodeCoverage]
-    [Description("<b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.")]
     public partial class ModelSeabedImplAccessor : ImplAccessor<IImplModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region class QueryProcessor
-        [ExcludeFromCodeCoverage]
-        internal new class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+        internal new partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetVolumeShiftCorrelation(ModelAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {

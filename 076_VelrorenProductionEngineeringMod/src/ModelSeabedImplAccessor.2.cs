@@ -18,20 +18,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataStore;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.StorageEngine;
     #endregion
 
     /// <summary>
     /// <b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.
     /// </summary>
-    [Description("<b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Globalization", "CA1303:DoNotPassLiteralsAsLocalizedParameters")]
     public partial class ModelSeabedImplAccessor : ImplAccessor<IImplModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region QueryProcessor
-        [ExcludeFromCodeCoverage]
         [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1812:AvoidUninstantiatedInternalClasses")]
         internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {

@@ -2,16 +2,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using JetBrains.Annotations;
     
     
-    [System.ComponentModel.DescriptionAttribute("<b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to th" +
-        "e Seabed data store.")]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute()]
-    public class ModelSeabedImplAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplAccessor<IImplModel>, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplModelItem> {
+    public partial class ModelSeabedImplAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplAccessor<IImplModel>, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplModelItem> {
         
         /// <summary>
         /// The query processor class for Model
         /// </summary>
-        [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute()]
-        internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor {
+        internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor {
             
             /// <summary>
             /// Adapter generated predicate expression node to fetch entities by attribute defaultDeWaardCorrosionModel.

@@ -10,12 +10,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [ExcludeFromCodeCoverage]
-    [Description("<b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.")]
-    public class ModelSeabedImplAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplAccessor<IImplModel>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class ModelSeabedImplAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplAccessor<IImplModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetDefaultMAOPModel(ModelAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {

@@ -13,14 +13,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Engineering.Model.Domain;
-    using Velroren.Production.Engineering.Model.Domain.Seabed;
-    using Velroren.Production.Engineering.Model.Domain.Seabed.Journal;
-    using Velroren.Production.Engineering.Model.Domain.Seabed.Lib.Common;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Impl.Seabed;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Journal;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Journal.Seabed;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Model;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Store;

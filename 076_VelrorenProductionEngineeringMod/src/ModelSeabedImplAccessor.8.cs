@@ -15,13 +15,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.
     /// </summary>
-    [ExcludeFromCodeCoverage, Description("<b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.")]
     public partial class ModelSeabedImplAccessor : ImplAccessor<IImplModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
 
 #region QueryProcessor
 
-        [ExcludeFromCodeCoverage]
         internal new partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetModelProperties(ModelAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)

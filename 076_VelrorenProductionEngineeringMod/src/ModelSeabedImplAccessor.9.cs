@@ -4,16 +4,10 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-using Velroren.Production.Common.Collections;
 using Velroren.Production.Engineering.Model.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Control;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Simulation.WellModelCommonServices;
-using Velroren.Production.Engineering.Simulation.HydraulicSystem;
-using Velroren.Production.Engineering.Simulation.Thermodynamics;
-using Velroren.Production.Engineering.Simulation.TotalSystem;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -2,34 +2,24 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.DataModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.StructuralData;
 using System.Linq;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.QueryEngine;
 using System.ComponentModel;
-using Velroren.Production.Engineering.Model.Impl.Infrastructure;
 using System.Runtime.Serialization.Json;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.IntStdUnit;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Reference;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.StructuralData;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.QueryEngine.CriteriaTree;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.QueryEngine;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataModel;
     using System.Linq;
     using System.ComponentModel;
     using System;
@@ -38,8 +28,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.
     /// </summary>
-    [Description(@"<b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class ModelSeabedImplAccessor : ImplAccessor<IImplModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region Private constructor.

@@ -10,11 +10,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Study.Archive;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.SystemOperation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.TuningParameterWriters;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.KeywordSnippet;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using Velroren.Production.Engineering.Common.Diagnostics;
-using Velroren.Production.Engineering.Model.StandardDomain.Data.ExternalDataSource;
-using Velroren.Production.Engineering.Model.StandardDomain.Epq;
-using Velroren.Production.Engineering.Model.StandardDomain.FluidProperties;
-using Velroren.Production.Engineering.Model.StandardDomain.Utils;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
-using Velroren.Production.Engineering.Model.StandardDomain.TransientSimulationSupport;
-using Velroren.Production.Engineering.Model.StandardDomain.TransientPipeSimulationSupport;
 using PvtCalculationMethod = Velroren.Production.Engineering.Model.StandardDomain.FluidProperties.PvtCalculationMethod;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

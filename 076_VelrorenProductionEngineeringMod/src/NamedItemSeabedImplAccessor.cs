@@ -8,13 +8,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
   using Velroren.Production.Common.Diagnostics;
   using Velroren.Production.Engineering.Model.Infrastructure;
   using Velroren.Production.Engineering.Model.Infrastructure.Common;
-  using Velroren.Production.Engineering.Model.Infrastructure.GeneratorRuntimeSupport;
   using Velroren.Production.Common.Radix;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.StarfishDictionaryIO;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Management;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
   using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;

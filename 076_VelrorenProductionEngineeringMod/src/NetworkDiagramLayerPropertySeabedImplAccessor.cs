@@ -17,11 +17,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.CVDTMessaging;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-    using Velroren.Production.Engineering.Model.Infrastructure.Utility.Sca;
 
     /// <summary>
     /// <b>NetworkDiagramLayerPropertySeabedImplAccessor</b> is the implementation accessor for IImplNetworkDiagramLayerProperty mapped to the Seabed data store.

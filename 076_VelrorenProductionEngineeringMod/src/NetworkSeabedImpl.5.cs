@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Immutable;
 using Newtonsoft.Json.Linq;
-using Velroren.Production.Engineering.Model.Infrastructure.Serializer;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

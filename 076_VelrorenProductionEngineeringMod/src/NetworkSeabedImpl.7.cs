@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Metadata;
-using Velroren.Production.Engineering.Model.Type.Enums;
 
 // disable warnings for missing xml comment
 #pragma warning disable 1591

@@ -13,27 +13,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-  using Velroren.Production.Engineering.Analysis.Matrices;
-  using Velroren.Production.Engineering.Correlations.CorrelationSelection;
 using System.Collections.Immutable;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.EngineService.Client.CLR.Dispatching;
-using Velroren.Production.Engineering.EngineService.Client.CLR.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.FlashFluid;
-using Velroren.Production.Engineering.Model.Infrastructure.Constants;
-using Velroren.Production.Engineering.Model.StandardDomain.ExtensionMethods;
-using Velroren.Production.Engineering.Model.StandardDomain.FmmtToImm;
-using Velroren.Production.Engineering.Core.DataExchange;
-using Velroren.Production.Engineering.Nuel.Prosper.Logging;
-using Velroren.Production.Engineering.Analysis.Eem;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.RunResult;
-using Velroren.Production.Engineering.Model.StandardDomain.WarningSeverityDecider;
-using Velroren.Production.Engineering.Analysis.Eem.Interfaces;
-using Velroren.Production.Engineering.Analysis.Eem.SizingRules;
-using Velroren.Production.Engineering.Core.DataExchange.Commands;
-using Velroren.Production.Engineering.Model.Infrastructure.Core.Services;
   
   
                 

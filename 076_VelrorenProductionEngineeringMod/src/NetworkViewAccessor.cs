@@ -4,13 +4,10 @@ using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cloning;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.FacadeImpl.FacadeFramework;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Notification;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Accessor = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<Velroren.Production.Engineering.Model.StandardDomain.NetworkView, Velroren.Production.Engineering.Model.StandardDomain.IImplNetworkView>;
 namespace Velroren.Production.Engineering.Model.StandardDomain

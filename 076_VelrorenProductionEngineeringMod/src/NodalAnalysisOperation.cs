@@ -8,22 +8,17 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Subscribe;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.Infrastructure.UnitConversion;
 using Velroren.Production.Engineering.Model.StandardDomain.Operation;
-using Velroren.Production.Engineering.Model.StandardDomain.Output;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Validation;
 using Velroren.Production.Engineering.Model.StandardDomain.Export;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Model.StandardDomain.Managers;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Operation.VaryingZones;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Criteria;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -4,8 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Collections.Generic;
     using System.Linq;
 
-    using Velroren.Production.CEDIDataAccess;
-    using Velroren.Production.EAP.Core.ModelObject;
     using Velroren.Production.Engineering.EngineService.Messages;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -19,27 +17,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
     using Velroren.Production.Engineering.Model.StandardDomain.Validators;
     using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Composition;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemAnalysis;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PressureTempProfile;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.WellUpgrade;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.PVTSLB;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.PVTSLB.Blackoil;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.PVTSLB.Compositional;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.PVTSLB.Compositional.Matchers;
-    using Velroren.Production.Engineering.Model.StandardDomain.Simulation.PressureLossMethods;
     using Velroren.Production.Engineering.Model.StandardDomain.Export;
-    using Velroren.Production.Engineering.Model.StandardDomain.Reporting;
-    using Velroren.Production.Engineering.Model.StandardDomain.Correlations;
-    using Velroren.Production.Engineering.Model.StandardDomain.Undulation;
-    using Velroren.Production.Engineering.Model.StandardDomain.PreOperationCheck;
-    using Velroren.Production.Engineering.Model.StandardDomain.Conductor.Model;
-    using Velroren.Production.PVTToolbox.Contracts;
-    using Velroren.Production.Engineering.Model.StandardDomain.Import.PIPESIM;
 
     [System.Serializable]
 	[System.ComponentModel.Description("")]

@@ -12,8 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Fields;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Queries;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
     using Velroren.Production.Engineering.Model.StandardDomain;
     

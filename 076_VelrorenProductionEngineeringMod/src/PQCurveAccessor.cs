@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.SearchCriteria;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utilities;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {

@@ -5,18 +5,14 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.MetaModels;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Api;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Ext;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Ext.MetaModels;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

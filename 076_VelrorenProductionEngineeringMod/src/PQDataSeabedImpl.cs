@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ITConfiguration;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using System.Diagnostics.CodeAnalysis;
 

@@ -2,19 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Contracts;
 using Velroren.Production.Engineering.Constants;
-using Velroren.Production.Engineering.Eval;
-using Velroren.Production.Engineering.HelperServices;
-using Velroren.Production.Engineering.Model.ImplM.Extensions;
-using Velroren.Production.Engineering.Model.ModelUtilities;
 using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
-using Velroren.Production.Engineering.Model.StandardDomain.SimulationResults;
-using Velroren.Production.Engineering.Model.StandardDomain.Stacks;
-using Velroren.Production.Engineering.ModelUtilities;
-using Velroren.Production.Engineering.PVTModule;
 using Velroren.Production.Engineering.Resources;
-using Velroren.Production.Engineering.TubingProfile;
 using Velroren.Production.Engineering.Utilities;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -10,8 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.XmlInfrastructureExtension;
-using Velroren.Production.Common.ActiveServices.Support;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {

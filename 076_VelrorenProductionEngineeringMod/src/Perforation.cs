@@ -9,12 +9,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-	using Velroren.Production.Engineering.Model.Infrastructure.MeasurementAndValidation;
-	using Velroren.Production.Engineering.Model.Infrastructure.Networking;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-	using Velroren.Production.Engineering.Model.Infrastructure.Workspace.ModelChange;
 
 	/// <summary>
 	/// A Perforation is a type of fluid link between the downhole equipment/tubing and the reservoir.

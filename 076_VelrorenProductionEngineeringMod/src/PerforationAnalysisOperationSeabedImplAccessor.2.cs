@@ -8,9 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Conversion;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Repository.Relational;
     using LogicalOperator = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.LogicalOperator;
     using RelationalOperator = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.RelationalOperator;
 
@@ -20,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     /// </summary>
     [global::System.ComponentModel.Description("<b>PerforationAnalysisOperationSeabedImplAccessor</b> is the implementation accessor for IImplPerforationAnalysisOperation mapped to the Seabed data store.")]
     [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
-    public class PerforationAnalysisOperationSeabedImplAccessor : ImplAccessor<IImplPerforationAnalysisOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem> {
+    public partial class PerforationAnalysisOperationSeabedImplAccessor : ImplAccessor<IImplPerforationAnalysisOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem> {
 
         protected override AbstractQueryProcessor MakeQueryProcessor(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel metaModel) { return (new QueryProcessor(metaModel)); }
 
@@ -31,7 +29,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		#region InnerClasses
 
         [ExcludeFromCodeCoverage()]
-        internal class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor {
+        internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor {
             
             public QueryProcessor(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel metaModel)
                 : base(metaModel) {

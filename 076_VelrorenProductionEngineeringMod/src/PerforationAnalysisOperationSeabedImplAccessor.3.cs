@@ -5,12 +5,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
   using System.Linq;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-  using Velroren.Production.Engineering.Model.StandardDomain.ServiceAccessor;
   using System.Collections;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Compat;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.History;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Time;
   
   public partial class PerforationAnalysisOperationSeabedImplAccessor : ImplAccessor<IImplPerforationAnalysisOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem> {
     internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor {

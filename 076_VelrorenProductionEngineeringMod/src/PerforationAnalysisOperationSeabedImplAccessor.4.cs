@@ -9,19 +9,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Attribute;
-    using Velroren.Production.Engineering.Model.DomainMessage;
 
     
     
     /// <summary>
     /// <b>PerforationAnalysisOperationSeabedImplAccessor</b> is the implementation accessor for IImplPerforationAnalysisOperation mapped to the Seabed data store.
     /// </summary>
-    [System.ComponentModel.Description("<b>PerforationAnalysisOperationSeabedImplAccessor</b> is the implementation accessor for IImplPerforationAnalysisOperation mapped to the Seabed data store.")]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
     public partial class PerforationAnalysisOperationSeabedImplAccessor : ImplAccessor<IImplPerforationAnalysisOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
         internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
         {
         protected IConditional GetFieldName(PerforationAnalysisOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)

@@ -5,10 +5,8 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Criterion;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Data;
 using System.Runtime.CompilerServices;
 using System.Diagnostics;
 
@@ -17,14 +15,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>PerforationAnalysisOperationSeabedImplAccessor</b> is the implementation accessor for IImplPerforationAnalysisOperation mapped to the Seabed data store.
     /// </summary>
-    [Description("<b>PerforationAnalysisOperationSeabedImplAccessor</b> is the implementation accessor for IImplPerforationAnalysisOperation mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class PerforationAnalysisOperationSeabedImplAccessor : ImplAccessor<IImplPerforationAnalysisOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         /// <summary>
         /// QueryProcessor for PerforationAnalysisOperationAccessor
         /// </summary>
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor
         : SingleBranchOperationSeabedImplAccessor.QueryProcessor
         {

@@ -16,14 +16,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>PerforationAnalysisOperationSeabedImplAccessor</b> is the implementation accessor for IImplPerforationAnalysisOperation mapped to the Seabed data store.
     /// </summary>
-    [ExcludeFromCodeCoverage]
-    [Description(@"<b>PerforationAnalysisOperationSeabedImplAccessor</b> is the implementation accessor for IImplPerforationAnalysisOperation mapped to the Seabed data store.")]
     public partial class PerforationAnalysisOperationSeabedImplAccessor : ImplAccessor<IImplPerforationAnalysisOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region QueryProcessor
 
         #region Inner Class : QueryProcessor
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetPorePressure(PerforationAnalysisOperationAccessor.QueryCriteria criteria,

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Mapping;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System;
 using System.Collections.Generic;

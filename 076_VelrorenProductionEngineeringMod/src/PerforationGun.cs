@@ -1,13 +1,10 @@
 using System;
-using Velroren.Production.Engineering.CommonInterfaces.Source;
 using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Collection;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.PvtDerivedData;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using System.Reactive;

@@ -5,13 +5,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 	using Velroren.Production.Engineering.Core;
 	using Velroren.Production.Engineering.CommonInterfaces;
-	using Velroren.Production.Engineering.Model.Infrastructure.DataStore;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.StandardDomain;
-	using Velroren.Production.Engineering.Simulation.PVT.Proxies;
 	using Velroren.Production.Engineering.Simulation.PVT;
-	using Velroren.Production.Engineering.ToolkitTypes;
 
 	#region Backing Store Accessor Implementation
 

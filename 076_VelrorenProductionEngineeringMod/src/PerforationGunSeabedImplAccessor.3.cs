@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Variant = Velroren.Production.Common.Radix.Variant;
-using Velroren.Production.Engineering.Model.SDM.DTO;
 using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

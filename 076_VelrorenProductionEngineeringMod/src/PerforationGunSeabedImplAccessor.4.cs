@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.SPIInterface;
     using System.Collections;
     using System.Collections.Generic;
 
@@ -17,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// QueryProcessor (for PerforationGunSeabedImplAccessor)
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        internal new class QueryProcessor
+        internal new partial class QueryProcessor
             : NamedItemSeabedImplAccessor.QueryProcessor
 
         {

@@ -1,8 +1,5 @@
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Utilities;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.PvtModeClasses;
-using Velroren.Production.Common.Radix.Utilities;
 using Velroren.Production.Common.Radix;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;

@@ -18,9 +18,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <b>PerforationGunSeabedImplAccessor</b> is the implementation accessor for IImplPerforationGun mapped to the Seabed data store.
     /// </code></para>
     /// </summary>
-    [ExcludeFromCodeCoverage]
     [Description(@"<b>PerforationGunSeabedImplAccessor</b> is the implementation accessor for IImplPerforationGun mapped to the Seabed data store.")]
-    public class PerforationGunSeabedImplAccessor : ImplAccessor<IImplPerforationGun>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class PerforationGunSeabedImplAccessor : ImplAccessor<IImplPerforationGun>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         /// <summary>Initializes a new instance of PerforationGunSeabedImplAccessor.</summary>
         private PerforationGunSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) : base(dataSource, host, associationService)
@@ -388,8 +387,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>Static data model type for this class' table(s).</summary>
         private static StringDataModelType dataModelType = new StringDataModelType("perforationgun");
         /// <summary>Class that processes the query and translates to/from facades and the data store model.</summary>
-        [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
         {
             /// <summary>Construct with meta-model.</summary>
             public QueryProcessor(IModel metaModel) : base(metaModel)

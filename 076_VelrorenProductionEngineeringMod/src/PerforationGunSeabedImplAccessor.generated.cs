@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Services.ManagedCommonInterfaces;
 using System.Linq;
 using JetBrains.Annotations;
 

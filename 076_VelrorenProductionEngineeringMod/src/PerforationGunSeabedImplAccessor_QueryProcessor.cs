@@ -2,12 +2,9 @@ using JetBrains.Annotations;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Model.StandardDomain.BusinessRule;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Annotation;
-using Velroren.Production.Engineering.Model.StandardDomain.ImplProvider.Seabed.StarfishProvider;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     /// <summary>

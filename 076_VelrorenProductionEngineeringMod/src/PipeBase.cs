@@ -6,12 +6,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq.Expressions;
-    using Velroren.Production.Engineering.DomainReflectionService.Filter;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.StandardDomain.Bridge;
     using DataObjectManagement = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
     /// <remarks>

@@ -22,8 +22,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EventHandlers;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Linq;
 
     /// <summary>
     /// 

@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Utilities;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -4,14 +4,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
 
-	using Velroren.Production.Engineering.Common.DataStructures.Analysis;
-	using Velroren.Production.Engineering.Model.Administrator.Infrastructure;
-	using Velroren.Production.Engineering.Model.Administrator.StandardDomain;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-	using Velroren.Production.Engineering.Model.Infrastructure.Extensibility;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;

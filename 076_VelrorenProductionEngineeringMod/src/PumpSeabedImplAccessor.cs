@@ -13,14 +13,10 @@ using Velroren.Production.Engineering.Model.Infrastructure.Logging;
 using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplAccessors;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Helpers;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
-using Velroren.Production.Engineering.Model.TotalDOMain;
-using Velroren.Production.Engineering.Definitions.Datatypes;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

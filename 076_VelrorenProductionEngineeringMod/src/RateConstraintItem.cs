@@ -15,7 +15,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Extensions;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
-    using Velroren.Production.Engineering.Model.Infrastructure.FacadeExtensions;
     using System.ComponentModel.DataAnnotations;
     using Velroren.Production.Engineering.Model.StandardDomain.Validators;
     using Velroren.Production.Engineering.Model.StandardDomain;

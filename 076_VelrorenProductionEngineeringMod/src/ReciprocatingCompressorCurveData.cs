@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.EngineService.Messages;
-using Velroren.Production.Engineering.EngineService.Messages.Datatypes;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;

@@ -4,13 +4,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
-    using Velroren.Production.Engineering.Model.Infrastructure.Base;
-    using Velroren.Production.Engineering.Model.Infrastructure.BaseDomain.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Inheritance;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;

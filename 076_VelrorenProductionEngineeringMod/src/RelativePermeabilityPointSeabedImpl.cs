@@ -6,12 +6,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using System.Diagnostics.CodeAnalysis;
     using JetBrains.Annotations;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Syscat;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Accessors;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.StarfishExpressions;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;

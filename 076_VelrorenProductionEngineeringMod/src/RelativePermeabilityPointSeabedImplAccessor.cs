@@ -13,9 +13,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Seabed.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.TransactionManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Query;
     using System.Diagnostics.CodeAnalysis;
 
 

@@ -4,13 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.EngineService.Services.ClientServices;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Relational.HDF;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

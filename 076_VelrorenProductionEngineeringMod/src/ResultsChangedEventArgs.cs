@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Model.Complex.Pipesim;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

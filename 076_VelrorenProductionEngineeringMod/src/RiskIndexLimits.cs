@@ -5,13 +5,9 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Library;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Monikers;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.NuFacades;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ServerProxy;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

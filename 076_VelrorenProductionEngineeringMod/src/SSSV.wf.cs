@@ -6,12 +6,9 @@ using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Definition;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Public.Function.EngServices.Modeling.Core.Operations;
-using Velroren.Public.Function.EngServices.Modeling.Core.Operations.WellModel;
 using System.Diagnostics.CodeAnalysis;
 using System;
 

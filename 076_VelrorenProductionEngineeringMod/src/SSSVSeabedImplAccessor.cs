@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [System.ComponentModel.Description(@"<b>SSSVSeabedImplAccessor</b> is the implementation accessor for IImplSSSV mapped to the Seabed data store.")]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class SSSVSeabedImplAccessor : ImplAccessor<IImplSSSV>, IAbstractEntityImplAccessor<IImplEquipment> , IAbstractEntityImplAccessor<IImplNamedItem> , IAbstractEntityImplAccessor<IImplModelItem> 
     {
     	#region Private Fields

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel;

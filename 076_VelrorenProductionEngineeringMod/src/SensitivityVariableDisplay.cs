@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Text;
-using Velroren.Production.Engineering.EngineService.Client.ManagedClientProxy;
-using Velroren.Production.Engineering.Model.Complex.WellPerformance;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;

@@ -19,7 +19,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
-using Velroren.Production.Engineering.Model.StandardDomain.Visitor;
 using Velroren.Production.PVTServicesWrapper;
 using Velroren.Production.PVTToolboxWrapper;
 

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Infrastructure.CodeGeneration;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;

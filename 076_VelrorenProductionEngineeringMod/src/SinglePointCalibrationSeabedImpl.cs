@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class SinglePointCalibrationSeabedImpl : BlackOilCalibrationSeabedImpl, IImplSinglePointCalibration, IImplBlackOilCalibration, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplBlackOilCalibration>, IEquatable<IImplSinglePointCalibration>
     {
         private static IModel queryModel;

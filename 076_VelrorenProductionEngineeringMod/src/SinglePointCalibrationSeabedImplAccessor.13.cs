@@ -13,9 +13,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     /// <remarks>
     /// Only to be used for implementing providers.
     /// </remarks>
-    [Description("<b>SinglePointCalibrationSeabedImplAccessor</b> is the implementation accessor for IImplSinglePointCalibration mapped" +
-        " to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class SinglePointCalibrationSeabedImplAccessor : ImplAccessor<IImplSinglePointCalibration>, IAbstractEntityImplAccessor<IImplBlackOilCalibration>, IAbstractEntityImplAccessor<IImplModelItem>
     {
 
@@ -23,7 +20,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
         #region QueryProcessor
 
-        [ExcludeFromCodeCoverage]
         internal new partial class QueryProcessor : BlackOilCalibrationSeabedImplAccessor.QueryProcessor
         {
 

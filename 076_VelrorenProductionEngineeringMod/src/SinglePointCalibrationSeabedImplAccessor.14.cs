@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Adapter;
-using Velroren.Production.Engineering.Model.Infrastructure.Attribute;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.StarfishFactory.Seabed;
-using Velroren.Production.Engineering.Toolkit.DO.SeabedDataAdapter;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

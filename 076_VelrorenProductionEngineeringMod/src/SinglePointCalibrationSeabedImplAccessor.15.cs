@@ -9,15 +9,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// The <b>class</b> <b>SinglePointCalibrationSeabedImplAccessor</b> is the implementation accessor for <see cref="IImplSinglePointCalibration"/> mapped to the Seabed data store.
     /// </summary>
-    [ExcludeFromCodeCoverage]
-    [System.ComponentModel.Description(
-        "<b>SinglePointCalibrationSeabedImplAccessor</b> is the implementation accessor for IImplSinglePointCalibration mapped to the Seabed data store.")]
     public partial class SinglePointCalibrationSeabedImplAccessor : ImplAccessor<IImplSinglePointCalibration>, IAbstractEntityImplAccessor<IImplBlackOilCalibration>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region QueryProcessor
 
-        [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : BlackOilCalibrationSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : BlackOilCalibrationSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetOilViscosityAboveBpCalibrationFactorData(
                 SinglePointCalibrationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)

@@ -3,26 +3,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using JetBrains.Annotations;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Call;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Calibration;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Claims.Standard;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.CompositeDesign;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.CompositeFacade;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Compositions.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DomainStructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Events;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Imploder;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Json;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Locking;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Marker;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Notification;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Operations;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistence.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Policy;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.PolicyCache;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Versioning;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
@@ -218,7 +200,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         /// Query processor for the SinglePointCalibration root entity type
         /// </summary>
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : BlackOilCalibrationSeabedImplAccessor.QueryProcessor
         {
             /// <summary>

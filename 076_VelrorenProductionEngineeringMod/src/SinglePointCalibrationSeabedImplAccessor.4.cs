@@ -1,14 +1,10 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Package;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataServices.Object.Support;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataServices.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Velroren.Production.Engineering.Core.Exceptions;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

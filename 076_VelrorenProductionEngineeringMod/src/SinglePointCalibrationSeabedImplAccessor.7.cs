@@ -6,8 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.EntityLayer.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.EntityLayer.Exceptions;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

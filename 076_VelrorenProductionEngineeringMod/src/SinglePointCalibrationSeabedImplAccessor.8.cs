@@ -3,11 +3,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Common.ActiveServices;
   using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Context;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Trace;
     using System;
     using System.Collections.Generic;
 

@@ -9,20 +9,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.DomainSourceAccessServices;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Service;
-    using Velroren.Production.Engineering.Model.Infrastructure.StructuredDataSources;
-    using Velroren.Production.Engineering.Model.Infrastructure.StructuredDataSources.Client;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.NuDataSources;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     
     
-    [Description(@"<b>SinglePointCalibrationSeabedImplAccessor</b> is the implementation accessor for IImplSinglePointCalibration mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class SinglePointCalibrationSeabedImplAccessor : ImplAccessor<IImplSinglePointCalibration>, IAbstractEntityImplAccessor<IImplBlackOilCalibration>, IAbstractEntityImplAccessor<IImplModelItem> {
         
         #region Attributes

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,8 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.FacilityWriters;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemWriters;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

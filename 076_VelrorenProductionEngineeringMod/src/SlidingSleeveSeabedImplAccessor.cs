@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private SlidingSleeveSeabedImplAccessor(DataObjectManagement.OdtDataSource dataSource,
                                                  IDomainObjectHost host,
-                                                 Common.IDomainObjectAssociationService<Common.AbstractDOGObject> associationService) : base(dataSource, host, associationService)
+                                                 Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService) : base(dataSource, host, associationService)
         {
             ImplRemoving += new EventHandler<Common.ImplDeletingEventArgs<IImplSlidingSleeve>>(OnImplRemovingFromDataCache);
         }
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
 
-        protected override Common.AbstractQueryProcessor MakeQueryProcessor(Query.IModel metaModel)
+        protected override Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor MakeQueryProcessor(Query.IModel metaModel)
         {
             return new QueryProcessor(metaModel);
         }
@@ -308,7 +308,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return new Query.IOperand[] { StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute(SlendTypeAttrs.ID), rootEntityTableRef) };
             }
 
-            public override bool MakeQueryFromCriteria(Common.AbstractQueryCriteria xcriteria,
+            public override bool MakeQueryFromCriteria(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryCriteria xcriteria,
                                                         IList<Query.IConditional> conditions,
                                                         IList<Query.IValueOperand> parameterBindings)
             {

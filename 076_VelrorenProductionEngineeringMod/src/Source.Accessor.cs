@@ -3,18 +3,13 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Radix;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.Infrastructure.System.Transaction;
-using Velroren.Production.Engineering.Model.Infrastructure.Annotations;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Binding;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.NuModelBuilder;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 using EngineVariable = global::Velroren.Production.Engineering.Model.Infrastructure.Engine.Variable;
 

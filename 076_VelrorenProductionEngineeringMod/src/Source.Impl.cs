@@ -11,8 +11,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [ExcludeFromCodeCoverage]
-    [Description("<b>SourceSeabedImplAccessor</b> is the implementation accessor for IImplSource mapped to the Seabed data store.")]
     public partial class SourceSeabedImplAccessor : ImplAccessor<IImplSource>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region Construction
@@ -425,7 +423,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.PrimeRelationship(objects, relationshipName, propertyNames);
         }
 
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(IModel metaModel) : base(metaModel)

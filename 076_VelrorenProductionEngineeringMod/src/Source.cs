@@ -1,13 +1,12 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
+    using JetBrains.Annotations;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
 
-    using Hosting;
-    using Hosting.Bridge;
 
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -18,7 +17,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
-    using Utils;
 
     [ExcludeFromCodeCoverage]
     [Description("")]

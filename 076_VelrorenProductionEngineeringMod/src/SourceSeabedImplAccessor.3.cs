@@ -6,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.MetaModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
 
@@ -15,12 +14,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>SourceSeabedImplAccessor</b> is the implementation accessor for IImplSource mapped to the Seabed data store.
     /// </summary>
-    [Description("<b>SourceSeabedImplAccessor</b> is the implementation accessor for IImplSource mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
-    public class SourceSeabedImplAccessor : ImplAccessor<IImplSource>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class SourceSeabedImplAccessor : ImplAccessor<IImplSource>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
-        internal new class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
+        internal new partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetOGR(SourceAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {

@@ -5,11 +5,6 @@ using JetBrains.Annotations;
 using Velroren.Production.Engineering.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Reflection;
-using Velroren.Production.Engineering.Model.StandardDomain.Flow;
-using Velroren.Production.Engineering.Model.Units;
-using Velroren.Production.Engineering.Simulation.PVTServicesWrapper.Fluid;
-using Velroren.Production.Engineering.Simulation.PVTServicesWrapper.Fluid.Pipesim;
 using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Core;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System;
 using System.Collections;

@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Path;
 	using Environment = System.Environment;
 
 	/// <summary>

@@ -7,16 +7,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.Collections.Generic;
   using System.ComponentModel;
   using System.Diagnostics.CodeAnalysis;
-  using Velroren.Production.Engineering.Model.Infrastructure.Accessories;
-  using Velroren.Production.Engineering.Model.Infrastructure.DataObjectSecurity;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Admin;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Business;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Util;
-  using Velroren.Production.Engineering.Model.ProxyDomain;
 
   /// <summary>
   /// SpecialSensObject class is used for serialization of the sensitivities in the nodes

@@ -1,12 +1,10 @@
 using JetBrains.Annotations;
-using Velroren.Production.Core.Common;
 using Velroren.Production.Engineering.Model.Core;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Internals;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.Infrastructure.Tenants;
 using Velroren.Production.Engineering.Model.Infrastructure.Units;
 using Velroren.Production.Engineering.Model.StandardDomain.GIS;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;

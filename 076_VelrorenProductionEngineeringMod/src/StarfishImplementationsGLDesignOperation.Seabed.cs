@@ -4,11 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.StandardDomain.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Common.Query;
-using Velroren.Production.Engineering.Model.StandardDomain.Interface;
-using Velroren.Production.Engineering.Model.StandardDomain.Mod;
-using Velroren.Production.Engineering.Model.StandardDomain.Unit;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.SubProcessFramework;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -6,10 +6,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Diagnostics.CodeAnalysis;
     using System.Resources;
       
-    using Velroren.Production.Engineering.Modeling;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Util;
-    using Velroren.Production.Engineering.Modeling.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
     using Velroren.Production.Engineering.Model;

@@ -8,11 +8,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.IO.SLBSIM;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Threading;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Units;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utilities;
 

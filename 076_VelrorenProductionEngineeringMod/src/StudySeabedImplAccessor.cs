@@ -6,7 +6,6 @@ using System.Collections;
 using OrderedDictionary = System.Collections.Specialized.OrderedDictionary;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;

@@ -9,24 +9,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using JetBrains.Annotations;
 
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Engineering.Diagnostic;
-    using Velroren.Production.Engineering.Model.Infrastructure.Common.Design;
-    using Velroren.Production.Engineering.Model.Infrastructure.Common.Utility.Validation;
     using Velroren.Production.Engineering.Model.Infrastructure.Configuration;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Data.Event;
-    using Velroren.Production.Engineering.Model.Infrastructure.Data.Searching;
-    using Velroren.Production.Engineering.Model.Infrastructure.Data.Statistics;
     using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.StarfishConfiguration;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.SerializationUtils;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.TenantManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
     using Velroren.Production.Engineering.Model.Infrastructure.Utility;

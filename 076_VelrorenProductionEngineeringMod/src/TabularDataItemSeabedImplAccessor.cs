@@ -7,27 +7,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using System.Linq;
     using System.Xml.Serialization;
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Common.EventDistribution;
-    using Velroren.Production.Common.EventDistribution.Forge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Common.Services;
-    using Velroren.Production.Engineering.Model.Infrastructure.Converters;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-    using Velroren.Production.Engineering.Model.Infrastructure.Expressions;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Annotations;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Behaviour;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Behaviour.Units;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Serialization;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Update;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Version;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Version.Update;
     
     
     /// <summary>

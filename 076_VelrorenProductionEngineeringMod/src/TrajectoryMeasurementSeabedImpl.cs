@@ -6,14 +6,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Diagnostics.Contracts;
 	using System.ServiceModel;
 	using Velroren.Production.Common.Diagnostics;
-	using Velroren.Production.Common.Diagnostics.Contracts;
 	using Velroren.Production.Common.Radix;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
-	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.Message;
-	using Velroren.Production.Engineering.Model.StandardDomain.Bridge;
-	using Velroren.Production.Engineering.Model.StandardDomain.Bridge.Message;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;

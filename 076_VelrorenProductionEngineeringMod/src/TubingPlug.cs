@@ -4,9 +4,7 @@ using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.OdtTransaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
-using Velroren.Production.Engineering.Model.Statistics;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.ValidationRule;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;

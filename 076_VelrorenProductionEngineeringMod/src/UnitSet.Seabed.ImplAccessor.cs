@@ -8,14 +8,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.ConfigurationManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Metadata.ModelDefinition;
-    using Velroren.Production.Engineering.Model.Infrastructure.TraceManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.XpiSmartClient.Core;
 
     using JetBrains.Annotations;
 

@@ -3,18 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Common.Radix.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Physics.UnitManagement.UnitManagement;
-using Velroren.Production.Engineering.Model.Physics.QuantityMeasurement;
-using Velroren.Production.Engineering.Model.Infrastructure.DataSources;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Common.Radix.EngineServices;
-using Velroren.Production.Engineering.Model.DataSources;
-using Velroren.Production.Engineering.Simulation.PVTWrapper.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

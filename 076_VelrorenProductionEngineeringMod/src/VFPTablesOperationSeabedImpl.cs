@@ -12,7 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-	using Velroren.Production.Engineering.Model.Infrastructure.Constraint;
 	using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

@@ -6,35 +6,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Linq.Expressions;
     using System.Diagnostics.CodeAnalysis;
     
-    using Velroren.Production.Engineering.Model.DomainObject.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
     using Velroren.Production.Engineering.Model.StandardDomain.Common;
-    using Velroren.Production.Engineering.Model.DomainObject.Common;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Entities;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Modeling;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Context;
     using Velroren.Production.Engineering.Model.Infrastructure.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.CommonModel;
     using SystemToolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-    using Velroren.Production.Engineering.Model.DomainObject.VFPTables;
-    using Velroren.Production.Engineering.Model.DomainObject.SimultaneousOperation;
-    using Velroren.Production.Engineering.Model.StandardDomain.SimultaneousOperation;
 
     /// <summary>
     /// <b>VFPTablesOperationSeabedImplAccessor</b> is the implementation accessor for IImplVFPTablesOperation mapped to the Seabed data store.
     /// </summary>
-    [Description("<b>VFPTablesOperationSeabedImplAccessor</b> is the implementation accessor for IImplVFPTablesOperation mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class VFPTablesOperationSeabedImplAccessor: ImplAccessor<IImplVFPTablesOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         /// <summary>
         /// The query processor for Seabed implementation.
         /// </summary>
-        [ExcludeFromCodeCoverage]
         internal new partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetGLRCondition(VFPTablesOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)

@@ -8,13 +8,9 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Support.DataAccess;
 using Velroren.Production.Engineering.Model.Infrastructure.DataAccess;
-using Velroren.Production.Engineering.Model.Infrastructure.PVTModel;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Application.Service;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.PotLite.DataAccess;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -13,11 +13,8 @@ using System.Linq.Expressions;
 /// <summary>
 /// <para><b>VFPTablesOperationSeabedImplAccessor</b> is the implementation accessor for <see cref="IImplVFPTablesOperation"/> mapped to the Seabed data store.</para>
 /// </summary>
-[ExcludeFromCodeCoverage]
-[Description("<b>VFPTablesOperationSeabedImplAccessor</b> is the implementation accessor for IImplVFPTablesOperation mapped to the Seabed data store.")]
 public partial class VFPTablesOperationSeabedImplAccessor : ImplAccessor<IImplVFPTablesOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
 {
-    [ExcludeFromCodeCoverage]
     internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
     {
         protected IConditional GetLiquidRateCondition(VFPTablesOperationAccessor.QueryCriteria criteria, System.Collections.Generic.IList<IValueOperand> parameterBindings)

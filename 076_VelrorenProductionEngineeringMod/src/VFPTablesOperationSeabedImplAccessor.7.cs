@@ -8,14 +8,11 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    [Description("<b>VFPTablesOperationSeabedImplAccessor</b> is the implementation accessor for IImplVFPTablesOperation mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class VFPTablesOperationSeabedImplAccessor : ImplAccessor<IImplVFPTablesOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region Query
 
-        [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetUseElevation(VFPTablesOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings) {
                 IConditional result = null;

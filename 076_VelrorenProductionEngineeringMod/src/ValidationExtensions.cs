@@ -11,10 +11,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
 using System.ServiceModel;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Materials;
-using Velroren.Production.Engineering.Model.Infrastructure.UnitSystem;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
-using Velroren.Production.Engineering.Model.Infrastructure.TechnicalServices.HilService;
 #endregion Using Directives
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -8,7 +8,6 @@ using JetBrains.Annotations;
 
 using Velroren.Production.Engineering;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.SerializableLib;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -18,7 +17,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.MetaData;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Runtime;
 
 
 

@@ -7,8 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.StandardDomainInterface;
-using Velroren.Production.Engineering.Model.StandardDomainInterface.Productivity;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using System.Diagnostics.CodeAnalysis;
 

@@ -6,9 +6,7 @@ using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Attributes;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Utilities.Units;
 
 #pragma warning disable 1591
 #pragma warning disable 3001

@@ -1,5 +1,4 @@
 using System;
-using Velroren.Production.Engineering.Model.StandardDomain.Gavaghan.Geodesy;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

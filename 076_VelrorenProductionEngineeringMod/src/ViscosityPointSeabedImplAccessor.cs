@@ -14,8 +14,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Collections;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSources;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.SeabedDataSources;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 

@@ -20,7 +20,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-   using Velroren.Production.Engineering.Model.StandardDomain.Special;
 
 
    /// <summary>

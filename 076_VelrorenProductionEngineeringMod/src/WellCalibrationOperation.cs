@@ -14,7 +14,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration.Keyword;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Machine;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

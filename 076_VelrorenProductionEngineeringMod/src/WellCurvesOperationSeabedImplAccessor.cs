@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Collections.Generic;
     using System.Linq;
 
-    using Data;
     using Infrastructure;
     using Infrastructure.Data;
     using Infrastructure.DictionaryCache;

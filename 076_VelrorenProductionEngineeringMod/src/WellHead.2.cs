@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.GasLift;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -10,9 +10,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain.Formatters;
 using Velroren.Production.Engineering.Model.StandardDomain.Validation;
-using Velroren.Production.Engineering.Model.StandardDomain.Reports;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	/// <summary>

@@ -2,17 +2,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
-using Velroren.Production.Engineering.Model.Infrastructure.Adhoc;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.Data.Serialization;
-using Velroren.Production.Engineering.Model.Infrastructure.Templates;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Interfaces;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -1,9 +1,6 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Utility;
-using Velroren.Production.Engineering.ModelBase;
-using Velroren.Production.Engineering.PipeSim.Common.Enum;
-using Velroren.Production.Engineering.PP.SolverUtility.Common.Helper;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -5,15 +5,11 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using System.Collections.Immutable;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Common.LogWrapper;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Schema.V2class.Core;
-using Velroren.Production.Engineering.Schema.V2class.StandardDomain;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Util;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -1,7 +1,5 @@
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Facilities;
-using Velroren.Production.Engineering.Model.Infrastructure.Facilities.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;

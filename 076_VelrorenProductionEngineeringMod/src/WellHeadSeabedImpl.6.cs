@@ -1,17 +1,12 @@
 using System;
 using System.ServiceModel;
-using Velroren.Production.Common.Diagnostics.Trace;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.EngineService.Client.Managed;
 using Velroren.Production.Engineering.EngineService.Messages.Managed;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.FunctionalityServiceProvider;
-using Velroren.Production.Engineering.Model.Infrastructure.Language;
-using Velroren.Production.Engineering.Model.Infrastructure.Operations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Parts;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -9,11 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
   using System.Diagnostics.CodeAnalysis;
-  using Velroren.Production.Engineering.Model.Infrastructure.Variables;
-  using Velroren.Production.Engineering.Model.Infrastructure.Measurements;
-  using Velroren.Production.Engineering.Model.Infrastructure.DataInterchange;
-  using Velroren.Production.Engineering.Model.Infrastructure.DataInterchange.Binding;
-  using Velroren.Production.Engineering.Pvt.Interfaces.Enums;
 
   public partial class WellHeadSeabedImpl : EquipmentSeabedImpl, IImplWellHead
   {      

@@ -12,14 +12,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
   using JetBrains.Annotations;
 
-  using Velroren.Production.Engineering.Model.Infrastructure.AbstractDomain;
-  using Velroren.Production.Engineering.Model.Infrastructure.AbstractDomain.Toolkit.Common;
-  using Velroren.Production.Engineering.Model.Infrastructure.AbstractDomain.Toolkit.ToolkitDimension;
-  using Velroren.Production.Engineering.Model.Infrastructure.AbstractDomain.Toolkit.Values;
-  using Velroren.Production.Engineering.Model.Infrastructure.AbstractDomain.Toolkit.Extensions;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.XsltRepresentation.Business;
   #endregion	
   public partial class WellHeadSeabedImplAccessor : ImplAccessor<IImplWellHead>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
   {

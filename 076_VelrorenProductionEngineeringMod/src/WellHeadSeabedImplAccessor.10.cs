@@ -8,23 +8,15 @@ using JetBrains.Annotations;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.AppMetricsCommon;
-using Velroren.Production.Engineering.AppMetricsCommon.Context;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Core.ImplM;
-using Velroren.Production.Engineering.Core.ImplM.DataWrappers;
 using Velroren.Production.Engineering.EngineService.Client.Managed;
-using Velroren.Production.Engineering.EngineService.Entities.Base;
 using Velroren.Production.Engineering.EngineService.Messages.Managed;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Schema;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Processors.DesignStudyAnalyzer;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructure;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructure.Impl;
-using Velroren.Production.Engineering.Proxy.Contract.StudyManager;
 using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
-using Velroren.Production.Engineering.Simulation.Pipesim;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
   public partial class WellHeadSeabedImplAccessor : ImplAccessor<IImplWellHead>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem> {

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Tracing;
 using JetBrains.Annotations;
-using PVTToolboxWrapper.Serialization;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Common.Radix.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Crud;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.IO;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Starfish;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain 
 {

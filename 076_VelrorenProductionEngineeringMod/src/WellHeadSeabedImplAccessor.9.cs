@@ -10,10 +10,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Service;
-using Velroren.Production.Engineering.Model.Infrastructure.ToolkitAttributes;
 
 using ModelUtilities = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ModelUtilities;
-using Velroren.Production.Common.ServiceModel;
 
 #pragma warning disable 1591
 
@@ -22,11 +20,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <b>WellHeadSeabedImplAccessor</b> is the implementation accessor for IImplWellHead mapped to the Seabed data store. 
     /// </summary>
-    [ExcludeFromCodeCoverage]
-    [Description("<b>WellHeadSeabedImplAccessor</b> is the implementation accessor for IImplWellHead mapped to the Seabed data store.")]
     public partial class WellHeadSeabedImplAccessor : ImplAccessor<IImplWellHead>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetPressureGradientType(WellHeadAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)

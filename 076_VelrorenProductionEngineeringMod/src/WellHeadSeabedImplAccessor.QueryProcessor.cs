@@ -38,13 +38,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     // 1 = 1
 
-                    var predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                    var predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
 
-                        Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")),
+                        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")),
 
                         PredicateOperator.EQUAL_TO,
 
-                        Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, ""))
+                        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, ""))
                     );
 
                     return predicate;
@@ -53,46 +53,46 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     // 1 = 1
 
-                    var predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                    var predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
 
-                        Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")),
+                        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, "")),
 
                         PredicateOperator.EQUAL_TO,
 
-                        Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, ""))
+                        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, ""))
                     );
 
                     return predicate;
                 }
                 else if (criteria.WellOutletEquipment.Operator == PredicateOperator.EQUAL_TO)
                 {
-                    var predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
+                    var predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
 
-                        Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(wellHeadEntity.GetAttribute(WellHeadSeabedImplAccessor.WellHeadMetaData.Attribute.EquipmentEquipmentIDName), wellHeadTableOutletEquipment),
+                        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(wellHeadEntity.GetAttribute(WellHeadSeabedImplAccessor.WellHeadMetaData.Attribute.EquipmentEquipmentIDName), wellHeadTableOutletEquipment),
 
                             PredicateOperator.EQUAL_TO,
 
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "", 0)),
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "", 0)),
 
                         LogicalOperator.AND,
 
-                        Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
+                        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
 
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
-                                Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                                Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
                                     wellHeadEntity.GetAttribute(AbstractWellHeadSeabedImplAccessor.EquipmentMetaData.Attribute.CLASSTYPEName),
                                     wellHeadTableOutletEquipment),
 
                                 PredicateOperator.EQUAL_TO,
 
-                                Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
+                                Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
                                     equipmentEntity.GetAttribute(WellHeadAccessorMetaData.Attribute.ClassTypeName),
                                     wellHeadTable)),
 
                             LogicalOperator.AND,
 
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
                                 StarfishQueryFactory.CreateAttributeOperand(wellHeadEntity.GetAttribute(WellHeadAccessor.ModelItemMetaData.Attribute.ITEMNAMEName), wellHeadTableOutletEquipment), 
                                 PredicateOperator.EQUAL_TO, 
                                 StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(WellHeadAccessorMetaData.Attribute.PseudoWellHeadOutletEquipmentNAME, QueryDataTypes.VARCHAR, ""))))
@@ -104,18 +104,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.WellOutletEquipment.Operator == PredicateOperator.NOT_EQUAL_TO)
                 {
-                    var predicate = Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
+                    var predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
 
-                        Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
                             StarfishQueryFactory.CreateAttributeOperand(wellHeadEntity.GetAttribute(WellHeadSeabedImplAccessor.WellHeadMetaData.Attribute.EquipmentEquipmentIDName), wellHeadTableWellSegment),
                             PredicateOperator.NOT_EQUAL_TO,
                             StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "", 0)),
 
                         LogicalOperator.AND,
 
-                        Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
+                        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryConditional(
 
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
                                 StarfishQueryFactory.CreateAttributeOperand(
                                     wellHeadEntity.GetAttribute(AbstractWellHeadSeabedImplAccessor.EquipmentMetaData.Attribute.CLASSTYPEName), 
                                     wellHeadTableWellSegment),
@@ -128,7 +128,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                             LogicalOperator.AND,
 
-                            Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
                                 StarfishQueryFactory.CreateAttributeOperand(wellHeadEntity.GetAttribute(WellHeadAccessor.ModelItemMetaData.Attribute.ITEMNAMEName), wellHeadTableWellSegment),
                                 PredicateOperator.EQUAL_TO, 
                                 StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(WellHeadAccessorMetaData.Attribute.PseudoWellHeadOutletEquipmentNAME, QueryDataTypes.VARCHAR, ""))))

@@ -4,13 +4,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.Collections.Generic;
   using System.ComponentModel;
 
-  using Exception;
   using Infrastructure.Toolkit.Common;
   using Infrastructure.Toolkit.DataObjectManagement;
   using Infrastructure.Toolkit.Query;
   using Infrastructure.DictionaryCache;
   using Infrastructure.Hosting;
-  using Local;
 
   using Attribute = Infrastructure.Toolkit.Query.Attribute;
   using CollectionExpression = Infrastructure.Toolkit.Query.CollectionExpression;

@@ -7,9 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Collections;
 	using System.Collections.Generic;
 
-	using Velroren.Production.Engineering.Common.Reporting;
-	using Velroren.Production.Engineering.ErrorManagement;
-	using Velroren.Production.Engineering.LogManagement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;

@@ -3,16 +3,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System;
     using System.Linq;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Descriptor.Attributes;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Linq.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Linq.Expressions.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Linq.Expressions.Visitors;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Linq.Expressions.QueryModel;
 
     public partial class WellOptimizerOperationSeabedImpl : OperationSeabedImpl, StandardDomain.IImplWellOptimizerOperation
     {

@@ -2,7 +2,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Reactive.Subjects;
-using Velroren.Production.Engineering.Core.Runtime.Server;
 using Velroren.Production.Engineering.EngineService.Messages.Managed;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;

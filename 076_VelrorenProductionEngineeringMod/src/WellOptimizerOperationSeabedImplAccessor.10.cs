@@ -11,11 +11,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// <para><b>WellOptimizerOperationSeabedImplAccessor</b> is the implementation accessor for IImplWellOptimizerOperation mapped to the Seabed data store.</para>
     /// </summary>
-    [Description("<b>WellOptimizerOperationSeabedImplAccessor</b> is the implementation accessor for IImplWellOptimizerOperation mapped to the Seabed data store.")]
-    [ExcludeFromCodeCoverage]
     public partial class WellOptimizerOperationSeabedImplAccessor : ImplAccessor<IImplWellOptimizerOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : OperationSeabedImplAccessor.QueryProcessor
         {
             protected IConditional GetTolerancePressure (WellOptimizerOperationAccessor.QueryCriteria criteria, global::System.Collections.Generic.IList<IValueOperand> parameterBindings)

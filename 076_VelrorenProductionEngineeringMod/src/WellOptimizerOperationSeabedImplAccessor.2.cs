@@ -144,7 +144,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region QueryProcessor
 
         #region Class Definition
-        [ExcludeFromCodeCoverage]
         internal partial class QueryProcessor : OperationSeabedImplAccessor.QueryProcessor   {
             #region Protected Fields
 

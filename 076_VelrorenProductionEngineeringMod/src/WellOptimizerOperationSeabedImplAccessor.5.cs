@@ -7,8 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ExtendedEntityTypes;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Sql;
 
     /// <summary>
     /// <c>WellOptimizerOperationSeabedImplAccessor</c> is the implementation accessor for

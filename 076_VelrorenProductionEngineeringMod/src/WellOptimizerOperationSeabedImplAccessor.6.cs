@@ -15,8 +15,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.StoreCommon.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.UnitSystem;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	#region PipelineSim.Model.Store.StoreImpl.Seabed Region
@@ -25,21 +23,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     ///<b>WellOptimizerOperationSeabedImplAccessor</b> is the implementation accessor for IImplWellOptimizerOperation mapped to the
     ///Seabed data store.
     ///</summary>
-    [System.ComponentModel.Description("<b>WellOptimizerOperationSeabedImplAccessor</b> is the implementation accessor for IImplWellOptimizerOperation mapped to the Seabed data store.")]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "Generated code.")]
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Generated code.")]
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("PersonalPlugin.Rules", "File lines must be limited.", Justification = "Generated code.")]
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "Generated code.")]
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Generated code.")]
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("PersonalPlugin.Rules", "File lines must be limited.", Justification = "Generated code.")]
-	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 	public partial class WellOptimizerOperationSeabedImplAccessor : ImplAccessor<IImplWellOptimizerOperation>,IAbstractEntityImplAccessor<IImplOperation>,IAbstractEntityImplAccessor<IImplModelItem>
 	{
 
 		///<summary>
 		///Inner class that inherits from QueryProcessor that is used to perform queries.
 		///</summary>
-		[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "Generated code.")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Generated code.")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("PersonalPlugin.Rules", "File lines must be limited.", Justification = "Generated code.")]

@@ -3,21 +3,16 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Attribute;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Attribute.Proxy;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	/// <summary>
 	/// <b>WellOptimizerOperationSeabedImplAccessor</b> is the implementation accessor for IImplWellOptimizerOperation mapped to the Seabed data store.
 	/// </summary>
-	[ExcludeFromCodeCoverage]
-	[Description("<b>WellOptimizerOperationSeabedImplAccessor</b> is the implementation accessor for IImplWellOptimizerOperation mapped to the Seabed data store.")]
 	public partial class WellOptimizerOperationSeabedImplAccessor : ImplAccessor<IImplWellOptimizerOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		#region Query Processor
 
-		[ExcludeFromCodeCoverage]
 		internal partial class QueryProcessor : OperationSeabedImplAccessor.QueryProcessor
 		{
 			#region Attribute processors

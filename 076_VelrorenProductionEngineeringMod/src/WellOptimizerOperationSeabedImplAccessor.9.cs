@@ -7,12 +7,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.ComponentModel;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Entity;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Exceptions;
-    using Velroren.Production.Engineering.Services.Spring.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Partition;
 
 
 

@@ -16,8 +16,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 ///     IImplWellOptimizerOperation mapped to the Seabed data store.
 ///     </para>
 /// </summary>
-    [ExcludeFromCodeCoverage]
-    [Description("<b>WellOptimizerOperationSeabedImplAccessor</b> is the implementation accessor for IImplWellOptimizerOperation mapped to the Seabed data store.")]
     public partial class WellOptimizerOperationSeabedImplAccessor : ImplAccessor<IImplWellOptimizerOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region Constructors

@@ -9,8 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Element;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Fusion;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

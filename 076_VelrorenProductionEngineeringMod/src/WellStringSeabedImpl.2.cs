@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Velroren.Production.Common.Diagnostics.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;

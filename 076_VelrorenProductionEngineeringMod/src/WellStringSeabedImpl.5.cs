@@ -6,15 +6,8 @@ using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Matching;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.TransportProperties;
 using Velroren.Production.Engineering.Model.StandardDomain.Data;
-using Velroren.Production.Engineering.Core.Logic;
-using Velroren.Production.Engineering.Core.Components;
-using Velroren.Production.Engineering.Model.StandardDomain.ModelSurface.StandardWells;
-using Velroren.Production.Engineering.Core.Components.Events;
 using Velroren.Production.Engineering.Core.ImplM;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

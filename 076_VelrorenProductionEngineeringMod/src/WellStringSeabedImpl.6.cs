@@ -6,9 +6,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.UOM;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Persistence;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
     public partial class WellStringSeabedImpl: NamedItemSeabedImpl, IImplWellString {

@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    using Velroren.Production.Engineering.Common;
    using Velroren.Production.Engineering.Model.Infrastructure; 
    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.ChangeNotification;
    using M = Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;

@@ -9,16 +9,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.AbsoluteDepth;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ChangeManagement.DomainEvent;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-    using Velroren.Production.Engineering.Model.Interface;
-    using Velroren.Production.Engineering.Model.Interface.StandardDomain;
-    using Velroren.Production.Engineering.Model.Interface.StandardDomain.Event;
-    using Velroren.Production.Engineering.Model.Small;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using CommonInterfaces;
 

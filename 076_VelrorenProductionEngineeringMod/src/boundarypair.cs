@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Velroren.Production.Engineering.Flowcircuit.CSLink;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -14,11 +13,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	#region HANDWRITTEN CODE SECTION (imports) **DO NOT DIRECTLY EDIT THIS COMMENT!**
 
 	using System;
-	using Velroren.Production.Engineering.Model.Infrastructure.RunControl;
 	using System.Collections.Generic;
 	using JetBrains.Annotations;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
-	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Toolkit;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 

@@ -19,15 +19,10 @@ using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Access;
-using Velroren.Production.Engineering.Model.Infrastructure.Access.ModelChecker;
-using Velroren.Production.Engineering.Model.Infrastructure.Access.ModelChecker.Caches;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.ErrorHandling;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Persistence;
 using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
@@ -451,15 +446,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using Velroren.Production.Common.Radix;
     
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Access;
-    using Velroren.Production.Engineering.Model.Infrastructure.Access.ModelChecker;
-    using Velroren.Production.Engineering.Model.Infrastructure.Access.ModelChecker.Caches;
-    using Velroren.Production.Engineering.Model.Infrastructure.Common.ErrorHandling;
     
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Persistence;
     using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;

@@ -1,10 +1,10 @@
 namespace Velroren.Production.Engineering.WebApiClient
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Runtime.CompilerServices;
-    using System.Security;
-    using System.Threading.Tasks;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Runtime.CompilerServices;
+    using global::System.Security;
+    using global::System.Threading.Tasks;
     using global::System.Text.RegularExpressions;
 
     class ClientStrings
@@ -1720,7 +1720,7 @@ ss.MakeReadOnly();
 
                 // Each Generate call creates its own hasher. That lets the five streams run on
                 // separate tasks without sharing hash state.
-                var hasher = System.Security.Cryptography.SHA256.Create();
+                var hasher = global::System.Security.Cryptography.SHA256.Create();
 
                 var currentBytes = iv;
 

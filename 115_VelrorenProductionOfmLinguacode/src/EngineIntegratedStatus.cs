@@ -5,7 +5,7 @@ namespace Velroren.Production.Ofm.Linguacode
     /// <summary>
     /// Creates an engine-scoped status that registers and unregisters with the engine upon construction/disposal.
     /// </summary>
-    class EngineIntegratedStatus : IStatus
+    class EngineIntegratedStatus : IStatus, IStatusReaderSource
     {
         private readonly IStatus _implementation;
         private readonly IStatusReaderSource _readerSource;

@@ -136,7 +136,7 @@ namespace Velroren.Production.Ofm.Linguacode
         {
             Task t = new Task(a);
             ApiTaskQueue.EnqueueTask(t);
-            t.Wait();
+            try { t.Wait(); } catch (AggregateException) { } // the first inner exception is rethrown below
             if (t.Exception != null && t.Exception.InnerException != null)
             {
                 // The first inner exception is rethrown instead of the AggregateException, which
@@ -149,7 +149,7 @@ namespace Velroren.Production.Ofm.Linguacode
         {
             Task<T> t = new Task<T>(f);
             ApiTaskQueue.EnqueueTask(t);
-            t.Wait();
+            try { t.Wait(); } catch (AggregateException) { } // the first inner exception is rethrown below
             if (t.Exception != null && t.Exception.InnerException != null)
             {
                 throw t.Exception.InnerException; // un-aggregating the exception.

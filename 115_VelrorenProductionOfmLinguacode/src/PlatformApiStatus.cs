@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Status;
+using static Velroren.Production.Common.Diagnostics.Status;
 
 namespace Velroren.Production.Ofm.Linguacode
 {
@@ -12,7 +12,7 @@ namespace Velroren.Production.Ofm.Linguacode
     /// The motivation behind the design is to propagate the status entry up to the engine's status entry
     /// for information in the "Workspace Report" feature of OFM. 
     /// </summary>
-    internal class PlatformApiStatus : IStatus
+    internal class PlatformApiStatus : IStatus, IStatusReaderSource
     {
         ApiScopedImplementation _implementation = new ApiScopedImplementation();
 
@@ -31,7 +31,7 @@ namespace Velroren.Production.Ofm.Linguacode
 
         public void Dispose()
         {
-            _implementation.Dispose();
+            ((System.IDisposable)_implementation).Dispose();
         }
         #endregion
 

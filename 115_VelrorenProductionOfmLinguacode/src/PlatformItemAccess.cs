@@ -1905,6 +1905,11 @@ namespace Velroren.Production.Ofm.Linguacode
         {
             _postOffice.PostNotifications(itemType, path, action);
         }
+
+        public IDisposable SubscribeToNotifications(Action<Notification> action, SubscriptionFilter filter)
+        {
+            return _postOffice.SubscribeToNotifications(action, filter);
+        }
         #region IDisposable implementation
 
         /// <summary>

@@ -190,7 +190,7 @@ namespace Velroren.Production.Ofm.UI
                     IOfmColumn ofmColumn = cell.Column as IOfmColumn;
                     if (ofmColumn != null)
                     {
-                        if (ofmColumn.ColumnType == eGridHeadersEnum.NONE
+                        if (ofmColumn.ColumnType == eGridHeadersEnum.None
                             || ofmColumn.ColumnType == eGridHeadersEnum.DefineDisplayName
                             || ofmColumn.ColumnType == eGridHeadersEnum.PlotName)
                         {
@@ -217,7 +217,7 @@ namespace Velroren.Production.Ofm.UI
             {
                 DataGridCellInfo currentCellInfo = this._ofmDataGrid.CurrentCell;
                 IOfmColumn ofmColumn = cell.Column as IOfmColumn;
-                if (ofmColumn != null && ofmColumn.ColumnType == eGridHeadersEnum.NONE 
+                if (ofmColumn != null && ofmColumn.ColumnType == eGridHeadersEnum.None 
                     || ofmColumn.ColumnType == eGridHeadersEnum.DefineEquation)
                 {
                     CalculatedVariable var = this._ofmDataGrid.CurrentCell.Item as CalculatedVariable;
@@ -625,7 +625,7 @@ namespace Velroren.Production.Ofm.UI
             {
                 ClearFilter();
             }
-            else if(filterArguments.FilterType == eFilterType.Properties)
+            else if(filterArguments.FilterType == eFilterType.Dictionary)
             {
                 AddDictionaryFilter(filterArguments);
             }

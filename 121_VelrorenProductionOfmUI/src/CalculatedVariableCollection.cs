@@ -69,7 +69,7 @@ namespace Velroren.Production.Ofm.UI
             PopulateDictionaryGroupItems(FacetGroupType.Aggregation, Aggregations);
             PopulateDictionaryGroupItems(FacetGroupType.Condition, Conditions);
             PopulateDictionaryGroupItems(FacetGroupType.Frequency, Frequencies);
-            PopulateDictionaryGroupItems(FacetGroupType.Meassurement, Meassurements);
+            PopulateDictionaryGroupItems(FacetGroupType.Measure, Meassurements);
             PopulateDictionaryGroupItems(FacetGroupType.Product, Products);
             PopulateDictionaryGroupItems(FacetGroupType.Property, Properties);
 

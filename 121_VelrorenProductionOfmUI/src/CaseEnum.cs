@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Velroren.Production.Ofm.Connectors;
 
 namespace Velroren.Production.Ofm.UI
 {

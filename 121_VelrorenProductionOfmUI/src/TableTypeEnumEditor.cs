@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Velroren.Production.Ofm.Connectors;
 using System.Windows;
 
 namespace Velroren.Production.Ofm.UI

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Velroren.Production.Ofm.Connectors;
 using System.Windows.Controls.Primitives;
 using Velroren.Production.Types;
 

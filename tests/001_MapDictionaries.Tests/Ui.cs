@@ -23,6 +23,8 @@ namespace WinFormsTests
 
         static Ui()
         {
+            // The test settings point HOME at a folder of this test run's own (test.runsettings).
+            System.IO.Directory.CreateDirectory(Environment.GetEnvironmentVariable("HOME"));
             // Mono's Windows Forms posts every synchronization-context callback to the thread that
             // made its first control, so all tests share one UI thread.
             var thread = new Thread(() =>

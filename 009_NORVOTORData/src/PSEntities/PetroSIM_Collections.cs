@@ -17,17 +17,12 @@ namespace NORVOTOR.Data.PSEntities
     using System.Text.RegularExpressions;
     using System.Xml.Serialization;
     using NORVOTOR.Data.Display;
-    using NORVOTOR.Data.FltProp;
     using NORVOTOR.Data.Monitoring;
-    using NORVOTOR.Data.PSEntities.ObjectFormatting;
-    using NORVOTOR.Data.R25Compatibility;
     using NORVOTOR.Data.Reporting;
-    using NORVOTOR.Data.ReportUnitSystems;
     using NORVOTOR.Data.Storage;
     using System.Collections;
     using System.Dynamic;
     using System.Globalization;
-    using NORVOTOR.Data.PSPCompatibility;
     #endregion
 
     /// <summary>
@@ -422,7 +417,7 @@ namespace NORVOTOR.Data.PSEntities
         /// is the deleted code. A null status maps to -1, which never equals that code, so a null
         /// status alone does not mark a collection deleted.
         /// </summary>
-        internal static bool GetIsDeleted(string name, int? collectionStatus)
+        internal static bool GetIsDeleted(string name, int? collectionStatus = null)
         {
             return name == DeletedCaseName || collectionStatus.GetValueOrDefault(-1) == DeletedCollectionStatus;
         }

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 
 using AnyInfo = NORVOTOR.Utilities.IAppInfo;
-using AnyTrace = NORVOTOR.Utilities.ITraceInfo;
 using NORVOTOR.Utilities;
 
 namespace NORVOTOR.Data.Reporting

@@ -15,6 +15,8 @@ namespace NORVOTOR.Data.Reporting
 		Component,
 
 		//Object type for the all child component nodes on all child element nodes.
-		Yield
+		Yield,
+
+		Flows = Overall
 	}
 }

@@ -136,7 +136,7 @@ namespace NORVOTOR.Data.Reporting
 
 		public static ReportTemplate ToTemplate(this IReportSection section)
 		{
-			return new ReportTemplate(section);
+			return new ReportTemplate(section, false);
 		}
 
 		public static IReportSection RefactorIfNecessary(this IReportSection section)

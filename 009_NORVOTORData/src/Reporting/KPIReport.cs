@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using NORVOTOR.Data.Configuration;
 using NORVOTOR.Data.PSEntities;
-using NORVOTOR.Serialization;
 using NORVOTOR.Utilities;
 
 namespace NORVOTOR.Data.Reporting

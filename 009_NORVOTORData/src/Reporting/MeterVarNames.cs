@@ -1,8 +1,6 @@
 using System;
 using NORVOTOR.Utilities;
 using NORVOTOR.Data.PSEntities;
-using NORVOTOR.Data.Configuration;
-using NORVOTOR.Serialization;
 
 namespace NORVOTOR.Data.Reporting
 {

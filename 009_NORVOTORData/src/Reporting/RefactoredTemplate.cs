@@ -28,7 +28,7 @@ namespace NORVOTOR.Data.Reporting
             Name = sourceSection.Name;
             // The schema is copied first, then the section and variable lists are replaced so that
             // only refactored content is left.
-            CopySchema(sourceSection, createSubSections: true);
+            CopySchema(sourceSection, deepCopy: true);
             SubSections = new List<IReportSection>();
             Variables = new List<IReportVariable>();
             _depthMap = new MultiValueDictionary<int, ReportTemplate>();
@@ -47,7 +47,7 @@ namespace NORVOTOR.Data.Reporting
                     // Mixed depths give a sub-section holding the variables valid at the effective
                     // depth; every other variable is queued for moving.
                     Name += " Refactored";
-                    ReportTemplate newSubSection = new ReportTemplate(sourceSection, createSubSections: true);
+                    ReportTemplate newSubSection = new ReportTemplate(sourceSection, schemaOnly: true);
 
                     foreach (IReportVariable v in hierarchy.ValidVariables)
                         newSubSection.Variables.Add(new ReportVariable(v));
@@ -78,7 +78,7 @@ namespace NORVOTOR.Data.Reporting
                     if (!hierarchy.ConsistentDepth)
                     {
                         /// Build a special template to hold the variables that have a consistent depth.
-                        ReportTemplate newSubSection = new ReportTemplate(ss, createSubSections: true);
+                        ReportTemplate newSubSection = new ReportTemplate(ss, schemaOnly: true);
                         foreach (IReportVariable v in hierarchy.ValidVariables)
                             newSubSection.Variables.Add(new ReportVariable(v));
 
@@ -92,7 +92,7 @@ namespace NORVOTOR.Data.Reporting
                     else
                     {
                         /// Copy the section as is with no variables.
-                        ReportTemplate newSubSection = new ReportTemplate(ss, createSubSections: false);
+                        ReportTemplate newSubSection = new ReportTemplate(ss, schemaOnly: true);
                         AddSubSection(newSubSection, hierarchy.EffectiveDepth);
                     }
                 }
@@ -133,7 +133,7 @@ namespace NORVOTOR.Data.Reporting
                 {
                     // When no match exists a new section is made from the original's schema; e.g.
                     // depth 2 turns "Flows" into "Flows (Depth = 2)".
-                    correctDepthSubSection = new ReportTemplate(invalidVar.OriginalSection, createSubSections: true);
+                    correctDepthSubSection = new ReportTemplate(invalidVar.OriginalSection, schemaOnly: true);
                     correctDepthSubSection.Name += " (Depth = " + depth + ")";
                     // Sections made here go into the depth map, so later variables at the same
                     // depth and schema reuse them.

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using NORVOTOR.Data.Display;
 using NORVOTOR.Data.PSEntities;
 using NORVOTOR.Utilities;
-using NORVOTOR.Utilities.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace NORVOTOR.Data.Reporting
 {
@@ -269,12 +269,12 @@ namespace NORVOTOR.Data.Reporting
           DataTable dataTable = null; //Final result data
           if ( ReportStyle.TimeSeries == Style )
           {
-            TimedAction( () => dataTable = rawDataTable.Pivot( @"CaseTime", "Value", sortOrder, units: "Units" ), @"Pivoted table in {0}.", 1 );
+            TimedAction( () => dataTable = rawDataTable.Pivot( @"CaseTime", "Value", sortOrder, flexColumnName: "Units" ), @"Pivoted table in {0}.", 1 );
             TimedAction( () => CollateMissingVariables( dataTable ), @"Collated missing variables in {0}.", 1 );
           }
           else if ( ReportStyle.CaseCompare == Style )
           {
-            TimedAction( () => dataTable = rawDataTable.Pivot( @"Name", "Value", sortOrder, units: "Units" ), @"Pivoted table in {0}.", 1 );
+            TimedAction( () => dataTable = rawDataTable.Pivot( @"Name", "Value", sortOrder, flexColumnName: "Units" ), @"Pivoted table in {0}.", 1 );
             TimedAction( () => CollateMissingVariables( dataTable ), @"Collated missing variables in {0}.", 1 );
           }
           else if ( SingleCaseOrientation.VarsInColumns == Section.Orientation )

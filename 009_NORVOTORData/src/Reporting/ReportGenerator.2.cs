@@ -268,5 +268,17 @@ namespace NORVOTOR.Data.Reporting {
                 }
 
                 public static int unitSetId { get; set; }
+
+                /// <summary>
+                /// The case dates that collections without a CaseTimeStamp get: their sample date,
+                /// as <see cref="PetroSIM_Collections.CollectionDate"/> falls back to it. Collections
+                /// with no sample date are left out.
+                /// </summary>
+                private static System.Collections.Generic.Dictionary<long, string> GetCaseTimeStampDictionary( PSEntities.PSEntities ctx, long[] collIds ) {
+                       return ( from c in ctx.PetroSIM_Collections
+                                where collIds.Contains( c.CollectionID ) && c.SampleDate != null && c.SampleDate != ""
+                                select new { c.CollectionID, c.SampleDate } ).ToArray()
+                              .ToDictionary( c => c.CollectionID, c => c.SampleDate );
+                }
   }//public static class ReportingExtensions
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Data;
-using NORVOTOR.Data.Structures;
 
 namespace NORVOTOR.Data.Reporting
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NORVOTOR.Data.Display;
-using NORVOTOR.Data.Interaction;
 using NORVOTOR.Data.Reporting;
 
 namespace NORVOTOR.Data.Reporting

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NORVOTOR.Data.Display;
-using NORVOTOR.Data.Interaction;
-using NORVOTOR.Data.Interaction.DataObjectModel;
 using NORVOTOR.Data.Storage;
 
 namespace NORVOTOR.Data.Reporting

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using NORVOTOR.Data.Display;
-using NORVOTOR.Data.Interaction;
 using NORVOTOR.Data.Storage;
 
 namespace NORVOTOR.Data.Reporting

@@ -6,6 +6,7 @@ namespace NORVOTOR.Data.Reporting
 	public enum SingleCaseOrientation
 	{
 		VarsInCols,
-		VarsInRows
+		VarsInRows,
+		VarsInColumns = VarsInCols
 	}
 }

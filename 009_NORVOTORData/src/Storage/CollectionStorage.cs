@@ -82,7 +82,7 @@ namespace NORVOTOR.Data.Storage
 
         /// <summary>
         /// Settles the parent ID and revision for the chosen method, checks write permission, then
-        /// saves. Returns false only when a name conflict is resolved by Cancel.
+        /// saves. Returns false only when a name conflict is resolved by Abort.
         /// </summary>
         public static bool StoreCollection(this PSDbConnection dbCxn, DbCollection dbColl, StorageMethod method, NameConflictResolution nameHandling)
         {
@@ -175,7 +175,7 @@ namespace NORVOTOR.Data.Storage
                                     .FirstOrDefault();
                     if (pair != null)
                     {
-                        if (NameConflictResolution.Cancel == nameHandling)
+                        if (NameConflictResolution.Abort == nameHandling)
                         {
                             return false;
                         }

@@ -132,6 +132,55 @@ namespace NORVOTOR.Data.Storage
         /// be associated with.</param>
         public DbCollection(PSDbConnection dbCxn) : this() { Connection = dbCxn; }
 
+        /// <summary>
+        /// Reads the stored collection with the given ID: its header, data, objects with their
+        /// variables, and its own blob (BlobID 0).
+        /// </summary>
+        /// <exception cref="CollectionNotFoundException">No collection has that ID.</exception>
+        public DbCollection(PSDbConnection dbCxn, long collectionID) : this(dbCxn)
+        {
+            var row = dbCxn.Execute("SELECT * FROM PetroSIM_Collections WHERE CollectionID = " + collectionID).GetDataTable().AsEnumerable().FirstOrDefault();
+            if (row == null)
+                throw new CollectionNotFoundException(collectionID);
+
+            CollectionID = collectionID;
+            ParentCollectionID = row.GetValueOrDefault<long?>("ParentCollectionID");
+            Name = row.Field<string>("Name");
+            Revision = row.GetValueOrDefault<int>("Revision");
+            CollectionType = row.Field<string>("CollectionType");
+            Description = row.Field<string>("Description");
+            Origin = row.Field<string>("BuildType");
+            Author = row.Field<string>("Author");
+            int buildNumber;
+            BuildSavedBy = int.TryParse(row.GetValueOrDefault<string>("BuildNumber"), out buildNumber) ? buildNumber : -1;
+            var sampleDate = row.GetValueOrDefault<string>("SampleDate").TryGetDate(System.Globalization.DateTimeStyles.AssumeUniversal);
+            SampleDate = sampleDate.HasValue ? sampleDate.Value.ToLocalTime() : (DateTime?)null;
+
+            foreach (DataRow dataRow in dbCxn.Execute("SELECT * FROM PetroSIM_CollectionData WHERE CollectionID = " + collectionID).GetDataTable().Rows)
+            {
+                AttributeStatus status;
+                Enum.TryParse(dataRow.GetValueOrDefault<string>("AttributeStatus"), out status);
+                CollectionData.Add(new DbCollectionData
+                {
+                    CollectionID = collectionID,
+                    Attribute = dataRow.Field<string>("Attribute"),
+                    AttributeType = dataRow.Field<string>("AttributeType"),
+                    Value = dataRow.GetValueOrDefault<double?>("AttributeValue"),
+                    TextValue = dataRow.Field<string>("AttributeTextValue"),
+                    Units = dataRow.Field<string>("AttributeUOM"),
+                    Status = status
+                });
+            }
+
+            Objects = DbObject.Populate(dbCxn, "SELECT * FROM PetroSIM_Objects WHERE CollectionID = " + collectionID,
+                "SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = " + collectionID, new DbObject[0])
+                .OrderBy(o => o.ObjectID).ToList();
+
+            var blobRow = dbCxn.Execute("SELECT * FROM PetroSIM_BLOB WHERE BLOBID = 0 AND CollectionID = " + collectionID).GetDataTable().AsEnumerable().FirstOrDefault();
+            if (blobRow != null)
+                Blob = new DbBlob(blobRow.Field<string>("BLOBName"), blobRow.Field<string>("BLOBType"), blobRow.Field<byte[]>("TheBLOB")) { CollectionID = collectionID, BlobID = 0 };
+        }
+
         #endregion
         #region Public Methods
 

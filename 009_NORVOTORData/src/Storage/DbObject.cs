@@ -54,6 +54,47 @@ namespace NORVOTOR.Data.Storage
         }
 
         /// <summary>
+        /// Reads the stored object with the given ID, with its child objects and variables. When
+        /// no object has that ID, the instance stays empty (no name or type).
+        /// </summary>
+        public DbObject(PSDbConnection dbCxn, long objectID) : this()
+        {
+            var row = dbCxn.Execute("SELECT * FROM PetroSIM_Objects WHERE ObjectID = " + objectID).GetDataTable().AsEnumerable().FirstOrDefault();
+            if (row == null)
+                return;
+            Copy(row);
+
+            // Every descendant shares this object's owner (an owner object owns itself).
+            var ownerID = OwnerObjectID.GetValueOrDefault() > 0 ? OwnerObjectID.Value : ObjectID;
+            var ownedObjects = string.Format("CollectionID = {0} AND (ObjectID = {1} OR OwnerObject = {1})", CollectionID, ownerID);
+            Populate(dbCxn, "SELECT * FROM PetroSIM_Objects WHERE " + ownedObjects,
+                string.Format("SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = {0} AND ObjectID IN (SELECT ObjectID FROM PetroSIM_Objects WHERE {1})", CollectionID, ownedObjects),
+                new[] { this });
+        }
+
+        /// <summary>
+        /// Reads objects and their variables with the two queries and hangs them under their
+        /// parents; the given roots take the place of the rows with their IDs. Returns the objects
+        /// that have no parent among those read.
+        /// </summary>
+        internal static List<DbObject> Populate(PSDbConnection dbCxn, string objectsQuery, string objectDataQuery, DbObject[] roots)
+        {
+            var objects = dbCxn.Execute(objectsQuery).GetDataTable().AsEnumerable()
+                .Select(r => roots.FirstOrDefault(o => o.ObjectID == r.GetLongValue("ObjectID")) ?? new DbObject(r))
+                .ToList();
+            var ids = new HashSet<long>(objects.Select(o => o.ObjectID));
+            var childMap = objects.Where(o => ids.Contains(o.ParentObjectID.GetValueOrDefault()) && !roots.Contains(o))
+                .GroupBy(o => o.ParentObjectID.Value).ToDictionary(g => g.Key, g => g.ToList());
+            var objDataMap = dbCxn.Execute(objectDataQuery).GetDataTable().AsEnumerable()
+                .Select(r => new DbObjectData(r))
+                .GroupBy(d => d.ObjectID).ToDictionary(g => g.Key, g => g.ToList());
+
+            var tops = objects.Where(o => roots.Contains(o) || !ids.Contains(o.ParentObjectID.GetValueOrDefault())).ToList();
+            tops.ForEach(o => o.Populate(childMap, objDataMap));
+            return tops;
+        }
+
+        /// <summary>
         /// Copies values from the row into this <see cref="DbObject"/> instance.
         /// </summary>
         /// <param name="row">A <see cref="DataRow"/> instance from a query against the PetroSIM_Objects table.</param>

@@ -18,5 +18,6 @@ namespace NORVOTOR.Data.Storage
         UpdateLinkedObjects,
         NewCollection,
         UpdateInPlace,
+        OverwriteLatest = Overwrite,
     }
 }

@@ -1,5 +1,4 @@
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Common.Visualization.Primitives;
 using System;
 

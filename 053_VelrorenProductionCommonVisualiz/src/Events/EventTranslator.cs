@@ -25,6 +25,12 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl.Events
         /// <summary>
         /// Runs the action on each interaction in list order.
         /// </summary>
+        public void Install(T interaction)
+        {
+            _interactions.Add(interaction);
+            OnInstalled(interaction);
+        }
+
         protected void Apply(Action<T> action)
         {
             _interactions.ForEach(action);

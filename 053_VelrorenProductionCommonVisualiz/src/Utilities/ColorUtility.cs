@@ -11,7 +11,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl.Utilities
         /// Each channel is scaled from 0–255 to 0–1, so 255 becomes 1.0 and 128 becomes about
         /// 0.502. Alpha is dropped.
         /// </summary>
-        internal static SoBaseColor ToSoBaseColor(System.Windows.Media.Color color)
+        internal static SoBaseColor ToSoBaseColor(this System.Windows.Media.Color color)
         {
             var soColor = new SoBaseColor();
             soColor.rgb.SetValue(color.R / 255.0f, color.G / 255.0f, color.B / 255.0f);
@@ -19,7 +19,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl.Utilities
             return soColor;
         }
 
-        internal static SoBaseColor ToSoBaseColor(System.Drawing.Color color)
+        internal static SoBaseColor ToSoBaseColor(this System.Drawing.Color color)
         {
             var soColor = new SoBaseColor();
             soColor.rgb.SetValue(color.R / 255.0f, color.G / 255.0f, color.B / 255.0f);
@@ -27,7 +27,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl.Utilities
             return soColor;
         }
 
-        internal static SbColor ToSbColor(System.Drawing.Color color)
+        internal static SbColor ToSbColor(this System.Drawing.Color color)
         {
             return new SbColor(color.R / 255.0f, color.G / 255.0f, color.B / 255.0f);
         }
@@ -35,7 +35,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl.Utilities
         /// <summary>
         /// Tags the colour node with its style key so it can be found again in the scene graph.
         /// </summary>
-        internal static SoBaseColor ToSoBaseColorByCanvasStyle(CanvasStyle canvasStyle, CanvasStyle.StyleKey styleKey)
+        internal static SoBaseColor ToSoBaseColorByCanvasStyle(this CanvasStyle canvasStyle, CanvasStyle.StyleKey styleKey)
         {
             var color = ToSoBaseColor(canvasStyle.GetStyle<System.Drawing.Color>(styleKey));
             color.SetUserData("ColorProperty", styleKey.ToString(), "");

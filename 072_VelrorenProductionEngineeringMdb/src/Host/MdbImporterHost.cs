@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.MdbImporter.Host
 				int parentProcessId = args.Length > 1 ? int.Parse(args[1]) : -1;
 
 				// указание базового адреса службы
-				var serviceBaseAddress = "net.pipe://localhost/pipe/" + name;
+				var serviceBaseAddress = "net.pipe://localhost/MdbImporterPipes/" + name;
 
 				using (var host = new System.ServiceModel.ServiceHost(typeof(MdbImporterService), new Uri(serviceBaseAddress)))
 				{
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.MdbImporter.Host
 					});
 					cutsomizableHostPropertyInitializationAction(host);
 
-					var readyEvent = new EventWaitHandle(false, EventResetMode.ManualReset, @"Local\" + name + "-Ready");
+					var readyEvent = new EventWaitHandle(false, EventResetMode.ManualReset, "MdbImporterProcessSignallingEvent" + name);
 					host.Opened += (s, e) =>
 					{
 						System.Console.WriteLine(Strings.ServiceListening, serviceBaseAddress);

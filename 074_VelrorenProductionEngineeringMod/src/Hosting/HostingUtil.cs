@@ -82,6 +82,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
 
 		}
 
+		// A facade is both a domain object and an enumerable dictionary; it is checked as the domain
+		// object it is.
+		public static INuTransaction WriteAccess<T>(T domainObj, bool requireLock) where T : class, IDomainObject, IEnumerable
+		{
+			return WriteAccess((IDomainObject)domainObj, requireLock);
+		}
+
 		/// <summary>
 		/// Verifies that current call operates inside a <see cref="INuTransaction"/> since it will obtains write access on <see cref="IDomainObject"/>.
 		/// Throws a <see cref="Velroren.Production.Engineering.Model.Infrastructure.LockException"/> if not and a <see cref="Velroren.Production.Engineering.Model.Infrastructure.LockException2"/>

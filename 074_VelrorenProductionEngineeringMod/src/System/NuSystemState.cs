@@ -28,6 +28,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.System
     /// <summary>
     /// Disintegrating
     /// </summary>
-    Disintegrating
+    Disintegrating,
+
+    // Other names that callers give these values.
+    Closed = None,
   }
 }

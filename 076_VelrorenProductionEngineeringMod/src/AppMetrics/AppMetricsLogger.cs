@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Utilities;
 using System.Security.Principal;
 using System.ServiceModel;
 using Velroren.Production.Engineering.AppMetricsCommon;
-using Velroren.Production.Engineering.Model.StandardDomain.Communication;
 using Velroren.Production.Engineering.Model.Infrastructure;
 
 

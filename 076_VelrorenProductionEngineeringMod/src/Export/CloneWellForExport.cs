@@ -8,11 +8,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Date;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Time;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.Infrastructure.Trending;
-using Velroren.Production.Engineering.PVT.Domain.Enumerations;
 using PropertyDescriptor = Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata.PropertyDescriptor;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Export

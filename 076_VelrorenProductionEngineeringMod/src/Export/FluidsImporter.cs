@@ -8,15 +8,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.GasLift;
-using Velroren.Production.Engineering.Model.StandardDomain.Pipeline;
-using Velroren.Production.Engineering.Model.StandardDomain.PipelineNetworkSimulation;
-using Velroren.Production.Engineering.Model.StandardDomain.PipelineSystem;
-using Velroren.Production.Engineering.Model.StandardDomain.Reservoir;
-using Velroren.Production.Engineering.Model.StandardDomain.Wellbore;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.IO;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulate;
 
 
 

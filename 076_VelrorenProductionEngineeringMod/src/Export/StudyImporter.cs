@@ -1,8 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Export;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Business.Common;
-using Velroren.Production.Engineering.Business.Common.ActiveServices;
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Enum;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,11 +2,8 @@ using JetBrains.Annotations;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.NuDataManager;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection.ConnectionImpl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Commenting;
 using System;
 using System.Data.Common;
 

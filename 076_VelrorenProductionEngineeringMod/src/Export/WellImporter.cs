@@ -9,7 +9,6 @@ using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Geometry;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;

@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
   using System.IO;
   using System.Linq;
   using Common.Diagnostics;
-  using Common.Radix;
   using CommonInterfaces;
   using Infrastructure.Basics;
   using Infrastructure.Data;
@@ -19,7 +18,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
   using Infrastructure.Toolkit.DataObjectManagement;
   using Infrastructure.Transaction;
   using Infrastructure.Workspace;
-  using Toolkit;
 
 
   public static class WellheadExporter

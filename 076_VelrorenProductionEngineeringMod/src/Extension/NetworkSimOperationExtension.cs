@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using Velroren.Production.Common.Misc;
 using Velroren.Production.Engineering.EngineService.Client;
-using Velroren.Production.Engineering.EngineService.Client.Operation.Simulator;
 using Velroren.Production.Engineering.EngineService.Messages;
-using Velroren.Production.Engineering.EngineService.Utility.Message;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Utility;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Simulation.PTBlackOil.Common;
-using Velroren.Production.Simulation.PTBlackOil.Common.ProductionSystem;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Extension
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
-using Velroren.Production.Engineering.Model.StandardDomain.Impl.PluginConfig;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Extension
 {

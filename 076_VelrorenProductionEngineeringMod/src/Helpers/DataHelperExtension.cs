@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
 {
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-    using Velroren.Production.Engineering.Model.Toolkit.ModelData;
 
     /// <summary>
     /// Workspace helpers. Each returns an empty string or null when the current workspace or its

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Simulation.Services.PVT;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
 {

@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Data.SQL;
 using System.Linq;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.StandardDomain.ImplBase;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.SilverSchema;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Impl
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.EngineService.Client.Initialization;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Workspace;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;

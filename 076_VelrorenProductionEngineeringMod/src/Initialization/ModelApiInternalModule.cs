@@ -6,14 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Internals;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
-using Velroren.Production.Engineering.Model.StandardDomain.Import.CSV;
-using Velroren.Production.Engineering.Model.StandardDomain.Import.ECLIPSERestart;
-using Velroren.Production.Engineering.Model.StandardDomain.Import.EPS;
-using Velroren.Production.Engineering.Model.StandardDomain.Import.ExcelReconXYT;
-using Velroren.Production.Engineering.Model.StandardDomain.Import.IHS;
-using Velroren.Production.Engineering.Model.StandardDomain.Import.PREDICT;
-using Velroren.Production.Engineering.Model.StandardDomain.Import.REVEAL;
-using Velroren.Production.Engineering.Simulation.Petex.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Initialization;

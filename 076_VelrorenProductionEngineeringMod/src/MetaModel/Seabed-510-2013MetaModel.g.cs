@@ -1,6 +1,5 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
-	using Velroren.Production.Engineering.Model.StandardDomain.MetaData;
 	using System;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;

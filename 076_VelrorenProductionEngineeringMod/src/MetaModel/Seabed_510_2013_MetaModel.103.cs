@@ -1,9 +1,7 @@
 using System;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.StandardDomain.MetaModel.Entities;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {

@@ -5,27 +5,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 	using System.Diagnostics.CodeAnalysis;
 	using JetBrains.Annotations;
 	using Velroren.Production.Common.Radix;
-	using Velroren.Production.Engineering.Common.Core;
-	using Velroren.Production.Engineering.Common.Basics;
-	using Velroren.Production.Engineering.Common.Basics.Annotations;
-	using Velroren.Production.Engineering.Common.Basics.Serialization;
-	using Velroren.Production.Engineering.Common.Toolkit.Localization;
-	using Velroren.Production.Engineering.Core.Diagnostics;
-	using Velroren.Production.Engineering.Core.Performance;
 	using Velroren.Production.Engineering.Model.Infrastructure;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.CSharpToolkit;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Common;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.DataAccess;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Execution;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Propagation;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Propagation.Operations;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Recovery;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Recovery.DataAccess;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Recovery.LocalDbSchema;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Recovery.Operations;
-	using Velroren.Production.Engineering.AppMetricsCommon.ActionMetrics;
 
 
 

@@ -4,14 +4,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel {
     using System.Diagnostics.CodeAnalysis;
     using JetBrains.Annotations;
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Common.Diagnostics.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Baseline;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Contexts;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.RuntimeMetaData;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Serialization;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Serialization.CommandHandling;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Xml;
     
     

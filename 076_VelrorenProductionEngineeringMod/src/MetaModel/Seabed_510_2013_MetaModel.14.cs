@@ -4,17 +4,12 @@ using System.Data;
 using System.Data.Common;
 using System.ServiceModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Base;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Base;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Provider;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Linq;
-using Velroren.Production.Common.Diagnostics.Log;
 using Velroren.Production.Common.Diagnostics;
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {

@@ -4,11 +4,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Predicates;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
-    [ExcludeFromCodeCoverage]
     public sealed partial class Seabed_510_2013_MetaModel : ModelBase
     {
         private void DefineSeabed_510_2013Entity()

@@ -7,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
-	[ExcludeFromCodeCoverage]
 	public sealed partial class Seabed_510_2013_MetaModel : ModelBase
 	{
 		private void ___________cg__metaDataVoMethod______1()

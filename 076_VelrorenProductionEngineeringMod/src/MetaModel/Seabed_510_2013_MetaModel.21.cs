@@ -3,13 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Order;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Predicate;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Join;
-using Velroren.Production.Engineering.Model.Infrastructure.Miscellaneous.Units;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Aggregation;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Dynamic;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Exceptions;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {

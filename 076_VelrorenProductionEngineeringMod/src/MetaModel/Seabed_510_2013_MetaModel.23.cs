@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel {
     /// <summary>
     /// Production Engineering Infrastructure Model defining the meta-definitions. This class contains the meta-model itself.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public sealed partial class Seabed_510_2013_MetaModel : ModelBase {
 
         private void DefineStrand_1_2Entity() {

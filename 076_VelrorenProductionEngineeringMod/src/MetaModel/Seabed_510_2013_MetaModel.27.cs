@@ -11,8 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel {
     /// <summary>
     /// Auto-generated class, do not modify this class
     /// </summary>
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
-    public sealed class Seabed_510_2013_MetaModel : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.ModelBase {
+    public sealed partial class Seabed_510_2013_MetaModel : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.ModelBase {
         
         private void zbik8ib1hytl15dy16md31x0anyd9g8h1zv() {
             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.EntityDefinitionBase entity = new Seabed_510_2013_MetaModel.Entity(this, "Seabed_510-2013", this.GetEntity("Standard"), false, "", Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.EntityModifier.FINAL, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.EntityScope.LOCAL);

@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 	using System.Diagnostics.CodeAnalysis;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Utilities;
 	
 	public sealed partial class Seabed_510_2013_MetaModel : ModelBase
 	{

@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
     using System;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
-    using Velroren.Production.Engineering.Model.Infrastructure.Utilities.Validate;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
 

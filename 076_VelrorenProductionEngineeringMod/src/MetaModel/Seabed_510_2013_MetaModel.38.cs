@@ -1,8 +1,6 @@
 using System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Structure;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Structure.Datatypes;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel

@@ -14,7 +14,6 @@ using System.Xml.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Serialization;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Memory;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
 using QueryDataTypes = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes;
 using MetaData = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;

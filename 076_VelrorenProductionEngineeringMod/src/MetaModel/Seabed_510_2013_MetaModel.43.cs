@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Z;
-using Velroren.Production.Engineering.Model.StandardDomain.QueryExtensions;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {

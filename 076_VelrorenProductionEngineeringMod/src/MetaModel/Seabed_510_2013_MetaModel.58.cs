@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaDat
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
 	
-	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
 	
 	/// <summary>
     /// Represents the specification for the data model 'Seabed_510_2013_MetaModel'

@@ -6,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
-    [ExcludeFromCodeCoverage]
     public sealed partial class Seabed_510_2013_MetaModel : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.ModelBase
     {
         private void u1lwyylljrv0v15mm6ktzqgxkrjpq4we1wx()

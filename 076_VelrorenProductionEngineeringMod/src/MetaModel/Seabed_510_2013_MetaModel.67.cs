@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel {
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ValueProvider;
 
     public sealed partial class Seabed_510_2013_MetaModel : ModelBase {
 

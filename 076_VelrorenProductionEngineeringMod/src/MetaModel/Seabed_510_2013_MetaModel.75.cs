@@ -1,6 +1,5 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
-	[global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 	public sealed partial class Seabed_510_2013_MetaModel : global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.ModelBase
 	{
 		private void l30teub7453wypfu8ugap()

@@ -3,9 +3,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 	using Newtonsoft.Json;
 	using Velroren.Production.Common.Radix;
 	using Velroren.Production.Common.Radix.Impl;
-	using Velroren.Production.Common.Radix.Json;
 	using Velroren.Production.Engineering.EngineService;
-	using Velroren.Production.Engineering.EngineService.Util.Json;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
 	using System;
@@ -14,7 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 	/// Programmatically constructed meta model of the Seabed_510_2013_MetaModel module.
 	/// </summary>
 	/// <seealso cref="Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.ModelBase" />
-	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 	public sealed partial class Seabed_510_2013_MetaModel : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.ModelBase
 	{
 		private void DefineFloatTimeSeriesInterpolation() 

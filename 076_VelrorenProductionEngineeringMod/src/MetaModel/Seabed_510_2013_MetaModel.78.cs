@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.Types;
 using System;
 using System.Diagnostics.CodeAnalysis;
 

@@ -7,7 +7,6 @@ using System.ServiceModel;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
-    [ExcludeFromCodeCoverage()]
     public sealed partial class Seabed_510_2013_MetaModel:Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.ModelBase
     {
         private void DefineSharedTemperature()

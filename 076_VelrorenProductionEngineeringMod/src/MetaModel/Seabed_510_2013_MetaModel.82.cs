@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
-    [ExcludeFromCodeCoverage]
     public sealed partial class Seabed_510_2013_MetaModel : ModelBase
     {
         private void InitialiseEntity_3()

@@ -1,9 +1,6 @@
 using System;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Null;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Null;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData.Xml;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel

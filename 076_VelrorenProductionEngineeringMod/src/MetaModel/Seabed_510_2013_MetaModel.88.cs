@@ -1,8 +1,6 @@
 using JetBrains.Annotations;
-using Velroren.Production.Common.Diagnostics.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Type;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Array = System.Array;

@@ -2,7 +2,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Rules;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using System;
 using System.Diagnostics.CodeAnalysis;

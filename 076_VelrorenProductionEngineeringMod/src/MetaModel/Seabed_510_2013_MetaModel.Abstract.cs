@@ -4,8 +4,6 @@ using Velroren.Production.Common.Diagnostics;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-using Velroren.Production.Engineering.Model.StandardDomain.Mapping;
-using Velroren.Production.Engineering.Model.StandardDomain.Schema;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {

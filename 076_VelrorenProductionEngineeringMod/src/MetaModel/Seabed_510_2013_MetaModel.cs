@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
   using System.Diagnostics.CodeAnalysis;
 
-  [ExcludeFromCodeCoverage]
   public sealed partial class Seabed_510_2013_MetaModel :
     ModelBase
   {

@@ -7,7 +7,6 @@ using System.Security.Permissions;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.DataStore;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Expressions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
 

@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaDat
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel
 {
-	[ExcludeFromCodeCoverage]
 #pragma warning disable 0618
 	public sealed partial class Seabed_510_2013_MetaModel : ModelBase
 	{

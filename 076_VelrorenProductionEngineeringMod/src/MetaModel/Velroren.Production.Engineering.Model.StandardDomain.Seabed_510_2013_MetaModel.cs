@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel {
     using System;
     using System.Diagnostics.CodeAnalysis;
-    using Velroren.Production.Engineering.Model.Infrastructure.AttributeMetadata;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
     

@@ -5,9 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.MetaModel {
     using System.CodeDom.Compiler;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.MetaData;
-    using Velroren.Production.Engineering.ImplMCommon.Arithmetic;
-    using Velroren.Production.Engineering.ImplMCommon.Conversion;
-    using Velroren.Production.Engineering.ImplMCommon.Validation;
 
     /// <summary>
     /// Meta model definition.

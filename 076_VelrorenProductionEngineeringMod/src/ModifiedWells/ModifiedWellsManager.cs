@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Velroren.Production.Common.Diagnostics.Status;
 using System.Text;
 using System.Xml.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.StandardDomain.Units;
 using RequestCategory = PipesimCSLink.Net.LinkMessages.RequestCategory;
-using Velroren.Production.Engineering.Model.StandardDomain.Domain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile
 {

@@ -12,10 +12,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Model.StandardDomain.Equipments;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Hysys.Core;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
 {

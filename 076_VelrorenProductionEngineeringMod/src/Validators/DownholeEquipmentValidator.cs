@@ -7,7 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     using Extension.FlowPathNodes;
     using Model.Infrastructure;
     using Properties;
-    using static ValidationPathHelper;
 
     public static class DownholeEquipmentValidator
     {

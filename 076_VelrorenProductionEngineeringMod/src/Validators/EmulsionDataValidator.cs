@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using static Velroren.Production.Engineering.Model.StandardDomain.Validators.ValidationPathHelper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Department;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {
             using (new DurationLogger())
-            using (Common.FacadeAccessor.StartPriming())
+            using (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.FacadeAccessor.StartPriming())
             {
                 items = items.ToList();
 

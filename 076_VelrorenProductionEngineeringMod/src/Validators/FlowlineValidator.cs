@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators

@@ -5,7 +5,6 @@ using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Markers;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

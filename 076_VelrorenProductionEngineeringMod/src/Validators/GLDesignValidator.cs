@@ -1,8 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Annotations;
-    using Velroren.Production.Engineering.Model.Infrastructure.Expressions;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;

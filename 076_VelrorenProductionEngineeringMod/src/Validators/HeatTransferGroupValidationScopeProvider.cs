@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Model.StandardDomain.Factories;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

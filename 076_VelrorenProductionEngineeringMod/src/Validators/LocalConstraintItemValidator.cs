@@ -6,7 +6,6 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Core.ImplM;
 using Velroren.Production.Engineering.Model.Infrastructure.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Infrastructure;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {
     public class LocalConstraintItemValidator: GroupValidator<LocalConstraintItem>

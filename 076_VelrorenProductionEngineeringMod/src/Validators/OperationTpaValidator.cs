@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Common.Radix.Domain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

@@ -5,8 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
-using Velroren.Production.Engineering.Model.StandardDomain.Interfaces.OperationParameters;
-using Velroren.Production.Engineering.Model.StandardDomain.Utility;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

@@ -7,7 +7,6 @@ using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
-using static Velroren.Production.Engineering.Model.StandardDomain.StandardDomainValidationHelper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

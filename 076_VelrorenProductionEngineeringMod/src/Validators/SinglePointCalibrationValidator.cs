@@ -7,7 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 	using Infrastructure;
 	using Infrastructure.Basics;
 	using Infrastructure.Toolkit.Common;
-	using Infrastructure.Validation;
 	using Properties;
 
 	/// <summary>

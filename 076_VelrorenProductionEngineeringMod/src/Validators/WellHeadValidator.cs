@@ -5,8 +5,6 @@ using System.Linq;
 using System.Transactions;
 using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Hydraulics;
-using Velroren.Production.Engineering.Model.Infrastructure.Hydraulics.SimCommon;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Fluid;
-using Velroren.Production.Engineering.Model.StandardDomain.Helpers.IEnumerable;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.StandardDomain.WellString;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Velroren.Production.Engineering.Model.StandardDomain.Helpers.IEnumerable;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration

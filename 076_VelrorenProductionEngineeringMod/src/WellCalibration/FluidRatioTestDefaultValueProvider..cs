@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CalibrationParameters;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Fluid;
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Fluid.Override;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
 {

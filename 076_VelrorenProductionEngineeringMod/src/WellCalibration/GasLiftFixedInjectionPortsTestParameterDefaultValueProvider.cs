@@ -1,7 +1,6 @@
 using System;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.StandardDomain.GasLifties;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CalibrationValueProvider;
 

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.StandardDomain.FieldManagement.Wells;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Schema;
-using Velroren.Production.Engineering.Model.Infrastructure.Schema.Attr;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Fluid;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration

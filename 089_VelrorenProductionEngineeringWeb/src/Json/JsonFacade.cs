@@ -3,7 +3,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.WebApiClient.Json.Converters;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
 
 namespace Velroren.Production.Engineering.WebApiClient.Json

@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
         /// <summary>
         /// Gets the request content.
         /// </summary>
-        protected override System.Net.Http.HttpContent RequestContent
+        protected override global::System.Net.Http.HttpContent RequestContent
         {
             get
             {

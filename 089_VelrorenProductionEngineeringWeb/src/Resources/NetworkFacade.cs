@@ -1,14 +1,14 @@
 namespace Velroren.Production.Engineering.WebApiClient.Resources
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Diagnostics;
-    using System.IO;
-    using System.Net;
-    using System.Net.Http;
-    using System.Net.Http.Headers;
-    using System.Threading;
-    using System.Web;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Diagnostics;
+    using global::System.IO;
+    using global::System.Net;
+    using global::System.Net.Http;
+    using global::System.Net.Http.Headers;
+    using global::System.Threading;
+    using global::System.Web;
     using Common.Diagnostics;
     using Common.Diagnostics.JsonStream;
     using Common.Diagnostics.Serialization;

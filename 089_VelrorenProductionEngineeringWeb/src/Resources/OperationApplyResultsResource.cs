@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.WebApiClient.Resources
 {
-    using System;
+    using global::System;
     using Common.Diagnostics;
     using Common.Radix;
     using DataModels.Public;

@@ -1,11 +1,10 @@
 namespace Velroren.Production.Engineering.WebApiClient.Resources
 {
-    using System;
-    using System.Collections.Generic;
+    using global::System;
+    using global::System.Collections.Generic;
     using Common.Diagnostics;
     using Common.Radix;
     using DataModels.Public;
-    using DataModels.Public.ModelExtensions;
     using Json;
     using Node;
     using Server;

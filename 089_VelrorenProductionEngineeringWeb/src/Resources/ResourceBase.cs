@@ -1,9 +1,9 @@
 namespace Velroren.Production.Engineering.WebApiClient.Resources
 {
-    using System;
-    using System.Linq;
-    using System.Net.Http;
-    using System.Web;
+    using global::System;
+    using global::System.Linq;
+    using global::System.Net.Http;
+    using global::System.Web;
     using Common.Diagnostics;
     using Common.Radix;
     using DataModels.Public;

@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
             { ServerProtocol.OptimizerRequestMessageLinkId, typeof(IOptimizerRequestMessageResponse) },
             { ServerProtocol.OptimizerDualStringLinkId, typeof(IOptimizerDualStringResponse) },
             { ServerProtocol.OperationApplyResultsLinkId, typeof(IOperationApplyResultsResponse) },
-            { ServerProtocol.ExistingResultsLinkId, typeof(IExistingResults) },
+            { ServerProtocol.ExistingResultsLinkId, typeof(ISimulationResultsResponse) },
             { ServerProtocol.SimulateLinkId, typeof(ISimulationResultsResponse) },
             { ServerProtocol.BoundaryPairFactoryLinkId, typeof(IBoundaryPairFactoryResponse) },
             { ServerProtocol.NetworkBranchNamesLinkId, typeof(INetworkConstraintBranchNamesResponse) },

@@ -5,10 +5,6 @@ using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.Json;
 using Velroren.Production.Engineering.WebApiClient.Server;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
-using Velroren.Production.Engineering.WebApiCommon.Models;
-using Velroren.Production.Engineering.WebApiCommon.Models.Api;
-using Velroren.Production.Engineering.WebApiCommon.Models.MTest;
-using Velroren.Production.Engineering.WebApiCommon.Models.WellCalibration;
 
 namespace Velroren.Production.Engineering.WebApiClient.Resources
 {

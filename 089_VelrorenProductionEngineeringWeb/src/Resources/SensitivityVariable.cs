@@ -3,12 +3,10 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-using Velroren.Production.Engineering.WebApiClient.Diagnostics;
 using Velroren.Production.Engineering.WebApiClient.Json;
 using Velroren.Production.Engineering.WebApiClient.Resources.Node;
 using Velroren.Production.Engineering.WebApiClient.Server;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
-using Velroren.Production.Engineering.WebApiCommon.Models;
 
 namespace Velroren.Production.Engineering.WebApiClient.Resources
 {

@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.WebApiClient.Json;
 using Velroren.Production.Engineering.WebApiClient.Resources.Node;
 using Velroren.Production.Engineering.WebApiClient.Server;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
-using Velroren.Production.Engineering.WebApiCommon.Models.MTest;
 
 namespace Velroren.Production.Engineering.WebApiClient.Resources
 {

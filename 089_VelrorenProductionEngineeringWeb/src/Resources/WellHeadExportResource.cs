@@ -2,7 +2,6 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using System;
 using System.Net.Http;
-using Velroren.Production.Engineering.WebApiClient.Diagnostics;
 using Velroren.Production.Engineering.WebApiClient.Json;
 using Velroren.Production.Engineering.WebApiClient.Resources.Node;
 using Velroren.Production.Engineering.WebApiClient.Server;

@@ -14,10 +14,7 @@ using Velroren.Production.Engineering.WebApiClient.DataModels.Public.WellCalibra
 using Velroren.Production.Engineering.WebApiClient.Json;
 using Velroren.Production.Engineering.WebApiClient.Resources;
 using Velroren.Production.Engineering.WebApiClient.Resources.Elevation;
-using Velroren.Production.Engineering.WebApiClient.Resources.MultiWellHeadExport;
-using Velroren.Production.Engineering.WebApiClient.Resources.MultiWellHeadImport;
 using Velroren.Production.Engineering.WebApiClient.Resources.Node;
-using Velroren.Production.Engineering.WebApiClient.Resources.RootObject;
 using Velroren.Production.Engineering.WebApiClient.Resources.Save;
 using Velroren.Production.Engineering.WebApiClient.Resources.Search;
 using Velroren.Production.Engineering.WebApiClient.Resources.Simulate;
@@ -231,7 +228,7 @@ namespace Velroren.Production.Engineering.WebApiClient.System
             // /?perspective=PrivatePerspective#IRIOf_name
             string namePredicate = MetadataManipulator.ToAbsoluteIRI(_metadata.BaseUri, ServerProtocol.ActualPropertyNamePredicate);
 
-            IEnumerable<IRdfNodeFacade> nodes = MetadataManipulator.GetPredicatedObjectsInGlobalMetadata(propertyUri.ToString(),name: namePredicate, metadata: _metadata, status: status);
+            IEnumerable<IRdfNodeFacade> nodes = MetadataManipulator.GetPredicatedObjectsInGlobalMetadata(propertyUri.ToString(),predicate: namePredicate, metadata: _metadata, status: status);
             
             if (!nodes.Any())
             {
@@ -464,7 +461,7 @@ namespace Velroren.Production.Engineering.WebApiClient.System
         {
             var version = FileVersionInfo.GetVersionInfo(hostPath);
             var originalFilename = version.OriginalFilename;
-            if (originalFilename.Equals(HostName))
+            if (string.Equals(originalFilename, HostName))
                 return true;
             return false;
         }

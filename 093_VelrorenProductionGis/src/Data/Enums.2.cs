@@ -32,7 +32,13 @@ namespace Velroren.Production.Gis.Data
 	{
 		STANDARD,
 		BOLD,
-		ITALIC
+		ITALIC,
+		// The names the map control uses for the members above.
+		Default = STANDARD,
+		Normal = STANDARD,
+		None = STANDARD,
+		Bold = BOLD,
+		Italic = ITALIC
 	}
 
 	public enum LabelPropertyType
@@ -73,7 +79,12 @@ namespace Velroren.Production.Gis.Data
 		TRANSPARENCY,
 		LABELDISPLAYED,
 		MINSCALE,
-		MAXSCALE
+		MAXSCALE,
+		// The names the map control uses for the members above.
+		Visibility = VISIBILITY,
+		Transparency = TRANSPARENCY,
+		LabelDisplayed = LABELDISPLAYED,
+		Labelling = LABELDISPLAYED
 	}
 
 	public enum LayerRendererSubType
@@ -108,13 +119,26 @@ namespace Velroren.Production.Gis.Data
 		GRIDSET,
 		SERVERSET,
 		CACHESET,
-		OTHER
+		OTHER,
+		ArcGIS,
+		ArcGISLocal,
+		TileSet,
+		ShapeFile,
+		NetworkGroup,
+		Empty,
+		// The names the map control uses for the members above.
+		ArcGisServer = ArcGIS,
+		Network = NETWORKSET,
+		Raster = RASTERSET,
+		Shape = SHAPERECORDSET
 	}
 
 	public enum LayerType
 	{
 		CUSTOM,
-		VENDOR
+		VENDOR,
+		Off,
+		WMS
 	}
 
 	public enum LinePlacement
@@ -133,7 +157,10 @@ namespace Velroren.Production.Gis.Data
 		CENTERALONG,
 		CENTERBEFORE,
 		CENTEREND,
-		CENTERSTART
+		CENTERSTART,
+		// The names the map control uses for the members above.
+		Above = ABOVEALONG,
+		AboveAlong = ABOVEALONG
 	}
 
 	public enum LineSymbolType
@@ -142,7 +169,9 @@ namespace Velroren.Production.Gis.Data
 		DASH,
 		DOT,
 		GALLERY,
-		NETWORK
+		NETWORK,
+		// The names the map control uses for the members above.
+		Solid = SOLID
 	}
 
 	public enum MapLazyLoadStategy
@@ -183,7 +212,12 @@ namespace Velroren.Production.Gis.Data
 		ARCIMS,
 		LAYER,
 		FILE,
-		UNKNOWN
+		UNKNOWN,
+		ArcGIS,
+		Geocode,
+		LocalTile,
+		OpenCustomized,
+		Tile
 	}
 
 	public enum MapServiceFamily
@@ -192,7 +226,11 @@ namespace Velroren.Production.Gis.Data
 		ESRI,
 		BING,
 		OPENSTREET,
-		UNKNOWN
+		UNKNOWN,
+		Street,
+		Geology,
+		Astrophysic,
+		Agsi
 	}
 
 	public enum MapServiceType
@@ -202,7 +240,10 @@ namespace Velroren.Production.Gis.Data
 		AERIAL,
 		AERIALWITHLABELS,
 		ROAD,
-		UNKNOWN
+		UNKNOWN,
+		LocalTile,
+		MapServer,
+		Rest
 	}
 
 	public enum MapSubType
@@ -211,7 +252,10 @@ namespace Velroren.Production.Gis.Data
 		DYNAMIC,
 		TWOD,
 		THREED,
-		OTHER
+		OTHER,
+		Anchor,
+		Branch,
+		OverviewMap
 	}
 
 	public enum MapType
@@ -233,7 +277,14 @@ namespace Velroren.Production.Gis.Data
 		PASTE,
 		CUT,
 		DELETE,
-		NONE
+		NONE,
+		AddPoint,
+		Measure,
+		Pan,
+		Pick,
+		Zoom,
+		// The names the map control uses for the members above.
+		Print = PRINTMAP
 	}
 
 	public enum MoveLayerPositionType
@@ -244,7 +295,18 @@ namespace Velroren.Production.Gis.Data
 		DOWN,
 		AFTERCUSTOM,
 		AFTERCUSTOMNOTVISIBLE,
-		BEFORECUSTOM
+		BEFORECUSTOM,
+		BaseMapTop,
+		CustomTop,
+		CustomBottom,
+		OverGraphic,
+		// The names the map control uses for the members above.
+		Top = TOP,
+		Bottom = BOTTOM,
+		Up = UP,
+		Down = DOWN,
+		Raise = UP,
+		Lower = DOWN
 	}
 
 	public enum MovieFormatType
@@ -256,7 +318,11 @@ namespace Velroren.Production.Gis.Data
 	{
 		NAMES,
 		VALUES,
-		DESCRIPTION
+		DESCRIPTION,
+		// The names the map control uses for the members above.
+		InputParameters = NAMES,
+		InputValue = VALUES,
+		InputDescription = DESCRIPTION
 	}
 
 	public enum OperationResultType
@@ -278,7 +344,24 @@ namespace Velroren.Production.Gis.Data
 		SINGLEIDENTIFY,
 		PAN,
 		LOCATE,
-		UNKNOWN
+		UNKNOWN,
+		None,
+		Add,
+		AddVertex,
+		CutVertex,
+		RemovePoint,
+		SelectRemoveVertex,
+		CursorPoint,
+		Edit,
+		Illegal,
+		Invert,
+		Measure,
+		MultiSelect,
+		Replace,
+		// The names the map control uses for the members above.
+		Default = DEFAULT,
+		Select = SELECT,
+		SingleSelect = SINGLESELECT
 	}
 
 	public enum OperationType
@@ -317,7 +400,38 @@ namespace Velroren.Production.Gis.Data
 		Insert,
 		Locate,
 		Default,
-		Unknown
+		Unknown,
+		AddFeature,
+		RemoveFeature,
+		Remove,
+		AddVertex,
+		EditorModeAddPoint,
+		EditorModeRemovePoint,
+		EditorModeVertex,
+		EditGeneric,
+		AntGeneric,
+		CreateConnector,
+		Custom,
+		DeleteLayer,
+		SelectFeature,
+		UnselectFeature,
+		UnselectAllFeature,
+		ChangeFeatureSelectState,
+		SelectShape,
+		MatchShapeExtent,
+		IdentifyTool,
+		MeasureTool,
+		MultiSelectTool,
+		Illegal,
+		CONTAIN_SELECT,
+		INTERSECTION_SELECT,
+		TOUCHES_SELECT,
+		EDIT_MOVE_VERTEX,
+		EDIT_VERTEX_ADDDELETE,
+		INSERT_STROKE,
+		MEASURE_LENGTH,
+		// The names the map control uses for the members above.
+		PAN = Pan
 	}
 
 	public enum PointLocatorPlacement
@@ -328,7 +442,14 @@ namespace Velroren.Production.Gis.Data
 		BOTTOMRIGHT,
 		MIDDLE,
 		RATIOTOPLEFT,
-		RATIOBOTTOMRIGHT
+		RATIOBOTTOMRIGHT,
+		// The names the map control uses for the members above.
+		TopLeft = TOPLEFT,
+		TopRight = TOPRIGHT,
+		BottomLeft = BOTTOMLEFT,
+		BottomRight = BOTTOMRIGHT,
+		PercentTopLeft = RATIOTOPLEFT,
+		PercentBottomRight = RATIOBOTTOMRIGHT
 	}
 
 	[TypeConverter(typeof(ResourceEnumConverter))]
@@ -343,7 +464,21 @@ namespace Velroren.Production.Gis.Data
 		CENTERLEFT,
 		CENTERRIGHT,
 		CENTER,
-		UNKNOWN
+		UNKNOWN,
+		// The names the map control uses for the members above.
+		Top = UPPERCENTER,
+		TopCenter = UPPERCENTER,
+		TopLeft = UPPERLEFT,
+		TopRight = UPPERRIGHT,
+		Bottom = LOWERCENTER,
+		BottomCenter = LOWERCENTER,
+		BottomLeft = LOWERLEFT,
+		BottomRight = LOWERRIGHT,
+		Left = CENTERLEFT,
+		CenterLeft = CENTERLEFT,
+		Right = CENTERRIGHT,
+		CenterRight = CENTERRIGHT,
+		Center = CENTER
 	}
 
 	public enum PointSymbolType
@@ -352,7 +487,10 @@ namespace Velroren.Production.Gis.Data
 		SQUARE,
 		DIAMOND,
 		CUSTOM,
-		GALLERY
+		GALLERY,
+		// The names the map control uses for the members above.
+		Circle = CIRCLE,
+		Custom = CUSTOM
 	}
 
 	public enum PointType
@@ -361,7 +499,19 @@ namespace Velroren.Production.Gis.Data
 		VERTEX,
 		STANDARD,
 		LAST,
-		UNKNOWN
+		UNKNOWN,
+		Node,
+		// The names the map control uses for the members above.
+		Begin = FIRST,
+		start = FIRST,
+		End = LAST,
+		end = LAST,
+		Vertex = VERTEX,
+		intermediate = VERTEX,
+		Standard = STANDARD,
+		Point = STANDARD,
+		regular = STANDARD,
+		invalid = UNKNOWN
 	}
 
 	public enum PolygonSymbolType
@@ -396,7 +546,15 @@ namespace Velroren.Production.Gis.Data
 		POLYGONSYMBOL,
 		POLYGONLABEL,
 		POLYGONSELECTION,
-		UNKNOWN
+		UNKNOWN,
+		SingleSymbol,
+		// The names the map control uses for the members above.
+		Symbol = SYMBOL,
+		SymbolRenderer = SYMBOL,
+		Label = LABEL,
+		LabelRenderer = LABEL,
+		Selection = SELECTION,
+		Unassigned = UNKNOWN
 	}
 
 	public enum RotationType
@@ -420,7 +578,15 @@ namespace Velroren.Production.Gis.Data
 		CUSTOMSET,
 		WRAPPERSET,
 		OTHER,
-		UNKNOWN
+		UNKNOWN,
+		AnimatableRasterSet,
+		// The names the map control uses for the members above.
+		ShapeRecordSet = SHAPERECORDSET,
+		NetworkSet = NETWORKSET,
+		Network = NETWORKSET,
+		RasterSet = RASTERSET,
+		MapServiceSet = MAPSERVICESET,
+		AnimatableSet = ANIMATIONSET
 	}
 
 	/// <summary>
@@ -446,7 +612,32 @@ namespace Velroren.Production.Gis.Data
 		NETWORK,
 		POLYGONHULL,
 		MULTIPOINT,
-		ARC
+		ARC,
+		POINTZ,
+		POINTM,
+		POLYLINEZ,
+		POLYLINEM,
+		POLYGONZ,
+		POLYGONM,
+		ARCZ,
+		ARCM,
+		MultiLine,
+		MultiPolygon,
+		Font,
+		// The names the map control uses for the members above.
+		Point = POINT,
+		MultiPoint = MULTIPOINT,
+		Line = LINE,
+		Polyline = POLYLINE,
+		Polygon = POLYGON,
+		Extent = EXTENT,
+		Undefined = UNKNOWN,
+		Unknown = UNKNOWN,
+		Unrecognized = UNKNOWN,
+		None = UNKNOWN,
+		Null = UNKNOWN,
+		Any = UNKNOWN,
+		Empty = UNKNOWN
 	}
 
 	public enum SizeModeType
@@ -510,14 +701,32 @@ namespace Velroren.Production.Gis.Data
 		RADIAN,
 		INCH,
 		CARTESIAN,
-		UNKNOWN
+		UNKNOWN,
+		NauticalMile,
+		ScreenPoint,
+		// The names the map control uses for the members above.
+		Meter = METER,
+		Meters = METER,
+		Centimeter = CENTIMETER,
+		Decimeter = DECIMETER,
+		Millimeter = MILLIMETER,
+		Feet = FOOT,
+		Mile = MILE,
+		Kilometer = KILOMETER,
+		Kilometers = KILOMETER,
+		KM = KILOMETER,
+		Yard = YARD,
+		Inches = INCH,
+		Degree = DEGREE,
+		LatLon = DEGREE
 	}
 
 	public enum WebServiceFeature
 	{
 		gtopo30,
 		srtm3,
-		astergdem
+		astergdem,
+		GeoName
 	}
 
 	public enum WebServiceType

@@ -22,6 +22,9 @@ namespace Velroren.Production.Gis.Data
         UNKNOWN = -1,
         MAP = 0,
         LAYOUT = 1,
+        // The names the map control uses for the members above.
+        Map = MAP,
+        Layout = LAYOUT
     }
 
     public enum ControlToolUsage
@@ -29,6 +32,11 @@ namespace Velroren.Production.Gis.Data
         NONE = -1,
         SINGLE = 0,
         MULTIPLE = 1,
+        Keep = 2,
+        Release = 3,
+        Repeatable = 4,
+        Select = 5,
+        Independant = 6
     }
 
     /// <summary>
@@ -56,6 +64,8 @@ namespace Velroren.Production.Gis.Data
         SELECTION = 1,
         ANNOTATION = 2,
         HIGHLIGHT = 3,
+        // The names the map control uses for the members above.
+        HighLight = HIGHLIGHT
     }
 
     public enum EdgeFlowType
@@ -115,6 +125,17 @@ namespace Velroren.Production.Gis.Data
         GRAPHIC = 5,
         DOCUMENT = 6,
         BLOB = 7,
+        // The names the map control uses for the members above.
+        Shape = SHAPE,
+        Integer = INT,
+        Number = DOUBLE,
+        Double = DOUBLE,
+        Float = DOUBLE,
+        String = STRING,
+        Text = STRING,
+        Varchar = STRING,
+        Date = DATE,
+        Unassigned = UNKNOWN
     }
 
     public enum FillSymbolType

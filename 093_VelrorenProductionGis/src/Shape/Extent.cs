@@ -21,7 +21,11 @@ namespace Velroren.Production.Gis.Shape
             Width,
             Height,
             Yes,
-            No
+            No,
+            Disjoint,
+            Larger,
+            // The name the map control uses for Yes.
+            Same = Yes
         }
         /// <summary>
         /// Minimum bounds start at positive infinity and maximum bounds at negative infinity, so an

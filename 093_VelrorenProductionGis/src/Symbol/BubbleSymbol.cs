@@ -19,6 +19,11 @@ namespace Velroren.Production.Gis.Symbol
 
         public event EventHandler<ValueEventArgs<SymbolPropertyType>> OnSymbolChanged;
 
+        /// <summary>
+        /// The map control keeps here the template text it last built the symbol from.
+        /// </summary>
+        public object Custom { get; set; }
+
         public PointSymbolType Type { get; set; } = PointSymbolType.CIRCLE;
 
         public double XOffset { get; set; }

@@ -17,6 +17,11 @@ namespace Velroren.Production.Gis.Symbol
 
         public string FontName { get; set; }
 
+        /// <summary>
+        /// The map control keeps here the template text it last built the symbol from.
+        /// </summary>
+        public object Custom { get; set; }
+
         public LabelFontStyle FontStyle { get; set; }
 
         public bool Halo { get; set; }

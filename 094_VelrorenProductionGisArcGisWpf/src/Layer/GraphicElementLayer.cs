@@ -13,6 +13,7 @@ using Velroren.Production.Gis.Layer;
 using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.Symbol;
 using Extent = Velroren.Production.Gis.Shape.Extent;
+using Point = System.Windows.Point;
 
 namespace Velroren.Production.Gis.ArcGisWpf.Layer
 {

@@ -197,7 +197,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 {
                     string splitVertex = MapUtilities.GetValue(graphic, LayerFieldName.SPLITVERTEX) as string;
                 
-                    if (splitVertex != null && (splitVertex == "FIRST" || splitVertex == "LAST"))
+                    if (splitVertex != null && (splitVertex == PointType.start.ToString() || splitVertex == PointType.end.ToString()))
                     {
                         continue;
                     }

@@ -34,7 +34,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
         private object _layer;
 
-        private MapServiceClass _mapServiceClass = MapServiceClass.Unrecognized;
+        private MapServiceClass _mapServiceClass = MapServiceClass.UNKNOWN;
         private ShapeType _shapeType = ShapeType.Unrecognized;
 
         private MapServiceSet _mapServiceSet;
@@ -134,11 +134,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             {
                 if (mapServiceSet.Family == MapServiceFamily.Geology)
                 {
-                    if (mapServiceSet.ServiceType == MapServiceType.ArcGISTiled)
+                    if (mapServiceSet.ServiceType == MapServiceType.TILES)
                     {
                         this.CreateArcGISTiledService(mapServiceSet);
                     }
-                    else if (mapServiceSet.ServiceType == MapServiceType.ArcGISDynamic)
+                    else if (mapServiceSet.ServiceType == MapServiceType.DYNAMIC)
                     {
                         this.CreateArcGISDynamicService(mapServiceSet);
                     }
@@ -248,11 +248,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             TileLayer bingLayer = new ESRI.ArcGIS.Client.Bing.TileLayer();
             // Road is the fallback for any service type other than BingArea and BingHybrid.
             TileLayer.LayerType bingLayerType = TileLayer.LayerType.Road;
-            if (mapServiceSet.ServiceType == MapServiceType.BingArea)
+            if (mapServiceSet.ServiceType == MapServiceType.AERIAL)
             {
                 bingLayerType = TileLayer.LayerType.Aerial;
             }
-            else if (mapServiceSet.ServiceType == MapServiceType.BingHybrid)
+            else if (mapServiceSet.ServiceType == MapServiceType.AERIALWITHLABELS)
             {
                 bingLayerType = TileLayer.LayerType.AerialWithLabels;
             }

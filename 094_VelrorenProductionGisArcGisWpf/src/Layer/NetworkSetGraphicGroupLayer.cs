@@ -530,7 +530,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
            
             if (IsAnchored())
             {
-                double spacing = _network.EdgeInterval;
+                double spacing = _network.EdgeIntervalLength;
             }                          
         }
 

@@ -148,7 +148,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 {
                     // This requires _map to be this assembly's Map. Any other IMap throws, and
                     // Initialize swallows the error.
-                    ESRI.ArcGIS.Client.Map map = (_map as Map).EsriMap;
+                    ESRI.ArcGIS.Client.Map map = (_map as Map.Map).EsriMap;
                     geometry = GeometryFactory.GetBoundary(map, center, size);
                 }
             }

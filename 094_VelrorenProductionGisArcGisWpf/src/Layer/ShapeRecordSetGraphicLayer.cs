@@ -222,7 +222,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                     bubbleRenderer.OnMinimumValueChanged += new EventHandler<EventArgs>(RendererChanged);
                 }
 
-                object symbol = SymbolHelper.Symbol(renderer);
+                object symbol = Gis.Symbol.SymbolHelper.Symbol(renderer);
                 ISymbol gisSymbol = symbol as ISymbol;
                 if (gisSymbol != null)
                 {
@@ -291,7 +291,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
         protected void AddShapeRecordSet(ShapeRecordSet shapeRecordSet)
         {
-            ISymbolRenderer selectionRenderer = shapeRecordSet.SelectionRenderer;
+            object selectionRenderer = shapeRecordSet.SelectionRenderer;
             ShapeType shapeType = shapeRecordSet.ShapeType;
             // _symbolType is seeded from the layer's shape type as it stood before this set is
             // applied. GetSymbol then copies it unless a font symbol changes it to MultiPoint.
@@ -563,7 +563,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             }
             else if (action == UPDATEGEOMETRY)
             {
-                object shape = MapUtilities.GetValue(graphic, Velroren.Production.Gis.Data.LayerFieldName.SHAPE);
+                object shape = MapUtilities.GetValue(graphic, Velroren.Production.Gis.ArcGisWpf.Data.LayerFieldName.SHAPE);
                 Geometry geometry = GeometryFactory.Create(shape, _map.Crs);
                 newGraphic.Geometry = geometry;
             }

@@ -7,6 +7,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
     using Velroren.Production.Gis.ArcGisWpf.Shape;
     using Velroren.Production.Gis.ArcGisWpf.Symbol;
     using Velroren.Production.Gis.ArcGisWpf.Utilities;
+    using Velroren.Production.Gis.ArcGisWpf.Data;
     using Velroren.Production.Gis.Data;
     using Velroren.Production.Gis.Layer;
     using Velroren.Production.Gis.Renderer;
@@ -1548,7 +1549,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 // setting.
                 foreach (object singleRenderer in (List<object>)((IMultipleRenderer)_symbolRenderer).Renderers)
                 {
-                    if (SymbolHelper.GetSymbolType(SymbolHelper.Symbol(singleRenderer)) == symbolType)
+                    if (Gis.Symbol.SymbolHelper.GetSymbolType(Gis.Symbol.SymbolHelper.Symbol(singleRenderer)) == symbolType)
                     {
                         renderer = singleRenderer;
                     }

@@ -12,12 +12,9 @@ using Velroren.Production.Gis.ArcGisWpf.Renderer;
 using Velroren.Production.Gis.ArcGisWpf.Symbol;
 using Velroren.Production.Gis.Layer;
 using Velroren.Production.Gis.Renderer;
-using Velroren.Production.Gis.ArcGisWpf.Utilities.Symbols;
 using Velroren.Production.Gis.Shape;
 using System.Windows.Threading;
-using Velroren.Production.Gis.ArcGisWpf.Toc;
 using Velroren.Production.Gis.Toc;
-using Velroren.Production.Gis.ArcGisWpf.Data.Symbol;
 using Velroren.Production.Gis.Symbol;
 using Velroren.Production.Gis.Utilities;
 using Velroren.Production.Gis.ArcGisWpf.ToolBar;
@@ -207,7 +204,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         private bool _clusterAtMaxResolution = true;
         private string _iconifierId = "Iconifier";
         private string _splitFieldName = SPLITVERTEX;
-        private string ELEVATION = Velroren.Production.Gis.Data.LayerFieldName.ELEVATION;
+        private string ELEVATION = Velroren.Production.Gis.ArcGisWpf.Data.LayerFieldName.ELEVATION;
         private IField _elevationField = new Velroren.Production.Gis.Data.Field();
         /// <summary>
         /// -1 means no count has been taken yet. A count of 0 forces UpdateSpatialCount to count
@@ -858,7 +855,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 return;
             }
             object cursor = null;
-            callback(OperationType.AddVertex, ids, ref cursor);
+            callback(OperationType.AddVertex, ids, out cursor);
             System.Windows.Input.Cursor wpfCursor = cursor as System.Windows.Input.Cursor;
             if (wpfCursor == null)
             {
@@ -1563,7 +1560,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             {
                 string name = (string)MapUtilities.GetValue(graphic, "Name");
             }
-            MapUtilities.SetValue(graphic, Velroren.Production.Gis.Data.LayerFieldName.ELEVATIONVALID, valid);
+            MapUtilities.SetValue(graphic, Velroren.Production.Gis.ArcGisWpf.Data.LayerFieldName.ELEVATIONVALID, valid);
         }
 
         #region events
@@ -2144,7 +2141,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 if ((!shapeFieldExists) && _shapeField == null)
                 {
                     _shapeField = new Velroren.Production.Gis.Data.Field();
-                    _shapeField.Name = Velroren.Production.Gis.Data.LayerFieldName.SHAPE;
+                    _shapeField.Name = Velroren.Production.Gis.ArcGisWpf.Data.LayerFieldName.SHAPE;
                     _shapeField.Type = FieldType.Shape;
                 }
 
@@ -2337,7 +2334,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 }
             }
             ESRI.ArcGIS.Client.Graphic g = _graphicsByRecordId[id];
-            object retrievedElevationValidity = MapUtilities.GetValue(g, Velroren.Production.Gis.Data.LayerFieldName.ELEVATIONVALID);
+            object retrievedElevationValidity = MapUtilities.GetValue(g, Velroren.Production.Gis.ArcGisWpf.Data.LayerFieldName.ELEVATIONVALID);
             SetElevationValidity(g, 0);
             return graphics;
         }
@@ -3736,7 +3733,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                     foreach (string recordId in _splitGraphicsByRecordId.Keys)
                     {
                         ESRI.ArcGIS.Client.Graphic graphic = _graphicsByRecordId[recordId];
-                        object retrievedElevationValidity = MapUtilities.GetValue(graphic, Velroren.Production.Gis.Data.LayerFieldName.ELEVATIONVALID);
+                        object retrievedElevationValidity = MapUtilities.GetValue(graphic, Velroren.Production.Gis.ArcGisWpf.Data.LayerFieldName.ELEVATIONVALID);
                         if (retrievedElevationValidity == null || ((int)retrievedElevationValidity == 0))
                         {
                             this.SetElevationValidity(graphic, 1);
@@ -3760,7 +3757,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 {
                     if (graphic.Geometry != null && graphic.Geometry is ESRI.ArcGIS.Client.Geometry.MapPoint)
                     {
-                        object retrievedElevationValidity = MapUtilities.GetValue(graphic, Velroren.Production.Gis.Data.LayerFieldName.ELEVATIONVALID);
+                        object retrievedElevationValidity = MapUtilities.GetValue(graphic, Velroren.Production.Gis.ArcGisWpf.Data.LayerFieldName.ELEVATIONVALID);
                         if (retrievedElevationValidity == null || ((int)retrievedElevationValidity == 0))
                         {
                             this.SetElevationValidity(graphic, 1);

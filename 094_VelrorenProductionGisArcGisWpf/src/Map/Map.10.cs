@@ -28,7 +28,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
   /// <summary>
   /// Map 
   /// </summary>
-  internal partial class Map : Velroren.Production.Gis.Map.IMap
+  internal partial class Map : IMap
   {
     /// <summary>
     /// _locker

@@ -13,11 +13,9 @@ using System.Windows.Media;
 using ESRI.ArcGIS.Client;
 using ESRI.ArcGIS.Client.Bing;
 using ESRI.ArcGIS.Client.Geometry;
-using ESRI.ArcGIS.Client.Localization;
 using ESRI.ArcGIS.Client.Symbols;
 using ESRI.ArcGIS.Client.Toolkit;
 using ESRI.ArcGIS.Client.Toolkit.DataSources;
-using ESRI.ArcGIS.Client.Toolkit.Primitives;
 using Velroren.Production.Gis.ArcGisWpf.Data;
 using Velroren.Production.Gis.ArcGisWpf.Layer;
 using Velroren.Production.Gis.ArcGisWpf.ToolBar;
@@ -29,7 +27,6 @@ using ArcGISLayers = ESRI.ArcGIS.Client.GraphicsLayer;
 using Color = System.Windows.Media.Color;
 using DragDropObject = Velroren.Production.Gis.Map.DragDropObject;
 using Envelope = ESRI.ArcGIS.Client.Geometry.Envelope;
-using MapControl = Velroren.Production.Gis.Map.MapControl;
 using Velroren.Production.Gis.ArcGisWpf.Shape;
 using System.Windows.Threading;
 using Velroren.Production.Gis.Utilities;
@@ -170,7 +167,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
                     if (selectgraphicLayer is WrapperSetGraphicLayer) {
                         doubleClick = true;
                     } else {
-                        string id = MapUtilities.GetValue(graphic, Gis.Data.LayerFieldName.ID) as string;
+                        string id = MapUtilities.GetValue(graphic, ArcGisWpf.Data.LayerFieldName.ID) as string;
                         if (id != null) {
                             ValueEventArgs<string> idValue = new ValueEventArgs<string>(id);
                             RaiseMapDoubleClickEvent(idValue);
@@ -209,7 +206,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
                     if (graphicsList.Count > 0) {
                         ValueEventArgs<string> idValue = null;
                         foreach (Graphic g in graphicsList) {
-                            string id = MapUtilities.GetValue(g, Gis.Data.LayerFieldName.ID) as string;
+                            string id = MapUtilities.GetValue(g, ArcGisWpf.Data.LayerFieldName.ID) as string;
                             if (id == null) {
                                 // A graphic with no ID of its own is reported by its parent ID.
                                 id = MapUtilities.GetValue(g, Data.LayerFieldName.PARENTID) as string;
@@ -492,8 +489,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
 
         internal virtual void RaiseMapLayerAddedEvent(object arg) {
             StringEventArgs args = arg as StringEventArgs;
-            if (MapLayerAdded != null) {
-                MapLayerAdded(this, args);
+            if (OnMapLayerAdded != null) {
+                OnMapLayerAdded(this, args);
             }
         }
 
@@ -654,20 +651,20 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         }
 
         internal virtual void RaiseMapLayerSelectedEvent(StringEventArgs args) {
-            if (MapLayerSelected != null) {
-                MapLayerSelected(this, args);
+            if (OnMapLayerSelected != null) {
+                OnMapLayerSelected(this, args);
             }
         }
 
         internal virtual void RaiseMapLayerMovedEvent(StringEventArgs args) {
-            if (MapLayerMoved != null) {
-                MapLayerMoved(this, args);
+            if (OnMapLayerMoved != null) {
+                OnMapLayerMoved(this, args);
             }
         }
 
         internal virtual void RaiseMapLayerUnSelectedEvent(StringEventArgs args) {
-            if (MapLayerUnSelected != null) {
-                MapLayerUnSelected(this, args);
+            if (OnMapLayerUnSelected != null) {
+                OnMapLayerUnSelected(this, args);
             }
         }
 

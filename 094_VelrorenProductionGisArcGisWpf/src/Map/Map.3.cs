@@ -35,6 +35,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
     /// </summary>
     internal partial class Map : IMap
     {
+        private EventHandler<EventArgs> ax, ay, bb, bf;
+        private EventHandler<ShapeEventArgs> az, ba;
+        private EventHandler<ValueEventArgs<object>> bc, bd;
+        private EventHandler<HyperLinkEventArgs> be;
+        private EventHandler<ValueEventArgs<MapSubType>> bg;
+        private EventHandler<ValueEventArgs<String>> bh;
+
         #region Event
 
         #region Resize
@@ -278,14 +285,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         private void RaiseMapDataLoading(KeyValuePair<String, KeyValuePair<Int32, Int32>> args)
         {
             var valueEventArgs = new ValueEventArgs<object>(args);
-            EventHandler<ValueEventArgs<object>> handler = au;
+            EventHandler<ValueEventArgs<object>> handler = OnMapDataLoading;
             if (handler != null) handler(this, valueEventArgs);
         }
 
         private void RaiseMapDataLoadingCanceled(KeyValuePair<String, KeyValuePair<Int32, Int32>> args)
         {
             var valueEventArgs = new ValueEventArgs<object>(args);
-            EventHandler<ValueEventArgs<object>> handler = av;
+            EventHandler<ValueEventArgs<object>> handler = OnMapDataLoadingCanceled;
             if (handler != null) handler(this, valueEventArgs);
         }
 

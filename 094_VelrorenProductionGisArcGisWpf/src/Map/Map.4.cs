@@ -592,7 +592,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
 
     internal virtual void RaiseMapCrsChangedEvent(object sender, EventArgs args)
     {
-      EventHandler<EventArgs> ev = OnMapCrsChanged;
+      EventHandler<EventArgs> ev = bf;
       if (ev != null) ev(sender, args);
     }
 

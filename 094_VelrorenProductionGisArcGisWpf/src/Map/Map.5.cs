@@ -15,10 +15,7 @@ using System.ComponentModel;
 using System.Windows.Media;
 using ESRI.ArcGIS.Client.Geometry;
 using ESRI.ArcGIS.Client;
-using Velroren.Production.Gis.ArcGisWpf.Reader;
-using ESRI.ArcGIS.Client.Extensibility;
 using System.Windows;
-using EsriStMap = ESRI.ArcGIS.Client.Toolkit.Map;
 using EsriStattribution = ESRI.ArcGIS.Client.Toolkit.Attribution;
 using EsriStWatermark = ESRI.ArcGIS.Client.Toolkit.Watermark;
 using ESRI.ArcGIS.Client.Toolkit;
@@ -37,8 +34,6 @@ using ESRI.ArcGIS.Client.Toolkit.DataSources;
 using System.Windows.Media.Effects;
 using Velroren.Production.Gis.ArcGisWpf.Shape;
 using Velroren.Production.Gis.ArcGisWpf.Map.Cache;
-using Velroren.Production.Gis.Data.Utilities;
-using Velroren.Production.Gis.ArcGisWpf.Menu;
 using Velroren.Production.Gis.Menu;
 using Velroren.Production.Gis.ArcGisWpf.Properties;
 namespace Velroren.Production.Gis.ArcGisWpf.Map
@@ -714,7 +709,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             MapUtilities.ShowException(null, message, false);
             // The name is dropped from _existingSets so the same set can be added again after a
             // failure.
-            string mssLayerName = mssLayer.Id;
+            string mssLayerName = ((IBasicLayer)mssLayer).Id;
             if (mssLayerName != null && _existingSets.Contains(mssLayerName))
             {
                 _existingSets.Remove(mssLayerName);

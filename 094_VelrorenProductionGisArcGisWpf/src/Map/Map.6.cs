@@ -14,7 +14,6 @@ using Velroren.Production.Gis.Layer;
 using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.StatusBar;
 using Velroren.Production.Gis.Utilities;
-using Velroren.Production.Gis.Utilities.Exceptions;
 using System.Windows.Threading;
 using Velroren.Production.Gis.Map;
 
@@ -33,7 +32,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             UnSetMousePointerWait();
 
             var ml = sender as MapServiceSetLayer;
-            if (ml.MapServiceSet.ServiceClass == MapServiceClass.Server && ml.MapServiceSet.ServiceType != MapServiceType.Rest)
+            if (ml.MapServiceSet.ServiceClass == MapServiceClass.SERVER && ml.MapServiceSet.ServiceType != MapServiceType.Rest)
             {
                // Server classes that are not REST get their extent handling from
                // serverLayer_Initialized instead. Returning here skips the zoom below, so the map
@@ -69,7 +68,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         {
             _mapServiceSetCollection.Add(mapServiceSetLayer);
 
-            var isServerLayer = (mapServiceSetLayer.MapServiceSet.ServiceClass == MapServiceClass.Server
+            var isServerLayer = (mapServiceSetLayer.MapServiceSet.ServiceClass == MapServiceClass.SERVER
                 || mapServiceSetLayer.MapServiceSet.ServiceClass == MapServiceClass.Geocode)
                 && !(mapServiceSetLayer.MapServiceSet.ServiceType == MapServiceType.Rest);
 
@@ -761,7 +760,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
 
         internal virtual void RaiseMapSetDeletedEvent(StringEventArgs args)
         {
-            var handler = MapSetDeleted;
+            var handler = OnMapSetDeleted;
             if (handler != null) handler(this, args);
         }
 

@@ -12,7 +12,6 @@ using Velroren.Production.Gis.Layer;
 using Velroren.Production.Gis.ToolBar;
 using Velroren.Production.Gis.ArcGisWpf.Utilities;
 using ESRI.ArcGIS.Client;
-using ESRI.ArcGIS.Client.FeatureService;
 using Velroren.Production.Gis.ArcGisWpf.ToolBar;
 using Velroren.Production.Gis.ArcGisWpf.Layer;
 using Velroren.Production.Gis.Animation;
@@ -330,16 +329,19 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
 
         #region IMap - Interface implementations
 
+        private System.EventHandler<StringEventArgs> MapLayerAddedFailed, MapLayerDeleted;
+        private System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> bs, bt;
+
         public event System.EventHandler<StringEventArgs> OnMapLayerAddedFailed
         {
-            add { bq += value; }
-            remove { bq -= value; }
+            add { MapLayerAddedFailed += value; }
+            remove { MapLayerAddedFailed -= value; }
         }
 
         public event System.EventHandler<StringEventArgs> OnMapLayerDeleted
         {
-            add { br += value; }
-            remove { br -= value; }
+            add { MapLayerDeleted += value; }
+            remove { MapLayerDeleted -= value; }
         }
 
         public event System.EventHandler<ValueEventArgs<Velroren.Production.Gis.Data.Tuple>> OnMapLayerVisibilityChanged
@@ -376,8 +378,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
 
         #region Delegate Methods
 
-        public delegate void SetMousePointerWaitDelegate();
-        public delegate void UnSetMousePointerWaitDelegate();
 
         #endregion
 

@@ -25,6 +25,8 @@ using Velroren.Production.Gis.ArcGisWpf.Shape;
 
 namespace Velroren.Production.Gis.ArcGisWpf.OverviewMap
 {
+    using Layer = ESRI.ArcGIS.Client.Layer;
+
     public class OverviewMap: IOverviewMapPart, IMapParts, IOverviewMap, IOverviewMapBackground
     {
         #region Constant fields
@@ -81,7 +83,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.OverviewMap
         private object _custom = null;
         private bool _needBackground = false;
         
-        private CoordinateSystem _crs = CoordinateSystem.WGS84;
+        private CoordinateSystem _crs = CoordinateSystem.GetWgs84();
 
         private ArrayList listening = new ArrayList();
 
@@ -253,11 +255,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.OverviewMap
                 XmlNodeList layers = doc.GetElementsByTagName(layerAttributeName);
                 foreach (XmlNode layer in layers)
                 {
-                    // Family, Class and ID are passed by ref, so a node that lacks one keeps the
-                    // previous node's value instead of null.
-                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "Family", ref family);
-                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "Class", ref layerClass);
-                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "ID", ref id);
+                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "Family", out family);
+                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "Class", out layerClass);
+                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "ID", out id);
                     MapUtilities.GetXmlLayerKeyword(layer, "CrsId", out crsId);
 
                     // Any CrsId other than the WGS84 name, including a missing one, selects the
@@ -283,7 +283,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.OverviewMap
                         {
                             if (family == ESRIFAMILY)
                             {
-                                GeneralMapUtilities.GetXmlLayerKeyword(layer, "Url", ref url);
+                                GeneralMapUtilities.GetXmlLayerKeyword(layer, "Url", out url);
                                 if (layerClass == "Server")
                                 {
                                     ArcGISTiledMapServiceLayer mapServiceLayer = new ArcGISTiledMapServiceLayer();
@@ -597,6 +597,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.OverviewMap
         #endregion
     
         public void AddBackground()
+        {
+        }
+
+        /// <summary>
+        /// The overview control draws the main map's extent box itself.
+        /// </summary>
+        public void DrawBox(object e)
         {
         }
         public void RemoveBackground()

@@ -10,6 +10,9 @@ using Velroren.Production.Gis.Data;
 using Velroren.Production.Gis.ArcGisWpf.Symbol;
 namespace Velroren.Production.Gis.ArcGisWpf.Renderer
 {
+    using Layer = ESRI.ArcGIS.Client.Layer;
+    using Map = ESRI.ArcGIS.Client.Map;
+
     /// <summary>
     /// Replaces clusters with one sized symbol each and keeps links between the cluster graphic and
     /// its members.

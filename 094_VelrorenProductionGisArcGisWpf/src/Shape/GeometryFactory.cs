@@ -9,6 +9,8 @@ using ESRI.ArcGIS.Client.Projection;
 
 namespace Velroren.Production.Gis.ArcGisWpf.Shape
 {
+    using Data = Velroren.Production.Gis.Data;
+
     /// <summary>
     /// Class to manage conversion to/from ESRI.ArcGIS.Client.Geometry
     /// </summary>

@@ -1918,7 +1918,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.ToolBar
                         {
                             CanExecuteOperationCallback operation = map._canExecuteOperation[OperationType.CreateConnector];
                             object none = null;
-                            runEvent = operation(OperationType.CreateConnector, end, ref none);
+                            runEvent = operation(OperationType.CreateConnector, end, out none);
                         }
                     }
                 }

@@ -19,6 +19,8 @@ using Polyline = ESRI.ArcGIS.Client.Geometry.Polyline;
 
 namespace Velroren.Production.Gis.ArcGisWpf.Utilities
 {
+    using Map = ESRI.ArcGIS.Client.Map;
+
     /// <summary>
     /// Graphics layer utilities.
     /// </summary>

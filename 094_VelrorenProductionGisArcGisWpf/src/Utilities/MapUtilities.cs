@@ -23,6 +23,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
     using Velroren.Production.Gis.ArcGisWpf.Layer;
     using Velroren.Production.Gis.ArcGisWpf.Shape;
     using Velroren.Production.Gis.ArcGisWpf.Symbol;
+    using Velroren.Production.Gis.ArcGisWpf.Data;
     using Velroren.Production.Gis.Data;
     using Velroren.Production.Gis.Renderer;
     using Velroren.Production.Gis.Shape;
@@ -4583,7 +4584,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
                 shapes.Add(GeometryFactory.CreateInternal(graphic.Geometry));
             }
             int index = 0;
-            GeneralMapUtilities.GetClosest(shapes, point, out index);
+            GeneralMapUtilities.GetClosest(shapes, point, ref index);
             return graphics[index];
         }
 
@@ -5234,7 +5235,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
                 SpatialFileGraphicLayer spatialFileGraphicLayer = layerOrSet as SpatialFileGraphicLayer;
                 WrapperSetGraphicLayer wrapperSetGraphicLayer = layerOrSet as WrapperSetGraphicLayer;
                 EmptySetLayer emptySetLayer = layerOrSet as EmptySetLayer;
-                OpenStreetLayer OpenStreetLayer = layerOrSet as OpenStreetLayer;
+                OpenStreetMapLayer OpenStreetLayer = layerOrSet as OpenStreetMapLayer;
                 LocalMapServiceTiledLayer localMapServiceTiledLayer = layerOrSet as LocalMapServiceTiledLayer;
                 ArcGISTiledMapServiceLayer serviceLayer = layerOrSet as ArcGISTiledMapServiceLayer;
                 ESRI.ArcGIS.Client.Bing.TileLayer bingLayer = layerOrSet as ESRI.ArcGIS.Client.Bing.TileLayer;

@@ -907,8 +907,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
 
             if (_tabItemSelectedIndex == MapServerView.GISSERVERTAB)
             {
-                mapServiceSet.ServiceClass = MapServiceClass.ArcGis;
-                mapServiceSet.ServiceType = MapServiceType.Tiled;
+                mapServiceSet.ServiceClass = MapServiceClass.ArcGIS;
+                mapServiceSet.ServiceType = MapServiceType.TILES;
                 
                 // A failure while filling in family or parameters is reported without stopping.
                 // The set is still given an ID and added with whatever it has so far.
@@ -925,11 +925,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             }
             else if (_tabItemSelectedIndex == MapServerView.WMSTAB)
             {
-                mapServiceSet.ServiceClass = MapServiceClass.Wms;
+                mapServiceSet.ServiceClass = MapServiceClass.WMS;
 
                 try
                 {
-                    mapServiceSet.Family = MapServiceFamily.Ogc;
+                    mapServiceSet.Family = MapServiceFamily.OGC;
                     // These parameter keys are the same ones PreDefinedServiceSelectionChanged
                     // reads back, so a service added here round-trips through the catalog XML.
                     mapServiceSet.Parameters.Add("Version", WmsVersion);
@@ -995,7 +995,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                 mapServiceSet.Xml = xml;
                 mapServiceSet.Id = xmlKey;
 
-                if (mapServiceSet.ServiceClass == MapServiceClass.Wms)
+                if (mapServiceSet.ServiceClass == MapServiceClass.WMS)
                 {
                     // Changing the tab runs the tab side effects in DoPropertyChanged. The
                     // selected value is not null at this point, so the WMS branch there does not
@@ -1088,7 +1088,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                     }
 
                 }
-                else if (mapServiceSet.ServiceClass == MapServiceClass.ArcGis)
+                else if (mapServiceSet.ServiceClass == MapServiceClass.ArcGIS)
                 {
                     // Changing to the GIS server tab clears the URL and the selection and
                     // generates a name. The URL and name are therefore set again below.
@@ -1198,7 +1198,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                             {
                                 mapServiceSet.Xml = DefaultServicesCatalog[serviceName];
 
-                                if (mapServiceSet.ServiceClass == MapServiceClass.Wms)
+                                if (mapServiceSet.ServiceClass == MapServiceClass.WMS)
                                 {
                                     DefaultServicesSelectedValue = serviceName;
                                     // Stops after the first match. The selection itself already

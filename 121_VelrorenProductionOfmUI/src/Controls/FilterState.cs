@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Velroren.Production.Ofm.Connectors;
 using System.Windows;
 using Velroren.Production.Types;
 
@@ -13,7 +12,11 @@ namespace Velroren.Production.Ofm.UI.Controls
     {
         Activated,
         Deactivated,
-        ClearAll
+        ClearAll,
+        // The names the filter tree and its listeners use.
+        Add = Activated,
+        ShowInGrid = Activated,
+        HideFromGrid = Deactivated
     }
 
     public delegate void FilterActionEventHandler(object sender, FilterEventArguments filterArguments);

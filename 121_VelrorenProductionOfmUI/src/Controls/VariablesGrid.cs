@@ -63,6 +63,11 @@ namespace Velroren.Production.Ofm.UI.Controls
         }
         public bool TabPageMode { get; set; }
 
+        /// <summary>
+        /// Date format of week values; the catalog grid sets it.
+        /// </summary>
+        public string WeekDisplayDateFormat { get; set; }
+
         public VariablesGrid()
             : base()
         {
@@ -318,10 +323,10 @@ namespace Velroren.Production.Ofm.UI.Controls
                 // The prefix is chosen from UseShortName when the labels are filled. Changing
                 // UseShortName later has no effect until the labels are rebuilt.
                 string dictPrepend = UseShortName ? "" : Properties.Resources.IDS_PRE_TEXT_DICTIONARY;
-                _headersLabels[eGridHeadersEnum.DictionaryAggregation] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Aggregate);
-                _headersLabels[eGridHeadersEnum.DictionaryFrequency] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Freq);
+                _headersLabels[eGridHeadersEnum.DictionaryAggregation] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Aggregation);
+                _headersLabels[eGridHeadersEnum.DictionaryFrequency] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Frequency);
                 _headersLabels[eGridHeadersEnum.DictionaryProperty] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Property);
-                _headersLabels[eGridHeadersEnum.DictionaryCondition] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Constraint);
+                _headersLabels[eGridHeadersEnum.DictionaryCondition] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Condition);
                 _headersLabels[eGridHeadersEnum.DictionaryProduct] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Product);
                 _headersLabels[eGridHeadersEnum.DictionaryMeasure] = dictPrepend + this.GetFacetGroupNameOf(Velroren.Production.Types.FacetGroupType.Measure);
             }
@@ -554,9 +559,9 @@ namespace Velroren.Production.Ofm.UI.Controls
             //first call fill the dictionaryHeader
             if (_FacetGroupToHeadersEnum.Count == 0)
             {
-                _FacetGroupToHeadersEnum[FacetGroupType.Aggregate] = eGridHeadersEnum.DictionaryAggregation;
-                _FacetGroupToHeadersEnum[FacetGroupType.Constraint] = eGridHeadersEnum.DictionaryCondition;
-                _FacetGroupToHeadersEnum[FacetGroupType.Freq] = eGridHeadersEnum.DictionaryFrequency;
+                _FacetGroupToHeadersEnum[FacetGroupType.Aggregation] = eGridHeadersEnum.DictionaryAggregation;
+                _FacetGroupToHeadersEnum[FacetGroupType.Condition] = eGridHeadersEnum.DictionaryCondition;
+                _FacetGroupToHeadersEnum[FacetGroupType.Frequency] = eGridHeadersEnum.DictionaryFrequency;
                 _FacetGroupToHeadersEnum[FacetGroupType.Measure] = eGridHeadersEnum.DictionaryMeasure;
                 _FacetGroupToHeadersEnum[FacetGroupType.Product] = eGridHeadersEnum.DictionaryProduct;
                 _FacetGroupToHeadersEnum[FacetGroupType.Property] = eGridHeadersEnum.DictionaryProperty;

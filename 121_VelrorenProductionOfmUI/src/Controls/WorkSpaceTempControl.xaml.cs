@@ -1,17 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
-using CalcManager;
-using Velroren.Production.Domain;
-using Velroren.Production.Ofm.Contracts;
-using Velroren.Production.Ofm.Dictionary;
 using Velroren.Production.Ofm.UI.Controls;
-using Velroren.Production.Ofm.UI.Helpers;
-using Velroren.Production.Operations;
-using Velroren.Production.Operations.Produced;
 using Velroren.Production.Types;
-using Velroren.Production.Ofm.Configuration;
 using WPG = System.Windows.Documents;
-using Velroren.Production.Ofm.UI.LiveData;
 
 namespace Velroren.Production.Ofm.UI.Controls
 {

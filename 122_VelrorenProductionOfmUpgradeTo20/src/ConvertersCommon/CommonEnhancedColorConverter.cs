@@ -1,6 +1,6 @@
 namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
 {
-    using System.Windows.Media;
+    using System.Drawing;
     using System.Xml.Linq;
 
     /// <summary>

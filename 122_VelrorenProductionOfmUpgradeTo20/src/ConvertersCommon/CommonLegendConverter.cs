@@ -2,7 +2,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
 {
     using System;
     using System.Linq;
-    using System.Windows.Media;
+    using System.Drawing;
     using System.Xml.Linq;
 
     using Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine;
@@ -68,7 +68,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
                 // The foreground comes from the font colour and falls back to black.
                 newelement.Add(
                     CommonColorConverter.Convert(
-                        f.GetColor("Color", Colors.Black),
+                        f.GetColor("Color", Color.Black),
                         "CustomLegendForeground"));
                 AddColor(oldElement, newelement, "Color", "CustomBorderColor", "IsDefaultBorderColor");
 
@@ -96,8 +96,8 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
             {
                 try
                 {
-                    // Text that WPF cannot parse throws, and that is handled as a missing colour.
-                    var bc = ColorConverter.ConvertFromString((string)fillColor);
+                    // Text that cannot be parsed throws, and that is handled as a missing colour.
+                    var bc = new ColorConverter().ConvertFromString((string)fillColor);
                     if (bc == null)
                     {
                         newElement.Add(new XElement(isDefaultName, "Yes"));

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Linq;
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
-using System.Windows.Media;
+using System.Drawing;
 
 namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
 {
@@ -13,8 +13,8 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
         public static XElement Convert(XElement yAxis)
         {
             XElement color = new XElement("Color", "");
-            color.Add(CommonColorConverter.Convert(Colors.Black, "DefaultValue"));
-            color.Add(CommonColorConverter.Convert(Colors.Black, "UserValue"));
+            color.Add(CommonColorConverter.Convert(Color.Black, "DefaultValue"));
+            color.Add(CommonColorConverter.Convert(Color.Black, "UserValue"));
             color.Add(new XElement("IsDefault", "Yes"));
             color.Add(new XElement("IsUserValueSet", "Yes"));
 

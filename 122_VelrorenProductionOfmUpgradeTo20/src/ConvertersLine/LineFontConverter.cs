@@ -1,6 +1,6 @@
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
 using System.Linq;
-using System.Windows.Media;
+using System.Drawing;
 using System.Xml.Linq;
 using static Velroren.Production.Ofm.UpgradeTo2017.Extensions;
 
@@ -39,7 +39,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             result.Add(new XElement("Size", OfmFont.GetValue("Height", "11").Replace("-","")));
             result.Add(new XElement("IsBold", IsBold(OfmFont)));
             result.Add(new XElement("IsItalic", IsItalic(OfmFont)));
-            result.Add(CommonEnhancedColorConverter.Convert(OfmFont.GetColor("FontColor", Colors.Black), "Color"));
+            result.Add(CommonEnhancedColorConverter.Convert(OfmFont.GetColor("FontColor", Color.Black), "Color"));
 
             return result;
         }

@@ -2,7 +2,7 @@ using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
 using Velroren.Production.Ofm.UpgradeTo2017.Data;
 using System;
 using System.Text;
-using System.Windows.Media;
+using System.Drawing;
 using System.Xml.Linq;
 using static Velroren.Production.Ofm.UpgradeTo2017.Extensions;
 
@@ -19,8 +19,8 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             string show = subElement.GetValue("Show", "Yes");
             // LineWidth is copied as text without parsing, defaulting to "1".
             string lineWidth = subElement.GetValue("LineWidth", "1");
-            Color colorAttr = subElement.GetColor("Color", Colors.Black);
-            Color fillAttr = subElement.GetColor("FillColor", Colors.White);
+            Color colorAttr = subElement.GetColor("Color", Color.Black);
+            Color fillAttr = subElement.GetColor("FillColor", Color.White);
 
             XElement result = new XElement("Frame", "");
             result.Add(new XElement("IsVisible", show));

@@ -2,7 +2,7 @@ using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
 using Velroren.Production.Ofm.UpgradeTo2017.Data;
 using System;
 using System.Text;
-using System.Windows.Media;
+using System.Drawing;
 using System.Xml.Linq;
 using static Velroren.Production.Ofm.UpgradeTo2017.Extensions;
 
@@ -36,7 +36,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             //    <Color Alpha="255" Red="255" Green="255" Blue="255" />
             //  </ChartBackground>
             //  <IsDefaultChartBackground>Yes</IsDefaultChartBackground>
-            result.Add(CommonColorConverter.Convert(Colors.White, "ChartBackground"));
+            result.Add(CommonColorConverter.Convert(Color.White, "ChartBackground"));
             result.Add(new XElement("IsDefaultChartBackground", "Yes"));
             //  <TextBoxList />
             result.Add(CommonTextBoxListConverter.Convert(graph));

@@ -1,5 +1,5 @@
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
-using System.Windows.Media;
+using System.Drawing;
 using System.Xml.Linq;
 using static Velroren.Production.Ofm.UpgradeTo2017.Extensions;
 
@@ -16,7 +16,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             XElement subElement = element.GetSubElement("Grids");
             XElement result = new XElement("MajorStroke", "");
             result.Add(new XElement("IsVisible", "Yes"));
-            result.Add(CommonColorConverter.Convert(subElement.GetColor("Color", Colors.White), "Color"));
+            result.Add(CommonColorConverter.Convert(subElement.GetColor("Color", Color.White), "Color"));
             result.Add(new XElement("Thickness", subElement.GetLineWidth(true)));
             result.Add(new XElement("CustomThickness", subElement.GetLineWidth(true)));
             result.Add(new XElement("LineType", subElement.GetLineType(true)));

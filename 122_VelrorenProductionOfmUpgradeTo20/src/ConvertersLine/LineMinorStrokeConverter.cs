@@ -1,5 +1,5 @@
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
-using System.Windows.Media;
+using System.Drawing;
 using System.Xml.Linq;
 using static Velroren.Production.Ofm.UpgradeTo2017.Extensions;
 
@@ -17,7 +17,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             var show = subElement.GetValue("Show", "Yes") == "Yes";
             XElement result = new XElement("MinorStroke", "");
             result.Add(new XElement("IsVisible", "No"));
-            result.Add(CommonColorConverter.Convert(subElement.GetColor("Color", Colors.White), "Color"));
+            result.Add(CommonColorConverter.Convert(subElement.GetColor("Color", Color.White), "Color"));
             result.Add(new XElement("Thickness", subElement.GetLineWidth(show)));
             result.Add(new XElement("CustomThickness", subElement.GetLineWidth(show)));
             result.Add(new XElement("LineType", subElement.GetLineType(show)));

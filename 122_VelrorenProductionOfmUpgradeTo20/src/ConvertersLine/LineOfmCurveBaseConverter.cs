@@ -1,6 +1,6 @@
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
 using System;
-using System.Windows.Media;
+using System.Drawing;
 using System.Xml.Linq;
 
 namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
@@ -19,7 +19,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             ofmCurveBase.Add(new XAttribute("ElementType", "Velroren.Production.Ofm.Charts.Common.Models.OfmCurveBase"));
             ofmCurveBase.Add(new XAttribute("AssemblyName", "Velroren.Production.Ofm.Charts.Common, Version=1.0.0.0, Culture=neutral, PublicKeyToken=fe97e6faa0a69b90"));
             ofmCurveBase.Add(new XElement("IsVisible", curve.GetValue("Show", "Yes")));
-            ofmCurveBase.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Colors.Black), "Color"));
+            ofmCurveBase.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Color.Black), "Color"));
             // Thickness and CustomThickness both come from the old BarWidth, defaulting to 1.
             ofmCurveBase.Add(new XElement("Thickness", curve.GetValue("BarWidth", "1")));
             ofmCurveBase.Add(new XElement("CustomThickness", curve.GetValue("BarWidth", "1")));
@@ -58,7 +58,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
 
             ofmCurveBase.Add(new XElement("IsCreatedWithCurrentEntity", IsCreatedWithCurrentEntity(curve)));
 
-            ofmCurveBase.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Colors.Black), "MarkerColor"));
+            ofmCurveBase.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Color.Black), "MarkerColor"));
 
             ofmCurveBase.Add(LineLabelConverter.Convert(label, "SeriesLabel"));
             ofmCurveBase.Add(new XElement("IsDefaultSeriesLabelColor", "Yes"));
@@ -68,8 +68,8 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             ofmCurveBase.Add(new XElement("CustomPointType", curve.GetValue("PointType", "None").ToOfm2016PointType()));
             ofmCurveBase.Add(new XElement("CustomMarkerSize", curve.GetValue("PointSize", "0")));
             ofmCurveBase.Add(new XElement("CustomLineType", curve.GetValue("LineType", "Solid").ToOfm2016LineType()));
-            ofmCurveBase.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Colors.Black), "CustomMarkerColor"));
-            ofmCurveBase.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Colors.Black), "CustomColor"));
+            ofmCurveBase.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Color.Black), "CustomMarkerColor"));
+            ofmCurveBase.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Color.Black), "CustomColor"));
             ofmCurveBase.Add(new XElement("IsDefaultThickness", "No"));
             ofmCurveBase.Add(new XElement("IsDefaultLineType", "No"));
             ofmCurveBase.Add(new XElement("IsDefaultPointType", "No"));

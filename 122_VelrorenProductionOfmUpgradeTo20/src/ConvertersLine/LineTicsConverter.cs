@@ -1,5 +1,5 @@
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
-using System.Windows.Media;
+using System.Drawing;
 using System.Xml.Linq;
 using static Velroren.Production.Ofm.UpgradeTo2017.Extensions;
 
@@ -17,7 +17,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             var show = subElement.GetValue("Show", "Yes") == "Yes";
             XElement result = new XElement("Tics", "");
             result.Add(new XElement("IsVisible", subElement.GetValue("Show", "Yes")));
-            result.Add(CommonColorConverter.Convert(subElement.GetColor("Color", Colors.White), "Color"));
+            result.Add(CommonColorConverter.Convert(subElement.GetColor("Color", Color.White), "Color"));
             // Thickness and CustomThickness get the same width, read with the Show flag so hidden
             // ticks are converted consistently.
             result.Add(new XElement("Thickness", subElement.GetLineWidth(show)));

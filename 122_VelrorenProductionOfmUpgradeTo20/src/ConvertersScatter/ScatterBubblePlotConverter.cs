@@ -1,7 +1,7 @@
 using System.Xml.Linq;
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
 using Velroren.Production.Ofm.UpgradeTo2017.Data;
-using System.Windows.Media;
+using System.Drawing;
 
 namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
 {
@@ -30,7 +30,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
             bubbleplot.Add(CommonChartTitleConverter.Convert(graph, graph.XPlotData));
             bubbleplot.Add(CommonChartSubTitleConverter.Convert(graph, graph.XPlotData));
 
-            bubbleplot.Add(CommonColorConverter.Convert(Colors.White, "ChartBackground"));
+            bubbleplot.Add(CommonColorConverter.Convert(Color.White, "ChartBackground"));
             bubbleplot.Add(new XElement("IsDefaultChartBackground", "Yes"));
 
             // Children are added in the order the target layout lists them, so the X axis comes

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using System.Windows.Media;
+using System.Drawing;
 using System.Xml.Linq;
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
 using Velroren.Production.Ofm.UpgradeTo2017.Data;
@@ -20,7 +20,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
             newCurve.Add(CommonDimensionsConverter.Convert(graph.Element));
             // The old point size is doubled for the new marker scale, for example 8 becomes 16.
             newCurve.Add(new XElement("PointSize", DoubleTheValue(curve.GetValue("PointSize", "8"))));
-            newCurve.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Colors.LightBlue), "MarkerColor"));
+            newCurve.Add(CommonColorConverter.Convert(curve.GetColor("LineColor", Color.LightBlue), "MarkerColor"));
             newCurve.Add(new XElement("IsDefaultMarkerColor", "No"));
             newCurve.Add(new XElement("PointType", curve.GetValue("PointType", "Circle").ToOfm2016PointType()));
 

@@ -58,7 +58,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
             font.Add(new XElement("Size", "11"));
             font.Add(new XElement("IsBold", "No"));
             font.Add(new XElement("IsItalic", "No"));
-            font.Add(CommonColorConverter.Convert(System.Windows.Media.Colors.Black, "Color"));
+            font.Add(CommonColorConverter.Convert(System.Drawing.Color.Black, "Color"));
             label.Add(font);
             return label;
         }
@@ -73,7 +73,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
             font.Add(new XElement("Size", "11"));
             font.Add(new XElement("IsBold", "No"));
             font.Add(new XElement("IsItalic", "No"));
-            font.Add(CommonColorConverter.Convert(System.Windows.Media.Colors.Black, "Color"));
+            font.Add(CommonColorConverter.Convert(System.Drawing.Color.Black, "Color"));
             curveName.Add(font);
             return curveName;
         }

@@ -13,7 +13,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
             newFont.Add(new XElement("Size", font.GetValue("Height", "11").Replace("-", "")));
             newFont.Add(new XElement("IsBold", font.IsBold()));
             newFont.Add(new XElement("IsItalic", font.IsItalic()));
-            newFont.Add(CommonEnhancedColorConverter.Convert(font.GetColor("FontColor", System.Windows.Media.Colors.Black), "Color"));
+            newFont.Add(CommonEnhancedColorConverter.Convert(font.GetColor("FontColor", System.Drawing.Color.Black), "Color"));
 
             return newFont;
         }

@@ -14,11 +14,11 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
             frame.Add(new XElement("IsVisible", "Yes"));
             // Frame colours fall back to gray for the line and white for the fill when the grid
             // lacks them.
-            frame.Add(CommonColorConverter.Convert(grid.GetColor("LineColor", System.Windows.Media.Colors.Gray), "Color"));
+            frame.Add(CommonColorConverter.Convert(grid.GetColor("LineColor", System.Drawing.Color.Gray), "Color"));
             // LineWidth is copied as text, unparsed; a missing width becomes "1".
             frame.Add(new XElement("Thickness", grid.GetValue("LineWidth", "1")));
             frame.Add(new XElement("CustomThickness", "0"));
-            frame.Add(CommonColorConverter.Convert(grid.GetColor("FillColor", System.Windows.Media.Colors.White), "Fill"));
+            frame.Add(CommonColorConverter.Convert(grid.GetColor("FillColor", System.Drawing.Color.White), "Fill"));
 
             return frame;
         }

@@ -14,7 +14,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
             // ShowGrid must be exactly "1" to show major grid lines; a missing value counts as
             // shown.
             stroke.Add(new XElement("IsVisible", grid.GetValue("ShowGrid", "1") == "1" ? "Yes" : "No"));
-            stroke.Add(CommonColorConverter.Convert(grid.GetColor("LineColor", System.Windows.Media.Colors.LightGray), "Color"));
+            stroke.Add(CommonColorConverter.Convert(grid.GetColor("LineColor", System.Drawing.Color.LightGray), "Color"));
             // Major strokes always use the visible width and line type, even when hidden.
             stroke.Add(new XElement("Thickness", grid.GetLineWidth(true)));
             stroke.Add(new XElement("CustomThickness", grid.GetLineWidth(true)));

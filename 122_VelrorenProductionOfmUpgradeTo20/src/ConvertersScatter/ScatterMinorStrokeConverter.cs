@@ -18,7 +18,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
 
             var stroke = new XElement("MinorStroke", "");
             stroke.Add(new XElement("IsVisible", show ? "Yes" : "No"));
-            stroke.Add(CommonColorConverter.Convert(grid.GetColor("LineColor", System.Windows.Media.Colors.LightGray), "Color"));
+            stroke.Add(CommonColorConverter.Convert(grid.GetColor("LineColor", System.Drawing.Color.LightGray), "Color"));
             // Width and line type follow the visibility flag, like the tics.
             stroke.Add(new XElement("Thickness", grid.GetLineWidth(show)));
             stroke.Add(new XElement("CustomThickness", grid.GetLineWidth(show)));

@@ -1,7 +1,7 @@
 using System.Xml.Linq;
 using Velroren.Production.Ofm.UpgradeTo2017.Data;
 using Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon;
-using System.Windows.Media;
+using System.Drawing;
 using System;
 
 namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
@@ -16,7 +16,7 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
 
             var tics = new XElement("Tics", "");
             tics.Add(new XElement("IsVisible", isShowNumber ? "Yes" : "No"));
-            tics.Add(CommonColorConverter.Convert(grid.GetColor("LineColor", Colors.LightGray), "Color"));
+            tics.Add(CommonColorConverter.Convert(grid.GetColor("LineColor", Color.LightGray), "Color"));
             // Thickness and line type both depend on visibility, so hidden tics get the values
             // GetLineWidth and GetLineType give for false.
             tics.Add(new XElement("Thickness", grid.GetLineWidth(isShowNumber)));

@@ -52,13 +52,32 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         public QueryConstraint(T value)
         {
             Values = new List<T> { value };
+            Operator = PredicateOperator.EQUAL_TO;
         }
 
         public QueryConstraint(IEnumerable<T> values)
         {
             Values = new List<T>(values);
+            Operator = PredicateOperator.IN;
+            m_isSet = true;
         }
 
         public IList<T> Values { get; }
+
+        // What the domain model's query processors read: one value is matched with EQUAL_TO,
+        // a set of values with IN.
+        private readonly bool m_isSet;
+
+        public PredicateOperator Operator { get; set; }
+
+        public T SingletonConstraintValue => m_isSet || Values.Count == 0 ? default(T) : Values[0];
+
+        public IList<T> SetConstraintValues => m_isSet ? Values : null;
+
+        public bool IsCaseInsensitive { get; set; }
+
+        public Ordering Ordering { get; set; }
+
+        public int OrderRank { get; set; }
     }
 }

@@ -17,6 +17,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
     DataStoreDeleted = 16,
     IsJoin = 32,
     Uncached = 64,
-    Expired = 128
+    Expired = 128,
+
+    // Other names that callers give these values.
+    Deleted = DeletePending,
+    Dirty = UpdatePending,
   }
 }

@@ -32,6 +32,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
         /// </summary>
         /// <param name="facadeAccessor">IFacadeAccessor</param>
         /// <returns>The transaction that has locked the facadeAccessor.</returns>
+        // A facade is both a domain object and an enumerable dictionary; it is checked as the domain
+        // object it is.
+        public static INuTransaction WriteAccess<T>(T domainObj) where T : class, IDomainObject, global::System.Collections.IEnumerable
+        {
+            return WriteAccess((IDomainObject)domainObj);
+        }
+
         public static INuTransaction WriteAccess(IFacadeAccessor facadeAccessor)
         {
             ArgumentValidation.CheckForNullReference(facadeAccessor, "facadeAccessor");

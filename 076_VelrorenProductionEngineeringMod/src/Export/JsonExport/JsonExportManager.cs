@@ -5,10 +5,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export.JsonExport
     using Velroren.Production.Engineering.Model.Infrastructure;
     using System.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache;
-    using Basics;
     using Infrastructure.Basics;
     using Infrastructure.System;
-    using Infrastructure.Toolkit.Caching;
     using Infrastructure.Toolkit.Common;
     using Newtonsoft.Json;
     using JsonDomainObjects;

@@ -6,7 +6,6 @@ using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Calculators;
 using Velroren.Production.Engineering.Model.StandardDomain.Export.JsonExport.JsonDomainObjects;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Export.JsonExport

@@ -5,7 +5,6 @@ using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Common.Utility;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Settings;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathBuilding;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes

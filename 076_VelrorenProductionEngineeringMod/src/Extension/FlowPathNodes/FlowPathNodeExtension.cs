@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.GasLift;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes
 {

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.StandardDomain.ReservoirInflow;
 using System;
 using System.Collections.Generic;
 using System.Linq;

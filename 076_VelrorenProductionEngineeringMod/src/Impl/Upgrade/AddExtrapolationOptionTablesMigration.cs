@@ -3,7 +3,6 @@ using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.SqlServer;
-using Velroren.Production.Engineering.Model.StandardDomain.PropertyBank.Upgrade;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
 {

@@ -4,9 +4,7 @@ using System.Linq;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Basics.Upgrade;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.Infrastructure.Upgrade;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
 {

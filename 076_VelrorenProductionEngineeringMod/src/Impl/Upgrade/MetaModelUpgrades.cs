@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.MetaModel;
 using Velroren.Production.Engineering.Model.StandardDomain.Serialization;
 using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.Tasks.TaskTree;
-using Velroren.Production.Engineering.Simulation.Pvt;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions.Resources;
-using Velroren.Production.Engineering.Model.Infrastructure.TaskTree;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using System.Linq;
 using Velroren.Production.Engineering.Common.Utility;
-using Velroren.Production.Engineering.Model.Infrastructure.PersistentAssetManagement;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Common.Diagnostics;
 

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Common.ExceptionHandling.Exceptions;
-using Velroren.Production.Engineering.Model.Domain.NetworkAsset;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain.Equipment;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Completion;
-using Velroren.Production.Engineering.Model.StandardDomain.Subsurface;
 using static JetBrains.Annotations.dh17u8;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine

@@ -17,11 +17,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.Simulation.Results;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.Offline;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
 {

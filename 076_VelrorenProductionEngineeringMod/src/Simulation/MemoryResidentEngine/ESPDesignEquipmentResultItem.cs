@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.Infrastructure.Unit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine
 {

@@ -2,13 +2,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 {
     using System;
     using System.Linq;
-    using Velroren.Production.Engineering.Core.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.StandardDomain.Basics;
     using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
-    using Velroren.Production.Engineering.Model.StandardDomain.PvtModelling;
     #region Operation
     public class CurveFileArchive
     {

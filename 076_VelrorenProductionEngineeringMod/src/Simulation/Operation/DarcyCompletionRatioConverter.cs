@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 {
     using System;
     using System.Collections.Generic;
-    using Velroren.Production.Engineering.Core.Basics;
 
     public static class DarcyCompletionRatioConverter
     {

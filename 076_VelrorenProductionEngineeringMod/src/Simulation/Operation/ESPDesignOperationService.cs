@@ -3,7 +3,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain.ImplBase;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Report;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

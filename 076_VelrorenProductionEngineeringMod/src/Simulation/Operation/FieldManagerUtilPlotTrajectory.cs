@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.SI.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 

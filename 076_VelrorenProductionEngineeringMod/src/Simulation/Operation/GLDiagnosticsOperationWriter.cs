@@ -4,21 +4,13 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using Velroren.Production.Engineering.Extensions.Gis.Contracts;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Extension;
-using Velroren.Production.Engineering.Languages;
-using Velroren.Production.Engineering.Model.Diagnostics;
-using Velroren.Production.Engineering.Model.Diagnostics.Pez;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.FluidModels.Models;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Logging;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
 using Velroren.Production.Engineering.Model.StandardDomain.Operation.Validators;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Constraints;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-using Velroren.Production.Engineering.Model.StandardDomain.SpecialPurpose.WellCompletion;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {

@@ -7,32 +7,20 @@ using System.Windows.Forms;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.EngineService.Client.Managed;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management;
-using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation.Analytical;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation.DIP;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation.GasLift;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Field_Management;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
-using Velroren.Production.Engineering.Model.Infrastructure.PVT;
 using Velroren.Production.Engineering.Model.Infrastructure.Simulation;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Units;
-using Velroren.Production.Engineering.Model.Infrastructure.VLP_IPR_models;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructurev1;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructurev1.Data;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Utils;
-using Velroren.Production.Engineering.Model.StandardDomain.WellTest.PTA;
 using Velroren.Production.Engineering.Simulation.PVT;
-using Velroren.Production.Engineering.Simulation.PVT.Parameters;
-using Velroren.Production.Engineering.Simulation.PVTServices.FluidModel;
 using Newtonsoft.Json;
-using Velroren.Production.Engineering.Model.Infrastructure.Calculation_Task;
 using Velroren.Production.EngineService.Simulation;
-using Velroren.Production.Engineering.Model.StandardDomain.EOR;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {

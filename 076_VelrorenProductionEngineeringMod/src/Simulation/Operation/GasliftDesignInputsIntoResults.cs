@@ -1,11 +1,5 @@
-using Velroren.Production.Engineering.CommonInterfaces.Data;
-using Velroren.Production.Engineering.CommonInterfaces.Data.Operation;
-using Velroren.Production.Engineering.CommonInterfaces.Data.Results;
-using Velroren.Production.Engineering.CommonInterfaces.Data.Results.Datum;
-using Velroren.Production.Engineering.CommonInterfaces.Simulation.Results;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result;
 using System;
 using System.Collections.Generic;
 using System.Linq;

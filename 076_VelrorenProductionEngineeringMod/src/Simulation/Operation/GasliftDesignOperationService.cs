@@ -9,7 +9,6 @@ using JetBrains.Annotations;
 
 using Velroren.Production.Engineering.EngineService.Client.Managed;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management;
-using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Equipment;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation.GasLift;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
@@ -17,7 +16,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-using Velroren.Production.Engineering.Model.Utility;
 using Velroren.Production.EngineService.Simulation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation

@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.EngineService.Client.Managed.Process_manag
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Core;
-using Velroren.Production.Engineering.Model.Infrastructure.DomainHost;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;

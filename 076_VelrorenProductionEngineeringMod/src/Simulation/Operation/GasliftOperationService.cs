@@ -9,15 +9,12 @@ using Velroren.Production.Engineering.EngineService.Client.Managed.Process_manag
 using Velroren.Production.Engineering.EngineService.Messages.Managed;
 using Velroren.Production.EngineService;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Adt;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.ASM;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.Tracker;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.Infrastructure.Constants;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Optimizer;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Sensitivity;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {

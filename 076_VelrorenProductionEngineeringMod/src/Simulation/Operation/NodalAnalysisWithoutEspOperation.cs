@@ -1,6 +1,5 @@
 using System.Linq;
 
-using Velroren.Production.Engineering.Model.Simulation.Master.Element.Equipment;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 using System.Threading;
 using System.Threading.Tasks;

@@ -5,7 +5,6 @@ using System.Globalization;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using System.Text;
-using Velroren.Production.Engineering.Model.Infrastructure.DerivedData;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using System.Linq;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;

@@ -3,18 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostic.Independent;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostic.Log;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostic.Telemetry;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
-using Velroren.Production.Engineering.Model.Infrastructure.Licensing;
-using Velroren.Production.Engineering.Model.Infrastructure.ServiceSupport;
-using Velroren.Production.Engineering.Model.Infrastructure.Services.Persistent;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-using Velroren.Production.Engineering.Simulation.PVTWrapper.Entities.Internals;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {

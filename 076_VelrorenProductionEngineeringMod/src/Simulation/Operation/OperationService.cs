@@ -1,7 +1,5 @@
 using JetBrains.Annotations;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.EngineService.Messages.BoundaryPair;
-using Velroren.Production.Engineering.EngineService.Messages.SensitivityVariable;
 using Velroren.Production.Engineering.Model;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
@@ -18,8 +16,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance;
-using Velroren.Production.Engineering.Model.StandardDomain.WellDomain;
-using Velroren.Production.Engineering.Model.Unit;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -12,10 +12,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Extension;
     using Velroren.Production.Engineering.Model.Infrastructure.Logger;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
-    using Velroren.Production.Engineering.Model.Infrastructure.System.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Validation;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;

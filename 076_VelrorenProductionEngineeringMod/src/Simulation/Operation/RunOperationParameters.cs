@@ -6,8 +6,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Simulation.PVTWrapperCLR;
-using Velroren.Production.Engineering.Simulation.PVTWrapper.BlackOilPVTProviders;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
 using System.IO;
 

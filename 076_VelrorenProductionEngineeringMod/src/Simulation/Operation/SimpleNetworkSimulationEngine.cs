@@ -9,12 +9,9 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using System.Text;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-using Velroren.Production.Engineering.Model.StandardDomain.DataAccess.Internals;
 using Velroren.Production.Engineering.Model.Infrastructure.DataAccess;
 using System.Threading.Tasks;
 using System;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Data;
-using Velroren.Production.Engineering.Model.StandardDomain.Data.Internals;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
     internal class SimpleNetworkSimulationEngine : SimulationEngineBase<NetworkSimOperation>

@@ -1,9 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
-    using Velroren.Production.Engineering.CommonInterfaces.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
-    using Velroren.Production.Engineering.Model.StandardDomain.Core;
     using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
     using Velroren.Production.Engineering.Model.StandardDomain.Network;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Common.Core;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using System;
@@ -9,22 +8,15 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Blueprint.Service.Client;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain.Optimizer.WellCalibration;
-using Velroren.Production.Engineering.Model.StandardDomain.Reservoir;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.ClosureCorrelation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration.CalibrationSteps;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.WellCalibration;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.SlugCatcher;
-using Velroren.Production.Engineering.Model.StandardDomain.TemperatureProfile;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation

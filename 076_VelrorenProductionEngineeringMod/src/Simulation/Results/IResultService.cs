@@ -10,10 +10,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Sensitivity;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance;
-	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result.Engine;
 
 	#endregion using
 

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Core.Services;
 using Velroren.Production.Engineering.EngineService.Client;
 using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Utilities;
-using Velroren.Production.Engineering.Services.HelenaMigrationProxy.Requests;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

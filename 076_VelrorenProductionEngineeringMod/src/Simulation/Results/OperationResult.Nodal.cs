@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reactive.Disposables;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using static Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ResultAccessor;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Runs;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

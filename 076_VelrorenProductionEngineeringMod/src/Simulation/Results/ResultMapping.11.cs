@@ -1,6 +1,5 @@
 #region
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Messages.Managed;
 #endregion
 
 // ReSharper disable once CheckNamespace

@@ -1,12 +1,5 @@
 using System.Collections.Generic;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.VarSpecs;
-using Velroren.Production.Engineering.CommonInterfaces.VarSpecs.Builder;
-using Velroren.Production.Engineering.Core.Datatypes.VarSpecs;
-using Velroren.Production.Engineering.Core.Datatypes.Results;
-using Velroren.Production.Engineering.Core.DomainAdapters;
-using Velroren.Production.Engineering.Core.Infrastructure.Conversions;
-using Velroren.Production.Engineering.Core.Infrastructure.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Resources;
 

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.EngineService.Client;
-using Velroren.Production.Engineering.Model.GeneralDomain;
-using Velroren.Production.Engineering.Model.GeneralDomain.CAPEXOPEXCost;
-using Velroren.Production.Engineering.Model.GeneralDomain.Dataset;
 using Velroren.Production.Engineering.EngineService.Messages;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {
-    public class ResultMapping : ResultConstants
+    public partial class ResultMapping : ResultConstants
     {
         #region Fields
         static Dictionary<string, ResultVariableInfo> mapping = null;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Equipment.Interface;
-using Velroren.Production.Engineering.Model.StandardDomain.Model;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

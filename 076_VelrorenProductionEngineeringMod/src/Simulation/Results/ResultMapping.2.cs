@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Velroren.Production.Engineering.Model.Core;
-using Velroren.Production.Engineering.Model.Infrastructure.Core.Serialization;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results

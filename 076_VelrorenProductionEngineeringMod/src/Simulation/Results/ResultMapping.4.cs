@@ -6,14 +6,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     using System.Collections.Generic;
     using System.Xml.Serialization;
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Engineering.Core.Model;
-    using Velroren.Production.Engineering.Core.Modeling;
-    using Velroren.Production.Engineering.Core.Simulation;
-    using Velroren.Production.Engineering.Core.Simulation.Phases;
     using Velroren.Production.Engineering.EngineService.Messages;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataCloner;
     using Velroren.Production.Engineering.Model.Infrastructure.Simulation;
-    using Velroren.Production.Engineering.Model.Infrastructure.Simulation.Results;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Interfaces;
-using Velroren.Production.Engineering.Core.Common;
 using Velroren.Production.Engineering.Model.Infrastructure;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {
-    using NetTypified;
 
 	/// <summary>
 	/// Class for result variables mapping equipment property names with result report names.

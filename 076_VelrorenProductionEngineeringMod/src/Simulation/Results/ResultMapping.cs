@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Simulation;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.SpotReport;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

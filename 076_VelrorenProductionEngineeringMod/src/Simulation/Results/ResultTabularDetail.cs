@@ -1,4 +1,3 @@
-using Velroren.ERT.Model.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;

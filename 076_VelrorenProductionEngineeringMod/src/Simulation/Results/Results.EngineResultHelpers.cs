@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Core.Diagnostics;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 using System;

@@ -16,14 +16,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     using Infrastructure.System;
     using Infrastructure.Transaction;
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Common.Diagnostics.Performance;
     using Velroren.Production.Common.Radix;
-    using Velroren.Production.Common.Radix.PodInterfaces;
     using Velroren.Production.Engineering.CommonInterfaces;
-    using Velroren.Production.Engineering.Model.StandardDomain.Enumerates;
     using Velroren.Production.Engineering.Model.StandardDomain.Extensions;
-    using Velroren.Production.Engineering.Model.StandardDomain.ModelResources.Constraints;
-    using Velroren.Production.Engineering.Model.StandardDomain.Resources;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
     using Velroren.Production.Engineering.Model.StandardDomain.Units;
     using Velroren.Production.Engineering.Resources;

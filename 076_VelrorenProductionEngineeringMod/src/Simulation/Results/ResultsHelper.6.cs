@@ -5,8 +5,6 @@ using System.Text;
 using JetBrains.Annotations;
 using PipesimCSLink;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.AuxiliaryTypes;
-using Velroren.Production.Engineering.Facade.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;

@@ -1,26 +1,15 @@
 using System.Linq.Expressions;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.EngineService;
-using Velroren.Production.Engineering.EngineService.Proxy;
 using Velroren.Production.Engineering.Model;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.LayerDC;
-using Velroren.Production.Engineering.Model.Infrastructure.Preferences;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
-using Velroren.Production.Engineering.Model.InternalInfra;
-using Velroren.Production.Engineering.Model.InternalInfra.Modelling;
 using Velroren.Production.Engineering.Model.Metadata;
-using Velroren.Production.Engineering.Model.ProductionEngineering.NamedItem;
-using Velroren.Production.Engineering.Model.ProductionEngineering.StandardDomainModelBuilding;
-using Velroren.Production.Engineering.Model.ProductionEngineering.Utilities;
-using Velroren.Production.Engineering.Model.ProductionEngineering.Utilities.OutputVariableCatalog;
-using Velroren.Production.Engineering.Model.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
-using Velroren.Production.Simulator;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -34,15 +23,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Velroren.Production.Engineering.Common.Extensions;
 using Velroren.Production.Engineering.Logging;
-using Velroren.Production.Engineering.Model.Adapter;
-using Velroren.Production.Engineering.Model.Data;
-using Velroren.Production.Engineering.Model.Data.SimulationResults;
-using Velroren.Production.Engineering.Model.Infrastructure.IoC;
-using Velroren.Production.Engineering.Model.ProductionEngineering.Interfaces.Logging;
-using Velroren.Production.Engineering.Model.Strings;
-using Velroren.Production.Engineering.Model.Utilities;
-using Velroren.Production.Engineering.PointValueProvider;
-using Velroren.Production.Engineering.LiveMetricsRecording;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

@@ -7,7 +7,6 @@ using System.Threading;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Messaging;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-using Velroren.Production.Engineering.Model.Infrastructure.Measurement;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.CommonInterfaces.Graphs.CurveFormatting;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {
     public class WellCurvesResult : SystemAnalysisResult

@@ -1,12 +1,8 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using System.Data.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.EnumsAndStatics.Dictionaries;
-using Velroren.Production.Engineering.Model.StandardDomain.Interfaces;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.EquipmentsModelParameter;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Operations;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain.Bridges.WcModelLibBridge;
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Operations.PropertyKeys;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CompletionModelParameter
 {

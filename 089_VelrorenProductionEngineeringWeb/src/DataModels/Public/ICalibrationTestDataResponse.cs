@@ -1,5 +1,5 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
 
     /// <summary>
     /// One set of calibration test data; Date is kept as the string the service sends.

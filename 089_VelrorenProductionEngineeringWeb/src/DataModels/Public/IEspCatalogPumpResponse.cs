@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System;
-    using System.Collections.Generic;
+    using global::System;
+    using global::System.Collections.Generic;
 
     /// <summary>
     /// A pump entry from the ESP catalog; numeric fields are nullable because the catalog may leave

@@ -1,5 +1,5 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System;
+    using global::System;
 
     /// <summary>
     /// One point of a pump performance curve; any of its values may be absent.

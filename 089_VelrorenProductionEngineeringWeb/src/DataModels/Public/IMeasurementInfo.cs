@@ -1,5 +1,5 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
 
     /// <summary>
     ///     Description of the measurement that binds units into groups of like-unit definitions (T,

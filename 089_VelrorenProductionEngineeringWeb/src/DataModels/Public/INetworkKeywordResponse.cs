@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System;
-    using System.Collections.Generic;
+    using global::System;
+    using global::System.Collections.Generic;
 
     /// <summary>
     /// Represents the input file for input creation in addition to the source to input mapping.

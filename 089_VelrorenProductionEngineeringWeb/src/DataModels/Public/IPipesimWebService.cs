@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System;
-    using System.Collections.Generic;
+    using global::System;
+    using global::System.Collections.Generic;
 
     using Velroren.Production.Common.Diagnostics;
     using Engineering.WebApiClient.DataModels.Public.TypeSystem;

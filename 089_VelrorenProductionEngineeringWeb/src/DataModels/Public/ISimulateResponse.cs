@@ -1,5 +1,5 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System;
+    using global::System;
 
     /// <summary>
     /// ISimulateResponse Interface

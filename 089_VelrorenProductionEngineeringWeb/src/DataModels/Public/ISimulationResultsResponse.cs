@@ -1,12 +1,12 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System.Threading.Tasks;
+    using global::System.Threading.Tasks;
 
     using Velroren.Production.Common.Radix;
 
     /// <summary>
     /// Results arrive asynchronously; dispose the response when it is no longer needed.
     /// </summary>
-    public interface ISimulationResultsResponse: System.IDisposable {
+    public interface ISimulationResultsResponse: global::System.IDisposable {
         Task<IStrictOption<ISimulationResults>> Results { get; }
 
         /// <summary>

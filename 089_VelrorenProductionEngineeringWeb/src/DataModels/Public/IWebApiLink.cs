@@ -1,5 +1,5 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public {
-    using System;
+    using global::System;
 
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;

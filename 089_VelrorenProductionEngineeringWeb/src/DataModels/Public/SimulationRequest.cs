@@ -7,7 +7,6 @@ using System.Net.Http.Headers;
 using Velroren.Production.Common.Radix;
 using System.Linq;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Public.Csv.Linking;
 
 // ReSharper disable CheckNamespace
 

@@ -6,10 +6,9 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Common.Diagnostics.Status;
+using static Velroren.Production.Common.Diagnostics.Status;
 using Velroren.Production.Engineering.WebApiClient.Server;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
-using Velroren.Production.Engineering.WebApiClient.Internal;
 
 // ReSharper disable CheckNamespace
 

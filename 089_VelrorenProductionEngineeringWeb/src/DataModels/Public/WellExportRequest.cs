@@ -6,8 +6,7 @@ using System.Net.Http.Headers;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
 using Newtonsoft.Json;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Common.Diagnostics.Status;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Public.WellExport;
+using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
 
 // ReSharper disable CheckNamespace

@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.BoundaryPairFac
 		{
 			var response = new BoundaryPairFactoryClientResponse
 			{
-				BoundaryPair = StrictOption.Some(new System.Collections.Generic.List<IBoundaryPair>())
+				BoundaryPair = StrictOption.Some(new global::System.Collections.Generic.List<IBoundaryPair>())
 			};
 			// Each member below is read only when its key is present. An absent key leaves the
 			// matching option on the pair at its default.
@@ -223,6 +223,6 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.BoundaryPairFac
 	/// </summary>
 	public class BoundaryPairFactoryClientResponse : IBoundaryPairFactoryResponse
 	{
-		public IStrictOption<System.Collections.Generic.ICollection<IBoundaryPair>> BoundaryPair { get; set; }
+		public IStrictOption<global::System.Collections.Generic.ICollection<IBoundaryPair>> BoundaryPair { get; set; }
 	}
 }

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.Json;
-using Velroren.Production.Engineering.WebApiClient.Resources.Systems;
 using System;
 using System.Collections.Generic;
 
@@ -127,30 +126,30 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.BoundaryPairFac
                 }
             }
         }
-        public IStrictOption<String> Id { get; set; }
-        public IStrictOption<String> Type { get; set; }
+        public IStrictOption<String> Id { get; set; } = StrictOption.None<String>();
+        public IStrictOption<String> Type { get; set; } = StrictOption.None<String>();
 
-        public IStrictOption<IOperationClient> Operation { get; set; }
-        public IStrictOption<IBoundaryNodeClient> BoundaryNode { get; set; }
-        public IStrictOption<bool> UsePQCurve { get; set; }
-        public IStrictOption<String> UseGasRatio { get; set; }
-        public IStrictOption<String> UseWaterRatio { get; set; }
-        public IStrictOption<bool> IsSurfaceCondition { get; set; }
-        public IStrictOption<double> Temperature { get; set; }
-        public IStrictOption<double> Pressure { get; set; }
-        public IStrictOption<double> GasFlowRate { get; set; }
-        public IStrictOption<double> LiquidFlowRate { get; set; }
-        public IStrictOption<double> MassFlowRate { get; set; }
-        public IStrictOption<double> GOR { get; set; }
-        public IStrictOption<double> OGR { get; set; }
-        public IStrictOption<double> GLR { get; set; }
-        public IStrictOption<double> LGR { get; set; }
-        public IStrictOption<double> Watercut { get; set; }
-        public IStrictOption<double> GWR { get; set; }
-        public IStrictOption<double> WGR { get; set; }
-        public IStrictOption<String> FlowRateType { get; set; }
-        public IStrictOption<bool> IsBottomCompletion { get; set; }
-        public IStrictOption<String> CompletionName { get; set; }
+        public IStrictOption<IOperationClient> Operation { get; set; } = StrictOption.None<IOperationClient>();
+        public IStrictOption<IBoundaryNodeClient> BoundaryNode { get; set; } = StrictOption.None<IBoundaryNodeClient>();
+        public IStrictOption<bool> UsePQCurve { get; set; } = StrictOption.None<bool>();
+        public IStrictOption<String> UseGasRatio { get; set; } = StrictOption.None<String>();
+        public IStrictOption<String> UseWaterRatio { get; set; } = StrictOption.None<String>();
+        public IStrictOption<bool> IsSurfaceCondition { get; set; } = StrictOption.None<bool>();
+        public IStrictOption<double> Temperature { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> Pressure { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> GasFlowRate { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> LiquidFlowRate { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> MassFlowRate { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> GOR { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> OGR { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> GLR { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> LGR { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> Watercut { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> GWR { get; set; } = StrictOption.None<double>();
+        public IStrictOption<double> WGR { get; set; } = StrictOption.None<double>();
+        public IStrictOption<String> FlowRateType { get; set; } = StrictOption.None<String>();
+        public IStrictOption<bool> IsBottomCompletion { get; set; } = StrictOption.None<bool>();
+        public IStrictOption<String> CompletionName { get; set; } = StrictOption.None<String>();
         
     }
 }

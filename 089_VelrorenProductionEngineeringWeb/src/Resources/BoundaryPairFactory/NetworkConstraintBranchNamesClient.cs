@@ -2,7 +2,6 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.Json;
-using Velroren.Production.Engineering.WebApiClient.Resources.Analysis;
 using Velroren.Production.Engineering.WebApiClient.Server;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
 

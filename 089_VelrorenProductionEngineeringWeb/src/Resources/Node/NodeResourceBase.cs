@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Node
             var concat = new Uri(temp, identity);
             string query = concat.Query;
 
-            System.Collections.Specialized.NameValueCollection outQuery = HttpUtility.ParseQueryString(query);
+            global::System.Collections.Specialized.NameValueCollection outQuery = HttpUtility.ParseQueryString(query);
 
             UriBuilder builder = new UriBuilder(proposedResourceUrl);
     

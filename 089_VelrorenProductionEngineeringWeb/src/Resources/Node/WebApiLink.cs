@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Node
         private readonly int _hashCode;
 
         /// <inheritdoc />
-        public System.Uri Id { get; private set; }
+        public global::System.Uri Id { get; private set; }
 
         /// <inheritdoc />
         public IWebApiType Type { get; private set; }
@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Node
         /// <param name="service">The PIPESIM web service.</param>
         /// <param name="id">The id.</param>
         /// <param name="type">The type.</param>
-        public WebApiLink([NotNull] IPipesimWebService service, [NotNull] System.Uri id, [NotNull] IWebApiType type)
+        public WebApiLink([NotNull] IPipesimWebService service, [NotNull] global::System.Uri id, [NotNull] IWebApiType type)
         {
             this._service = service;
 

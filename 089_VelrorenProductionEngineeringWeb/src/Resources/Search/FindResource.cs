@@ -16,7 +16,6 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Search
     using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
     using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
     using Velroren.Production.Engineering.WebApiClient.System;
-    using ISystemIdentificable = Velroren.Production.Engineering.WebApiClient.DataModels.ISystemIdentificable;
 
     internal class FindResource : ResourceBase<IFindResponse>
     {

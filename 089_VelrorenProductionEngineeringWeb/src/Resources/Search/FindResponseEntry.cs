@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.WebApiClient.Resources.Search
 {
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
-    using ISystemIdentificable = Velroren.Production.Engineering.WebApiClient.DataModels.ISystemIdentificable;
 
     /// <summary>
     /// Exposes one search hit. Link is set only by the constructor.

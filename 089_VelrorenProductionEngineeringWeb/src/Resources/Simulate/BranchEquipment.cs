@@ -19,10 +19,10 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Simulate
                 var equipmentId = equipment.Get<string>("@id");
                 var equipmentTypeString = equipment.Get<string>("@type");
                 // The @type value is used as a relative URI key into the metadata type store.
-                var equipmentType = new System.Uri(equipmentTypeString, System.UriKind.Relative);
+                var equipmentType = new global::System.Uri(equipmentTypeString, global::System.UriKind.Relative);
                 var equipmentWebApiType = service.Metadata.TypeStore.GetWebApiType(equipmentType);
 
-                Link = StrictOption.Some<WebApiLink>(new WebApiLink(service, new System.Uri(equipmentId, System.UriKind.Relative), equipmentWebApiType));
+                Link = StrictOption.Some<WebApiLink>(new WebApiLink(service, new global::System.Uri(equipmentId, global::System.UriKind.Relative), equipmentWebApiType));
             }
 
             var name = jsonMapFacade.Get<string>("Name");

@@ -15,9 +15,9 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Simulate
     internal class SimulateResource : ResourceBase<ISimulateResponse>
     {
         private Uri _operationUri;
-        private System.Net.Http.HttpContent _requestBody;
+        private global::System.Net.Http.HttpContent _requestBody;
 
-        public SimulateResource(INetworkFacade networkFacade, Uri operationUri, System.Net.Http.HttpContent body)
+        public SimulateResource(INetworkFacade networkFacade, Uri operationUri, global::System.Net.Http.HttpContent body)
             : base(networkFacade)
         {
             // Strips the "$Simulate" marker from the operation URI, e.g. "Studies/1$Simulate"
@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Simulate
         /// <summary>
         ///   Gets the request content.
         /// </summary>
-        protected override System.Net.Http.HttpContent RequestContent
+        protected override global::System.Net.Http.HttpContent RequestContent
         {
             get
             {

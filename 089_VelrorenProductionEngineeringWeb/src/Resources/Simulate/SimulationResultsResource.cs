@@ -6,6 +6,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Simulate
     using global::System.Linq;
     using global::System.Net.Http;
     using global::System.Text;
+    using global::System.Threading.Tasks;
     using global::System.Web;
     using JetBrains.Annotations;
     using Newtonsoft.Json;
@@ -17,7 +18,6 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Simulate
     using Velroren.Production.Engineering.WebApiClient.Server;
     using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
     using Velroren.Production.Engineering.WebApiClient.System;
-    using ISystemIdentificable = Velroren.Production.Engineering.WebApiClient.DataModels.ISystemIdentificable;
 
     internal class SimulationResultsResource : ResourceBase<ISimulationResultsResponse>
     {

@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Simulate
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Engineering.WebApiClient.DataModels;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
-    using Velroren.Production.Engineering.WebApiClient.Resources.PropertySystem;
     using Velroren.Production.Engineering.WebApiClient.Server;
     using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
 

@@ -1,7 +1,6 @@
 using System;
 using Newtonsoft.Json;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Ood;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
@@ -76,7 +75,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.SingleBranchOpe
             return StrictOption.Some(response);
         }
 
-        protected override System.Net.Http.HttpContent RequestContent
+        protected override global::System.Net.Http.HttpContent RequestContent
         {
             get
             {
@@ -114,7 +113,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.SingleBranchOpe
                 // captured at construction.
                 var json = JsonConvert.SerializeObject(request);
                 // StringContent is created without an explicit media type or encoding here.
-                var stringContent = new System.Net.Http.StringContent(json);
+                var stringContent = new global::System.Net.Http.StringContent(json);
 
                 return stringContent;
             }

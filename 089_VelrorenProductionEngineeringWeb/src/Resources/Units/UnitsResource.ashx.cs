@@ -6,7 +6,6 @@ using System.Net.Http.Headers;
 using JetBrains.Annotations;
 using Newtonsoft.Json.Linq;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Ood;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.Json;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net.Http;
 using JetBrains.Annotations;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Ood;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;

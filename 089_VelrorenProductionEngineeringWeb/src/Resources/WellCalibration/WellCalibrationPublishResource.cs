@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.WellCalibration
         {
             get
             {
-                var body = new System.Collections.Generic.Dictionary<string, object>
+                var body = new global::System.Collections.Generic.Dictionary<string, object>
                 {
                     {"Operation", _operationUri.ToString()},
                     {"PublishCalibration", true},

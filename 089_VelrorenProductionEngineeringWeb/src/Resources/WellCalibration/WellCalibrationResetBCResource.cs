@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.WellCalibration
         {
             get
             {
-                var body = new System.Collections.Generic.Dictionary<string, object>
+                var body = new global::System.Collections.Generic.Dictionary<string, object>
                 {
                     {"Operation", _operationUri.ToString()},
                     {"ResetBoundaryConditions", true},

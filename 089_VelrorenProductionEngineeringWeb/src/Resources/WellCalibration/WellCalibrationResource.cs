@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.WellCalibration
             {
                 // The body always carries the operation; "CreateWellTestData" is added only when
                 // requested, never sent as false.
-                var body = new System.Collections.Generic.Dictionary<string, object>
+                var body = new global::System.Collections.Generic.Dictionary<string, object>
                 {
                     {"Operation", _operationUri.ToString()}
                 };

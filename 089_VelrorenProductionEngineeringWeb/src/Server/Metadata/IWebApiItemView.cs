@@ -1,5 +1,3 @@
-using Minetix.RdfCore.Radix.Common;
-using Velroren.Production.Engineering.Radix.Units;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
 using System;

@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-using Velroren.Production.Engineering.WebApiClient.Server.DataModels.Json;
 
 
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata

@@ -1,10 +1,9 @@
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-    using System;
-    using System.Diagnostics.CodeAnalysis;
+    using global::System;
+    using global::System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-    using Velroren.Production.Engineering.WebApiClient.Server.Version20151001;
     using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
 
     /// <summary>

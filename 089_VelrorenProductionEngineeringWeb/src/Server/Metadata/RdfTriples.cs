@@ -1,4 +1,4 @@
-using JsonLD.Core.RDFDataset;
+using static JsonLD.Core.RDFDataset;
 using Velroren.Production.Engineering.WebApiClient.Json;
 using System.Collections.Generic;
 using System.Linq;

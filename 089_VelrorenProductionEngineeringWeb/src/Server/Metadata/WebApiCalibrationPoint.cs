@@ -1,11 +1,8 @@
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-    using System;
+    using global::System;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-    using Velroren.Production.Engineering.WebApiClient.DataModels.Server;
-    using Velroren.Production.Engineering.WebApiClient.Models;
-    using Velroren.Production.Engineering.WebApiClient.Constants;
     using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
     using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
 
@@ -13,7 +10,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
     /// Descriptor for one calibration point. Properties resolve by literal server name on each
     /// access rather than being cached here.
     /// </summary>
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     internal class WebApiCalibrationPoint : WebApiType, IWebApiCalibrationPoint
     {
         /// <summary>

@@ -2,7 +2,7 @@
 
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-	using System;
+	using global::System;
 	using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 	using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
 	using WebApi = Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;

@@ -4,10 +4,6 @@
 //------------------------------------------------------------------------------
 using System;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Public.Any;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Public.Values;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Public.ValueTypes;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Public.ValueTypes.Any;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
 using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata

@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-	using System;
+	using global::System;
 
 	using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 	using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
@@ -10,10 +10,10 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 	/// Read only interface for GLDipOperation 
 	/// Dip calibration for DGLV + VLC.
 	/// </summary>
-	[System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.NamingRules", "SA1300:ElementMustBeginWithUpperCaseLetter", Justification = "TODO The server-side code is being auto-generated. Justification = \"The URL object breaks the naming convention by design.\"")]
-	[System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.NamingRules", "SA1309:FieldNamesMustNotBeginWithUnderscore", Justification = "The URL object breaks the naming convention by design.")]
-	[System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1600:ElementsMustBeDocumented", Justification = "This is an auto generated file.")]
-	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+	[global::System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.NamingRules", "SA1300:ElementMustBeginWithUpperCaseLetter", Justification = "TODO The server-side code is being auto-generated. Justification = \"The URL object breaks the naming convention by design.\"")]
+	[global::System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.NamingRules", "SA1309:FieldNamesMustNotBeginWithUnderscore", Justification = "The URL object breaks the naming convention by design.")]
+	[global::System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1600:ElementsMustBeDocumented", Justification = "This is an auto generated file.")]
+	[global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 	internal class WebApiGLDipOperation : WebApiType, IWebApiGLDipOperation
 	{
 		/// <summary>
@@ -73,8 +73,8 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 		/// Forwards everything to the base type. Keep the parameter order, because it matches the
 		/// other generated operation classes.
 		/// </summary>
-		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-		[System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.OrderingRules", "SA1202:ElementsMustBeOrderedByAccess", Justification = "TODO The server-side code is being auto-generated. Justification = \"Generator createss contructor before properties\"")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.OrderingRules", "SA1202:ElementsMustBeOrderedByAccess", Justification = "TODO The server-side code is being auto-generated. Justification = \"Generator createss contructor before properties\"")]
 		public WebApiGLDipOperation(ITypeStore typeStore, IRdfTriples globalMetadata, Uri absoluteNodeType, Uri id, DiscriminatedValueTag tag)
 			: base(typeStore, globalMetadata, absoluteNodeType, id, tag)
 		{

@@ -11,15 +11,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using Newtonsoft.Json.Linq;
-using Velroren.Production.Common.Diagnostics.Public.Service.Interface;
-using Velroren.Production.Common.Ood.Types;
-using Velroren.Production.Common.Ood.Types.Identification;
-using Velroren.Production.Common.Ood.Types.Json;
-using Velroren.Production.Common.Ood.Types.JsonLdNet;
-using Velroren.Production.Common.Radix.Public.Configuration;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Public.STEAM.Context;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-using Velroren.Production.Engineering.WebApiClient.Diagnostics;
 using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
 
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata

@@ -1,18 +1,15 @@
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-    using System;
+    using global::System;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-    using Velroren.Production.Engineering.WebApiClient.DataModels.Server;
-    using Velroren.Production.Engineering.WebApiClient.Models;
-    using Velroren.Production.Engineering.WebApiClient.Constants;
     using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
     using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
 
     /// <summary>
     /// Descriptor for a grouping entity. Property lookups go by exact server name on every access.
     /// </summary>
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     internal class WebApiGroupEntity : WebApiType, IWebApiGroupEntity
     {
         /// <summary>

@@ -1,8 +1,6 @@
 using System;
 
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Common.Radix.Client.Contracts;
-using Velroren.Production.Common.Radix.Server.Contracts;
 using Velroren.Production.Common.Radix.Impl;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;

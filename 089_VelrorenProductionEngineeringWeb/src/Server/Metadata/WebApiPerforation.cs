@@ -1,26 +1,15 @@
 using System;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Velroren.Ocg.Radix.Rdf;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
 using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
-using Velroren.Production.Engineering.WebApiClient.Server.DataModelsFactory;
-using Velroren.Production.Engineering.WebApiClient.Server.Metadata.Factories;
-using Velroren.Ocg.Abstractions.Ood;
-using Velroren.Ocg.Abstractions.Version;
-using Velroren.Ocg.Azure.Ood;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Ood;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Shared;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Shared.PolicyInfoFilters;
-using Velroren.Production.Engineering.WebApiClient.Server.DataModels.PolicyInfoFilters;
-using Velroren.Production.Engineering.WebApiClient.Server.ValueConverters;
 
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-    using System.Diagnostics.CodeAnalysis;
+    using global::System.Diagnostics.CodeAnalysis;
 
     /// <summary>
     /// Describes the metadata of a perforation. This class has the most fields of the types shown:

@@ -1,14 +1,8 @@
 using System;
 
-using Velroren.Ocean.Data.JsonLd;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
-using Velroren.Production.Engineering.WebApiClient.Http;
-using Velroren.Production.Engineering.WebApiClient.Parsers;
-using Velroren.Production.Engineering.WebApiClient.Parsers.Entities;
 using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
-using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemProxy;
-using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemStore;
 
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {

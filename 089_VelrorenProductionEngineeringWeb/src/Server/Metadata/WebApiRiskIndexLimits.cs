@@ -2,8 +2,8 @@
 
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-	using System;
-	using System.Diagnostics.CodeAnalysis;
+	using global::System;
+	using global::System.Diagnostics.CodeAnalysis;
 
 	using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 	using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;

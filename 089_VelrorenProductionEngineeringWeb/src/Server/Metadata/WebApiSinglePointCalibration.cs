@@ -1,11 +1,8 @@
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-    using System;
+    using global::System;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-    using Velroren.Production.Engineering.WebApiClient.DataModels.Server;
-    using Velroren.Production.Engineering.WebApiClient.Models;
-    using Velroren.Production.Engineering.WebApiClient.Constants;
     using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
     using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
 
@@ -13,7 +10,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
     /// Descriptor for the server type named by ClassName. Each property looks up its metadata by a
     /// literal name on every access, so a name must match the server's property name exactly.
     /// </summary>
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     internal class WebApiSinglePointCalibration : WebApiType, IWebApiSinglePointCalibration
     {
         /// <summary>

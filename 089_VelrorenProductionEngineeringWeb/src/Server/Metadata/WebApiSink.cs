@@ -1,7 +1,6 @@
 using System;
 using Velroren.Production.Engineering.WebApiClient;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-using Velroren.Production.Engineering.WebApiClient.DataModels.QueryBuilder;
 using Newtonsoft.Json.Linq;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;

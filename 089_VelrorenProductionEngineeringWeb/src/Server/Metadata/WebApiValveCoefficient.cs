@@ -1,11 +1,11 @@
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-	using System;
+	using global::System;
 
 	using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 	using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
 	using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
-	using System.Diagnostics.CodeAnalysis;
+	using global::System.Diagnostics.CodeAnalysis;
 
 	/// <summary>
 	/// This is class is generated from the metadata file MetadataLib.trig defined Type schema: metadata#ValveCoefficient_2023.1

@@ -1,11 +1,8 @@
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-    using System;
+    using global::System;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
     using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;
-    using Velroren.Production.Engineering.WebApiClient.DataModels.Server;
-    using Velroren.Production.Engineering.WebApiClient.Models;
-    using Velroren.Production.Engineering.WebApiClient.Constants;
     using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
     using Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl;
 
@@ -13,7 +10,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
     /// Descriptor for a viscosity-versus-temperature point. Each property looks up its metadata by
     /// literal name when read.
     /// </summary>
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     internal class WebApiViscosityPoint : WebApiType, IWebApiViscosityPoint
     {
         /// <summary>

@@ -1,8 +1,8 @@
 namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 {
-  using System;
-  using System.Collections.Generic;
-  using System.Diagnostics.CodeAnalysis;
+  using global::System;
+  using global::System.Collections.Generic;
+  using global::System.Diagnostics.CodeAnalysis;
   using DataModels.Public.TypeSystem;
   using TypeSystemImpl;
 

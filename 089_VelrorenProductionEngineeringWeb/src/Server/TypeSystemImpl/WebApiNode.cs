@@ -2,9 +2,9 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl
 {
     #region Using Directives
 
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Linq;
 
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;

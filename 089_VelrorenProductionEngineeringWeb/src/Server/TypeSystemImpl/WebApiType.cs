@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.WebApiClient.DataModels.Exceptions;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Private;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public;
 using Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem;

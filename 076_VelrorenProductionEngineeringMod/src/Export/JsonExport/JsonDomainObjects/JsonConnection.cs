@@ -1,10 +1,4 @@
-using System.Windows.Controls;
 using Newtonsoft.Json;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain.NetworkTopolgy;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain.NetworkTopolgy.SystemFlows;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain.NetworkTopology;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain.Operations;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain.PvtModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;

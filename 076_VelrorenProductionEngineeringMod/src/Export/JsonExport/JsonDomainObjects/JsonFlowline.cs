@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Newtonsoft.Json;
-using Velroren.Production.Engineering.Model.Infrastructure.NetworkSolutionEngine;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 

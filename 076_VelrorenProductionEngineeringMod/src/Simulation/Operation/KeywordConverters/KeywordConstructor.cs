@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-using Velroren.Production.Engineering.Model.StandardDomain.Extraction.DFCSyncComponents;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.KeywordConverters
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Model.StandardDomain.Constraints;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Optimizer
 {

@@ -18,12 +18,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using Velroren.Production.Engineering.EngineService.Client_CLR;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-    using Velroren.Production.Engineering.Model.Infrastructure.Basics.Unit;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Logger;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.StandardDomain.MetaModel;
-    using Velroren.Production.Engineering.Model.StandardDomain.Resources;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
     using Velroren.Production.EngineService;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Template;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.CommonStringResources;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance;

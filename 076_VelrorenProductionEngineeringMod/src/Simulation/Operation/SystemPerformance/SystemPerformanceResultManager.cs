@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Common.Extension;
-using Velroren.Production.Engineering.CommonInterfaces.Implementations;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using System;

@@ -9,8 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Template;
-using Velroren.Production.Engineering.Utilities.Toolkit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance
 {

@@ -6,10 +6,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	using System.Collections.Generic;
 	using Velroren.Production.Common.Diagnostics;
 	using Velroren.Production.Engineering.Common.Diagnostics;
-	using Velroren.Production.Engineering.Common.Diagnostics.Trace;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
-	using Velroren.Production.Engineering.Model.Infrastructure.Data.CM;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;

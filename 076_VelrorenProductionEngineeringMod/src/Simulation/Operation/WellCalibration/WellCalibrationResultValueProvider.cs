@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	using System.Collections.Generic;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration;
-    using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.PropertyMatching;
 
     /// <summary>
 	/// interface for value provider used to retrieve result after a completion calibration run

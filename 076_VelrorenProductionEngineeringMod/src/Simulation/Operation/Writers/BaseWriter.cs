@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Units;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
-using PipesimCSLink.NetworkEquipment;
 using Velroren.Production.Core.ImplM;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;

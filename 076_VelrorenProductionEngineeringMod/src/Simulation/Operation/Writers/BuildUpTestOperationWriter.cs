@@ -7,15 +7,8 @@ using System.Text;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.BaseClasses;
-using Velroren.Production.Engineering.Model.StandardDomain.Disposition;
-using Velroren.Production.Engineering.Model.StandardDomain.ErosionThickness;
-using Velroren.Production.Engineering.Model.StandardDomain.ErrorId;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.OperationalFields;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities.ModelUnitConverter;
-using Velroren.Production.Engineering.Simulation.PVTCommon;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {

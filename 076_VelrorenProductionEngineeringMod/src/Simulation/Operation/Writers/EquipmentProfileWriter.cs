@@ -1,22 +1,8 @@
 using System.Globalization;
 using System.Text;
-using Velroren.Production.Engineering.Client.SimulationInterfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.ReportingFramework;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.WellBore;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.FluidToolkit;
-using Velroren.Production.Engineering.Model.StandardDomain.Facility.Flowline;
-using Velroren.Production.Engineering.Model.Infrastructure.Production.GasLift;
-using Velroren.Production.Engineering.Model.StandardDomain.Facility;
-using Velroren.Production.Engineering.Model.StandardDomain.Facility.Flowline.Facility;
-using Velroren.Production.Engineering.Model.StandardDomain.Fluid;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Network;
 using System.Collections.Immutable;
-using Velroren.Production.Engineering.Model.StandardDomain.WellBore.Reservoir;
-using Velroren.Production.Engineering.Model.Infrastructure.Production.Flow;
-using Velroren.Production.Engineering.Model.StandardDomain.WellBore.Tubular;
-using Velroren.Production.Engineering.Model.Infrastructure.ReportingFramework.Reporting.Network;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {

@@ -8,21 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 	using StandardDomain;
 	using Writers = StandardDomain.Simulation.Operation.Writers;
-	using StandardDomain.Extension.EquipmentExtensions.EquipmentWriters;
-	using StandardDomain.Extension.EquipmentExtensions;
 	using StandardDomain.Simulation.Operation.Writers.SystemPerformance;
-	using StandardDomain.Simulation.Operation.Writers.Common.Validator;
-	using StandardDomain.Simulation.Operation.Writers.SystemPerformance.Equipments;
-	using StandardDomain.Simulation.Operation.Writers.SystemPerformance.EquipmentWriters;
-	using StandardDomain.Simulation.Operation.Writers.WellStream;
-	using StandardDomain.Simulation.Operation.Writers.SystemPerformance.Equipments.Units;
-	using StandardDomain.Simulation.Operation.Writers.SystemPerformance.Equipments.Writers.WellheadEquipments;
-	using StandardDomain.Simulation.Operation.Writers.SystemPerformance.Equipments.Writers;
-	using StandardDomain.Simulation.Operation.Writers.Forecast;
-	using StandardDomain.Simulation.Operation.Writers.Forecast.Equipment;
-	using StandardDomain.Simulation.Operation.Writers.Forecast.Tubing;
-	using StandardDomain.Simulation.Operation.Writers.Forecast.Equipment.Writers.Wellhead;
-	using StandardDomain.Simulation.Operation.Writers.Data;
 
 	internal partial class InputWriter : PipesimWriterBase
 	{

@@ -1,23 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Velroren.Production.Engineering.Model.Infrastructure.Flowline;
-using Velroren.Production.Engineering.Model.Infrastructure.Plan;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Extension.Geometry;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Components;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Components.WritersConservativeStreams;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Radix.Utils;
-using Velroren.Production.Engineering.Model.Infrastructure.ForceFinalization;
 using Velroren.Production.Engineering.Model.StandardDomain.Data;
 using System.Collections.Immutable;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
-using Velroren.Production.Common.Radix.Cloning;
 
 using static Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PipeKeywordWriter;
 

@@ -1,25 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using ModelManagerWrapper;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Attributes;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Objects;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Traits;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Types.Primitives;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
-using Velroren.Production.Engineering.Model.StandardDomain.ProcessEquipments.Components.Pipesegment.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.ProcessEquipments.Interfaces;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Virtual;
 using Writers = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Null;
-using Velroren.Production.Engineering.Model.Infrastructure.DataStructures;
 using System.Globalization;
 using System.Linq;
 

@@ -1,6 +1,4 @@
-using Velroren.Production.Engineering.CommonInterfaces.Data.Trajectory;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.ResultsForTranslation.Definition;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using System;
 using System.Collections.Generic;

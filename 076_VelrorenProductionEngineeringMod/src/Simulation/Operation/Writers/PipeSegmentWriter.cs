@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.Infrastructure.Analysis;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CoupledBoundaryWriters;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers

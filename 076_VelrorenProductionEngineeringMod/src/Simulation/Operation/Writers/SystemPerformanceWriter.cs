@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Core;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.ToolKit;
-using Velroren.Production.Engineering.Simulation.PipesimInterface.Domain.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {

@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using EngineService.Messages.VariableObjects;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Common.Extension;
-using Velroren.Production.Engineering.StandardDomain.Wells;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration

@@ -1,8 +1,6 @@
-using EngineService.Messages.VariableObjects;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Common.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration;
-using Velroren.Production.Engineering.StandardDomain.Wells;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration
 {

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.GUI.Resource.ViewModel;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration;
 using Velroren.Production.Engineering.Model.Infrastructure.DomainModel;
 

@@ -5,11 +5,8 @@ using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
-using Velroren.Production.Engineering.Model.StandardDomain.Geometries;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Configuration;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.BasicResultItems;
 #endregion
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration

@@ -7,7 +7,6 @@ using System.Threading;
 using JetBrains.Annotations;
 
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Plotting;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.Common.Diagnostics;
 

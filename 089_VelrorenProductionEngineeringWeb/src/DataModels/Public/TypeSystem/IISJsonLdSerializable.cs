@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem {
-    using System;
-    using System.Net.Http;
+    using global::System;
+    using global::System.Net.Http;
 
     /// <summary>
     /// Defines the contract for serialization of the given class to JSON-LD compliant format.

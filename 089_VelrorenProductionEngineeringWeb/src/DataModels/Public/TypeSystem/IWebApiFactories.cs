@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem {
-    using System;
-    using System.Collections.Generic;
+    using global::System;
+    using global::System.Collections.Generic;
 
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;

@@ -1,5 +1,5 @@
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSystem {
-    using System;
+    using global::System;
 
     using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
 

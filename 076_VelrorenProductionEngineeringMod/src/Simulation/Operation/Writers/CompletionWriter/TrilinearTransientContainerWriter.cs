@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using Velroren.Production.Engineering.Model.Infrastructure.Proxy.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter
 {

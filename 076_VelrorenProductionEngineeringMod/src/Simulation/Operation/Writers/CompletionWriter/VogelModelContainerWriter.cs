@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Model.Infrastructure.Proxy.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter
 {

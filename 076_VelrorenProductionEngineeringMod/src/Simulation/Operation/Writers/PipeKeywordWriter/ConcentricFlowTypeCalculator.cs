@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.StringExtensions;
 using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PipeKeywordWriter

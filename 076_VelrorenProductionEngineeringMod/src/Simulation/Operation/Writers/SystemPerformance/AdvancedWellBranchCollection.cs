@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Core;
-using Velroren.Production.Engineering.Model.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
@@ -8,18 +7,14 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResi
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BoundaryLine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Utils;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.WellHead;
 using System.Collections.Generic;
 using System.Linq;
 using System;
 using System.Windows;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BoundaryConditions;
 using BoundaryPair = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.BoundaryPair;
 using System.Text;
 using System.Globalization;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Extensions;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance {
 

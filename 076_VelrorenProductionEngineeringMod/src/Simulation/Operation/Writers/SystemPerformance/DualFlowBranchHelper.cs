@@ -2,14 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Radix.Common.Constants;
-using Velroren.Production.Common.Radix.Extensions;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Common;
-using Velroren.Production.Engineering.Radix.Common.Helpers;
-using Velroren.Production.Engineering.Radix.Common.Mappers;
-using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.Base;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance
 {

@@ -5,11 +5,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	using Velroren.Production.Engineering.Common.Diagnostics;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.StandardDomain.Extension;
-	using Velroren.Production.Engineering.Model.StandardDomain.Extension.EquipmentExtension;
 	using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
-	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.WellBranches;
 	using JetBrains.Annotations;
 
 	/// <summary>

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Model.StandardDomain.DataStore;
-using Velroren.Production.Engineering.Model.StandardDomain.FlowModeling;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.Output;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
 

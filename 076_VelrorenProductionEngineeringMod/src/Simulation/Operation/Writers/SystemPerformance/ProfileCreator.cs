@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BranchCreators;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Transactions.Interfaces;
 using WellHead = Velroren.Production.Engineering.Model.StandardDomain.WellHead;
 using NamedItem = Velroren.Production.Engineering.Model.StandardDomain.NamedItem;
 

@@ -1,5 +1,3 @@
-using Velroren.Production.Engineering.Model.StandardDomain.DataStore;
-using Velroren.Production.Engineering.Model.StandardDomain.FlowModeling;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance
 {

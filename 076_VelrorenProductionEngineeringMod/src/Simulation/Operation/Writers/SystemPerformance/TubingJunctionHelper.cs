@@ -2,8 +2,6 @@ using System;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.OutflowComponents;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.Solvers;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.Solvers.Bean;
 using System.Linq;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;

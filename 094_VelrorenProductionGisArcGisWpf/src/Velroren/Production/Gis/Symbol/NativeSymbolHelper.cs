@@ -33,15 +33,15 @@ namespace Velroren.Production.Gis.Symbol
                     simpleSymbol.Size = size;
                     isSucceeded = true;
                 }
-                else if (symbol is LineSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.LineSymbol)
                 {
-                    LineSymbol lineSymbol = symbol as LineSymbol;
+                    ESRI.ArcGIS.Client.Symbols.LineSymbol lineSymbol = symbol as ESRI.ArcGIS.Client.Symbols.LineSymbol;
                     lineSymbol.Width = size;
                     isSucceeded = true;
                 }
-                else if (symbol is TextSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.TextSymbol)
                 {
-                    TextSymbol textSymbol = symbol as TextSymbol;
+                    ESRI.ArcGIS.Client.Symbols.TextSymbol textSymbol = symbol as ESRI.ArcGIS.Client.Symbols.TextSymbol;
                     textSymbol.FontSize = size;
                     isSucceeded = true;
                 }
@@ -81,14 +81,14 @@ namespace Velroren.Production.Gis.Symbol
                     SimpleMarkerSymbol simpleSymbol = symbol as SimpleMarkerSymbol;
                     size = simpleSymbol.Size;
                 }
-                else if (symbol is LineSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.LineSymbol)
                 {
-                    LineSymbol lineSymbol = symbol as LineSymbol;
+                    ESRI.ArcGIS.Client.Symbols.LineSymbol lineSymbol = symbol as ESRI.ArcGIS.Client.Symbols.LineSymbol;
                     size = lineSymbol.Width;
                 }
-                else if (symbol is TextSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.TextSymbol)
                 {
-                    TextSymbol textSymbol = symbol as TextSymbol;
+                    ESRI.ArcGIS.Client.Symbols.TextSymbol textSymbol = symbol as ESRI.ArcGIS.Client.Symbols.TextSymbol;
                     size = textSymbol.FontSize;
                 }
                 else if (symbol is ArcGisWpf.Symbol.CustomMarkerSymbol)
@@ -124,11 +124,11 @@ namespace Velroren.Production.Gis.Symbol
                 {
                     isSucceeded = false;
                 }
-                else if (symbol is LineSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.LineSymbol)
                 {
                     isSucceeded = false;
                 }
-                else if (symbol is TextSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.TextSymbol)
                 {
                     isSucceeded = false;
                 }
@@ -180,11 +180,11 @@ namespace Velroren.Production.Gis.Symbol
                 {
                     isSucceeded = false;
                 }
-                else if (symbol is LineSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.LineSymbol)
                 {
                     isSucceeded = false;
                 }
-                else if (symbol is TextSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.TextSymbol)
                 {
                     isSucceeded = false;
                 }
@@ -241,9 +241,9 @@ namespace Velroren.Production.Gis.Symbol
                         color = ArcGisWpf.Utilities.MapUtilities.GetColor(solidBrush.Color);
                     }
                 }
-                else if (symbol is LineSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.LineSymbol)
                 {
-                    LineSymbol lineSymbol = symbol as LineSymbol;
+                    ESRI.ArcGIS.Client.Symbols.LineSymbol lineSymbol = symbol as ESRI.ArcGIS.Client.Symbols.LineSymbol;
                     Brush brush = lineSymbol.Color;
                     SolidColorBrush solidBrush = brush as SolidColorBrush;
                     if (solidBrush != null)
@@ -251,9 +251,9 @@ namespace Velroren.Production.Gis.Symbol
                         color = ArcGisWpf.Utilities.MapUtilities.GetColor(solidBrush.Color);
                     }
                 }
-                else if (symbol is TextSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.TextSymbol)
                 {
-                    TextSymbol textSymbol = symbol as TextSymbol;
+                    ESRI.ArcGIS.Client.Symbols.TextSymbol textSymbol = symbol as ESRI.ArcGIS.Client.Symbols.TextSymbol;
                     Brush brush = textSymbol.Foreground;
                     SolidColorBrush solidBrush = brush as SolidColorBrush;
                     if (solidBrush != null)
@@ -290,14 +290,14 @@ namespace Velroren.Production.Gis.Symbol
                     SimpleMarkerSymbol simpleSymbol = symbol as SimpleMarkerSymbol;
                     simpleSymbol.Color = new SolidColorBrush(ArcGisWpf.Utilities.MapUtilities.GetMediaColor(color));
                 }
-                else if (symbol is LineSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.LineSymbol)
                 {
-                    LineSymbol lineSymbol = symbol as LineSymbol;
+                    ESRI.ArcGIS.Client.Symbols.LineSymbol lineSymbol = symbol as ESRI.ArcGIS.Client.Symbols.LineSymbol;
                     lineSymbol.Color = new SolidColorBrush(ArcGisWpf.Utilities.MapUtilities.GetMediaColor(color));
                 }
-                else if (symbol is TextSymbol)
+                else if (symbol is ESRI.ArcGIS.Client.Symbols.TextSymbol)
                 {
-                    TextSymbol textSymbol = symbol as TextSymbol;
+                    ESRI.ArcGIS.Client.Symbols.TextSymbol textSymbol = symbol as ESRI.ArcGIS.Client.Symbols.TextSymbol;
                     textSymbol.Foreground = new SolidColorBrush(ArcGisWpf.Utilities.MapUtilities.GetMediaColor(color));
                 }
 

@@ -4,19 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Infrastructure;
-using Velroren.Production.Engineering.IO;
-using Velroren.Production.Engineering.Model.Infrastructure.Helper;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain.Equipment;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Extension.Well.WellBoreProfiles;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers;
-using Velroren.Production.Engineering.Model.StandardDomain.Well;
-using Velroren.Production.Engineering.Model.StandardDomain.Well.WellComponents.Casing;
-using Velroren.Production.Engineering.Model.StandardDomain.Well.WellComponents.Perforation;
-using Velroren.Production.Engineering.Model.StandardDomain.Well.WellComponents.Riser;
 
 #endregion
 

@@ -3,22 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.CommonInterfaces.WITSML;
-using Velroren.Production.Engineering.Mathematics;
-using Velroren.Production.Engineering.Mathematics.AdvanceCore;
-using Velroren.Production.Engineering.Mathematics.AdvanceCore.Vector;
-using Velroren.Production.Engineering.Mathematics.ExtensionMethods;
-using Velroren.Production.Engineering.Mathematics.MathWrapper.MathWrapperCore;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.StandardDomain.Components.ContractSimulator;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Extension.Units;
-using Velroren.Production.Engineering.Model.StandardDomain.Logistics;
 using Velroren.Production.Engineering.Model.StandardDomain.Network;
-using Velroren.Production.Engineering.Model.StandardDomain.ProductionSystem;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.ProductionSURE;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BoundaryLine;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches

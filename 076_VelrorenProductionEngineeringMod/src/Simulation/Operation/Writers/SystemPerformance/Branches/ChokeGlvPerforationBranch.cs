@@ -1,7 +1,5 @@
 using System.Linq;
-using Velroren.Production.Engineering.Model.Core.ExtensionInterface;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {

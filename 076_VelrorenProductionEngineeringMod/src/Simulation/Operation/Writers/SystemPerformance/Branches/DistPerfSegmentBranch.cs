@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UI.Presentation.Resources;
 using static Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPath;
 using static Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.PerforationFlowPathNode;
 using Helper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers.FlowingNodePositionHelper;

@@ -1,13 +1,7 @@
-using Velroren.Production.Engineering.AppMetricsCommon.Measurable;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Connection.FlowPath;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BoundaryLine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Flowings;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Operaters.Boundaries;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.TubularSections;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.WVL;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BoundaryLine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.SysPerfConnections;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities.Pressure;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {

@@ -1,15 +1,10 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.BoundaryConditions;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BoundaryLine;
-using Velroren.Production.Engineering.Model.EES.Simulation.Operation.Fluid;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Enums;
 using System.Collections.Generic;
 using Velroren.Production.Common;
 using System.Linq;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Equipment.Tubing;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-using Velroren.Production.Engineering.Model.EES.Simulation.Equipment.ElectricSubmersiblePumps;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {

@@ -3,16 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Core;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.PropertyView.Attributes;
-using Velroren.Production.Engineering.Model.Infrastructure.PropertyView.Entities;
 using Velroren.Production.Engineering.Model.Infrastructure.Units;
-using Velroren.Production.Engineering.Model.StandardDomain.Materials;
-using Velroren.Production.Engineering.Model.StandardDomain.Materials.Gas;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Resources.SystemPerformance.UncommonAttributes.FlowPath;
-using Velroren.Production.Engineering.EngineService.Messages.VariableConfiguration;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Resources.SystemPerformance.PropertyViewContainer;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Resources.SystemPerformance.UncommonAttributes.FlowPath.Unedited;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches

@@ -3,9 +3,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using System;
     using Velroren.Production.Engineering.CommonInterfaces;
     using System.Collections.Generic;
-    using Velroren.Production.Engineering.Inference.TopBottomInference;
     using System.Linq;
-    using Velroren.Production.Engineering.Model.Operations;
     using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BranchCreators;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Infrastructure.Commands;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;

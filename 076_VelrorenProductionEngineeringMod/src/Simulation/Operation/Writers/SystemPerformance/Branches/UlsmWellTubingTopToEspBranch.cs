@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-    using Velroren.Production.Engineering.Model.StandardDomain.Extension.ItemNodes;
 
     /// <summary>
     /// Tubing level branch from TubingTopDepth to Esp DownTopDepth for ULSM-PUMP operation

@@ -1,5 +1,4 @@
 using System.Linq;
-using Velroren.Production.Engineering.Core.Core.Extensions;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
-using Velroren.Production.Engineering.Model.StandardDomain.GasLiftInjectionValveSimSettings;
 using System.Collections.Generic;
 using System.Linq;
 

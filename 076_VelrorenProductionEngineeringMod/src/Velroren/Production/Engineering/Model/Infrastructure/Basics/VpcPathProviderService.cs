@@ -1,8 +1,8 @@
 // ReSharper disable once CheckNamespace
 namespace Velroren.Production.Engineering.Model.Infrastructure.Basics
 {
-    using System.ComponentModel;
-    using System.Reflection;
+    using global::System.ComponentModel;
+    using global::System.Reflection;
 
     using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 
@@ -23,8 +23,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Basics
         {
             get
             {
-                var assemblyFolder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                return System.IO.Path.Combine(assemblyFolder ?? string.Empty, FolderName);
+                var assemblyFolder = global::System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                return global::System.IO.Path.Combine(assemblyFolder ?? string.Empty, FolderName);
             }
         }
 

@@ -1,0 +1,68 @@
+// Written for the build: the implementation class that DeWaardCorrosionModelSeabedImplAccessor creates is missing. It is
+// written in the pattern of the implementations present: values in the root part's column of the
+// property's name, references and collections through the association of the property's name.
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using System;
+    using System.Collections.Generic;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    public class DeWaardCorrosionModelSeabedImpl : ModelItemSeabedImpl, IImplDeWaardCorrosionModel
+    {
+        internal DeWaardCorrosionModelSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        {
+        }
+
+        internal DeWaardCorrosionModelSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        {
+        }
+
+        public override Type InterfaceType => typeof(IImplDeWaardCorrosionModel);
+
+        public override IDataModelType RootModelType => new StringDataModelType(ObjectId.TypeNameOf(DurableId));
+
+        public bool CalculatePH
+        {
+            get { return GetInt(GetRootPart(EntityCreateOption.Never), "CalculatePH") != 0; }
+            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "CalculatePH", value ? 1 : 0, false); }
+        }
+
+        public double Efficiency
+        {
+            get { return GetDouble(GetRootPart(EntityCreateOption.Never), "Efficiency"); }
+            set { PutDouble(GetRootPart(EntityCreateOption.IfMissing), "Efficiency", value, false); }
+        }
+
+        public double PHValue
+        {
+            get { return GetDouble(GetRootPart(EntityCreateOption.Never), "PHValue"); }
+            set { PutDouble(GetRootPart(EntityCreateOption.IfMissing), "PHValue", value, false); }
+        }
+
+        bool IEquatable<IImplDeWaardCorrosionModel>.Equals(IImplDeWaardCorrosionModel other) => Equals((object)other);
+
+        protected override bool SetPartByName(string partName, IDictionaryObjectEx part) => false;
+
+        private static IDictionary<string, IDictionary<string, IList<string>>> s_partToAttributePropertyPairsMap;
+
+        protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap()
+        {
+            if (s_partToAttributePropertyPairsMap == null)
+            {
+                var rootMap = new Dictionary<string, IList<string>>();
+                rootMap.Add("CalculatePH", new[] { "CalculatePH" });
+                rootMap.Add("Efficiency", new[] { "Efficiency" });
+                rootMap.Add("PHValue", new[] { "PHValue" });
+                s_partToAttributePropertyPairsMap = new Dictionary<string, IDictionary<string, IList<string>>> { { string.Empty, rootMap } };
+            }
+
+            return s_partToAttributePropertyPairsMap;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Written for the build: the string helpers that the obfuscated calls name exist nowhere in the
+// repo. Each hands back the text it is given; it decodes nothing (the string table is absent).
+namespace JetBrains.Annotations
+{
+    internal static class dh17u8
+    {
+        public static string mf5ztghr(string text, int id) => text;
+
+        public static string StringResource(string text, int id) => text;
+    }
+
+    internal static class StringDecoder
+    {
+        public static string Decode(string text, int id) => text;
+
+        public static string Get(string text, int id) => text;
+    }
+
+    internal static class StringDecryptor
+    {
+        public static string Decrypt(string text, int id) => text;
+    }
+
+    internal static class StringResolver
+    {
+        public static string Resolve(string text, int id) => text;
+
+        public static string mf5ztghr(string text, int id) => text;
+
+        public static string Decrypt(string text, int id) => text;
+    }
+}

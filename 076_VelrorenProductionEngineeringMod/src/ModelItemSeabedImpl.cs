@@ -1,0 +1,95 @@
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using System;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    /// <summary>
+    /// The Seabed implementation that every model item's implementation builds on: the
+    /// identity and audit columns of the root part, and the delete protocol of the domain model.
+    /// </summary>
+    public abstract class ModelItemSeabedImpl : SeabedDOGObject, IImplModelItem
+    {
+        internal ModelItemSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        {
+        }
+
+        internal ModelItemSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        {
+        }
+
+        public int Id
+        {
+            get { return GetInt(GetRootPart(EntityCreateOption.Never), "Id"); }
+            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "Id", value, false); }
+        }
+
+        public DateTime InsertDate
+        {
+            get { return GetDate(GetRootPart(EntityCreateOption.Never), "InsertDate"); }
+            set { PutDate(GetRootPart(EntityCreateOption.IfMissing), "InsertDate", value, false); }
+        }
+
+        public string InsertUser
+        {
+            get { return GetString(GetRootPart(EntityCreateOption.Never), "InsertUser"); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "InsertUser", value, false, 0); }
+        }
+
+        public DateTime UpdateDate
+        {
+            get { return GetDate(GetRootPart(EntityCreateOption.Never), "UpdateDate"); }
+            set { PutDate(GetRootPart(EntityCreateOption.IfMissing), "UpdateDate", value, false); }
+        }
+
+        public string UpdateUser
+        {
+            get { return GetString(GetRootPart(EntityCreateOption.Never), "UpdateUser"); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "UpdateUser", value, false, 0); }
+        }
+
+        /// <summary>
+        /// The integer a flag or enum value is stored as, for binding it to a query parameter.
+        /// </summary>
+        internal static int ConvertToInt32Internal(object value)
+        {
+            return Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        bool IEquatable<IImplModelItem>.Equals(IImplModelItem other)
+        {
+            return Equals((object)other);
+        }
+
+        /// <summary>
+        /// Adds to <paramref name="affectedObjects"/> what must go with this item and tells whether
+        /// it may be deleted; overrides add their dependents before calling this.
+        /// </summary>
+        internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> affectedObjects)
+        {
+            return CanDeleteSource(affectedObjects);
+        }
+
+        /// <summary>Deletes this item with what <see cref="CanDelete"/> collects.</summary>
+        internal virtual bool Delete()
+        {
+            var affectedObjects = DomainObjectCollectionFactory<AbstractDOGObject>.NewCollection();
+            if (!CanDelete(affectedObjects))
+            {
+                return false;
+            }
+
+            return Delete(affectedObjects);
+        }
+
+        /// <summary>Drops the cached references to this item's nearest relatives.</summary>
+        internal virtual void UncacheImmidiateRelatives(bool nonpersistent)
+        {
+            Uncache();
+        }
+    }
+}

@@ -1,0 +1,36 @@
+// Written for the build: the implementation class that SlidingSleeveSeabedImplAccessor creates is missing. It is
+// written in the pattern of the implementations present: values in the root part's column of the
+// property's name, references and collections through the association of the property's name.
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using System;
+    using System.Collections.Generic;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    public abstract class SlidingSleeveSeabedImpl : EquipmentSeabedImpl, IImplSlidingSleeve
+    {
+        internal SlidingSleeveSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        {
+        }
+
+        internal SlidingSleeveSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        {
+        }
+
+        public override Type InterfaceType => typeof(IImplSlidingSleeve);
+
+        public bool IsOpen
+        {
+            get { return GetInt(GetRootPart(EntityCreateOption.Never), "IsOpen") != 0; }
+            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "IsOpen", value ? 1 : 0, false); }
+        }
+
+        bool IEquatable<IImplSlidingSleeve>.Equals(IImplSlidingSleeve other) => Equals((object)other);
+    }
+}

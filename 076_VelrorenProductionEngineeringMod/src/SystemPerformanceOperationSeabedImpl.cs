@@ -1,0 +1,34 @@
+// Written for the build: the implementation class that SystemPerformanceOperationSeabedImplAccessor creates is missing. It is
+// written in the pattern of the implementations present: values in the root part's column of the
+// property's name, references and collections through the association of the property's name.
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using System;
+    using System.Collections.Generic;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    public abstract class SystemPerformanceOperationSeabedImpl : OperationSeabedImpl, IImplSystemPerformanceOperation
+    {
+        internal SystemPerformanceOperationSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        {
+        }
+
+        internal SystemPerformanceOperationSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        {
+        }
+
+        public override Type InterfaceType => typeof(IImplSystemPerformanceOperation);
+
+        public bool IsPermutedSensitivity
+        {
+            get { return GetInt(GetRootPart(EntityCreateOption.Never), "IsPermutedSensitivity") != 0; }
+            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "IsPermutedSensitivity", value ? 1 : 0, false); }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+// Written for the build: the implementation class that WellCalibrationScalarItemSeabedImplAccessor creates is missing. It is
+// written in the pattern of the implementations present: values in the root part's column of the
+// property's name, references and collections through the association of the property's name.
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using System;
+    using System.Collections.Generic;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    public abstract class WellCalibrationScalarItemSeabedImpl : ModelItemSeabedImpl, IImplWellCalibrationScalarItem
+    {
+        internal WellCalibrationScalarItemSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        {
+        }
+
+        internal WellCalibrationScalarItemSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        {
+        }
+
+        public override Type InterfaceType => typeof(IImplWellCalibrationScalarItem);
+
+        public override IDataModelType RootModelType => new StringDataModelType(ObjectId.TypeNameOf(DurableId));
+
+        public double DoubleValue
+        {
+            get { return GetDouble(GetRootPart(EntityCreateOption.Never), "DoubleValue"); }
+            set { PutDouble(GetRootPart(EntityCreateOption.IfMissing), "DoubleValue", value, false); }
+        }
+
+        public string ParameterKey
+        {
+            get { return GetString(GetRootPart(EntityCreateOption.Never), "ParameterKey"); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "ParameterKey", value, false, 0); }
+        }
+
+        public IImplWellCalibrationTestData WellCalibrationTestData
+        {
+            get { return GetHalfAssocParent<IImplWellCalibrationTestData>(GetRootPart(EntityCreateOption.Never), "WellCalibrationTestData"); }
+            set { SetAssocParent(GetRootPart(EntityCreateOption.IfMissing), value == null ? null : ((AbstractDOGObject)(object)value).GetRootPart(EntityCreateOption.Never), "WellCalibrationTestData"); }
+        }
+
+        protected override bool SetPartByName(string partName, IDictionaryObjectEx part) => false;
+
+        private static IDictionary<string, IDictionary<string, IList<string>>> s_partToAttributePropertyPairsMap;
+
+        protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap()
+        {
+            if (s_partToAttributePropertyPairsMap == null)
+            {
+                var rootMap = new Dictionary<string, IList<string>>();
+                rootMap.Add("DoubleValue", new[] { "DoubleValue" });
+                rootMap.Add("ParameterKey", new[] { "ParameterKey" });
+                s_partToAttributePropertyPairsMap = new Dictionary<string, IDictionary<string, IList<string>>> { { string.Empty, rootMap } };
+            }
+
+            return s_partToAttributePropertyPairsMap;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Velroren.Production.Engineering.WebApiClient.DataModels
+{
+    public interface ISimulationMessageInfoList
+    {
+    }
+}

@@ -1,0 +1,216 @@
+// Stand-in for the native engine's object fetcher (OFMCalcEngine.CPluginObjectFetcher, C++/CLI,
+// absent; 017 holds part of it over native calls): the members 115 calls. It builds the API's
+// items from the tables of CPluginManager.Tables. The engine's other tables (deviations,
+// patterns, forecasts, units, multipliers, colours, filter archives, annotations) are not in
+// them, so those collections are empty and changes to them fail.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Velroren.Production.Ofm.Api;
+using Velroren.Production.Ofm.Api.Internals;
+
+[assembly: InternalsVisibleTo("Velroren.Production.Ofm.Linguacode")]
+
+namespace OFMCalcEngine
+{
+    public class CPluginObjectFetcher : IDisposable
+    {
+        private readonly ushort _workspaceId;
+        private readonly IPlatformItemAccess _itemAccess;
+
+        internal CPluginObjectFetcher(ushort workspaceId, IPlatformItemAccess itemAccess)
+        {
+            _workspaceId = workspaceId;
+            _itemAccess = itemAccess;
+        }
+
+        public void Dispose()
+        {
+        }
+
+        private static EngineWorkspace Tables
+        {
+            get { return CPluginManager.Instance().Tables ?? new EngineWorkspace(); }
+        }
+
+        private WorkspaceItemId NewId(WorkspaceItemType type)
+        {
+            return new WorkspaceItemId(_workspaceId, type, _itemAccess.AllocateNewInstanceId(_workspaceId));
+        }
+
+        private IEnumerable<string> CategoryNames()
+        {
+            return Tables.Completions.SelectMany(c => c.CategoryValues.Keys).Distinct();
+        }
+
+        internal int CreateManagedCompletions(IAdd<Completion> target)
+        {
+            uint index = 0;
+            foreach (var row in Tables.Completions)
+            {
+                var completion = new Completion(NewId(WorkspaceItemType.Completion), row.Name, row.Alias, index++, row.X, row.Y,
+                    row.BottomDepth, row.CompletionDepth, row.Latitude, row.Longitude);
+                completion.WellboreReference = new WorkspaceItemNameReference<Wellbore>(_workspaceId, WorkspaceItemType.Wellbore, row.Wellbore);
+                foreach (var value in row.CategoryValues)
+                    completion.CategoryValues.AddCategoryValue(value.Key, value.Value);
+                target.Add(completion);
+            }
+            return (int)index;
+        }
+
+        internal int CreateManagedCategories(IAdd<Category> target)
+        {
+            uint index = 0;
+            foreach (var name in CategoryNames())
+                target.Add(new Category(NewId(WorkspaceItemType.Category), name, index++));
+            return (int)index;
+        }
+
+        internal int CreateManagedCategoryValues(IAdd<CategoryValue> target)
+        {
+            uint index = 0;
+            foreach (var category in CategoryNames())
+            {
+                foreach (var name in Tables.Completions.Where(c => c.CategoryValues.ContainsKey(category)).Select(c => c.CategoryValues[category]).Distinct())
+                {
+                    target.Add(new CategoryValue(NewId(WorkspaceItemType.CategoryValue), name, index++)
+                    {
+                        categoryReference = new WorkspaceItemNameReference<Category>(_workspaceId, WorkspaceItemType.Category, category)
+                    });
+                }
+            }
+            return (int)index;
+        }
+
+        internal int CreateManagedVariables(IAdd<Variable> target)
+        {
+            uint index = 0;
+            foreach (var row in Tables.Variables)
+                target.Add(new Variable(NewId(WorkspaceItemType.Variable), row.Name, index++, row.Type) { Equation = row.Equation });
+            return (int)index;
+        }
+
+        internal int CreateManagedWellbores(IAdd<Wellbore> target)
+        {
+            uint index = 0;
+            foreach (var name in Tables.Completions.Select(c => c.Wellbore).Where(w => w != null).Distinct())
+                target.Add(new Wellbore(NewId(WorkspaceItemType.Wellbore), name, index++));
+            return (int)index;
+        }
+
+        internal int CreateManagedFilterArchives(IAdd<FilterArchive> target) { return 0; }
+        internal int CreateManagedPatternSets(IAdd<PatternSet> target) { return 0; }
+        internal int CreateManagedPatterns(IAdd<Pattern> target) { return 0; }
+        internal int CreateManagedForecasts(IAdd<Forecast> target) { return 0; }
+        internal int CreateManagedForecastCases(IAdd<ForecastCase> target) { return 0; }
+        internal int CreateManagedForecastPhases(IAdd<ForecastPhase> target) { return 0; }
+        internal int CreateManagedDeviations(IAdd<Deviation> target) { return 0; }
+        internal int CreateManagedUnits(IAdd<Unit> target) { return 0; }
+        internal int CreateManagedMultipliers(IAdd<Multiplier> target) { return 0; }
+        internal int CreateManagedColors(IAdd<Color> target) { return 0; }
+        internal int CreateManagedAnnotations(IAdd<Annotation> target) { return 0; }
+        internal int CreateManagedAnnotationTypes(IAdd<AnnotationType> target) { return 0; }
+        internal int CreateManagedAnnotationPriorities(IAdd<AnnotationPriority> target) { return 0; }
+        internal int CreateManagedAnnotationStatuses(IAdd<AnnotationStatus> target) { return 0; }
+
+        /// <summary>
+        /// Adds the names of the entity's completions: those it was narrowed to, else those of its
+        /// target (a wellbore, a category value or a completion).
+        /// </summary>
+        internal void GetCompletionsForEntity(EntityContextInformation entity, IAdd<string> target)
+        {
+            if (entity == null)
+                return;
+            IEnumerable<string> names = entity.entityCompletionNames;
+            if (names == null)
+            {
+                var rows = Tables.Completions.AsEnumerable();
+                switch (entity.entityTargetType)
+                {
+                    case WorkspaceItemType.Wellbore:
+                        rows = rows.Where(c => c.Wellbore == entity.entityTargetName);
+                        break;
+                    case WorkspaceItemType.CategoryValue:
+                        rows = rows.Where(c => c.CategoryValues.TryGetValue(entity.entityTargetParentName ?? "", out var value) && value == entity.entityTargetName);
+                        break;
+                    case WorkspaceItemType.Completion:
+                        rows = rows.Where(c => c.Name == entity.entityTargetName);
+                        break;
+                    default:
+                        rows = Enumerable.Empty<EngineCompletion>();
+                        break;
+                }
+                names = rows.Select(c => c.Name);
+            }
+            foreach (var name in names.ToList())
+                target.Add(name);
+        }
+
+        public Entity GetCurrentFilter()
+        {
+            var filter = Tables.Filter;
+            var completions = Tables.Completions.Where(c => filter == null || filter.Contains(c.Name))
+                .Select(c => (Completion)_itemAccess.GetItemByName(_workspaceId, WorkspaceItemType.Completion, c.Name)).ToList();
+            return new Entity(NewId(WorkspaceItemType.Entity), "CurrentFilter", completions);
+        }
+
+        public Entity GetCurrentEntity()
+        {
+            var name = Tables.CurrentEntity;
+            var completion = name == null ? null : (Completion)_itemAccess.GetItemByName(_workspaceId, WorkspaceItemType.Completion, name);
+            return completion == null ? null : new Entity(NewId(WorkspaceItemType.Entity), name, completion);
+        }
+
+        public CategoryType GetCurrentCategoryType() { return Tables.CurrentCategoryType; }
+
+        public string GetCurrentCategoryName() { return Tables.CurrentCategoryName; }
+
+        public string GetWorkspacePath() { return Tables.Path; }
+
+        public string GetSharedWorkspacePath() { return null; }
+
+        public string GetOfmPath() { return AppDomain.CurrentDomain.BaseDirectory; }
+
+        public string GetPlugInsPath() { return AppDomain.CurrentDomain.BaseDirectory; }
+
+        public WorkspaceSourceType WorkspaceSource(DefinedDataType definedDataType) { return WorkspaceSourceType.My; }
+
+        public bool IsEntityColorReadOnly() { return true; }
+
+        public bool IsAnnotationReadOnly() { return true; }
+
+        public IList<Annotation> GetAnnotations(DateTime startDate, DateTime endDate, IEnumerable<Entity> entities) { return new List<Annotation>(); }
+
+        public IList<Annotation> GetAnnotations(DateTime startDate, DateTime endDate, IEnumerable<string> categoryTypeNames) { return new List<Annotation>(); }
+
+        public Annotation GetAnnotation(int annotationId) { return null; }
+
+        internal int AddAnnotation(IAdd<Annotation> target, string entityName, string entityCategory, string annotationType, int typeId,
+            string annotationPriority, int priorityId, string annotationStatus, int statusId, string comments, string entityComment,
+            string briefDescription, string urlName, string url, string recipient, string userName, DateTime startDate, DateTime endDate)
+        {
+            return -1;
+        }
+
+        public int UpdateAnnotation(Annotation annotation, string entityName, string entityCategory, string annotationType, int typeId,
+            string annotationPriority, int priorityId, string annotationStatus, int statusId, string comments, string entityComment,
+            string briefDescription, string urlName, string url, string recipient, string userName, DateTime startDate, DateTime endDate)
+        {
+            return -1;
+        }
+
+        internal bool DeleteAnnotation(IRemoveByName target, Annotation annotation) { return false; }
+        internal int AddAnnotationType(IAdd<AnnotationType> target, string name, RgbaColor color) { return -1; }
+        public int UpdateAnnotationType(AnnotationType annotationType, string name, RgbaColor color) { return -1; }
+        internal bool DeleteAnnotationType(IRemoveByName target, AnnotationType annotationType) { return false; }
+        internal int AddAnnotationPriority(IAdd<AnnotationPriority> target, string name, RgbaColor color) { return -1; }
+        public int UpdateAnnotationPriority(AnnotationPriority annotationPriority, string name, RgbaColor color) { return -1; }
+        internal bool DeleteAnnotationPriority(IRemoveByName target, AnnotationPriority annotationPriority) { return false; }
+        internal int AddAnnotationStatus(IAdd<AnnotationStatus> target, string name, RgbaColor color) { return -1; }
+        public int UpdateAnnotationStatus(AnnotationStatus annotationStatus, string name, RgbaColor color) { return -1; }
+        internal bool DeleteAnnotationStatus(IRemoveByName target, AnnotationStatus annotationStatus) { return false; }
+        public bool UpdateEntityColor(string categoryName, string name, RgbaColor color) { return false; }
+        public string GetEntityRgbaHex(string categoryName, string name) { return null; }
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using NORVOTOR.Data.SQLite;
+using NORVOTOR.Data.Storage;
+using NORVOTOR.Utilities.Numerics;
+using Xunit;
+
+namespace NORVOTOR.Data.Tests
+{
+    /// <summary>
+    /// A results database file (.kdb, SQLite) opened writable. The tables are the few columns the
+    /// storage classes read; the full schema is not part of the repository.
+    /// </summary>
+    public sealed class SqliteDatabaseTests : IDisposable
+    {
+        readonly string _file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".kdb");
+        readonly PSDbConnection _db;
+
+        public SqliteDatabaseTests()
+        {
+            // The checksum functions register when their assembly is loaded before SQLite starts.
+            GC.KeepAlive(typeof(BinaryChecksum));
+            File.WriteAllBytes(_file, new byte[0]);
+            var info = DbConnectionInfo.Parse(_file);
+            info.Writable = true;
+            _db = new PSDbConnection(info);
+            Assert.True(_db.Connected, _db.ConnectionErrorString);
+        }
+
+        public void Dispose()
+        {
+            _db.Dispose();
+            File.Delete(_file);
+        }
+
+        long CheckSum(string table, params string[] columns)
+        {
+            // The query PSDbConnection.GetCheckSum runs on SQL Server and SQLite.
+            return _db.ExecuteScalar<long>("SELECT CHECKSUM_AGG(BINARY_CHECKSUM(" + string.Join(", ", columns) + ")) FROM " + table);
+        }
+
+        [Fact]
+        public void TheDatabaseChecksumOfATableIsTheOneComputedLocally()
+        {
+            _db.ExecuteNonQuery("CREATE TABLE Cases (CollectionID INTEGER, Name TEXT, SampleDate TEXT)");
+            _db.ExecuteNonQuery("INSERT INTO Cases VALUES (1, 'Design', '2024-01-01'), (2, 'Test run', NULL)");
+
+            var rows = _db.Execute("SELECT CollectionID, Name, SampleDate FROM Cases").GetDataTable().AsEnumerable();
+            long local = Checksum.ComputeAggregate(rows.Select(r => Checksum.ComputeCrc32(r.ItemArray)));
+            long before = CheckSum("Cases", "CollectionID", "Name", "SampleDate");
+            Assert.Equal(local, before);
+            Assert.NotEqual(0L, before);
+
+            _db.ExecuteNonQuery("UPDATE Cases SET Name = 'Test run 2' WHERE CollectionID = 2");
+            Assert.NotEqual(before, CheckSum("Cases", "CollectionID", "Name", "SampleDate"));
+
+            // Equal rows cancel out.
+            _db.ExecuteNonQuery("INSERT INTO Cases VALUES (3, 'X', NULL), (3, 'X', NULL)");
+            _db.ExecuteNonQuery("UPDATE Cases SET Name = 'Test run' WHERE CollectionID = 2");
+            Assert.Equal(before, CheckSum("Cases", "CollectionID", "Name", "SampleDate"));
+        }
+
+        [Fact]
+        public void AStoredCollectionIsReadWithItsDataObjectsAndBlob()
+        {
+            _db.ExecuteNonQuery(@"
+CREATE TABLE PetroSIM_Collections (CollectionID INTEGER, ParentCollectionID INTEGER, Name TEXT, Revision INTEGER, CollectionType TEXT,
+  Description TEXT, BuildType TEXT, Author TEXT, GenerationDate TEXT, BuildNumber TEXT, SampleDate TEXT, CollectionStatus INTEGER);
+CREATE TABLE PetroSIM_CollectionData (CollectionID INTEGER, Attribute TEXT, AttributeType TEXT, AttributeValue REAL,
+  AttributeTextValue TEXT, AttributeUOM TEXT, AttributeStatus TEXT);
+CREATE TABLE PetroSIM_Objects (ObjectID INTEGER, CollectionID INTEGER, ParentObject INTEGER, OwnerObject INTEGER, ObjectName TEXT,
+  TaggedName TEXT, DBSourceTaggedName TEXT, Type TEXT, Revision INTEGER, Description TEXT, ObjectStatus INTEGER);
+CREATE TABLE PetroSIM_ObjectData (CollectionID INTEGER, ObjectID INTEGER, Attribute TEXT, AttributeType TEXT, AttributeValue REAL,
+  AttributeTextValue TEXT, AttributeUOM TEXT, AttributeStatus TEXT, OwnerObject INTEGER, AttachmentName TEXT, AttachmentType TEXT);
+CREATE TABLE PetroSIM_BLOB (CollectionID INTEGER, BLOBID INTEGER, BLOBType TEXT, BLOBName TEXT, TheBLOB BLOB);
+INSERT INTO PetroSIM_Collections VALUES (7, 0, 'Unit1 2024-01-01', 2, 'Petro-SIM Full SimCase', '', 'Petro-SIM', 'jo', '2024-01-02 10:00:00', '512', '2024-01-01 00:00:00', 0);
+INSERT INTO PetroSIM_CollectionData VALUES (7, 'CaseTimeStamp', 'String', -32767, '2024-01-01 00:00:00', '', 'Specified');
+INSERT INTO PetroSIM_CollectionData VALUES (7, 'Throughput', 'MassFlow', 1000, NULL, 'kg/h', 'Calculated');
+INSERT INTO PetroSIM_Objects VALUES (10, 7, NULL, 0, 'E-100', 'E-100', 'E-100', 'HeatExchangerObject', 1, '', 0);
+INSERT INTO PetroSIM_Objects VALUES (12, 7, 10, 10, 'Shell', 'Shell', 'Shell', 'ShellSide', 1, '', 0);
+INSERT INTO PetroSIM_Objects VALUES (11, 7, 10, 10, 'Tube', 'Tube', 'Tube', 'TubeSide', 1, '', 0);
+INSERT INTO PetroSIM_Objects VALUES (20, 7, NULL, 0, 'Data Reconciliation', 'DRU', 'DRU', 'DataReconObject', 1, '', 0);
+INSERT INTO PetroSIM_ObjectData VALUES (7, 10, 'Duty', 'HeatFlow', 3600, NULL, 'kJ/h', 'Calculated', 10, NULL, NULL);
+INSERT INTO PetroSIM_ObjectData VALUES (7, 11, 'Fouling', 'Fouling', 0.0002, NULL, 'C-h-m2/kJ', 'Specified', 10, NULL, NULL);
+INSERT INTO PetroSIM_BLOB VALUES (7, 0, 'Full SimCase', 'Unit1.psm', X'010203');");
+
+            var coll = _db.ReadCollection(7);
+
+            Assert.Equal("Unit1 2024-01-01", coll.Name);
+            Assert.Equal(2, coll.Revision);
+            Assert.Equal(512, coll.BuildSavedBy);
+            Assert.Equal(new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc), coll.SampleDate.Value.ToUniversalTime());
+            var throughput = coll.CollectionData.Single(d => d.Attribute == "Throughput");
+            Assert.Equal(1000, throughput.Value);
+            Assert.Equal(AttributeStatus.Calculated, throughput.Status);
+            Assert.Equal(new[] { "E-100", "Data Reconciliation" }, coll.Objects.Select(o => o.Name));
+            var exchanger = coll.Objects[0];
+            Assert.Equal(new[] { "Tube", "Shell" }, exchanger.Objects.Select(o => o.Name));
+            Assert.Same(exchanger, exchanger.Objects[0].Parent);
+            Assert.Equal(3600, exchanger.Variables.Single().Value);
+            Assert.Equal(new byte[] { 1, 2, 3 }, coll.Blob.BinaryData);
+
+            // One object is read with the objects below it only.
+            var tube = new DbObject(_db, 11);
+            Assert.Equal("TubeSide", tube.ObjectType);
+            Assert.Null(tube.Parent);
+            Assert.Equal(0.0002, tube.Variables.Single().Value);
+            Assert.Null(new DbObject(_db, 99).ObjectType);
+
+            Assert.Throws<CollectionNotFoundException>(() => _db.ReadCollection(8));
+        }
+    }
+}
