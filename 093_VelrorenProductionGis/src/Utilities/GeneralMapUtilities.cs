@@ -175,6 +175,22 @@ namespace Velroren.Production.Gis.Utilities
             return field == null ? null : ChangeRendererLabels(new List<IField> { field }, new List<string> { field.Name }, null, shapeType);
         }
 
+        /// <summary>
+        /// A point label renderer on the given field.
+        /// </summary>
+        public static PointLabelRenderer CreateDefaultPointLabelRenderer(IField field)
+        {
+            return new PointLabelRenderer { Field = field };
+        }
+
+        /// <summary>
+        /// A line label renderer on the given field.
+        /// </summary>
+        public static LineLabelRenderer CreateDefaultLineLabelRenderer(IField field)
+        {
+            return new LineLabelRenderer { Field = field };
+        }
+
         #endregion
 
         #region opacity

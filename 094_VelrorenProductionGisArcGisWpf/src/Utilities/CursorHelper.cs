@@ -9,7 +9,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
     /// <summary>
     /// Makes mouse cursors from bitmaps, with the hot spot at the center, and resizes bitmaps.
     /// </summary>
-    internal static class CursorHelper
+    public static class CursorHelper
     {
         public static Cursor CreateCursor(Bitmap bitmap)
         {
@@ -48,7 +48,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
             return new Cursor(stream);
         }
 
-        public static Bitmap ResizeBitmap(Bitmap bitmap, int width, int height)
+        public static Bitmap ResizeBitmap(this Bitmap bitmap, int width, int height)
         {
             Bitmap resized = new Bitmap(width, height);
             using (Graphics graphics = Graphics.FromImage(resized))

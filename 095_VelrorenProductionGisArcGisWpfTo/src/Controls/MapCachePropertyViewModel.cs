@@ -1,6 +1,4 @@
 using Velroren.Production.Gis;
-using Velroren.Production.Gis.Utility.Wpf;
-using Velroren.Production.Gis.Utility;
 using Velroren.Production.Gis.Data;
 
 namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls

@@ -12,9 +12,7 @@ using Velroren.Production.Gis.Toc;
 using Velroren.Production.Gis.Shape;
 using Velroren.Production.Gis.ArcGisWpf.Utilities;
 using Velroren.Production.Gis.ArcGisWpf.Toolkit.Toc;
-using Velroren.Production.Gis.VelrorenMap;
 using Velroren.Production.Gis.Utilities;
-using Velroren.Production.Gis.ArcGisWpf.Layer.Esri;
 using Velroren.Production.Gis.ArcGisWpf.Map;
 using Velroren.Production.Gis.ArcGisWpf.Toolkit.Properties;
 using Velroren.Production.Gis.ArcGisWpf.Extensions;
@@ -53,7 +51,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             double y = Convert.ToDouble(YTextBox.Text);
 
             // X and Y are read as coordinates in the map's own CRS.
-            Point point = new Point(x, y, _mapControl.Crs);
+            Point point = new Point(x, y, ((IMap)_mapControl).Crs);
             BitmapSymbol symbol = new BitmapSymbol();
             symbol.BitMap = Properties.Resources.flag_yellow_32;
             symbol.Size = 32;

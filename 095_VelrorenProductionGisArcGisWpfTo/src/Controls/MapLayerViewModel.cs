@@ -14,6 +14,7 @@ using Velroren.Production.Gis.Renderer;
 using Velroren.Production.Gis.Symbol;
 using Velroren.Production.Gis.Toc;
 using Velroren.Production.Gis.Utilities;
+using Velroren.Production.Gis.ArcGisWpf.Extensions;
 
 using Tuple = Velroren.Production.Gis.Data.Tuple;
 

@@ -1,7 +1,5 @@
 using Velroren.Production.Gis;
 using Velroren.Production.Gis.Data ;
-using Velroren.Production.Gis.Utility.Wpf ;
-using Velroren.Production.Gis.Utility;
 using Velroren.Production.Gis.ArcGisWpf.Toolkit.Properties;
 
 namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls

@@ -51,7 +51,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
         /// This is the display text used as the catalog key and list entry for the weather service.
         /// Because it comes from resources, the key changes with the UI language.
         /// </summary>
-        private static string WEATHER = Properties.Resources.WeatherLabel;
+        private static string WEATHER = Toolkit.Properties.Resources.WeatherLabel;
         public static string DEFAULTSERVICES = "DefaultServices";
         public static string NAME = "Name";
         public static string NONAME = "NoName";
@@ -157,13 +157,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             // The transparency choices are localized resource strings. A catalog entry with
             // Transparentbg="true" can still select the literal "true", which may not be one of
             // these choices.
-            _wmsTransparencies.Add(Properties.Resources.TrueLabeL);
-            _wmsTransparencies.Add(Properties.Resources.FalseLabel);
-            WmsTransparenciesSelectedValue = Properties.Resources.TrueLabeL;
+            _wmsTransparencies.Add(Toolkit.Properties.Resources.TrueLabeL);
+            _wmsTransparencies.Add(Toolkit.Properties.Resources.FalseLabel);
+            WmsTransparenciesSelectedValue = Toolkit.Properties.Resources.TrueLabeL;
 
             // This is a snapshot of the map's coordinate system. AddDefaultServices relies on it,
             // so it is refreshed only when Setup runs again.
-            _mapCrs = MapControl.Crs;
+            _mapCrs = ((IMap)MapControl).Crs;
 
             Crs = new CoordinateSystem(CrsCode);
 
@@ -184,7 +184,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_predefinedLabel == null)
                 {
-                    _predefinedLabel = Properties.Resources.PredefinedLabel;
+                    _predefinedLabel = Toolkit.Properties.Resources.PredefinedLabel;
                 } 
                 return _predefinedLabel;
             }
@@ -205,7 +205,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_defineLabel == null)
                 {
-                    _defineLabel = Properties.Resources.DefineLabel;
+                    _defineLabel = Toolkit.Properties.Resources.DefineLabel;
                 } 
                 return _defineLabel;
             }
@@ -227,7 +227,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_nameLabel == null)
                 {
-                    _nameLabel = Properties.Resources.NameLabel;
+                    _nameLabel = Toolkit.Properties.Resources.NameLabel;
                 } 
                 return _nameLabel;
             }
@@ -248,7 +248,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_urllabel == null)
                 {
-                    _urllabel = Properties.Resources.UrlLabel;
+                    _urllabel = Toolkit.Properties.Resources.UrlLabel;
                 } 
                 return _urllabel;
             }
@@ -269,7 +269,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_crslabel == null)
                 {
-                    _crslabel = Properties.Resources.CrsLabel;
+                    _crslabel = Toolkit.Properties.Resources.CrsLabel;
                 } 
                 return _crslabel;
             }
@@ -290,7 +290,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_wmslabel == null)
                 {
-                    _wmslabel = Properties.Resources.WMSLabel;
+                    _wmslabel = Toolkit.Properties.Resources.WMSLabel;
                 } 
                 return _wmslabel;
             }
@@ -311,7 +311,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_arcGislabel == null)
                 {
-                    _arcGislabel = Properties.Resources.ArcGISLabel;
+                    _arcGislabel = Toolkit.Properties.Resources.ArcGISLabel;
                 } 
                 return _arcGislabel;
             }
@@ -332,7 +332,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_versionlabel == null)
                 {
-                    _versionlabel = Properties.Resources.VersionLabel;
+                    _versionlabel = Toolkit.Properties.Resources.VersionLabel;
                 }
                 return _versionlabel;
             }
@@ -353,7 +353,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_maplabel == null)
                 {
-                    _maplabel = Properties.Resources.MapLabel;
+                    _maplabel = Toolkit.Properties.Resources.MapLabel;
                 } 
                 return _maplabel;
             }
@@ -374,7 +374,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_formatlabel == null)
                 {
-                    _formatlabel = Properties.Resources.FormatLabel;
+                    _formatlabel = Toolkit.Properties.Resources.FormatLabel;
                 } 
                 return _formatlabel;
             }
@@ -395,7 +395,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_layerslabel == null)
                 {
-                    _layerslabel = Properties.Resources.LayersLabel;
+                    _layerslabel = Toolkit.Properties.Resources.LayersLabel;
                 }
                 return _layerslabel;
             }
@@ -416,7 +416,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_transparentlabel == null)
                 {
-                    _transparentlabel = Properties.Resources.TransparentLabel;
+                    _transparentlabel = Toolkit.Properties.Resources.TransparentLabel;
                 } 
                 return _transparentlabel;
             }
@@ -437,7 +437,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_styleslabel == null)
                 {
-                    _styleslabel = Properties.Resources.StylesLabel;
+                    _styleslabel = Toolkit.Properties.Resources.StylesLabel;
                 } 
                 return _styleslabel;
             }
@@ -457,7 +457,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
             {                
                 if (_nopropertieslabel == null)
                 {
-                    _nopropertieslabel = Properties.Resources.NoPropertiesLabel;
+                    _nopropertieslabel = Toolkit.Properties.Resources.NoPropertiesLabel;
                 }
                 return _nopropertieslabel;
             }

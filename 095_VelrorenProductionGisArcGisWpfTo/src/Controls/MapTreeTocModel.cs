@@ -13,13 +13,10 @@ using Velroren.Production.Gis.Data;
 using Velroren.Production.Gis.Toc;
 using Velroren.Production.Gis.ArcGisWpf.Utilities;
 using Velroren.Production.Gis.ArcGisWpf.Toolkit.Toc;
-using Velroren.Production.Gis.VelrorenMap;
 using Velroren.Production.Gis.Utilities;
-using Velroren.Production.Gis.ArcGisWpf.Layer.Esri;
 using Velroren.Production.Gis.ArcGisWpf.Map;
 using System.Windows;
 using System.Windows.Interop;
-using Velroren.Production.Gis.Layer.Media;
 using Tuple = Velroren.Production.Gis.Data.Tuple;
 
 namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
@@ -131,7 +128,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                     if (_mapControl.SelectedLayer == null || ((ESRI.ArcGIS.Client.Layer)_mapControl.SelectedLayer).ID != _selected.Name)
                     {
                         object layer = _mapControl.GetLayer(_selected.Name);
-                        _mapControl.SelectLayer(layer);
+                        ((IMapLayers)_mapControl).SelectLayer(layer);
                     }
                 }
             }
@@ -322,7 +319,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                             _selected = tocGroup;
                             if (tocGroup != null)
                                 layer = tocGroup.Custom;
-                            _mapControl.SelectLayer(layer);
+                            ((IMapLayers)_mapControl).SelectLayer(layer);
                         }
                     }
                     else
@@ -392,7 +389,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
         }
         public void SelectLayer(object layer)
         {
-            _mapControl.SelectLayer(layer);
+            ((IMapLayers)_mapControl).SelectLayer(layer);
         }
 
         bool _visible = false;

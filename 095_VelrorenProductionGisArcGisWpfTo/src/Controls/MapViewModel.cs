@@ -48,7 +48,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
         public static string BORDERTHICKNESS = "BorderThichness";
         public static string LABELWIDTH = "LabelWidth";
 
-        private Velroren.Production.Gis.Data.RelatedProperties _relatedProperties = new Data.RelatedProperties();
+        private Velroren.Production.Gis.Data.RelatedProperties _relatedProperties = new Gis.Data.RelatedProperties();
         public Velroren.Production.Gis.Data.RelatedProperties Properties
         {
             get { return _relatedProperties; }
