@@ -35,6 +35,9 @@ namespace Velroren.Production.Ofm.SecurityProviderInterfaces.Tests
             string name = "OfmTest-" + Process.GetCurrentProcess().Id;
             using (var applicationMutex = new ApplicationMutex("OfmTest"))
             {
+                // The worker takes the mutex as soon as it starts.
+                Assert.True(SpinWait.SpinUntil(() => !OtherThreadCanTake(name), 10000));
+
                 // Leaving a released region waits until the worker holds the mutex again.
                 using (applicationMutex.ReleasedRegion())
                 {

@@ -271,7 +271,7 @@ namespace OFMCalcEngine
     /// </summary>
     public partial class CPluginObjectFetcher : IDisposable
     {
-        public CPluginObjectFetcher(ushort workspaceId, IPlatformItemAccess itemAccess)
+        internal CPluginObjectFetcher(ushort workspaceId, IPlatformItemAccess itemAccess)
         {
             // Every entity ID this fetcher creates is tagged with this workspace, so a fetcher
             // must not be reused after switching workspaces.
@@ -405,7 +405,7 @@ namespace OFMCalcEngine
         /// Because the plugin object model does not support having the plugin directly edit workspace tables,
         /// plugins must use this API before directly modifying the annotation table, ANNY.stp.
         /// </remarks>
-        public bool DeleteAnnotation(IRemoveByName target, Annotation annotation)
+        internal bool DeleteAnnotation(IRemoveByName target, Annotation annotation)
         {
             // The workspace record is deleted first. The cached objects are only touched after
             // that succeeds, so a failed delete leaves the in-memory copy usable.
@@ -429,7 +429,7 @@ namespace OFMCalcEngine
         /// Because the plugin object model does not support having the plugin directly edit workspace tables,
         /// plugins must use this API before directly modifying the annotation type table, ANNC.stp.
         /// </remarks>
-        public bool DeleteAnnotationType(IRemoveByName target, AnnotationType annotationType)
+        internal bool DeleteAnnotationType(IRemoveByName target, AnnotationType annotationType)
         {
             // The first argument selects the table: 0 for types, 1 for priorities, 2 for statuses.
             // It must match the kind of ID passed with it.
@@ -453,7 +453,7 @@ namespace OFMCalcEngine
         /// Because the plugin object model does not support having the plugin directly edit workspace tables,
         /// plugins must use this API before directly modifying the annotation priority table, ANNP.stp.
         /// </remarks>
-        public bool DeleteAnnotationPriority(IRemoveByName target, AnnotationPriority annotationPriority)
+        internal bool DeleteAnnotationPriority(IRemoveByName target, AnnotationPriority annotationPriority)
         {
             // Selector 1 routes the ID to the priority table; passing a type or status ID here
             // would delete the wrong kind of record.
@@ -475,7 +475,7 @@ namespace OFMCalcEngine
         /// Because the plugin object model does not support having the plugin directly edit workspace tables,
         /// plugins must use this API before directly modifying the annotation status table, ANNS.stp.
         /// </remarks>
-        public bool DeleteAnnotationStatus(IRemoveByName target, AnnotationStatus annotationStatus)
+        internal bool DeleteAnnotationStatus(IRemoveByName target, AnnotationStatus annotationStatus)
         {
             // Selector 2 routes the ID to the status table.
             bool ret = Module1.DeleteAnnotationTypePriorityRecord(2/*status*/, annotationStatus.StatusId);
@@ -518,7 +518,7 @@ namespace OFMCalcEngine
             IEnumerable<Completion> completions = ManagedCompletionsForOfmEntity(this._workspaceId, completionItems);
             // A new instance ID is allocated on every call, so two calls for the same filter
             // return entities with different IDs. Do not compare results by ID.
-            WorkspaceItemId entityId = new WorkspaceItemId(this._workspaceId, WorkspaceItemType.OfmEntity, this._itemAccess.AllocateNewInstanceId(this._workspaceId));
+            WorkspaceItemId entityId = new WorkspaceItemId(this._workspaceId, WorkspaceItemType.Entity, this._itemAccess.AllocateNewInstanceId(this._workspaceId));
             // The name is fixed, so it cannot be used to tell one filter from another.
             const string name = "CurrentFilter";
 
@@ -532,19 +532,19 @@ namespace OFMCalcEngine
         public CategoryType GetCurrentCategoryType()
         {
             // Native codes 1 to 4 map to named types. Any other value, including 0 or an unknown
-            // code, falls through to Numeric.
+            // code, falls through to None.
             switch ((int)Module1.GetCurrentCategoryType(Module1.Entities()))
             {
             case 1:
-                return CategoryType.Dated;
+                return CategoryType.Completion;
             case 2:
-                return CategoryType.Geographic;
+                return CategoryType.Wellbore;
             case 3:
-                return CategoryType.Literal;
+                return CategoryType.PatternSet;
             case 4:
                 return CategoryType.Category;
             default:
-                return CategoryType.Numeric;
+                return CategoryType.None;
             }
         }
 

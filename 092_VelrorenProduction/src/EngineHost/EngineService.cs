@@ -36,7 +36,7 @@ namespace Velroren.Production.EngineHost
     /// call is serialized through the static EngineLock.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Multiple, MaxItemsInObjectGraph = 2147483647)]
-    public class EngineService : IEngine
+    public class EngineService : Velroren.Production.Simulation.IEngine
     {
         /// <summary>
         /// Filled once at startup from the "assembly_search_path" setting, with each relative entry
@@ -5633,7 +5633,7 @@ namespace Velroren.Production.EngineHost
                         serviceHost.Description.Behaviors.Add(throttlingBehavior);
                     }
 
-                    var serviceEndpoint = serviceHost.AddServiceEndpoint(typeof(IEngine), binding, serviceBaseAddress);
+                    var serviceEndpoint = serviceHost.AddServiceEndpoint(typeof(Velroren.Production.Simulation.IEngine), binding, serviceBaseAddress);
                     foreach (OperationDescription description in serviceEndpoint.Contract.Operations)
                     {
                         DataContractSerializerOperationBehavior dataContractBehavior = description.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;

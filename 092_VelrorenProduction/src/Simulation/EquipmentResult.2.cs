@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Velroren.Production.Simulation.Containers;
 
 namespace Velroren.Production.Simulation
 {

@@ -2,9 +2,7 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
 using Velroren.Production.Engineering.Model;
-using Velroren.Production.Engineering.Model.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Network;
 
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using PipesimCSLink;

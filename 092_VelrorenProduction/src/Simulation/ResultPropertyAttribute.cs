@@ -19,7 +19,7 @@ namespace Velroren.Production.Simulation
         /// </summary>
         /// <param name="_enginePropertyName">Name of the property in the engine results</param>
         /// <param name="_unitMeasurement">Unit measurement of the result</param>
-        public ResultPropertyAttribute(string _enginePropertyName, string _unitMeasurement)
+        public ResultPropertyAttribute(string _enginePropertyName, string _unitMeasurement = null)
         {
             // Stores the engine-side name so that a result property with a different display name
             // can still be mapped.

@@ -1,34 +1,18 @@
-// Stand-in for the native engine's object fetcher (OFMCalcEngine.CPluginObjectFetcher, C++/CLI,
-// absent; 017 holds part of it over native calls): the members 115 calls. It builds the API's
-// items from the tables of CPluginManager.Tables. The engine's other tables (deviations,
-// patterns, forecasts, units, multipliers, colours, filter archives, annotations) are not in
-// them, so those collections are empty and changes to them fail.
+// Stand-in for the native half of the engine's object fetcher (OFMCalcEngine.CPluginObjectFetcher,
+// C++/CLI over the engine's tables, absent; OFMCalcEngine.cs holds the managed half): the members
+// 115 and that half call. It builds the API's items from the tables of CPluginManager.Tables. The
+// engine's other tables (deviations, patterns, forecasts, units, multipliers, colours, filter
+// archives, annotations) are not in them, so those collections are empty and changes to them fail.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.Internals;
 
-[assembly: InternalsVisibleTo("Velroren.Production.Ofm.Linguacode")]
-
 namespace OFMCalcEngine
 {
-    public class CPluginObjectFetcher : IDisposable
+    public partial class CPluginObjectFetcher
     {
-        private readonly ushort _workspaceId;
-        private readonly IPlatformItemAccess _itemAccess;
-
-        internal CPluginObjectFetcher(ushort workspaceId, IPlatformItemAccess itemAccess)
-        {
-            _workspaceId = workspaceId;
-            _itemAccess = itemAccess;
-        }
-
-        public void Dispose()
-        {
-        }
-
         private static EngineWorkspace Tables
         {
             get { return CPluginManager.Instance().Tables ?? new EngineWorkspace(); }
@@ -147,22 +131,33 @@ namespace OFMCalcEngine
                 target.Add(name);
         }
 
-        public Entity GetCurrentFilter()
+        /// <summary>
+        /// The entity of one engine completion record (COfmEntity holds its row in the tables).
+        /// </summary>
+        internal static unsafe Entity GetManagedEntity(ushort workspaceId, COfmEntity* pEntity)
         {
-            var filter = Tables.Filter;
-            var completions = Tables.Completions.Where(c => filter == null || filter.Contains(c.Name))
-                .Select(c => (Completion)_itemAccess.GetItemByName(_workspaceId, WorkspaceItemType.Completion, c.Name)).ToList();
-            return new Entity(NewId(WorkspaceItemType.Entity), "CurrentFilter", completions);
+            var itemAccess = WorkspaceItem.Platform.ItemAccess;
+            string name = Tables.Completions[pEntity->Completion].Name;
+            var completion = (Completion)itemAccess.GetItemByName(workspaceId, WorkspaceItemType.Completion, name);
+            var id = new WorkspaceItemId(workspaceId, WorkspaceItemType.Entity, itemAccess.AllocateNewInstanceId(workspaceId));
+            return new Entity(id, name, completion);
         }
 
-        public Entity GetCurrentEntity()
+        internal static unsafe IEnumerable<Completion> ManagedCompletionsForOfmEntity(ushort workspaceId, CCompletionItems* pItems)
         {
-            var name = Tables.CurrentEntity;
-            var completion = name == null ? null : (Completion)_itemAccess.GetItemByName(_workspaceId, WorkspaceItemType.Completion, name);
-            return completion == null ? null : new Entity(NewId(WorkspaceItemType.Entity), name, completion);
+            var itemAccess = WorkspaceItem.Platform.ItemAccess;
+            var completions = new List<Completion>();
+            for (int i = 0; i < pItems->Count; i++)
+                completions.Add((Completion)itemAccess.GetItemByName(workspaceId, WorkspaceItemType.Completion, Tables.Completions[pItems->Rows[i]].Name));
+            return completions;
         }
 
-        public CategoryType GetCurrentCategoryType() { return Tables.CurrentCategoryType; }
+        /// <summary>
+        /// The engine's annotation table is not in the tables, so no annotation is found.
+        /// </summary>
+        private void LoadManagedAnnotations(IList<Annotation> list, string filterName, string category, int annotationId, DateTime startDate, DateTime endDate)
+        {
+        }
 
         public string GetCurrentCategoryName() { return Tables.CurrentCategoryName; }
 
@@ -175,16 +170,6 @@ namespace OFMCalcEngine
         public string GetPlugInsPath() { return AppDomain.CurrentDomain.BaseDirectory; }
 
         public WorkspaceSourceType WorkspaceSource(DefinedDataType definedDataType) { return WorkspaceSourceType.My; }
-
-        public bool IsEntityColorReadOnly() { return true; }
-
-        public bool IsAnnotationReadOnly() { return true; }
-
-        public IList<Annotation> GetAnnotations(DateTime startDate, DateTime endDate, IEnumerable<Entity> entities) { return new List<Annotation>(); }
-
-        public IList<Annotation> GetAnnotations(DateTime startDate, DateTime endDate, IEnumerable<string> categoryTypeNames) { return new List<Annotation>(); }
-
-        public Annotation GetAnnotation(int annotationId) { return null; }
 
         internal int AddAnnotation(IAdd<Annotation> target, string entityName, string entityCategory, string annotationType, int typeId,
             string annotationPriority, int priorityId, string annotationStatus, int statusId, string comments, string entityComment,
@@ -200,16 +185,12 @@ namespace OFMCalcEngine
             return -1;
         }
 
-        internal bool DeleteAnnotation(IRemoveByName target, Annotation annotation) { return false; }
         internal int AddAnnotationType(IAdd<AnnotationType> target, string name, RgbaColor color) { return -1; }
         public int UpdateAnnotationType(AnnotationType annotationType, string name, RgbaColor color) { return -1; }
-        internal bool DeleteAnnotationType(IRemoveByName target, AnnotationType annotationType) { return false; }
         internal int AddAnnotationPriority(IAdd<AnnotationPriority> target, string name, RgbaColor color) { return -1; }
         public int UpdateAnnotationPriority(AnnotationPriority annotationPriority, string name, RgbaColor color) { return -1; }
-        internal bool DeleteAnnotationPriority(IRemoveByName target, AnnotationPriority annotationPriority) { return false; }
         internal int AddAnnotationStatus(IAdd<AnnotationStatus> target, string name, RgbaColor color) { return -1; }
         public int UpdateAnnotationStatus(AnnotationStatus annotationStatus, string name, RgbaColor color) { return -1; }
-        internal bool DeleteAnnotationStatus(IRemoveByName target, AnnotationStatus annotationStatus) { return false; }
         public bool UpdateEntityColor(string categoryName, string name, RgbaColor color) { return false; }
         public string GetEntityRgbaHex(string categoryName, string name) { return null; }
     }

@@ -1,7 +1,8 @@
 // Stand-in for the analysis application's native plug-in manager (OFMCalcEngine.CPluginManager,
-// C++/CLI in the native host, absent): only the members 115 calls, plus what the host's own
-// thunks do at start-up and on workspace open/close (Initialize, OpenWorkspace, CloseWorkspace).
-// The engine's workspace tables come from the host through EngineWorkspace.
+// the C++/CLI half of OFMDataAccess, absent): only the members the managed callers use (the
+// native link 115, the message-centre status of 013, the plug-in view 116), plus what the host's
+// own thunks do at start-up and on workspace open/close (Initialize, OpenWorkspace,
+// CloseWorkspace). The engine's workspace tables come from the host through EngineWorkspace.
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Common.Diagnostics;
@@ -14,7 +15,7 @@ namespace OFMCalcEngine
     {
         private static CPluginManager _instance;
         private readonly List<IStatus> _statusStack = new List<IStatus>();
-        private readonly IStatus _messageCenterStatus = Status.New();
+        private IStatus _messageCenterStatus = Status.New();
         private object _apiTaskQueue;
 
         public static CPluginManager Instance()
@@ -69,6 +70,19 @@ namespace OFMCalcEngine
         }
 
         /// <summary>
+        /// The application hands in the status of its message centre (013's OfmStatus) at start-up.
+        /// </summary>
+        public void RegisterIStatusImpl(IStatus status)
+        {
+            _messageCenterStatus = status;
+        }
+
+        public IStatus GetMessageCenterStatus()
+        {
+            return _messageCenterStatus;
+        }
+
+        /// <summary>
         /// The status the engine reports to now: the latest pushed one, else the message centre's.
         /// </summary>
         public IStatus GetSourcedObject()
@@ -85,19 +99,5 @@ namespace OFMCalcEngine
         {
             _statusStack.Remove(status);
         }
-    }
-
-    public class COfmApplicationEvents : IOfmApplicationEvents
-    {
-        public event EventHandler WorkspaceOpening;
-        public event EventHandler WorkspaceOpened;
-        public event EventHandler WorkspaceClosing;
-        public event EventHandler WorkspaceReopening;
-        public event EventHandler WorkspaceReopened;
-        public event EventHandler WorkspaceOpenFailure;
-
-        public void raise_WorkspaceOpening(object sender, EventArgs e) { WorkspaceOpening?.Invoke(sender, e); }
-        public void raise_WorkspaceOpened(object sender, EventArgs e) { WorkspaceOpened?.Invoke(sender, e); }
-        public void raise_WorkspaceClosing(object sender, EventArgs e) { WorkspaceClosing?.Invoke(sender, e); }
     }
 }
