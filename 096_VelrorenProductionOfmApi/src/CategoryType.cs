@@ -16,6 +16,8 @@ namespace Velroren.Production.Ofm.Api
 
         Name = None, // the name the plug-in API's report columns use
 
+        Current = None, // the name the Ofm common entity selector gives the current entity's category
+
         /// <summary>
         /// Represents the Completion category type (such as Injector or Producer).
         /// </summary>

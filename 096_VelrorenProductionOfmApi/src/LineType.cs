@@ -32,7 +32,12 @@ namespace Velroren.Production.Ofm.Api
         /// <summary>
         /// DashDotDot connecting of the points to each other
         /// </summary>
-        DashDotDot = 5
+        DashDotDot = 5,
+        /// <summary>
+        /// The names the Ofm common charts use for Dashed and Dotted.
+        /// </summary>
+        Dash = Dashed,
+        Dot = Dotted
     };
 
 }

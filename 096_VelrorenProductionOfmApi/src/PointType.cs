@@ -48,6 +48,40 @@ namespace Velroren.Production.Ofm.Api
         FilledUpArrow,
         FilledDownArrow,
         FilledLeftArrow,
-        FilledRightArrow
+        FilledRightArrow,
+        /// <summary>
+        /// The names the Ofm common charts use: the plain and filled shapes above under their
+        /// other names, then the shapes only they name, numbered on from 35.
+        /// </summary>
+        BlackCircle = FilledCircle,
+        BlackDownTriangle = FilledDownTriangle,
+        BlackLeftTriangle = FilledLeftTriangle,
+        BlackSquare = FilledSquare,
+        OpenCircle = Circle,
+        OpenSquare = Square,
+        BlackStarDown = 35,
+        BlackStarUp,
+        CircleCross,
+        CircleDown,
+        CircleVerticalMinus,
+        CircleVerticalPlus,
+        CircleXMinus,
+        CircleXPlus,
+        CircleXVerticalMinus,
+        CircleXVerticalPlus,
+        DownOpenTriangle,
+        DownTriangleMinus,
+        DownTriangleMinusJoin,
+        DownTrianglePlus,
+        LeftOpenTriangle,
+        LeftTriangleMinus,
+        LeftTrianglePlus,
+        OpenStarDown,
+        OpenStarUp,
+        PlusStar,
+        RightOpenTriangle,
+        StarDown,
+        StarUp,
+        WellSymbol
     };
 }

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Velroren.Production.Ofm.Api.PlugIn.Common.Helpers;
 
 namespace Velroren.Production.Ofm.Common.Controls
 {

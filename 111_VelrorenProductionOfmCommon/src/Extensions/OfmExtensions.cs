@@ -71,7 +71,7 @@ namespace Velroren.Production.Ofm.Common.Extensions
                 return new OfmEntityIdentifier(
                                                entity.Name,
                                                entity.Name,
-                                               CategoryType.Pattern.ToString(),
+                                               CategoryType.PatternSet.ToString(),
                                                "Pattern: " + pattern.PatternSet.Name,
                                                true);
             }
@@ -85,7 +85,7 @@ namespace Velroren.Production.Ofm.Common.Extensions
                     return new OfmEntityIdentifier(
                                                    entity.Name,
                                                    entity.Name,
-                                                   CategoryType.PT.ToString(),
+                                                   CategoryType.Category.ToString(),
                                                    parent.Name,
                                                    true);
                 }
@@ -107,11 +107,11 @@ namespace Velroren.Production.Ofm.Common.Extensions
         {
             switch (rateEnum)
             {
-                case DeclineRateFormat.MonthlyNormal:
+                case DeclineRateFormat.MonthlyNominal:
                     return "M.n.";
                 case DeclineRateFormat.MonthlyEffective:
                     return "M.e.";
-                case DeclineRateFormat.AnnualNormal:
+                case DeclineRateFormat.AnnualNominal:
                     return "A.n.";
                 case DeclineRateFormat.AnnualEffective:
                     return "A.e.";
@@ -125,15 +125,15 @@ namespace Velroren.Production.Ofm.Common.Extensions
             switch (rateEnum)
             {
                 case "M.n.":
-                    return DeclineRateFormat.MonthlyNormal;
+                    return DeclineRateFormat.MonthlyNominal;
                 case "M.e.":
                     return DeclineRateFormat.MonthlyEffective;
                 case "A.n.":
-                    return DeclineRateFormat.AnnualNormal;
+                    return DeclineRateFormat.AnnualNominal;
                 case "A.e.":
                     return DeclineRateFormat.AnnualEffective;
                 default:
-                    return DeclineRateFormat.MonthlyNormal;
+                    return DeclineRateFormat.MonthlyNominal;
             }
         }
 
@@ -186,7 +186,7 @@ namespace Velroren.Production.Ofm.Common.Extensions
             var phase = OfmServices.DcaForecastServicesFacade.ForecastPhases.
                 FirstOrDefault(x => string.Equals(x.Name.ToUpper(), phaseName.ToUpper(), StringComparison.Ordinal));
 
-            return phase?.PhaseType ?? PhaseType.None;
+            return phase?.PhaseType ?? PhaseType.Unknown;
         }
 
         public static double ConvertUnit(this double value, PhaseType phase, UnitSystem fromUnit, UnitSystem toUnit)
@@ -196,9 +196,9 @@ namespace Velroren.Production.Ofm.Common.Extensions
                 return value;
             }
 
-            double conversionFactor = phase == PhaseType.Water ? 0.0283169 : 0.158987;
+            double conversionFactor = phase == PhaseType.Gas ? 0.0283169 : 0.158987;
 
-            return toUnit == UnitSystem.Field ? (value * conversionFactor) : (value / conversionFactor);
+            return toUnit == UnitSystem.English ? (value * conversionFactor) : (value / conversionFactor);
         }
 
         public static void ConvertSegmentsUnit(this System.Collections.Generic.IEnumerable<Api.Dca.ForecastSegment> segments, string phase, UnitSystem fromUnit, UnitSystem toUnit)

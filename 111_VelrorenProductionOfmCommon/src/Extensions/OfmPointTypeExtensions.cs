@@ -10,7 +10,7 @@ namespace Velroren.Production.Ofm.Common.Extensions
     /// </summary>
     public static class OfmPointTypeExtensions
     {
-        public static OfmPointType Parse(string pointType)
+        public static OfmPointType Parse(this string pointType)
         {
             OfmPointType result;
             if (Enum.TryParse(pointType, out result))

@@ -1,4 +1,3 @@
-using Velroren.Production.Ofm.Common.Models.Inspection;
 using System;
 
 namespace Velroren.Production.Ofm.Common.Inspection

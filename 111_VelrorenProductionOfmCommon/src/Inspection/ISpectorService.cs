@@ -1,10 +1,6 @@
 using Velroren.Production.Ofm.Common.Dashboard;
-using Velroren.Production.Ofm.Common.Data;
-using Velroren.Production.Ofm.Common.Data.Models;
 using Velroren.Production.Ofm.Common.Inspection;
 using Velroren.Production.Ofm.Common.Models;
-using Velroren.Production.Ofm.Common.Models.Inspection;
-using Velroren.Production.Ofm.Common.Reporting;
 
 namespace Velroren.Production.Ofm.Common.Inspection
 {

@@ -55,15 +55,15 @@ namespace Velroren.Production.Ofm.Common.Controls.ViewModels
                 // FilterArchive and manual categories.
                 if (category.Equals("Completion", System.StringComparison.CurrentCultureIgnoreCase))
                 {
-                    entitiesForCategory.AddRange(WorkspaceService.GetEntitiesForCategory(CategoryType.VisualCompletion, category, false));
+                    entitiesForCategory.AddRange(WorkspaceService.GetEntitiesForCategory(CategoryType.Completion, category, false));
                 }
                 else if (category.Equals("Wellbore", System.StringComparison.CurrentCultureIgnoreCase))
                 {
-                    entitiesForCategory.AddRange(WorkspaceService.GetEntitiesForCategory(CategoryType.VisualWellbore, category, false));
+                    entitiesForCategory.AddRange(WorkspaceService.GetEntitiesForCategory(CategoryType.Wellbore, category, false));
                 }
                 else if (category.Contains("Pattern"))
                 {
-                    entitiesForCategory.AddRange(WorkspaceService.GetEntitiesForCategory(CategoryType.Rule, category, false));
+                    entitiesForCategory.AddRange(WorkspaceService.GetEntitiesForCategory(CategoryType.PatternSet, category, false));
                 }
                 else if (category.Equals("FilterArchive", System.StringComparison.CurrentCultureIgnoreCase))
                 {
@@ -71,7 +71,7 @@ namespace Velroren.Production.Ofm.Common.Controls.ViewModels
                 }
                 else
                 {
-                    entitiesForCategory.AddRange(WorkspaceService.GetEntitiesForCategory(CategoryType.ManualCategorization, category, false));
+                    entitiesForCategory.AddRange(WorkspaceService.GetEntitiesForCategory(CategoryType.Category, category, false));
                 }
             }
             foreach (var entity in entitiesForCategory)

@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using Velroren.Production.Ofm.Common.Inspection.ViewModels._2D;
-using Velroren.Production.Ofm.Common.UIExtensions.Extensions;
 using Velroren.Production.Ofm.Common.ViewModels;
 
 namespace Velroren.Production.Ofm.Common.Inspection.ViewModels

@@ -1,0 +1,14 @@
+// Written for this build: the first commit uses this enum of the Ofm common assembly but no part
+// holds it.
+namespace Velroren.Production.Ofm.Common.Extensions
+{
+    /// <summary>
+    /// How fully a chart shows its annotations.
+    /// </summary>
+    public enum AnnotationDisplayState
+    {
+        Full,
+        Half,
+        Off
+    }
+}

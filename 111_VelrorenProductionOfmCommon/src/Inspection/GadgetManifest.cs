@@ -1,0 +1,38 @@
+// Written for this build: the first commit uses this class of the Ofm common inspector but no part
+// holds it. Only the members that its callers use.
+using System;
+using System.Windows.Controls;
+
+namespace Velroren.Production.Ofm.Common.Inspection
+{
+    /// <summary>
+    /// Registers one inspector panel (gadget) with the spector service: its id and title, which
+    /// picks it applies to, how to create its view model and its view, and the group it is shown
+    /// under.
+    /// </summary>
+    public class GadgetManifest
+    {
+        public GadgetManifest(string id, string name, Func<PickInfo, bool> isApplicable, Func<IGadget> createGadget,
+            Func<Control> createView, string groupName)
+        {
+            Id = id;
+            Name = name;
+            IsApplicable = isApplicable;
+            CreateGadget = createGadget;
+            CreateView = createView;
+            GroupName = groupName;
+        }
+
+        public string Id { get; }
+
+        public string Name { get; }
+
+        public Func<PickInfo, bool> IsApplicable { get; }
+
+        public Func<IGadget> CreateGadget { get; }
+
+        public Func<Control> CreateView { get; }
+
+        public string GroupName { get; }
+    }
+}

@@ -1,0 +1,41 @@
+// Written for this build: the first commit uses this model of the Ofm common assembly but no part
+// holds it. Only the members that its callers use.
+using System;
+
+namespace Velroren.Production.Ofm.Common.Models
+{
+    /// <summary>
+    /// Names a type well result by name, version, phase and P-type (P10, P50...). Two identifiers
+    /// are equal when all four match.
+    /// </summary>
+    public class TypeWellIdentifier : IEquatable<TypeWellIdentifier>
+    {
+        public string Name { get; set; }
+
+        public string Version { get; set; }
+
+        public string Phase { get; set; }
+
+        public string PType { get; set; }
+
+        /// <summary>
+        /// The four names joined, a key for caches.
+        /// </summary>
+        public string Key => string.Join("|", Name, Version, Phase, PType);
+
+        public bool Equals(TypeWellIdentifier other)
+        {
+            return other != null && Key == other.Key;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as TypeWellIdentifier);
+        }
+
+        public override int GetHashCode()
+        {
+            return Key.GetHashCode();
+        }
+    }
+}

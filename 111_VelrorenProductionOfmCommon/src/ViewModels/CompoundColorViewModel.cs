@@ -1,0 +1,44 @@
+// Written for this build: the first commit uses this view model of the Ofm common assembly but no
+// part holds it. Only the members that its callers use.
+using System;
+using System.ComponentModel;
+using System.Windows.Media;
+using Velroren.Production.Ofm.Common.Extensions;
+using Velroren.Production.Ofm.Common.Models;
+
+namespace Velroren.Production.Ofm.Common.ViewModels
+{
+    /// <summary>
+    /// Edits a stored default/custom colour as WPF colours; every change of the model is raised
+    /// here too.
+    /// </summary>
+    public class CompoundColorViewModel : ViewModelBase
+    {
+        private readonly OfmCompoundColor model;
+
+        public CompoundColorViewModel(OfmCompoundColor model)
+        {
+            this.model = model ?? throw new ArgumentNullException(nameof(model));
+            model.PropertyChanged += ModelOnPropertyChanged;
+        }
+
+        public Color DefaultColor => model.DefaultColor.ToColor();
+
+        public Color CustomColor
+        {
+            get { return model.CustomColor.ToColor(); }
+            set { model.CustomColor = value.ToOfmColor(); }
+        }
+
+        public bool IsDefaultColor
+        {
+            get { return model.IsDefaultColor; }
+            set { model.IsDefaultColor = value; }
+        }
+
+        private void ModelOnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnPropertyChanged(e.PropertyName);
+        }
+    }
+}
