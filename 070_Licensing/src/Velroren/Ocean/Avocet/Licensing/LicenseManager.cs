@@ -27,11 +27,11 @@ namespace Velroren.Ocean.Avocet.Licensing
 
 
 		// Handles to native code
-		unsafe Velroren.License.DEVOLicenseManager* m_NativeLicenseManager;
+		Velroren.License.DEVOLicenseManager m_NativeLicenseManager;
 		private static unsafe Velroren.License.LicenseHost* m_LicenseHost;
 
 		// Unmanaged callback functions
-		unsafe Callback* m_UnmanagedCallbacks;
+		Callback m_UnmanagedCallbacks;
 
 		// For message exchange
 		object m_PassMessageLock;
@@ -59,6 +59,67 @@ namespace Velroren.Ocean.Avocet.Licensing
 
 		/**
 		 * 
+		 * Starts the licence engine with the host's callbacks and becomes the Instance. The engine's
+		 * start-up error, if any, is kept for getLastErrorMessage and IsInitialized.
+		 * 
+		 * */
+		public LicenseManager(LicenseFailureDelegate licenseFailure, LicenseReconnectDelegate licenseReconnect,
+			LicenseReconnectSuccessDelegate licenseReconnectSuccess, NotifyConnectionLostDelegate connectionLost,
+			NotifyConnectionReestablishedDelegate connectionReestablished, NotifySubscriptionChangeDelegate subscriptionChange,
+			NotifyDelfiSessionExpiredDelegate delfiSessionExpired, NotifyDelfiSessionRestoredDelegate delfiSessionRestored)
+		{
+			m_LicenseFailureCallback = licenseFailure;
+			m_LicenseReconnectCallback = licenseReconnect;
+			m_LicenseReconnectSuccessCallback = licenseReconnectSuccess;
+			m_ServerConnectionLostCallback = connectionLost;
+			m_ServerConnectionReestablishedCallback = connectionReestablished;
+			m_NotifySubscriptionChangeCallback = subscriptionChange;
+			m_NotifyDelfiSessionExpiredCallback = delfiSessionExpired;
+			m_NotifyDelfiSessionRestoredCallback = delfiSessionRestored;
+
+			m_UnmanagedCallbacks = new Callback(m_LicenseReconnectCallback, m_LicenseReconnectSuccessCallback);
+			m_NativeLicenseManager = new Velroren.License.DEVOLicenseManager(m_UnmanagedCallbacks);
+			IntPtr lastError = m_NativeLicenseManager.GetLastError();
+			if (lastError != IntPtr.Zero)
+				m_LastErrorMessage = Marshal.PtrToStringAnsi(lastError);
+
+			m_LicenseManager = this;
+		}
+
+		/**
+		 * 
+		 * Checks out the feature; false when the engine refuses it.
+		 * 
+		 * */
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Checkout(string feature)
+		{
+			return m_NativeLicenseManager.Checkout(feature);
+		}
+
+		public void Checkin(string feature)
+		{
+			m_NativeLicenseManager.Checkin(feature);
+		}
+
+		/**
+		 * 
+		 * Whether the feature is licensed to this process: held already, or checked out now.
+		 * 
+		 * */
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool LicenseIsValid(string feature)
+		{
+			return m_NativeLicenseManager.LicenseIsValid(feature);
+		}
+
+		public void CleanUp()
+		{
+			m_NativeLicenseManager.CleanUp();
+		}
+
+		/**
+		 * 
 		 * Return whether the manager has been initialized.
 		 * 
 		 * */
@@ -71,7 +132,7 @@ namespace Velroren.Ocean.Avocet.Licensing
 			IntPtr lastError = IntPtr.Zero;
 			unsafe
 			{
-				lastError = m_LicenseManager.m_NativeLicenseManager->GetLastError();
+				lastError = m_LicenseManager.m_NativeLicenseManager.GetLastError();
 			}
 
 			if (lastError == IntPtr.Zero)
