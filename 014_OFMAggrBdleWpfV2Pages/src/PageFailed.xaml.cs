@@ -8,7 +8,7 @@ namespace OFMAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageFailed.xaml
     /// </summary>
-    public partial class PageFailed : UserControl, IPage
+    public partial class PageFailed : UserControl, IPage, OFMBundleMain.IFailedPage
         {
         /// <summary>
         /// These delegates let the public setters marshal onto the UI thread through

@@ -6,7 +6,7 @@ namespace OFMAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageFailedMessage.xaml
     /// </summary>
-    public partial class PageFailedMessage : UserControl, IPage
+    public partial class PageFailedMessage : UserControl, IPage, OFMBundleMain.IErrorPage
         {
         /// <summary>
         /// Shown while the engine waits on BundleSemaphore for the user to choose Retry or Abort.

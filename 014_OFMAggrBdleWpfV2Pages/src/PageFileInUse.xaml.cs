@@ -6,7 +6,7 @@ namespace OFMAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageFileInUse.xaml
     /// </summary>
-    public partial class PageFileInUse : UserControl, IPage
+    public partial class PageFileInUse : UserControl, IPage, OFMBundleMain.IErrorPage
         {
         /// <summary>
         /// Marshals the message update onto the UI thread.

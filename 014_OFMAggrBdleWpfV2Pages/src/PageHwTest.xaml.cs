@@ -9,7 +9,7 @@ namespace OFMAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageHwTest.xaml
     /// </summary>
-    public partial class PageHwTest : UserControl, IPage
+    public partial class PageHwTest : UserControl, IPage, OFMBundleMain.IHwTestPage
     {
         /// <summary>
         /// Title text for this page; this class never reads it itself.

@@ -7,7 +7,7 @@ namespace OFMAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageRebootLater.xaml
     /// </summary>
-    public partial class PageRebootLater : UserControl, IPage
+    public partial class PageRebootLater : UserControl, IPage, OFMBundleMain.IRebootLaterPage
         {
         /// <summary>
         /// Stays false unless a caller sets it; it decides whether Reboot adds the restart task and

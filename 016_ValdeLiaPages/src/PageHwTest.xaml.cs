@@ -9,7 +9,7 @@ namespace ValdeLia.Pages
     /// <summary>
     /// Interaction logic for PageHwTest.xaml
     /// </summary>
-    public partial class PageHwTest : UserControl, IPage
+    public partial class PageHwTest : UserControl, IPage, OFMBundleMain.IHwTestPage
     {
         #region Constructor
         public PageHwTest()

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace ValdeLia.Pages
 {
-    public partial class PageRebootLater : UserControl, IPage
+    public partial class PageRebootLater : UserControl, IPage, OFMBundleMain.IRebootLaterPage
     {
         /// <summary>
         /// Stays false unless a caller sets AddBundleToScheduler, so by default Cancel removes the

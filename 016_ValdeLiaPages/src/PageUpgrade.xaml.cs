@@ -10,7 +10,7 @@ namespace ValdeLia.Pages
     /// <summary>
     /// Interaction logic for PageUpgrade.xaml
     /// </summary>
-    public partial class PageUpgrade : System.Windows.Controls.UserControl, IPage
+    public partial class PageUpgrade : System.Windows.Controls.UserControl, IPage, OFMBundleMain.IUpgradePage
     {
         public string PageTitle
         {

@@ -14,7 +14,7 @@ namespace ValdeLia.Pages
     /// <summary>
     /// Interaction logic for PageFailed.xaml
     /// </summary>
-    public partial class PageFailed : UserControl, IPage
+    public partial class PageFailed : UserControl, IPage, OFMBundleMain.IFailedPage
     {
         public PageFailed()
         {

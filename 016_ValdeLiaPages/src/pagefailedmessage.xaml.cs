@@ -9,7 +9,7 @@ namespace ValdeLia.Pages
     /// <summary>
     /// Interaction logic for PageFailedMessage.xaml
     /// </summary>
-    public partial class PageFailedMessage : UserControl, IPage
+    public partial class PageFailedMessage : UserControl, IPage, OFMBundleMain.IErrorPage
     {
         public PageFailedMessage()
         {

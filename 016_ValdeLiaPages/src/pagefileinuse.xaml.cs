@@ -9,7 +9,7 @@ namespace ValdeLia.Pages
     /// <summary>
     /// Interaction logic for PageFileInUse.xaml
     /// </summary>
-    public partial class PageFileInUse : UserControl, IPage
+    public partial class PageFileInUse : UserControl, IPage, OFMBundleMain.IErrorPage
     {
         public PageFileInUse()
         {

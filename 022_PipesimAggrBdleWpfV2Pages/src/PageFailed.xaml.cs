@@ -12,7 +12,7 @@ namespace PipesimAggrBdleWpfV2.Pages {
     /// <summary>
     /// Interaction logic for PageFailed.xaml
     /// </summary>
-    public partial class PageFailed : UserControl, IPage {
+    public partial class PageFailed : UserControl, IPage, OFMBundleMain.IFailedPage {
 
         private delegate void setTextDelegate(string headerText);
 

@@ -7,7 +7,7 @@ namespace PipesimAggrBdleWpfV2.Pages {
     /// <summary>
     /// Interaction logic for PageFailedMessage.xaml
     /// </summary>
-    public partial class PageFailedMessage : UserControl, IPage {
+    public partial class PageFailedMessage : UserControl, IPage, OFMBundleMain.IErrorPage {
 
         public string PageTitle { get; set; }
 

@@ -7,7 +7,7 @@ namespace PipesimAggrBdleWpfV2.Pages {
     /// <summary>
     /// Interaction logic for PageFileInUse.xaml
     /// </summary>
-    public partial class PageFileInUse : UserControl, IPage {
+    public partial class PageFileInUse : UserControl, IPage, OFMBundleMain.IErrorPage {
 
         public PageFileInUse() {
             this.InitializeComponent();

@@ -12,7 +12,7 @@ namespace PipesimAggrBdleWpfV2.Pages
     /// <summary>
     ///     Interaction logic for PageProgress.xaml
     /// </summary>
-    public partial class PageProgress : IPage
+    public partial class PageProgress : IPage, OFMBundleMain.IProgressPage
     {
         /// <summary>
         /// Each delegate lets a member be marshalled through Dispatcher.Invoke, so callers on the

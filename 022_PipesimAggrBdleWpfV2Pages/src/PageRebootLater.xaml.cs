@@ -8,7 +8,7 @@ namespace PipesimAggrBdleWpfV2.Pages {
     /// <summary>
     /// Interaction logic for PageRebootLater.xaml
     /// </summary>
-    public partial class PageRebootLater : UserControl, IPage {
+    public partial class PageRebootLater : UserControl, IPage, OFMBundleMain.IRebootLaterPage {
 
         /// <summary>
         /// Selects which of the two button handlers registers the restart task; the Cancel path

@@ -9,7 +9,7 @@ namespace PipesimAggrBdleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageUpgrade.xaml
     /// </summary>
-    public partial class PageUpgrade : UserControl, IPage
+    public partial class PageUpgrade : UserControl, IPage, OFMBundleMain.IUpgradePage
     {
         #region Constructors
         public PageUpgrade()

@@ -9,7 +9,7 @@ using PipesimBundleUI;
 
 namespace PipesimBundleWpfV2.Pages
 {
-	public partial class PageFailed : UserControl, IPage
+	public partial class PageFailed : UserControl, IPage, OFMBundleMain.IFailedPage
 	{
 
 		private delegate void setLogFilesPointersDelegate(IList<String> logFiles);

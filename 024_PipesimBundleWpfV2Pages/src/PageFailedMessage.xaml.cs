@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace PipesimBundleWpfV2.Pages
 {
-	public partial class PageFailedMessage : UserControl, IPage
+	public partial class PageFailedMessage : UserControl, IPage, OFMBundleMain.IErrorPage
 	{
 		private delegate void setErrorTextDelegate(string errorText);
 

@@ -9,7 +9,7 @@ namespace PipesimBundleWpfV2.Pages
     /// <summary>
     /// Interaction logic for PageFileInUse.xaml
     /// </summary>
-    public partial class PageFileInUse : UserControl, IPage
+    public partial class PageFileInUse : UserControl, IPage, OFMBundleMain.IErrorPage
     {
         public string PageTitle { get; set; }
         public BundleWindow MainWindow { get; set; }

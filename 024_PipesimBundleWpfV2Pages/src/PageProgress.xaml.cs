@@ -7,7 +7,7 @@ using PipesimBundleUI;
 
 namespace PipesimBundleWpfV2.Pages
 {
-    public partial class PageProgress : UserControl, IPage
+    public partial class PageProgress : UserControl, IPage, OFMBundleMain.IProgressPage
     {
         /// <summary>
         /// These delegates let other threads run the page's setters and getters on the UI thread

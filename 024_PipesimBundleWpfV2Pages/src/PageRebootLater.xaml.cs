@@ -6,7 +6,7 @@ using PipesimBundleUI;
 
 namespace PipesimBundleWpfV2.Pages
 {
-	public partial class PageRebootLater : UserControl, IPage
+	public partial class PageRebootLater : UserControl, IPage, OFMBundleMain.IRebootLaterPage
 	{
 		private delegate void setTextDelegate(string text);
 

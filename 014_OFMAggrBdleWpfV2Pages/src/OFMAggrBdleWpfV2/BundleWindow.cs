@@ -1,11 +1,8 @@
-using System.Collections.Generic;
-using System.Globalization;
 using System.Windows;
 using AllaRix;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using OFMBundleInterface;
 using OFMBundleMain;
-using OFMBundleMain.Devices;
 using OFMAggrBdleWpfV2.Pages;
 
 namespace OFMAggrBdleWpfV2
@@ -16,7 +13,7 @@ namespace OFMAggrBdleWpfV2
     /// setups, with the licence and hardware check, the pages of an installed product, progress
     /// and the outcomes.
     /// </summary>
-    public class BundleWindow : BundleWindowBase<IPage>, IMainWindow
+    public class BundleWindow : BundleWindowBase<IPage, ShowPageEventArgs>, IMainWindow
     {
         public PageSelectOption pageSelectOption = new PageSelectOption();
         public PageSelectProduct pageSelectProduct = new PageSelectProduct();
@@ -44,6 +41,7 @@ namespace OFMAggrBdleWpfV2
         {
             SetSteps(pageLicense, pageHwTest, pageSelectOption);
             pageModify = pageSelectOption;
+            pages = new PageSet { Welcome = pageSelectOption, License = pageLicense, SelectFolder = pageSelectProduct, Hardware = pageHwTest, Installed = pageInstalled, InstalledPlugins = pageInstalledPlugins, Success = pageSuccess, Reboot = pageRebootLater, Help = pageHelp, Progress = pageProgress, Failed = pageFailed, FailedMessage = pageFailedMessage, FileInUse = pageFileInUse, RebootLater = pageRebootLater };
             foreach (IPage page in new IPage[] { pageSelectOption, pageSelectProduct, pageSelectOFM, pageLicense, pageLicenseOverView, pageHwTest, pageProgress, pageSuccess, pageFailed, pageFailedMessage, pageFileInUse, pageInstalled, pageInstalledPlugins, pageRebootLater, pageHelp })
             {
                 page.MainWindow = this;
@@ -52,7 +50,7 @@ namespace OFMAggrBdleWpfV2
             Loaded += (sender, e) =>
             {
                 pageLicense.LoadRtfDoc(Main.GetAssemblyLocation("SoftwareUseAgreement.rtf"));
-                CheckHardware();
+                CheckHardware(pageHwTest);
                 // BundleMain's detection waits for this before it picks the first page.
                 Main.SetupOk = true;
             };
@@ -60,110 +58,17 @@ namespace OFMAggrBdleWpfV2
 
         public IBundleMain Main { get; set; }
 
-        protected override bool CommandButton(IPage page, object sender, RoutedEventArgs e)
-        {
-            return page.CommandButton_Click(sender, e);
-        }
+        protected override bool CommandButton(IPage page, object sender, RoutedEventArgs e) => page.CommandButton_Click(sender, e);
 
-        protected override bool RetryButton(IPage page, object sender, RoutedEventArgs e)
-        {
-            return page.RetryButton_Click(sender, e);
-        }
+        protected override bool RetryButton(IPage page, object sender, RoutedEventArgs e) => page.RetryButton_Click(sender, e);
 
-        public void ShowInstalledPluginsPage()
-        {
-            ShowPage(pageInstalledPlugins);
-        }
-
-        public void ShowPages(bool installed)
-        {
-            ShowPage(installed ? (IPage)pageInstalled : pageSelectOption);
-        }
-
-        public void ShowNvidiaPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageHwTest);
-        }
-
-        public void ShowRebootPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageRebootLater);
-        }
-
-        /// <summary>
-        /// A tag marks a reboot asked for before the install ran: setup is then scheduled to start
-        /// again after the reboot.
-        /// </summary>
-        public void ShowRebootLaterPage(object sender, ShowPageEventArgs e)
-        {
-            pageRebootLater.AddBundleToScheduler = e.Tag != null;
-            ShowPage(pageRebootLater);
-        }
-
-        public void ShowDonePage(bool success, IList<string> logFiles, string lastErrorMessage)
-        {
-            if (success)
-            {
-                ShowPage(pageSuccess);
-            }
-            else
-            {
-                ShowFailedPage(this, new ShowPageEventArgs(), logFiles, lastErrorMessage);
-            }
-        }
-
-        public void ShowDonePage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageSuccess);
-        }
-
-        public void ShowWelcomePage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageSelectOption);
-        }
-
-        public void ShowLicensePage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageLicense);
-        }
-
-        public void ShowSelectFolderPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageSelectProduct);
-        }
-
-        public void ShowProgressPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageProgress);
-        }
-
-        public void ShowFailedPage(object sender, ShowPageEventArgs e, IList<string> logFiles, string lastReceivedError)
-        {
-            pageFailed.setErrorLogFileList(logFiles);
-            // An empty error keeps the text that PageFailedSetDialogText gave.
-            if (!string.IsNullOrEmpty(lastReceivedError))
-            {
-                pageFailed.SetErrorText(lastReceivedError);
-            }
-
-            ShowPage(pageFailed);
-        }
-
-        public void ShowFilesInUsePage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageFileInUse);
-        }
-
-        public void ShowStartupPage()
-        {
-            ShowPage(pageHelp);
-        }
+        protected override object Tag(ShowPageEventArgs e) => e.Tag;
 
         /// <summary>
         /// An upgrade is an install over the found version: after the licence overview it plans the
         /// install. A critical stop ends on the failed page instead.
         /// </summary>
-        public void ShowUpgradePage(string foundVersionText, string errorCriticalStop, bool doCriticalStop)
+        public override void ShowUpgradePage(string foundVersionText, string errorCriticalStop, bool doCriticalStop)
         {
             if (doCriticalStop)
             {
@@ -175,72 +80,6 @@ namespace OFMAggrBdleWpfV2
 
             ShowPage(pageLicenseOverView);
             setHeaderLabel(foundVersionText);
-        }
-
-        public void ShowUninstallPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageInstalled);
-        }
-
-        public void SetProgressBar(int percent)
-        {
-            pageProgress.SetProgress(percent);
-        }
-
-        public void ShowProgressMessage(string message)
-        {
-            pageProgress.SetMessage(message);
-        }
-
-        public void PageFailedSetPageTitle(string text)
-        {
-            pageFailed.SetHeaderText(text);
-        }
-
-        public void PageFailedSetDialogText(string text)
-        {
-            pageFailed.SetErrorText(text);
-        }
-
-        public void PageFileInUseSetErrorMessage(string fileInUseText)
-        {
-            pageFileInUse.SetErrorText(fileInUseText);
-        }
-
-        public void ShowErrorRetryPage(string errorMessage)
-        {
-            pageFailedMessage.SetErrorText(errorMessage);
-            ShowPage(pageFailedMessage);
-        }
-
-        /// <summary>
-        /// Fills the hardware page before it is shown: an operating system below Windows 7 stops
-        /// setup, no NVIDIA driver is a warning.
-        /// </summary>
-        private void CheckHardware()
-        {
-            string osMessage = OFMBundleMain.Devices.OperatingSystem.IsOperatingSystemOk();
-            if (osMessage.Length == 0)
-            {
-                pageHwTest.setOsOk(null, System.Environment.OSVersion.VersionString);
-            }
-            else
-            {
-                pageHwTest.setOsError(osMessage, osMessage);
-            }
-
-            pageHwTest.setMemoryOk(null, string.Format(CultureInfo.CurrentCulture, "{0} GB", Memory.GetTotalPhysicalMemory()));
-
-            string driver;
-            int major, minor;
-            if (GraphicCards.NvidiaGetDriverVersion(out driver, out major, out minor))
-            {
-                pageHwTest.setGraphicsOk(null, driver);
-            }
-            else
-            {
-                pageHwTest.setGraphicsWarning(driver, "No NVIDIA graphics driver found");
-            }
         }
     }
 }

@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Media;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
+using OFMBundleMain.Devices;
 
 namespace OFMBundleMain
 {
@@ -14,10 +17,12 @@ namespace OFMBundleMain
     /// button calls the page's CommandButton_Click, the option button its RetryButton_Click; a
     /// page that returns false leaves the step to the window, which takes the next or previous
     /// wizard step from a PageManager. An empty button text hides that button. Engine callbacks
-    /// reach the window from another thread, so every change runs on its dispatcher.
+    /// reach the window from another thread, so every change runs on its dispatcher. The window's
+    /// IMainWindow calls show the pages of the PageSet that the assembly gives.
     /// </summary>
     /// <typeparam name="TPage">The page contract of the assembly.</typeparam>
-    public abstract class BundleWindowBase<TPage> : Window where TPage : class
+    /// <typeparam name="TArgs">The ShowPageEventArgs of the assembly's IMainWindow.</typeparam>
+    public abstract class BundleWindowBase<TPage, TArgs> : Window where TPage : class where TArgs : EventArgs
     {
         private readonly Label header = new Label { FontSize = 16 };
         private readonly ContentControl pageArea = new ContentControl { Margin = new Thickness(11) };
@@ -96,6 +101,24 @@ namespace OFMBundleMain
 
         protected abstract bool RetryButton(TPage page, object sender, RoutedEventArgs e);
 
+        protected abstract object Tag(TArgs e);
+
+        /// <summary>
+        /// The pages by their part in setup; a bundle without a hardware page names its welcome page
+        /// there, one without an upgrade page overrides ShowUpgradePage.
+        /// </summary>
+        protected class PageSet
+        {
+            public TPage Welcome, License, SelectFolder, Hardware, Installed, InstalledPlugins, Success, Reboot, Help;
+            public IProgressPage Progress;
+            public IFailedPage Failed;
+            public IErrorPage FailedMessage, FileInUse;
+            public IRebootLaterPage RebootLater;
+            public IUpgradePage Upgrade;
+        }
+
+        protected PageSet pages;
+
         public void setHeaderLabel(string text)
         {
             Dispatcher.Invoke(() => header.Content = text);
@@ -132,6 +155,174 @@ namespace OFMBundleMain
                 currentPage = page;
                 pageArea.Content = page;
             });
+        }
+
+        public void ShowInstalledPluginsPage()
+        {
+            ShowPage(pages.InstalledPlugins);
+        }
+
+        public void ShowPages(bool installed)
+        {
+            ShowPage(installed ? pages.Installed : pages.Welcome);
+        }
+
+        public void ShowNvidiaPage(object sender, TArgs e)
+        {
+            ShowPage(pages.Hardware);
+        }
+
+        public void ShowRebootPage(object sender, TArgs e)
+        {
+            ShowPage(pages.Reboot);
+        }
+
+        /// <summary>
+        /// A tag marks a reboot asked for before the install ran: setup is then scheduled to start
+        /// again after the reboot.
+        /// </summary>
+        public void ShowRebootLaterPage(object sender, TArgs e)
+        {
+            pages.RebootLater.AddBundleToScheduler = Tag(e) != null;
+            ShowPage(pages.RebootLater as TPage);
+        }
+
+        public void ShowDonePage(bool success, IList<string> logFiles, string lastErrorMessage)
+        {
+            if (success)
+            {
+                ShowPage(pages.Success);
+            }
+            else
+            {
+                ShowFailedPage(this, null, logFiles, lastErrorMessage);
+            }
+        }
+
+        public void ShowDonePage(object sender, TArgs e)
+        {
+            ShowPage(pages.Success);
+        }
+
+        public void ShowWelcomePage(object sender, TArgs e)
+        {
+            ShowPage(pages.Welcome);
+        }
+
+        public void ShowLicensePage(object sender, TArgs e)
+        {
+            ShowPage(pages.License);
+        }
+
+        public void ShowSelectFolderPage(object sender, TArgs e)
+        {
+            ShowPage(pages.SelectFolder);
+        }
+
+        public void ShowProgressPage(object sender, TArgs e)
+        {
+            ShowPage(pages.Progress as TPage);
+        }
+
+        public void ShowFailedPage(object sender, TArgs e, IList<string> logFiles, string lastReceivedError)
+        {
+            pages.Failed.setErrorLogFileList(logFiles);
+            // An empty error keeps the text that PageFailedSetDialogText gave.
+            if (!string.IsNullOrEmpty(lastReceivedError))
+            {
+                pages.Failed.SetErrorText(lastReceivedError);
+            }
+
+            ShowPage(pages.Failed as TPage);
+        }
+
+        public void ShowFilesInUsePage(object sender, TArgs e)
+        {
+            ShowPage(pages.FileInUse as TPage);
+        }
+
+        public void ShowStartupPage()
+        {
+            ShowPage(pages.Help);
+        }
+
+        /// <summary>
+        /// A critical stop leaves the page without its Upgrade button.
+        /// </summary>
+        public virtual void ShowUpgradePage(string foundVersionText, string errorCriticalStop, bool doCriticalStop)
+        {
+            pages.Upgrade.SetUpgradeText(foundVersionText);
+            pages.Upgrade.SetCriticalStopText(errorCriticalStop);
+            setHeaderLabel("Upgrade");
+            setActionButtonText(doCriticalStop ? string.Empty : "_Upgrade");
+            setOptionButtonText(string.Empty);
+            ShowPage(pages.Upgrade as TPage);
+        }
+
+        public void ShowUninstallPage(object sender, TArgs e)
+        {
+            ShowPage(pages.Installed);
+        }
+
+        public virtual void SetProgressBar(int percent)
+        {
+            pages.Progress.setProgressBar(percent);
+        }
+
+        public void ShowProgressMessage(string message)
+        {
+            pages.Progress.SetProgressMessage(message);
+        }
+
+        public void PageFailedSetPageTitle(string text)
+        {
+            pages.Failed.SetHeaderText(text);
+        }
+
+        public void PageFailedSetDialogText(string text)
+        {
+            pages.Failed.SetErrorText(text);
+        }
+
+        public void PageFileInUseSetErrorMessage(string fileInUseText)
+        {
+            pages.FileInUse.SetErrorText(fileInUseText);
+        }
+
+        public void ShowErrorRetryPage(string errorMessage)
+        {
+            pages.FailedMessage.SetErrorText(errorMessage);
+            ShowPage(pages.FailedMessage as TPage);
+        }
+
+        /// <summary>
+        /// Fills the hardware page before it is shown: an operating system below Windows 7 stops
+        /// setup, no NVIDIA driver is a warning.
+        /// </summary>
+        protected static void CheckHardware(IHwTestPage pageHwTest)
+        {
+            string osMessage = OFMBundleMain.Devices.OperatingSystem.IsOperatingSystemOk();
+            if (osMessage.Length == 0)
+            {
+                pageHwTest.setOsOk(null, Environment.OSVersion.VersionString);
+            }
+            else
+            {
+                pageHwTest.setOsError(osMessage, osMessage);
+            }
+
+            pageHwTest.setMemoryOk(null, string.Format(CultureInfo.CurrentCulture, "{0} GB", Memory.GetTotalPhysicalMemory()));
+
+            string driver;
+            int major, minor;
+            if (GraphicCards.NvidiaGetDriverVersion(out driver, out major, out minor))
+            {
+                pageHwTest.setGraphicsOk(null, driver);
+            }
+            else
+            {
+                pageHwTest.setGraphicsWarning(driver, "No NVIDIA graphics driver found");
+            }
         }
 
         public void SetWindowTitle(string title)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Windows;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using PipesimBundleInterface;
@@ -12,8 +11,9 @@ namespace PipesimAggrBdleWpfV2
     /// The window of the Engineering aggregate bundle, for a bootstrapper application that loads
     /// PipesimAggrBdleWpfV2.dll and creates PipesimAggrBdleWpfV2.BundleWindow with its engine, as
     /// 015's BundleMain does for its own windows; that host is not in the repo.
+    /// This bundle has no hardware page: its NVIDIA page is the first page, and setup starts over.
     /// </summary>
-    public class BundleWindow : BundleWindowBase<IPage>, IMainWindow
+    public class BundleWindow : BundleWindowBase<IPage, ShowPageEventArgs>, IMainWindow
     {
         public PageSelectOption pageSelectOption = new PageSelectOption();
         public PageSelectProduct pageSelectProduct = new PageSelectProduct();
@@ -38,6 +38,7 @@ namespace PipesimAggrBdleWpfV2
             : base(engine)
         {
             SetSteps(pageSelectOption, pageLicense, pageSelectProduct);
+            pages = new PageSet { Welcome = pageSelectOption, License = pageLicense, SelectFolder = pageSelectPath, Hardware = pageSelectOption, Installed = pageInstalled, InstalledPlugins = pageInstalledPlugins, Success = pageSuccess, Reboot = pageReboot, Help = pageHelp, Progress = pageProgress, Failed = pageFailed, FailedMessage = pageFailedMessage, FileInUse = pageFileInUse, RebootLater = pageRebootLater, Upgrade = pageUpgrade };
             foreach (IPage page in new IPage[] { pageSelectOption, pageSelectProduct, pageSelectPipesim, pageSelectPath, pageLicense, pageLicenseOverView, pageModify, pageProgress, pageSuccess, pageFailed, pageFailedMessage, pageFileInUse, pageInstalled, pageInstalledPlugins, pageUpgrade, pageReboot, pageRebootLater, pageHelp })
             {
                 page.MainWindow = this;
@@ -53,155 +54,10 @@ namespace PipesimAggrBdleWpfV2
 
         public IBundleMain Main { get; set; }
 
-        protected override bool CommandButton(IPage page, object sender, RoutedEventArgs e)
-        {
-            return page.CommandButton_Click(sender, e);
-        }
+        protected override bool CommandButton(IPage page, object sender, RoutedEventArgs e) => page.CommandButton_Click(sender, e);
 
-        protected override bool RetryButton(IPage page, object sender, RoutedEventArgs e)
-        {
-            return page.RetryButton_Click(sender, e);
-        }
+        protected override bool RetryButton(IPage page, object sender, RoutedEventArgs e) => page.RetryButton_Click(sender, e);
 
-        public void ShowInstalledPluginsPage()
-        {
-            ShowPage(pageInstalledPlugins);
-        }
-
-        public void ShowPages(bool installed)
-        {
-            ShowPage(installed ? (IPage)pageInstalled : pageSelectOption);
-        }
-
-        /// <summary>
-        /// This bundle has no hardware page: setup starts over.
-        /// </summary>
-        public void ShowNvidiaPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageSelectOption);
-        }
-
-        public void ShowRebootPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageReboot);
-        }
-
-        /// <summary>
-        /// A tag marks a reboot asked for before the install ran: setup is then scheduled to start
-        /// again after the reboot.
-        /// </summary>
-        public void ShowRebootLaterPage(object sender, ShowPageEventArgs e)
-        {
-            pageRebootLater.AddBundleToScheduler = e.Tag != null;
-            ShowPage(pageRebootLater);
-        }
-
-        public void ShowDonePage(bool success, IList<string> logFiles, string lastErrorMessage)
-        {
-            if (success)
-            {
-                ShowPage(pageSuccess);
-            }
-            else
-            {
-                ShowFailedPage(this, new ShowPageEventArgs(), logFiles, lastErrorMessage);
-            }
-        }
-
-        public void ShowDonePage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageSuccess);
-        }
-
-        public void ShowWelcomePage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageSelectOption);
-        }
-
-        public void ShowLicensePage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageLicense);
-        }
-
-        public void ShowSelectFolderPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageSelectPath);
-        }
-
-        public void ShowProgressPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageProgress);
-        }
-
-        public void ShowFailedPage(object sender, ShowPageEventArgs e, IList<string> logFiles, string lastReceivedError)
-        {
-            pageFailed.setErrorLogFileList(logFiles);
-            // An empty error keeps the text that PageFailedSetDialogText gave.
-            if (!string.IsNullOrEmpty(lastReceivedError))
-            {
-                pageFailed.SetErrorText(lastReceivedError);
-            }
-
-            ShowPage(pageFailed);
-        }
-
-        public void ShowFilesInUsePage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageFileInUse);
-        }
-
-        public void ShowStartupPage()
-        {
-            ShowPage(pageHelp);
-        }
-
-        /// <summary>
-        /// A critical stop leaves the page without its Upgrade button.
-        /// </summary>
-        public void ShowUpgradePage(string foundVersionText, string errorCriticalStop, bool doCriticalStop)
-        {
-            pageUpgrade.SetUpgradeText(foundVersionText);
-            pageUpgrade.SetCriticalStopText(errorCriticalStop);
-            setHeaderLabel("Upgrade");
-            setActionButtonText(doCriticalStop ? string.Empty : "_Upgrade");
-            setOptionButtonText(string.Empty);
-            ShowPage(pageUpgrade);
-        }
-
-        public void ShowUninstallPage(object sender, ShowPageEventArgs e)
-        {
-            ShowPage(pageInstalled);
-        }
-
-        public void SetProgressBar(int percent)
-        {
-            pageProgress.setProgressBar(percent);
-        }
-
-        public void ShowProgressMessage(string message)
-        {
-            pageProgress.SetProgressMessage(message);
-        }
-
-        public void PageFailedSetPageTitle(string text)
-        {
-            pageFailed.SetHeaderText(text);
-        }
-
-        public void PageFailedSetDialogText(string text)
-        {
-            pageFailed.SetErrorText(text);
-        }
-
-        public void PageFileInUseSetErrorMessage(string fileInUseText)
-        {
-            pageFileInUse.SetErrorText(fileInUseText);
-        }
-
-        public void ShowErrorRetryPage(string errorMessage)
-        {
-            pageFailedMessage.SetErrorText(errorMessage);
-            ShowPage(pageFailedMessage);
-        }
+        protected override object Tag(ShowPageEventArgs e) => e.Tag;
     }
 }
