@@ -31,7 +31,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         /// <summary>
         /// Called when [test shell setup].
         /// </summary>
-        [TestFixtureSetUp]
+        [OneTimeSetUp]
         [STAThread]
         public void Setup()
         {
@@ -40,7 +40,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         /// <summary>
         /// Called when [test shell teardown].
         /// </summary>
-        [TestFixtureTearDown]
+        [OneTimeTearDown]
         [STAThread]
         public void TearDown()
         {
@@ -57,7 +57,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         /// control or its template must be mirrored here.
         /// </summary>
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void InitializationTest()
         {
             window = new TestWindow();
@@ -111,7 +111,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void StartLegendOnRightTest()
         {
             // Position is set before Show so the legend is placed by initial layout rather than
@@ -133,7 +133,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void StartLegendOnLeftTest()
         {
             window = new TestWindow();
@@ -151,7 +151,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void StartLegendOnTopTest()
         {
             window = new TestWindow();
@@ -169,7 +169,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void StartLegendOnBottomTest()
         {
             window = new TestWindow();
@@ -187,7 +187,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void StartLegendOnCenterTest()
         {
             window = new TestWindow();
@@ -207,7 +207,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void CheckDependencyPropertiesTest()
         {
             // Each property is written and read back without showing the window, so these checks
@@ -253,7 +253,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
 
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void OnSizeChangedTest()
         {
             // Center with a 400 by 400 float rectangle near the origin lets the resize checks see
@@ -293,7 +293,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void DragSource_OnDragStartTest()
         {
             window = new TestWindow();
@@ -328,7 +328,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void DragSource_OnDragStartWhileStretchingTest()
         {
             window = new TestWindow();
@@ -359,7 +359,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void LegendOnDropCanvasTest()
         {
             window = new TestWindow();
@@ -408,7 +408,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void LegendOnDropGridTest()
         {
             window = new TestWindow();
@@ -457,7 +457,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing
         }
 
         [Test]
-        [RequiresSTA]
+        [Apartment(System.Threading.ApartmentState.STA)]
         public void LegendOnDropArrowTest()
         {
             window = new TestWindow();

@@ -18,7 +18,7 @@ namespace Velroren.Production.Ofm.PrintManager
     /// </summary>
     [OfmAnalysis("Print Manager", "Allow batch printing of OFM Analysis views", "", "",
         "Velroren.Production.Ofm.PrintManager.Properties.Resources/print-manager", "Velroren.Production.Ofm.PrintManager.Properties.Resources/print-manager",
-        AnalysisInstances.SinglePerDomain
+        AnalysisInstances.OnePerWorkspace
         )]
     public class PrintManagerAnalysis : Analysis<PrintManagerAnalysis>, INotifyPropertyChanged
     {

@@ -1,7 +1,7 @@
 using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using System.Globalization;
-using static Velroren.Production.Ofm.Charts.Common.Cloud.CloudModel;
+using Velroren.Production.Ofm.Charts.Common.Cloud.CloudModel;
 
 namespace Velroren.Production.Ofm.Charts.Common.Cloud
 {

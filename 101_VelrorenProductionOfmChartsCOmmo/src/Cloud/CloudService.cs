@@ -11,7 +11,7 @@ using System.Diagnostics;
 using System.Linq;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
-using static Velroren.Production.Ofm.Charts.Common.Cloud.CloudModel;
+using Velroren.Production.Ofm.Charts.Common.Cloud.CloudModel;
 
 namespace Velroren.Production.Ofm.Charts.Common.Cloud
 {

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using Newtonsoft.Json;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 
 #endregion
 

@@ -2,7 +2,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Runtime.Caching;
 using Velroren.Production.Ofm.Common.Models;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 
 namespace Velroren.Production.Ofm.Charts.Common.DataCache
 {

@@ -3,6 +3,8 @@ using Velroren.Production.Ofm.Common.Models;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common.Controls;
 
+using OfmFont = Velroren.Production.Ofm.Common.Models.OfmFont;
+
 namespace Velroren.Production.Ofm.Charts.Common.Models
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using System.Text;
 using Velroren.Production.Ofm.Api.PlugIn;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 
 namespace Velroren.Production.Ofm.Charts.Common.Models
 {

@@ -9,7 +9,7 @@ using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Common.Annotations;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Legend;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Series = Infragistics.Controls.Charts.Series;
 
 namespace Velroren.Production.Ofm.Charts.Common.Models

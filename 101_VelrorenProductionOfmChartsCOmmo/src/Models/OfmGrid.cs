@@ -6,6 +6,8 @@ using Velroren.Production.Ofm.Common.Testing.Attributes;
 using Velroren.Production.Ofm.Common.Utilities;
 using System;
 
+using OfmFont = Velroren.Production.Ofm.Common.Models.OfmFont;
+
 namespace Velroren.Production.Ofm.Charts.Common.Models
 {
     /// <summary>

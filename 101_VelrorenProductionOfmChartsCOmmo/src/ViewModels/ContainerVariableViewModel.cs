@@ -14,6 +14,8 @@ using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
 
+using Color = System.Windows.Media.Color;
+
 namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 {
     public class ContainerVariableViewModel : OfmViewModelBase

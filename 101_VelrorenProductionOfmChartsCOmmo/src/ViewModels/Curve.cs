@@ -21,6 +21,8 @@ using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Velroren.Production.Types;
 
+using Color = System.Windows.Media.Color;
+
 namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 {
     public class Curve : LineViewModel, ICurveViewModel, ICurveParent, ICurveLegend, IPersistableCurve

@@ -19,6 +19,8 @@ using Velroren.Production.Ofm.Common.Extensions;
 using NamedWorkspaceItem = Velroren.Production.Ofm.Api.NamedWorkspaceItem;
 
 
+using Color = System.Windows.Media.Color;
+
 namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 {
 	public class CurveCalculator : ViewModelBase

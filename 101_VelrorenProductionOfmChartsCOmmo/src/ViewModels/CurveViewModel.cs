@@ -15,6 +15,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 
+using Color = System.Windows.Media.Color;
+
 namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using Velroren.Production.Ofm.Charts.Common.Model;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.Testing.Attributes;
 using System;
 using System.ComponentModel;

@@ -19,13 +19,13 @@ namespace Velroren.Production.Ofm.DockLegend.Testing.Converters
         private readonly ColumnMinSizeConverter converter = new ColumnMinSizeConverter();
         private DockLegend myDockLegend;
 
-        [TestFixtureSetUp]
+        [OneTimeSetUp]
         [STAThread]
         public void Setup()
         {
         }
 
-        [TestFixtureTearDown]
+        [OneTimeTearDown]
         [STAThread]
         public void TearDown()
         {

@@ -17,7 +17,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing.Converters
     {
         private readonly LegendPanelVisibilityConverter converter = new LegendPanelVisibilityConverter();
 
-        [TestFixtureSetUp]
+        [OneTimeSetUp]
         [STAThread]
         public void Setup()
         {
@@ -53,10 +53,9 @@ namespace Velroren.Production.Ofm.DockLegend.Testing.Converters
         }
 
         [Test]
-        [ExpectedException(typeof(NotImplementedException))]
         public void ConvertBackTest()
         {
-            converter.ConvertBack(null, null, null, null);
+            Assert.Throws<NotImplementedException>(() => converter.ConvertBack(null, null, null, null));
         }
     }
 }

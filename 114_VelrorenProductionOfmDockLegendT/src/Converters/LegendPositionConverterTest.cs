@@ -16,7 +16,7 @@ namespace Velroren.Production.Ofm.DockLegend.Testing.Converters
     {
         private readonly LegendPositionConverter converter = new LegendPositionConverter();
 
-        [TestFixtureSetUp]
+        [OneTimeSetUp]
         [STAThread]
         public void Setup()
         {

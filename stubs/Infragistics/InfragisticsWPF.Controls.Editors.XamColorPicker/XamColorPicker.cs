@@ -12,7 +12,7 @@ using System.Windows.Media;
 
 namespace Infragistics.Controls.Editors
 {
-    public class XamColorPicker : Control
+    public partial class XamColorPicker : Control
     {
         public static readonly DependencyProperty SelectedColorProperty = DependencyProperty.Register(
             "SelectedColor", typeof(Color?), typeof(XamColorPicker),
@@ -47,7 +47,7 @@ namespace Infragistics.Controls.Editors
         }
     }
 
-    public class SelectedColorChangedEventArgs : EventArgs
+    public partial class SelectedColorChangedEventArgs : EventArgs
     {
         public SelectedColorChangedEventArgs(Color? oldValue, Color? newValue)
         {

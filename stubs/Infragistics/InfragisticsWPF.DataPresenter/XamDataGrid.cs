@@ -15,7 +15,7 @@ using System.Windows.Markup;
 
 namespace Infragistics.Windows.DataPresenter
 {
-    public class XamDataGrid : Control
+    public partial class XamDataGrid : Control
     {
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
             "DataSource", typeof(IEnumerable), typeof(XamDataGrid), new FrameworkPropertyMetadata(null));
@@ -58,7 +58,7 @@ namespace Infragistics.Windows.DataPresenter
         }
     }
 
-    public class SelectedItemHolder
+    public partial class SelectedItemHolder
     {
         private readonly RecordCollection records = new RecordCollection();
 
@@ -68,15 +68,15 @@ namespace Infragistics.Windows.DataPresenter
         }
     }
 
-    public class RecordCollection : List<Record>
+    public partial class RecordCollection : List<Record>
     {
     }
 
-    public abstract class Record
+    public abstract partial class Record
     {
     }
 
-    public class DataRecord : Record
+    public partial class DataRecord : Record
     {
         public DataRecord(object dataItem)
         {
@@ -86,13 +86,13 @@ namespace Infragistics.Windows.DataPresenter
         public object DataItem { get; }
     }
 
-    public static class DataPresenterCommands
+    public static partial class DataPresenterCommands
     {
         public static readonly RoutedCommand Copy = new RoutedCommand("Copy", typeof(DataPresenterCommands));
     }
 
     [ContentProperty("Fields")]
-    public class FieldLayout
+    public partial class FieldLayout
     {
         private readonly Collection<Field> fields = new Collection<Field>();
 
@@ -102,14 +102,14 @@ namespace Infragistics.Windows.DataPresenter
         }
     }
 
-    public class Field
+    public partial class Field
     {
         public string Name { get; set; }
 
         public FieldSettings Settings { get; set; }
     }
 
-    public class FieldSettings
+    public partial class FieldSettings
     {
         public System.Type EditorType { get; set; }
 

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 
 namespace Infragistics.Windows.Editors
 {
-    public class TemplateEditor : ValueEditor
+    public partial class TemplateEditor : ValueEditor
     {
         public static readonly DependencyProperty DisplayTemplateProperty = DependencyProperty.Register(
             "DisplayTemplate", typeof(ControlTemplate), typeof(TemplateEditor),

@@ -2,7 +2,7 @@
 // editor accepts; a null bound is no bound.
 namespace Infragistics.Windows.Editors
 {
-    public class ValueConstraint
+    public partial class ValueConstraint
     {
         public object MinInclusive { get; set; }
 

@@ -8,7 +8,7 @@ using System.Windows.Controls;
 namespace Infragistics.Windows.Editors
 {
     [TemplatePart(Name = "PART_FocusSite", Type = typeof(FrameworkElement))]
-    public abstract class ValueEditor : Control
+    public abstract partial class ValueEditor : Control
     {
         public static readonly DependencyProperty ValueTypeProperty = DependencyProperty.Register(
             "ValueType", typeof(Type), typeof(ValueEditor), new FrameworkPropertyMetadata(typeof(string)));

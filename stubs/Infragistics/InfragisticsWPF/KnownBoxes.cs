@@ -4,7 +4,7 @@ using System.Windows;
 
 namespace Infragistics.Windows
 {
-    public static class KnownBoxes
+    public static partial class KnownBoxes
     {
         public static readonly object FalseBox = false;
 

@@ -4,7 +4,7 @@ using System.Windows.Media;
 
 namespace Infragistics.Windows
 {
-    public static class Utilities
+    public static partial class Utilities
     {
         /// <summary>The first element below the given one (depth first) whose Name is the given name, else null.</summary>
         public static DependencyObject GetDescendantFromName(DependencyObject parent, string name)

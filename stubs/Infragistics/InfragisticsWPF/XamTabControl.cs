@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace Infragistics.Windows.Controls
 {
-    public class XamTabControl : TabControl
+    public partial class XamTabControl : TabControl
     {
     }
 }
