@@ -42,5 +42,14 @@ namespace Velroren.Production.Ofm.Api
         /// Represents the Filter
         /// </summary>
         FilterArchive = 5,
+
+        // The names the chart plug-ins give the same kinds.
+        Completions = Completion,
+        Pattern = PatternSet,
+        ManualCategory = Category,
+        Unknown = None,
+        NoCategory = None,
+        Default = None,
+        String = None,
     }
 }

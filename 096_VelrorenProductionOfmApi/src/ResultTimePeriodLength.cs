@@ -38,5 +38,15 @@ namespace Velroren.Production.Ofm.Api
         Minute = (int)Hour + 1,
         Second = (int)Minute + 1,
         Instant = 255,
+
+        // The names the chart plug-ins give the same lengths.
+        Years = Auto,
+        Smart = Auto,
+        All = AllRows,
+        Annual = Year,
+        Semiannual = HalfYear,
+        Daily = Day,
+        Sporadic = Instant,
+        Unspecified = Infinity,
     }
 }

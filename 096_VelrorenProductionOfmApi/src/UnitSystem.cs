@@ -19,5 +19,8 @@ namespace Velroren.Production.Ofm.Api
         /// Represents the Metric unit mode.
         /// </summary>
         Metric = 2,
+
+        // The name the chart plug-ins give the workspace's own system.
+        WorkspaceDefault = Current,
     }
 }

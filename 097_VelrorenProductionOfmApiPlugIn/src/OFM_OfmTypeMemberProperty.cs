@@ -102,13 +102,13 @@ namespace Velroren.Production.Ofm.Api.PlugIn
             return property;
         }
 
-        public static OfmTypeProperty<T> SetShowInPropertiesPane<T>(this OfmTypeProperty<T> property, bool bShow)
+        public static OfmTypeProperty<T> SetShowInPropertiesPane<T>(this OfmTypeProperty<T> property, bool bShow = true)
         {
             property.ShowInPropertiesPane = bShow;
             return property;
         }
 
-        public static OfmTypeProperty<T> SetShowInRibbon<T>(this OfmTypeProperty<T> property, bool bShow)
+        public static OfmTypeProperty<T> SetShowInRibbon<T>(this OfmTypeProperty<T> property, bool bShow = true)
         {
             property.ShowInRibbon = bShow;
             return property;

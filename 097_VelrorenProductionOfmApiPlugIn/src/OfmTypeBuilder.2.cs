@@ -111,7 +111,7 @@ namespace Velroren.Production.Ofm.Api.PlugIn
     public OfmTypeProperty<TV> AddProperty<TO, TV>(
       TO source,
       Expression<Func<TO, TV>> expression,
-      string displayName,
+      string displayName = null,
       MayBeEnabledDelegate mayBeEnabledDelegate = null)
     {
       Type analysisType = this.GetAnalysisType();
@@ -125,7 +125,7 @@ namespace Velroren.Production.Ofm.Api.PlugIn
         throw new ArgumentException("'" + expression + "': is not a valid expression for this method");
       }
 
-      OfmTypeProperty<TV> property = new OfmTypeProperty<TV>(memberExpression.Member.Name, displayName, mayBeEnabledDelegate, analysisType);
+      OfmTypeProperty<TV> property = new OfmTypeProperty<TV>(memberExpression.Member.Name, displayName ?? memberExpression.Member.Name, mayBeEnabledDelegate, analysisType);
       this.AddMember(property.Name, property);
       return property;
     }

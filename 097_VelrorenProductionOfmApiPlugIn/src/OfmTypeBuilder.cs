@@ -9,7 +9,7 @@ namespace Velroren.Production.Ofm.Api.PlugIn
     /// </summary>
     public sealed class OfmTypeBuilder<T> : OfmTypeBuilder where T : IOfmTypeSource
     {
-        public OfmTypeProperty<TV> AddProperty<TV>(Expression<Func<T, TV>> expression, string displayName, MayBeEnabledDelegate mayBeEnabledDelegate = null)
+        public OfmTypeProperty<TV> AddProperty<TV>(Expression<Func<T, TV>> expression, string displayName = null, MayBeEnabledDelegate mayBeEnabledDelegate = null)
         {
             // Only a plain member access such as x => x.Height is accepted; a converted or
             // computed body is not a MemberExpression and is rejected.
@@ -19,7 +19,7 @@ namespace Velroren.Production.Ofm.Api.PlugIn
                 throw new ArgumentException("'" + expression + "': is not a valid expression for this method");
             }
 
-            var property = new OfmTypeProperty<TV>(member.Member.Name, displayName, mayBeEnabledDelegate, typeof(T));
+            var property = new OfmTypeProperty<TV>(member.Member.Name, displayName ?? member.Member.Name, mayBeEnabledDelegate, typeof(T));
 
             // Members are keyed by the C# property name, not by the display name, so two
             // properties with the same display text can coexist.

@@ -8,6 +8,7 @@ namespace Velroren.Production.Ofm.Charts.Common
         Line,
         Rate,
         Accumulative,
-        Annotation
+        Annotation,
+        XYContainer
     }
 }

@@ -14,7 +14,6 @@ using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Utilities;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Controls.DashboardCacheControl;
-using Velroren.Production.Ofm.Common.Enums;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Models;
@@ -871,7 +870,7 @@ namespace Velroren.Production.Ofm.Charts.Common
             {
                 return null;
             }
-            var wellSymbolColor = System.Windows.Media.Color.FromRgb(completion.SymbolColor.R, completion.SymbolColor.G, completion.SymbolColor.B);
+            var wellSymbolColor = System.Windows.Media.Color.FromRgb((byte)completion.SymbolColor.R, (byte)completion.SymbolColor.G, (byte)completion.SymbolColor.B);
             return HandlerWellAnnotation.ConvertWellAnnotationFile(completion.SymbolPath, pixelWidth / 2, wellSymbolColor);
         }
 

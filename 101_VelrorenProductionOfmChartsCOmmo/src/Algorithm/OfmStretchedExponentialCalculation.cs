@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Ofm.Api.Extensions;
 
 namespace Velroren.Production.Ofm.Charts.Common.Algorithm
 {

@@ -5,6 +5,8 @@ using Velroren.Production.Ofm.Common.Annotations;
 
 namespace Velroren.Production.Ofm.Charts.Common.Behaviors
 {
+	using Series = Infragistics.Controls.Charts.Series;
+
 	/// <summary>
 	/// One tooltip row for the point under the cursor in one series, with its values, units and
 	/// brushes. Every setter skips equal values and notifies only on a real change.

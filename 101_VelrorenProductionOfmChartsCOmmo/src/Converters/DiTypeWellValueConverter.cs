@@ -29,7 +29,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Converters
 
             var param = ((string)values[1]).ToRateFormat();
             return ((double?)values[0]).ToRateValue(
-                (double?)values[2], Api.Dca.DeclineRateFormat.Default, param, true);
+                (double?)values[2], Api.Dca.DeclineRateFormat.MonthlyNominal, param, true);
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)

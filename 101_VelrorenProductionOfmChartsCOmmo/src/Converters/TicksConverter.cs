@@ -44,7 +44,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Converters
                 // Only the first curve container decides whether the axis shows dates.
                 var container = axis.CurveContainers.FirstOrDefault() as ICurveContainer;
 
-                if (container != null && container.ContainerType == Velroren.Production.Ofm.Api.PlugIn.CurveContainerType.XYContainer)
+                if (container != null && container.ContainerType == CurveContainerType.XYContainer)
                     return container.ContainerVariable.IsVariableTypeDate ? WPFUtility.GetDateTimeFromDouble(number) : number.ToDisplayText(axis.FormatString.Text);
 
                 return number.ToDisplayText(axis.FormatString.Text);

@@ -4,7 +4,6 @@ using System.Runtime.Caching;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Utilities;
-using Velroren.Production.Types.TimeSeries;
 
 namespace Velroren.Production.Ofm.Charts.Common.DataCache
 {
@@ -210,7 +209,7 @@ namespace Velroren.Production.Ofm.Charts.Common.DataCache
       {
         // With no real values, Value is the sum, which stays 0.0 after a reset. Otherwise: Last,
         // First, or the mean as the default, e.g. 10 + 20 + 30 over 3 gives 20.
-        if (Options.AggregateOption == AggregateOptions.None || Count == 0)
+        if (Options.AggregateOption == AggregateOptions.Sum || Count == 0)
         {
           return Value;
         }

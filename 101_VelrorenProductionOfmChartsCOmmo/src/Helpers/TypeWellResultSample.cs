@@ -6,7 +6,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
 
     using Api.Dca;
 
-    using Common.Models;
+    using Velroren.Production.Ofm.Common.Models;
 
     /// <summary>
     /// In-memory sample store behind one shared instance. All data sits in static plain collections
@@ -71,7 +71,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
                 TypeWellResultSegment segmentFirst = new TypeWellResultSegment()
                                                          {
                                                              Index = 1,
-                                                             RegressionName = ForecastMethod.Exponential,
+                                                             RegressionName = ForecastMethod.Arps,
                                                              Parameters =
                                                                  new List<ForecastParameter>()
                                                                      {
@@ -116,7 +116,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
                 TypeWellResultSegment segmentSecond = new TypeWellResultSegment()
                                                           {
                                                               Index = 2,
-                                                              RegressionName = ForecastMethod.Exponential,
+                                                              RegressionName = ForecastMethod.Arps,
                                                               Parameters =
                                                                   new List<ForecastParameter>()
                                                                       {

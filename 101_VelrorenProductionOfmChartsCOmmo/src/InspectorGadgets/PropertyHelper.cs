@@ -46,7 +46,7 @@ namespace Velroren.Production.Ofm.Charts.Common.InspectorGadgets
         /// <param name="selectedStyle">Presentation to be used for the list.</param>
         /// <returns>ValueItemWithSelectionList.</returns>
         public static ValueItemWithSelectionList CreateYesNoList(string listName, bool defaultType,
-            PresentationStyle selectedStyle)
+            PresentationStyle selectedStyle = PresentationStyle.Switch)
         {
             List<string> list = new List<string>
             {

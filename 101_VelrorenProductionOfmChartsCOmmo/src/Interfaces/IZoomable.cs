@@ -1,4 +1,3 @@
-using Velroren.Production.Ofm.Charts.Common.Annotations;
 
 namespace Velroren.Production.Ofm.Charts.Common.Interfaces
 {

@@ -10,10 +10,11 @@ using Velroren.Production.Ofm.Common.Annotations;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Legend;
 using static Velroren.Production.Ofm.Common.OfmServices;
-using Series = Infragistics.Controls.Charts.Series;
 
 namespace Velroren.Production.Ofm.Charts.Common.Models
 {
+	using Series = Infragistics.Controls.Charts.Series;
+
 	/// <summary>
 	/// Represents a legend item for a curve on the charts.
 	/// </summary>

@@ -132,9 +132,9 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             Scale = new OfmAxisScale();
             CurveModel = new OfmCurveBase();
             FormatType = StringFormatType.Default.ToString();
-            // Enum values are stored as their member names, so this stores "_3", not "3", and any
+            // Enum values are stored as their member names, so this stores "D3", not "3", and any
             // code reading FormatDigits back must expect that form.
-            FormatDigits = StringFormatDecimal._3.ToString();
+            FormatDigits = StringFormatDecimal.D3.ToString();
             IsFormatHidden = false;
             ShowAllTitles = true;
             // Starts as an empty string, not null, so readers can test its length without a null

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Ofm.Charts.Common.Models
 {
     using Velroren.Production.Ofm.Api.PlugIn;
-    using Velroren.Production.Ofm.Common.Renderer;
     using Velroren.Production.Types;
 
     /// <summary>
@@ -157,27 +156,27 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
 
         protected override void CreateOfmType(OfmTypeBuilder typeBuilder)
         {
-            typeBuilder.AddProperty(x => x.IsNumericAxis)
+            typeBuilder.AddProperty(this, x => x.IsNumericAxis)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
-            typeBuilder.AddProperty(x => x.Minimum)
-                .SetShowInPropertiesPane()
-                .SetShowInRibbon(false);
-
-            typeBuilder.AddProperty(x => x.Maximum)
+            typeBuilder.AddProperty(this, x => x.Minimum)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.Increment)
+            typeBuilder.AddProperty(this, x => x.Maximum)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
-            typeBuilder.AddProperty(x => x.ScaleType)
+
+            typeBuilder.AddProperty(this, x => x.Increment)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
-            typeBuilder.AddProperty(x => x.IsReverse)
+            typeBuilder.AddProperty(this, x => x.ScaleType)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
-            typeBuilder.AddProperty(x => x.IsInitialized)
+            typeBuilder.AddProperty(this, x => x.IsReverse)
+                .SetShowInPropertiesPane()
+                .SetShowInRibbon(false);
+            typeBuilder.AddProperty(this, x => x.IsInitialized)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
         }

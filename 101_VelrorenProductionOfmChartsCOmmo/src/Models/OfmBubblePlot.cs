@@ -24,10 +24,10 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             Legend = new OfmLegend();
             // Every list starts out empty rather than null, so code that iterates or adds boxes
             // needs no null check on a new plot.
-            TextBoxList = new OfmList<Graphics.ChartTextBox>();
-            ChartTableList = new OfmList<Graphics.ChartTableBox>();
-            CalculatedTextList = new OfmList<Graphics.CalculatedVariableTextBox>();
-            ImageList = new OfmList<Graphics.ChartImageBox>();
+            TextBoxList = new OfmList<ChartTextBox>();
+            ChartTableList = new OfmList<ChartTableBox>();
+            CalculatedTextList = new OfmList<CalculatedVariableTextBox>();
+            ImageList = new OfmList<ChartImageBox>();
             CrossHair = new CrossHair();
             EntityHistoryList = new OfmList<EntityIdentifier>();
             Label = new OfmTextBox();
@@ -100,57 +100,57 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
         /// <summary>
         /// TextBoxList
         /// </summary>
-        public OfmList<Graphics.ChartTextBox> TextBoxList
+        public OfmList<ChartTextBox> TextBoxList
         {
             get
             {
-                return GetPropertyValue<OfmList<Graphics.ChartTextBox>>("TextBoxList");
+                return GetPropertyValue<OfmList<ChartTextBox>>("TextBoxList");
             }
             set
             {
-                SetPropertyValue<OfmList<Graphics.ChartTextBox>>(value, "TextBoxList");
+                SetPropertyValue<OfmList<ChartTextBox>>(value, "TextBoxList");
             }
         }
         /// <summary>
         /// Chart Table Box List
         /// </summary>
-        public OfmList<Graphics.ChartTableBox> ChartTableList
+        public OfmList<ChartTableBox> ChartTableList
         {
             get
             {
-                return GetPropertyValue<OfmList<Graphics.ChartTableBox>>("ChartTableList");
+                return GetPropertyValue<OfmList<ChartTableBox>>("ChartTableList");
             }
             set
             {
-                SetPropertyValue<OfmList<Graphics.ChartTableBox>>(value, "ChartTableList");
+                SetPropertyValue<OfmList<ChartTableBox>>(value, "ChartTableList");
             }
         }
         /// <summary>
         /// CalculatedTextList
         /// </summary>
-        public OfmList<Graphics.CalculatedVariableTextBox> CalculatedTextList
+        public OfmList<CalculatedVariableTextBox> CalculatedTextList
         {
             get
             {
-                return GetPropertyValue<OfmList<Graphics.CalculatedVariableTextBox>>("CalculatedTextList");
+                return GetPropertyValue<OfmList<CalculatedVariableTextBox>>("CalculatedTextList");
             }
             set
             {
-                SetPropertyValue<OfmList<Graphics.CalculatedVariableTextBox>>(value, "CalculatedTextList");
+                SetPropertyValue<OfmList<CalculatedVariableTextBox>>(value, "CalculatedTextList");
             }
         }
         /// <summary>
         /// ImageList
         /// </summary>
-        public OfmList<Graphics.ChartImageBox> ImageList
+        public OfmList<ChartImageBox> ImageList
         {
             get
             {
-                return GetPropertyValue<OfmList<Graphics.ChartImageBox>>("ImageList");
+                return GetPropertyValue<OfmList<ChartImageBox>>("ImageList");
             }
             set
             {
-                SetPropertyValue<OfmList<Graphics.ChartImageBox>>(value, "ImageList");
+                SetPropertyValue<OfmList<ChartImageBox>>(value, "ImageList");
             }
         }
         /// <summary>

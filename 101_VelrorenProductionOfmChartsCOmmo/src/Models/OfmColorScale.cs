@@ -738,7 +738,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
 
             for (int i = 0; i < list1.Count; i++)
             {
-                if (list1[i].ToColor() != list2[i].ToColor())
+                if (((OfmColor)list1[i]).ToColor() != ((OfmColor)list2[i]).ToColor())
                     return false;
             }
             return true;

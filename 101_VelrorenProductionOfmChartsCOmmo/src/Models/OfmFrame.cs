@@ -14,7 +14,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
         /// Light grey border used until a user picks another colour; converted to an OfmColor in
         /// the constructor.
         /// </summary>
-        private readonly Color _defaultBorderColor = Color.FromArgb(255, 210, 210, 210);
+        private readonly Color _defaultBorderColor = System.Windows.Media.Color.FromArgb(255, 210, 210, 210);
 
         /// <summary>
         ///     Initializes a new instance of the class <see cref="OfmFrame" />.

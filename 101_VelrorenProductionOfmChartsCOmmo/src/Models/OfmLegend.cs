@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Windows.Media;
 using Velroren.Production.Ofm.Api.PlugIn;
-using Velroren.Production.Ofm.Api.PlugIn.Grid;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Models;
-using Velroren.Production.Ofm.Common.Utils;
 
 namespace Velroren.Production.Ofm.Charts.Common.Models
 {

@@ -228,40 +228,40 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             base.CreateOfmType(typeBuilder);
             // Each chart property is editable in the properties pane and kept out of the ribbon.
             // New properties need the same registration to appear in the pane.
-            typeBuilder.AddProperty(x => x.TextBoxList)
+            typeBuilder.AddProperty(this, x => x.TextBoxList)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.CalculatedTextList)
+            typeBuilder.AddProperty(this, x => x.CalculatedTextList)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.ImageList)
+            typeBuilder.AddProperty(this, x => x.ImageList)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.TableList)
+            typeBuilder.AddProperty(this, x => x.TableList)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.Legend).SetShowInPropertiesPane()
+            typeBuilder.AddProperty(this, x => x.Legend).SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.YAxes).SetShowInPropertiesPane()
+            typeBuilder.AddProperty(this, x => x.YAxes).SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.XAxis).SetShowInPropertiesPane()
+            typeBuilder.AddProperty(this, x => x.XAxis).SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.SyncChannel)
+            typeBuilder.AddProperty(this, x => x.SyncChannel)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.Annotations)
+            typeBuilder.AddProperty(this, x => x.Annotations)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
-            typeBuilder.AddProperty(x => x.CurvePropertyList)
+            typeBuilder.AddProperty(this, x => x.CurvePropertyList)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
         }

@@ -4,7 +4,6 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
 {
     using Velroren.Production.Ofm.Api.PlugIn;
     
-    using Velroren.Production.Ofm.Common.Renderer;
 
     using Velroren.Production.Ofm.Common.Extensions;
 
@@ -163,38 +162,38 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
         protected override void CreateOfmType(OfmTypeBuilder typeBuilder)
         {
             typeBuilder
-                .AddProperty(x => x.IsVisible)
+                .AddProperty(this, x => x.IsVisible)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
             typeBuilder
-                .AddProperty(x => x.ContainerVariable)
+                .AddProperty(this, x => x.ContainerVariable)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
             typeBuilder
-                .AddProperty(x => x.SplitByCategoryName)
+                .AddProperty(this, x => x.SplitByCategoryName)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
 
             typeBuilder
-                .AddProperty(x => x.Dimensions)
+                .AddProperty(this, x => x.Dimensions)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
             typeBuilder
-                .AddProperty(x => x.PointSize)
+                .AddProperty(this, x => x.PointSize)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
             typeBuilder
-                .AddProperty(x => x.MarkerColor)
+                .AddProperty(this, x => x.MarkerColor)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
             typeBuilder
-                .AddProperty(x => x.IsDefaultMarkerColor)
+                .AddProperty(this, x => x.IsDefaultMarkerColor)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
             typeBuilder
-                .AddProperty(x => x.PointType)
+                .AddProperty(this, x => x.PointType)
                 .SetShowInPropertiesPane()
                 .SetShowInRibbon(false);
         }

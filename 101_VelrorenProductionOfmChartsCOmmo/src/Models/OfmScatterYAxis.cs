@@ -1,5 +1,4 @@
 using Velroren.Production.Ofm.Api.PlugIn;
-using Velroren.Production.Ofm.Common.Base;
 using System;
 
 namespace Velroren.Production.Ofm.Charts.Common.Models

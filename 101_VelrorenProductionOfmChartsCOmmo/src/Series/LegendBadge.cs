@@ -69,12 +69,12 @@ namespace Velroren.Production.Ofm.Charts.Common.Series
             // The marker is drawn at a fixed 6 by 6 size, whatever size the element is laid out
             // to.
             MarkerHelper.AddMarkerVisual(this.Marker,
-                                         markerWidth: 6,
-                                         markerHeight: 6,
-                                         drawingContext: drawingContext,
+                                         x: 3,
+                                         y: 3,
+                                         dc: drawingContext,
                                          pen: borderPen,
-                                         size: 6,
-                                         intBrush: brush);
+                                         radius: 3,
+                                         fill: brush);
             // The context must be closed before the visual renders its content. Content drawn into
             // a context that is never closed is not shown.
             drawingContext.Close();

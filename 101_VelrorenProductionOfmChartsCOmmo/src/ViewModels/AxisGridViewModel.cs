@@ -1,6 +1,3 @@
-using Velroren.Production.Ofm.Common.Customs;
-using Velroren.Production.Ofm.Charts.Models;
-using Velroren.Production.Ofm.Charts.ViewModels;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Common.Series;
 using System.Windows;

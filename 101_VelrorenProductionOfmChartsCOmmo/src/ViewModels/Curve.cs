@@ -14,7 +14,6 @@ using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
-using Velroren.Production.Ofm.Common.Maths.Unit;
 using Velroren.Production.Ofm.Common.Series;
 using Velroren.Production.Ofm.Common.Testing.Attributes;
 using Velroren.Production.Ofm.Common.Utilities;

@@ -9,7 +9,6 @@ using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
-using ICommonItemViewModel = Velroren.Production.Ofm.Common.Interfaces.ICommonItemViewModel;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Series;

@@ -14,15 +14,9 @@ using System.Windows;
 using System.Windows.Media;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
-using Velroren.Production.Ofm.Common.RichTextHelpers;
-using Velroren.Production.Ofm.Common.Equations;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
-using Velroren.Production.Ofm.Shared.ViewModel;
-using Velroren.Production.Types.SaltRock;
 using Entity = Velroren.Production.Ofm.Api.Entity;
-using ChartType = Velroren.Production.Ofm.Common.Series.ChartType;
-using Unit = Velroren.Production.Types.Units.Unit;
 
 namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 {
@@ -54,9 +48,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             // is invalid. The get handler copies a user-chosen brush back to the model colour, and
             // a null brush leaves the model unchanged.
             ContainerColor = new Defaultable<SolidColorBrush>(
-                userValue: container.Color.UserValue != null ? new SolidColorBrush(container.Color.UserValue.ToColor()) : null, 
-                propertyChangedHandler: () => { OnPropertyChanged(nameof(ContainerColor)); }, 
-                getHandler: x =>
+                customValue: container.Color.UserValue != null ? new SolidColorBrush(container.Color.UserValue.ToColor()) : null, 
+                propertyChangedAction: () => { OnPropertyChanged(nameof(ContainerColor)); }, 
+                setCustomValueFunc: x =>
                 {
                     if (x != null)
                     {
@@ -65,9 +59,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 
                     return x;
                 },
-                hasUserValueSet: () => container.Color.IsUserValueSet,
+                isCustomValueSetFunc: () => container.Color.IsUserValueSet,
                 isDefault: container.Color.IsDefault,
-                setIsDefault: x =>
+                setIsDefaultFunc: x =>
                 {
                     container.Color.IsDefault = x;
                     return x;
@@ -282,8 +276,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         {
             switch (e.PropertyName)
             {
-                case nameof(ICurveViewModel.SeriesColor):
-                    OnPropertyChanged(nameof(ICurveViewModel.SeriesColor));
+                case nameof(Curve.SeriesColor):
+                    OnPropertyChanged(nameof(Curve.SeriesColor));
                     break;
                 case nameof(ICurveViewModel.DisplayTitle):
                     OnPropertyChanged(nameof(DisplayTitle));

@@ -442,17 +442,17 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             {
                 OnPropertyChanged(nameof(DimensionsViewModel));
             }
-            if (e.PropertyName == nameof(DimensionsViewModel.Steps))
+            if (e.PropertyName == nameof(OfmColorScale.Steps))
             {
                 OnPropertyChanged(nameof(DimensionsViewModel));
             }
 
-            if (e.PropertyName == nameof(DimensionsViewModel.Interpolation))
+            if (e.PropertyName == nameof(OfmColorScale.Interpolation))
             {
                 OnPropertyChanged(nameof(DimensionsViewModel));
             }
 
-            if (e.PropertyName == nameof(DimensionsViewModel.SelectedSpectrum))
+            if (e.PropertyName == nameof(OfmColorScale.SelectedSpectrum))
             {
                 OnPropertyChanged(nameof(DimensionsViewModel));
             }

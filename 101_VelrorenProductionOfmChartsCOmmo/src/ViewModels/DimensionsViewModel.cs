@@ -6,18 +6,13 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
     using System.Windows.Input;
     using Velroren.Production.Ofm.Api;
     using Velroren.Production.Ofm.Api.PlugIn;
-    using Velroren.Production.Ofm.Api.Services;
-    using Velroren.Production.Ofm.Charts.Common.ChartTypes.Zones;
     using Velroren.Production.Ofm.Charts.Common.Extensions;
-    using Velroren.Production.Ofm.Charts.Common.Factories;
     using Velroren.Production.Ofm.Charts.Common.Helpers;
     using Velroren.Production.Ofm.Charts.Common.Models;
-    using Velroren.Production.Ofm.Charts.Common.Styles;
     using Velroren.Production.Ofm.Common;
     using Velroren.Production.Ofm.Common.Extensions;
     using Velroren.Production.Ofm.Common.Interfaces;
     using Velroren.Production.Ofm.Common.Legend;
-    using Velroren.Production.Ofm.Common.ModelFactories;
     using Velroren.Production.Ofm.Common.Series;
     using Velroren.Production.Ofm.Common.Utilities;
     using Velroren.Production.Ofm.Common.ViewModels;

@@ -4,7 +4,6 @@ using Velroren.Production.Ofm.Charts.Common.Cloud.CloudModel;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
-using Velroren.Production.Ofm.Charts.Common.SeriesTypes;
 using Infragistics.Windows.DockManager;
 using Velroren.Production.Ofm.Api.PlugIn;
 using System;

@@ -86,7 +86,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         /// <summary>
         /// Constructor
         /// </summary>
-        public LineViewModel(Line model, bool observeChildPropertyChange = false) : base(model, observeChildPropertyChange)
+        public LineViewModel(Line model, bool initialize = false) : base(model, initialize)
         {
         }
 

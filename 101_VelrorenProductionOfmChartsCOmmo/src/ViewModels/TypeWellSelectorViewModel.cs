@@ -7,14 +7,11 @@ using System.Windows.Input;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Common;
-using Velroren.Production.Ofm.Common.Components.Filters.ViewModels;
 using Velroren.Production.Ofm.Common.Controls.ViewModels;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Models;
 using Velroren.Production.Ofm.Common.Utilities;
-using Velroren.Production.Ofm.Common.Utilities.Filter;
 using Velroren.Production.Ofm.Common.ViewModels;
-using Velroren.Production.Ofm.Common.Utilities.Sort;
 
 namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 {

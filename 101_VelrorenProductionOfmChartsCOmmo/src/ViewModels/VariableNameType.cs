@@ -14,6 +14,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         DisplayName,
 
         [Description("Curve Name")]
-        CurveName
+        CurveName,
+
+        [Description("Report Header Combined")]
+        ReportHeaderCombined
     }
 }

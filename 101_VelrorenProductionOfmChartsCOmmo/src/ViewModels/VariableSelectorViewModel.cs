@@ -3,7 +3,6 @@ using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Controls.ViewModels;
-using Velroren.Production.Ofm.Common.Enumerations;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Models;
 using Velroren.Production.Ofm.Common.Utilities;

@@ -9,7 +9,6 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
     using Velroren.Production.Ofm.Common.Interfaces;
     using Velroren.Production.Ofm.Common.Utilities;
     using Velroren.Production.Ofm.Common.ViewModels;
-    using Velroren.Production.Ofm.Dto;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -155,7 +154,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 
             UpdateDimensionsCommand = new RelayCommand((object x) =>
             {
-                OnPropertyChanged(nameof(Curves));
+                OnPropertyChanged("Curves");
             });
 
             // To add the selected curves to the selected YAxis

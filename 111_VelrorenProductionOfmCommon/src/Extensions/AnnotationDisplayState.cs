@@ -9,6 +9,9 @@ namespace Velroren.Production.Ofm.Common.Extensions
     {
         Full,
         Half,
-        Off
+        Off,
+        None,
+        Relevant,
+        ShowRecommended
     }
 }

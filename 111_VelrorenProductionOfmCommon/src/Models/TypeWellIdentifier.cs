@@ -1,6 +1,7 @@
 // Written for this build: the first commit uses this model of the Ofm common assembly but no part
 // holds it. Only the members that its callers use.
 using System;
+using System.Linq;
 
 namespace Velroren.Production.Ofm.Common.Models
 {
@@ -22,6 +23,19 @@ namespace Velroren.Production.Ofm.Common.Models
         /// The four names joined, a key for caches.
         /// </summary>
         public string Key => string.Join("|", Name, Version, Phase, PType);
+
+        /// <summary>
+        /// The name with the phase and P type that tell apart type wells of one name, for
+        /// example "Sample_0 (Oil, P50)".
+        /// </summary>
+        public string DisplayName
+        {
+            get
+            {
+                var details = new[] { Phase, PType }.Where(x => !string.IsNullOrEmpty(x)).ToArray();
+                return details.Length == 0 ? Name : Name + " (" + string.Join(", ", details) + ")";
+            }
+        }
 
         public bool Equals(TypeWellIdentifier other)
         {

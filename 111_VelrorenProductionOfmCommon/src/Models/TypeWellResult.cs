@@ -2,6 +2,7 @@
 // holds it. Only the members that its callers use.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Velroren.Production.Ofm.Api.Dca;
 
 namespace Velroren.Production.Ofm.Common.Models
@@ -16,7 +17,7 @@ namespace Velroren.Production.Ofm.Common.Models
 
         public string Category { get; set; }
 
-        public List<string> Entities { get; set; }
+        public IEnumerable<string> Entities { get; set; }
 
         public string Frequency { get; set; }
 
@@ -25,17 +26,70 @@ namespace Velroren.Production.Ofm.Common.Models
         public DateTime TimeStamp { get; set; }
 
         public List<TypeWellResultSegment> Segments { get; set; }
+
+        /// <summary>
+        /// The variable the wells' rates were normalized by, or empty.
+        /// </summary>
+        public string NormalizationVariable { get; set; }
+
+        public string Comments1 { get; set; }
+
+        public string Comments2 { get; set; }
+
+        public string Comments3 { get; set; }
+
+        public string Comments4 { get; set; }
+
+        public string Comments5 { get; set; }
+
+        public string Comments6 { get; set; }
+
+        public string Comments7 { get; set; }
+
+        public string Comments8 { get; set; }
+
+        /// <summary>
+        /// Months from the first segment's start to the last segment's end.
+        /// </summary>
+        public double Duration { get; set; }
+
+        public double Eur { get; set; }
+
+        public string Eur_unit { get; set; }
+
+        /// <summary>
+        /// (elapsed month, rate) over all segments.
+        /// </summary>
+        public IEnumerable<Tuple<double, double>> Values { get; set; }
+
+        /// <summary>
+        /// (elapsed month, cumulative volume) over all segments.
+        /// </summary>
+        public IEnumerable<Tuple<double, double>> CumulativeValues { get; set; }
     }
 
     /// <summary>
     /// One segment of a type well: its place, its decline method and its parameters.
     /// </summary>
-    public class TypeWellResultSegment
+    public class TypeWellResultSegment : IDisposable
     {
         public int Index { get; set; }
 
         public ForecastMethod RegressionName { get; set; }
 
         public List<ForecastParameter> Parameters { get; set; }
+    
+        /// <summary>
+        /// The parameter of that name (ti, te, qi, Di, b, Reserve, ...), or null.
+        /// </summary>
+        public ForecastParameter GetParameter(string name)
+        {
+            return Parameters?.FirstOrDefault(p => p.Name == name);
+        }
+
+        public void Dispose()
+        {
+            Parameters?.Clear();
+        }
     }
 }

@@ -8,5 +8,11 @@ namespace Velroren.Production.Ofm.Common.Series
         Center = 0,
         Left = 1,
         Right = 2,
+
+        // Label places of the chart library.
+        Auto = 3,
+        Top = 4,
+        Bottom = 5,
+        MajorAxis = 6,
     }
 }

@@ -12,6 +12,12 @@ namespace Velroren.Production.Ofm.Common.Series
 
         XY = 4,
 
-        XYEntity = 8
+        XYEntity = 8,
+
+        // Point labels of the chart library: none, or the point's value, time or index.
+        None = 0,
+        Value = 16,
+        Time = 32,
+        Index = 64
     }
 }

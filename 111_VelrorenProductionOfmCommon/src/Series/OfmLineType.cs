@@ -10,6 +10,11 @@ namespace Velroren.Production.Ofm.Common.Series
         Dash = 2,
         Dot = 3,
         DashDot = 4,
-        DashDotDot = 5
+        DashDotDot = 5,
+
+        // The names the chart library gives the same line types.
+        Invisible = None,
+        SolidLine = Solid,
+        DashLine = Dash
     }
 }

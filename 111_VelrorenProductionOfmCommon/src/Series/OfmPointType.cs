@@ -22,6 +22,14 @@ namespace Velroren.Production.Ofm.Common.Series
         /// <summary>
         ///     Use Well Symbol Marker Type
         /// </summary>
-        WellSymbol = 13
+        WellSymbol = 13,
+
+        // Point types of the chart library: a curve drawn as a line only, the bar and bubble
+        // marks, and a type not yet chosen.
+        Line = 14,
+        Ellipse = 15,
+        Bar = 16,
+        BlueCircle = 17,
+        Unassigned = -1
     }
 }

@@ -6,6 +6,9 @@ namespace Velroren.Production.Ofm.Common.Series
         /// Values are implicit, so inserting a member renumbers the ones after it.
         /// </summary>
         Line,
-        StepLine
+        StepLine,
+
+        // The name the chart library gives a plain line series.
+        Default = Line
     }
 }

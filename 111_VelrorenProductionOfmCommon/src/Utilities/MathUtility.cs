@@ -9,12 +9,29 @@ namespace Velroren.Production.Ofm.Common.Utilities
         private const double Tolerance = 1e-10;
 
         /// <summary>
-        /// True when the two values differ by less than 1e-10 (equal infinities are equal, NaN
-        /// equals nothing).
+        /// True when the two values differ by no more than 1e-10 of the larger of them (equal
+        /// infinities are equal, NaN equals nothing), so a value is equal to zero only when it is
+        /// zero, and a tiny sum of squares still counts as a divisor.
         /// </summary>
-        public static bool IsEqual(double value1, double value2)
+        public static bool IsEqual(this double value1, double value2)
         {
-            return value1 == value2 || Math.Abs(value1 - value2) < Tolerance;
+            return value1 == value2 || Math.Abs(value1 - value2) <= Tolerance * Math.Max(Math.Abs(value1), Math.Abs(value2));
+        }
+
+        /// <summary>
+        /// The opposite of IsEqual.
+        /// </summary>
+        public static bool IsNotEqual(this double value1, double value2)
+        {
+            return !IsEqual(value1, value2);
+        }
+
+        /// <summary>
+        /// True when the two dates differ.
+        /// </summary>
+        public static bool IsNotEqual(this DateTime value1, DateTime value2)
+        {
+            return value1 != value2;
         }
     }
 }

@@ -1,13 +1,16 @@
 // Written for this build: the first commit uses this class of the Ofm common utilities but no
 // part holds it. Only the members that this part calls.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
+using System.Windows.Threading;
 
 namespace Velroren.Production.Ofm.Common.Utilities
 {
     /// <summary>
-    /// Walks the WPF visual tree.
+    /// Walks the WPF visual tree, and runs work on the UI thread.
     /// </summary>
     public static class WPFUtility
     {
@@ -45,6 +48,49 @@ namespace Velroren.Production.Ofm.Common.Utilities
                     yield return descendant;
                 }
             }
+        }
+    
+        /// <summary>
+        /// The first element below parent (depth first) that is a T, or null.
+        /// </summary>
+        public static T FindVisualChild<T>(DependencyObject parent) where T : DependencyObject
+        {
+            foreach (T child in FindVisualChildren<T>(parent))
+            {
+                return child;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// The date that a chart value (an OLE Automation date) stands for, as short date text;
+        /// empty for a value that is no date.
+        /// </summary>
+        public static string GetDateTimeFromDouble(double value)
+        {
+            if (double.IsNaN(value) || value < -657435.0 || value > 2958465.99999999)
+            {
+                return string.Empty;
+            }
+
+            return DateTime.FromOADate(value).ToString("d", CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// Runs the action with the state on the UI thread once the work queued there before it is
+        /// done (at once when there is no UI thread).
+        /// </summary>
+        public static void InvokeUsingDispatcher(Action<object> action, object state)
+        {
+            var dispatcher = Application.Current?.Dispatcher;
+            if (dispatcher == null)
+            {
+                action(state);
+                return;
+            }
+
+            dispatcher.BeginInvoke(DispatcherPriority.Background, action, state);
         }
     }
 }

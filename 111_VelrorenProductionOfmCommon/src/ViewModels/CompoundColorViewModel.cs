@@ -22,7 +22,11 @@ namespace Velroren.Production.Ofm.Common.ViewModels
             model.PropertyChanged += ModelOnPropertyChanged;
         }
 
-        public Color DefaultColor => model.DefaultColor.ToColor();
+        public Color DefaultColor
+        {
+            get { return model.DefaultColor.ToColor(); }
+            set { model.DefaultColor = value.ToOfmColor(); }
+        }
 
         public Color CustomColor
         {

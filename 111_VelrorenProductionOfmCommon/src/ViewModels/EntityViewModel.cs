@@ -24,6 +24,11 @@ namespace Velroren.Production.Ofm.Common.ViewModels
 
         public Entity Model { get; }
 
+        /// <summary>
+        /// The entity's name as the workspace shows it.
+        /// </summary>
+        public string Name => OfmServices.WorkspaceFacade?.GetEntityDisplayName(Model) ?? Model?.Name;
+
         public Color EntityBrush
         {
             get { return entityBrush; }

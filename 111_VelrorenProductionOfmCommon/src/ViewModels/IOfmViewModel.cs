@@ -9,7 +9,7 @@ namespace Velroren.Production.Ofm.Common.ViewModels
     /// <summary>
     /// interface in use to define a ofm viewmodel
     /// </summary>
-    public interface IOfmViewModel : IDisposableObject
+    public interface IOfmViewModel : IDisposableObject, System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>
         /// Gets the ofm model.

@@ -61,5 +61,13 @@ namespace Velroren.Production.Ofm.Common.ViewModels
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>
+        /// Passes on a change of a child view model with the child as sender.
+        /// </summary>
+        protected void OnPropertyChanged(object sender, string propertyName)
+        {
+            PropertyChanged?.Invoke(sender, new PropertyChangedEventArgs(propertyName));
+        }
     }
 }

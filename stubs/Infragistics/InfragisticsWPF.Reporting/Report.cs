@@ -93,6 +93,11 @@ namespace Infragistics.Windows.Reporting
     {
         public Report Report { get; private set; }
 
+        /// <summary>
+        /// The viewer of the preview's pages.
+        /// </summary>
+        public DocumentViewer DocumentViewer { get; } = new DocumentViewer();
+
         public void GeneratePreview(Report report, bool showPrintDialog, bool showProgress)
         {
             Report = report;

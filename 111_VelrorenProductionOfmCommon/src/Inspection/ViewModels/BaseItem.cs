@@ -28,7 +28,7 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
         }
 
         [NotifyPropertyChangedInvocator]
-        protected void OnPropertyChanged(string propertyName)
+        public void OnPropertyChanged(string propertyName)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }

@@ -19,7 +19,10 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
         /// ComboBox displays a list of value in the form of comma separated name/value pair.<br/>
         /// Example displays in form of (id1, value1); (id2: value2); displays the values in the combobox.<br/>
         /// </summary>
-        ComboBox
+        ComboBox,
+        Compact,
+        RadioButton,
+        Switch
     }
     /// <summary>
     /// Represents the string format type values.

@@ -16,7 +16,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
     /// Heat-scale colour dimension. It starts visible and notifies on IsVisible and
     /// UseSubtitleHeaders changes.
     /// </summary>
-    public class ColorByHeatModel : IDimension, ILegendItem
+    public class ColorByVariableModel : IDimension, ILegendItem
     {
         #region Fields
 
@@ -46,7 +46,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
         /// <summary>
         /// viewModel must not be null because it is dereferenced without a check.
         /// </summary>
-        public ColorByHeatModel(DimensionsViewModel viewModel, Analysis associatedAnalysis, string categoryValueName)
+        public ColorByVariableModel(DimensionsViewModel viewModel, Analysis associatedAnalysis, string categoryValueName)
         {
             ParentViewModel = viewModel;
             AssociatedAnalysis = associatedAnalysis;
@@ -67,6 +67,32 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             {
                 MinValue = viewModel.ColorByValueRange.MinValue;
                 MaxValue = viewModel.ColorByValueRange.MaxValue;
+            }
+        }
+
+        /// <summary>
+        /// The legend entry of the colour-by variable, named as the legend names variables.
+        /// </summary>
+        public ColorByVariableModel(DimensionsViewModel viewModel, Analysis associatedAnalysis, VariableNameType nameType)
+            : this(viewModel, associatedAnalysis, viewModel.ColorByVariable.LegendName(nameType))
+        {
+            Units = viewModel.ColorByVariable.Units;
+        }
+
+        /// <summary>
+        /// The legend entry of another variable that colours the points (the size-by variable when
+        /// nothing else colours them), over the colour or else the size value range.
+        /// </summary>
+        public ColorByVariableModel(DimensionsViewModel viewModel, Analysis associatedAnalysis, ContainerVariableViewModel variableViewModel, VariableNameType nameType)
+            : this(viewModel, associatedAnalysis, variableViewModel.LegendName(nameType))
+        {
+            VariableBrush = new SolidColorBrush(variableViewModel.SeriesLineColor);
+            Units = variableViewModel.Units;
+            var range = viewModel.ColorByValueRange ?? viewModel.SizeByValueRange;
+            if (range != null)
+            {
+                MinValue = range.MinValue;
+                MaxValue = range.MaxValue;
             }
         }
         #endregion

@@ -7,10 +7,10 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
     /// A Y axis that owns its curve containers. It starts with major gridlines shown, its label and
     /// axis visible, a Date X axis, and a new GUID as its Id.
     /// </summary>
-    public class ChartYAxisx : OfmAxis, IIdentifiable
+    public class OfmYAxis : OfmAxis, IIdentifiable
     {
        
-        public ChartYAxisx()
+        public OfmYAxis()
         {
 
             CurveContainers = new OfmList<OfmCurveContainer>();
@@ -18,7 +18,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             // constructor body runs.
             MajorStroke.IsVisible = true;
             ShowLabel = true;
-            IsYAxisVisible = true;
+            IsVisible = true;
             Id = System.Guid.NewGuid().ToString();
             XAxisType = ChartXAxisType.Date.ToString();
         }
@@ -28,13 +28,13 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
         /// Does the same setup as the default constructor and also records the chart type. Keep the
         /// two constructors in step.
         /// </summary>
-        public ChartYAxisx(string chartType)
+        public OfmYAxis(string chartType)
         {
             
             CurveContainers = new OfmList<OfmCurveContainer>();
             MajorStroke.IsVisible = true;
             ShowLabel = true;
-            IsYAxisVisible = true;
+            IsVisible = true;
             Id = System.Guid.NewGuid().ToString();
             ChartType = chartType;
             XAxisType = ChartXAxisType.Date.ToString();
@@ -47,7 +47,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             set { SetPropertyValue(value); }
         }
 
-        public bool IsYAxisVisible
+        public bool IsVisible
         {
             get { return GetPropertyValue<bool>(); }
             set { SetPropertyValue(value); }
@@ -95,7 +95,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             base.CreateOfmType(typeBuilder);
             typeBuilder.AddProperty(this, x => x.CurveContainers).SetShowInPropertiesPane().SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.ShowLabel).SetShowInPropertiesPane().SetShowInRibbon(false);
-            typeBuilder.AddProperty(this, x => x.IsYAxisVisible).SetShowInPropertiesPane().SetShowInRibbon(false);
+            typeBuilder.AddProperty(this, x => x.IsVisible).SetShowInPropertiesPane().SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.Id).SetShowInPropertiesPane().SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.XAxisType).SetShowInPropertiesPane().SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.YAxisType).SetShowInPropertiesPane().SetShowInRibbon(false);
