@@ -11,7 +11,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Common.Diagnostics;
@@ -23,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [ExcludeFromCodeCoverage]
     [Description("Facade accessor for CatalogVersion")]
-    public class CatalogVersionAccessor : Accessor<CatalogVersion, IImplCatalogVersion>
+    public partial class CatalogVersionAccessor : Accessor<CatalogVersion, IImplCatalogVersion>
     {
         #region Events
         /// <summary>
@@ -160,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// results to instances of type CatalogVersion matching the specified constraints.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : AbstractQueryCriteria
+        public partial class QueryCriteria : AbstractQueryCriteria
         {
             /// <summary>
             /// Matching criteria for the Id property
@@ -208,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [ExcludeFromCodeCoverage]
     [Description("Facade accessor for CheckValve")]
-    public class CheckValveAccessor : Accessor<CheckValve, IImplCheckValve>
+    public partial class CheckValveAccessor : Accessor<CheckValve, IImplCheckValve>
     {
         #region Events
         /// <summary>

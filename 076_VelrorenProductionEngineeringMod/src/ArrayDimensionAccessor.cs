@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Model.Infrastructure.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.DataLink.Definition;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -23,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Defines Name and value pairs used in ArrayDimension query
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : AbstractQueryCriteria
+        public partial class QueryCriteria : AbstractQueryCriteria
         {
             /// <summary>
             /// Define  Id

@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="host">Domain object host</param>
         /// <param name="associationService">Domain object association service</param>
         /// <returns>Impl accessor</returns>
-        internal static ArrayDimensionSeabedImplAccessor MakeMe(
+        internal static ArrayDimensionSeabedImplAccessor Create(
             OdtDataSource dataSource,
             IDomainObjectHost host,
             IDomainObjectAssociationService<AbstractDOGObject> associationService)

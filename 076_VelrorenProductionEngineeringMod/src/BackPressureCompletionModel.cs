@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Serializable]
 	[Description("")]
 	[ExcludeFromCodeCoverage]
-	public class BackPressureCompletionModel : CompletionModel, IBackPressureConversion, IBackPressureCompletionModel
+	public partial class BackPressureCompletionModel : CompletionModel, IBackPressureConversion, IBackPressureCompletionModel
 	{
 		/// <inheritdoc />
 		public double GetBackPressureConstantInFieldUnit()

@@ -2,11 +2,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
   using JetBrains.Annotations;
   using System;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-  using Velroren.Production.Engineering.Common.Core.Utilities;
-  using Velroren.Production.Common.Core.Extensions;
-  using Velroren.Production.Engineering.Model.Infrastructure.Base.Utilities;
-  using Velroren.Production.Engineering.Model.Infrastructure.ObjectManagement;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.XmlSerialization;
 
   [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
   [Serializable]

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [Description("<b>BaseCatalogPumpDataSeabedImplAccessor</b> is the implementation accessor for IImplBaseCatalogPumpData mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
-    public class BaseCatalogPumpDataSeabedImplAccessor : ImplAccessor<IImplBaseCatalogPumpData>, IAbstractEntityImplAccessor<IImplBaseCatalogPumpData>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class BaseCatalogPumpDataSeabedImplAccessor : ImplAccessor<IImplBaseCatalogPumpData>, IAbstractEntityImplAccessor<IImplBaseCatalogPumpData>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         private Dictionary<string, IList<IAbstractEntityImplAccessor<IImplBaseCatalogPumpData>>> m_SubtypeAccessors;
 

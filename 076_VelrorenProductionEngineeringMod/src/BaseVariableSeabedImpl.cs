@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.Data;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Common.Radix.Impl;
 using Velroren.Production.Engineering.AppMetricsCommon;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-	using CU = Velroren.Production.Engineering.Model.Infrastructure.Client.Toolkit.ClientUtil;
 	using Infrastructure.Toolkit;
 	using Infrastructure.Toolkit.Common;
 	using Infrastructure.Toolkit.Query;

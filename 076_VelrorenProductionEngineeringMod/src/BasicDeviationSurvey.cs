@@ -7,10 +7,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 	using Velroren.Production.Common.Diagnostics;
 	using Velroren.Production.Common.Radix;
-	using Velroren.Production.Engineering.Model.Infrastructure.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Collections;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Atomware = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;

@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : DeviationSurveyAccessor.QueryCriteria
+        public partial class QueryCriteria : DeviationSurveyAccessor.QueryCriteria
         {
             public QueryConstraint<Flowline> Flowline;
         }

@@ -12,7 +12,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [ExcludeFromCodeCoverage]
-    public class BasicDeviationSurveySeabedImpl : DeviationSurveySeabedImpl, IImplBasicDeviationSurvey, IImplDeviationSurvey, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplDeviationSurvey>, IEquatable<IImplBasicDeviationSurvey>
+    public partial class BasicDeviationSurveySeabedImpl : DeviationSurveySeabedImpl, IImplBasicDeviationSurvey, IImplDeviationSurvey, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplDeviationSurvey>, IEquatable<IImplBasicDeviationSurvey>
     {
         #region Private members
 

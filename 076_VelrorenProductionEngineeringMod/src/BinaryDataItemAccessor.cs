@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : UnstructureDataItemAccessor.QueryCriteria
+        public partial class QueryCriteria : UnstructureDataItemAccessor.QueryCriteria
         {
             public QueryConstraint<System.IO.Stream> BulkData;
         }

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <b>BinaryDataItemSeabedImplAccessor</b> is the implementation accessor for IImplBinaryDataItem mapped to the Seabed data store.
     /// </summary>
     [ExcludeFromCodeCoverage]
-    public class BinaryDataItemSeabedImplAccessor : ImplAccessor<IImplBinaryDataItem>, IAbstractEntityImplAccessor<IImplDataItem>, IAbstractEntityImplAccessor<IImplUnstructureDataItem>
+    public partial class BinaryDataItemSeabedImplAccessor : ImplAccessor<IImplBinaryDataItem>, IAbstractEntityImplAccessor<IImplDataItem>, IAbstractEntityImplAccessor<IImplUnstructureDataItem>
     {
         private BinaryDataItemSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
             : base(dataSource, host, associationService)
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(impl);
         }
 
-        internal static BinaryDataItemSeabedImplAccessor New(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static BinaryDataItemSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new BinaryDataItemSeabedImplAccessor(dataSource, host, associationService);
         }
@@ -200,7 +200,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : UnstructureDataItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : UnstructureDataItemSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(IModel metaModel)
                 : base(metaModel)

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Xml;
 
 using Velroren.Production.Common.Diagnostics;
 
@@ -19,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Serializable]
 	[System.ComponentModel.Description("")]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	public abstract class BlackOilCalibration : ModelItem, IBlackOilCalibration
+	public abstract partial class BlackOilCalibration : ModelItem, IBlackOilCalibration
 	{
 		#region Constructors
 		internal BlackOilCalibration(IDomainObjectImpl domainObjectImpl)

@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<SolutionGasCorrelation> SolutionGas;
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<OilDensityCorrelation> OilFVFCorrelation;

@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [System.ComponentModel.Description("<b>BlackOilCalibrationSeabedImplAccessor</b> is the implementation accessor for IImplBlackOilCalibration mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
-    public class BlackOilCalibrationSeabedImplAccessor : ImplAccessor<IImplBlackOilCalibration>, IAbstractEntityImplAccessor<IImplBlackOilCalibration>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class BlackOilCalibrationSeabedImplAccessor : ImplAccessor<IImplBlackOilCalibration>, IAbstractEntityImplAccessor<IImplBlackOilCalibration>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         private static readonly StringDataModelType m_DataModelType = new StringDataModelType("ModelItem");
 
@@ -479,7 +479,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// A new ImplAccessor object that represents IImplBlackOilCalibration objects as
         /// rows in a given database instance.
         /// </returns>
-        internal static BlackOilCalibrationSeabedImplAccessor GetImpl(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static BlackOilCalibrationSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new BlackOilCalibrationSeabedImplAccessor(dataSource, host, associationService);
         }

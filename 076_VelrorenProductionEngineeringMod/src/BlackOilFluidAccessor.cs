@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [Description("Facade accessor for BlackOilFluid")]
     [ExcludeFromCodeCoverage]
-    public class BlackOilFluidAccessor : Accessor<BlackOilFluid, IImplBlackOilFluid>
+    public partial class BlackOilFluidAccessor : Accessor<BlackOilFluid, IImplBlackOilFluid>
     {
         public static IEnumerable<BlackOilCalibration> PrimeCalibrationData(IEnumerable<BlackOilFluid> objects, string[] propertyNames)
         {
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : FluidAccessor.QueryCriteria
+        public partial class QueryCriteria : FluidAccessor.QueryCriteria
         {
             public QueryConstraint<double> API;
             public QueryConstraint<double> CO2Fraction;

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Common.Radix.Impl;
-    using Velroren.Production.Engineering.Core.ImplM;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
     /// <summary>

@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
 using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

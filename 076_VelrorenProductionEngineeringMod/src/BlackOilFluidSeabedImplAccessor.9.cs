@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
-using Velroren.Production.Common.Diagnostics.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Runtime;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -1,3 +1,4 @@
+using DictionaryCache = Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<double > GasHeatCapacity;
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<double > OilHeatCapacity;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Xml;
 
 using Velroren.Production.Common.Diagnostics;
 

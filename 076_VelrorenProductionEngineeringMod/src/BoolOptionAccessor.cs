@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : OptionAccessor.QueryCriteria
+        public partial class QueryCriteria : OptionAccessor.QueryCriteria
         {
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<bool > Value;
         }

@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Instance Factory Methods
 
-		internal static BoolOptionSeabedImplAccessor MakeBoolOptionSeabedExact(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static BoolOptionSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new BoolOptionSeabedImplAccessor(dataSource, host, associationService);
 		}

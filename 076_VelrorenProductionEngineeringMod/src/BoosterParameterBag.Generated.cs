@@ -2,16 +2,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
   using JetBrains.Annotations;
   using System;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-  using Velroren.Production.Engineering.Common.Core.Utilities;
-  using Velroren.Production.Common.Core.Extensions;
-  using Velroren.Production.Engineering.Model.Infrastructure.Base.Utilities;
-  using Velroren.Production.Engineering.Model.Infrastructure.ObjectManagement;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.XmlSerialization;
 
   [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
   [Serializable]
   [System.ComponentModel.Description("")]
-  public abstract class BoosterParameterBag : Velroren.Production.Engineering.Model.StandardDomain.ModelItem, IBoosterParameterBag {
+  public abstract partial class BoosterParameterBag : Velroren.Production.Engineering.Model.StandardDomain.ModelItem, IBoosterParameterBag {
 
     public virtual IMultiphaseBoosterKeywordConverter GetKeywordConverter(Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.IWriter writer, System.Collections.Generic.Dictionary<int, Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.KeywordInfo> keywordInfo) {
       return new NullMultiphaseBoosterKeywordConverter();

@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region Query criteria
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// Constrains the Booster property in the query.

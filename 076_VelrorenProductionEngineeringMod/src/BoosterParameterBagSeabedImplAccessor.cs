@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// </summary>
 	[Description("<b>BoosterParameterBagSeabedImplAccessor</b> is the implementation accessor for IImplBoosterParameterBag mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
-	public  class BoosterParameterBagSeabedImplAccessor : ImplAccessor<IImplBoosterParameterBag>, IAbstractEntityImplAccessor<IImplBoosterParameterBag>, IAbstractEntityImplAccessor<IImplModelItem>
+	public  partial class BoosterParameterBagSeabedImplAccessor : ImplAccessor<IImplBoosterParameterBag>, IAbstractEntityImplAccessor<IImplBoosterParameterBag>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		private  BoosterParameterBagSeabedImplAccessor(
 			OdtDataSource dataSource,

@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
@@ -25,7 +24,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// Accessor class query criteria
         /// </summary>
         [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : NamedItemAccessor.QueryCriteria {
+        public partial class QueryCriteria : NamedItemAccessor.QueryCriteria {
             #region [ Constraints ]
             /// <summary>
             /// IsSidetrack property constraint

@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region Query criteria
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : GeothermalSurveyAccessor.QueryCriteria
+        public new partial class QueryCriteria : GeothermalSurveyAccessor.QueryCriteria
         {
             /// <summary>
             /// Constrains the Borehole property in the query.

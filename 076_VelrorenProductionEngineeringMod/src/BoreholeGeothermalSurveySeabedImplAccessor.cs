@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return OnImplRemoving(myImpl);
 		}
 		
-		internal static BoreholeGeothermalSurveySeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static BoreholeGeothermalSurveySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new BoreholeGeothermalSurveySeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Model.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -32,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal bool InvokeOnImplRemoving (IImplBorehole impl) {
 			return base.OnImplRemoving (impl);
 		}
-		internal static BoreholeSeabedImplAccessor NewAccessor (OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
+		internal static BoreholeSeabedImplAccessor Create (OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
 			return new BoreholeSeabedImplAccessor (dataSource, host, associationService);
 		}
 		IImplModelItem Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplModelItem>.GetImpl (DurableId durableId) {

@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region Query criteria
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public new partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
         }
         #endregion

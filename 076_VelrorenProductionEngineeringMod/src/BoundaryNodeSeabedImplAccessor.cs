@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		//
 		// Factory method
 		//
-		internal static BoundaryNodeSeabedImplAccessor MakeBoundaryNodeAccessor(
+		internal static BoundaryNodeSeabedImplAccessor Create(
 				Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource,
 				Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host,
 				Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)

@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// </summary>
 	[Description(@"Facade accessor for BoundaryPair")]
 	[ExcludeFromCodeCoverage]
-	public class BoundaryPairAccessor
+	public partial class BoundaryPairAccessor
 		: Accessor<BoundaryPair, IImplBoundaryPair>
 	{
 		#region Class QueryCriteria
@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// Query criteria class for BoundaryPair
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria
+		public partial class QueryCriteria
 			: NamedItemAccessor.QueryCriteria
 		{
 			#region Fields
@@ -39,11 +39,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			/// <summary>
 			/// The UseGasRatio property value constraint to use in the query
 			/// </summary>
-			public QueryConstraint<Model.StandardDomain.GasOilRatioType> UseGasRatio;
+			public QueryConstraint<Velroren.Production.Engineering.Model.StandardDomain.GasOilRatioType> UseGasRatio;
 			/// <summary>
 			/// The UseWaterRatio property value constraint to use in the query
 			/// </summary>
-			public QueryConstraint<Model.StandardDomain.GasWaterRatioType> UseWaterRatio;
+			public QueryConstraint<Velroren.Production.Engineering.Model.StandardDomain.GasWaterRatioType> UseWaterRatio;
 			/// <summary>
 			/// The IsSurfaceCondition property value constraint to use in the query
 			/// </summary>
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			/// <summary>
 			/// The FlowRateType property value constraint to use in the query
 			/// </summary>
-			public QueryConstraint<Model.StandardDomain.FlowRateType> FlowRateType;
+			public QueryConstraint<Velroren.Production.Engineering.Model.StandardDomain.FlowRateType> FlowRateType;
 			/// <summary>
 			/// The CompletionName property value constraint to use in the query
 			/// </summary>
@@ -139,19 +139,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			/// <summary>
 			/// Pressure flow direction
 			/// </summary>
-			public QueryConstraint<Model.StandardDomain.FlowDirectionType> FlowDirectionType;
+			public QueryConstraint<Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType> FlowDirectionType;
 			/// <summary>
 			/// The Operation property value constraint to use in the query
 			/// </summary>
-			public QueryConstraint<Model.StandardDomain.Operation> Operation;
+			public QueryConstraint<Velroren.Production.Engineering.Model.StandardDomain.Operation> Operation;
 			/// <summary>
 			/// The BoundaryNode property value constraint to use in the query
 			/// </summary>
-			public QueryConstraint<Model.StandardDomain.NamedItem> BoundaryNode;
+			public QueryConstraint<Velroren.Production.Engineering.Model.StandardDomain.NamedItem> BoundaryNode;
 			/// <summary>
 			/// The WellStreamNode property value constraint to use in the query
 			/// </summary>
-			public QueryConstraint<Model.StandardDomain.Source> WellStreamNode;
+			public QueryConstraint<Velroren.Production.Engineering.Model.StandardDomain.Source> WellStreamNode;
 
 			#endregion
 

@@ -15,7 +15,7 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [ExcludeFromCodeCoverage]
-    public class BoundaryPairSeabedImpl : NamedItemSeabedImpl, IImplBoundaryPair
+    public partial class BoundaryPairSeabedImpl : NamedItemSeabedImpl, IImplBoundaryPair
     {
 		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel nodeQueryModel;
 		private static IDictionary<string, IDictionary<string, IList<string>>> partToAttributePropertyPairsMap;

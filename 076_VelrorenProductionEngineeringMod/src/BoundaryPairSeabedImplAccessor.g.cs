@@ -8,14 +8,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Common.Radix.Impl;
-    using Velroren.Production.Engineering.Core.ImplM;
-    using Velroren.Production.Engineering.EngineService.Messages.Managed;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
-    using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
     using System.Diagnostics.CodeAnalysis;
     
     /// <summary>

@@ -44,12 +44,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return base.OnImplRemoving(impl);
 		}
 		
-		internal static CableCatalogDataSeabedImplAccessor MakeSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static CableCatalogDataSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new CableCatalogDataSeabedImplAccessor(dataSource, host, associationService);
 		}
 		
-		IImplModelItem Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.IImplModelItem>.GetImpl(DurableId durableId)
+		IImplModelItem Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId durableId)
 		{
 			return GetImpl(durableId);
 		}
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return new string[0];
 		}
 		
-		bool Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.IImplModelItem>.HasImpl(DurableId durableId)
+		bool Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplModelItem>.HasImpl(DurableId durableId)
 		{
 			return HasImpl(durableId);
 		}
@@ -143,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return newImpl;
 		}
 		
-		IImplModelItem Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.IImplModelItem>.MakeNewImpl(IDictionaryObjectEx rootPart)
+		IImplModelItem Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplModelItem>.MakeNewImpl(IDictionaryObjectEx rootPart)
 		{
 			return MakeNewImpl(rootPart);
 		}

@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
-        public class QueryCriteria : Velroren.Production.Engineering.Model.StandardDomain.BaseVariableAccessor.QueryCriteria
+        public partial class QueryCriteria : Velroren.Production.Engineering.Model.StandardDomain.BaseVariableAccessor.QueryCriteria
         {
             /// <summary>
             /// These add to the BaseVariableAccessor criteria rather than replacing them; fields

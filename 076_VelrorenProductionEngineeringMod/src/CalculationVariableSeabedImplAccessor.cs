@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(impl);
         }
 
-        internal static CalculationVariableSeabedImplAccessor CreateAccessor(OdtDataSource dataSource,
+        internal static CalculationVariableSeabedImplAccessor Create(OdtDataSource dataSource,
                                                                          IDomainObjectHost host,
                                                                          IDomainObjectAssociationService<
                                                                              AbstractDOGObject>

@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
-        public class QueryCriteria : Velroren.Production.Engineering.Model.StandardDomain.ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : Velroren.Production.Engineering.Model.StandardDomain.ModelItemAccessor.QueryCriteria
         {
             public QueryConstraint<CalibrationPointDataType> PointType;
             /// <summary>

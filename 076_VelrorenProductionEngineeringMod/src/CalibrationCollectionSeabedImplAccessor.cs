@@ -1,6 +1,5 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain {
     using System.Diagnostics.CodeAnalysis;
-    using Velroren.Production.Common.Core;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;

@@ -7,16 +7,11 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using IPoint = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Math2D.Shapes.IPoint;
-using IRectangle = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Math2D.Shapes.IRectangle;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Common.Radix.Impl;
 using Velroren.Production.Common.ActiveServices;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Units;
 using Velroren.Production.Engineering.EngineService.Client;
-using Velroren.Production.Engineering.EngineService.Messages;
 using System.ServiceModel;
 using System.ComponentModel.Design;
 using System.Security.Principal;
@@ -28,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable()]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class CalibrationFactorData : ModelItem, ICalibrationFactorData
+    public partial class CalibrationFactorData : ModelItem, ICalibrationFactorData
     {
         #region Initialize implementation
         [ExcludeFromCodeCoverage]

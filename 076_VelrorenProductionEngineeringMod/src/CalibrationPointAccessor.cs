@@ -3,25 +3,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System;
     using System.Collections.Generic;
 
-    using Velroren.Production.Engineering.Constants;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Extensibility;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Extensibility.NuObjectLogging;
-    using Velroren.Production.Engineering.Logging;
-    using Velroren.Production.Engineering.Logging.Enums;
-    using Velroren.Production.Engineering.Logging.Extensibility;
-    using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
-    using Velroren.Production.Engineering.Model.Infrastructure.Metadata.Factory;
-    using Velroren.Production.Engineering.Model.Infrastructure.Metadata.NuObjectStates;
-    using Velroren.Production.Engineering.Model.Infrastructure.Services;
-    using Velroren.Production.Engineering.Model.Infrastructure.Services.Persistence;
-    using Velroren.Production.Engineering.Model.Infrastructure.Services.Persistence.Importing;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
 
     /// <summary>
     /// Typed facade over the generic accessor for calibration point records; each member narrows
@@ -35,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Encapsulates all ways you can specify query criteria for selecting CalibrationPoints
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// Pressure, Temperature, Value and the owning collection can each be constrained on

@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		#endregion
-		internal static CalibrationPointSeabedImplAccessor XCreate(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static CalibrationPointSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new CalibrationPointSeabedImplAccessor(dataSource ,host ,associationService);
 		}

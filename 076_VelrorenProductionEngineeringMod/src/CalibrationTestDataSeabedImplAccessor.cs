@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       [SuppressMessage("ReSharper", "InconsistentNaming")]
 	  [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = @"Inheritance Hierarchy")]
 	  [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("StyleCop.CSharp.ReadabilityRules", "SA1118:ParameterMustNotSpanMultipleLines", Justification = "Reviewed. Not Applicable to Generated Code")]
-      internal static CalibrationTestDataSeabedImplAccessor MakeAccessor(OdtDataSource dataSource,
+      internal static CalibrationTestDataSeabedImplAccessor Create(OdtDataSource dataSource,
 								    IDomainObjectHost host,
 									IDomainObjectAssociationService<AbstractDOGObject> associationService)
 

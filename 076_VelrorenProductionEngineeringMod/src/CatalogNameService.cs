@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Resources;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

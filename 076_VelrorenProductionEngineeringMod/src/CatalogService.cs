@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 using Velroren.Production.Engineering.CommonInterfaces;
 using System.Threading.Tasks;
-using Velroren.Production.Engineering.Model.Infrastructure.Resources;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

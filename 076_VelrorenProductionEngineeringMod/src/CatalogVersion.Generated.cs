@@ -9,7 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Engineering.Model.Infrastructure.Logging;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using System.ComponentModel;
 

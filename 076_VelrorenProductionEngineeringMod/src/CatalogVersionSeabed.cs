@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region methods
 
-	    internal static CatalogVersionSeabedImplAccessor MakeInstance(OdtDataSource inDataSource, IDomainObjectHost inHost,IDomainObjectAssociationService<AbstractDOGObject> inAssociationService)
+	    internal static CatalogVersionSeabedImplAccessor Create(OdtDataSource inDataSource, IDomainObjectHost inHost,IDomainObjectAssociationService<AbstractDOGObject> inAssociationService)
 	    {
 			return new CatalogVersionSeabedImplAccessor(inDataSource, inHost, inAssociationService);
 	    }

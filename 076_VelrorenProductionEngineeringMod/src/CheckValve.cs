@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Initialize an instance of class CheckValve from a given runtime Data Object Proxy.
         /// </summary>
         /// <param name="domainObjectImpl">System artifact containing the explicit reference to extension methods.</param>
-        internal CheckValve(Model.Infrastructure.Hosting.IFacadeAccessor accessor, Infrastructure.Hosting.Bridge.IDomainObjectImpl domainObjectImpl)
+        internal CheckValve(Velroren.Production.Engineering.Model.Infrastructure.Hosting.IFacadeAccessor accessor, Infrastructure.Hosting.Bridge.IDomainObjectImpl domainObjectImpl)
             : base(accessor, domainObjectImpl)
         {
         }

@@ -10,7 +10,6 @@ using System.ServiceModel;
 using System.Xml.Serialization;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
@@ -50,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       /// <param name="host"></param>
       /// <param name="associationService"></param>
       /// <returns></returns>
-      internal static CheckValveSeabedImplAccessor CreateImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+      internal static CheckValveSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
       {
          return new CheckValveSeabedImplAccessor(dataSource, host, associationService);
       }

@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Captures the query criteria.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public new partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
             /// <summary>
             /// Whether the subcritical correlation is adjusted or not

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[ExcludeFromCodeCoverage]	
 	[Serializable]
 	[Description("")]
-	public class CoatingHeatTransfer : 
+	public partial class CoatingHeatTransfer : 
 		ModelItem, 
 		ICoatingHeatTransfer
 		

@@ -12,7 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-    using Velroren.Production.Engineering.Model.Infrastructure.Utility;
     using StandardDomain;
 
     using db = Velroren.Production.Engineering.Model.Infrastructure.Data;

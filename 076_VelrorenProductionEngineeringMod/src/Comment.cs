@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using System.ComponentModel;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 

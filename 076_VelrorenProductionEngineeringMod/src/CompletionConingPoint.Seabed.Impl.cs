@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="dataSource">An instance of the OdtDataSource.</param>
         /// <param name="host">An instance of an IDomainObjectHost.</param>
         /// <param name="associationService">The <see cref="IDomainObjectAssociationService{AbstractDOGObject}"/> service of the Host.</param>
-        internal static CompletionConingPointSeabedImplAccessor CreateCompletionConingPointAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static CompletionConingPointSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {	
             return new CompletionConingPointSeabedImplAccessor(dataSource, host, associationService);
         }

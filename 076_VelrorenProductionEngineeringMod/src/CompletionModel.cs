@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Tools;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -19,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public abstract class CompletionModel : ModelItem, INuTransactionQueryable, IParameterKeyFromSubCode, IPropertyNameFromSubCode, ICompletionModel
+    public abstract partial class CompletionModel : ModelItem, INuTransactionQueryable, IParameterKeyFromSubCode, IPropertyNameFromSubCode, ICompletionModel
     {
         #region properties and variables
 

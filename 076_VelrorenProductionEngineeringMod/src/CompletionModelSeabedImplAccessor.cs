@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
    [Description("<b>CompletionModelSeabedImplAccessor</b> is the implementation accessor for IImplCompletionModel mapped to the Seabed data store.")]
    [ExcludeFromCodeCoverage]
-   public class CompletionModelSeabedImplAccessor : ImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
+   public partial class CompletionModelSeabedImplAccessor : ImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplCompletionModel>, IAbstractEntityImplAccessor<IImplModelItem>
    {
       private Dictionary<string, IList<IAbstractEntityImplAccessor<IImplCompletionModel>>> mConcreteSubtypeAccessors;
 
@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
          return OnImplRemoving(impl);
       }
 
-      internal static CompletionModelSeabedImplAccessor CreateSeabedImplAccessorInternal(OdtDataSource dataSource, IDomainObjectHost host,
+      internal static CompletionModelSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host,
                                                                                          IDomainObjectAssociationService<AbstractDOGObject> associationService)
       {
          return new CompletionModelSeabedImplAccessor(dataSource, host, associationService);

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class CompletionTestPoint : ModelItem, ICompletionTestPoint
+    public partial class CompletionTestPoint : ModelItem, ICompletionTestPoint
     {
         private const double NegativePressureThreshold = 101352.9;
 

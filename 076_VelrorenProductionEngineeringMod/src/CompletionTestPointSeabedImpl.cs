@@ -5,11 +5,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.IO;
     using JetBrains.Annotations;
     using System.Diagnostics.CodeAnalysis;
-    using Common.Diagnostics;
     using Velroren.Production.Common.ActiveServices;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Configuration;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -17,8 +15,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using SchemaName = Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.SchemaName;
-    using DataRetrievalUnitIssueProbe = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DataRetrievalUnitIssueProbe;
     using AbstractImplAccessor = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractImplAccessor;
 
     

@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Model.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Diagnostics;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

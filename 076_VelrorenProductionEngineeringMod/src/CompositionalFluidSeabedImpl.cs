@@ -9,24 +9,22 @@ using System.Xml.Serialization;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Hosting = Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Validation;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using QueryDataTypes = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes;
-using NumericDataType = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.NumericDataType;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	#region Implementation CompositionalFluidSeabedImpl
 	[ExcludeFromCodeCoverage()]
-	public class CompositionalFluidSeabedImpl : FluidSeabedImpl, IImplCompositionalFluid
+	public partial class CompositionalFluidSeabedImpl : FluidSeabedImpl, IImplCompositionalFluid
 	{
 		#region Static
 		#region Conversions

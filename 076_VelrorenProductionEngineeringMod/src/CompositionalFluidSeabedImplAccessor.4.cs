@@ -9,7 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 	using Newtonsoft.Json;
 
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 

@@ -98,9 +98,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Gas_To_Liquid_Ratio")]
         [global::System.ComponentModel.Description("Gas-Liquid Ratio (GLR)")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(GreaterThanOrEqualTo=0.0)]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sensitivity("glr", "REPLACE")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.SensitivityResourceKey("SV_Gas-Liquid_Ratio_GLR")]
+        [Validator(GreaterThanOrEqualTo=0.0)]
+        [Sensitivity("glr", "REPLACE")]
+        [SensitivityResourceKey("SV_Gas-Liquid_Ratio_GLR")]
         public double GLR
         {
             get { return Impl.GLR; }
@@ -111,9 +111,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Gas_To_Liquid_Ratio")]
         [global::System.ComponentModel.Description("Gas-Oil Ratio (GOR)")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(GreaterThanOrEqualTo=0.0)]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sensitivity("gor", "REPLACE")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.SensitivityResourceKey("SV_Gas-Oil_Ratio_GOR")]
+        [Validator(GreaterThanOrEqualTo=0.0)]
+        [Sensitivity("gor", "REPLACE")]
+        [SensitivityResourceKey("SV_Gas-Oil_Ratio_GOR")]
         public double GOR
         {
             get { return Impl.GOR; }
@@ -124,9 +124,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Gas_To_Liquid_Ratio")]
         [global::System.ComponentModel.Description("Gas Water Ratio (GWR)")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(GreaterThanOrEqualTo=0.0)]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sensitivity("gwr", "REPLACE")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.SensitivityResourceKey("SV_Gas_Water_Ratio_GWR")]
+        [Validator(GreaterThanOrEqualTo=0.0)]
+        [Sensitivity("gwr", "REPLACE")]
+        [SensitivityResourceKey("SV_Gas_Water_Ratio_GWR")]
         public double GWR
         {
             get { return Impl.GWR; }
@@ -137,9 +137,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Liquid_To_Gas_Ratio")]
         [global::System.ComponentModel.Description("Liquid-Gas Ratio (LGR)")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(GreaterThanOrEqualTo=0.0)]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sensitivity("lgr", "REPLACE")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.SensitivityResourceKey("SV_Liquid-Gas_Ratio_LGR")]
+        [Validator(GreaterThanOrEqualTo=0.0)]
+        [Sensitivity("lgr", "REPLACE")]
+        [SensitivityResourceKey("SV_Liquid-Gas_Ratio_LGR")]
         public double LGR
         {
             get { return Impl.LGR; }
@@ -150,9 +150,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Liquid_To_Gas_Ratio")]
         [global::System.ComponentModel.Description("Oil-Gas Ratio (OGR)")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(GreaterThanOrEqualTo=0.0)]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sensitivity("ogr", "REPLACE")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.SensitivityResourceKey("SV_Oil-Gas_Ratio_OGR")]
+        [Validator(GreaterThanOrEqualTo=0.0)]
+        [Sensitivity("ogr", "REPLACE")]
+        [SensitivityResourceKey("SV_Oil-Gas_Ratio_OGR")]
         public double OGR
         {
             get { return Impl.OGR; }
@@ -189,9 +189,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Water_Cut")]
         [global::System.ComponentModel.Description("Water Cut")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(Required=true, GreaterThanOrEqualTo=0.0, LessThanOrEqualTo=1.0)]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sensitivity("wcut", "REPLACE")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.SensitivityResourceKey("SV_Water_Cut")]
+        [Validator(Required=true, GreaterThanOrEqualTo=0.0, LessThanOrEqualTo=1.0)]
+        [Sensitivity("wcut", "REPLACE")]
+        [SensitivityResourceKey("SV_Water_Cut")]
         [global::System.ComponentModel.DefaultValue(0)]
         public double WaterCut
         {
@@ -203,9 +203,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Liquid_To_Gas_Ratio")]
         [global::System.ComponentModel.Description("Water-Gas Ratio (WGR)")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(GreaterThanOrEqualTo=0.0)]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sensitivity("wgr", "REPLACE")]
-        [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.SensitivityResourceKey("SV_Water-Gas_Ratio_WGR")]
+        [Validator(GreaterThanOrEqualTo=0.0)]
+        [Sensitivity("wgr", "REPLACE")]
+        [SensitivityResourceKey("SV_Water-Gas_Ratio_WGR")]
         public double WGR
         {
             get { return Impl.WGR; }

@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Facade class to specify the query criteria.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : OperationAccessor.QueryCriteria
+        public partial class QueryCriteria : OperationAccessor.QueryCriteria
         {
             /// <summary>
             /// Each constraint restricts matches on the same-named stored property; fields left

@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return this.OnImplRemoving(impl);
         }
 
-        internal static CompositionalFluidTuningOperationSeabedImplAccessor Make(OdtDataSource dataSource, 
+        internal static CompositionalFluidTuningOperationSeabedImplAccessor Create(OdtDataSource dataSource, 
                                                                                  IDomainObjectHost host, 
                                                                                  IDomainObjectAssociationService<AbstractDOGObject>
                                                                                  associationService)

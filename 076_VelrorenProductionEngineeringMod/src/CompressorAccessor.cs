@@ -8,11 +8,10 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using AccessorType = Velroren.Production.Engineering.Model.StandardDomain.CompressorAccessor;
 using FacadeType = Velroren.Production.Engineering.Model.StandardDomain.Compressor;
-using ImplFacadeType = Velroren.Production.Engineering.Model.IImplCompressor;
+using ImplFacadeType = Velroren.Production.Engineering.Model.StandardDomain.IImplCompressor;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -44,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : PumpAccessor.QueryCriteria
+        public partial class QueryCriteria : PumpAccessor.QueryCriteria
         {
             public QueryConstraint<PumpRoute> Route;
 

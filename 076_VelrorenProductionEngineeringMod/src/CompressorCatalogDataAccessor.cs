@@ -8,11 +8,10 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using AccessorType = Velroren.Production.Engineering.Model.StandardDomain.CompressorCatalogDataAccessor;
 using FacadeType = Velroren.Production.Engineering.Model.StandardDomain.CompressorCatalogData;
-using ImplFacadeType = Velroren.Production.Engineering.Model.IImplCompressorCatalogData;
+using ImplFacadeType = Velroren.Production.Engineering.Model.StandardDomain.IImplCompressorCatalogData;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -43,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria
+        public partial class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria
         {
             public QueryConstraint<double> MaxFlowRate;
 

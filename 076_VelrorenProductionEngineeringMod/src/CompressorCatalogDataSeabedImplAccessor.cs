@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 
 		/// <summary>Create a new instance initialized with Impls from a data source</summary>
-		internal static CompressorCatalogDataSeabedImplAccessor FromDataSource( OdtDataSource dataSource,
+		internal static CompressorCatalogDataSeabedImplAccessor Create( OdtDataSource dataSource,
 			IDomainObjectHost host, IDomainObjectAssociationService< AbstractDOGObject > associationService )
 		{
 			return new CompressorCatalogDataSeabedImplAccessor( dataSource, host, associationService );

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -118,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region QueryCriteria
 
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             #region Fields
 

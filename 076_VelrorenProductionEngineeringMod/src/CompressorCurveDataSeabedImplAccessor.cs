@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region Internal Class
 
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             #region Private Static Members
 
@@ -487,7 +487,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			return base.OnImplRemoving(i);
 		}
-        static internal CompressorCurveDataSeabedImplAccessor New (OdtDataSource ds, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> dos)
+        static internal CompressorCurveDataSeabedImplAccessor Create(OdtDataSource ds, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> dos)
         {
 			return new CompressorCurveDataSeabedImplAccessor (ds,host,dos);
         }

@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal bool xOnImplRemoving(IImplCompressor impl) { return base.OnImplRemoving(impl); }
 
 
-        internal static CompressorSeabedImplAccessor CreateImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static CompressorSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new CompressorSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -118,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       /// QueryCriteria belonging to the Connection domain class
       /// </summary>
       [ExcludeFromCodeCoverage]
-      public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+      public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
       {
          public QueryConstraint<int> StartPort;
          public QueryConstraint<int> EndPort;

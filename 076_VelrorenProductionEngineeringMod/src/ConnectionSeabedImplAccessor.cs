@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    * client SHOULD NOT USE THIS - This is used by the Admin class in the Hosting layer to dynamically add the new 
    * Accessor to the Host.
    */
-		internal static ConnectionSeabedImplAccessor Make(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
+		internal static ConnectionSeabedImplAccessor Create(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
 		{
 			return new ConnectionSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Common.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -437,7 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [InvalidatingCachesRule(Attributes:new[]{"ESPPerformanceCurves_back_on_ESPCatalogData"},
 	DependentProperties:new[]{"ESPCatalogData"},
 	Usage=InvalidateCachesUsage.DriverIsInputToCallerRule,
-	DriverDependentTypes:new[]{typeof(ESPCatalogDataSeabedImpl),typeof(CurveDataSeabedImpl)},
+	DriverDependentTypes=new[]{typeof(ESPCatalogDataSeabedImpl),typeof(CurveDataSeabedImpl)},
 	HasNoExternalDependencies=true,
 	HasNoInternalDependents=false,
 	CacheType="CachedAttribute")]
@@ -486,7 +485,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [InvalidatingCachesRule(Attributes:new[]{"Pumps_back_on_GenericPumpCatalogData"},
 	DependentProperties:new[]{"GenericPumpCatalogData"},
 	Usage=InvalidateCachesUsage.DriverIsInputToCallerRule,
-	DriverDependentTypes:new[]{typeof(GenericPumpCatalogDataSeabedImpl),typeof(CurveDataSeabedImpl)},
+	DriverDependentTypes=new[]{typeof(GenericPumpCatalogDataSeabedImpl),typeof(CurveDataSeabedImpl)},
 	HasNoExternalDependencies=true,
 	HasNoInternalDependents=false,
 	CacheType="CachedAttribute")]
@@ -539,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [InvalidatingCachesRule(Attributes:new[]{"PCPPerformanceCurves_back_on_PCPCatalogData"},
 	DependentProperties:new[]{"PCPCatalogData"},
 	Usage=InvalidateCachesUsage.DriverIsInputToCallerRule,
-	DriverDependentTypes:new[]{typeof(PCPCatalogDataSeabedImpl),typeof(CurveDataSeabedImpl)},
+	DriverDependentTypes=new[]{typeof(PCPCatalogDataSeabedImpl),typeof(CurveDataSeabedImpl)},
 	HasNoExternalDependencies=true,
 	HasNoInternalDependents=false,
 	CacheType="CachedAttribute")]

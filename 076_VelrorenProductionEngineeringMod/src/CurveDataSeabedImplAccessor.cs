@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return OnImplRemoving(impl);
 		}
 
-		internal static CurveDataSeabedImplAccessor CreateInstance(OdtDataSource dataSource,IDomainObjectHost host,
+		internal static CurveDataSeabedImplAccessor Create(OdtDataSource dataSource,IDomainObjectHost host,
 			IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new CurveDataSeabedImplAccessor(dataSource, host, associationService);

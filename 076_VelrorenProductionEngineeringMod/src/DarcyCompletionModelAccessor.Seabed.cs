@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using JetBrains.Annotations;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
+    using static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
     public partial class DarcyCompletionModelSeabedImplAccessor

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -114,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region QueryCriteria
 
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : CompletionModelAccessor.QueryCriteria
+        public partial class QueryCriteria : CompletionModelAccessor.QueryCriteria
         {
             #region Fields
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Impl;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;

@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// The constructor is private, so this factory is the only way to create an accessor from
         /// outside the class. Each call returns a new instance with its own removal subscription.
         /// </summary>
-        internal static DarcyCompletionModelSeabedImplAccessor GetDarcyCompletionModelSeabedImplAccessor(OdtDataSource odtdsource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationservice)
+        internal static DarcyCompletionModelSeabedImplAccessor Create(OdtDataSource odtdsource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationservice)
         {
             return new DarcyCompletionModelSeabedImplAccessor(odtdsource, host, associationservice);
         }

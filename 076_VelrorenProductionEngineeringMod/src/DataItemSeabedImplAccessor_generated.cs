@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Seabed;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using System;
@@ -19,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     public partial class DataItemSeabedImplAccessor
     {
         [ExcludeFromCodeCoverage ()]
-        internal class QueryProcessor : AbstractQueryProcessor
+        internal partial class QueryProcessor : AbstractQueryProcessor
         {
 
             private static string[] ms_ConcreteSubtypeNames = new string[] {

@@ -1,3 +1,4 @@
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using System.ComponentModel;
 using JetBrains.Annotations;
 using System;
@@ -6,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using cabin=Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Cabin;
 using Description = System.ComponentModel.DescriptionAttribute;
 
 #pragma warning disable 1591 //Disable missing comment warning.

@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// AbstractQueryCriteria for the parent domain object's properties
     /// </summary>
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : ModelCalibrationOperationAccessor.QueryCriteria
+    public partial class QueryCriteria : ModelCalibrationOperationAccessor.QueryCriteria
     {
       public QueryConstraint<double> PressureWeightFactor;        
       public QueryConstraint<double> TemperatureWeightFactor;        

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [global::System.ComponentModel.DescriptionAttribute(@"Facade accessor for DeWaardCorrosionModel")]
-    public class DeWaardCorrosionModelAccessor : Accessor<DeWaardCorrosionModel, IImplDeWaardCorrosionModel>
+    public partial class DeWaardCorrosionModelAccessor : Accessor<DeWaardCorrosionModel, IImplDeWaardCorrosionModel>
     {
         public static void Prime(IEnumerable<DeWaardCorrosionModel> corrosionModels)
         {
@@ -94,7 +94,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             public QueryConstraint<double> Efficiency;
             public QueryConstraint<bool> CalculatePH;

@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region other internal methods
 
-        internal static DeWaardCorrosionModelSeabedImplAccessor CreateImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static DeWaardCorrosionModelSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new DeWaardCorrosionModelSeabedImplAccessor(dataSource, host, associationService);
         } // end-of-method CreateImplAccessor

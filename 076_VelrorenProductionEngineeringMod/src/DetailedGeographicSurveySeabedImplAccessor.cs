@@ -5,16 +5,14 @@ using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Seabed;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 
-using IAbstractEntityImplAccessor_IImplGeographicSurvey = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplGeographicSurvey>;
-using IAbstractEntityImplAccessor_IImplDeviationSurvey = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplDeviationSurvey>;
-using IAbstractEntityImplAccessor_IImplModelItem = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplModelItem>;
+using IAbstractEntityImplAccessor_IImplGeographicSurvey = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplGeographicSurvey>;
+using IAbstractEntityImplAccessor_IImplDeviationSurvey = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplDeviationSurvey>;
+using IAbstractEntityImplAccessor_IImplModelItem = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplModelItem>;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -144,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(impl);
         }
 
-        internal static DetailedGeographicSurveySeabedImplAccessor BuildImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static DetailedGeographicSurveySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             var accessor = new DetailedGeographicSurveySeabedImplAccessor(dataSource, host, associationService);
 
@@ -237,7 +235,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : GeographicSurveySeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : GeographicSurveySeabedImplAccessor.QueryProcessor
         {
             private static string[] ms_ConcreteSubtypeNames = new string[] {ENTITY_TYPE_NAME};
 

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    /// </summary>
    [Description("<b>DeviationSurveySeabedImplAccessor</b> is the implementation accessor for IImplDeviationSurvey mapped to the Seabed data store.")]
    [ExcludeFromCodeCoverage]
-   public class DeviationSurveySeabedImplAccessor : ImplAccessor<IImplDeviationSurvey>, IAbstractEntityImplAccessor<IImplDeviationSurvey>, IAbstractEntityImplAccessor<IImplModelItem>
+   public partial class DeviationSurveySeabedImplAccessor : ImplAccessor<IImplDeviationSurvey>, IAbstractEntityImplAccessor<IImplDeviationSurvey>, IAbstractEntityImplAccessor<IImplModelItem>
    {
       private DeviationSurveySeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
          : base(dataSource, host, associationService)

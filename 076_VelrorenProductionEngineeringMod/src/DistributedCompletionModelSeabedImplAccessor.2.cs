@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Events;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;

@@ -5,22 +5,18 @@ using System.ComponentModel;
 using System.Linq;
 
 using Velroren.Production.Engineering.EngineService.Client;
-using Velroren.Production.Engineering.EngineService.Messages;
 
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Transaction;
 using JetBrains.Annotations;
 using Newtonsoft.Json;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix.Impl;
 using Velroren.Production.Engineering.Model;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Service;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -16,8 +16,6 @@ using imscquery = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Q
         using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
         using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
-        using UTF8 = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.UTF8;
-        using format = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory;
 
         #region DistributedCompletionModelSeabedImplAccessor
       /// <summary>

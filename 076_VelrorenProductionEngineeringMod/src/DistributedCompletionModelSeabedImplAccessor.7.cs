@@ -7,8 +7,6 @@ using System.Linq;
 using System;
 using System.Collections.Generic;
 using MIP=Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using MID=Velroren.Production.Engineering.Model.Infrastructure.Definitions;
-using MIC=Velroren.Production.Engineering.Model.Infrastructure.Callbacks;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

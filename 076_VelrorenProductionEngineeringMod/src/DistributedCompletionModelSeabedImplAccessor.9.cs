@@ -1,14 +1,10 @@
 #region Using Directives
 
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using TCL = Velroren.Production.Engineering.Model.Seabed.Tools.CodeLibrary;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using ImplQuery = System.Collections.Generic.IEnumerable<Velroren.Production.Engineering.Model.StandardDomain.IImplDistributedCompletionModel>;
-using ReportType = Velroren.Production.Engineering.Model.StandardDomain.reportTypeEnum;
  
 #endregion
 

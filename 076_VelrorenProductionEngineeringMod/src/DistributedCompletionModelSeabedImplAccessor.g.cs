@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Engineering.EngineService;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
   using Velroren.Production.Common.Radix;
   using System.Collections.Generic;
   using System.IO.Compression;
@@ -17,7 +16,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.Linq;
   using Velroren.Production.Engineering.EngineService.Client;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Impl;
   using System.Diagnostics.CodeAnalysis;
   using Velroren.Production.Engineering.Model.Infrastructure;
 

@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : OptionAccessor.QueryCriteria
+        public partial class QueryCriteria : OptionAccessor.QueryCriteria
         {
             /// <summary>
             /// Value query constraint. Matches the 'Value' field.

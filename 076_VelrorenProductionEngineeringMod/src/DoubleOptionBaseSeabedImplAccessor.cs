@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	
 	[Description("<b>DoubleOptionBaseSeabedImplAccessor</b> is the implementation accessor for IImplDoubleOptionBase mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
-	public class DoubleOptionBaseSeabedImplAccessor : ImplAccessor<IImplDoubleOptionBase>, IAbstractEntityImplAccessor<IImplDoubleOptionBase>, IAbstractEntityImplAccessor<IImplOption>, IAbstractEntityImplAccessor<IImplModelItem>
+	public partial class DoubleOptionBaseSeabedImplAccessor : ImplAccessor<IImplDoubleOptionBase>, IAbstractEntityImplAccessor<IImplDoubleOptionBase>, IAbstractEntityImplAccessor<IImplOption>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		private static readonly StringDataModelType ms_DataModelType = new StringDataModelType(StandardDomain.Table);
 
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region IImplFactory Members
 
 		// Create a new DoubleOptionBaseSeabedImplAccessor
-		internal static DoubleOptionBaseSeabedImplAccessor CreateNewAccessor([NotNull] OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static DoubleOptionBaseSeabedImplAccessor Create([NotNull] OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new DoubleOptionBaseSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// Value query constraint. Matches the 'Value' field.

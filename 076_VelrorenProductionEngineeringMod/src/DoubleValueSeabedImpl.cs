@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using IImplSensitivityVariable = Velroren.Production.Engineering.Model.StandardDomain.IImplSensitivityVariable;
 using SensitivityVariableSeabedImpl = Velroren.Production.Engineering.Model.StandardDomain.SensitivityVariableSeabedImpl;

@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using ResolveCacheItem = System.Tuple<Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge.IDomainObjectImpl, System.Collections.Generic.IList<System.Tuple<uint, System.Collections.Generic.IList<(string, object)>>>>;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 #endregion
 
@@ -77,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <param name="associationService"></param>
 		/// <param name="dataSource"></param>
 		/// <param name="host"></param>
-		internal static DoubleValueSeabedImplAccessor NewDoubleValueSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) { return new DoubleValueSeabedImplAccessor(dataSource, host, associationService); }
+		internal static DoubleValueSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) { return new DoubleValueSeabedImplAccessor(dataSource, host, associationService); }
 
 		/// <summary>
 		/// Gets the implementation class for this accessor.

@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class EngineKeywords : Equipment, IEngineKeywords {
+    public partial class EngineKeywords : Equipment, IEngineKeywords {
         #region Virtual methods
         public override void Initialize(bool isCreate, bool isClone)
         {

@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : EquipmentLocationAccessor.QueryCriteria
+        public partial class QueryCriteria : EquipmentLocationAccessor.QueryCriteria
         {
             /// <summary>
             /// TopMeasuredDepth query constraint. Matches the 'TopMeasuredDepth' field.

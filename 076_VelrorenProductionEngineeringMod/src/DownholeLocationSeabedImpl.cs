@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
-    public class DownholeLocationSeabedImpl : SeabedDOGObject, IImplDownholeLocation
+    public class DownholeLocationSeabedImpl : EquipmentLocationSeabedImpl, IImplDownholeLocation
     {
         internal DownholeLocationSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)
@@ -24,8 +24,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         public override Type InterfaceType => typeof(IImplDownholeLocation);
-
-        public override IDataModelType RootModelType => new StringDataModelType(ObjectId.TypeNameOf(DurableId));
 
         public double BottomMeasuredDepth
         {
@@ -40,8 +38,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         bool IEquatable<IImplDownholeLocation>.Equals(IImplDownholeLocation other) => Equals((object)other);
-
-        protected override bool SetPartByName(string partName, IDictionaryObjectEx part) => false;
 
         private static IDictionary<string, IDictionary<string, IList<string>>> s_partToAttributePropertyPairsMap;
 

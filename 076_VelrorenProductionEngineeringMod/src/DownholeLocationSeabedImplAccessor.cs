@@ -317,7 +317,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="associationService">The <see cref="IDomainObjectAssociationService{TDomainObject}" /> instance to be associated with the <see
         ///      cref="ImplAccessor{IImpl}.ImplCache" />.</param>
         /// <returns>An ImplAccessor instance.</returns>
-        internal static DownholeLocationSeabedImplAccessor MakeAccessorForTabulation(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static DownholeLocationSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new DownholeLocationSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Serializable]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [Description("")]
-	public class ESP : Equipment, IParameterKeyFromSubCode,IPropertyNameFromSubCode, IESP
+	public partial class ESP : Equipment, IParameterKeyFromSubCode,IPropertyNameFromSubCode, IESP
 	{
 		/// <summary>
 		/// ESP creator argument class
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public double OperatingMinFlowrate => CurveData.CalculateFlowrate(MinFlowRate, OperatingSpeed, BaseSpeed, FlowrateFactor);
         public double OperatingMaxFlowrate => CurveData.CalculateFlowrate(MaxFlowRate, OperatingSpeed, BaseSpeed, FlowrateFactor);
         public double CableLength => ((DownholeLocation)Location).TopMeasuredDepth + CableLengthBelowPump;
-        public (string key,bool write) GetPropertyKeyFromSubCode(string subCode)
+        public (string, bool) GetPropertyKeyFromSubCode(string subCode)
         {
             switch (subCode)
             {

@@ -9,10 +9,8 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Tracing;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
@@ -147,7 +145,7 @@ public class ESPAccessor : Accessor<ESP, IImplESP>
 		}
 
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : EquipmentAccessor.QueryCriteria
+		public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
 		{
 			/// <summary>
 			/// Section for own property criteria.

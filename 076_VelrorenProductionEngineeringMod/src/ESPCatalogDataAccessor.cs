@@ -9,10 +9,8 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Tracing;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
@@ -82,7 +80,7 @@ public class ESPCatalogDataAccessor : Accessor<ESPCatalogData, IImplESPCatalogDa
 		}
 
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria
+		public partial class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria
 		{
 			/// <summary>
 			/// Section for own property criteria.

@@ -8,9 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Paging;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Service;
     
     /// <summary>
     /// Facade accessor for ESPCoefficient
@@ -76,7 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// so a criteria object can combine those with the fields below.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute()]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<PumpCoefficientType> CoefficientType;
             

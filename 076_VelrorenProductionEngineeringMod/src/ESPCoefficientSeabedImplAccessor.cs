@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    [Description("<b>ESPCoefficientSeabedImplAccessor</b> is the implementation accessor for IImplESPCoefficient mapped to the Seabed data store.")]
    [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
    [ExcludeFromCodeCoverage]
-   public class ESPCoefficientSeabedImplAccessor : ImplAccessor<IImplESPCoefficient>, IAbstractEntityImplAccessor<IImplModelItem>
+   public partial class ESPCoefficientSeabedImplAccessor : ImplAccessor<IImplESPCoefficient>, IAbstractEntityImplAccessor<IImplModelItem>
    {
       #region Private/Internal
 
@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
       #region Construction
 
-      internal static ESPCoefficientSeabedImplAccessor Construct(OdtDataSource dataSource,
+      internal static ESPCoefficientSeabedImplAccessor Create(OdtDataSource dataSource,
                                                                  Infrastructure.Hosting.IDomainObjectHost host,
                                                                  IDomainObjectAssociationService<AbstractDOGObject> associationService)
       {

@@ -8,9 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Paging;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Service;
     
     /// <summary>
     /// Facade accessor for ESPDesignOperation
@@ -74,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// than the plain model-item criteria, so those inherited constraints also apply.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute()]
-        public class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
+        public partial class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
         {
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<double> OutletPressure;
             

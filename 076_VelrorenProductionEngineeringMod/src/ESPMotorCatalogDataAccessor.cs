@@ -8,16 +8,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Paging;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Service;
     
     /// <summary>
     /// Facade accessor for ESPMotorCatalogData
     /// </summary>
     [System.ComponentModel.DescriptionAttribute("Facade accessor for ESPMotorCatalogData")]
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute()]
-    public class ESPMotorCatalogDataAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<ESPMotorCatalogData, IImplESPMotorCatalogData>
+    public partial class ESPMotorCatalogDataAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<ESPMotorCatalogData, IImplESPMotorCatalogData>
     {
         /// <summary>
         /// Event wrapper for Created event
@@ -73,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// the fields below.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute()]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<string> Manufacturer;
             

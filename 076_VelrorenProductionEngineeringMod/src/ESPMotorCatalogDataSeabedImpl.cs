@@ -5,13 +5,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using System.Linq;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-    using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utils;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 ////////////////////////////////////////////////////////////////////////////////
 //
 // Filename      : ESPMotorCatalogDataSeabedImplAccessor.cs
@@ -235,7 +236,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="otherAttributes">List of names of other attributes that will be populated by this method.</param>
         /// <returns>List of conditions that will be populated by this method.</returns>
         protected override string[] GetPartConditionsAndParameters(string partName,
-            Model.Infrastructure.Toolkit.Query.IModel metaModel,
+            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel metaModel,
             IStructuredQueryFactory queryFactory,
             GetSimpleTableReference getSimpleTableReference,
             IDictionary<string, ISimpleTableReference> tableReferences,
@@ -280,7 +281,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>New Impl.</returns>
         protected override IImplESPMotorCatalogData MakeNewImpl(IDictionaryObjectEx rootPart)
         {
-            IImplESPMotorCatalogData newImpl = new ESPMotorCatalogDataSeabedImpl(Cache, this, DataSource, (Model.Infrastructure.DictionaryCache.IDictionaryObject)rootPart);
+            IImplESPMotorCatalogData newImpl = new ESPMotorCatalogDataSeabedImpl(Cache, this, DataSource, (Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.IDictionaryObject)rootPart);
             ImplCache.Register(newImpl);
             //Register a Facade in case if somebody tries to get it from a referecning facade of another type to follow a composition or a backward collection
             this.Host.Admin.ToFacade<ESPMotorCatalogData>(newImpl);
@@ -306,7 +307,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>
         /// Query processor.
         /// </returns>
-        protected override AbstractQueryProcessor MakeQueryProcessor(Model.Infrastructure.Toolkit.Query.IModel metaModel)
+        protected override AbstractQueryProcessor MakeQueryProcessor(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel metaModel)
         {
             return new QueryProcessor(metaModel);
         }
@@ -345,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             /// Initializes a new instance of the <see cref="QueryProcessor"/> class.
             /// </summary>
             /// <param name="metaModel">The MetaModel.</param>
-            public QueryProcessor(Model.Infrastructure.Toolkit.Query.IModel metaModel) : base(metaModel)
+            public QueryProcessor(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel metaModel) : base(metaModel)
             {
                 //  Nothing to do currently 
             }

@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// of these parameters for any single type of domain object from the class ESPMotorCoefficient.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : global::Velroren.Production.Engineering.Model.StandardDomain.ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : global::Velroren.Production.Engineering.Model.StandardDomain.ModelItemAccessor.QueryCriteria
         {
             public QueryConstraint<int> CoefficientIndex;
             public QueryConstraint<double> AMPValue;

@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(impl);
         }
 
-        internal static ESPMotorCoefficientSeabedImplAccessor Make(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static ESPMotorCoefficientSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new ESPMotorCoefficientSeabedImplAccessor(dataSource, host, associationService);
         }

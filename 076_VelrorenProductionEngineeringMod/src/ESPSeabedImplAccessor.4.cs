@@ -7,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;

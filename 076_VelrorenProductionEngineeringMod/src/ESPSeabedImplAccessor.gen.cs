@@ -6,7 +6,6 @@ using System.Linq;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utilities;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;
 using EngineService = Velroren.Production.Engineering.EngineService;
 

@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Constructor method for a EmulsionPointSeabedImplAccessor
         /// </summary>
         /// <returns></returns>
-        internal static EmulsionPointSeabedImplAccessor CreateAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static EmulsionPointSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new EmulsionPointSeabedImplAccessor(dataSource, host, associationService);
         }

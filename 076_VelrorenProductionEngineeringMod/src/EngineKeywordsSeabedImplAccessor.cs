@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using QueryImpl = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using StarfishProps = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.StarfishProperties;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -48,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Internal Static Methods
 
-		internal static EngineKeywordsSeabedImplAccessor CreateInstance( Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService )
+		internal static EngineKeywordsSeabedImplAccessor Create( Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService )
 		{
 			return new EngineKeywordsSeabedImplAccessor(dataSource, host, associationService );
 		}

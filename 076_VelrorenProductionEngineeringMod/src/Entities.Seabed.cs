@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.StandardDomain;

@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     [ExcludeFromCodeCoverage]
     [Description("Facade accessor for Equipment")]
-    public class EquipmentAccessor : Accessor<Equipment, IImplEquipment>
+    public partial class EquipmentAccessor : Accessor<Equipment, IImplEquipment>
     {
         /// <summary>
         /// Prime the Locationrelationship for an enumeration of domain objects.
@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : NamedItemAccessor.QueryCriteria
+        public partial class QueryCriteria : NamedItemAccessor.QueryCriteria
         {
             public QueryConstraint<WellString> WellString;
             public QueryConstraint<EquipmentLocation> Location;

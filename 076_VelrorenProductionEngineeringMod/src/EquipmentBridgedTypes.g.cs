@@ -15,10 +15,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Collections;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.Model;
 using JetBrains.Annotations;
 
@@ -50,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region RodPumpSeabedImplAccessor Factory
 
-        internal static RodPumpSeabedImplAccessor CreateRodPumpSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService< AbstractDOGObject > associationService)
+        internal static RodPumpSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService< AbstractDOGObject > associationService)
         {
             return new RodPumpSeabedImplAccessor( dataSource, host, associationService);
         }

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Reflection;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
@@ -13,12 +12,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.FacadeModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Graph;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.GraphObject;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.MethodInterception;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Spi;
 	
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -125,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         /// <summary>Query conditions for EquipmentLocation</summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria: ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria: ModelItemAccessor.QueryCriteria
         {
 			
         }

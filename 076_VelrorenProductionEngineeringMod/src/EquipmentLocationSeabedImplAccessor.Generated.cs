@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using StarfishQueryFactory = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory;
  
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -18,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// <b>EquipmentLocationSeabedImplAccessor</b> is the implementation accessor for <see cref="Velroren.Production.Engineering.Model.StandardDomain.IImplEquipmentLocation"/> mapped to the Seabed data store.
 	/// 
 	[Description("<b>EquipmentLocationSeabedImplAccessor</b> is the implementation accessor for IImplEquipmentLocation mapped to the Seabed data store.")][ExcludeFromCodeCoverage]
-	public class EquipmentLocationSeabedImplAccessor : ImplAccessor<IImplEquipmentLocation>, IAbstractEntityImplAccessor<IImplEquipmentLocation>, IAbstractEntityImplAccessor<IImplModelItem>
+	public partial class EquipmentLocationSeabedImplAccessor : ImplAccessor<IImplEquipmentLocation>, IAbstractEntityImplAccessor<IImplEquipmentLocation>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 
 		private Dictionary<System.String, IList<IAbstractEntityImplAccessor<IImplEquipmentLocation>>> m_concreteSubtypeImplAccessorByRootPartType;
@@ -59,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		// Static factory method
-		internal static EquipmentLocationSeabedImplAccessor CreateInstance(global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
+		internal static EquipmentLocationSeabedImplAccessor Create(global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
 		{
 			return new EquipmentLocationSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -15,7 +15,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    public abstract class EquipmentSeabedImpl :
+    public abstract partial class EquipmentSeabedImpl :
         NamedItemSeabedImpl,
         IImplEquipment
     {

@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// </summary>
 	[Description("<b>EquipmentSeabedImplAccessor</b> is the implementation accessor for IImplEquipment mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
-	public class EquipmentSeabedImplAccessor : ImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+	public partial class EquipmentSeabedImplAccessor : ImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		#region Fields
 
@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			return OnImplRemoving(impl);
 		}
-		internal static EquipmentSeabedImplAccessor NewInstance(OdtDataSource ds, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> ass)
+		internal static EquipmentSeabedImplAccessor Create(OdtDataSource ds, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> ass)
 		{
 			return new EquipmentSeabedImplAccessor(ds, host, ass);
 		}

@@ -4,10 +4,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Facade;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 // Source file: StandardDomain/Equipment_Flow.cs
@@ -159,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// the Sink-specific ones below in one query.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
             /// <summary>
             /// Each field is a separate constraint on one property; a field left null is expected

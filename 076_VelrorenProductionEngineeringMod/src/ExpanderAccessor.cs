@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// of these parameters for any single type of domain object from the class Expander.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : global::Velroren.Production.Engineering.Model.StandardDomain.PumpAccessor.QueryCriteria
+        public partial class QueryCriteria : global::Velroren.Production.Engineering.Model.StandardDomain.PumpAccessor.QueryCriteria
         {
             public QueryConstraint<PumpRoute> Route;
         }

@@ -5,10 +5,8 @@ using System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
@@ -38,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// <summary>
 		/// Convenience factory for creating an implementation accessor.
 		/// </summary>
-		internal static FetkovitchEquationModelSeabedImplAccessor NewInstance(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService) {
+		internal static FetkovitchEquationModelSeabedImplAccessor Create(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService) {
 			return new FetkovitchEquationModelSeabedImplAccessor(dataSource, host, associationService);
 		}
 		

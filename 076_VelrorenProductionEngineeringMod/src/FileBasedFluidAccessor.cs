@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </remarks>
     [ExcludeFromCodeCoverage]
     [Description("Facade accessor for FileBasedFluid")]
-    public class FileBasedFluidAccessor : global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<FileBasedFluid, IImplFileBasedFluid>
+    public partial class FileBasedFluidAccessor : global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<FileBasedFluid, IImplFileBasedFluid>
     {
         private FileBasedFluidAccessor(IDomainObjectHost host)
             : base(host)
@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// of these parameters for any single type of domain object from the class FileBasedFluid.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : global::Velroren.Production.Engineering.Model.StandardDomain.FluidAccessor.QueryCriteria
+        public partial class QueryCriteria : global::Velroren.Production.Engineering.Model.StandardDomain.FluidAccessor.QueryCriteria
         {
             public QueryConstraint<string> FluidFileName;
             public QueryConstraint<Stream> FluidData;

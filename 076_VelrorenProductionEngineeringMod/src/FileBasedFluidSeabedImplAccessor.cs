@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [ExcludeFromCodeCoverage]
     [Description("<b>FileBasedFluidSeabedImplAccessor</b> is the implementation accessor for IImplFileBasedFluid mapped to the Seabed data store.")]
-    public class FileBasedFluidSeabedImplAccessor : ImplAccessor<IImplFileBasedFluid>,
+    public partial class FileBasedFluidSeabedImplAccessor : ImplAccessor<IImplFileBasedFluid>,
         IAbstractEntityImplAccessor<IImplFileBasedFluid>,
         IAbstractEntityImplAccessor<IImplFluid>,
         IAbstractEntityImplAccessor<IImplNamedItem>,
@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(impl);
         }
 
-        internal static FileBasedFluidSeabedImplAccessor MakeInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static FileBasedFluidSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new FileBasedFluidSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -9,7 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Services;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -138,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// unconstrained, and the inherited equipment criteria still apply.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
             public QueryConstraint<FCValveSubCriticalCorrelation> SubCriticalEquation;
 

@@ -11,7 +11,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.CommonInterfaces;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Engineering.AppMetricsCommon;
-    using Velroren.Production.Engineering.Core.ImplM;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;

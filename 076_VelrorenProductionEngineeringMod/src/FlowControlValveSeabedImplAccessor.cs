@@ -1,3 +1,4 @@
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 namespace Velroren.Production.Engineering.Model.StandardDomain {
 	using System.Diagnostics.CodeAnalysis;
 	using System;
@@ -41,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 			return base.OnImplRemoving(impl);
 		}
 
-		internal static FlowControlValveSeabedImplAccessor create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static FlowControlValveSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new FlowControlValveSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class FlowCorrelation : NamedItem, IFlowCorrelation
+    public partial class FlowCorrelation : NamedItem, IFlowCorrelation
     {
         #region Public Const Members
         public const string DefaultVerticalCorrelationSource = "TUFFP Unified";

@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// of these parameters for any single type of domain object from the class FlowCorrelation.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : global::Velroren.Production.Engineering.Model.StandardDomain.NamedItemAccessor.QueryCriteria
+        public partial class QueryCriteria : global::Velroren.Production.Engineering.Model.StandardDomain.NamedItemAccessor.QueryCriteria
         {
             public QueryConstraint<double> SwapAngle;
             public QueryConstraint<MultiPhaseFlowCorrelation> VerticalFlowCorrelation;

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using System.Data;
     
     [ExcludeFromCodeCoverage]
-    public class FlowCorrelationSeabedImpl : NamedItemSeabedImpl, IImplFlowCorrelation, IImplNamedItem, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplNamedItem>, IEquatable<IImplFlowCorrelation> {
+    public partial class FlowCorrelationSeabedImpl : NamedItemSeabedImpl, IImplFlowCorrelation, IImplNamedItem, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplNamedItem>, IEquatable<IImplFlowCorrelation> {
 
 		private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel queryModel;
 

@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         protected override StringDataModelType DataModelType {
             get { return ms_dataModelType; }
         }
-		internal static FlowCorrelationSeabedImplAccessor CreateSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, 
+		internal static FlowCorrelationSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, 
                                                     IDomainObjectAssociationService<AbstractDOGObject> associationService) {
 			return new FlowCorrelationSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using System;
     using System.CodeDom.Compiler;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -20,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         
         
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : EquipmentAccessor.QueryCriteria {
+        public partial class QueryCriteria : EquipmentAccessor.QueryCriteria {
             
             public QueryConstraint<System.Boolean> ShowAsRiser;
             

@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Query Criteria class for FlowlineGeothermalSurvey
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : GeothermalSurveyAccessor.QueryCriteria
+        public new partial class QueryCriteria : GeothermalSurveyAccessor.QueryCriteria
         {
             public QueryConstraint<Flowline> Flowline;
         }

@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
 
     [ExcludeFromCodeCoverage]
-    public class FlowlineGeothermalSurveySeabedImpl:
+    public partial class FlowlineGeothermalSurveySeabedImpl:
         GeothermalSurveySeabedImpl,
         IImplFlowlineGeothermalSurvey
     {

@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;
-    using Velroren.Production.Engineering.Model.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -10,7 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-    using Velroren.Production.Engineering.Model.Infrastructure.Utility;
 
     using System;
 

@@ -3,10 +3,8 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Logging;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Units;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.StandardDomain;
 

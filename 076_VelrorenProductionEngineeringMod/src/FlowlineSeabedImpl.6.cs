@@ -5,10 +5,8 @@ using System.Reactive.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
 using System.Xml.Linq;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

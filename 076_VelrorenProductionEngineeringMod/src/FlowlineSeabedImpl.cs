@@ -240,9 +240,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         private CollectionCache<IImplSimpleGeographicSurvey> cachedSurveyPoints = new CollectionCache<IImplSimpleGeographicSurvey>();
 
-        public WaterInterpolationMethod WaterInterpolationMethod
-        { get; set; }
-
         public static AmbientFluidType ConvertToAmbientFluidType(string originalValue)
         {
             return EnumHelper.FromString<AmbientFluidType>(originalValue);

@@ -1,7 +1,5 @@
-using Velroren.Production.Engineering.Model.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;

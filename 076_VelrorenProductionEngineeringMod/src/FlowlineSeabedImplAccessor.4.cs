@@ -18,9 +18,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Runtime;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Impl;
 
     using Velroren.Production.Common.Diagnostics;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Store;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.StandardDomain;

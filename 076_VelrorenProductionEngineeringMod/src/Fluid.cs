@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;
 using Velroren.Production.PVTToolboxWrapper;
 using System.ComponentModel;
-using Utils = Velroren.Production.Engineering.Model.StandardDomain.Internal.Utils;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Query Criteria class for Fluid
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : NamedItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : NamedItemAccessor.QueryCriteria
         {
             public QueryConstraint<string> Comment;
             public QueryConstraint<bool> IsTemplate;

@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Query Criteria class for FluidBinaryCoefficient
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             public QueryConstraint<double> Coefficient;
             public QueryConstraint<Model> Model;

@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// by the base QueryCriteria and QueryConstraint.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : ModelItemAccessor.QueryCriteria
+		public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
 		{
 			public QueryConstraint<string> Name;
 			public QueryConstraint<double> MolecularWeight;

@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    
    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-   using Velroren.Production.Engineering.Model.Infrastructure.Model;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
    

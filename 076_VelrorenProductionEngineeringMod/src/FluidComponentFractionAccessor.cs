@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// own.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : ModelItemAccessor.QueryCriteria
+		public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
 		{
 			public QueryConstraint<double> SpecifiedFraction;
 			public QueryConstraint<double> TunedFraction;

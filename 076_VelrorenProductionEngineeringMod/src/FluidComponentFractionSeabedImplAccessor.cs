@@ -9,7 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Linq;
     using System.Transactions; 
     using Velroren.Production.Common.Diagnostics; 
-    using Velroren.Production.Engineering.Model.Metadata; 
     using Velroren.Production.Engineering.Model.Infrastructure; 
     using Velroren.Production.Engineering.Model.Infrastructure.Data; 
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting; 
@@ -25,7 +24,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using ComponentModel = global::System.ComponentModel;
 
-    using StdValueProc = Velroren.Production.Engineering.Model.Infrastructure.StandardValueProcessor;
 
     [Description( "<b>FluidComponentFractionSeabedImplAccessor</b> is the implementation accessor for IImplFluidComponentFraction mapped to the Seabed data store." )]
     [ExcludeFromCodeCoverage]

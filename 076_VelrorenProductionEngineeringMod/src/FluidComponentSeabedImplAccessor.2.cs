@@ -17,10 +17,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
 			#region Fields
 
-			/// <summary>
-			/// SubTypeNames for this Entity
-			/// </summary>
-			static string[] ms_ConcreteSubtypeNames;
 			#endregion
 			#region Get columns delegates
 

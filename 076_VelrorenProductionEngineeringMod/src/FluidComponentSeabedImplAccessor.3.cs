@@ -2,11 +2,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using JetBrains.Annotations;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Exceptions;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Model;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 using JetBrains.Annotations; 

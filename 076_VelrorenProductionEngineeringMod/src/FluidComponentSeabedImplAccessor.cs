@@ -11,8 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using QSPV = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryPropertyDefinition.SortPriority;
-using SO = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.OrderDirection;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -62,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Constructor
 
-		internal static FluidComponentSeabedImplAccessor Construct(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static FluidComponentSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new FluidComponentSeabedImplAccessor(dataSource, host, associationService);
 		}		

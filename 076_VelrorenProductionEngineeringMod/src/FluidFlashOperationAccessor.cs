@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : OperationAccessor.QueryCriteria
+		public partial class QueryCriteria : OperationAccessor.QueryCriteria
 		{
 			public QueryConstraint<double> Pressure;
 			public QueryConstraint<double> Temperature;

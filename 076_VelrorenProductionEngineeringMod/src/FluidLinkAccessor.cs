@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
             public QueryConstraint<double> ReservoirPressure;
             public QueryConstraint<double> ReservoirTemperature;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Model.Infrastructure.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -10,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using System.Collections.Immutable;
 using System.Reactive.Linq;
 using System.Reactive;
-using Velroren.Production.Engineering.Model.Infrastructure.DataAccess;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 namespace Velroren.Production.Engineering.Model.StandardDomain

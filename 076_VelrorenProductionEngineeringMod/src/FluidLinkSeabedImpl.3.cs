@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Serialization;
 
     /// <summary>
     ///  Implmenentation of FluidLinkSeabed Domain Class

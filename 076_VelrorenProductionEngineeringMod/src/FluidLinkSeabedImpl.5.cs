@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Interfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using LC = Velroren.Production.Engineering.Model.Infrastructure.Interfaces.Query.QueryLanguageConstants;
 

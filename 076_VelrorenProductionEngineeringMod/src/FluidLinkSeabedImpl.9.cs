@@ -5,12 +5,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities;
 using StC = Velroren.Production.Engineering.Model.StandardDomain.StarfishSchemaConstants;
-using DoaSchemaConst = Velroren.Production.Engineering.Model.StandardDomain.DoaGenerationSchemaConstants;
-using DoaExportEvent = Velroren.Production.Engineering.Model.Infrastructure.Data.StarfishEvents.IDoaExportEvent;
-using DoaExportEventType = Velroren.Production.Engineering.Model.Infrastructure.Data.StarfishEvents.DoaExportEventType;
-using TKM = Velroren.Production.Engineering.Model.StandardDomain.StandardResources;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {   

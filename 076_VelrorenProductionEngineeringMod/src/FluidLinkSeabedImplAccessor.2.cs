@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using EntityCreateOption = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption;
-using StarfishQueryFactory = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	/// <summary>

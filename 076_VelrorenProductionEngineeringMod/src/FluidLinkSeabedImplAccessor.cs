@@ -37,7 +37,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
         }
         
         internal new bool OnImplRemoving(IImplFluidLink impl) { return base.OnImplRemoving(impl); }
-        internal static new FluidLinkSeabedImplAccessor CreateFromRawPointer(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
+        internal static new FluidLinkSeabedImplAccessor Create(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
         {
             return new FluidLinkSeabedImplAccessor(dataSource, host, associationService);
         }

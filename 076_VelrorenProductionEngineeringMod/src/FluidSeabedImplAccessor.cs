@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// </summary>
 	[Description("<b>FluidSeabedImplAccessor</b> is the implementation accessor for IImplFluid mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
-	public class FluidSeabedImplAccessor : ImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+	public partial class FluidSeabedImplAccessor : ImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		#region Construction and Initialization
 		private FluidSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)

@@ -14,19 +14,15 @@ using ComponentLibraryFluidExtension = Velroren.Production.Engineering.Model.Sta
 using OptionUnavailableException = Velroren.Production.PVTToolboxWrapper.OptionUnavailableException;
 using PropertyOutOfRangeException = Velroren.Production.PVTToolboxWrapper.PropertyOutOfRangeException;
 using RelatedPropertyOutOfRangeException = Velroren.Production.PVTToolboxWrapper.RelatedPropertyOutOfRangeException;
-using pvtEnumAqType = Velroren.Production.PVTToolboxWrapper.pvtEnumAqType;
-using pvtEnumEoS = Velroren.Production.PVTToolboxWrapper.pvtEnumEoS;
 using pvtEnumFlash = Velroren.Production.PVTToolboxWrapper.pvtEnumFlash;
 using pvtEnumGasRatioType = Velroren.Production.PVTToolboxWrapper.pvtEnumGasRatioType;
 using pvtEnumHCForm = Velroren.Production.PVTToolboxWrapper.pvtEnumHCForm;
 using pvtEnumPropertySource = Velroren.Production.PVTToolboxWrapper.pvtEnumPropertySource;
-using pvtEnumViscosityMethod = Velroren.Production.PVTToolboxWrapper.pvtEnumViscosityMethod;
 using CharacterisationControl = Velroren.Production.PVTToolboxWrapper.CharacterisationControl;
 using pvtEnumWaterRatioType = Velroren.Production.PVTToolboxWrapper.pvtEnumWaterRatioType;
 using System.IO;
 using System.Linq.Expressions;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
-using Velroren.Production.Engineering.Model.Infrastructure.Services;
 using Trace = System.Diagnostics.Trace;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.ComponentModel;
   using System.Diagnostics.CodeAnalysis;
   using Velroren.Production.Engineering.Model.Infrastructure;
-  using Velroren.Production.Engineering.Model.Infrastructure.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -144,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Query criteria for FolderView
     /// </summary>
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : ModelItemAccessor.QueryCriteria
+    public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
     {
       /// <summary>Query constraint</summary>
       public QueryConstraint<bool> IsExpanded;

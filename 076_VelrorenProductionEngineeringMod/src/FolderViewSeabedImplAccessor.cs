@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(impl);
         }
 
-        internal static FolderViewSeabedImplAccessor GetInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static FolderViewSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new FolderViewSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -6,20 +6,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
 
-    using Velroren.Production.Engineering.Model.Infrastructure.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Common.Extensions;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Serialization;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     [System.Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class ForchheimerCompletionModel : CompletionModel, IForchheimerCompletionModel
+    public partial class ForchheimerCompletionModel : CompletionModel, IForchheimerCompletionModel
     {
         public override Boolean IsGasCompletion => true;
         public override String GetMainCode() => "Results.CompletionModel.GbGaJones";

@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.ComponentModel;
   using System.Diagnostics.CodeAnalysis;
   using Velroren.Production.Engineering.Model.Infrastructure;
-  using Velroren.Production.Engineering.Model.Infrastructure.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -141,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Query criteria for ForchheimerCompletionModel
     /// </summary>
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : CompletionModelAccessor.QueryCriteria
+    public partial class QueryCriteria : CompletionModelAccessor.QueryCriteria
     {
       /// <summary>Query constraint</summary>
       public QueryConstraint<double> CoefficientA;

@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Engineering.Model.Infrastructure;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
   using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-  using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -47,7 +46,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       return base.OnImplRemoving(impl);
     }
 
-    internal static GISArcGISLayerPropertySeabedImplAccessor MakeAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+    internal static GISArcGISLayerPropertySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
     {
       return new GISArcGISLayerPropertySeabedImplAccessor(dataSource, host, associationService);
     }

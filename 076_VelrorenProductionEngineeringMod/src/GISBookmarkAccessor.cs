@@ -20,11 +20,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Tracing;
     using Velroren.Production.Common.Diagnostics;
     //======================================================================
 
-    using ImplGISBookmark = Impl.ImplGISBookmark;
     using System;
     using System.Collections.Generic;
     using System.Collections;
@@ -35,8 +33,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Tools;
-    using Velroren.Production.Engineering.Model.Infrastructure.Tracing;
     using Velroren.Production.Common.Diagnostics;
 
     /// <summary>
@@ -151,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// system, bounding box corners and parent model.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : NamedItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : NamedItemAccessor.QueryCriteria
         {
 
             /// <summary>

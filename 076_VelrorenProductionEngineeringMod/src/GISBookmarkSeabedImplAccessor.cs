@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Description("<b>GISBookmarkSeabedImplAccessor</b> is the implementation accessor for IImplGISBookmark mapped to the Seabed data store.")]
     [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
-    public class GISBookmarkSeabedImplAccessor : ImplAccessor<IImplGISBookmark>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class GISBookmarkSeabedImplAccessor : ImplAccessor<IImplGISBookmark>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         private static StringDataModelType ms_DataModelType 
             = new StringDataModelType(g_RootEntityName);
@@ -246,7 +246,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region Query processors
 
         [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
-        internal class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
         {
             private static string[] ms_ConcreteSubtypeNames = new string[] { g_RootEntityName };
 

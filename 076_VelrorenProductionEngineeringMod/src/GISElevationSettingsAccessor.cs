@@ -94,7 +94,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return (GISElevationSettingsAccessor)Accessor<GISElevationSettings, IImplGISElevationSettings>.GetFacadeAccessor(host);
         }
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// These fields hide the base criteria members of the same name, so callers set

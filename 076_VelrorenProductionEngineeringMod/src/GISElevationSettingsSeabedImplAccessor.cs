@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
          return base.OnImplRemoving(impl);
       }
 
-      internal static GISElevationSettingsSeabedImplAccessor Make(OdtDataSource dataSource,
+      internal static GISElevationSettingsSeabedImplAccessor Create(OdtDataSource dataSource,
          IDomainObjectHost host,
          IDomainObjectAssociationService<AbstractDOGObject> associationService)
       {

@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// AbstractQueryCriteria, so it inherits no named-item or model-item fields.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : AbstractQueryCriteria
+		public partial class QueryCriteria : AbstractQueryCriteria
 		{
 			
 			public QueryConstraint<System.Int32> Id;

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel;
 
 using JetBrains.Annotations;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -40,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Factory
 
-		internal static GISItemViewSeabedImplAccessor Make(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static GISItemViewSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new GISItemViewSeabedImplAccessor(dataSource, host, associationService);
 		}

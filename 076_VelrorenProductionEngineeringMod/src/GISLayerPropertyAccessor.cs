@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// or ArcGIS settings.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : NamedItemAccessor.QueryCriteria
+		public partial class QueryCriteria : NamedItemAccessor.QueryCriteria
 		{
 			
 			public QueryConstraint<System.Boolean> IsVisible;

@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Protected accessor method overrides
 
-		internal static GISLayerPropertySeabedImplAccessor CreateAccessor(OdtDataSource dataSource, IDomainObjectHost host,
+		internal static GISLayerPropertySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host,
 			IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new GISLayerPropertySeabedImplAccessor(dataSource, host, associationService);

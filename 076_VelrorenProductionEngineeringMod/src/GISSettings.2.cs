@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
    using System;
    using System.Collections.Generic;
-   using Velroren.Production.Engineering.Model.Infrastructure.Common;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

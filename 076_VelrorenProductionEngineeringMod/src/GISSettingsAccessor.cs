@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// string, and GISElevationSettings by related object.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : ModelItemAccessor.QueryCriteria
+		public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
 		{
 			
 			public QueryConstraint<System.String> BaseMap;

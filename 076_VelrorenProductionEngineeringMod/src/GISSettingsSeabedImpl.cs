@@ -14,7 +14,7 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [ExcludeFromCodeCoverage]
-    public  class GISSettingsSeabedImpl : ModelItemSeabedImpl, IImplGISSettings, System.IEquatable<IImplGISSettings>
+    public  partial class GISSettingsSeabedImpl : ModelItemSeabedImpl, IImplGISSettings, System.IEquatable<IImplGISSettings>
     {
         #region Constructors
         

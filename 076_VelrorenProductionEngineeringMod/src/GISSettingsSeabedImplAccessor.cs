@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	[Description("<b>GISSettingsSeabedImplAccessor</b> is the implementation accessor for IImplGISSettings mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
-	public class GISSettingsSeabedImplAccessor : ImplAccessor<IImplGISSettings>, IAbstractEntityImplAccessor<IImplModelItem>
+	public partial class GISSettingsSeabedImplAccessor : ImplAccessor<IImplGISSettings>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		private GISSettingsSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) : base(dataSource, host, associationService) {
 			this.ImplRemoving += new EventHandler<ImplDeletingEventArgs<IImplGISSettings>>(entityImplRemoving);
@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <param name="odtDataSource">Specify the OdtDataSource to use in the newly instantiated ImplAccessor.</param> 
 		/// <param name="host">The IDomainObjectHost from which to get objects.</param> 
 		/// <param name="associationService">Used for maintenance of relationship inverses.</param> 
-		internal static GISSettingsSeabedImplAccessor CreateAccessor(OdtDataSource odtDataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
+		internal static GISSettingsSeabedImplAccessor Create(OdtDataSource odtDataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
 			return new GISSettingsSeabedImplAccessor(odtDataSource, host, associationService);
 		}
 
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// [Generated]
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor {
+		internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor {
 			public QueryProcessor(IModel metaModel) : base(metaModel) { }
 
 			protected override string RootEntityTypeName { get { return GISSettingsSeabedImpl.DataModelName; } }

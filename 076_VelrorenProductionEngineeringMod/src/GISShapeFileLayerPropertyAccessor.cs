@@ -178,7 +178,7 @@
 		/// a collection of object instances meeting the prescribed criteria.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : ModelItemAccessor.QueryCriteria
+		public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
 		{
 			/// <summary>
 			/// Used to apply a constraint to the ShapeFilePath property.

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;

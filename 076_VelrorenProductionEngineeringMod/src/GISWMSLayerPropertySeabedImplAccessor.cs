@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System.Collections.Generic;
@@ -66,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #endregion
 
         #region methods
-        internal static GISWMSLayerPropertySeabedImplAccessor Construct(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static GISWMSLayerPropertySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new GISWMSLayerPropertySeabedImplAccessor(dataSource, host, associationService);
         }

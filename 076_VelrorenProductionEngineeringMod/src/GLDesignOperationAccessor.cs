@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// and report fields below.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
+		public partial class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
 		{
 			/// <summary>
 			/// Each field is a separate filter on the property of the same name; the names must

@@ -4,12 +4,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Linq;
     using System.Collections;
     using System.Collections.Generic;
-    using Velroren.Production.Engineering.Model.Infrastructure.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Units;
     using Velroren.Production.Engineering.EngineService;
     using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 

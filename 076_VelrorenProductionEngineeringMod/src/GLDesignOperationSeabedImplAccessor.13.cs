@@ -3,8 +3,6 @@
 
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
-using Velroren.Production.Engineering.Model.StandardDomain.Serialization;
 
 #endregion Using Directives
 

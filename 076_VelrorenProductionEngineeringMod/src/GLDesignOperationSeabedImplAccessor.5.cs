@@ -4,7 +4,6 @@
   using System.Diagnostics.CodeAnalysis;
   using System.Linq;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Impl;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
   namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 

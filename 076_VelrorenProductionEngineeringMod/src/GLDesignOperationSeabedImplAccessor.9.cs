@@ -6,7 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Diagnostics.CodeAnalysis;
 	using System.Runtime.CompilerServices;
 	using Velroren.Production.Common.Diagnostics;
-	using Velroren.Production.Common.Diagnostics.Impl;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;

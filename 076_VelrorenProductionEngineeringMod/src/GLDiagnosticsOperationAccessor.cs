@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// Adds the diagnostics-specific filters to the inherited single-branch operation criteria.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
+		public partial class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
 		{
 			/// <summary>
 			/// Each field filters the property of the same name. It is a smaller set than the

@@ -1,3 +1,4 @@
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,10 +18,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
-using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
 using ODT = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Expressions = Velroren.Production.Engineering.Model.Infrastructure.Expressions;
+using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    [Serializable]
     [Description("")]
    [ExcludeFromCodeCoverage]
-   public class GLDipOperation : SingleBranchOperation, IDipOperation, IOperationOutletPressure, IGLDipOperation
+   public partial class GLDipOperation : SingleBranchOperation, IDipOperation, IOperationOutletPressure, IGLDipOperation
    {
       /* Custom code for this object type */
 

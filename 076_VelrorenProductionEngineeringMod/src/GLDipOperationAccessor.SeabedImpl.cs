@@ -14,14 +14,10 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.EngineService.Client;
-using Velroren.Production.Engineering.EngineService.Messages;
-using Velroren.Production.Engineering.EngineService.Messages.Managed;
-using Velroren.Production.Engineering.Core.ImplM;
 using System.Collections.Immutable;
 using System.Transactions;
 using System.Web;
 using Newtonsoft.Json;
-using OperationConfig = Velroren.Production.Engineering.Model.Infrastructure.Hosting.Common.OperationConfig;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// Adds the depth-operation filters to the inherited single-branch operation criteria.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
+		public partial class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
 		{
 			/// <summary>
 			/// The fields reuse names and types from the design criteria, but this is a separate

@@ -9,7 +9,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation;
+using static Velroren.Production.Engineering.Model.StandardDomain.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.EngineService.Simulation;

@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Session;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
   /// <summary>
@@ -69,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// A query criteria object that can be used to find instances of GLResponseOperation.
     /// </summary>
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
+    public partial class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
     {
       #region Properties
       /// <summary>

@@ -13,7 +13,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-    using Velroren.Production.Engineering.Model.Infrastructure.Units;
 
     /// <summary>
     /// Gas lift injection in annulus
@@ -258,7 +257,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
         /// <inheritdoc/>
-        public (string propertyKey, bool) GetPropertyKeyFromSubCode(string subCode)
+        public (string, bool) GetPropertyKeyFromSubCode(string subCode)
         {
             return subCode.Equals("GLOP") ? ("S_K700", true) : (string.Empty, false);
         }

@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.ComponentModel;
   using System.Diagnostics.CodeAnalysis;
   using Velroren.Production.Engineering.Model.Infrastructure;
-  using Velroren.Production.Engineering.Model.Infrastructure.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -143,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Query criteria for GasLiftInjection
     /// </summary>
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : EquipmentAccessor.QueryCriteria
+    public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
     {
       /// <summary>Query constraint</summary>
       public QueryConstraint<GasLiftType> GasLiftType;

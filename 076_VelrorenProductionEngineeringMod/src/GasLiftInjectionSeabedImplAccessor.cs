@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Custom methods
 
-		internal static GasLiftInjectionSeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host, 
+		internal static GasLiftInjectionSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, 
 			IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new GasLiftInjectionSeabedImplAccessor(dataSource, host, associationService);

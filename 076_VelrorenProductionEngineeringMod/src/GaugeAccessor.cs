@@ -116,7 +116,7 @@ public class GaugeAccessor : Accessor<Gauge, IImplGauge>
     }
 
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : MeasurementPointAccessor.QueryCriteria
+    public partial class QueryCriteria : MeasurementPointAccessor.QueryCriteria
     {
         public QueryConstraint<GaugeType> GaugeType = default(QueryConstraint<GaugeType>);
         /// <summary>

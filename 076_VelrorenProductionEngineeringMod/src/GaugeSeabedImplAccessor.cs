@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(impl);
         }
         
-        internal static GaugeSeabedImplAccessor New_(OdtDataSource odtDataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> domainObjectAssociationService)
+        internal static GaugeSeabedImplAccessor Create(OdtDataSource odtDataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> domainObjectAssociationService)
         {
             return new GaugeSeabedImplAccessor(odtDataSource, host, domainObjectAssociationService);
         }

@@ -419,27 +419,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     #region VariableType
 
-    [DataContract(Name = "VariableType")]
-    public enum VariableType
-    {
-        /// <summary>
-        /// varUndefined is the zero value, so an unset field of this type reads as undefined.
-        /// </summary>
-        [EnumMember(Value = "varUndefined")]
-        varUndefined,
-        [EnumMember(Value = "varInletPressure")]
-        varInletPressure,
-        [EnumMember(Value = "varOutletPressure")]
-        varOutletPressure,
-        [EnumMember(Value = "varLiqFlowrate")]
-        varLiqFlowrate,
-        [EnumMember(Value = "varGasFlowrate")]
-        varGasFlowrate,
-        [EnumMember(Value = "varMassFlowrate")]
-        varMassFlowrate,
-        [EnumMember(Value = "varCustom")]
-        varCustom
-    }
     #endregion
 
     #region VerticalCorrelationMapBja
@@ -738,5 +717,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Callers are expected to initialize with the feature codes before asking whether any single
     /// code is valid.
     /// </summary>
-    internal interface ILicenseStatusProvider : Common.ActiveServices.ActiveObjects.IActiveObject { void InitializeLicenseStatus(IEnumerable<string> featureCodes); bool LicenseIsValid(string featureCode); }
+    internal interface ILicenseStatusProvider : Velroren.Production.Common.ActiveServices.ActiveObjects.IActiveObject { void InitializeLicenseStatus(IEnumerable<string> featureCodes); bool LicenseIsValid(string featureCode); }
 }

@@ -118,7 +118,7 @@ public class GenericBoosterParameterBagAccessor : Accessor<GenericBoosterParamet
     }
 
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : BoosterParameterBagAccessor.QueryCriteria
+    public partial class QueryCriteria : BoosterParameterBagAccessor.QueryCriteria
     {
         /// <summary>
         /// Efficiency and BoosterEfficiency are separate constraints. Setting one does not

@@ -115,7 +115,7 @@ public class GenericEquipmentAccessor : Accessor<GenericEquipment, IImplGenericE
     }
 
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : EquipmentAccessor.QueryCriteria
+    public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
     {
         /// <summary>
         /// Each constraint left at its default adds no filter. A query with all of them default is

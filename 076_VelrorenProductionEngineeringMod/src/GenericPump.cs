@@ -7,17 +7,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Collections.Generic;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Event;
-    using Velroren.Production.Engineering.Model.Infrastructure.Collections;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Extensions;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
     using System.ComponentModel.DataAnnotations;
     using Velroren.Production.Engineering.Model.StandardDomain.Validators;
     using Velroren.Production.Engineering.Model.StandardDomain;
-    using CommonLink = Velroren.Production.Engineering.CommonInterfaces.Link;
 
     [Serializable]
     [Description("")]

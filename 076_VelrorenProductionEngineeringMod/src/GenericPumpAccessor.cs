@@ -4,9 +4,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
-    using Velroren.Production.Engineering.Model.Infrastructure.Core;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
@@ -200,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// GenericPump queries criteria.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : PumpAccessor.QueryCriteria
+        public new partial class QueryCriteria : PumpAccessor.QueryCriteria
         {
             /// <summary>
             /// This constraint adds filtering by GenericPumpRoute to the pump criteria inherited

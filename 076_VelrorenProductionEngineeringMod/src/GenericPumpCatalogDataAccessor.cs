@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Query criteria for <see cref="GenericPumpCatalogData"/>.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria {
+        public new partial class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria {
             /// <summary>
             /// Constraints left unset are expected to leave that property unfiltered; the base
             /// constructor sets up the inherited catalog pump constraints.

@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         //--------------------------------------
         // Public/Internal members
         //--------------------------------------
-        internal static GenericPumpSeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static GenericPumpSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new GenericPumpSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Accessor criteria to filter query on simple type properties.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : DeviationSurveyAccessor.QueryCriteria
+        public new partial class QueryCriteria : DeviationSurveyAccessor.QueryCriteria
         {
             /// <summary>
             /// Accessor for <see cref='GeographicSurvey.Latitude'/> property.

@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return this.OnImplRemoving(impl);
 		}
 
-        internal static GeographicSurveySeabedImplAccessor NewGeographicSurveySeabedImplAccessor(
+        internal static GeographicSurveySeabedImplAccessor Create(
 			OdtDataSource dataSource, IDomainObjectHost host, 
 			IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {

@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Accessor criteria to filter query on simple type properties.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// Accessor for <see cref='GeothermalSurvey.MeasuredDistance'/> property.

@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   /// </summary>
   [ExcludeFromCodeCoverage]
   [Description("<b>GeothermalSurveySeabedImplAccessor</b> is the implementation accessor for IImplGeothermalSurvey mapped to the Seabed data store.")]
-  public class GeothermalSurveySeabedImplAccessor : ImplAccessor<IImplGeothermalSurvey>,  IAbstractEntityImplAccessor<IImplGeothermalSurvey>, IAbstractEntityImplAccessor<IImplModelItem>
+  public partial class GeothermalSurveySeabedImplAccessor : ImplAccessor<IImplGeothermalSurvey>,  IAbstractEntityImplAccessor<IImplGeothermalSurvey>, IAbstractEntityImplAccessor<IImplModelItem>
   {
     #region IAbstractEntityImplAccessor<IImplGeothermalSurvey>
 

@@ -12,6 +12,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+using DataObjectManagement = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -19,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 [Description("")]
 [ExcludeFromCodeCoverage]
 
-public class GlobalCatalog : OdtDictionaryBase
+public partial class GlobalCatalog : OdtDictionaryBase
 , IDomainObject, INuIdentifiable, IGlobalCatalog
     {
         private IDomainObjectCollection<CatalogVersion> versions;

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   /// </remarks>
   [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
   [System.ComponentModel.Description("Facade accessor for GravelPack")]
-  public class GravelPackAccessor :
+  public partial class GravelPackAccessor :
     Accessor<GravelPack, IImplGravelPack>
   {
     #region Event handlers
@@ -204,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// the contained-in model property name.
     /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    public class QueryCriteria :
+    public partial class QueryCriteria :
       ModelItemAccessor.QueryCriteria
     {
       /// <summary>

@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.Validation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -20,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// </summary>
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 	[Description("<b>GravelPackSeabedImplAccessor</b> is the implementation accessor for IImplGravelPack mapped to the Seabed data store.")]
-	public class GravelPackSeabedImplAccessor : ImplAccessor<IImplGravelPack>, IAbstractEntityImplAccessor<IImplModelItem>
+	public partial class GravelPackSeabedImplAccessor : ImplAccessor<IImplGravelPack>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
 		/// <summary>Construct a new instance of the GravelPack implementation accessor</summary>
 		/// <param name="dataSource">Seabed-mapped data source</param>
@@ -50,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <param name="dataSource">Seabed-mapped data source</param>
 		/// <param name="host">Domain host under which impl objects operate</param>
 		/// <param name="associationService">Association service used by the DataObject base class</param>
-		internal static GravelPackSeabedImplAccessor CreateGravelPackImplAccessor(OdtDataSource dataSource, IDomainObjectHost host,
+		internal static GravelPackSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host,
 											 IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new GravelPackSeabedImplAccessor(dataSource, host, associationService);
@@ -217,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Encapsulate and execute query constructed from criteria</summary>
 		[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-		internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+		internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
 		{
 			/// <summary>Construct a query processor capable of translating a query criteria into a query</summary>
 			public QueryProcessor(IModel metaModel) : base(metaModel)

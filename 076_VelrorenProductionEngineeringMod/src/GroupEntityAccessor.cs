@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// the contained-in model property name.
     /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    public class QueryCriteria :
+    public partial class QueryCriteria :
       AbstractQueryCriteria
     {
       /// <summary>

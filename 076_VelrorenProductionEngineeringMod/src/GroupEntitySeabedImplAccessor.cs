@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <summary>
 		/// Factory method used to instantiate the GroupEntitySeabedImplAccessor wrapper of the actual accessor.
 		/// </summary>
-		internal static GroupEntitySeabedImplAccessor CreateInstance( Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource,
+		internal static GroupEntitySeabedImplAccessor Create( Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource,
 			Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host,
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService )
 		{

@@ -9,9 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
     
     /// <summary>
     /// Facade accessor for GroupItemId
@@ -138,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Defines a criteria for querying GroupItemId instances.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : AbstractQueryCriteria
+        public partial class QueryCriteria : AbstractQueryCriteria
         {
             
             /// <summary>

@@ -36,7 +36,7 @@ return DATA_MODEL_TYPE;
 return base.OnImplRemoving(impl);
         }
         
-        internal static GroupItemIdSeabedImplAccessor Instantiate(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)    
+        internal static GroupItemIdSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)    
         {
 return new GroupItemIdSeabedImplAccessor(dataSource, host, associationService);    
         }   

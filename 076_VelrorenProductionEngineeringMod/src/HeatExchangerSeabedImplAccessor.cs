@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal new  bool OnImplRemoving(IImplHeatExchanger impl) { return base.OnImplRemoving(impl); }
         #region AbstractImplAccessor interface methods
 
-        new internal static  HeatExchangerSeabedImplAccessor Make(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
+        new internal static  HeatExchangerSeabedImplAccessor Create(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
         {
             return new HeatExchangerSeabedImplAccessor(dataSource, host, associationService);
         }

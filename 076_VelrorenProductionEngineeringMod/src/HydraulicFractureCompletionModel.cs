@@ -8,7 +8,6 @@ using IFacadeAccessor = Velroren.Production.Engineering.Model.Infrastructure.Hos
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Schema;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -23,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [ExcludeFromCodeCoverage]
     [Description("")]
-    public class HydraulicFractureCompletionModel : CompletionModel, IHydraulicFractureCompletionModel
+    public partial class HydraulicFractureCompletionModel : CompletionModel, IHydraulicFractureCompletionModel
     {
 
         #region Minor methods
@@ -57,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return "HFCM";
         }
 
-        public override (string key, bool repetitive) GetPropertyKeyFromSubCode(string subCode)
+        public override (string, bool) GetPropertyKeyFromSubCode(string subCode)
         {
             switch (subCode)
             {

@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Defines criteria for a query that selects zero or more HydraulicFractureCompletionModel objects</summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : CompletionModelAccessor.QueryCriteria
+		public partial class QueryCriteria : CompletionModelAccessor.QueryCriteria
 		{
 			/// <summary>Query constraint for HydraulicFractureCompletionModel::FractureHalfLength property values</summary>
 			public QueryConstraint<double> FractureHalfLength;

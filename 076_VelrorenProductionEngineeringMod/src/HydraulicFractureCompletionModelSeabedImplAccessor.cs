@@ -2,12 +2,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
     using System.ServiceModel;
-    using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -120,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="dataSource">[ref] dataSource member variable.</param>
         /// <param name="host">[ref] host member variable.</param>
         /// <param name="associationService">[ref] associationService member variable.</param>
-        internal static HydraulicFractureCompletionModelSeabedImplAccessor OnCreated_HydraulicFractureCompletionModel(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static HydraulicFractureCompletionModelSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new HydraulicFractureCompletionModelSeabedImplAccessor(dataSource, host, associationService);
         }

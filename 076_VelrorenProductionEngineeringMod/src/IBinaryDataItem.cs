@@ -1,7 +1,6 @@
 using System.Data.Common;
 using System.IO;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Database.SqlServer;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Database.SqlServer;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Database.SqlServer;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

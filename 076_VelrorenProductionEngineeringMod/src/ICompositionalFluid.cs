@@ -1,6 +1,5 @@
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Database.SqlServer;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -6,6 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     public interface ICompositionalFluidCreator
     {
-        Common.Radix.IStrictOption<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IOdtDictionary> Create(CompositionalFluid expotedFluid, Model currentModel, Common.Diagnostics.IStatus status);
+        Velroren.Production.Common.Radix.IStrictOption<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IOdtDictionary> Create(CompositionalFluid expotedFluid, Model currentModel, Velroren.Production.Common.Diagnostics.IStatus status);
     }
 }

@@ -6,7 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Collections;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain.Export;
 

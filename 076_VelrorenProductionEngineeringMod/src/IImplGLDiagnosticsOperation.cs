@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System;
     using System.ComponentModel;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 

@@ -48,13 +48,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[DefaultValue(CritPropMethod.KeslerLee)]
 		CritPropMethod CriticalPropCorrelation { get; set; }
 
-		[DefaultValue(CompositionPPMethod.PP1)]
+		[DefaultValue(CompositionPPMethod.Interpolate)]
 		CompositionPPMethod DefaultCompositionPPMethod { get; set; }
 
 		[DefaultValue(CompositionSingleComponent.Yes)]
 		CompositionSingleComponent DefaultCompositionSingle { get; set; }
 
-		[DefaultValue(CompositionTHMethod.Default)]
+		[DefaultValue(CompositionTHMethod.Interpolate)]
 		CompositionTHMethod DefaultCompositionTHMethod { get; set; }
 
 		/// <summary>

@@ -135,7 +135,7 @@ public partial interface IImplPerforationAnalysisOperation :
         /// <summary>
         /// The FormationFluidType property.
         /// </summary>
-        [DefaultValue(FormationFluidType.BlackOil)]
+        [DefaultValue(FormationFluidType.Oil)]
         FormationFluidType FormationFluidType
         {
             get;

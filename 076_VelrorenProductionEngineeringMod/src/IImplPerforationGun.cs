@@ -164,7 +164,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The HardwareType property.
         /// </summary>
-        [DefaultValue(GunHardwareType.None)]
+        [DefaultValue(GunHardwareType.Unknown)]
         GunHardwareType HardwareType
         {
             // Defaults to the None member, so an unset hardware type reads as None.
@@ -252,7 +252,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The PenetrationModelOptions property.
         /// </summary>
-        [DefaultValue(PenetrationModelOptions.Get3DPenetration)]
+        [DefaultValue(PenetrationModelOptions.RockOrConcrete)]
         PenetrationModelOptions PenetrationModelOptions
         {
             get;
@@ -262,7 +262,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The PenetrationModelType property.
         /// </summary>
-        [DefaultValue(PenetrationModelType.API_RP43_3rd_edition)]
+        [DefaultValue(PenetrationModelType.Concrete)]
         PenetrationModelType PenetrationModelType
         {
             // Defaults to API_RP43_3rd_edition, so a new gun uses that model until one is set.
@@ -273,7 +273,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The PhaseAngleType property.
         /// </summary>
-        [DefaultValue(GunPhaseAngleType.Random)]
+        [DefaultValue(GunPhaseAngleType.zero)]
         GunPhaseAngleType PhaseAngleType
         {
             get;
@@ -283,7 +283,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The PositionType property.
         /// </summary>
-        [DefaultValue(GunPositionType.EccentricToCasing)]
+        [DefaultValue(GunPositionType.Eccentered)]
         GunPositionType PositionType
         {
             get;

@@ -1,18 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics.Contracts;
-using Velroren.Production.Engineering.Model.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Agents;
-using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Configuration;
-using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Contracts;
-using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Fluid;
-using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Fluid.MechanisticModel;
-using Velroren.Production.Engineering.Simulation.WellFlowSimulation.Pressure;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

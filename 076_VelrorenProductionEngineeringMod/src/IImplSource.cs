@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// A source model is necessary once every flow path starting at a SumModel reaches a flow element that
     /// cannot be simulated - for example SinglePhasePipeModel.
     /// </summary>
-    public interface IImplSource : IImplEquipment
+    public interface IImplSource : IImplEquipment, System.IEquatable<IImplSource>
     {
         /// <summary>
         /// The black oil fluid associated to this source.

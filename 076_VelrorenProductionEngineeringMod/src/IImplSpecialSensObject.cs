@@ -6,40 +6,6 @@ using System.ComponentModel;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    /// <summary>
-    /// Each member carries an EnumNotation string used as its stored or displayed name.
-    /// Inlet_Outlet is tagged "Outlet_Inlet", so renaming the member does not change that text, and
-    /// editing the notation can break existing data. Undefined = 0 is also the declared default of
-    /// SensitivityType.
-    /// </summary>
-    [Serializable]
-    public enum SpecialSensObjectType
-    {
-        /// <summary>
-        /// The type of the target is undefined
-        /// </summary>
-        [EnumNotation("Undefined")] Undefined = 0,
-        /// <summary>
-        /// The type of the target is a well
-        /// </summary>
-        [EnumNotation("Well")] Well = 1,
-        /// <summary>
-        /// The type of the target is a pump
-        /// </summary>
-        [EnumNotation("Pump")] Pump = 2,
-        /// <summary>
-        /// The type of the target is a compressor
-        /// </summary>
-        [EnumNotation("Compressor")] Compressor = 3,
-        /// <summary>
-        /// The type of the target is an inlet/outlet point
-        /// </summary>
-        [EnumNotation("Outlet_Inlet")] Inlet_Outlet = 4,
-        /// <summary>
-        /// The type of the target is other
-        /// </summary>
-        [EnumNotation("Other")] Other = 5
-    }
 
     /// <summary>
     /// The numeric values and notation strings should stay fixed once data has been saved.
@@ -73,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// compares equal, even to itself. SensitivityType and SystemVarType default to their Undefined
     /// members until a target and variable are chosen.
     /// </summary>
-    public interface IImplSpecialSensObject : IImplNamedItem
+    public interface IImplSpecialSensObject : IImplNamedItem, System.IEquatable<IImplSpecialSensObject>
     {
         /// <summary>
         /// Fluid to use when running sensitivities through a fluid sensitive target

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// A grouping of Task Executions.
     /// </summary>
-    public interface IImplStudy : IDomainObjectImpl
+    public interface IImplStudy : IDomainObjectImpl, INuIdentifiable
     {
         /// <summary>
         /// Study description provided by the user.

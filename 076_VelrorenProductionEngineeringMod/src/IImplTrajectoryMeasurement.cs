@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// while the North, East and TVD are given for the top of the DrillStems, or a specific
     /// tie-in point such as the top of casing.
     /// </summary>
-    public interface IImplTrajectoryMeasurement : IImplModelItem
+    public interface IImplTrajectoryMeasurement : IImplModelItem, System.IEquatable<IImplTrajectoryMeasurement>
     {
         /// <summary>
         /// The angle between north and the deviation direction of the point.

@@ -1,13 +1,8 @@
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Eventing;
-using Velroren.Production.Engineering.Model.Infrastructure.Eventing.Interfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.Factory.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EventData.ModelItem;
 using System.IO;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -16,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Equipment that users define. Its behaviour comes from the entry point and source strings,
     /// with the fluid links as inputs.
     /// </summary>
-    public interface IImplUserEquipment : IImplEquipment
+    public interface IImplUserEquipment : IImplEquipment, System.IEquatable<IImplUserEquipment>
     {
         /// <summary>
         /// The three associated-fluid links are separate references, so more than one may be set at

@@ -1,21 +1,16 @@
 using System;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Eventing;
-using Velroren.Production.Engineering.Model.Infrastructure.Eventing.Interfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.Factory.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EventData.ModelItem;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     /// <summary>
     /// Catalog entry for a valve. Coefficients holds one row per opening position.
     /// </summary>
-    public interface IImplValveCatalogData : IImplModelItem
+    public interface IImplValveCatalogData : IImplModelItem, System.IEquatable<IImplValveCatalogData>
     {
         /// <summary>
         /// Get-only collection. Each coefficient refers back through ValveCatalogData.

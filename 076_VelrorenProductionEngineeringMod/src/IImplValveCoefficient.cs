@@ -1,20 +1,15 @@
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Eventing;
-using Velroren.Production.Engineering.Model.Infrastructure.Eventing.Interfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.Factory.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EventData.ModelItem;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     /// <summary>
     /// One row of valve flow data for a single position of its catalog valve.
     /// </summary>
-    public interface IImplValveCoefficient : IImplModelItem
+    public interface IImplValveCoefficient : IImplModelItem, System.IEquatable<IImplValveCoefficient>
     {
         /// <summary>
         /// The flow coefficients have no unit attribute and are stored without unit conversion.

@@ -1,13 +1,8 @@
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Eventing;
-using Velroren.Production.Engineering.Model.Infrastructure.Eventing.Interfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.Factory.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EventData.ModelItem;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.StandardDomain.Serialization;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [Description("Facade accessor for IPRModelDataPoint")]
@@ -48,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         // Query data member options.
         //
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {  // per type:  Data Members
             /// <summary>
             /// Each constraint left null adds no filter on that member, so a fresh QueryCriteria

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Domain;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin;

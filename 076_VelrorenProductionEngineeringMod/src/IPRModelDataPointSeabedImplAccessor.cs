@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Attributes;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -49,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return (OnImplRemoving(impl));
 		}
 
-		 internal static IPRModelDataPointSeabedImplAccessor Instance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		 internal static IPRModelDataPointSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		 {
 			return new IPRModelDataPointSeabedImplAccessor(dataSource, host, associationService);
 		 }

@@ -2,7 +2,6 @@ using System;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using System.ComponentModel.DataAnnotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ComponentModel;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ComponentModel;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using System.ComponentModel.DataAnnotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ComponentModel;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

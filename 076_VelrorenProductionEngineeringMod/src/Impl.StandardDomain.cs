@@ -6,7 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.Collections.Generic;
   using System.Collections;
   using System.Linq;
-  using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
   using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

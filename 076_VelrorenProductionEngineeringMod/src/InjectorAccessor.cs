@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Defines criteria for a query that selects zero or more Injector objects</summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : EquipmentAccessor.QueryCriteria
+		public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
 		{
 			/// <summary>Query constraint for Injector::GasFlowRate property values</summary>
 			public QueryConstraint<double> GasFlowRate;

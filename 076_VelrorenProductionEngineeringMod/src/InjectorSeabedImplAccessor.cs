@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		/// <summary>
 		/// Create a new entity implementation accessor.
 		/// </summary>
-		internal static InjectorSeabedImplAccessor CreateInjectorSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static InjectorSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new InjectorSeabedImplAccessor(dataSource, host, associationService);
 		}

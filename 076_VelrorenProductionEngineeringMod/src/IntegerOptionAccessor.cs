@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Defines criteria for a query that selects zero or more IntegerOption objects</summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : OptionAccessor.QueryCriteria
+		public partial class QueryCriteria : OptionAccessor.QueryCriteria
 		{
 			/// <summary>Query constraint for IntegerOption::Value property values</summary>
 			public QueryConstraint<int> Value;

@@ -8,15 +8,12 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Scripting;
-using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.EngineService.Client.Managed;
 using System.IO;
 using System.Linq;
 using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Linq;
-using Velroren.Production.Engineering.Model.Infrastructure.Serialization;
 using System.ComponentModel;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Defines criteria for a query that selects zero or more InvolvedEntity objects</summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : AbstractQueryCriteria
+		public partial class QueryCriteria : AbstractQueryCriteria
 		{
 			/// <summary>Query constraint for InvolvedEntity::Id property values</summary>
 			public QueryConstraint<int> Id;

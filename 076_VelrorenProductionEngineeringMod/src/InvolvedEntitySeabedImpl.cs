@@ -10,7 +10,6 @@ using System.Data;
 // SoftwarePlatform: Domain Class Framework Toolkit
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -42,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region Attribute Getter/Setters
 
 		[CodeGenVersion("4.4.0.0")]
-		[Attribute("EntityData")]
+		[PropertyMapping("EntityData")]
 		public System.IO.Stream EntityData
 		{
 			get
@@ -52,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		[CodeGenVersion("4.4.0.0")]
-		[Attribute("EntityId")]
+		[PropertyMapping("EntityId")]
 		public string EntityId
 		{
 			get
@@ -66,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		[CodeGenVersion("4.4.0.0")]
-		[Attribute("EntityType")]
+		[PropertyMapping("EntityType")]
 		public string EntityType
 		{
 			get
@@ -82,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		int? cachedId;
 
 		[CodeGenVersion("4.4.0.0")]
-		[Attribute("ID")]
+		[PropertyMapping("ID")]
 		[UnitMeasurement("No_Unit")]
 		[Cached]
 		public int Id
@@ -105,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private static IDictionary<string, IDictionary<string, IList<string>>> partToAttributePropertyPairsMap;
 
 		[CodeGenVersion("4.4.0.0")]
-		[Attribute("InsertDate")]
+		[PropertyMapping("InsertDate")]
 		[UnitMeasurement("NA")]
 		public System.DateTime InsertDate
 		{
@@ -120,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		[CodeGenVersion("4.4.0.0")]
-		[Attribute("InsertUser")]
+		[PropertyMapping("InsertUser")]
 		[UnitMeasurement("NA")]
 		public string InsertUser
 		{
@@ -360,7 +359,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		bool System.IEquatable<IImplInvolvedEntity>.Equals(IImplInvolvedEntity other) => Equals(other);
 
 		[CodeGenVersion("4.4.0.0")]
-		[Attribute("UpdateDate")]
+		[PropertyMapping("UpdateDate")]
 		[UnitMeasurement("NA")]
 		public System.DateTime UpdateDate
 		{
@@ -375,7 +374,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		[CodeGenVersion("4.4.0.0")]
-		[Attribute("UpdateUser")]
+		[PropertyMapping("UpdateUser")]
 		[UnitMeasurement("NA")]
 		public string UpdateUser
 		{

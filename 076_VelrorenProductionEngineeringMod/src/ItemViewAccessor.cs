@@ -109,7 +109,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region query criteria
 		#region matching
 		[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-		public class QueryCriteria: AbstractQueryCriteria
+		public partial class QueryCriteria: AbstractQueryCriteria
 		{
 			public QueryConstraint<int> Id;
 			public QueryConstraint<string> InsertUser;

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Static Building methods
 
-        internal static ItemViewSeabedImplAccessor UI_Constructor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static ItemViewSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new ItemViewSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class JonesCompletionModel : CompletionModel, IJonesCompletionModel
+    public partial class JonesCompletionModel : CompletionModel, IJonesCompletionModel
     {
         #region CompletionModel Implementation
 

@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		#endregion
 
-		internal static JonesCompletionModelSeabedImplAccessor CreateAccessor(OdtDataSource dataSource,
+		internal static JonesCompletionModelSeabedImplAccessor Create(OdtDataSource dataSource,
 			IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new JonesCompletionModelSeabedImplAccessor(dataSource, host, associationService);

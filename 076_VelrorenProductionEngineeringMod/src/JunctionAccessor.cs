@@ -6,10 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Core.ImplM;
-using Velroren.Production.Engineering.Core.ImplM.AnonymousServer;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -159,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Query criteria for all the properties, including the inherited ones
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public new partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
             /// <summary>
             /// Gets or sets the constraint for property TreatAsSource

@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          return OnImplRemoving(impl);
       }
-      internal static JunctionSeabedImplAccessor CreateJunctionSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
+      internal static JunctionSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
       {
          return new JunctionSeabedImplAccessor(dataSource, host, associationService);
       }

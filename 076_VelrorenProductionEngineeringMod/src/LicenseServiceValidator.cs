@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     internal class ActiveLicenseHandler : ActiveObject<ILicenseService>, IActiveLicenseService
     {
-        public static IActiveLicenseService CreateInstance(Common.ActiveServices.IActiveSystem activeSystem, ILicenseService licenseService)
+        public static IActiveLicenseService CreateInstance(Velroren.Production.Common.ActiveServices.IActiveSystem activeSystem, ILicenseService licenseService)
         {
             return activeSystem.CreateActiveObjectAsync<IActiveLicenseService, ActiveLicenseHandler, ILicenseService>("ActiveLicenseService", licenseService).Result;
         }

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using JetBrains.Annotations;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -23,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   [ExcludeFromCodeCoverage]
 
   [Description("")]
-  public class LocalConstraintItem : NamedItem, ILocalConstraintItem
+  public partial class LocalConstraintItem : NamedItem, ILocalConstraintItem
   {
     #region Static
     public const string DualStringLabel = "Dual string";

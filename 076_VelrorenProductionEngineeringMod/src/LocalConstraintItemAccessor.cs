@@ -6,10 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Core.ImplM;
-using Velroren.Production.Engineering.Core.ImplM.AnonymousServer;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -162,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Query criteria for all the properties, including the inherited ones
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : NamedItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : NamedItemAccessor.QueryCriteria
         {
             /// <summary>
             /// Gets or sets the constraint for property SiblingWellId

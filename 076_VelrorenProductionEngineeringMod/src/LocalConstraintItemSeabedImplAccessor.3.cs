@@ -3,9 +3,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistence;
-using NodalAnalysis = Velroren.Production.Engineering.Model.Infrastructure.NodalAnalysis;
-using Velroren.Production.Engineering.Core.ImplM;
 using System.Xml.Serialization;
 using System;
 using System.Linq;

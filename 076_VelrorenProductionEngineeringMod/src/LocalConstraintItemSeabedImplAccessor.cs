@@ -50,7 +50,7 @@ using StandardDomain = Velroren.Production.Engineering.Model.StandardDomain;
         /// <param name="host">The domain object host.</param>
         /// <param name="associationService">The association service.</param>
         /// <returns>The new accessor.</returns>
-        internal static LocalConstraintItemSeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static LocalConstraintItemSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new LocalConstraintItemSeabedImplAccessor(dataSource, host, associationService);
         }

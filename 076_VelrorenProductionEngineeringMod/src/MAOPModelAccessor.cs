@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// The criteria to use when querying the underlying data source.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : ModelItemAccessor.QueryCriteria
+		public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
 		{
 			/// <summary>
 			/// Retrieve the MAOPModel objects whose CalculateRatio property match this value.

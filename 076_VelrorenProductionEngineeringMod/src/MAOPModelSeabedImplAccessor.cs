@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		// Called via reflection by the Data Engine! The signature(s) of this method
 		// can't be changed without updating the Data Engine accordingly.
-		internal static MAOPModelSeabedImplAccessor Instance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static MAOPModelSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new MAOPModelSeabedImplAccessor(dataSource, host, associationService);
 		}
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region QueryProcessor
 
 		[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-		internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+		internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
 		{
 			public QueryProcessor(IModel metaModel)
 				: base(metaModel)

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using Velroren.Production.Engineering.Model.Core;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;

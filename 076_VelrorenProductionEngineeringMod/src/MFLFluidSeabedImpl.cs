@@ -16,11 +16,11 @@ using Transaction = Velroren.Production.Engineering.Model.Infrastructure.Transac
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [ExcludeFromCodeCoverage]
-    public class MFLFluidSeabedImpl : FileBasedFluidSeabedImpl, IImplMFLFluid, IImplFileBasedFluid, IImplFluid, IImplNamedItem, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplNamedItem>, IEquatable<IImplFluid>, IEquatable<IImplFileBasedFluid>, IEquatable<IImplMFLFluid>
+    public partial class MFLFluidSeabedImpl : FileBasedFluidSeabedImpl, IImplMFLFluid, IImplFileBasedFluid, IImplFluid, IImplNamedItem, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplNamedItem>, IEquatable<IImplFluid>, IEquatable<IImplFileBasedFluid>, IEquatable<IImplMFLFluid>
     {
         private static Toolkit.Query.IModel cachedQueryModel;
 
-        private Common.CacheReference<IImplEmulsionCollection> emulsionDataReference = new Common.CacheReference<IImplEmulsionCollection>();
+        private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplEmulsionCollection> emulsionDataReference = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CacheReference<IImplEmulsionCollection>();
 
         private static IDictionary<string, IDictionary<string, IList<string>>> partToAttributePropertyPairsMap;
 
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return emulsionDataQuery;
         }
 
-        internal override bool CanDelete(Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> objectsToDelete)
+        internal override bool CanDelete(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> objectsToDelete)
         {
             if (!((MFLFluidSeabedImplAccessor)GetImplAccessor<IImplMFLFluid>(this.DataSource)).x777s5l_5mdqv(this))
             {
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool Delete()
         {
-            Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> domainObjectCollection = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollectionFactory<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject>.NewCollection();
+            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> domainObjectCollection = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollectionFactory<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject>.NewCollection();
             if (!CanDelete(domainObjectCollection))
             {
                 return false;

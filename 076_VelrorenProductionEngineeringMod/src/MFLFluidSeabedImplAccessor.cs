@@ -13,7 +13,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 using DomainObjectServices = Velroren.Production.Engineering.Model.StandardDomain;
@@ -323,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region QueryProcessor
 
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : FileBasedFluidSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : FileBasedFluidSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(IModel metaModel) : base(metaModel) { }
 

@@ -1,3 +1,4 @@
+using DataObjectManagement = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 #pragma warning disable 0109
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

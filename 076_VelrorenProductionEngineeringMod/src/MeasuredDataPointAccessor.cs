@@ -4,11 +4,8 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Collections;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Units;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Support;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
@@ -127,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Query criteria for MeasuredDataPoint.</summary>
         [ExcludeFromCodeCoverage]
-		public class QueryCriteria : ModelItemAccessor.QueryCriteria
+		public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
 		{
 			/// <summary>MeasuredDepth</summary>
 		    public QueryConstraint<double> MeasuredDepth;

@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Util;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -41,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(i_Impl);
         }
 
-        internal static MeasuredDataPointSeabedImplAccessor GetSeabedImplAccessor(OdtDataSource seabedDataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static MeasuredDataPointSeabedImplAccessor Create(OdtDataSource seabedDataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new MeasuredDataPointSeabedImplAccessor(seabedDataSource, host, associationService);
         }

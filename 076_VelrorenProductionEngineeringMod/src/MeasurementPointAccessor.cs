@@ -9,10 +9,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Collections.Generic;
 	using System.Collections;
 
-	using NuObjects = Velroren.Production.Engineering.Model.Infrastructure.NuGlobals;
 
 	using Velroren.Production.Engineering.Model.Infrastructure;
-	using Velroren.Production.Engineering.Model.Infrastructure.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -192,7 +190,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region Query criteria
 
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria
+		public partial class QueryCriteria
 			: NamedItemAccessor.QueryCriteria
 		{
 			public QueryConstraint< bool > ConnectedToStartEquipment;

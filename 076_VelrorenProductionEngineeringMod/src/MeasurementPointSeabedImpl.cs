@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Collections;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using Velroren.Production.Engineering.Model.Infrastructure.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -183,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// Query criteria for instances of type <see cref="T:MelteToBoosterParameterBag"/>.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : BoosterParameterBagAccessor.QueryCriteria {
+        public partial class QueryCriteria : BoosterParameterBagAccessor.QueryCriteria {
 
             /// <summary>
             /// Gets or sets the <see cref="QueryConstraint"/> for property <see cref="P:MelteToBoosterParameterBag.PumpModel"/>.

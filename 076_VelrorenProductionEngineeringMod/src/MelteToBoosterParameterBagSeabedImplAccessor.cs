@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -54,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     internal Boolean localRemoveImpl(IImplMelteToBoosterParameterBag p_Impl) {
       return OnImplRemoving(p_Impl);
     }
-    internal static MelteToBoosterParameterBagSeabedImplAccessor getInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
+    internal static MelteToBoosterParameterBagSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
       var t = new MelteToBoosterParameterBagSeabedImplAccessor(dataSource, host, associationService);
       return t;
     }

@@ -8,7 +8,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Extensions;
     using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.KeywordConverters;

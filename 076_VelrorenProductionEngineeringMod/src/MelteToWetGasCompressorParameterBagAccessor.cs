@@ -108,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : BoosterParameterBagAccessor.QueryCriteria
+        public new partial class QueryCriteria : BoosterParameterBagAccessor.QueryCriteria
         {
             public QueryConstraint<string> PumpModel;
 

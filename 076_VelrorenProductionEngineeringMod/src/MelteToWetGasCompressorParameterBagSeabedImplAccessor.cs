@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return OnImplRemoving(impl);
 		}
 
-		internal static MelteToWetGasCompressorParameterBagSeabedImplAccessor GetInstance(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
+		internal static MelteToWetGasCompressorParameterBagSeabedImplAccessor Create(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)
 		{
 			return new MelteToWetGasCompressorParameterBagSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -12,22 +12,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 	using Velroren.Production.Common.Diagnostics;
 	using Velroren.Production.Common.Radix;
 	using Velroren.Production.Engineering.EngineService.Client;
-	using Velroren.Production.Engineering.EngineService.Messages;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-	using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-	using Velroren.Production.Engineering.Model.Infrastructure.Model;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-	using Velroren.Production.Engineering.Model.Infrastructure.Utility;
 	using Velroren.Production.Engineering.Model.StandardDomain;
-	using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
-	using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
 	
 	/// <summary><b>WellCalibrationOperationSeabedImplAccessor</b> is the implementation accessor for
 	/// IImplWellCalibrationOperation mapped to the Seabed data store.</summary>
@@ -64,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		#region Indexed accessors
 		
 		
-		internal static WellCalibrationOperationSeabedImplAccessor MakeNewAccessor(OdtDataSource a_DataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> a_assocSvc) {
+		internal static WellCalibrationOperationSeabedImplAccessor Create(OdtDataSource a_DataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> a_assocSvc) {
 			return new WellCalibrationOperationSeabedImplAccessor(a_DataSource, host, a_assocSvc);
 		}
 		
@@ -307,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
 		/// <summary>Implementation of the QueryProcessor class for the Seabed store.</summary>
 		[ExcludeFromCodeCoverage]
-		internal class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor {
+		internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor {
 			public QueryProcessor(IModel metaModel)
 				: base(metaModel) {
 			}

@@ -13,15 +13,12 @@ using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Delfi;
 using Velroren.Production.Engineering.Model.StandardDomain.Export;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
 using Velroren.Production.Engineering.Model.StandardDomain.ModifiedWells;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
-using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>QueryCriteria class for Model
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>Ctor</summary>
             public QueryCriteria()

@@ -4,12 +4,9 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Collections;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Units;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Support;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
@@ -119,7 +116,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Query criteria for ModelCalibrationOperation.</summary>
         [ExcludeFromCodeCoverage]
-		public class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
+		public partial class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
 		{
 			/// <summary>GasFlowRate</summary>
 		    public QueryConstraint<double> GasFlowRate;

@@ -5,12 +5,9 @@ using Diagnostics = System.Diagnostics;
 using CodeAnalysis = System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using Cursors         = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cursors;
 using Query           = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Common          = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Grouping        = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Grouping;
 using Implementation  = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Uom             = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.UnitsOfMeasure;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     /// <summary>

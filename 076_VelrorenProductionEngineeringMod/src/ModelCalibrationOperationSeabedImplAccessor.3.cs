@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using System;
     using System.Collections.Generic;

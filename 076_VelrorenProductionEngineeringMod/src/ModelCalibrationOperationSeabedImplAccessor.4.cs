@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Attributes;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Messaging;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     /// <summary>

@@ -6,7 +6,6 @@
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 	using Velroren.Production.Common.Diagnostics;
 	
 	namespace Velroren.Production.Engineering.Model.StandardDomain

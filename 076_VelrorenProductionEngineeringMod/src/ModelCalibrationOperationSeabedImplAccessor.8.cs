@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
 using Velroren.Production.Engineering;
-using Velroren.Production.Engineering.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Util;
 
-using DB        = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Database;
 using Criteria  = Velroren.Production.Engineering.Model.StandardDomain.ModelCalibrationOperationAccessor.QueryCriteria;
-using SortOption    = Velroren.Production.Engineering.Common.Radix.SortOption;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.ActiveServices;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Core;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

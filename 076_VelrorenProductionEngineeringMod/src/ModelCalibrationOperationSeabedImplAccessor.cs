@@ -8,12 +8,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
    using System.Linq;
    using System.ServiceModel.Description;
    using Velroren.Production.Engineering.Model.Infrastructure;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Util;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.View;
-   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Context;
 
    public partial class ModelCalibrationOperationSeabedImplAccessor : ImplAccessor<IImplModelCalibrationOperation>, IAbstractEntityImplAccessor<IImplModelCalibrationOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
    {

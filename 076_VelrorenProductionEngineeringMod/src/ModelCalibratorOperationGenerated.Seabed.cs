@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(impl);
         }
 
-        internal static ModelCalibrationOperationSeabedImplAccessor ModelCalibrationOperationSeabedImplAccessor_(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static ModelCalibrationOperationSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new ModelCalibrationOperationSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Avro.Specific;
 using Avro.IO;
 using Velroren.Production.Common.ActiveServices;
-using Velroren.Production.Engineering.Model.Infrastructure.Model;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

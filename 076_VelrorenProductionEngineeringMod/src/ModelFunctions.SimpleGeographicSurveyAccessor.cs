@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.IO;
-using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
-using Velroren.Production.Engineering.Model.Infrastructure.Native;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
@@ -75,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region QueryCriteria
 		[ExcludeFromCodeCoverage]
-		public new class QueryCriteria : GeographicSurveyAccessor.QueryCriteria
+		public new partial class QueryCriteria : GeographicSurveyAccessor.QueryCriteria
 		{
 			#region Metadata
 			public QueryConstraint<Flowline> Flowline;

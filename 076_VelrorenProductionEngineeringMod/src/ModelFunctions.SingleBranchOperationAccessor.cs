@@ -4,14 +4,10 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.IO;
-using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
-using Velroren.Production.Engineering.Model.Infrastructure.Native;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
@@ -80,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region QueryCriteria
 		[ExcludeFromCodeCoverage]
-		public new class QueryCriteria : OperationAccessor.QueryCriteria
+		public new partial class QueryCriteria : OperationAccessor.QueryCriteria
 		{
 			#region Metadata
 			public QueryConstraint<CalcVariableType> CalculationVariableType;

@@ -13,7 +13,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using SecureClasses = Velroren.Production.Engineering.Model.Infrastructure.Secure;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -27,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Serializable]
 	[Description("")]
 	[ExcludeFromCodeCoverage]
-	public abstract class ModelItem : OdtDictionaryBase, INotifyPropertyChanged, IValidation, IDomainObject, INuIdentifiable, IModelItem
+	public abstract partial class ModelItem : OdtDictionaryBase, INotifyPropertyChanged, IValidation, IDomainObject, INuIdentifiable, IModelItem
 	{
 		#region Property change notification and validation
 

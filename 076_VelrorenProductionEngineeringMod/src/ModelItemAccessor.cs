@@ -4,12 +4,9 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Collections;
-using Velroren.Production.Engineering.Model.Infrastructure.Common.Units;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Support;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
@@ -20,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Description("Facade accessor for ModelItem")]
     [ExcludeFromCodeCoverage]
-    public class ModelItemAccessor :
+    public partial class ModelItemAccessor :
         Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<ModelItem, IImplModelItem>
     {
         private ModelItemAccessor(IDomainObjectHost host) : base(host) { }
@@ -145,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		/// <summary>Query criteria for ModelItem.</summary>
         [ExcludeFromCodeCoverage]
-		public class QueryCriteria : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryCriteria
+		public partial class QueryCriteria : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryCriteria
 		{
 			/// <summary>Id</summary>
 		    public QueryConstraint<int> Id;

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// The Seabed implementation that every model item's implementation builds on: the
     /// identity and audit columns of the root part, and the delete protocol of the domain model.
     /// </summary>
-    public abstract class ModelItemSeabedImpl : SeabedDOGObject, IImplModelItem
+    public abstract partial class ModelItemSeabedImpl : SeabedDOGObject, IImplModelItem
     {
         internal ModelItemSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using System.ServiceModel;
-using Velroren.Production.Engineering.Model.Common;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using System.Data.OleDb;
 using System.Diagnostics.CodeAnalysis;

@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
 
-    using Velroren.Production.Engineering.Model.Common;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;

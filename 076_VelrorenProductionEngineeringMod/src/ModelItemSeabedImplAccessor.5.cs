@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

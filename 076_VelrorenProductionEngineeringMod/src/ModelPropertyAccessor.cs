@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using ExpressionType=Velroren.Production.Engineering.Common.Linq.Expressions.ExpressionType;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
   [System.ComponentModel.Description("Facade accessor for ModelProperty")]
@@ -105,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     }
 
     [ExcludeFromCodeCoverage()]
-    public class QueryCriteria : ModelItemAccessor.QueryCriteria
+    public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
     {
       #region public data rgn
       public QueryConstraint<string> Name;

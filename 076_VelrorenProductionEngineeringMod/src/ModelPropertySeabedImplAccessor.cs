@@ -10,7 +10,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
+using static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		internal bool executeBaseOnImplRemoving(IImplModelProperty impl) {
 			return base.OnImplRemoving(impl);
 		}
-		static internal ModelPropertySeabedImplAccessor create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
+		static internal ModelPropertySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
 			return new ModelPropertySeabedImplAccessor(dataSource, host, associationService);
 		}
 

@@ -6,9 +6,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Units;
 	using Velroren.Production.Engineering.Model.StandardDomain;
-	using Velroren.Production.Engineering.Model.StandardDomain.PVT;
 	using System;
 	using System.Diagnostics.CodeAnalysis;
 
@@ -280,13 +278,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		//RiskIndexLimits
-		private IImplRiskIndexLimits LoadRiskIndexLimits()
-		{
-			IImplRiskIndexLimits result = null; object foreignKeyVal = DBNull.Value; var OI = this.GetRootPart(EntityCreateOption.DontCreate); if (OI != null) { foreignKeyVal = ((IDictionaryObject)OI).Get("RiskIndexUID"); }
-			if (foreignKeyVal != DBNull.Value) { ISelectQuery sq = null; sq = SelectQueryModelRiskIndexLimits(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); result = result ?? this.QueryEntity<IImplRiskIndexLimits>(sq.TableReference, sq, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadRiskIndexLimits"))); }
-			this.SubscribeToObjectDeleted(result, this, HandleDeleteCascadeRiskIndexLimits);
-			return result;
-		}
 
 		//DeWaardCorrosionModel
 		private IImplDeWaardCorrosionModel LoadDeWaardCorrosionModel()

@@ -3,19 +3,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System;
   using System.Collections.Generic;
   using System.Diagnostics.CodeAnalysis;
-  using Velroren.Production.Engineering.Model.Infrastructure.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-  using Velroren.Production.Engineering.Model.Infrastructure.Modeling;
-  using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-  using Velroren.Production.Engineering.Model.Infrastructure.Common.Extensions;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
-  using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-  using Velroren.Production.Engineering.Model.Infrastructure.Schema;
-  using Velroren.Production.Engineering.Utilities;
 
 
 

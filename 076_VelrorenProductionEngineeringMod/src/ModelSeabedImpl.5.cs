@@ -4,7 +4,6 @@ using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Validation;
 using System;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplModel>
     {
-        private static Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedQuery(Model.Infrastructure.Toolkit.Query.IModel model, Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
+        private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedQuery(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel model, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
         {
             if (null != u6i0bvrqtw7a2pr7oh8 && model == drm88gsj)
             {
@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             drm88gsj = model;
             return u6i0bvrqtw7a2pr7oh8;
         }
-        private static Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedOffshoreQuery(Model.Infrastructure.Toolkit.Query.IModel model, Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
+        private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedOffshoreQuery(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel model, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
         {
             if (null != m13jxcglyh3td5bbxbg && model == drm88gsj)
             {
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             drm88gsj = model;
             return m13jxcglyh3td5bbxbg;
         }
-        private static Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedSubSeaQuery(Model.Infrastructure.Toolkit.Query.IModel model, Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
+        private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedSubSeaQuery(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel model, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
         {
             if (null != c5x4yocf41s8_8_7nov && model == drm88gsj)
             {
@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             drm88gsj = model;
             return c5x4yocf41s8_8_7nov;
         }
-        private static Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedSurfaceQuery(Model.Infrastructure.Toolkit.Query.IModel model, Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
+        private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedSurfaceQuery(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel model, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
         {
             if (null != pfsxeoo1zzpd9y024ee && model == drm88gsj)
             {
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             drm88gsj = model;
             return pfsxeoo1zzpd9y024ee;
         }
-        private static Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedLandWellQuery(Model.Infrastructure.Toolkit.Query.IModel model, Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
+        private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedLandWellQuery(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel model, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
         {
             if (null != o4mv1bho3mectc7gpb3 && model == drm88gsj)
             {
@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             drm88gsj = model;
             return o4mv1bho3mectc7gpb3;
         }
-        private static Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedVersionQuery(Model.Infrastructure.Toolkit.Query.IModel model, Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
+        private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery GetSeabedVersionQuery(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel model, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IStructuredQueryFactory factory)
         {
             if (null != vj5tu700zh2u7frfgdu && model == drm88gsj)
             {

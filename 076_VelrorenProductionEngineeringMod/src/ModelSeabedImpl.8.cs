@@ -4,15 +4,11 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Configuration;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Domain;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
 
 #region Namespace Aliases
-using Attribute = Velroren.Production.Engineering.Model.Impl.Attribute;
 #endregion
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.AppMetricsCommon;
     using Velroren.Production.Engineering.CommonInterfaces;
     using Velroren.Production.Engineering.EngineService.Client.Managed;
-    using Velroren.Production.Engineering.EngineService.Messages.Managed;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -13,9 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Scripting;
-    using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
-    using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -5,7 +5,6 @@ using System.Data.Common;
 
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -15,19 +14,15 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using System.Windows.Forms;
 using Velroren.Production.Engineering.EngineService.Client.Managed;
-using Velroren.Production.Engineering.EngineService.Messages.Managed;
 using System.Security.Cryptography;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.AppMetricsCommon;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Common.ActiveServices;
-using Velroren.Production.Engineering.EngineService.Client.CLR;
 using System.ServiceModel;
 using System.Xml.XPath;
-using Velroren.Production.Engineering.Core.ImplM;
 using PipesimCSLink;
 using Velroren.Production.Common.Radix.Impl;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.EngineService.Client;
 
 

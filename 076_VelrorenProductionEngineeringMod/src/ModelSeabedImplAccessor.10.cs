@@ -10,11 +10,7 @@ using System.Diagnostics.Contracts;
 
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Logging;
-using Velroren.Production.Engineering.Model.Infrastructure.Messaging;
-using Velroren.Production.Engineering.Model.Infrastructure.MetaData;
 using Velroren.Production.Engineering.Model.Infrastructure.Security;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;

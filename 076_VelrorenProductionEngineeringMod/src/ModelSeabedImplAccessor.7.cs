@@ -12,12 +12,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Runtime.CompilerServices;
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;
-    using Velroren.Production.Engineering.Model.Domain;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Model;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Store;
 
     /// <summary>
     /// <b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.

@@ -10,7 +10,6 @@ using System.ComponentModel;
 using System.Runtime.Serialization.Json;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 using Velroren.Production.Engineering.CommonInterfaces;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

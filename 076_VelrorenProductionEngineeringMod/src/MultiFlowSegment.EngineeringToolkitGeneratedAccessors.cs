@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// GetQuery method defined in <see cref="NetworkDiagramLayerPropertyAccessor"/> 
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelPropertyAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelPropertyAccessor.QueryCriteria
         {
             #region Instance Fields
             /// <summary>

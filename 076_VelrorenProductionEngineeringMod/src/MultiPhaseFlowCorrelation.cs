@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [Description("")]
     [Serializable]
     [ExcludeFromCodeCoverage]
-    public class MultiPhaseFlowCorrelation : ModelItem, IMultiPhaseFlowCorrelation
+    public partial class MultiPhaseFlowCorrelation : ModelItem, IMultiPhaseFlowCorrelation
     {
         public override bool IsValidationContextItem()
         {

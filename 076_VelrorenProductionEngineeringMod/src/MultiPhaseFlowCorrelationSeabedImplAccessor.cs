@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal bool OnImplRemoving(IImplMultiPhaseFlowCorrelation impl) { return base.OnImplRemoving(impl); }
 
-        internal static MultiPhaseFlowCorrelationSeabedImplAccessor _createISeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static MultiPhaseFlowCorrelationSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             MultiPhaseFlowCorrelationSeabedImplAccessor result = new MultiPhaseFlowCorrelationSeabedImplAccessor(dataSource, host, associationService);
             return result;

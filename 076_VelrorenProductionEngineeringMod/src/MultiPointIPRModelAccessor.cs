@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using ExpressionType=Velroren.Production.Engineering.Common.Linq.Expressions.ExpressionType;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
   [System.ComponentModel.Description("Facade accessor for MultiPointIPRModel")]
@@ -109,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     #endregion
     #region class rgn
     [ExcludeFromCodeCoverage()]
-    public class QueryCriteria : CompletionModelAccessor.QueryCriteria
+    public partial class QueryCriteria : CompletionModelAccessor.QueryCriteria
     {
       #region public data rgn
       public QueryConstraint<IPRModelDataPoint> InflowData;

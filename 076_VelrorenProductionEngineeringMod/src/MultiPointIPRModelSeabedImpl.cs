@@ -7,7 +7,6 @@ using System.Transactions;
 using System.Xml.Serialization;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.EngineService.Client;
-using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.Model.Infrastructure.Security;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;

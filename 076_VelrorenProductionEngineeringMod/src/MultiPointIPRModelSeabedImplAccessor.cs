@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(impl);
         }
 
-        internal static MultiPointIPRModelSeabedImplAccessor CreateForStandardDomain(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static MultiPointIPRModelSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new MultiPointIPRModelSeabedImplAccessor(dataSource, host, associationService);
         }

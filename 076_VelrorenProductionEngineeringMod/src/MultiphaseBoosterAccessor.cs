@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [ExcludeFromCodeCoverage()]
     [Description("Facade accessor for MultiphaseBooster")]
-    public class MultiphaseBoosterAccessor : Accessor<MultiphaseBooster, IImplMultiphaseBooster>
+    public partial class MultiphaseBoosterAccessor : Accessor<MultiphaseBooster, IImplMultiphaseBooster>
     {
         
         /// <summary>
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Criteria for querying MultiphaseBoosters.
         /// </summary>
         [ExcludeFromCodeCoverage()]
-        public class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
             
             /// <summary>

@@ -703,7 +703,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Name
         /// </summary>
         [Description("Name")]
-        [Validators.Validator(Required = true)]
+        [Validator(Required = true)]
         public string Name
         {
             get

@@ -3,12 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.View;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -67,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="host">The domain object host under which the accessor works.</param>
         /// <param name="associationService"></param>
         /// <returns>The newly created implementation accessor.</returns>
-        internal static MultiplierAdderSeabedImplAccessor Make(
+        internal static MultiplierAdderSeabedImplAccessor Create(
             global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource, 
             global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, 
             global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService)

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Velroren.Production.Engineering.Common.Diagnostics;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
-using PvtCalculationMethod = Velroren.Production.Engineering.Model.StandardDomain.FluidProperties.PvtCalculationMethod;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// The Seabed implementation of a model item with a name and an active flag.
     /// </summary>
-    public abstract class NamedItemSeabedImpl : ModelItemSeabedImpl, IImplNamedItem
+    public abstract partial class NamedItemSeabedImpl : ModelItemSeabedImpl, IImplNamedItem
     {
         internal NamedItemSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)

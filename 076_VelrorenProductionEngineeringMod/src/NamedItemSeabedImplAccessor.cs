@@ -7,7 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
   using Velroren.Production.Common.Diagnostics;
   using Velroren.Production.Engineering.Model.Infrastructure;
-  using Velroren.Production.Engineering.Model.Infrastructure.Common;
   using Velroren.Production.Common.Radix;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -15,12 +14,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
   using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-  using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
   using Velroren.Production.Engineering.Model.Infrastructure.Data;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 
-  using XmlTags = Velroren.Production.Engineering.Model.Infrastructure.Common.XmlTags;
 
   #region Implementation Acces Class
 
@@ -29,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 ///</summary>
 	[Description("<b>NamedItemSeabedImplAccessor</b> is the implementation accessor for IImplNamedItem mapped to the Seabed data store.")]
   [ExcludeFromCodeCoverage]
-  public class NamedItemSeabedImplAccessor : ImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem> {
+  public partial class NamedItemSeabedImplAccessor : ImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem> {
 
     private NamedItemSeabedImplAccessor (OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService): base (dataSource, host, associationService) {
     }
@@ -56,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
       return base.OnImplRemoving (impl);
     }
 
-    internal  static NamedItemSeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
+    internal  static NamedItemSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
       return new NamedItemSeabedImplAccessor (dataSource, host, associationService);
     }
 

@@ -4,9 +4,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Facade;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-    using Velroren.Production.Engineering.Model.Infrastructure.Serialization;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using System;
     using System.ComponentModel;
@@ -178,7 +176,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Specifies criteria by which the database should be queried
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             public QueryConstraint<string> Name;
             public QueryConstraint<Model> Model;

@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <b>QueryProcessor</b> generates query objects from NetworkDiagramLayerPropertyAccessor's <see cref="NetworkDiagramLayerPropertyAccessor.QueryCriteria"/>.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : ModelPropertySeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : ModelPropertySeabedImplAccessor.QueryProcessor
         {
             private static string[] ms_ConcreteSubtypeNames = new string[] { "NetworkDiagramLayerProperty" };
 

@@ -77,24 +77,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return v90lfqk4thk03kfjb5i;
         }
 
-        private static ISelectQuery GetLineQuery(IModel model, IStructuredQueryFactory qf)
-        {
-            if (b5q1ao5aian04fd7znr != null && model == cif9kb1n)
-                return b5q1ao5aian04fd7znr;
-            IEntityDefinition entity = model.GetEntity(@"Line");
-            ISimpleTableReference table = qf.CreateSimpleTableReference(entity, @"line");
-            IAttributeExpression attributes = qf.CreateAttributeExpression(false, false, new IOperand[] {
-				qf.CreateAttributeOperand(entity.GetAttribute(@"NuColumn_1"), table),
-				qf.CreateAttributeOperand(entity.GetAttribute(@"NuColumn_2"), table),
-				qf.CreateAttributeOperand(entity.GetAttribute(@"LineColumn_3"), table),
-				qf.CreateAttributeOperand(entity.GetAttribute(@"NuColumn_4"), table),
-				qf.CreateAttributeOperand(entity.GetAttribute(@"NuColumn_5"), table)
-			});
-            b5q1ao5aian04fd7znr = qf.CreateSelectQuery(attributes, table, qf.CreateBinaryPredicate(qf.CreateAttributeOperand(entity.GetAttribute(@"NuColumn_2"), table), PredicateOperator.EQUAL_TO, qf.CreateParameterOperand(0, QueryDataTypes.INTEGER, @"ModelIntegerColumn_2", 0)), null);
-            cif9kb1n = model;
-            return b5q1ao5aian04fd7znr;
-        }
-
         private static ISelectQuery GetWellBoreQuery(IModel model, IStructuredQueryFactory qf)
         {
             if (b77kr1q4abyoqss74w3 != null && model == cif9kb1n)

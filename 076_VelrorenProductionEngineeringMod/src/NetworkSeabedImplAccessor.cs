@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
 		private static StringDataModelType s_DataModelType = new StringDataModelType("Network");
 
-		internal static NetworkSeabedImplAccessor New(
+		internal static NetworkSeabedImplAccessor Create(
 			Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource dataSource,
 			IDomainObjectHost host,
 			IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService) {

@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// GetQuery method defined in <see cref="NetworkSimOperationAccessor"/> 
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : OperationAccessor.QueryCriteria
+        public partial class QueryCriteria : OperationAccessor.QueryCriteria
         {
             #region Instance Fields
             /// <summary>

@@ -15,7 +15,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using System.Collections.Immutable;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
   
   

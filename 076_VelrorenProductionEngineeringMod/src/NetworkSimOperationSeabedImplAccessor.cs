@@ -89,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <param name="dataSource">The data source of the impls</param>
 		/// <param name="host">The host where the impl is visible</param>
 		/// <param name="associationService">The association services</param>
-		internal static NetworkSimOperationSeabedImplAccessor Construct(
+		internal static NetworkSimOperationSeabedImplAccessor Create(
 			OdtDataSource dataSource
 			, IDomainObjectHost host
 			, IDomainObjectAssociationService<AbstractDOGObject> associationService

@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "Items", propertyNames).Cast<ItemView>();
         }
         [ExcludeFromCodeCoverage()]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// Query criterion for the property 'Height'.

@@ -7,18 +7,14 @@ using Velroren.Production.Common.ActiveServices;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Core;
 using Velroren.Production.Engineering.EngineService;
-using Velroren.Production.Engineering.EngineService.Client.CLR;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Model;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Expressions;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 

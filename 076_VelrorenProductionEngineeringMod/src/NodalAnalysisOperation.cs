@@ -5,19 +5,16 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation;
+using static Velroren.Production.Engineering.Model.StandardDomain.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
-using Velroren.Production.Engineering.Model.StandardDomain.Validation;
 using Velroren.Production.Engineering.Model.StandardDomain.Export;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation.VaryingZones;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

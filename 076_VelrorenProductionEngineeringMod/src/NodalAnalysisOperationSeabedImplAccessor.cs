@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		return base.OnImplRemoving(impl); 
 		}
 
-		internal static NodalAnalysisOperationSeabedImplAccessor Make(OdtDataSource dataSource,IDomainObjectHost host,IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static NodalAnalysisOperationSeabedImplAccessor Create(OdtDataSource dataSource,IDomainObjectHost host,IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new NodalAnalysisOperationSeabedImplAccessor(dataSource,host,associationService);
 		}

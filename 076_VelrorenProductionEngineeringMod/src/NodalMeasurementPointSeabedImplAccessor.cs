@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(impl);
         }
 
-        internal static NodalMeasurementPointSeabedImplAccessor Factory(
+        internal static NodalMeasurementPointSeabedImplAccessor Create(
             OdtDataSource dataSource,
             IDomainObjectHost host,
             IDomainObjectAssociationService<AbstractDOGObject> associationService)

@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Collections.Generic;
     using System.Linq;
 
-    using Velroren.Production.Engineering.EngineService.Messages;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -12,7 +11,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
-    using Velroren.Production.Engineering.Model.Infrastructure.Utility;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
     using Velroren.Production.Engineering.Model.StandardDomain.Validators;
@@ -64,14 +62,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set { Util.WriteAccess(this); this.OperationImpl.FlowRateCondition = value; }
         }
         [Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Pressure")]
-		[System.ComponentModel.Description("Flowrate condition pressure")][System.ComponentModel.DefaultValue(101352.93)][Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(GreaterThanOrEqualTo=0)]
+		[System.ComponentModel.Description("Flowrate condition pressure")][System.ComponentModel.DefaultValue(101352.93)][Validator(GreaterThanOrEqualTo=0)]
         public System.Double FlowRateConditionPressure
         {
             get { return this.OperationImpl.FlowRateConditionPressure; }
             set { Util.WriteAccess(this); this.OperationImpl.FlowRateConditionPressure = value; }
         }
         [Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Temperature")]
-		[System.ComponentModel.Description("Flowrate condition temperature")][System.ComponentModel.DefaultValue(288.70556)][Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(GreaterThanOrEqualTo=0)]
+		[System.ComponentModel.Description("Flowrate condition temperature")][System.ComponentModel.DefaultValue(288.70556)][Validator(GreaterThanOrEqualTo=0)]
         public System.Double FlowRateConditionTemperature
         {
             get { return this.OperationImpl.FlowRateConditionTemperature; }
@@ -84,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get { return this.FacadeAccessor.Host.Admin.ToFacade<Velroren.Production.Engineering.Model.StandardDomain.Model>(this.OperationImpl.Model); }
             set { Util.WriteAccess(this); this.OperationImpl.Model = (IImplModel)this.FacadeAccessor.Host.Admin.ToImpl(value); }
         }
-        [Velroren.Production.Engineering.Model.Infrastructure.Hosting.Validator(Required=true)]
+        [Validator(Required=true)]
 		[System.ComponentModel.Description("Operation Name")]
         public System.String Name
         {

@@ -8,7 +8,6 @@ using System.Text;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -20,7 +19,7 @@ using JetBrains.Annotations;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	[ExcludeFromCodeCoverage]
-	public abstract class OperationSeabedImpl : ModelItemSeabedImpl, IImplOperation, IEquatable<IImplOperation>
+	public abstract partial class OperationSeabedImpl : ModelItemSeabedImpl, IImplOperation, IEquatable<IImplOperation>
 	{
 		private static IModel queryModel;
 		private static IDictionary<string, IDictionary<string, IList<string>>> partToAttributePropertyPairsMap;

@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Description( "<b>OperationSeabedImplAccessor</b> is the implementation accessor for IImplOperation mapped to the Seabed data store." )]
     [ExcludeFromCodeCoverage]
-    public class OperationSeabedImplAccessor
+    public partial class OperationSeabedImplAccessor
         : ImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region Ctors

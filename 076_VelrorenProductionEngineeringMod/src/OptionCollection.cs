@@ -4,11 +4,8 @@ using System.Diagnostics.CodeAnalysis;
 using SystemInterfaces = System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Admin;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Compute;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using SearchOperator = Velroren.Production.Engineering.Model.Infrastructure.Data.SearchOperator;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

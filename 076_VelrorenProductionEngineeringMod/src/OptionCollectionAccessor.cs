@@ -136,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// constrains the contained Option items.
 		/// </summary>
 		[ ExcludeFromCodeCoverage ]
-		public class QueryCriteria : AbstractQueryCriteria
+		public partial class QueryCriteria : AbstractQueryCriteria
 		{
 			public QueryConstraint< int > Id;
 			public QueryConstraint< string > InsertUser;

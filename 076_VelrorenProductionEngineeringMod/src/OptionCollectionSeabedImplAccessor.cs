@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         static internal OptionCollectionSeabedImplAccessor
-          MakeAccessor(OdtDataSource dataSource,
+          Create(OdtDataSource dataSource,
           IDomainObjectHost host,
           IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {

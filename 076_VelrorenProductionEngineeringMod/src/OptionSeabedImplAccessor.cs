@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     /// </summary>
     [Description("<b>OptionSeabedImplAccessor</b> is the implementation accessor for IImplOption mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
-    public class OptionSeabedImplAccessor : ImplAccessor<IImplOption>, IAbstractEntityImplAccessor<IImplOption>, IAbstractEntityImplAccessor<IImplModelItem> {
+    public partial class OptionSeabedImplAccessor : ImplAccessor<IImplOption>, IAbstractEntityImplAccessor<IImplOption>, IAbstractEntityImplAccessor<IImplModelItem> {
 
         #region Subtype Accessors
         private Dictionary<String, IList<IAbstractEntityImplAccessor<IImplOption>>> SubtypeAccessors {

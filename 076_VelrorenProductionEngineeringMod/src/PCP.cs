@@ -8,7 +8,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
+using DataObjectManagement = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
 
 
@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Serializable]
 	[Description("")]
     [ExcludeFromCodeCoverage]
-    public class PCP : Equipment, IDurableIdAndName, IParameterKeyFromSubCode, IPCP
+    public partial class PCP : Equipment, IDurableIdAndName, IParameterKeyFromSubCode, IPCP
 	{
 		public override void Initialize(bool isCreate, bool isClone)
 		{
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return IsActive;
         }
 
-        public (string propertyKey, bool isLocal) GetPropertyKeyFromSubCode(string subCode)
+        public (string, bool) GetPropertyKeyFromSubCode(string subCode)
         {
             switch (subCode)
             {

@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -148,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	    /// Defines query criteria for PCP instances 
 	    /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
     	{
 			public QueryConstraint<double> BaseSpeed;
 			public QueryConstraint<double> CasingID;

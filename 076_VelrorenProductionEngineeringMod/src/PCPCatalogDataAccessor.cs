@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 		
 		[ ExcludeFromCodeCoverage ]
-		public class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria
+		public partial class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria
 		{
 			public QueryConstraint< CurveData > PerformanceCurve;
 		}	// end class PCPCatalogDataAccessor.QueryCriteria

@@ -9,9 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Runtime.CompilerServices;
     using System.Linq;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.Attributes;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -76,7 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="dataSource"></param>
         /// <param name="host"></param>
         /// <param name="associationService"></param>
-        internal static PCPCatalogDataSeabedImplAccessor Construct(OdtDataSource dataSource, IDomainObjectHost host,
+        internal static PCPCatalogDataSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host,
             IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new PCPCatalogDataSeabedImplAccessor(dataSource, host, associationService);

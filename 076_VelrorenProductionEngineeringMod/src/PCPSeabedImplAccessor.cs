@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		private static StringDataModelType ms_DataModelType = new StringDataModelType("PCP");
 
-		internal static PCPSeabedImplAccessor CreateAccessor(OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static PCPSeabedImplAccessor Create(OdtDataSource dataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new PCPSeabedImplAccessor(dataSource, host, associationService);
 		}

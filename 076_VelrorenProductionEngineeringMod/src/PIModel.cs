@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get { return Extension.UIText.PIModelTitle; }
         }
 
-        public override (string propertyKey, bool hasSubProperty) GetPropertyKeyFromSubCode(string subCode)
+        public override (string, bool) GetPropertyKeyFromSubCode(string subCode)
         {
             if (subCode == "gpi")
             {

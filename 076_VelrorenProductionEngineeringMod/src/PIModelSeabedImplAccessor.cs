@@ -291,7 +291,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <para><b>QueryProcessor</b> processes a query from the persistence abstraction. </para>
         /// </summary>
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
         {
             #region Constructors
 

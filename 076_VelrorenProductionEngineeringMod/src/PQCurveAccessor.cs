@@ -5,16 +5,14 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utilities;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
     [Description("Facade accessor for PQCurve")]
     [ExcludeFromCodeCoverage]
-    public class PQCurveAccessor : Accessor<PQCurve, IImplPQCurve> {
+    public partial class PQCurveAccessor : Accessor<PQCurve, IImplPQCurve> {
 
         public static IEnumerable<PQData> PrimePQList(IEnumerable<PQCurve> objects, params string[] propertyNames) {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "PQList", propertyNames).Cast<PQData>();
@@ -88,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria {
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria {
 
             public QueryConstraint<FlowRateType> FlowRateType;
             public QueryConstraint<PQData> PQList;

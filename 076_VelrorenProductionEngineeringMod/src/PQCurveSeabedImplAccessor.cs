@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return OnImplRemoving(impl);
 		}
 
-		internal static PQCurveSeabedImplAccessor Make(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static PQCurveSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new PQCurveSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Constants;
 using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
-using Velroren.Production.Engineering.Resources;
-using Velroren.Production.Engineering.Utilities;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <remarks>This method should not be called from outside the model infrastructure. In order to get an instance
         /// of the accessor for a particular entity type, get the accessor from an entity model factory.</remarks>
         internal static PVTFluidSeabedImplAccessor
-            CreatePVTFluidSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+            Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new PVTFluidSeabedImplAccessor(dataSource, host, associationService);
         }

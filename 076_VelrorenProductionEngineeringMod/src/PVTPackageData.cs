@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Simulation;
 
 #endregion
 

@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -16,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [Description("Facade accessor for Packer")]
 	[ExcludeFromCodeCoverage]
-	public class PackerAccessor : Accessor<Packer, IImplPacker>
+	public partial class PackerAccessor : Accessor<Packer, IImplPacker>
 	{
 		public static void Prime(IEnumerable<Packer> objects)
 		{
@@ -70,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : EquipmentAccessor.QueryCriteria
+		public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
 		{
 			public QueryConstraint<double> Length;
 		}

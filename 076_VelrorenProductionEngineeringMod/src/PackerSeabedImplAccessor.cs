@@ -6,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -51,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
         #region Methods
 
-        internal static PackerSeabedImplAccessor CreateNewAccessor(OdtDataSource aDataSource, IDomainObjectHost host,
+        internal static PackerSeabedImplAccessor Create(OdtDataSource aDataSource, IDomainObjectHost host,
                                             IDomainObjectAssociationService<AbstractDOGObject> theAssociationService) {
             return new PackerSeabedImplAccessor(aDataSource, host, theAssociationService);
         }

@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Serializable]
 	[Description("")]
 	[ExcludeFromCodeCoverage]
-	public class Perforation : FluidLink, IDurableIdAndName, WellCalibration.IWellCalibrationAssignValueFromResult, IPropertyNameFromSubCode, IPerforation
+	public partial class Perforation : FluidLink, IDurableIdAndName, WellCalibration.IWellCalibrationAssignValueFromResult, IPropertyNameFromSubCode, IPerforation
 	{
 		/// <inheritdoc />
 		public override void Initialize(bool isCreate, bool isClone)

@@ -408,12 +408,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// <summary>
         ///  Returns all the perforation guns of this operation.
         /// </summary>
-        IDomainObjectCollection<IImplPerforationGun> IPerforationAnalysisOperation.Guns => Impl.Guns;
+        IDomainObjectCollection<PerforationGun> IPerforationAnalysisOperation.Guns => new FacadeCollection<PerforationGun>(FacadeAccessor.Host, Impl.Guns);
 
         /// <summary>
         ///  Returns all the positioned tubing sections contained in this operation.
         /// </summary>
-        IDomainObjectCollection<IImplPositionedTubingSection> IPerforationAnalysisOperation.PositionedTubingSections => Impl.PositionedTubingSections;
+        IDomainObjectCollection<PositionedTubingSection> IPerforationAnalysisOperation.PositionedTubingSections => new FacadeCollection<PositionedTubingSection>(FacadeAccessor.Host, Impl.PositionedTubingSections);
         #endregion
     }
 }

@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using LogicalOperator = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.LogicalOperator;
-    using RelationalOperator = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.RelationalOperator;
 
     
     /// <summary>

@@ -1,6 +1,5 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-	using Velroren.Production.Engineering.Model.Infrastructure.Configuration;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;
@@ -8,13 +7,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Windows.Forms;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
-	using Velroren.Production.Engineering.Model.Infrastructure.Facade;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-	using Velroren.Production.Engineering.Model.Infrastructure.MappingServerServices;
-	using Velroren.Production.Engineering.Model.Infrastructure.Misc.ModelGenerationServices;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Instantiation;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 	
@@ -23,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// </summary>
 	[ExcludeFromCodeCoverage]
 	[Description("Facade accessor for PerforationGun")]
-	public class PerforationGunAccessor : Accessor<PerforationGun, IImplPerforationGun>
+	public partial class PerforationGunAccessor : Accessor<PerforationGun, IImplPerforationGun>
 	{
 		#region Event Aliases
 		
@@ -91,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// unset fields do not filter.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : NamedItemAccessor.QueryCriteria
+		public partial class QueryCriteria : NamedItemAccessor.QueryCriteria
 		{
 			public QueryConstraint<double> OpenPerforations;
 			public QueryConstraint<string> LongName;

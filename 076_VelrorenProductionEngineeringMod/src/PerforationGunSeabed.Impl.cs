@@ -11,7 +11,6 @@ using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utility;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

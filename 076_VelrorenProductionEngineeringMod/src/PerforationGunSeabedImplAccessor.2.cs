@@ -3,12 +3,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System;
 	using System.Collections.Generic;
 
-	using Velroren.Production.Engineering.Core;
 	using Velroren.Production.Engineering.CommonInterfaces;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.StandardDomain;
-	using Velroren.Production.Engineering.Simulation.PVT;
 
 	#region Backing Store Accessor Implementation
 

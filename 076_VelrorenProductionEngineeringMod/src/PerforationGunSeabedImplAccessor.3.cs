@@ -1,12 +1,9 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
-using Velroren.Production.Engineering.Model.Common;
-using Velroren.Production.Engineering.Model.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Variant = Velroren.Production.Common.Radix.Variant;
 using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

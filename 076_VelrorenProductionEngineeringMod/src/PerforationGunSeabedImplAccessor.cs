@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-    using Velroren.Production.Engineering.Model.Infrastructure.Extensions;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;

@@ -78,7 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ///   correct records.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : FluidLinkSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : FluidLinkSeabedImplAccessor.QueryProcessor
         {
 
             /// <summary>

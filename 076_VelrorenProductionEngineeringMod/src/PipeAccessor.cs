@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// and <c>...Access</c> types for details on their use.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		new public class QueryCriteria : PipeBaseAccessor.QueryCriteria
+		new public partial class QueryCriteria : PipeBaseAccessor.QueryCriteria
 		{
 		    public QueryConstraint<bool> EnterOD;
 		    public QueryConstraint<Network> Network;

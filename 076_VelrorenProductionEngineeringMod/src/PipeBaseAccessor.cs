@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Utility;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -111,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		///Criteria class for constructing and executing query against the PipeBase table.
 		///</summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : NamedItemAccessor.QueryCriteria
+		public partial class QueryCriteria : NamedItemAccessor.QueryCriteria
 		{
 			public QueryConstraint<bool> AnnulusFlow;
 			

@@ -52,7 +52,7 @@ public partial class PipeBaseSeabedImplAccessor : ImplAccessor<IImplPipeBase>, I
         return OnImplRemoving(impl);
     }
 
-    internal static PipeBaseSeabedImplAccessor CreateImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+    internal static PipeBaseSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
     {
         return new PipeBaseSeabedImplAccessor(dataSource, host, associationService);
     }

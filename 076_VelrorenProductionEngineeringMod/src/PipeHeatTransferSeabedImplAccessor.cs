@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #endregion
 
-		internal static PipeHeatTransferSeabedImplAccessor Initialize (OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static PipeHeatTransferSeabedImplAccessor Create (OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new PipeHeatTransferSeabedImplAccessor (dataSource, host, associationService);
 		}

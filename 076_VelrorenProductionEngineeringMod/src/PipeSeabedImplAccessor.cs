@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal bool OnImplRemovingPublic(IImplPipe impl) { return this.OnImplRemoving(impl); }
 
-        internal static PipeSeabedImplAccessor New(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static PipeSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new PipeSeabedImplAccessor(dataSource, host, associationService);  
         }

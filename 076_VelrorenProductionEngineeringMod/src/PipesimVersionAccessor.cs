@@ -1,6 +1,5 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-	using Velroren.Production.Engineering.Model.Infrastructure.Configuration;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;
@@ -8,13 +7,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using System.Windows.Forms;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
-	using Velroren.Production.Engineering.Model.Infrastructure.Facade;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-	using Velroren.Production.Engineering.Model.Infrastructure.MappingServerServices;
-	using Velroren.Production.Engineering.Model.Infrastructure.Misc.ModelGenerationServices;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Instantiation;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 	
@@ -87,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// only the fields listed below, plus whatever that base holds, can constrain a query.
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : AbstractQueryCriteria
+		public partial class QueryCriteria : AbstractQueryCriteria
 		{
 			public QueryConstraint<int> Id;
 			public QueryConstraint<string> InsertUser;

@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static readonly StringDataModelType ms_DataModelType = new StringDataModelType( ms_RootEntityName );
         
-        internal static PipesimVersionSeabedImplAccessor MakeImplAccessor( OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService )
+        internal static PipesimVersionSeabedImplAccessor Create( OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService )
         {
             return new PipesimVersionSeabedImplAccessor( dataSource, host, associationService );
         }              

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(impl);
         }
 
-        internal static PositionedTubingSectionSeabedImplAccessor CreateNewPositionedTubingSectionSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, 
+        internal static PositionedTubingSectionSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, 
             IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new PositionedTubingSectionSeabedImplAccessor(dataSource, host, associationService);

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return base.OnImplRemoving(impl);
 		}
 		
-		internal static ProductionLogDataSeabedImplAccessor __CreateNewInternal(OdtDataSource xdataSource, IDomainObjectHost xhost, IDomainObjectAssociationService<AbstractDOGObject> xassociationService)
+		internal static ProductionLogDataSeabedImplAccessor Create(OdtDataSource xdataSource, IDomainObjectHost xhost, IDomainObjectAssociationService<AbstractDOGObject> xassociationService)
 		{
 			return new ProductionLogDataSeabedImplAccessor(xdataSource, xhost, xassociationService);
 		}

@@ -9,14 +9,11 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Logging;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -337,7 +334,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <b>QueryProcessor</b> is a specialised query processor for pump classes.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(IModel metaModel) : base(metaModel) { }
             protected override string RootEntityTypeName

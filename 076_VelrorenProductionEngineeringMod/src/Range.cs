@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Common.Utility;
 using Newtonsoft.Json;
-using Velroren.Production.Engineering.Model.Infrastructure.IO;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -12,10 +9,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using System.Runtime.ExceptionServices;
 using System.Runtime.CompilerServices;
 using System.Diagnostics.CodeAnalysis;
-using RadixMetastore=Velroren.Production.Engineering.Model.Infrastructure.Hosting.RadixMetastore;
-using CreateDomainObjectException=Velroren.Production.Engineering.Model.Infrastructure.Hosting.CreateDomainObjectException;
 using IDomainObject=Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObject;
-using TransactionMode=Velroren.Production.Engineering.Radix.Interop.Panorama.TransactionMode;
 using System.ComponentModel;
 
 

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using JetBrains.Annotations;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -142,7 +141,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
       #region Internal Methods
 
-      internal static RangeSeabedImplAccessor Instantiate(OdtDataSource dataSource, IDomainObjectHost host,
+      internal static RangeSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host,
          IDomainObjectAssociationService<AbstractDOGObject> associationService)
       {
          return new RangeSeabedImplAccessor(dataSource, host, associationService);

@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return this.OnImplRemoving( (IImplRateConstraintItem)rateConstraintItemImpl );
 		}
 
-		internal static RateConstraintItemSeabedImplAccessor New( OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService )
+		internal static RateConstraintItemSeabedImplAccessor Create( OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService )
 		{
 			return new RateConstraintItemSeabedImplAccessor( dataSource, host, associationService );
 		}

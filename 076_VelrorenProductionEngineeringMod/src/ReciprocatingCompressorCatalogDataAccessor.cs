@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Description("Facade accessor for ReciprocatingCompressorCatalogData")]
     [ExcludeFromCodeCoverage()]
-    public class ReciprocatingCompressorCatalogDataAccessor : Accessor<ReciprocatingCompressorCatalogData, IImplReciprocatingCompressorCatalogData>
+    public partial class ReciprocatingCompressorCatalogDataAccessor : Accessor<ReciprocatingCompressorCatalogData, IImplReciprocatingCompressorCatalogData>
     {
         /// <summary>
         /// Removes every performance curve of the entry before the entry itself, so no curve is
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage()]
-        public class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria
+        public partial class QueryCriteria : BaseCatalogPumpDataAccessor.QueryCriteria
         {
             public QueryConstraint<double> AbsMinSuctionPressure;
 

@@ -16,23 +16,14 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 
-using ReferencedArtifactData = Velroren.Production.Engineering.Model.StandardDomain.ReferenceArtifactCatalogData;
-using ReferencedBoostedCompressorCatalogData = Velroren.Production.Engineering.Model.StandardDomain.BoostedCompressorCatalogData;
-using ReferencedCompressorImpellerCatalogData = Velroren.Production.Engineering.Model.StandardDomain.CompressorImpellerCatalogData;
-using ReferencedPerformanceCurveCatalogData = Velroren.Production.Engineering.Model.StandardDomain.PerformanceCurveCatalogData;
-using ReferencedPumpImpellerCatalogData = Velroren.Production.Engineering.Model.StandardDomain.PumpImpellerCatalogData;
 using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Engineering.Model.StandardDomain.ReciprocatingCompressorCatalogData;
-using ReferencedTVFCatalogData = Velroren.Production.Engineering.Model.StandardDomain.TVFCatalogData;
-using ReferencedStandardModelStandardArtifact = Velroren.Production.Engineering.Model.StandardDomain.StandardModelStandardArtifact;
-using ReferencedStandardModelStandardArtifactId = Velroren.Production.Engineering.Model.StandardDomain.StandardModelStandardArtifactId;
-using ReferencedDrivingArrangementData = Velroren.Production.Engineering.Model.StandardDomain.DrivingArrangementCatalogData;
     /// <summary>
     /// <b>ReciprocatingCompressorCatalogDataSeabedImplAccessor</b> is the implementation accessor for IImplReciprocatingCompressorCatalogData mapped to the Seabed data store.
     /// </summary>
     [SuppressMessage("Microsoft.Usage", "CA2241:ProvideCorrectArgumentsToFormattingMethods")]
     [ExcludeFromCodeCoverage]
     [Description("<b>ReciprocatingCompressorCatalogDataSeabedImplAccessor</b> is the implementation accessor for IImplReciprocatingCompressorCatalogData mapped to the Seabed data store.")]    
-    public class ReciprocatingCompressorCatalogDataSeabedImplAccessor : ImplAccessor<IImplReciprocatingCompressorCatalogData>, IAbstractEntityImplAccessor<IImplBaseCatalogPumpData>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class ReciprocatingCompressorCatalogDataSeabedImplAccessor : ImplAccessor<IImplReciprocatingCompressorCatalogData>, IAbstractEntityImplAccessor<IImplBaseCatalogPumpData>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         private static IModel ms_QueryModel;
         private static ISelectQuery ms_SimpleRootSearch1SelectQuery;
@@ -72,7 +63,7 @@ using ReferencedDrivingArrangementData = Velroren.Production.Engineering.Model.S
         /// <param name="dataSource">The data source of the Seabed data store.</param>
         /// <param name="host">The domain object host.</param>
         /// <param name="associationService">The domain object association service.</param>
-        internal static ReciprocatingCompressorCatalogDataSeabedImplAccessor New(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static ReciprocatingCompressorCatalogDataSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new ReciprocatingCompressorCatalogDataSeabedImplAccessor(dataSource, host, associationService);           
         }
@@ -392,7 +383,7 @@ using ReferencedDrivingArrangementData = Velroren.Production.Engineering.Model.S
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2241:ProvideCorrectArgumentsToFormattingMethods")]
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : BaseCatalogPumpDataSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : BaseCatalogPumpDataSeabedImplAccessor.QueryProcessor
         {
 			/// <summary>
             /// Creates a new query processor for this entity.

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;

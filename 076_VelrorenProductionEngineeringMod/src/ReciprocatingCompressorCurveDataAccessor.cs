@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// A field left null adds no constraint on that column, so an empty criteria object

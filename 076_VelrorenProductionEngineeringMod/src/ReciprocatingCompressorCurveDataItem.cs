@@ -7,11 +7,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
 using System.Resources;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using System.ComponentModel;
-using Velroren.Production.Engineering.Model.Infrastructure.MetaData;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -272,7 +272,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return base.OnImplRemoving(impl);
 		}
 
-		internal static ReciprocatingCompressorCurveDataItemSeabedImplAccessor GetInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static ReciprocatingCompressorCurveDataItemSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new ReciprocatingCompressorCurveDataItemSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private DomainObjectCollection<IImplReciprocatingCompressorCurveDataItem> LoadPerformanceCurve()
         {
             DomainObjectCollection<IImplReciprocatingCompressorCurveDataItem> result = null;
-            var root = this.GetRootPart(EntityCreateOption.AcceptReadOnlyEntity) as Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx;
+            var root = this.GetRootPart(EntityCreateOption.AcceptReadOnlyEntity) as Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx;
             object ownerId = DBNull.Value;
             if (root != null) { ownerId = root.GetInt(DataColumns.ID); }
             if (DBNull.Value != ownerId)
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var root = this.GetRootPart(EntityCreateOption.AcceptReadOnlyEntity) as Model.Infrastructure.DictionaryCache.IDictionaryObject;
+                var root = this.GetRootPart(EntityCreateOption.AcceptReadOnlyEntity) as Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.IDictionaryObject;
                 return this.GetDouble(root, DataColumns.PRESSURE);;
             }
             set
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return reciprocatingCompressorCatalogDataCacheReference.Get(() =>
                 {
                     IImplReciprocatingCompressorCatalogData result = null;
-                    var root = this.GetRootPart(EntityCreateOption.AcceptReadOnlyEntity) as Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx;
+                    var root = this.GetRootPart(EntityCreateOption.AcceptReadOnlyEntity) as Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx;
                     object refId = root == null ? DBNull.Value : root.Get(DataColumns.REC_COMP_CATALOG_DATA_ID);
                     if (refId != DBNull.Value)
                     {

@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Internal class for translating criteria into queries.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor( IModel metaModel )
                 : base( metaModel )

@@ -9,8 +9,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Seabed;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
     using System.Diagnostics.CodeAnalysis;
@@ -47,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(implRemovingObj);
         }
 
-        internal static RelativePermeabilityPointSeabedImplAccessor CreateImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static RelativePermeabilityPointSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new RelativePermeabilityPointSeabedImplAccessor(dataSource, host, associationService);
         }

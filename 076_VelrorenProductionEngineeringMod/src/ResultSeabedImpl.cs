@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
     [ExcludeFromCodeCoverage]
-    public class ResultSeabedImpl : SeabedDOGObject, IImplResult, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplResult>
+    public partial class ResultSeabedImpl : SeabedDOGObject, IImplResult, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplResult>
     {
 
         #region Private Members

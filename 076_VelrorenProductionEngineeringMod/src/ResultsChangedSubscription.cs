@@ -1,5 +1,4 @@
 using System;
-using Velroren.Production.Engineering.Model.Infrastructure.Service;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

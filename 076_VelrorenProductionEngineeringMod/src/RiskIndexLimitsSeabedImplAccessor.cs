@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="host">   The domain object host that will grandly manage all implementation accessors of our store, including this one.  Will not be <c>NULL</c>.</param>
         /// <param name="associationService">The association service all accessors should share, and could use in skinny passing style as a parameter, but we cache it.  May be <c>NULL</c> when not using associations.</param>
         /// <returns>Instance of RiskIndexLimitsSeabedImplAccessor</returns>
-        internal static RiskIndexLimitsSeabedImplAccessor Make(OdtDataSource dataSource, IDomainObjectHost host,
+        internal static RiskIndexLimitsSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host,
             IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new RiskIndexLimitsSeabedImplAccessor(dataSource, host, associationService);

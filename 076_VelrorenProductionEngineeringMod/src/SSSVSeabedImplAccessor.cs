@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     	
     	#region Public Static Methods
 
-    	internal static SSSVSeabedImplAccessor GetNewInstance(OdtDataSource dataSource, IDomainObjectHost host,
+    	internal static SSSVSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host,
     			IDomainObjectAssociationService<AbstractDOGObject> associationService)
     	{
     		 return new SSSVSeabedImplAccessor(dataSource, host, associationService);  

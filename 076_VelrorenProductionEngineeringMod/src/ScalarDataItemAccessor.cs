@@ -9,13 +9,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Error;
-    using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Transaction;
-    using Velroren.Production.Engineering.Model.Infrastructure.I18N;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
 
     /// <summary>
     /// Contains mechanisms to create, find, update and remove instances of <see cref="ScalarDataItem">ScalarDataItem</see> domain object type.
@@ -188,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Each specified criterion must be met to an object to be selected.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : UnstructureDataItemAccessor.QueryCriteria
+        public partial class QueryCriteria : UnstructureDataItemAccessor.QueryCriteria
         {
 
             /// <summary>

@@ -1,4 +1,3 @@
-using App = Velroren.Production.Engineering.Core.Impl.ApplicationCore;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -46,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region Implementation of simple query related
 
-        internal static ScalarDataItemSeabedImplAccessor MakeAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static ScalarDataItemSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new ScalarDataItemSeabedImplAccessor(dataSource, host, associationService);
         }

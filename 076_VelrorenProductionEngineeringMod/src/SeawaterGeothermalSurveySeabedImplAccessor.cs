@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             return base.OnImplRemoving(impl);
         }
 
-        internal static SeawaterGeothermalSurveySeabedImplAccessor CreateSeawaterGeothermalSurveySeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static SeawaterGeothermalSurveySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new SeawaterGeothermalSurveySeabedImplAccessor(dataSource, host, associationService);
         }

@@ -34,6 +34,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         /// Engine keywords of the sensitivity variable as a comma-separated sequence. Sample values are "HYDRATE" or "DH_PIPELINE_TOP_PRESSURE".
         /// </summary>
+        // [Sensitivity(new object[] { keyword, mainCode })], as PCP gives them.
+        public SensitivityAttribute(object[] keywordAndMainCode)
+            : this((string)keywordAndMainCode[0], (string)keywordAndMainCode[1])
+        { }
+
         public string EngineKeyword
         {
             get { return m_engineKeyword; }

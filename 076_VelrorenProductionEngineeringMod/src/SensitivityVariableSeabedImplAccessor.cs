@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(impl);
         }
 
-        internal static SensitivityVariableSeabedImplAccessor CreateAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static SensitivityVariableSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new SensitivityVariableSeabedImplAccessor(dataSource, host, associationService);
         }

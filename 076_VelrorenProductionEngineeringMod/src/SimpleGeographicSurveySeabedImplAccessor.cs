@@ -215,7 +215,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal bool RaiseImplRemoving(IImplSimpleGeographicSurvey impl) => OnImplRemoving(impl);
 
         /// <exclude/>
-        internal static SimpleGeographicSurveySeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) => new SimpleGeographicSurveySeabedImplAccessor(dataSource, host, associationService);
+        internal static SimpleGeographicSurveySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) => new SimpleGeographicSurveySeabedImplAccessor(dataSource, host, associationService);
 
         #region Entity Model listener implementations
         #region IAbstractEntityImplAccessor - IModelItem listener methods

@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public abstract class SingleBranchOperation : Operation, ISingleBranchOperation
+    public abstract partial class SingleBranchOperation : Operation, ISingleBranchOperation
     {
         #region Public methods
 

@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Radix = Velroren.Production.Common.Radix;
@@ -23,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// The base implementation type for the SingleBranchOperation.
     /// </summary>
     [ExcludeFromCodeCoverage]
-    public abstract class SingleBranchOperationSeabedImpl : OperationSeabedImpl, IImplSingleBranchOperation, IEquatable<IImplSingleBranchOperation>
+    public abstract partial class SingleBranchOperationSeabedImpl : OperationSeabedImpl, IImplSingleBranchOperation, IEquatable<IImplSingleBranchOperation>
     {
         #region (Class SingleBranchOperationSeabedImpl) Fields
 

@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Description("<b>SingleBranchOperationSeabedImplAccessor</b> is the implementation accessor for IImplSingleBranchOperation mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
-    public class SingleBranchOperationSeabedImplAccessor: ImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class SingleBranchOperationSeabedImplAccessor: ImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         private Dictionary<string, IList<IAbstractEntityImplAccessor<IImplSingleBranchOperation>>> m_AccessorsByType;
 

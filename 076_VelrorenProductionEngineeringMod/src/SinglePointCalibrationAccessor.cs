@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     
     [Description("Facade accessor for SinglePointCalibration")]
     [ExcludeFromCodeCoverage()]
-    public class SinglePointCalibrationAccessor : Accessor<SinglePointCalibration, IImplSinglePointCalibration>
+    public partial class SinglePointCalibrationAccessor : Accessor<SinglePointCalibration, IImplSinglePointCalibration>
     {
         public static IEnumerable<CalibrationPoint> PrimeCalibrationData(IEnumerable<SinglePointCalibration> objects, string[] propertyNames)
         {
@@ -120,7 +120,7 @@ get {
         }
 
         [ExcludeFromCodeCoverage()]
-        public class QueryCriteria : BlackOilCalibrationAccessor.QueryCriteria
+        public partial class QueryCriteria : BlackOilCalibrationAccessor.QueryCriteria
         {
             public QueryConstraint<CalibrationMode> CalibrationMode;
 

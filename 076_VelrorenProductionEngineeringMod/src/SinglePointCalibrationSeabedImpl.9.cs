@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;

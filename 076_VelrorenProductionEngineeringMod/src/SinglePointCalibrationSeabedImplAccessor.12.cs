@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Schema;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Domain;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistence;
-using SolutionId = Velroren.Production.Engineering.Model.Domain.SolutionId;
-using SchemaSolutionId = Velroren.Production.Engineering.Model.Infrastructure.Schema.SolutionId;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using System;
     using System.Collections.Generic;

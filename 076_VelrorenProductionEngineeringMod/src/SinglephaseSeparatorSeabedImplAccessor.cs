@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Attribute = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Attribute;
 using Data = Velroren.Production.Engineering.Model.Infrastructure.Data;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Velroren.Production.Engineering.Model.Infrastructure.Attributes;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using System.ComponentModel;
@@ -33,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override StringDataModelType DataModelType => _stringDataModelType;
 
-        internal static SinkSeabedImplAccessor CreateInstance( OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService ) =>
+        internal static SinkSeabedImplAccessor Create( OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService ) =>
             new SinkSeabedImplAccessor( dataSource, host, associationService );
 
         IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl( DurableId id ) => this.GetImpl( id );

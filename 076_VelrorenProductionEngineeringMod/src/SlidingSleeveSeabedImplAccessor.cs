@@ -24,15 +24,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// to the Seabed data store.
     /// </summary>
    [ExcludeFromCodeCoverage]
-   public class SlidingSleeveSeabedImplAccessor : Common.ImplAccessor<IImplSlidingSleeve>, Common.IAbstractEntityImplAccessor<IImplEquipment>, Common.IAbstractEntityImplAccessor<IImplNamedItem>, Common.IAbstractEntityImplAccessor<IImplModelItem>
+   public class SlidingSleeveSeabedImplAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplAccessor<IImplSlidingSleeve>, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplEquipment>, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplNamedItem>, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<IImplModelItem>
     {
         static StringDataModelType slidingSleeveDataModelType = new StringDataModelType(ExploreConstants.TCLNUM);
 
         private SlidingSleeveSeabedImplAccessor(DataObjectManagement.OdtDataSource dataSource,
                                                  IDomainObjectHost host,
-                                                 Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService) : base(dataSource, host, associationService)
+                                                 Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> associationService) : base(dataSource, host, associationService)
         {
-            ImplRemoving += new EventHandler<Common.ImplDeletingEventArgs<IImplSlidingSleeve>>(OnImplRemovingFromDataCache);
+            ImplRemoving += new EventHandler<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplDeletingEventArgs<IImplSlidingSleeve>>(OnImplRemovingFromDataCache);
         }
 
 
@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
 
-        internal static SlidingSleeveSeabedImplAccessor Construct(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource odtDataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost requestor, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> abstractDOGObjectAssociationService)
+        internal static SlidingSleeveSeabedImplAccessor Create(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtDataSource odtDataSource, Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost requestor, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectAssociationService<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> abstractDOGObjectAssociationService)
         {
             return new SlidingSleeveSeabedImplAccessor(odtDataSource, requestor, abstractDOGObjectAssociationService);
         }
@@ -168,10 +168,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
 
-        private void OnImplRemovingFromDataCache(object sender, Common.ImplDeletingEventArgs<IImplSlidingSleeve> args)
+        private void OnImplRemovingFromDataCache(object sender, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ImplDeletingEventArgs<IImplSlidingSleeve> args)
         {
             SlidingSleeve slidingSleeve = Host.Admin.ToFacade<SlidingSleeve>(args.Impl);
-            Common.Accessor<SlidingSleeve, IImplSlidingSleeve> accessor = (Common.Accessor<SlidingSleeve, IImplSlidingSleeve>)Host.Admin.GetFacadeAccessor(args.Impl);
+            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<SlidingSleeve, IImplSlidingSleeve> accessor = (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<SlidingSleeve, IImplSlidingSleeve>)Host.Admin.GetFacadeAccessor(args.Impl);
             if ((slidingSleeve != null) && (!accessor.OnFacadeDeleting(slidingSleeve)))
             {
                 args.SetCancelled();

@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
-using EngineVariable = global::Velroren.Production.Engineering.Model.Infrastructure.Engine.Variable;
 
 
 
@@ -225,7 +224,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// this class and set the constraints using 'NuQueryOperators' for your query.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
 
             ///<summary>

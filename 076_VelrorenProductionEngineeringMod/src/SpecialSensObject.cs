@@ -9,10 +9,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using System.Diagnostics.CodeAnalysis;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Admin;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Util;
 
   /// <summary>
   /// SpecialSensObject class is used for serialization of the sensitivities in the nodes

@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// fields below.
         /// </summary>
         [ExcludeFromCodeCoverageAttribute()]
-        public class QueryCriteria : NamedItemAccessor.QueryCriteria
+        public partial class QueryCriteria : NamedItemAccessor.QueryCriteria
         {
             
             /// <summary>

@@ -16,7 +16,7 @@ using System.Collections.Generic;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [ExcludeFromCodeCoverage]
-    public class SpecialSensObjectSeabedImpl : NamedItemSeabedImpl, IImplSpecialSensObject
+    public partial class SpecialSensObjectSeabedImpl : NamedItemSeabedImpl, IImplSpecialSensObject
     {
         public static SpecialSensObjectType ConvertToSpecialSensObjectType(string originalValue)
         {

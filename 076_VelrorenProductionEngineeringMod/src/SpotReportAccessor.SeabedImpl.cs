@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// </summary>
 	[System.ComponentModel.Description("<b>SpotReportSeabedImplAccessor</b> is the implementation accessor for IImplSpotReport mapped to the Seabed data store.")]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	public class SpotReportSeabedImplAccessor : ImplAccessor<IImplSpotReport>
+	public partial class SpotReportSeabedImplAccessor : ImplAccessor<IImplSpotReport>
 		, IAbstractEntityImplAccessor<IImplEquipment>
 		, IAbstractEntityImplAccessor<IImplNamedItem>
 		, IAbstractEntityImplAccessor<IImplModelItem>
@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// Internal class providing a query processor to handle seabed implementation queries.
 		/// </summary>
 		[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-		internal class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
+		internal partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
 		{
 			/// <summary>
 			/// Inherited class constructor
@@ -665,7 +665,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return OnImplRemoving(impl);
 		}
 
-		internal static new SpotReportSeabedImplAccessor CreateImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static new SpotReportSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new SpotReportSeabedImplAccessor(dataSource, host, associationService);
 		    

@@ -14,7 +14,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	[global::System.ComponentModel.Description("<b>BaseVariableSeabedImplAccessor</b> is the implementation accessor for IImplBaseVariable mapped to the Seabed data store.")]
 	[global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	public class BaseVariableSeabedImplAccessor : ImplAccessor<IImplBaseVariable>, IAbstractEntityImplAccessor<IImplBaseVariable>, IAbstractEntityImplAccessor<IImplModelItem> 
+	public partial class BaseVariableSeabedImplAccessor : ImplAccessor<IImplBaseVariable>, IAbstractEntityImplAccessor<IImplBaseVariable>, IAbstractEntityImplAccessor<IImplModelItem> 
 	{
 		#region Data members
 
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return OnImplRemoving(impl);
 		}
 
-		internal static BaseVariableSeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static BaseVariableSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new BaseVariableSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Internals;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.Infrastructure.Units;
 using Velroren.Production.Engineering.Model.StandardDomain.GIS;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;
 using Velroren.Production.Engineering.Model.StandardDomain.PublicInterfaces;

@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         #endregion
 
-        internal static ResultSeabedImplAccessor CreateAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static ResultSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new ResultSeabedImplAccessor(dataSource, host, associationService);
         }
@@ -246,7 +246,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <b>ResultSeabedImplAccessor.QueryProcessor</b> is the custom query processor that is invoked by the accessor whenever a query is performed on the DAG.
     /// </summary>
 	[ExcludeFromCodeCoverage]
-    internal class QueryProcessor : AbstractQueryProcessor
+    internal partial class QueryProcessor : AbstractQueryProcessor
     {
         public QueryProcessor(IModel metaModel) : base(metaModel) { }
 

@@ -7,11 +7,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Resources;
       
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Util;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
+    using static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor;
     using Velroren.Production.Engineering.Model;
-    using Velroren.Production.Engineering.Model.Common;
 
     /// <summary>
     /// <b>ModelSeabedImplAccessor</b> is the implementation accessor for IImplModel mapped to the Seabed data store.

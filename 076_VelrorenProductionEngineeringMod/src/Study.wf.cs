@@ -12,6 +12,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using System.Diagnostics.CodeAnalysis;
 using System;
 using System.Linq;
+using DataObjectManagement = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -19,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [SerializableAttribute]
     [Description("")]
 	[ExcludeFromCodeCoverage]
-	public class Study : OdtDictionaryBase, IValidation, IDomainObject, INuIdentifiable, IStudy
+	public partial class Study : OdtDictionaryBase, IValidation, IDomainObject, INuIdentifiable, IStudy
 	{
 		/// <summary>
 		/// Create a new TaskExecution, using a generated task-name and no involved-entities.
@@ -342,11 +343,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OdtDomainObjectBase.OperatorEqualEqualHelper<Study>(study1, study2);
 		}
 		
-		private IDomainObjectCollection<IImplTaskExecution> TaskExecutions
+		public IDomainObjectCollection<TaskExecution> TaskExecutions
 		{
 			get
 			{
-                return Impl.TaskExecutions;
+                return m_TaskExecutions ?? (m_TaskExecutions = new FacadeCollection<TaskExecution>(FacadeAccessor.Host, Impl.TaskExecutions));
 			}
 		}
 	}

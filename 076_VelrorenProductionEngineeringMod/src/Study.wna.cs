@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Auxiliary;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.DataObjects;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistence;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Sql;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.SqlDataSource;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ReferenceImplementation;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Events;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -125,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// declared here can constrain a Study query.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
-        public class QueryCriteria : AbstractQueryCriteria
+        public partial class QueryCriteria : AbstractQueryCriteria
         {
             /// <summary>
             /// Id, the insert and update audit fields, Name and Description are plain value

@@ -1,5 +1,4 @@
 using System;
-using ValidationType=Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation.ValidationType;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Collections;
@@ -10,10 +9,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Util;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Localization;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 
@@ -618,7 +614,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(impl);
         }
 
-        internal static StudySeabedImplAccessor Make(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> service)
+        internal static StudySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> service)
         {
             return new StudySeabedImplAccessor(dataSource, host, service);
         }

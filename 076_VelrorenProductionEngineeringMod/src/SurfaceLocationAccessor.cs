@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
         
         [ExcludeFromCodeCoverage]
-            public new class QueryCriteria : EquipmentLocationAccessor.QueryCriteria
+            public new partial class QueryCriteria : EquipmentLocationAccessor.QueryCriteria
             {
                 
                 public QueryConstraint<double> PhysicalLatitude;

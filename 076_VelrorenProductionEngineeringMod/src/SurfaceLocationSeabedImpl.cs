@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
-    public class SurfaceLocationSeabedImpl : SeabedDOGObject, IImplSurfaceLocation
+    public class SurfaceLocationSeabedImpl : EquipmentLocationSeabedImpl, IImplSurfaceLocation
     {
         internal SurfaceLocationSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)
@@ -24,8 +24,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         public override Type InterfaceType => typeof(IImplSurfaceLocation);
-
-        public override IDataModelType RootModelType => new StringDataModelType(ObjectId.TypeNameOf(DurableId));
 
         public double Height
         {
@@ -57,7 +55,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set { PutDouble(GetRootPart(EntityCreateOption.IfMissing), "SchematicLongitude", value, false); }
         }
 
-        protected override bool SetPartByName(string partName, IDictionaryObjectEx part) => false;
 
         private static IDictionary<string, IDictionary<string, IList<string>>> s_partToAttributePropertyPairsMap;
 

@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <param name="dataSource"></param>
 		/// <param name="host"></param>
 		/// <returns></returns>
-		internal static SurfaceLocationSeabedImplAccessor Init(
+		internal static SurfaceLocationSeabedImplAccessor Create(
 			OdtDataSource dataSource,
 			IDomainObjectHost host,
 			IDomainObjectAssociationService<AbstractDOGObject> associationService)

@@ -8,9 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Xml.Serialization;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Common.Diagnostics;
-using Velroren.Production.Engineering.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
@@ -26,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class SystemAnalysisOperation
+    public partial class SystemAnalysisOperation
       : SingleBranchOperation
       , IOperationOutletPressure
       , IOperationInletPressure

@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
         
         [ExcludeFromCodeCoverage]
-            public new class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
+            public new partial class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
             {
                 
                 public QueryConstraint<double> GasFlowRate;

@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
         
         [ExcludeFromCodeCoverage]
-            public new class QueryCriteria : OperationAccessor.QueryCriteria
+            public new partial class QueryCriteria : OperationAccessor.QueryCriteria
             {
                 
                 public QueryConstraint<bool> IsPermutedSensitivity;

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     protected override StringDataModelType DataModelType { get { return ms_EntityTypeName; } }
     // THESE METHODS PROVIDE ACCESS TO PAL METHODS USED BY EXTERNAL PARTS OF THE FACADE IMPLEMENTATION.
     internal bool InvokeOnImplRemoving(IImplSystemPerformanceOperation impl) { return base.OnImplRemoving(impl); }
-    internal static SystemPerformanceOperationSeabedImplAccessor Instance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationSvc) {
+    internal static SystemPerformanceOperationSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationSvc) {
       return new SystemPerformanceOperationSeabedImplAccessor(dataSource, host, associationSvc);
     }
     IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId id) { return GetImpl(id); }
@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     }
 
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
-    internal class QueryProcessor : OperationSeabedImplAccessor.QueryProcessor {
+    internal partial class QueryProcessor : OperationSeabedImplAccessor.QueryProcessor {
 	    public QueryProcessor(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel metaModel) : base(metaModel) {}
 
 		protected override string RootEntityTypeName { get { return "SystemPerformanceOperation"; } }

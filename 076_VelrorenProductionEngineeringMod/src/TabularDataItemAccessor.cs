@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
         
         [ExcludeFromCodeCoverage]
-            public new class QueryCriteria : DataItemAccessor.QueryCriteria
+            public new partial class QueryCriteria : DataItemAccessor.QueryCriteria
             {
                 
                 public QueryConstraint<ArrayDimension> IndexArray;

@@ -9,24 +9,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using JetBrains.Annotations;
 
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Engineering.Model.Infrastructure.Configuration;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-    using Velroren.Production.Engineering.Model.Infrastructure.Utility;
 
     /// <summary>
     ///  Represents the Odt Seabed Impl <see cref="TabularDataItem"/>.
     /// </summary>
     [ExcludeFromCodeCoverage]
-    public class TabularDataItemSeabedImpl : DataItemSeabedImpl, IImplTabularDataItem, IImplDataItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplDataItem>, IEquatable<IImplTabularDataItem>
+    public partial class TabularDataItemSeabedImpl : DataItemSeabedImpl, IImplTabularDataItem, IImplDataItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplDataItem>, IEquatable<IImplTabularDataItem>
     {
         /// <summary>
         /// The cache of the IndexArray reference.

@@ -16,7 +16,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Serialization;
     
     
     /// <summary>
@@ -24,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     /// </summary>
     [System.ComponentModel.Description(@"<b>TabularDataItemSeabedImplAccessor</b> is the implementation accessor for IImplTabularDataItem mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage()]
-    public class TabularDataItemSeabedImplAccessor : ImplAccessor<IImplTabularDataItem>, IAbstractEntityImplAccessor<IImplDataItem> {
+    public partial class TabularDataItemSeabedImplAccessor : ImplAccessor<IImplTabularDataItem>, IAbstractEntityImplAccessor<IImplDataItem> {
         
         private TabularDataItemSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) : 
                 base(dataSource, host, associationService) {
@@ -178,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// Query processor
         /// </summary>
         [ExcludeFromCodeCoverage()]
-        internal class QueryProcessor : DataItemSeabedImplAccessor.QueryProcessor {
+        internal partial class QueryProcessor : DataItemSeabedImplAccessor.QueryProcessor {
             
             public QueryProcessor(IModel metaModel) : 
                     base(metaModel) {

@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
         
         [ExcludeFromCodeCoverage]
-            public new class QueryCriteria : AbstractQueryCriteria
+            public new partial class QueryCriteria : AbstractQueryCriteria
             {
                 
                 public QueryConstraint<int> Id;

@@ -14,7 +14,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     [ExcludeFromCodeCoverage]
-    public class TaskExecutionSeabedImpl : SeabedDOGObject, IImplTaskExecution, IDomainObjectImpl, global::Velroren.Production.Engineering.Model.Infrastructure.Data.INuIdentifiable, System.IEquatable<IImplTaskExecution>
+    public partial class TaskExecutionSeabedImpl : SeabedDOGObject, IImplTaskExecution, IDomainObjectImpl, global::Velroren.Production.Engineering.Model.Infrastructure.Data.INuIdentifiable, System.IEquatable<IImplTaskExecution>
     {
 
         internal TaskExecutionSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, Velroren.Production.Engineering.Model.Infrastructure.Data.INuDataSource dataSource, IDictionaryObject rootPart) : 

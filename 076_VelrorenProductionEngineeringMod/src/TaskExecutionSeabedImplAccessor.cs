@@ -18,11 +18,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	///</summary>
 	[Description("<b>TaskExecutionSeabedImplAccessor</b> is the implementation accessor for IImplTaskExecution mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
-	public class TaskExecutionSeabedImplAccessor : ImplAccessor<IImplTaskExecution>
+	public partial class TaskExecutionSeabedImplAccessor : ImplAccessor<IImplTaskExecution>
 	{
 		#region QueryProcessor implementation
 		[ExcludeFromCodeCoverage]
-		internal class QueryProcessor : AbstractQueryProcessor
+		internal partial class QueryProcessor : AbstractQueryProcessor
 		{
 			private static string[] ms_ConcreteSubtypeNames = {
 				TaskExecutionDataModelType.EntityName
@@ -1051,7 +1051,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			return base.OnImplRemoving(impl);
 		}
-		internal static TaskExecutionSeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static TaskExecutionSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		{
 			return new TaskExecutionSeabedImplAccessor(dataSource, host, associationService);
 		}

@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(impl);
         }
 
-        internal new static ThreePhaseSeparatorSeabedImplAccessor GetTestAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal new static ThreePhaseSeparatorSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new ThreePhaseSeparatorSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Description("Facade accessor for TpaCorrosionModel")]
     [ExcludeFromCodeCoverage]
-    public class TpaCorrosionModelAccessor : Accessor<TpaCorrosionModel, IImplTpaCorrosionModel>
+    public partial class TpaCorrosionModelAccessor : Accessor<TpaCorrosionModel, IImplTpaCorrosionModel>
     {
         /// <summary>
         /// Prime the LazyLoad structures of the corrosion models using single query.
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Field selection criteria class for TpaCorrosionModel.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// OxygenOrBacteria query constraint.

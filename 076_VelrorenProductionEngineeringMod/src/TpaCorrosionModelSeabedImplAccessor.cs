@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Description("<b>TpaCorrosionModelSeabedImplAccessor</b> is the implementation accessor for IImplTpaCorrosionModel mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]      
-    public class TpaCorrosionModelSeabedImplAccessor : ImplAccessor<IImplTpaCorrosionModel>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class TpaCorrosionModelSeabedImplAccessor : ImplAccessor<IImplTpaCorrosionModel>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region Construction
         private TpaCorrosionModelSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService): base(dataSource, host, associationService)
@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return OnImplRemoving(impl);
         }
 
-        internal static TpaCorrosionModelSeabedImplAccessor CreateInstance(OdtDataSource dataSource, IDomainObjectHost host,IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static TpaCorrosionModelSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host,IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {            
             return new TpaCorrosionModelSeabedImplAccessor(dataSource, host, associationService);
         }
@@ -221,7 +221,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private static readonly StringDataModelType s_dataTypeInst = new StringDataModelType(TpaCorrosionModelAccessor.EntityDef.EntityName);
        
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             #region Construction
             public QueryProcessor(IModel metaModel) : base(metaModel){}

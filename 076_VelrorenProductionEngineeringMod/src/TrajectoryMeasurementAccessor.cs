@@ -8,11 +8,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Visitor;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.QueryManager;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -21,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// Facade accessor for TrajectoryMeasurement
 	/// </summary>
 	[Description("Facade accessor for TrajectoryMeasurement"), ExcludeFromCodeCoverage]
-	public class TrajectoryMeasurementAccessor : Accessor<TrajectoryMeasurement, IImplTrajectoryMeasurement>
+	public partial class TrajectoryMeasurementAccessor : Accessor<TrajectoryMeasurement, IImplTrajectoryMeasurement>
 	{
 		public event EventHandler<DomainObjectEventGroup> Created
 		{
@@ -111,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// Query criteria class for query about TrajectoryMeasurement
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : ModelItemAccessor.QueryCriteria
+		public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
 		{
 			public QueryConstraint<double> Azimuth;
 

@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	/// cref="DomainInterfaces.Seabed.ITrajectoryMeasurement"/>
 	/// </summary>
 	[ExcludeFromCodeCoverage]
-	public class TrajectoryMeasurementSeabedImpl : ModelItemSeabedImpl, IImplTrajectoryMeasurement
+	public partial class TrajectoryMeasurementSeabedImpl : ModelItemSeabedImpl, IImplTrajectoryMeasurement
 	{
 		/// <summary>
 		/// Do not use this constructor.  It is used internally by the model framework.

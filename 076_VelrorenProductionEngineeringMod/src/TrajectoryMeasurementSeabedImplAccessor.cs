@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     [Description ("<b>TrajectoryMeasurementSeabedImplAccessor</b> is the implementation accessor for IImplTrajectoryMeasurement mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
-    public class TrajectoryMeasurementSeabedImplAccessor : ImplAccessor<IImplTrajectoryMeasurement>,
+    public partial class TrajectoryMeasurementSeabedImplAccessor : ImplAccessor<IImplTrajectoryMeasurement>,
                                                             IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region Private constructors
@@ -57,7 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region Internal factory method
 
-        internal static TrajectoryMeasurementSeabedImplAccessor MakeTrajectoryMeasurementSeabedImplAccessor(
+        internal static TrajectoryMeasurementSeabedImplAccessor Create(
             OdtDataSource dataSource,
             IDomainObjectHost host,
             IDomainObjectAssociationService<AbstractDOGObject> associationService )
@@ -271,7 +271,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #endregion // DataModelType Instances
 
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
         {
             #region Constructors
 

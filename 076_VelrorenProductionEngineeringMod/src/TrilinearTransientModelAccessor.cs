@@ -8,11 +8,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Visitor;
-using Velroren.Production.Engineering.Model.Infrastructure.Persistence;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.QueryManager;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -111,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// Query criteria class for query about TrilinearTransientModel
 		/// </summary>
 		[ExcludeFromCodeCoverage]
-		public class QueryCriteria : CompletionModelAccessor.QueryCriteria
+		public partial class QueryCriteria : CompletionModelAccessor.QueryCriteria
 		{
 			public QueryConstraint<double> DistanceToBoundary;
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -14,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Serializable]
 	[Description("")]
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	public class TubingPlug : Equipment, ITubingPlug
+	public partial class TubingPlug : Equipment, ITubingPlug
 	{
         /// <summary>Construct a .NET object to wrap an object.</summary>
 		/// <param name="accessor">Domain Facade Accessor.</param>

@@ -1,5 +1,3 @@
-using Velroren.Production.Engineering.Model.Infrastructure.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
@@ -23,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class TubingSection : PipeBase, IPropertyNameFromSubCode, ITubingSection
+    public partial class TubingSection : PipeBase, IPropertyNameFromSubCode, ITubingSection
     {
         #region GeneratedConstructor
 

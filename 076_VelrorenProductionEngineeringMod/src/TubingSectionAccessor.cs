@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
@@ -15,7 +14,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;namespace Velror
 {
     [Description("Facade accessor for TubingSection")]
     [ExcludeFromCodeCoverage]
-    public class TubingSectionAccessor : Accessor<TubingSection, IImplTubingSection>
+    public partial class TubingSectionAccessor : Accessor<TubingSection, IImplTubingSection>
     {
         private TubingSectionAccessor(IDomainObjectHost host) : base(host) {}
 
@@ -74,7 +73,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;namespace Velror
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : PipeBaseAccessor.QueryCriteria
+        public partial class QueryCriteria : PipeBaseAccessor.QueryCriteria
         {
             public QueryConstraint<bool> IsFlowPresentInside;
 

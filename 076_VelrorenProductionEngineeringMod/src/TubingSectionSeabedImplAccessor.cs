@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return new QueryProcessor(metaModel);
         }
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : PipeBaseSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : PipeBaseSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(IModel metaModel)
                 : base(metaModel)

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     ///<remarks>Generated, do not modify!</remarks>
     [Description("<b>TwoPhaseSeparatorSeabedImplAccessor</b> is the implementation accessor for IImplTwoPhaseSeparator mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
-    public class TwoPhaseSeparatorSeabedImplAccessor : ImplAccessor<IImplTwoPhaseSeparator>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
+    public partial class TwoPhaseSeparatorSeabedImplAccessor : ImplAccessor<IImplTwoPhaseSeparator>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
         #region --- static members ---
         private static StringDataModelType s_DataModelType = new StringDataModelType("2026.2.zzz.0.TwoPhaseSeparator");
@@ -213,7 +213,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private static readonly string[] ms_ConcreteSubtypeNames = new string[] { TwoPhaseSeparatorSeabedImpl.ENT_TWO_PHASE_SEPARATOR };
 
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(IModel metaModel)
                 : base(metaModel)

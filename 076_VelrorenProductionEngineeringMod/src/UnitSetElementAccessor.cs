@@ -7,7 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Logging;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     /// <summary>
     /// Facade accessor for [UnitSetElement]
@@ -116,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Specifices the query criteria for executing a query across the UnitSetElement entity type.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// Null by default, meaning no filter; only assigned constraints narrow the query, so

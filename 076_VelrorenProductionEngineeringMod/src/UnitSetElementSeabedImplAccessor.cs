@@ -10,9 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-    using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
     
     /// <summary>
     /// <b>UnitSetElementSeabedImplAccessor</b> is the implementation accessor for IImplUnitSetElement mapped to the Seabed
@@ -56,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region Creation methods
 
-        internal static UnitSetElementSeabedImplAccessor Make(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static UnitSetElementSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new UnitSetElementSeabedImplAccessor(dataSource, host, associationService);
         }

@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.StandardDomain.Details.Aspect;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -78,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : DataItemAccessor.QueryCriteria
+        public partial class QueryCriteria : DataItemAccessor.QueryCriteria
         {
             public QueryConstraint<string> DictionaryKey;
         }

@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	///</summary>
 	[Description("<b>UnstructureDataItemSeabedImplAccessor</b> is the implementation accessor for IImplUnstructureDataItem mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
-	public class  UnstructureDataItemSeabedImplAccessor : ImplAccessor<IImplUnstructureDataItem>, IAbstractEntityImplAccessor<IImplUnstructureDataItem>, IAbstractEntityImplAccessor<IImplDataItem>
+	public partial class  UnstructureDataItemSeabedImplAccessor : ImplAccessor<IImplUnstructureDataItem>, IAbstractEntityImplAccessor<IImplUnstructureDataItem>, IAbstractEntityImplAccessor<IImplDataItem>
 	{
 		#region Class Data Model Type
 		/// <summary>

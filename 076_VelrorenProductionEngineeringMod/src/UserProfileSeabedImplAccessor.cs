@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		#region Factory function
 		
-		internal static UserProfileSeabedImplAccessor MakeUserProfileSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+		internal static UserProfileSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		#region Return a new UserProfileSeabedImplAccessor -- factory method
 		{
 			return new UserProfileSeabedImplAccessor(dataSource, host, associationService); 

@@ -6,13 +6,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Linq.Expressions;
     using System.Diagnostics.CodeAnalysis;
     
-    using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
-    using Velroren.Production.Engineering.Model.StandardDomain.Common;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-    using Velroren.Production.Engineering.Model.Infrastructure.Modeling;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Context;
     using Velroren.Production.Engineering.Model.Infrastructure.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using SystemToolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;

@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

@@ -307,7 +307,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				AddNewIssue(issue, issues);
 		}
 
-		public static void AddNewIssue(ValidationIssue issue, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues)
+		public static void AddNewIssue(this ValidationIssue issue, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues)
 		{
 			if (issue == null || issue.RootItem == null || issue.PropertyOwner == null || string.IsNullOrEmpty(issue.Property))
 				return;
@@ -316,6 +316,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			ValidationIssue existIssue;
 			issues.TryRemove(key, out existIssue);
 			issues.TryAdd(key, issue);
+		}
+		// Called on the dictionary as well: issues.AddNewIssue(issue).
+		public static void AddNewIssue(this ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, ValidationIssue issue)
+		{
+			AddNewIssue(issue, issues);
 		}
 		#endregion ValidationRule
 

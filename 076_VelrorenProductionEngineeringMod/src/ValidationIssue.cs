@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// Class to represent a generated issue based on validation checking
     /// </summary>
-    public class ValidationIssue
+    public partial class ValidationIssue
     {
         /// <summary>
         /// This group represents/contains no errors.

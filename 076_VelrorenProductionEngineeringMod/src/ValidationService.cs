@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Model.Infrastructure.Service;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

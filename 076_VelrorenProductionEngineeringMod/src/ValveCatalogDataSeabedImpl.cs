@@ -165,9 +165,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return coefficientsQuery;
         }
 
-        private static Model.Infrastructure.Toolkit.Query.IModel coefficientsQueryModel;
+        private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IModel coefficientsQueryModel;
 
-        private static Model.Infrastructure.Toolkit.Query.ISelectQuery coefficientsQuery;
+        private static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery coefficientsQuery;
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deleteCandidates)
         {

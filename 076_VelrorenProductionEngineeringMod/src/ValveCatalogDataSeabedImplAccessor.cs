@@ -15,7 +15,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.MetaData;
 using Velroren.Production.Engineering.Model.Infrastructure;
 
 
@@ -77,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving(impl);
         }
 
-        internal static ValveCatalogDataSeabedImplAccessor GetInstance(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static ValveCatalogDataSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new ValveCatalogDataSeabedImplAccessor(dataSource, host, associationService);
         }

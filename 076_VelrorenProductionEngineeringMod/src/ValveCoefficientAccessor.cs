@@ -6,13 +6,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Persistence.Model;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistence;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Solver;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Types;
-    using Velroren.Production.Engineering.Simulation.PVT;
 
     
     
@@ -129,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// model-item constraints can be combined with the valve fields below.
         /// </summary>
         [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             /// <summary>
             /// Criterion for Position.

@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region Implementation
 
-        internal static ValveCoefficientSeabedImplAccessor CreateInstance(
+        internal static ValveCoefficientSeabedImplAccessor Create(
 			OdtDataSource dataSource,
 			IDomainObjectHost host,
 			IDomainObjectAssociationService<AbstractDOGObject> associationService)

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [ExcludeFromCodeCoverage]
-    public class TabularDataItem : DataItem, ITabularDataItem
+    public partial class TabularDataItem : DataItem, ITabularDataItem
     {
         [ExcludeFromCodeCoverage]
         public class TabularDataItemCreateArgs : ICreateArgs

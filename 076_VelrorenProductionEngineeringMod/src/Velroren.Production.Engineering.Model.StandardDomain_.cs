@@ -47,7 +47,7 @@ public partial class MeasurementPointSeabedImplAccessor : ImplAccessor<IImplMeas
     /// <summary>
     /// Returns a new instance of MeasurementPointSeabedImplAccessor
     /// </summary>
-    internal static MeasurementPointSeabedImplAccessor New(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+    internal static MeasurementPointSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
     {
         return new MeasurementPointSeabedImplAccessor( dataSource, host, associationService);
     }
@@ -326,7 +326,7 @@ public partial class MeasurementPointSeabedImplAccessor : ImplAccessor<IImplMeas
     /// MeasurementPointSeabedImplAccessor.QueryProcessor is an abstract base query processor for the MeasurementPointSeabedImplAccessor.
     /// </summary>
     [ExcludeFromCodeCoverage]
-    internal class QueryProcessor
+    internal partial class QueryProcessor
         : NamedItemSeabedImplAccessor.QueryProcessor
     {
         static private string[] ms_ConcreteSubtypeNames = new string[]

@@ -11,7 +11,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
   using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-  using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Collections;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -46,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       return base.OnImplRemoving(impl);
     }
 
-    internal static ViscosityPointSeabedImplAccessor CreateImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+    internal static ViscosityPointSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
     {
       return new ViscosityPointSeabedImplAccessor(dataSource, host, associationService);
     }

@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get { return Extension.UIText.VogelModelTitle; }
         }
-        public override (string propertyKey, bool hasSubProperty) GetPropertyKeyFromSubCode(string subCode)
+        public override (string, bool) GetPropertyKeyFromSubCode(string subCode)
         {
             if (subCode == "aofp")
             {

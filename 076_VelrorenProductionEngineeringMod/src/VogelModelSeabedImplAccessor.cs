@@ -7,8 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Exceptions;
-using Velroren.Production.Engineering.Model.Infrastructure.Logging;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using System.Linq;
@@ -234,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private static StringDataModelType sADataModelType = new StringDataModelType(TheThing_TypeName);
 
         [ExcludeFromCodeCoverage]
-        internal new class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
+        internal new partial class QueryProcessor : CompletionModelSeabedImplAccessor.QueryProcessor
         {
             public QueryProcessor(IModel metaModel)
                 : base(metaModel)

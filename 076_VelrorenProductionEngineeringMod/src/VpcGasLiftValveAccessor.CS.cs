@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// A structure containing all the query constraints that can be used to query for VpcGasLiftValve
         /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {       
             /// <summary>
             /// Each field is one optional constraint on the valve property of the same name, on top

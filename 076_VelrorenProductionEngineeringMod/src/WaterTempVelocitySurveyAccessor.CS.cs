@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// A structure containing all the query constraints that can be used to query for WaterTempVelocitySurvey
         /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {       
             /// <summary>
             /// These constraints add to the inherited ModelItemAccessor.QueryCriteria fields;

@@ -11,8 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Transaction;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Event;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 
@@ -68,7 +66,7 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
  /// <param name="dataSource">OdtDataSource for Seabed</param>
  /// <param name="host">DomainObjectHost host...</param>
  /// <param name="associationService">IDomainObjectAssociationService for cross-file composition parts</param>
- internal static WaterTempVelocitySurveySeabedImplAccessor Make(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+ internal static WaterTempVelocitySurveySeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
  {
   return new WaterTempVelocitySurveySeabedImplAccessor(dataSource, host, associationService);
  }

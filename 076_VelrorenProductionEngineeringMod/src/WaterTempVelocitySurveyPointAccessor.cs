@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using System.Collections.Immutable;
@@ -23,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     public class WaterTempVelocitySurveyPointAccessor : Accessor<WaterTempVelocitySurveyPoint, IImplWaterTempVelocitySurveyPoint>
     {
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             
             

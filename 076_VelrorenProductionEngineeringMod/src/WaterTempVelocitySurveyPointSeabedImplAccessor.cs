@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
    using System.Collections;
    using System.Collections.Generic;
    using System.ComponentModel;
-   using Velroren.Production.Engineering.Common.Diagnostics;
    using Velroren.Production.Engineering.Model.Infrastructure;
    using Velroren.Production.Engineering.Model.Infrastructure.Data;
    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -324,7 +323,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
       {
          return base.OnImplRemoving(impl);
       }
-      internal static WaterTempVelocitySurveyPointSeabedImplAccessor CreateWaterTempVelocitySurveyPointSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+      internal static WaterTempVelocitySurveyPointSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
       {
          return new WaterTempVelocitySurveyPointSeabedImplAccessor(dataSource, host, associationService);
       }

@@ -19,7 +19,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using StandardDomainConstants = Velroren.Production.Engineering.Model.StandardDomain.StandardDomainConstants;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -30,7 +29,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	///  
 	/// </summary>
 	[ExcludeFromCodeCoverage]
-	public class WaterTempVelocitySurveySeabedImpl : ModelItemSeabedImpl, IImplWaterTempVelocitySurvey, IEquatable<IImplModelItem>, IEquatable<IImplWaterTempVelocitySurvey>
+	public partial class WaterTempVelocitySurveySeabedImpl : ModelItemSeabedImpl, IImplWaterTempVelocitySurvey, IEquatable<IImplModelItem>, IEquatable<IImplWaterTempVelocitySurvey>
 	{
 		/////////////////////////////////
 		// GENERATED CLASS CONSTANTS

@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <summary>
         /// Implementation method.
         /// </summary>
-        internal static WellCalibrationTestDataSeabedImplAccessor makeIt(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
+        internal static WellCalibrationTestDataSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
             return new WellCalibrationTestDataSeabedImplAccessor(dataSource, host, associationService);
         }

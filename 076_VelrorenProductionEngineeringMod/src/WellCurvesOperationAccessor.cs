@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// FlowratePoints in one query.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
+        public partial class QueryCriteria : SingleBranchOperationAccessor.QueryCriteria
         {
             /// <summary>
             /// Gets or sets the flowrate points.

@@ -17,7 +17,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Infrastructure.Toolkit.Query;
     using Infrastructure.Toolkit.Query.Impl;
 
-    using ValueType = Infrastructure.Toolkit.ValueType;
 
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
@@ -27,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Description("<b>WellCurvesOperationSeabedImplAccessor</b> is the implementation accessor for IImplWellCurvesOperation mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
-    public class WellCurvesOperationSeabedImplAccessor 
+    public partial class WellCurvesOperationSeabedImplAccessor 
          : ImplAccessor<IImplWellCurvesOperation>,
            IAbstractEntityImplAccessor<IImplSingleBranchOperation>,
            IAbstractEntityImplAccessor<IImplOperation>,
@@ -71,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region Nested Types
 
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
+        internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
         {
             private static String[] ms_ConcreteSubtypeNames = new String[] { "WellCurvesOperation" };
 
@@ -419,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="host">An admin engine host.</param>
         /// <param name="associationService">An accessor association service.</param>
         /// <returns>A <see cref="WellCurvesOperationSeabedImplAccessor">implementation accessor</see>.</returns>
-        internal static WellCurvesOperationSeabedImplAccessor MakeWellCurvesOperationSeabedImplAccessor( OdtDataSource dataSource,
+        internal static WellCurvesOperationSeabedImplAccessor Create( OdtDataSource dataSource,
                                                         IDomainObjectHost host,
                                                             IDomainObjectAssociationService<AbstractDOGObject> associationService )
         {

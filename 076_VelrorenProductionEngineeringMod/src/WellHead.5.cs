@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain.Validation;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	/// <summary>
@@ -114,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public Source CasingWellStringStreamOutlet => DefaultBorehole.CasingWellString.StreamOutlet;
 
-        public (string key, bool cancel) GetPropertyKeyFromSubCode(string subCode)
+        public (string, bool) GetPropertyKeyFromSubCode(string subCode)
         {
             switch (subCode)
             {

@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>Facade accessor for WellHead</summary>
     [Description("Facade accessor for WellHead")]
     [ExcludeFromCodeCoverage]
-    public class WellHeadAccessor : Accessor<WellHead, IImplWellHead>
+    public partial class WellHeadAccessor : Accessor<WellHead, IImplWellHead>
     {
         #region Query Criteria
 
@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Do not use the base QueryCriteria class explicitly.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : EquipmentAccessor.QueryCriteria
+        public partial class QueryCriteria : EquipmentAccessor.QueryCriteria
         {
             /// <summary>
             /// Constraint used on GasFlowRate attribute

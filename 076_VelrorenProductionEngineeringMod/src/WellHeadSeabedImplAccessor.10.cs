@@ -9,14 +9,10 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.AppMetricsCommon;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Core.ImplM;
 using Velroren.Production.Engineering.EngineService.Client.Managed;
-using Velroren.Production.Engineering.EngineService.Messages.Managed;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Schema;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain {
   public partial class WellHeadSeabedImplAccessor : ImplAccessor<IImplWellHead>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem> {

@@ -6,7 +6,6 @@ using JetBrains.Annotations;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Common.Radix.Impl;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.IO;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 

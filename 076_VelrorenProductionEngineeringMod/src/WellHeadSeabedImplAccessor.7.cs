@@ -25,7 +25,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 #pragma warning disable 0252, 0618, 1591
 
 // Local namespace aliases.
-using ModelQueryFactory = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory;
 
 
 namespace Velroren.Production.Engineering.Model.StandardDomain

@@ -9,9 +9,7 @@ using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Service;
 
-using ModelUtilities = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ModelUtilities;
 
 #pragma warning disable 1591
 

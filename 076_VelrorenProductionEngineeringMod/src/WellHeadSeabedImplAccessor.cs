@@ -10,9 +10,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
   using Infrastructure.DictionaryCache;
   using Infrastructure.Hosting;
 
-  using Attribute = Infrastructure.Toolkit.Query.Attribute;
-  using CollectionExpression = Infrastructure.Toolkit.Query.CollectionExpression;
-  using ValueExpression = Infrastructure.Toolkit.Query.ValueExpression;
   using Infrastructure.Data;
 
   [Description("<b>WellHeadSeabedImplAccessor</b> is the implementation accessor for IImplWellHead mapped to the Seabed data store.")]

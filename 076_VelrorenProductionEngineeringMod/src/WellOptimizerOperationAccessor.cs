@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// LocalConstraints references.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : OperationAccessor.QueryCriteria
+        public partial class QueryCriteria : OperationAccessor.QueryCriteria
         {
             /// <summary>
             /// Gets or sets the DBS objective function.

@@ -11,7 +11,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 	using Velroren.Production.Engineering.Model.StandardDomain;
-	using Velroren.Production.Engineering.Utilities;
 
 	/// <summary>
 	/// An implementation for the <see ref="Velroren.Production.Engineering.Model.StandardDomain.IImplWellOptimizerOperation"/> entity accessor interface for the Seabed data store.

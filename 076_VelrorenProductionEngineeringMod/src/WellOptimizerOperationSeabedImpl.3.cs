@@ -3,8 +3,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System;
     using System.Linq;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;

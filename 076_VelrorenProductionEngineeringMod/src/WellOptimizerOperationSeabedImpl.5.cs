@@ -2,13 +2,10 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Reactive.Subjects;
-using Velroren.Production.Engineering.EngineService.Messages.Managed;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Common.Diagnostics.Impl;
 using System.Collections.Immutable;
 
 #pragma warning disable 1591

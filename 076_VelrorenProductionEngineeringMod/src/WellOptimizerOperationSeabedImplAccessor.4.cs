@@ -9,11 +9,9 @@ using System.Xml.Serialization;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Store;
 using Velroren.Production.Engineering.Model.StandardDomain;
  
 namespace Velroren.Production.Engineering.Model.StandardDomain

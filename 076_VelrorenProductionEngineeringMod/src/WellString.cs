@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{DebuggerDisplay()}")]
-    [Description(CoreStrings.WellStringDescription)]
+    [Description(nameof(CoreStrings.WellStringDescription))]
     [ExcludeFromCodeCoverage]
     public partial class WellString : NamedItem, IPropertyNameFromSubCode, IWellString
     {

@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Metadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -110,7 +109,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         [ExcludeFromCodeCoverage] // for suppressing test coverage analysis of stubbable code
 
-        public new class QueryCriteria : NamedItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : NamedItemAccessor.QueryCriteria
         {
             public QueryConstraint<string> OutletEquipmentId;
             public QueryConstraint<TubingSectionsType> TubingSectionsType;

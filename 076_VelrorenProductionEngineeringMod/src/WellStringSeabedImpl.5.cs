@@ -7,8 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.StandardDomain.Data;
-using Velroren.Production.Engineering.Core.ImplM;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {

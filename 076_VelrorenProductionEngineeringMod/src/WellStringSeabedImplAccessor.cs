@@ -271,7 +271,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         #region Internal Classes
         [ExcludeFromCodeCoverage]
-        internal class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor   
+        internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor   
         {
             public QueryProcessor(IModel metaModel) : base(metaModel) { }
 

@@ -12,7 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-    using UM = Velroren.Production.Engineering.Model.Infrastructure.UniversalModel;
     /// <summary>
     /// Facade accessor for WellTrajectory
     /// </summary>
@@ -133,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// default property sets, use all NULL values.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {
             public QueryConstraint<bool> Is2D;
             public QueryConstraint<ReferenceDepthOption> DeviationRelativeDepth;

@@ -5,7 +5,6 @@ using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Util;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -17,7 +16,7 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
   [ExcludeFromCodeCoverage]
-  public class WellTrajectorySeabedImpl : ModelItemSeabedImpl, IImplWellTrajectory
+  public partial class WellTrajectorySeabedImpl : ModelItemSeabedImpl, IImplWellTrajectory
   {
     private CollectionCache<IImplTrajectoryMeasurement> m_private_Measurements = new CollectionCache<IImplTrajectoryMeasurement>();
 

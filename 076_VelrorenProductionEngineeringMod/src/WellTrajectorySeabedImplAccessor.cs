@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return base.OnImplRemoving( imp );
         }
 
-		internal static WellTrajectorySeabedImplAccessor MakeInstance( OdtDataSource dataSource,
+		internal static WellTrajectorySeabedImplAccessor Create( OdtDataSource dataSource,
             IDomainObjectHost host,
             IDomainObjectAssociationService<AbstractDOGObject> associationService )
 		{
@@ -242,7 +242,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region Query Processor
 
 		[ExcludeFromCodeCoverage]
-		internal class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
+		internal partial class QueryProcessor : ModelItemSeabedImplAccessor.QueryProcessor
 		{
 			/// <summary>
 			/// Initializes a new instance of the <see cref="QueryProcessor"/> class.

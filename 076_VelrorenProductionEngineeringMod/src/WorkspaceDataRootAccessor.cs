@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Name and the audit fields are declared here.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : AbstractQueryCriteria
+        public partial class QueryCriteria : AbstractQueryCriteria
         {
             /// <summary>
             /// Each field is a separate constraint on one property of the root record and can be

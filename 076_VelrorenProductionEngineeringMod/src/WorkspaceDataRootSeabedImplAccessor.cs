@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
  
       private static StringDataModelType StringDataModelType_WorkspaceDataRoot = new StringDataModelType("WorkspaceDataRoot");
 
-      internal static WorkspaceDataRootSeabedImplAccessor MakeImplAccessor(OdtDataSource dataSource, 
+      internal static WorkspaceDataRootSeabedImplAccessor Create(OdtDataSource dataSource, 
                                                                   IDomainObjectHost host, 
                                                                   IDomainObjectAssociationService<AbstractDOGObject> associationService)
       {

@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// temperature, pressure and fluid links.
         /// </summary>
         [ExcludeFromCodeCoverage]
-        public class QueryCriteria : NamedItemAccessor.QueryCriteria
+        public partial class QueryCriteria : NamedItemAccessor.QueryCriteria
         {
             /// <summary>
             /// The top and bottom depths are separate constraints; nothing here requires the top to

@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Serializable]
 	[Description("")]
 	[ExcludeFromCodeCoverage]
-	public class ZoneLink : Velroren.Production.Engineering.Model.Infrastructure.ModelItem,IZoneLink
+	public partial class ZoneLink : ModelItem,IZoneLink
 	{
 		#region Public Members
 		

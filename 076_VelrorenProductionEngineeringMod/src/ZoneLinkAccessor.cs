@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         //Query support
         [ExcludeFromCodeCoverage]        
-        public new class QueryCriteria : ModelItemAccessor.QueryCriteria
+        public new partial class QueryCriteria : ModelItemAccessor.QueryCriteria
         {        
             public QueryConstraint<double> ZoneTopMeasuredDepth;
             public QueryConstraint<double> ZoneBottomMeasuredDepth;

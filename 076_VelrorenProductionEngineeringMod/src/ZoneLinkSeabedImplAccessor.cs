@@ -13,7 +13,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
-	using Velroren.Production.Engineering.Core;
 
 	using Velroren.Production.Common.Radix;
 

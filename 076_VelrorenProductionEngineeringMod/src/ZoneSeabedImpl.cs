@@ -7,7 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Transactions;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
-    using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;

@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     [Description("Facade accessor for NodalAnalysisLimits")]
     [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    public class NodalAnalysisLimitsAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<NodalAnalysisLimits, IImplNodalAnalysisLimits> {
+    public partial class NodalAnalysisLimitsAccessor : Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Accessor<NodalAnalysisLimits, IImplNodalAnalysisLimits> {
         /// <summary>Invoked after new NodalAnalysisLimits instances are created.</summary>
         public new event System.EventHandler<Velroren.Production.Engineering.Model.Infrastructure.Hosting.DomainObjectEventGroup> Created {
             add {
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// This can be used to specify query constraints for each of the data properties of the class.
         /// </summary>
         [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        public class QueryCriteria : Velroren.Production.Engineering.Model.StandardDomain.ModelItemAccessor.QueryCriteria {
+        public partial class QueryCriteria : Velroren.Production.Engineering.Model.StandardDomain.ModelItemAccessor.QueryCriteria {
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<FlowRateType> MaxFlowRateType;
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<double> MaxOutflowPressure;
             public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.QueryConstraint<double> MaxGasRate;

@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     }
 
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : AbstractQueryCriteria {
+    public partial class QueryCriteria : AbstractQueryCriteria {
       public QueryConstraint<int> Id; /// Key for DataItem entity.    
 
       public QueryConstraint<string> InsertUser; /// User that inserted DataItem in the system.    

@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     }
 
     [ExcludeFromCodeCoverage]
-    public class QueryCriteria : DoubleOptionBaseAccessor.QueryCriteria {
+    public partial class QueryCriteria : DoubleOptionBaseAccessor.QueryCriteria {
       public QueryConstraint<string> TypeName; /// The name of the type.    
 
       public QueryConstraint<string> UnitMeasurementName; /// 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities;
 using System.Security.Principal;
 using System.ServiceModel;
 using Velroren.Production.Engineering.AppMetricsCommon;

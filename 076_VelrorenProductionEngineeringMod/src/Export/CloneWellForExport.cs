@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using PropertyDescriptor = Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata.PropertyDescriptor;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 {

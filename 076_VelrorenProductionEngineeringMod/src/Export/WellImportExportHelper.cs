@@ -6,7 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
     using System.IO;
     using JetBrains.Annotations;
     using Velroren.Production.Engineering.CommonInterfaces;
-    using Velroren.Production.Engineering.Core.ImplM;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.Infrastructure.Workspace;

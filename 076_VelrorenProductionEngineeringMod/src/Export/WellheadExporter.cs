@@ -7,7 +7,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
   using System.Data.Common;
   using System.IO;
   using System.Linq;
-  using Common.Diagnostics;
   using CommonInterfaces;
   using Infrastructure.Basics;
   using Infrastructure.Data;

@@ -1,6 +1,5 @@
 using System;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Core.ImplM;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.ImplBase
 {
-    public class ArrayDimensionImpl : AbstractImpl, IImplArrayDimension
+    public partial class ArrayDimensionImpl : AbstractImpl, IImplArrayDimension
     {
         #region Fields
 

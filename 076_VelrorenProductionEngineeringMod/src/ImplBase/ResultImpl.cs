@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using System;
 using System.Collections.Concurrent;
@@ -573,7 +572,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.ImplBase
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 
-    public class UnstructureDataItemImpl : DataItemImpl, IImplUnstructureDataItem
+    public partial class UnstructureDataItemImpl : DataItemImpl, IImplUnstructureDataItem
     {
         private readonly string _key;
 

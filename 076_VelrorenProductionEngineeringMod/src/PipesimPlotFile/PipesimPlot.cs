@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.StandardDomain.Units;
-using RequestCategory = PipesimCSLink.Net.LinkMessages.RequestCategory;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile
 {

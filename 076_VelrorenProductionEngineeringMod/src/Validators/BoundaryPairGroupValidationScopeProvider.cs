@@ -1,7 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Validation;
-using Velroren.Production.Engineering.Model.Infrastructure.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

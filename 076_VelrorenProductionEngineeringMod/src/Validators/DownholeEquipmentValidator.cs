@@ -5,7 +5,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     using System.Collections.Generic;
     using System.Linq;
     using Extension.FlowPathNodes;
-    using Model.Infrastructure;
+    using Velroren.Production.Engineering.Model.Infrastructure;
     using Properties;
 
     public static class DownholeEquipmentValidator

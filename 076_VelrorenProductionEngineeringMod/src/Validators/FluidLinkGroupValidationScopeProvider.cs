@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using ValidationRule = Velroren.Production.Engineering.Model.Infrastructure.ValidationRule;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

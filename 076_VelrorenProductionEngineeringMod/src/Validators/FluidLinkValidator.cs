@@ -5,6 +5,7 @@ using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
+using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

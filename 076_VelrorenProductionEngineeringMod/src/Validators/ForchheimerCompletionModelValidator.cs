@@ -2,7 +2,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using StandardDomain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

@@ -5,7 +5,6 @@ using System.Text;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using StandardDomain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

@@ -6,8 +6,8 @@ using System.Linq.Expressions;
 using System.Text;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Collections;
 using Velroren.Production.Engineering.Model.StandardDomain.Units;
+using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

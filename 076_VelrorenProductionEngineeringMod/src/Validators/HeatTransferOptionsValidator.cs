@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
+using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
     public class HydraulicFractureCompletionModelValidator : CompletionModelValidatorBase<HydraulicFractureCompletionModel> {
-        protected override void Validate(HydraulicFractureCompletionModel hydraulicFractureCompletionModel, System.Collections.Concurrent.ConcurrentDictionary<Velroren.Production.Engineering.Model.ValidationIssueKey, ValidationIssue> issues, System.Collections.Generic.Dictionary<Velroren.Production.Engineering.Model.ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem) {
+        protected override void Validate(HydraulicFractureCompletionModel hydraulicFractureCompletionModel, System.Collections.Concurrent.ConcurrentDictionary<Velroren.Production.Engineering.Model.StandardDomain.ValidationIssueKey, ValidationIssue> issues, System.Collections.Generic.Dictionary<Velroren.Production.Engineering.Model.StandardDomain.ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem) {
             System.Collections.Generic.List<string> propertyList = new System.Collections.Generic.List<string>();
             propertyList.Add(nameof(HydraulicFractureCompletionModel.FracReference));
             propertyList.Add(nameof(HydraulicFractureCompletionModel.TreatmentType));

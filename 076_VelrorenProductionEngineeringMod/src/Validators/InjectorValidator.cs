@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
             return ValidationIssue.None;
         }
         #endregion
-        private void Validate(Injector injector, System.Collections.Concurrent.ConcurrentDictionary<Velroren.Production.Engineering.Model.ValidationIssueKey, ValidationIssue> issues, System.Collections.Generic.Dictionary<Velroren.Production.Engineering.Model.ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem) {
+        private void Validate(Injector injector, System.Collections.Concurrent.ConcurrentDictionary<Velroren.Production.Engineering.Model.StandardDomain.ValidationIssueKey, ValidationIssue> issues, System.Collections.Generic.Dictionary<Velroren.Production.Engineering.Model.StandardDomain.ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem) {
             if (injector.Network == null && rootItem == injector) {
                 // this is just workaround for legacy code. Injector items are always bundled in network (even if there
                 // is no network at top-level). However, if Injector is top level out-of-network item (being edited

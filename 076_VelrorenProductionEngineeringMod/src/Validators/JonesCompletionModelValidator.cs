@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
     public class JonesCompletionModelValidator : CompletionModelValidatorBase<JonesCompletionModel> {
-        protected override void Validate(JonesCompletionModel jonesCompletionModel, System.Collections.Concurrent.ConcurrentDictionary<Velroren.Production.Engineering.Model.ValidationIssueKey, ValidationIssue> issues, System.Collections.Generic.Dictionary<Velroren.Production.Engineering.Model.ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem) {
+        protected override void Validate(JonesCompletionModel jonesCompletionModel, System.Collections.Concurrent.ConcurrentDictionary<Velroren.Production.Engineering.Model.StandardDomain.ValidationIssueKey, ValidationIssue> issues, System.Collections.Generic.Dictionary<Velroren.Production.Engineering.Model.StandardDomain.ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem) {
             List<String> propertyList = new List<String>();
 
             if (jonesCompletionModel.IsGasCompletion) {

@@ -3,8 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Core.ImplM;
-using Velroren.Production.Engineering.Model.Infrastructure.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using Velroren.Production.Engineering.Model.Infrastructure;
+using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

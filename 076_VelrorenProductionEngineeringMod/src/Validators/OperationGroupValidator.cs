@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Simulation.Services;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

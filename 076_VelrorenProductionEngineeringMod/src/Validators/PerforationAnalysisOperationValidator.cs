@@ -4,6 +4,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
 #pragma warning disable 169
 #pragma warning disable 1591

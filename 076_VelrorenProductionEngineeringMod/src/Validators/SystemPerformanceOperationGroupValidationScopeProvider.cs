@@ -1,6 +1,4 @@
-using Velroren.Production.Engineering.EngineService.Messages.Managed;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Core;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -16,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     /// settings. A well head's whole subtree is dropped into itemsOutOfScope when the well head is
     /// a built-in template, belongs to a model, or is inactive.
     /// </summary>
-    public class WellHeadGroupValidationScopeProvider : IGroupValidationScopeProvider, IObjectSource<Type>
+    public class WellHeadGroupValidationScopeProvider : IGroupValidationScopeProvider, Velroren.Production.Engineering.Model.Infrastructure.Basics.IObjectSource<Type>
     {
         public Type GetSourcedObject()
         {

@@ -7,7 +7,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
 {
-    public class CompletionParameterProperty : WellCalibrationParameterProperty
+    public partial class CompletionParameterProperty : WellCalibrationParameterProperty
     {
         public static readonly ImmutableDictionary<GasOilRatioType, string> gasRatioMap = new Dictionary<GasOilRatioType, string>
         {

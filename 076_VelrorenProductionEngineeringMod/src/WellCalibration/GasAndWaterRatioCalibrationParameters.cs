@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.ParameterValidationRules;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 

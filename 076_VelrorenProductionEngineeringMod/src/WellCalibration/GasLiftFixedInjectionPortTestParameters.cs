@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.ParameterValidationRules;
 using JetBrains.Annotations;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration

@@ -2,7 +2,6 @@ using System;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CalibrationValueProvider;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
 {

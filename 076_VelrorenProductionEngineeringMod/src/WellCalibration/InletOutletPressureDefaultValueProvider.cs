@@ -1,7 +1,6 @@
 using System;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CalibrationValueProvider;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
 {

@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Schema;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Fluid;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
@@ -154,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
         }
     }
 
-    public class WellCalibrationPropertyKey
+    public partial class WellCalibrationPropertyKey
     {
         private const string NamedItemIdDelimiter = ".Id.";
         public string PropertyKey { get; }

@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 	/// When creating a DOG's child's file, the developer can extend this class to provide
 	/// additional functionality.
 	/// </summary>
-	public abstract class AbstractDOGObject : IDomainObjectImpl, INuIdentifiable, IEquatable<AbstractDOGObject>, ICacheableImpl, INuTransactionLockable, INuTransactionQueryable
+	public abstract partial class AbstractDOGObject : IDomainObjectImpl, INuIdentifiable, IEquatable<AbstractDOGObject>, ICacheableImpl, INuTransactionLockable, INuTransactionQueryable
 	{
 		#region Fields
 		private AbstractImplAccessor m_ImplAccessor= null;

@@ -8,7 +8,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 {
-    [AttributeUsage(AttributeTargets.Property)]
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public class CachedAttribute : Attribute 
     { 
     }

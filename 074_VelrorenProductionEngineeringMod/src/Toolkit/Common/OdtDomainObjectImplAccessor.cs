@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
     /// <summary>
     /// The Query and the Impl (objects) may need to refer to metadata on the main query processor
     /// </summary>
-    public abstract class AbstractQueryProcessor
+    public abstract partial class AbstractQueryProcessor
     {
         /// <summary>
         /// Constructor.  The domain object host is accessed from the system registry.

@@ -22,5 +22,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
     // Other names that callers give these values.
     Deleted = DeletePending,
     Dirty = UpdatePending,
+    Removed = DeletePending,
   }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Common.Utility;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

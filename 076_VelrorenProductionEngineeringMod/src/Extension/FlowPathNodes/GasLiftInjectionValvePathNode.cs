@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes
 {
-    public class GasLiftInjectionValvePathNode : FlowPathNode
+    public partial class GasLiftInjectionValvePathNode : FlowPathNode
     {
         #region Constructors
         private GasLiftInjectionValvePathNode() : base(FlowPathNodeType.GasLiftValve) {}

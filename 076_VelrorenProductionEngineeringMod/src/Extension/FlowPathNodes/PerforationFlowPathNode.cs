@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,7 @@ using System.Linq;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes
 {
   [PublicAPI]
-  public class PerforationFlowPathNode : FlowPathNode
+  public partial class PerforationFlowPathNode : FlowPathNode
   {
     public enum PerforationPositionType
     {

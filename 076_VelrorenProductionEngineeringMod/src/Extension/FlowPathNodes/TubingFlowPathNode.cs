@@ -1,10 +1,9 @@
-using Velroren.Production.Engineering.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes
 {
-    public class TubingFlowPathNode : FlowPathNode
+    public partial class TubingFlowPathNode : FlowPathNode
     {
       private TubingFlowPathNode()
         : base(FlowPathNodeType.Tubing)

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.SqlServer;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
 {

@@ -9,7 +9,7 @@ using JetBrains.Annotations;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
 {
-    internal class CalibrationDataUpgrade : BaseUpgradeCommand
+    internal partial class CalibrationDataUpgrade : BaseUpgradeCommand
     {
         private readonly IDatabaseService m_DatabaseService = ServiceDirectory.GetService<IDatabaseService>();
         private readonly string c_TableNameCalibration = "CalibrationData";

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.MetaModel;
-using Velroren.Production.Engineering.Model.StandardDomain.Serialization;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using System.Linq;
-using Velroren.Production.Engineering.Common.Utility;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Common.Diagnostics;
 
 
 

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.SqlServer;
-using Velroren.Production.Engineering.Model.StandardDomain.Basics;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
-using Velroren.Production.Engineering.Model.Infrastructure.SqlServer;
-using Velroren.Production.Engineering.Model.StandardDomain.Equipment.Basics;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
 {

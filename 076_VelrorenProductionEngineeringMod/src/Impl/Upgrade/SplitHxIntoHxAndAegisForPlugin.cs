@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain.MetaModel;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade
 {

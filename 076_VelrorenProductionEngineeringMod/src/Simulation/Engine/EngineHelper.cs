@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.StandardDomain.Equipment;
+using static Velroren.Production.Engineering.Model.StandardDomain.Equipment;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
 using static JetBrains.Annotations.dh17u8;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
 {
-    public static class EngineHelper
+    public static partial class EngineHelper
     {
         public const string PipesimParentPidEnvVar = "PIPESIM_PARENT_PID";
 

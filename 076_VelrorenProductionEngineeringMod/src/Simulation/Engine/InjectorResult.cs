@@ -1,7 +1,5 @@
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.WellModel;
-using Velroren.Production.Engineering.Simulation.Model;
 using System.Runtime.Serialization;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine

@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.KeywordConverter
 {
     [ExcludeFromCodeCoverage]
-    internal class FlowDeviceCertKeywordBuilder : FlowDeviceKeywordBuilder
+    internal partial class FlowDeviceCertKeywordBuilder : FlowDeviceKeywordBuilder
     {
         protected override string GetMainCode()
         {

@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.KeywordConverter
 {
     [ExcludeFromCodeCoverage]
-    internal class FlowDeviceFactorKeywordBuilder : FlowDeviceKeywordBuilder
+    internal partial class FlowDeviceFactorKeywordBuilder : FlowDeviceKeywordBuilder
     {
         protected override string GetMainCode()
         {

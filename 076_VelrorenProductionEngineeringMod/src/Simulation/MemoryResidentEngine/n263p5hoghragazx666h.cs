@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine
 {
     using System.Collections.Generic;
-    using Model.Performance;
 
     internal class PlaceholderCurveData : IImplCurveData
     {

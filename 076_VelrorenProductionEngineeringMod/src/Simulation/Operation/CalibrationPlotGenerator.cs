@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Environment = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Unit.Environment;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

@@ -5,10 +5,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
-    using Velroren.Production.Engineering.Model.StandardDomain.Basics;
     using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
     #region Operation
-    public class CurveFileArchive
+    public partial class CurveFileArchive
     {
         public enum PwiTypeEnum
         {

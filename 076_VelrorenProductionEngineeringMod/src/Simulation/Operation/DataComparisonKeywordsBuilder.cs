@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
     internal class DataComparisonKeywordsBuilder : KeywordsBuilder<DataComparisonOperation>, IKeywordsBuilder<DataComparisonOperation>
     {
-        public DataComparisonKeywordsBuilder(IEnumerable<Model.Infrastructure.Plugins.IPluginService> pluginServices) : base(pluginServices)
+        public DataComparisonKeywordsBuilder(IEnumerable<Velroren.Production.Engineering.Model.Infrastructure.Plugins.IPluginService> pluginServices) : base(pluginServices)
         {
         }
 

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
-using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -19,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// race conditions at startup can be avoided to ensure that the artificial behaviour is carried out
     /// predictably in unit tests and in scenario testing.
     /// </summary>
-    public abstract class ESPDesignOperationLogicBase
+    public abstract partial class ESPDesignOperationLogicBase
     {
         /// <summary>
         /// <para>Performs all pre-nodal artificial lift operations.</para>

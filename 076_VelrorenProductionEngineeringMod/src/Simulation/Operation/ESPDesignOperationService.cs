@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
     internal class ESPDesignOperationService :
-        IESPDesignOperationService
+        IESPDesignOperationService, IDisposable
     {
         #region Nested Class: EspRunStatus enum
         enum EspRunStatus

@@ -6,9 +6,7 @@ using System.Linq;
 using System.Text;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Logging;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation.Validators;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 

@@ -13,18 +13,15 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
-using Velroren.Production.Engineering.Model.Infrastructure.Simulation;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Units;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-using Velroren.Production.Engineering.Simulation.PVT;
 using Newtonsoft.Json;
 using Velroren.Production.EngineService.Simulation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
-    class GLDipOperationService : GasliftOperationService
+    partial class GLDipOperationService : GasliftOperationService
     {
         /// <summary>
         /// Generate PT profile input

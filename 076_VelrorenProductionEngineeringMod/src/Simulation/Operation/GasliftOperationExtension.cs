@@ -3,13 +3,11 @@ using Velroren.Production.Engineering.EngineService.Client.Managed.Process_manag
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation.GasLift;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Core;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
-using Velroren.Production.Engineering.Model.StandardDomain.Validation;
 using Velroren.Production.EngineService.Simulation;
 using System;
 using System.Collections.Concurrent;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation.GasLift;
-using Velroren.Production.Engineering.EngineService.Messages.Managed;
 using Velroren.Production.EngineService;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

@@ -3,7 +3,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// <summary>
     /// Setters are private, so name and content cannot change after construction.
     /// </summary>
-    [Model.Infrastructure.UsedByWebApiAttribute]
+    [Velroren.Production.Engineering.Model.Infrastructure.UsedByWebApiAttribute]
     public class KeywordFileInfo : IKeywordFileInfo
     {
         public string FileName { get; private set; }

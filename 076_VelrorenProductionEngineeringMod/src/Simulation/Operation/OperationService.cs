@@ -1,3 +1,4 @@
+using CaseFinishedEventArgs = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.CaseFinishedEventArgs;
 using JetBrains.Annotations;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model;

@@ -1,6 +1,4 @@
 using System;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation.DataMatching;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation.DataComparison;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration;

@@ -15,7 +15,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using Velroren.Production.Engineering.Model.Infrastructure.Logger;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Validation;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
     using Velroren.Production.Engineering.EngineService.Client.Managed;
     using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.Simulation.GasLift;

@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using System.Text;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-using Velroren.Production.Engineering.Model.Infrastructure.DataAccess;
 using System.Threading.Tasks;
 using System;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
-using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -3,7 +3,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
-    using Velroren.Production.Engineering.Model.StandardDomain.Network;
+    using static Velroren.Production.Engineering.Model.StandardDomain.Network;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
     using System;

@@ -1,3 +1,4 @@
+using CaseFinishedEventArgs = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.CaseFinishedEventArgs;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using System;

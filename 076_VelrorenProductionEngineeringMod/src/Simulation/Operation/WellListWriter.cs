@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
-using Velroren.Production.Engineering.Simulation.Model;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
     internal class WellListWriter : PstWriter

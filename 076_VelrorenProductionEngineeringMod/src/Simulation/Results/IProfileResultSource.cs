@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 {
 	using System;
 	using System.Collections.Generic;
-	using Velroren.Production.Engineering.Common.Exceptions;
 	using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance;

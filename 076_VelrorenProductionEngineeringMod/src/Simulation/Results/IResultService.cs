@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 	#region using
 
 	using System.Collections.Generic;
-	using Velroren.Production.Engineering.Common.Exceptions;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.StandardDomain.Extension;

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {
     using System.Collections.Generic;
-    using Velroren.Production.Engineering.Model.StandardDomain.Common;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 
     /// <summary>

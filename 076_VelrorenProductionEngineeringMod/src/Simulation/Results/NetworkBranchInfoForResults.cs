@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Structures.Network;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

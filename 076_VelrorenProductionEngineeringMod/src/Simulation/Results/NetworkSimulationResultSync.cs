@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.EngineService.Client;
-using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

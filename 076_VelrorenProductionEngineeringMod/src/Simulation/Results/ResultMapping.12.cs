@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Resources;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

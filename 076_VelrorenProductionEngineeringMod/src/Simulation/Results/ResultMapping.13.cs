@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Core;
 using Velroren.Production.Engineering.Model;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.EngineService.Client;
-using Velroren.Production.Engineering.EngineService.Messages;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

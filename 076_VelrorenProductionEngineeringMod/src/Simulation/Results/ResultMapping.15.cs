@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.StandardDomain.Equipment.Interface;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

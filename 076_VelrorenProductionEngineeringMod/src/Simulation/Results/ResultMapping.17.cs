@@ -3,10 +3,8 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using System.Windows.Forms;
-using Velroren.Production.Engineering.Model.StandardDomain.Data;
 using PipesimCSLink;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Structures.Network;
 using System.ComponentModel;
 
 
@@ -14,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 {
     public partial class ResultMapping : ResultConstants
     {
-        public class NodalOperatingLine
+        public partial class NodalOperatingLine
         {
             public NodalOperatingLine(string lineName, string displayName)
             {

@@ -6,8 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     using System.Collections.Generic;
     using System.Xml.Serialization;
     using Velroren.Production.Common.Diagnostics;
-    using Velroren.Production.Engineering.EngineService.Messages;
-    using Velroren.Production.Engineering.Model.Infrastructure.Simulation;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 

@@ -1,12 +1,9 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {
-    extern alias CoreResources;
 
     using System.Collections.Generic;
 
-    using Common.Diagnostics;
 
-    using CoreResources::Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.Properties;
 
     /// <summary>
     /// A class that caches <see cref="ResultVariableInfo"/> by table name and column name.

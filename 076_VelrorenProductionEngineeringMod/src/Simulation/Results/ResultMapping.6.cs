@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Core;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.StandardDomain.Equipment;
+using static Velroren.Production.Engineering.Model.StandardDomain.Equipment;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

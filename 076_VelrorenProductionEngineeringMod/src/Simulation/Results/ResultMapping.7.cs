@@ -80,34 +80,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 			}
 		}
 
-		/// <summary>Adds the specified property name.</summary>
-		/// <param name="propertyName">Name of the property.</param>
-		/// <param name="name">The name.</param>
-		/// <param name="caption">The caption.</param>
-		/// <param name="presentationUnit">The presentation unit.</param>
-		/// <param name="serializationUnit">The serialization unit.</param>
-		/// <param name="isPlottingProperty">TRUE if it's a plotting property, otherwise FALSE.</param>
-		/// <param name="dictionary">The dictionary.</param>
-		/// <param name="dataType">Type of the data.</param>
-	    /// <param name="equipmentType">Type of the equipment.</param>
-		private static void Add(
-			string propertyName,
-			string name,
-			string caption,
-			string presentationUnit,
-			string serializationUnit,
-			bool isPlottingProperty,
-			IDictionary<string, ResultVariableInfo> dictionary,
-			Type dataType,
-			Type equipmentType)
-		{
-			var resultVariableInfo = new ResultVariableInfo(propertyName, name, caption, presentationUnit, serializationUnit, isPlottingProperty)
-			{
-				DataType = dataType,
-				EquipmentTypeName = equipmentType.Name
-			};
-
-			dictionary.Add(propertyName, resultVariableInfo);
-		}
 	}
 }

@@ -1,11 +1,8 @@
 using Newtonsoft.Json;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Core;
-using Velroren.Production.Engineering.Model.Domain;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;
-using Constants = Velroren.Production.Engineering.CommonInterfaces.Simulation.Outputs.Constants;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {
@@ -65,28 +62,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
         }
 
-        private static void Add(
-            string key,
-            string tableColumnHeader,
-            string tableColumnHeaderSpecLine,
-            string chartPeriodName,
-            string chartContinuousName,
-            bool usedInSensitivity,
-            IDictionary<string, ResultVariableInfo> result,
-            Type dataType,
-            Type equipmentType)
-        {
-            ResultVariableInfo resultInfo = new ResultVariableInfo(key,
-                tableColumnHeader,
-                tableColumnHeaderSpecLine,
-                chartPeriodName,
-                chartContinuousName,
-                usedInSensitivity)
-            {
-                DataType = dataType,
-                EquipmentTypeName = equipmentType.Name,
-            };
-            result.Add(key, resultInfo);
-        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Model.Infrastructure.Simulation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Extensions;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.Import.Utils.InternalResults;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

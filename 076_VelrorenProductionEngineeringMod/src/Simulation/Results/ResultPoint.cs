@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.Import.Utils.InternalResults;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

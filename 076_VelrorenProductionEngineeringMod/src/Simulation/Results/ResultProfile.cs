@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.Import.Utils.InternalResults;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

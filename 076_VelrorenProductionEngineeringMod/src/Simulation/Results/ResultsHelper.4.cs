@@ -12,14 +12,10 @@ using Velroren.Production.Engineering.EngineService.Client;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Extensions;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Analysis;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Utilities;
-using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {
@@ -226,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             return nodeId;
         }
 
-        private static string GetNodeInformationForCalcVariableType(List<string> outVariablesIn, CalcVariableType variableType, CalculationVariable customCalcVariable, FlowRateType calcFlowRateType, bool isInjection, Operation ctx )
+        private static string GetNodeInformationForCalcVariableType(List<string> outVariablesIn, CalcVariableType variableType, CalculationVariable customCalcVariable, FlowRateType calcFlowRateType, bool isInjection, global::Velroren.Production.Engineering.Model.StandardDomain.Operation ctx )
         {
             var nodeInformation = "";
 

@@ -21,10 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     using Velroren.Production.Engineering.Model.StandardDomain.Extensions;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
     using Velroren.Production.Engineering.Model.StandardDomain.Units;
-    using Velroren.Production.Engineering.Resources;
 
-    using ChokeConcentric = Velroren.Production.Engineering.Model.StandardDomain.Extensions.ChokeConcentric;
-    using Pump = Velroren.Production.Engineering.Model.StandardDomain.Extensions.Pump;
 
     #endregion
 

@@ -14,7 +14,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO.Compression;
 using System.Linq;
-using SysExceptions = Velroren.Production.Common.Diagnostics.SystemExceptions;
 using NuLog = Velroren.Production.Engineering.Model.Infrastructure.System.NuLogger;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results

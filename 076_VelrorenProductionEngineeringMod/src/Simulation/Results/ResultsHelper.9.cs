@@ -4,17 +4,15 @@ using Velroren.Production.Engineering.EngineService;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.StandardDomain.Network;
+using static Velroren.Production.Engineering.Model.StandardDomain.Network;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration;
-using Velroren.Production.Engineering.Model.StandardDomain.Wells;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 
-using ResultState = Velroren.Production.Engineering.Model.Infrastructure.Simulation.Results.State;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

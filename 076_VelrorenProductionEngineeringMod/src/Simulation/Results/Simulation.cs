@@ -6,10 +6,7 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Configuration;
-using Velroren.Production.Engineering.Model.Metadata;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -21,8 +18,6 @@ using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Velroren.Production.Engineering.Common.Extensions;
-using Velroren.Production.Engineering.Logging;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

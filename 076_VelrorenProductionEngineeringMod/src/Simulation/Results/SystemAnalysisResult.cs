@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.MeasurementContext;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.MeasurementContext;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results

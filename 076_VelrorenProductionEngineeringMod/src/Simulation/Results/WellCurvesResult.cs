@@ -4,7 +4,6 @@ using System.Collections.Immutable;
 using System.Windows.Forms;
 
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.MeasurementContext;
 
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;

@@ -4,8 +4,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using System.Runtime.CompilerServices;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Structures.Network;
-using IUnitProperties = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Structures.Network.IUnitProperties;
 using Velroren.Production.Engineering.Model.Infrastructure;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results

@@ -1,7 +1,6 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using System.Data.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.EquipmentsModelParameter;
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Operations;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CompletionModelParameter

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Operations;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CompletionModelParameter
 {

@@ -1,9 +1,4 @@
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Model.Reservoir;
-using Velroren.Production.Engineering.Operation.PressureCalcsData;
-using Velroren.Production.Engineering.Operation.Reservoir;
-using Velroren.Production.Engineering.OperationsCommon.SystemParameters;
-using Velroren.Production.Engineering.Simulation.DataTypes;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.CompletionModelParameter
 {

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Export.JsonExport.JsonDomainObjects
 {
-    public class JsonGasliftPortItem : JsonArtificialLiftItem
+    public partial class JsonGasliftPortItem : JsonArtificialLiftItem
     {
         public JsonGasliftPortItem()
         {

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Export.JsonExport.JsonDomainObjects
 {
-    public class jsonIdItem
+    public partial class jsonIdItem
     {
         [JsonIgnore]
         protected IOdtDictionary _odt;

@@ -3,7 +3,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration
 {
-    public class CalibrationNormalizedTestDataKeywordWriter :
+    public partial class CalibrationNormalizedTestDataKeywordWriter :
       ICalibrationTestDataKeywordWriter,
       IWellCalibrationTestData
     {

@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	using System;
 	using System.Collections.Generic;
 	using Velroren.Production.Common.Diagnostics;
-	using Velroren.Production.Engineering.Common.Diagnostics;
 	using Velroren.Production.Engineering.Model.Infrastructure;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;

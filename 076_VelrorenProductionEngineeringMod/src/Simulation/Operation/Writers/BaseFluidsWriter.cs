@@ -10,7 +10,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    internal class BaseFluidsWriter : BaseOperationWriter, IFluidsWriter
+    internal partial class BaseFluidsWriter : BaseOperationWriter, IFluidsWriter
     {
         #region Fluid
         private static readonly Dictionary<string, string> CommonObjectFormats = new Dictionary<string, string>

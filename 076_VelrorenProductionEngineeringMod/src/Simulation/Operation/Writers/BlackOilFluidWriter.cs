@@ -1,12 +1,8 @@
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Extensions;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Validation;
-using Velroren.Production.Engineering.Simulation.PVTServicesWrapper;
-using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper;
 using System;
 using System.Diagnostics;
 using System.Globalization;

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Simulation;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using System;
 using System.Collections.Generic;

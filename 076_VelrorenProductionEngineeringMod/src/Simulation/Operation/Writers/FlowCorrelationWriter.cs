@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 using global::System;
 using global::System.Collections;

@@ -6,12 +6,10 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
-using Velroren.Production.Engineering.Model.StandardDomain.Data;
 using System.Collections.Immutable;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
 
-using static Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PipeKeywordWriter;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PipeKeywordWriter;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.Infrastructure.DomainModel;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.DomainModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;

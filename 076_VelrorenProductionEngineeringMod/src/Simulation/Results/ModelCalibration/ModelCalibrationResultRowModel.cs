@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration;
-using Velroren.Production.Engineering.Model.Infrastructure.DomainModel;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.ModelCalibration
 {

@@ -501,7 +501,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             return horizontalFlowName;
         }
 
-        private static string GetVerticalCorrelationKeyIfOverridden(Operation operation)
+        private static string GetVerticalCorrelationKeyIfOverridden(global::Velroren.Production.Engineering.Model.StandardDomain.Operation operation)
         {
             var flowCorrelation = GetCorrelationOverridden(operation);
             if (flowCorrelation == null)
@@ -532,7 +532,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             return verticalFlowCorrelationEntryPoint != null ? verticalFlowCorrelationEntryPoint.Name : string.Empty;
         }
 
-        private static string GetHorizontalCorrelationKeyIfOverridden(Operation operation)
+        private static string GetHorizontalCorrelationKeyIfOverridden(global::Velroren.Production.Engineering.Model.StandardDomain.Operation operation)
         {
             var flowCorrelation = GetCorrelationOverridden(operation);
             if (flowCorrelation == null)
@@ -563,13 +563,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             return HorizontalFlowCorrelationEntryPoint != null ? HorizontalFlowCorrelationEntryPoint.Name : string.Empty;
         }
 
-        private static FlowCorrelation GetCorrelationOverridden(Operation operation)
+        private static FlowCorrelation GetCorrelationOverridden(global::Velroren.Production.Engineering.Model.StandardDomain.Operation operation)
         {
             var isOverriden = Convert.ToBoolean(operation.Model.GetBoolOption(ModelCalibrationOperation.Options.EnforceFlowCorrelation));
             return isOverriden ? operation.Model.DefaultFlowCorrelation : null;
         }
 
-        private static HeatTransferOptions GetHeatTransferOverridden(Operation operation)
+        private static HeatTransferOptions GetHeatTransferOverridden(global::Velroren.Production.Engineering.Model.StandardDomain.Operation operation)
         {
             var isOverridden = Convert.ToBoolean(operation.Model.GetBoolOption(ModelCalibrationOperation.Options.EnforceHeatTransferOptions));
             return isOverridden ? operation.Model.DefaultHeatTransferOptions : null;

@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     /// <summary>
     /// Defines the well calibration result constants names.
     /// </summary>
-    public static class WellCalibrationResultConstants
+    public static partial class WellCalibrationResultConstants
     {
         /// <summary>
         /// Defines the measured measurements

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation;
+using static Velroren.Production.Engineering.Model.StandardDomain.Operation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter
 {
     /// <summary>
     /// The writer class for the Hydraulic Fracture completion model
     /// </summary>
-    internal class HydraulicFractureWriter : CompletionWriter
+    internal class HydraulicFractureWriter : g1r94qq_d172o0n4
     {
         #region Constructors
 

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation;
+using static Velroren.Production.Engineering.Model.StandardDomain.Operation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter
 {
     /// <summary>
     /// The writer class for the Jones gas-water completion model
     /// </summary>
-    internal class JonesGasWaterWriter : CompletionWriter
+    internal class JonesGasWaterWriter : g1r94qq_d172o0n4
     {     
         #region Constructors
 

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation.WellTesting;
+using static Velroren.Production.Engineering.Model.StandardDomain.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter
@@ -11,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// <summary>
     /// The writer class for the Multi Point completion model
     /// </summary>
-    internal class MultiPointWriter : CompletionWriter
+    internal class MultiPointWriter : g1r94qq_d172o0n4
     {
           
         #region Constructors

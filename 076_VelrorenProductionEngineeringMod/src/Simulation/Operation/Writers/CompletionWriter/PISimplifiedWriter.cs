@@ -1,12 +1,12 @@
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation;
+using static Velroren.Production.Engineering.Model.StandardDomain.Operation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter
 {
     /// <summary>
     /// The writer class for the productivity index completion model
     /// </summary>
-    internal class PISimplifiedWriter : CompletionWriter
+    internal class PISimplifiedWriter : g1r94qq_d172o0n4
     {       
         #region Constructors
 

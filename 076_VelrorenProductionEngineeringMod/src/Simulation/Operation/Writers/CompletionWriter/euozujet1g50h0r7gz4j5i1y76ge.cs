@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter
 {
     using System.Collections.Generic;
-    using Velroren.Production.Engineering.Model.StandardDomain.Wells;
 
     /// <summary>
     /// Class for back pressure completion writer

@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using System.Globalization;
     using System.Linq;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-    using Velroren.Production.Engineering.Model.StandardDomain.Wells;
 
     /// <summary>
     /// Class for IPR2 writer on production tubing

@@ -4,7 +4,7 @@ using System.Text;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters
 {
-    public class ExpanderEquipmentWriter : BaseEquipmentWriter<Expander>
+    public partial class ExpanderEquipmentWriter : BaseEquipmentWriter<Expander>
     {
         private readonly Expander _expander;
 

@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters
 {
-    public class GenericEquipmentEquipmentWriter : BaseEquipmentWriter<GenericEquipment>
+    public partial class GenericEquipmentEquipmentWriter : BaseEquipmentWriter<GenericEquipment>
     {
         private readonly GenericEquipment _equipment;
 

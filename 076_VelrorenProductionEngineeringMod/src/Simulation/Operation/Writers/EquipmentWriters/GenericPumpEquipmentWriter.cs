@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters
 {
-    public class GenericPumpEquipmentWriter : BaseEquipmentWriter<GenericPump>
+    public partial class GenericPumpEquipmentWriter : BaseEquipmentWriter<GenericPump>
     {
         #region Attributes
         private readonly GenericPump _GenericPump;

@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters
 {
-    public class HeatExchangerEquipmentWriter : BaseEquipmentWriter<HeatExchanger>
+    public partial class HeatExchangerEquipmentWriter : BaseEquipmentWriter<HeatExchanger>
     {
         #region Attributes
         private readonly HeatExchanger _HeatExchanger;

@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters
 {
-    public class MultiplierAdderEquipmentWriter : BaseEquipmentWriter<MultiplierAdder>
+    public partial class MultiplierAdderEquipmentWriter : BaseEquipmentWriter<MultiplierAdder>
     {
         #region Attributes
         private readonly MultiplierAdder _MultiplierAdder;

@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters
 {
-    public class SinglephaseSeparatorEquipmentWriter : BaseEquipmentWriter<SinglephaseSeparator>
+    public partial class SinglephaseSeparatorEquipmentWriter : BaseEquipmentWriter<SinglephaseSeparator>
     {
         #region Attributes
         private readonly SinglephaseSeparator _SinglephaseSeparator;

@@ -3,7 +3,7 @@ using System.Text;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters
 {
-    public class TwoPhaseSeparatorEquipmentWriter : BaseEquipmentWriter<TwoPhaseSeparator>
+    public partial class TwoPhaseSeparatorEquipmentWriter : BaseEquipmentWriter<TwoPhaseSeparator>
     {
         #region Attributes
         private readonly TwoPhaseSeparator _TwoPhaseItem;

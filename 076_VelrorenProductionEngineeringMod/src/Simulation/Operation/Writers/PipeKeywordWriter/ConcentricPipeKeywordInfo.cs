@@ -3,7 +3,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNod
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PipeKeywordWriter
 {
-    public class ConcentricPipeKeywordInfo : PipeKeywordInfo
+    public partial class ConcentricPipeKeywordInfo : PipeKeywordInfo
     {
         public ConcentricPipeKeywordInfo(IWellTubingInfo tubingInfo, FlowPathNode firstNode, FlowPathNode secondNode, IEnumerable<TubingSection> casingSections, IEnumerable<TubingSection> tubingSections, IReadOnlyDictionary<string, string> mainCodeItems) : base(tubingInfo,
             firstNode, secondNode, casingSections, tubingSections, mainCodeItems)

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNod
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PipeKeywordWriter
 {
-  public  class DualStringPipeKeywordInfo: PipeKeywordInfo
+  public  partial class DualStringPipeKeywordInfo: PipeKeywordInfo
     {
         #region Public Methods
 

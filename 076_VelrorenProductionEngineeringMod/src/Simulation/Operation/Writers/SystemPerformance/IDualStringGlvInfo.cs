@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance
 {
     using System.Collections.Generic;
-    using Velroren.Production.Engineering.Common.Diagnostics;
     using Velroren.Production.Engineering.Model.StandardDomain.Extension;
     using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 

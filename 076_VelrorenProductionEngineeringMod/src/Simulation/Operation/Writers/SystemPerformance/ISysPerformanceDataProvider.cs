@@ -3,9 +3,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	#region Using Directives
 
 	using System.Collections.Generic;
-	using Velroren.Production.Engineering.Common.Diagnostics;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-	using Velroren.Production.Engineering.Common.Extensions;
 
 	#endregion Using Directives
 

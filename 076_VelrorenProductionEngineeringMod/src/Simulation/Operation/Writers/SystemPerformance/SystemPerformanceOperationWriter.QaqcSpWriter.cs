@@ -3,7 +3,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers;
-using Velroren.Production.Engineering.Model.StandardDomain.OutflowComponents;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using System;
 using System.Collections.Generic;

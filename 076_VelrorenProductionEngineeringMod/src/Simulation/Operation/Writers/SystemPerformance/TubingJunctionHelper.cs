@@ -1,6 +1,5 @@
 using System;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.StandardDomain.OutflowComponents;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches;
 using System.Linq;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;

@@ -173,7 +173,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             get
             {
-                return ((Model.Infrastructure.Toolkit.Common.OdtDomainObjectBase) boundaryPair.BoundaryNode).DurableId;
+                return ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.OdtDomainObjectBase) boundaryPair.BoundaryNode).DurableId;
             }
         }
 

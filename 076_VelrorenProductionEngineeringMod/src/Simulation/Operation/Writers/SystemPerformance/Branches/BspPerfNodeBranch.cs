@@ -8,7 +8,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNod
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    internal class BspPerfNodeBranch : SystemPerfBranchBase
+    internal partial class BspPerfNodeBranch : SystemPerfBranchBase
     {
         private PerfPathNode _perfNode;
         private readonly PerfPathNode _sleeveNode;

@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// Branch from a gas-lift valve to a perforation interval, written as a system-performance
     /// branch of type GasLiftValveToPerf.
     /// </summary>
-    internal class ChokeGlvPerforationBranch : SysPerfoBranch
+    internal partial class ChokeGlvPerforationBranch : SysPerfoBranch
     {
         private readonly GasLiftInjectionValvePathNode _gasLiftValvePathNode;
         private readonly PerforationFlowPathNode _perforationFlowPathNode;

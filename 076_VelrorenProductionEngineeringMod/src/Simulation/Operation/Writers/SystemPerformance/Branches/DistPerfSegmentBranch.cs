@@ -10,7 +10,7 @@ using Helper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.O
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    internal class DistPerfSegmentBranch : SystemPerformanceBranch
+    internal partial class DistPerfSegmentBranch : SystemPerformanceBranch
     {
         #region Attributes
 

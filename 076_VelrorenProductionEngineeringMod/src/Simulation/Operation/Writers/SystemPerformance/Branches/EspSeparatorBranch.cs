@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// <summary>
     /// Represents an ESP separator branch of a SystemPerformance
     /// </summary>
-    internal class EspSeparatorBranch : NodeToNodeBranch
+    internal partial class EspSeparatorBranch : NodeToNodeBranch
     {
         private readonly ESP _esp;
         private readonly WellString _wellString;

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// in dual-string wells it is rejected when a valve on the other tubing lies between its two
     /// valves.
     /// </summary>
-    internal class GasLiftValveToGasLiftValveBranch : SystemPerformanceBranch
+    internal partial class GasLiftValveToGasLiftValveBranch : SystemPerformanceBranch
     {
         private readonly GasLiftInjectionValvePathNode firstGlvNode; 
         private readonly GasLiftInjectionValvePathNode secondGlvNode; 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Core;
 using Velroren.Production.Engineering.Model;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;

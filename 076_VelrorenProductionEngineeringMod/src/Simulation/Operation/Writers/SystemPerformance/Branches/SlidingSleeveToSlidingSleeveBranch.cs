@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// <summary>
     /// Represents a sliding sleeve branch of a SystemPerformance
     /// </summary>
-    internal class SlidingSleeveToSlidingSleeveBranch : FlowDirectionDependentBranch
+    internal partial class SlidingSleeveToSlidingSleeveBranch : FlowDirectionDependentBranch
     {
         private readonly SlidingSleevePathNode _node1;
         private readonly SlidingSleevePathNode _node2;

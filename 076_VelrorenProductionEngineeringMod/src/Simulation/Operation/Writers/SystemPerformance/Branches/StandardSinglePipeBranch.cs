@@ -8,7 +8,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    internal class StandardSinglePipeBranch : StandardBranch
+    internal partial class StandardSinglePipeBranch : StandardBranch
     {
         #region Counstructor
         public StandardSinglePipeBranch(FlowPath flowPath, FlowDirectionType flowDirection , SysPerformanceBranchCollection branches) : base(flowPath, SystemBranchType.Junction,branches )

@@ -12,7 +12,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    internal class StreamBranch : SimulationBranch
+    internal partial class StreamBranch : SimulationBranch
     {
         private readonly WellString wellString;
         private FlowJunctionNode connectedFlowingJunctionNode;

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    internal class TailPipeBranchInfo : JunctionNodeBasedSysBranchInfo
+    internal partial class TailPipeBranchInfo : JunctionNodeBasedSysBranchInfo
     {
         private readonly JunctionFlowPathNode _slidingSleevePortJunction;
 

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// Branch along the outer tubing between the pump junction and the bottom of the shorter inner
     /// string, built only when plugs block just one of the two strings.
     /// </summary>
-    internal class ToolstringTailPipeBranch : SysPerfoBranch
+    internal partial class ToolstringTailPipeBranch : SysPerfoBranch
     {
         private readonly PerforationBottomPathNode _innerBottomNode;
         private readonly PerforationBottomPathNode _bottomNode;

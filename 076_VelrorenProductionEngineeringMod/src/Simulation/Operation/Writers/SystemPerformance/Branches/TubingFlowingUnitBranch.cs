@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// <summary>
     /// TubingFlowingUnitBranch
     /// </summary>
-    internal class TubingFlowingUnitBranch : FlowingUnitBranch
+    internal partial class TubingFlowingUnitBranch : FlowingUnitBranch
     {
         /// <inheritdoc/>
         public TubingFlowingUnitBranch(Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPath flowPath, FlowDirectionType flowDirection, JunctionFlowPathNode flowingUnitJunctionNode, JunctionFlowPathNode tubingBottomJunctionNode, SystemPerformanceBranchCollection branches)

@@ -9,7 +9,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    internal class TubingToTailPipeBranch : SystemBranch
+    internal partial class TubingToTailPipeBranch : SystemBranch
     {
         private readonly TubingNode topNode;
         private readonly TubingNode bottomNode;

@@ -6,7 +6,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNod
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    class bafcsq_um6ck_e3e0g927b7i4zc7tw27fqod2bf : h4wns8qkkpzpjzog9nogjeezha9t
+    partial class bafcsq_um6ck_e3e0g927b7i4zc7tw27fqod2bf : h4wns8qkkpzpjzog9nogjeezha9t
     {
         #region Constructor
         public bafcsq_um6ck_e3e0g927b7i4zc7tw27fqod2bf(FlowPath flowPath, FlowDirectionType flowDirection, tsmf3sjr9ythhe6j8pnc2rp3ulalbaz branches) : base(flowPath, flowDirection, branches)

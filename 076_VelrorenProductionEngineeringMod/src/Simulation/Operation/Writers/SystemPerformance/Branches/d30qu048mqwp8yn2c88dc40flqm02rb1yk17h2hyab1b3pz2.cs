@@ -4,7 +4,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNod
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    class d30qu048mqwp8yn2c88dc40flqm02rb1yk17h2hyab1b3pz2 : z022h3he2_1vjd9z5fwo_093kee1x91ur
+    partial class d30qu048mqwp8yn2c88dc40flqm02rb1yk17h2hyab1b3pz2 : z022h3he2_1vjd9z5fwo_093kee1x91ur
     {
         #region constructor
         public d30qu048mqwp8yn2c88dc40flqm02rb1yk17h2hyab1b3pz2(FlowPath flowPath, FlowDirectionType flowDirection, tsmf3sjr9ythhe6j8pnc2rp3ulalbaz branches) : base(flowPath, flowDirection, branches)

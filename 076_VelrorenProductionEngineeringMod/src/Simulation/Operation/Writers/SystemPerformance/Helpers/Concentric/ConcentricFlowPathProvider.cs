@@ -6,7 +6,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using System.Linq;
     using Extension.FlowPathNodes;
 
-    using Model.Extension;
     #endregion
 
     /// <summary>

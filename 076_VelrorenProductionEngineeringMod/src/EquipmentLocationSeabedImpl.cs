@@ -1,0 +1,46 @@
+// Written for the build: the implementation class that EquipmentLocationSeabedImplAccessor creates is missing. It is
+// written in the pattern of the implementations present: values in the root part's column of the
+// property's name, references and collections through the association of the property's name.
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using System;
+    using System.Collections.Generic;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    public abstract class EquipmentLocationSeabedImpl : ModelItemSeabedImpl, IImplEquipmentLocation
+    {
+        internal EquipmentLocationSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        {
+        }
+
+        internal EquipmentLocationSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        {
+        }
+
+        public override Type InterfaceType => typeof(IImplEquipmentLocation);
+
+        public override IDataModelType RootModelType => new StringDataModelType(ObjectId.TypeNameOf(DurableId));
+
+
+        protected override bool SetPartByName(string partName, IDictionaryObjectEx part) => false;
+
+        private static IDictionary<string, IDictionary<string, IList<string>>> s_partToAttributePropertyPairsMap;
+
+        protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap()
+        {
+            if (s_partToAttributePropertyPairsMap == null)
+            {
+                var rootMap = new Dictionary<string, IList<string>>();
+                s_partToAttributePropertyPairsMap = new Dictionary<string, IDictionary<string, IList<string>>> { { string.Empty, rootMap } };
+            }
+
+            return s_partToAttributePropertyPairsMap;
+        }
+    }
+}

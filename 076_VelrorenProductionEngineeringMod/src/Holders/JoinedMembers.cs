@@ -1,0 +1,18 @@
+// Written for the build: interface members that a class holds under another name; each reads the
+// member that holds it.
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    public partial class GLDipOperation
+    {
+        // IDipOperation.SG: the injection gas's specific gravity for the design, as GLResponseOperation
+        // gives it; GLDipOperation computes it as EffectiveSpecificGravity.
+        public double SG => EffectiveSpecificGravity;
+    }
+
+    public partial class Model
+    {
+        // Model.6.cs reads the model's implementation object under this (scrambled) name; Model.5.cs
+        // holds it as ModelImpl.
+        private IImplModel ohpt => ModelImpl;
+    }
+}

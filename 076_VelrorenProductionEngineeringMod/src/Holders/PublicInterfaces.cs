@@ -1,0 +1,34 @@
+// Written for the build: the public interfaces that these facades name and that no part declares.
+// Each holds the public properties its facade declares, as the facades' public interfaces present do.
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    public interface ISteamFluid
+    {
+        FluidMode FluidModelType { get; }
+    }
+
+    public interface ITubingPlug
+    {
+    }
+
+    public interface IPVTFluid
+    {
+        FluidMode FluidModelType { get; }
+    }
+
+    public interface INodalMeasurementPoint
+    {
+    }
+
+    public interface IDoubleOption
+    {
+    }
+
+    public interface IBoundaryNode
+    {
+    }
+
+    public interface IDataComparisonOperation
+    {
+    }
+}

@@ -1,0 +1,15 @@
+// Written for the build: constants that callers read on these classes and that the classes do not
+// declare. Each holds its own name (the names of the Seabed model are hidden).
+namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
+{
+    partial class CurveFileArchive
+    {
+        internal const string DefaultCurveArchiveName = "DefaultCurveArchiveName";
+        internal const string PimExtension = "PimExtension";
+    }
+
+    partial class ESPDesignOperationLogicBase
+    {
+        internal const string sOperationProgressMessageForPIPESIMBackendJob = "sOperationProgressMessageForPIPESIMBackendJob";
+    }
+}

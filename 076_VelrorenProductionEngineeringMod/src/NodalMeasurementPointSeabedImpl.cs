@@ -1,0 +1,30 @@
+// Written for the build: the implementation class that NodalMeasurementPointSeabedImplAccessor creates is missing. It is
+// written in the pattern of the implementations present: values in the root part's column of the
+// property's name, references and collections through the association of the property's name.
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    using System;
+    using System.Collections.Generic;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+    using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    public class NodalMeasurementPointSeabedImpl : MeasurementPointSeabedImpl, IImplNodalMeasurementPoint
+    {
+        internal NodalMeasurementPointSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        {
+        }
+
+        internal NodalMeasurementPointSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        {
+        }
+
+        public override Type InterfaceType => typeof(IImplNodalMeasurementPoint);
+
+        bool IEquatable<IImplNodalMeasurementPoint>.Equals(IImplNodalMeasurementPoint other) => Equals((object)other);
+    }
+}
