@@ -51,5 +51,10 @@ namespace Velroren.Production.Ofm.Api
         NoCategory = None,
         Default = None,
         String = None,
+        Filter = FilterArchive, // the scatter chart's names
+        Pad = Category,
+        Stats = None,
+        Custom = Category, // the type-well chart's name
+        CategoryWithStatic = Category, // the bar chart's name for its "None" entry
     }
 }

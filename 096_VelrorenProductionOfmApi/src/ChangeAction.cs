@@ -37,5 +37,21 @@ namespace Velroren.Production.Ofm.Api
         /// </summary>
         Reset = 0x8,
 
+        // The names the chart, report and template plug-ins give the same actions.
+        Updated = Changed,
+
+        Deleted = Removed,
+
+        Invalidated = Reset,
+
+        All = Added | Removed | Changed | Reset,
+
+        AllEvents = All, // the scatter chart's name
+        Created = Added, // the bar chart's names
+        Complete = Reset,
+        Any = All, // the CDF chart's name
+
+        AnyAction = All, // the annotation manager's name
+
     }
 }

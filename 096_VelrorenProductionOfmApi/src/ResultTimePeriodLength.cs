@@ -48,5 +48,11 @@ namespace Velroren.Production.Ofm.Api
         Daily = Day,
         Sporadic = Instant,
         Unspecified = Infinity,
+        Hourly = Hour,
+        Event = Instant,
+
+        // Sub-daily lengths the line chart names (between Hour and Day, in step with it).
+        SixHour = 160,
+        HalfHour = 161,
     }
 }

@@ -16,5 +16,9 @@ namespace Velroren.Production.Ofm.Api
         Int32 = 9,   // TypeCode.Int32
         DateTime = Date,
         Int = Int32,
+        Number = Double, // the CDF chart's name
+
+        // A result that is a unit schematic (a picture of the well), not a value to plot.
+        UnitSchematic = 1,
     }
 }

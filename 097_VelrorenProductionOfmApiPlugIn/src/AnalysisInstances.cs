@@ -15,5 +15,15 @@ namespace Velroren.Production.Ofm.Api.PlugIn
     /// There can be multiple instances of an analysis for the lifetime of a Workspace. These instances wouldn't be related to each other.
     /// </summary>
     MultiplePerWorkspace,
+    /// <summary>The name the chart plug-ins and the view host use for <see cref="OnePerWorkspace"/>.</summary>
+    Single = OnePerWorkspace,
+    /// <summary>The name the chart plug-ins and the view host use for <see cref="MultiplePerWorkspace"/>.</summary>
+    Multiple = MultiplePerWorkspace,
+    /// <summary>Two related views (the CDF chart); the view host does not launch it by itself.</summary>
+    Dual,
+    /// <summary>An older kind of view (the annotation manager); the view host does not launch it by itself.</summary>
+    Legacy,
+    /// <summary>A view that holds a selection of others (the dashboard); the view host does not launch it by itself.</summary>
+    SingleSelection,
   }
 }

@@ -10,7 +10,6 @@ using Velroren.Production.Ofm.Charts.CustomSeries;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Inspection;
-using Velroren.Production.Ofm.Common.Inspectors.Controls;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using System.Collections.Generic;
@@ -22,13 +21,13 @@ using Velroren.Production.Ofm.Common.Interfaces;
 namespace Velroren.Production.Ofm.Charts.BarChart
 {
     [OfmAnalysis(
-        analysisName: "Bar",
-        authorName: "",
-        description: "",
-        plotClassification: "",
-        iconResource: "Velroren.Production.Ofm.Charts.BarChart.Properties.Resources/Bar",
-        toolResource: "Velroren.Production.Ofm.Charts.BarChart.Properties.Resources/Bar",
-        instanceControl: AnalysisInstances.Multiple)]
+        name: "Bar",
+        tooltip: "",
+        panelName: "",
+        tabSetName: "",
+        largeImageUri: "Velroren.Production.Ofm.Charts.BarChart.Properties.Resources/Bar",
+        smallImageUri: "Velroren.Production.Ofm.Charts.BarChart.Properties.Resources/Bar",
+        instances: AnalysisInstances.Multiple)]
     public class BarChartAnalysis : Analysis<BarChartAnalysis>
     {
         /// <summary>
@@ -157,7 +156,7 @@ namespace Velroren.Production.Ofm.Charts.BarChart
             }
             // Cleared after the dictionary rebuild and before the refresh, so the redraw reads
             // entity properties under the new variables.
-            EntityExtensions.ClearEntityPropertiesCache();
+            Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders.EntityExtensions.ClearEntityPropertiesCache();
             GlobalChangeUpdate();
         }
 

@@ -10,7 +10,6 @@ using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.CdfChart.Inspector;
 using Velroren.Production.Ofm.Charts.CdfChart.Models;
-using Velroren.Production.Ofm.Charts.CdfChart.Properties;
 using Velroren.Production.Ofm.Charts.CdfChart.ViewModels;
 using Velroren.Production.Ofm.Charts.CdfChart.Views;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders;
@@ -105,7 +104,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart
 		{
 			// The entity property cache is cleared before recalculating so the new results don't
 			// read stale entity values.
-			EntityExtensions.ClearEntityPropertiesCache();
+			Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders.EntityExtensions.ClearEntityPropertiesCache();
 			GlobalChangeUpdateInternal();
 		}
 
@@ -293,7 +292,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart
 		private void CurvesToItemList(YAxisViewModel yAxisviewModel, List<InspectorItem> list)
 		{
 
-			IEnumerable<CurveContainerViewModel> curveContainerList = yAxisviewModel.CurveContainers;
+			IEnumerable<CurveContainerViewModel> curveContainerList = yAxisviewModel.CurveContainers.OfType<CurveContainerViewModel>();
 			foreach (CurveContainerViewModel curveContainer in curveContainerList)
 			{
 				if (curveContainer == null)

@@ -9,6 +9,11 @@ namespace Velroren.Production.Ofm.Charts.Common
         Rate,
         Accumulative,
         Annotation,
-        XYContainer
+        XYContainer,
+
+        // The Y axis places of the line chart: left, right, and the seismic (time-depth) track.
+        LeftYAxis,
+        RightYAxis,
+        Seismic
     }
 }

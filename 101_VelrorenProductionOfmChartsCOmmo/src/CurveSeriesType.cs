@@ -12,6 +12,13 @@ namespace Velroren.Production.Ofm.Charts.Common
         AnnotationSeries,
         HorizontalSeries,
         VerticalSeries,
-        ThreePointSeries
+        ThreePointSeries,
+
+        // Curve kinds the line chart's builders and inspector name: a plain line, a step line, a
+        // cross plot (Y against another variable) and a datum line.
+        Line,
+        Step,
+        CrossPlot,
+        Datum
     }
 }

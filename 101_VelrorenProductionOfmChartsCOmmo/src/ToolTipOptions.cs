@@ -12,6 +12,9 @@ namespace Velroren.Production.Ofm.Charts.Common
         [Description("Multiple Curves")]
         Multiple,
         [Description("None")]
-        None
+        None,
+        Disabled = None, // the type-well chart's name
+        [Description("Data Label")]
+        DataLabel
     }
 }

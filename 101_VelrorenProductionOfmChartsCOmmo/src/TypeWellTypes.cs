@@ -9,6 +9,9 @@ namespace Velroren.Production.Ofm.Charts.Common
         P50,
         P90,
         PAvg,
-        PEv
+        PEv,
+        // The kinds of type well the type well manager adds beside the P values.
+        TypeWell,
+        BookAllocation
     }
 }

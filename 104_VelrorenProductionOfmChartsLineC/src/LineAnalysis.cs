@@ -4,11 +4,8 @@ using System.Linq;
 using Infragistics.Controls.Charts;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Api.Helper;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common;
-using Velroren.Production.Ofm.Charts.Common.Events;
-using Velroren.Production.Ofm.Charts.Common.Helper;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
@@ -23,13 +20,10 @@ using Velroren.Production.Ofm.Charts.LineChart.ViewModels;
 using Velroren.Production.Ofm.Charts.LineChart.Views;
 using Velroren.Production.Ofm.Charts.Report;
 using Velroren.Production.Ofm.Charts.ViewPort;
-using Velroren.Production.Ofm.Charts.ViewPort.Models;
 using Velroren.Production.Ofm.Common;
-using Velroren.Production.Ofm.Common.Events;
 using Velroren.Production.Ofm.Common.Inspection;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
-using Velroren.Production.Ofm.PrintManager.Helpers;
 using Velroren.Production.Ofm.PrintManager.Interfaces;
 using Velroren.Production.Ofm.PrintManager.ViewModels;
 
@@ -203,7 +197,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart
         {
             // The entity property cache is cleared first so the rebuild reads fresh values rather
             // than ones cached before the change.
-            EntityExtensions.ClearEntityPropertiesCache();
+            CustomSeries.CurveSeries.Builders.EntityExtensions.ClearEntityPropertiesCache();
             GlobalChangeUpdateInternal();
         }
 

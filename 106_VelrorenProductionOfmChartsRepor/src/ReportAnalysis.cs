@@ -14,6 +14,7 @@ namespace Velroren.Production.Ofm.Charts.Report
     using Ofm.Common;
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders;
+    using EntityExtensions = Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders.EntityExtensions;
 
     [OfmAnalysis("Report", "", "", "", "Velroren.Production.Ofm.Charts.Report.Properties.Resources/columns_32", "Velroren.Production.Ofm.Charts.Report.Properties.Resources/columns_32", AnalysisInstances.Single)]
     [SuppressMessage("ReSharper", "ReturnTypeCanBeEnumerable.Global")]

@@ -1,8 +1,6 @@
 using System.Windows.Markup;
 using Velroren.Production.Ofm.Common;
-using Velroren.Production.Ofm.Common.Controls.Extensions;
 using Velroren.Production.Ofm.Common.Utilities;
-using Velroren.Production.Ofm.Common.Utilities.Converters;
 
 namespace Velroren.Production.Ofm.Charts.TypeWell
 {

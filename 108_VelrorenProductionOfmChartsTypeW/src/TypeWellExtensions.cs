@@ -171,7 +171,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell
         /// <param name="axis">The axis.</param>
         /// <param name="defaultColor">default color.</param>
         /// <returns></returns>
-        public static Brush GetLabelBrush(StraightNumericAxisBase axis, Color defaultColor)
+        public static Brush GetLabelBrush(this StraightNumericAxisBase axis, Color defaultColor)
         {
             var yAxis = axis as NumericYAxis;
             if (yAxis?.SeriesViewer == null)

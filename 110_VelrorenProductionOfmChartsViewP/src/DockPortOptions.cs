@@ -27,17 +27,6 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
     }
 
     /// <summary>
-    /// How a dock control is being shown by the dashboard when PostViewActivated is called.
-    /// </summary>
-    public enum DockControlStatus
-    {
-        Add,
-        Added,
-        InitLayout,
-        InitEmptyLayout
-    }
-
-    /// <summary>
     /// The visibility of each pane, kept while a floating window closes and put back after.
     /// </summary>
     internal class PaneState

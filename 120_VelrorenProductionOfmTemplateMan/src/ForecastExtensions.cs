@@ -6,8 +6,6 @@ using System.Reflection;
 using System.Xml.Serialization;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.Dca;
-using Velroren.Production.Ofm.Common.Forecast;
-using Velroren.Production.Ofm.Common.ForecastTemplates;
 using Velroren.Production.Ofm.Common.TemplateModels;
 
 namespace Velroren.Production.Ofm.TemplateManager
@@ -19,60 +17,43 @@ namespace Velroren.Production.Ofm.TemplateManager
     public static class ForecastExtensions
     {
         /// <summary>
-        /// Many-to-one: every static method except StaticEndRate maps to StaticDeclineRate, so a
-        /// round trip through ToForecastMethod loses the EUR and time variants.
+        /// The editor shows one option per fitted method; the ratio methods (GOR, WOR, WCUT, OCUT)
+        /// are fitted with Arps, so they show as Arps.
         /// </summary>
         public static ForecastTypeOptions ToForecastTypeOptions(this ForecastMethod method)
         {
             switch (method)
             {
-                case ForecastMethod.StaticDeclineRate:
-                    return ForecastTypeOptions.StaticDeclineRate;
-                case ForecastMethod.StaticReservesEURRate:
-                    return ForecastTypeOptions.StaticDeclineRate;
-                case ForecastMethod.StaticGrossEURRate:
-                    return ForecastTypeOptions.StaticDeclineRate;
-                case ForecastMethod.StaticSalesEURRate:
-                    return ForecastTypeOptions.StaticDeclineRate;
-                case ForecastMethod.StaticTimeRate:
-                    return ForecastTypeOptions.StaticDeclineRate;
-                // StaticEndRate is the only static method kept apart; it shows as EndOfLife and
-                // maps back to StaticEndRate.
-                case ForecastMethod.StaticEndRate:
-                    return ForecastTypeOptions.EndOfLife;
-                case ForecastMethod.Depletion:
-                    return ForecastTypeOptions.Depletion;
-                case ForecastMethod.MaintainRate:
-                    return ForecastTypeOptions.MaintainRate;
-                case ForecastMethod.MaintainFluid:
-                    return ForecastTypeOptions.MaintainFluid;
-                // Any method not listed, including ones added later to the enum, shows as
-                // StaticDeclineRate rather than failing.
+                case ForecastMethod.Duong:
+                    return ForecastTypeOptions.Duong;
+                case ForecastMethod.PowerLaw:
+                    return ForecastTypeOptions.PowerLaw;
+                case ForecastMethod.StretchedExponential:
+                    return ForecastTypeOptions.SEPD;
+                case ForecastMethod.Calculated:
+                    return ForecastTypeOptions.Calculated;
                 default:
-                    return ForecastTypeOptions.StaticDeclineRate;
+                    return ForecastTypeOptions.Arps;
             }
         }
 
         /// <summary>
-        /// Inverse mapping; StaticDeclineRate comes back as plain StaticDeclineRate even if it
-        /// started as StaticReservesEURRate or another static variant.
+        /// Inverse mapping; Arps comes back as plain Arps even if it started as a ratio method.
         /// </summary>
         public static ForecastMethod ToForecastMethod(this ForecastTypeOptions method)
         {
             switch (method)
             {
-                case ForecastTypeOptions.StaticDeclineRate:
-                    return ForecastMethod.StaticDeclineRate;
-                case ForecastTypeOptions.Depletion:
-                    return ForecastMethod.Depletion;
-                case ForecastTypeOptions.MaintainFluid:
-                    return ForecastMethod.MaintainFluid;
-                case ForecastTypeOptions.MaintainRate:
-                    return ForecastMethod.MaintainRate;
-                case ForecastTypeOptions.EndOfLife:
-                    return ForecastMethod.StaticEndRate;
+                case ForecastTypeOptions.Duong:
+                    return ForecastMethod.Duong;
+                case ForecastTypeOptions.PowerLaw:
+                    return ForecastMethod.PowerLaw;
+                case ForecastTypeOptions.SEPD:
+                    return ForecastMethod.StretchedExponential;
+                case ForecastTypeOptions.Calculated:
+                    return ForecastMethod.Calculated;
                 default:
-                    return ForecastMethod.StaticDeclineRate;
+                    return ForecastMethod.Arps;
             }
         }
 
@@ -112,32 +93,32 @@ namespace Velroren.Production.Ofm.TemplateManager
                 switch (phase.Name)
                 {
                     case "OIL":
-                        template.OilPlan = BuildDefaultForecastPlan(phase, ForecastMethod.StaticDeclineRate);
+                        template.OilPlan = BuildDefaultForecastPlan(phase, ForecastMethod.Arps);
                         break;
                     case "GAS":
-                        template.GasPlan = BuildDefaultForecastPlan(phase, ForecastMethod.StaticDeclineRate);
+                        template.GasPlan = BuildDefaultForecastPlan(phase, ForecastMethod.Arps);
                         break;
                     case "WATER":
-                        template.WaterPlan = BuildDefaultForecastPlan(phase, ForecastMethod.StaticDeclineRate);
+                        template.WaterPlan = BuildDefaultForecastPlan(phase, ForecastMethod.Arps);
                         break;
 
                     // Apply default ratio plans
                     case "GOR":
-                        template.GorPlan = BuildDefaultRatioPlan(phase, ForecastMethod.StaticGrossEURRate);
+                        template.GorPlan = BuildDefaultRatioPlan(phase, ForecastMethod.Gor);
                         break;
 
                     case "WOR":
-                        template.WorPlan = BuildDefaultRatioPlan(phase, ForecastMethod.StaticReservesEURRate);
+                        template.WorPlan = BuildDefaultRatioPlan(phase, ForecastMethod.Wor);
                         break;
                     case "WCUT":
-                        template.WcutPlan = BuildDefaultRatioPlan(phase, ForecastMethod.StaticTimeRate);
+                        template.WcutPlan = BuildDefaultRatioPlan(phase, ForecastMethod.Wcut);
                         break;
                     case "OCUT":
-                        template.OcutPlan = BuildDefaultRatioPlan(phase, ForecastMethod.StaticSalesEURRate);
+                        template.OcutPlan = BuildDefaultRatioPlan(phase, ForecastMethod.Ocut);
                         break;
                     default:
                         // User defined secondary phases.
-                        template.UserPhasePlans.Add(BuildDefaultForecastPlan(phase, ForecastMethod.StaticDeclineRate));
+                        template.UserPhasePlans.Add(BuildDefaultForecastPlan(phase, ForecastMethod.Arps));
                         break;
                 }
             }
@@ -149,7 +130,7 @@ namespace Velroren.Production.Ofm.TemplateManager
         /// Builds a ratio plan over the default date variable and the phase's cumulative and rate
         /// variables. A null phase gives null.
         /// </summary>
-        internal static RatioForecastPlan BuildDefaultRatioPlan(ForecastPhase phase, ForecastMethod method)
+        internal static RatioForecastPlan BuildDefaultRatioPlan(this ForecastPhase phase, ForecastMethod method)
         {
             if (phase == null)
             {
@@ -173,14 +154,14 @@ namespace Velroren.Production.Ofm.TemplateManager
                     dateVariable, // Variable dateVariable
                     cumVariable, // Variable cumVariable
                     rateVariable, // Variable rateVariable
-                    DataFilterType.Percentage, // DataFilterType dataFilterType
+                    DataFilterType.ConfidenceInterval, // DataFilterType dataFilterType
                     60, // double minTimeUsedInForecast
                     TemplateManagerAnalysis.WorkspaceService.GetNoneVariable(),  // Variable dependentCumVariable
 
-                    HistoricalRatioFunction.Average, //HistoricalRatioFunction historicalRatioFunction, 
-                    StartRatioType.AbsoluteStartTime, //StartRatioType startRatioType, 
+                    HistoricalRatioFunction.Linear, //HistoricalRatioFunction historicalRatioFunction, 
+                    StartRatioType.LastHistorical, //StartRatioType startRatioType, 
                     0, //double startTimeAfterSegment, 
-                    EndRatioType.AbsoluteEndTime, //EndRatioType endRatioType, 
+                    EndRatioType.Default, //EndRatioType endRatioType, 
                     0 //double endTimeAfterSegment
                 },
                 CultureInfo.InvariantCulture)
@@ -215,7 +196,7 @@ namespace Velroren.Production.Ofm.TemplateManager
                     cumVariable, // Variable cumVariable
                     rateVariable, // Variable rateVariable
                     true, // bool autoTimeAxis
-                    DataFilterType.Percentage, // DataFilterType dataFilterType
+                    DataFilterType.ConfidenceInterval, // DataFilterType dataFilterType
                     100, // double dataFilterValue
                     DateTime.Now, // DateTime dataRangeFilterDate
                     null, // TimeFilterType? timeFilterType
@@ -238,11 +219,11 @@ namespace Velroren.Production.Ofm.TemplateManager
         }
 
         /// <summary>
-        /// Arps defaults: exponential-hyperbolic optimized regression with positive b and Di
-        /// limits, and one starting segment added after construction.
+        /// Arps defaults: rate-time analysis, best-fit regression with optimized b and Di, and one
+        /// starting segment added after construction.
         /// </summary>
         internal static ArpsForecastPlan DefaultArpsForecastPlan(
-            ForecastPhase phase,
+            this ForecastPhase phase,
             Variable dateVariable,
             Variable rateVariable,
             Variable cumVariable)
@@ -256,16 +237,16 @@ namespace Velroren.Production.Ofm.TemplateManager
                     dateVariable, 
                     cumVariable, 
                     rateVariable,
-                    rateVariable.DefaulTimePeriodLength == TimePeriodUnit.Month,
-                    ArpsAnalysisType.DCA_ARPS_ANALYSIS__EXPONNTIAL_HYPERBOLIC,
-                    ArpsRegressionType.DCA_ARPS_REGRESSION__OPTIMIZED,
-                    BValueLimit.Positive,
+                    rateVariable.DefaulTimePeriodLength == ResultTimePeriodLength.Month,
+                    ArpsAnalysisType.RateTime,
+                    ArpsRegressionType.BestFit,
+                    BValueLimit.Optimize,
                     0,
                     false,
                     0,
                     false, 
                     0,
-                    DiValueLimit.Positive,
+                    DiValueLimit.Optimize,
                     false,
                     0,
                     false,
@@ -286,7 +267,7 @@ namespace Velroren.Production.Ofm.TemplateManager
         }
 
         internal static DuongForecastPlan DefaultDuongForecastPlan(
-            ForecastPhase phase,
+            this ForecastPhase phase,
             Variable dateVariable,
             Variable rateVariable,
             Variable cumVariable)
@@ -315,7 +296,7 @@ namespace Velroren.Production.Ofm.TemplateManager
         }
 
         internal static SepdForecastPlan DefaultSepdForecastPlan(
-            ForecastPhase phase,
+            this ForecastPhase phase,
             Variable dateVariable,
             Variable rateVariable,
             Variable cumVariable)
@@ -345,7 +326,7 @@ namespace Velroren.Production.Ofm.TemplateManager
         }
 
         internal static PowerLawForecastPlan DefaultPowerLawForecastPlan(
-            ForecastPhase phase,
+            this ForecastPhase phase,
             Variable dateVariable,
             Variable rateVariable,
             Variable cumVariable)
@@ -376,11 +357,11 @@ namespace Velroren.Production.Ofm.TemplateManager
         }
 
         /// <summary>
-        /// Not called by the shown builders; gives a decline-type calculated plan with no source
-        /// plans and a zero percent value.
+        /// Not called by the shown builders; gives a not-yet-calculated plan with no source plans
+        /// and a zero percent value.
         /// </summary>
         internal static CalculatedForecastPlan DefaultCalculatedForecastPlan(
-            ForecastPhase phase,
+            this ForecastPhase phase,
             Variable dateVariable,
             Variable rateVariable,
             Variable cumVariable)
@@ -396,8 +377,8 @@ namespace Velroren.Production.Ofm.TemplateManager
                     rateVariable,
                     60.00, // FitMinTime
                     2.0, // MinQR
-                    rateVariable.DefaulTimePeriodLength == TimePeriodUnit.Month, // bool monthData,
-                    CalculatedForecastOption.Decline, // CalculatedForecastOption calcForecastOption,
+                    rateVariable.DefaulTimePeriodLength == ResultTimePeriodLength.Month, // bool monthData,
+                    CalculatedForecastOption.None, // CalculatedForecastOption calcForecastOption,
                     null, // ForecastPlan plan1,
                     null, // ForecastPlan plan2
                     0.0, // double percentValue,
@@ -429,20 +410,20 @@ namespace Velroren.Production.Ofm.TemplateManager
             }
             def.Index = segmentIndex;
             def.Name = "Schedule " + segmentIndex;
-            def.StartTimeType = StartTimeType.AbsoluteStartTime;
-            def.StartRateType = def.Index > 1 ? StartRateType.Start_Rate_Of_Previous_Segment : StartRateType.Start_Rate_At_First_Data_Point;
+            def.StartTimeType = StartTimeType.FromHistorical;
+            def.StartRateType = def.Index > 1 ? StartRateType.Previous : StartRateType.FromHistorical;
             def.PrimaryPhase = string.Empty;
-            def.EndTimeType = EndTimeType.AbsoluteDateTime;
+            def.EndTimeType = EndTimeType.MonthsFromStart;
             // The default segment runs 120 months, that is 10 years, from its start.
             def.EndTime_MonthsFromStart = 120;
-            def.EndRateType = EndRateType.EndRate;
+            def.EndRateType = EndRateType.Rate;
             def.EndRate = 0.1; // first value in the range of end rate options
-            def.SegmentReservesType = ReservesType.NoReserves;
+            def.SegmentReservesType = ReservesType.UserInput;
             def.SegmentReserves = 0;
-            def.TotalReservesType = ReservesType.NoReserves;
+            def.TotalReservesType = ReservesType.UserInput;
             def.TotalReserves = 0;
-            def.UserDeclineType = UserDeclineType.None;
-            def.UserDeclineRateType = UserDeclineRateType.None;
+            def.UserDeclineType = UserDeclineType.HistoricalRegression;
+            def.UserDeclineRateType = UserDeclineRateType.HistoricalRegression;
             return def;
         }
 

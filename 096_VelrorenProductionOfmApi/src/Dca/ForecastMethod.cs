@@ -23,6 +23,7 @@ namespace Velroren.Production.Ofm.Api.Dca
         Ocut,
         [Description("Calculated Analysis")]
         Calculated,
+        ArpsHyperbolic = Arps, // the type well manager's name
         /// <summary>
         /// Unknown is -1 and sits last, so Arps stays zero. A member added after Unknown would take
         /// the value 0 and collide with Arps.

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Input;
-using Velroren.Production.Ofm.Charts.Annotation.ViewModels;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
-using Velroren.Production.Ofm.Charts.ViewModels;
 using Velroren.Production.Ofm.Common.Utilities;
 
 namespace Velroren.Production.Ofm.Charts.AnnotationManager.ViewModels

@@ -7,17 +7,13 @@ using System.Windows.Input;
 using Infragistics.Windows.DockManager;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
-using Velroren.Production.Ofm.Charts.AnnotationManager.Entities;
 using Velroren.Production.Ofm.Charts.AnnotationManager.Models;
 using Velroren.Production.Ofm.Charts.Common;
-using Velroren.Production.Ofm.Charts.Common.CategoryPicker;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
-using Velroren.Production.Ofm.Charts.ViewPort.ViewModels;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Interfaces;
-using Velroren.Production.Ofm.Common.Models.Extensions;
 using Velroren.Production.Ofm.Common.ViewModels;
 using OfmTypeExtensions = Velroren.Production.Ofm.Charts.Common.Extensions.OfmTypeExtensions;
 
@@ -612,21 +608,21 @@ namespace Velroren.Production.Ofm.Charts.AnnotationManager.ViewModels
             if (ShowRelatedEntities)
             {
                 var entities = GetRelatedEntities(entityCollection, filteredCategories).Union(entityCollection);
-                annotations = AnnotationService.GetAnnotations(entities: entities);
+                annotations = AnnotationService.GetAnnotations(DateTime.MinValue, DateTime.MaxValue, entities);
                 return annotations;
             }
 
             // Skips the service call when no entities are selected.
             annotations = !entityCollection.Any()
                 ? new List<Api.Annotation>()
-                : AnnotationService.GetAnnotations(entities: entityCollection);
+                : AnnotationService.GetAnnotations(DateTime.MinValue, DateTime.MaxValue, entityCollection);
 
             // Merges in category-level annotations. Entity annotations win when both sets contain
             // the same AnnotationId.
             if (filteredCategories.Any())
             {
                 // in a category concept, but it has entity direct annotations
-                var itemsHaveEntityDirectAnnotations = AnnotationService.GetAnnotations(categories: filteredCategories);
+                var itemsHaveEntityDirectAnnotations = AnnotationService.GetAnnotations(DateTime.MinValue, DateTime.MaxValue, filteredCategories);
                 annotations = Joins(annotations, itemsHaveEntityDirectAnnotations);
             }
             return annotations;

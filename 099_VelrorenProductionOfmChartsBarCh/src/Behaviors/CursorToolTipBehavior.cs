@@ -12,7 +12,7 @@ using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.BarChart.ViewModels;
 using System.Windows.Media;
 using Velroren.Production.Ofm.Charts.BarChart.Utilities;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
 using System.Collections.Generic;
 using Velroren.Production.Ofm.Common.Extensions;
@@ -36,13 +36,13 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Behaviors
         /// </summary>
         private TooltipInfo FragmentInfo { get; set; }
 
-        protected override void OnAttachCore(Infragistics.Controls.SeriesViewer chart)
+        protected override void OnAttachCore(Infragistics.Controls.Charts.SeriesViewer chart)
         {
             chart.SeriesMouseMove += Chart_SeriesMouseMove;
             chart.SeriesMouseLeave += Chart_SeriesMouseLeave;
         }
 
-        protected override void OnDetachCore(Infragistics.Controls.SeriesViewer chart)
+        protected override void OnDetachCore(Infragistics.Controls.Charts.SeriesViewer chart)
         {
             chart.SeriesMouseMove -= Chart_SeriesMouseMove;
             chart.SeriesMouseLeave -= Chart_SeriesMouseLeave;
@@ -78,7 +78,7 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Behaviors
             }
             // The shown rows are cleared on each move unless the Multi option is selected. In
             // Multi mode they stay, so they can be updated in place.
-            ClearSeriesInfo(vm.SelectedToolTipOption != ToolTipOptions.Multi.ToString());
+            ClearSeriesInfo(vm.SelectedToolTipOption != ToolTipOptions.Multiple.ToString());
             AddCurveTooltip(e, chart);
         }
 
@@ -91,7 +91,7 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Behaviors
                 return;
             }
             HideToolTip();
-            ClearSeriesInfo(vm.SelectedToolTipOption != ToolTipOptions.Multi.ToString());
+            ClearSeriesInfo(vm.SelectedToolTipOption != ToolTipOptions.Multiple.ToString());
         }
 
         internal void AddCurveTooltip(ChartMouseEventArgs e, XamDataChart xamDataChart)
@@ -118,7 +118,7 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Behaviors
             // through to the single-item path.
             if (CanSupportMultipleTooltips(e.Series))
             {
-                if (vm.SelectedToolTipOption == ToolTipOptions.Multi.ToString())
+                if (vm.SelectedToolTipOption == ToolTipOptions.Multiple.ToString())
                 {
                     SetCanvasPosition(e.GetPosition(xamDataChart));
                     ShowToolTip();
@@ -517,6 +517,25 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Behaviors
             }
 
             return TooltipInfo;
+        }
+
+        /// <summary>
+        /// The row of the hovered item: a bar item's own values, or the curve's value in the
+        /// hovered property bag. The curve is the series' (or, for a fragment, its parent series')
+        /// and the container the one of the series' Y axis that holds it.
+        /// </summary>
+        private TooltipInfo BuildTooltipItem(Series series, object item)
+        {
+            var curve = series.Tag as CurveViewModel ?? (ChartHelper.GetPropertyValue(series, "ParentSeries") as Series)?.Tag as CurveViewModel;
+            var container = series.GetYAxisViewModel()?.CurveContainers.OfType<CurveContainerViewModel>().FirstOrDefault(x => x.Curves.Contains(curve));
+            if (item is BarSeriesItem barItem)
+            {
+                return BuildBarSeriesItemTooltipItem(series, barItem, container);
+            }
+
+            return item is PropertyBag bag && curve != null
+                ? BuildPropertyBagItemTooltipItem(series, bag, container, curve, container?.SplitByCategory?.CategoryValueName ?? string.Empty)
+                : null;
         }
 
         private string GetValueMemberPath(Series series)

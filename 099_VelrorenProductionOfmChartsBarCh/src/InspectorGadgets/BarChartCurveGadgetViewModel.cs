@@ -9,7 +9,6 @@ using Velroren.Production.Ofm.Charts.CustomSeries.BarSeries;
 using System.Linq;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Utilities;
-using Velroren.Production.Ofm.Charts.Common.ViewModels.Helpers;
 
 namespace Velroren.Production.Ofm.Charts.BarChart.InspectorGadgets
 {

@@ -1,32 +1,21 @@
 using System.Windows;
-using Velroren.Production.Common.Automation;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
-using Velroren.Production.Ofm.Charts.BarChart.Models;
-using Velroren.Production.Ofm.Charts.BarChart.Serialization;
-using Velroren.Production.Ofm.Charts.BarChart.Services;
 using Velroren.Production.Ofm.Charts.BarChart.Utilities;
 using Velroren.Production.Ofm.Charts.Common;
-using Velroren.Production.Ofm.Charts.Common.Constants;
+using static Velroren.Production.Ofm.Charts.Common.Constants;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Common.Printing;
-using Velroren.Production.Ofm.Charts.Common.PropertyEditors;
-using Velroren.Production.Ofm.Charts.Common.Serialization;
-using Velroren.Production.Ofm.Charts.Common.Serialization.Infragistics;
 using Velroren.Production.Ofm.Charts.Common.Utilities;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
-using Velroren.Production.Ofm.Charts.ViewPort.Constants;
-using Velroren.Production.Ofm.Common.Constants;
 using Velroren.Production.Ofm.Common.Interfaces;
-using Velroren.Production.Ofm.Common.PropertyEditors;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Infragistics.Windows.DockManager.Events;
 using System.Windows.Input;
 using Infragistics.Controls.Charts;
 using Infragistics.Windows.DockManager;
-using PanelType = Velroren.Production.Ofm.Common.Constants.PanelType;
 
 #pragma warning disable 1591
 

@@ -14,7 +14,6 @@ namespace Velroren.Production.Ofm.Charts.BarChart.ViewModels
     using Velroren.Production.Ofm.Common;
     using Velroren.Production.Ofm.Common.Extensions;
     using Velroren.Production.Ofm.Common.Interfaces;
-    using Velroren.Production.Ofm.Common.Managers;
     using Velroren.Production.Ofm.Common.ViewModels;
 
     /// <summary>

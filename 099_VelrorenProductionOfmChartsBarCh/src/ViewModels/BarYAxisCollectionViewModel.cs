@@ -6,18 +6,16 @@ using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.BarChart.Utilities;
 using Velroren.Production.Ofm.Charts.Common;
-using Velroren.Production.Ofm.Charts.Common.Constants;
+using static Velroren.Production.Ofm.Charts.Common.Constants;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
-using Velroren.Production.Ofm.Charts.Common.Serialization;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using System.Windows.Input;
-using Velroren.Production.Ofm.Charts.BarChart.Constants;
 #pragma warning disable 1591
 
 namespace Velroren.Production.Ofm.Charts.BarChart.ViewModels

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Controls;
 using Infragistics.DragDrop;
 using Velroren.Production.Ofm.Charts.BarChart.Utilities;

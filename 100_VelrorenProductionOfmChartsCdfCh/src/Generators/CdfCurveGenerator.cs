@@ -148,7 +148,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Generators
                 axisViewModel.Index = count;
                 LegendTitle legendTitle = new LegendTitle(axisViewModel.Title.Text, axisViewModel.Model.Id);
                 LegendItemInfo lastInfo = null;
-                VariableNameType nameType = theViewModel.LegendViewModel?.VariableTitleType ?? VariableNameType.Short;
+                VariableNameType nameType = theViewModel.LegendViewModel?.VariableTitleType ?? VariableNameType.DisplayName;
                 foreach (LegendItemInfo info in grp)
                 {
                     if (IsNewVariable(lastInfo, info))

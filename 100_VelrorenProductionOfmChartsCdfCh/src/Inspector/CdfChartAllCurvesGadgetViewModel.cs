@@ -138,11 +138,11 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Inspector
             // The axis, container and curve built here exist only inside the inspector. They hold
             // the shared settings, and every Save handler copies its change onto the real curves.
             var yAxis = new YAxisViewModel(
-                    this.CdfAnalysis.ViewModelFactory,
+                    CdfAnalysis.ViewModelFactory,
                     new OfmYAxis("Line"));
 
             var curveContainerViewModel = new CurveContainerViewModel(
-                this.CdfAnalysis.ViewModelFactory,
+                CdfAnalysis.ViewModelFactory,
                 new OfmCurveContainer());
 
             var curveViewModel = new CurveViewModel(
@@ -456,7 +456,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Inspector
 
             // This item, and the thickness, shape and size items after it, are enabled only in
             // Custom mode, that is when IsDefaultColor is false.
-            var lineTypeProperty = new LineTypeValueItem(!curveViewModel.IsDefaultColor, LineTypeProperty, curveViewModel.LineLineType.Parse())
+            var lineTypeProperty = new LineTypeValueItem(!curveViewModel.IsDefaultColor, LineTypeProperty, curveViewModel.LineLineType.ParseEnum(OfmLineType.Solid))
             {
                 Save = lineType =>
                     {

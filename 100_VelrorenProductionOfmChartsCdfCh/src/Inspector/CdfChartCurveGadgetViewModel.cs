@@ -224,7 +224,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Inspector
             }
 
             // Line Type
-            var lineTypeProperty = new LineTypeValueItem(!curveViewModel.IsDefaultColor, LineTypeProperty, curveViewModel.LineLineType.Parse())
+            var lineTypeProperty = new LineTypeValueItem(!curveViewModel.IsDefaultColor, LineTypeProperty, curveViewModel.LineLineType.ParseEnum(OfmLineType.Solid))
             {
                 Save = (OfmLineType lineType) =>
                 {

@@ -13,5 +13,12 @@ namespace Velroren.Production.Ofm.Charts.Common.Algorithm
         [Description("SEPD")]     Sepd,
         [Description("Power Law")] PowerLaw,
         [Description("Calculated")] Calculated,
+        [Description("User")] User,
+        [Description("Fit")] Fit,
+        [Description("Hyperbolic")] Hc,
+        [Description("Gringarten")] Gringarten,
+        [Description("Fetkovich")] Fetkovich,
+        [Description("Blasingame")] Blasingame,
+        [Description("LEF")] LEF,
     }
 }

@@ -12,6 +12,16 @@ namespace Velroren.Production.Ofm.Charts.Common.DataCache
         [Description("Elapsed Months")]
         ElapsedMonths,
         [Description("Elapsed Days")]
-        ElapsedDays
+        ElapsedDays,
+        // The names the type-well chart gives the same options.
+        None = Date,
+        TrueDate = Date,
+        Calendar = Date,
+        CommonTime = Date,
+        Monthly = ElapsedMonths,
+        MonthsOnProduction = ElapsedMonths,
+        Days = ElapsedDays,
+        Daily = ElapsedDays,
+        DaysOnProduction = ElapsedDays
     }
 }

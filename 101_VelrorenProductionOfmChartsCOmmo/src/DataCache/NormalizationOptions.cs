@@ -17,6 +17,9 @@ namespace Velroren.Production.Ofm.Charts.Common.DataCache
         [Description("Flowing Time")]
         FlowingCompressedTime,
         [Description("Peak Flowing Time")]
-        PeakCompressedTime
+        PeakCompressedTime,
+        // The names the type-well chart gives the same options.
+        Normal = None,
+        ByVolumeDays = FlowingTime
     }
 }

@@ -188,6 +188,14 @@ namespace Velroren.Production.Ofm.Charts.Common.InspectorGadgets
         }
 
         /// <summary>
+        /// The same without a font colour item (the chart panels that add their own).
+        /// </summary>
+        public static IList<BaseItem> CreateTextBoxItems(TextBoxViewModel vm, string listName = null, double minValue = 2, double maxValue = 48)
+        {
+            return CreateTextBoxItems(vm, listName, false, minValue, maxValue);
+        }
+
+        /// <summary>
         /// Each item writes straight into the given font object, so edits change that shared
         /// instance.
         /// </summary>

@@ -12,14 +12,40 @@ namespace Velroren.Production.Ofm.Charts.Common.Series
     /// </summary>
     public class ChartPointList : List<ICurveSeriesItem>
     {
+        /// <summary>The series whose points these are.</summary>
+        public Infragistics.Controls.Charts.Series Series { get; set; }
+
+        public double XMin { get; set; }
+
+        public double XMax { get; set; }
+
+        public double YMin { get; set; }
+
+        public double YMax { get; set; }
+
+        /// <summary>The top of the stack at the last point (stacked and percent charts).</summary>
+        public double YEndMax { get; set; }
+
+        public double MarkerMin { get; set; }
+
+        public double MarkerMax { get; set; }
+
+        /// <summary>True once RenderData holds the screen points of the current data.</summary>
+        public bool IsBuilt { get; set; }
+
+        public SeriesCollection RenderData { get; set; }
     }
 
     /// <summary>
-    /// What a series draws: its lines as lists of screen points (a gap starts a new list).
+    /// What a series draws: its lines as lists of screen points (a gap starts a new list) and its
+    /// points with their screen positions.
     /// </summary>
     public class SeriesCollection
     {
-        public List<PointCollection> PointCollections { get; } = new List<PointCollection>();
+        public List<PointCollection> PointCollections { get; set; } = new List<PointCollection>();
+
+        /// <summary>The points with their screen positions, markers and labels drawn at them.</summary>
+        public List<ICurveSeriesItem> BubbleCollection { get; } = new List<ICurveSeriesItem>();
     }
 
     /// <summary>

@@ -51,6 +51,28 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             }
         }
 
+        /// <summary>True while the axis keeps its default colour (black) rather than CustomColor.</summary>
+        public bool IsDefaultColor => Model.IsDefaultColor;
+
+        /// <summary>The colour the user gave the axis.</summary>
+        public Color CustomColor => Color;
+
+        private Color defaultColor = Colors.Black;
+
+        /// <summary>The colour the axis takes from its series while it keeps its default colour.</summary>
+        public Color DefaultColor
+        {
+            get { return defaultColor; }
+            set
+            {
+                defaultColor = value;
+                OnPropertyChanged();
+            }
+        }
+
+        /// <summary>The curve that stands for the whole axis (a Y axis's; none on other axes).</summary>
+        public virtual Curve CurveViewModel => null;
+
         public string AlternativeTitle
         {
             get { return Model.AlternativeTitle; }

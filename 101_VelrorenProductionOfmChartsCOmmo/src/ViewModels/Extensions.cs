@@ -86,7 +86,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         /// <summary>
         /// This methods calculates an offset value that is added to both ends of the chart for Log/Linear
         /// </summary>
-        public static double GetPaddingForChartRange(double minValue, double maxValue, bool isLog, int percentChartPadding)
+        public static double GetPaddingForChartRange(this double minValue, double maxValue, bool isLog, int percentChartPadding)
         {
 
             //log -> calculate the "distance" of the two values in a logarithmic sense

@@ -18,8 +18,34 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
     /// One plotted point of a curve: its X and Y values (with the date it stands for), the entity
     /// it belongs to, and the values that size and colour its marker.
     /// </summary>
-    public class ScatterSeriesItem : ICurveSeriesItem
+    public class ScatterSeriesItem : ICurveSeriesItem, IDimensionsItem
     {
+        public ScatterSeriesItem()
+        {
+        }
+
+        /// <summary>A copy of the point (a null point gives a blank one).</summary>
+        public ScatterSeriesItem(ScatterSeriesItem point)
+        {
+            if (point == null)
+            {
+                return;
+            }
+
+            foreach (var property in typeof(ScatterSeriesItem).GetProperties())
+            {
+                if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
+                {
+                    property.SetValue(this, property.GetValue(point));
+                }
+            }
+        }
+
+        public ScatterSeriesItem Clone()
+        {
+            return new ScatterSeriesItem(this);
+        }
+
         public double XValue { get; set; }
 
         public double YValue { get; set; }
@@ -91,6 +117,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         /// </summary>
         public string ColorByName { get; set; }
 
+        /// <summary>The entity of the colour-by category the point is coloured for.</summary>
+        public EntityIdentifier ColorByEntityIdentifier { get; set; }
+
         /// <summary>
         /// The name of the category value or entity that shapes the point's marker.
         /// </summary>
@@ -105,5 +134,14 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         public RangeDouble SizeByValueRange { get; set; }
 
         public RangeDouble XValueRange { get; set; }
+
+        /// <summary>
+        /// The point as text: its entity, date, values and marker, so two points with equal text
+        /// plot the same.
+        /// </summary>
+        public string ToItemString()
+        {
+            return $"{Entity?.Name}|{Date:o}|{XValue}|{YValue}|{RadiusRangeValue}|{ColorByValue}|{ColorByRangeValue}|{PointType}|{Color}|{IsSelected}";
+        }
     }
 }

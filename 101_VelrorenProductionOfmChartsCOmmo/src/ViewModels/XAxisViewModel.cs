@@ -1,6 +1,7 @@
 // Written for this build: the first commit uses this view model of the chart common library but
 // no part holds it. Only the members that its callers use.
 using Velroren.Production.Ofm.Charts.Common.DataCache;
+using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.Models;
 
 namespace Velroren.Production.Ofm.Charts.Common.ViewModels
@@ -21,12 +22,34 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         public XAxisViewModel(OfmViewModelFactory factory, OfmXAxis model, ElapsedOptions elapsedTime) : base(model)
         {
             this.elapsedTime = elapsedTime;
-            VariableViewModel = new ContainerVariableViewModel(model.ContainerVariable);
+            variableViewModel = new ContainerVariableViewModel(model.ContainerVariable);
         }
 
         public new OfmXAxis Model => (OfmXAxis)_ofmModel;
 
-        public ContainerVariableViewModel VariableViewModel { get; }
+        private ContainerVariableViewModel variableViewModel;
+
+        /// <summary>The axis's variable; a new one is written to the model too.</summary>
+        public ContainerVariableViewModel VariableViewModel
+        {
+            get { return variableViewModel; }
+            set
+            {
+                variableViewModel = value;
+                Model.ContainerVariable = value.Model;
+                OnPropertyChanged();
+                OnPropertyChanged(nameof(IsVariableTypeDate));
+            }
+        }
+
+        /// <summary>True when the axis's variable is a date.</summary>
+        public bool IsVariableTypeDate => variableViewModel.IsVariableTypeDate;
+
+        /// <summary>Names the axis after its variable again (a custom title stays).</summary>
+        public void RefreshTitle()
+        {
+            Title.Text = AxisViewModelTitleHelper.GetDisplayTitle(string.Empty, variableViewModel);
+        }
 
         public ElapsedOptions ElapsedTime
         {

@@ -73,6 +73,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 
         public Curve Curve { get; }
 
+        public override Curve CurveViewModel => Curve;
+
         /// <summary>
         /// True when the axis has curves to show.
         /// </summary>
@@ -174,6 +176,43 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         /// <summary>
         /// Tells the chart to measure the axis again.
         /// </summary>
+        /// <summary>
+        /// Lines up the gridlines of the axes: each axis that sets no limits of its own gets round
+        /// bounds and a round step (decades on a log axis), and then as many steps as the axis
+        /// that needs most, so that their gridlines fall at the same heights. With lockZeroMin a
+        /// non-negative axis starts at 0.
+        /// </summary>
+        public static void FindCommonScaleGridlines(System.Collections.Generic.IEnumerable<IYAxisViewModel> yAxes, bool lockZeroMin = false)
+        {
+            const int maxTicks = 10;
+            var scales = yAxes.Where(a => a?.AxisScale != null && !a.AxisScale.IsStatic).Select(a => a.AxisScale).ToList();
+            var linear = new System.Collections.Generic.List<Tuple<AxisScaleViewModel, AxisNumericScaleCalculator>>();
+            var intervals = 0;
+            foreach (var scale in scales)
+            {
+                if (scale.IsLogarithmic)
+                {
+                    var log = new AxisLogScaleCalculator(scale.CalculatedMinValue, scale.CalculatedMaxValue);
+                    scale.CalculatedMinValue = log.Minimum;
+                    scale.CalculatedMaxValue = log.Maximum;
+                    intervals = Math.Max(intervals, log.NumIntervals);
+                    continue;
+                }
+
+                var low = lockZeroMin && scale.CalculatedMinValue >= 0 ? 0 : scale.CalculatedMinValue;
+                var calculator = new AxisNumericScaleCalculator(low, scale.CalculatedMaxValue, maxTicks);
+                linear.Add(Tuple.Create(scale, calculator));
+                intervals = Math.Max(intervals, calculator.NumIntervals);
+            }
+
+            foreach (var item in linear)
+            {
+                item.Item1.CalculatedMinValue = item.Item2.Minimum;
+                item.Item1.CalculatedMaxValue = item.Item2.Minimum + item.Item2.Interval * intervals;
+                item.Item1.CalculatedIncrement = item.Item2.Interval;
+            }
+        }
+
         public void RefreshAxisExtent()
         {
             OnPropertyChanged("AxisExtent");

@@ -24,7 +24,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
         /// Chooses the label colour for an axis from the outline colours of the stacked column
         /// series on it, falling back to defaultColor.
         /// </summary>
-        public static Brush GetBarChartLabelBrush(Axis axis, Color defaultColor)
+        public static Brush GetBarChartLabelBrush(this Axis axis, Color defaultColor)
         {
             var numericYAxis = axis as NumericYAxis;
             if (numericYAxis?.SeriesViewer == null)

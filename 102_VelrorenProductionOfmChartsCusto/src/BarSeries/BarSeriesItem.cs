@@ -17,8 +17,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
         public string DisplayEntityName { get; set; }
         public string SplitByName { get; set; }
         public string DisplaySplitByName { get; set; }
-        public Common.Models.EntityIdentifier EntityIdentifier { get; set; }
-        public Common.Models.EntityIdentifier SplitByEntityIdentifier { get; set; }
+        public Charts.Common.Models.EntityIdentifier EntityIdentifier { get; set; }
+        public Charts.Common.Models.EntityIdentifier SplitByEntityIdentifier { get; set; }
 
         private DateTime _dateBackingField;
         public DateTime Date

@@ -81,7 +81,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
 
                 // If the y-axis tag is not an IYAxisViewModel, or no container holds this curve,
                 // container is null and the fragments are kept as they are.
-                var container = (yAxis.Tag as Common.Interfaces.IYAxisViewModel)?.CurveContainers
+                var container = (yAxis.Tag as Charts.Common.Interfaces.IYAxisViewModel)?.CurveContainers
                     .OfType<CurveContainerViewModel>()
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
                 if (container != null)
@@ -153,7 +153,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
 
                 // Container lookup: a null axis tag or a curve found in no container leaves the
                 // fragments as they are.
-                var container = (yAxis.Tag as Common.Interfaces.IYAxisViewModel)?.CurveContainers
+                var container = (yAxis.Tag as Charts.Common.Interfaces.IYAxisViewModel)?.CurveContainers
                     .OfType<CurveContainerViewModel>()
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
                 if (container != null)
@@ -218,7 +218,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
 
                 // Without a matching container, reinitiliseSeries stays false and the current
                 // fragments are kept.
-                var container = (yAxis.Tag as Common.Interfaces.IYAxisViewModel)?.CurveContainers
+                var container = (yAxis.Tag as Charts.Common.Interfaces.IYAxisViewModel)?.CurveContainers
                     .OfType<CurveContainerViewModel>()
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
                 if (container != null)

@@ -7,7 +7,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
 {
     public class Line : OfmCategoryChartType
     {
-        public override System.Type SeriesType => typeof(LineSeries);
+        public override System.Type SeriesType => typeof(Infragistics.Controls.Charts.LineSeries);
 
         public override string ToString()
         {
@@ -18,7 +18,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
         {
             // The value path indexes the item's Property indexer with the curve name followed
             // directly by its id, so two curves with the same name still bind to different values.
-            var series = new LineSeries { XAxis = xAxis, YAxis = yAxis, Title = curve.DisplayTitle, ValueMemberPath = "Property[" + curve.Name + curve.Id + "]", Tag = curve };
+            var series = new Infragistics.Controls.Charts.LineSeries { XAxis = xAxis, YAxis = yAxis, Title = curve.DisplayTitle, ValueMemberPath = "Property[" + curve.Name + curve.Id + "]", Tag = curve };
             AddHorizontalAnchoredCategorySeriesLabels(curve, series);
             return series;
         }
@@ -26,7 +26,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
         public override void SetupExistingSeries(Series series, CurveViewModel curve, NumericYAxis yAxis, CategoryXAxis xAxis, ObservableCollection<StackedFragmentSeries> fragmentSeries, List<Series> historyList)
         {
             // A series of any other type is left untouched and stays in the history list.
-            if (series is LineSeries line)
+            if (series is Infragistics.Controls.Charts.LineSeries line)
             {
                 line.XAxis = xAxis;
                 line.YAxis = yAxis;

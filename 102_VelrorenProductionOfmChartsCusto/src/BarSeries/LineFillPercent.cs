@@ -61,7 +61,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                 var curveContainerHasChanged = false;
                 // A Tag that is not an axis view model leaves the container null, so the existing
                 // fragments are kept.
-                var yAxisViewModel = yAxis.Tag as Common.Interfaces.IYAxisViewModel;
+                var yAxisViewModel = yAxis.Tag as Charts.Common.Interfaces.IYAxisViewModel;
 
                 // Is SplitBy the same as before ?
 

@@ -59,7 +59,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                 var curveContainerHasChanged = false;
                 // If the axis Tag is not an axis view model, the container lookup yields null and
                 // the current fragments stay as they are.
-                var yAxisViewModel = yAxis.Tag as Common.Interfaces.IYAxisViewModel;
+                var yAxisViewModel = yAxis.Tag as Charts.Common.Interfaces.IYAxisViewModel;
 
                 // Is SplitBy the same as before ?
 

@@ -61,7 +61,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
 
                 // The y-axis Tag is expected to hold the axis view model. If it does not, no
                 // container is found and the existing fragments are kept.
-                var yAxisViewModel = yAxis.Tag as Common.Interfaces.IYAxisViewModel;
+                var yAxisViewModel = yAxis.Tag as Charts.Common.Interfaces.IYAxisViewModel;
 
                 // Is SplitBy the same as before ?
 

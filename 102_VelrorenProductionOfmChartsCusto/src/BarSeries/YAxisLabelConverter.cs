@@ -10,7 +10,6 @@ using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Common.Extensions;
-using CommonExtensions = Velroren.Production.Ofm.Charts.Common.Extensions.CommonExtensions;
 
 using Infragistics.Controls.Charts;
 

@@ -48,6 +48,14 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.Common
 		/// <summary>
 		/// The unstacked bar.
 		/// </summary>
-		UnstackedBar = 8
+		UnstackedBar = 8,
+
+		// The kinds of the CDF chart's curves (the CDF line and its histogram bars) and of its
+		// scatter and range bar axes; they draw as lines.
+		Cdf = 9,
+
+		ScatterChart = 10,
+
+		RangeBar = 11
 	}
 }

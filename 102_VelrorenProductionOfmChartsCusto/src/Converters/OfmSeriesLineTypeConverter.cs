@@ -51,7 +51,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.Converters
 					return OfmLineStyleEnum.Dash;
 				case OfmLineTypeEnum.Dot:
 					return OfmLineStyleEnum.Dot;
-				case OfmLineTypeEnum.Empty:
+				case OfmLineTypeEnum.None:
 					return OfmLineStyleEnum.None;
 				default:
 					return OfmLineStyleEnum.Solid;

@@ -12,12 +12,9 @@ using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
-using Velroren.Production.Ofm.Charts.Common.Renderer;
 using Velroren.Production.Ofm.Charts.Common.Series;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.ViewPort;
-using Velroren.Production.Ofm.Charts.ViewPort.Common;
-using Velroren.Production.Ofm.Charts.ViewPort.Common.Viewports;
 using Velroren.Production.Ofm.Common.Series;
 using Velroren.Production.Ofm.Common.Utilities;
 
@@ -1405,7 +1402,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries
             return RenderChartType?.GetItemUnderMouse(series, position, allowMouseAbovePoint);
         }
 
-        public Series GetSeriesUnderMouse(Point position, bool allowMouseAbovePoint)
+        public Series GetSeriesUnderMouse(Point position, bool allowMouseAbovePoint = false)
         {
             // An aggregate series is hit-tested as one unit. For other types the result is a child
             // curve, or null when none is near.

@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
-using Infragistics.Collections;
 using Infragistics.Controls;
 using Infragistics.Controls.Charts;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
@@ -96,7 +95,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries
                 if (thisSeries.ParentSeries == null)
                     return;
                 // A highlight change needs only a UI redraw, not a full one.
-                thisSeries.ParentSeries.RenderOfmLineSeries(thisSeries, RenderType.UiOnly, isCalledFromPropertyChanged: true);
+                thisSeries.ParentSeries.RenderOfmLineSeries(thisSeries, RenderType.UiOnly, highlightChange: true);
             }));
 
         public static readonly DependencyProperty IsSelectedProperty = DependencyProperty.Register(nameof(IsSelected), typeof(bool), typeof(CurveSeries),

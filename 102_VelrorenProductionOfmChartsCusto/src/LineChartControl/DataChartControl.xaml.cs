@@ -164,23 +164,26 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 
                             switch (curveVm.CurveSeriesType)
                             {
-                                case CurveSeriesType.Curve:
+                                // The line chart's curves (a variable against the X axis) are
+                                // drawn as curves too.
+                                case CurveSeriesType.CurveSeries:
+                                case CurveSeriesType.CrossPlot:
                                     var addCurveSeries = this.AddCurveSeries(containerSeries, curveVm, chart);
                                     resetCollectionBuilder.Add(addCurveSeries as CurveSeries.CurveSeries);
                                     index++;
                                     break;
-                                case CurveSeriesType.Scatter:
+                                case CurveSeriesType.ScatterSeries:
                                     var scatterSeries = this.AddScatterSeries(curveVm, horizontalAxis, axis, chart);
                                     collectionBuilder.Add(scatterSeries);
                                     index++;
                                     break;
-                                case CurveSeriesType.ScatterLine:
+                                case CurveSeriesType.ScatterLineSeries:
                                     var scatterLineSeries =
                                         this.AddScatterLineSeries(curveVm, horizontalAxis, axis, chart);
                                     collectionBuilder.Add(scatterLineSeries);
                                     index++;
                                     break;
-                                case CurveSeriesType.MutipointAnnotation:
+                                case CurveSeriesType.AnnotationSeries:
                                     // Annotations and limits get fixed z-index values whatever
                                     // useAutoZIndex says. Any auto value set above is overwritten,
                                     // and index is not advanced for them.
@@ -189,19 +192,19 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
                                         chartViewModel.Parent, chart, horizontalAxis, axis);
                                     collectionBuilder.Add(annotationSeries);
                                     break;
-                                case CurveSeriesType.HorizontalLimit:
+                                case CurveSeriesType.HorizontalSeries:
                                     curveVm.ZIndex = 990;
                                     var horizontalSeries =
                                         this.AddHorizontalSeries(curveVm, chartViewModel.Parent, chart, horizontalAxis, axis);
                                     collectionBuilder.Add(horizontalSeries);
                                     break;
-                                case CurveSeriesType.VerticalLimit:
+                                case CurveSeriesType.VerticalSeries:
                                     curveVm.ZIndex = 990;
                                     var verticalSeries =
                                         this.AddVerticalSeries(curveVm, chartViewModel.Parent, chart, horizontalAxis, axis);
                                     collectionBuilder.Add(verticalSeries);
                                     break;
-                                case CurveSeriesType.MultiPointLimit:
+                                case CurveSeriesType.ThreePointSeries:
                                     // The multi-point limit gets the highest fixed value of all
                                     // these types.
                                     curveVm.ZIndex = 1000; //3 Point Curve
@@ -242,7 +245,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
                     ? allCurves.OrderByDescending(c => YValueMax(c.CurveItems)).ToList()
                     : allCurves.ToList();
 
-                if (thickCurves.Any(c => c.CurveSeriesType == CurveSeriesType.Curve))
+                if (thickCurves.Any(c => c.CurveSeriesType == CurveSeriesType.CurveSeries || c.CurveSeriesType == CurveSeriesType.CrossPlot))
                     return true;
             }
 

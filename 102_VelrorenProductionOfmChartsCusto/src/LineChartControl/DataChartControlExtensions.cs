@@ -27,6 +27,7 @@ using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using ToolTipOptions = Velroren.Production.Ofm.Charts.Common.ToolTipOptions;
 using XamDataChart = Infragistics.Controls.Charts.XamDataChart;
+using Color = System.Windows.Media.Color;
 
 namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 {
@@ -713,7 +714,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 			DateTime maxDate = DefaultMaxDate;
 			DateTime minDate = DefaultMinDate;
 
-			bool isElapsed = elapsedTime != ElapsedOptions.None;
+			bool isElapsed = elapsedTime != ElapsedOptions.Date;
 
 			// Elapsed time turns a date variable into a numeric axis.
 			bool isNumericAxis = !xAxis.VariableViewModel.IsVariableTypeDate || isElapsed;
@@ -829,49 +830,49 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 			var newTuple = new Tuple<DateTime, DateTime>(rangeTuple.Item2.MinValue, rangeTuple.Item2.MaxValue);
 			switch (option)
 			{
-				case DateRangeOptions.Days1:
+				case DateRangeOptions.OneDay:
 					// Half a day is added so the last daily point is not on the edge of the
 					// window.
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddDays(-1), max);
 					break;
-				case DateRangeOptions.Days3:
+				case DateRangeOptions.ThreeDays:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddDays(-3), max);
 					break;
-				case DateRangeOptions.Days5:
+				case DateRangeOptions.FiveDays:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddDays(-5), max);
 					break;
-				case DateRangeOptions.Months1:
+				case DateRangeOptions.OneMonth:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-1), max);
 					break;
-				case DateRangeOptions.Months3:
+				case DateRangeOptions.ThreeMonths:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-3), max);
 					break;
-				case DateRangeOptions.Months6:
+				case DateRangeOptions.SixMonths:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-6), max);
 					break;
-				case DateRangeOptions.Yearly1:
+				case DateRangeOptions.OneYear:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddYears(-1), max);
 					break;
-				case DateRangeOptions.Yearly3:
+				case DateRangeOptions.ThreeYears:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddYears(-3), max);
 					break;
-				case DateRangeOptions.Yearly5:
+				case DateRangeOptions.FiveYears:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddYears(-5), max);
 					break;
-				case DateRangeOptions.Yearly10:
+				case DateRangeOptions.TenYears:
 					max = max.AddHours(12);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddYears(-10), max);
 					break;
-				case DateRangeOptions.YearToDate:
+				case DateRangeOptions.YTD:
 					// Year to date runs from 1 January of the current year to one day past the
 					// current time, whatever the data range is.
 					max = DateTime.Now.AddDays(1);
@@ -895,49 +896,49 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 			var newTuple = new Tuple<DateTime, DateTime>(rangeTuple.Item2.MinValue, rangeTuple.Item2.MaxValue);
 			switch (option)
 			{
-				case DateRangeOptions.Days1:
+				case DateRangeOptions.OneDay:
 					// In the monthly presets the day options widen to one month, and the end gets
 					// half a month of headroom so the last monthly point is inside the window.
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-1), max);
 					break;
-				case DateRangeOptions.Days3:
+				case DateRangeOptions.ThreeDays:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-1), max);
 					break;
-				case DateRangeOptions.Days5:
+				case DateRangeOptions.FiveDays:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-1), max);
 					break;
-				case DateRangeOptions.Months1:
+				case DateRangeOptions.OneMonth:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-1), max);
 					break;
-				case DateRangeOptions.Months3:
+				case DateRangeOptions.ThreeMonths:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-3), max);
 					break;
-				case DateRangeOptions.Months6:
+				case DateRangeOptions.SixMonths:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddMonths(-6), max);
 					break;
-				case DateRangeOptions.Yearly1:
+				case DateRangeOptions.OneYear:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddYears(-1), max);
 					break;
-				case DateRangeOptions.Yearly3:
+				case DateRangeOptions.ThreeYears:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddYears(-3), max);
 					break;
-				case DateRangeOptions.Yearly5:
+				case DateRangeOptions.FiveYears:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddYears(-5), max);
 					break;
-				case DateRangeOptions.Yearly10:
+				case DateRangeOptions.TenYears:
 					max = max.AddDays(15);
 					newTuple = new Tuple<DateTime, DateTime>(max.AddYears(-10), max);
 					break;
-				case DateRangeOptions.YearToDate:
+				case DateRangeOptions.YTD:
 					max = DateTime.Now.AddDays(1);
 					newTuple = new Tuple<DateTime, DateTime>(new DateTime(max.Year, 1, 1), max);
 					break;
@@ -1084,7 +1085,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 
 		public static FontFamily GetFontFamily(string name)
 		{
-			return Velroren.Production.Ofm.Charts.Common.Extensions.CommonExtensions.ToFontFamily(name);
+			return Velroren.Production.Ofm.Charts.Common.Extensions.ChartExtensions.ToFontFamily(name);
 		}
 
 		public static FontWeight GetFontWeight(bool isBold)
@@ -1323,9 +1324,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 		public static ToolTipOptions TooltipOption(this XamDataChart xamDataChart)
 		{
 			// No chart or no tooltip-aware view model means tooltips are off.
-			if (xamDataChart == null) return ToolTipOptions.Off;
+			if (xamDataChart == null) return ToolTipOptions.None;
 			ITooltip dataChartViewModel = WPFUtility.FindVisualAncestor<DataChartControl>(xamDataChart)?.GraphViewModel as ITooltip;
-			if(dataChartViewModel == null) return ToolTipOptions.Off;
+			if(dataChartViewModel == null) return ToolTipOptions.None;
 			return dataChartViewModel.SelectedToolTipOption;
 		}
 		#endregion

@@ -85,9 +85,9 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Generators
                 }
             }
 
-            // Falls back to Mnemonic when there is no legend view model, although the item infos
+            // Falls back to the display name when there is no legend view model, although the item infos
             // above already dereference LegendViewModel.
-            VariableNameType nameType = vm.LegendViewModel?.VariableTitleType ?? VariableNameType.Mnemonic;
+            VariableNameType nameType = vm.LegendViewModel?.VariableTitleType ?? VariableNameType.DisplayName;
 	
 	        // Grouping by YAxis
 	        IEnumerable<IGrouping<NumericYAxis, LegendItemInfo>> legendGroup = infos.GroupBy(x => GetYAxis(x.ParentSeries)).Select(x => x);

@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.LineChart.Resources;
 using Infragistics.Controls.Charts;
+using Velroren.Production.Ofm.Charts.TypeWell.Builders;
 
 namespace Velroren.Production.Ofm.Charts.LineChart.Utilities
 {

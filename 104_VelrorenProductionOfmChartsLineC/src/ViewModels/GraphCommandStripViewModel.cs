@@ -172,7 +172,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart.ViewModels
                 this.LineGraph.IsAnnotationsVisible = value;
                 // Showing annotations in any non-hidden state leaves edit mode and exits full
                 // screen on the enclosing viewport control. Hiding them does neither.
-                if (this.LineGraph.IsAnnotationsVisible != AnnotationDisplayState.Hidden)
+                if (this.LineGraph.IsAnnotationsVisible != AnnotationDisplayState.Off)
                 {
                     if (this.LineGraph.IsInEditMode)
                     {

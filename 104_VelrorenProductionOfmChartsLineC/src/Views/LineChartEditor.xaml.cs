@@ -6,6 +6,7 @@ using Velroren.Production.Ofm.Common.Utilities;
 using System.Linq;
 using System.Windows.Controls;
 using Velroren.Production.Ofm.Charts.Common.Models;
+using Velroren.Production.Ofm.Charts.Common.ViewModels;
 
 namespace Velroren.Production.Ofm.Charts.LineChart.Views
 {

@@ -13,6 +13,8 @@ using Infragistics.Windows;
 
 namespace Velroren.Production.Ofm.Charts.LineChart.Views
 {
+    using Utilities = Infragistics.Windows.Utilities;
+
     /// <summary>
     /// Interaction logic for Variable grid.
     /// </summary>
@@ -158,9 +160,9 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Views
                 {
                     // Every axis that has curves is made visible, including a former hidden
                     // placeholder.
-                    if (!yAxe.IsYAxisVisible)
+                    if (!yAxe.IsVisible)
                     {
-                        yAxe.IsYAxisVisible = true;
+                        yAxe.IsVisible = true;
                     }
                 }
                 else
@@ -176,7 +178,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Views
 
             // A fresh hidden empty axis is always appended, so exactly one placeholder stays at
             // the end.
-            lineGraph.YAxes.Add(new OfmYAxis("Line") { IsYAxisVisible = false });
+            lineGraph.YAxes.Add(new OfmYAxis("Line") { IsVisible = false });
             IYAxisCollectionViewModel yAxixe = viewModel.YAxes;
             // Setting YAxes to null and back to the same instance forces bindings to refresh,
             // since assigning the same value alone may not raise a change.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Entity.Spatial;
 using System.Linq;
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Api.Unit;
+using static Velroren.Production.Ofm.Api.Unit;
 using Velroren.Production.Ofm.Charts.Common;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Extensions;

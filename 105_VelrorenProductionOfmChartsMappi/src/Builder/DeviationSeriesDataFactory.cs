@@ -1,3 +1,4 @@
+using Color = System.Windows.Media.Color;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Common.Helpers;

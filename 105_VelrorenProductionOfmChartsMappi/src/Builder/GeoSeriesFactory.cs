@@ -1,6 +1,5 @@
 namespace Velroren.Production.Ofm.Charts.Mapping.Builder
 {
-    using Graph.Interface.Layer;
     using Infragistics.Controls.Charts;
     using Infragistics.Controls.Maps;
     using Interface;

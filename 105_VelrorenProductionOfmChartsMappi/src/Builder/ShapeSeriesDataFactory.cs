@@ -1,5 +1,5 @@
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Api.Unit;
+using static Velroren.Production.Ofm.Api.Unit;
 using Velroren.Production.Ofm.Charts.Common;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Extensions;

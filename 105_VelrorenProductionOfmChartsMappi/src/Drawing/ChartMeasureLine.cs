@@ -23,7 +23,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
     public class ChartMeasureLine : ChartDrawing
     {
         public override bool IsShape => false;
-        protected override Figures.FigureType DrawingType { get; } = Figures.FigureType.MeasureLine;
+        protected override FigureType DrawingType { get; } = FigureType.MeasureLine;
 
         #region Constructor
         public ChartMeasureLine(IDrawingViewModel viewModel, Figure figure, MouseDrawingBehavior info)

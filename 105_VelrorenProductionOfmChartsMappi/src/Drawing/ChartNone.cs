@@ -30,7 +30,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
         {
             get
             {
-                return FigureType.ChartNone;
+                return FigureType.None;
             }
         }
 

@@ -1,3 +1,4 @@
+using OfmFont = Velroren.Production.Ofm.Common.Models.OfmFont;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -53,7 +53,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
     /// <summary>
     /// GridAreaFilter Constructor
     /// </summary>
-    public GridAreaFilter(IDrawingViewModel viewModel, Figure figure, MouseDrawingBehavior info)
+    public GridAreaFilter(IDrawingViewModel viewModel, Figure figure, MouseDrawingBehavior info = null)
       : base(viewModel, figure, info)
     {
     }

@@ -7,8 +7,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
     using System.Collections;
     using System.ComponentModel;
     using Common.InspectorGadgets;
-    using Common.Inspection;
-    using Common.Inspection.ViewModels;
+    using Velroren.Production.Ofm.Common.Inspection;
+    using Velroren.Production.Ofm.Common.Inspection.ViewModels;
     using Common.Series;
     using Drawing;
     using Utility;

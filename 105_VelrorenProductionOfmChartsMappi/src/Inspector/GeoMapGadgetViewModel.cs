@@ -7,7 +7,7 @@ using Velroren.Production.Ofm.Charts.Mapping.ViewModel;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Inspection;
 using Velroren.Production.Ofm.Common.Inspection.ViewModels;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.Utilities;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Inspector

@@ -1,3 +1,4 @@
+using PixelMap = Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap.PixelMap;
 using Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmBubbleSeries;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 

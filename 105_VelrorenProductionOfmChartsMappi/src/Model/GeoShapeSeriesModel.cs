@@ -1,3 +1,4 @@
+using OfmFont = Velroren.Production.Ofm.Common.Models.OfmFont;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common;
 using Velroren.Production.Ofm.Common;

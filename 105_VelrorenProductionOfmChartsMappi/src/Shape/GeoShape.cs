@@ -5,7 +5,7 @@ using Velroren.Production.Ofm.Charts.Mapping.Interface;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.Utility;
 using Velroren.Production.Ofm.Common.Series;
-using PixelMap = Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmBubbleSeries.PixelMap;
+using PixelMap = Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap.PixelMap;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Shape
 {

@@ -1,3 +1,4 @@
+using PixelMap = Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap.PixelMap;
 #region
 
 using Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmBubbleSeries;

@@ -9,7 +9,7 @@ using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Series;
-using PixelMap = Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmBubbleSeries.PixelMap;
+using PixelMap = Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap.PixelMap;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Shape
 {

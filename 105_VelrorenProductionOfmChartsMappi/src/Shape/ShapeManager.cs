@@ -1,3 +1,4 @@
+using OfmBubbleSeries = Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap;
 using Velroren.Production.Ofm.Charts.Mapping.GeoSeries;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.Utility;

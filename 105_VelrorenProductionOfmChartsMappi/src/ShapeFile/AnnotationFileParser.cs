@@ -10,7 +10,7 @@ using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Models;
 using Velroren.Production.Ofm.Common.Series;
 using System.Windows.Media;
-using OfmColor = Velroren.Production.Ofm.Common.Models.OfmColor;
+using OfmColor = Velroren.Production.Ofm.Api.PlugIn.OfmColor;
 using System.Diagnostics;
 using Velroren.Production.Ofm.Common.Interfaces;
 

@@ -6,9 +6,9 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
-using Velroren.Production.Ofm.Charts.Mapping.Annotations;
+using Velroren.Production.Ofm.Common.Annotations;
 using Velroren.Production.Ofm.Charts.Mapping.Wms;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.View
 {

@@ -15,7 +15,7 @@ using Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.ShapeFile;
 using Velroren.Production.Ofm.Common.Legend;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.Utilities;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel

@@ -1,3 +1,4 @@
+using Color = System.Windows.Media.Color;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -22,7 +22,7 @@ using Velroren.Production.Ofm.Charts.Mapping.Resources;
 using Velroren.Production.Ofm.Charts.Mapping.ShapeFile;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Legend;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Var = Velroren.Production.Ofm.Api.Variable;

@@ -18,7 +18,7 @@ using Velroren.Production.Ofm.Charts.Mapping.Wms;
 using Velroren.Production.Ofm.Common.Common;
 using Velroren.Production.Ofm.Common.Legend;
 using Velroren.Production.Ofm.Common.Models;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.Utilities;
 
 #endregion

@@ -9,7 +9,7 @@ using System.Windows.Input;
 using System.Xml.Linq;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Common.Models;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Wms
 {

@@ -5,7 +5,6 @@ using Velroren.Production.Ofm.Charts.Report.ViewModel;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Inspection;
 using Velroren.Production.Ofm.Common.Interfaces;
-using Velroren.Production.Ofm.Common.Resource.Properties;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.DockLegend;
 using System.Collections.Generic;
@@ -102,7 +101,7 @@ namespace Velroren.Production.Ofm.Charts.Report.Behaviors
             }
 
             // The key "Analysis" is the same string that InspectProperty writes through
-            // nameof(ReportAnalysis.Analysis). If it is absent, analysisKey is null and only a
+            // nameof(Analysis). If it is absent, analysisKey is null and only a
             // report with a null AssociatedAnalysis would match.
             lastPickInfo.ExtraDataItems.TryGetValue("Analysis", out var analysisKey);
             // A rebuild of a report for a different analysis leaves lastPickInfo untouched, so the
@@ -319,7 +318,7 @@ namespace Velroren.Production.Ofm.Charts.Report.Behaviors
                 ImageSource = AnalysisImage,
                 ExtraDataItems =
                             {
-                                [nameof(ReportAnalysis.Analysis)] = analysis
+                                [nameof(Analysis)] = analysis
                             }
             };
 

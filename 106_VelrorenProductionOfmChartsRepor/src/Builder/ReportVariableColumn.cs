@@ -2,15 +2,12 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Data;
 using Infragistics.Windows.Controls;
-using Infragistics.Windows.Controls.ColumnChooser;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.Editors;
-using Velroren.Production.Ofm.Charts.Report.Controls;
 using Velroren.Production.Ofm.Charts.Report.Converters;
 using Velroren.Production.Ofm.Charts.Report.Model;
 using Velroren.Production.Ofm.Charts.Report.ViewModel;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Ofm.Api.Helpers.Extensions;
 
 namespace Velroren.Production.Ofm.Charts.Report.Builder
 {

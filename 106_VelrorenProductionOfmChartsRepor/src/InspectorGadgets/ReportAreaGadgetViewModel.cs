@@ -152,37 +152,33 @@ namespace Velroren.Production.Ofm.Charts.Report.InspectorGadgets
             // m supplies only the starting values. Each Save writes through vm.ChartMargin as it
             // stands when the edit is made.
             var m = vm.ChartMargin;
-            // Every margin is a percentage limited to the range 0 to 30, edited with a slider.
+            // Every margin is a percentage limited to the range 0 to 30.
             var leftMargin = new ValueItemWithRange<double>(
                 "Left Margin %",
                 m.Left,
                 0,
-                30,
-                showSlider: true) { Save = d => { vm.ChartMargin.Left = d; } };
+                30) { Save = d => { vm.ChartMargin.Left = d; } };
             page1.Properties.Add(leftMargin);
 
             var rightMargin = new ValueItemWithRange<double>(
                 "Right Margin %",
                 m.Right,
                 0,
-                30,
-                showSlider: true) { Save = d => { vm.ChartMargin.Right = d; } };
+                30) { Save = d => { vm.ChartMargin.Right = d; } };
             page1.Properties.Add(rightMargin);
 
             var topMargin = new ValueItemWithRange<double>(
                 "Top Margin %",
                 m.Top,
                 0,
-                30,
-                showSlider: true) { Save = d => { vm.ChartMargin.Top = d; } };
+                30) { Save = d => { vm.ChartMargin.Top = d; } };
             page1.Properties.Add(topMargin);
 
             var bottomMargin = new ValueItemWithRange<double>(
                 "Bottom Margin %",
                 m.Bottom,
                 0,
-                30,
-                showSlider: true) { Save = d => { vm.ChartMargin.Bottom = d; } };
+                30) { Save = d => { vm.ChartMargin.Bottom = d; } };
             page1.Properties.Add(bottomMargin);
 
             return page1;
@@ -198,15 +194,14 @@ namespace Velroren.Production.Ofm.Charts.Report.InspectorGadgets
                 page1.IsOpen = true;
             }
 
-            // The list is editable, so the saved format string may be one that is not among these
-            // names.
+            // A saved format string may be a custom pattern that is not among these names.
             var names = vm.GetDateFormatNames().ToList();
             var dateFormatStringProperty =
                 new ValueItemWithSelectionList(
                     "Date Format",
                     vm.OfmDateFormatString,
                     names,
-                    PresentationStyle.EditableList)
+                    PresentationStyle.ComboBox)
                 {Save = s => { vm.OfmDateFormatString = s; }};
             page1.Properties.Add(dateFormatStringProperty);
 
@@ -259,7 +254,7 @@ namespace Velroren.Production.Ofm.Charts.Report.InspectorGadgets
                 { Save = s => { titleBox.Alignment = s; } };
                 page1.Properties.Add(alignment);
 
-                var fontItems = PropertyHelper.CreateFontItems(titleBox.Font);
+                var fontItems = PropertyHelper.CreateFontItems(titleBox.Font, false);
                 foreach (var fontItem in fontItems)
                 {
                     // Title text size is not offered here. Only font family, bold, italic and any
@@ -305,7 +300,7 @@ namespace Velroren.Production.Ofm.Charts.Report.InspectorGadgets
                 { Save = s => { subtitleBox.Alignment = s; } };
                 page1.Properties.Add(alignment);
 
-                var fontItems = PropertyHelper.CreateFontItems(subtitleBox.Font);
+                var fontItems = PropertyHelper.CreateFontItems(subtitleBox.Font, false);
                 foreach (var fontItem in fontItems)
                 {
                     // Subtitle size is left out for the same reason as the title.
@@ -399,7 +394,7 @@ namespace Velroren.Production.Ofm.Charts.Report.InspectorGadgets
         }
 
         /// <summary>
-        /// Builds a font family/bold/italic item and a size slider from minFontSize to maxFontSize,
+        /// Builds a font family/bold/italic item and a size item from minFontSize to maxFontSize,
         /// plus a colour item when showColor is true. Each family, style or size edit writes into
         /// font and then calls ReportChanged on reportViewModel.
         /// </summary>
@@ -426,7 +421,7 @@ namespace Velroren.Production.Ofm.Charts.Report.InspectorGadgets
             };
             items.Add(fontItem);
 
-            var sizeItem = new ValueItemWithRange<double>("Font Size", font.Size, minFontSize, maxFontSize, showSlider: true)
+            var sizeItem = new ValueItemWithRange<double>("Font Size", font.Size, minFontSize, maxFontSize)
             {
                 Save = d =>
                 {

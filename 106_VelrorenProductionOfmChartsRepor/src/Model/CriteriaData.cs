@@ -1,8 +1,10 @@
 namespace Velroren.Production.Ofm.Charts.Report.Model
 {
+    using System;
     using System.ComponentModel;
 
     using Velroren.Production.Ofm.Api.PlugIn;
+    using Velroren.Production.Ofm.Common.Extensions;
 
     /// <summary>
     /// One highlighting criterion: an operator, two comparison values (the second used by operators
@@ -95,6 +97,55 @@ namespace Velroren.Production.Ofm.Charts.Report.Model
         public static void AddOperatorMenuType(CriteriaData criteria)
         {
             criteria.Operator.OperatorMenuType = 0;
+        }
+
+        /// <summary>
+        /// True when the value meets the operator: against compareTo when the criterion compares
+        /// with another column, else against Value (and Value2 for Between, inclusive). Numbers,
+        /// dates and text (ignoring case) are compared; a missing or NaN value never matches.
+        /// </summary>
+        internal bool Matches(object value, object compareTo)
+        {
+            var searchType = string.IsNullOrEmpty(Operator?.OperatorType) ? SearchTypes.None : Operator.OperatorType.ParseEnum(SearchTypes.None);
+            int first;
+            int second;
+            switch (value)
+            {
+                case double number when !double.IsNaN(number):
+                    first = number.CompareTo(compareTo as double? ?? Value.ValueDouble);
+                    second = number.CompareTo(Value2.ValueDouble);
+                    break;
+                case DateTime date:
+                    first = date.CompareTo(compareTo as DateTime? ?? Value.ValueDateTime);
+                    second = date.CompareTo(Value2.ValueDateTime);
+                    break;
+                case string text when text.Length > 0:
+                    first = string.Compare(text, compareTo as string ?? Value.ValueString, StringComparison.OrdinalIgnoreCase);
+                    second = string.Compare(text, Value2.ValueString, StringComparison.OrdinalIgnoreCase);
+                    break;
+                default:
+                    return false;
+            }
+
+            switch (searchType)
+            {
+                case SearchTypes.Greater:
+                    return first > 0;
+                case SearchTypes.GreaterEqual:
+                    return first >= 0;
+                case SearchTypes.Equal:
+                    return first == 0;
+                case SearchTypes.LessEqual:
+                    return first <= 0;
+                case SearchTypes.Less:
+                    return first < 0;
+                case SearchTypes.NotEqual:
+                    return first != 0;
+                case SearchTypes.Between:
+                    return first >= 0 && second <= 0;
+                default:
+                    return false;
+            }
         }
 
         protected override void CreateOfmType(OfmTypeBuilder typeBuilder)

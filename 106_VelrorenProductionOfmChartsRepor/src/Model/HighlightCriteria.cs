@@ -1,5 +1,4 @@
 using System;
-using Velroren.Production.Ofm.Api.PlugIn.MetaData;
 
 namespace Velroren.Production.Ofm.Charts.Report.Model
 {

@@ -1,3 +1,4 @@
+using Velroren.Production.Ofm.Api.PlugIn;
 using ApiPlugIn = Velroren.Production.Ofm.Api.PlugIn;
 using ChartCommonModels = Velroren.Production.Ofm.Charts.Common.Models;
 using ChartCommonViewModels = Velroren.Production.Ofm.Charts.Common.ViewModels;

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Media;
 using Velroren.Production.Ofm.Common.Extensions;
+using Velroren.Production.Ofm.Api.PlugIn;
 using ApiPlugIn = Velroren.Production.Ofm.Api.PlugIn;
 using OfmCommonModels = Velroren.Production.Ofm.Common.Models;
 

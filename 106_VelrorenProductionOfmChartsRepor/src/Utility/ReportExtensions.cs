@@ -6,6 +6,7 @@ using Velroren.Production.Ofm.Common.Extensions;
 using Infragistics.Windows.Controls;
 using Infragistics.Windows.DataPresenter;
 using System.Windows;
+using Color = System.Windows.Media.Color;
 
 namespace Velroren.Production.Ofm.Charts.Report.Utility
 {

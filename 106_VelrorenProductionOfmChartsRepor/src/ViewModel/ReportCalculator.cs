@@ -14,6 +14,7 @@ using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
+using Color = System.Windows.Media.Color;
 
 namespace Velroren.Production.Ofm.Charts.Report.ViewModel
 {

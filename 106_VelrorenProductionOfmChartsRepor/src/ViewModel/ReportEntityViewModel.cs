@@ -56,7 +56,7 @@ namespace Velroren.Production.Ofm.Charts.Report.ViewModel
         public ReportEntityViewModel(OfmReportEntity entityColumnBase,
             ReportEntityContainerViewModel parent,
             IEnumerable<ReportSeriesItem> entityColumnItems,
-            Result<double> result) : this(entityColumnBase, parent)
+            Result<double> result = null) : this(entityColumnBase, parent)
         {
             Result = result;
             EntityColumnItems = entityColumnItems;

@@ -8,6 +8,7 @@ using Velroren.Production.Ofm.Charts.Report.Builder;
 using Velroren.Production.Ofm.Charts.Report.Model;
 using Velroren.Production.Ofm.Common.Models;
 using Velroren.Production.Ofm.Common.ViewModels;
+using OfmFont = Velroren.Production.Ofm.Common.Models.OfmFont;
 
 namespace Velroren.Production.Ofm.Charts.Report.ViewModel
 {

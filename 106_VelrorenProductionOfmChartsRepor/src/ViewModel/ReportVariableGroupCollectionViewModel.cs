@@ -36,7 +36,7 @@ namespace Velroren.Production.Ofm.Charts.Report.ViewModel
             // returns early too.
             _entitySelectorViewModel = WorkspaceService != null ? new EntitySelectorViewModel(true) : null;
             // Built once; RefreshCategories always puts this same instance at index 0.
-            _noneCategory = ConstructIdentifierFromCategory(new Tuple<string, CategoryType>("None", CategoryType.STRING));
+            _noneCategory = ConstructIdentifierFromCategory(new Tuple<string, CategoryType>("None", CategoryType.String));
             Categories = new List<EntityIdentifierViewModel>();
             // Deferred query over this collection, so each ToList in HandleEntitiesChanged and
             // HandleVariablesChanged sees the groups and containers present at that moment, not

@@ -79,6 +79,21 @@ namespace Velroren.Production.Ofm.Charts.Report.ViewModel
         /// </summary>
         public ContainerVariableViewModel VariableViewModel { get; set; }
 
+        /// <summary>The variable's settings, as the variable view model holds them.</summary>
+        public ContainerVariableViewModel Variable => VariableViewModel;
+
+        public Velroren.Production.Ofm.Api.Multiplier Multiplier => VariableViewModel.Multiplier;
+
+        public Velroren.Production.Ofm.Api.ResultTimePeriodLength Frequency => VariableViewModel.Frequency;
+
+        public string FillType => VariableViewModel.FillType;
+
+        public int ReportDecimals => VariableViewModel.ReportDecimals;
+
+        /// <summary>The column's alignment ("Left", "Center" or "Right") as a text alignment.</summary>
+        public System.Windows.TextAlignment TextAlignment =>
+            Alignment == "Left" ? System.Windows.TextAlignment.Left : Alignment == "Center" ? System.Windows.TextAlignment.Center : System.Windows.TextAlignment.Right;
+
         /// <summary>
         /// Get container variable based on currently selected variable view model.
         /// </summary>

@@ -1,6 +1,6 @@
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using System;
 using System.Globalization;
 using System.Windows.Data;

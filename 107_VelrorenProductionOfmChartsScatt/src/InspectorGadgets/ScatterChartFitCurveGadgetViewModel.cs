@@ -257,7 +257,7 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.InspectorGadgets
 
             // The line type is stored as a string, so it is parsed for display and converted back
             // with ToString() on save.
-            var lineType = new AllLineTypeValueItem("Line Type", fitViewModel.LineType.Parse())
+            var lineType = new AllLineTypeValueItem("Line Type", fitViewModel.LineType.ParseEnum(OfmLineType.DashLine))
             {
                 Save = lineType => fitViewModel.LineType = lineType.ToString()
             };

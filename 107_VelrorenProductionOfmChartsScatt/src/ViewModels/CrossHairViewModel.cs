@@ -112,21 +112,21 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.ViewModels
             // The X value writes straight through to the model's X and its default flag, and falls
             // back to 0.0 when it holds no user value.
             XValue = new Defaultable<double>(
-                                    userValue: crossHairModel.X.UserValue, 
-                                    updateViewAction: () => OnPropertyChanged("XValue"), 
-                                    updateModelAction: (x) => { crossHairModel.X.UserValue = x; return x; }, 
-                                    hasUserValueChecker: () => crossHairModel.X.IsUserValueSet, 
+                                    customValue: crossHairModel.X.UserValue, 
+                                    propertyChangedAction: () => OnPropertyChanged("XValue"), 
+                                    setCustomValueFunc: (x) => { crossHairModel.X.UserValue = x; return x; }, 
+                                    isCustomValueSetFunc: () => crossHairModel.X.IsUserValueSet, 
                                     isDefault: crossHairModel.X.IsDefault, 
-                                    updateIsDefault: (x) => { crossHairModel.X.IsDefault = x; return x; }, 
+                                    setIsDefaultFunc: (x) => { crossHairModel.X.IsDefault = x; return x; }, 
                                     defaultValue: 0.0);
             // Y mirrors X, bound to the model's Y with the same 0.0 default.
             YValue = new Defaultable<double>(
-                                    userValue: crossHairModel.Y.UserValue,
-                                    updateViewAction: () => OnPropertyChanged("YValue"),
-                                    updateModelAction: (x) => { crossHairModel.Y.UserValue = x; return x; },
-                                    hasUserValueChecker: () => crossHairModel.Y.IsUserValueSet,
+                                    customValue: crossHairModel.Y.UserValue,
+                                    propertyChangedAction: () => OnPropertyChanged("YValue"),
+                                    setCustomValueFunc: (x) => { crossHairModel.Y.UserValue = x; return x; },
+                                    isCustomValueSetFunc: () => crossHairModel.Y.IsUserValueSet,
                                     isDefault: crossHairModel.Y.IsDefault,
-                                    updateIsDefault: (x) => { crossHairModel.Y.IsDefault = x; return x; },
+                                    setIsDefaultFunc: (x) => { crossHairModel.Y.IsDefault = x; return x; },
                                     defaultValue: 0.0);
         }
     }

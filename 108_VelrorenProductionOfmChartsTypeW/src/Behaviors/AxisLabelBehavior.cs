@@ -69,7 +69,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
                 {
                     // The title TextBlock, whose DataContext is TitleSettings, is used as the hit
                     // target. When there is none, the whole panel counts.
-                    FrameworkElement fe = WPFUtility.FindVisualChildren<TextBlock>(horizontalAxisLabelPanel).FirstOrDefault(tb => tb.DataContext is TitleSettings) ?? horizontalAxisLabelPanel;
+                    FrameworkElement fe = (FrameworkElement)WPFUtility.FindVisualChildren<TextBlock>(horizontalAxisLabelPanel).FirstOrDefault(tb => tb.DataContext is TitleSettings) ?? horizontalAxisLabelPanel;
                     Point point = ev.GetPosition(fe);
                     // The position is relative to fe, so the click is inside when X lies in [0,
                     // ActualWidth) and Y lies in [0, ActualHeight).

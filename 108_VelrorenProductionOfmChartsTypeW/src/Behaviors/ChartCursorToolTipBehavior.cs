@@ -1,4 +1,5 @@
 using Infragistics.Controls;
+using Infragistics.Controls.Charts;
 using Velroren.Production.Ofm.Charts.Common.Behaviors;
 using System.Windows;
 

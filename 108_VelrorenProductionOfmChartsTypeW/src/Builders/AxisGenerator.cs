@@ -10,7 +10,6 @@ using System.Windows.Media;
 using Infragistics.Controls.Charts;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
-using Velroren.Production.Ofm.Charts.Common.Properties;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.TypeWell.ViewModel;
 using Velroren.Production.Ofm.Common.Converters;

@@ -162,7 +162,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Inspector
             group.Properties.Add(CreateDefaultCustomList(typePelriTecModel, curveViewModel, PresentationStyle.RadioButton));
             // Actual curves show a colour picker only when there is no colour-by-category, and
             // never show line type or marker type.
-            if (curveViewModel.CurveType == TypeWellCurveType.Actual)
+            if (curveViewModel.CurveType == TypeCurveType.Production)
             {
                 if (typePelriTecModel.ColorByCategory.IsNone())
                 {
@@ -179,13 +179,13 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Inspector
                 newLineColorModel.RecentColors.Add(curveViewModel.LineColor.Color);
                 group.Properties.Add(newLineColorModel);
             }
-            if (curveViewModel.CurveType != TypeWellCurveType.Actual)
+            if (curveViewModel.CurveType != TypeCurveType.Production)
             {
                 group.Properties.Add(new LineTypeValueItem("Line Type", curveViewModel.LineType));
             }
             // Thickness is limited to 1 to 19.
             group.Properties.Add(new ValueItemWithRange<double>("Line Thickness", curveViewModel.LineThickness, 1, 19));
-            if (curveViewModel.CurveType != TypeWellCurveType.Actual)
+            if (curveViewModel.CurveType != TypeCurveType.Production)
             {
                 group.Properties.Add(new MarkerTypeValueItem("Marker Type", curveViewModel.MarkerType, null));
             }

@@ -1,7 +1,7 @@
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common.Models;
-using Velroren.Production.Ofm.Common.OfmServices;
+using Velroren.Production.Ofm.Common;
 
 namespace Velroren.Production.Ofm.Charts.TypeWell.Model
 {

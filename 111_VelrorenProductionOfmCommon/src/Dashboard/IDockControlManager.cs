@@ -45,7 +45,10 @@ namespace Velroren.Production.Ofm.Common.Dashboard
         UnFull,
         Custom,
         Closed,
-        Close = Closed
+        Max,
+        Close = Closed,
+        Maximum = Max,
+        ShowAll = UnFull
     }
 
     /// <summary>

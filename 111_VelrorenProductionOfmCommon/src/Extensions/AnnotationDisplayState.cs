@@ -12,6 +12,9 @@ namespace Velroren.Production.Ofm.Common.Extensions
         Off,
         None,
         Relevant,
-        ShowRecommended
+        ShowRecommended,
+
+        // Annotations shown and the chart in annotation mode (a click adds or picks one).
+        ModeAnnotationOn
     }
 }

@@ -181,6 +181,24 @@ namespace Velroren.Production.Ofm.Common.Extensions
             return myEnum.ToString();
         }
 
+        /// <summary>
+        /// The member of T whose description (GetDescription) is the text; false when none is.
+        /// </summary>
+        public static bool TryGetValueFromDescription<T>(this string description, out T value) where T : struct
+        {
+            foreach (T item in Enum.GetValues(typeof(T)))
+            {
+                if (((Enum)(object)item).GetDescription() == description)
+                {
+                    value = item;
+                    return true;
+                }
+            }
+
+            value = default(T);
+            return false;
+        }
+
         public static PhaseType ToPhaseType(this string phaseName)
         {
             var phase = OfmServices.DcaForecastServicesFacade.ForecastPhases.

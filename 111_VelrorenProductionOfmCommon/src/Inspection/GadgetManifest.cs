@@ -2,6 +2,7 @@
 // holds it. Only the members that its callers use.
 using System;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace Velroren.Production.Ofm.Common.Inspection
 {
@@ -13,8 +14,9 @@ namespace Velroren.Production.Ofm.Common.Inspection
     public class GadgetManifest
     {
         public GadgetManifest(string id, string name, Func<PickInfo, bool> isApplicable, Func<IGadget> createGadget,
-            Func<Control> createView, string groupName)
+            Func<Control> createView, string groupName, ImageSource image = null)
         {
+            Image = image;
             Id = id;
             Name = name;
             IsApplicable = isApplicable;
@@ -34,5 +36,8 @@ namespace Velroren.Production.Ofm.Common.Inspection
         public Func<Control> CreateView { get; }
 
         public string GroupName { get; }
+
+        /// <summary>The image shown beside the panel's name; null for none.</summary>
+        public ImageSource Image { get; }
     }
 }

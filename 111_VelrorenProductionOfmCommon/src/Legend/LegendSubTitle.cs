@@ -25,6 +25,13 @@ namespace Velroren.Production.Ofm.Common.Legend
 
         public ObservableCollection<object> Items { get; } = new ObservableCollection<object>();
 
+        public int ItemsCount => Items.Count;
+
+        /// <summary>
+        /// Whether the group shows its items expanded in the legend.
+        /// </summary>
+        public bool AreChildrenVisible { get; set; } = true;
+
         /// <summary>
         /// Adds a legend item or group; a legend item gets this group as its parent.
         /// </summary>

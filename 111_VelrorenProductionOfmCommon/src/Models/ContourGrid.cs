@@ -1,6 +1,5 @@
 // Written for this build: the first commit uses these models of the Ofm common assembly but no
-// part holds them. Only the members that their callers use (the contour lines of the result need
-// a type no part holds yet).
+// part holds them. Only the members that their callers use.
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
@@ -52,6 +51,13 @@ namespace Velroren.Production.Ofm.Common.Models
     /// </summary>
     public class ContourGridInput
     {
+        public ContourGridInput(double x, double y, double value)
+        {
+            X = x;
+            Y = y;
+            Value = value;
+        }
+
         public double X { get; set; }
 
         public double Y { get; set; }
@@ -60,10 +66,27 @@ namespace Velroren.Production.Ofm.Common.Models
     }
 
     /// <summary>
-    /// The gridded values, row by row (MaxGridSize values a row).
+    /// The gridded values, row by row (MaxGridSize values a row), and the contour pieces drawn
+    /// through them.
     /// </summary>
     public class ContourGridResult
     {
         public double[] GridValues { get; set; }
+
+        public IList<Contour> Contours { get; set; } = new List<Contour>();
+    }
+
+    /// <summary>
+    /// One piece of the contour lines between two contour values, in its colour step.
+    /// </summary>
+    public class Contour
+    {
+        public double MinimumContourValue { get; set; }
+
+        public double MaximumContourValue { get; set; }
+
+        public Color ContourColor { get; set; }
+
+        public IList<Point> Points { get; set; } = new List<Point>();
     }
 }

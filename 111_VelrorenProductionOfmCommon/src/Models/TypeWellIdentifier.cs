@@ -2,22 +2,48 @@
 // holds it. Only the members that its callers use.
 using System;
 using System.Linq;
+using Velroren.Production.Ofm.Api.PlugIn;
 
 namespace Velroren.Production.Ofm.Common.Models
 {
     /// <summary>
     /// Names a type well result by name, version, phase and P-type (P10, P50...). Two identifiers
-    /// are equal when all four match.
+    /// are equal when all four match. It is saved with the analyses that list type wells (109's
+    /// type well manager keeps its selection in an OfmList of them).
     /// </summary>
-    public class TypeWellIdentifier : IEquatable<TypeWellIdentifier>
+    public class TypeWellIdentifier : AnalysisProperty<TypeWellIdentifier>, IEquatable<TypeWellIdentifier>
     {
-        public string Name { get; set; }
+        public string Name
+        {
+            get => GetPropertyValue<string>();
+            set => SetPropertyValue(value);
+        }
 
-        public string Version { get; set; }
+        public string Version
+        {
+            get => GetPropertyValue<string>();
+            set => SetPropertyValue(value);
+        }
 
-        public string Phase { get; set; }
+        public string Phase
+        {
+            get => GetPropertyValue<string>();
+            set => SetPropertyValue(value);
+        }
 
-        public string PType { get; set; }
+        public string PType
+        {
+            get => GetPropertyValue<string>();
+            set => SetPropertyValue(value);
+        }
+
+        protected override void CreateOfmType(OfmTypeBuilder typeBuilder)
+        {
+            typeBuilder.AddProperty(this, x => x.Name).SetShowInPropertiesPane(false).SetShowInRibbon(false);
+            typeBuilder.AddProperty(this, x => x.Version).SetShowInPropertiesPane(false).SetShowInRibbon(false);
+            typeBuilder.AddProperty(this, x => x.Phase).SetShowInPropertiesPane(false).SetShowInRibbon(false);
+            typeBuilder.AddProperty(this, x => x.PType).SetShowInPropertiesPane(false).SetShowInRibbon(false);
+        }
 
         /// <summary>
         /// The four names joined, a key for caches.

@@ -32,6 +32,9 @@ namespace Velroren.Production.Ofm.Common.Models
         /// </summary>
         public string NormalizationVariable { get; set; }
 
+        /// <summary>How the type well's curve was fitted (for example "Arps").</summary>
+        public string RegressionMethod { get; set; }
+
         public string Comments1 { get; set; }
 
         public string Comments2 { get; set; }
@@ -53,7 +56,7 @@ namespace Velroren.Production.Ofm.Common.Models
         /// </summary>
         public double Duration { get; set; }
 
-        public double Eur { get; set; }
+        public double? Eur { get; set; }
 
         public string Eur_unit { get; set; }
 

@@ -11,6 +11,7 @@ namespace Velroren.Production.Ofm.Common.Series
         Dot = 3,
         DashDot = 4,
         DashDotDot = 5,
+        Double = 6,
 
         // The names the chart library gives the same line types.
         Invisible = None,

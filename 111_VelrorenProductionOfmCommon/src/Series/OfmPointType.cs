@@ -30,6 +30,12 @@ namespace Velroren.Production.Ofm.Common.Series
         Ellipse = 15,
         Bar = 16,
         BlueCircle = 17,
-        Unassigned = -1
+        Unassigned = -1,
+        Undefined = Unassigned,
+        NONE = None, // the CDF chart's name
+
+        // A hollow circle, and the smooth-line choice of a line's point list (no marker).
+        EmptyCircle = 18,
+        Smooth = 19
     }
 }

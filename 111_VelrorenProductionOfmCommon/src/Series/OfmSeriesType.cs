@@ -9,6 +9,11 @@ namespace Velroren.Production.Ofm.Common.Series
         StepLine,
 
         // The name the chart library gives a plain line series.
-        Default = Line
+        Default = Line,
+
+        // No type set (a container series before its curves set one), and the time-depth plot;
+        // both draw as a plain line.
+        None = 2,
+        TimeDepth = 3
     }
 }

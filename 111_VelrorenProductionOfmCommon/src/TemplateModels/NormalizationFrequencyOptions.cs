@@ -18,5 +18,6 @@ namespace Velroren.Production.Ofm.Common.TemplateModels
         ElapsedMonths,
         [Description("Elapsed Days")]
         ElapsedDays,
+        Monthly = ElapsedMonths, // the type-well chart's name
     }
 }

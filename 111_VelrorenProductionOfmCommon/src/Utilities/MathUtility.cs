@@ -27,6 +27,14 @@ namespace Velroren.Production.Ofm.Common.Utilities
         }
 
         /// <summary>
+        /// True when value1 is above value2 or equal to it (as IsEqual).
+        /// </summary>
+        public static bool IsMoreOrEqual(this double value1, double value2)
+        {
+            return value1 > value2 || IsEqual(value1, value2);
+        }
+
+        /// <summary>
         /// True when the two dates differ.
         /// </summary>
         public static bool IsNotEqual(this DateTime value1, DateTime value2)

@@ -47,6 +47,17 @@ namespace Velroren.Production.Ofm.Common.Utilities
         }
 
         /// <summary>
+        /// The date as the charts show it: the short date, with the time of day when withTime is
+        /// set and the date has one.
+        /// </summary>
+        public static string ToDisplayText(this DateTime value, bool withTime)
+        {
+            return withTime && value.TimeOfDay != TimeSpan.Zero
+                ? value.ToString("g", CultureInfo.CurrentCulture)
+                : value.ToString("d", CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
         /// True for "Yes" and "True" (in any case), false for anything else.
         /// </summary>
         public static bool ToBoolean(this string value)

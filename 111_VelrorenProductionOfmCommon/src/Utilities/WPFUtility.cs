@@ -17,7 +17,7 @@ namespace Velroren.Production.Ofm.Common.Utilities
         /// <summary>
         /// The nearest element above child that is a T, or null.
         /// </summary>
-        public static T FindVisualAncestor<T>(DependencyObject child) where T : DependencyObject
+        public static T FindVisualAncestor<T>(this DependencyObject child) where T : class
         {
             DependencyObject parent = child == null ? null : VisualTreeHelper.GetParent(child);
             while (parent != null && !(parent is T))
@@ -28,9 +28,24 @@ namespace Velroren.Production.Ofm.Common.Utilities
         }
 
         /// <summary>
+        /// The direct children of parent that are a T.
+        /// </summary>
+        public static IEnumerable<T> FindVisualImmediateChildren<T>(this DependencyObject parent) where T : DependencyObject
+        {
+            var count = parent == null ? 0 : VisualTreeHelper.GetChildrenCount(parent);
+            for (int i = 0; i < count; i++)
+            {
+                if (VisualTreeHelper.GetChild(parent, i) is T child)
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        /// <summary>
         /// Every element below parent that is a T, depth first.
         /// </summary>
-        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject parent) where T : DependencyObject
+        public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject parent) where T : DependencyObject
         {
             if (parent == null)
             {
@@ -81,6 +96,11 @@ namespace Velroren.Production.Ofm.Common.Utilities
         /// Runs the action with the state on the UI thread once the work queued there before it is
         /// done (at once when there is no UI thread).
         /// </summary>
+        public static void InvokeUsingDispatcher<T>(Action<T> action, T state)
+        {
+            InvokeUsingDispatcher(o => action((T)o), state);
+        }
+
         public static void InvokeUsingDispatcher(Action<object> action, object state)
         {
             var dispatcher = Application.Current?.Dispatcher;

@@ -14,7 +14,7 @@ namespace Velroren.Production.Ofm.Common.ViewModels
     /// </summary>
     public class CompoundColorViewModel : ViewModelBase
     {
-        private readonly OfmCompoundColor model;
+        private OfmCompoundColor model;
 
         public CompoundColorViewModel(OfmCompoundColor model)
         {
@@ -40,9 +40,24 @@ namespace Velroren.Production.Ofm.Common.ViewModels
             set { model.IsDefaultColor = value; }
         }
 
+        /// <summary>The colour in force: the default one, or the custom one once set.</summary>
+        public Color Color => IsDefaultColor ? DefaultColor : CustomColor;
+
+        public SolidColorBrush Brush => new SolidColorBrush(Color);
+
+        /// <summary>Shows another stored colour (for example a curve's persisted one).</summary>
+        public void UpdateModel(OfmCompoundColor newModel)
+        {
+            model.PropertyChanged -= ModelOnPropertyChanged;
+            model = newModel ?? throw new ArgumentNullException(nameof(newModel));
+            model.PropertyChanged += ModelOnPropertyChanged;
+            OnPropertyChanged(nameof(Color));
+        }
+
         private void ModelOnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             OnPropertyChanged(e.PropertyName);
+            OnPropertyChanged(nameof(Color));
         }
     }
 }

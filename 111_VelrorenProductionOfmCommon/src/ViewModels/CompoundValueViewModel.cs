@@ -40,7 +40,16 @@ namespace Velroren.Production.Ofm.Common.ViewModels
         /// <summary>
         /// The default value while IsDefaultValue is set, else the custom value.
         /// </summary>
-        public T Value => IsDefaultValue ? DefaultValue : CustomValue;
+        /// <summary>The value in force; setting it sets the custom value and leaves the default.</summary>
+        public T Value
+        {
+            get { return IsDefaultValue ? DefaultValue : CustomValue; }
+            set
+            {
+                CustomValue = value;
+                IsDefaultValue = false;
+            }
+        }
 
         /// <summary>
         /// Edits another model from now on.

@@ -11,7 +11,7 @@ using Velroren.Production.Ofm.Charts.ViewPort;
 using Velroren.Production.Ofm.Charts.ViewPort.Interface;
 using Velroren.Production.Ofm.Charts.ViewPort.Scene;
 using Velroren.Production.Ofm.Common.Dashboard;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Velroren.Production.Ofm.Dashboard.ViewModels;
 

@@ -44,7 +44,7 @@ public class DiValueConverter : MarkupExtension, IMultiValueConverter
             case "ArpsDiMin":
             case "ArpsDiMax":
             {
-                return OfmExtensions.ToRateValue((double)values[0], 0, DeclineRateFormat.Nominal, (DeclineRateFormat)values[2], true);
+                return OfmExtensions.ToRateValue((double)values[0], 0, DeclineRateFormat.MonthlyNominal, (DeclineRateFormat)values[2], true);
             }
             // These rates depend on the segment's b value, so without a segment definition the raw
             // value is shown unchanged.
@@ -56,7 +56,7 @@ public class DiValueConverter : MarkupExtension, IMultiValueConverter
                         return values[0];
                     }
                     double uBValue = ((ArpsSegmentDefinition)values[1]).UserBValue;
-                    return OfmExtensions.ToRateValue((double)values[0], uBValue, DeclineRateFormat.Nominal,
+                    return OfmExtensions.ToRateValue((double)values[0], uBValue, DeclineRateFormat.MonthlyNominal,
                         (DeclineRateFormat)values[2], true);
                 }
             default:

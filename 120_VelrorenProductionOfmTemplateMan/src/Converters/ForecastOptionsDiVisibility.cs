@@ -42,12 +42,12 @@ public class ForecastOptionsDiVisibility : MarkupExtension, IMultiValueConverter
         {
             return Visibility.Collapsed;
         }
-        // A missing or non-enum decline type does not hide the option; only T3 does.
-        if (values[3] is UserDeclineType && (UserDeclineType)values[3] == UserDeclineType.T3)
+        // A missing or non-enum decline type does not hide the option; only a flat rate does.
+        if (values[3] is UserDeclineType && (UserDeclineType)values[3] == UserDeclineType.FlatRate)
         {
             return Visibility.Collapsed;
         }
-        if (forecastPhase.PhaseType == PhaseType.OilForecastOnGasTarget)
+        if (forecastPhase.PhaseType == PhaseType.Ratio)
         {
             return Visibility.Collapsed;
         }

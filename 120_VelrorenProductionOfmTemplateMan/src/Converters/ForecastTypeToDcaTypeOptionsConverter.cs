@@ -33,24 +33,20 @@ namespace Velroren.Production.Ofm.TemplateManager.Converters
             if (!(values[1] is ForecastPhase forecastPhase))
                 return allItems;
 
-            // The gas check runs before the method switch, so a gas phase gets only RateVsCum
+            // The gas check runs before the method switch, so a gas phase gets only RateCum
             // whatever method is chosen.
             if (forecastPhase.PhaseType == PhaseType.Gas)
             {
-                return new[] { ArpsAnalysisType.RateVsCum };
+                return new[] { ArpsAnalysisType.RateCum };
             }
 
-            // These four methods offer only RateVsTime; any other method keeps the full list.
+            // These methods offer only RateTime; any other method keeps the full list.
             switch (type)
             {
-                case ForecastTypeOptions.StretchedExponential:
-                    return new[] { ArpsAnalysisType.RateVsTime };
+                case ForecastTypeOptions.SEPD:
+                    return new[] { ArpsAnalysisType.RateTime };
                 case ForecastTypeOptions.Duong:
-                    return new[] { ArpsAnalysisType.RateVsTime };
-                case ForecastTypeOptions.FacaEnhanced:
-                    return new[] { ArpsAnalysisType.RateVsTime };
-                case ForecastTypeOptions.WatsonGangi:
-                    return new[] { ArpsAnalysisType.RateVsTime };
+                    return new[] { ArpsAnalysisType.RateTime };
                 default:
                     return allItems;
             }

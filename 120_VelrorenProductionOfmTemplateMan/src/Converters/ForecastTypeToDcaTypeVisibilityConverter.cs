@@ -37,7 +37,7 @@ public class ForecastTypeToDcaTypeVisibilityConverter : MarkupExtension, IMultiV
             return Visibility.Collapsed;
         }
         var forecastType = (ForecastTypeOptions)values[0];
-        if (((ForecastPhase)values[1]).PhaseType == PhaseType.OilForecastOnGasTarget || forecastType != ForecastTypeOptions.Arps)
+        if (((ForecastPhase)values[1]).PhaseType == PhaseType.Ratio || forecastType != ForecastTypeOptions.Arps)
         {
             return Visibility.Collapsed;
         }

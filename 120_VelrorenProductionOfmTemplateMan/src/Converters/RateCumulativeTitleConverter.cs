@@ -184,7 +184,7 @@ namespace Velroren.Production.Ofm.TemplateManager.Converters
             if (!(values[1] is ForecastTypeOptions))
                 return Visibility.Collapsed;
 
-            if ((ForecastTypeOptions)values[1] != ForecastTypeOptions.ArpsType)
+            if ((ForecastTypeOptions)values[1] != ForecastTypeOptions.Arps)
                 return Visibility.Collapsed;
 
             var forecastPhase = (ForecastPhase)values[0];

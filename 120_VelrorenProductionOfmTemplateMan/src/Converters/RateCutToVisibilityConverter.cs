@@ -28,7 +28,7 @@ namespace Velroren.Production.Ofm.TemplateManager.Converters
                 return Visibility.Collapsed;
             // Checked before the phase name, so a cut phase with a non-Cut ratio still stays
             // collapsed.
-            if ((EndRatioType)values[0] != EndRatioType.Cut)
+            if ((EndRatioType)values[0] != EndRatioType.UserInput)
                 return Visibility.Collapsed;
 
             var forecastPhase = (ForecastPhase)values[1];
@@ -56,7 +56,7 @@ namespace Velroren.Production.Ofm.TemplateManager.Converters
     }
 
     /// <summary>
-    /// Start-side twin of EndCutToVisibilityConverter, keyed on StartRatioType.Cut; both must stay
+    /// Start-side twin of EndCutToVisibilityConverter, keyed on StartRatioType.UserInput; both must stay
     /// in step if the cut phase names change.
     /// </summary>
     public class StartCutToVisibilityConverter : MarkupExtension, IMultiValueConverter
@@ -71,7 +71,7 @@ namespace Velroren.Production.Ofm.TemplateManager.Converters
                 return Visibility.Collapsed;
             if (!(values[1] is ForecastPhase))
                 return Visibility.Collapsed;
-            if ((StartRatioType)values[0] != StartRatioType.Cut)
+            if ((StartRatioType)values[0] != StartRatioType.UserInput)
                 return Visibility.Collapsed;
 
             var forecastPhase = (ForecastPhase)values[1];

@@ -34,7 +34,7 @@ namespace Velroren.Production.Ofm.TemplateManager.Converters
                 return string.Empty;
 
             var reservesType = (ReservesType)values[0];
-            var variableName = reservesType == ReservesType.UltOnly ? (string)values[1] : (string)values[2];
+            var variableName = reservesType == ReservesType.Variable ? (string)values[1] : (string)values[2];
 
             var variable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(variableName);
             if (variable == null)

@@ -25,11 +25,11 @@ namespace Velroren.Production.Ofm.TemplateManager.Model
         public string RateVariableName { get; set; }
         [DefaultSetup(Default = false, HasPropertyChanged = false)]
         public bool IsMonthlyRates { get; set; }
-        [DefaultSetup(Default = ArpsAnalysisType.Exponential, HasPropertyChanged = false)]
+        [DefaultSetup(Default = ArpsAnalysisType.RateTime, HasPropertyChanged = false)]
         public ArpsAnalysisType AnalysisType { get; set; }
-        [DefaultSetup(Default = ArpsRegressionType.Fixed, HasPropertyChanged = false)]
+        [DefaultSetup(Default = ArpsRegressionType.BestFit, HasPropertyChanged = false)]
         public ArpsRegressionType RegressionType { get; set; }
-        [DefaultSetup(Default = BValueLimit.Default, HasPropertyChanged = false)]
+        [DefaultSetup(Default = BValueLimit.Optimize, HasPropertyChanged = false)]
         public BValueLimit BValueType { get; set; }
         [DefaultSetup(Default = 0, HasPropertyChanged = false)]
         public double UserBvalue { get; set; }

@@ -24,7 +24,7 @@ namespace Velroren.Production.Ofm.TemplateManager.Model
         public string RateVariableName { get; set; }
         [DefaultSetup(Default = false, HasPropertyChanged = false)]
         public bool IsMonthlyRates { get; set; }
-        [DefaultSetup(Default = CalculatedForecastOption.Ratio, HasPropertyChanged = false)]
+        [DefaultSetup(Default = CalculatedForecastOption.FromPhaseAndRatio, HasPropertyChanged = false)]
         public CalculatedForecastOption CalculatedForecastOption { get; set; }
         [DefaultSetup(Default = "", HasPropertyChanged = false)]
         public string CalculatedPhaseSource { get; set; }

@@ -1,5 +1,4 @@
 using System.Linq;
-using Velroren.Production.Ofm.Common.Enumerations.Data;
 using Velroren.Production.Ofm.Common.Testing.Attributes;
 using Velroren.Production.Ofm.Api.Dca;
 using Velroren.Production.Ofm.Api;
@@ -148,13 +147,13 @@ public class RatioForecastPlanModel
     [DefaultSetup(Default = HistoricalRatioFunction.Linear, HasPropertyChanged = false)]
     public HistoricalRatioFunction RatioFunction { get; set; }
 
-    [DefaultSetup(Default = StartRatioType.FixedOffsetRatio, HasPropertyChanged = false)]
+    [DefaultSetup(Default = StartRatioType.LastHistorical, HasPropertyChanged = false)]
     public StartRatioType StartRatioType { get; set; }
 
     [DefaultSetup(Default = 0, HasPropertyChanged = false)]
     public double UserStartRatio { get; set; }
 
-    [DefaultSetup(Default = EndRatioType.Fixed, HasPropertyChanged = false)]
+    [DefaultSetup(Default = EndRatioType.Default, HasPropertyChanged = false)]
     public EndRatioType EndRatioType { get; set; }
 
     [DefaultSetup(Default = 0, HasPropertyChanged = false)]
@@ -222,8 +221,8 @@ public class SepdForecastPlanModel : IMethodPlan
     [DefaultSetup(Default = null, HasPropertyChanged = false)]
     public string PhaseName { get; set; }
 
-    [DefaultSetup(Default = ForecastMethod.SEPD, HasPropertyChanged = false)]
-    public ForecastMethod Method => ForecastMethod.SEPD;
+    [DefaultSetup(Default = ForecastMethod.StretchedExponential, HasPropertyChanged = false)]
+    public ForecastMethod Method => ForecastMethod.StretchedExponential;
 
     [DefaultSetup(Default = null, HasPropertyChanged = false)]
     public string DateVariableName { get; set; }

@@ -10,10 +10,9 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
     using Velroren.Production.Ofm.Api;
     using Velroren.Production.Ofm.Api.Dca;
     using Velroren.Production.Ofm.Common.Extensions;
-    using Velroren.Production.Ofm.Common.OfmServices;
+    using static Velroren.Production.Ofm.Common.OfmServices;
     using Velroren.Production.Ofm.Common.TemplateModels;
     using Velroren.Production.Ofm.Common.Utilities;
-    using Velroren.Production.Ofm.TemplateManager.Functionality;
 
     /// <summary>
     /// Model to take care of all the view logic for Historical 
@@ -286,7 +285,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
         public DataFilterType FilterType
         {
             // Returns None when there is no model. The setter does nothing in that case.
-            get => this.Model?.DataFilterType ?? DataFilterType.None;
+            get => this.Model?.DataFilterType ?? DataFilterType.UserSelection;
             set
             {
                 if (this.Model == null)
@@ -308,7 +307,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
         public ReportDateType DateType
         {
             // Returns SpecifyDate when there is no model.
-            get => this.Model?.ReportDateTypeMethod ?? ReportDateType.SpecifyDate;
+            get => this.Model?.ReportDateTypeMethod ?? ReportDateType.Date;
             set
             {
                 if (this.Model == null)
@@ -326,7 +325,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                 // replaced with today. reportDateNoEvent makes the ReportDate setter store the
                 // value without its own dirty marking or notification, because this setter does
                 // both afterwards.
-                if (value == ReportDateType.UseVariableToConvertToDate)
+                if (value == ReportDateType.Variable)
                 {
                     if (this.ReportDate.HasValue)
                     {
@@ -589,7 +588,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                 // The entered value is converted by ToRateValue using the host's current decline
                 // rate type before it is compared and stored. Equality is therefore checked on the
                 // converted value, not on the value that was typed in.
-                var diMinLimit = ((double?)value).ToRateValue(0, PluginManagerFacade.GetDeclineRateType());
+                var diMinLimit = ((double?)value).ToRateValue(0, PluginManagerFacade.GetDeclineRateType(), DeclineRateFormat.MonthlyNominal, true);
                 if (this.ForecastModel.ArpsPlan.MinDeclineLimit.IsEqual(diMinLimit))
                 {
                     return;
@@ -640,7 +639,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
 
                 // The maximum is converted with the same decline rate type as ArpsDiMin, so both
                 // limits are stored in the same representation.
-                var diMaxLimit = ((double?)value).ToRateValue(0, PluginManagerFacade.GetDeclineRateType());
+                var diMaxLimit = ((double?)value).ToRateValue(0, PluginManagerFacade.GetDeclineRateType(), DeclineRateFormat.MonthlyNominal, true);
                 if (this.ForecastModel.ArpsPlan.MaxDeclineLimit.IsEqual(diMaxLimit))
                 {
                     return;
@@ -658,9 +657,9 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
         /// </summary>
         public ArpsAnalysisType DcaTypeOption
         {
-            // Without an Arps plan, the displayed default depends on the phase: Hyperbolic for gas
-            // and Exponential for everything else. This default is shown only and is never stored.
-            get => (this.MethodPlan as ArpsForecastPlan)?.AnalysisType ?? (this.PhaseType == PhaseType.Gas ? ArpsAnalysisType.Hyperbolic : ArpsAnalysisType.Exponential);
+            // Without an Arps plan, the displayed default depends on the phase: rate-cum for gas
+            // and rate-time for everything else. This default is shown only and is never stored.
+            get => (this.MethodPlan as ArpsForecastPlan)?.AnalysisType ?? (this.PhaseType == PhaseType.Gas ? ArpsAnalysisType.RateCum : ArpsAnalysisType.RateTime);
             set
             {
                 if (!(this.MethodPlan is ArpsForecastPlan arpsPlan))
@@ -804,7 +803,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
         public bool IsUserDefinedB
         {
             // False whenever the method plan is not Arps.
-            get => (this.MethodPlan as ArpsForecastPlan)?.BValueType == BValueLimit.UserDefined;
+            get => (this.MethodPlan as ArpsForecastPlan)?.BValueType == BValueLimit.User;
             set
             {
                 if (!(this.MethodPlan is ArpsForecastPlan arpsPlan))
@@ -812,14 +811,14 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                     return;
                 }
 
-                if ((arpsPlan.BValueType == BValueLimit.UserDefined) == value)
+                if ((arpsPlan.BValueType == BValueLimit.User) == value)
                 {
                     return;
                 }
 
-                // Clearing the user-defined b switches the limit to Infinite, not back to whatever
+                // Clearing the user-defined b switches the limit to Optimize, not back to whatever
                 // limit type was used before.
-                arpsPlan.BValueType = value ? BValueLimit.UserDefined : BValueLimit.Infinite;
+                arpsPlan.BValueType = value ? BValueLimit.User : BValueLimit.Optimize;
                 this.UpdateForecastPlan();
                 this.OnPropertyChanged(nameof(this.IsUserDefinedB));
             }
@@ -854,7 +853,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
         /// </summary>
         public ArpsRegressionType ArpsHistoricalRegressionType
         {
-            get => (this.MethodPlan as ArpsForecastPlan)?.RegressionType ?? ArpsRegressionType.NonLinear;
+            get => (this.MethodPlan as ArpsForecastPlan)?.RegressionType ?? ArpsRegressionType.BestFit;
             set
             {
                 if (!(this.MethodPlan is ArpsForecastPlan arpsPlan))
@@ -930,7 +929,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
 
                         this.MethodPlan = this.ForecastModel.PowerLawPlan;
                         break;
-                    case ForecastTypeOptions.Sepd:
+                    case ForecastTypeOptions.SEPD:
                         if (this.ForecastModel.SepdPlan == null)
                         {
                             this.ForecastModel.SepdPlan = this.DefaultSepdForecastPlan();
@@ -979,7 +978,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                 case ForecastTypeOptions.PowerLaw:
                     valueViewModels.Add(new ForecastScheduleViewModel(this, this.MethodPlan));
                     break;
-                case ForecastTypeOptions.Sepd:
+                case ForecastTypeOptions.SEPD:
                     valueViewModels.Add(new ForecastScheduleViewModel(this, this.MethodPlan));
                     break;
                 case ForecastTypeOptions.Calculated:

@@ -15,7 +15,6 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
     using Velroren.Production.Ofm.Charts.Common.Views;
     using Velroren.Production.Ofm.Common;
     using Velroren.Production.Ofm.Common.Annotations;
-    using Velroren.Production.Ofm.Common.EventAggregation.Models;
     using Velroren.Production.Ofm.Common.Interfaces;
     using Velroren.Production.Ofm.Common.Models;
     using Velroren.Production.Ofm.Common.TemplateModels;
@@ -468,7 +467,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                     if (forecastPlanViewModel.Model.ReportDateTypeMethod != value)
                     {
                         forecastPlanViewModel.Model.ReportDateTypeMethod = value;
-                        if (value == ReportDateType.Fixed)
+                        if (value == ReportDateType.Date)
                         {
                             // The ReportDate getter falls back to today and never returns null. A
                             // fixed date left at DateTime.MinValue is therefore replaced with
@@ -1074,7 +1073,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                         ?.BringIntoView();
                     this.SelectedTemplate.IsDirty = true;
                 },
-                x => SelectedTemplate?.SelectedPlan != null && SelectedTemplate.SelectedPlan.ForecastTypeOption == ForecastTypeOptions.ARPS && SelectedTemplate.SelectedPlan.PhaseType != PhaseType.Delumping);
+                x => SelectedTemplate?.SelectedPlan != null && SelectedTemplate.SelectedPlan.ForecastTypeOption == ForecastTypeOptions.Arps && SelectedTemplate.SelectedPlan.PhaseType != PhaseType.Ratio);
 
             this.AddTypeWellScheduleCommand = new RelayCommand(
                 x =>
@@ -1130,7 +1129,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                         ?.BringIntoView();
                     this.SelectedTemplate.IsDirty = true;
                 },
-                x => SelectedTemplate?.SelectedPlan != null && SelectedTemplate.SelectedPlan.ForecastTypeOption == ForecastTypeOptions.ARPS && SelectedTemplate.SelectedPlan.PhaseType != PhaseType.Delumping);
+                x => SelectedTemplate?.SelectedPlan != null && SelectedTemplate.SelectedPlan.ForecastTypeOption == ForecastTypeOptions.Arps && SelectedTemplate.SelectedPlan.PhaseType != PhaseType.Ratio);
 
             this.DeleteScheduleCommand = new RelayCommand(
                 x =>

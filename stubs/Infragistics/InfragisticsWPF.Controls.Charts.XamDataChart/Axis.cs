@@ -84,9 +84,23 @@ namespace Infragistics.Controls.Charts
 
     public abstract partial class NumericAxisBase : Axis
     {
-        public double MinimumValue { get; set; } = double.NaN;
+        public static readonly DependencyProperty MinimumValueProperty = DependencyProperty.Register(
+            nameof(MinimumValue), typeof(double), typeof(NumericAxisBase), new PropertyMetadata(double.NaN));
 
-        public double MaximumValue { get; set; } = double.NaN;
+        public static readonly DependencyProperty MaximumValueProperty = DependencyProperty.Register(
+            nameof(MaximumValue), typeof(double), typeof(NumericAxisBase), new PropertyMetadata(double.NaN));
+
+        public double MinimumValue
+        {
+            get { return (double)GetValue(MinimumValueProperty); }
+            set { SetValue(MinimumValueProperty, value); }
+        }
+
+        public double MaximumValue
+        {
+            get { return (double)GetValue(MaximumValueProperty); }
+            set { SetValue(MaximumValueProperty, value); }
+        }
 
         public double ActualMinimumValue { get; private set; }
 

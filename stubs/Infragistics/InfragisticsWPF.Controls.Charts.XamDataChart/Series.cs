@@ -69,7 +69,22 @@ namespace Infragistics.Controls.Charts
             set { SetValue(LegendItemBadgeTemplateProperty, value); }
         }
 
-        public SeriesViewer SeriesViewer { get; internal set; }
+        private SeriesViewer seriesViewer;
+
+        /// <summary>The chart the series is in; a change is reported as "SeriesViewer".</summary>
+        public SeriesViewer SeriesViewer
+        {
+            get { return seriesViewer; }
+            set
+            {
+                var old = seriesViewer;
+                seriesViewer = value;
+                if (old != value)
+                {
+                    RaisePropertyChanged(nameof(SeriesViewer), old, value);
+                }
+            }
+        }
 
         public Rect Viewport { get; private set; } = Rect.Empty;
 
@@ -87,6 +102,7 @@ namespace Infragistics.Controls.Charts
         protected void RaisePropertyChanged(string propertyName, object oldValue, object newValue)
         {
             PropertyUpdatedOverride(this, propertyName, oldValue, newValue);
+            RaisePropertyUpdated(propertyName, oldValue, newValue);
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
@@ -97,8 +113,9 @@ namespace Infragistics.Controls.Charts
         /// <summary>
         /// Draws the series again.
         /// </summary>
-        public void RenderSeries(bool animate)
+        public virtual void RenderSeries(bool animate)
         {
+            RaiseRenderRequested(animate);
             RenderSeriesOverride(animate);
         }
 

@@ -44,6 +44,8 @@ namespace Infragistics.Controls.Charts
                 {
                     item.OnWindowRectChanged(old, value);
                 }
+
+                RaiseWindowRectChanged(old, value);
             }
         }
 
@@ -72,6 +74,6 @@ namespace Infragistics.Controls.Charts
 
     public partial class XamDataChart : SeriesViewer
     {
-        public ObservableCollection<Axis> Axes { get; } = new ObservableCollection<Axis>();
+        public AxisCollection Axes { get; } = new AxisCollection();
     }
 }

@@ -8,7 +8,7 @@ using Infragistics.Windows.DataPresenter.Events;
 
 namespace Infragistics.Windows.DataPresenter
 {
-    public partial class XamDataGrid
+    public abstract partial class DataPresenterBase
     {
         public Record ActiveRecord { get; set; }
 

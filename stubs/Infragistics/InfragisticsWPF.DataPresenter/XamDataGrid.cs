@@ -1,5 +1,6 @@
 // Stand-in for Infragistics WPF (InfragisticsWPF.DataPresenter), which can't be had here: the data
-// grid, a plain control. It keeps one record per item of its DataSource, the field layouts given
+// grid, a plain control (its members sit on the presenter base, as in the library). It keeps one
+// record per item of its DataSource, the field layouts given
 // in XAML and a record selection; Copy puts the selected items, one a line, on the clipboard.
 // Nothing is drawn.
 using System.Collections;
@@ -15,10 +16,10 @@ using System.Windows.Markup;
 
 namespace Infragistics.Windows.DataPresenter
 {
-    public partial class XamDataGrid : Control
+    public abstract partial class DataPresenterBase : Control
     {
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
-            "DataSource", typeof(IEnumerable), typeof(XamDataGrid), new FrameworkPropertyMetadata(null));
+            "DataSource", typeof(IEnumerable), typeof(DataPresenterBase), new FrameworkPropertyMetadata(null));
 
         private readonly SelectedItemHolder selectedItems = new SelectedItemHolder();
 
@@ -56,6 +57,10 @@ namespace Infragistics.Windows.DataPresenter
             Clipboard.SetText(string.Join("\r\n", selectedItems.Records.OfType<DataRecord>().Select(r => r.DataItem)));
             return true;
         }
+    }
+
+    public partial class XamDataGrid : DataPresenterBase
+    {
     }
 
     public partial class SelectedItemHolder

@@ -92,7 +92,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap
         /// </summary>
         /// <param name="brush">Brush for search the color</param>
         /// <returns>Brush with dim color</returns>
-        public static SolidColorBrush ToDimBrush(SolidColorBrush brush)
+        public static SolidColorBrush ToDimBrush(this SolidColorBrush brush)
         {
             var mainColor = brush.Color;
             return new SolidColorBrush(Color.FromArgb(200, mainColor.R, mainColor.G, mainColor.B));

@@ -10,6 +10,7 @@ using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Series;
+using Color = System.Windows.Media.Color;
 
 namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders
 {
@@ -49,7 +50,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders
         // The shape list is built once from every enum value except Auto and None.
         symbolList = Enum.GetValues(typeof(OfmPointType)).Cast<OfmPointType>().ToList();
         //remove Auto and None
-        symbolList.Remove(OfmPointType.Auto);
+        symbolList.Remove(OfmPointType.Automatic);
         symbolList.Remove(OfmPointType.None);
       }
 

@@ -7,8 +7,6 @@ using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
-using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Interfaces;
-using Velroren.Production.Ofm.Charts.CustomSeries.Extensions;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl;
 using Velroren.Production.Ofm.Charts.CustomSeries.Model;
 using Velroren.Production.Ofm.Common;
@@ -21,6 +19,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
+using Color = System.Windows.Media.Color;
 
 namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders
 {
@@ -119,7 +118,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders
                         item.IsCreatedWithCurrentEntity = entityPair.IsFromCurrent;
                         
                         //Update curveItem from persisted model
-                        var curveModel = GetCurveModel(graphViewModel as IPersistCurve, item.Key);
+                        var curveModel = GetCurveModel(graphViewModel as IPersistCurve, ((IPersistableCurve)item).Key);
 
                         // After the persisted model is applied, item may carry an Id that other
                         // dictionary entries also use. Those other entries are dropped so that

@@ -53,7 +53,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders
         {
             CurveId = Guid.NewGuid().ToString();
             Model = new OfmCurveBase();
-            CurveSeriesType = CurveSeriesType.Scatter;
+            CurveSeriesType = CurveSeriesType.ScatterSeries;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders
             DisplayTitle = string.Empty;
             Id = Guid.NewGuid().ToString();
             CurveItems = new List<ScatterSeriesItem>();
-            CurveSeriesType = CurveSeriesType.Scatter;
+            CurveSeriesType = CurveSeriesType.ScatterSeries;
             ChartType = chartType;
         }
 

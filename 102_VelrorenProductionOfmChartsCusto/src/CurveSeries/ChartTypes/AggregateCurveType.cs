@@ -1,11 +1,9 @@
 using Infragistics.Controls.Charts;
-using Velroren.Production.Ofm.Api.PlugIn.Charts;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Series;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Common.Series;
-using Velroren.Production.Ofm.Infragistics.Controls.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -188,7 +186,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
 
             if (ofmLineSeries.YAxis?.Tag == null) return;
 
-            var vm = (Common.Interfaces.IYAxisViewModel)ofmLineSeries.YAxis.Tag;
+            var vm = (Charts.Common.Interfaces.IYAxisViewModel)ofmLineSeries.YAxis.Tag;
             // Uses a log-scaled range when the y axis is logarithmic, then sets the default scale
             // and gridlines from it.
             var bounds = ofmLineSeries.GetLineSeriesYAxisRange(chartValues, yAxis.AxisScale.ScaleType == "Logarithmic");
@@ -214,7 +212,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
             }
             RenderRootCanvas(ofmLineSeries, dc, ofmLineSeries.SeriesCollection, highlightChanged);
 
-            var user = ofmLineSeries.Tag as Common.ViewModels.Curve;
+            var user = ofmLineSeries.Tag as Charts.Common.ViewModels.Curve;
             if (user != null)
             {
                 // Makes the current combined points available through the curve view model.
@@ -240,7 +238,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 }
                 RenderRootCanvas(ofmLineSeries, dc, ofmLineSeries.SeriesCollection, highlightChanged);
 
-                if (ofmLineSeries.Tag is Common.ViewModels.Curve user)
+                if (ofmLineSeries.Tag is Charts.Common.ViewModels.Curve user)
                 {
                     user.AggregateItems = ofmLineSeries.SeriesCollection.BubbleCollection;
                 }
@@ -446,7 +444,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 return new Point(xDataValue, yDataValue);
             }
 
-            var minDistValue = new ScatterSeriesItem { XValue = double.NaN, YValue = double.NaN };
+            ICurveSeriesItem minDistValue = new ScatterSeriesItem { XValue = double.NaN, YValue = double.NaN };
             double minDist = Double.MaxValue;
 
             var yValue = aggSeries.YAxis.GetUnscaledValue(position.Y, scalerParamsY);

@@ -6,6 +6,7 @@ using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Series;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.CustomSeries.Common;
+using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Series;
@@ -203,7 +204,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                         // A stepped series holds the previous y up to the new x before it moves
                         // vertically. Example: (10,50) followed by (20,80) adds (20,50) and then
                         // (20,80).
-                        if (ofmLineSeries.SeriesType == OfmSeriesType.Stepped)
+                        if (ofmLineSeries.SeriesType == OfmSeriesType.StepLine)
                         {
                             if (pointCollection.Count == 0)
                             {

@@ -5,7 +5,7 @@ using System.Windows.Media;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap;
 using Velroren.Production.Ofm.Charts.CustomSeries.Common;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
-using Velroren.Production.Ofm.Charts.Common.Constants;
+using static Velroren.Production.Ofm.Charts.Common.Constants;
 using Infragistics.Controls.Charts;
 using Velroren.Production.Ofm.Charts.Common;
 #endregion

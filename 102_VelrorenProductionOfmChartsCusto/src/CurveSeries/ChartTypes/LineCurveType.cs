@@ -771,7 +771,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 var value = item.EndValue;
                 var yPixel = yAxis.GetScaledValue(value, scalerParams);
 
-                if (series.SeriesType == OfmSeriesType.Stepped)
+                if (series.SeriesType == OfmSeriesType.StepLine)
                 {
                     // We need to add two points when the line type is stepped so that the lines render properly
 

@@ -562,7 +562,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
 
                 // For the Hv series type, the line first moves across at the last y, then steps up
                 // or down to the new y.
-                if (series.SeriesType == OfmSeriesType.Hv)
+                if (series.SeriesType == OfmSeriesType.StepLine)
                 {
                     if (pointCollection.Count == 0)
                     {

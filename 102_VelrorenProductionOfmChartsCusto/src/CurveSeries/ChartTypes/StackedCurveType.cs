@@ -117,7 +117,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 return;
             }
 
-            var yAxisIsLogarithmic = yAxisViewModel.AxisScale.ScaleType == OfmScaleType.Logarithmic.ToString();
+            var yAxisIsLogarithmic = yAxisViewModel.AxisScale.ScaleType == Velroren.Production.Ofm.Charts.Common.Models.OfmAxis.LogarithmicScaleType;
 
             var xCoordinates = GetUniqueXValues(ofmLineSeries);
             var stackedValue = new double[xCoordinates.Count];
@@ -224,7 +224,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
 
             // On a linear axis the gridline step is worked out from the calculated min and max,
             // aiming at about 5 intervals.
-            if (yAxisViewModel.AxisScale.ScaleType != OfmScaleType.Logarithmic.ToString())
+            if (yAxisViewModel.AxisScale.ScaleType != Velroren.Production.Ofm.Charts.Common.Models.OfmAxis.LogarithmicScaleType)
             {
                 var calculatedInterval = CurveSeriesExtensions.CalculateInterval(
                     new AxisNumericScaleCalculator(yAxisViewModel.AxisScale.CalculatedMinValue,
@@ -520,7 +520,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 var yPixelForLines = yAxis.GetScaledValue(curveSeriesItem.EndValue, scalerParams);
                 
                 {
-                    if (series.SeriesType == OfmSeriesType.Stepped)
+                    if (series.SeriesType == OfmSeriesType.StepLine)
                     {
                         if (pointCollection.Count <= 0)
                         {

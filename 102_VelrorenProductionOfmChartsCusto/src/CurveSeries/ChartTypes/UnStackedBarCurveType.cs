@@ -478,19 +478,19 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
             var barGrouping = point.DateGroupBy;
             switch (barGrouping)
             {
-                case GroupByOptions.Yearly10:
+                case GroupByOptions.Decade:
                     var startTenDateTime = DateTime.FromOADate(point.XValue);
                     DateTime startDateForTenYears = new DateTime(startTenDateTime.Year, 1, 1);
                     // A point in year Y spans from Jan 1 of Y to Dec 31 of Y+9.
                     DateTime endDateForTenYears = new DateTime(startTenDateTime.Year + 10, 1, 1) - new TimeSpan(1, 0, 0, 0);
                     return DateGroupByRect(series, point, scalerParams, startDateForTenYears, endDateForTenYears);
-                case GroupByOptions.Yearly:
+                case GroupByOptions.Year:
                     var startYearDateTime = DateTime.FromOADate(point.XValue);
                     DateTime startDateForYear = new DateTime(startYearDateTime.Year, 1, 1);
                     // The end is one day before the next Jan 1, which is the start of Dec 31.
                     DateTime endDateForYear = new DateTime(startYearDateTime.Year + 1, 1, 1) - new TimeSpan(1, 0, 0, 0);
                     return DateGroupByRect(series, point, scalerParams, startDateForYear, endDateForYear);
-                case GroupByOptions.Quarterly:
+                case GroupByOptions.Quarter:
                     var startQuarterlyDateTime = DateTime.FromOADate(point.XValue);
                     // The start is the first month of the quarter: month 5 gives (floor(4/3)*3)+1
                     // = 4. The end is month 6 on its last day.
@@ -498,23 +498,23 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                     var monthForQuarter = startDateForQuarter.Month + 2;
                     DateTime endDateForQuarter = new DateTime(startDateForQuarter.Year, monthForQuarter, DateTime.DaysInMonth(startDateForQuarter.Year, monthForQuarter));
                     return DateGroupByRect(series, point, scalerParams, startDateForQuarter, endDateForQuarter);
-                case GroupByOptions.Daily:
+                case GroupByOptions.Day:
                     var startDailyDateTime = DateTime.FromOADate(point.XValue);
                     var startDateForDay = startDailyDateTime.Date;
                     // The span runs from midnight to the next midnight.
                     DateTime endDateForDay = startDateForDay + new TimeSpan(1, 0, 0, 0);
                     return DateGroupByRect(series, point, scalerParams, startDateForDay, endDateForDay);
-                case GroupByOptions.Hourly:
+                case GroupByOptions.Hour:
                     var startHourlyDateTime = DateTime.FromOADate(point.XValue);
                     DateTime startDateForHour = new DateTime(startHourlyDateTime.Year, startHourlyDateTime.Month, startHourlyDateTime.Day, startHourlyDateTime.Hour, 0, 0);
                     DateTime endDateForHour = startDateForHour + new TimeSpan(0, 1, 0, 0);
                     return DateGroupByRect(series, point, scalerParams, startDateForHour, endDateForHour);
-                case GroupByOptions.Minutely:
+                case GroupByOptions.Minute:
                     var startMinutelyDateTime = DateTime.FromOADate(point.XValue);
                     DateTime startDateForMinute = new DateTime(startMinutelyDateTime.Year, startMinutelyDateTime.Month, startMinutelyDateTime.Day, startMinutelyDateTime.Hour, startMinutelyDateTime.Minute, 0);
                     DateTime endDateForMinute = startDateForMinute + new TimeSpan(0, 0, 1, 0);
                     return DateGroupByRect(series, point, scalerParams, startDateForMinute, endDateForMinute);
-                case GroupByOptions.Secondly:
+                case GroupByOptions.Second:
                     var startSecondlyDateTime = DateTime.FromOADate(point.XValue);
                     DateTime startDateForSecond = new DateTime(startSecondlyDateTime.Year, startSecondlyDateTime.Month, startSecondlyDateTime.Day, startSecondlyDateTime.Hour, startSecondlyDateTime.Minute, startSecondlyDateTime.Second);
                     DateTime endDateForSecond = startDateForSecond + new TimeSpan(0, 0, 0, 1);

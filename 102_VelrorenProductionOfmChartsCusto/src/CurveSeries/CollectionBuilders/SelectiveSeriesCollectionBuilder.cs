@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Infragistics.Controls.Charts;
+using SeriesCollection = System.Collections.ObjectModel.ObservableCollection<Infragistics.Controls.Charts.Series>;
 
 namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.CollectionBuilders
 {

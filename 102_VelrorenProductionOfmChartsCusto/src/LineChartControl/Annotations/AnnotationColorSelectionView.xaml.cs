@@ -41,7 +41,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Annotatio
                 return;
             }
 
-            Common.ViewModels.AnnotationTypeViewModel annotationCurveType = icp.DataContext as Common.ViewModels.AnnotationTypeViewModel;
+            Charts.Common.ViewModels.AnnotationTypeViewModel annotationCurveType = icp.DataContext as Charts.Common.ViewModels.AnnotationTypeViewModel;
             // Turns annotation updates back on after the picker closes.
             if (annotationCurveType != null)
                 annotationCurveType.CanPropertyChange = true;
@@ -69,7 +69,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Annotatio
                 return;
             }
 
-            Common.ViewModels.AnnotationTypeViewModel annotationCurveType = icp.DataContext as Common.ViewModels.AnnotationTypeViewModel;
+            Charts.Common.ViewModels.AnnotationTypeViewModel annotationCurveType = icp.DataContext as Charts.Common.ViewModels.AnnotationTypeViewModel;
             if (annotationCurveType != null)
                 annotationCurveType.CanPropertyChange = false;
 

@@ -7,6 +7,7 @@ using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.CustomSeries.AnnotationSeries;
+using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Inspection;
@@ -214,7 +215,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 					if (point.X + 5 >= 0 && point.X < (labelPanel).ActualWidth + 5 &&
 						point.Y + 5 >= 0 && point.Y < (labelPanel).ActualHeight + 5)
 					{
-						var objName = multiChart.XAxisType == ChartXAxisType.DateTime ?
+						var objName = multiChart.XAxisType == ChartXAxisType.Date ?
 							DataChartControlExtensions.XAxisDateName : DataChartControlExtensions.XAxisNumericName;
 
 						InspectProperty(multiChart.XAxis, multiChart.AssociatedAnalysis, objName,

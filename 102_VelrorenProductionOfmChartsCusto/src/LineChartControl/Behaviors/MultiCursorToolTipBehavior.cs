@@ -20,7 +20,7 @@ using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Charts.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 
-using SeriesViewer = Infragistics.Controls.SeriesViewer;
+using SeriesViewer = Infragistics.Controls.Charts.SeriesViewer;
 namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 {
     public class MultiCursorToolTipBehavior : CursorToolTipBehaviorBase

@@ -53,7 +53,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Converter
             foreach (var visualChartViewModel in viewModel.MultiChartViewModels)
             {
                 // x-time axes are ignored here.
-                if (visualChartViewModel.XAxisType == ChartXAxisType.XTime)
+                if (visualChartViewModel.XAxisType == ChartXAxisType.Date)
                 {
                     continue;
                 }

@@ -8,8 +8,6 @@ using System.Windows.Media;
 
 using Infragistics.Controls.Charts;
 using Velroren.Production.Ofm.Charts.Common;
-using Velroren.Production.Ofm.Charts.Common.Containers;
-using Velroren.Production.Ofm.Charts.Common.Controls.DataChart.Extensions;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 
@@ -390,6 +388,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Generator
                 };
 
                 yAxis.Label = yAxis.GetLabelDataTemplate();
+                // The range follows the scale of the axis view model (its Tag).
+                BindingOperations.SetBinding(yAxis, NumericAxisBase.MinimumValueProperty, new Binding("Tag.AxisScale.MinValue") { Source = yAxis });
+                BindingOperations.SetBinding(yAxis, NumericAxisBase.MaximumValueProperty, new Binding("Tag.AxisScale.MaxValue") { Source = yAxis });
                 yAxesDictionary.Add(yAxisViewModel.Id, yAxis);
             }
 

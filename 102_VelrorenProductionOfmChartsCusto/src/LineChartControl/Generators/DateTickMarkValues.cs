@@ -4,6 +4,7 @@ using System.Linq;
 
 using Infragistics.Controls.Charts;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
+using Velroren.Production.Ofm.Charts.TypeWell.Builders;
 
 namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Generators
 {

@@ -200,7 +200,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 				// Yes maps to "StepLine" and No to "Line". Curves already at the chosen type are
 				// left untouched.
 				var stepLineValueItem = PropertyHelper.CreateYesNoList("Step Line",
-					curveViewModel.SeriesType == "StepLine", PresentationStyle.Condensed);
+					curveViewModel.SeriesType == "StepLine", PresentationStyle.Compact);
 				stepLineValueItem.Save = s =>
 				{
 					curveViewModel.SeriesType = ValueConverters.ToBoolean(s) ? "StepLine" : "Line";
@@ -219,7 +219,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 				    || chartType == OfmChartType.Average.ToString())
 				{
 					var fillLineValueItem = PropertyHelper.CreateYesNoList("Fill Line",
-						curveViewModel.IsAreaChart, PresentationStyle.Condensed);
+						curveViewModel.IsAreaChart, PresentationStyle.Compact);
 					fillLineValueItem.Save = s =>
 					{
 						var flag = ValueConverters.ToBoolean(s);
@@ -235,7 +235,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 				}
 
 				var showLabelsValueItem = PropertyHelper.CreateYesNoList("Show Labels", curveViewModel.Parent.ShowLabels,
-					PresentationStyle.Condensed);
+					PresentationStyle.Compact);
 				showLabelsValueItem.Save = s =>
 				{
 					var flag = ValueConverters.ToBoolean(s);
@@ -258,7 +258,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 			var group = new GroupItem("Style", uniqueName) { IsOpen = true };
 
 			// create default/custom item
-			var defaultCustomItem = CreateDefaultCustomList(graphViewModel, curveViewModel, PresentationStyle.Condensed);
+			var defaultCustomItem = CreateDefaultCustomList(graphViewModel, curveViewModel, PresentationStyle.Compact);
 			group.Properties.Add(defaultCustomItem);
 
 			// create line group

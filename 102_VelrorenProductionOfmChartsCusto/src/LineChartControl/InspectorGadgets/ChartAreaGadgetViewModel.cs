@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.Common.InspectorGadgets;
-using Velroren.Production.Common.Inspection.ViewModels.PropertyValueEditors;
-using Velroren.Production.Ofm.Charts.Common.Services;
 using Velroren.Production.Ofm.Common.Inspection.ViewModels;
-using Velroren.Production.Ofm.Charts.Common.CoreInteractivity;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Common.Inspection;
 using Infragistics.Windows.DataPresenter;
-using Velroren.Production.Ofm.SystemInfra.Common.Services;
 using System.Linq;
-using Velroren.Production.Ofm.Common.Inspection.ViewModels.CustomControls;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.ViewModels;
 
 namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.InspectorGadgets

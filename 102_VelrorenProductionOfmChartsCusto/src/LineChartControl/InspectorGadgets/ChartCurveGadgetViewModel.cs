@@ -141,7 +141,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 
 			// May add null when the curve is not IPersistableCurve, since CreateDefaultCustomList
 			// returns null in that case.
-			group.Properties.Add(CreateDefaultCustomList(persistViewModel, curveViewModel, PresentationStyle.ListBox));
+			group.Properties.Add(CreateDefaultCustomList(persistViewModel, curveViewModel, PresentationStyle.ComboBox));
 
 			// dimensionsViewModel is dereferenced here without a null check, unlike the marker
 			// checks below.
@@ -213,7 +213,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 							// Solid so the curve keeps some visible mark.
 							if (curveViewModel.MarkerType.Value == OfmPointType.None.ToString())
 							{
-								if (curveViewModel.LineType.Value == OfmLineType.NoLine.ToString())
+								if (curveViewModel.LineType.Value == OfmLineType.None.ToString())
 								{
 									curveViewModel.LineType.DefaultValue = OfmLineType.Solid.ToString();
 								}
@@ -324,7 +324,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 				if (pvm == null)
 					return null;
 				// Step Line maps Yes/No to the series type strings "StepLine" and "Line".
-				ValueItemWithSelectionList stepLineProperty = PropertyHelper.CreateYesNoList("Step Line", curveViewModel.SeriesType == "StepLine", PresentationStyle.ListBox);
+				ValueItemWithSelectionList stepLineProperty = PropertyHelper.CreateYesNoList("Step Line", curveViewModel.SeriesType == "StepLine", PresentationStyle.ComboBox);
 				stepLineProperty.Save = s =>
 				{
 					curveViewModel.SeriesType = s.ToBoolean() ? "StepLine" : "Line";
@@ -334,7 +334,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 				group.Properties.Add(stepLineProperty);
 				if (chartType == OfmChartType.Line.ToString() || chartType == OfmChartType.Sum.ToString() || chartType == OfmChartType.Average.ToString())
 				{
-					ValueItemWithSelectionList isAreaChartProperty = PropertyHelper.CreateYesNoList("Fill Line", curveViewModel.IsAreaChart, PresentationStyle.ListBox);
+					ValueItemWithSelectionList isAreaChartProperty = PropertyHelper.CreateYesNoList("Fill Line", curveViewModel.IsAreaChart, PresentationStyle.ComboBox);
 					isAreaChartProperty.Save = s =>
 					{
 						curveViewModel.IsAreaChart = s.ToBoolean();
@@ -348,7 +348,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 				// exists and apply to all curves sharing it.
 				if (((ICurveParent)curveViewModel).Parent != null)
 				{
-					ValueItemWithSelectionList showLabelsProperty = PropertyHelper.CreateYesNoList("Show Labels", ((ICurveParent)curveViewModel).Parent.ShowLabels, PresentationStyle.ListBox);
+					ValueItemWithSelectionList showLabelsProperty = PropertyHelper.CreateYesNoList("Show Labels", ((ICurveParent)curveViewModel).Parent.ShowLabels, PresentationStyle.ComboBox);
 					showLabelsProperty.Save = s =>
 					{
 						((ICurveParent)curveViewModel).Parent.ShowLabels = s.ToBoolean();
@@ -356,7 +356,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 					};
 					group.Properties.Add(showLabelsProperty);
 
-					ValueItemWithSelectionList spaceLabelsProperty = PropertyHelper.CreateYesNoList("Use Dynamic Labels", ((ICurveParent)curveViewModel).Parent.SpaceLabels, PresentationStyle.ListBox);
+					ValueItemWithSelectionList spaceLabelsProperty = PropertyHelper.CreateYesNoList("Use Dynamic Labels", ((ICurveParent)curveViewModel).Parent.SpaceLabels, PresentationStyle.ComboBox);
 					spaceLabelsProperty.Save = s =>
 					{
 						((ICurveParent)curveViewModel).Parent.SpaceLabels = s.ToBoolean();
@@ -442,7 +442,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 
             // Dates are shown only with normal elapsed-time options; any other option shows the
             // raw numeric X value even for a date variable.
-            bool isNonSpaciality = GraphViewModel.DataOptions.ElapsedTime == Velroren.Production.Ofm.Charts.Common.DataCache.ElapsedOptions.Normal;
+            bool isNonSpaciality = GraphViewModel.DataOptions.ElapsedTime == Velroren.Production.Ofm.Charts.Common.DataCache.ElapsedOptions.Date;
             foreach (ScatterSeriesItem item in curveViewModel.CurveItems)
             {
                 if (double.IsNaN(item.YValue))

@@ -8,6 +8,7 @@ using Infragistics.Controls.Charts;
 using Velroren.Production.Ofm.Charts.Common.Behaviors;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Generators;
+using Velroren.Production.Ofm.Charts.TypeWell.Builders;
 using Velroren.Production.Ofm.Common.Utilities;
 
 namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Utility
@@ -266,7 +267,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Utility
 			{
 				if (this.DataContext is AxisItemDataContext context)
 				{
-					if (context.Axis?.Tag is Common.ViewModels.XAxisViewModel viewModel)
+					if (context.Axis?.Tag is Charts.Common.ViewModels.XAxisViewModel viewModel)
 					{
 						// Flags the axis view model once any label needs a second row; nothing
 						// here sets it back to false.

@@ -5,7 +5,6 @@ using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries;
-using Velroren.Production.Ofm.Common.Interactivity;
 using System.Collections.Immutable; 
 using System.Linq;
 

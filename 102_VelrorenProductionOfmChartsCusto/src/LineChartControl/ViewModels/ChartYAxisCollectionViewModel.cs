@@ -9,7 +9,7 @@ using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Velroren.Production.Ofm.Common.Models;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;

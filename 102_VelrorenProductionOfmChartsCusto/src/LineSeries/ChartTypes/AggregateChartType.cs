@@ -1,7 +1,6 @@
 using Infragistics.Controls.Charts;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Series;
-using Velroren.Production.Ofm.Charts.Common.Utilities.ExtensionMethods;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.CustomSeries.Common;
 using Velroren.Production.Ofm.Common.Series;

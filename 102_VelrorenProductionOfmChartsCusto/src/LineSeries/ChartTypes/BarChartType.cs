@@ -533,14 +533,14 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 
                     return DateGroupByRect(series, point, scalerParams, hourStartDate, hourEndDate);
 
-                case GroupByOptions.Minutes:
+                case GroupByOptions.Minute:
                     DateTime beginningOfMinute = DateTime.FromOADate(point.XValue);
                     DateTime minuteStartDate = new DateTime(beginningOfMinute.Year, beginningOfMinute.Month, beginningOfMinute.Day, beginningOfMinute.Hour, beginningOfMinute.Minute, 00);
                     DateTime minuteEndDate = minuteStartDate + new TimeSpan(0, 0, 1, 0, 0);
 
                     return DateGroupByRect(series, point, scalerParams, minuteStartDate, minuteEndDate);
 
-                case GroupByOptions.Seconds:
+                case GroupByOptions.Second:
                     DateTime beginningOfSecond = DateTime.FromOADate(point.XValue);
                     DateTime secondStartDate = new DateTime(beginningOfSecond.Year, beginningOfSecond.Month, beginningOfSecond.Day, beginningOfSecond.Hour, beginningOfSecond.Minute, beginningOfSecond.Second);
                     DateTime secondEndDate = secondStartDate + new TimeSpan(0, 0, 0, 1, 0);

@@ -10,7 +10,6 @@ using Velroren.Production.Ofm.Charts.Common.Series;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.CustomSeries.Common;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries;
-using Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.Rendering;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Series;
 using Velroren.Production.Ofm.Common.Utilities;
@@ -317,7 +316,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 // A step line keeps the previous Y up to the new X and then jumps vertically, so
                 // each point after the first adds two vertices. Example: (0,5) then (10,8) gives
                 // (0,5), (10,5), (10,8).
-                if (ofmLineSeries.SeriesType == OfmSeriesType.Stepline)
+                if (ofmLineSeries.SeriesType == OfmSeriesType.StepLine)
                 {
                     if (pointCollection.Count == 0)
                     {

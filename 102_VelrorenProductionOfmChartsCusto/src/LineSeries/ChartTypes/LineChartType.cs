@@ -1,12 +1,11 @@
 namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 {
-    using Common.Helpers;
-    using Common.Interfaces;
-    using Common.Series;
-    using Common.ViewModels;
+    using Velroren.Production.Ofm.Charts.Common.Helpers;
+    using Velroren.Production.Ofm.Charts.Common.Interfaces;
+    using Velroren.Production.Ofm.Charts.Common.Series;
+    using Velroren.Production.Ofm.Charts.Common.ViewModels;
     using Infragistics.Controls.Charts;
     using Velroren.Production.Ofm.Api;
-    using Velroren.Production.Ofm.Charts.CustomSeries.ChartTypeFmwk;
     using Velroren.Production.Ofm.Common;
     using Velroren.Production.Ofm.Common.Extensions;
     using Velroren.Production.Ofm.Common.Series;
@@ -321,7 +320,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 return;
             }
 
-            List<Common.Series.ChartPointList> chartPointLists;
+            List<Charts.Common.Series.ChartPointList> chartPointLists;
             seriesDataDictionary.TryGetValue(series.Id, out chartPointLists);
             if (chartPointLists == null)
             {
@@ -402,7 +401,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 else
                 {
                     double yPixelValue = yAxis.GetScaledValue(item.EndValue, scalerParams);
-                    if (series.SeriesType == OfmSeriesType.Step)
+                    if (series.SeriesType == OfmSeriesType.StepLine)
                     {
                         // For a step curve, the first point just starts the line. Each later point
                         // first adds a horizontal segment at the previous Y, then the vertical
@@ -753,15 +752,15 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                     string labelText;
                     switch (series.LabelType)
                     {
-                        case OfmLabelType.YValue:
+                        case OfmLabelType.Y:
                             labelText = item.YValue.ToString("0.###");
                             break;
 
-                        case OfmLabelType.XYValue:
+                        case OfmLabelType.XY:
                             labelText = item.XValue.ToString("0.###") + ", " + item.YValue.ToString("0.###");
                             break;
 
-                        case OfmLabelType.Name:
+                        case OfmLabelType.XYEntity:
                             labelText = item.Entity != null ? item.XValue.ToString("0.###") + ", " + item.YValue.ToString("0.###") + "[" + item.Entity.Name + "]" : item.XValue.ToString("0.###") + ", " + item.YValue.ToString("0.###");
                             break;
 

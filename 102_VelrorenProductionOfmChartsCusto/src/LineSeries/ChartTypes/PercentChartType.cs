@@ -18,8 +18,6 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
     using System.Linq;
     using System.Windows;
     using System.Windows.Media;
-    using Base;
-    using ViewPort.ViewModels;
 
     #endregion
 
@@ -511,7 +509,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                     // Step curves add a corner point at the new X with the previous Y, so the line
                     // goes across first and then up or down; two points 10,50 then 20,30 become
                     // 10,50, 20,50, 20,30.
-                    if (series.SeriesType == OfmSeriesType.Step)
+                    if (series.SeriesType == OfmSeriesType.StepLine)
                     {
                         //check to see if this is the first point in the collection
                         if (currentCollection.Count == 0)

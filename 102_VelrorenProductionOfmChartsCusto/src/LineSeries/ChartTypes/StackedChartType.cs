@@ -1,16 +1,12 @@
 namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 {
-    using DockLegend.Poco;
     using Infragistics.Controls.Charts;
     using Velroren.Production.Ofm.Api;
     using Velroren.Production.Ofm.Charts.Common;
-    using Velroren.Production.Ofm.Charts.Common.API;
     using Velroren.Production.Ofm.Charts.Common.Extensions;
     using Velroren.Production.Ofm.Charts.Common.Helpers;
     using Velroren.Production.Ofm.Charts.Common.Interfaces;
-    using Velroren.Production.Ofm.Charts.Common.Properties;
     using Velroren.Production.Ofm.Charts.Common.Series;
-    using Velroren.Production.Ofm.Charts.Common.Tooltip;
     using Velroren.Production.Ofm.Common;
     using Velroren.Production.Ofm.Common.Extensions;
     using Velroren.Production.Ofm.Common.Series;
@@ -70,15 +66,15 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             // leaves empty data and HasData is false.
             this.seriesDataDictionary = new Dictionary<string, List<ChartPointList>>();
             this.visualDictionary = new Dictionary<string, List<VisualHost>>();
-            var yaxisViewModel = ofmLineSeries?.YAxis?.Tag as Common.ViewModels.YAxisViewModel;
+            var yaxisViewModel = ofmLineSeries?.YAxis?.Tag as Charts.Common.ViewModels.YAxisViewModel;
             if (yaxisViewModel == null)
             {
                 return;
             }
 
-            // The scale type is compared as a string against the enum's name, so the stored value
+            // The scale type is compared as a string against the log scale's name, so the stored value
             // must match that name exactly.
-            var isLog = yaxisViewModel.AxisScale.ScaleType == ScaleTypeEnum.Logarithmic.ToString();
+            var isLog = yaxisViewModel.AxisScale.ScaleType == Velroren.Production.Ofm.Charts.Common.Models.OfmAxis.LogarithmicScaleType;
             var uniqueXValues = this.GetUniqueXValues(ofmLineSeries);
             // Holds the running stacked total for each shared X index. Every curve adds its Y to
             // the total left by the curves before it, in CurveSeries order.
@@ -161,12 +157,12 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 maxValue = 100;
             }
 
-            var axis = ofmLineSeries.YAxis.Tag as Common.ViewModels.YAxisViewModel;
+            var axis = ofmLineSeries.YAxis.Tag as Charts.Common.ViewModels.YAxisViewModel;
             if (axis != null)
             {
                 this.SetDefaultYAxisScale(new RangeDouble(minValue, maxValue), axis);
 
-                Common.ViewModels.YAxisViewModel.FindCommonScaleGridlines(new List<Common.ViewModels.YAxisViewModel> { axis }, false);
+                Charts.Common.ViewModels.YAxisViewModel.FindCommonScaleGridlines(new List<Charts.Common.ViewModels.YAxisViewModel> { axis }, false);
             }
         }
 
@@ -411,7 +407,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                     // A step curve adds a horizontal point at the previous Y before the vertical
                     // jump. For example, (10,50) and then X 20 at Y 30 give (20,50) followed by
                     // (20,30).
-                    if (series.SeriesType == OfmSeriesType.Step)
+                    if (series.SeriesType == OfmSeriesType.StepLine)
                     {
                         if (pointCollection.Count == 0)
                         {

@@ -1,8 +1,6 @@
 namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 {
-    using Extensions;
     using Infragistics.Controls.Charts;
-    using Interfaces;
     using Model;
     #region UsingDirectives
 
@@ -15,7 +13,6 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
     using Velroren.Production.Ofm.Charts.Common.DataCache;
     using Velroren.Production.Ofm.Charts.Common.ViewModels;
     using Velroren.Production.Ofm.Common.Extensions;
-    using Velroren.Production.Ofm.Common.ServiceClient.BusinessEntities;
     using Velroren.Production.Ofm.Common.Utilities;
     using Velroren.Production.Ofm.Charts.Common.Interfaces;
     using Velroren.Production.Ofm.Charts.Common.Series;

@@ -7,13 +7,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
-using Triangle.Mathematics;
 using Infragistics;
 using Infragistics.Controls.Maps;
 using Infragistics.DragDrop;
 using System.Collections.Specialized;
 using System.ComponentModel;
-using Infragistics.Collections;
 using System.Windows.Media.Media3D;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeFile

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Threading;
@@ -53,6 +54,30 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
 
         protected virtual void PrepareCoreExt(PickInfo pickInfo)
         { }
+
+/// <summary>
+        /// Puts group in place of the shown group of the same unique name (nothing when none is
+        /// shown), keeping whether it is open.
+        /// </summary>
+        protected void ReplaceGroup(GroupItem group)
+        {
+            if (group == null)
+            {
+                return;
+            }
+
+            var index = Items.ToList().FindIndex(x => (x as GroupItem)?.UniqueName == group.UniqueName);
+            if (index < 0)
+            {
+                return;
+            }
+
+            var old = (GroupItem)Items[index];
+            group.IsOpen = old.IsOpen;
+            Items[index] = group;
+            old.Dispose();
+            OnPropertyChanged(nameof(Items));
+        }
 
         protected virtual void Closing()
         { }

@@ -22,7 +22,17 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
         ComboBox,
         Compact,
         RadioButton,
-        Switch
+        Switch,
+        // The names the chart panels give the same layouts.
+        Default = HorizontalAlignment,
+        ListComboBox = ComboBox,
+        Check = Switch,
+        // A list the user can only pick from, and a choice shown as plain text (the bar chart's).
+        ComboBoxReadonly,
+        ReadonlyText,
+        // A drop-down list, and a text field with a drop-down of suggestions (the CDF chart's).
+        ComboDropDown,
+        TextFieldWithDropDowm
     }
     /// <summary>
     /// Represents the string format type values.

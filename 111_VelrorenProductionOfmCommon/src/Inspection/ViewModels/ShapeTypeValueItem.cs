@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Ofm.Common.Series;
+using Velroren.Production.Ofm.Common.ViewModels;
 
 namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
 {
@@ -24,6 +25,12 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
             this.selectedShapeType = selectedShapeType;
             ShapeTypes = shapeTypes == null || !shapeTypes.Any() ? DefaultOfmPointTypes : shapeTypes;
             IsEnabled = isEnabled;
+        }
+
+        /// <summary>An item for a shape kept as a default-or-custom name (selected is its shape).</summary>
+        public ShapeTypeValueItem(string propertyName, CompoundValueViewModel<string> shapeType, OfmPointType selectedShapeType, IEnumerable<OfmPointType> shapeTypes, bool isEnabled = true)
+            : this(propertyName, selectedShapeType, shapeTypes, isEnabled)
+        {
         }
 
         public IEnumerable<OfmPointType> ShapeTypes { get; }

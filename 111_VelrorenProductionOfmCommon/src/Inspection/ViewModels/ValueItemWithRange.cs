@@ -1,6 +1,7 @@
 // Written for this build: the first commit uses this class of the Ofm common inspector but no part
 // holds it. Only the members that its callers use.
 using System;
+using Velroren.Production.Ofm.Common.ViewModels;
 
 namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
 {
@@ -15,6 +16,12 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
         {
             Minimum = minimum;
             Maximum = maximum;
+        }
+
+        /// <summary>An item showing the value in force of a default-or-custom value.</summary>
+        public ValueItemWithRange(string propertyName, CompoundValueViewModel<T> propertyValue, T minimum, T maximum, bool isEnabled = true)
+            : this(propertyName, propertyValue.Value, minimum, maximum, isEnabled)
+        {
         }
 
         public T Minimum { get; }

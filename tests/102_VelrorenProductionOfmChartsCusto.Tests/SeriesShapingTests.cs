@@ -1,0 +1,40 @@
+using System.Linq;
+using Velroren.Production.Ofm.Charts.CustomSeries.BarSeries;
+using Velroren.Production.Ofm.Charts.CustomSeries.Common;
+using Xunit;
+
+namespace Velroren.Production.Ofm.Charts.CustomSeries.Tests
+{
+    /// <summary>
+    /// The custom series' data shaping that runs without WPF (Mono has no PresentationCore): how
+    /// a bar chart's stacked columns lie, the names the bar series read their values under, and
+    /// which chart types draw one aggregate curve. (The points themselves carry WPF brushes.)
+    /// </summary>
+    public class SeriesShapingTests
+    {
+        [Fact]
+        public void Stacked_column_puts_positive_values_up_and_negative_values_down_from_zero()
+        {
+            var sections = StackedColumnLayout.Stack(new[] { 10.0, -4, 5, double.NaN, -1 });
+
+            Assert.Equal(new[] { (0.0, 10.0), (0.0, -4.0), (10.0, 15.0) }, sections.Take(3).Select(s => (s.Item1, s.Item2)));
+            Assert.True(double.IsNaN(sections[3].Item1) && double.IsNaN(sections[3].Item2));
+            Assert.Equal((-4.0, -5.0), (sections[4].Item1, sections[4].Item2));
+        }
+
+        [Fact]
+        public void Bar_series_value_path_names_the_property_bag_entry()
+        {
+            Assert.Equal("Oil12", "Property[Oil12]".GetPropertyBagName());
+            Assert.Equal("Oil", "Oil".GetPropertyBagName());
+        }
+
+        [Fact]
+        public void Only_sum_and_average_chart_types_draw_one_aggregate_curve()
+        {
+            Assert.True("Sum".IsAggregateSeries());
+            Assert.True(OfmChartType.Average.IsAggregateSeries());
+            Assert.False("Stacked".IsAggregateSeries());
+        }
+    }
+}
