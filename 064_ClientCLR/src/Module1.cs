@@ -1433,7 +1433,7 @@ internal partial class Module1
         item.message = str;
         item.source = Velroren.Production.EngineService.MessageSource.JavaScript;
         item.source_context = 0;
-        item.severity = Velroren.Production.EngineService.MessageType.Error;
+        item.severity = Velroren.Production.EngineService.MessageType.ES_ERROR;
         return item;
     }
 

@@ -20,12 +20,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
 			get { return "==========================================";}
 		}
 
-		public static void Error(string message, string context, LogCategories category)
+		public static void Error(string message, string context, LogCategories category = LogCategories.User)
 		{
 			WriteLogEntry(message, context, category,TraceEventType.Error);
 		}
 
-		public static void Error(string message, Exception ex, string context, LogCategories category)
+		public static void Error(string message, Exception ex, string context, LogCategories category = LogCategories.User)
 		{
 			WriteLogEntry(message, context, category, TraceEventType.Error);
 			// The exception reaches NuLogger even when the context is AvoidLogLabel, because only
@@ -33,12 +33,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
 			NuLogger.Error(message, ex);
 		}
 
-		public static void Warn(string message, string context, LogCategories category)
+		public static void Warn(string message, string context, LogCategories category = LogCategories.User)
 		{
 			WriteLogEntry(message, context, category, TraceEventType.Warning);
 		}
 
-		public static void Info(string message, string context, LogCategories category)
+		public static void Info(string message, string context, LogCategories category = LogCategories.User)
 		{
 			WriteLogEntry(message, context, category, TraceEventType.Information);
 		}

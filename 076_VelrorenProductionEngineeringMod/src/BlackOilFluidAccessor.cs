@@ -14,17 +14,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [ExcludeFromCodeCoverage]
     public partial class BlackOilFluidAccessor : Accessor<BlackOilFluid, IImplBlackOilFluid>
     {
-        public static IEnumerable<BlackOilCalibration> PrimeCalibrationData(IEnumerable<BlackOilFluid> objects, string[] propertyNames)
+        public static IEnumerable<BlackOilCalibration> PrimeCalibrationData(IEnumerable<BlackOilFluid> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "CalibrationData", propertyNames).Cast<BlackOilCalibration>();
         }
 
-        public static IEnumerable<EmulsionCollection> PrimeEmulsionData(IEnumerable<BlackOilFluid> objects, string[] propertyNames)
+        public static IEnumerable<EmulsionCollection> PrimeEmulsionData(IEnumerable<BlackOilFluid> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "EmulsionData", propertyNames).Cast<EmulsionCollection>();
         }
 
-        public static IEnumerable<BlackOilThermalData> PrimeThermalData(IEnumerable<BlackOilFluid> objects, string[] propertyNames)
+        public static IEnumerable<BlackOilThermalData> PrimeThermalData(IEnumerable<BlackOilFluid> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "ThermalData", propertyNames).Cast<BlackOilThermalData>();
         }

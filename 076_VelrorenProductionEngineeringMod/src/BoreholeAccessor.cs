@@ -128,19 +128,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             #endregion [ Constraints ]
         } // QueryCriteria class
 
-        public static IEnumerable<WellString> PrimeWellStrings(IEnumerable<Borehole> objects, string[] propertyNames) {
+        public static IEnumerable<WellString> PrimeWellStrings(IEnumerable<Borehole> objects, params string[] propertyNames) {
             return GetFacadeAccessor(global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "WellStrings", propertyNames).Cast<WellString>();
         }
         
-        public static IEnumerable<ZoneLink> PrimeZoneLinks(IEnumerable<Borehole> objects, string[] propertyNames) {
+        public static IEnumerable<ZoneLink> PrimeZoneLinks(IEnumerable<Borehole> objects, params string[] propertyNames) {
             return GetFacadeAccessor(global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "ZoneLinks", propertyNames).Cast<ZoneLink>();
         }
         
-        public static IEnumerable<WellTrajectory> PrimeTrajectory(IEnumerable<Borehole> objects, string[] propertyNames) {
+        public static IEnumerable<WellTrajectory> PrimeTrajectory(IEnumerable<Borehole> objects, params string[] propertyNames) {
             return GetFacadeAccessor(global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "Trajectory", propertyNames).Cast<WellTrajectory>();
         }
         
-        public static IEnumerable<BoreholeGeothermalSurvey> PrimeGeoSurveys(IEnumerable<Borehole> objects, string[] propertyNames) {
+        public static IEnumerable<BoreholeGeothermalSurvey> PrimeGeoSurveys(IEnumerable<Borehole> objects, params string[] propertyNames) {
             return GetFacadeAccessor(global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "GeoSurveys", propertyNames).Cast<BoreholeGeothermalSurvey>();
         }
 

@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         private void CopyCatalogFromInstallFolder(string catalogName, string destinationPathName)
         {
-            DebugLogger.Debug(DebugLogger.LogInfoType.DiagnosticsInfo, catalogName + ": Attempting to copy catalog from install directory");
+            DebugLogger.Debug(DebugLogger.LogInfoType.LogInfoDebug, catalogName + ": Attempting to copy catalog from install directory");
             var assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             if (string.IsNullOrEmpty(assemblyPath))
             {

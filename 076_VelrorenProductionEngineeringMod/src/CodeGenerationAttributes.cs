@@ -46,4 +46,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public GenerationMethod GenerationMethod { get; set; }
     }
+
+    // The code-analysis hint on the generated accessors' Query methods (GravelPackAccessor,
+    // GroupEntityAccessor); nothing reads it back.
+    public static class CodeAnalyzerHint
+    {
+        [AttributeUsage(AttributeTargets.Method)]
+        public sealed class TooManyParametersMayBeNeededAttribute : Attribute
+        {
+            public TooManyParametersMayBeNeededAttribute(string justification)
+            {
+            }
+        }
+    }
 }

@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Serializable]
     [Description("")]
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    public class Compressor : Pump, ICompressor
+    public partial class Compressor : Pump, ICompressor
     {
         /// <summary>
         /// Compressor Initialize

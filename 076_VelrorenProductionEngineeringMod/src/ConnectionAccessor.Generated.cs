@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          return base.QueryCount(dataSource, criteria);
       }
-      public static IEnumerable<MeasurementPoint> PrimeMeasurements(IEnumerable<Connection> objects, string[] propertyNames)
+      public static IEnumerable<MeasurementPoint> PrimeMeasurements(IEnumerable<Connection> objects, params string[] propertyNames)
       {
          return ConnectionAccessor.GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, JetBrains.Annotations.dh17u8.mf5ztghr("", 45057), propertyNames).Cast<MeasurementPoint>();
       }

@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (!IsPowerCorrectionCalculated || !PermanentMagnetMotor)
                 return;
             string well = this.WellString.Borehole.WellHead.Name + "/" + Name;
-            ContextCoreLogger.Warn(CoreStrings.PowerCorrectionMethod_Modified, well,  LogCategories.Model);
+            ContextCoreLogger.Warn(CoreStrings.PowerCorrectionMethod_Modified, well,  LogCategories.User);
             TransactionHelper.InsideTransaction(DataSource, ResetPowerCorrectionCalculated);
         }
         private void ResetPowerCorrectionCalculated(INuTransaction transaction)

@@ -26,7 +26,7 @@ public class ESPAccessor : Accessor<ESP, IImplESP>
 		{
 		}
 
-		public static IEnumerable<ESPCatalogData> PrimeCatalogData(IEnumerable<ESP> objects, string[] propertyNames)
+		public static IEnumerable<ESPCatalogData> PrimeCatalogData(IEnumerable<ESP> objects, params string[] propertyNames)
 		{
 			return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "CatalogData", propertyNames).Cast<ESPCatalogData>();
 		}

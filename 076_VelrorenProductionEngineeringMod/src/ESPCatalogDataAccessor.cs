@@ -26,7 +26,7 @@ public class ESPCatalogDataAccessor : Accessor<ESPCatalogData, IImplESPCatalogDa
 		{
 		}
 
-		public static IEnumerable<CurveData> PrimePerformanceCurve(IEnumerable<ESPCatalogData> objects, string[] propertyNames)
+		public static IEnumerable<CurveData> PrimePerformanceCurve(IEnumerable<ESPCatalogData> objects, params string[] propertyNames)
 		{
 			return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "PerformanceCurve", propertyNames).Cast<CurveData>();
 		}

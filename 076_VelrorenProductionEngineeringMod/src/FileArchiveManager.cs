@@ -518,7 +518,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             model.SetStringOption(Constants.StandardModelApplicationVersion, applicationVersion);
             var message = "Host: " + hostName + ", version: " + applicationVersion;
 
-            ContextCoreLogger.Info(message, caption, LogCategories.Publish);
+            ContextCoreLogger.Info(message, caption, LogCategories.User);
 
             if(status != null)
                 status.SignalMessage(message);
@@ -747,7 +747,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 return true;
             }
             catch (Exception exception) {
-                ContextCoreLogger.Error(CoreStrings.CoreM_N_msp0pi9nbxf2_CannotDeleteCurveFile + target, exception, "Curve files", LogCategories.Publish);
+                ContextCoreLogger.Error(CoreStrings.CoreM_N_msp0pi9nbxf2_CannotDeleteCurveFile + target, exception, "Curve files", LogCategories.User);
                 return false;
             }
         }

@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             catch (Exception e)
             {
-                ContextCoreLogger.Error(@"CompressFolder raise error with: " + zipFile, e, @"CompressAndUploadFolder", Infrastructure.Logger.LogCategories.None);
+                ContextCoreLogger.Error(@"CompressFolder raise error with: " + zipFile, e, @"CompressAndUploadFolder", Infrastructure.Logger.LogCategories.User);
                 throw;
             }
         }

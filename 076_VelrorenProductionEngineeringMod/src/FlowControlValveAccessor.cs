@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// the loaded catalog records cast to ValveCatalogData; the relationship is named by
         /// string, so it must match the name the host knows.
         /// </summary>
-        public static IEnumerable<ValveCatalogData> PrimeCatalogData(IEnumerable<FlowControlValve> objects, string[] propertyNames)
+        public static IEnumerable<ValveCatalogData> PrimeCatalogData(IEnumerable<FlowControlValve> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "ValveCatalogData", propertyNames).Cast<ValveCatalogData>();
         }

@@ -22,28 +22,28 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         #region Predefined queries
 
-        public static IEnumerable<SimpleGeographicSurvey> PrimeSimpleGeographicSurveys(IEnumerable<Flowline> objects, string[] propertyNames)
+        public static IEnumerable<SimpleGeographicSurvey> PrimeSimpleGeographicSurveys(IEnumerable<Flowline> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, JetBrains.Annotations.dh17u8.mf5ztghr("", 33709), propertyNames).Cast<SimpleGeographicSurvey>();
         }
 
-        public static IEnumerable<BasicDeviationSurvey> PrimeDeviationSurveys(IEnumerable<Flowline> objects, string[] propertyNames)
+        public static IEnumerable<BasicDeviationSurvey> PrimeDeviationSurveys(IEnumerable<Flowline> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, JetBrains.Annotations.dh17u8.mf5ztghr("", 49143), propertyNames).Cast<BasicDeviationSurvey>();
         }
 
-        public static IEnumerable<FlowlineGeothermalSurvey> PrimeGeoSurveys(IEnumerable<Flowline> objects, string[] propertyNames)
+        public static IEnumerable<FlowlineGeothermalSurvey> PrimeGeoSurveys(IEnumerable<Flowline> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, JetBrains.Annotations.dh17u8.mf5ztghr("", 13467), propertyNames).Cast<FlowlineGeothermalSurvey>();
         }
 
 
-        public static IEnumerable<Pipe> PrimeSection(IEnumerable<Flowline> objects, string[] propertyNames)
+        public static IEnumerable<Pipe> PrimeSection(IEnumerable<Flowline> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, JetBrains.Annotations.dh17u8.mf5ztghr("", 52584), propertyNames).Cast<Pipe>();
         }
 
-        public static IEnumerable<HeatTransferOptions> PrimeOverrideTransferOptions(IEnumerable<Flowline> objects, string[] propertyNames)
+        public static IEnumerable<HeatTransferOptions> PrimeOverrideTransferOptions(IEnumerable<Flowline> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, JetBrains.Annotations.dh17u8.mf5ztghr("", 44962), propertyNames).Cast<HeatTransferOptions>();
         }

@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         /// <param name="objects">Collection of objects to prime</param>
         /// <returns>The primed fluids.</returns>
-        public static System.Collections.Generic.IEnumerable<Fluid> PrimeFluids(System.Collections.Generic.IEnumerable<FluidLink> objects, string[] propertyNames)
+        public static System.Collections.Generic.IEnumerable<Fluid> PrimeFluids(System.Collections.Generic.IEnumerable<FluidLink> objects, params string[] propertyNames)
         {
             var list = objects.ToList();
             var associated = GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(list, AssociatedFluidProperty, propertyNames).Cast<Fluid>();
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         /// <param name="objects">Collection of objects to prime</param>
         /// <returns>The primed inflow models.</returns>
-        public static System.Collections.Generic.IEnumerable<CompletionModel> PrimeInflowModels(System.Collections.Generic.IEnumerable<FluidLink> objects, string[] propertyNames)
+        public static System.Collections.Generic.IEnumerable<CompletionModel> PrimeInflowModels(System.Collections.Generic.IEnumerable<FluidLink> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, InflowModelsProperty, propertyNames).Cast<CompletionModel>();
         }
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         /// <param name="objects">Collection of objects to prime</param>
         /// <returns>The non-null completion models of the given objects.</returns>
-        public static System.Collections.Generic.IEnumerable<CompletionModel> PrimeCompModel(System.Collections.Generic.IEnumerable<FluidLink> objects, string[] propertyNames)
+        public static System.Collections.Generic.IEnumerable<CompletionModel> PrimeCompModel(System.Collections.Generic.IEnumerable<FluidLink> objects, params string[] propertyNames)
         {
             var list = objects.Select(x => x.CompModel).Where(x => x != null).ToList();
             using (var disp = FacadeAccessor.PrimeProperties<CompletionModel>(list, null))

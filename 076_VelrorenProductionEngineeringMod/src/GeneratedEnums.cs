@@ -350,7 +350,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         Required,
         NotRequired,
-        NotPossible
+        NotPossible,
+
+        // Other names that callers give these values.
+        UpgradeNeeded = Required,
+        RequiredWritePermission = Required,
+        UpToDate = NotRequired,
+        DowngradeNeeded = NotPossible
     }
     #endregion
 

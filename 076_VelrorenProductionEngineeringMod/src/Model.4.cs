@@ -352,7 +352,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             catch (FluidComponentNotFoundException ex)
             {
-                NuLogger.Write($"Failed to call ListAqueousComponents method " + ex.Message, LogCategories.Application, TraceEventType.Error);
+                NuLogger.Write($"Failed to call ListAqueousComponents method " + ex.Message, LogCategories.User, TraceEventType.Error);
                 z4vmhl3smyue1pjy0tpbe = null;
             }
         }

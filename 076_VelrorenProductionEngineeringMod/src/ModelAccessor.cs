@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="objects">Collection of Model instances to prime attributes for.</param>
         /// <param name="propertyNames">List of property names of many-to-one and one-to-one attributes to prime</param>
         /// <returns>Enumerable of materialized and primed Fluid facades</returns>
-        public static IEnumerable<Fluid> PrimeFluids(IEnumerable<Model> objects, string[] propertyNames)
+        public static IEnumerable<Fluid> PrimeFluids(IEnumerable<Model> objects, params string[] propertyNames)
         {
             return ((IEnumerable)GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>())
                       .PrimeRelationship(objects, "Fluids", propertyNames)).Cast<Fluid>();

@@ -1046,7 +1046,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="equipEnd">Ending place</param>
         /// <param name="includeInactiveEquipments">Should the inactive equipment be included into the result</param>
         /// <returns>Enumerable collection of equipments from start to end; if no path exists, only the start when it equals the end</returns>
-        public IEnumerable<NamedItem> FindPathsConnectingNodes(Velroren.Production.Engineering.Model.StandardDomain.Equipment equipStart, Velroren.Production.Engineering.Model.StandardDomain.Equipment equipEnd, bool includeInactiveEquipments)
+        public IEnumerable<NamedItem> FindPathsConnectingNodes(Velroren.Production.Engineering.Model.StandardDomain.Equipment equipStart, Velroren.Production.Engineering.Model.StandardDomain.Equipment equipEnd, bool includeInactiveEquipments = false)
         {            
             if (DataHelper.IsNullObject(equipStart))
             {

@@ -22,15 +22,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Description("Facade accessor for Network")]
     public class NetworkAccessor : Accessor<Network, IImplNetwork>
     {
-        public static IEnumerable<Equipment> PrimeEquipment(IEnumerable<Network> objects, string[] propertyNames)
+        public static IEnumerable<Equipment> PrimeEquipment(IEnumerable<Network> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "Equipment", propertyNames).Cast<Equipment>();
         }
-        public static IEnumerable<Zone> PrimeZones(IEnumerable<Network> objects, string[] propertyNames)
+        public static IEnumerable<Zone> PrimeZones(IEnumerable<Network> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "Zones", propertyNames).Cast<Zone>();
         }
-        public static IEnumerable<Connection> PrimeConnections(IEnumerable<Network> objects, string[] propertyNames)
+        public static IEnumerable<Connection> PrimeConnections(IEnumerable<Network> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "Connections", propertyNames).Cast<Connection>();
         }

@@ -237,3 +237,69 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const DataObjectStates Deleted = DataObjectStates.DeletePending;
     }
 }
+
+// The same names that callers write with the model infrastructure's namespaces.
+namespace Velroren.Production.Engineering.Model.Infrastructure.Data
+{
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    internal static class DataObjectState
+    {
+        internal const DataObjectStates Deleted = DataObjectStates.DeletePending;
+    }
+
+    internal static class ModelingState
+    {
+        internal const DataObjectStates Deleted = DataObjectStates.DeletePending;
+    }
+}
+
+namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
+{
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    internal static class ObjectStateDescriptor
+    {
+        internal const DataObjectStates ToBeDeleted = DataObjectStates.DeletePending;
+    }
+}
+
+namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
+{
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+
+    internal static class EntityState
+    {
+        internal const DataObjectStates kvdDeleted = DataObjectStates.DeletePending;
+    }
+
+    internal static class ObjectState
+    {
+        internal const DataObjectStates Deleted = DataObjectStates.DeletePending;
+    }
+}
+
+namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement
+{
+    internal static class DictionaryObjectState
+    {
+        internal const DataObjectStates DELETED = DataObjectStates.DeletePending;
+    }
+
+    internal static class ObjectState
+    {
+        internal const DataObjectStates Deleted = DataObjectStates.DeletePending;
+        internal const DataObjectStates OSDeleted = DataObjectStates.DeletePending;
+        internal const DataObjectStates Uncached = DataObjectStates.Uncached;
+    }
+
+    internal static class OdtState
+    {
+        internal const DataObjectStates Deleted = DataObjectStates.DeletePending;
+    }
+
+    internal static class StarfishObjectState
+    {
+        internal const DataObjectStates IsDeleted = DataObjectStates.DeletePending;
+    }
+}

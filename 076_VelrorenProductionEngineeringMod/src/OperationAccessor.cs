@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[ExcludeFromCodeCoverage]
 	public class OperationAccessor : Accessor<Operation, IImplOperation>
 	{
-		public static IEnumerable<BoundaryPair> PrimeBoundaryConditions(IEnumerable<Operation> objects, string[] propertyNames)
+		public static IEnumerable<BoundaryPair> PrimeBoundaryConditions(IEnumerable<Operation> objects, params string[] propertyNames)
 		{
 			return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "BoundaryConditions", propertyNames)
 				.Cast<BoundaryPair>();

@@ -17,3 +17,21 @@ global using IImplResultService = Velroren.Production.Engineering.Model.Standard
 // The licence service's active object: ActiveLicenseHandler implements the two members of
 // ILicenseStatusProvider (InitializeLicenseStatus, LicenseIsValid).
 global using IActiveLicenseService = Velroren.Production.Engineering.Model.StandardDomain.ILicenseStatusProvider;
+// The bases of the steps in Impl/Upgrade: each step overrides GetCommands(ISqlEngine) and uses
+// Version, ErrorAction, Actions and Execute(ISqlEngine, Version) as SqlUpgradeActionBase has them.
+global using UpgradeSqlCommandTask = Velroren.Production.Engineering.Model.StandardDomain.Impl.SqlUpgradeActionBase;
+global using BaseUpgradeCommand = Velroren.Production.Engineering.Model.StandardDomain.Impl.SqlUpgradeActionBase;
+global using BasicSqlDatabaseUpgradeScript = Velroren.Production.Engineering.Model.StandardDomain.Impl.SqlUpgradeActionBase;
+global using SqlUpgradeStep = Velroren.Production.Engineering.Model.StandardDomain.Impl.SqlUpgradeActionBase;
+global using AbstractCommandBuilder = Velroren.Production.Engineering.Model.StandardDomain.Impl.SqlUpgradeActionBase;
+global using BaseUpgradeSdsCommand = Velroren.Production.Engineering.Model.StandardDomain.Impl.SqlUpgradeActionBase;
+global using MetaModelUpgrade = Velroren.Production.Engineering.Model.StandardDomain.Impl.SqlUpgradeActionBase;
+// The model's texts under the short name: callers read ResourceStrings.X for texts and property
+// names that CoreResourceStrings holds (Efficiency, Wellbore, ... and the validation messages).
+global using ResourceStrings = Velroren.Production.Engineering.Model.StandardDomain.CoreResourceStrings;
+// The contract class of the same active object (Impl/IImplResultsEventBatchActorContract.cs) names
+// it so: it declares exactly IQueuingActiveObject's members.
+global using IImplResultsEventBatchActor = Velroren.Production.Engineering.Model.StandardDomain.Impl.IQueuingActiveObject;
+// UpgradeAction(Version, string[]) wraps its fixed commands in this step: DatabaseUpgradeImpl
+// (Impl/StandardDomain.cs) is the step built from static commands.
+global using kbxvxj_b0ftpmd9upy5 = Velroren.Production.Engineering.Model.StandardDomain.Impl.DatabaseUpgradeImpl;

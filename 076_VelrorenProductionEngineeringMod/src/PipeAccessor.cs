@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         /// Gets strongly typed values for property 'HeatTransfer'.
         /// </summary>
-        public static IEnumerable<PipeHeatTransfer> PrimeHeatTransfer(IEnumerable<Pipe> objects, string[] propertyNames) {
+        public static IEnumerable<PipeHeatTransfer> PrimeHeatTransfer(IEnumerable<Pipe> objects, params string[] propertyNames) {
             return
                 GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "HeatTransfer",
                     propertyNames).Cast<PipeHeatTransfer>();

@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	public partial class PipeBaseAccessor : Accessor<PipeBase, IImplPipeBase>
 	{
     
-		public static IEnumerable<PipeHeatTransfer> PrimeHeatTransfer(IEnumerable<PipeBase> objects, string[] propertyNames)
+		public static IEnumerable<PipeHeatTransfer> PrimeHeatTransfer(IEnumerable<PipeBase> objects, params string[] propertyNames)
 		{
 			var cachedAccess = GetFacadeAccessor(Infrastructure.System.NuSystem.GetService<IDomainObjectHost>());
 			return cachedAccess.PrimeRelationship(objects, PipeBaseAccessor.HeatTransfer, propertyNames).Cast<PipeHeatTransfer>();

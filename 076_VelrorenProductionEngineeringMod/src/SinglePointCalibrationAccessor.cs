@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [ExcludeFromCodeCoverage()]
     public partial class SinglePointCalibrationAccessor : Accessor<SinglePointCalibration, IImplSinglePointCalibration>
     {
-        public static IEnumerable<CalibrationPoint> PrimeCalibrationData(IEnumerable<SinglePointCalibration> objects, string[] propertyNames)
+        public static IEnumerable<CalibrationPoint> PrimeCalibrationData(IEnumerable<SinglePointCalibration> objects, params string[] propertyNames)
         {
             SinglePointCalibrationAccessor accessor = GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>());
             IEnumerable<CalibrationPoint>[] result = new IEnumerable<CalibrationPoint>[10] 

@@ -1427,7 +1427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         ///     Get string section with an option to get the nearest section if the depth is: (a) between sections (b) above the first section or (c) below the last section
         /// </summary>
-        public TubingSection GetTubingAtDepth(double measuredDepth, bool includeNearest, bool excludingEqualBottom=false)
+        public TubingSection GetTubingAtDepth(double measuredDepth, bool includeNearest = false, bool excludingEqualBottom=false)
         {
             if (IsValidTubing)
             {

@@ -22,19 +22,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         #region Custom Methods
 
-        public static IEnumerable<Equipment> PrimeDownholeEquipment(IEnumerable<WellString> objects, string[] propertyNames)
+        public static IEnumerable<Equipment> PrimeDownholeEquipment(IEnumerable<WellString> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>())
                        .PrimeRelationship(objects, "DownholeEquipment", propertyNames).Cast<Equipment>();
         }
 
-        public static IEnumerable<TubingSection> PrimeSections(IEnumerable<WellString> objects, string[] propertyNames)
+        public static IEnumerable<TubingSection> PrimeSections(IEnumerable<WellString> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>())
                        .PrimeRelationship(objects, "Sections", propertyNames).Cast<TubingSection>();
         }
 
-        public static IEnumerable<MeasurementPoint> PrimeMeasurements(IEnumerable<WellString> objects, string[] propertyNames)
+        public static IEnumerable<MeasurementPoint> PrimeMeasurements(IEnumerable<WellString> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>())
                        .PrimeRelationship(objects, "Measurements", propertyNames).Cast<MeasurementPoint>();

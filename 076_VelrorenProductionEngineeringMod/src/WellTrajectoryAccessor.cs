@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="objects">Results from prior query.</param>
         /// <param name="propertyNames">Properties that were returned from query and now should be
         /// primed with relationships.</param>
-        public static IEnumerable<TrajectoryMeasurement> PrimeMeasurements(IEnumerable<WellTrajectory> objects, string[] propertyNames)
+        public static IEnumerable<TrajectoryMeasurement> PrimeMeasurements(IEnumerable<WellTrajectory> objects, params string[] propertyNames)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(
                 objects,

@@ -477,7 +477,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (latestVersion == null)
             {
-                ContextCoreLogger.Error(@"Latest version was null during operation fix.", nameof(FixPumpBoundaryConditions), LogCategories.None);
+                ContextCoreLogger.Error(@"Latest version was null during operation fix.", nameof(FixPumpBoundaryConditions), LogCategories.User);
                 if (status != null)
                 {
                     status.SignalError(@"Latest version was null during operation fix.");

@@ -4,7 +4,7 @@ namespace Velroren.Production.PVTServicesWrapper
     using Velroren.PVTToolbox.IO;
     using Velroren.PVTToolbox.Model;
 
-    public class MFLFileReader : System.IDisposable
+    public partial class MFLFileReader : System.IDisposable
     {
         private unsafe Velroren.PIPESIM.PVTServices.MFLFileReader* m_MFLFileReader;
 

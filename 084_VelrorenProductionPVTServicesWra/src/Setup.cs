@@ -8,7 +8,7 @@ namespace Velroren.Production.PVTServicesWrapper
     /// Owns one native Setup built from a toolbox setup. The native block is allocated here and
     /// released only through Dispose.
     /// </summary>
-    public class Setup : System.IDisposable
+    public partial class Setup : System.IDisposable
     {
         private unsafe Velroren.PIPESIM.PVTServices.Setup* m_pvtServicesSetup;
 

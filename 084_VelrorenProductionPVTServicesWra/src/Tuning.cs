@@ -3,7 +3,7 @@ namespace Velroren.Production.PVTServicesWrapper
     using Velroren.PVTToolbox.Common;
     using Velroren.PVTToolbox.Model;
 
-    public class Tuning : System.IDisposable
+    public partial class Tuning : System.IDisposable
     {
         private unsafe Velroren.PIPESIM.PVTServices.Tuning* m_pvtServicesTuning;
 

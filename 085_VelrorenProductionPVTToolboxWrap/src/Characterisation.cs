@@ -7,7 +7,7 @@ namespace Velroren.Production.PVTToolboxWrapper
     /// Owns one default-constructed native characterisation in an 8-byte block. There is no copy
     /// constructor, so each instance starts from native defaults.
     /// </summary>
-    public class Characterisation : IDisposable
+    public partial class Characterisation : IDisposable
     {
         private unsafe Velroren.PVTToolbox.Model.Characterisation* m_pvtToolboxCharacterisation;
 

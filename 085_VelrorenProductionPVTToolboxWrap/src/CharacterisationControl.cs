@@ -8,7 +8,7 @@ namespace Velroren.Production.PVTToolboxWrapper
     /// Wraps native characterisation settings. It can be built as a copy of a native object, as a
     /// copy of another wrapper, or with native defaults. Each instance owns an 8-byte native block.
     /// </summary>
-    public class CharacterisationControl : IDisposable
+    public partial class CharacterisationControl : IDisposable
     {
         private unsafe Velroren.PVTToolbox.Model.CharacterisationControl* m_pvtToolboxCharacterisationControl;
 

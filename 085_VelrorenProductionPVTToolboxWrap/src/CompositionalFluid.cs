@@ -8,7 +8,7 @@ namespace Velroren.Production.PVTToolboxWrapper
     /// Wraps a native compositional fluid. Each instance owns its own native copy, built in an
     /// 8-byte block and freed by Dispose; calls after Dispose use a null pointer.
     /// </summary>
-    public class CompositionalFluid : IDisposable
+    public partial class CompositionalFluid : IDisposable
     {
         private unsafe Velroren.PVTToolbox.Model.CompositionalFluid* m_pvtToolboxCompositionalFluid;
 

@@ -5,7 +5,7 @@ namespace Velroren.Production.PVTToolboxWrapper {
     ///
     /// Defines a class that stores a collection of Message instances.
     /// </summary>
-    public class ErrorReport:IDisposable {
+    public partial class ErrorReport:IDisposable {
         unsafe Velroren.PVTToolbox.Common.ErrorReport* m_pvtToolboxErrorReport;
         //----------------------------------------------------------
         public unsafe ErrorReport( Velroren.PVTToolbox.Common.ErrorReport* ptrPVTToolboxErrorReport ) {

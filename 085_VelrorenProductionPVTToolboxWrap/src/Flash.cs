@@ -8,7 +8,7 @@ namespace Velroren.Production.PVTToolboxWrapper
     /// <summary>
     /// Owns a 16-byte native flash object that either constructor creates and only Dispose frees.
     /// </summary>
-    public unsafe class Flash : IDisposable
+    public unsafe partial class Flash : IDisposable
     {
         private PVTTOOLBOXMODEL::Flash* m_pvtToolboxFlash;
 

@@ -8,7 +8,7 @@ namespace Velroren.Production.PVTToolboxWrapper
     /// Owns a private copy of a native flash results object. The copy is freed only through
     /// Dispose, since there is no finalizer.
     /// </summary>
-    public unsafe class FlashResults : IDisposable
+    public unsafe partial class FlashResults : IDisposable
     {
         private PVTTOOLBOXCOMMON::FlashResults* m_pvtToolboxFlashResults;
 

@@ -7,7 +7,7 @@ namespace Velroren.Production.PVTToolboxWrapper
   /// <summary>
   /// Owns an 8-byte native fluid component, released through Dispose.
   /// </summary>
-  public class FluidComponent : IDisposable
+  public partial class FluidComponent : IDisposable
   {
     private unsafe Velroren.PVTToolbox.Model.FluidComponent* m_pvtToolboxFluidComponent;
 
@@ -340,7 +340,7 @@ namespace Velroren.Production.PVTToolboxWrapper
   /// <summary>
   /// Plain holder of seven coefficients, indexed 0 to 6, all starting at 0.0.
   /// </summary>
-  public unsafe class ThermalCoefficients
+  public unsafe partial class ThermalCoefficients
   {
       public ThermalCoefficients()
       {
@@ -383,7 +383,7 @@ namespace Velroren.Production.PVTToolboxWrapper
   /// <summary>
   /// Holds an 8-byte native component library and releases it on Dispose.
   /// </summary>
-  public class ComponentLibrary : IDisposable
+  public partial class ComponentLibrary : IDisposable
   {
     private unsafe Velroren.PVTToolbox.Model.ComponentLibrary* m_pvtToolboxComponentLibrary;
 

@@ -5,7 +5,7 @@ namespace Velroren.Production.PVTToolboxWrapper {
     ///
     /// Defines a class that holds the type, code and text of a single message.
     /// </summary>
-    public class Message : IDisposable {
+    public partial class Message : IDisposable {
         public  pvtEnumErrorType type;
         public  pvtEnumErrorCode code;
         public  String message;

@@ -6,7 +6,7 @@ namespace Velroren.Production.PVTToolboxWrapper
     /// <summary>
     /// Wraps a native fluid phase in a 720-byte block that this instance owns and frees on Dispose.
     /// </summary>
-    public class Phase : IDisposable
+    public partial class Phase : IDisposable
     {
         private unsafe Velroren.PVTToolbox.Common.Phase* m_pvtToolboxPhase;
 

@@ -7,7 +7,7 @@ namespace Velroren.Production.PVTToolboxWrapper
   /// <summary>
   /// Owns one 168-byte native tuning-controls object, released through Dispose.
   /// </summary>
-  public class BlackOilTuningControls : IDisposable
+  public partial class BlackOilTuningControls : IDisposable
   {
     private unsafe Velroren.PVTToolbox.Common.BlackOilTuningControls* m_BlackOilTuningControls;
 
@@ -205,7 +205,7 @@ namespace Velroren.Production.PVTToolboxWrapper
   /// <summary>
   /// Owns a 128-byte native property-results object, built only from an existing native one.
   /// </summary>
-  public class BlackOilTuningPropertyResults : IDisposable
+  public partial class BlackOilTuningPropertyResults : IDisposable
   {
     private unsafe Velroren.PVTToolbox.Common.BlackOilTuningPropertyResults* m_BlackOilTuningPropertyResults;
 
@@ -279,7 +279,7 @@ namespace Velroren.Production.PVTToolboxWrapper
   /// <summary>
   /// Owns a 24-byte native tuning-results object, built from an existing native one.
   /// </summary>
-  public class BlackOilTuningResults : IDisposable
+  public partial class BlackOilTuningResults : IDisposable
   {
     private unsafe Velroren.PVTToolbox.Common.BlackOilTuningResults* m_BlackOilTuningResults;
 
@@ -381,6 +381,27 @@ namespace Velroren.Production.PVTToolboxWrapper
           GC.KeepAlive(this);
   
       }
+      /// <summary>
+      /// Builds a separate native result from the given one, which stays the caller's.
+      /// </summary>
+      public unsafe Result(Velroren.PVTToolbox.Common.Result* ptrPVTToolboxResult)
+      {
+          Velroren.PVTToolbox.Common.Result * tempPointer = (Velroren.PVTToolbox.Common.Result *)Module1.@new(16ul);
+          bool constructed = false;
+          try
+          {
+              m_pvtToolboxResult = tempPointer == null ? null : Module1.ConstructResult(tempPointer, ptrPVTToolboxResult);
+              constructed = true;
+          }
+          finally
+          {
+              if(!constructed)
+              {
+                  Module1.delete( tempPointer, 16ul);
+              }
+          }
+          GC.KeepAlive(this);
+      }
       public unsafe Result()
       {
           Velroren.PVTToolbox.Common.Result * tempPointer = (Velroren.PVTToolbox.Common.Result *)Module1.@new(16ul);
@@ -474,7 +495,7 @@ namespace Velroren.Production.PVTToolboxWrapper
   /// <summary>
   /// Owns an 8-byte native tuner, built either default or from an existing native tuner.
   /// </summary>
-  public class BlackOilTuner : IDisposable
+  public partial class BlackOilTuner : IDisposable
   {
     private unsafe Velroren.PVTToolbox.Model.BlackOilTuner* m_BlackOilTuner;
 

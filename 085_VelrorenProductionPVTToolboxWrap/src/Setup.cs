@@ -8,7 +8,7 @@ namespace Velroren.Production.PVTToolboxWrapper
     /// Owns a one-byte native block that every constructor allocates and only Dispose returns to
     /// delete.
     /// </summary>
-    public unsafe class Setup : IDisposable
+    public unsafe partial class Setup : IDisposable
     {
         private PVTTOOLBOXMODEL::Setup* m_pvtToolboxSetup;
 

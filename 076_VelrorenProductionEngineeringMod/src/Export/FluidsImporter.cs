@@ -4,6 +4,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
@@ -47,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
         private static void LogIndicatingFluidWillBeRenamed(string oldName)
         {
             string warningMessage = string.Format(Messages.ImportingFluidWillBeRenamed, oldName);
-            ContextCoreLogger.Warn(warningMessage, "Standard Domain", LogCategories.Import);
+            ContextCoreLogger.Warn(warningMessage, "Standard Domain", LogCategories.User);
         }
 
         private static string CalculateNewCopiedFluidName(string name, Func<string, bool> probeExistence)
@@ -332,7 +333,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
             if (currentModel.FluidType != importedAssociatedFluid.Model.FluidType)
             {
-                ContextCoreLogger.Warn(Messages.NotPossibleToImportFluidBecauseAreDifferents, "Standard Domain", LogCategories.Import);
+                ContextCoreLogger.Warn(Messages.NotPossibleToImportFluidBecauseAreDifferents, "Standard Domain", LogCategories.User);
                 return null;
             }
 
@@ -394,7 +395,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                         if (canReplacePVTFluid != PVTFluidImportOptions.DontImport)
                         {
                             TransactionHelper.DeleteAll(currentModel.GetActiveFluids());
-                            ContextCoreLogger.Warn(warningMessage, "Standard Domain", LogCategories.Import);
+                            ContextCoreLogger.Warn(warningMessage, "Standard Domain", LogCategories.User);
                             copiedFluid = CreateCopiedFluid(associatedFluid, currentModel);
                         }
                     }
@@ -654,14 +655,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 if (!PVTToolboxSetup.ActivatePVTToolboxAndSetUpFlashPackage(currentModel.FluidPackage))
                 {
                     status.SignalError(Messages.BoundsFileNotLoaded);
-                    ContextCoreLogger.Warn(Messages.BoundsFileNotLoaded, "Standard Domain", LogCategories.Import);
+                    ContextCoreLogger.Warn(Messages.BoundsFileNotLoaded, "Standard Domain", LogCategories.User);
                     return null;
                 }
 
                 if (importedAssociatedFluid.Model.FluidPackage != currentModel.FluidPackage)
                 {
                     status.SignalError(Messages.NotPossibleToImportFluidBecauseFluidPackageAreDifferents);
-                    ContextCoreLogger.Warn(Messages.NotPossibleToImportFluidBecauseFluidPackageAreDifferents, "Standard Domain", LogCategories.Import);
+                    ContextCoreLogger.Warn(Messages.NotPossibleToImportFluidBecauseFluidPackageAreDifferents, "Standard Domain", LogCategories.User);
                     return null;
                 }
             }
@@ -751,22 +752,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 }
                 catch (PVTToolboxWrapper.PropertyUndefinedException ex)
                 {
-                    NuLogger.Error(Messages.EvaluatingFluidPropertyUndefinedException+ex.Message, LogCategories.Import, ex);
+                    NuLogger.Error(Messages.EvaluatingFluidPropertyUndefinedException+ex.Message, LogCategories.User, ex);
                     status.SignalError(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message);
                 }
                 catch (PVTToolboxWrapper.FluidComponentNotFoundException ex)
                 {
-                    NuLogger.Error(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message, LogCategories.Import, ex);
+                    NuLogger.Error(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message, LogCategories.User, ex);
                     status.SignalError(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message);
                 }
                 catch (PVTToolboxWrapper.OptionUnavailableException ex)
                 {
-                    NuLogger.Error(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message, LogCategories.Import, ex);
+                    NuLogger.Error(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message, LogCategories.User, ex);
                     status.SignalError(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message);
                 }
                 catch (PVTToolboxWrapper.EmptyComponentNameException ex)
                 {
-                    NuLogger.Error(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message, LogCategories.Import, ex);
+                    NuLogger.Error(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message, LogCategories.User, ex);
                     status.SignalError(Messages.EvaluatingFluidPropertyUndefinedException + ex.Message);
                 }
 
@@ -779,7 +780,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 {
                     var errors = string.Join(", ", errorsWhenEvaluatingCompositionalFluidComparison);
                     var msg = string.Format(Messages.NotPossibleToImportFluidBecauseFluidDefinitionsAreDifferents, importedAssociatedFluid.Name, errors);
-                    ContextCoreLogger.Warn(msg, "Standard Domain", LogCategories.Import);
+                    ContextCoreLogger.Warn(msg, "Standard Domain", LogCategories.User);
                     status.SignalError(Messages.CompositionalFluidImportFailure + msg);
                 }
             }

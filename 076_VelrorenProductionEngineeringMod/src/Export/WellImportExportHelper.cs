@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
         [PublicAPI]
         public class InitialImportExportDataSourceContext : IInitialImportExportDataSourceContext
         {
-            private readonly ProductionDataSourceContext _temporaryProductionDataSourceContext;
+            private readonly WellImportExportDataSourceContext _temporaryProductionDataSourceContext;
             private readonly string _newWorkspacePath;
             private readonly string _tempFilePath;
 
@@ -94,8 +94,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 _tempFilePath = Path.Combine(TempWorkFolder, Guid.NewGuid().ToString());
                 File.Copy(_newWorkspacePath, _tempFilePath);
                 _temporaryProductionDataSourceContext = isReadWrite ?
-                     ProductionDataSourceContext.ReadWriteInstance(_tempFilePath, true) :
-                     ProductionDataSourceContext.ReadInstance(_tempFilePath, true);
+                     WellImportExportDataSourceContext.ReadWriteInstance(_tempFilePath, true) :
+                     WellImportExportDataSourceContext.ReadInstance(_tempFilePath, true);
             }
 
             public string TempWorkFolder { get; }

@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
         private readonly string _importingModelPath;
 
-        private ImportableWorkspaceDescriptor _importableWorkspace;
+        private WellImportExportDataSourceContext _importableWorkspace;
         private Equipment _importedWellOutlet;
         private readonly bool _useShallowCopy = false;
 
@@ -580,7 +580,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
         private void InitializeData()
         {
-            _importableWorkspace = new ImportableWorkspaceDescriptor(_importingModelPath, _useShallowCopy);
+            _importableWorkspace = new WellImportExportDataSourceContext(_importingModelPath, _useShallowCopy);
         }
 
         Equipment FindWellBranchConnectedToWellHead(Model model, WellHead wellHead)

@@ -7,6 +7,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
   using System.Data.Common;
   using System.IO;
   using System.Linq;
+  using Velroren.Production.Common.Diagnostics;
+  using Velroren.Production.Common.Radix;
   using CommonInterfaces;
   using Infrastructure.Basics;
   using Infrastructure.Data;

@@ -59,6 +59,104 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.GIS
         [DataMember(Name = "error")] public EsriServiceErrorJson Error { get; set; }
     }
 
+    // Written for the build: the error object of the service's JSON replies.
+    [DataContract]
+    [Serializable]
+    internal class EsriServiceErrorJson
+    {
+        [DataMember(Name = "code")] public int Code { get; set; }
+
+        [DataMember(Name = "message")] public string Message { get; set; }
+
+        [DataMember(Name = "details")] public List<string> Details { get; set; }
+    }
+
+    /// <summary>
+    /// Written for the build: reads elevations from the ArcGIS image service that the provider
+    /// names (its getSamples operation), in packs of at most PackSize WGS 84 locations.
+    /// </summary>
+    internal class ArcGISElevationFetcher : IElevationFetcher
+    {
+        private const int Wgs84 = 4326;
+        private readonly IWebClientFactory _webClientFactory;
+        private readonly string _url;
+        private readonly string _token;
+
+        public ArcGISElevationFetcher(IWebClientFactory webClientFactory, string url, string token, int packSize)
+        {
+            _webClientFactory = webClientFactory;
+            _url = url;
+            _token = token;
+            PackSize = packSize;
+        }
+
+        public Extent Extent { get; } = new Extent(-180, -90, 180, 90);
+
+        public int PackSize { get; }
+
+        public bool IsElevationInRange(double elevation, out ElevationError ErrorFlag, out string ErrorMsg)
+        {
+            bool inRange = !double.IsNaN(elevation) && !double.IsInfinity(elevation);
+            ErrorFlag = inRange ? ElevationError.ErrorFree : ElevationError.OutOfRange;
+            ErrorMsg = inRange ? string.Empty : ElevationError.OutOfRange.ToString();
+            return inRange;
+        }
+
+        public double[] Fetch(double[] latitudes, double[] longitudes, int count, out ElevationError errorFlag, out string errorMsg)
+        {
+            errorFlag = ElevationError.ErrorFree;
+            errorMsg = string.Empty;
+            var points = new List<double[]>();
+            for (int i = 0; i < count; i++)
+            {
+                points.Add(new[] { longitudes[i], latitudes[i] });
+            }
+
+            var parameters = new System.Collections.Specialized.NameValueCollection
+            {
+                { "geometry", JsonConvert.SerializeObject(new { points, spatialReference = new { wkid = Wgs84 } }) },
+                { "geometryType", "esriGeometryMultipoint" },
+                { "returnFirstValueOnly", "true" },
+                { "f", "json" },
+            };
+            if (!string.IsNullOrEmpty(_token))
+            {
+                parameters.Add("token", _token);
+            }
+
+            try
+            {
+                var reply = WebClientDeserialization.DeserializationByPostMethod<ArcGISMapServiceMultiSampleJson>(_webClientFactory, _url.TrimEnd('/') + "/getSamples", parameters);
+                if (reply == null || reply.Error != null || reply.Samples == null)
+                {
+                    errorFlag = ElevationError.Other;
+                    errorMsg = reply?.Error?.Message ?? string.Empty;
+                    return null;
+                }
+
+                var elevations = new double[count];
+                for (int i = 0; i < count; i++)
+                {
+                    elevations[i] = double.NaN;
+                }
+                foreach (var sample in reply.Samples)
+                {
+                    if (sample.LocationId >= 0 && sample.LocationId < count)
+                    {
+                        elevations[sample.LocationId] = sample.Value;
+                    }
+                }
+                return elevations;
+            }
+            catch (Exception ex)
+            {
+                errorFlag = ElevationError.Other;
+                errorMsg = ex.Message;
+                return null;
+            }
+        }
+    }
+
     public class ElevationFetcherProvider : IElevationFetcherProvider
     {
         private readonly Dictionary<ElevationSourceType, IElevationFetcher> _fetchers = new Dictionary<ElevationSourceType, IElevationFetcher>();

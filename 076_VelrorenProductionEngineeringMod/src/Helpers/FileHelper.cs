@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
                 {
                     var msg = "Failed to open temp folder because the model archive path is empty WorkingModelPath=" + archiveService.WorkingModelPath;
                     NuLogger.Error(msg);
-                    ContextCoreLogger.Error(msg, "Open Temp Folder", LogCategories.General);
+                    ContextCoreLogger.Error(msg, "Open Temp Folder", LogCategories.User);
                     return;
                 }
 

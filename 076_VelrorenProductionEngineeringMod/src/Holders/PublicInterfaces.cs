@@ -32,3 +32,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
     }
 }
+
+namespace Velroren.Production.Engineering.Model.Infrastructure.Semantics
+{
+    // The interface EquipmentLocation names under the infrastructure's namespace; no caller uses it.
+    public interface IEquipmentLocation
+    {
+    }
+}

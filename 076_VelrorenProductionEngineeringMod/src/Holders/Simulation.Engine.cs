@@ -7,11 +7,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
     internal static partial class Constants
     {
         internal const string BranchCategory = "BranchCategory";
-        internal const string EngineCloseEventHandleName = "EngineCloseEventHandleName";
         internal const string EngineCritical = "EngineCritical";
-        internal const string EngineGuidFormat = "EngineGuidFormat";
         internal const string EngineOutputErrorMarker = "EngineOutputErrorMarker";
-        internal const string EngineUniqueIdName = "EngineUniqueIdName";
         internal const string Engine_BRANCHES = "Engine_BRANCHES";
         internal const string Engine_COMMANDARGS = "Engine_COMMANDARGS";
         internal const string Engine_DUPSTRING = "Engine_DUPSTRING";
@@ -21,9 +18,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
         internal const string Engine_SEPARATOREFF = "Engine_SEPARATOREFF";
         internal const string MessageFormat1 = "MessageFormat1";
         internal const string MessageFormat2 = "MessageFormat2";
-        internal const string OwnCloseEventHandleName = "OwnCloseEventHandleName";
-        internal const string RelativeWCFAddress = "RelativeWCFAddress";
-        internal const string SimulationEngineExeName = "SimulationEngineExeName";
         internal const string SimulationEngineMainProcessName = "SimulationEngineMainProcessName";
         internal const string SimulationEngineMpiDefaultArgs = "SimulationEngineMpiDefaultArgs";
         internal const string SimulationEngineQueueProcessName = "SimulationEngineQueueProcessName";

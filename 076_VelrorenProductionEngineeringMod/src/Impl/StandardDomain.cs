@@ -551,7 +551,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Impl
 
     #region Database SchemaUpgrade
 
-    internal class DatabaseUpgradeImpl : SqlDatasourceFactory.SchemaUpgrade
+    internal class DatabaseUpgradeImpl : SqlUpgradeActionBase
     {
 
         private readonly string[] _staticCommands;

@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Impl
 
 		public void Execute(ISqlEngine sqlEngine)
 		{
-			using (new StopWatchDebugLogger(String.Format(NuString._tLzTAeMCZhIZl8hqnUXLMIbJaE, Version), DebugLogger.LogInfoType.Info))
+			using (new StopWatchDebugLogger(String.Format(NuString._tLzTAeMCZhIZl8hqnUXLMIbJaE, Version), DebugLogger.LogInfoType.LogInfoDatabaseUpgrade))
 			{
 				foreach (var action in Actions)
 				{

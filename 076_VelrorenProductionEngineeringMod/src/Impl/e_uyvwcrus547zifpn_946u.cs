@@ -133,8 +133,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Impl
                         return version;
                     }
 
-                    IEnumerable<IUpgradeAction> upgradeActionCollections = UpgradeActionFactory.CreateActionList(version, targetVersion);
-                    foreach (IUpgradeAction upgradeAction in upgradeActionCollections)
+                    IEnumerable<IVersionUpdateAction> upgradeActionCollections = UpgradeActionFactory.GetUpgradeActions(version, targetVersion);
+                    foreach (IVersionUpdateAction upgradeAction in upgradeActionCollections)
                     {
                         upgradeAction.Execute(sqlEngine);
 

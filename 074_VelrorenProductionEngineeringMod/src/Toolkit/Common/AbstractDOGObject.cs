@@ -1285,6 +1285,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
 		#region Private functionality
 
+		/// <summary>The root part as it stands; every constructed implementation has one.</summary>
+		public DataObject GetRootPart()
+		{
+			return GetRootPart(EntityCreateOption.Never);
+		}
+
 		/// <summary>
 		/// Gets the root object which is the main data object around which
 		/// all other access is built.

@@ -27,12 +27,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         {
         }
 
-        /// <summary>The root part as it stands; every constructed implementation has one.</summary>
-        public DataObject GetRootPart()
-        {
-            return GetRootPart(EntityCreateOption.Never);
-        }
-
         /// <summary>Sets an optional double column.</summary>
         protected void PutDouble(IDictionaryObjectEx dataObject, string col, double inputValue)
         {
@@ -43,6 +37,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         protected void PutInt(IDictionaryObjectEx dataObject, string col, int inputValue)
         {
             PutInt(dataObject, col, inputValue, false);
+        }
+
+        /// <summary>Sets an optional string column of any length.</summary>
+        protected void PutString(IDictionaryObjectEx dataObject, string col, string inputValue)
+        {
+            PutString(dataObject, col, inputValue, false, 0);
         }
 
         // Versioning (IVersionableImpl, driven by ImplVersionVisitor): each implementation that can

@@ -14,6 +14,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
     public class Util
     {
         /// <summary>
+        /// The string id under which an attribute's value is kept in the get/set dictionaries of
+        /// the facades: the metadata names each attribute by that id.
+        /// </summary>
+        public static string GetStringId(string attributeId)
+        {
+            return attributeId;
+        }
+
+        /// <summary>
         /// Verifies that the current thread is executing in the scope of an transaction and that
         /// the specified <see cref="IDomainObject"/> has been locked by it for writing.
         /// </summary>

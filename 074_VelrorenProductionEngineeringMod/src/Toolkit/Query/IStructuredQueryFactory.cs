@@ -11,6 +11,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
   public interface IStructuredQueryFactory
   {
     /// <summary>
+    /// The label of the root table in the queries that callers build (a name within its query).
+    /// </summary>
+    string ROOT_TABLE_LABEL { get; }
+
+    /// <summary>
     /// topValue limits how many rows are returned.
     /// </summary>
     IAttributeExpression CreateAttributeExpression(

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Model.StandardDomain.Export;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;

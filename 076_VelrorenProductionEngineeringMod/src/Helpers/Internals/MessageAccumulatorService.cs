@@ -5,11 +5,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals
 {
     class MessageAccumulatorService : IMessageAccumulatorService
     {
-        private readonly List<ContextMessage> _messageList = new List<ContextMessage>();
+        private readonly List<ContextMessageHelper> _messageList = new List<ContextMessageHelper>();
 
         public void AddMessage(string message, string context, JournalEntrySeverity severity, bool isPopup)
         {
-            _messageList.Add(new ContextMessage(message, context, isPopup, severity));
+            _messageList.Add(new ContextMessageHelper(message, context, isPopup, severity));
         }
 
         public void Clear()

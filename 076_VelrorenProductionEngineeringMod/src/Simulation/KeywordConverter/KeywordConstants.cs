@@ -7,6 +7,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Keywor
         public static readonly string Equal = JetBrains.Annotations.dh17u8.mf5ztghr("ƸƥƸ", 408);
         public static readonly string Blank = JetBrains.Annotations.dh17u8.mf5ztghr("", 30027);
         public static readonly string Comma = JetBrains.Annotations.dh17u8.mf5ztghr("", 62233);
+        public const string LineEnd = "LineEnd";
         public static readonly string Quote = JetBrains.Annotations.dh17u8.mf5ztghr("", 48195);
         public static readonly string OpenParenthesis = JetBrains.Annotations.dh17u8.mf5ztghr("", 20496);
         public static readonly string CloseParenthesis = JetBrains.Annotations.dh17u8.mf5ztghr("", 60102);

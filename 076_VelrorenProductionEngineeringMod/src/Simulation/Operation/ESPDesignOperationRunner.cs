@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             ContextCoreLogger.Info(
                 message,
                 CoreResourceStrings.Validation_BoundaryConditions,
-                LogCategories.WEA);
+                LogCategories.Diagnostic);
         }
     }
 

@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             OnEngineLogReceived(new OperationLogDataEventArgs(logKey, "Point calculation"));
             OnEngineLogReceived(new OperationLogDataEventArgs(logKey, string.Empty));
             var simulationResults = (IDIPResults)null;
-            NuLogger.Info("Get GetGasLiftService", LogCategories.SYSTEM);
+            NuLogger.Info("Get GetGasLiftService", LogCategories.Diagnostic);
             IEngineService engineService = await
                 ServiceDirectory.GetService<IEngineServiceClient>().EngineServiceHandler;
             var input = GeneratePtProfileInput(operation);
@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
             else
             {
-                NuLogger.Error("Terminating GasliftOperationService after failing to acquire processor", LogCategories.SYSTEM);
+                NuLogger.Error("Terminating GasliftOperationService after failing to acquire processor", LogCategories.Diagnostic);
                 await gasLiftService.Terminate();
             }
             return new Tuple<IGasLiftService, IDIPResults>(gasLiftService, simulationResults);
@@ -179,13 +179,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 throw new Exception("Should call Run with a GLDipOperation");
 
             OutputVariables = parameters.EngineSettings.OutputVariables ?? new IOutputVariable[0];
-            NuLogger.Info("Execution of DIP operation should start now.", LogCategories.SYSTEM);
+            NuLogger.Info("Execution of DIP operation should start now.", LogCategories.Diagnostic);
             _operationAppMetricsTask = OperationServiceAppMetrics.LogOperationStarted(glOperation, null);
 
             var myTask = Task.Factory.StartNew(() => CalculationServiceThrowAsync(glOperation));
             myTask.ContinueWith(x =>
             {
-                ContextCoreLogger.Error("Exception caught while starting operation", x.Exception, operationName, LogCategories.SYSTEM);
+                ContextCoreLogger.Error("Exception caught while starting operation", x.Exception, operationName, LogCategories.Diagnostic);
                 LogEngineErrorMessages(parameters, x.Exception);
                 Stop(glOperation);
             }, TaskContinuationOptions.OnlyOnFaulted);
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 }
                 catch (AggregateException e)
                 {
-                    ContextCoreLogger.Error("Exception caught while processing operation Results", e, operationName, LogCategories.SYSTEM);
+                    ContextCoreLogger.Error("Exception caught while processing operation Results", e, operationName, LogCategories.Diagnostic);
                     OnEngineLogReceived(new OperationLogDataEventArgs(parameters.Operation.OperationID, "Exception caught while processing operation Results"));
                     LogEngineErrorMessages(parameters, e);
                     Stop(parameters.Operation);

@@ -140,11 +140,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             IGasLiftResults results = null;
 
-            NuLogger.Info("Getting engine service..",LogCategories.Execution);
+            NuLogger.Info("Getting engine service..",LogCategories.Diagnostic);
             var engineServiceClient = await ServiceDirectory.GetService<IEngineServiceClient>().EngineServiceHandler;
             var ptInput = GeneratePtProfileInput(operation);
 
-            NuLogger.Info("Calling Engine Calculate Method", LogCategories.Execution);
+            NuLogger.Info("Calling Engine Calculate Method", LogCategories.Diagnostic);
             var gasliftService = await engineServiceClient.GetGasLiftService(ptInput, null);
 
             if (AddService(operation, gasliftService))
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
             else
             {
-                NuLogger.Error("Failure to create Engine Service", LogCategories.Execution);
+                NuLogger.Error("Failure to create Engine Service", LogCategories.Diagnostic);
                 await gasliftService.Terminate();
             }
             return new Tuple<IGasLiftService, IGasLiftResults>(gasliftService, results);
@@ -344,41 +344,41 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             //And ran for vpc
             if (VpcFlag.IsVpcActive() && glOperation.WellHead != null && glOperation.WellHead.UseGasliftValve)
             {
-                ContextCoreLogger.Error(ResourceStrings.Phantom_VpcActiveDnsWithValvesUnsupported, ResourceStrings.MessageCenterCategory_GasliftDesign, LogCategories.Execution);
+                ContextCoreLogger.Error(ResourceStrings.Phantom_VpcActiveDnsWithValvesUnsupported, ResourceStrings.MessageCenterCategory_GasliftDesign, LogCategories.Diagnostic);
                 Stop(glOperation);
             }
 
             OutputVariables = parameters.EngineSettings.OutputVariables ?? new IOutputVariable[0];
 
-            NuLogger.Info(ResourceStrings.Starting_Task, LogCategories.Execution);
+            NuLogger.Info(ResourceStrings.Starting_Task, LogCategories.Diagnostic);
             _operationAppMetricsTask = OperationServiceAppMetrics.LogOperationStarted(glOperation, null);
             var serviceTask = Task.Factory.StartNew(() => RunOperationAsync(glOperation));
 
             serviceTask.ContinueWith(x =>
                 {
-                    ContextCoreLogger.Error(ResourceStrings.Handling_faulted_task, x.Exception, ResourceStrings.MessageCenterCategory_GasliftDesign, LogCategories.Execution);
+                    ContextCoreLogger.Error(ResourceStrings.Handling_faulted_task, x.Exception, ResourceStrings.MessageCenterCategory_GasliftDesign, LogCategories.Diagnostic);
                     LogEngineErrorMessages(parameters, x.Exception);
                     Stop(glOperation);
                 }, TaskContinuationOptions.OnlyOnFaulted);
 
             serviceTask.ContinueWith(x =>
                 {
-                    ContextCoreLogger.Error(ResourceStrings.Handling_cancelled_task, x.Exception, ResourceStrings.MessageCenterCategory_GasliftDesign, LogCategories.Execution);
+                    ContextCoreLogger.Error(ResourceStrings.Handling_cancelled_task, x.Exception, ResourceStrings.MessageCenterCategory_GasliftDesign, LogCategories.Diagnostic);
                     Stop(glOperation);
                 }, TaskContinuationOptions.OnlyOnCanceled);
 
             serviceTask.ContinueWith(x =>
                 {
-                    NuLogger.Info(ResourceStrings.Handling_completed_task, LogCategories.Execution);
+                    NuLogger.Info(ResourceStrings.Handling_completed_task, LogCategories.Diagnostic);
                     Tuple<IGasLiftService, IGasLiftResults> serviceAndResult = null;
                     try
                     {
                         serviceAndResult = x.Result.Result;
-                        NuLogger.Info(ResourceStrings.Task_completed, LogCategories.Execution);
+                        NuLogger.Info(ResourceStrings.Task_completed, LogCategories.Diagnostic);
                     }
                     catch (AggregateException e)
                     {
-                        ContextCoreLogger.Error(ResourceStrings.Task_failed, e, ResourceStrings.MessageCenterCategory_DownholeEngine, LogCategories.Execution);
+                        ContextCoreLogger.Error(ResourceStrings.Task_failed, e, ResourceStrings.MessageCenterCategory_DownholeEngine, LogCategories.Diagnostic);
                         OnEngineLogReceived(new OperationLogDataEventArgs(parameters.Operation.OperationID, ResourceStrings.Task_failed));
                         LogEngineErrorMessages(parameters, e);
                         Stop(parameters.Operation);

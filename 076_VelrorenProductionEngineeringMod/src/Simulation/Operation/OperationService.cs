@@ -927,7 +927,7 @@ internal class OperationService : IOperationService, IOperationFileService
             catch (Exception ex)
             {
                 NuLogger.Error(CoreResourceStrings.WriteFailed + file.Name + CoreResourceStrings.AtPath +
-                                 tempOperationSpecificDirectory, LogCategories.EngineCommunications, ex);
+                                 tempOperationSpecificDirectory, LogCategories.Diagnostic, ex);
             }
         }
     }
@@ -992,7 +992,7 @@ internal class OperationService : IOperationService, IOperationFileService
             engineData.PipesimEngine.Operation = runParameters.Operation;
             engineData.PipesimEngine.SystemPerformanceCaseResult = runParameters.ResultsProvider;
             engineData.PipesimEngine.OperationInputFile = operationInputFile;
-            ContextCoreLogger.Info(CoreResourceStrings.BeginningSim, runParameters.EngineSettings.Context, LogCategories.EngineCommunications);
+            ContextCoreLogger.Info(CoreResourceStrings.BeginningSim, runParameters.EngineSettings.Context, LogCategories.Diagnostic);
             engineData.PipesimEngine.Results = runParameters.TaskExecution;
             engineData.PipesimEngine.RunOperation(executionMode, opId, Enumerable.Empty<ISensitivityVariableExtension>());
         }

@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             this.OnEngineLogReceived(new OperationLogDataEventArgs(operation.OperationID, ""));
             IGasLiftResponseResult result = null;
 
-            NuLogger.Info("", LogCategories.GasLift);
+            NuLogger.Info("", LogCategories.Diagnostic);
 
             var engineServiceClient = ServiceDirectory.GetService<IEngineServiceClient>();
 
@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
             else
             {
-                NuLogger.Error("", LogCategories.GasLift);
+                NuLogger.Error("", LogCategories.Diagnostic);
 
                 await gasLiftService.Terminate();
             }
@@ -255,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             this.OutputVariables = parameters.EngineSettings.OutputVariables ?? new IOutputVariable[0];
 
-            NuLogger.Info("", LogCategories.GasLift);
+            NuLogger.Info("", LogCategories.Diagnostic);
             this._operationAppMetricsTask = OperationServiceAppMetrics.LogOperationStarted(glOperation);
 
             var task = Task.Factory.StartNew(() => CalculateGasLiftResponseAsync(glOperation));
@@ -266,7 +266,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         "",
                         x.Exception,
                         ContextCategoryValues.Operation,
-                        LogCategories.GasLift);
+                        LogCategories.Diagnostic);
                     LogEngineErrorMessages(parameters, x.Exception);
                     this.Stop(glOperation);
                 },
@@ -287,7 +287,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                             "",
                             t,
                             ContextCategoryValues.Operation,
-                            LogCategories.GasLift);
+                            LogCategories.Diagnostic);
                         OnEngineLogReceived(new OperationLogDataEventArgs(parameters.Operation.OperationID, ""));
 
                         LogEngineErrorMessages(parameters, t);

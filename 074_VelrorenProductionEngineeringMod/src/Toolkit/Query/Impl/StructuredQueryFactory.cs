@@ -22,6 +22,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 
         #region IStructuredQueryFactory Members
 
+        public string ROOT_TABLE_LABEL
+        {
+            get { return "ROOT_TABLE_LABEL"; }
+        }
+
         /// <summary>
         /// Creates a Delete query object.
         /// </summary>

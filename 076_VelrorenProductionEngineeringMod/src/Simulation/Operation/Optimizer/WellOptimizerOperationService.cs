@@ -226,7 +226,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     }
                 }
                 if (_started)
-                    ContextCoreLogger.Error(@"WellOptimizer: DoOptimization failed", x.Exception, @"Perform DoOptimization", LogCategories.OperationService);
+                    ContextCoreLogger.Error(@"WellOptimizer: DoOptimization failed", x.Exception, @"Perform DoOptimization", LogCategories.Diagnostic);
 
                 Stop(parameters.OperationId);
             }, 
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 }
                 catch (AggregateException ex)
                 {
-                    ContextCoreLogger.Error(@"DoOptimization failed", ex, @"DoOptimization", LogCategories.OperationService);
+                    ContextCoreLogger.Error(@"DoOptimization failed", ex, @"DoOptimization", LogCategories.Diagnostic);
                     OnEngineLogReceived(new OperationLogDataEventArgs(parameters.Operation.OperationID, @"DoOptimization failed"));
                     Stop(parameters.OperationId);
                 }
@@ -1133,7 +1133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var operationId = optimizerOperation.OperationID;
             OnEngineLogReceived(new OperationLogDataEventArgs(operationId, @"Starting Run..."));
             OnEngineLogReceived(new OperationLogDataEventArgs(operationId, ""));
-            NuLogger.Info(@"Optimizer run started", LogCategories.OperationService);
+            NuLogger.Info(@"Optimizer run started", LogCategories.Diagnostic);
 
             var runInfo = new OptimizerRunInfo(gu, optimizerOperation, numprocs, pw);
             runInfo.Wells = wells;

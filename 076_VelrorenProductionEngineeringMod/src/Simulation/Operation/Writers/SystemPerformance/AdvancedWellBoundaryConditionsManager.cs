@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         public bool CanHaveOutletCondition(WellString ws)
         {
             TubingSection tubingSectionAttachedToOutlet = ws.ValidOrderedSections.FirstOrDefault();
-            if (OwnerWell.TubingConfig == WellConfigurationType.Single && ws.TubingSectionsType == TubingSectionsType.SecondTubing)
+            if (OwnerWell.TubingConfig == TubingConfigType.SingleString && ws.TubingSectionsType == TubingSectionsType.SecondTubing)
             {
                 return false;
             }

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using System.Windows;
-using BoundaryPair = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.BoundaryPair;
 using System.Text;
 using System.Globalization;
 
@@ -472,7 +471,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         public bool IsLastSplitInShortLongRange(PerforationFlowPathNode perfNode) {
             DoubleRange range = WellTubingInfo.ShortLongRange;
             if (range == null) {
-                throw new ArgumentNullException(JetBrains.Annotations.EncodedStrings.Get("", 46131));
+                throw new ArgumentNullException(JetBrains.Annotations.EncodedStrings.Decode("", 46131));
             }
 
             IEnumerable<PerforationFlowPathNode> pesp = SplitPerfsNodes(perfNode);

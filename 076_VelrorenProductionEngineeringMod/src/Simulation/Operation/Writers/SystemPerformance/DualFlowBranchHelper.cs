@@ -315,8 +315,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             switch (sysPerformanceBranchCollection.FlowStatus)
             {
-                case WellHead.FlowStatus.BothTubing:
-                case WellHead.FlowStatus.SecondaryTubingAndCasing:
+                case WellHead.FlowStatus.MainAndSecondaryTubingOnly:
+                case WellHead.FlowStatus.SecondaryTubingOnly:
                 case WellHead.FlowStatus.CasingAndSecondaryTubingOnly:
                     return true;
                 default:
@@ -338,7 +338,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return false;
             }
 
-            var tubingBottom = (perforationFlowPathNode.PositionType == PerforationFlowPathNode.PerforationPositionType.InTubing)
+            var tubingBottom = (perforationFlowPathNode.PositionType == PerforationFlowPathNode.PerforationPositionType.InAnnulus)
                 ? flowPath.TubingOneString.CalcTotalLengthTubingOnly()
                 : flowPath.TubingOneString.CalcTotalLengthTailPipeString();
 

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	/// <summary>
 	/// Interface for system performance branch collection. Designed for testing purposes.
 	/// </summary>
-	interface ISysPerformanceBranchCollection
+	interface ISysPerformanceBranchCollection : IList<Branch>
 	{
 		#region Methods
 
@@ -50,6 +50,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 		/// Gets a value indicating whether the given node is surface equipment.
 		/// </summary>
 		bool IsSurfaceEquipment(string nodeName);
+
+		/// <summary>
+		/// Gets a value indicating whether the well is simulated inside a network.
+		/// </summary>
+		bool IsNetworkSimulation { get; }
+
+		/// <summary>
+		/// Gets the boundary lines of the branches.
+		/// </summary>
+		IEnumerable<BoundaryLine.BoundaryLine> BoundaryLines { get; }
 
 		/// <summary>
 		/// Splits the given perforation node into the perforation nodes it represents.
@@ -183,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 		/// <summary>
 		/// Gets the other branch direction.
 		/// </summary>
-		SysPerformanceBranchCollection.OtherBranchDirectionTypes? OtherBranchDirection { get; }
+		BranchNode.OtherBranchDirectionTypes? OtherBranchDirection { get; }
 
 		/// <summary>
 		/// Gets the connected branches.

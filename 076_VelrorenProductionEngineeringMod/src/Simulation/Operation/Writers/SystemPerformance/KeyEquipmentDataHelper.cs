@@ -43,8 +43,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             m_RowCount = rowCount;
             m_Branch = branch;
             m_SystemBranchType = branch.SystemBranchType;
-            m_IsPackerBranch = branch is Branches.Completion;
-            Branches.Completion completion = branch as Branches.Completion;
+            m_IsPackerBranch = branch is PerforationBranch;
+            PerforationBranch completion = branch as PerforationBranch;
             // True only for a completion branch that is not a distributed perforation branch; such
             // branches bypass the row walk in Populate.
             m_isDistibutedWell = completion != null && !completion.IsDistributedPerfBranch;

@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     {
         private readonly PerforationFlowPathNode _perforationNode;
 
-        public PerforationToTopNodeFlowPathNode(WellHead wellHead, double md, string name, WellString parentString, PerforationFlowPathNode perfNode, Dictionary<string,List<string>> branches) : base(wellHead, md, name, parentString, branches)
+        public PerforationToTopNodeFlowPathNode(WellHead wellHead, double md, string name, WellString parentString, PerforationFlowPathNode perfNode, ISysPerformanceBranchCollection branches) : base(wellHead, md, name, parentString, branches)
         {
             _perforationNode = perfNode;
             OriginalNode = perfNode;

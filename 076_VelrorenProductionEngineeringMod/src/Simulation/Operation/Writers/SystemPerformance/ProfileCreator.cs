@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         readonly Dictionary<WellString, PressureNodeBranchInformation> wellStreamBranches =
             new Dictionary<WellString, PressureNodeBranchInformation>();
 
-        private Branches.Branches branchesInstance;
+        private AdvancedWellBranchCollection branchesInstance;
 
         public ProfileCreator(ISysPerformanceDataProvider dataProvider, EngineUIDGenerator generator)
         {
@@ -63,13 +63,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>
         ///     Gets pressure nodes in reservoir, pipe, dp selector, etc.
         /// </summary>
-        public Branches.Branches Branches
+        public AdvancedWellBranchCollection Branches
         {
             get
             {
                 if (branchesInstance != null)
                     return branchesInstance;
-                branchesInstance = new Branches.Branches(DataProvider, NodeNameGenerator);
+                branchesInstance = new AdvancedWellBranchCollection(DataProvider, NodeNameGenerator);
 
                 CreateBranches();
                 branchesInstance.ValidateBranches();
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 boundaryLines = null;
                 branchLines = null;
                 branchProfileLines = null;
-                ContextCoreLogger.Error(e.Message, e, LogCategories.SimulationInputGeneration);
+                ContextCoreLogger.Error(e.Message, e, null, LogCategories.Diagnostic);
                 NuLogger.Error(e.Message, e);
             }
         }
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             //if the flowPath is within a Casing string with non - uniform tubing and is concentric tubing, the node that even
             //reaches current tubing is the node that should be connected to to the casing source node
             if (flowPath.IsDualOrConcentric &&
-                flowPath[flowPath.Count - 1].ParentString.TubingSectionsType == TubingSectionsType.SingleSection)
+                flowPath[flowPath.Count - 1].ParentString.TubingSectionsType == TubingSectionsType.SecondTubing)
             {
                 //dualstring
                 var bottomSecond = flowPath.WellStringTopBottomHelper.BottomSecondTubing;
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             return (firstTubingString.First().Key, firstTubingString.First().Value);
         }
 
-        private void CreateGeneralBranches(FlowPath flowPath, Branches.Branches branches)
+        private void CreateGeneralBranches(FlowPath flowPath, AdvancedWellBranchCollection branches)
         {
             var flowPathNodes = flowPath.ValidNodes.Where(ValidateFlowPathNodes).ToList();
             if (!flowPathNodes.Any()) return;
@@ -276,7 +276,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 CreateGasLiftPerfBranches(flowPath, branches, flowPathNodes, streamNode);
         }
 
-        private void CreateParalelBranches(FlowPath flowPath, Branches.Branches branches)
+        private void CreateParalelBranches(FlowPath flowPath, AdvancedWellBranchCollection branches)
         {
             var creator = new MultipleTubingBranchCreator(flowPath, branches, DataProvider);
             creator.CreateBranches();
@@ -284,7 +284,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 CreateGasLiftBranchesForConcentricTubing(flowPath, branches);
         }
 
-        private void CreateGasLiftBranchesForConcentricTubing(FlowPath flowPath, Branches.Branches branches)
+        private void CreateGasLiftBranchesForConcentricTubing(FlowPath flowPath, AdvancedWellBranchCollection branches)
         {
             var flowPathNodes = flowPath.ValidNodes.Where(ValidateFlowPathNodes).ToList();
             if (!flowPathNodes.Any()) return;
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             CreateGasLiftPerfBranches(flowPath, branches, flowPathNodes, streamNode);
         }
 
-        private void CreateStreamBranch(FlowPath flowPath, Branches.Branches branches, FlowPathNode streamNode,
+        private void CreateStreamBranch(FlowPath flowPath, AdvancedWellBranchCollection branches, FlowPathNode streamNode,
             IEnumerable<FlowPathNode> flowPathNodes)
         {
             var flowDirection = streamNode.ParentString.FlowDirectionType;
@@ -334,7 +334,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             branch.BranchName = branchName;
         }
 
-        private void SetStreamBranchToNode(PressureNodeBranchInformation branch, Branches.Branches branches,
+        private void SetStreamBranchToNode(PressureNodeBranchInformation branch, AdvancedWellBranchCollection branches,
             FlowPathNode streamNode, IEnumerable<FlowPathNode> flowPathNodes, FlowPath flowPath)
         {
             var otherNode = flowPathNodes.FirstOrDefault(nd =>
@@ -565,7 +565,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 };
             bool flowPathsLast = false;
             FlowPathNode firstPrinter;
-            if (thisNode.ParentString.TubingSectionsType == TubingSectionsType.SingleSection)
+            if (thisNode.ParentString.TubingSectionsType == TubingSectionsType.SecondTubing)
             {
                 acceptableNodeType.Add(FlowPathNodeType.Perforation);
                 //if the perf and the last node are in the same place, the node underline should be to extend 
@@ -619,7 +619,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 flowPath), flowPathsLast);
         }
 
-        private void CreateBranches(FlowPath flowPath, Branches.Branches branches)
+        private void CreateBranches(FlowPath flowPath, AdvancedWellBranchCollection branches)
         {
             var cloneFlowPath = flowPath.Clone();
             //we delete all non physical segments because we do not creat branches with valves and perfs
@@ -733,7 +733,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 label = DataProvider.FixNodeNameForNetworkSimulation(streamString, label);
                 streamBranch.SetFromNode(label, lastNode.MD);
                 if (cloneFlowPath.IsDualOrConcentric && thisNode.IsBottomNode &&
-                    lastNode.ParentString.TubingSectionsType == TubingSectionsType.SingleSection)
+                    lastNode.ParentString.TubingSectionsType == TubingSectionsType.SecondTubing)
                     thisNode = NamingHelper.CreateSecondaryBottomJunctionNode(branches, lastNode.ParentString);
 
                 var toMd = thisNode.MD;
@@ -799,11 +799,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             perfBranchCreator.CreateBranches();
         }
 
-        private void RemoveUpstreamDualGlvBranch(Branches.Branches branches, WellString wellString,
+        private void RemoveUpstreamDualGlvBranch(AdvancedWellBranchCollection branches, WellString wellString,
             JunctionNode thisNode)
         {
             if (!branchesInstance.DualStringGlvInfo.IsValidDualGlvSystem || !wellStreamBranches.ContainsKey(wellString) ||
-                wellString.TubingSectionsType != TubingSectionsType.SingleSection)
+                wellString.TubingSectionsType != TubingSectionsType.SecondTubing)
                 return;
             if (!NamingHelper.IsUpstreamName(thisNode.Name))
                 return;
@@ -954,7 +954,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         }
 
         private void CreateGasLiftPerfBranches(FlowPath currentFlowPath,
-            Branches.Branches ella, List<FlowPathNode> flowPathNodes, FlowPathNode streamNode)
+            AdvancedWellBranchCollection ella, List<FlowPathNode> flowPathNodes, FlowPathNode streamNode)
         {
             var connectedNodeFlowDirection = streamNode.ParentString.FlowDirectionType;
             var isInjection = connectedNodeFlowDirection == FlowDirectionType.Injection;

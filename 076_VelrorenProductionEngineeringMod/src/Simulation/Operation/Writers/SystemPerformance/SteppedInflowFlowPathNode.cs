@@ -6,9 +6,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 {
     internal class SteppedInflowFlowPathNode : UserDefinedFlowPathNode
     {
-        private Dictionary<string, List<string>> _branches;
+        private ISysPerformanceBranchCollection _branches;
 
-        Dictionary<string, List<string>> Branches
+        ISysPerformanceBranchCollection Branches
         {
             get => _branches;
             set => _branches = value;
@@ -64,7 +64,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         public bool IsFlowingJunction => this.EquipmentDataType == EquipmentDataType.Junction && IsSource;
         
 
-        public SteppedInflowFlowPathNode(WellHead wellHead, double md, string name, WellString parentString, Dictionary<string, List<string>> branches) : base(wellHead)
+        public SteppedInflowFlowPathNode(WellHead wellHead, double md, string name, WellString parentString, ISysPerformanceBranchCollection branches) : base(wellHead)
         {
             MD = md;
             PerforationName = name;
@@ -74,7 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             Branches = branches;
         }
 
-        public SteppedInflowFlowPathNode(FlowPathNode otherNode, Dictionary<string, List<string>> branches) :
+        public SteppedInflowFlowPathNode(FlowPathNode otherNode, ISysPerformanceBranchCollection branches) :
             this(null, otherNode.MD, "", otherNode.ParentString, branches)
         {
             switch (otherNode)
@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             OriginalNode = otherNode;
         }
 
-        public SteppedInflowFlowPathNode(FlowPathNode otherNode, string name, Dictionary<string, List<string>> branches) : this(otherNode, branches)
+        public SteppedInflowFlowPathNode(FlowPathNode otherNode, string name, ISysPerformanceBranchCollection branches) : this(otherNode, branches)
         {
             PerforationName = name;
         }

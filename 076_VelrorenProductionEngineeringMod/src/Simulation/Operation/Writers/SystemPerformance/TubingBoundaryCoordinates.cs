@@ -22,8 +22,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="tubingType">
         /// The type of tubing, if any.
         /// </param>
-        public TubingBoundaryCoordinates(SystemNetwork.Node first,
-                                         SystemNetwork.Node second,
+        public TubingBoundaryCoordinates(SteppedInflowFlowPathNode first,
+                                         SteppedInflowFlowPathNode second,
                                          NodeLocationType locationType,
                                          TubingSectionsType tubingType)
         {
@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>
         /// First node.
         /// </summary>
-        public SystemNetwork.Node FirstNode
+        public SteppedInflowFlowPathNode FirstNode
         {
             get
             {
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>
         /// Second node.
         /// </summary>
-        public SystemNetwork.Node SecondNode
+        public SteppedInflowFlowPathNode SecondNode
         {
             get
             {
@@ -91,8 +91,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         #endregion
 
         #region Private Members
-        private readonly SystemNetwork.Node FirstNodeInternal;
-        private readonly SystemNetwork.Node SecondNodeInternal;
+        private readonly SteppedInflowFlowPathNode FirstNodeInternal;
+        private readonly SteppedInflowFlowPathNode SecondNodeInternal;
         private readonly NodeLocationType LocationTypeInternal;
         /// <summary>
         /// Initialised false explicitly; the constructor never changes it.

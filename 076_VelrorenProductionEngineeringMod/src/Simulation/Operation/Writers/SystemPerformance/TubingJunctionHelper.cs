@@ -8,6 +8,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance
 {
+    using Branch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.Branch;
     static class TubingJunctionHelper
     {
         private const string UsPrefix = "us";
@@ -16,6 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         public const string TailBottomName = "TPipeBottom";
         private const string FlowingPostfix = "Flowing";
         public const string TubingJunctionName = "TubingBottom";
+        public const string EspInvalidBranchName = "EspInvalidBranchName";
         private const string TubBottomL = "TubBottom";
         private const string TubBottomS = "TubBottom";
 
@@ -57,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>
         /// Gets the name without well name, used to check if the given node name is a special name we care such as the TubingJunction etc.
         /// </summary>
-        public static string GetNameMinusWellName(SpBranches branches, string name)
+        public static string GetNameMinusWellName(this SpBranches branches, string name)
         {
             if (!(branches.DataProvider.IsNetworkSimulation))
             {
@@ -70,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>
         /// Gets the name plus well name, always return the well name with "_" prefix.
         /// </summary>
-        public static string GetNamePlusWellName(SpBranches branches, string name)
+        public static string GetNamePlusWellName(this SpBranches branches, string name)
         {
             //surface equip have already the well name
             if (name.StartsWith(branches.WellHead.Name) || branches.IsSurfaceEquipment(name))
@@ -86,10 +88,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             return GetWellNameWithUnderscore(branches.WellHead.Name) + name;
         }
 
-        public static string FcvJunctionName(SpBranches branches, string fcvName, bool upStream)
+        public static string FcvJunctionName(this SpBranches branches, string fcvName, bool upStream = true)
         {
             fcvName = GetNamePlusWellName(branches, fcvName);
             return upStream ? fcvName + @"_us" : fcvName + @"_ds";
+        }
+
+        /// <summary>The label of a branch type: its name.</summary>
+        public static string ToLabel(this SysPerformanceBranchTypes type)
+        {
+            return type.ToString();
         }
 
         public static bool IsDownstreamName(string name)
@@ -102,19 +110,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             return name.EndsWith(@"_us");
         }
 
-        public static bool IsEspSeparatorNode(SpBranches branches, string name)
+        public static bool IsEspSeparatorNode(this SpBranches branches, string name)
         {
             name = GetNameMinusWellName(branches, name);
             return name == Key.EspSeparatorNode;
         }
 
-        public static string GetEspSeparatorLabel(SpBranches branches)
+        public static string GetEspSeparatorLabel(this SpBranches branches)
         {
             string espLabel = GetNamePlusWellName(branches, Key.EspSeparatorNode);
             return espLabel;
         }
 
-        public static string OppositeFcvJunctionName(string fcvName)
+        public static string OppositeFcvJunctionName(this string fcvName)
         {
             if (fcvName.EndsWith(Key.DsJunctionSufix))
             {
@@ -133,9 +141,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>
         /// Returns the bottom tubing junction name of the given well string, depending on the tubing configuration of its borehole.
         /// </summary>
-        public static string GetTubingJunctionName(SpBranches branches, WellString ws)
+        public static string GetTubingJunctionName(this SpBranches branches, WellString ws)
         {
-            if (ws.TubingSectionsType == TubingSectionsType.NoTubingSeg)
+            if (ws.TubingSectionsType == TubingSectionsType.Casing)
             {
                 return GetNamePlusWellName(branches, TubingJunctionName);
             }
@@ -153,41 +161,41 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
         }
 
-        public static bool BranchHasBottomTubingJunction(Branches.SpBranchInfo branch)
+        public static bool BranchHasBottomTubingJunction(Branch branch)
         {
             string from = GetNameMinusWellName(branch.Branches, branch.FromLabel);
             string to = GetNameMinusWellName(branch.Branches, branch.ToLabel);
             return TubingJunctionNames.Contains(from) || TubingJunctionNames.Contains(to);
         }
 
-        public static bool IsBottomTubingJunction(SpBranches branches, string name)
+        public static bool IsBottomTubingJunction(this SpBranches branches, string name)
         {
             name = GetNameMinusWellName(branches, name);
             return TubingJunctionNames.Contains(name);
         }
 
-        public static bool IsShortBottomTubingJunction(SpBranches branches, string name)
+        public static bool IsShortBottomTubingJunction(this SpBranches branches, string name)
         {
             name = GetNameMinusWellName(branches, name);
             return name.Equals(TubingJunctionDualShort);
         }
-        public static bool IsLongBottomTubingJunction(SpBranches branches, string name)
+        public static bool IsLongBottomTubingJunction(this SpBranches branches, string name)
         {
             name = GetNameMinusWellName(branches, name);
             return name.Equals(TubingJunctionDualLong);
         }
-        public static bool IsInnerBottomTubingJunction(SpBranches branches, string name)
+        public static bool IsInnerBottomTubingJunction(this SpBranches branches, string name)
         {
             name = GetNameMinusWellName(branches, name);
             return name.Equals(TubingJunctionInnerSeries);
         }
-        public static bool IsOuterBottomTubingJunction(SpBranches branches, string name)
+        public static bool IsOuterBottomTubingJunction(this SpBranches branches, string name)
         {
             name = GetNameMinusWellName(branches, name);
             return name.Equals(TubingJunctionOuterSeries);
         }
 
-        public static TubingJunction CreateSecondaryBottomJunctionNode(SpBranches branches, WellString parentString)
+        public static TubingJunction CreateSecondaryBottomJunctionNode(this SpBranches branches, WellString parentString)
         {
             var borehole = parentString.Borehole;
             var secondaryWs = borehole.SecondaryTubingWellString;
@@ -196,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             return new TubingJunction(null, length, junctionLabel, parentString, branches);
         }
 
-        public static TubingJunction CreateMainBottomJunctionNode(SpBranches branches, WellString parentString)
+        public static TubingJunction CreateMainBottomJunctionNode(this SpBranches branches, WellString parentString)
         {
             var borehole = parentString.Borehole;
             var mainWs = borehole.TubingWellString;

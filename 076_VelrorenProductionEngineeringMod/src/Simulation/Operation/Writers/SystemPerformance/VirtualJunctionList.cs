@@ -4,9 +4,10 @@ using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance
 {
-    internal class VirtualJunctionList : List<Branches.SpBranchInfo>
+    using Branch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.Branch;
+    internal class VirtualJunctionList : List<Branch>
     {
-        public void Add(Branches.SpBranchInfo item)
+        public void Add(Branch item)
         {
             if (item == null)
             {

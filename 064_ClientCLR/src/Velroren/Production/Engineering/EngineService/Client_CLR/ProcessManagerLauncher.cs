@@ -3,7 +3,6 @@ using Velroren_NS;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using Avro.File;
-using Velroren.Production.Engineering.EngineService.Messages;
 using Velroren.Production.Engineering.EngineService.Client_CLR;
 using Avro.Specific;
 using Avro.Generic;
@@ -11,7 +10,7 @@ using Avro.IO;
 
 namespace Velroren.Production.Engineering.EngineService.Client_CLR
 {
-public class ProcessManagerLauncher : IDisposable
+public partial class ProcessManagerLauncher : IDisposable
 {
 private unsafe Velroren_NS.EngineService_NS.Client_NS.ProcessManagerLauncher* _native;
 

@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
     {
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.NETWORK_QUERY;
+      result.type = SimulationType.ModelQuery;
       return result;
     }
 
@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
       // other leaves a request whose type and payload disagree.
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.NETWORK_POST_PROCESS;
+      result.type = SimulationType.NetworkPostProcess;
       result.post_process_request_message = request;
       return result;
     }
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
     {
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.NETWORK;
+      result.type = SimulationType.NetworkSimulation;
       result.network_request_message = request;
       return result;
     }
@@ -293,7 +293,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
     {
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.NODAL_ANALYSIS;
+      result.type = SimulationType.NodalAnalysis;
       result.nodal_analysis_request_message = request;
       return result;
     }
@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
     {
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.GLR;
+      result.type = SimulationType.GasLiftResponse;
       result.glr_request_message = request;
       return result;
     }
@@ -317,7 +317,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
     {
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.GL_DIAGNOSTICS;
+      result.type = SimulationType.GasLiftDiagnostics;
       result.gl_diagnostics_request_message = request;
       return result;
     }
@@ -325,7 +325,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
     {
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.GL_DESIGN;
+      result.type = SimulationType.GasLift;
       result.gas_lift_request_message = request;
       return result;
     }
@@ -333,7 +333,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
     {
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.PT_PROFILE;
+      result.type = SimulationType.PTProfile;
       result.pt_profile_request_message = request;
       return result;
     }
@@ -341,7 +341,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
     {
       var result = new SimulationRequestMessage();
       result.options = _options;
-      result.type = SimulationType.WELL_CURVES;
+      result.type = SimulationType.WellCurves;
       result.well_curves_request_message = request;
       return result;
     }
@@ -389,7 +389,7 @@ namespace Velroren.Production.Engineering.EngineService.Client_CLR
   /// Exposes a message, its severity and the related message items as public fields alongside the
   /// exception.
   /// </summary>
-  public unsafe class SimulationException : Exception, IDisposable
+  public unsafe partial class SimulationException : Exception, IDisposable
   {
     public string _msg;
     public MessageType _severity;

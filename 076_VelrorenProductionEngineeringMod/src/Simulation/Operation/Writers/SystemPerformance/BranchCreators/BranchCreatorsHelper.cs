@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 : CoreStrings.Stream_Inlet;
             string branchName = ws.StreamNameForKeywordWriter + SPConstants.NodeNameDelimiter + downholeNodeName;
 
-            var newBranch = new SystemPerformanceBranch(_flowPath,
+            var newBranch = new StreamBranch(_flowPath,
                 ws.FlowDirectionType,
                 pair,
                 branchName,
@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 : CoreStrings.Stream_Inlet;
             string branchName = _casingWellString.StreamNameForKeywordWriter + SPConstants.NodeNameDelimiter + downholeNodeName;
 
-            var newBranch = new SystemPerformanceBranch(_flowPath,
+            var newBranch = new StreamBranch(_flowPath,
                 _casingWellString.FlowDirectionType,
                 pair,
                 branchName,

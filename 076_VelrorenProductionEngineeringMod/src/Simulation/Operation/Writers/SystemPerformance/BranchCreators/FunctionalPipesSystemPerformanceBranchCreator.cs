@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BranchCreators
 {
+    using Branch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.Branch;
 	internal class FunctionalPipesSystemPerformanceBranchCreator
 	{
 		private readonly FlowPath _path;
@@ -41,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 			_topDeepestJunction = deepestJunction;
 			_tubingBottomProvider = tubingBottomProvider;
 			_tailPipe = dataProvider.WellHead.DefaultBorehole.TubingWellString.FirstTailPipe;
-			SlidingSleevePathNode tailTopNode = _path.OfType<SlidingSleevePathNode>().FirstOrDefault(n => n.IsVirtualNode && n.VirtualNodeType == SlidingSleevePathNode.SlidingSleeveVirtualNodeTypes.TailTop && n.ParentString.TubingSectionsType != TubingSectionsType.PerfomedCompletion);
+			SlidingSleevePathNode tailTopNode = _path.OfType<SlidingSleevePathNode>().FirstOrDefault(n => n.IsVirtualNode && n.VirtualNodeType == SlidingSleevePathNode.SlidingSleeveVirtualNodeTypes.TailTop && n.ParentString.TubingSectionsType != TubingSectionsType.Casing);
 			if (tailTopNode != null &&  _path.Exists(n => DataHelper.AlmostGreaterThan(n.MD, tailTopNode.MD)))
 			{
 				_genericTailTop = new GenericPathNode(null, tailTopNode.MD, "GENERIC_TT_", tailTopNode.ParentString, collection) { OriginalNode = tailTopNode };
@@ -86,10 +87,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 			{
 				FlowPathNodeType[] acceptableTypes = {
 					FlowPathNodeType.Junction,
-					FlowPathNodeType.SPLechSand,
-					FlowPathNodeType.SPLechScreen,
-					FlowPathNodeType.Clamp,
-					FlowPathNodeType.GravelPack,
+					FlowPathNodeType.OtherEquipment,
+					FlowPathNodeType.OtherEquipment,
+					FlowPathNodeType.OtherEquipment,
+					FlowPathNodeType.OtherEquipment,
 					FlowPathNodeType.Perforation
 				};
 
@@ -137,14 +138,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 			IEnumerable<FlowPathNode> FlowPathNodesForRoutingTubingToTailBottom()
 			{
 				FlowPathNodeType[] acceptableTypes = {
-					FlowPathNodeType.SPLechSand,
-					FlowPathNodeType.SPLechScreen,
-					FlowPathNodeType.Clamp,
-					FlowPathNodeType.GravelPack,
+					FlowPathNodeType.OtherEquipment,
+					FlowPathNodeType.OtherEquipment,
+					FlowPathNodeType.OtherEquipment,
+					FlowPathNodeType.OtherEquipment,
 					FlowPathNodeType.Perforation
 				};
 
-				var range = new DoubleRange(_genericTailTop.MD, _genericTailTop.ParentString.WellStringBottom.Location);
+				var range = new DoubleRange(_genericTailTop.MD, _genericTailTop.ParentString.CalcTotalLengthTailPipeString());
 
 				return _path.Where(n => acceptableTypes.Contains(n.FlowPathNodeType) && range.IsWithin(n.MD));
 			}

@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                 // Every FCV branch is attached to the first flow path, whatever strings its two
                 // nodes come from.
-                var fcvBranch = new FcvBranch( _flowPathsVoCollection.FlowPaths[0], fromNode, toNode, _flowPathsVoCollection );
+                var fcvBranch = new InjectionGasLiftValveToGasLiftValveBranch( _flowPathsVoCollection.FlowPaths[0], fromNode, toNode, _flowPathsVoCollection );
                 var fromJunctionName = JunctionNames.FcvJunctionName( _flowPathsVoCollection, fromNode.ParentObject.Name, true );
                 var toJunctionName = JunctionNames.FcvJunctionName( _flowPathsVoCollection, toNode.ParentObject.Name, true );
                 fcvBranch.SetFromNode( fromJunctionName, fromNode.MD );

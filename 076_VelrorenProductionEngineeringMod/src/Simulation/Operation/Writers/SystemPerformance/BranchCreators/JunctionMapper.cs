@@ -14,10 +14,12 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.BranchCreators
 {
+    // The junction nodes of this mapper (wave 3A): the flow path node class of the branches.
+    using Junction = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.SteppedInflowFlowPathNode;
     internal class JunctionMapper
     {
         public const string EspSeparatorLabel = "ESP_Separator";
-        private readonly Branches.Branches _branches;
+        private readonly ISysPerformanceBranchCollection _branches;
         private readonly Extension.FlowPathNodes.FlowPath _flowPath;
         private readonly ITubingBottomProvider _tubingBottomProvider;
         private readonly bool _isInjection;
@@ -28,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private ISysPerformanceDataProvider DataProvider => _dataProvider;
         private readonly Dictionary<Junction, StraightFlowPathBranch> _distributedCompletionJunctionNodes = new Dictionary<Junction, StraightFlowPathBranch>();
 
-        public JunctionMapper(Branches.Branches branches, Extension.FlowPathNodes.FlowPath flowPath, IEnumerable<DoubleRange> sectionsMap, bool isInjection, ISysPerformanceDataProvider dataProvider, ITubingBottomProvider tubingBottomProvider)
+        public JunctionMapper(ISysPerformanceBranchCollection branches, Extension.FlowPathNodes.FlowPath flowPath, IEnumerable<DoubleRange> sectionsMap, bool isInjection, ISysPerformanceDataProvider dataProvider, ITubingBottomProvider tubingBottomProvider)
         {
             _dataProvider = dataProvider;
             _branchInfo = new BranchInfo(dataProvider.WellHead, flowPath, dataProvider);
@@ -212,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 }
                 switch (node.FlowPathNodeType)
                 {
-                    case FlowPathNodeType.EspFlowPathNode:
+                    case FlowPathNodeType.Esp:
                         var espJunction = CreateEspExtremeJunctions(node as EspFlowPathNode);
                         yield return tubingSectionsType == TubingSectionsType.Tubing ? espJunction.Item1 : espJunction.Item2;
                         break;
@@ -496,7 +498,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (helper.OneNodeIsPerforation && helper.OneNodeIsEspJunction) return null;
 
 
-            var flowPathBranchToReturn = new FlowPathBranch(_flowPath, flowDirection, _branches);
+            var flowPathBranchToReturn = (FlowPathBranch)new SystemPerformanceBranchBase(_flowPath, flowDirection, _branches);
 
             /// [6]
             if (helper.BothNodesAreFlowingJunction)
@@ -766,7 +768,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 var tubingSection = wellString.GetTubingAtDepth(espFlowPathNode.MD, true, false);
                 var tubingName = tubingSection == null ? wellString.DisplayName : tubingSection.Name;
 
-                var junctionForEsp = new Junction(null, espFlowPathNode.MD, BranchHelper.EspSeparatorLabel, wellString, _branches)
+                var junctionForEsp = new Junction(null, espFlowPathNode.MD, _branches.GetEspSeparatorLabel(), wellString, _branches)
                 {
                     IsValid = true,
                     EquipmentDataType = EquipmentDataType.ESP,
@@ -780,7 +782,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     BranchName = BranchHelper.EspInvalidBranchName + tubingName
                 };
 
-                flowPathBranch.SetFromNode(BranchHelper.EspSeparatorLabel, junctionForEsp.MD);
+                flowPathBranch.SetFromNode(_branches.GetEspSeparatorLabel(), junctionForEsp.MD);
                 flowPathBranch.SetToNode(tubingName, junctionForEsp.MD);
                 _branches.Add(flowPathBranch);
 
@@ -847,10 +849,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 switch (node.FlowPathNodeType)
                 {
-                    case FlowPathNodeType.EspFlowPathNode:
+                    case FlowPathNodeType.Esp:
                         yield return node;
                         break;
-                    case FlowPathNodeType.SlidingSleeve:
+                    case FlowPathNodeType.SlidingSleeve when !node.IsVirtualNode:
                         var slidingSleeveNode = node as SlidingSleevePathNode;
                         if (slidingSleeveNode == null || slidingSleeveNode.VirtualStatus == NodeVirtualStatus.Drawing)
                         {
@@ -861,7 +863,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     case FlowPathNodeType.Perforation:
                         yield return node;
                         break;
-                    case FlowPathNodeType.VirtualSlidingSleeve:
+                    case FlowPathNodeType.SlidingSleeve:
                         var virtualSlidingSleeveNode = node as SlidingSleevePathNode;
                         if (virtualSlidingSleeveNode == null || virtualSlidingSleeveNode.VirtualStatus == NodeVirtualStatus.Drawing)
                         {

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return _data;
             }
         }
-        public SlidingSleeveGasLiftValveBranchCreator(FlowPath flowPath, Helpers.conxn7at3n3hexr6lbo_0vlt4v3pug7j9xslt3o directionHelper, tsmf3sjr9ythhe6j8pnc2rp3ulalbaz branches, ISysPerformanceDataProvider dataProvider)
+        public SlidingSleeveGasLiftValveBranchCreator(FlowPath flowPath, conxn7at3n3hexr6lbo_0vlt4v3pug7j9xslt3o directionHelper, tsmf3sjr9ythhe6j8pnc2rp3ulalbaz branches, ISysPerformanceDataProvider dataProvider)
         {
             _data = dataProvider;
             _flowPathNodes = flowPath;
@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             var lastPlug = tubingPlugs.Last();
-            var collidingFlowUnits = flowUnits.Where(b => b.zj3wf.MD.AlmostLessThan(lastPlug.Location.Depth) && b.lxg4q.MD.AlmostLessThan(lastPlug.Location.Depth));
+            var collidingFlowUnits = flowUnits.Where(b => b.FirstGlvNode.MD.AlmostLessThan(lastPlug.Location.Depth) && b.SecondGlvNode.MD.AlmostLessThan(lastPlug.Location.Depth));
             if (!collidingFlowUnits.Any())
             {
                 return;
@@ -113,16 +113,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 var existingOppositeFcv = flowUnits.Where(b => b.FromLabel == oppositeFcvLabel || b.ToLabel == oppositeFcvLabel);
                 if (!existingOppositeFcv.Any())
                 {
-                    var lowerMd = branch.zj3wf.MD;
-                    var higherMd = branch.lxg4q.MD;
+                    var lowerMd = branch.FirstGlvNode.MD;
+                    var higherMd = branch.SecondGlvNode.MD;
                     DoubleRange md = new DoubleRange(lowerMd, higherMd);
                     if (!tubingPlugs.Any(p => md.IsWithin(p.Location.Depth)))
                     {
                         var isUpstream = iazevlumq8iwz1bo1e05322n1.IsUpstreamName(oppositeFcvLabel);
-                        var newLabel1 = CreateSlidingSleeveOrGasLiftValveBranchLabel(branch.zj3wf, isUpstream);
-                        var newLabel2 = CreateSlidingSleeveOrGasLiftValveBranchLabel(branch.lxg4q, isUpstream);
-                        var newNode1 = new GasLiftInjectionValvePathNode(branch.zj3wf.ParentObject as GasLiftInjection, topBottom.OuterTubing, null, false);
-                        var newNode2 = new GasLiftInjectionValvePathNode(branch.lxg4q.ParentObject as GasLiftInjection, topBottom.OuterTubing, null, false);
+                        var newLabel1 = CreateSlidingSleeveOrGasLiftValveBranchLabel(branch.FirstGlvNode, isUpstream);
+                        var newLabel2 = CreateSlidingSleeveOrGasLiftValveBranchLabel(branch.SecondGlvNode, isUpstream);
+                        var newNode1 = new GasLiftInjectionValvePathNode(branch.FirstGlvNode.ParentObject as GasLiftInjection, topBottom.OuterTubing, null, false);
+                        var newNode2 = new GasLiftInjectionValvePathNode(branch.SecondGlvNode.ParentObject as GasLiftInjection, topBottom.OuterTubing, null, false);
                         var newUnit = new fe1v6kb10rbkrh1t2gfkz3s93vt6u_9qi12hxs49qup7k8(_flowPath, topBottom.OuterTubing.FlowDirectionType, newNode1, newNode2, nodes, topBottom.OuterTubing) { TubingSectionsType = topBottom.OuterTubing.TubingSectionsType };
                         newUnit.SetFromNode(newLabel1, newNode1.MD);
                         newUnit.SetToNode(newLabel2, newNode2.MD);

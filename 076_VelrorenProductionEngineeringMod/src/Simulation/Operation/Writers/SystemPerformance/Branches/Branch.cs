@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private TubingSectionsType tubingSectionsType;
 
 
-        public abstract IEnumerable<BoundaryLine.BranchBoundaryLine> BoundaryLines();
+        public abstract IEnumerable<BoundaryLine.BoundaryLine> BoundaryLines();
 
         /// <summary>
         /// Initializes a new instance of the <see cref="Branch" /> class.
@@ -115,6 +115,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             get { return flowPath.WellStringTopBottomHelper; }
         }
+
+        /// <summary>Set when one end of the branch is an ESP node.</summary>
+        public bool HasEsp { get; set; }
 
         public virtual bool IsDistributedPerfBranch
         {
@@ -225,7 +228,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         protected BranchFlowPathNode GetEspAtTubingBottom(WellString tubing)
         {
-            if (tubing.TubingSectionsType == TubingSectionsType.CasingTubingFlow)
+            if (tubing.TubingSectionsType == TubingSectionsType.Casing)
             {
                 return null;
             }
@@ -399,7 +402,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             //Find for tubing section as there is no parent object.
-            var str = this.TubingSectionsType == TubingSectionsType.CasingTubingFlow ? flowPath.ParentString.Borehole.CasingWellString : flowPath.TubingWellString;
+            var str = this.TubingSectionsType == TubingSectionsType.Casing ? flowPath.ParentString.Borehole.CasingWellString : flowPath.TubingWellString;
             return str.GetTubingAtDepth(flowPathNode.MD, true, false);
         }
 
@@ -459,6 +462,33 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
         }
 
+
+        protected virtual IEnumerable<JunctionFlowPathNode> PerfNodesToJunctionNodes
+        {
+            get
+            {
+                foreach (var fpNode in flowPath.ValidNodes)
+                {
+                    // A perforation counts only if its MD is in the branch range and its parent
+                    // string has the same tubing sections type as this branch.
+                    if (fpNode.FlowPathNodeType == FlowPathNodeType.Perforation
+                        && new DoubleRange(FromMd,ToMd).IsWithin (fpNode.MD)
+                        && fpNode.ParentString.TubingSectionsType == TubingSectionsType)
+                    {
+                        yield return new JunctionFlowPathNode((WellHead)null, fpNode.MD, "", fpNode.ParentString, Branches) { IsSource = true };
+                    }
+
+                }
+            }
+        }
+
+        /// <summary>
+        /// Filters the nodes, dropping the node types given (the params form of FilterBranchNodes).
+        /// </summary>
+        protected IEnumerable<FlowPathNode> FilterBranchNodes(IList<FlowPathNode> nodes, params FlowPathNodeType[] filter)
+        {
+            return FilterBranchNodes(nodes, (IEnumerable<FlowPathNodeType>)filter);
+        }
 
         public bool HasFromToLabel(string name)
         {

@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
             // Nodes are ordered in flow order; a downward flow on a branch whose FromMd exceeds
             // ToMd runs from deep to shallow, and an upward flow reverses each case.
-            if (FlowDirection == FlowDirectionType.Down)
+            if (FlowDirection == FlowDirectionType.Production)
             {
                 nodes = FromMd > ToMd ? nodes.OrderByDescending(n => n.MD).ToList() : nodes.OrderBy(n => n.MD).ToList();
             }
@@ -150,7 +150,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 // it must contribute the tubing at its depth.
                 nodes.Add(new PerfPathNode(SleeveNode, Branches));
 
-                nodes = FlowDirection == FlowDirectionType.Down
+                nodes = FlowDirection == FlowDirectionType.Production
                     ? nodes.OrderByDescending(n => n.MD).ToList()
                     : nodes.OrderBy(n => n.MD).ToList().ToList();
 

@@ -62,13 +62,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 			// tubing configuration other than single, dual or concentric is always rejected.
 			if (wellAttributes.DataProvider.IsNetworkSimulation)
 			{
-				if (wellAttributes.WellHead.TubingConfig == TubingConfigType.Single)
+				if (wellAttributes.WellHead.TubingConfig == TubingConfigType.SingleString)
 				{
 					if (!wellAttributes.DataProvider.BranchNodes(wellAttributes.WellTubingInfo.FirstTubing).Any())
 						return false;
 				}
-				else if (wellAttributes.WellHead.TubingConfig == TubingConfigType.Dual
-					|| wellAttributes.WellHead.TubingConfig == TubingConfigType.Concentric)
+				else if (wellAttributes.WellHead.TubingConfig == TubingConfigType.DualString
+					|| wellAttributes.WellHead.TubingConfig == TubingConfigType.ConcentricTubing)
 				{
 					if (!wellAttributes.DataProvider.BranchNodes(wellAttributes.WellTubingInfo.FirstTubing).Any())
 						return false;
@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 				{
 					switch (p.PositionType)
 					{
-						case PerforationFlowPathNode.PerforationPositionType.Overlap:
+						case PerforationFlowPathNode.PerforationPositionType.InGap:
 							{
 								bool isDepthLocatedInAnyPackers = false;
 								foreach (var packer in packers)
@@ -134,9 +134,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 								return true;
 							}
 
-						case PerforationFlowPathNode.PerforationPositionType.Inside:
-						case PerforationFlowPathNode.PerforationPositionType.CutByTop:
-						case PerforationFlowPathNode.PerforationPositionType.Split:
+						case PerforationFlowPathNode.PerforationPositionType.InAnnulus:
+						case PerforationFlowPathNode.PerforationPositionType.InTailPipe:
+						case PerforationFlowPathNode.PerforationPositionType.BelowTailPipe:
 							return true;
 
 						default:
@@ -417,7 +417,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 							var subbranch = pathNode as krcvn4r2mrreal6_uu_kqdp_kdhb686e9671yocsaw;
 							if (subbranch == null)
 								continue;
-							var perfNode = subbranch.m176ms3j77s0nao0mo8.OriginalNode as PerforationFlowPathNode;
+							var perfNode = subbranch.FlowingUnitJunctionNode.OriginalNode as PerforationFlowPathNode;
 							if (perfNode == null || perfNode.IsDistributedCompletionNode)
 								continue;
 							var boundary = sysPerformanceBranchCollection.GetPerforationBoundaryCondition(perfNode);
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 				{
 					if (!allowGlvs && equipment is GasLiftInjection)
 						continue;
-					var node = new OtherEquipmentFlowPathNode(equipment, outerWell);
+					var node = new OtherEquipmentFlowPathNode(equipment, outerWell, null);
 					results.Add(node);
 				}
 				if (innerSmaller)

@@ -6,10 +6,11 @@ using System.Collections.Generic;
 using System.Linq;
 using static Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPath;
 using static Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.PerforationFlowPathNode;
-using Helper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers.FlowingNodePositionHelper;
+using Helper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers.FlowNodeHelper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
+    using ISystemPerformanceBranch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.Branch;
     internal partial class DistPerfSegmentBranch : SystemPerformanceBranch
     {
         #region Attributes

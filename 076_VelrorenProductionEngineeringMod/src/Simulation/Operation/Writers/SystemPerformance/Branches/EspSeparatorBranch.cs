@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             var tubingSection = _wellString.GetTubingAtDepth(FromMd);
-            string fromLabel = FlowDirection == FlowDirectionType.AgainstCurrentSetDepth
+            string fromLabel = FlowDirection == FlowDirectionType.Production
                 ? $"{Branches.GetTubingJunctionName(Esp.WellString)} {Branches.GetEspSeparatorLabel()}"
                 : $"{Branches.GetEspSeparatorLabel()} {Branches.GetTubingJunctionName(_wellString)}";
 

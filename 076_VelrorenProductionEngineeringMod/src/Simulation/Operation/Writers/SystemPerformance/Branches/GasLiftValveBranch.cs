@@ -30,8 +30,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             // Two junction boundaries named from the valve's parent, one per value of the flag
             // passed to FcvJunctionName.
-            yield return new JunctionBoundaryLine(SystemPerformanceNames.FcvJunctionName(Branches, GasLiftValveNode.ParentObject.Name, true));
-            yield return new JunctionBoundaryLine(SystemPerformanceNames.FcvJunctionName(Branches, GasLiftValveNode.ParentObject.Name, false));
+            yield return new JunctionBoundaryLine(SystemPerformanceNames.FcvJunctionName(Branches, GasLiftValveNode.ParentObject.Name, true), null, FlowDirection);
+            yield return new JunctionBoundaryLine(SystemPerformanceNames.FcvJunctionName(Branches, GasLiftValveNode.ParentObject.Name, false), null, FlowDirection);
         }
 
         public override FlowPath GetFlowPath(SystemPerformanceBranchCollection sysPerformanceBranchCollection)

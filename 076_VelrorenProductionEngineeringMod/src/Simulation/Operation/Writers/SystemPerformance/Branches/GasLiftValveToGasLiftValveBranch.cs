@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             // Otherwise first-tubing branches use the casing and others the first valve's
             // equipment string.
-            targetWellString = this.TubingSectionsType == TubingSectionsType.FirstTubing ? flowPath.WellStringTopBottomHelper.Casing : FirstGlvNode.EquipmentWellString;
+            targetWellString = this.TubingSectionsType == TubingSectionsType.Tubing ? flowPath.WellStringTopBottomHelper.Casing : FirstGlvNode.EquipmentWellString;
         }
 
         public override FlowPath GetFlowPath(SystemPerformanceBranchCollection sysPerformanceBranchCollection)
@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             // The overlap test applies only to segments whose first valve sits on the first
             // tubing.
-            if (FirstGlvNode.ParentString == null || FirstGlvNode.ParentString.TubingSectionsType != TubingSectionsType.FirstTubing)
+            if (FirstGlvNode.ParentString == null || FirstGlvNode.ParentString.TubingSectionsType != TubingSectionsType.Tubing)
             {
                 return true;
             }
@@ -139,8 +139,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             // depth order among them.
             var t = FilterBranchNodes(flowPath, NotAcceptedForFlowPath).ToList();
 
-            t.Add(new MapLine.GroundLevel(FirstGlvNode, Branches));
-            t.Add(new MapLine.GroundLevel(SecondGlvNode, Branches));
+            t.Add(new GroundLevel(FirstGlvNode, Branches));
+            t.Add(new GroundLevel(SecondGlvNode, Branches));
 
             // Production goes from FromMd towards ToMd in depth; injection reverses that order,
             // mirroring the injection-only branch.

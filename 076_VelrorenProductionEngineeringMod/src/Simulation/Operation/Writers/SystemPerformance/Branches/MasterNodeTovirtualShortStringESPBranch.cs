@@ -6,7 +6,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNod
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
-    class MasterNodeTovirtualShortStringESPBranch : FlowPathBranch
+    class MasterNodeTovirtualShortStringESPBranch : SystemPerformanceBranchBase
     {        
         private readonly EquipmentConnectionNode _tubingBottomNode;
         private readonly EquipmentConnectionNode _espNode;
@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 IEnumerable<FlowPathNode> branchNodes =
                   FilterBranchNodes(flowPath, filter).ToList();
 
-                branchNodes = FlowDirection == FlowDirectionType.UpToDown
+                branchNodes = FlowDirection == FlowDirectionType.Production
                     ? branchNodes.OrderByDescending(n => n.MD).ToList()
                     : branchNodes.OrderBy(n => n.MD).ToList().ToList();
 
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return;
             }
 
-            if (FlowDirection == FlowDirectionType.UpToDown)
+            if (FlowDirection == FlowDirectionType.Production)
             {                
                 SetFromNode(TubingBottomNode.Name, TubingBottomNode.MD);
                 SetToNode(EspNode.Name, EspNode.MD);

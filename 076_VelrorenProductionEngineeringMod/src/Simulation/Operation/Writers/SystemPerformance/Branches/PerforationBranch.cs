@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 if (String.IsNullOrEmpty(tempLine))
                 {
                     string t1 = EngineHelper.Format(EngineConstants.TEMPERATURE, DataConvertConstants.Temperature, t);
-                    tempLine = KeywordTags.TEMPERATURE + KeywordConverter.Symbols.Equal + t1 + KeywordConverter.Symbols.LineEnd;
+                    tempLine = KeywordTags.TEMPERATURE + KeywordConverter.KeywordConstants.Equal + t1 + KeywordConverter.KeywordConstants.LineEnd;
                 }
 
                 bool hasRatioFlag = m.AllowOverrideRatios();
@@ -67,10 +67,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 if (!hasRatioFlag)
                     usePhaseRatio = false;
                 string fluidName = usePhaseRatio ? GetUseFluidName(f) : f.Name;
-                string mainSeparator = KeywordConverter.Symbols.MainCodeSeparator;
-                string quote = KeywordConverter.Symbols.Quote;
-                string fluid0Line = KeywordTags.FLUID_GROUP + mainSeparator + mainSeparator + KeywordTags.NAME + KeywordConverter.Symbols.Equal + quote + fluidName + quote + KeywordConverter.Symbols.LineEnd +
-                                    tempLine + KeywordTags.NAME + KeywordConverter.Symbols.Equal + quote + _perforationNode.PerforationName + quote + KeywordConverter.Symbols.LineEnd;
+                string mainSeparator = KeywordConverter.KeywordConstants.MainCodeSeparator;
+                string quote = KeywordConverter.KeywordConstants.Quote;
+                string fluid0Line = KeywordTags.FLUID_GROUP + mainSeparator + mainSeparator + KeywordTags.NAME + KeywordConverter.KeywordConstants.Equal + quote + fluidName + quote + KeywordConverter.KeywordConstants.LineEnd +
+                                    tempLine + KeywordTags.NAME + KeywordConverter.KeywordConstants.Equal + quote + _perforationNode.PerforationName + quote + KeywordConverter.KeywordConstants.LineEnd;
                 sb.AppendLine(fluid0Line);
             };
         }
@@ -98,10 +98,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPathNode lastNode = flowPath.Last();
             double casingTop = flowPath.CasingString.ValidOrderedSections.First().TopMeasuredDepth;
 
-            var firstIsPerf = (first.FlowPathNodeType == Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPathNodeType.Tubing && first.ParentString.TubingSectionsType == TubingSectionsType.MainTubing) && DataHelper.AlmostEqual(first.MD, casingTop);
+            var firstIsPerf = (first.FlowPathNodeType == Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPathNodeType.Tubing && first.ParentString.TubingSectionsType == TubingSectionsType.Tubing) && DataHelper.AlmostEqual(first.MD, casingTop);
             bool firstHasTopNodePerf = first is Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.PerforationFlowPathNode firstPerfNode && firstPerfNode.PerforationName == perforationNode.PerforationName;
 
-            var lastIsPerf = (lastNode.FlowPathNodeType == Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPathNodeType.Tubing && lastNode.ParentString.TubingSectionsType == TubingSectionsType.MainTubing) && DataHelper.AlmostEqual(lastNode.MD, casingTop);
+            var lastIsPerf = (lastNode.FlowPathNodeType == Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPathNodeType.Tubing && lastNode.ParentString.TubingSectionsType == TubingSectionsType.Tubing) && DataHelper.AlmostEqual(lastNode.MD, casingTop);
             bool lastHasLastNodePerf = lastNode is Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.PerforationFlowPathNode lastPerfNode && lastPerfNode.PerforationName == perforationNode.PerforationName;
 
             return (firstIsPerf && lastHasLastNodePerf) || (firstHasTopNodePerf && lastIsPerf);
@@ -114,11 +114,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         public bool IsSplit => _perforationNode.IsSplit;
 
+        public Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.PerforationFlowPathNode PerforationNode => _perforationNode;
+
         public bool? IsFlowUp { get => _isFlowUp; set => _isFlowUp = value; }
 
         public override IEnumerable<SystemPerformance.BoundaryLine.BoundaryLine> BoundaryLines()
         {
-            var branchName = SysPerformanceBranchCollection.GetNamePlusWellName(Branches, _perforationNode.PerforationName);
+            var branchName = Branches.GetNamePlusWellName(_perforationNode.PerforationName);
             yield return new FluidSourceBoundary(branchName, this.BoundaryPair, FlowDirection);
         }
 
@@ -416,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private List<PerforationBottomNodeBranch> GetConnectedBranches(SysPerformanceBranchCollection sysPerformanceBranchCollection)
         {
-            var connectedBranches = sysPerformanceBranchCollection.GetConnectedBranches(this).ToList();
+            var connectedBranches = sysPerformanceBranchCollection.GetConnectedBranches(this).OfType<PerforationBottomNodeBranch>().ToList();
 
             if (!connectedBranches.Any())
             {
@@ -472,7 +474,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return nextNode;
             }
 
-            if (nextNode.ParentString.TubingSectionsType != TubingSectionsType.MainTubing || !_perforationNode.IsBetweenShortAndLongStringsWithoutPacker())
+            if (nextNode.ParentString.TubingSectionsType != TubingSectionsType.Tubing || !_perforationNode.IsBetweenShortAndLongStringsWithoutPacker())
             {
                 return nextNode;
             }
@@ -570,7 +572,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return false;
             }
 
-            Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.SlidingSleevePathNode fcvNode = sleeveBranch.SlidingSleeveNode;
+            Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.SlidingSleevePathNode fcvNode = sleeveBranch.SlidingSleeveJunctionNode.OriginalNode as Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.SlidingSleevePathNode;
             if (fcvNode == null ||
                 fcvNode.FlowPathNodeType != Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes.FlowPathNodeType.Fcv ||
                 !IsAllFlows(flowStatus))

@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 routeNodes.Add(new JunctionFlowPathNode(_fcvPathNode,Branches));    
             }
 
-            routeNodes = FlowDirection == FlowDirectionType.IntoTubing
+            routeNodes = FlowDirection == FlowDirectionType.Production
                 ? FromMd > ToMd
                     ? routeNodes.OrderByDescending(n => n.MD).ToList()
                     : routeNodes.OrderBy(n => n.MD).ToList()
@@ -94,13 +94,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     }
                 }
                 var foundTubing = new HashSet<INamedExtension>();
-                var wellString = TubingSectionsType == TubingType.CasingString ? flowPath.ParentString.Borehole.CasingWellString : _fcvPathNode.EquipmentWellString;
+                var wellString = TubingSectionsType == TubingSectionsType.Casing ? flowPath.ParentString.Borehole.CasingWellString : _fcvPathNode.EquipmentWellString;
            
                 var nodes = FilterBranchNodes(flowPath, FlowPathNodeType.Perforation, FlowPathNodeType.Esp, FlowPathNodeType.Fcv, FlowPathNodeType.SlidingSleeve).ToList();
                 
                 nodes.Add(new JunctionFlowPathNode(_fcvPathNode,Branches)); //Add fcv node
 
-                nodes = FlowDirection == FlowDirectionType.IntoTubing
+                nodes = FlowDirection == FlowDirectionType.Production
                     ? nodes.OrderByDescending(n => n.MD).ToList()
                     : nodes.ToList().OrderBy(n => n.MD).ToList();
                 foreach (var node in nodes)

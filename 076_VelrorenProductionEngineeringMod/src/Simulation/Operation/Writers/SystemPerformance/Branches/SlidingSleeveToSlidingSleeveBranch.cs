@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             flowPathNodes.Add(new FcvFlowPathNode(this.Node1, this.Branches)); // Trick to have some flow going
             flowPathNodes.Add(new FcvFlowPathNode(this.Node2, this.Branches)); // Trick to have some flow going
 
-            if (this.FlowDirection == FlowDirectionType.AgainstCurrentSetDepth)
+            if (this.FlowDirection == FlowDirectionType.Production)
             {
                 flowPathNodes = FromMd > ToMd
                     ? flowPathNodes.OrderByDescending(n => n.MD).ToList()
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     FlowPathNodeType.Esp)
                     .ToList();
 
-                flowPathNodes = FlowDirection == FlowDirectionType.AgainstCurrentSetDepth
+                flowPathNodes = FlowDirection == FlowDirectionType.Production
                     ? flowPathNodes.OrderByDescending(n => n.MD).ToList()
                     : flowPathNodes.OrderBy(n => n.MD).ToList();
 
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var high = temp.First();
             var low = temp.Last();
 
-            if (FlowDirection == FlowDirectionType.AgainstCurrentSetDepth)
+            if (FlowDirection == FlowDirectionType.Production)
             {
                 SetFromNode(low.Item1, low.Item2);
                 SetToNode(high.Item1, high.Item2);

@@ -38,7 +38,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         #region Setters & Validation
 
-        public bool HasEsp { get; set; }
 
 
         /// <summary>
@@ -62,8 +61,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             switch (SystemBranchType)
             {
                 case SystemBranchType.Perforation:
-                case SystemBranchType.WellSection:
-                case SystemBranchType.SafetyValveToPerf:
                     return nodesMd.Any();
                 case SystemBranchType.TubingBottomToPerf:
                     return true;
@@ -88,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             branchNodes.AddRange(PerfNodesToJunctionNodes);
             // Nodes are sorted by measured depth in the direction of travel. If FromMd is not
             // above ToMd, a From branch runs shallow to deep, for example depths 1000, 1200, 1500.
-            if (FlowDirection == FlowDirectionType.From)
+            if (FlowDirection == FlowDirectionType.Production)
             {
                 if (FromMd <= ToMd)
                     branchNodes = branchNodes.OrderBy(n => n.MD).ToList();
@@ -107,25 +104,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             path.AddRange(branchNodes);
             return path;
-        }
-
-        protected virtual IEnumerable<JunctionFlowPathNode> PerfNodesToJunctionNodes
-        {
-            get
-            {
-                foreach (var fpNode in flowPath.ValidNodes)
-                {
-                    // A perforation counts only if its MD is in the branch range and its parent
-                    // string has the same tubing sections type as this branch.
-                    if (fpNode.FlowPathNodeType == FlowPathNodeType.Perforation
-                        && new DoubleRange(FromMd,ToMd).IsWithin (fpNode.MD)
-                        && fpNode.ParentString.TubingSectionsType == TubingSectionsType)
-                    {
-                        yield return new JunctionFlowPathNode((WellHead)null, fpNode.MD, "", fpNode.ParentString, Branches) { IsSource = true };
-                    }
-
-                }
-            }
         }
 
         public override IEnumerable<INamedExtension> JunctionNames
@@ -153,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 nodes.AddRange(perfsForPlots);
                 // Unlike GetFlowPath, this sort does not look at whether FromMd or ToMd is deeper.
                 // A From branch is always listed deepest first.
-                nodes  = FlowDirection == FlowDirectionType.From ? nodes.OrderByDescending(n => n.MD).ToList() : nodes.OrderBy(n => n.MD).ToList().ToList();
+                nodes  = FlowDirection == FlowDirectionType.Production ? nodes.OrderByDescending(n => n.MD).ToList() : nodes.OrderBy(n => n.MD).ToList().ToList();
                 switch (SystemBranchType)
                 {
                     case SystemBranchType.JunctionPerfToJunctionPerf:
@@ -166,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     default:
                         // Completion branches look up tubing in the borehole's casing string.
                         // Other branches look it up in the tubing string.
-                        var parent = TubingSectionsType == TubingSectionsType.Completion
+                        var parent = TubingSectionsType == TubingSectionsType.Casing
                             ? flowPath.ParentString.Borehole.CasingWellString
                             : flowPath.TubingWellString;
                         foreach (var node in nodes)

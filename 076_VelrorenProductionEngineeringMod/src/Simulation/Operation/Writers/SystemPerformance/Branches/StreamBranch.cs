@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     //Do not write boundary line;
                     yield break;
                 }
-                yield return new BoundaryLine.BoundaryLine(startIdentifier, null, FlowDirection);
+                yield return new BoundaryLine.Flowline(startIdentifier, null, FlowDirection);
             }
         }
 
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     bool artificialLiftConnectionNodeExists = !acceptableBranchNodes.Exists(n => DataHelper.AlmostEqual(n.MD, deepestNodeMd));
                     if (artificialLiftConnectionNodeExists)
                     {
-                        TubingFlowPathNode junction = new FlowJunctionNode(null, deepestNodeMd,
+                        var junction = new FlowJunctionNode(null, deepestNodeMd,
                             flowLabel, ws, Branches);
                         acceptableBranchNodes.Add(junction);
                     }
@@ -212,7 +212,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             //This is the flow path's junction at tubing bottom for injection branches
-            TubingFlowPathNode startJunction = GetEspAtTubingBottom(WellString);
+            var startJunction = GetEspAtTubingBottom(WellString);
             if (startJunction != null)
             {
                 acceptableBranchNodes.Add(startJunction);
@@ -503,8 +503,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 }
                 else
                 {
-                    List<Branch> branches = WellString.Borehole.WellHead.Network.GetWellBranch(WellString.Borehole.WellHead).ToList();
-                    foreach (Branch branch in branches)
+                    List<StandardDomain.Branch> branches = WellString.Borehole.WellHead.Network.GetWellBranch(WellString.Borehole.WellHead).ToList();
+                    foreach (StandardDomain.Branch branch in branches)
                     {
                         if (branch.Connections.Any(connection =>(IsWellHeadConnection(connection) && branch.Nodes.Contains(lastEquipment))))
                         {

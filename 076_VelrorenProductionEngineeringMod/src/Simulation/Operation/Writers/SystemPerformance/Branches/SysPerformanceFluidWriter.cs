@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             var gasLine = GetLineFromSensitivity(gorSensitively, GorDependentRateVariables);
             var waterLine = GetLineFromSensitivity(wgrSensitivity, WgrDependentRateVariables);
-            var result = fluidType.GetRateMainCode()  + Keywords.RateMain + waterLine + gasLine +
+            var result = FluidExtensions.GetRateMainCode(fluidType)  + Keywords.RateMain + waterLine + gasLine +
                          Keywords.DontClearRateMain;
             return result;
         }
@@ -272,7 +272,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 newFluid.AppendLine(FluidExtensions.GetBeginFluidLine(FluidName));
             }
-            newFluid.AppendLine(fluid.GetUseLine(fluid.Name));
+            newFluid.AppendLine(FluidExtensions.GetUseLine(fluid, fluid.Name));
 
             return newFluid.ToString();
         }
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return newFluid.ToString();
             }
             
-            newFluid.AppendLine(fluid.GetUseLine(FluidName));
+            newFluid.AppendLine(FluidExtensions.GetUseLine(fluid, FluidName));
             return newFluid.ToString();
         }
 

@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 var relevantNodes = FilterBranchNodes(flowPath, new[] { FlowPathNodeType.Perforation, FlowPathNodeType.Esp }).ToList();
 
                 // Take the well trajectory direction into account
-                relevantNodes = FlowDirection == FlowDirectionType.TopToBottom
+                relevantNodes = FlowDirection == FlowDirectionType.Production
                     ? relevantNodes.OrderByDescending(n => n.MD).ToList()
                     : relevantNodes.ToList().OrderBy(n => n.MD).ToList();
 

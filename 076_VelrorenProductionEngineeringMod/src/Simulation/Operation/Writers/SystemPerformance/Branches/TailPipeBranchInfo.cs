@@ -52,11 +52,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             // Inherit direction from whichever neighbour branch is connected.
             var connectedSleeveBranchInfo = branches.GetConnectedBranchesInfo(this, SleeveFlowPathNode.Name, connection =>
-                                                                    new[] {BranchType.Pfj.ToLabel(), BranchType.Perforation.ToLabel()}.Contains(connection.ToLabelWithoutWellLabel) ||
-                                                                    new[] {BranchType.Pfj.ToLabel(), BranchType.Perforation.ToLabel()}.Contains(connection.FromLabelWithoutWellLabel));
+                                                                    new[] {BranchType.JunctionPerfToJunctionPerf.ToLabel(), BranchType.Perforation.ToLabel()}.Contains(connection.ToLabelWithoutWellLabel) ||
+                                                                    new[] {BranchType.JunctionPerfToJunctionPerf.ToLabel(), BranchType.Perforation.ToLabel()}.Contains(connection.FromLabelWithoutWellLabel));
             var connectedPerfBranchInfo = branches.GetConnectedBranchesInfo(this, SleevePathNode.Name, connection =>
-                                                                    new[] {BranchType.Pfj.ToLabel(), BranchType.Perforation.ToLabel()}.Contains(connection.ToLabelWithoutWellLabel) ||
-                                                                    new[] {BranchType.Pfj.ToLabel(), BranchType.Perforation.ToLabel()}.Contains(connection.FromLabelWithoutWellLabel));
+                                                                    new[] {BranchType.JunctionPerfToJunctionPerf.ToLabel(), BranchType.Perforation.ToLabel()}.Contains(connection.ToLabelWithoutWellLabel) ||
+                                                                    new[] {BranchType.JunctionPerfToJunctionPerf.ToLabel(), BranchType.Perforation.ToLabel()}.Contains(connection.FromLabelWithoutWellLabel));
             if (connectedSleeveBranchInfo.IsInvalid && connectedPerfBranchInfo.IsInvalid)
             {
                 // No connected neighbour - keep the current direction.
@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             SetFromNode(topNode.Name, topNode.MD);
             SetToNode(bottomNode.Name, bottomNode.MD);
 
-            if (FlowDirection == FlowDirectionType.IntoTubing)
+            if (FlowDirection == FlowDirectionType.Production)
             {
                 ReverseNodes();
             }

@@ -29,10 +29,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 wellStringTopBottomHelper.InnerIsShorterThanOuter)
                 return;
 
-            if (!wellStringTopBottomHelper.IsWithinLongAndShort(espBranch.EspBottomPathNode.MD))
+            if (!wellStringTopBottomHelper.IsWithinLongAndShort(espBranch.EspNode.MD))
                 return;
 
-            var tubingSection = wellStringTopBottomHelper.OuterTubing.GetTubingAtDepth(espBranch.EspBottomPathNode.MD);
+            var tubingSection = wellStringTopBottomHelper.OuterTubing.GetTubingAtDepth(espBranch.EspNode.MD);
 
             if (tubingSection == null)
                 return;
@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 wellStringTopBottomHelper.OuterTubing, branches);
             // the tubing node should be a small bit above the junction in order to make sure that
             // the sorting of the nodes will be in the right direction
-            var md = espBranch.EspBottomPathNode.MD - 0.3;
+            var md = espBranch.EspNode.MD - 0.3;
             var outerConnTubingNode = new PerforationBottomPathNode(null,
                 md, tubingSection.Name,
                 wellStringTopBottomHelper.OuterTubing, branches);

@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         continue;
                     }
 
-                    var tsec = typeString.GetTubingAtDepth(flowNode.MD, addIfNotExist: true);
+                    var tsec = typeString.GetTubingAtDepth(flowNode.MD, includeNearest: true);
                     if (tsec != null)
                     {
                         resultAnnulusPressure.Add(tsec);

@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>
         /// Gets the TubingBottomJunctionNode
         /// </summary>
-        protected JunctionFlowPathNode TubingBottomJunctionNode
+        internal JunctionFlowPathNode TubingBottomJunctionNode
         {
             get;
         }
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             // -Not a valid branch if the FlowingUnitJunctionNode comes from a higher perforation and the FlowPath has an outermost TubingBottomJunctionNode.
             if (WellStringTopBottomHelper.IsConcentricString
                 && this.WellHasThreeInjectingStrings
-                && BranchCreatorHelper.IsUpstream(this.FlowingUnitJunctionNode.OriginalNode, this.flowPath, branches)
+                && FlowPathCasingsCreator.IsUpstream(this.FlowingUnitJunctionNode.OriginalNode, this.flowPath, branches)
                 && this.TubingBottomJunctionNode.IsOuterTubingBottomNode)
             {
                 return false;
@@ -213,7 +213,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                                                    FlowPathNodeType.Esp,
                                                    FlowPathNodeType.GasLiftValve,
                                                    FlowPathNodeType.Fcv).ToList();
-                if (this.FlowingUnitJunctionNode.ParentString.TubingSectionsType == SingleMultiple.Single)
+                if (this.FlowingUnitJunctionNode.ParentString.TubingSectionsType == TubingSectionsType.Casing)
                 {
                     // Delete the perforations because we are in a Single string
                     // This is necessary because the FlowingUnitNode can have its MD lower than
@@ -299,7 +299,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                 if (this.TubingBottomJunctionNode.IsTailBottomNode || this.TubingBottomJunctionNode.IsShortTubingBottomNode)
                 {
-                    if (this.TubingSectionsType == SingleMultiple.Single)
+                    if (this.TubingSectionsType == TubingSectionsType.Casing)
                     {
                         UpdateSingleSectionFlowDirection(branches);
                     }
@@ -339,7 +339,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             if (this.TubingBottomJunctionNode.IsTailBottomNode)
             {
-                if (this.TubingSectionsType == SingleMultiple.Single)
+                if (this.TubingSectionsType == TubingSectionsType.Casing)
                 {
                     UpdateSingleSectionFlowDirection(branches);
                 }
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 {
                     IWellTubingInfo wellTubingInfo = branches.WellTubingInfo;
 
-                    if (this.TubingSectionsType == SingleMultiple.Single)
+                    if (this.TubingSectionsType == TubingSectionsType.Casing)
                     {
                         // One part Single: The direction depends on Casing
                         UpdateSingleStringFlowDirection(branches, wellTubingInfo, wellString);
@@ -414,7 +414,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     return;
                 }
 
-                WellString wellString = this.TubingSectionsType == SingleMultiple.Single ? tubingInfo.Casing : equipmentString;
+                WellString wellString = this.TubingSectionsType == TubingSectionsType.Casing ? tubingInfo.Casing : equipmentString;
 
                 if (branches.WellHasSecondaryFlow && wellString.IsCasingString)
                 {
@@ -551,7 +551,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         }
         private void UpdateSingleSectionFlowDirection(SystemPerformanceBranchCollection branches)
         {
-            IEnumerable<TubingFlowingUnitBranch> connectedBranches = branches.GetConnectedBranches(this).OfType<TubingFlowingUnitBranch>().Where(b => b.TubingSectionsType != SingleMultiple.Single);
+            IEnumerable<TubingFlowingUnitBranch> connectedBranches = branches.GetConnectedBranches(this).OfType<TubingFlowingUnitBranch>().Where(b => b.TubingSectionsType != TubingSectionsType.Casing);
             if (!connectedBranches.Any())
             {
                 return;
@@ -583,7 +583,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private void UpdateMultipleSectionFlowDirection(SystemPerformanceBranchCollection branches)
         {
-            List<TubingFlowingUnitBranch> connectedBranches = branches.GetConnectedBranches(this).OfType<TubingFlowingUnitBranch>().Where(b => b.TubingSectionsType != SingleMultiple.Single).ToList();
+            List<TubingFlowingUnitBranch> connectedBranches = branches.GetConnectedBranches(this).OfType<TubingFlowingUnitBranch>().Where(b => b.TubingSectionsType != TubingSectionsType.Casing).ToList();
 
             if (!connectedBranches.Any())
             {
@@ -596,7 +596,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     return;
                 }
 
-                SystemPerformanceBranch branch = connectedInfo.OtherBranch;
+                var branch = connectedInfo.OtherBranch;
 
                 branch.UpdateFlowDirection(branches);
                 if (this.HasCircularDependencyOnOtherBranches)
@@ -666,7 +666,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     return;
                 }
 
-                SystemPerformanceBranch branch = connectedInfo.OtherBranch;
+                var branch = connectedInfo.OtherBranch;
                 this.FlowDirection = branch.FlowDirection;
 
                 if (this.FlowDirection == FlowDirectionType.Injection)

@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         continue;
                     }
 
-                    var tsec = typeString.GetTubingAtDepth(flowNode.MD, addIfNotExist: true);
+                    var tsec = typeString.GetTubingAtDepth(flowNode.MD, includeNearest: true);
                     if (tsec != null)
                     {
                         resultAnnulusPressure.Add(tsec);
@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 }
             }
 
-            BoundaryPair boundary = branches.DataProvider.BoundaryConditions.FirstOrDefault(b => validPerf.ParentObject == b.BoundaryNode) ?? throw new NullReferenceException(D.Strings.invalid_perf_node_file_corrupted);
+            BoundaryPair boundary = branches.DataProvider.BoundaryConditions.FirstOrDefault(b => validPerf.ParentObject == b.BoundaryNode) ?? throw new NullReferenceException(Language.invalid_perf_node_file_corrupted);
             if (boundary.FlowDirectionType == FlowDirectionType.Injection)
             {
                 this.SetFromNode(TopNode.Name, TopNode.MD);

@@ -1,5 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches
 {
+    using TubingFlowPathNode = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.SteppedInflowFlowPathNode;
     using System.Collections.Generic;
     using System.Linq;
 
@@ -56,11 +57,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 clonedEspNode.NeedOffsetPositionDueToSeparator = true;
                 filteredNodes.Add(clonedEspNode);
 				//Build a tubing node for ULSM ESP/separator operations
-                var extraTubingNode = new TubingFlowPathNode(null, clonedEspNode.GetExtraTubingNodeMdWhenAtTubingDepth(), OdtResources.FrictionCalculation, this.WellString, this.Branches);
+                var extraTubingNode = new TubingFlowPathNode(null, clonedEspNode.GetExtraTubingNodeMdWhenAtTubingDepth(), Language.FrictionCalculation, this.WellString, this.Branches);
                 filteredNodes.Add(extraTubingNode);
             }
 
-            if (this.FlowDirection == FlowDirectionType.Reverse)
+            if (this.FlowDirection == FlowDirectionType.Production)
             {
                 filteredNodes = this.FromMd > this.ToMd
                     ? filteredNodes.OrderByDescending(n => n.MD).ToList()

@@ -8,19 +8,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 {
 	internal class WSJPerformanceBranch : WellStringPerformanceBranch
 	{
-		private readonly SystemPerformance.WSJPerforationNode _perfNode1;
-		private readonly SystemPerformance.WSJPerforationNode _perfNode2;
+		private readonly WSJPerforationNode _perfNode1;
+		private readonly WSJPerforationNode _perfNode2;
 
 		private DualWithExtraSplitTypes _dualWithExtraSplitType;
 
 		internal enum DualWithExtraSplitTypes { None = 0, BothInjection = 1, BothProduction = 2 }
 
-		internal SystemPerformance.WSJPerforationNode PerfNode1
+		internal WSJPerforationNode PerfNode1
 		{
 			get { return _perfNode1; }
 		}
 
-		private SystemPerformance.WSJPerforationNode PerfNode2
+		private WSJPerforationNode PerfNode2
 		{
 			get { return _perfNode2; }
 		}
@@ -31,12 +31,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 			set { _dualWithExtraSplitType = value; }
 		}
 
-		public WSJPerformanceBranch(FlowPath flowPath, FlowDirectionType flowDirection, SystemPerformance.WSJPerforationNode node1, SystemPerformance.WSJPerforationNode node2,
+		public WSJPerformanceBranch(FlowPath flowPath, FlowDirectionType flowDirection, WSJPerforationNode node1, WSJPerforationNode node2,
 			SystemPerformanceBranchCollection branches)
 			: base(flowPath, flowDirection, branches)
 		{
-			_perfNode1 = new SystemPerformance.WSJPerforationNode(null, node1.MD, node1.Name, node1.ParentString, node1.PerforationNode, Branches);
-			_perfNode2 = new SystemPerformance.WSJPerforationNode(null, node2.MD, node2.Name, node2.ParentString, node2.PerforationNode, Branches);
+			_perfNode1 = new WSJPerforationNode(null, node1.MD, node1.Name, node1.ParentString, node1.PerforationNode, Branches);
+			_perfNode2 = new WSJPerforationNode(null, node2.MD, node2.Name, node2.ParentString, node2.PerforationNode, Branches);
 			SystemBranchType = SystemBranchType.JunctionPerfToJunctionPerf;
 			TubingSectionsType = TubingSectionsType.Casing;
 
@@ -384,8 +384,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
 			var flowIsProduction = outerTubingFlow.FlowDirectionType == casingFlow.FlowDirectionType ? outerTubingFlow.FlowDirectionType == FlowDirectionType.Production : casingFlow.FlowDirectionType == FlowDirectionType.Production;
 
-			var topPerforationOfNodeTop = casingFlow.GetFlowDirectionForOpenAnnulus(perfTop.PerforationNode, branches.DataProvider).Item1;
-			var bottomPerforationOfNodeBottom = casingFlow.GetFlowDirectionForOpenAnnulus(perfBottom.PerforationNode, branches.DataProvider).Item1;
+			var topPerforationOfNodeTop = DualFlowBranchHelper.GetFlowDirectionForOpenAnnulus(casingFlow, perfTop.PerforationNode, branches.DataProvider).Item1;
+			var bottomPerforationOfNodeBottom = DualFlowBranchHelper.GetFlowDirectionForOpenAnnulus(casingFlow, perfBottom.PerforationNode, branches.DataProvider).Item1;
 
 			if (DualWithExtraSplitType != DualWithExtraSplitTypes.None)
 			{

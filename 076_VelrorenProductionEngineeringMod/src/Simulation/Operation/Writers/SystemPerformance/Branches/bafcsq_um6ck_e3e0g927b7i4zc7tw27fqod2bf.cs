@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 branchNodesInRange.AddRange(perfNodes);
                 // Reverse flow lists equipment deepest first, otherwise shallowest first; the
                 // HashSet keeps one entry per equipment item.
-                branchNodesInRange = FlowDirection == FlowDirectionType.ReverseFromSource ? branchNodesInRange.OrderByDescending(n => n.MD).ToList() : branchNodesInRange.ToList().OrderBy(n => n.MD).ToList();
+                branchNodesInRange = FlowDirection == FlowDirectionType.Production ? branchNodesInRange.OrderByDescending(n => n.MD).ToList() : branchNodesInRange.ToList().OrderBy(n => n.MD).ToList();
                 foreach (var branchNode in branchNodesInRange)
                 {
                     if (branchNode.ParentObject != null && CanNodeBeInTheFlowPath(branchNode))
@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var nodes = FilterBranchNodes(flowPath, FlowPathNodeType.Perforation, FlowPathNodeType.Esp).ToList();
             nodes.AddRange(PerfNodesToJunctionNodes);
 
-            if (FlowDirection == FlowDirectionType.ReverseFromSource)
+            if (FlowDirection == FlowDirectionType.Production)
             {
                 // Reverse flow runs from FromMd toward ToMd, e.g. FromMd 3000 and ToMd 2500 gives
                 // 3000 first; forward flow takes the opposite order.

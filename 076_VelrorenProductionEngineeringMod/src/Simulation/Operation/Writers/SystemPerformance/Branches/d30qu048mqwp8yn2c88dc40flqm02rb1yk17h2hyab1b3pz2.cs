@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             // the sleeves.
             var nodes = FilterBranchNodes(flowPath, FlowPathNodeType.Perforation, FlowPathNodeType.Esp).ToList();
 
-            if (FlowDirection == FlowDirectionType.ReverseFromSource)
+            if (FlowDirection == FlowDirectionType.Production)
             {
                 // Reverse flow orders nodes from FromMd toward ToMd; forward flow takes the
                 // opposite order.

@@ -1,5 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers
 {
+    using Branch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.Branch;
     using System;
     using System.Linq;
     using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
@@ -48,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="branch">The branch.</param>
         /// <param name="firstNode">The first node.</param>
         /// <param name="secondNode">The second node.</param>
-        public void FixBranchDirection(SysPerformanceBranch branch, IFlowPathNode firstNode, IFlowPathNode secondNode)
+        public void FixBranchDirection(Branch branch, IFlowPathNode firstNode, IFlowPathNode secondNode)
         {
             double tailPipeTopDepth;
 
@@ -84,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     var boundaryPair = GetPerforationBoundaryCondition(perforationNodes.First().ParentObject as Perforation);
                     if (boundaryPair == null)
                     {
-                        throw new ArgumentException(Properties.Resources.PerforationGotNoBoundary);
+                        throw new ArgumentException(Language.PerforationGotNoBoundary);
                     }
 
                     branch.FlowDirection = boundaryPair.FlowDirectionType;
@@ -136,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="secondNode">The second node.</param>
         /// <exception cref="System.ArgumentOutOfRangeException">
         /// </exception>
-        private static void CheckBranchDirection(SysPerformanceBranch branch, IFlowPathNode firstNode, IFlowPathNode secondNode)
+        private static void CheckBranchDirection(Branch branch, IFlowPathNode firstNode, IFlowPathNode secondNode)
         {
             switch (firstNode.FlowDirectionType)
             {
@@ -192,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="sysPerformanceBranch">The branch.</param>
         /// <param name="firstNode">The first node.</param>
         /// <param name="secondNode">The second node.</param>
-        private static void UpdateInjectionBranchDirectionInReverseInjection(SysPerformanceBranch sysPerformanceBranch, IFlowPathNode firstNode, IFlowPathNode secondNode)
+        private static void UpdateInjectionBranchDirectionInReverseInjection(Branch sysPerformanceBranch, IFlowPathNode firstNode, IFlowPathNode secondNode)
         {
             sysPerformanceBranch.FlowDirection = FlowDirectionType.Injection;
 
@@ -251,7 +252,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="sysPerformanceBranch">The branch.</param>
         /// <param name="firstNode">The first node.</param>
         /// <param name="secondNode">The second node.</param>
-        private static void UpdateProductionBranchDirectionInReverseInjection(SysPerformanceBranch sysPerformanceBranch, IFlowPathNode firstNode, IFlowPathNode secondNode)
+        private static void UpdateProductionBranchDirectionInReverseInjection(Branch sysPerformanceBranch, IFlowPathNode firstNode, IFlowPathNode secondNode)
         {
             sysPerformanceBranch.FlowDirection = FlowDirectionType.Production;
 

@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 {
                     //To avoid adding the same actuator twice, because we use "FlowPathsPerAssemblyDesign"
                     //Only add if actuator has not been added before
-                    if (node.ParentString.TubingSectionsType == TubingSectionsType.NoTubingSeg
+                    if (node.ParentString.TubingSectionsType == TubingSectionsType.Casing
                         && !allGlvs.Any(n => n.ParentObject.Name.Equals(node.ParentObject.Name)))
                     {
                         allGlvs.Add(node);

@@ -3,6 +3,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 using System;
 using System.Linq;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers.Concentric;
+using SystemPerformanceBranch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.DistPerfSegmentBranch;
 
 /// <summary>
 /// Sets DirectionType and FlowingPosition for a concentric completion from the production or

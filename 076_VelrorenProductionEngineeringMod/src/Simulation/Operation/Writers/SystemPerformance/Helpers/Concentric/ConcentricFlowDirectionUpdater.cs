@@ -1,4 +1,5 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers.Concentric {
+    using FlowPathBranch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.DistPerfSegmentBranch;
   using System.Linq;
   using Extension.FlowPathNodes;
   using Branches;
@@ -220,7 +221,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void HandleOuterProdInnerNoFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         return;
       }
@@ -243,7 +244,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void HandleCasingInjInjInnerOuterFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromBottomToPerf;
         return;
       }
@@ -263,7 +264,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void HandleCasingProdInnerOuterFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         if (PerforationNode.IsSplit) {
           return;
@@ -311,7 +312,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void HandleCasingProdInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         DirectionType = PerforationFlowType == FlowDirectionType.Production
           ? DirectionTypes.FromPerfToBottom
@@ -336,7 +337,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void SetDirectionInjectionOuterNoFlowCasingProdInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromBottomToPerf;
         FlowingPosition = PerforationFlowType == FlowDirectionType.Injection
           ? FlowingPositionTypes.Top
@@ -369,7 +370,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void HandleCasingInjInjInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         return;
       }
@@ -388,7 +389,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void HandleCasingProdOuterFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromBottomToPerf;
         FlowingPosition = PerforationFlowType == FlowDirectionType.Injection
           ? FlowingPositionTypes.Top
@@ -414,7 +415,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void SetDirectionInjectionOuterProdCasingNoFlowInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromBottomToPerf;
         FlowingPosition = PerforationFlowType == FlowDirectionType.Injection
           ? FlowingPositionTypes.Top
@@ -444,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void SetDirectionProductionOuterProdCasingNoFlowInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromBottomToPerf;
         FlowingPosition = PerforationFlowType == FlowDirectionType.Injection
           ? FlowingPositionTypes.Top
@@ -463,7 +464,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void SetDirectionProductionOuterProdCasingInjInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         return;
       }
@@ -482,7 +483,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void HandleCasingInjInjOuterFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         FlowingPosition = PerforationFlowType == FlowDirectionType.Injection
           ? FlowingPositionTypes.Top
@@ -501,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void SetDirectionProductionOuterNoFlowCasingInjInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         return;
       }
@@ -515,7 +516,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void SetDirectionProductionOuterNoFlowCasingProdInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         FlowingPosition = PerforationFlowType == FlowDirectionType.Injection
           ? FlowingPositionTypes.Top
@@ -538,7 +539,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void SetDirectionInjectionOuterProdCasingInjInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         FlowingPosition = PerforationFlowType == FlowDirectionType.Injection
           ? FlowingPositionTypes.Top
@@ -556,7 +557,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     private void SetDirectionInjectionOuterNoFlowCasingInjInnerFlow () {
-      if (PerfPosition == PerfPositionTypes.BelowBranchesTubings) {
+      if (PerfPosition == PerfPositionTypes.BelowLongerTubing) {
         DirectionType = DirectionTypes.FromPerfToBottom;
         FlowingPosition = PerforationFlowType == FlowDirectionType.Injection
           ? FlowingPositionTypes.Top

@@ -1,5 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Helpers.Concentric
 {
+    using SysPerformanceBranch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.DistPerfSegmentBranch;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -366,7 +367,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var longShort = this.TubingInfo.ShortLongRange;
             if (longShort == null)
             {
-                throw new ArgumentNullException(Properties.Resources.NodeIsInNoSubString);
+                throw new ArgumentNullException(Language.NodeIsInNoSubString);
             }
 
             // Get the perfs in between the longest and shortest perf
