@@ -1,8 +1,8 @@
 // Stand-in for the native half of the engine's object fetcher (OFMCalcEngine.CPluginObjectFetcher,
 // C++/CLI over the engine's tables, absent; OFMCalcEngine.cs holds the managed half): the members
 // 115 and that half call. It builds the API's items from the tables of CPluginManager.Tables. The
-// engine's other tables (deviations, patterns, forecasts, units, multipliers, colours, filter
-// archives, annotations) are not in them, so those collections are empty and changes to them fail.
+// engine's other tables (units, multipliers, colours, filter archives, annotations) are not in
+// them, so those collections are empty and changes to them fail.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -84,12 +84,72 @@ namespace OFMCalcEngine
         }
 
         internal int CreateManagedFilterArchives(IAdd<FilterArchive> target) { return 0; }
-        internal int CreateManagedPatternSets(IAdd<PatternSet> target) { return 0; }
-        internal int CreateManagedPatterns(IAdd<Pattern> target) { return 0; }
-        internal int CreateManagedForecasts(IAdd<Forecast> target) { return 0; }
-        internal int CreateManagedForecastCases(IAdd<ForecastCase> target) { return 0; }
-        internal int CreateManagedForecastPhases(IAdd<ForecastPhase> target) { return 0; }
-        internal int CreateManagedDeviations(IAdd<Deviation> target) { return 0; }
+
+        internal int CreateManagedPatternSets(IAdd<PatternSet> target)
+        {
+            uint index = 0;
+            foreach (var name in Tables.Patterns.Select(p => p.PatternSet).Distinct())
+                target.Add(new PatternSet(NewId(WorkspaceItemType.PatternSet), name, index++));
+            return (int)index;
+        }
+
+        internal int CreateManagedPatterns(IAdd<Pattern> target)
+        {
+            uint index = 0;
+            foreach (var rows in Tables.Patterns.GroupBy(p => new { p.PatternSet, p.Pattern }))
+            {
+                var pattern = new Pattern(NewId(WorkspaceItemType.Pattern), rows.Key.Pattern, index++);
+                pattern.patternSetReference = new WorkspaceItemNameReference<PatternSet>(_workspaceId, WorkspaceItemType.PatternSet, rows.Key.PatternSet);
+                foreach (var row in rows)
+                    pattern.AddPatternEntry(_workspaceId, row.Completion, row.Date, row.Factor, row.Loss);
+                target.Add(pattern);
+            }
+            return (int)index;
+        }
+
+        internal int CreateManagedForecasts(IAdd<Forecast> target)
+        {
+            foreach (var row in Tables.Forecasts)
+            {
+                var type = Tables.Completions.Any(c => c.Name == row.Entity) ? ForecastEntityType.Completion : ForecastEntityType.Group;
+                target.Add(new Forecast(NewId(WorkspaceItemType.Forecast), row.Name, row.Entity, type, UnitSystem.WorkspaceDefault, row.DcaId)
+                {
+                    CaseReference = new WorkspaceItemNameReference<ForecastCase>(_workspaceId, WorkspaceItemType.ForecastCase, row.Case),
+                    PhaseReference = new WorkspaceItemNameReference<ForecastPhase>(_workspaceId, WorkspaceItemType.ForecastPhase, row.Phase)
+                });
+            }
+            return Tables.Forecasts.Count;
+        }
+
+        internal int CreateManagedForecastCases(IAdd<ForecastCase> target)
+        {
+            var names = Tables.Forecasts.Select(f => f.Case).Distinct().ToList();
+            foreach (var name in names)
+                target.Add(new ForecastCase(NewId(WorkspaceItemType.ForecastCase), name, null, null));
+            return names.Count;
+        }
+
+        internal int CreateManagedForecastPhases(IAdd<ForecastPhase> target)
+        {
+            var names = Tables.Forecasts.Select(f => f.Phase).Distinct().ToList();
+            foreach (var name in names)
+                target.Add(new ForecastPhase(NewId(WorkspaceItemType.ForecastPhase), name, PhaseType.Unknown, false));
+            return names.Count;
+        }
+
+        internal int CreateManagedDeviations(IAdd<Deviation> target)
+        {
+            uint index = 0;
+            foreach (var rows in Tables.Deviations.GroupBy(d => d.Wellbore))
+            {
+                var deviation = new Deviation(NewId(WorkspaceItemType.Deviation), rows.Key, index++);
+                foreach (var row in rows)
+                    deviation.AddDeviationEntry(row.Md, row.Tvd, row.Xdelt, row.Ydelt);
+                target.Add(deviation);
+            }
+            return (int)index;
+        }
+
         internal int CreateManagedUnits(IAdd<Unit> target) { return 0; }
         internal int CreateManagedMultipliers(IAdd<Multiplier> target) { return 0; }
         internal int CreateManagedColors(IAdd<Color> target) { return 0; }
@@ -100,7 +160,7 @@ namespace OFMCalcEngine
 
         /// <summary>
         /// Adds the names of the entity's completions: those it was narrowed to, else those of its
-        /// target (a wellbore, a category value or a completion).
+        /// target (a wellbore, a category value, a completion or a pattern).
         /// </summary>
         internal void GetCompletionsForEntity(EntityContextInformation entity, IAdd<string> target)
         {
@@ -120,6 +180,10 @@ namespace OFMCalcEngine
                         break;
                     case WorkspaceItemType.Completion:
                         rows = rows.Where(c => c.Name == entity.entityTargetName);
+                        break;
+                    case WorkspaceItemType.Pattern:
+                        var entries = Tables.Patterns.Where(p => p.PatternSet == entity.entityTargetParentName && p.Pattern == entity.entityTargetName);
+                        rows = rows.Where(c => entries.Any(p => p.Completion == c.Name));
                         break;
                     default:
                         rows = Enumerable.Empty<EngineCompletion>();

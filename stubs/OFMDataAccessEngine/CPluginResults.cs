@@ -1,8 +1,9 @@
 // Stand-in for the native calculation engine's results helper (OFMCalcEngine.CPluginResults,
 // absent): the members 115 calls. Variables are evaluated by the native engine only, so every
-// evaluation fails here.
+// evaluation fails here; a forecast's result is the rates that the host gives with it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.Internals;
 
@@ -22,7 +23,11 @@ namespace OFMCalcEngine
 
         internal Result EvaluateAdHocVariable(EntityContextInformation entity, string variable) { throw NoEngine(); }
 
-        public Result<double> ForecastResult(Forecast forecast) { throw NoEngine(); }
+        public Result<double> ForecastResult(Forecast forecast)
+        {
+            var row = (CPluginManager.Instance().Tables ?? new EngineWorkspace()).Forecasts.First(f => f.Name == forecast.Name);
+            return forecast.Workspace.ResultsServices.CreateResult(row.Start, ResultTimePeriodLength.Month, row.Rates);
+        }
 
         public void Dispose()
         {

@@ -1,5 +1,6 @@
 // Stand-in for the workspace tables the native engine reads from a workspace's database (absent):
 // the host fills them and hands them to CPluginManager.OpenWorkspace.
+using System;
 using System.Collections.Generic;
 using Velroren.Production.Ofm.Api;
 
@@ -10,6 +11,21 @@ namespace OFMCalcEngine
         public string Path;
         public readonly List<EngineCompletion> Completions = new List<EngineCompletion>();
         public readonly List<EngineVariable> Variables = new List<EngineVariable>();
+
+        /// <summary>
+        /// Deviation survey stations, in order; a wellbore's survey is its stations.
+        /// </summary>
+        public readonly List<EngineDeviation> Deviations = new List<EngineDeviation>();
+
+        /// <summary>
+        /// Pattern entries; the pattern sets and patterns are the names used here.
+        /// </summary>
+        public readonly List<EnginePatternEntry> Patterns = new List<EnginePatternEntry>();
+
+        /// <summary>
+        /// Forecasts; their cases and phases are the names used here.
+        /// </summary>
+        public readonly List<EngineForecast> Forecasts = new List<EngineForecast>();
 
         /// <summary>
         /// Names of the completions in the current filter; null passes every completion.
@@ -40,5 +56,34 @@ namespace OFMCalcEngine
     {
         public string Name, Equation;
         public VariableType Type;
+    }
+
+    public class EngineDeviation
+    {
+        public string Wellbore;
+        public double Md, Tvd, Xdelt, Ydelt;
+    }
+
+    public class EnginePatternEntry
+    {
+        public string PatternSet, Pattern, Completion;
+        public DateTime Date;
+        public double Factor, Loss;
+    }
+
+    public class EngineForecast
+    {
+        /// <summary>
+        /// Entity is a completion's name, else a group's.
+        /// </summary>
+        public string Name, Entity, Case, Phase;
+        public int DcaId;
+
+        /// <summary>
+        /// The forecast's monthly rates from its first month on, as the engine's decline
+        /// calculation (not rebuilt here) gives them.
+        /// </summary>
+        public DateTime Start;
+        public readonly List<double> Rates = new List<double>();
     }
 }

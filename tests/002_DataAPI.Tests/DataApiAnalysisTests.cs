@@ -33,6 +33,13 @@ namespace DataAPI.Tests
             tables.Completions.Add(Completion("B1", "W2", "North"));
             tables.Variables.Add(new EngineVariable { Name = "Oil", Type = VariableType.Input });
             tables.Variables.Add(new EngineVariable { Name = "Ratio", Type = VariableType.Calculated, Equation = "@Div(Oil,\"Gas\")" });
+            tables.Deviations.Add(new EngineDeviation { Wellbore = "W2" });
+            tables.Deviations.Add(new EngineDeviation { Wellbore = "W2", Md = 800, Tvd = 790, Xdelt = 30, Ydelt = 40 });
+            foreach (var completion in new[] { "A1", "A2" })
+                tables.Patterns.Add(new EnginePatternEntry { PatternSet = "Flood", Pattern = "P1", Completion = completion, Date = new DateTime(2024, 1, 1), Factor = 0.5 });
+            var forecast = new EngineForecast { Name = "A1 oil", Entity = "A1", Case = "Base", Phase = "Oil", DcaId = 7, Start = new DateTime(2025, 1, 1) };
+            forecast.Rates.AddRange(new[] { 120.0, 110.0 });
+            tables.Forecasts.Add(forecast);
             CPluginManager.Instance().OpenWorkspace(tables);
             return new DataApiAnalysis();
         }
@@ -98,6 +105,28 @@ namespace DataAPI.Tests
             Assert.Equal(new[] { "A1,Field,North,True", "B1,Field,North,True" }, values.Skip(1).OrderBy(l => l));
             Assert.Equal(2, File.ReadAllLines(Path.Combine(folder, "Field_wb.csv")).Length - 1);
             Assert.EndsWith(",@Div(Oil_comma__quote_Gas_quote_)", File.ReadAllLines(Path.Combine(folder, "Field_vars.csv"))[2]);
+        }
+
+        [Fact]
+        public void Deviations_patterns_and_forecasts_come_from_the_workspace_tables()
+        {
+            var analysis = Open();
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            Set(analysis, "ExportFolder", folder);
+            Set(analysis, "ExportFilePrefix", "Field");
+            Set(analysis, "ExportDeviations", true);
+            Set(analysis, "ExportPatterns", true);
+            Click(analysis, "Export");
+
+            Assert.Equal(new[] { "Name,Md,Tvd,Xdelt,Ydelt", "W2,0,0,0,0", "W2,800,790,30,40" }, File.ReadAllLines(Path.Combine(folder, "Field_dev.csv")));
+            // A2 is outside the current filter, so only A1's entry of the pattern is written.
+            Assert.StartsWith("Flood,P1,A1,", File.ReadAllLines(Path.Combine(folder, "Field_pat.csv")).Skip(1).Single());
+
+            Click(analysis, "Forecasts");
+            analysis.SelectedItem = analysis.MasterContext.Cast<object>().Single();
+            Assert.Equal(new[] { "A1" }, Names(analysis.MasterContext));
+            Assert.Equal(new object[] { 120.0, 110.0 }, analysis.Details.Cast<object>().Select(d => d.GetType().GetProperty("Value").GetValue(d)));
         }
 
         [Fact]
