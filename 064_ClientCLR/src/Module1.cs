@@ -1424,14 +1424,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Wraps text as an Error-severity message item with source JavaScript and context 0, for
+    /// Wraps text as an Error-severity message item with source UnknownService and context 0, for
     /// adding to a failure response.
     /// </summary>
     internal static Velroren.Production.EngineService.MessageItem cbl(string str)
     {
         Velroren.Production.EngineService.MessageItem item = new Velroren.Production.EngineService.MessageItem();
         item.message = str;
-        item.source = Velroren.Production.EngineService.MessageSource.JavaScript;
+        item.source = Velroren.Production.EngineService.MessageSource.UnknownService;
         item.source_context = 0;
         item.severity = Velroren.Production.EngineService.MessageType.ES_ERROR;
         return item;

@@ -44,7 +44,7 @@ namespace Velroren.Production.EngineService.Tests
             {
                 case Schema.Type.String: return "";
                 case Schema.Type.Bytes: return new byte[0];
-                case Schema.Type.Array: return Activator.CreateInstance(typeof(List<>).MakeGenericType(type.GetGenericArguments()[0]));
+                case Schema.Type.Array: return Activator.CreateInstance(typeof(List<>).MakeGenericType(type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0]));
                 case Schema.Type.Record:
                     var record = (ISpecificRecord)Activator.CreateInstance(type);
                     Fill(record);

@@ -95,5 +95,27 @@ namespace Velroren.Production.EngineService.Tests
             Assert.Null(read.pt_profile_request_message);
             Assert.Null(read.network_request_message);
         }
+
+        [Fact]
+        public void WellOptimizerResponse_CarriesTheOptimalControlsAndCurves()
+        {
+            var curve = New<TransformedCurveResult>();
+            curve.well_uid = 7;
+            curve.points.Add(new TransformedCurvePoint { x_value = 1.5, y1_value = 120, y2_value = 3 });
+            var response = New<WellOptimizerResponseMessage>();
+            response.status = WellOptimizerStatus.Success;
+            response.control_variable_optimal = new[] { new ControlVariable { uid = 7, control_type = ControlType.Status, value = 0.8 } };
+            response.operating_curves.Add(curve);
+
+            var read = RoundTrip(response);
+
+            Assert.Equal(WellOptimizerStatus.Success, read.status);
+            ControlVariable control = Assert.Single(read.control_variable_optimal);
+            Assert.Equal(ControlType.Status, control.control_type);
+            Assert.Equal(0.8, control.value);
+            Assert.Equal(120, Assert.Single(Assert.Single(read.operating_curves).points).y1_value);
+            Assert.Null(read.initial_results);
+            Assert.NotNull(read.optimized_results.directory);
+        }
     }
 }
