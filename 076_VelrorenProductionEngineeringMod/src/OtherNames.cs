@@ -35,3 +35,7 @@ global using IImplResultsEventBatchActor = Velroren.Production.Engineering.Model
 // UpgradeAction(Version, string[]) wraps its fixed commands in this step: DatabaseUpgradeImpl
 // (Impl/StandardDomain.cs) is the step built from static commands.
 global using kbxvxj_b0ftpmd9upy5 = Velroren.Production.Engineering.Model.StandardDomain.Impl.DatabaseUpgradeImpl;
+// StandardDomainModule registers it as the IResultService and disposes it: ResultServiceImpl.
+global using xm6gm6cw7uhiw = Velroren.Production.Engineering.Model.StandardDomain.Impl.ResultServiceImpl;
+// StandardDomainModule registers it as IArchiveService and IJsonVersionInfoProvider: FileArchiveManager.
+global using n_msp0pi9nbxf2 = Velroren.Production.Engineering.Model.StandardDomain.FileArchiveManager;
