@@ -72,6 +72,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
         internal const string PerforationGunSeabedEntityURI = "PerforationGunSeabedEntityURI";
     }
 
+    // Used in ResultsHelper.3.cs (the unit and type of unitless result items).
+    internal static partial class Constants
+    {
+        internal static partial class UnitName
+        {
+            internal const string none = "none";
+        }
+    }
+
     // Used in CalibrationFactorDataSeabedImplAccessor.cs.
     internal static partial class Streamline
     {

@@ -12,11 +12,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
     internal class ESPDesignSubOperationInputWriter
     {
-        private readonly Operation.ESPSubOperationContext subOperationContext;
+        private readonly Operation.ESPDesignContext subOperationContext;
 
         private readonly EngineSettings settings;
 
-        public ESPDesignSubOperationInputWriter(Operation.ESPSubOperationContext context, EngineSettings engineSettings)
+        public ESPDesignSubOperationInputWriter(Operation.ESPDesignContext context, EngineSettings engineSettings)
         {
             subOperationContext = context;
             settings = engineSettings;

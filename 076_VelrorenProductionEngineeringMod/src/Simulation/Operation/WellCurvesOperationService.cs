@@ -10,7 +10,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
-    internal partial class WellCurvesOperationService : OperationService<WellCurvesOperation>
+    internal partial class WellCurvesOperationService : OperationHandler<WellCurvesOperation>
     {
         #region Private Variables
         private bool _inactiveWelIsValid = false;

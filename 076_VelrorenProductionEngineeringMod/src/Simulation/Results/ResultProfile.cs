@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using Velroren.Production.Engineering.Model.Infrastructure;
+using SystemPerformance = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {

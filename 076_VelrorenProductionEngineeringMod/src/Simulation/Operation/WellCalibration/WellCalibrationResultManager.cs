@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             	);
 		 }
 
-		 private void OnOperationProgress(object sender, Engineering.Model.Infrastructure.OperationProgressEventArgs e)
+		 private void OnOperationProgress(object sender, Engineering.Model.StandardDomain.OperationProgressEventArgs e)
 		 {
 			  if (TaskExecution != e.CumulativeResult) return;
 
@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 			  }
 		 }
 		 
-		 private void OnOperationFinished(object sender, Engineering.Model.Infrastructure.OperationStatusEventArgs e)
+		 private void OnOperationFinished(object sender, Engineering.Model.StandardDomain.OperationStatusEventArgs e)
 		 {
 			  if (TaskExecution != e.Status.Result) return;
 			  IsRunning = false;
