@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     /// <summary>
     /// Validator for <see cref="WellCalibrationOperation"/>.
     /// </summary>
-    public class WellCalibrationOperationValidator : OperationGroupValidator<WellCalibrationOperation>, IOperationValidator<WellCalibrationOperation>
+    public class WellCalibrationOperationValidator : OperationGroupValidator<WellCalibrationOperation>, IOperationStatusProvider<WellCalibrationOperation>
     {
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {

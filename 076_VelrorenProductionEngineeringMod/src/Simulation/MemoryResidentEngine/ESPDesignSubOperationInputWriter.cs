@@ -203,7 +203,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
         }
 
         private void AddUserDefinedNodes(
-            Operation.Writers.OperationInputWriter writer)
+            OperationInputWriter writer)
         {
             foreach (var node in subOperationContext.UserDefinedNodes)
             {

@@ -5,7 +5,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.KeywordConverter;
 
-    internal class DataComparisonKeywordsBuilder : KeywordsBuilder<DataComparisonOperation>, IKeywordsBuilder<DataComparisonOperation>
+    internal class DataComparisonKeywordsBuilder : OperationKeywordBuilder<DataComparisonOperation>, IOperationKeywordWriter<DataComparisonOperation>
     {
         public DataComparisonKeywordsBuilder(IEnumerable<Velroren.Production.Engineering.Model.Infrastructure.Plugins.IPluginService> pluginServices) : base(pluginServices)
         {

@@ -5,7 +5,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	/// <summary>
 	/// Validates a Data Comparison operation for completeness.
 	/// </summary>
-	internal class DataComparisonValidator : OperationValidatorBase, IOperationValidator<DataComparisonOperation>
+	internal class DataComparisonValidator : OperationValidatorBase, IOperationStatusProvider<DataComparisonOperation>
 	{
 		/// <summary>
 		/// Gets the OperationStatus for the operation.

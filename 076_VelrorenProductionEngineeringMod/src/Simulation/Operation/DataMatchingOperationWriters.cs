@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	/// <summary>
 	/// Data matching operation specific operation writer.
 	/// </summary>
-	internal class DataMatchingMainCodeWriter : MainCodeWriter<DataMatchingOperation>
+	internal class DataMatchingMainCodeWriter : FlowCorrelationWriter<DataMatchingOperation>
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="DataMatchingMainCodeWriter" /> class.
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	/// <summary>
 	/// Data matching operation specific keyword converter.
 	/// </summary>
-	internal class DataMatchingKeywordConverter : SSKeywordConverter<DataMatchingOperation>, IKeywordConverter<DataMatchingOperation>
+	internal class DataMatchingKeywordConverter : OperationKeywordBuilder<DataMatchingOperation>, IOperationKeywordWriter<DataMatchingOperation>
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="DataMatchingKeywordConverter" /> class.

@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 	/// <summary>
 	/// Validates a Data Matching operation for completeness.
 	/// </summary>
-	internal class DataMatchingValidator : OperationValidatorBase, IOperationValidator<DataMatchingOperation>
+	internal class DataMatchingValidator : OperationValidatorBase, IOperationStatusProvider<DataMatchingOperation>
 	{
 		/// <summary>
 		/// Gets the OperationStatus for the operation.

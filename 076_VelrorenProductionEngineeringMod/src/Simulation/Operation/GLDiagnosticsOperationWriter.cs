@@ -12,7 +12,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
-    internal class GLDiagnosticsOperationWriter : SingleBranchOperationWriter<GLDiagnosticsOperation>
+    internal class GLDiagnosticsOperationWriter : OperationHandler<GLDiagnosticsOperation>
     {
         private static readonly Dictionary<string, string> SubCodeMap = new Dictionary<string, string>
                                                                                                           {

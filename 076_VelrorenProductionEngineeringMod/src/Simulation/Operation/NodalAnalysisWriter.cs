@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// <summary>
     /// NodalAnalysisWriter
     /// </summary>
-    internal class NodalAnalysisWriter : StralWriter<NodalAnalysisOperation>
+    internal class NodalAnalysisWriter : OperationHandler<NodalAnalysisOperation>
     {
         #region Method
 

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     ///     This class is responsible for preparing the input that goes to the edd file.
     /// </summary>
     internal class PressureTempProfileOperationPreValidator :
-        OperationPreValidator<PressureTempProfileOperation>
+        OperationHandler<PressureTempProfileOperation>
     {
         protected override OperationStatus Validate(PressureTempProfileOperation operation, IEnumerable<ISensitivityVariableExtension> sensitivities)
         {

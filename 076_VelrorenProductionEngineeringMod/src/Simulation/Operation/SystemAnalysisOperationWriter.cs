@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// <summary>
     /// Writer for SystemAnalysisOperation
     /// </summary>
-    internal class SystemAnalysisOperationWriter : Engineering.Model.StandardDomain.Simulation.Operation.OperationWriterBase<SystemAnalysisOperation>
+    internal class SystemAnalysisOperationWriter : Engineering.Model.StandardDomain.Simulation.Operation.OperationHandler<SystemAnalysisOperation>
     {
         protected override OperationStatus Validate(SystemAnalysisOperation operation, IEnumerable<ISensitivityVariableExtension> sensitivities)
         {

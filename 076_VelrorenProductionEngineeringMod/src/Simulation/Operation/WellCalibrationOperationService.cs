@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         protected IEnumerable<IOutputVariable> OutputVariables { get; private set; }
 
-        protected readonly INuOperationValidator<WellCalibrationOperation> Validator = new WellCalibrationOperationValidator();
+        protected readonly IOperationStatusProvider<WellCalibrationOperation> Validator = new WellCalibrationOperationValidator();
 
         private int _testCount;
 

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration
 {
-    internal class WellCalibrationMainCodeWriter : sgxsxx7hffmzey1xtbls03d<WellCalibrationOperation>
+    internal class WellCalibrationMainCodeWriter : FlowCorrelationWriter<WellCalibrationOperation>
     {
         public WellCalibrationMainCodeWriter(WellCalibrationOperation operation, IReadOnlyDictionary<string, string> mainCodeItems)
             : base(operation, mainCodeItems, false)

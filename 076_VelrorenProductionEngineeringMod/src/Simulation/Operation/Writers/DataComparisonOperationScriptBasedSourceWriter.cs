@@ -3,7 +3,7 @@ using System.Text;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    internal class DataComparisonOperationScriptBasedSourceWriter : OperationScriptBasedSourceWriter<DataComparisonOperation>
+    internal class DataComparisonOperationScriptBasedSourceWriter : FlowCorrelationWriter<DataComparisonOperation>
     {
         public DataComparisonOperationScriptBasedSourceWriter(DataComparisonOperation operation, IReadOnlyDictionary<string, string> mainCodeItems) : base(operation, mainCodeItems, false)
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    internal class DataMatchingOperationJsonDataSourceWriter : JsonDataSourceWriter<DataMatchingOperation>
+    internal class DataMatchingOperationJsonDataSourceWriter : WellCalibrationHeatTransferWriter<DataMatchingOperation>
     {
         public DataMatchingOperationJsonDataSourceWriter(DataMatchingOperation operation, IReadOnlyDictionary<string, string> mainCodeItems) : base(operation, mainCodeItems)
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    internal class DataMatchingOperationScriptBasedSourceWriter : ScriptBasedSourceWriter<DataMatchingOperation>
+    internal class DataMatchingOperationScriptBasedSourceWriter : FlowlineCalibrationHeatTransferWriter<DataMatchingOperation>
     {
         public DataMatchingOperationScriptBasedSourceWriter(DataMatchingOperation operation, IReadOnlyDictionary<string, string> mainCodeItems) : base(operation, mainCodeItems)
         {
