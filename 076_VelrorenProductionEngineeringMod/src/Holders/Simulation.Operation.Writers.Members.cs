@@ -9,23 +9,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private const string EngineOperationTypeId = "EngineOperationTypeId";
     }
 
-    partial class BuildUpTestOperationWriter
-    {
-        private const string CommentSeparator = "CommentSeparator";
-        private const string KeywordFormat = "KeywordFormat";
-        private const string LabelLine = "LabelLine";
-        private global::System.Action<global::System.Text.StringBuilder> hrix9l5g6utne9_tn9kusejdm9_f13hcj4apss3v7;
-    }
 
     partial class HistoryMatchingOperationWriter
     {
         private const string NewLineString = "NewLineString";
     }
 
-    partial class KeywordWriter
-    {
-        private const string NoErrorMessage = "NoErrorMessage";
-    }
 
     partial class OperationODTInputWriter
     {

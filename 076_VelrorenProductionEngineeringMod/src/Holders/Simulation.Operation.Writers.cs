@@ -3,33 +3,6 @@
 // hidden strings held; it stands here as its own member name.
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    // Used in BuildUpTestOperationWriter.cs.
-    internal static partial class ChokeKeywords
-    {
-        internal const string AdjustSubcriticalCorrelation = "AdjustSubcriticalCorrelation";
-        internal const string ChokeLine = "ChokeLine";
-        internal const string CloseBrace = "CloseBrace";
-        internal const string CommaAndSpace = "CommaAndSpace";
-        internal const string CriticalCorrelation = "CriticalCorrelation";
-        internal const string CriticalFlowConditions = "CriticalFlowConditions";
-        internal const string CriticalPressureRatio = "CriticalPressureRatio";
-        internal const string DischargeCoefficientFactor = "DischargeCoefficientFactor";
-        internal const string DonotUseCriticalFlowConditions = "DonotUseCriticalFlowConditions";
-        internal const string FlowArea = "FlowArea";
-        internal const string GasExpansionFactor = "GasExpansionFactor";
-        internal const string GasPhaseFlowCoefficient = "GasPhaseFlowCoefficient";
-        internal const string HeatCapacityRatio = "HeatCapacityRatio";
-        internal const string LiquidPhaseFlowCoefficient = "LiquidPhaseFlowCoefficient";
-        internal const string OpenBrace = "OpenBrace";
-        internal const string PrintDetailedCalculations = "PrintDetailedCalculations";
-        internal const string SubCriticalCorrelation = "SubCriticalCorrelation";
-        internal const string Tolerance = "Tolerance";
-        internal const string UpstreamPipeDiameter = "UpstreamPipeDiameter";
-        internal const string UseFlowratesForCriticalFlow = "UseFlowratesForCriticalFlow";
-        internal const string UsePressureRatioForCriticalFlow = "UsePressureRatioForCriticalFlow";
-        internal const string UseSonicDownstreamVelocityForCriticalFlow = "UseSonicDownstreamVelocityForCriticalFlow";
-        internal const string UseSonicUpstreamVelocityForCriticalFlow = "UseSonicUpstreamVelocityForCriticalFlow";
-    }
 
     // Used in BaseFluidsWriter.cs.
     internal static partial class CommandConstants
@@ -131,60 +104,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string ValveDiameter = "ValveDiameter";
     }
 
-    // Used in EquipmentProfileWriter.cs.
-    internal static partial class EngineSystemKeyword
-    {
-        internal const string ADPER = "ADPER";
-        internal const string APRES = "APRES";
-        internal const string ASV = "ASV";
-        internal const string BOREHOLE = "BOREHOLE";
-        internal const string CASING = "CASING";
-        internal const string CRLF = "CRLF";
-        internal const string DELTA = "DELTA";
-        internal const string DELTAP = "DELTAP";
-        internal const string DIMENSION = "DIMENSION";
-        internal const string EFFY = "EFFY";
-        internal const string ENABLEHOLDUP = "ENABLEHOLDUP";
-        internal const string ENGINEACTIVEINPUT = "ENGINEACTIVEINPUT";
-        internal const string ENGINEMODE = "ENGINEMODE";
-        internal const string ENTHALPYTYPE = "ENTHALPYTYPE";
-        internal const string FDAT = "FDAT";
-        internal const string FLUID = "FLUID";
-        internal const string FLUIDEQUALS = "FLUIDEQUALS";
-        internal const string FM = "FM";
-        internal const string FMGAS = "FMGAS";
-        internal const string FMLIQ = "FMLIQ";
-        internal const string FTMP = "FTMP";
-        internal const string HVAL = "HVAL";
-        internal const string ISPECTYPE = "ISPECTYPE";
-        internal const string LINEGENERATION = "LINEGENERATION";
-        internal const string MASSFLOW = "MASSFLOW";
-        internal const string MASSTRANSFER = "MASSTRANSFER";
-        internal const string MFR = "MFR";
-        internal const string NEWLINE = "NEWLINE";
-        internal const string NOP = "NOP";
-        internal const string NUMVAL = "NUMVAL";
-        internal const string NVAL = "NVAL";
-        internal const string P = "P";
-        internal const string PCSSVMODEL = "PCSSVMODEL";
-        internal const string PO = "PO";
-        internal const string PRESSURE = "PRESSURE";
-        internal const string PRESSUREFROM = "PRESSUREFROM";
-        internal const string PRESSVALUE = "PRESSVALUE";
-        internal const string PVALUE = "PVALUE";
-        internal const string ROUTE = "ROUTE";
-        internal const string ROUTEISENTHALPIC = "ROUTEISENTHALPIC";
-        internal const string ROUTEISENTROPIC = "ROUTEISENTROPIC";
-        internal const string ROUTEISOTHERMIC = "ROUTEISOTHERMIC";
-        internal const string SEPARATOR = "SEPARATOR";
-        internal const string SPACE = "SPACE";
-        internal const string T = "T";
-        internal const string TEFFICIENCY = "TEFFICIENCY";
-        internal const string TEMPERATURE = "TEMPERATURE";
-        internal const string TUBINGPRESSURE = "TUBINGPRESSURE";
-        internal const string TUBINGTYPE = "TUBINGTYPE";
-        internal const string WSTEPMODEL = "WSTEPMODEL";
-    }
 
     // Used in HistoryMatchingOperationWriter.cs.
     internal static partial class EngineUnits
@@ -233,59 +152,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string BlackOil = "BlackOil";
     }
 
-    // Used in BuildUpTestOperationWriter.cs.
-    internal static partial class MultiplierAdderKeywords
-    {
-        internal const string AddedGasFlowRate = "AddedGasFlowRate";
-        internal const string AddedLiquidFlowRate = "AddedLiquidFlowRate";
-        internal const string AddedMassFlowrate = "AddedMassFlowrate";
-        internal const string MultiplyRate = "MultiplyRate";
-        internal const string PipelineTrimPipeline = "PipelineTrimPipeline";
-    }
 
-    // Used in BuildUpTestOperationWriter.cs.
-    internal static partial class MultiplierAdderURCs
-    {
-        internal const string MassFlowRate = "MassFlowRate";
-        internal const string VolumetricGasFlowRate = "VolumetricGasFlowRate";
-        internal const string VolumetricLiquidFlowRate = "VolumetricLiquidFlowRate";
-    }
 
-    // Used in BuildUpTestOperationWriter.cs.
-    internal static partial class OperationKeywords
-    {
-        internal const string RateConstraints = "RateConstraints";
-    }
 
-    // Used in BuildUpTestOperationWriter.cs.
-    internal static partial class PerforationKeywords
-    {
-        internal const string AcceptableErosionRate = "AcceptableErosionRate";
-        internal const string EquationSymbol = "EquationSymbol";
-        internal const string ErosionEfficiency = "ErosionEfficiency";
-        internal const string ErosionGeometryConstant = "ErosionGeometryConstant";
-        internal const string ErosionLine = "ErosionLine";
-        internal const string PerforationLayerName = "PerforationLayerName";
-        internal const string PerforationPVTFluidCommentName = "PerforationPVTFluidCommentName";
-        internal const string SandGrainSize = "SandGrainSize";
-        internal const string SandProductionRatio = "SandProductionRatio";
-        internal const string TemperatureLine = "TemperatureLine";
-        internal const string UCoefficientLine = "UCoefficientLine";
-        internal const string WhiteSpace = "WhiteSpace";
-        internal const string WhiteSpaceForLineBreak = "WhiteSpaceForLineBreak";
-        internal const string WhiteSpaceTwice = "WhiteSpaceTwice";
-    }
 
-    // Used in BuildUpTestOperationWriter.cs.
-    internal static partial class PerforationURCs
-    {
-        internal const string DimensionlessConstant = "DimensionlessConstant";
-        internal const string Distance = "Distance";
-        internal const string ErosionThickness = "ErosionThickness";
-        internal const string HeatTransferCoefficient = "HeatTransferCoefficient";
-        internal const string Ratio = "Ratio";
-        internal const string Temperature = "Temperature";
-    }
 
     // Used in BlackOilFluidWriter.cs.
     internal static partial class Resources
