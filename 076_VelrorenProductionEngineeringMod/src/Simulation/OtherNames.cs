@@ -69,3 +69,9 @@ global using VcorrMainCodeItem = Velroren.Production.Engineering.Model.StandardD
 global using HcorrMainCodeItem = Velroren.Production.Engineering.Model.StandardDomain.Simulation.KeywordConverter.HcorrKeywordWriter;
 // The data comparison's keyword converter (new(pluginServices), ToKeywords(operation)): DataComparisonKeywordsBuilder.
 global using DataComparisonKeywordConverter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.DataComparisonKeywordsBuilder;
+// The base of the single ESP design steps (new(operation, runner, settings), OnResults, OnResultsPending, RunOperationAsync).
+global using EspDesignOperationBase = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignSingleOperationBase;
+// The engine that runs one input file (new(settings, prime, pathProvider), RunOperation, events): OperationEngine.
+global using SimulationEngine = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.OperationEngine;
+// The key the engine instance pool compares its configuration by: EngineKey.
+global using dup14ecsgtgk9di86ae7 = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.EngineKey;

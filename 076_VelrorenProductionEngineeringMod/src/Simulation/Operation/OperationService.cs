@@ -27,7 +27,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using OperationInput = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance.OperationInput;
+using OperationInput = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationInput;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 

@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 using System;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
-    internal class SimpleNetworkSimulationEngine : SimulationEngineBase<NetworkSimOperation>
+    internal class SimpleNetworkSimulationEngine : OperationHandler<NetworkSimOperation>
     {
         protected override OperationStatus Validate(NetworkSimOperation operation, IEnumerable<ISensitivityVariableExtension> sensitivities)
         {
