@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         internal const string CaseProfilePlotVariableResults = "Case Profile Plot Variable Results";
 
-        internal static bool RetrieveResults(Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignSubOperation subOperation, EngineClient engineClient, int[] requestedCaseIds, System.Collections.Generic.IEnumerable<Velroren.Production.Engineering.Model.Infrastructure.IOutputVariable> outputVariables, out string errorMessage)
+        internal static bool RetrieveResults(Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignContext subOperation, EngineClient engineClient, int[] requestedCaseIds, System.Collections.Generic.IEnumerable<Velroren.Production.Engineering.Model.Infrastructure.IOutputVariable> outputVariables, out string errorMessage)
 		{
 			errorMessage = null;
 			IEngine engine = engineClient;
@@ -173,17 +173,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 			{
 				return null;
 			}
-			WellSubseaEquipmentNode alternativeEquipment = AlternativeEquipment(equipmentName, singleWellHeadFromEquipIndex, userDefinedFlowPathNodes);
+			IUserDefinedNode alternativeEquipment = AlternativeEquipment(equipmentName, singleWellHeadFromEquipIndex, userDefinedFlowPathNodes);
 			if (alternativeEquipment == null)
 			{
 				return null;
 			}
-			return new WellSubseaEquipment(alternativeEquipment);
+			return new UserDefinedEquipmentDescription(alternativeEquipment);
 		}
 
-		private static WellSubseaEquipmentNode AlternativeEquipment(string equipmentName, WellHead wellHead, IEnumerable<UserDefinedFlowPathNode> userDefinedFlowPathNodes)
+		private static IUserDefinedNode AlternativeEquipment(string equipmentName, WellHead wellHead, IEnumerable<UserDefinedFlowPathNode> userDefinedFlowPathNodes)
 		{
-			WellSubseaEquipmentNode obj = StandardDomain.Simulation.MemoryResidentEngine.WellSubseaEquipmentLocator.FindEquipment(equipmentName, wellHead, userDefinedFlowPathNodes);
+			IUserDefinedNode obj = StandardDomain.Simulation.MemoryResidentEngine.FlowPathNodeUpdater.FindNodeByName(equipmentName, wellHead, userDefinedFlowPathNodes);
 			return obj;
 		}
 	}

@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
     static class ImplResultsContextFactory
     {
-        public static IImplResultsContext Create(IOperationExtension operation, Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesign.ESPDesignOperationContext espDesignOperationContext,
+        public static IImplResultsContext Create(IOperationExtension operation, Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignContext espDesignOperationContext,
             int[] requestedCaseIDs, IDictionary<string, Result> resultSets, IEnumerable<IOutputVariable> outputVariables, IEnumerable<ISensitivityVariableExtension> sensitivities)
         {
             if (operation is ESPDesignOperation)
