@@ -41,6 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
     partial class r4lycfs_boabnjrwnc
     {
+        private const string NoErrorMessage = "NoErrorMessage";
         private const string PipesimNamespace = "PipesimNamespace";
         private global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.EngineUIDGenerator _engineUIDGenerator;
         private global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PipeKeywordWriter.KeywordWriterGasLiftTemperatureCorrection jxx5eltqc9ff5gqaxr5zs8h4053kqaki6svz83i3s;

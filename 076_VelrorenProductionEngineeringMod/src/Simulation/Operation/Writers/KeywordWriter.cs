@@ -13,7 +13,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    internal partial class KeywordWriter: BaseWriter
+    internal partial class r4lycfs_boabnjrwnc
     {
         #region Constants
 
