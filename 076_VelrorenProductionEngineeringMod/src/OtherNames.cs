@@ -39,3 +39,7 @@ global using kbxvxj_b0ftpmd9upy5 = Velroren.Production.Engineering.Model.Standar
 global using xm6gm6cw7uhiw = Velroren.Production.Engineering.Model.StandardDomain.Impl.ResultServiceImpl;
 // StandardDomainModule registers it as IArchiveService and IJsonVersionInfoProvider: FileArchiveManager.
 global using n_msp0pi9nbxf2 = Velroren.Production.Engineering.Model.StandardDomain.FileArchiveManager;
+// The literals a writer writes with (LineSeparator): ILiteralsProvider.
+global using f5x6xxi5lldve2jjxol8gn9 = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ILiteralsProvider;
+// The fluids writer a black oil fluid writer is built with (new BlackOilFluidWriter(fluid, this) in BaseFluidsWriter).
+global using pczxcbb8b4gn = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseFluidsWriter;

@@ -75,3 +75,9 @@ global using EspDesignOperationBase = Velroren.Production.Engineering.Model.Stan
 global using SimulationEngine = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.OperationEngine;
 // The key the engine instance pool compares its configuration by: EngineKey.
 global using dup14ecsgtgk9di86ae7 = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.EngineKey;
+// The base of the completion writers (GenerateProfileLines(condition), MainCode, Perforation, AddSubCodeAndValue, ...): g1r94qq_d172o0n4.
+global using PerforationContainerWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter.g1r94qq_d172o0n4;
+// The operation a completion writer is built for, named as the model's Operation elsewhere.
+global using PetroleumOperation = Velroren.Production.Engineering.Model.StandardDomain.Operation;
+// The record of non-well branches written with the advanced wells (ProcessedNonWellBranches).
+global using NSBranchInputHandler = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkWriterAdvancedWellHelper;
