@@ -19,355 +19,355 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           Dictionary<string, IList<IAbstractEntityImplAccessor<IImplModelItem>>> dict =
             new Dictionary<string, IList<IAbstractEntityImplAccessor<IImplModelItem>>>();
           dict.Add("BO", new IAbstractEntityImplAccessor<IImplModelItem>[] 
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBlackOilThermalData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBlackOilThermalData)) });
           dict.Add("CD", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalibrationCollection)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalibrationCollection)) });
           dict.Add("CP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalibrationPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalibrationPoint)) });
           dict.Add("CW", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCoatingHeatTransfer)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCoatingHeatTransfer)) });
           dict.Add("CX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompletionTestPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompletionTestPoint)) });
           dict.Add("CY", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompletionConingPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompletionConingPoint)) });
           dict.Add("FC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFluidComponentFraction)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFluidComponentFraction)) });
           dict.Add("FH", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFluidBinaryCoefficient)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFluidBinaryCoefficient)) });
           dict.Add("FI", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFluidComponent)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFluidComponent)) });
           dict.Add("FK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompressorCurveData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompressorCurveData)) });
           dict.Add("FN", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplConnection)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplConnection)) });
           dict.Add("FT", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCurveData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCurveData)) });
           dict.Add("FU", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRelativePermeabilityPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRelativePermeabilityPoint)) });
           dict.Add("FW", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDoubleValue)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDoubleValue)) });
           dict.Add("IA", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplEmulsionCollection)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplEmulsionCollection)) });
           dict.Add("IB", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplEmulsionPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplEmulsionPoint)) });
           dict.Add("IC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPCoefficient)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPCoefficient)) });
           dict.Add("IE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPMotorCatalogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPMotorCatalogData)) });
           dict.Add("IG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPMotorCoefficient)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPMotorCoefficient)) });
           dict.Add("IL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCableCatalogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCableCatalogData)) });
           dict.Add("IP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationParameter)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationParameter)) });
           dict.Add("IQ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationTestData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationTestData)) });
           dict.Add("IT", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationScalarItem)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationScalarItem)) });
           dict.Add("IV", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationParameterFactor)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationParameterFactor)) });
           dict.Add("IX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMeasuredDataPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMeasuredDataPoint)) });
           dict.Add("IZ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplValveCatalogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplValveCatalogData)) });
           dict.Add("JC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplValveCoefficient)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplValveCoefficient)) });
           dict.Add("JE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFolderView)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFolderView)) });
           dict.Add("JG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplVpcGasLiftValve)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplVpcGasLiftValve)) });
           dict.Add("JJ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGravelPack)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGravelPack)) });
           dict.Add("JK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplHeatTransferOptions)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplHeatTransferOptions)) });
           dict.Add("JT", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplIPRModelDataPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplIPRModelDataPoint)) });
           dict.Add("KB", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplModel)) });
           dict.Add("KF", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTpaCorrosionModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTpaCorrosionModel)) });
           dict.Add("KG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDeWaardCorrosionModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDeWaardCorrosionModel)) });
           dict.Add("KK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMAOPModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMAOPModel)) });
           dict.Add("KL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRiskIndexLimits)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRiskIndexLimits)) });
           dict.Add("KM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMultiPhaseFlowCorrelation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMultiPhaseFlowCorrelation)) });
           dict.Add("LD", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNetwork)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNetwork)) });
           dict.Add("LE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNetworkView)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNetworkView)) });
           dict.Add("LH", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNodalAnalysisLimits)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNodalAnalysisLimits)) });
           dict.Add("LK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPositionedTubingSection)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPositionedTubingSection)) });
           dict.Add("LM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPipeHeatTransfer)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPipeHeatTransfer)) });
           dict.Add("LP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPQCurve)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPQCurve)) });
           dict.Add("LT", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPQData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPQData)) });
           dict.Add("LX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRange)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRange)) });
           dict.Add("LZ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplReciprocatingCompressorCurveData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplReciprocatingCompressorCurveData)) });
           dict.Add("NB", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplReciprocatingCompressorCurveDataItem)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplReciprocatingCompressorCurveDataItem)) });
           dict.Add("NC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSinglePhaseFlowCorrelation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSinglePhaseFlowCorrelation)) });
           dict.Add("NE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalibrationTestData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalibrationTestData)) });
           dict.Add("NH", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalibrationFactorData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalibrationFactorData)) });
           dict.Add("NL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTrajectoryMeasurement)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTrajectoryMeasurement)) });
           dict.Add("NP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplUnitSet)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplUnitSet)) });
           dict.Add("NQ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplUnitSetElement)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplUnitSetElement)) });
           dict.Add("NT", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplUserProfile)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplUserProfile)) });
           dict.Add("NX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplViscosityPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplViscosityPoint)) });
           dict.Add("NZ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWaterTempVelocitySurvey)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWaterTempVelocitySurvey)) });
           dict.Add("OA", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWaterTempVelocitySurveyPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWaterTempVelocitySurveyPoint)) });
           dict.Add("OC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellTrajectory)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellTrajectory)) });
           dict.Add("OG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplZoneLink)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplZoneLink)) });
           dict.Add("OH", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISShapeFileLayerProperty)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISShapeFileLayerProperty)) });
           dict.Add("OI", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISWMSLayerProperty)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISWMSLayerProperty)) });
           dict.Add("OJ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISArcGISLayerProperty)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISArcGISLayerProperty)) });
           dict.Add("OK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISSettings)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISSettings)) });
           dict.Add("OM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISElevationSettings)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISElevationSettings)) });
           dict.Add("RI", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplProductionLogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplProductionLogData)) });
           dict.Add("RM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplAnnotationLocation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplAnnotationLocation)) });
           dict.Add("WA", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompressorCatalogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompressorCatalogData)) });
           dict.Add("WE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPCatalogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPCatalogData)) });
           dict.Add("WG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGenericPumpCatalogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGenericPumpCatalogData)) });
           dict.Add("WK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPCPCatalogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPCPCatalogData)) });
           dict.Add("WL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplReciprocatingCompressorCatalogData)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplReciprocatingCompressorCatalogData)) });
           dict.Add("WO", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalculationVariable)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCalculationVariable)) });
           dict.Add("WQ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSensitivityVariable)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSensitivityVariable)) });
           dict.Add("WU", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSinglePointCalibration)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSinglePointCalibration)) });
           dict.Add("ZM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBackPressureCompletionModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBackPressureCompletionModel)) });
           dict.Add("ZR", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDarcyCompletionModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDarcyCompletionModel)) });
           dict.Add("ZW", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDistributedCompletionModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDistributedCompletionModel)) });
           dict.Add("ZZ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFetkovitchEquationModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFetkovitchEquationModel)) });
           dict.Add("ZY", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplForchheimerCompletionModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplForchheimerCompletionModel)) });
           dict.Add("ZX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplHydraulicFractureCompletionModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplHydraulicFractureCompletionModel)) });
           dict.Add("ZU", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplJonesCompletionModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplJonesCompletionModel)) });
           dict.Add("ZK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMultiPointIPRModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMultiPointIPRModel)) });
           dict.Add("ZC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPIModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPIModel)) });
           dict.Add("ZH", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplVogelModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplVogelModel)) });
           dict.Add("ZJ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTrilinearTransientModel)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTrilinearTransientModel)) });
           dict.Add("ZL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBasicDeviationSurvey)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBasicDeviationSurvey)) });
           dict.Add("ZM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSimpleGeographicSurvey)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSimpleGeographicSurvey)) });
           dict.Add("ZN", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDetailedGeographicSurvey)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDetailedGeographicSurvey)) });
           dict.Add("ZO", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDownholeLocation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDownholeLocation)) });
           dict.Add("ZP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSurfaceLocation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSurfaceLocation)) });
           dict.Add("ZQ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBoreholeGeothermalSurvey)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBoreholeGeothermalSurvey)) });
           dict.Add("ZS", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFlowlineGeothermalSurvey)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFlowlineGeothermalSurvey)) });
           dict.Add("ZT", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSeawaterGeothermalSurvey)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSeawaterGeothermalSurvey)) });
           dict.Add("IR", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNetworkDiagramLayerProperty)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNetworkDiagramLayerProperty)) });
           dict.Add("JR", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGenericBoosterParameterBag)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGenericBoosterParameterBag)) });
           dict.Add("OE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMelteToBoosterParameterBag)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMelteToBoosterParameterBag)) });
           dict.Add("CH", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMelteToWetGasCompressorParameterBag)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMelteToWetGasCompressorParameterBag)) });
           dict.Add("ST", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBorehole)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBorehole)) });
           dict.Add("SV", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBoundaryPair)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBoundaryPair)) });
           dict.Add("SW", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRateConstraintItem)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRateConstraintItem)) });
           dict.Add("SZ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFlowCorrelation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFlowCorrelation)) });
           dict.Add("TA", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPerforationGun)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPerforationGun)) });
           dict.Add("TC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSpecialSensObject)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSpecialSensObject)) });
           dict.Add("TF", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellString)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellString)) });
           dict.Add("TG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplZone)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplZone)) });
           dict.Add("TP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISLayerProperty)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISLayerProperty)) });
           dict.Add("TX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISBookmark)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGISBookmark)) });
           dict.Add("TY", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplLocalConstraintItem)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplLocalConstraintItem)) });
           dict.Add("UB", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBoundaryNode)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBoundaryNode)) });
           dict.Add("UC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplChoke)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplChoke)) });
           dict.Add("UD", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplEngineKeywords)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplEngineKeywords)) });
           dict.Add("UG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESP)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESP)) });
           dict.Add("UL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFlowControlValve)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFlowControlValve)) });
           dict.Add("UP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFlowline)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFlowline)) });
           dict.Add("UR", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGasLiftInjection)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGasLiftInjection)) });
           dict.Add("UT", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGenericEquipment)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGenericEquipment)) });
           dict.Add("UX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplHeatExchanger)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplHeatExchanger)) });
           dict.Add("UY", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplInjector)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplInjector)) });
           dict.Add("VB", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplJunction)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplJunction)) });
           dict.Add("VE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMultiphaseBooster)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMultiphaseBooster)) });
           dict.Add("VF", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMultiplierAdder)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMultiplierAdder)) });
           dict.Add("VI", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPacker)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPacker)) });
           dict.Add("VL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPCP)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPCP)) });
           dict.Add("VP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRodPump)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplRodPump)) });
           dict.Add("VT", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSinglephaseSeparator)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSinglephaseSeparator)) });
           dict.Add("VX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSink)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSink)) });
           dict.Add("WB", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSlidingSleeve)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSlidingSleeve)) });
           dict.Add("WC", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSource)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSource)) });
           dict.Add("WE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSSSV)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSSSV)) });
           dict.Add("WF", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplThreePhaseSeparator)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplThreePhaseSeparator)) });
           dict.Add("WI", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTubingPlug)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTubingPlug)) });
           dict.Add("WJ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTwoPhaseSeparator)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTwoPhaseSeparator)) });
           dict.Add("WL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplUserEquipment)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplUserEquipment)) });
           dict.Add("WM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellHead)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellHead)) });
           dict.Add("WN", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCheckValve)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCheckValve)) });
           dict.Add("WO", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplComment)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplComment)) });
           dict.Add("WP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSpotReport)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSpotReport)) });
           dict.Add("WQ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPerforation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPerforation)) });
           dict.Add("WQ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompressor)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompressor)) });
           dict.Add("WR", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplExpander)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplExpander)) });
           dict.Add("WW", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGenericPump)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGenericPump)) });
           dict.Add("XG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBlackOilFluid)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBlackOilFluid)) });
           dict.Add("XI", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompositionalFluid)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompositionalFluid)) });
           dict.Add("XJ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSteamFluid)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSteamFluid)) });
           dict.Add("XK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMFLFluid)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplMFLFluid)) });
           dict.Add("XL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPVTFluid)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPVTFluid)) });
           dict.Add("XM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGauge)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGauge)) });
           dict.Add("XN", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNodalMeasurementPoint)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNodalMeasurementPoint)) });
           dict.Add("XQ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPipe)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPipe)) });
           dict.Add("XW", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTubingSection)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplTubingSection)) });
           dict.Add("XX", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFluidFlashOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplFluidFlashOperation)) });
           dict.Add("YE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompositionalFluidTuningOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplCompositionalFluidTuningOperation)) });
           dict.Add("YF", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNetworkSimOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNetworkSimOperation)) });
           dict.Add("YK", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellOptimizerOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellOptimizerOperation)) });
           dict.Add("YL", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSystemPerformanceOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSystemPerformanceOperation)) });
           dict.Add("YM", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPDesignOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplESPDesignOperation)) });
           dict.Add("YN", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCalibrationOperation)) });
           dict.Add("YY", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNodalAnalysisOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplNodalAnalysisOperation)) });
           dict.Add("YZ", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPerforationAnalysisOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPerforationAnalysisOperation)) });
           dict.Add("ZB", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPressureTempProfileOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplPressureTempProfileOperation)) });
           dict.Add("ZD", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSystemAnalysisOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplSystemAnalysisOperation)) });
           dict.Add("ZE", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplVFPTablesOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplVFPTablesOperation)) });
           dict.Add("ZF", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGLDiagnosticsOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGLDiagnosticsOperation)) });
           dict.Add("ZF", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGLDipOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGLDipOperation)) });
           dict.Add("ZG", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGLResponseOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGLResponseOperation)) });
           dict.Add("ZH", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGLDesignOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplGLDesignOperation)) });
           dict.Add("YP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCurvesOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplWellCurvesOperation)) });
           dict.Add("YR", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDataComparisonOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDataComparisonOperation)) });
           dict.Add("AA", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDataMatchingOperation)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDataMatchingOperation)) });
           dict.Add("WH", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBoolOption)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplBoolOption)) });
           dict.Add("BP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplIntegerOption)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplIntegerOption)) });
           dict.Add("CO", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplStringOption)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplStringOption)) });
           dict.Add("DD", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDefaultOption)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDefaultOption)) });
           dict.Add("DP", new IAbstractEntityImplAccessor<IImplModelItem>[]
-          { this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDoubleOption)) });
+          { (IAbstractEntityImplAccessor<IImplModelItem>)this.Host.Admin.GetImplAccessor(this.DataSource, typeof(IImplDoubleOption)) });
 
           return dict;
       }

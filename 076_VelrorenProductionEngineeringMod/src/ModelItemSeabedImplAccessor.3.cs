@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         private IList<IAbstractEntityImplAccessor<IImplModelItem>> GetAccessors(string typeName)
         {
-            IList<IAbstractEntityImplAccessor<IImplModelItem>> result = this.zzgu0ts8ubyg6omj625vzorwdsxw2upkzxc[typeName];
+            IList<IAbstractEntityImplAccessor<IImplModelItem>> result = this._ImplAccessorsByRelationLocalName[typeName];
 
 
             return result;
@@ -41,35 +41,35 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         protected override bool GetPartAndAttributeForProperty(string propertyName, out string partName,
             out IList<string> attributeNames)
         {
-            if (nameof(ModelItem.DurableIdAsGuid) == propertyName)
+            if ("DurableIdAsGuid" == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { nameof(ModelItem.DurableIdAsGuid) };
+                attributeNames = new[] { "DurableIdAsGuid" };
                 return true;
             }
 
-            if (nameof(IImplModelItem.Name) == propertyName)
+            if ("Name" == propertyName)
             {
                 partName = null;
                 attributeNames = new[] { "name" };
                 return true;
             }
 
-            if (nameof(IImplModelItem.Color) == propertyName)
+            if ("Color" == propertyName)
             {
                 partName = null;
                 attributeNames = new[] { "color" };
                 return true;
             }
 
-            if (nameof(IImplModelItem.Description) == propertyName)
+            if ("Description" == propertyName)
             {
                 partName = null;
                 attributeNames = new[] { "description" };
                 return true;
             }
 
-            if (nameof(IImplModelItem.Tags) == propertyName)
+            if ("Tags" == propertyName)
             {
                 partName = null;
                 attributeNames = new[] { "tags" };

@@ -25,6 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         #endregion
         #region Overrides
+        private static readonly StringDataModelType iow5g3g7uzaewqq2 = new StringDataModelType("ModelItem");
         protected override StringDataModelType DataModelType { get {return iow5g3g7uzaewqq2;} }
         #endregion
 		#region Composition and Navigation Relations
@@ -38,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		    get 
 		    { 
 			    if (_implAccessorsByRelationLocalName == null)
-                    System.Threading.Interlocked.CompareExchange(ref _implAccessorsByRelationLocalName, CreateImplAccessorsByRelationLocalName(), null);
+                    System.Threading.Interlocked.CompareExchange(ref _implAccessorsByRelationLocalName, KeywordToAccessorMap(), null);
 			    // Re-read the field instead of returning the freshly built dictionary, so every
 			    // caller sees the instance that won the exchange.
 			    return _implAccessorsByRelationLocalName;
