@@ -5,6 +5,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
     /// <summary>
     /// The Seabed implementation that every model item's implementation builds on: the
@@ -84,6 +85,53 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
 
             return Delete(affectedObjects);
+        }
+
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IModel, System.Collections.Generic.Dictionary<string, ISelectQuery>> keyQueries =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<IModel, System.Collections.Generic.Dictionary<string, ISelectQuery>>();
+
+        /// <summary>
+        /// The select of every attribute of <paramref name="entityName"/>'s rows whose key attributes
+        /// equal the parameters in their order: the last key is an integer key, the ones before it
+        /// are text. It is built once per metamodel.
+        /// </summary>
+        protected static ISelectQuery SelectByKey(IModel model, IStructuredQueryFactory factory, string entityName, params string[] keyAttributes)
+        {
+            System.Collections.Generic.Dictionary<string, ISelectQuery> queries = keyQueries.GetOrCreateValue(model);
+            string name = entityName + "(" + string.Join(",", keyAttributes) + ")";
+            lock (queries)
+            {
+                ISelectQuery query;
+                if (queries.TryGetValue(name, out query))
+                {
+                    return query;
+                }
+                IEntityDefinition entity = model.GetEntity(entityName);
+                ISimpleTableReference table = factory.CreateSimpleTableReference(entity, entityName);
+                IConditional condition = null;
+                for (int i = 0; i < keyAttributes.Length; i++)
+                {
+                    bool isKey = i == keyAttributes.Length - 1;
+                    IConditional predicate = factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entity.GetAttribute(keyAttributes[i]), table), PredicateOperator.EQUAL_TO,
+                        factory.CreateParameterOperand(i, isKey ? QueryDataTypes.INTEGER : QueryDataTypes.VARCHAR, isKey ? "System.Int32" : "System.String"));
+                    condition = condition == null ? predicate : factory.CreateBinaryConditional(condition, LogicalOperator.AND, predicate);
+                }
+                query = factory.CreateSelectQuery(factory.CreateAttributeExpression(true, false), table, condition);
+                queries.Add(name, query);
+                return query;
+            }
+        }
+
+        /// <summary>The heat transfer options row with the key of parameter 0.</summary>
+        protected static ISelectQuery CreateHeatTransferOptionsQuery(IModel model, IStructuredQueryFactory factory)
+        {
+            return SelectByKey(model, factory, "HeatTransferOptions", "Id");
+        }
+
+        /// <summary>The TPA corrosion model row with the key of parameter 0.</summary>
+        protected static ISelectQuery CreateTpaCorrosionModelQuery(IModel model, IStructuredQueryFactory factory)
+        {
+            return SelectByKey(model, factory, "TpaCorrosionModel", "Id");
         }
 
         /// <summary>Drops the cached references to this item's nearest relatives.</summary>

@@ -87,22 +87,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static void OnDeleteListener_ModelSeabedImpl20(object sender, ObjectDeletedDispatchedEventArgs negatableParameter)
         {
-            ((ModelSeabedImpl)negatableParameter.TargetObject).OnDeleteRelationship_ModelItemSeabed10(negatableParameter.DeletedObject, null);
+            ((ModelSeabedImpl)negatableParameter.TargetObject).Uncache();
         }
 
         private static void OnDeleteListener_ModelItemSeabedImpl30(object sender, ObjectDeletedDispatchedEventArgs negatableParameter)
         {
-            ((ModelSeabedImpl)negatableParameter.TargetObject).OnDeleteInheritanceModelItemSeabed60(negatableParameter.DeletedObject, null);
+            ((ModelSeabedImpl)negatableParameter.TargetObject).Uncache();
         }
 
         private static void OnDeleteListener_ModelItemProtoModelSurfaceImpl40(object sender, ObjectDeletedDispatchedEventArgs negatableParameter)
         {
-            ((ModelSeabedImpl)negatableParameter.TargetObject).OnDeleteInheritanceModelItemProtoModelSurface90(negatableParameter.DeletedObject, null);
+            ((ModelSeabedImpl)negatableParameter.TargetObject).Uncache();
         }
 
         private static void OnDeleteListener_ModelProtoItemImpl50(object sender, ObjectDeletedDispatchedEventArgs negatableParameter)
         {
-            ((ModelSeabedImpl)negatableParameter.TargetObject).OnDeleteInheritanceModelProtoItem140(negatableParameter.DeletedObject, null);
+            ((ModelSeabedImpl)negatableParameter.TargetObject).Uncache();
         }
 
         /// <summary>

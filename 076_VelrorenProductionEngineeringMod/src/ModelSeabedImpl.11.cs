@@ -2,6 +2,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	using JetBrains.Annotations;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
+	using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
@@ -38,10 +39,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					return false;
 				}
 			}
-			if (eridf_srnllx2beh4nb.TrueForAll( /*Delegate*/ LoadFluidBinaryCoefficientsCore,
+			if (compositionalBIPsCache.TrueForAll( /*Delegate*/ LoadFluidBinaryCoefficientsCore,
 																	   (impl) => (((FluidBinaryCoefficientSeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				eridf_srnllx2beh4nb.ForEach( /*Delegate*/ LoadFluidBinaryCoefficientsCore,
+				compositionalBIPsCache.ForEach( /*Delegate*/ LoadFluidBinaryCoefficientsCore,
 															 (obj) =>
 															 {
 																 currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -52,10 +53,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (y3ny67i143c5g94y8npei0e.TrueForAll( /*Delegate*/ LoadFluidComponentsCore,
+			if (fluidComponentsCache.TrueForAll( /*Delegate*/ IImplModel_FluidComponents,
 																(impl) => (((FluidComponentSeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				y3ny67i143c5g94y8npei0e.ForEach( /*Delegate*/ LoadFluidComponentsCore,
+				fluidComponentsCache.ForEach( /*Delegate*/ IImplModel_FluidComponents,
 														(obj) =>
 														{
 															currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -66,10 +67,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (g4qbm83p.TrueForAll( /*Delegate*/ LoadFluidsCore,
+			if (fluidsCache.TrueForAll( /*Delegate*/ IImplModel_Fluids,
 														(impl) => (((FluidSeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				g4qbm83p.ForEach( /*Delegate*/ LoadFluidsCore,
+				fluidsCache.ForEach( /*Delegate*/ IImplModel_Fluids,
 												(obj) =>
 												{
 													currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -80,10 +81,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (txb5llyecu55udqirog2_iswq.TrueForAll( /*Delegate*/ LoadSeawaterGeothermalSurveyCore,
+			if (seawaterGeothermalSurveysCache.TrueForAll( /*Delegate*/ LoadSeawaterGeothermalSurveys,
 																	   (impl) => (((SeawaterGeothermalSurveySeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				txb5llyecu55udqirog2_iswq.ForEach( /*Delegate*/ LoadSeawaterGeothermalSurveyCore,
+				seawaterGeothermalSurveysCache.ForEach( /*Delegate*/ LoadSeawaterGeothermalSurveys,
 															 (obj) =>
 															 {
 																 currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -94,10 +95,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (gw294m76xj_lkqj__.TrueForAll( /*Delegate*/ LoadModelPropertiesCore,
+			if (modelPropertiesCache.TrueForAll( /*Delegate*/ GetInnerModelProperties,
 																 (impl) => (((ModelPropertySeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				gw294m76xj_lkqj__.ForEach( /*Delegate*/ LoadModelPropertiesCore,
+				modelPropertiesCache.ForEach( /*Delegate*/ GetInnerModelProperties,
 														  (obj) =>
 														  {
 															  currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -108,10 +109,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (t6pzhdqpj4.TrueForAll( /*Delegate*/ LoadNetworksCore,
+			if (networksCache.TrueForAll( /*Delegate*/ GetInnerModelPropNetworks,
 															  (impl) => (((NetworkSeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				t6pzhdqpj4.ForEach( /*Delegate*/ LoadNetworksCore,
+				networksCache.ForEach( /*Delegate*/ GetInnerModelPropNetworks,
 													(obj) =>
 													{
 														currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -122,10 +123,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (gjzzix7djnn5.TrueForAll( /*Delegate*/ LoadOperationsCore,
+			if (operationsCache.TrueForAll( /*Delegate*/ Seabeds,
 																(impl) => (((OperationSeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				gjzzix7djnn5.ForEach( /*Delegate*/ LoadOperationsCore,
+				operationsCache.ForEach( /*Delegate*/ Seabeds,
 														(obj) =>
 														{
 															currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -136,10 +137,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (rjvh6b6xs7rb6lw.TrueForAll( /*Delegate*/ LoadWellHeadsCore,
+			if (wellHeadsCache.TrueForAll( /*Delegate*/ LoadWellHeads,
 															   (impl) => (((WellHeadSeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				rjvh6b6xs7rb6lw.ForEach( /*Delegate*/ LoadWellHeadsCore,
+				wellHeadsCache.ForEach( /*Delegate*/ LoadWellHeads,
 													 (obj) =>
 													 {
 														 currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -150,10 +151,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (o1_a4d8dk7slzhqey_qz.TrueForAll( /*Delegate*/ LoadGISLayerPropertiesCore,
+			if (gisLayerPropertiesCache.TrueForAll( /*Delegate*/ IImplModel_GISLayerProperties,
 																(impl) => (((GISLayerPropertySeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				o1_a4d8dk7slzhqey_qz.ForEach( /*Delegate*/ LoadGISLayerPropertiesCore,
+				gisLayerPropertiesCache.ForEach( /*Delegate*/ IImplModel_GISLayerProperties,
 														(obj) =>
 														{
 															currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -164,10 +165,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return false;
 			}
-			if (uz8ifvr2ewogz3.TrueForAll( /*Delegate*/ LoadGISBookmarksCore,
+			if (gisBookmarksCache.TrueForAll( /*Delegate*/ IImplModel_GISBookmarks,
 															  (impl) => (((GISBookmarkSeabedImpl)impl).CanDelete(localObjectsToDelete))))
 			{
-				uz8ifvr2ewogz3.ForEach( /*Delegate*/ LoadGISBookmarksCore,
+				gisBookmarksCache.ForEach( /*Delegate*/ IImplModel_GISBookmarks,
 													(obj) =>
 													{
 														currentTransaction.Lock(Accessor.Host.Admin.ToFacade(obj));
@@ -188,61 +189,61 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private void HandleFluidBinaryCoefficientsState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterFluidBinaryCoefficientsUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheFluidBinaryCoefficients(true);
 		}
 
 		private void HandleFluidComponentsState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterFluidComponentsUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheFluidComponents(true);
 		}
 
 		private void HandleFluidsState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterFluidsUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheFluids(true);
 		}
 
 		private void HandleSeawaterGeothermalSurveyState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterSeawaterGeothermalSurveyUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheSeawaterGeothermalSurveys(true);
 		}
 
 		private void HandleModelPropertiesState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterModelPropertiesUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheModelProperties(true);
 		}
 
 		private void HandleNetworksState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterNetworksUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheNetworks(true);
 		}
 
 		private void HandleOperationsState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterOperationsUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheOperations(true);
 		}
 
 		private void HandleWellHeadsState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterWellHeadsUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheWellHeads(true);
 		}
 
 		private void HandleGISLayerPropertiesState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterGISLayerPropertiesUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheGisLayerProperties(true);
 		}
 
 		private void HandleGISBookmarksState(object sender, EventArgs e)
 		{
 			var dataSource = (IDictionaryObjectEx)sender;
-			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.SeaBedAfterGISBookmarksUpdated(true);
+			if ((dataSource.State & StateValidityValues.StateUpdated) == StateValidityValues.StateUpdated) this.UncacheGisBookmarks(true);
 		}
 
 		#endregion HandleChildrenAndDependencies
@@ -272,8 +273,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			DomainObjectCollection<IImplFluidBinaryCoefficient> results = null; var OI = this.GetRootPart(EntityCreateOption.DontCreate); object foreignKeyVal = DBNull.Value; if (OI != null) { foreignKeyVal = OI.GetInt("ModelUID"); }
 			if (foreignKeyVal == DBNull.Value) { results = null; }
 			else
-			{ var sq = SelectQueryModelFluidBinaryCoefficient(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); var addToContext = !OI.IsNew; results = QueryEntities<IImplFluidBinaryCoefficient>(sq.TableReference, sq, addToContext, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadFluidBinaryCoefficientsCore"))); results.CacheState = CollectionCacheState.ForeignKeyOnly; }
-			this.SubscribeToObjectDeleted(results, this, HandleDeleteCascadeFluidBinaryCoefficients);
+			{ var sq = SelectQueryModelFluidBinaryCoefficient(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); var addToContext = !OI.IsNew; results = QueryEntities<IImplFluidBinaryCoefficient>((ISimpleTableReference)sq.TableReference, sq, addToContext, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadFluidBinaryCoefficientsCore"))); results.CacheState = CollectionCacheState.ForeignKeyOnly; }
+			this.SubscribeToObjectDeleted(results, this, gi9al482_kjtc3ven81ir9_2wbawwa63mflzhd22z);
 			return results;
 		}
 
@@ -283,8 +284,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private IImplDeWaardCorrosionModel LoadDeWaardCorrosionModel()
 		{
 			IImplDeWaardCorrosionModel result = null; object foreignKeyVal = DBNull.Value; var OI = this.GetRootPart(EntityCreateOption.DontCreate); if (OI != null) { foreignKeyVal = ((IDictionaryObject)OI).Get("DeWaardCorrosionModelUID"); }
-			if (foreignKeyVal != DBNull.Value) { ISelectQuery sq = null; sq = SelectQueryModelDeWaardCorrosionModel(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); result = result ?? this.QueryEntity<IImplDeWaardCorrosionModel>(sq.TableReference, sq, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadDeWaardCorrosionModel"))); }
-			this.SubscribeToObjectDeleted(result, this, HandleDeleteCascadeDeWaardCorrosionModel);
+			if (foreignKeyVal != DBNull.Value) { ISelectQuery sq = null; sq = SelectQueryModelDeWaardCorrosionModel(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); result = result ?? this.QueryEntity<IImplDeWaardCorrosionModel>((ISimpleTableReference)sq.TableReference, sq, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadDeWaardCorrosionModel"))); }
+			this.SubscribeToObjectDeleted(result, this, msplxh6om8bm2tkr3_6jz2wdjsmi2nsob4j1xf3tyuz0roeb0g1b);
 			return result;
 		}
 
@@ -292,8 +293,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private IImplFlowCorrelation LoadFlowCorrelation()
 		{
 			IImplFlowCorrelation result = null; object foreignKeyVal = DBNull.Value; var OI = this.GetRootPart(EntityCreateOption.DontCreate); if (OI != null) { foreignKeyVal = ((IDictionaryObject)OI).Get("FlowCorrelationUID"); }
-			if (foreignKeyVal != DBNull.Value) { ISelectQuery sq = null; sq = SelectQueryModelFlowCorrelation(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); result = result ?? this.QueryEntity<IImplFlowCorrelation>(sq.TableReference, sq, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadFlowCorrelation"))); }
-			this.SubscribeToObjectDeleted(result, this, HandleDeleteCascadeFlowCorrelation);
+			if (foreignKeyVal != DBNull.Value) { ISelectQuery sq = null; sq = SelectQueryModelFlowCorrelation(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); result = result ?? this.QueryEntity<IImplFlowCorrelation>((ISimpleTableReference)sq.TableReference, sq, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadFlowCorrelation"))); }
+			this.SubscribeToObjectDeleted(result, this, bmdoftkzo_rvisoz7xze69wlelviyzuyf7dg2kobzre5dl);
 			return result;
 		}
 

@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx rootPart = base.GetRootPart(EntityCreateOption.DoNotCreate);
             if (rootPart != null)
             {
-                childEntityKey = rootPart.Get(7407742933823512938L);
+                childEntityKey = rootPart.Get(7407742933823512938L.ToString());
             }
 
             if (!DBNull.Value.Equals(childEntityKey))
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 returnValue = this.QueryEntity<IImplGISSettings>((ISimpleTableReference)query.TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(childEntityKey, QueryDataTypes.INTEGER, CommonConstants.PRIMARY_KEY_COLUMN_NAME)));
             }
 
-            base.SubscribeToObjectDeleted(returnValue, this, GISSettings_ObjectDeleted);
+            base.SubscribeToObjectDeleted(returnValue, this, hzhxklcwc0265xcuh9ze7a63xs3r4jrg1c7);
             return returnValue;
         }
 
@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx rootPart = base.GetRootPart(EntityCreateOption.DoNotCreate);
             if (rootPart != null)
             {
-                childEntityKey = rootPart.Get(7407742931579210158L);
+                childEntityKey = rootPart.Get(7407742931579210158L.ToString());
             }
 
             if (!DBNull.Value.Equals(childEntityKey))
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 returnValue = this.QueryEntity<IImplRiskIndexLimits>((ISimpleTableReference)query.TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(childEntityKey, QueryDataTypes.INTEGER, CommonConstants.PRIMARY_KEY_COLUMN_NAME)));
             }
 
-            base.SubscribeToObjectDeleted(returnValue, this, RiskIndexLimits_ObjectDeleted);
+            base.SubscribeToObjectDeleted(returnValue, this, d19wjxcte7boc2r1inx3y3j12xceepks6f);
             return returnValue;
         }
 
@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             object fkValue = DBNull.Value;
             if (rootPart != null)
             {
-                fkValue = rootPart.GetInt(6889765820175234681L);
+                fkValue = rootPart.GetInt(6889765820175234681L.ToString());
             }
 
             if (DBNull.Value.Equals(fkValue))
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 returnValue.CacheState = CollectionCacheState.FullyRetrieved;
             }
             
-            base.SubscribeToObjectDeleted(returnValue, this, ModelProperties_ObjectDeleted);
+            base.SubscribeToObjectDeleted(returnValue, this, f8bt1ured0nsg3i4t59y9i3zktiwjzxuvybd4h0);
             return returnValue;
         }
 
@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             object fkValue = DBNull.Value;
             if (rootPart != null)
             {
-                fkValue = rootPart.GetInt(6889765820175234681L);
+                fkValue = rootPart.GetInt(6889765820175234681L.ToString());
             }
 
             if (DBNull.Value.Equals(fkValue))
@@ -134,7 +134,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 _tempObjectArray.CacheState = CollectionCacheState.FullyRetrieved;
             }
 
-            base.SubscribeToObjectDeleted(_tempObjectArray, this, ModelPropNetworks_ObjectDeleted);
+            base.SubscribeToObjectDeleted(_tempObjectArray, this, fd_q8m1jbdb670qdd22qxuxib_hhyvu0);
             return _tempObjectArray;
         }
 

@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (pureNuidQuery_Seabed_0 != DBNull.Value)
 			{
 				ISelectQuery starfishQuery_Seabed_0 = null;
-				starfishQuery_Seabed_0 = AbstractDOGObject.StarfishQueryFactory.CreateSelectQuery(OdtDataSource.StarfishMetaModel);
+				starfishQuery_Seabed_0 = CreateOptionCollectionQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
 				if (optionCollection_Seabed_0 == null)
 					optionCollection_Seabed_0 = QueryEntity<IImplOptionCollection>(
 						(ISimpleTableReference)starfishQuery_Seabed_0.TableReference,
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}			
 			
 			
-			SubscribeToObjectDeleted(optionCollection_Seabed_0,this,uninitializeOptionSeabed);
+			SubscribeToObjectDeleted(optionCollection_Seabed_0,this,l0ot483pyypv3omxuysfz63v4i7k4sv);
 			
 			return optionCollection_Seabed_0;
 		}	
@@ -56,9 +56,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>The nested attribute name to squash path string array dictionaries.</returns>
         protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap()
         {
-            if (ersxkplygat0j538k88ap3f3lnycqq5cfj9 == null)
+            if (queryPropertyMap == null)
             {
-                ersxkplygat0j538k88ap3f3lnycqq5cfj9 = new Dictionary<string, IDictionary<string, IList<string>>>();
+                queryPropertyMap = new Dictionary<string, IDictionary<string, IList<string>>>();
                 var map = new Dictionary<string, IList<string>>(59);
 
 										map.Add(DbUIStrings.sqmAppErrCode, new[] { DbUIStrings.sqmAppErrCode });
@@ -120,9 +120,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 										map.Add(DbUIStrings.sqmWindForceMethodId, new[] { DbUIStrings.sqmLength });
 										map.Add(DbUIStrings.sqmWaveHeight, new[] { DbUIStrings.sqmCapacityType });
 										map.Add(DbUIStrings.sqmBasementDescription, new[] { DbUIStrings.sqmAcceptable });
-										ersxkplygat0j538k88ap3f3lnycqq5cfj9.Add(String.Empty, map);
+										queryPropertyMap.Add(String.Empty, map);
 				}
-            return ersxkplygat0j538k88ap3f3lnycqq5cfj9;
+            return queryPropertyMap;
         }
     } // End of ModelSeabedImpl class definition
 }// End of namespace

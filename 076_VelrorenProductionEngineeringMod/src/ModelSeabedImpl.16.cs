@@ -111,12 +111,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		public virtual void UpdateCompositionalBIPsCache(IEnumerable<IImplFluidBinaryCoefficient> collection)
 		{
-			UpdateCollectionCache(eridf_srnllx2beh4nb, collection, new ObjectDeletedDispatchedHandler(gi9al482_kjtc3ven81ir9_2wbawwa63mflzhd22z));
+			UpdateCollectionCache(compositionalBIPsCache, collection, new ObjectDeletedDispatchedHandler(gi9al482_kjtc3ven81ir9_2wbawwa63mflzhd22z));
 		}
 
 		public virtual void UpdateFluidComponentLibraryCache(IEnumerable<IImplFluidComponent> collection)
 		{
-			UpdateCollectionCache(y3ny67i143c5g94y8npei0e, collection, new ObjectDeletedDispatchedHandler(ab9ufuiviejihdlcijcw7lig832oocl5l7yvajw7qzywp));
+			UpdateCollectionCache(fluidComponentsCache, collection, new ObjectDeletedDispatchedHandler(ab9ufuiviejihdlcijcw7lig832oocl5l7yvajw7qzywp));
 		}
 	}
 }

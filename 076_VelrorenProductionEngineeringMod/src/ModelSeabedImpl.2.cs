@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return vhxehipa_nimqfja0l0zyh0g1ed_kb.Get(LoadDefaultDeWaardCorrosionModel);
+            return deWaardCorrosionModelCache.Get(LoadDeWaardCorrosionModel);
          }
 
          set
@@ -75,8 +75,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultDeWaardCorrosionModel)
             {
                var previous = DefaultDeWaardCorrosionModel;
-               SubscribeToObjectDeleted(value, this, OnDefaultDeWaardCorrosionModelDeleted);
-               this.vhxehipa_nimqfja0l0zyh0g1ed_kb.Uncache();
+               SubscribeToObjectDeleted(value, this, msplxh6om8bm2tkr3_6jz2wdjsmi2nsob4j1xf3tyuz0roeb0g1b);
+               this.deWaardCorrosionModelCache.Uncache();
                if ((object)value != null && value.IsGood && ((DeWaardCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", ((DeWaardCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required).GetInt(""));
@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", null);
                }
 
-               this.vhxehipa_nimqfja0l0zyh0g1ed_kb.Update(value);
+               this.deWaardCorrosionModelCache.Update(value);
             }
          }
       }
@@ -123,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return lddf1mf4qtwep03ubulude9b.Get(LoadDefaultFlowCorrelation);
+            return flowCorrelationCache.Get(LoadFlowCorrelation);
          }
 
          set
@@ -131,8 +131,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultFlowCorrelation)
             {
                var previous = DefaultFlowCorrelation;
-               SubscribeToObjectDeleted(value, this, OnDefaultFlowCorrelationDeleted);
-               this.lddf1mf4qtwep03ubulude9b.Uncache();
+               SubscribeToObjectDeleted(value, this, bmdoftkzo_rvisoz7xze69wlelviyzuyf7dg2kobzre5dl);
+               this.flowCorrelationCache.Uncache();
                if ((object)value != null && value.IsGood && ((FlowCorrelationSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", ((FlowCorrelationSeabedImpl)value).GetRootPart(EntityCreateOption.Required).GetInt(""));
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", null);
                }
 
-               this.lddf1mf4qtwep03ubulude9b.Update(value);
+               this.flowCorrelationCache.Update(value);
             }
          }
       }
@@ -152,7 +152,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return r8fs58_d9buj63cnmozp6sqjp74b.Get(LoadDefaultHeatTransferOptions);
+            return heatTransferOptionsCache.Get(IImplModel_HeatTransferOptions);
          }
 
          set
@@ -160,8 +160,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultHeatTransferOptions)
             {
                var previous = DefaultHeatTransferOptions;
-               SubscribeToObjectDeleted(value, this, OnDefaultHeatTransferOptionsDeleted);
-               this.r8fs58_d9buj63cnmozp6sqjp74b.Uncache();
+               SubscribeToObjectDeleted(value, this, hub3peu3qg5f7idlt_4kow4yco14dxk56je_x_0dxr4o858pan);
+               this.heatTransferOptionsCache.Uncache();
                if ((object)value != null && value.IsGood && ((HeatTransferOptionsSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", ((HeatTransferOptionsSeabedImpl)value).GetRootPart(EntityCreateOption.Required).GetInt(""));
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", null);
                }
 
-               this.r8fs58_d9buj63cnmozp6sqjp74b.Update(value);
+               this.heatTransferOptionsCache.Update(value);
             }
          }
       }
@@ -181,7 +181,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return se1gq1b0x7j_taxsds.Get(LoadDefaultMAOPModel);
+            return maopModelCache.Get(IImplModel_MAOP);
          }
 
          set
@@ -189,8 +189,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultMAOPModel)
             {
                var previous = DefaultMAOPModel;
-               SubscribeToObjectDeleted(value, this, OnDefaultMAOPModelDeleted);
-               this.se1gq1b0x7j_taxsds.Uncache();
+               SubscribeToObjectDeleted(value, this, xdh8xr24nj7eo31czwz1hhw3e425vgbcsae4vu_j);
+               this.maopModelCache.Uncache();
                if ((object)value != null && value.IsGood && ((MAOPModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", ((MAOPModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required).GetInt(""));
@@ -200,7 +200,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", null);
                }
 
-               this.se1gq1b0x7j_taxsds.Update(value);
+               this.maopModelCache.Update(value);
             }
          }
       }
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return xmc4ier_8_1curqw_bmx3ylyso.Get(LoadDefaultTpaCorrosionModel);
+            return tpaCorrosionModelCache.Get(IImplModel_TpaCorrosion);
          }
 
          set
@@ -218,8 +218,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultTpaCorrosionModel)
             {
                var previous = DefaultTpaCorrosionModel;
-               SubscribeToObjectDeleted(value, this, OnDefaultTpaCorrosionModelDeleted);
-               this.xmc4ier_8_1curqw_bmx3ylyso.Uncache();
+               SubscribeToObjectDeleted(value, this, qfdzrrd1r20kwfyw1ownae3ihk7xz921t9smd81gjbpmsp5q);
+               this.tpaCorrosionModelCache.Uncache();
                if ((object)value != null && value.IsGood && ((TpaCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", ((TpaCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required).GetInt(""));
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", null);
                }
 
-               this.xmc4ier_8_1curqw_bmx3ylyso.Update(value);
+               this.tpaCorrosionModelCache.Update(value);
             }
          }
       }
@@ -307,7 +307,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return ajrzj7jj3_8qxxo.Get(LoadErosionLimits);
+            return secondRiskIndexLimitsCache.Get(LoadErosionLimits);
          }
 
          set
@@ -315,8 +315,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != ErosionLimits)
             {
                var previous = ErosionLimits;
-               SubscribeToObjectDeleted(value, this, OnErosionLimitsDeleted);
-               this.ajrzj7jj3_8qxxo.Uncache();
+               SubscribeToObjectDeleted(value, this, wxcfmk54x929hwzumwxwdkk9dvk0xzdz8h8ph);
+               this.secondRiskIndexLimitsCache.Uncache();
                if ((object)value != null && value.IsGood && ((RiskIndexLimitsSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", ((RiskIndexLimitsSeabedImpl)value).GetRootPart(EntityCreateOption.Required).GetInt(""));
@@ -326,7 +326,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   PutColumn(GetRootPart(EntityCreateOption.Create), "", null);
                }
 
-               this.ajrzj7jj3_8qxxo.Update(value);
+               this.secondRiskIndexLimitsCache.Update(value);
             }
          }
       }
@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return y3ny67i143c5g94y8npei0e.Get(LoadFluidComponentLibrary);
+            return fluidComponentsCache.Get(IImplModel_FluidComponents);
          }
       }
 
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return g4qbm83p.Get(LoadFluids);
+            return fluidsCache.Get(IImplModel_Fluids);
          }
       }
    }

@@ -48,7 +48,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return uz8ifvr2ewogz3.Get(CreateGISBookmarksCollection);
+        return gisBookmarksCache.Get(IImplModel_GISBookmarks);
       }
     }
 
@@ -57,7 +57,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return o1_a4d8dk7slzhqey_qz.Get(CreateGISLayerPropertiesCollection);
+        return gisLayerPropertiesCache.Get(IImplModel_GISLayerProperties);
       }
     }
 
@@ -66,7 +66,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return ss4h0dzmb1qu_.Get(LoadGISSettings);
+        return gisSettingsCache.Get(GetInnerGISSettings);
       }
 
       ///<summary>
@@ -77,8 +77,8 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
         if (value == null || value != GISSettings)
         {
           IImplGISSettings oldValue = GISSettings;
-          SubscribeToObjectDeleted(value, this, GISSettingsDeletedHandler);
-          ss4h0dzmb1qu_.Uncache();
+          SubscribeToObjectDeleted(value, this, hzhxklcwc0265xcuh9ze7a63xs3r4jrg1c7);
+          gisSettingsCache.Uncache();
           if (value != null && value.IsGood && ((GISSettingsSeabedImpl)value).GetRootPart() != null)
           {
             this.PutColumn(GetRootPart(EntityCreateOption.CreateOption_CreateIfAbsent), "858c878d8c998f87a5a88c80", ((GISSettingsSeabedImpl)value).GetRootPart().GetInt("abc7e4cdc9c0a1aafdd88c85c8f1d5"));
@@ -87,7 +87,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
           {
             this.PutColumn(GetRootPart(EntityCreateOption.CreateOption_CreateIfAbsent), "858c878d8c998f87a5a88c80", null);
           }
-          ss4h0dzmb1qu_.Update(value);
+          gisSettingsCache.Update(value);
         }
       }
     }
@@ -108,7 +108,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return vemwicpuj1we.Get(LoadMAOPLimits);
+        return thirdRiskIndexLimitsCache.Get(GetInnerRiskIndexLimits);
       }
 
       ///<summary>
@@ -119,8 +119,8 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
         if (value == null || value != MAOPLimits)
         {
           IImplRiskIndexLimits oldValue = MAOPLimits;
-          SubscribeToObjectDeleted(value, this, MAOPLimitsDeletedHandler);
-          vemwicpuj1we.Uncache();
+          SubscribeToObjectDeleted(value, this, d19wjxcte7boc2r1inx3y3j12xceepks6f);
+          thirdRiskIndexLimitsCache.Uncache();
           if (value != null && value.IsGood && ((RiskIndexLimitsSeabedImpl)value).GetRootPart() != null)
           {
             this.PutColumn(GetRootPart(EntityCreateOption.CreateOption_CreateIfAbsent), "93978f9e908b91", ((RiskIndexLimitsSeabedImpl)value).GetRootPart().GetInt("abc7e4cdc9c0a1aafdd88c85c8f1d5"));
@@ -129,7 +129,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
           {
             this.PutColumn(GetRootPart(EntityCreateOption.CreateOption_CreateIfAbsent), "93978f9e908b91", null);
           }
-          vemwicpuj1we.Update(value);
+          thirdRiskIndexLimitsCache.Update(value);
         }
       }
     }
@@ -139,7 +139,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return gw294m76xj_lkqj__.Get(CreateModelPropertiesCollection);
+        return modelPropertiesCache.Get(GetInnerModelProperties);
       }
     }
 
@@ -239,7 +239,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return t6pzhdqpj4.Get(CreateNetworksCollection);
+        return networksCache.Get(GetInnerModelPropNetworks);
       }
     }
 
@@ -248,7 +248,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return gjzzix7djnn5.Get(CreateOperationsCollection);
+        return operationsCache.Get(Seabeds);
       }
     }
 
@@ -257,7 +257,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return fzpzf60lh.Get(LoadOptions);
+        return optionCollectionCache.Get(GetOptionCollection);
       }
 
       ///<summary>
@@ -268,8 +268,8 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
         if (value == null || value != Options)
         {
           IImplOptionCollection oldValue = Options;
-          SubscribeToObjectDeleted(value, this, OptionsDeletedHandler);
-          fzpzf60lh.Uncache();
+          SubscribeToObjectDeleted(value, this, l0ot483pyypv3omxuysfz63v4i7k4sv);
+          optionCollectionCache.Uncache();
           if (value != null && value.IsGood && ((OptionCollectionSeabedImpl)value).GetRootPart() != null)
           {
             this.PutColumn(GetRootPart(EntityCreateOption.CreateOption_CreateIfAbsent), "8681969f8c588fa890", ((OptionCollectionSeabedImpl)value).GetRootPart().GetInt("abc7e4cdc9c0a1aafdd88c85c8f1d5"));
@@ -278,7 +278,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
           {
             this.PutColumn(GetRootPart(EntityCreateOption.CreateOption_CreateIfAbsent), "8681969f8c588fa890", null);
           }
-          fzpzf60lh.Update(value);
+          optionCollectionCache.Update(value);
         }
       }
     }
@@ -314,7 +314,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return txb5llyecu55udqirog2_iswq.Get(CreateSeawaterGeothermalTableCollection);
+        return seawaterGeothermalSurveysCache.Get(LoadSeawaterGeothermalSurveys);
       }
     }
 
@@ -426,7 +426,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return rjvh6b6xs7rb6lw.Get(CreateTemplateWellsCollection);
+        return wellHeadsCache.Get(LoadWellHeads);
       }
     }
 
@@ -450,7 +450,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
     {
       get
       {
-        return z78f9prsda7oeyuvhjpk.Get(LoadTpaCorrosionLimits);
+        return fourthRiskIndexLimitsCache.Get(LoadRiskIndexLimits);
       }
 
       ///<summary>
@@ -461,8 +461,8 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
         if (value == null || value != TpaCorrosionLimits)
         {
           IImplRiskIndexLimits oldValue = TpaCorrosionLimits;
-          SubscribeToObjectDeleted(value, this, TpaCorrosionLimitsDeletedHandler);
-          z78f9prsda7oeyuvhjpk.Uncache();
+          SubscribeToObjectDeleted(value, this, og6rs8v89541arcihzhqpf0hqttc72e4hf886ne49f);
+          fourthRiskIndexLimitsCache.Uncache();
           if (value != null && value.IsGood && ((RiskIndexLimitsSeabedImpl)value).GetRootPart() != null)
           {
             this.PutColumn(GetRootPart(EntityCreateOption.CreateOption_CreateIfAbsent), "85a49595979f8599", ((RiskIndexLimitsSeabedImpl)value).GetRootPart().GetInt("abc7e4cdc9c0a1aafdd88c85c8f1d5"));
@@ -471,7 +471,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
           {
             this.PutColumn(GetRootPart(EntityCreateOption.CreateOption_CreateIfAbsent), "85a49595979f8599", null);
           }
-          z78f9prsda7oeyuvhjpk.Update(value);
+          fourthRiskIndexLimitsCache.Update(value);
         }
       }
     }

@@ -14,18 +14,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [CachedAttribute]
     public IImplUnitSet UnitSet {
       get {
-        return this.tt1kxulr9.Get(new Func<IImplUnitSet>(this.ffe6_6tjd9));
+        return this.unitSetCache.Get(new Func<IImplUnitSet>(this.LoadUnitSet));
       }
       set {
         if (value == null || (object) value != (object) this.UnitSet) {
           IImplUnitSet unitSet = this.UnitSet;
           this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(ModelSeabedImpl.qh68cbhlvuevf2wwmveoxeitxvcx545));
-          this.tt1kxulr9.Uncache();
+          this.unitSetCache.Uncache();
           if (value != null && value.IsGood && (object) ((UnitSetSeabedImpl) value).GetRootPart(EntityCreateOption.NONE) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", (object) ((UnitSetSeabedImpl) value).GetRootPart(EntityCreateOption.NONE).GetInt(""));
           else
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", (object) null);
-          this.tt1kxulr9.Update((IImplUnitSet) value);
+          this.unitSetCache.Update((IImplUnitSet) value);
         }
       }
     }
@@ -42,18 +42,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [CachedAttribute]
     public IImplUserProfile UserProfileObject {
       get {
-        return this.zcl68i0ap0gw9nzb7v1.Get(new Func<IImplUserProfile>(this.s50dpqtjfr9u98vbmt9g));
+        return this.userProfileCache.Get(new Func<IImplUserProfile>(this.LoadUserProfile));
       }
       set {
         if (value == null || (object) value != (object) this.UserProfileObject) {
           IImplUserProfile userProfileObject = this.UserProfileObject;
           this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(ModelSeabedImpl.gbfq3wqr2rdn7wnlb1svkjxj_z9dj7_bmw6_z4gz9));
-          this.zcl68i0ap0gw9nzb7v1.Uncache();
+          this.userProfileCache.Uncache();
           if (value != null && value.IsGood && (object) ((UserProfileSeabedImpl) value).GetRootPart(EntityCreateOption.NONE) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", (object) ((UserProfileSeabedImpl) value).GetRootPart(EntityCreateOption.NONE).GetInt(""));
           else
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", (object) null);
-          this.zcl68i0ap0gw9nzb7v1.Update((IImplUserProfile) value);
+          this.userProfileCache.Update((IImplUserProfile) value);
         }
       }
     }
@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         return ModelSeabedImpl.ConvertToUseWellCurves(this.GetString(this.GetRootPart(EntityCreateOption.NONE), ""));
       }
       set {
-        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", ModelSeabedImpl.ConvertToString(value), false, 64L);
+        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", ModelSeabedImpl.ConvertToString(value), false, 64);
       }
     }
 
@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         return ModelSeabedImpl.ConvertToViscosityMethod(this.GetString(this.GetRootPart(EntityCreateOption.NONE), ""));
       }
       set {
-        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", ModelSeabedImpl.ConvertToString(value), false, 64L);
+        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", ModelSeabedImpl.ConvertToString(value), false, 64);
       }
     }
 
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         return ModelSeabedImpl.ConvertToVolShiftPropMethod(this.GetString(this.GetRootPart(EntityCreateOption.NONE), ""));
       }
       set {
-        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", ModelSeabedImpl.ConvertToString(value), false, 64L);
+        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", ModelSeabedImpl.ConvertToString(value), false, 64);
       }
     }
 
@@ -108,99 +108,99 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
       object sender,
       ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).echkcpnjjq778xwra2qgs2yg7282_c(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).HandleFluidBinaryCoefficientsState(e.DeletedObject, (EventArgs) null);
     }
 
     private static void taz86h4hlo03k15vxso2txtas9dw68znz022w08(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).yocspzlp12p44dapqr6kujg2_4p2(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnRiskIndexLimits1StateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void msplxh6om8bm2tkr3_6jz2wdjsmi2nsob4j1xf3tyuz0roeb0g1b(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).r3oc4qf45sji_rxtjakgr7clf2rx5zvzysn53cfo8(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnDeWaardCorrosionModelStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void bmdoftkzo_rvisoz7xze69wlelviyzuyf7dg2kobzre5dl(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).i5s131nygb0man05bow_lapfdiuogzqtr86(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnFlowCorrelationStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void hub3peu3qg5f7idlt_4kow4yco14dxk56je_x_0dxr4o858pan(
       object sender,
       ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).iqscu50bxny33y6nho7y18mv3825am6flzavb1u(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnHeatTransferOptionsStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void xdh8xr24nj7eo31czwz1hhw3e425vgbcsae4vu_j(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).cx8vjc8khzzgnfuw3i06_it66akkh(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnMaopModelStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void qfdzrrd1r20kwfyw1ownae3ihk7xz921t9smd81gjbpmsp5q(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).jlior0sxfgyn4v2j681bj1byf12_qnu3q7s60(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnTpaCorrosionModelStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void wxcfmk54x929hwzumwxwdkk9dvk0xzdz8h8ph(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).orjv9h8ff7p9dcs7n3denjdas3(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnRiskIndexLimits2StateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void ab9ufuiviejihdlcijcw7lig832oocl5l7yvajw7qzywp(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).no64jgmc99sbu20xakxjnojzuk_7t4auyh(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).HandleFluidComponentsState(e.DeletedObject, (EventArgs) null);
     }
 
     private static void rc9n1b4feiu1g3mat5fq1a_yofb_vd(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).c32mgvebsj_by_wfgpg(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).HandleFluidsState(e.DeletedObject, (EventArgs) null);
     }
 
     private static void rq6arl6i2f3crbp1ezndpgbevf_te78l_ia7(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).t0xqk2r4lj_b3yh0te1ao542e(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnGisBookmarkStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void egqutu7o1qy8m07z5gm__s1e1j2trslo02t52b1kdz(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).xqtj_cbuj8avnyaptk1wrxqfazxzlov(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnGisLayerPropertyStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void hzhxklcwc0265xcuh9ze7a63xs3r4jrg1c7(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).dsrayyp2kmm3dcjdlza_droh(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnGisSettingsStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void d19wjxcte7boc2r1inx3y3j12xceepks6f(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).ayuhkkjuqz12dos2rh2m7w5(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnRiskIndexLimits3StateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void f8bt1ured0nsg3i4t59y9i3zktiwjzxuvybd4h0(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).zxaej6a0ymvbuj7o3uijfiav_v0x(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnModelPropertyStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void fd_q8m1jbdb670qdd22qxuxib_hhyvu0(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).nj60av9yt5xi93emnxmj3(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnNetworkStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void b_bjfo10n27r5qnyov139db40_uv89sh9b(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).fexlaeze2tu_ldgyhcud0s1(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnOperationStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void l0ot483pyypv3omxuysfz63v4i7k4sv(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).n6y74al0ppg_4l53u3dq(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnOptionCollectionStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static void xf9q9wovq3dhurojv5jm1946o1vvrp3jxwoykpogpmm5fck(object sender, ObjectDeletedDispatchedEventArgs e)
     {
-      ((ModelSeabedImpl) e.TargetObject).k8fytr2_1q54ytkfszuh6sr0j1buivvfq2kl(e.DeletedObject, (ObjectNotifyQueue) null);
+      ((ModelSeabedImpl) e.TargetObject).OnSeawaterGeothermalSurveyStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
     private static ISelectQuery bums77qtvkkfpd_a(IModel model, IStructuredQueryFactory queryFactory)
@@ -209,8 +209,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         return ModelSeabedImpl.jtlwyiywo3ji87gp514;
       IEntityDefinition entity = model.GetEntity("");
       ISimpleTableReference tableReference = queryFactory.CreateSimpleTableReference(entity, "");
-      IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, new IOperand[5]{ queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference) });
-      ModelSeabedImpl.jtlwyiywo3ji87gp514 = queryFactory.CreateSelectQuery(selectExpression, (ITableReference) tableReference, (IConditional) queryFactory.CreateBinaryPredicate((IOperand) queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference), PredicateOperator.EQUAL_TO, (IOperand) queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "", 0)), (IOrderSpecification[]) null);
+      IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, new IOperand[5]{ queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference) });
+      ModelSeabedImpl.jtlwyiywo3ji87gp514 = queryFactory.CreateSelectQuery(selectExpression, (ITableReference) tableReference, (IConditional) queryFactory.CreateBinaryPredicate((IOperand) queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference), PredicateOperator.EQUAL_TO, (IOperand) queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "", 0)), (IOrderSpecification[]) null);
       ModelSeabedImpl.drm88gsj = model;
       return ModelSeabedImpl.jtlwyiywo3ji87gp514;
     }
@@ -221,8 +221,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         return ModelSeabedImpl.juv25lcy3klcf_if9rk;
       IEntityDefinition entity = model.GetEntity("ǈǟǖǁǬǨǽǝǻǨǧǺǯǬǻǆǹǽǠǦǧǺ");
       ISimpleTableReference tableReference = queryFactory.CreateSimpleTableReference(entity, "");
-      IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, new IOperand[1] { queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference) });
-      ModelSeabedImpl.juv25lcy3klcf_if9rk = queryFactory.CreateSelectQuery(selectExpression, (ITableReference) tableReference, (IConditional) queryFactory.CreateBinaryPredicate((IOperand) queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference), PredicateOperator.EQUAL_TO, (IOperand) queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "", 0)), (IOrderSpecification[]) null);
+      IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, new IOperand[1] { queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference) });
+      ModelSeabedImpl.juv25lcy3klcf_if9rk = queryFactory.CreateSelectQuery(selectExpression, (ITableReference) tableReference, (IConditional) queryFactory.CreateBinaryPredicate((IOperand) queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference), PredicateOperator.EQUAL_TO, (IOperand) queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "", 0)), (IOrderSpecification[]) null);
       ModelSeabedImpl.drm88gsj = model;
       return ModelSeabedImpl.juv25lcy3klcf_if9rk;
     }
@@ -233,8 +233,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         return ModelSeabedImpl.ps5nv73lutdv3xwyn5z;
       IEntityDefinition entity = model.GetEntity("");
       ISimpleTableReference tableReference = queryFactory.CreateSimpleTableReference(entity, "");
-      IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, new IOperand[1] { queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference) });
-      ModelSeabedImpl.ps5nv73lutdv3xwyn5z = queryFactory.CreateSelectQuery(selectExpression, (ITableReference) tableReference, (IConditional) queryFactory.CreateBinaryPredicate((IOperand) queryFactory.CreateAttributeOperand(entity.GetAttribute(""), (ITableReference) tableReference), PredicateOperator.EQUAL_TO, (IOperand) queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "", 0)), (IOrderSpecification[]) null);
+      IAttributeExpression selectExpression = queryFactory.CreateAttributeExpression(false, false, new IOperand[1] { queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference) });
+      ModelSeabedImpl.ps5nv73lutdv3xwyn5z = queryFactory.CreateSelectQuery(selectExpression, (ITableReference) tableReference, (IConditional) queryFactory.CreateBinaryPredicate((IOperand) queryFactory.CreateAttributeOperand(entity.GetAttribute(""), tableReference), PredicateOperator.EQUAL_TO, (IOperand) queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "", 0)), (IOrderSpecification[]) null);
       ModelSeabedImpl.drm88gsj = model;
       return ModelSeabedImpl.ps5nv73lutdv3xwyn5z;
     }

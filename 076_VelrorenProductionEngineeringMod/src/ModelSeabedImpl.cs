@@ -389,7 +389,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.compositionalBIPsCache.Get(new Func<DomainObjectCollection<IImplFluidBinaryCoefficient>>(this.LoadCompositionalBIPs
+                return this.compositionalBIPsCache.Get(new Func<DomainObjectCollection<IImplFluidBinaryCoefficient>>(this.LoadFluidBinaryCoefficientsCore
                     ));
             }
         }
@@ -399,7 +399,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.corrosionLimitsCache.Get(new Func<IImplRiskIndexLimits>(this.LoadCorrosionLimits
+                return this.corrosionLimitsCache.Get(new Func<IImplRiskIndexLimits>(this.IImplModel_RiskIndexLimits
                     ));
             }
             set
@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             || ((object)(value) != (object)(this.CorrosionLimits)))) 
                 {
                     IImplRiskIndexLimits cachingObject = this.CorrosionLimits;
-                    this.SubscribeToObjectDeleted(value, this, new ObjectDeletedDispatchedHandler(this.OnCorrosionLimitsDeleted
+                    this.SubscribeToObjectDeleted(value, this, new ObjectDeletedDispatchedHandler(taz86h4hlo03k15vxso2txtas9dw68znz022w08
                         ));
                     this.corrosionLimitsCache.Uncache();
                     if (((value != null) 

@@ -38,16 +38,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	{
 		#region Generated code
 		
-		internal void UncacheFluidBinaryCoefficients(bool deleted) { eridf_srnllx2beh4nb.Uncache(); }
-		internal void UncacheRiskIndexLimits1(bool deleted) { xigp54athfcjfr7ub.Uncache(); }
-		internal void UncacheDeWaardCorrosionModel(bool deleted) { vhxehipa_nimqfja0l0zyh0g1ed_kb.Uncache(); }
-		internal void UncacheFlowCorrelation(bool deleted) { lddf1mf4qtwep03ubulude9b.Uncache(); }
-		internal void UncacheHeatTransferOptions(bool deleted) { r8fs58_d9buj63cnmozp6sqjp74b.Uncache(); }
-		internal void UncacheMaopModel(bool deleted) { se1gq1b0x7j_taxsds.Uncache(); }
-		internal void UncacheTpaCorrosionModel(bool deleted) { xmc4ier_8_1curqw_bmx3ylyso.Uncache(); }
-		internal void UncacheRiskIndexLimits2(bool deleted) { ajrzj7jj3_8qxxo.Uncache(); }
-		internal void UncacheFluidComponents(bool deleted) { y3ny67i143c5g94y8npei0e.Uncache(); }
-		internal void UncacheFluids(bool deleted) { g4qbm83p.Uncache(); }
+		internal void UncacheFluidBinaryCoefficients(bool deleted) { compositionalBIPsCache.Uncache(); }
+		internal void UncacheRiskIndexLimits1(bool deleted) { corrosionLimitsCache.Uncache(); }
+		internal void UncacheDeWaardCorrosionModel(bool deleted) { deWaardCorrosionModelCache.Uncache(); }
+		internal void UncacheFlowCorrelation(bool deleted) { flowCorrelationCache.Uncache(); }
+		internal void UncacheHeatTransferOptions(bool deleted) { heatTransferOptionsCache.Uncache(); }
+		internal void UncacheMaopModel(bool deleted) { maopModelCache.Uncache(); }
+		internal void UncacheTpaCorrosionModel(bool deleted) { tpaCorrosionModelCache.Uncache(); }
+		internal void UncacheRiskIndexLimits2(bool deleted) { secondRiskIndexLimitsCache.Uncache(); }
+		internal void UncacheFluidComponents(bool deleted) { fluidComponentsCache.Uncache(); }
+		internal void UncacheFluids(bool deleted) { fluidsCache.Uncache(); }
 		private void OnGisBookmarkStateChanged(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx part = (IDictionaryObjectEx)sender;
@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				UncacheGisBookmarks(true);
 			}
 		}
-		internal void UncacheGisBookmarks(bool deleted) { uz8ifvr2ewogz3.Uncache(); }
+		internal void UncacheGisBookmarks(bool deleted) { gisBookmarksCache.Uncache(); }
 		private void OnGisLayerPropertyStateChanged(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx part = (IDictionaryObjectEx)sender;
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				UncacheGisLayerProperties(true);
 			}
 		}
-		internal void UncacheGisLayerProperties(bool deleted) { o1_a4d8dk7slzhqey_qz.Uncache(); }
+		internal void UncacheGisLayerProperties(bool deleted) { gisLayerPropertiesCache.Uncache(); }
 		private void OnGisSettingsStateChanged(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx part = (IDictionaryObjectEx)sender;
@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				UncacheGisSettings(true);
 			}
 		}
-		internal void UncacheGisSettings(bool deleted) { ss4h0dzmb1qu_.Uncache(); }
+		internal void UncacheGisSettings(bool deleted) { gisSettingsCache.Uncache(); }
 		private void OnRiskIndexLimits3StateChanged(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx part = (IDictionaryObjectEx)sender;
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				UncacheRiskIndexLimits3(true);
 			}
 		}
-		internal void UncacheRiskIndexLimits3(bool deleted) { vemwicpuj1we.Uncache(); }
+		internal void UncacheRiskIndexLimits3(bool deleted) { thirdRiskIndexLimitsCache.Uncache(); }
 		private void OnModelPropertyStateChanged(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx part = (IDictionaryObjectEx)sender;
@@ -146,11 +146,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			return false;
 		}
-		internal void UncacheModelProperties(bool deleted) { gw294m76xj_lkqj__.Uncache(); }
-		internal void UncacheNetworks(bool deleted) { t6pzhdqpj4.Uncache(); }
-		internal void UncacheOperations(bool deleted) { gjzzix7djnn5.Uncache(); }
-		internal void UncacheOptionCollection(bool deleted) { fzpzf60lh.Uncache(); }
-		internal void UncacheSeawaterGeothermalSurveys(bool deleted) { txb5llyecu55udqirog2_iswq.Uncache(); }
+		internal void UncacheModelProperties(bool deleted) { modelPropertiesCache.Uncache(); }
+		internal void UncacheNetworks(bool deleted) { networksCache.Uncache(); }
+		internal void UncacheOperations(bool deleted) { operationsCache.Uncache(); }
+		internal void UncacheOptionCollection(bool deleted) { optionCollectionCache.Uncache(); }
+		internal void UncacheSeawaterGeothermalSurveys(bool deleted) { seawaterGeothermalSurveysCache.Uncache(); }
 		private DomainObjectCollection<IImplSeawaterGeothermalSurvey> LoadSeawaterGeothermalSurveys()
 		{
 			#region Generated code
@@ -177,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				UncacheWellHeads(true);
 			}
 		}
-		internal void UncacheWellHeads(bool deleted) { rjvh6b6xs7rb6lw.Uncache(); }
+		internal void UncacheWellHeads(bool deleted) { wellHeadsCache.Uncache(); }
 		private DomainObjectCollection<IImplWellHead> LoadWellHeads()
 		{
 			#region Generated code
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				UncacheRiskIndexLimits4(true);
 			}
 		}
-		internal void UncacheRiskIndexLimits4(bool deleted) { z78f9prsda7oeyuvhjpk.Uncache(); }
+		internal void UncacheRiskIndexLimits4(bool deleted) { fourthRiskIndexLimitsCache.Uncache(); }
 		private IImplRiskIndexLimits LoadRiskIndexLimits()
 		{
 			#region Generated code
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	return theObject;
 			#endregion // Generated code
 		}
-		internal void UncacheUnitSet(bool deleted) { tt1kxulr9.Uncache(); }
+		internal void UncacheUnitSet(bool deleted) { unitSetCache.Uncache(); }
 		private void OnUnitSetStateChanged(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx part = (IDictionaryObjectEx)sender;
@@ -245,7 +245,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	return theObject;
 			#endregion // Generated code
 		}
-		internal void UncacheUserProfile(bool deleted) { zcl68i0ap0gw9nzb7v1.Uncache(); }
+		internal void UncacheUserProfile(bool deleted) { userProfileCache.Uncache(); }
 		private void OnUserProfileStateChanged(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx part = (IDictionaryObjectEx)sender;

@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (DefaultFlowCorrelation != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.DefaultFlowCorrelation), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.DefaultFlowCorrelation), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objDefaultFlowCorrelation = (FlowCorrelationSeabedImpl)DefaultFlowCorrelation;
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (DefaultHeatTransferOptions != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.DefaultHeatTransferOptions), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.DefaultHeatTransferOptions), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objDefaultHeatTransferOptions = (HeatTransferOptionsSeabedImpl)DefaultHeatTransferOptions;
@@ -64,7 +64,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (UnitSet != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.UnitSet), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.UnitSet), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objUnitSet = (UnitSetSeabedImpl)UnitSet;
@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (Options != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.Options), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.Options), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objOptions = (OptionCollectionSeabedImpl)Options;
@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (UserProfileObject != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.UserProfileObject), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.UserProfileObject), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objUserProfileObject = (UserProfileSeabedImpl)UserProfileObject;
@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (GISSettings != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.GISSettings), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.GISSettings), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objGISSettings = (GISSettingsSeabedImpl)GISSettings;
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (ErosionLimits != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.ErosionLimits), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.ErosionLimits), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objErosionLimits = (RiskIndexLimitsSeabedImpl)ErosionLimits;
@@ -159,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (DefaultDeWaardCorrosionModel != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.DefaultDeWaardCorrosionModel), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.DefaultDeWaardCorrosionModel), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objDefaultDeWaardCorrosionModel = (DeWaardCorrosionModelSeabedImpl)DefaultDeWaardCorrosionModel;
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (CorrosionLimits != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.CorrosionLimits), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.CorrosionLimits), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objCorrosionLimits = (RiskIndexLimitsSeabedImpl)CorrosionLimits;
@@ -197,7 +197,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (DefaultTpaCorrosionModel != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.DefaultTpaCorrosionModel), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.DefaultTpaCorrosionModel), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objDefaultTpaCorrosionModel = (TpaCorrosionModelSeabedImpl)DefaultTpaCorrosionModel;
@@ -216,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (TpaCorrosionLimits != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.TpaCorrosionLimits), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.TpaCorrosionLimits), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objTpaCorrosionLimits = (RiskIndexLimitsSeabedImpl)TpaCorrosionLimits;
@@ -235,7 +235,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (DefaultMAOPModel != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.DefaultMAOPModel), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.DefaultMAOPModel), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objDefaultMAOPModel = (MAOPModelSeabedImpl)DefaultMAOPModel;
@@ -254,7 +254,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (MAOPLimits != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.MAOPLimits), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.MAOPLimits), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					var objMAOPLimits = (RiskIndexLimitsSeabedImpl)MAOPLimits;
@@ -273,7 +273,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (CompositionalBIPs != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.CompositionalBIPs), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.CompositionalBIPs), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (FluidBinaryCoefficientSeabedImpl objCompositionalBIP in CompositionalBIPs.OrderBy(x => x.Id))
@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (FluidComponentLibrary != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.FluidComponentLibrary), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.FluidComponentLibrary), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (FluidComponentSeabedImpl objFluidComponentLibrary in FluidComponentLibrary.OrderBy(x => x.Id))
@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (Fluids != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.Fluids), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.Fluids), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (FluidSeabedImpl objFluids in Fluids.OrderBy(x => x.Id))
@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (SeawaterGeothermalTable != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.SeawaterGeothermalTable), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.SeawaterGeothermalTable), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (SeawaterGeothermalSurveySeabedImpl objSeawaterGeothermalTable in SeawaterGeothermalTable.OrderBy(x => x.Id))
@@ -321,7 +321,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (ModelProperties != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.ModelProperties), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.ModelProperties), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (ModelPropertySeabedImpl objModelProperties in ModelProperties.OrderBy(x => x.Id))
@@ -333,7 +333,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (Networks != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.Networks), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.Networks), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (NetworkSeabedImpl objNetworks in Networks.OrderBy(x => x.Id))
@@ -345,7 +345,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (Operations != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.Operations), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.Operations), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (OperationSeabedImpl objOperations in Operations.OrderBy(x => x.Id))
@@ -357,7 +357,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (TemplateWells != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.TemplateWells), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.TemplateWells), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (WellHeadSeabedImpl objTemplateWells in TemplateWells.OrderBy(x => x.Id))
@@ -369,7 +369,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (GISLayerProperties != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.GISLayerProperties), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.GISLayerProperties), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (GISLayerPropertySeabedImpl objGISLayerProperties in GISLayerProperties.OrderBy(x => x.Id))
@@ -381,7 +381,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			
 			if (GISBookmarks != null)
 			{
-				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelImpl.GISBookmarks), cloningContext);
+				ChasingTechnique referenceTechnique = implVersion.GetCloningRule(nameof(ModelSeabedImpl.GISBookmarks), cloningContext);
 				if (referenceTechnique == ChasingTechnique.Clone)
 				{
 					foreach (GISBookmarkSeabedImpl objGISBookmarks in GISBookmarks.OrderBy(x => x.Id))
