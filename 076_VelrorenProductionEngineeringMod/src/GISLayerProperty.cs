@@ -39,42 +39,42 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		public int DisplayOrder
         {
             get { return this.theISI.DisplayOrder; }
-            set { this.WriteAccess(); this.theISI.DisplayOrder = value; }
+            set { Infrastructure.Toolkit.DataObjectManagement.Util.WriteAccess(this); this.theISI.DisplayOrder = value; }
         }
         
         [Description("")]
 		public GISArcGISLayerProperty GISArcGISLayerProperty
         {
             get { return this.FacadeAccessor.Host.Admin.ToFacade<GISArcGISLayerProperty>(this.theISI.GISArcGISLayerProperty); }
-            set { this.WriteAccess(); this.theISI.GISArcGISLayerProperty = (IImplGISArcGISLayerProperty)this.FacadeAccessor.Host.Admin.ToImpl(value); }
+            set { Infrastructure.Toolkit.DataObjectManagement.Util.WriteAccess(this); this.theISI.GISArcGISLayerProperty = (IImplGISArcGISLayerProperty)this.FacadeAccessor.Host.Admin.ToImpl(value); }
         }
         
         [Description("")]
 		public GISShapeFileLayerProperty GISShapeFileLayerProperty
         {
             get { return this.FacadeAccessor.Host.Admin.ToFacade<GISShapeFileLayerProperty>(this.theISI.GISShapeFileLayerProperty); }
-            set { this.WriteAccess(); this.theISI.GISShapeFileLayerProperty = (IImplGISShapeFileLayerProperty)this.FacadeAccessor.Host.Admin.ToImpl(value); }
+            set { Infrastructure.Toolkit.DataObjectManagement.Util.WriteAccess(this); this.theISI.GISShapeFileLayerProperty = (IImplGISShapeFileLayerProperty)this.FacadeAccessor.Host.Admin.ToImpl(value); }
         }
         
         [Description("")]
 		public GISWMSLayerProperty GISWMSLayerProperty
         {
             get { return this.FacadeAccessor.Host.Admin.ToFacade<GISWMSLayerProperty>(this.theISI.GISWMSLayerProperty); }
-            set { this.WriteAccess(); this.theISI.GISWMSLayerProperty = (IImplGISWMSLayerProperty)this.FacadeAccessor.Host.Admin.ToImpl(value); }
+            set { Infrastructure.Toolkit.DataObjectManagement.Util.WriteAccess(this); this.theISI.GISWMSLayerProperty = (IImplGISWMSLayerProperty)this.FacadeAccessor.Host.Admin.ToImpl(value); }
         }
         
         [Description("Visible")]
 		public bool IsVisible
         {
             get { return this.theISI.IsVisible; }
-            set { this.WriteAccess(); this.theISI.IsVisible = value; }
+            set { Infrastructure.Toolkit.DataObjectManagement.Util.WriteAccess(this); this.theISI.IsVisible = value; }
         }
         
         [Description("")]
 		public Model Model
         {
             get { return this.FacadeAccessor.Host.Admin.ToFacade<Model>(this.theISI.Model); }
-            set { this.WriteAccess(); this.theISI.Model = (IImplModel)this.FacadeAccessor.Host.Admin.ToImpl(value); }
+            set { Infrastructure.Toolkit.DataObjectManagement.Util.WriteAccess(this); this.theISI.Model = (IImplModel)this.FacadeAccessor.Host.Admin.ToImpl(value); }
         }
 		
         public virtual GISLayerProperty NullObject

@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				tvhg.GroupEntity = (IImplGroupEntity)this.FacadeAccessor.Host.Admin.ToImpl(value);
 			}
 		}
@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				tvhg.Id = value;
 			}
 		}
@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				tvhg.InsertDate = value;
 			}
 		}
@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				tvhg.InsertUser = value;
 			}
 		}
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				tvhg.UpdateDate = value;
 			}
 		}
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				tvhg.UpdateUser = value;
 			}
 		}
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				tvhg.Value = value;
 			}
 		}

@@ -532,12 +532,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if (((WellOptimizerOperationSeabedImpl)(operationAlias) != null))
                     {
-                        ((WellOptimizerOperationSeabedImpl)(operationAlias)).DeleteWellOptimizerOperation_FromLocalConstraintItem(false);
+                        ((WellOptimizerOperationSeabedImpl)(operationAlias)).LocalConstraintsUncached(false);
                         ((AbstractDOGObject)(((WellOptimizerOperationSeabedImpl)(operationAlias)))).RaiseCollectionChanged("PIPE_OPT_CONSTRAINT_BY_OPERATION");
                     }
                     if (((WellOptimizerOperationSeabedImpl)(value) != null))
                     {
-                        ((WellOptimizerOperationSeabedImpl)(value)).DeleteWellOptimizerOperation_FromLocalConstraintItem(false);
+                        ((WellOptimizerOperationSeabedImpl)(value)).LocalConstraintsUncached(false);
                         ((AbstractDOGObject)(((WellOptimizerOperationSeabedImpl)(value)))).RaiseCollectionChanged("PIPE_OPT_CONSTRAINT_BY_OPERATION");
                     }
                     this.operationCache.Update(value);
@@ -656,7 +656,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToBeDeleted)
         {
-            if (!((LocalConstraintItemSeabedImplAccessor)(this.GetImplAccessor<IImplLocalConstraintItem>(this.DataSource))).ValidateDelete(this))
+            if (!((LocalConstraintItemSeabedImplAccessor)(this.GetImplAccessor<IImplLocalConstraintItem>(this.DataSource))).RaiseImplRemoving(this))
             {
                 return false;
             }

@@ -87,169 +87,169 @@ using StandardDomain = Velroren.Production.Engineering.Model.StandardDomain;
             if (LocalConstraintItem.PropertyNames.Calc == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Calc };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Calc };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Checksum == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Checksum };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Checksum };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Comment == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Comment };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Comment };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.CompilableCommentDisplay == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.CompilableCommentDisplay };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.CompilableCommentDisplay };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.CompilableCommentEdit == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.CompilableCommentEdit };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.CompilableCommentEdit };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ConsoleWindowEditorAdditionalProperties == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ConsoleWindowEditorAdditionalProperties };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ConsoleWindowEditorAdditionalProperties };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.CreatedBy == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.CreatedBy };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.CreatedBy };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.DateCreated == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.DateCreated };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.DateCreated };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.DateLastModified == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.DateLastModified };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.DateLastModified };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Filename == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Filename };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Filename };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ID == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ID };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ID };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.LastModifiedBy == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.LastModifiedBy };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.LastModifiedBy };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Lock == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Lock };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Lock };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Name == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Name };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Name };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.NewChecksum == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.NewChecksum };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.NewChecksum };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.NewCompilableCommentDisplay == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.NewCompilableCommentDisplay };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.NewCompilableCommentDisplay };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.NewCompilableCommentEdit == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.NewCompilableCommentEdit };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.NewCompilableCommentEdit };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.NewConsoleWindowEditorAdditionalProperties == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.NewConsoleWindowEditorAdditionalProperties };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.NewConsoleWindowEditorAdditionalProperties };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.NewExpansionEvents == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.NewExpansionEvents };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.NewExpansionEvents };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Origin == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Origin };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Origin };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.OriginalID == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.OriginalID };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.OriginalID };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.OwnerInstance == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.OwnerInstance };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.OwnerInstance };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Payload == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Payload };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Payload };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.PropertiesOverride == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.PropertiesOverride };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.PropertiesOverride };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Status == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Status };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Status };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Temperature == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Temperature };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Temperature };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Threshold == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.Threshold };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Threshold };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueChecksum == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueChecksum };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueChecksum };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.Version == propertyName)
@@ -261,85 +261,85 @@ using StandardDomain = Velroren.Production.Engineering.Model.StandardDomain;
             if (LocalConstraintItem.PropertyNames.ValueDwyerNumber == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueDwyerNumber };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueDwyerNumber };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueErrorCount == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueErrorCount };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueErrorCount };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueFilename == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueFilename };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueFilename };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueFunctionErrorCount == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueFunctionErrorCount };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueFunctionErrorCount };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueFunctionErrors == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueFunctionErrors };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueFunctionErrors };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueFunctionName == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueFunctionName };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueFunctionName };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueWarningCount == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueWarningCount };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueWarningCount };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueWarnings == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.ValueWarnings };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.ValueWarnings };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.LinkedItemDependsOnGraphPath == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.LinkedItemDependsOnGraphPath };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.LinkedItemDependsOnGraphPath };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.LinkedItemInfoGraphPath == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.LinkedItemInfoGraphPath };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.LinkedItemInfoGraphPath };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.SourceItemDependsOnGraphPath == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.SourceItemDependsOnGraphPath };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.SourceItemDependsOnGraphPath };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.SourceItemInfoGraphPath == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.SourceItemInfoGraphPath };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.SourceItemInfoGraphPath };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.TargetItemDependsOnGraphPath == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.TargetItemDependsOnGraphPath };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.TargetItemDependsOnGraphPath };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.TargetItemInfoGraphPath == propertyName)
             {
                 partName = null;
-                attributeNames = new[] { Item.TargetItemInfoGraphPath };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.TargetItemInfoGraphPath };
                 return true;
             }
             return base.GetPartAndAttributeForProperty(propertyName, out partName, out attributeNames);

@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     return;
                 }
 
-                if (!this.PwiAsNeededFeature)
+                if (!PwiAsNeededFeature)
                 {
                     return;
                 }
@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     return;
                 }
 
-                l6jkfl7xbbrden1nerlgi.AddEvent(well, WellChangedAction.Updated, well.Name);
+                _modifiedWellsHandler.AddEvent(well, WellChangedAction.Updated, well.Name);
 
                 using (var transaction = NuDataManager.NewTransaction())
                 {
@@ -93,6 +93,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
 
+        private RiskLimitsValidationHelper uk3gtdnb7jie8cw2qmh3eeuo => new RiskLimitsValidationHelper(this, ErosionLimits, PipelineIntegrityType.Erosion);
+        private RiskLimitsValidationHelper i9jnmj0f8c75e7zb0dxqrt76bc09q => new RiskLimitsValidationHelper(this, TpaCorrosionLimits, PipelineIntegrityType.Corrosion);
+        private RiskLimitsValidationHelper qchkape1sljlsz51fm21p_as71 => new RiskLimitsValidationHelper(this, CorrosionLimits, PipelineIntegrityType.Corrosion);
+        private RiskLimitsValidationHelper wfl_o6nkmr8bicsfd6a01 => new RiskLimitsValidationHelper(this, MAOPLimits, PipelineIntegrityType.MAOP);
+
         public void AddRiskLimitsValidations(ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues)
         {
             void Push(ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issueList, IEnumerable<ValidationIssue> newIssues)
@@ -111,16 +116,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public void InitializeOptimizerCategories()
         {
-            if (this.zgoumh2x5qxgyyhzrpr7cz85cdi0k_ == null)
+            if (this._categoriesHelper == null)
             {
-                this.zgoumh2x5qxgyyhzrpr7cz85cdi0k_ = new WellOptimizerCategoriesHelper();
+                this._categoriesHelper = new WellOptimizerCategoriesHelper();
             }
         }
 
         public IDisposable SuspendChangingSubscription()
         {
-            var action = new Action(() => this.Changing += this.Model_Changing);
-            this.Changing -= this.Model_Changing;
+            var action = new Action(() => this.Changing += this.TheChanging);
+            this.Changing -= this.TheChanging;
             return new DisposableToken(action);
         }
 
@@ -236,12 +241,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return DataHelper.ConvertGeothermalSurveysToSeawaterGradientDataTable(this.SeawaterGeothermalTable);
             }
 
-            if (this.jumonwekvsi7rlkvb15zpvvh55vb9yiqoo == null || this.jumonwekvsi7rlkvb15zpvvh55vb9yiqoo.Result == null || this.jumonwekvsi7rlkvb15zpvvh55vb9yiqoo.Result.Any() == false)
+            if (this._seawaterGradientTemplatesTask == null || this._seawaterGradientTemplatesTask.Result == null || this._seawaterGradientTemplatesTask.Result.Any() == false)
             {
                 return Enumerable.Empty<SeawaterGradientData>();
             }
 
-            var seaWaterGradient = this.jumonwekvsi7rlkvb15zpvvh55vb9yiqoo.Result.FirstOrDefault(x => x.SeaWaterGradientType == seaWaterGradientType);
+            var seaWaterGradient = this._seawaterGradientTemplatesTask.Result.FirstOrDefault(x => x.SeaWaterGradientType == seaWaterGradientType);
             if (seaWaterGradient == null)
             {
                 return Enumerable.Empty<SeawaterGradientData>();
@@ -276,7 +281,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     using (var transaction = NuDataManager.NewTransaction())
                     {
-                        value = CreateNetwork();
+                        value = CreateDefaultNetwork();
                         transaction.Commit();
                     }
                 }
@@ -295,7 +300,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 FlowCorrelation defaultFlowCorrelationClone = null;
                 if (DefaultFlowCorrelation != null && DefaultFlowCorrelation.IsGood)
                 {
-                    defaultFlowCorrelationClone = DefaultFlowCorrelation.CreateVersion<FlowCorrelation>(Guid.NewGuid().ToString());
+                    defaultFlowCorrelationClone = FacadeAccessor.CreateVersion(DefaultFlowCorrelation, Guid.NewGuid().ToString());
                     defaultFlowCorrelationClone.Network = null;
                 }
 
@@ -335,10 +340,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (string.IsNullOrWhiteSpace(name))
             {
-                name = GetUniqueName();
+                name = get_unique_name();
             }
 
-            if (this.bplqllw8fykenqvp.TryGetValue(fluidType, out System.Type fluidTypeEnum))
+            if (this.typeMapping.TryGetValue(fluidType, out System.Type fluidTypeEnum))
             {
                 var f = (Fluid)FacadeAccessor.Create(fluidTypeEnum, this.DataSource);
                 f.Model = this;
@@ -360,9 +365,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (string.IsNullOrWhiteSpace(name))
             {
-                name = GetUniqueName();
+                name = get_unique_name();
             }
-            this.WriteAccess(false);
+            Util.WriteAccess(this, false);
             BlackOilFluid blackOilFluid = FacadeAccessor.Create<BlackOilFluid>(this.DataSource);
             blackOilFluid.Model = this;
             blackOilFluid.Name = name.Trim();
@@ -399,9 +404,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (string.IsNullOrWhiteSpace(name))
             {
-                name = GetUniqueName();
+                name = get_unique_name();
             }
-            this.WriteAccess(false);
+            Util.WriteAccess(this, false);
             CompositionalFluid compoFluid = FacadeAccessor.Create<CompositionalFluid>(this.DataSource);
             compoFluid.Model = this;
             compoFluid.Name = name.Trim();
@@ -414,9 +419,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (string.IsNullOrWhiteSpace(name))
             {
-                name = GetUniqueName();
+                name = get_unique_name();
             }
-            this.WriteAccess(false);
+            Util.WriteAccess(this, false);
             FileBasedFluid fileBasedFluid = FacadeAccessor.Create<FileBasedFluid>(this.DataSource);
             fileBasedFluid.Model = this;
             fileBasedFluid.Name = name.Trim();
@@ -427,9 +432,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (string.IsNullOrWhiteSpace(name))
             {
-                name = GetNextFluidComponentName();
+                name = generate_unique_name();
             }
-            this.WriteAccess(false);
+            Util.WriteAccess(this, false);
             FluidComponent fluidComponent = FacadeAccessor.Create<FluidComponent>(this.DataSource);
             fluidComponent.Name = name.Trim();
             fluidComponent.Model = this;
@@ -441,9 +446,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (string.IsNullOrWhiteSpace(name))
             {
-                name = GetUniqueName();
+                name = get_unique_name();
             }
-            this.WriteAccess(false);
+            Util.WriteAccess(this, false);
             SteamFluid steamFluid = FacadeAccessor.Create<SteamFluid>(this.DataSource);
 
             steamFluid.Model = this;
@@ -455,9 +460,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (string.IsNullOrWhiteSpace(fileName))
             {
-                fileName = GetUniqueName();
+                fileName = get_unique_name();
             }
-            this.WriteAccess(false);
+            Util.WriteAccess(this, false);
             PVTFluid fluid = FacadeAccessor.Create<PVTFluid>(this.DataSource);
             fluid.Model = this;
             fluid.FluidFileName = fileName;
@@ -487,9 +492,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (string.IsNullOrWhiteSpace(fileName))
             {
-                fileName = GetUniqueName();
+                fileName = get_unique_name();
             }
-            this.WriteAccess(false);
+            Util.WriteAccess(this, false);
             MFLFluid fluid = FacadeAccessor.Create<MFLFluid>(this.DataSource);
             fluid.Model = this;
             fluid.FluidFileName = fileName;
@@ -528,7 +533,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public PerforationAnalysisOperation CreatePerforationAnalysisOperation()
         {
             var operation = FacadeAccessor.Create<PerforationAnalysisOperation>(this.DataSource);
-            this.InitializePerforationAnalysisOperation(operation);
+            this.SetDominoReferences(operation);
 
             operation.BoreholeFluidType = BoreholeFluidType.Brine;
             operation.BoreholeFluidDensity = Constants.DefaultBoreholeFluidDensities[operation.BoreholeFluidType];
@@ -541,5 +546,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             return operation;
         }
+    }
+
+    internal static partial class Constants
+    {
+        /// <summary>The density (kg/m3) a perforation analysis starts with for each borehole fluid.</summary>
+        internal static readonly Dictionary<BoreholeFluidType, double> DefaultBoreholeFluidDensities = new Dictionary<BoreholeFluidType, double>
+        {
+            { BoreholeFluidType.Mud, 1198.3 }, { BoreholeFluidType.Brine, 1030.0 }, { BoreholeFluidType.Water, 1000.0 }, { BoreholeFluidType.Gas, 120.0 },
+            { BoreholeFluidType.Oil, 850.0 }, { BoreholeFluidType.Diesel, 832.0 }, { BoreholeFluidType.Acid, 1070.0 },
+        };
     }
 }

@@ -498,7 +498,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>Value of option or null</returns>
         public bool? GetBoolOption(String optionName)
         {
-            BoolOption boolOption = GetBoolOptionObject(optionName);
+            BoolOption boolOption = getModelOption(optionName);
             if (boolOption == null)
             {
                 return null;
@@ -514,7 +514,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>Value of option or default value</returns>
         public bool GetBoolOption(String optionName, bool defaultValue)
         {
-            BoolOption boolOption = GetBoolOptionObject(optionName);
+            BoolOption boolOption = getModelOption(optionName);
             if (boolOption == null)
             {
                 return defaultValue;
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="optionValue">Value to assign to option</param>
         public void SetBoolOption(String optionName, bool optionValue)
         {
-            BoolOption boolOption = GetBoolOptionObject(optionName);
+            BoolOption boolOption = getModelOption(optionName);
             using (INuTransaction transaction = NuDataManager.NewTransaction())
             {
                 if (boolOption != null)
@@ -540,7 +540,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 else
                 {
                     boolOption = FacadeAccessor.Create<BoolOption>(DataSource);
-                    boolOption.Collection = DefaultOptions;
+                    boolOption.Collection = getModelOptions();
                     boolOption.Name = optionName;
                     boolOption.Value = optionValue;
                 }
@@ -555,7 +555,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>Value of option or null</returns>
         public double? GetDefaultOption(String optionName)
         {
-            DefaultOption defaultOption = GetDefaultOptionObject(optionName);
+            DefaultOption defaultOption = getDefaultOption(optionName);
             if (defaultOption == null)
             {
                 return null;
@@ -571,7 +571,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>Value of option or default value</returns>
         public double GetDefaultOption(String optionName, double defaultValue)
         {
-            DefaultOption defaultOption = GetDefaultOptionObject(optionName);
+            DefaultOption defaultOption = getDefaultOption(optionName);
             if (defaultOption == null)
             {
                 return defaultValue;
@@ -586,7 +586,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="optionValue">Value to assign to option</param>
         public DefaultOption SetDefaultOption(String optionName, double optionValue)
         {
-            DefaultOption defaultOption = GetDefaultOptionObject(optionName);
+            DefaultOption defaultOption = getDefaultOption(optionName);
             using (INuTransaction transaction = NuDataManager.NewTransaction())
             {
                 if (defaultOption != null)
@@ -597,7 +597,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 else
                 {
                     defaultOption = FacadeAccessor.Create<DefaultOption>(DataSource);
-                    defaultOption.Collection = DefaultOptions;
+                    defaultOption.Collection = getModelOptions();
                     defaultOption.Name = optionName;
                     defaultOption.Value = optionValue;
                 }
@@ -636,7 +636,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>Value of option or default value</returns>
         public String GetStringOption(String optionName, String defaultValue)
         {
-            StringOption option = GetStringOptionObject(optionName);
+            StringOption option = getStringOption(optionName);
             if (option == null)
             {
                 return defaultValue;
@@ -651,7 +651,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="optionValue">Value to assign to option</param>
         public StringOption SetStringOption(String optionName, String optionValue)
         {
-            StringOption option = GetStringOptionObject(optionName);
+            StringOption option = getStringOption(optionName);
             using (INuTransaction transaction = NuDataManager.NewTransaction())
             {
                 if (option != null)
@@ -662,7 +662,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 else
                 {
                     option = FacadeAccessor.Create<StringOption>(DataSource);
-                    option.Collection = DefaultOptions;
+                    option.Collection = getModelOptions();
                     option.Name = optionName;
                     option.Value = optionValue;
                 }
@@ -676,7 +676,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public DefaultOption GetOrAddDefaultOptionObject(String optionName, double defaultValue)
         {
-            List<DefaultOption> defaultOptionsList = DefaultOptions.Options.OfType<DefaultOption>().ToList<DefaultOption>();
+            List<DefaultOption> defaultOptionsList = getModelOptions().Options.OfType<DefaultOption>().ToList<DefaultOption>();
             DefaultOption targetOption = defaultOptionsList.FirstOrDefault(x => x.Name.Equals(optionName, StringComparison.OrdinalIgnoreCase));
             return targetOption ?? SetDefaultOption(optionName, defaultValue);
         }

@@ -172,7 +172,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private void fire_and_forget_load_seawater_gradient_templates()
         {
-            this.jumonwekvsi7rlkvb15zpvvh55vb9yiqoo = Task.Factory.StartNew(this.LoadAllSeawaterGradientDataTemplates);
+            this._seawaterGradientTemplatesTask = Task.Factory.StartNew(this.LoadAllSeawaterGradientDataTemplates);
         }
 
         private PVTPackageData GetOverallSupportedPVTData()
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return;
             }
 
-            if (SalinityModelType != SalinityModelType.NotDefined)
+            if (SalinityModelType != SalinityModelType.None)
             {
                 if (FluidComponentLibrary.All(x => x.Name != CoreResourceStrings.Chloride))
                 {
@@ -336,24 +336,24 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (FluidComponentLibrary.All(x => x.Name != CoreResourceStrings.Water))
                 {
                     //Every transaction must be call TransactionHelper extension method
-                    TransactionHelper.InsideTransaction(this, ni4lj239imki_94fa6p613l2j0sjygjbsujd7amj9cx3dvezblw7g1qkxnw8ckma65p4bsjz0i);
+                    TransactionHelper.InsideTransaction(this, transaction => CreateFluidComponent(CoreResourceStrings.Water).IsActive = true);
                 }
             }
         }
 
         private void SetPVTAqueousComponents()
         {
-            var precomputedDllFluid = FluidPackage.ConvertToToolboxPVTPackageType();
+            var precomputedDllFluid = FluidPackage.ToPVTFlash();
             var genericDllFluid = new Velroren.Production.PVTServicesWrapper.CompositionalFluid(precomputedDllFluid);
 
             try
             {
-                z4vmhl3smyue1pjy0tpbe = genericDllFluid.ListAqueousComponents();
+                _aqueousComponentsList = genericDllFluid.ListAqueousComponents();
             }
             catch (FluidComponentNotFoundException ex)
             {
                 NuLogger.Write($"Failed to call ListAqueousComponents method " + ex.Message, LogCategories.User, TraceEventType.Error);
-                z4vmhl3smyue1pjy0tpbe = null;
+                _aqueousComponentsList = null;
             }
         }
 
@@ -361,7 +361,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             where TModelCalibrationOperation : ModelCalibrationOperation
         {
             var op = FacadeAccessor.Create<TModelCalibrationOperation>(this.DataSource);
-            op.Initialize();
             op.CalculationVariableType = CalcVariableType.calcOutletPressure;
             op.SwapAngle = this.DefaultFlowCorrelation.SwapAngle;
             op.SetDefaultHeatTransferOptions();
@@ -486,12 +485,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                 ValidationMessageType.Others, otherErrorMessage));
                         }
 
-                        fail.LogErrorReport(CoreResourceStrings.ComponentModelSettings);
+                        FluidModelExtensions.LogErrorReport(fail, CoreResourceStrings.ComponentModelSettings);
                     }
 
                     if (nonHydroCarbonComponents != null && nonHydroCarbonComponents.Any())
                     {
-                        var nonHydroInValidComponents = nonHydroCarbonComponents.Where(s49prz37318n6kp3qr1oe5dafjbgdlwwy76t1x7rxz59).Select(x => x.Name).ToList();
+                        var nonHydroInValidComponents = nonHydroCarbonComponents.Where(x => !IsValidBlackOil(x)).Select(x => x.Name).ToList();
                         if (nonHydroInValidComponents.Any())
                         {
                             string formattednonHydroModifiedComponents = string.Join(",", nonHydroInValidComponents.Select(x => $"'{x}'"));
@@ -530,6 +529,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             return FluidType == FluidMode.fluidCompositional || FluidType == FluidMode.fluidMFL;
         }
+
+        private static readonly object foijid_2zuur6tjja_ltv2kh7 = new object();
 
         public static void EnableCompositionalSupport()
         {

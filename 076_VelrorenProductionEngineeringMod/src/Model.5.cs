@@ -72,25 +72,25 @@ public partial class Model: ModelItem, ICorrosionModel, IDeWaardCorrosionModelOv
 					SeawaterSurfaceTemperature = AirTemperature;
 					break;
 				case "EoS":
-					EoSChanged();
-					ViscosityCorrelationChanged();
-					if (ShouldUpdateViscosityCorrelation() && CanUpdateViscosityCorrelation())
+					InvalidateEoSForFluidPackage();
+					InvalidateViscosityModelForFluidPackage();
+					if (!FluidPackageSupportsCurrentViscosityMethod() && FluidPackageSupportsCurrentEoSMethod())
 					{
-						SetViscosityCorrelation();
+						InvalidateViscosityModelForFluidPackage();
 					}
 					break;
 				case "ViscosityCorrelation":
-					EoSChanged();
-					ViscosityCorrelationChanged();
+					InvalidateEoSForFluidPackage();
+					InvalidateViscosityModelForFluidPackage();
 					break;
 				case "WellGroup":
 				case "FluidPackage":
-					SetViscosityCorrelation();
+					InvalidateViscosityModelForFluidPackage();
 					break;
 				case "PROPERTY_NAME_PLACEHOLDER":
-					if (CanUpdateViscosityCorrelation())
+					if (FluidPackageSupportsCurrentEoSMethod())
 					{
-						SetViscosityCorrelation();
+						InvalidateViscosityModelForFluidPackage();
 					}
 					break;
 				}
@@ -112,7 +112,7 @@ public partial class Model: ModelItem, ICorrosionModel, IDeWaardCorrosionModelOv
 
 			FluidPackage = fluidPackage;
 
-			SetCorrelationsChangedAutomatically();
+			InvalidateCorrelationsForFluidPackage();
 			
 			UpdateEoSandViscosityCorrelation(previousFluidPackage, EoS, ViscosityCorrelation);
 
@@ -123,8 +123,8 @@ public partial class Model: ModelItem, ICorrosionModel, IDeWaardCorrosionModelOv
 			if (IsPreviousOrCurrentFluidPackage(previousFluidPackage, FluidPackage, FluidPackageType.GERG) ||
 			    !IsPreviousOrCurrentFluidPackage(previousFluidPackage, FluidPackage, FluidPackageType.SYMMETRY))
 			{
-				ResetEoSChangedAutomatically();
-				ResetViscosityCorrelationChangedAutomatically();
+				InvalidateEoSForFluidPackage();
+				InvalidateViscosityModelForFluidPackage();
 			}
 			else if (previousFluidPackage.Equals(FluidPackageType.SYMMETRY))
 			{
@@ -170,7 +170,7 @@ public partial class Model: ModelItem, ICorrosionModel, IDeWaardCorrosionModelOv
 			}
 			else
 			{
-				ResetEoSChangedAutomatically();
+				InvalidateEoSForFluidPackage();
 			}
 
 			if (vcMap.ContainsKey(viscosityCorrelation))
@@ -179,7 +179,7 @@ public partial class Model: ModelItem, ICorrosionModel, IDeWaardCorrosionModelOv
 			}
 			else
 			{
-				ResetViscosityCorrelationChangedAutomatically();
+				InvalidateViscosityModelForFluidPackage();
 			}
 		}
 

@@ -86,6 +86,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       public const string SaltComponent = "Salt Component";
 
       public const string Water = @"Water";
+
+      /// <summary>The model option that applies the model's corrosion model to every well and flowline.</summary>
+      public const string UseGlobalCorrosionModelOption = "UseGlobalCorrosionModel";
+
+      /// <summary>The model option that applies the model's MAOP model to every well and flowline.</summary>
+      public const string UseGlobalMAOPModelOption = "UseGlobalMAOPModel";
       #endregion Keywords
 
       #region Global Options Keywords and default values
@@ -176,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       private RiskLimitsValidationHelper steamQualityRiskLimitsValidationHelper;
 
       /// Collection of Modified wells
-      private ModifiedWellsManager _modifiedWellsHandler;
+      private ModifiedWellsManager _modifiedWellsHandler = new ModifiedWellsManager();
 
       private bool _isImportingWell;
 
@@ -240,6 +246,39 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       public IDisposable SuspendModelChanging()
       {
          return new DisposableToken(OnSuspendModelChanging, OnResumeModelChanging, true);
+      }
+
+      private void OnSuspendModelChanging()
+      {
+         Changing -= TheChanging;
+      }
+
+      private void OnResumeModelChanging()
+      {
+         Changing += TheChanging;
+      }
+
+      /// <summary>Stops the model's own change handling while wells are changed in bulk.</summary>
+      private void UnSubscribeFromChanges()
+      {
+         OnSuspendModelChanging();
+      }
+
+      /// <summary>
+      /// Files each tracked well again under its current key (a well exported or imported during the
+      /// suspension may have a new identity) and resumes the model's change handling.
+      /// </summary>
+      private void FixModifiedWellsIndexing()
+      {
+         var changedWells = _modifiedWellsHandler.GetChangedWells();
+         var entries = changedWells.ToList();
+         changedWells.Clear();
+         foreach (var entry in entries)
+         {
+            changedWells[entry.Key] = entry.Value;
+         }
+         OnSuspendModelChanging();
+         OnResumeModelChanging();
       }
 
       #endregion Suspension of folder openage events
@@ -413,7 +452,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
          string wellExportPath = TempRandomFile.GetTempFileName();
          Directory.CreateDirectory(wellExportPath);
 
-         var wells = WellsOfModel();
+         var wells = GetDefaultNetworkWellHeads();
          var wellsTemp = wells.Select(m => Path.Combine(wellExportPath, m.Name) + ".pwi");
          WellheadExporter.ExportMultipleWells(wells, wellsTemp, new TestingImplementation());
          return wellExportPath;
@@ -429,7 +468,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       /// </summary>
       public bool SupportsLocalCorrosionModel
       {
-         get { return CorrosionModel == CorrosionModel.DeWaard || CorrosionModel == CorrosionModel.Tpa; }
+         get { return CorrosionModel == CorrosionModel.deWaard1995 || CorrosionModel == CorrosionModel.Tpa; }
       }
 
       public bool CanWriteCorrosionKeywordForWellsAndFlowlines
@@ -441,7 +480,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if(CorrosionModel == CorrosionModel.None)
                return false;
 
-            if(CorrosionModel == CorrosionModel.DeWaard || CorrosionModel == CorrosionModel.Tpa)
+            if(CorrosionModel == CorrosionModel.deWaard1995 || CorrosionModel == CorrosionModel.Tpa)
             {
                return true;
             }
@@ -458,7 +497,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       #region Overrides of ModelItem
       public IEnumerable<string> GetUnchangedWells()
       {
-         var wells = WellsOfModel();
+         var wells = GetDefaultNetworkWellHeads();
          if(!wells.Any())
          {
             return Enumerable.Empty<string>();
@@ -522,7 +561,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            return FluidPackage == FluidPackageType.MULTIFLASH && SalinityModelType != SalinityModelType.NONE
+            return FluidPackage == FluidPackageType.MULTIFLASH && SalinityModelType != SalinityModelType.None
                ||
                FluidPackage == FluidPackageType.SYMMETRY;
          }
@@ -595,7 +634,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
          {
             if(_aqueousComponentsList == null)
             {
-               BuildAqueousComponentsList();
+               SetPVTAqueousComponents();
             }
             return _aqueousComponentsList;
          }
@@ -603,14 +642,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
       public BoolOption UseGlobalHeatTrasnsferOption
       {
-         get { return GetBoolOptionObject(UseGlobalHeatTransferModel); }
+         get { return getModelOption(Helpers.Internals.ExecutionOptions.UseGlobalHeatTransfer); }
       }
 
       public bool UseGlobalCorrosionModel
       {
          get
          {
-            var option = GetBoolOptionObject(UseGlobalCorrosionModelOption);
+            var option = getModelOption(UseGlobalCorrosionModelOption);
             if(option == null)
                return true;
             return option.Value;
@@ -621,14 +660,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
          get
          {
-            var globalMAOPModelOption = GetBoolOptionObject(UseGlobalMAOPModelOption);
+            var globalMAOPModelOption = getModelOption(UseGlobalMAOPModelOption);
             return globalMAOPModelOption == null || globalMAOPModelOption.Value;
          }
       }
 
       public BoolOption UseGlobalFlowCorrelationOption
       {
-         get { return GetBoolOptionObject(UseGlobalFlowCorrelationModelOption); }
+         get { return getModelOption(Helpers.Internals.ExecutionOptions.UseGlobalFlowCorrelation); }
       }
 
       #endregion Properties
