@@ -22,20 +22,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region QueryProcessor
         internal new partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor
         {
-            protected Query.IConditional GetFlSurveyName(ModelCalibrationOperationAccessor.QueryCriteria criteria,
-                                                         IList<Query.IValueOperand> parameterBindings)
+            protected Query::IConditional GetFlSurveyName(ModelCalibrationOperationAccessor.QueryCriteria criteria,
+                                                         IList<Query::IValueOperand> parameterBindings)
             {
-                Query.IConditional        predicate                        = null;
-                Query.ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
-                if ( (criteria.FlSurveyName.Operator==Query.PredicateOperator.IS_NULL)                   ||
-                     (criteria.FlSurveyName.Operator==Query.PredicateOperator.IS_NOT_NULL) )
+                Query::IConditional        predicate                        = null;
+                Query::ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
+                if ( (criteria.FlSurveyName.Operator==Query::PredicateOperator.IS_NULL)                   ||
+                     (criteria.FlSurveyName.Operator==Query::PredicateOperator.IS_NOT_NULL) )
                 {
                     predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1),
                                                                                                             criteria.FlSurveyName.Operator);
                 }
-                else if ( (criteria.FlSurveyName.Operator!=Query.PredicateOperator.BETWEEN) &&
-                          (criteria.FlSurveyName.Operator!=Query.PredicateOperator.NOT_BETWEEN) )
+                else if ( (criteria.FlSurveyName.Operator!=Query::PredicateOperator.BETWEEN) &&
+                          (criteria.FlSurveyName.Operator!=Query::PredicateOperator.NOT_BETWEEN) )
                 {   ///
                     /// if the IsCaseInsensitive is set to true, then apply the UPPER function to the predicate to test its value.
                     /// Note that as an optimization, we also apply the UPPER to the input value only once instead of every query.
@@ -43,11 +43,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.FlSurveyName.IsCaseInsensitive)
                     {
                         predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
-                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query::ScalarFunctionType.UPPER,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1)),
                             criteria.FlSurveyName.Operator,
                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
-                            Query.QueryDataTypes.NVARCHAR,
+                            Query::QueryDataTypes.NVARCHAR,
                             String.Empty));
                         if (criteria.FlSurveyName.SetConstraintValues != null)
                         {
@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_NAME"), tableReference1),
                                                                                                             criteria.FlSurveyName.Operator,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
-                                                                                                                                                                                Query.QueryDataTypes.NVARCHAR,
+                                                                                                                                                                                Query::QueryDataTypes.NVARCHAR,
                                                                                                                                                                                 String.Empty));
                         if (criteria.FlSurveyName.SetConstraintValues != null)
                         {
@@ -88,25 +88,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return predicate;
             }
 
-            protected Query.IConditional GetFlSurveyOilRate(ModelCalibrationOperationAccessor.QueryCriteria criteria,
-                                                         IList<Query.IValueOperand> parameterBindings)
+            protected Query::IConditional GetFlSurveyOilRate(ModelCalibrationOperationAccessor.QueryCriteria criteria,
+                                                         IList<Query::IValueOperand> parameterBindings)
             {
-                Query.IConditional        predicate                        = null;
-                Query.ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
-                if ( (criteria.FlSurveyOilRate.Operator==Query.PredicateOperator.IS_NULL)                   ||
-                     (criteria.FlSurveyOilRate.Operator==Query.PredicateOperator.IS_NOT_NULL) )
+                Query::IConditional        predicate                        = null;
+                Query::ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
+                if ( (criteria.FlSurveyOilRate.Operator==Query::PredicateOperator.IS_NULL)                   ||
+                     (criteria.FlSurveyOilRate.Operator==Query::PredicateOperator.IS_NOT_NULL) )
                 {
                     predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_OIL_RATE"), tableReference1),
                                                                                                             criteria.FlSurveyOilRate.Operator);
                 }
-                else if ( (criteria.FlSurveyOilRate.Operator!=Query.PredicateOperator.BETWEEN) &&
-                          (criteria.FlSurveyOilRate.Operator!=Query.PredicateOperator.NOT_BETWEEN) )
+                else if ( (criteria.FlSurveyOilRate.Operator!=Query::PredicateOperator.BETWEEN) &&
+                          (criteria.FlSurveyOilRate.Operator!=Query::PredicateOperator.NOT_BETWEEN) )
                 {
                     predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_OIL_RATE"), tableReference1),
                                                                                                             criteria.FlSurveyOilRate.Operator,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
-                                                                                                                                                                                Query.QueryDataTypes.DOUBLE,
+                                                                                                                                                                                Query::QueryDataTypes.DOUBLE,
                                                                                                                                                                                 0.0));
                     if (criteria.FlSurveyOilRate.SetConstraintValues != null)
                     {
@@ -122,20 +122,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return predicate;
             }
 
-            protected Query.IConditional GetFlSurveyPhase(ModelCalibrationOperationAccessor.QueryCriteria criteria,
-                                                         IList<Query.IValueOperand> parameterBindings)
+            protected Query::IConditional GetFlSurveyPhase(ModelCalibrationOperationAccessor.QueryCriteria criteria,
+                                                         IList<Query::IValueOperand> parameterBindings)
             {
-                Query.IConditional        predicate                        = null;
-                Query.ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
-                if ( (criteria.FlSurveyPhase.Operator==Query.PredicateOperator.IS_NULL)                   ||
-                     (criteria.FlSurveyPhase.Operator==Query.PredicateOperator.IS_NOT_NULL) )
+                Query::IConditional        predicate                        = null;
+                Query::ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
+                if ( (criteria.FlSurveyPhase.Operator==Query::PredicateOperator.IS_NULL)                   ||
+                     (criteria.FlSurveyPhase.Operator==Query::PredicateOperator.IS_NOT_NULL) )
                 {
                     predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1),
                                                                                                             criteria.FlSurveyPhase.Operator);
                 }
-                else if ( (criteria.FlSurveyPhase.Operator!=Query.PredicateOperator.BETWEEN) &&
-                          (criteria.FlSurveyPhase.Operator!=Query.PredicateOperator.NOT_BETWEEN) )
+                else if ( (criteria.FlSurveyPhase.Operator!=Query::PredicateOperator.BETWEEN) &&
+                          (criteria.FlSurveyPhase.Operator!=Query::PredicateOperator.NOT_BETWEEN) )
                 {   ///
                     /// if the IsCaseInsensitive is set to true, then apply the UPPER function to the predicate to test its value.
                     /// Note that as an optimization, we also apply the UPPER to the input value only once instead of every query.
@@ -143,11 +143,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.FlSurveyPhase.IsCaseInsensitive)
                     {
                         predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
-                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query::ScalarFunctionType.UPPER,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1)),
                             criteria.FlSurveyPhase.Operator,
                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
-                            Query.QueryDataTypes.NVARCHAR,
+                            Query::QueryDataTypes.NVARCHAR,
                             String.Empty));
                         if (criteria.FlSurveyPhase.SetConstraintValues != null)
                         {
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_PHASE"), tableReference1),
                                                                                                             criteria.FlSurveyPhase.Operator,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
-                                                                                                                                                                                Query.QueryDataTypes.NVARCHAR,
+                                                                                                                                                                                Query::QueryDataTypes.NVARCHAR,
                                                                                                                                                                                 String.Empty));
                         if (criteria.FlSurveyPhase.SetConstraintValues != null)
                         {
@@ -188,20 +188,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return predicate;
             }
 
-            protected Query.IConditional GetFlSurveyType(ModelCalibrationOperationAccessor.QueryCriteria criteria,
-                                                         IList<Query.IValueOperand> parameterBindings)
+            protected Query::IConditional GetFlSurveyType(ModelCalibrationOperationAccessor.QueryCriteria criteria,
+                                                         IList<Query::IValueOperand> parameterBindings)
             {
-                Query.IConditional        predicate                        = null;
-                Query.ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
-                if ( (criteria.FlSurveyType.Operator==Query.PredicateOperator.IS_NULL)                   ||
-                     (criteria.FlSurveyType.Operator==Query.PredicateOperator.IS_NOT_NULL) )
+                Query::IConditional        predicate                        = null;
+                Query::ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
+                if ( (criteria.FlSurveyType.Operator==Query::PredicateOperator.IS_NULL)                   ||
+                     (criteria.FlSurveyType.Operator==Query::PredicateOperator.IS_NOT_NULL) )
                 {
                     predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1),
                                                                                                             criteria.FlSurveyType.Operator);
                 }
-                else if ( (criteria.FlSurveyType.Operator!=Query.PredicateOperator.BETWEEN) &&
-                          (criteria.FlSurveyType.Operator!=Query.PredicateOperator.NOT_BETWEEN) )
+                else if ( (criteria.FlSurveyType.Operator!=Query::PredicateOperator.BETWEEN) &&
+                          (criteria.FlSurveyType.Operator!=Query::PredicateOperator.NOT_BETWEEN) )
                 {   ///
                     /// if the IsCaseInsensitive is set to true, then apply the UPPER function to the predicate to test its value.
                     /// Note that as an optimization, we also apply the UPPER to the input value only once instead of every query.
@@ -209,11 +209,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.FlSurveyType.IsCaseInsensitive)
                     {
                         predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
-                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query.ScalarFunctionType.UPPER,
+                            Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(Query::ScalarFunctionType.UPPER,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1)),
                             criteria.FlSurveyType.Operator,
                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
-                            Query.QueryDataTypes.NVARCHAR,
+                            Query::QueryDataTypes.NVARCHAR,
                             String.Empty));
                         if (criteria.FlSurveyType.SetConstraintValues != null)
                         {
@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_TYPE"), tableReference1),
                                                                                                             criteria.FlSurveyType.Operator,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
-                                                                                                                                                                                Query.QueryDataTypes.NVARCHAR,
+                                                                                                                                                                                Query::QueryDataTypes.NVARCHAR,
                                                                                                                                                                                 String.Empty));
                         if (criteria.FlSurveyType.SetConstraintValues != null)
                         {
@@ -254,25 +254,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return predicate;
             }
 
-            protected Query.IConditional GetFlSurveyWaterGasRatio(ModelCalibrationOperationAccessor.QueryCriteria criteria,
-                                                         IList<Query.IValueOperand> parameterBindings)
+            protected Query::IConditional GetFlSurveyWaterGasRatio(ModelCalibrationOperationAccessor.QueryCriteria criteria,
+                                                         IList<Query::IValueOperand> parameterBindings)
             {
-                Query.IConditional        predicate                        = null;
-                Query.ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
-                if ( (criteria.FlSurveyWaterGasRatio.Operator==Query.PredicateOperator.IS_NULL)                   ||
-                     (criteria.FlSurveyWaterGasRatio.Operator==Query.PredicateOperator.IS_NOT_NULL) )
+                Query::IConditional        predicate                        = null;
+                Query::ISimpleTableReference tableReference1                = GetSimpleTableReference("mco", Model.GetEntity("Seabed.ModelCalibrationOperation"));
+                if ( (criteria.FlSurveyWaterGasRatio.Operator==Query::PredicateOperator.IS_NULL)                   ||
+                     (criteria.FlSurveyWaterGasRatio.Operator==Query::PredicateOperator.IS_NOT_NULL) )
                 {
                     predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_WATER_GAS_RATIO"), tableReference1),
                                                                                                             criteria.FlSurveyWaterGasRatio.Operator);
                 }
-                else if ( (criteria.FlSurveyWaterGasRatio.Operator!=Query.PredicateOperator.BETWEEN) &&
-                          (criteria.FlSurveyWaterGasRatio.Operator!=Query.PredicateOperator.NOT_BETWEEN) )
+                else if ( (criteria.FlSurveyWaterGasRatio.Operator!=Query::PredicateOperator.BETWEEN) &&
+                          (criteria.FlSurveyWaterGasRatio.Operator!=Query::PredicateOperator.NOT_BETWEEN) )
                 {
                     predicate = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference1.QueryEntity.GetAttribute("FL_SURVEY_WATER_GAS_RATIO"), tableReference1),
                                                                                                             criteria.FlSurveyWaterGasRatio.Operator,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
-                                                                                                                                                                                Query.QueryDataTypes.DOUBLE,
+                                                                                                                                                                                Query::QueryDataTypes.DOUBLE,
                                                                                                                                                                                 0.0));
                     if (criteria.FlSurveyWaterGasRatio.SetConstraintValues != null)
                     {

@@ -61,6 +61,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
+        /// <summary>The text an enum value is stored and queried as: its name.</summary>
+        internal static string ConvertToString<TEnum>(TEnum originalValue) where TEnum : struct, Enum
+        {
+            return originalValue.ToString();
+        }
+
         bool IEquatable<IImplModelItem>.Equals(IImplModelItem other)
         {
             return Equals((object)other);
