@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
-			if (!((GISBookmarkSeabedImplAccessor)(object)GetImplAccessor<IImplGISBookmark>(base.DataSource)).CanDeleteBookmark(this))
+			if (!((GISBookmarkSeabedImplAccessor)(object)GetImplAccessor<IImplGISBookmark>(base.DataSource)).CallOnImplRemoving(this))
 			{
 				return false;
 			}

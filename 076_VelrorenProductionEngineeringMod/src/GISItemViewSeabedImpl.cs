@@ -401,7 +401,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
             GISItemViewSeabedImplAccessor gISItemViewSeabedImplAccessor = (GISItemViewSeabedImplAccessor)GetImplAccessor<IImplGISItemView>(DataSource);
-            if (!gISItemViewSeabedImplAccessor.xngs4x94yaf9i(this))
+            if (!gISItemViewSeabedImplAccessor.SeabedOnImplRemoving(this))
             {
                 return false;
             }

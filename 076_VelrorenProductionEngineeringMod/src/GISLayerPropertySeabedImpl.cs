@@ -628,7 +628,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </returns>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deletingObjects)
         {
-            if (!((GISLayerPropertySeabedImplAccessor)this.GetImplAccessor<IImplGISLayerProperty>(this.DataSource)).PreDelete_GCA(this))
+            if (!((GISLayerPropertySeabedImplAccessor)this.GetImplAccessor<IImplGISLayerProperty>(this.DataSource)).OnImplRemoving_session(this))
             {
                 return false;
             }

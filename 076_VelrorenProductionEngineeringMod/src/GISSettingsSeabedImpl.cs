@@ -313,7 +313,7 @@ IImplGISElevationSettings oldValue = GISElevationSettings;
         Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> deletableObjects
         )
         {
-            if (!(((GISSettingsSeabedImplAccessor)GetImplAccessor<IImplGISSettings>(DataSource)).gzm9luglx4cnb(this))) 
+            if (!(((GISSettingsSeabedImplAccessor)GetImplAccessor<IImplGISSettings>(DataSource)).OnImplRemovingAccessor(this))) 
             {
                 return false;
             }

@@ -25,7 +25,7 @@
                       conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("m_gasSpecificGravity"), simpleTableReference), criteria.GasSpecificGravity.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, "ValueOperand"));
                       if (criteria.GasSpecificGravity.SetConstraintValues != null)
                       {
-                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasSpecificGravity.SetConstraintValues)));
+                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.GasSpecificGravity.SetConstraintValues))));
                       }
                       else
                       {
@@ -50,7 +50,7 @@
                       conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("m_kickOffPressure"), simpleTableReference), criteria.KickoffPressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, "ValueOperand"));
                       if (criteria.KickoffPressure.SetConstraintValues != null)
                       {
-                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.KickoffPressure.SetConstraintValues)));
+                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.KickoffPressure.SetConstraintValues))));
                       }
                       else
                       {
@@ -75,7 +75,7 @@
                       conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("m_liquidLevelTop"), simpleTableReference), criteria.LiquidLevelTop.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, "ValueOperand"));
                       if (criteria.LiquidLevelTop.SetConstraintValues != null)
                       {
-                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidLevelTop.SetConstraintValues)));
+                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.LiquidLevelTop.SetConstraintValues))));
                       }
                       else
                       {
@@ -100,7 +100,7 @@
                       conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("m_liquidProdRate"), simpleTableReference), criteria.LiquidProdRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, "ValueOperand"));
                       if (criteria.LiquidProdRate.SetConstraintValues != null)
                       {
-                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidProdRate.SetConstraintValues)));
+                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.LiquidProdRate.SetConstraintValues))));
                       }
                       else
                       {
@@ -125,7 +125,7 @@
                       conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("m_loadingValveDP"), simpleTableReference), criteria.LoadingDP.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, "ValueOperand"));
                       if (criteria.LoadingDP.SetConstraintValues != null)
                       {
-                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LoadingDP.SetConstraintValues)));
+                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.LoadingDP.SetConstraintValues))));
                       }
                       else
                       {
@@ -150,7 +150,7 @@
                       conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("m_locatingDPLatchOpening"), simpleTableReference), criteria.LocatingDpValve.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, "ValueOperand"));
                       if (criteria.LocatingDpValve.SetConstraintValues != null)
                       {
-                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LocatingDpValve.SetConstraintValues)));
+                          parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.LocatingDpValve.SetConstraintValues))));
                       }
                       else
                       {

@@ -44,7 +44,7 @@ public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLD
             IConditional predicate = null;
 
             // Find the first SimpleTableReference specified by the query.
-            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity(typeof(GLDesignOperationKeys).Name));
+            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity("GLDesignOperationKeys"));
 
 
             if (criteria.SubtractPFromPtro.Operator == PredicateOperator.IS_NULL ||
@@ -107,7 +107,7 @@ public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLD
             IConditional predicate = null;
 
             // Find the first SimpleTableReference specified by the query.
-            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity(typeof(GLDesignOperationKeys).Name));
+            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity("GLDesignOperationKeys"));
 
 
             if (criteria.SurfaceClosePD.Operator == PredicateOperator.IS_NULL ||
@@ -170,7 +170,7 @@ public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLD
             IConditional predicate = null;
 
             // Find the first SimpleTableReference specified by the query.
-            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity(typeof(GLDesignOperationKeys).Name));
+            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity("GLDesignOperationKeys"));
 
 
             if (criteria.SurfaceGasTemperature.Operator == PredicateOperator.IS_NULL ||
@@ -233,7 +233,7 @@ public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLD
             IConditional predicate = null;
 
             // Find the first SimpleTableReference specified by the query.
-            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity(typeof(GLDesignOperationKeys).Name));
+            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity("GLDesignOperationKeys"));
 
 
             if (criteria.SurfaceOffset.Operator == PredicateOperator.IS_NULL ||
@@ -296,7 +296,7 @@ public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLD
             IConditional predicate = null;
 
             // Find the first SimpleTableReference specified by the query.
-            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity(typeof(GLDesignOperationKeys).Name));
+            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity("GLDesignOperationKeys"));
 
 
             if (criteria.SurfaceOffsetDP.Operator == PredicateOperator.IS_NULL ||
@@ -359,7 +359,7 @@ public partial class GLDesignOperationSeabedImplAccessor : ImplAccessor<IImplGLD
             IConditional predicate = null;
 
             // Find the first SimpleTableReference specified by the query.
-            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity(typeof(GLDesignOperationKeys).Name));
+            ISimpleTableReference simpleTableReference = GetSimpleTableReference(typeof(ISimpleTableReference).Name, Model.GetEntity("GLDesignOperationKeys"));
 
 
             if (criteria.TargetInjectionRate.Operator == PredicateOperator.IS_NULL ||

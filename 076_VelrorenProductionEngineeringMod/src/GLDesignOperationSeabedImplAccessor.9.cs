@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			protected IConditional GetTestRackTemperature(GLDesignOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{
 				IConditional conditional_ = null;
-				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(55272));
+				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 55272)));
 
 				if (false
 					|| (criteria.TestRackTemperature.Operator == PredicateOperator.IS_NULL)
@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: NULLARY
-					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(6019), tableReference_), criteria.TestRackTemperature.Operator);
+					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 6019)), tableReference_), criteria.TestRackTemperature.Operator);
 					return conditional_;
 				}
 				else if (false
@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: BINARY
-					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(6019), tableReference_), criteria.TestRackTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"testRackTemperatureDimensionless"));
+					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 6019)), tableReference_), criteria.TestRackTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"testRackTemperatureDimensionless"));
 					if (criteria.TestRackTemperature.SetConstraintValues != null)
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TestRackTemperature.SetConstraintValues)));
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			protected IConditional GetTopUnloadingTempType(GLDesignOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{
 				IConditional conditional_ = null;
-				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(55272));
+				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 55272)));
 
 				if (false
 					|| (criteria.TopUnloadingTempType.Operator == PredicateOperator.IS_NULL)
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: NULLARY
-					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(7105), tableReference_), criteria.TopUnloadingTempType.Operator);
+					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 7105)), tableReference_), criteria.TopUnloadingTempType.Operator);
 					return conditional_;
 				}
 				else if (false
@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: BINARY
-					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(7105), tableReference_), criteria.TopUnloadingTempType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, @"parameterDummy"));
+					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 7105)), tableReference_), criteria.TopUnloadingTempType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, @"parameterDummy"));
 					if (criteria.TopUnloadingTempType.SetConstraintValues != null)
 					{
 						var dataValue__ = new String[((System.Collections.Generic.List<UnloadingTempType>)criteria.TopUnloadingTempType.SetConstraintValues).Count];
@@ -108,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			protected IConditional GetTopValveLocationType(GLDesignOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{
 				IConditional conditional_ = null;
-				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(55272));
+				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 55272)));
 
 				if (false
 					|| (criteria.TopValveLocationType.Operator == PredicateOperator.IS_NULL)
@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: NULLARY
-					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(64584), tableReference_), criteria.TopValveLocationType.Operator);
+					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 64584)), tableReference_), criteria.TopValveLocationType.Operator);
 					return conditional_;
 				}
 				else if (false
@@ -127,7 +127,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: BINARY
-					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(64584), tableReference_), criteria.TopValveLocationType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, @"parameterDummy"));
+					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 64584)), tableReference_), criteria.TopValveLocationType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, @"parameterDummy"));
 					if (criteria.TopValveLocationType.SetConstraintValues != null)
 					{
 						var dataValue__ = new String[((System.Collections.Generic.List<TopValveLocationType>)criteria.TopValveLocationType.SetConstraintValues).Count];
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			protected IConditional GetTransferFactorpProd(GLDesignOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{
 				IConditional conditional_ = null;
-				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(55272));
+				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 55272)));
 
 				if (false
 					|| (criteria.TransferFactorpProd.Operator == PredicateOperator.IS_NULL)
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: NULLARY
-					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(23689), tableReference_), criteria.TransferFactorpProd.Operator);
+					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 23689)), tableReference_), criteria.TransferFactorpProd.Operator);
 					return conditional_;
 				}
 				else if (false
@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: BINARY
-					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(23689), tableReference_), criteria.TransferFactorpProd.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"transferFactorpProdDimensionless"));
+					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 23689)), tableReference_), criteria.TransferFactorpProd.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"transferFactorpProdDimensionless"));
 					if (criteria.TransferFactorpProd.SetConstraintValues != null)
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TransferFactorpProd.SetConstraintValues)));
@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			protected IConditional GetTransferFactorpProdpInj(GLDesignOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{
 				IConditional conditional_ = null;
-				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(55272));
+				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 55272)));
 
 				if (false
 					|| (criteria.TransferFactorpProdpInj.Operator == PredicateOperator.IS_NULL)
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: NULLARY
-					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(7484), tableReference_), criteria.TransferFactorpProdpInj.Operator);
+					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 7484)), tableReference_), criteria.TransferFactorpProdpInj.Operator);
 					return conditional_;
 				}
 				else if (false
@@ -212,7 +212,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: BINARY
-					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(7484), tableReference_), criteria.TransferFactorpProdpInj.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"transferFactorpProdpInjDimensionless"));
+					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 7484)), tableReference_), criteria.TransferFactorpProdpInj.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"transferFactorpProdpInjDimensionless"));
 					if (criteria.TransferFactorpProdpInj.SetConstraintValues != null)
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TransferFactorpProdpInj.SetConstraintValues)));
@@ -231,7 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			protected IConditional GetTransferFactorType(GLDesignOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{
 				IConditional conditional_ = null;
-				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(55272));
+				ISimpleTableReference tableReference_ = this.GetSimpleTableReference(@"T1", this.Model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 55272)));
 
 				if (false
 					|| (criteria.TransferFactorType.Operator == PredicateOperator.IS_NULL)
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: NULLARY
-					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(26916), tableReference_), criteria.TransferFactorType.Operator);
+					conditional_ = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 26916)), tableReference_), criteria.TransferFactorType.Operator);
 					return conditional_;
 				}
 				else if (false
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					
 					//Operator is of type: BINARY
-					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(26916), tableReference_), criteria.TransferFactorType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, @"parameterDummy"));
+					conditional_ = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 26916)), tableReference_), criteria.TransferFactorType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, @"parameterDummy"));
 					if (criteria.TransferFactorType.SetConstraintValues != null)
 					{
 						var dataValue__ = new String[((System.Collections.Generic.List<TransferFactorType>)criteria.TransferFactorType.SetConstraintValues).Count];

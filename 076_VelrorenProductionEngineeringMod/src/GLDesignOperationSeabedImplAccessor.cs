@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private GLDesignOperationSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) : base(dataSource, host, associationService) {
 			// Subscribed in the constructor so the handler is attached before any removal can be
 			// raised through this instance; it stays attached for the accessor's lifetime.
-			this.ImplRemoving += new EventHandler<ImplDeletingEventArgs<IImplGLDesignOperation>>(this.t6aoajir_1ie2za90zjfrjw);
+			this.ImplRemoving += new EventHandler<ImplDeletingEventArgs<IImplGLDesignOperation>>(this.OnImplDeleting);
 		}
 
 		protected override StringDataModelType DataModelType
@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				// Always returns the same static type, so every instance reports one data model
 				// type.
-				return GLDesignOperationSeabedImplAccessor.iwcq1hv3uzpwggtu;
+				return GLDesignOperationSeabedImplAccessor.ms_MassTransferOperationType;
 			}
 		}
 		

@@ -257,7 +257,7 @@ internal GasLiftInjectionSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAc
 #region Methods
 internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 {
-if (!((GasLiftInjectionSeabedImplAccessor)GetImplAccessor<IImplGasLiftInjection>(DataSource)).CanDeleteGasLiftInjection(this))
+if (!((GasLiftInjectionSeabedImplAccessor)GetImplAccessor<IImplGasLiftInjection>(DataSource)).ExposedOnImplRemoving(this))
 {
 return false;
 }

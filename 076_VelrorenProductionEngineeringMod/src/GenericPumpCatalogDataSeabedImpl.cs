@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if ((!((GenericPumpCatalogDataSeabedImplAccessor)(base.GetImplAccessor<IImplGenericPumpCatalogData>(base.DataSource))).CanDelete(this)))
+            if ((!((GenericPumpCatalogDataSeabedImplAccessor)(base.GetImplAccessor<IImplGenericPumpCatalogData>(base.DataSource))).Internal_OnImplRemoving(this)))
             {
                 return false;
             }

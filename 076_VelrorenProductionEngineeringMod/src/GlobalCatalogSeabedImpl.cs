@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal virtual bool CanDelete ( Common.DomainObjectCollection<Common.AbstractDOGObject> deleteCandidates )
 		{
 			Common.DomainObjectCollection<Common.AbstractDOGObject> objectsToDelete = deleteCandidates;
-			if ( ! ((GlobalCatalogSeabedImplAccessor)GetImplAccessor<IImplGlobalCatalog>(DataSource)).lsr8ooezz4128(this))
+			if ( ! ((GlobalCatalogSeabedImplAccessor)GetImplAccessor<IImplGlobalCatalog>(DataSource)).RaiseImplRemoving(this))
 			{
 				return false;
 			}

@@ -500,7 +500,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
       internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
       {
-          if(!((GroupEntitySeabedImplAccessor)GetImplAccessor<IImplGroupEntity>(DataSource)).PreDeleteCheck(this))
+          if(!((GroupEntitySeabedImplAccessor)GetImplAccessor<IImplGroupEntity>(DataSource)).OnImplRemovingTester(this))
               return false;
           var txn = Infrastructure.Data.NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
           if (mGroupItemIds.TrueForAll(GetGroupItemIdsQuery, impl => ((GroupItemIdSeabedImpl)impl).CanDelete(objectsToDelete)))

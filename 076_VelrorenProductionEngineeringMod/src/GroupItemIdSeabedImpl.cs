@@ -254,7 +254,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region Delete Methods
         internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((GroupItemIdSeabedImplAccessor)GetImplAccessor<IImplGroupItemId>(DataSource)).CanDelete(this))
+            if (!((GroupItemIdSeabedImplAccessor)GetImplAccessor<IImplGroupItemId>(DataSource)).InvokeOnImplRemoving(this))
             {
                 return false;
             }

@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </returns>
         internal override Boolean CanDelete(DomainObjectCollection<AbstractDOGObject> exceptions)
         {
-            if (!((IPRModelDataPointSeabedImplAccessor)GetImplAccessor<IImplIPRModelDataPoint>(base.DataSource)).CanDelete(this))
+            if (!((IPRModelDataPointSeabedImplAccessor)GetImplAccessor<IImplIPRModelDataPoint>(base.DataSource)).CheckImplRemovalConstraints(this))
             {
                 return false;
             }

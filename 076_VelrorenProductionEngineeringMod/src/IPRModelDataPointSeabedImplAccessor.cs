@@ -179,20 +179,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.BottomHoleFlowingPressure.Operator == PredicateOperator.IS_NULL || criteria.BottomHoleFlowingPressure.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     resultIf = StarfishQueryFactory.CreatePredicate(
-                        operand: StarfishQueryFactory.CreateAttributeOperand(
+                        StarfishQueryFactory.CreateAttributeOperand(
                             simpleTableReference.QueryEntity.GetAttribute(@"BottomHoleFlowingPressure"),
-                            queryEntity: simpleTableReference), 
-                        comparisonOperator: criteria.BottomHoleFlowingPressure.Operator);
+                            simpleTableReference), 
+                        criteria.BottomHoleFlowingPressure.Operator);
                     return resultIf;
                 }
                 if (criteria.BottomHoleFlowingPressure.Operator != PredicateOperator.BETWEEN && criteria.BottomHoleFlowingPressure.Operator != PredicateOperator.NOT_BETWEEN)
                 {
                     resultIf = StarfishQueryFactory.CreateBinaryPredicate(
-                        leftOperand: StarfishQueryFactory.CreateAttributeOperand(
+                        StarfishQueryFactory.CreateAttributeOperand(
                             simpleTableReference.QueryEntity.GetAttribute(@"BottomHoleFlowingPressure"),
-                            queryEntity: simpleTableReference), 
-                        comparisonOperator: criteria.BottomHoleFlowingPressure.Operator,
-                        rightOperand: StarfishQueryFactory.CreateParameterOperand(
+                            simpleTableReference), 
+                        criteria.BottomHoleFlowingPressure.Operator,
+                        StarfishQueryFactory.CreateParameterOperand(
                             parameterBindings.Count,
                             QueryDataTypes.DOUBLE,
                             "BottomHoleFlowingPressure"));
@@ -217,29 +217,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.CompletionModel.Operator == PredicateOperator.IS_NULL)
                 {
                     var nullTest = StarfishQueryFactory.CreatePredicate(
-                                        operand: StarfishQueryFactory.CreateAttributeOperand(
-                                            queryAttribute: entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
-                                            queryEntity: simpleTableReference),
-                                        comparisonOperator: PredicateOperator.IS_NULL);
+                                        StarfishQueryFactory.CreateAttributeOperand(
+                                            entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
+                                            simpleTableReference),
+                                        PredicateOperator.IS_NULL);
                     return nullTest;
                 }
                 if (criteria.CompletionModel.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     var notNullTest = StarfishQueryFactory.CreatePredicate(
-                                        operand: StarfishQueryFactory.CreateAttributeOperand(
-                                            queryAttribute: entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
+                                        StarfishQueryFactory.CreateAttributeOperand(
+                                            entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
                                             queryEntity:simpleTableReference),
-                                        comparisonOperator: PredicateOperator.IS_NOT_NULL);
+                                        PredicateOperator.IS_NOT_NULL);
                     return notNullTest;
                 }
                 if (criteria.CompletionModel.Operator == PredicateOperator.EQUAL_TO)
                 {
                     var compare = StarfishQueryFactory.CreateBinaryPredicate(
-                                        leftOperand: StarfishQueryFactory.CreateAttributeOperand(
-                                            queryAttribute: entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
-                                            queryEntity: simpleTableReference),
-                                        comparisonOperator: PredicateOperator.EQUAL_TO, 
-                                        rightOperand: StarfishQueryFactory.CreateParameterOperand(
+                                        StarfishQueryFactory.CreateAttributeOperand(
+                                            entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
+                                            simpleTableReference),
+                                        PredicateOperator.EQUAL_TO, 
+                                        StarfishQueryFactory.CreateParameterOperand(
                                             parameterBindings.Count,
                                             QueryDataTypes.INTEGER,
                                             "MultiPointIPRModelSeabedId",
@@ -250,11 +250,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.CompletionModel.Operator == PredicateOperator.NOT_EQUAL_TO)
                 {
                     var notCompare = StarfishQueryFactory.CreateBinaryPredicate(
-                                    leftOperand: StarfishQueryFactory.CreateAttributeOperand(
-                                        queryAttribute: entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
-                                        queryEntity: simpleTableReference),
-                                        comparisonOperator: PredicateOperator.NOT_EQUAL_TO,
-                                        rightOperand: StarfishQueryFactory.CreateParameterOperand(
+                                    StarfishQueryFactory.CreateAttributeOperand(
+                                        entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
+                                        simpleTableReference),
+                                        PredicateOperator.NOT_EQUAL_TO,
+                                        StarfishQueryFactory.CreateParameterOperand(
                                             parameterBindings.Count,
                                             QueryDataTypes.INTEGER,
                                             "MultiPointIPRModelSeabedId",
@@ -266,11 +266,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.CompletionModel.Operator == PredicateOperator.IN)
                 {                
                     var resultIf = StarfishQueryFactory.CreateBinaryPredicate(
-                                        leftOperand: StarfishQueryFactory.CreateAttributeOperand(
-                                            queryAttribute: entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
-                                            queryEntity: simpleTableReference),
-                                        comparisonOperator: PredicateOperator.IN,
-                                        rightOperand: StarfishQueryFactory.CreateParameterOperand(
+                                        StarfishQueryFactory.CreateAttributeOperand(
+                                            entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
+                                            simpleTableReference),
+                                        PredicateOperator.IN,
+                                        StarfishQueryFactory.CreateParameterOperand(
                                             parameterBindings.Count,
                                             QueryDataTypes.INTEGER,
                                             "MultiPointIPRModelSeabedId",
@@ -293,11 +293,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.CompletionModel.Operator == PredicateOperator.NOT_IN)
                 {
                     var notCompareList = StarfishQueryFactory.CreateBinaryPredicate(
-                                leftOperand: StarfishQueryFactory.CreateAttributeOperand(
-                                    queryAttribute: entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
-                                    queryEntity: simpleTableReference),
-                                    comparisonOperator: PredicateOperator.NOT_IN, 
-                                    rightOperand: StarfishQueryFactory.CreateParameterOperand(
+                                StarfishQueryFactory.CreateAttributeOperand(
+                                    entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
+                                    simpleTableReference),
+                                    PredicateOperator.NOT_IN, 
+                                    StarfishQueryFactory.CreateParameterOperand(
                                         parameterBindings.Count,
                                         QueryDataTypes.INTEGER,
                                         "MultiPointIPRModelSeabedId",
@@ -332,20 +332,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.GasFlowRate.Operator == PredicateOperator.IS_NULL || criteria.GasFlowRate.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     resultIf = StarfishQueryFactory.CreatePredicate(
-                        operand: StarfishQueryFactory.CreateAttributeOperand(
+                        StarfishQueryFactory.CreateAttributeOperand(
                             simpleTableReference.QueryEntity.GetAttribute(@"GasFlowRate"),
-                            queryEntity: simpleTableReference), 
-                        comparisonOperator: criteria.GasFlowRate.Operator);
+                            simpleTableReference), 
+                        criteria.GasFlowRate.Operator);
                     return resultIf;
                 }
                 if (criteria.GasFlowRate.Operator != PredicateOperator.BETWEEN && criteria.GasFlowRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
                     resultIf = StarfishQueryFactory.CreateBinaryPredicate(
-                        leftOperand: StarfishQueryFactory.CreateAttributeOperand(
+                        StarfishQueryFactory.CreateAttributeOperand(
                             simpleTableReference.QueryEntity.GetAttribute(@"GasFlowRate"),
-                            queryEntity: simpleTableReference), 
-                        comparisonOperator: criteria.GasFlowRate.Operator,
-                        rightOperand: StarfishQueryFactory.CreateParameterOperand(
+                            simpleTableReference), 
+                        criteria.GasFlowRate.Operator,
+                        StarfishQueryFactory.CreateParameterOperand(
                             parameterBindings.Count,
                             QueryDataTypes.DOUBLE,
                             "GasFlowRate"));
@@ -369,20 +369,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.OilFlowRate.Operator == PredicateOperator.IS_NULL || criteria.OilFlowRate.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     resultIf = StarfishQueryFactory.CreatePredicate(
-                        operand: StarfishQueryFactory.CreateAttributeOperand(
+                        StarfishQueryFactory.CreateAttributeOperand(
                             simpleTableReference.QueryEntity.GetAttribute(@"OilFlowRate"),
-                            queryEntity: simpleTableReference), 
-                        comparisonOperator: criteria.OilFlowRate.Operator);
+                            simpleTableReference), 
+                        criteria.OilFlowRate.Operator);
                     return resultIf;
                 }
                 if (criteria.OilFlowRate.Operator != PredicateOperator.BETWEEN && criteria.OilFlowRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
                     resultIf = StarfishQueryFactory.CreateBinaryPredicate(
-                        leftOperand: StarfishQueryFactory.CreateAttributeOperand(
+                        StarfishQueryFactory.CreateAttributeOperand(
                             simpleTableReference.QueryEntity.GetAttribute(@"OilFlowRate"),
-                            queryEntity: simpleTableReference), 
-                        comparisonOperator: criteria.OilFlowRate.Operator,
-                        rightOperand: StarfishQueryFactory.CreateParameterOperand(
+                            simpleTableReference), 
+                        criteria.OilFlowRate.Operator,
+                        StarfishQueryFactory.CreateParameterOperand(
                             parameterBindings.Count,
                             QueryDataTypes.DOUBLE,
                             "OilFlowRate"));
@@ -406,20 +406,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.WaterFlowRate.Operator == PredicateOperator.IS_NULL || criteria.WaterFlowRate.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     resultIf = StarfishQueryFactory.CreatePredicate(
-                        operand: StarfishQueryFactory.CreateAttributeOperand(
+                        StarfishQueryFactory.CreateAttributeOperand(
                             simpleTableReference.QueryEntity.GetAttribute(@"WaterFlowRate"),
-                            queryEntity: simpleTableReference), 
-                        comparisonOperator: criteria.WaterFlowRate.Operator);
+                            simpleTableReference), 
+                        criteria.WaterFlowRate.Operator);
                     return resultIf;
                 }
                 if (criteria.WaterFlowRate.Operator != PredicateOperator.BETWEEN && criteria.WaterFlowRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
                     resultIf = StarfishQueryFactory.CreateBinaryPredicate(
-                        leftOperand: StarfishQueryFactory.CreateAttributeOperand(
+                        StarfishQueryFactory.CreateAttributeOperand(
                             simpleTableReference.QueryEntity.GetAttribute(@"WaterFlowRate"),
-                            queryEntity: simpleTableReference), 
-                        comparisonOperator: criteria.WaterFlowRate.Operator,
-                        rightOperand: StarfishQueryFactory.CreateParameterOperand(
+                            simpleTableReference), 
+                        criteria.WaterFlowRate.Operator,
+                        StarfishQueryFactory.CreateParameterOperand(
                             parameterBindings.Count,
                             QueryDataTypes.DOUBLE,
                             "WaterFlowRate"));

@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       Type sourceType = typeof(int);
       if(((object)originalValue).GetType() == sourceType)
-        return Convert.ToBoolean(originalValue);
+        return System.Convert.ToBoolean(originalValue);
       return ConvertToBoolean(originalValue);
     }
 
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       Type sourceType = typeof(bool);
       if(((object)originalValue).GetType() == sourceType)
-        return Convert.ToInt32(originalValue);
+        return System.Convert.ToInt32(originalValue);
       return ConvertToInt32(originalValue);
     }
 
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     {
     
-      if(!((FluidComponentSeabedImplAccessor)GetImplAccessor<IImplFluidComponent>(DataSource)).CanDelete(this))
+      if(!((FluidComponentSeabedImplAccessor)GetImplAccessor<IImplFluidComponent>(DataSource)).OnImplRemoving(this))
         return false;
 
         INuTransaction txn = NuDataManager.TransactionManager.GetCurrent((object)OdtTransactionManager.DefaultCurrentContext);

@@ -449,7 +449,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deleteCandidates)
 		{
 			DomainObjectCollection<AbstractDOGObject> objectsToDelete = deleteCandidates;
-			if ((!(((InjectorSeabedImplAccessor)(base.GetImplAccessor<IImplInjector>(base.DataSource))).p443_7d0gj1d5(this))))
+			if ((!(((InjectorSeabedImplAccessor)(base.GetImplAccessor<IImplInjector>(base.DataSource))).ImplRemovingInternal(this))))
 			{
 				return false;
 			}

@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[CodeGenVersion("6.2.20.0")]
 		internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> dependents)
 		{
-			if (!((InvolvedEntitySeabedImplAccessor) GetImplAccessor<IImplInvolvedEntity>(DataSource)).CanDeleteObject(this)) {
+			if (!((InvolvedEntitySeabedImplAccessor) GetImplAccessor<IImplInvolvedEntity>(DataSource)).OnImplRemoving(this)) {
 				return false;
 			}
 			return this.CanDeleteSource(dependents);

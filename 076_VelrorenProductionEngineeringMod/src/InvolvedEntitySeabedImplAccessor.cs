@@ -772,7 +772,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 // make sure that final table reference for INVOLVED_ENTITY always exists
                 TableReferences["INVRoot"] = StarfishQueryFactory.CreateSimpleTableReference(Model.GetEntity(@"INVOLVED_ENTITY"), @"INVRoot");
                 IEntityDefinition involvedEntityDef = Model.GetEntity(@"INVOLVED_ENTITY");
-                ISimpleTableReference involvedEntityStructuredTableRef = GetSimpleTableReference(@"INVRoot", involvedEntityDef);
+                ISimpleTableReference rootTableRef = GetSimpleTableReference(@"INVRoot", involvedEntityDef);
                 return hasGoodRefs;
             }
             #endregion

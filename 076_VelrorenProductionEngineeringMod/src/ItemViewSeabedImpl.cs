@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [ExcludeFromCodeCoverage]
         internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> coll)
         {
-            if (!((ItemViewSeabedImplAccessor)GetImplAccessor<IImplItemView>(this.DataSource)).CanDelete(this))
+            if (!((ItemViewSeabedImplAccessor)GetImplAccessor<IImplItemView>(this.DataSource)).UI_OnImplRemoving(this))
                 return false;
 
             INuTransaction currentTransaction = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext); 

@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> imports)
 		{
 			JunctionSeabedImplAccessor accessor = (JunctionSeabedImplAccessor)GetImplAccessor<IImplJunction>(DataSource);
-			if (!accessor.CanDelete(this)) {
+			if (!accessor.RemovingOnImplRemoving(this)) {
 				return false;
 			}
 			

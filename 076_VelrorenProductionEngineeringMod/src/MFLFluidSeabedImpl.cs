@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> objectsToDelete)
         {
-            if (!((MFLFluidSeabedImplAccessor)GetImplAccessor<IImplMFLFluid>(this.DataSource)).x777s5l_5mdqv(this))
+            if (!((MFLFluidSeabedImplAccessor)GetImplAccessor<IImplMFLFluid>(this.DataSource)).RaiseImplRemoving(this))
             {
                 return false;
             }

@@ -275,7 +275,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(Toolkit.Common.DomainObjectCollection<Toolkit.Common.AbstractDOGObject> checkedObjects)
 		{
 			bool flag = false;
-			flag = ((MeasuredDataPointSeabedImplAccessor) GetImplAccessor<IImplMeasuredDataPoint>(DataSource)).CanDelete(this);
+			flag = ((MeasuredDataPointSeabedImplAccessor) GetImplAccessor<IImplMeasuredDataPoint>(DataSource)).OnImplRemoving(this);
 			
 			if (!flag) {
 				return flag;

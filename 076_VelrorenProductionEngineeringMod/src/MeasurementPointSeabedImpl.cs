@@ -219,7 +219,7 @@ public abstract class MeasurementPointSeabedImpl : NamedItemSeabedImpl, IImplMea
 
 	internal override bool CanDelete(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<AbstractDOGObject> cascaded)
 	{
-		if(!((MeasurementPointSeabedImplAccessor)GetImplAccessor<IImplMeasurementPoint>(DataSource)).CheckIfAttributeCanBeUpdated(this))
+		if(!((MeasurementPointSeabedImplAccessor)GetImplAccessor<IImplMeasurementPoint>(DataSource)).OnImplRemoving(this))
 		{
 			return false;
 		}

@@ -533,9 +533,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
           
 
           var entity =Model.GetEntity (ModelConstants .OSBPBAGSEABED_ENTITY_TYPE_NAME);
-          var tableRef =GetSimpleTableReference (ModelConstants .ENTITY_ALIAS,entity) ;
+          var rootTableRef =GetSimpleTableReference (ModelConstants .ENTITY_ALIAS,entity) ;
 
-          conditions.Add(StarfishQueryFactory.CreateBinaryPredicate (StarfishQueryFactory.CreateAttributeOperand (entity.GetAttribute (ModelConstants .ENTITY_ATTRIBUTE_NAME_PARENT_ID),tableRef),Velroren .Production .Engineering .Model .Infrastructure .Toolkit .Query .PredicateOperator.EQUAL_TO,StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,Velroren.Production.Engineering.Model.Infrastructure .Toolkit.Query.QueryDataTypes .VARCHAR,ModelConstants.ENTITY_ATTRIBUTE_NAME_PARENT_ID,0))  );
+          conditions.Add(StarfishQueryFactory.CreateBinaryPredicate (StarfishQueryFactory.CreateAttributeOperand (entity.GetAttribute (ModelConstants .ENTITY_ATTRIBUTE_NAME_PARENT_ID),rootTableRef),Velroren .Production .Engineering .Model .Infrastructure .Toolkit .Query .PredicateOperator.EQUAL_TO,StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,Velroren.Production.Engineering.Model.Infrastructure .Toolkit.Query.QueryDataTypes .VARCHAR,ModelConstants.ENTITY_ATTRIBUTE_NAME_PARENT_ID,0))  );
           parameterBindings.Add(StarfishQueryFactory.CreateValueOperand (StarfishQueryFactory.CreateDataValue(ModelConstants .OSBPBAGSEABED_ENTITY_TYPE_NAME   )));
 
         return success;

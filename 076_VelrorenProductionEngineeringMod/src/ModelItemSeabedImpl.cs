@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         internal static int ConvertToInt32Internal(object value)
         {
-            return Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+            return System.Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>The text an enum value is stored and queried as: its name.</summary>

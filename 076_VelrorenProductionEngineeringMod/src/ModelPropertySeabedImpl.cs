@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> dependents) {
-            if (!(((ModelPropertySeabedImplAccessor) GetImplAccessor<IImplModelProperty>(DataSource)).CanDelete(this))) {
+            if (!(((ModelPropertySeabedImplAccessor) GetImplAccessor<IImplModelProperty>(DataSource)).executeBaseOnImplRemoving(this))) {
                 return false;
             }
 

@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			var localObjectsToDelete = objectsToDelete;
 
-			if (!((ModelSeabedImplAccessor)GetImplAccessor<IImplModel>(DataSource)).ModelSeabedImpl_FlowrateUsedByActual(this))
+			if (!((ModelSeabedImplAccessor)GetImplAccessor<IImplModel>(DataSource)).CustomImplRemoving(this))
 			{
 				return false;
 			}

@@ -39,13 +39,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference tableReference = base.GetSimpleTableReference("model", Model.GetEntity("ModelItem"));
                 if (criteria.CriticalPropCorrelation.Operator == PredicateOperator.IS_NULL || criteria.CriticalPropCorrelation.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IAttribute attribute = tableReference.QueryEntity.GetAttribute("PropCorrelation");
+                    IAttributeDefinition attribute = tableReference.QueryEntity.GetAttribute("PropCorrelation");
                     condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(attribute, tableReference), criteria.CriticalPropCorrelation.Operator);
                     return condition;
                 }
                 if (criteria.CriticalPropCorrelation.Operator != PredicateOperator.BETWEEN && criteria.CriticalPropCorrelation.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    IAttribute attribute = tableReference.QueryEntity.GetAttribute("PropCorrelation");
+                    IAttributeDefinition attribute = tableReference.QueryEntity.GetAttribute("PropCorrelation");
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(attribute, tableReference), criteria.CriticalPropCorrelation.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, DataStore.SeabedDataStore.MSSQLICCompatibleCollation));
                     if (criteria.CriticalPropCorrelation.SetConstraintValues != null)
                     {
@@ -72,13 +72,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference tableReference = base.GetSimpleTableReference("model", Model.GetEntity("ModelItem"));
                 if (criteria.DefaultCompositionPPMethod.Operator == PredicateOperator.IS_NULL || criteria.DefaultCompositionPPMethod.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IAttribute attribute = tableReference.QueryEntity.GetAttribute("DefaultPPMethod");
+                    IAttributeDefinition attribute = tableReference.QueryEntity.GetAttribute("DefaultPPMethod");
                     condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(attribute, tableReference), criteria.DefaultCompositionPPMethod.Operator);
                     return condition;
                 }
                 if (criteria.DefaultCompositionPPMethod.Operator != PredicateOperator.BETWEEN && criteria.DefaultCompositionPPMethod.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    IAttribute attribute = tableReference.QueryEntity.GetAttribute("DefaultPPMethod");
+                    IAttributeDefinition attribute = tableReference.QueryEntity.GetAttribute("DefaultPPMethod");
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(attribute, tableReference), criteria.DefaultCompositionPPMethod.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, DataStore.SeabedDataStore.MSSQLICCompatibleCollation));
                     if (criteria.DefaultCompositionPPMethod.SetConstraintValues != null)
                     {
@@ -105,13 +105,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference tableReference = base.GetSimpleTableReference("model", Model.GetEntity("ModelItem"));
                 if (criteria.DefaultCompositionSingle.Operator == PredicateOperator.IS_NULL || criteria.DefaultCompositionSingle.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IAttribute attribute = tableReference.QueryEntity.GetAttribute("DefaultSingleCompMethod");
+                    IAttributeDefinition attribute = tableReference.QueryEntity.GetAttribute("DefaultSingleCompMethod");
                     condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(attribute, tableReference), criteria.DefaultCompositionSingle.Operator);
                     return condition;
                 }
                 if (criteria.DefaultCompositionSingle.Operator != PredicateOperator.BETWEEN && criteria.DefaultCompositionSingle.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    IAttribute attribute = tableReference.QueryEntity.GetAttribute("DefaultSingleCompMethod");
+                    IAttributeDefinition attribute = tableReference.QueryEntity.GetAttribute("DefaultSingleCompMethod");
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(attribute, tableReference), criteria.DefaultCompositionSingle.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, DataStore.SeabedDataStore.MSSQLICCompatibleCollation));
                     if (criteria.DefaultCompositionSingle.SetConstraintValues != null)
                     {
@@ -138,13 +138,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference tableReference = base.GetSimpleTableReference("model", Model.GetEntity("ModelItem"));
                 if (criteria.DefaultCompositionTHMethod.Operator == PredicateOperator.IS_NULL || criteria.DefaultCompositionTHMethod.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IAttribute attribute = tableReference.QueryEntity.GetAttribute("DefaultTHMethod");
+                    IAttributeDefinition attribute = tableReference.QueryEntity.GetAttribute("DefaultTHMethod");
                     condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(attribute, tableReference), criteria.DefaultCompositionTHMethod.Operator);
                     return condition;
                 }
                 if (criteria.DefaultCompositionTHMethod.Operator != PredicateOperator.BETWEEN && criteria.DefaultCompositionTHMethod.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    IAttribute attribute = tableReference.QueryEntity.GetAttribute("DefaultTHMethod");
+                    IAttributeDefinition attribute = tableReference.QueryEntity.GetAttribute("DefaultTHMethod");
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(attribute, tableReference), criteria.DefaultCompositionTHMethod.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, DataStore.SeabedDataStore.MSSQLICCompatibleCollation));
                     if (criteria.DefaultCompositionTHMethod.SetConstraintValues != null)
                     {

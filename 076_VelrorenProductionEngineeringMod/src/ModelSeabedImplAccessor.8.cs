@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             #region Generate the data parameter containing the set of values - criteria.Name.SetConstraintValues
 
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.Name.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.Name.SetConstraintValues))));
 
                             #endregion
                         }
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             #region Generate the data parameter containing the set of values - criteria.NetBottomKeywords.SetConstraintValues
 
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.NetBottomKeywords.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.NetBottomKeywords.SetConstraintValues))));
 
                             #endregion
                         }
@@ -276,7 +276,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         #region Generate the data parameter containing the set of values - criteria.NetMaxIterations.SetConstraintValues
 
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.NetMaxIterations.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.NetMaxIterations.SetConstraintValues))));
 
                         #endregion
                     }
@@ -402,7 +402,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         #region Generate the data parameter containing the set of values - criteria.NetTolerance.SetConstraintValues
 
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.NetTolerance.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.NetTolerance.SetConstraintValues))));
 
                         #endregion
                     }

@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private ModelSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
             : base((IStructuredDataSource)dataSource, host, associationService)
         {
-            this.ImplRemoving += new EventHandler<ImplDeletingEventArgs<IImplModel>>(yjoj6yw4udq0myambvdsrx7);
+            this.ImplRemoving += new EventHandler<ImplDeletingEventArgs<IImplModel>>(HandleDeletingImplEvent);
         }
 
         #endregion // Private constructor.
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return tbo3gjgfz_n41hio;
+                return seabedModelsType;
             }
         }
 

@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		}
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deletedCollection)
 		{
-			if (!((MultiPhaseFlowCorrelationSeabedImplAccessor)this.GetImplAccessor<IImplMultiPhaseFlowCorrelation>(this.DataSource)).ValidateDelete(this))
+			if (!((MultiPhaseFlowCorrelationSeabedImplAccessor)this.GetImplAccessor<IImplMultiPhaseFlowCorrelation>(this.DataSource)).OnImplRemoving(this))
 			{
 				return false;
 			}

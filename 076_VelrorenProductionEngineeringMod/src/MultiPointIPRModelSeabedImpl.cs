@@ -64,7 +64,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete([NotNull] DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((MultiPointIPRModelSeabedImplAccessor)GetImplAccessor<IImplMultiPointIPRModel>(DataSource)).IsMutable(this))
+            if (!((MultiPointIPRModelSeabedImplAccessor)GetImplAccessor<IImplMultiPointIPRModel>(DataSource)).OnImplRemovingForeign(this))
             {
                 return false;
             }

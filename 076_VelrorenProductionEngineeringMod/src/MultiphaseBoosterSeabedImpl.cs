@@ -269,7 +269,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection< AbstractDOGObject> collection)
 		{
 			DomainObjectCollection<AbstractDOGObject> objectsToDelete = collection;
-			if (! ((MultiphaseBoosterSeabedImplAccessor)this.GetImplAccessor< IImplMultiphaseBooster>(DataSource)).CanDelete(this))
+			if (! ((MultiphaseBoosterSeabedImplAccessor)this.GetImplAccessor< IImplMultiphaseBooster>(DataSource)).OnImplRemovingBase(this))
 			{
 				return false;
 			}
