@@ -53,5 +53,9 @@ namespace Velroren.Production.Ofm.Api
 
         AnyAction = All, // the annotation manager's name
 
+        Add = Added, // the dashboard's names
+        Delete = Removed,
+        Edit = Changed,
+
     }
 }

@@ -7,7 +7,7 @@ using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.AnnotationManager.Models;
 using Velroren.Production.Ofm.Charts.AnnotationManager.ViewModels;
-using Velroren.Production.Ofm.Charts.AnnotationManager.Views;
+using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Annotations;
 
 namespace Velroren.Production.Ofm.Charts.AnnotationManager
 {

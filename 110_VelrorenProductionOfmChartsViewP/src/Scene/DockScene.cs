@@ -233,11 +233,16 @@ namespace Velroren.Production.Ofm.Charts.ViewPort.Scene
             DataType = dataType;
         }
 
-        public string ControlId { get; }
+        public string ControlId { get; set; }
 
         public string DataType { get; }
 
         public string HeaderTitle { get; set; }
+
+        public string HeaderTitleNoEvent
+        {
+            set { HeaderTitle = value; }
+        }
 
         public IDockControlManager DockControlManager { get; set; }
 

@@ -2,6 +2,7 @@
 // dashboard's dock control managers) but no part holds them. Only the members that their callers
 // use.
 using System.Collections.Generic;
+using System.Windows.Media;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Charts.ViewPort.Interface;
 
@@ -33,6 +34,8 @@ namespace Velroren.Production.Ofm.Common.Dashboard
         public AnalysisType AnalysisType { get; set; }
 
         public string GroupName { get; set; }
+
+        public ImageSource SmallImage { get; set; }
     }
 
     /// <summary>

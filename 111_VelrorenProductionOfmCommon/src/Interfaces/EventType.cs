@@ -13,6 +13,8 @@ namespace Velroren.Production.Ofm.Common.Interfaces
         Delete = 2,
         Maximize = 3,
         SaveImage = 4,
-        Print = 5
+        Print = 5,
+        FullScreen = Maximize, // the dashboard's name
+        AutoSave = 6
     }
 }

@@ -17,12 +17,17 @@ namespace Velroren.Production.Ofm.Charts.ViewPort.Interface
         /// <summary>
         /// Identifies the control in its view port.
         /// </summary>
-        string ControlId { get; }
+        string ControlId { get; set; }
 
         /// <summary>
         /// The pane's title.
         /// </summary>
         string HeaderTitle { get; set; }
+
+        /// <summary>
+        /// Sets the title without asking the header's update callback.
+        /// </summary>
+        string HeaderTitleNoEvent { set; }
 
         /// <summary>
         /// The manager that created or took in the control.
