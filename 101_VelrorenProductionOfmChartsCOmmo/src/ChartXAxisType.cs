@@ -7,6 +7,12 @@ namespace Velroren.Production.Ofm.Charts.Common
     {
         Date,
         Numeric,
-        None
+        None,
+
+        // The decline curve analysis's names: its time (date) and cumulative (numeric) axes, and an
+        // axis the user defines.
+        UserDefined,
+        Time = Date,
+        Cumulative = Numeric
     }
 }

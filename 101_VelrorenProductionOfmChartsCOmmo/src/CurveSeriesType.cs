@@ -19,6 +19,15 @@ namespace Velroren.Production.Ofm.Charts.Common
         Line,
         Step,
         CrossPlot,
-        Datum
+        Datum,
+
+        // The decline curve analysis's names, and its forecast and filter limit curves.
+        ForecastResult,
+        LimitHigh,
+        LimitLow,
+        HorizontalLineLimit = HorizontalSeries,
+        VerticalLineLimit = VerticalSeries,
+        ThreePointCurve = ThreePointSeries,
+        Annotations = AnnotationSeries
     }
 }

@@ -20,6 +20,16 @@ namespace Velroren.Production.Ofm.Charts.Common
         [Description("Template")]
         Template,
         [Description("Input")]
-        Input
+        Input,
+
+        // The decline curve analysis's names, and its colours by variable and custom colours.
+        ByVariable,
+        Custom,
+        ByEntity = Entity,
+        ByForecastCase = Case,
+        ByForecastInput = Input,
+        ByForecastTemplate = Template,
+        ByForecastType = ForecastMethod,
+        TypeColor = ForecastMethod
     }
 }

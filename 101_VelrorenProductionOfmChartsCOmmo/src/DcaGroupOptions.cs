@@ -12,6 +12,11 @@ namespace Velroren.Production.Ofm.Charts.Common
         [Description("Phase")]
         Phase,
         [Description("Entity")]
-        Entity
+        Entity,
+
+        // The decline curve analysis's names.
+        ByForecast = Case,
+        ByPhase = Phase,
+        ByEntity = Entity
     }
 }

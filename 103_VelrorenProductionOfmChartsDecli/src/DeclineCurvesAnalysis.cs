@@ -15,14 +15,12 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves
     using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.ViewModels;
     using Velroren.Production.Ofm.Charts.DeclineCurves.InspectorGadgets;
     using Velroren.Production.Ofm.Charts.DeclineCurves.Models;
-    using Velroren.Production.Ofm.Charts.DeclineCurves.Properties;
     using Velroren.Production.Ofm.Charts.DeclineCurves.Results.Models;
     using Velroren.Production.Ofm.Charts.DeclineCurves.Results.Rows;
     using Velroren.Production.Ofm.Charts.DeclineCurves.Utility;
     using Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels;
     using Velroren.Production.Ofm.Charts.DeclineCurves.Views;
     using Velroren.Production.Ofm.Common;
-    using Velroren.Production.Ofm.Common.Configuration;
     using Velroren.Production.Ofm.Common.Interfaces;
     using Velroren.Production.Ofm.Common.Inspection;
     using Velroren.Production.Ofm.Common.Utilities;
@@ -41,7 +39,6 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves
     using Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels;
     using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries;
     using Velroren.Production.Ofm.Common.Extensions;
-    using Velroren.Production.Ofm.Common.Configuration;
     using Velroren.Production.Ofm.Common.Interfaces;
     using Velroren.Production.Ofm.Common.Utilities;
     using Velroren.Production.Ofm.Charts.DeclineCurves.Utility;
@@ -256,7 +253,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves
         {
             // The entity property cache is cleared before the rebuild so the charts read the
             // changed entities and not cached values.
-            EntityExtensions.ClearEntityPropertiesCache();
+            CustomSeries.CurveSeries.Builders.EntityExtensions.ClearEntityPropertiesCache();
             this.GlobalChangeUpdateInternal();
         }
 

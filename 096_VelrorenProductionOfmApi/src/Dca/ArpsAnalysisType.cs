@@ -12,6 +12,20 @@ namespace Velroren.Production.Ofm.Api.Dca
         RateTime,
 
         [Description("Rate Cum")]
-        RateCum
+        RateCum,
+
+        // The names the decline curve analysis gives the two kinds: rate against time (a date axis)
+        // and rate against cumulative production (a numeric axis).
+        RateVsTime = RateTime,
+        ArpsWithDateAsXAxis = RateTime,
+        VS_Time_End = RateTime,
+        Chronological = RateTime,
+        SimulationTime = RateTime,
+        RateVsCum = RateCum,
+        ArpsWithTimeAsXAxis = RateCum,
+        OnStreamTime = RateCum,
+        Method2 = RateCum,
+        CumByRate = RateCum,
+        Cumulative = RateCum,
     }
 }

@@ -14,5 +14,13 @@ namespace Velroren.Production.Ofm.Api.Dca
         ConfidenceInterval,
         [Description("Calculated Variable")]
         CalculatedVariable,
+
+        // The decline curve analysis's names, and no filter (all available data).
+        None,
+        ManuallySelectedPeriod = UserSelection,
+        ConfidenceLevel = ConfidenceInterval,
+        AutomaticFilter = ConfidenceInterval,
+        Variable = CalculatedVariable,
+        AllAvailableData = None
     }
 }

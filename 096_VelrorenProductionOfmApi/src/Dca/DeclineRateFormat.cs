@@ -19,6 +19,9 @@ namespace Velroren.Production.Ofm.Api.Dca
         AnnualEffective,
 
         [Description("Annual Nominal (A.n.)")]
-        AnnualNominal
+        AnnualNominal,
+
+        // The decline curve analysis's name.
+        Nominal = MonthlyNominal
     }
 }

@@ -12,6 +12,9 @@ namespace Velroren.Production.Ofm.Api.Dca
         Default,
 
         [Description("User Input")]
-        UserInput
+        UserInput,
+
+        // An end after a duration (the decline curve analysis's).
+        Duration
     }
 }

@@ -11,6 +11,10 @@ namespace Velroren.Production.Ofm.Api.Dca
         [Description("Auto")]
         Auto,
         [Description("Manual")]
-        Manual
+        Manual,
+
+        // The fit methods the decline curve analysis names.
+        ExponentialTangency,
+        AverageCurvature
     }
 }

@@ -17,7 +17,7 @@ namespace Velroren.Production.Ofm.Api.Dca
 
         public string DisplayName { get; }
 
-        public double Value { get; internal set; }
+        public double Value { get; set; }
 
         public string Unit { get; internal set; }
     }

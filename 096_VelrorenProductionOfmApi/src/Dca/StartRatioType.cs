@@ -13,6 +13,9 @@ namespace Velroren.Production.Ofm.Api.Dca
         [Description("From Fit")]
         FromFit,
         [Description("User Input")]
-        UserInput
+        UserInput,
+
+        // The decline curve analysis's name.
+        CalculatedFromRate = FromFit
     }
 }

@@ -20,5 +20,9 @@ namespace Velroren.Production.Ofm.Api.Dca
 
         [Description("From Historical")]
         FromHistorical,
+
+        // The decline curve analysis's names, and a start calculated from a rate.
+        CalculatedFromRate,
+        Historical = FromHistorical
     }
 }

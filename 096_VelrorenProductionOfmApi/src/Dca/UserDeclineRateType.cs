@@ -19,6 +19,9 @@ namespace Velroren.Production.Ofm.Api.Dca
         [Description("Calculate from Reserves and Schedule Time")]
         CalculateFromReservesAndScheduleTime,
         [Description("Calculate from End Rate and Schedule Time")]
-        CalculateFromEndRateAndScheduleTime
+        CalculateFromEndRateAndScheduleTime,
+
+        // A decline rate from the tangent of the fit (the decline curve analysis's).
+        Tangency
     }
 }

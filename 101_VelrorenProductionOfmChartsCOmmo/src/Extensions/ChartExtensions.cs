@@ -76,6 +76,13 @@ namespace Velroren.Production.Ofm.Charts.Common.Extensions
             return new FormattedText(text ?? string.Empty, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, typeface, emSize, brush);
         }
 
+        /// <summary>The text laid out in a control's font, to measure it.</summary>
+        public static FormattedText ToFormattedText(this string text, System.Windows.Controls.Control control)
+        {
+            var typeface = new Typeface(control.FontFamily, control.FontStyle, control.FontWeight, control.FontStretch);
+            return new FormattedText(text ?? string.Empty, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, typeface, control.FontSize, Brushes.Black);
+        }
+
         /// <summary>
         /// True for a light colour, on which dark text reads best (perceived brightness, from 0.299
         /// red, 0.587 green and 0.114 blue, above half).

@@ -75,7 +75,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Interfaces
         /// The lockZeroMin argument matches ICurveViewModel.LockZeroMin and controls whether the
         /// range minimum is held at zero.
         /// </summary>
-        RangeDouble BuildYAxisRanges(XAxisViewModel xAxis, bool lockZeroMin);
+        RangeDouble BuildYAxisRanges(XAxisViewModel xAxis, bool lockZeroMin = false);
 
         void UpdateCurvesProperties(IYAxisViewModel yAxis);
 

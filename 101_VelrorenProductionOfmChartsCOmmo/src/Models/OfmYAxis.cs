@@ -88,6 +88,13 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             set { SetPropertyValue(value); }
         }
 
+        /// <summary>The variable of a user-defined x-axis.</summary>
+        public string XAxisVariableName
+        {
+            get { return GetPropertyValue<string>(); }
+            set { SetPropertyValue(value); }
+        }
+
         protected override void CreateOfmType(OfmTypeBuilder typeBuilder)
         {
             // Base axis properties are registered first, and the properties of this class are
@@ -100,6 +107,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             typeBuilder.AddProperty(this, x => x.XAxisType).SetShowInPropertiesPane().SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.YAxisType).SetShowInPropertiesPane().SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.IsCompare).SetShowInPropertiesPane().SetShowInRibbon(false);
+            typeBuilder.AddProperty(this, x => x.XAxisVariableName).SetShowInPropertiesPane().SetShowInRibbon(false);
         }
 
     }

@@ -26,5 +26,29 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 OnPropertyChanged();
             }
         }
+
+        /// <summary>The x-axis (date or numeric) the axis is plotted on, kept in its model.</summary>
+        public ChartXAxisType XAxisType
+        {
+            get
+            {
+                ChartXAxisType type;
+                return System.Enum.TryParse(Model.XAxisType, out type) ? type : ChartXAxisType.Date;
+            }
+            set { Model.XAxisType = value.ToString(); }
+        }
+
+        /// <summary>An axis that compares forecasts.</summary>
+        public bool IsCompare
+        {
+            get { return Model.IsCompare; }
+            set { Model.IsCompare = value; }
+        }
+
+        /// <summary>The units of the curves on the axis.</summary>
+        public string Units { get; set; }
+
+        /// <summary>The variable of a user-defined x-axis.</summary>
+        public ContainerVariableViewModel XVariableViewModel { get; set; }
     }
 }

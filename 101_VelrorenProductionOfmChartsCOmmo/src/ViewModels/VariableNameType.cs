@@ -17,6 +17,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         CurveName,
 
         [Description("Report Header Combined")]
-        ReportHeaderCombined
+        ReportHeaderCombined,
+
+        // The decline curve analysis's name of the full (combined) name.
+        Complete = ReportHeaderCombined
     }
 }

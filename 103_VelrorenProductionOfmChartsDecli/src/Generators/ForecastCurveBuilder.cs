@@ -20,6 +20,7 @@ using System.Collections.Immutable;
 using System.Linq;
 using DeclineCurvesAnalysis = Velroren.Production.Ofm.Charts.DeclineCurves.DeclineCurvesAnalysis;
 using DeclineCurveHelper = Velroren.Production.Ofm.Charts.DeclineCurves.Utility.DeclineCurveHelper;
+using PeriodLength = Velroren.Production.Ofm.Api.ResultTimePeriodLength;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.Generators
 {

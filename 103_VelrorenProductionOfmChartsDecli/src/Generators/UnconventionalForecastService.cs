@@ -8,7 +8,6 @@ using Velroren.Production.Ofm.Api.Dca;
 using Velroren.Production.Ofm.Charts.Common;
 using Velroren.Production.Ofm.Charts.Common.Algorithm;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
-using Velroren.Production.Ofm.Charts.Common.Utility;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.ViewModels;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Calculators;

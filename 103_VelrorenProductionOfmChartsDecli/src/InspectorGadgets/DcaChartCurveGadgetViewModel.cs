@@ -20,7 +20,6 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.InspectorGadgets
     using Velroren.Production.Ofm.Common.Inspection.ViewModels;
     using Velroren.Production.Ofm.Common.Series;
     using Velroren.Production.Ofm.Common.Utilities;
-    using Velroren.Production.Ofm.TemplateManager.Database;
 
     /// <summary>
     /// Inspector gadget for a forecast or limit curve on a decline-curve chart. Forecast curves get

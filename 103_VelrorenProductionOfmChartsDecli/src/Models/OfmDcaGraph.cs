@@ -164,7 +164,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Models
             {
                 // Any Index passed in or defaulted by the ParameterOptionModel constructor is
                 // discarded here.
-                list[index].Index = index;
+                ((ParameterOptionModel)list[index]).Index = index;
             }
 
             // A new list is built on each call and nothing in this class stores it.

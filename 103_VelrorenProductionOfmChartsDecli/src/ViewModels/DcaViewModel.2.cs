@@ -11,22 +11,15 @@ using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.CustomSeries;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl;
-using Velroren.Production.Ofm.Charts.DeclineCurves.ContextMenu.Commands;
 using Velroren.Production.Ofm.Charts.DeclineCurves.ForecastUpdate;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Input;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Models;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Results;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Serializer;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Throttling;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Utility;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Views;
-using Velroren.Production.Ofm.Charts.DockLegend;
 using Velroren.Production.Ofm.Charts.Report;
-using Velroren.Production.Ofm.Charts.ViewPort.Donuts;
-using Velroren.Production.Ofm.Charts.ViewPort.SlideOut;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Dashboard;
-using Velroren.Production.Ofm.Common.Enumerations;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.PrintManager;
@@ -791,7 +784,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels
             {
                 //clear and rebuild the templates
                 ForecastTemplates = null;
-                UpdateTemplates();
+                UpdateTemplates(true);
             }
 
             //Then check forecasts on a chart by chart basis

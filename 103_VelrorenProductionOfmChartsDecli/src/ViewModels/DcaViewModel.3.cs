@@ -7,38 +7,23 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels
     using System.Windows.Input;
     using Charts.Common;
     using Charts.Common.Controls;
-    using Charts.Common.CustomTypes;
-    using Charts.Common.Enums;
     using Charts.Common.Helpers;
     using Charts.Common.Interfaces;
     using Charts.Common.Models;
     using Charts.Common.ViewModels;
+    using Velroren.Production.Ofm.Common.Legend;
     using Charts.CustomSeries.LineChartControl;
     using Charts.CustomSeries.LineChartControl.ViewModels;
-    using Charts.DeclineCurves.Controls;
-    using Charts.DeclineCurves.Enums;
     using Charts.DeclineCurves.Models;
-    using Charts.DeclineCurves.Resources;
     using Charts.DeclineCurves.Utility;
     using Charts.DeclineCurves.ViewModels;
-    using Controls;
     using DockLegend.Controls;
-    using DockLegend.Controls.ColorPicker;
     using Infragistics.Windows.DataPresenter;
     using Infragistics.Windows.DataPresenter.Events;
     using Infragistics.Windows.Editors;
-    using Infragistics.Windows.Editors.Events;
-    using Lasso;
     using Models;
-    using Operations;
-    using OperationsService.Ranges;
-    using Ops.Common.TemplateEngine.CommonTypes.Model;
-    using Ops.OperationsCommon.Toolbar.Controls;
     using Utility;
-    using WarningDictionary = System.Collections.Generic.SortedDictionary<string, Common.Interfaces.IWarningContext>;
-    using static Charts.Common.CustomDataType;
 
-    using static Break;
 
     public partial class DcaViewModel : GraphViewModelBase, ISupportCommanding
     {

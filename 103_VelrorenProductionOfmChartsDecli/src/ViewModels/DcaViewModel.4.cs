@@ -204,7 +204,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels
 
                 if (!EntitySelectorViewModel.SelectedEntities.Any())
                 {
-                    var firstCategory = EntitySelectorViewModel.RootsNodes.FirstOrDefault(e => e.Name == "Current");
+                    var firstCategory = EntitySelectorViewModel.RootsNodes.FirstOrDefault(e => e.DisplayName == "Current");
                     if (firstCategory == null) return;
                     firstCategory.IsSelected = true;
                     EntitySelectorViewModel.AddOrRemoveFromSelectedCategoriesCommand.Execute(firstCategory);

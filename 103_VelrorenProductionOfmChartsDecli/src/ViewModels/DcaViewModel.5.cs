@@ -6,11 +6,9 @@ using System.Linq;
 using System.Windows;
 using System.Xaml;
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Api.Analysis;
 using Velroren.Production.Ofm.Api.Dca;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common;
-using Velroren.Production.Ofm.Charts.Common.Enumerations;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
@@ -20,18 +18,13 @@ using Velroren.Production.Ofm.Charts.DeclineCurves.Input;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Models;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Utility;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Views;
-using Velroren.Production.Ofm.Charts.Report.IO;
-using Velroren.Production.Ofm.Charts.Report.Models;
 using Velroren.Production.Ofm.Charts.ViewPort;
-using Velroren.Production.Ofm.Charts.ViewPort.Models;
 using Velroren.Production.Ofm.Common;
-using Velroren.Production.Ofm.Common.Diagnostics;
-using Velroren.Production.Ofm.Common.Enumerations;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
-using Velroren.Production.Ofm.Common.Request;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Velroren.Production.Ofm.TemplateManager.Model;
+using DcaForecastType = Velroren.Production.Ofm.Common.TemplateModels.ForecastTypeOptions;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels
 {

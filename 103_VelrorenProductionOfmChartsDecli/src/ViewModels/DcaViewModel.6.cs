@@ -287,9 +287,9 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels
 					DataChartControl.PluginService.FcstCloseChartEngine(input.ToForecastIdentifier());
 				}
 
-			ChartTextCollection = null;
-			CalculatedVariableTextCollection = null;
-			ChartImageCollection = null;
+			ChartTextCollectionBackingField = null;
+			CalculatedVariableTextCollectionBackingField = null;
+			ChartImageCollectionBackingField = null;
 			EntitySelectorViewModel?.Dispose();
 			EntitySelectorViewModel = null;
 			View = null;

@@ -6,24 +6,18 @@ using System.Windows.Input;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common;
-using Velroren.Production.Ofm.Charts.Common.Data;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
-using Velroren.Production.Ofm.Charts.Common.Output;
-using Velroren.Production.Ofm.Charts.Common.TableColumns;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.CustomSeries;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.ViewModels;
-using Velroren.Production.Ofm.Charts.CustomSeries.Models;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Input;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Models;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Output;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Results;
-using Velroren.Production.Ofm.Charts.DeclineCurves.SplitByCategory;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Views;
 using Velroren.Production.Ofm.Charts.Report;
 using Velroren.Production.Ofm.Charts.Report.Model;
@@ -37,6 +31,7 @@ using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Velroren.Production.Ofm.TemplateManager;
 using Velroren.Production.Ofm.TemplateManager.ViewModel;
+using SeriesType = Velroren.Production.Ofm.Common.Series.OfmSeriesType;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels
 {

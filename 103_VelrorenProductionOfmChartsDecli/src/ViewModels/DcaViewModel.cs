@@ -10,59 +10,33 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Infragistics.Controls.Charts;
-using Infragistics.Presentation;
 using Infragistics.Windows.DataPresenter;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common;
-using Velroren.Production.Ofm.Charts.Common.Commands;
-using Velroren.Production.Ofm.Charts.Common.DataLabels.Events;
-using Velroren.Production.Ofm.Charts.Common.DataLabels.Interfaces;
-using Velroren.Production.Ofm.Charts.Common.DataLabels.Models;
-using Velroren.Production.Ofm.Charts.Common.DataLabels.Templates.Utilities;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
 using Velroren.Production.Ofm.Charts.Common.Models;
-using Velroren.Production.Ofm.Charts.Common.Models.Converters;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
-using Velroren.Production.Ofm.Charts.Common.ViewModels.DataLabels;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl;
-using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Models;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.ViewModels;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Commands;
 using Velroren.Production.Ofm.Charts.DeclineCurves.ContextMenu;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Converters;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Events;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Input;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Models;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Properties;
-using Velroren.Production.Ofm.Charts.DeclineCurves.QueryParameters.Models;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Results.Models;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Serialization;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Utility;
-using Velroren.Production.Ofm.Charts.Report.ViewModels;
 using Velroren.Production.Ofm.Charts.ViewPort;
-using Velroren.Production.Ofm.Charts.ViewPort.ViewModels;
-using Velroren.Production.Ofm.Charts.ViewPort.Views;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Dashboard;
-using Velroren.Production.Ofm.Common.Enums;
-using Velroren.Production.Ofm.Common.Errors;
 using Velroren.Production.Ofm.Common.Extensions;
-using Velroren.Production.Ofm.Common.Graphing;
 using Velroren.Production.Ofm.Common.Interfaces;
-using Velroren.Production.Ofm.Common.Properties;
 using Velroren.Production.Ofm.Common.TemplateModels;
 using Velroren.Production.Ofm.Common.Testing.Attributes;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Velroren.Production.Ofm.PrintManager;
 using Velroren.Production.Ofm.TemplateManager;
-using Velroren.Production.Ofm.TemplateManager.Models;
 using Velroren.Production.Ofm.TemplateManager.ViewModel;
-using Velroren.Production.Ofm.TemplateManager.Views;
-using Velroren.Ofm.BusinessLogic.CommonTypes;
 using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Utility;
-using Velroren.Production.Ofm.Api.Service.DataService.DomainMetadata;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Views;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels
@@ -221,7 +195,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels
             UpdatePhases();
 
             // Hackfix: to remove the context menu when recreating the view.
-            UpdateTemplates(updateRegisteredTemplates: false);
+            UpdateTemplates(forceUpdate: false);
 
             YAxes = LoadLineAxes(dcaModel);
             DcaInputs = LoadDcaInputs(dcaModel);

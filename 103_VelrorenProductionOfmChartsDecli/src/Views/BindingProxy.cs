@@ -1,6 +1,6 @@
 using System.Windows;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Results.Docking;
 using Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels;
+using DockForecastLegend = Velroren.Production.Ofm.DockLegend.DockLegend;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.Views
 {

@@ -3,7 +3,8 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Infragistics.Controls.Menus;
 using Velroren.Production.Ofm.Common.Utilities;
-using Infragistics.Windows.Selection;
+using Velroren.Production.Ofm.Common.Interfaces;
+using Velroren.Production.Ofm.Common.ViewModels;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.Views
 {

@@ -20,7 +20,7 @@ using Microsoft.Win32;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Results.Views;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Utility;
 using Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.Utilities;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.Views

@@ -15,6 +15,12 @@ namespace Velroren.Production.Ofm.Common.Extensions
         ShowRecommended,
 
         // Annotations shown and the chart in annotation mode (a click adds or picks one).
-        ModeAnnotationOn
+        ModeAnnotationOn,
+
+        // The decline curve analysis's names.
+        Visible = Full,
+        Include = Full,
+        CurvesOnly = Half,
+        Exclude = Off
     }
 }

@@ -25,6 +25,13 @@ namespace Velroren.Production.Ofm.Common.Inspection
             GroupName = groupName;
         }
 
+        /// <summary>The same, with the argument names the decline curve analysis gives them.</summary>
+        public GadgetManifest(string GadgetName, string DisplayName, Func<PickInfo, bool> IsApplicableFn, Func<IGadget> CreateGadget,
+            Func<Control> CreateView, string InspectorDisplayName)
+            : this(GadgetName, DisplayName, IsApplicableFn, CreateGadget, CreateView, InspectorDisplayName, null)
+        {
+        }
+
         public string Id { get; }
 
         public string Name { get; }

@@ -32,6 +32,13 @@ namespace Velroren.Production.Ofm.Common.Legend
         /// </summary>
         public bool AreChildrenVisible { get; set; } = true;
 
+        /// <summary>Whether the group, its subtitle and its items' subtitle headers show.</summary>
+        public bool IsVisible { get; set; } = true;
+
+        public bool ShowSubtitle { get; set; } = true;
+
+        public bool UseSubtitleHeaders { get; set; }
+
         /// <summary>
         /// Adds a legend item or group; a legend item gets this group as its parent.
         /// </summary>

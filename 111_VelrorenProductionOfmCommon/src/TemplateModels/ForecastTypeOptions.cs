@@ -22,6 +22,30 @@ namespace Velroren.Production.Ofm.Common.TemplateModels
         [Description("Power Law")]
         PowerLaw,
         [Description("Calculated")]
-        Calculated
+        Calculated,
+
+        // The decline curve analysis's names of the methods, and its other kinds of forecast.
+        Unconventional,
+        Combination,
+        MaterialBalance,
+        Rta,
+        ShaleGas,
+        Initial,
+        Workover,
+        Recompletion,
+        NewWellPotential,
+        Actual,
+        HistoricalForecast,
+        LimitApplied,
+        FitCalculation,
+        UserInputForecast,
+        UserEditedForecast,
+        Sepd = SEPD,
+        StretchedExponential = SEPD,
+        Powerlaw = PowerLaw,
+        PowerLawExponential = PowerLaw,
+        ArpsDecline = Arps,
+        ArpsOnStreamTime = Arps,
+        Conventional = Arps
     }
 }

@@ -10,7 +10,7 @@ namespace Velroren.Production.Ofm.Common.Utilities
     /// calls runs the action once. The action runs on the synchronization context (the UI
     /// thread) of the creator, or on a pool thread when there is none.
     /// </summary>
-    public class DelayedActionInvoker
+    public class DelayedActionInvoker : IDisposable
     {
         private readonly object gate = new object();
         private readonly SynchronizationContext context;
@@ -49,6 +49,17 @@ namespace Velroren.Production.Ofm.Common.Utilities
             }
 
             InvokeDelayed();
+        }
+
+        /// <summary>Cancels what is scheduled; nothing runs after this.</summary>
+        public void Dispose()
+        {
+            lock (gate)
+            {
+                action = null;
+            }
+
+            timer.Dispose();
         }
 
         private void Run()

@@ -27,6 +27,18 @@ namespace Velroren.Production.Ofm.Common.Utilities
             return parent as T;
         }
 
+        /// <summary>The display (presentation mode host) the element is shown in, or null.</summary>
+        public static Interfaces.IDisplayMode FindDisplayAncestor(this DependencyObject child)
+        {
+            return child.FindVisualAncestor<Interfaces.IDisplayMode>();
+        }
+
+        /// <summary>The dashboard the element is shown in, or null.</summary>
+        public static Interfaces.IDashboard FindDashboardAncestor(this DependencyObject child)
+        {
+            return child.FindVisualAncestor<Interfaces.IDashboard>();
+        }
+
         /// <summary>
         /// The direct children of parent that are a T.
         /// </summary>

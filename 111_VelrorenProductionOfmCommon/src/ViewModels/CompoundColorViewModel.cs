@@ -54,6 +54,12 @@ namespace Velroren.Production.Ofm.Common.ViewModels
             OnPropertyChanged(nameof(Color));
         }
 
+        /// <summary>Sets the default colour (a colour the user chose stays in force).</summary>
+        public void UpdateCompoundColor(Color color)
+        {
+            DefaultColor = color;
+        }
+
         private void ModelOnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             OnPropertyChanged(e.PropertyName);

@@ -55,7 +55,7 @@ namespace Velroren.Production.Ofm.Common.ViewModels
         /// </summary>
         public List<string> DataPropertyNames { get; protected set; }
 
-        public bool IsDisposed { get; private set; }
+        public bool IsDisposed { get; protected set; }
 
         protected virtual void PopulateModelToViewModel()
         {

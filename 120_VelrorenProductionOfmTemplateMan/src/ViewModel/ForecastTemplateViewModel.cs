@@ -7,6 +7,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
     using System.Linq;
     using System.Runtime.CompilerServices;
     using Velroren.Production.Ofm.Api.Dca;
+    using Velroren.Production.Ofm.Charts.Common.ViewModels;
     using Velroren.Production.Ofm.Common.TemplateModels;
 
     /// <summary>
@@ -16,6 +17,8 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
     public class ForecastTemplateViewModel : INotifyPropertyChanged
     {
         private ForecastPlanViewModel selectedPlanBackingField;
+        private ContainerVariableViewModel rateVariable;
+        private ContainerVariableViewModel cumVariable;
         private bool isDirtyBackingField;
 
         /// <summary>
@@ -98,9 +101,57 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
             set
             {
                 selectedPlanBackingField = value;
+                ClearCachedVariables();
                 OnPropertyChanged();
                 OnPropertyChanged(nameof(PhaseName));
             }
+        }
+
+        /// <summary>The template's name as shown.</summary>
+        public string DisplayName => TemplateName;
+
+        /// <summary>Whether the template is picked in a list of templates.</summary>
+        public bool IsSelected { get; set; }
+
+        /// <summary>The method of the selected plan.</summary>
+        public ForecastTypeOptions ForecastTypeOption => SelectedPlan?.ForecastTypeOption ?? ForecastTypeOptions.Arps;
+
+        /// <summary>What the selected plan plots the rates against.</summary>
+        public ArpsAnalysisType XAxisType => SelectedPlan?.DcaTypeOption ?? ArpsAnalysisType.RateTime;
+
+        /// <summary>A plan of a ratio phase (such as WOR).</summary>
+        public bool IsRatio => SelectedPlan?.PhaseType == Velroren.Production.Ofm.Api.PhaseType.Ratio;
+
+        public string CumVariableName => SelectedPlan?.CumVariableName;
+
+        /// <summary>The selected plan's rate and cumulative variables in the workspace (kept until cleared).</summary>
+        public ContainerVariableViewModel RateVariable => rateVariable ?? (rateVariable = Variable(SelectedPlan?.RateVariableName));
+
+        public ContainerVariableViewModel CumVariable => cumVariable ?? (cumVariable = Variable(CumVariableName));
+
+        /// <summary>Points of the forecast's history left out of its fit, one flag a point.</summary>
+        public List<bool> ExcludedPoints { get; set; } = new List<bool>();
+
+        /// <summary>Reads the variables again (after the plan or the workspace changed).</summary>
+        public void ClearCachedVariables()
+        {
+            rateVariable = null;
+            cumVariable = null;
+        }
+
+        /// <summary>Takes in the plan the forecast was worked out with.</summary>
+        public void UpdateForecastPlan(IForecastPlan plan)
+        {
+            if (plan != null)
+            {
+                SelectedPlan?.UpdateModel(plan);
+            }
+        }
+
+        private static ContainerVariableViewModel Variable(string name)
+        {
+            var variable = string.IsNullOrEmpty(name) ? null : Velroren.Production.Ofm.Common.OfmServices.WorkspaceFacade?.GetVariableFromName(name);
+            return variable == null ? null : new ContainerVariableViewModel(variable);
         }
 
         /// <summary>

@@ -22,7 +22,9 @@ namespace Infragistics.Windows.DataPresenter
 
     public enum CustomizationType
     {
-        All
+        All,
+
+        Layout
     }
 
     public partial class FieldLayoutSettings
@@ -38,8 +40,6 @@ namespace Infragistics.Windows.DataPresenter
     public partial class Field
     {
         public int Index { get; internal set; }
-
-        public object Label { get; set; }
 
         public Visibility Visibility { get; set; }
 

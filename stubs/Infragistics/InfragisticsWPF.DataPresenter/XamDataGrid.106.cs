@@ -100,8 +100,6 @@ namespace Infragistics.Windows.DataPresenter
 
         public BindingBase AlternateBinding { get; set; }
 
-        public FieldLength Width { get; set; }
-
         public object Tag { get; set; }
 
         public SortStatus SortStatus { get; set; }

@@ -36,10 +36,15 @@ namespace Infragistics.Windows.DataPresenter
             get { return fieldLayouts; }
         }
 
-        /// <summary>One record per item of the DataSource, in its order.</summary>
+        /// <summary>One record per item of the DataSource, in its order (a dictionary item wrapped).</summary>
         public IList<Record> Records
         {
-            get { return (DataSource ?? new object[0]).Cast<object>().Select(item => (Record)new DataRecord(item)).ToList(); }
+            get
+            {
+                return (DataSource ?? new object[0]).Cast<object>()
+                    .Select((item, i) => (Record)new DataRecord(item is IDictionary<string, object> ? new EnumerableObjectWrapper((IEnumerable)item) : item) { Index = i })
+                    .ToList();
+            }
         }
 
         public SelectedItemHolder SelectedItems
@@ -49,12 +54,18 @@ namespace Infragistics.Windows.DataPresenter
 
         public bool ExecuteCommand(RoutedCommand command)
         {
+            if (command == DataPresenterCommands.ClearAllSelected)
+            {
+                selectedItems.Records.Clear();
+                return true;
+            }
+
             if (command != DataPresenterCommands.Copy || selectedItems.Records.Count == 0)
             {
                 return false;
             }
 
-            Clipboard.SetText(string.Join("\r\n", selectedItems.Records.OfType<DataRecord>().Select(r => r.DataItem)));
+            Clipboard.SetText(CopyText(selectedItems.Records));
             return true;
         }
     }

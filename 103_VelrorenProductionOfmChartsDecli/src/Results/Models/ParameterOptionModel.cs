@@ -1,6 +1,6 @@
 using System;
 using Velroren.Production.Ofm.Api.PlugIn;
-using Velroren.Production.Ofm.Api.PlugIn.Extensions;
+using SummaryOptionRowModel = Velroren.Production.Ofm.Charts.DeclineCurves.Results.Models.ParameterOptionModel;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.Results.Models
 {

@@ -1,9 +1,9 @@
-using Velroren.Production.Ofm.Api.PlugIn.CoreAdapters;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Results.Models;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.ViewModels;
+using SummaryOptionRow = Velroren.Production.Ofm.Charts.DeclineCurves.Results.Rows.ParameterOption;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.Results.Rows
 {

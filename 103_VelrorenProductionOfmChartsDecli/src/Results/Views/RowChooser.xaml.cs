@@ -9,7 +9,6 @@ using Velroren.Production.Ofm.Charts.CustomSeries.Annotations;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Models;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Utility;
 using Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels;
-using Velroren.Production.Ofm.Common.Diagnostics;
 using Velroren.Production.Ofm.Common.TemplateModels;
 
 using ParameterOption = Velroren.Production.Ofm.Charts.DeclineCurves.Results.Rows.ParameterOption;

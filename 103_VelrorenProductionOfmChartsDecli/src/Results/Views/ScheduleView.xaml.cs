@@ -11,14 +11,13 @@ using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using Infragistics.Windows.DataPresenter.ExcelExporter;
 using Infragistics.Windows.DataPresenter.WordWriter;
-using Infragistics.Windows.Helpers;
 using Microsoft.Win32;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Results.Rows;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Utility;
 using Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Views;
-using Velroren.Production.Ofm.Common.OfmServices;
+using static Velroren.Production.Ofm.Common.OfmServices;
 using Velroren.Production.Ofm.Common.Utilities;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.Results.Views

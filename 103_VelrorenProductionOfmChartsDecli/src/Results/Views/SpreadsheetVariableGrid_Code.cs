@@ -7,9 +7,7 @@ using Infragistics.DragDrop;
 using Infragistics.Windows;
 
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
-using Velroren.Production.Ofm.Charts.DeclineCurves.Command;
 using Velroren.Production.Ofm.Charts.DeclineCurves.ViewModels;
-using Velroren.Production.Ofm.Common.Diagnostics;
 using Velroren.Production.Ofm.Common.Utilities;
 
 namespace Velroren.Production.Ofm.Charts.DeclineCurves.Results.Views

@@ -26,6 +26,7 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
         // The names the chart panels give the same layouts.
         Default = HorizontalAlignment,
         ListComboBox = ComboBox,
+        Combo = ComboBox, // the decline curve analysis's name
         Check = Switch,
         // A list the user can only pick from, and a choice shown as plain text (the bar chart's).
         ComboBoxReadonly,
