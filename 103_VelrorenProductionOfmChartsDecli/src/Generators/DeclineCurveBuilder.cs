@@ -39,47 +39,57 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Generators
             ForecastTemplateViewModel template)
         {
             var cumulative = historicalCumulative?.Where(x => !double.IsNaN(x.YValue)).ToList() ?? new List<ScatterSeriesItem>();
-            var rateToCum = factor > 0 && !double.IsNaN(factor) ? factor : 1;
+            var lastCum = cumulative.Count > 0 ? cumulative.Last().YValue : 0;
 
-            calculation.LoadDataPoints(fitPoints.Select(x => new DataPoint(Months(fitStart, x.Date), x.YValue)));
-            Parameters = calculation.GetOptimizeParameters() as T ?? new T();
+            Parameters = Fit(calculation, fitPoints.Select(x => Tuple.Create(x.Date, x.YValue)), fitStart);
 
-            // The fit over the history, from the first point of the fit on.
+            // The fit over the history, from the first point of the fit on, then the forecast.
             var fit = historical.Where(x => x.Date >= fitStart)
                 .Select(x => Point(x.Date, calculation.DeclineCalculationValue(Months(fitStart, x.Date), Parameters))).ToList();
+            var forecast = Forecast(calculation, Parameters, fitStart, historical.Last().Date, forecastPeriod, rateLimit, lastCum, factor);
 
-            // The forecast, a month at a time after the last historical month.
-            var lastDate = historical.Last().Date;
+            DcaResultData = fit.Concat(forecast.Select(x => Point(x.Item1, x.Item2))).ToList();
+            DcaAccumulativeResultData = cumulative.Select(x => Point(x.Date, x.YValue)).Concat(forecast.Select(x => Point(x.Item1, x.Item3))).ToList();
+
+            var last = forecast.Count > 0 ? forecast.Last() : null;
+            WriteResults(results, calculation, fitStart, last?.Item1 ?? fitStart, last?.Item2 ?? double.NaN, lastCum, last?.Item3 ?? lastCum, rateUnit, cumUnit);
+        }
+
+        /// <summary>The parameters of the calculation's model fitted to dated rates.</summary>
+        internal static T Fit(IDeclineCurveCalculation calculation, IEnumerable<Tuple<DateTime, double>> rates, DateTime fitStart)
+        {
+            calculation.LoadDataPoints(rates.Select(x => new DataPoint(Months(fitStart, x.Item1), x.Item2)));
+            return calculation.GetOptimizeParameters() as T ?? new T();
+        }
+
+        /// <summary>
+        /// The forecast after the last historical month, a month at a time, until the forecast
+        /// period ends (50 years when none is set) or the rate falls below the rate limit: each
+        /// month's date, rate and cumulative volume (continuing from the last historical one; a
+        /// month's volume is its rate times its days, over the factor of the cumulative's unit).
+        /// </summary>
+        internal static List<Tuple<DateTime, double, double>> Forecast(IDeclineCurveCalculation calculation, ParameterBase parameters, DateTime fitStart,
+            DateTime lastDate, double forecastPeriod, double rateLimit, double lastCum, double factor)
+        {
+            var rateToCum = factor > 0 && !double.IsNaN(factor) ? factor : 1;
             var endDate = forecastPeriod > 0 ? lastDate.AddMonths((int)Math.Round(forecastPeriod * 12)) : lastDate.AddYears(50);
-            var forecast = new List<ScatterSeriesItem>();
+            var forecast = new List<Tuple<DateTime, double, double>>();
+            var total = lastCum;
+            var previous = lastDate;
             for (var date = lastDate.AddMonths(1); date <= endDate; date = date.AddMonths(1))
             {
-                var rate = calculation.DeclineCalculationValue(Months(fitStart, date), Parameters);
+                var rate = calculation.DeclineCalculationValue(Months(fitStart, date), parameters);
                 if (double.IsNaN(rate) || rate < rateLimit || rate <= 0)
                 {
                     break;
                 }
 
-                forecast.Add(Point(date, rate));
+                total += rate * (date - previous).TotalDays / rateToCum;
+                previous = date;
+                forecast.Add(Tuple.Create(date, rate, total));
             }
 
-            DcaResultData = fit.Concat(forecast).ToList();
-
-            // Cumulative volumes: the recorded history, then the forecast months' volumes added on.
-            var lastCum = cumulative.Count > 0 ? cumulative.Last().YValue : 0;
-            var cumData = cumulative.Select(x => Point(x.Date, x.YValue)).ToList();
-            var total = lastCum;
-            var previous = lastDate;
-            foreach (var item in forecast)
-            {
-                total += item.YValue * (item.Date - previous).TotalDays / rateToCum;
-                previous = item.Date;
-                cumData.Add(Point(item.Date, total));
-            }
-
-            DcaAccumulativeResultData = cumData;
-
-            WriteResults(results, calculation, fitStart, forecast.Count > 0 ? forecast.Last() : null, lastCum, total, rateUnit, cumUnit);
+            return forecast;
         }
 
         /// <summary>The fitted parameters.</summary>
@@ -106,7 +116,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Generators
         /// forecast column (1) of the table.
         /// </summary>
         private void WriteResults(ForecastParameterRowContainer results, IDeclineCurveCalculation calculation, DateTime fitStart,
-            ScatterSeriesItem last, double cumProd, double total, string rateUnit, string cumUnit)
+            DateTime endDate, double finalRate, double cumProd, double total, string rateUnit, string cumUnit)
         {
             if (results?.Parameters == null)
             {
@@ -115,8 +125,8 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Generators
 
             var values = Parameters.Values.ToDictionary(x => x.Item1, x => (object)x.Item2);
             values[ParameterBase.Ti] = fitStart;
-            values[ParameterBase.Te] = last?.Date ?? fitStart;
-            values[ParameterBase.FinalRate] = last?.YValue ?? double.NaN;
+            values[ParameterBase.Te] = endDate;
+            values[ParameterBase.FinalRate] = finalRate;
             values[ParameterBase.CumProd] = cumProd;
             values[ParameterBase.Reserve] = total - cumProd;
             values[ParameterBase.Eur] = total;
