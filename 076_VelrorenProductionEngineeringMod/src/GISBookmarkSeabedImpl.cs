@@ -119,12 +119,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					if (model != null)
 					{
-						((ModelSeabedImpl)(object)model).RefreshModelItems(deleteAll: false);
+						((ModelSeabedImpl)(object)model).UncacheGisBookmarks(false);
 						((AbstractDOGObject)(object)model).RaiseCollectionChanged(ProtectedStrings.Get("", 42240));
 					}
 					if (value != null)
 					{
-						((ModelSeabedImpl)(object)value).RefreshModelItems(deleteAll: false);
+						((ModelSeabedImpl)(object)value).UncacheGisBookmarks(false);
 						((AbstractDOGObject)(object)value).RaiseCollectionChanged(ProtectedStrings.Get("", 42240));
 					}
 					modelCache.Update(value);
@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			IEntityDefinition entity = metaModel.GetEntity(ProtectedStrings.Get("", 23221));
 			ISimpleTableReference tableReference = queryFactory.CreateSimpleTableReference(entity, ProtectedStrings.Get("", 63763));
-			IAttributeExpression attributeExpression = queryFactory.CreateAttributeExpression(isDistinct: false, ignoreCase: false, queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 5884)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 10244)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 53628)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 23367)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 22037)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 36962)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 5654)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 36022)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 33551)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 36009)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 34189)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 35667)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 27372)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 1541)), tableReference));
+			IAttributeExpression attributeExpression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 5884)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 10244)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 53628)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 23367)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 22037)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 36962)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 5654)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 36022)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 33551)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 36009)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 34189)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 35667)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 27372)), tableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 1541)), tableReference));
 			modelSelectQuery = queryFactory.CreateSelectQuery(attributeExpression, tableReference, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute(ProtectedStrings.Get("", 1541)), tableReference), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, ProtectedStrings.Get("", 40227), 0)), null);
 			cachedQueryMetaModel = metaModel;
 			return modelSelectQuery;
@@ -282,7 +282,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		public override IVersionableImpl MakeNewVersion(DomainObjectImplVisitorBase visitor, string versionInfo, INuDataSource destinationDataSource)
 		{
 			GISBookmarkSeabedImpl newVersion = null;
-			IDomainObject obj = ((GISBookmarkAccessor)(object)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], commitChanges: true);
+			var obj = ((GISBookmarkAccessor)(object)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], true);
 			newVersion = (GISBookmarkSeabedImpl)(object)base.Accessor.Host.Admin.ToImpl<IImplGISBookmark>(obj);
 			if (GetRootPart(EntityCreateOption.OPEN_EXISTING) != null)
 			{

@@ -399,13 +399,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if(oldValue  != null)
                     {
-                        ((ModelSeabedImpl)oldValue).SetIsGISLayerPropertyDirty(false);
+                        ((ModelSeabedImpl)oldValue).UncacheGisLayerProperties(false);
                         ((ModelSeabedImpl)oldValue).RaiseCollectionChanged("GISLayerProperty");
                     }
 
                     if(value  != null)
                     {
-                        ((ModelSeabedImpl)value).SetIsGISLayerPropertyDirty(false);
+                        ((ModelSeabedImpl)value).UncacheGisLayerProperties(false);
                         ((ModelSeabedImpl)value).RaiseCollectionChanged("GISLayerProperty");
                     }
 

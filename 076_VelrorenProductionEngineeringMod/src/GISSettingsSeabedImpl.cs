@@ -201,7 +201,7 @@ IImplGISElevationSettings oldValue = GISElevationSettings;
         )
         {
             IDictionaryObjectEx part = (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx) deletedObject;
-            if ((part.State & System.Data.DataRowState.Deleted) == System.Data.DataRowState.Deleted)
+            if ((part.State & DataObjectStates.Deleted) == DataObjectStates.Deleted)
             {
                 UncacheGISElevationSettings(true);
             }

@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                               StarfishQueryFactory);
                         if (vpcGasLiftValve == null)
                         {
-                            vpcGasLiftValve = QueryEntity<IImplVpcGasLiftValve>(query.TableReference, query,
+                            vpcGasLiftValve = QueryEntity<IImplVpcGasLiftValve>((ISimpleTableReference)query.TableReference, query,
                                                                       StarfishQueryFactory.CreateValueOperand(
                                                                               StarfishQueryFactory.
                                                                                       CreateDataValue(objectId,

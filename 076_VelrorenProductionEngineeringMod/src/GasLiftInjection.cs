@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return;
             }
 
-            VpcGasLiftValve = FacadeAccessor.Create<VpcGasLiftValve>();
+            VpcGasLiftValve = FacadeAccessor.Create<VpcGasLiftValve>(DataSource);
             TuningFactor = 1;
         }
 

@@ -77,12 +77,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					if (previousValue != null)
 					{
-						((CatalogVersionSeabedImpl)previousValue).lo86u1t0kh4z2gsdm7b(false);
+						((CatalogVersionSeabedImpl)previousValue).UncacheCatalogEntry(false);
 						((Common.AbstractDOGObject)previousValue).RaiseCollectionChanged("Versions");
 					}
 					if (value != null)
 					{
-						((CatalogVersionSeabedImpl)value).lo86u1t0kh4z2gsdm7b(false);
+						((CatalogVersionSeabedImpl)value).UncacheCatalogEntry(false);
 						((Common.AbstractDOGObject)value).RaiseCollectionChanged("Versions");
 					}
 					

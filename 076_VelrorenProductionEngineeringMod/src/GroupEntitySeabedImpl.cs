@@ -223,12 +223,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         }
                         if ((WellOptimizerOperationSeabedImpl)(oldValue) != null)
                         {
-                            ((WellOptimizerOperationSeabedImpl)(oldValue)).UncacheGroupEntities(false);
+                            ((WellOptimizerOperationSeabedImpl)(oldValue)).GroupEntitiesUncached(false);
                             ((WellOptimizerOperationSeabedImpl)(oldValue)).RaiseCollectionChanged("GroupEntities");
                         }
                         if ((WellOptimizerOperationSeabedImpl)(value) != null)
                         {
-                            ((WellOptimizerOperationSeabedImpl)value).UncacheGroupEntities(false);
+                            ((WellOptimizerOperationSeabedImpl)value).GroupEntitiesUncached(false);
                             ((WellOptimizerOperationSeabedImpl)value).RaiseCollectionChanged("GroupEntities");
                         }
                         mOperation.Update(value);

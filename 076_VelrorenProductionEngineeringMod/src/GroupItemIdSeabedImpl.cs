@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         query = SelectQueryToForceOrderByGroupItemIdGroupEntity(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                         if (groupEntity == null)
                         {
-                            groupEntity = this.QueryEntity<IImplGroupEntity>(query.TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(refValue, QueryDataTypes.INTEGER, "REF_GROUPENTITY")));
+                            groupEntity = this.QueryEntity<IImplGroupEntity>((ISimpleTableReference)query.TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(refValue, QueryDataTypes.INTEGER, "REF_GROUPENTITY")));
                         }
                     }
                     SubscribeToObjectDeleted(groupEntity, this, OnObjectDeleted);
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         this.PutColumn(
                             this.GetRootPart(EntityCreateOption.CreateIfNotExisting),
                             "REF_GROUPENTITY",
-                                ((value as GroupEntitySeabedImpl).GetRootPart(EntityCreateOption.ThrowIfNotExisting) as IDictionaryObject).GetInt("ID")
+                                ((value as GroupEntitySeabedImpl).GetRootPart(EntityCreateOption.ThrowIfNotExisting) as IDictionaryObjectEx).GetInt("ID")
                             );
                     }
                     else
@@ -73,12 +73,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((GroupEntitySeabedImpl)previous != null)
                     {
-                        ((GroupEntitySeabedImpl)previous).ResetGroupItemIdGroupEntity(false);
+                        ((GroupEntitySeabedImpl)previous).UncacheGroupItemIds(false);
                         (previous as GroupEntitySeabedImpl).RaiseCollectionChanged("GroupItemIdGroupEntity");
                     }
                     if ((GroupEntitySeabedImpl)value != null)
                     {
-                        ((GroupEntitySeabedImpl)value).ResetGroupItemIdGroupEntity(false);
+                        ((GroupEntitySeabedImpl)value).UncacheGroupItemIds(false);
                         (value as GroupEntitySeabedImpl).RaiseCollectionChanged("GroupItemIdGroupEntity");
                     }
                     groupEntityCache.Update(value);

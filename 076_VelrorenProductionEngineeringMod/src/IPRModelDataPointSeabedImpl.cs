@@ -92,12 +92,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (null != completionModelValuePre)
                     {
-                        ((MultiPointIPRModelSeabedImpl)completionModelValuePre).UncacheReferences(false);
+                        ((MultiPointIPRModelSeabedImpl)completionModelValuePre).UncacheInflowData(false);
                         ((MultiPointIPRModelSeabedImpl)completionModelValuePre).RaiseCollectionChanged(Constants.PIPESIM_FEATURE_RELATION_COLLECTIONS_KEY_NAME);
                     }
                     if (null != value)
                     {
-                        ((MultiPointIPRModelSeabedImpl)value).UncacheReferences(false);
+                        ((MultiPointIPRModelSeabedImpl)value).UncacheInflowData(false);
                         ((MultiPointIPRModelSeabedImpl)value).RaiseCollectionChanged(Constants.PIPESIM_FEATURE_RELATION_COLLECTIONS_KEY_NAME);
                     }
                     completionModelCache.Update(value);

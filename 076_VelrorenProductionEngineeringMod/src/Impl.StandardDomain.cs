@@ -710,12 +710,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           }
           if((ModelSeabedImpl)oldValue != null)
           {
-            ((ModelSeabedImpl)oldValue).InvalidateFluidComponentsState(false);
+            ((ModelSeabedImpl)oldValue).UncacheFluidComponents(false);
             ((ModelSeabedImpl)oldValue).RaiseCollectionChanged("FluidComponents");
           }
           if((ModelSeabedImpl)value != null)
           {
-            ((ModelSeabedImpl)value).InvalidateFluidComponentsState(false);
+            ((ModelSeabedImpl)value).UncacheFluidComponents(false);
             ((ModelSeabedImpl)value).RaiseCollectionChanged("FluidComponents");
           }
           m_ModelCache.Update(value);

@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			Value0 = System.DBNull.Value;
 			if ((curEntity1 != null))
 			{
-				Value0 = ((Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.IDictionaryObject)(curEntity1)).GetInt("ID");
+				Value0 = ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx)(curEntity1)).GetInt("ID");
 			}
 			if ((System.DBNull.Value != Value0))
 			{

@@ -229,11 +229,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						this.PutColumn(this.GetRootPart(EntityCreateOption.CreateOrPromoteLocal), "objid", null);
 					}
 					if ((object) (previous as ResultSeabedImpl) != null) {
-						(previous as ResultSeabedImpl).UncacheInvolvedEntities(false);
+						(previous as ResultSeabedImpl).InvolvedEntities_NoCacheLoad(false);
 						(previous as ResultSeabedImpl).RaiseCollectionChanged("InvolvedEntities");
 					}
 					if ((object) (value as ResultSeabedImpl) != null) {
-						(value as ResultSeabedImpl).UncacheInvolvedEntities(false);
+						(value as ResultSeabedImpl).InvolvedEntities_NoCacheLoad(false);
 						(value as ResultSeabedImpl).RaiseCollectionChanged("InvolvedEntities");
 					}
 					this.resultCache.Update(value);

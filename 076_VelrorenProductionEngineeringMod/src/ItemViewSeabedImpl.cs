@@ -140,12 +140,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if (tmpOldValue != null)
                     {
-                        ((FolderViewSeabedImpl)tmpOldValue).OnItemsDeleted(false);
+                        ((FolderViewSeabedImpl)tmpOldValue).UncacheItems(false);
                         ((AbstractDOGObject)tmpOldValue).RaiseCollectionChanged(SdeItemsViewCols.Items);
                     }
                     if (value != null)
                     {
-                        ((FolderViewSeabedImpl)value).OnItemsDeleted(false);
+                        ((FolderViewSeabedImpl)value).UncacheItems(false);
                         ((AbstractDOGObject)value).RaiseCollectionChanged(SdeItemsViewCols.Items);
                     }
                     _cachedFolderView.Update(value);
@@ -238,12 +238,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
 					if (tmpOldValue != null)
 					{
-						((NetworkViewSeabedImpl)tmpOldValue).OnItemsDeleted(false);
+						((NetworkViewSeabedImpl)tmpOldValue).UncacheObjectDeletedAndCleanUpCollectionCacheItems(false);
                         ((AbstractDOGObject)tmpOldValue).RaiseCollectionChanged(SdeItemsViewCols.Items);
 					}
 					if (value != null)
 					{
-						((NetworkViewSeabedImpl)value).OnItemsDeleted(false);
+						((NetworkViewSeabedImpl)value).UncacheObjectDeletedAndCleanUpCollectionCacheItems(false);
                         ((AbstractDOGObject)value).RaiseCollectionChanged(SdeItemsViewCols.Items);
 					}
                     _cachedNetworkView.Update(value);

@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private void OnObjectDeleted(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx deletedPart = (IDictionaryObjectEx)sender;
-			if ((deletedPart.State & DataRowState.Deleted) == DataRowState.Deleted)
+			if ((deletedPart.State & DataObjectStates.Deleted) == DataObjectStates.Deleted)
 			{
 				UncacheWithDependants(true);
 			}

@@ -86,13 +86,13 @@ public abstract class MeasurementPointSeabedImpl : NamedItemSeabedImpl, IImplMea
 				}
 				if (oldValue != null)
 				{
-					((ConnectionSeabedImpl)oldValue).InvalidateMeasurementPointsCache(false);
+					((ConnectionSeabedImpl)oldValue).UncacheMeasurements(false);
 					((AbstractDOGObject)oldValue).RaiseCollectionChanged("MeasurementPoints");
 				}
 
 				if (value != null)
 				{
-					((ConnectionSeabedImpl)value).InvalidateMeasurementPointsCache(false);
+					((ConnectionSeabedImpl)value).UncacheMeasurements(false);
 					((AbstractDOGObject)value).RaiseCollectionChanged("MeasurementPoints");
 				}
 				_connectionPoint.Update(value);
@@ -184,13 +184,13 @@ public abstract class MeasurementPointSeabedImpl : NamedItemSeabedImpl, IImplMea
 				}
 				if (oldValue != null)
 				{
-					((WellStringSeabedImpl)oldValue).InvalidateMeasurementPointsCache(false);
+					((WellStringSeabedImpl)oldValue).UncacheMeasurements(false);
 					((AbstractDOGObject)oldValue).RaiseCollectionChanged("MeasurementPoints");
 				}
 
 				if (value != null)
 				{
-					((WellStringSeabedImpl)value).InvalidateMeasurementPointsCache(false);
+					((WellStringSeabedImpl)value).UncacheMeasurements(false);
 					((AbstractDOGObject)value).RaiseCollectionChanged("MeasurementPoints");
 				}
 				_wellString.Update(value);

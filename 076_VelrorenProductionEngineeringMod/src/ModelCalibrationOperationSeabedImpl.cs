@@ -261,6 +261,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get { return GetAssocChildren<IImplMeasuredDataPoint>(GetRootPart(EntityCreateOption.Never), "WellLevelMeasuredData"); }
         }
 
+        // The related collections (well bore and flowline data, flow correlations) are read from the
+        // parts on each access; a change to one of them drops what this operation has cached.
+        internal void UncacheWellBoreOperation(bool notify) { Uncache(); }
+        internal void UncacheObservedData(bool notify) { Uncache(); }
+        internal void RaiseReferencedObjectChanged(bool notify) { Uncache(); }
+        internal void OutdateModelDependentCaches(bool notify) { Uncache(); }
+
         bool IEquatable<IImplModelCalibrationOperation>.Equals(IImplModelCalibrationOperation other) => Equals((object)other);
     }
 }

@@ -71,11 +71,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                         PutColumn(GetRootPart(EntityCreateOption.RegisterForUpdate), "Model_PUID", null);
                     }
                     if (((ModelSeabedImpl) oldValue) != null) {
-                        ((ModelSeabedImpl) oldValue).UncacheReferences(false);
+                        ((ModelSeabedImpl) oldValue).UncacheModelProperties(false);
                         ((AbstractDOGObject)(ModelSeabedImpl) oldValue).RaiseCollectionChanged("Model");
                     }
                     if (((ModelSeabedImpl) value) != null) {
-                        ((ModelSeabedImpl) value).UncacheReferences(false);
+                        ((ModelSeabedImpl) value).UncacheModelProperties(false);
                         ((AbstractDOGObject)(ModelSeabedImpl) value).RaiseCollectionChanged("Model");
                     }
 

@@ -139,12 +139,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					if (((BoosterParameterBagSeabedImpl) previousBag) != null)
 					{
-						((BoosterParameterBagSeabedImpl) previousBag).UncacheMultiphaseBooster(false);
+						((BoosterParameterBagSeabedImpl) previousBag).UncacheBooster(false);
 						((BoosterParameterBagSeabedImpl) previousBag).RaiseCollectionChanged(LocalizationIds.DomainObjects.BOOSTER_PARAMETER_BAG);
 					}
 					if (((BoosterParameterBagSeabedImpl) value) != null)
 					{
-						((BoosterParameterBagSeabedImpl) value).UncacheMultiphaseBooster(false);
+						((BoosterParameterBagSeabedImpl) value).UncacheBooster(false);
 						((BoosterParameterBagSeabedImpl) value).RaiseCollectionChanged(LocalizationIds.DomainObjects.BOOSTER_PARAMETER_BAG);
 					}
 					selectedParameterBagCache.Update(value);
