@@ -228,7 +228,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     var notNullTest = StarfishQueryFactory.CreatePredicate(
                                         StarfishQueryFactory.CreateAttributeOperand(
                                             entityDefinition.GetAttribute("MultiPointIPRModelSeabedId"),
-                                            queryEntity:simpleTableReference),
+                                            simpleTableReference),
                                         PredicateOperator.IS_NOT_NULL);
                     return notNullTest;
                 }

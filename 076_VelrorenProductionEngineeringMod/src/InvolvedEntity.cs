@@ -57,7 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            return resolvedItem ?? (T)FacadeAccessor.NullObject(typeof(T));
+            return resolvedItem ?? (T)FacadeAccessor.NullObject;
         }
 
         /// Mapping from EntityType to ModelItem Type.

@@ -255,7 +255,7 @@ using StandardDomain = Velroren.Production.Engineering.Model.StandardDomain;
             if (LocalConstraintItem.PropertyNames.Version == propertyName)
             {
                 partName = null;
-                attributeNames = new[] {Item.Version };
+                attributeNames = new[] { LocalConstraintItem.PropertyNames.Version };
                 return true;
             }
             if (LocalConstraintItem.PropertyNames.ValueDwyerNumber == propertyName)

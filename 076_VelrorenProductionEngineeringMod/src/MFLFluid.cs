@@ -88,9 +88,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #endregion Validation
 
-        public FlashResults Flash(double pressure, double temperature)
+        public Velroren.Production.PVTServicesWrapper.FlashResults Flash(double pressure, double temperature)
         {
-            FlashResults flashResult = null;
+            Velroren.Production.PVTServicesWrapper.FlashResults flashResult = null;
             var mflFileReaderServiceFactory = ServiceDirectory.GetService<IMFLFileReaderServiceFactory>();
 
             Velroren.Production.PVTServicesWrapper.CompositionalFluid fluid;

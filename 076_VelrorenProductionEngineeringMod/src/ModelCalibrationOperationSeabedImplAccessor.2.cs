@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                                                             criteria.FlSurveyOilRate.Operator,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                                                                                                                                                                                 Query::QueryDataTypes.DOUBLE,
-                                                                                                                                                                                0.0));
+                                                                                                                                                                                String.Empty));
                     if (criteria.FlSurveyOilRate.SetConstraintValues != null)
                     {
                         parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
@@ -273,7 +273,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                                                             criteria.FlSurveyWaterGasRatio.Operator,
                                                                                                             Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
                                                                                                                                                                                 Query::QueryDataTypes.DOUBLE,
-                                                                                                                                                                                0.0));
+                                                                                                                                                                                String.Empty));
                     if (criteria.FlSurveyWaterGasRatio.SetConstraintValues != null)
                     {
                         parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(

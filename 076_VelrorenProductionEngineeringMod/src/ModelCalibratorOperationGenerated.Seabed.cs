@@ -34,6 +34,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         #region properties
         
+        private static readonly StringDataModelType gi9mkk71g2zrqv0w = new StringDataModelType("ModelCalibrationOperation");
+
         protected override StringDataModelType DataModelType
         {
             // Returns the strict data type tag. 

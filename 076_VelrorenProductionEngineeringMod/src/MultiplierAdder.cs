@@ -365,7 +365,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </returns>
         public IPRModelDataPoint CreateDataPoint()
         {
-            HostingUtil.WriteAccess(this);
+            HostingUtil.WriteAccess((IDomainObject)this);
             var dataPoint = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.FacadeAccessor.Create<IPRModelDataPoint>(this.DataSource);
             dataPoint.CompletionModel = this;
             return dataPoint;
