@@ -810,7 +810,42 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             internal const string BoundaryPair = "BoundaryPair";
         }
         internal const string ExtraFields = "ExtraFields";
-        internal const string Fluid = "Fluid";
+        internal static partial class Fluid
+        {
+            internal const string FlowAEnthalpy_kJ_per_kg = "FlowAEnthalpy_kJ_per_kg";
+            internal const string FlowAErosionVelocity = "FlowAErosionVelocity";
+            internal const string FlowAErosionVelocityRatio = "FlowAErosionVelocityRatio";
+            internal const string FlowAGORGORFlowMod = "FlowAGORGORFlowMod";
+            internal const string FlowAGORGORStockTank = "FlowAGORGORStockTank";
+            internal const string FlowAGasDensity_kg_per_m3 = "FlowAGasDensity_kg_per_m3";
+            internal const string FlowAGasFlowrateKgPerHour = "FlowAGasFlowrateKgPerHour";
+            internal const string FlowAGasFlowrateM3PerHourStandard = "FlowAGasFlowrateM3PerHourStandard";
+            internal const string FlowAGasFlowrate_m3_per_d = "FlowAGasFlowrate_m3_per_d";
+            internal const string FlowAGasSpecificGravity = "FlowAGasSpecificGravity";
+            internal const string FlowAGasVelocity = "FlowAGasVelocity";
+            internal const string FlowALGRLGRStockTank = "FlowALGRLGRStockTank";
+            internal const string FlowALiquidFlowrate_m3_per_h = "FlowALiquidFlowrate_m3_per_h";
+            internal const string FlowALiquidVelocity = "FlowALiquidVelocity";
+            internal const string FlowAMassFlowrateKgPerHour = "FlowAMassFlowrateKgPerHour";
+            internal const string FlowAMaxErosionVelocity = "FlowAMaxErosionVelocity";
+            internal const string FlowAMaxErosionVelocityRatio = "FlowAMaxErosionVelocityRatio";
+            internal const string FlowAMaxGasVelocity = "FlowAMaxGasVelocity";
+            internal const string FlowAMaxLiquidVelocity = "FlowAMaxLiquidVelocity";
+            internal const string FlowAOilDensity_kg_per_m3 = "FlowAOilDensity_kg_per_m3";
+            internal const string FlowAOilFlowrate_kg_per_h = "FlowAOilFlowrate_kg_per_h";
+            internal const string FlowAOilFlowrate_m3_per_d = "FlowAOilFlowrate_m3_per_d";
+            internal const string FlowAOilFlowrate_m3_per_h = "FlowAOilFlowrate_m3_per_h";
+            internal const string FlowAPressure_bar = "FlowAPressure_bar";
+            internal const string FlowATemperature_C = "FlowATemperature_C";
+            internal const string FlowAVolumeLiquidFlowrateM3PerDay = "FlowAVolumeLiquidFlowrateM3PerDay";
+            internal const string FlowAWGRGWRFlowMod = "FlowAWGRGWRFlowMod";
+            internal const string FlowAWGRGWRStockTank = "FlowAWGRGWRStockTank";
+            internal const string FlowAWaterDensity_kg_per_m3 = "FlowAWaterDensity_kg_per_m3";
+            internal const string FlowAWaterFlowrate_kg_per_h = "FlowAWaterFlowrate_kg_per_h";
+            internal const string FlowAWaterFlowrate_m3_per_d = "FlowAWaterFlowrate_m3_per_d";
+            internal const string FlowAWaterFlowrate_m3_per_h = "FlowAWaterFlowrate_m3_per_h";
+            internal const string FlowAWatercut = "FlowAWatercut";
+        }
         internal const string GAS_FLOW_RATE_ATTRIBUTE = "GAS_FLOW_RATE_ATTRIBUTE";
         internal const string GAS_OIL_RATIO_ATTRIBUTE = "GAS_OIL_RATIO_ATTRIBUTE";
         internal const string GERG_2008 = "GERG_2008";

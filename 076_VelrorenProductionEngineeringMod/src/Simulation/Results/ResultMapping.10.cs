@@ -11,9 +11,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         /// </summary>
         private static void SetupProfileMapping()
         {
-            lock (m_ProfileVariablesLock)
+            lock (s_syncRoot11)
             {
-                if (m_ProfileVariables == null)
+                if (defaultProfileVarMap == null)
                 {
                     var newMapping = new Dictionary<string, ResultVariableInfo>();
 
@@ -76,9 +76,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     AddVariableToProfileMapping(OV_WGR, @"bbl/scf", Pipeline, CoreResourceStrings.OV_Stocktank_WGR,
                         CoreResourceStrings.OV_Stocktank_WGR_SN, @"InverseGOR", false, newMapping);
 
-                    m_ProfileVariables = newMapping;
+                    defaultProfileVarMap = newMapping;
                 }
             }
+        }
+
+        private static void AddVariableToProfileMapping(string variable, string unit, string group, string description, string shortDescription, string fullName, bool isAvailable, IDictionary<string, ResultVariableInfo> map)
+        {
+            map[variable] = new ResultVariableInfo(variable, variable, description, shortDescription, string.Empty, isAvailable, fullName) { DataType = typeof(double), EquipmentTypeName = group };
         }
     }
 }

@@ -11,9 +11,9 @@ public partial class ResultMapping : ResultConstants
 {
     private static void _setup()
     {
-        lock (vj160m0q1uert3vl9mp5xvyqob8t5dw992hg)
+        lock (s_syncRoot05)
         {
-            if (wg1bo_pd6eaqt0s057hfqyp1q65l6s6f != null)
+            if (nodeResultVarMap != null)
                 return;
 
             var vars = new Dictionary<string, ResultVariableInfo>();
@@ -91,7 +91,7 @@ public partial class ResultMapping : ResultConstants
             _add(OV_Stocktank_WGR, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_WGR,
                 CoreResourceStrings.OV_Stocktank_WGR_SN, OV_Stocktank_LGR_STBSCF, false, vars);
 
-            wg1bo_pd6eaqt0s057hfqyp1q65l6s6f = vars;
+            nodeResultVarMap = vars;
         }
     }
 

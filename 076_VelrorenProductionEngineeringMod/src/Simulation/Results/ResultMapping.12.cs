@@ -11,9 +11,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     {
         private static void InitializeBranchInOutResultVarMap()
         {
-            lock (p06vjgfb5rlq0lxnvh6a7h1639qqh)
+            lock (s_syncRoot02)
             {
-                if (mmpo82m61k0w2v9x7jjqkv9n8 != null)
+                if (branchInOutResultVarMap != null)
                 {
                     return;
                 }
@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 CreateMap(OutletsResults.Velocity_Gas, OutletsResults.Velocity_Gas, CoreResourceStrings.MaxGasVelocity, OutletsResults.FluidHoldup_Gas, OutletsResults.FlowRegime, false, map);
                 CreateMap(OutletsResults.Velocity_Liquid, OutletsResults.Velocity_Liquid, CoreResourceStrings.MaxLiquidVelocity, OutletsResults.FlowRegime_ULC, OutletsResults.FlowRegime, false, map);
 
-                mmpo82m61k0w2v9x7jjqkv9n8 = map;
+                branchInOutResultVarMap = map;
             }
         }
 
@@ -64,9 +64,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         private static void InitializeBranchScalarResultVarMap()
         {
-            lock (gqraw0br0cu8khkl5ifep29foge4)
+            lock (s_syncRoot03)
             {
-                if (ndmr3s67_d9z45wohs016202 != null)
+                if (branchScalarResultVarMap != null)
                 {
                     return;
                 }
@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 AddToMap(OutletsResults.Velocity_Liquid, OutletsResults.Velocity_Liquid, CoreResourceStrings.LiquidVelocity, OutletsResults.FlowRegime_ULC, OutletsResults.FlowRegime, false,
                     map);
 
-                ndmr3s67_d9z45wohs016202 = map;
+                branchScalarResultVarMap = map;
             }
         }
 
@@ -96,9 +96,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         private static void InitializeBranchResultVarMap()
         {
-            lock (nsdfe2avh3yr4c4rb2t9098)
+            lock (s_syncRoot24)
             {
-                if (pkyfcbhbnub28uye1i9 != null)
+                if (branchResultVarMap != null)
                 {
                     return;
                 }
@@ -110,15 +110,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     map.Add(item.Key, item.Value);
                 }
 
-                pkyfcbhbnub28uye1i9 = map;
+                branchResultVarMap = map;
             }
         }
 
         private static void InitializeOpVariableMap()
         {
-            lock (v9ld99upwxoc7h_6cld3oewdeps0jq)
+            lock (s_syncRoot08)
             {
-                if (jps9uv53aboi_709iywngl77k_ != null)
+                if (nodalAnalysisOperatingVarMap != null)
                 {
                     return;
                 }
@@ -136,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 CreateMapWithScalarEquipmentResultName(NodalOperationResults.TotalMassInCalc, CoreResourceStrings.OV_Mass_Flowrate_at_NA_point, CoreResourceStrings.OV_Mass_Flowrate_at_NA_point_SN,
                     EquipmentResults.TotalMassIn, true, KNOWN_SOURCE_VARIABLE_TYPE.MassFlowRate.ToString(), map);
 
-                jps9uv53aboi_709iywngl77k_ = map;
+                nodalAnalysisOperatingVarMap = map;
             }
         }
 

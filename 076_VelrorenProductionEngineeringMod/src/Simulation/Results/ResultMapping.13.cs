@@ -12,9 +12,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     {
         private static void InitAliasResultVariableMapping()
         {
-            lock (g7l4_5_20wny6343c5_9eu0q)
+            lock (s_syncRoot09)
             {
-                if (pqbafix0oh3be28ibdx3 != null) return;
+                if (gasliftDesignVarMap != null) return;
                 var map = new Dictionary<string, ResultVariableInfo>();
 
                 AddAliasVariable(SpecialUnitsConstant.PRESSURE_PRESSURE, CoreResourceStrings.Valve_InjectionPressureTooltip, CoreResourceStrings.Valve_InjectionPressure,
@@ -64,7 +64,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 AddAliasVariable("", "", "",
                     SpecialUnitsConstant.LIQUID_FLOW_RATE_FORMAT, true, "", map);
-                pqbafix0oh3be28ibdx3 = map;
+                gasliftDesignVarMap = map;
             }
         }
 
@@ -80,9 +80,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             resultDict.Add(origVariable, value);
         }
 
+        private static void AddOldNewVariable(string name, string description, string displayName, string defaultUnitsFormat,
+                                              bool canConvert, string unitType, IDictionary<string, ResultVariableInfo> resultDict)
+        {
+            resultDict[name] = new ResultVariableInfo(name, name, description, displayName, defaultUnitsFormat, canConvert, unitType)
+            {
+                DataType = typeof(double),
+                EquipmentTypeName = (typeof(NodalAnalysisOperation)).Name
+            };
+        }
+
         private static void InitOldNewResultVariableMap()
         {
-            if (z3jhgf8u3mhht2w49lsxv6_qxjlyv != null)
+            if (nodalAnalysisSystemVarMap != null)
             {
                 return;
             }
@@ -133,29 +143,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
             const string FLUID_NAME_FIELD = "Fluid";
 
-            xva5g0zxkqf1wezbir = new ResultVariableInfo(FLUID_NAME_FIELD, FLUID_NAME_FIELD, FLUID_NAME_FIELD, SpecialUnitsConstant.STRING,
+            cachedResultVariableInfo = new ResultVariableInfo(FLUID_NAME_FIELD, FLUID_NAME_FIELD, FLUID_NAME_FIELD, SpecialUnitsConstant.STRING,
                 SpecialUnitsConstant.NO_UNIT, false, FLUID_NAME_FIELD)
             {
                 DataType = typeof(String),
                 EquipmentTypeName = (typeof(NodalAnalysisOperation)).Name
             };
 
-            dictionary.Add(FLUID_NAME_FIELD, xva5g0zxkqf1wezbir);
-            z3jhgf8u3mhht2w49lsxv6_qxjlyv = dictionary;
+            dictionary.Add(FLUID_NAME_FIELD, cachedResultVariableInfo);
+            nodalAnalysisSystemVarMap = dictionary;
         }
 
-        public static NodalOperatingLine MaxDrawdownLine { get { return nw7cs3ac_h03kknmpoxs4zt69j4qa4eh; } }
-        public static NodalOperatingLine ErosionalVelocityLine { get { return pxaeurum1vctxx_doq5rwk3a3y4cjqmpc2uonn; } }
-        public static NodalOperatingLine InversionPointLine { get { return dkd486r0rjq5bcd2bp4af79rtj1svsdcd5b; } }
-        public static NodalOperatingLine LiquidLoadingLine { get { return dc_rviroqff9n62i66prvyr5jnkp4qsexp; } }
-        public static NodalOperatingLine AofpLine { get { return hvoldx04n0scdc8n138rp0bk6; } }
-        public static NodalOperatingLine ReservoirPressureLine { get { return ttll0lzsamc21wrriqxzrc5v0qwaiayvc55t4r; } }
+        public static NodalOperatingLine MaxDrawdownLine { get { return s_minimumFlowingPressureLine; } }
+        public static NodalOperatingLine ErosionalVelocityLine { get { return s_erosionalVelocityRatioLine; } }
+        public static NodalOperatingLine InversionPointLine { get { return s_inversionPointLine; } }
+        public static NodalOperatingLine LiquidLoadingLine { get { return s_liquidLoadingLine; } }
+        public static NodalOperatingLine AofpLine { get { return s_aofpLine; } }
+        public static NodalOperatingLine ReservoirPressureLine { get { return s_reservoirPressureLine; } }
         public static ResultVariableInfo FluidBaseVAriable
         {
             get
             {
-                if (xva5g0zxkqf1wezbir == null) { InitOldNewResultVariableMap(); }
-                return xva5g0zxkqf1wezbir;
+                if (cachedResultVariableInfo == null) { InitOldNewResultVariableMap(); }
+                return cachedResultVariableInfo;
             }
         }
     }

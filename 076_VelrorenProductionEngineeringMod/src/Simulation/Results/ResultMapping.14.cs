@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     AddMapping("POWR", CoreResourceStrings.CompressorPower, string.Empty, "POWR", false, localMapping, typeof(double));
                     AddMapping("chokePressureDrop", CoreResourceStrings.ChokePressureDrop, string.Empty, "chokePressureDrop", true, localMapping, typeof(double));
                     AddMapping("pressureDrop", CoreResourceStrings.BranchPressureDrop, string.Empty, "chokePressureDrop", true, localMapping, typeof(double));
-                    mapping = localMapping;
+                    pnsVarMap = mapping = localMapping;
                 }
             }
         }

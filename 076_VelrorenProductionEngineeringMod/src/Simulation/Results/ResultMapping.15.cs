@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     {
         private static void ConstructResultVariableDictionary()
         {
-            if (blts9devi3yre83o != null)
+            if (optimizerVarMap != null)
             {
                 return;
             }
@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             AddResultVariable(CoreResourceStrings.WellOptimizerTotalGasInjected, CoreResourceStrings.WellOptimizerTotalGasInjected, CoreResourceStrings.WellOptimizerTotalGasInjected, UnitConstants.VolumeRate, true, tempDictionary, typeof(double));
             AddResultVariable(CoreResourceStrings.WellOptimizerTotalPowerUsed, CoreResourceStrings.WellOptimizerTotalPowerUsed, CoreResourceStrings.WellOptimizerTotalPowerUsed, UnitConstants.Power, true, tempDictionary, typeof(double));
             AddResultVariable(CoreResourceStrings.WellOptimizerWellIsShutOffTooltip, CoreResourceStrings.WellOptimizerWellIsShutOffTooltip, CoreResourceStrings.WellOptimizerWellIsShutOffTooltip, UnitConstants.None, true, tempDictionary, typeof(bool));
-            blts9devi3yre83o = tempDictionary;
+            optimizerVarMap = tempDictionary;
         }
 
         private static void AddResultVariable(string name, string tooltip, string reportName, string unitType, bool showInResultGrid, IDictionary<string, ResultVariableInfo> variableInfo, System.Type dataType)
@@ -58,9 +58,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         private static void ConstructResultVariableDictionaryForWellOptimizer()
         {
-            lock (tojutmpfj9l1xie9wn)
+            lock (s_syncRoot01)
             {
-                if (jse4b3bqjdo10t != null)
+                if (pipelineSegmentHeatLossVarMap != null)
                 {
                     return;
                 }
@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 AddResultVariableForWellOptimizer(QuantityConstants.FlowRegimeNumberGL, CoreResourceStrings.OV_Flow_Regime_Number_GL, CoreResourceStrings.OV_Flow_Regime_Number_GL_SN, UnitConstants.None, true, StringConstants.IntType, tempDictionary);
                 AddResultVariableForWellOptimizer(QuantityConstants.FlowRegimeNumberOW, CoreResourceStrings.OV_Flow_Regime_Number_OW, CoreResourceStrings.OV_Flow_Regime_Number_OW_SN, UnitConstants.None, true, StringConstants.IntType, tempDictionary);
 
-                jse4b3bqjdo10t = tempDictionary;
+                pipelineSegmentHeatLossVarMap = tempDictionary;
             }
         }
 
@@ -93,9 +93,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         private static void ConstructCombineMultipleResultVariableDictionary()
         {
-            lock (ghsuyys_utfvw13czan0pdhx5ig20cs)
+            lock (s_syncRoot10)
             {
-                if (ier9e63stqceun4y7wr2vgyqx2l != null)
+                if (systemAnalysisSystemVarMap != null)
                 {
                     return;
                 }
@@ -111,8 +111,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 AddCombineMultipleResultVariable(QuantityConstants.STWatercutAtOutlet, QuantityConstants.STWatercutAtOutlet, CoreResourceStrings.OV_Stock_tank_Watercut_at_outlet, CoreResourceStrings.OV_Stock_tank_Watercut_at_outlet_SN, UnitConstants.WaterCut, true, StringConstants.DoubleType, tempDictionary);
                 AddCombineMultipleResultVariable(QuantityConstants.OverallEROSIONRatio, QuantityConstants.OverallEROSIONRatio, CoreResourceStrings.OV_Erosional_Velocity_Ratio_maximum, CoreResourceStrings.OV_Erosional_Velocity_Ratio_maximum_SN, UnitConstants.Speed, true, StringConstants.DoubleType, tempDictionary);
 
-                ier9e63stqceun4y7wr2vgyqx2l = tempDictionary;
+                systemAnalysisSystemVarMap = tempDictionary;
             }
+        }
+
+        private static void AddCombineMultipleResultVariable(string name, string engineName, string tooltip, string reportName, string unitType, bool showInResultGrid, string dataType, IDictionary<string, ResultVariableInfo> variableInfo)
+        {
+            variableInfo.Add(name, new ResultVariableInfo(name, engineName, tooltip, reportName, unitType, showInResultGrid, dataType));
         }
 
         #endregion

@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             lock (s_resultVariableInfoSyncRoot)
             {
-                if (null != sg1kd52_d75ke4o0xzh6jthgyyhgychdm_0sb_z) return;
+                if (null != systemPerformanceWithSensitivityVarMap) return;
 
                 var variablesDictionary = new Dictionary<string, ResultVariableInfo>();
 
@@ -215,7 +215,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     OutputVariables.ErosionalVelocityRatiomaximum.VariableKey,
                     variablesDictionary);
 
-                sg1kd52_d75ke4o0xzh6jthgyyhgychdm_0sb_z = variablesDictionary;
+                systemPerformanceWithSensitivityVarMap = variablesDictionary;
             }
         }
 

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         /// </summary>
         private static void InitializePumps()
         {
-            lock (bt3u7qecc0fhwfax_ra8e)
+            lock (s_syncRoot25)
             {
                 if (kz0bbf5wsl0zyo8rl != null)
                 {
@@ -33,15 +33,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         }
         #endregion
 
+        private static void Add(string name, string engineName, string description, string resourceKey, bool doAutoPlot, bool canConvert, IDictionary<string, ResultVariableInfo> map, System.Type dataType, System.Type equipmentType)
+        {
+            map[name] = new ResultVariableInfo(name, engineName, description, resourceKey, string.Empty, doAutoPlot) { DataType = dataType, EquipmentTypeName = equipmentType.Name };
+        }
+
         #region Compressors
         /// <summary>
         /// Initializes the compressors.
         /// </summary>
         private static void InitializeCompressors()
         {
-            lock (trg4twixqtish1)
+            lock (s_syncRoot14)
             {
-                if (pkyqb139a9 != null)
+                if (fmdVarMap != null)
                 {
                     return;
                 }
@@ -90,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 Add(ResultPaths.Compressor.MotorVoltage, string.Empty,  CoreResourceStrings.MotorVoltage, string.Empty, true, true, newCompressors, typeof(double), typeof(Compressor));
                 Add(ResultPaths.Compressor.MotorPowerFactor, string.Empty, CoreResourceStrings.MotorPowerFactor, string.Empty, true, true, newCompressors, typeof(double), typeof(Compressor));
                 Add(ResultPaths.Compressor.CableVoltageDrop, string.Empty, CoreResourceStrings.CableVoltageDrop, string.Empty, true, true, newCompressors, typeof(double), typeof(Compressor));
-                pkyqb139a9 = newCompressors;
+                fmdVarMap = newCompressors;
             }
         }
         #endregion
@@ -102,9 +107,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         /// </summary>
         private static void InitializePcPumps()
         {
-            lock (x33ju_dgmr4ws2)
+            lock (s_syncRoot15)
             {
-                if (qtgb4ukt9p != null)
+                if (pcpVarMap != null)
                 {
                     return;
                 }
@@ -118,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 Add(ResultPaths.PCP.TorqueAbbrev, ResultPaths.PCP.TorqueAbbrev, CoreResourceStrings.PCP_Torque, string.Empty, true, true, newPumps, typeof(double), typeof(PCP));
                 Add(ResultPaths.Pump.SpeedAbbrev, ResultPaths.Pump.SpeedAbbrev, CoreResourceStrings.Speed, string.Empty, true, true, newPumps, typeof(double), typeof(PCP));
 
-                qtgb4ukt9p = newPumps;
+                pcpVarMap = newPumps;
             }
         }
         #endregion

@@ -8,9 +8,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     {
         private static void EnsureReciprocatingCompressorCurveMapInitialized()
         {
-            lock (z8ejq5kqtp1a2tww)
+            lock (s_syncRoot16)
             {
-                if (d35r7ozl8587 != null)
+                if (recipVarMap != null)
                 {
                     // Maps are already initialized
                     return;
@@ -18,28 +18,28 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 var tempResultVariables = new Dictionary<string, ResultVariableInfo>();
 
-                f_gt004akjfz2888(ResultMapping.MC, string.Empty, CoreResourceStrings.LimitedBy, string.Empty, ResultMapping.String, true, tempResultVariables, typeof(string), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_TET", "JYR_TET_E", CoreResourceStrings.Power, string.Empty, "JYR_TET", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_T_U", string.Empty, CoreResourceStrings.OutletPressure, string.Empty, "JYR_T_VE", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_Z|u", string.Empty, CoreResourceStrings.PressureDifferential, string.Empty, "JYR_T_VE6", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_j6", string.Empty, CoreResourceStrings.TemperatureDifferential, string.Empty, "JYR_j669", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_TAD", "JYR_TM6", CoreResourceStrings.Efficiency, string.Empty, "JYR_TM6Y", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_sXΦ", "JYR_XΦtzyX", CoreResourceStrings.Route, string.Empty, ResultMapping.String, true, tempResultVariables, typeof(string), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_ƒu~w", "JYR_ƒu~wσqpn", CoreResourceStrings.Curve, string.Empty, ResultMapping.String, true, tempResultVariables, typeof(string), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_xyr6", "JYR_Χ6y5z", CoreResourceStrings.Speed, string.Empty, "JYR_wps", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_}tYzuď", string.Empty, CoreResourceStrings.Flowrate, string.Empty, "JYR_φcd", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_Φt{", "JYR_σpnmly", CoreResourceStrings.SuctionPressure, string.Empty, "JYR_T_VE", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
-                f_gt004akjfz2888("JYR_}ďY~t{p", "JYR_Ϋut~", CoreResourceStrings.DischargePressure, string.Empty, "JYR_T_VE", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add(ResultMapping.MC, string.Empty, CoreResourceStrings.LimitedBy, string.Empty, SpecialUnitsConstant.STRING, true, tempResultVariables, typeof(string), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_TET", "JYR_TET_E", CoreResourceStrings.Power, string.Empty, "JYR_TET", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_T_U", string.Empty, CoreResourceStrings.OutletPressure, string.Empty, "JYR_T_VE", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_Z|u", string.Empty, CoreResourceStrings.PressureDifferential, string.Empty, "JYR_T_VE6", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_j6", string.Empty, CoreResourceStrings.TemperatureDifferential, string.Empty, "JYR_j669", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_TAD", "JYR_TM6", CoreResourceStrings.Efficiency, string.Empty, "JYR_TM6Y", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_sXΦ", "JYR_XΦtzyX", CoreResourceStrings.Route, string.Empty, SpecialUnitsConstant.STRING, true, tempResultVariables, typeof(string), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_ƒu~w", "JYR_ƒu~wσqpn", CoreResourceStrings.Curve, string.Empty, SpecialUnitsConstant.STRING, true, tempResultVariables, typeof(string), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_xyr6", "JYR_Χ6y5z", CoreResourceStrings.Speed, string.Empty, "JYR_wps", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_}tYzuď", string.Empty, CoreResourceStrings.Flowrate, string.Empty, "JYR_φcd", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_Φt{", "JYR_σpnmly", CoreResourceStrings.SuctionPressure, string.Empty, "JYR_T_VE", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
+                Add("JYR_}ďY~t{p", "JYR_Ϋut~", CoreResourceStrings.DischargePressure, string.Empty, "JYR_T_VE", true, tempResultVariables, typeof(double), typeof(ReciprocatingCompressorCurveData));
 
-                ResultMapping.d35r7ozl8587 = tempResultVariables;
+                ResultMapping.recipVarMap = tempResultVariables;
             }
         }
 
         private static void EnsureHorizontalCompletionMapInitialized()
         {
-            lock (v5mkytc9olxwyoci5elzldw1nyjdzov)
+            lock (s_syncRoot17)
             {
-                if (rhge9npdpg6mf2j5873grcbkn1_ != null)
+                if (horizontalCompletionVarMap != null)
                 {
                     // Maps are already initialized
                     return;
@@ -47,16 +47,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 var tempResultVariables = new Dictionary<string, ResultVariableInfo>();
 
-                f_gt004akjfz2888("JYR_}t{uttYXWz", string.Empty, CoreResourceStrings.StaticReservoirPressure, string.Empty, "JYR_T_VE", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
-                f_gt004akjfz2888("JYRsp_Cvx", "JYRqown", CoreResourceStrings.HeelDrawdown, string.Empty, "JYR_T_VE6", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
-                f_gt004akjfz2888("JYRΦzpt", "JYRπΦuzt", CoreResourceStrings.ToeDrawdown, string.Empty, "JYR_T_VE6", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
-                f_gt004akjfz2888("JYRζ", string.Empty, CoreResourceStrings.StaticBHT, string.Empty, "JYR_56", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
-                f_gt004akjfz2888("JYRΞ|vwtuώ", string.Empty, CoreResourceStrings.FlowingBHT, string.Empty, "JYR_56", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
-                f_gt004akjfz2888("JYRy-{y_Χvw", string.Empty, CoreResourceStrings.LiquidFlowrate, string.Empty, "JYR_}TE", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
-                f_gt004akjfz2888("JYR|nĨϐžńυľ", string.Empty, CoreResourceStrings.GasFlowrate, string.Empty, "JYR_φcd", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
-                f_gt004akjfz2888("JYRoĿπτĨĢ", string.Empty, CoreResourceStrings.MassFlowrate, string.Empty, "JYR_xcd", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
+                Add("JYR_}t{uttYXWz", string.Empty, CoreResourceStrings.StaticReservoirPressure, string.Empty, "JYR_T_VE", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
+                Add("JYRsp_Cvx", "JYRqown", CoreResourceStrings.HeelDrawdown, string.Empty, "JYR_T_VE6", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
+                Add("JYRΦzpt", "JYRπΦuzt", CoreResourceStrings.ToeDrawdown, string.Empty, "JYR_T_VE6", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
+                Add("JYRζ", string.Empty, CoreResourceStrings.StaticBHT, string.Empty, "JYR_56", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
+                Add("JYRΞ|vwtuώ", string.Empty, CoreResourceStrings.FlowingBHT, string.Empty, "JYR_56", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
+                Add("JYRy-{y_Χvw", string.Empty, CoreResourceStrings.LiquidFlowrate, string.Empty, "JYR_}TE", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
+                Add("JYR|nĨϐžńυľ", string.Empty, CoreResourceStrings.GasFlowrate, string.Empty, "JYR_φcd", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
+                Add("JYRoĿπτĨĢ", string.Empty, CoreResourceStrings.MassFlowrate, string.Empty, "JYR_xcd", true, tempResultVariables, typeof(double), typeof(HorizontalCompletionResult));
 
-                ResultMapping.rhge9npdpg6mf2j5873grcbkn1_ = tempResultVariables;
+                ResultMapping.horizontalCompletionVarMap = tempResultVariables;
             }
         }
     }

@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 Dictionary<string, ResultVariableInfo> mp = new Dictionary<string, ResultVariableInfo>();
 
-                FillValuesA(
+                Add(
                     DollarCaptionResultTableColumnName,
                     DollarAbbreviationResultTableColumnName,
                     CoreResourceStrings.DerivativeForJacobian,
@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     GasClosureDerivForJacoResultTableColumnName,
                     GasClosureDerivForJacoResultTableColumnAbbreviation,
                     CoreResourceStrings.DerivativeForJacobian,
@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     ElevationPressureDifferenceResultTableColumnName,
                     ElevationPressureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.ElevationPressureDifference,
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     FluidMeanDensityResultTableColumnName,
                     FluidMeanDensityResultTableColumnAbbreviation,
                     CoreResourceStrings.FluidMeanDensity,
@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     HeadResultTableColumnName,
                     HeadResultTableColumnName,
                     CoreResourceStrings.Head,
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     DutyResultTableColumnName,
                     DutyResultTableColumnName,
                     CoreResourceStrings.Duty,
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     PowerResultTableColumnName,
                     PowerResultTableColumnAbbreviation,
                     CoreResourceStrings.Power,
@@ -110,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     HowfarResultTableColumnName,
                     HowfarResultTableColumnName,
                     CoreResourceStrings.StonewallLimitExceeded,
@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     SpeedResultTableColumnName,
                     SpeedResultTableColumnAbbreviation,
                     CoreResourceStrings.Speed,
@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     StaticPressureDifferenceResultTableColumnName,
                     StaticPressureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.StaticPressureDifference,
@@ -143,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     TotalPressureDifferenceResultTableColumnName,
                     TotalPressureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.TotalPressureDifference,
@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     ViscosityCorrelationFactorResultTableColumnName,
                     ViscosityCorrelationFactorResultTableColumnName,
                     CoreResourceStrings.ViscosityCorrelationFactorForPower,
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(string),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     TemperatureResultTableColumnName,
                     TemperatureResultTableColumnName,
                     CoreResourceStrings.Temperature,
@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                FillValuesA(
+                Add(
                     PressureRatioResultTableColumnName,
                     string.Empty,
                     CoreResourceStrings.PressureRatio,
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(GenericEquipment));
 
-                mainSeparatorDict = mp;
+                genericEquipmentVarMap = mainSeparatorDict = mp;
             }
         }
 
@@ -204,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 var mp = new Dictionary<string, ResultVariableInfo>();
 
-                FillValuesA(
+                Add(
                     GasVolumeFractionResultTableColumnName,
                     GasVolumeFractionResultTableColumnAbbreviation,
                     CoreResourceStrings.GasVolumeFraction,
@@ -215,7 +215,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                     PowerResultTableColumnName,
                     PowerResultTableColumnAbbreviation,
                     CoreResourceStrings.Power,
@@ -226,7 +226,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                     PressureDifferenceResultTableColumnName,
                     TotalPressureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.PressureDifference,
@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                     SpeedResultTableColumnName,
                     SpeedResultTableColumnAbbreviation,
                     CoreResourceStrings.Speed,
@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                     TemperatureDifferenceResultTableColumnName,
                     TemperatureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.TemperatureDifference,
@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                    OutletPressureResultTableColumnName,
                    string.Empty,
                    CoreResourceStrings.OutletPressure,
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                    typeof(double),
                    typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                     CompressorPowerResultTableColumnName,
                     CompressorPowerResultTableColumnAbbreviation,
                     CoreResourceStrings.CompressorPower,
@@ -281,7 +281,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                    CompressorEfficiencyResultTableColumnName,
                    CompressorEfficiencyResultTableColumnAbbreviation,
                    CoreResourceStrings.CompressorEfficiency,
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                    typeof(double),
                    typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                     PumpPowerResultTableColumnName,
                     PumpPowerResultTableColumnAbbreviation,
                     CoreResourceStrings.PumpPower,
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                    PumpEfficiencyResultTableColumnName,
                    PumpEfficiencyResultTableColumnAbbreviation,
                    CoreResourceStrings.PumpEfficiency,
@@ -314,7 +314,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                    typeof(double),
                    typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                     RouteResultTableColumnName,
                     RouteResultTableColumnName,
                     CoreResourceStrings.Route,
@@ -325,7 +325,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(string),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                     TotalVolumeRateResultTableColumnName,
                     string.Empty,
                     CoreResourceStrings.TotalVolumeRate_Abbreviation,
@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                    LimitedByResultTableColumnName,
                    LimitedByResultTableColumnName,
                    CoreResourceStrings.LimitedBy,
@@ -347,7 +347,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                    typeof(string),
                    typeof(MultiphaseBooster));
 
-                FillValuesA(
+                Add(
                      PressureRatioResultTableColumnName,
                      string.Empty,
                      CoreResourceStrings.PressureRatio_Abbreviation,
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                      typeof(double),
                      typeof(MultiphaseBooster));
 
-                mgsDict = mp;
+                boosterVarMap = mgsDict = mp;
             }
         }
 
@@ -375,7 +375,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 var mp = new Dictionary<string, ResultVariableInfo>();
 
-                FillValuesA(
+                Add(
                     GasVolumeFractionResultTableColumnName,
                     GasVolumeFractionResultTableColumnAbbreviation,
                     CoreResourceStrings.GasVolumeFraction,
@@ -386,7 +386,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToBoosterParameterBag));
 
-               FillValuesA(
+               Add(
                     OutletPressureResultTableColumnName,
                     string.Empty,
                     CoreResourceStrings.OutletPressure,
@@ -397,7 +397,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToBoosterParameterBag));
 
-                FillValuesA(
+                Add(
                     PowerResultTableColumnName,
                     PowerResultTableColumnAbbreviation,
                     CoreResourceStrings.Power,
@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToBoosterParameterBag));
 
-                FillValuesA(
+                Add(
                     PressureDifferenceResultTableColumnName,
                     TotalPressureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.PressureDifference,
@@ -419,7 +419,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToBoosterParameterBag));
 
-                FillValuesA(
+                Add(
                     SpeedResultTableColumnName,
                     SpeedResultTableColumnAbbreviation,
                     CoreResourceStrings.Speed,
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToBoosterParameterBag));
 
-                FillValuesA(
+                Add(
                     TemperatureDifferenceResultTableColumnName,
                     TemperatureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.TemperatureDifference,
@@ -441,7 +441,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToBoosterParameterBag));
 
-                FillValuesA(
+                Add(
                     TotalVolumeRateResultTableColumnName,
                     TotalVolumeRateResultTableColumnName,
                     CoreResourceStrings.TotalVolumeRate_Abbreviation,
@@ -452,7 +452,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToBoosterParameterBag));
 
-                FillValuesA(
+                Add(
                    LimitedByResultTableColumnName,
                    LimitedByResultTableColumnName,
                    CoreResourceStrings.LimitedBy,
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                    typeof(string),
                    typeof(MelteToBoosterParameterBag));
 
-                FillValuesA(
+                Add(
                      PressureRatioResultTableColumnName,
                      string.Empty,
                      CoreResourceStrings.PressureRatio_Abbreviation,
@@ -474,7 +474,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                      typeof(double),
                      typeof(MelteToBoosterParameterBag));
 
-                melteToBoosterDict = mp;
+                melteToBoosterVarMap = melteToBoosterDict = mp;
             }
         }
 
@@ -491,7 +491,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 var mp = new Dictionary<string, ResultVariableInfo>();
 
-                FillValuesA(
+                Add(
                     GasVolumeFractionResultTableColumnName,
                     GasVolumeFractionResultTableColumnAbbreviation,
                     CoreResourceStrings.GasVolumeFraction,
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     OutletPressureResultTableColumnName,
                     string.Empty,
                     CoreResourceStrings.OutletPressure,
@@ -513,7 +513,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     PowerResultTableColumnName,
                     PowerResultTableColumnAbbreviation,
                     CoreResourceStrings.Power,
@@ -524,7 +524,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     PressureDifferenceResultTableColumnName,
                     TotalPressureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.PressureDifference,
@@ -535,7 +535,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     SpeedResultTableColumnName,
                     SpeedResultTableColumnAbbreviation,
                     CoreResourceStrings.Speed,
@@ -546,7 +546,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     SpeedResultTableColumnName1,
                     OutletPressureResultTableColumnName,
                     CoreResourceStrings.SpeedRpm,
@@ -557,7 +557,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     UpstreamCoolerDutyResultTableColumnName,
                     UpstreamCoolerDutyResultTableColumnAbbreviation,
                     CoreResourceStrings.UpstreamCoolerDuty,
@@ -568,7 +568,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     DownstreamCoolerDutyResultTableColumnName,
                     DownstreamCoolerDutyResultTableColumnAbbreviation,
                     CoreResourceStrings.DownstreamCoolerDuty,
@@ -579,7 +579,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     TemperatureDifferenceResultTableColumnName,
                     TemperatureDifferenceResultTableColumnAbbreviation,
                     CoreResourceStrings.TemperatureDifference,
@@ -590,7 +590,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                     TotalVolumeRateResultTableColumnName,
                     TotalVolumeRateResultTableColumnName,
                     CoreResourceStrings.TotalVolumeRate_Abbreviation,
@@ -601,7 +601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     typeof(double),
                     typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                    LimitedByResultTableColumnName,
                    LimitedByResultTableColumnName,
                    CoreResourceStrings.LimitedBy,
@@ -612,7 +612,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                    typeof(string),
                    typeof(MelteToWetGasCompressorParameterBag));
 
-                FillValuesA(
+                Add(
                      PressureRatioResultTableColumnName,
                      string.Empty,
                      CoreResourceStrings.PressureRatio_Abbreviation,
@@ -623,7 +623,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                      typeof(double),
                      typeof(MelteToWetGasCompressorParameterBag));
 
-                melteToWetGasCompressorDict = mp;
+                melteToWetGasCompressorVarMap = melteToWetGasCompressorDict = mp;
             }
         }
     }

@@ -11,9 +11,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     #region Initialization
     private static void InitPerforationCatalog()
     {
-      lock (d44jfwh4427wiow3qggb7)
+      lock (s_syncRoot13)
       {
-        if (xr5losqgdc_p0c4ra != null)
+        if (completionVarMap != null)
           return;
 
         var rowSource = new Dictionary<string, ResultVariableInfo>();
@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         Add(PERF_GASLIFT_Q_M, string.Empty, CoreResourceStrings.MassFlowrate, MassFlowrateUnit, VertexRoles.Inflow, true, rowSource, typeof(double), typeof(Perforation));
         #endregion
 
-        xr5losqgdc_p0c4ra = rowSource;
+        completionVarMap = rowSource;
       }
     }
 

@@ -14,9 +14,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 		/// <summary>Perform the <see cref="InitializeStatic"/></summary>
 		private static void InitializeStatic()
 		{
-			lock (_locker)
+			lock (s_syncRoot07)
 			{
-				if (_result != null)
+				if (chokeVarMap != null)
 				{
 					return;
 				}
@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 					Add(PropertyName.Choke.CriticalAverageQuality,              "CriticalAverageQuality"                  , CoreResourceStrings.Critical, String.Empty, Unit.S_Number, false,          result, typeof(bool), typeof(Choke));
 					Add(PropertyName.Choke.Correlation,                         "CorrelationSolution"                     , CoreResourceStrings.Correlation, String.Empty, Unit.S_Number, true,        result, typeof(string), typeof(Choke));
 				}
-				_result = result;
+				chokeVarMap = result;
 			}
 		}
 

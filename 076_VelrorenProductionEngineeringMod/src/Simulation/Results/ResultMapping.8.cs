@@ -7,9 +7,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 	{
 		private static void InitializeFlowControlValveResults()
 		{
-			lock (mrxoyram50tpyx0ym8mk65v3df6)
+			lock (s_syncRoot12)
 			{
-				bool flag = g6pg_evrnaeyvtxdz43qri8 != null;
+				bool flag = flowControlValveVarMap != null;
 				if (!flag)
 				{
 					Dictionary<string, ResultVariableInfo> dictionary = new Dictionary<string, ResultVariableInfo>();
@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 					ResultMapping.AddResultVariable("FcvConstraintType", "flowControlValveConstraintType", CoreResourceStrings.ConstraintType, string.Empty, "dependent", true, dictionary, typeof(string), typeof(FlowControlValve));
 					ResultMapping.AddResultVariable("FcvCritical", "flowControlValveCritical", CoreResourceStrings.Critical, string.Empty, "dependent", false, dictionary, typeof(bool), typeof(FlowControlValve));
 					ResultMapping.AddResultVariable("FcvCorrelation", "flowControlValveCorrelation", CoreResourceStrings.Correlation, string.Empty, "dependent", true, dictionary, typeof(string), typeof(FlowControlValve));
-					ResultMapping.g6pg_evrnaeyvtxdz43qri8 = dictionary;
+					ResultMapping.flowControlValveVarMap = dictionary;
 				}
 			}
 		}

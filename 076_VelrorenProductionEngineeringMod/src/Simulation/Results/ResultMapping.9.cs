@@ -10,9 +10,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     {
         private static void InitResultVariablesDefinition()
         {
-            lock (yo04rawlana4pt9b793g0r)
+            lock (s_syncRoot04)
             {
-                if (qo59d4qvu8gtequevt != null)
+                if (fluidStreamVarMap != null)
                 {
                     return;
                 }
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 Add(FluidResultConstants.FlowingWaterGasRatio, Constants.Fluid.FlowAWGRGWRFlowMod, CoreResourceStrings.OV_Stocktank_WGR, Constants.Fluid.FlowAWGRGWRFlowMod, Constants.Fluid.FlowALGRLGRStockTank, false, temp, typeof(double), typeof(Fluid));
                 Add(FluidResultConstants.FlowingGasWaterRatio, Constants.Fluid.FlowAWGRGWRStockTank, CoreResourceStrings.OV_Stocktank_GWR, CoreResourceStrings.OV_Stocktank_GWR_SN, Constants.Fluid.FlowAGORGORStockTank, false, temp, typeof(double), typeof(Fluid));
                 Add(FluidResultConstants.FlowingGasInSituFlowRate, Constants.Fluid.FlowAGasFlowrate_m3_per_d, CoreResourceStrings.OV_Flowing_Gas_Flowrate_In_Situ, Constants.Fluid.FlowAGasFlowrate_m3_per_d, Constants.Fluid.FlowAGasFlowrate_m3_per_d, false, temp, typeof(double), typeof(Fluid));
-                qo59d4qvu8gtequevt = temp;
+                fluidStreamVarMap = temp;
             }
         }
 

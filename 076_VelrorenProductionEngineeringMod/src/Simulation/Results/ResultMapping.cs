@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (pipelineSegmentHeatLossVarMap == null)
                 {
-                    v0rothzrt6k6flv7vb0203q();
+                    ConstructResultVariableDictionaryForWellOptimizer();
                 }
 
                 return pipelineSegmentHeatLossVarMap;
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (branchInOutResultVarMap == null)
                 {
-                    pepsztkhlcxsirjxo4_z1ez03q7j();
+                    InitializeBranchInOutResultVarMap();
                 }
 
                 return branchInOutResultVarMap;
@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (branchScalarResultVarMap == null)
                 {
-                    dwdkxka4arljw6u54jcwp8_l25ava();
+                    InitializeBranchScalarResultVarMap();
                 }
 
                 return branchScalarResultVarMap;
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (fluidStreamVarMap == null)
                 {
-                    t3bg_kcnngaloerxt4mmei();
+                    InitResultVariablesDefinition();
                 }
 
                 return fluidStreamVarMap;
@@ -127,7 +127,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (nodeResultVarMap == null)
                 {
-                    egytdxo_ltbxmr9wc2tgv();
+                    _setup();
                 }
 
                 return nodeResultVarMap;
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (withSensitivityNodeResultVarMap == null)
                 {
-                    o0c_qw0bykjvxwdkmbchgnquchrduporqc86();
+                    InitializeWithSensitivityNodeResultVarMap();
                 }
 
                 return withSensitivityNodeResultVarMap;
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (nodalAnalysisSystemVarMap == null)
                 {
-                    ffr1jcfzkeuxj4s_cci05ekkjmal4t();
+                    InitOldNewResultVariableMap();
                 }
 
                 return nodalAnalysisSystemVarMap;
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (nodalAnalysisOperatingVarMap == null)
                 {
-                    gntmieljk5lfd3k_l1_xxkhb9rckh8ces();
+                    InitializeOpVariableMap();
                 }
 
                 return nodalAnalysisOperatingVarMap;
@@ -179,7 +179,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (gasliftDesignVarMap == null)
                 {
-                    r6okvulqghbikfmfqv9b5qnv();
+                    InitAliasResultVariableMapping();
                 }
 
                 return gasliftDesignVarMap;
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (systemAnalysisSystemVarMap == null)
                 {
-                    vahqc6zn5frsbbvzyza4_0x4120el71();
+                    ConstructCombineMultipleResultVariableDictionary();
                 }
 
                 return systemAnalysisSystemVarMap;
@@ -209,7 +209,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (systemPerformanceWithSensitivityVarMap == null)
                 {
-                    x_ofoytf35h18ifjo502zy3pkq61k2qavz6ytptsd3_();
+                    InitializeVariablesDictionary();
                 }
 
                 return systemPerformanceWithSensitivityVarMap;
@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (defaultProfileVarMap == null)
                 {
-                    g8ok0b_6q0w4sy3p0ouomgtqx();
+                    SetupProfileMapping();
                 }
 
                 return defaultProfileVarMap;
@@ -257,7 +257,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (pnsVarMap == null)
                 {
-                    zmu6ulvn70xyqc();
+                    CheckInitializeSynchroniseDeclarations();
                 }
 
                 return pnsVarMap;
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (optimizerVarMap == null)
                 {
-                    tcm4pp5y4tmpm5khvcch();
+                    ConstructResultVariableDictionary();
                 }
 
                 return optimizerVarMap;
@@ -284,7 +284,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (chokeVarMap == null)
                 {
-                    pc2r4efht5vo_lsj();
+                    InitializeStatic();
                 }
 
                 return chokeVarMap;
@@ -298,7 +298,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (flowControlValveVarMap == null)
                 {
-                    r9lqqw7xq_bnonbnmapkn2alopf();
+                    InitializeFlowControlValveResults();
                 }
 
                 return flowControlValveVarMap;
@@ -312,7 +312,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (completionVarMap == null)
                 {
-                    xfk67tsw923h1rrjzz_24();
+                    InitPerforationCatalog();
                 }
 
                 return completionVarMap;
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (spotReportVarMap == null)
                 {
-                    sjlhfkxyy7txrnlbk6eih();
+                    InitializeSpotReportVarMap();
                 }
 
                 return spotReportVarMap;
@@ -368,7 +368,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (fmdVarMap == null)
                 {
-                    lwfrn1r4g77nh6();
+                    InitializeCompressors();
                 }
 
                 return fmdVarMap;
@@ -382,7 +382,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (pcpVarMap == null)
                 {
-                    bs8fqid21f4mx9();
+                    InitializePcPumps();
                 }
 
                 return pcpVarMap;
@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (recipVarMap == null)
                 {
-                    nufpsevyc6sqp_rq();
+                    EnsureReciprocatingCompressorCurveMapInitialized();
                 }
 
                 return recipVarMap;
@@ -411,7 +411,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (horizontalCompletionVarMap == null)
                 {
-                    bc5c7lt2cylp_77s3ij3kekhv9oae2b();
+                    EnsureHorizontalCompletionMapInitialized();
                 }
 
                 return horizontalCompletionVarMap;
@@ -425,7 +425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (injectorVarMap == null)
                 {
-                    cqn16tc9v87owc78fmn();
+                    InitializeDefaultMappings();
                 }
 
                 return injectorVarMap;
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (boosterVarMap == null)
                 {
-                    s75x4sczb5bc3wanoj();
+                    InitMgsDict();
                 }
 
                 return boosterVarMap;
@@ -453,7 +453,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (melteToBoosterVarMap == null)
                 {
-                    ayzwmbnk0p4bh_ngzsxlao4jylm();
+                    InitMelteToBoosterDict();
                 }
 
                 return melteToBoosterVarMap;
@@ -467,7 +467,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (melteToWetGasCompressorVarMap == null)
                 {
-                    qurnqw0_wfjy19hfelcwp4o02zcd3lo3dsjo();
+                    InitMelteToWetGasCompressorDict();
                 }
 
                 return melteToWetGasCompressorVarMap;
@@ -481,55 +481,89 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (genericEquipmentVarMap == null)
                 {
-                    j1zv86bvpbe7mw3uyn3mcxmdlcw();
+                    InitMainSeparatorDict();
                 }
 
                 return genericEquipmentVarMap;
             }
         }
 
+        private static Dictionary<string, ResultVariableInfo> branchResultVarMap;
+        public static Dictionary<string, ResultVariableInfo> BranchResultVarMap
+        {
+            get
+            {
+                if (branchResultVarMap == null)
+                {
+                    InitializeBranchResultVarMap();
+                }
+
+                return branchResultVarMap;
+            }
+        }
+
+        /// <summary>The node variables of a run with sensitivities: those of a single run.</summary>
+        private static void InitializeWithSensitivityNodeResultVarMap()
+        {
+            lock (s_syncRoot06)
+            {
+                if (withSensitivityNodeResultVarMap == null)
+                    withSensitivityNodeResultVarMap = new Dictionary<string, ResultVariableInfo>(NodeResultVarMap);
+            }
+        }
+
+        /// <summary>Spot reports map no variables here: their results are read by <see cref="SpotReportResultHelper"/>.</summary>
+        private static void InitializeSpotReportVarMap()
+        {
+            lock (s_syncRoot21)
+            {
+                if (spotReportVarMap == null)
+                    spotReportVarMap = new Dictionary<string, ResultVariableInfo>();
+            }
+        }
+
         private static void InitializeSeparatorVarMap()
         {
-            lock (y_yo1qbkazwzkunexv1m)
+            lock (s_syncRoot19)
             {
                 if (separatorVarMap != null)
                     return;
 
                 var svm = new Dictionary<string, ResultVariableInfo>();
-                AddResultVarInfoToMap(CoreResourceStrings.ResultVarDiscardFluidInSeparatorName, CoreResourceStrings.ResultVarDiscardFluidInSeparatorDesc, CoreResourceStrings.DiscardFluidHandle, string.Empty, CoreResourceStrings.UnitsSCF, 
+                Add(CoreResourceStrings.ResultVarDiscardFluidInSeparatorName, CoreResourceStrings.ResultVarDiscardFluidInSeparatorDesc, CoreResourceStrings.DiscardFluidHandle, string.Empty, CoreResourceStrings.UnitsSCF, 
                     true, svm, typeof(int), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.ResultVarHeepFluidInSeparatorName, CoreResourceStrings.ResultVarHeepFluidInSeparatorDesc, CoreResourceStrings.HeepFluidHandle, string.Empty, CoreResourceStrings.UnitsSCF, 
+                Add(CoreResourceStrings.ResultVarHeepFluidInSeparatorName, CoreResourceStrings.ResultVarHeepFluidInSeparatorDesc, CoreResourceStrings.HeepFluidHandle, string.Empty, CoreResourceStrings.UnitsSCF, 
                     true, svm, typeof(int), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.ResultVarMassRateRemovedFromStreamName, CoreResourceStrings.ResultVarMassRateRemovedFromStreamDesc, CoreResourceStrings.MassRateRemoved, string.Empty, CoreResourceStrings.UnitsKgs,
+                Add(CoreResourceStrings.ResultVarMassRateRemovedFromStreamName, CoreResourceStrings.ResultVarMassRateRemovedFromStreamDesc, CoreResourceStrings.MassRateRemoved, string.Empty, CoreResourceStrings.UnitsKgs,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.LiquidRemoved, string.Empty, CoreResourceStrings.LiquidRemoved, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                Add(CoreResourceStrings.LiquidRemoved, string.Empty, CoreResourceStrings.LiquidRemoved, string.Empty, CoreResourceStrings.StockTankRmftpd,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.WaterFlowrate, string.Empty, CoreResourceStrings.WaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
+                Add(CoreResourceStrings.WaterFlowrate, string.Empty, CoreResourceStrings.WaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.GasFlowrate, string.Empty, CoreResourceStrings.GasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
+                Add(CoreResourceStrings.GasFlowrate, string.Empty, CoreResourceStrings.GasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.KeepStreamDensityName, CoreResourceStrings.KeepStreamDensityDesc, CoreResourceStrings.KeepStreamDensity, string.Empty, CoreResourceStrings.UnitsLbft3,
+                Add(CoreResourceStrings.KeepStreamDensityName, CoreResourceStrings.KeepStreamDensityDesc, CoreResourceStrings.KeepStreamDensity, string.Empty, CoreResourceStrings.UnitsLbft3,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.ElevationDifference, string.Empty, CoreResourceStrings.ElevationDifference, string.Empty, CoreResourceStrings.UnitsFt,
+                Add(CoreResourceStrings.ElevationDifference, string.Empty, CoreResourceStrings.ElevationDifference, string.Empty, CoreResourceStrings.UnitsFt,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.InletPressure, string.Empty, CoreResourceStrings.InletPressure, string.Empty, CoreResourceStrings.UnitsPsia,
+                Add(CoreResourceStrings.InletPressure, string.Empty, CoreResourceStrings.InletPressure, string.Empty, CoreResourceStrings.UnitsPsia,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.InletTemperature, string.Empty, CoreResourceStrings.InletTemperature, string.Empty, CoreResourceStrings.DegreeFahrenheit,
+                Add(CoreResourceStrings.InletTemperature, string.Empty, CoreResourceStrings.InletTemperature, string.Empty, CoreResourceStrings.DegreeFahrenheit,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.PressureDrop, string.Empty, CoreResourceStrings.PressureDrop, string.Empty, CoreResourceStrings.UnitsPsia,
+                Add(CoreResourceStrings.PressureDrop, string.Empty, CoreResourceStrings.PressureDrop, string.Empty, CoreResourceStrings.UnitsPsia,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
-                AddResultVarInfoToMap(CoreResourceStrings.TemperatureDrop, string.Empty, CoreResourceStrings.TemperatureDrop, string.Empty, CoreResourceStrings.DegreeFahrenheit,
+                Add(CoreResourceStrings.TemperatureDrop, string.Empty, CoreResourceStrings.TemperatureDrop, string.Empty, CoreResourceStrings.DegreeFahrenheit,
                     true, svm, typeof(double), typeof(SinglephaseSeparator));
 
                 separatorVarMap = svm;
@@ -538,40 +572,40 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         private static void InitializeAdderMultiplierVarMap()
         {
-            lock (zi6i2yebpx1_ferga0ey35aonm)
+            lock (s_syncRoot20)
             {
                 if (adderMultiplierVarMap != null)
                     return;
 
                 var map = new Dictionary<string, ResultVariableInfo>();
-                AddResultVarInfoToMap(CoreResourceStrings.InputTotalMassFlowrate,string.Empty, CoreResourceStrings.InputTotalMassFlowrate, string.Empty, CoreResourceStrings.UnitsKgs,
+                Add(CoreResourceStrings.InputTotalMassFlowrate,string.Empty, CoreResourceStrings.InputTotalMassFlowrate, string.Empty, CoreResourceStrings.UnitsKgs,
                     true,map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.InputLiquidFlowrate,string.Empty, CoreResourceStrings.InputLiquidFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                Add(CoreResourceStrings.InputLiquidFlowrate,string.Empty, CoreResourceStrings.InputLiquidFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
                     true,map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.InputGasFlowrate,string.Empty, CoreResourceStrings.InputGasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
+                Add(CoreResourceStrings.InputGasFlowrate,string.Empty, CoreResourceStrings.InputGasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
                     true,map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.InputOilFlowrate,string.Empty, CoreResourceStrings.InputOilFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                Add(CoreResourceStrings.InputOilFlowrate,string.Empty, CoreResourceStrings.InputOilFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
                     true, map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.InputWaterFlowrate,string.Empty, CoreResourceStrings.InputWaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
+                Add(CoreResourceStrings.InputWaterFlowrate,string.Empty, CoreResourceStrings.InputWaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
                     true, map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.OutputTotalMassFlowrate, string.Empty, CoreResourceStrings.OutputTotalMassFlowrate, string.Empty, CoreResourceStrings.UnitsKgs,
+                Add(CoreResourceStrings.OutputTotalMassFlowrate, string.Empty, CoreResourceStrings.OutputTotalMassFlowrate, string.Empty, CoreResourceStrings.UnitsKgs,
                     true, map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.OutputLiquidFlowrate, string.Empty, CoreResourceStrings.OutputLiquidFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                Add(CoreResourceStrings.OutputLiquidFlowrate, string.Empty, CoreResourceStrings.OutputLiquidFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
                     true, map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.OutputGasFlowrate, string.Empty, CoreResourceStrings.OutputGasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
+                Add(CoreResourceStrings.OutputGasFlowrate, string.Empty, CoreResourceStrings.OutputGasFlowrate, string.Empty, CoreResourceStrings.UnitsMmscfd,
                     true, map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.OutputOilFlowrate, string.Empty, CoreResourceStrings.OutputOilFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
+                Add(CoreResourceStrings.OutputOilFlowrate, string.Empty, CoreResourceStrings.OutputOilFlowrate, string.Empty, CoreResourceStrings.StockTankRmftpd,
                     true, map, typeof(double), typeof(MultiplierAdder));
 
-                AddResultVarInfoToMap(CoreResourceStrings.OutputWaterFlowrate, string.Empty, CoreResourceStrings.OutputWaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
+                Add(CoreResourceStrings.OutputWaterFlowrate, string.Empty, CoreResourceStrings.OutputWaterFlowrate, string.Empty, CoreResourceStrings.StockTankBwpd,
                     true, map, typeof(double), typeof(MultiplierAdder));
                
                 adderMultiplierVarMap = map;
