@@ -607,4 +607,42 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     {
         internal const string Inflow = "Inflow";
     }
+
+    // Used in OperationResult.cs; an output file result is the run's output files.
+    internal static partial class ResultTypeConstants
+    {
+        internal const string NodeResultType = "NodeResultType";
+        internal const string OutputFileResultType = ResultConstants.SimulationOutputFileResultType;
+        internal const string ProfileResultType = "ProfileResultType";
+    }
+
+    // Used in SingleBranchResult.cs.
+    internal static partial class ResultType
+    {
+        internal const string Node = "Node";
+        internal const string Profile = "Profile";
+        internal const string System = "System";
+    }
+
+    // Used in SingleBranchResult.Nodal.cs.
+    internal static partial class WeflEquipmentDataResultConstants
+    {
+        internal const string CurvePointIndex = "CurvePointIndex";
+        internal const string SystemConfigurationResultType = "SystemConfigurationResultType";
+        internal const string SystemParametersResultType = "SystemParametersResultType";
+    }
+
+    // Used in SingleBranchResult.Nodal.cs.
+    internal static partial class FlowpathDetailsResultConstants
+    {
+        internal const string ResultType = "ResultType";
+    }
+
+    // Used in Simulation.cs.
+    internal static partial class PlaceHolder
+    {
+        internal const string KEY_CLEAR_REPORT_MOLES = "KEY_CLEAR_REPORT_MOLES";
+        internal const string RESULT_TYPE_VALUE_SCALAR = "RESULT_TYPE_VALUE_SCALAR";
+        internal const string RESULT_TYPE_VALUE_UNSTRUCTURED = "RESULT_TYPE_VALUE_UNSTRUCTURED";
+    }
 }

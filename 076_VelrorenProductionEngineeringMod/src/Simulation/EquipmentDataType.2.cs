@@ -235,5 +235,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation
         /// </summary>
         [EquipmentDataTypeLabel(DataType = typeof(FlowControlValve))]
         FCV = 37,
+
+        /// <summary>
+        /// The gas separator of an ESP design.
+        /// </summary>
+        GasSeparator = 38,
     }
 }

@@ -303,6 +303,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
             return UnitConverterService.ConvertBackPressureConstantFromFieldToSiUnit(constantC, slopeN);
         }
 
+        public static void ExceptionSafe<T>(Action action, Action<T> onException) where T : Exception
+        {
+            try
+            {
+                action();
+            }
+            catch (T exception)
+            {
+                onException(exception);
+            }
+        }
+
         public static void ThrowIf<T>(Func<bool> predicate, string message) where T : Exception, new()
         {
             if (!predicate())

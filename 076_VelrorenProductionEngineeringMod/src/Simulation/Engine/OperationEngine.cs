@@ -575,7 +575,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
             }
 
             _infoMessages.Add(message);
-            var args1 = new OperationMessagesEventArgs(OperationId, new OperationMessage(message, OperationMessage.MessageType.Info));
+            var args1 = new OperationMessagesEventArgs(OperationId, new OperationMessage(message, OperationMessage.MessageType.Info, 0));
             HandleMessagesReceived(args1);
             _eMessagesStringBuilder.AppendLine(message);
 
@@ -720,7 +720,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
                     try
                     {
                         string parsingErrorMessage;
-                        Results = ResultsHelper.ProcessResults(_client, _operation, _paramMap, _outputVariables, SystemPerformanceCaseResult, OperationInputFile, out parsingErrorMessage);
+                        Results = ResultsHelper.ProcessNetworkResults(_client, _operation, _paramMap, _outputVariables, SystemPerformanceCaseResult, OperationInputFile, out parsingErrorMessage);
                         if (!string.IsNullOrEmpty(parsingErrorMessage))
                         {
                             success = false;
@@ -771,7 +771,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
             try
             {
                 string parsingErrorMessage;
-                Results = ResultsHelper.ProcessResults(Operation, OperationInputFile, SystemPerformanceCaseResult, out parsingErrorMessage);
+                Results = ResultsHelper.StoreOnWorkflow(Operation, OperationInputFile, SystemPerformanceCaseResult, out parsingErrorMessage);
                 _caseResultsProvider?.ParsePlotFiles(OperationInputFile);
 
                 if (!string.IsNullOrEmpty(parsingErrorMessage))
@@ -909,7 +909,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
             }
 
             _infoMessages.Add(outputMessage);
-            var args = new OperationMessagesEventArgs(OperationId, new OperationMessage(outputMessage, OperationMessage.MessageType.Info));
+            var args = new OperationMessagesEventArgs(OperationId, new OperationMessage(outputMessage, OperationMessage.MessageType.Info, 0));
             HandleMessagesReceived(args);
         }
 
@@ -1436,7 +1436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
             }
 
             _consoleMessages.Add(args.Data);
-            var args1 = new OperationMessagesEventArgs(OperationId, new OperationMessage(args.Data, OperationMessage.MessageType.Console));
+            var args1 = new OperationMessagesEventArgs(OperationId, new OperationMessage(args.Data, OperationMessage.MessageType.Console, 0));
             HandleMessagesReceived(args1);
         }
 
@@ -1511,7 +1511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
                                 list.Sort();
 
                                 string parsingErrorMessage;
-                                ResultsHelper.SerializeResults(context, _client, list.ToArray(), _outputVariables, out parsingErrorMessage);
+                                ResultsHelper.RetrieveResults(context, _client, list.ToArray(), _outputVariables, out parsingErrorMessage);
 
                                 resultTransaction.Commit();
                             }
@@ -1555,7 +1555,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
                         string parsingErrorMessage = string.Empty;
                         CaseResults caseResults;
 
-                        var context = ResultsContextFactory.Create(_operation, _processedSingleBranch, list.ToArray(), _paramMap, _outputVariables, OperationSensitivities);
+                        var context = ImplResultsContextFactory.Create(_operation, _processedSingleBranch, list.ToArray(), _paramMap, _outputVariables, OperationSensitivities);
                         var rsClient = NuSystem.GetService<IResultService>();
                         using (rsClient.NewEventScope())
                         {
@@ -1566,7 +1566,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
                                 {
                                     caseResults = CaseResultsProvider != null
                                         ? CaseResultsProvider.ParseCaseResults(_client, context, OperationInputFile, out parsingErrorMessage)
-                                        : ResultsHelper.ParseCaseResults(_client, context, OperationInputFile, out parsingErrorMessage);
+                                        : ResultsHelper.CreateCaseResults(_client, context, OperationInputFile, out parsingErrorMessage);
                                 }
                                 catch (CommunicationException ex)
                                 {
@@ -1627,7 +1627,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
                             {
                                 using (INuTransaction resultTransaction = NuDataManager.NewTransaction())
                                 {
-                                    caseResults = ResultsHelper.ParseCaseGroupResults(_client, _operation, resultIndex, _paramMap, _outputVariables, out parsingErrorMessage, OperationSensitivities);
+                                    caseResults = ResultsHelper.WriteSystemResults(_client, _operation, resultIndex, _paramMap, _outputVariables, out parsingErrorMessage, OperationSensitivities);
 
                                     resultTransaction.Commit();
                                 }

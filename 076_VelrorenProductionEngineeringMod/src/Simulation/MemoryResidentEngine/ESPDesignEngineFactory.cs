@@ -109,9 +109,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
                 string dId = operation.DurableId.ToString();
                 var stagesresult = new TaskExecutionAccessor.QueryCriteria
                 {
-                    Study = study,
-                    Type = "ESP Design",
-                    ConfigurationReference = dId,
+                    Study = new QueryConstraint<Study>(study),
+                    Type = new QueryConstraint<string>("ESP Design"),
+                    ConfigurationReference = new QueryConstraint<string>(dId),
                 };
                 var resultSvc = ServiceDirectory.GetService<IResultService>();
                 IList<TaskExecution> list = FacadeAccessor.Query<TaskExecution>(operation.DataSource, stagesresult);

@@ -14,11 +14,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     public abstract class OperationResult<T> : IFileResultSource where T : OperationResultStream, new()
     {
         private static readonly ResultAccessor.QueryCriteria NodeResultCriteria = new ResultAccessor.QueryCriteria
-        { ResultType = ResultTypeConstants.NodeResultType };
+        { ResultType = new QueryConstraint<string>(ResultTypeConstants.NodeResultType) };
         private static readonly ResultAccessor.QueryCriteria ProfileResultCriteria = new ResultAccessor.QueryCriteria
-        { ResultType = ResultTypeConstants.ProfileResultType };
+        { ResultType = new QueryConstraint<string>(ResultTypeConstants.ProfileResultType) };
         private static readonly ResultAccessor.QueryCriteria OutputFileResultCriteria = new ResultAccessor.QueryCriteria
-        { ResultType = ResultTypeConstants.OutputFileResultType };
+        { ResultType = new QueryConstraint<string>(ResultTypeConstants.OutputFileResultType) };
         private static readonly TabularDataItemAccessor.QueryCriteria EmptyTabularCriteria = new TabularDataItemAccessor.QueryCriteria();
         private static readonly ArrayDimensionAccessor.QueryCriteria EmtpyVectorCriteria = new ArrayDimensionAccessor.QueryCriteria();
         protected static readonly UnstructureDataItemAccessor.QueryCriteria EmptyUnstructredCriteria = new UnstructureDataItemAccessor.QueryCriteria();
@@ -110,11 +110,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
         }
 
-        protected IEnumerable<OperationResultStream> GetStreams()
+        protected IEnumerable<T> GetStreams()
         {
             lock (this.streamLock)
             {
-                return this.streamPool.Concat(this.activeStreams.Select(x => x.Key)).ToList();
+                return this.streamPool.Concat(this.activeStreams.Select(x => x.Key)).Cast<T>().ToList();
             }
         }
 
@@ -255,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 foreach (var stream in this.GetStreams())
                 {
                     var operationResultStream = (OperationResultStream)stream;
-                    operationResultStream.SetBrPressBal(new ResultFile(dataItem));
+                    operationResultStream.AddToOutputFilesAddedQueue(new ResultFile(dataItem));
                 }
             }
             else if (string.Equals(dataItem.Name, OutputFileTypeConstants.SetupInFile, StringComparison.InvariantCulture))
@@ -263,7 +263,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 foreach (var stream in this.GetStreams())
                 {
                     var operationResultStream = (OperationResultStream)stream;
-                    operationResultStream.SetSetupIn(new ResultFile(dataItem));
+                    operationResultStream.AddToOutputFilesAddedQueue(new ResultFile(dataItem));
                 }
             }
             else if (IsAuxilaryOutputFile(dataItem.Name))
@@ -271,7 +271,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 foreach (var stream in this.GetStreams())
                 {
                     var operationResultStream = (OperationResultStream)stream;
-                    operationResultStream.SetAuxiliaryFile(new ResultFile(dataItem));
+                    operationResultStream.AddToOutputFilesAddedQueue(new ResultFile(dataItem));
                 }
             }
         }
@@ -314,7 +314,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 var keys = resultProfiles.Select(profile => profile.Key).ToArray();
                 resultCriteria = new ResultAccessor.QueryCriteria
                 {
-                    ResultType = ResultTypeConstants.ProfileResultType,
+                    ResultType = new QueryConstraint<string>(ResultTypeConstants.ProfileResultType),
                     Name = new QueryConstraint<string>(keys)
                 };
                 if (!ignoreTop) resultCriteria.Top = keys.Length;
@@ -455,11 +455,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     {
                         if (dimension.DoubleValues != null)
                         {
-                            profile.AddVariable(this.ProcessProfileVariable(dimension), dimension.DoubleValues);
+                            profile.AddValue(this.ProcessProfileVariable(dimension), dimension.DoubleValues);
                         }
                         else if (dimension.StringValues != null)
                         {
-                            profile.AddVariable(this.ProcessProfileVariable(dimension), dimension.StringValues);
+                            profile.AddValue(this.ProcessProfileVariable(dimension), dimension.StringValues);
                         }
                     }
                 }

@@ -35,6 +35,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private readonly ManualResetEvent _streamUpdating = new ManualResetEvent(true);
         private int _streamUpdateRefCount;
 
+        /// <summary>A token whose disposal disposes this stream, which hands it back to its result's pool.</summary>
+        internal IDisposable DisposeToken()
+        {
+            return new DisposableToken(Dispose);
+        }
+
         internal IDisposable AcquireUpdateToken()
         {
             // We need to stall sending notifications until the operation completes, but we still need to be able to fire notifications while the

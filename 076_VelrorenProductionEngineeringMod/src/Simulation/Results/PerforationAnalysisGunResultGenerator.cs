@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             get
             {
-                yield return new ShapedChargesResultTableGenerator(spanResult);
+                yield return new PerforationAnalysisHoleResultGenerator(spanResult);
             }
         }
 
@@ -279,7 +279,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         private string formatedEnumDescriptionString(GunPhaseAngleType perforationAnalysisGunType)
         {
-            var phaseAngleDescription = perforationAnalysisGunType.GetAttribute<System.ComponentModel.DescriptionAttribute>();
+            var phaseAngleDescription = EnumHelper.GetAttribute<System.ComponentModel.DescriptionAttribute>(perforationAnalysisGunType);
             var phaseAngle = phaseAngleDescription != null ? phaseAngleDescription.Description : perforationAnalysisGunType.ToString();
             var formatedPhaseAngle = phaseAngle.Replace("°", "degree");
             return formatedPhaseAngle;
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private string formatedAPITestEditionString(APITestEdition apiTestEdition)
         {
             var apiTestEdtionDescription =
-                apiTestEdition.GetAttribute<System.ComponentModel.DescriptionAttribute>();
+                EnumHelper.GetAttribute<System.ComponentModel.DescriptionAttribute>(apiTestEdition);
 
             var apiTestVlaue = apiTestEdtionDescription != null
                 ? apiTestEdtionDescription.Description
@@ -315,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private string formatedPenetrationModelString(PenetrationModelType penetrationModelType)
         {
             var penetrationModelDescription =
-                penetrationModelType.GetAttribute<System.ComponentModel.DescriptionAttribute>();
+                EnumHelper.GetAttribute<System.ComponentModel.DescriptionAttribute>(penetrationModelType);
 
             var apiTestVlaue = penetrationModelDescription != null
                 ? penetrationModelDescription.Description

@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     protected ScalarDataItem CreateScalarDataItemWithMeasurement(
       IResultService resultService, string key, double val)
     {
-      var unitInformation = PerforationAnalysisResultsConstants.Unit[key];
+      var unitInformation = PerforationAnalysisResultsConstants.InformationDeclaration[key];
       var convertedVal = unitInformation.Unit != string.Empty ? PipesimUnitsManaged.ConvertUnitToSi(unitInformation.Unit, val) : val;
       return resultService.CreateScalarDataItem(null, null, null, key, unitInformation.UnitMeasurement, convertedVal);
     }
@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     protected ScalarDataItem CreateScalarDataItemWithoutUnitConversion(
           IResultService resultService, string key, double val)
     {
-      var unitInformation = PerforationAnalysisResultsConstants.Unit[key];
+      var unitInformation = PerforationAnalysisResultsConstants.InformationDeclaration[key];
       return resultService.CreateScalarDataItem(null, null, null, key, unitInformation.UnitMeasurement, val);
     }
 

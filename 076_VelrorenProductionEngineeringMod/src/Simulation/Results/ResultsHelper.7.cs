@@ -361,7 +361,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             if (profileName == mdForTvd && equipment.WellString.Borehole.Trajectory.SurveyType != SurveyType.Default)
             {
                 var measurementList = WellTrajectory.GetSortedTrajectoryMeasurements(equipment.WellString.Borehole.Trajectory);
-                var tvd = Operation.TrajectoryHelper.GetTVDFromMD(md, equipment.WellString.Borehole.Trajectory.SurveyType, measurementList);
+                var tvd = Operation.FieldManagerUtilPlotTrajectory.GetTVDFromMD(md, equipment.WellString.Borehole.Trajectory.SurveyType, measurementList);
                 return new[] {tvd, tvd};
             }
             return new[] {md, md};

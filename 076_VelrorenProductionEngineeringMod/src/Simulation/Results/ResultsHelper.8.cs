@@ -206,47 +206,47 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 ResultVariableInfo variableInfo = null;
                 if (equipmentResults is ChokeResult)
                 {
-                    variableInfo = ChokeResultInfo(propInfo.Name);
+                    variableInfo = GetChokeVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is FlowControlValveResult)
                 {
-                    variableInfo = FlowControlValveResultInfo(propInfo.Name);
+                    variableInfo = GetFCVVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is CompletionResult)
                 {
-                    variableInfo = CompletionResultInfo(propInfo.Name);
+                    variableInfo = GetCompletionVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is SeparatorResult)
                 {
-                    variableInfo = SeparatorResultInfo(propInfo.Name);
+                    variableInfo = GetSeparatorVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is AdderMultiplierResult)
                 {
-                    variableInfo = MixerResultInfo(propInfo.Name);
+                    variableInfo = GetAdderMultiplierVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is FMDResult)
                 {
-                    variableInfo = FMDResultInfo(propInfo.Name);
+                    variableInfo = GetFMDVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is PCPResult)
                 {
-                    variableInfo = PCPResultInfo(propInfo.Name);
+                    variableInfo = GetPCPVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is RecipResult)
                 {
-                    variableInfo = RecipResultInfo(propInfo.Name);
+                    variableInfo = GetRecipVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is HorizontalCompletionResult)
                 {
-                    variableInfo = HorizontalCompletionResultInfo(propInfo.Name);
+                    variableInfo = GetHorizontalCompletionVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is InjectorResult)
                 {
-                    variableInfo = InectorResultInfo(propInfo.Name);
+                    variableInfo = GetInjectorVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is MultiPhaseBoosterResult)
                 {
-                    variableInfo = MultiPhaseBoosterResultInfo(propInfo.Name);
+                    variableInfo = GetBoosterVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is GenericEquipmentResult)
                 {
@@ -272,13 +272,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     }
                     else
                     {
-                        variableInfo = GenericEquipmentResultInfo(propInfo.Name);
+                        variableInfo = GetGenericEquipmentVarInfo(propInfo.Name);
                     }
                 }
 
                 if (variableInfo == null)
                 {
-                    variableInfo = CommonResultInfo(propInfo.Name);
+                    variableInfo = GetFluidVarInfo(propInfo.Name);
                 }
 
                 if (variableInfo != null)
@@ -326,55 +326,55 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 ResultVariableInfo variableInfo = null;
                 if (equipmentResults is ChokeResult)
                 {
-                    variableInfo = ChokeResultInfo(propInfo.Name);
+                    variableInfo = GetChokeVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is FlowControlValveResult)
                 {
-                    variableInfo = FlowControlValveResultInfo(propInfo.Name);
+                    variableInfo = GetFCVVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is CompletionResult)
                 {
-                    variableInfo = CompletionResultInfo(propInfo.Name);
+                    variableInfo = GetCompletionVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is SeparatorResult)
                 {
-                    variableInfo = SeparatorResultInfo(propInfo.Name);
+                    variableInfo = GetSeparatorVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is AdderMultiplierResult)
                 {
-                    variableInfo = MixerResultInfo(propInfo.Name);
+                    variableInfo = GetAdderMultiplierVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is FMDResult)
                 {
-                    variableInfo = FMDResultInfo(propInfo.Name);
+                    variableInfo = GetFMDVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is PCPResult)
                 {
-                    variableInfo = PCPResultInfo(propInfo.Name);
+                    variableInfo = GetPCPVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is RecipResult)
                 {
-                    variableInfo = RecipResultInfo(propInfo.Name);
+                    variableInfo = GetRecipVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is HorizontalCompletionResult)
                 {
-                    variableInfo = HorizontalCompletionResultInfo(propInfo.Name);
+                    variableInfo = GetHorizontalCompletionVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is InjectorResult)
                 {
-                    variableInfo = InectorResultInfo(propInfo.Name);
+                    variableInfo = GetInjectorVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is MultiPhaseBoosterResult)
                 {
-                    variableInfo = MultiPhaseBoosterResultInfo(propInfo.Name);
+                    variableInfo = GetBoosterVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is MelteToMultiPhaseBoosterResult)
                 {
-                    variableInfo = MelteToMultiPhaseBoosterResultInfo(propInfo.Name);
+                    variableInfo = GetMelteToBoosterVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is MelteToWetGasCompressorResult)
                 {
-                    variableInfo = MelteToWetGasCompressorResultInfo(propInfo.Name);
+                    variableInfo = GetMelteToWetGasCompressorVarInfo(propInfo.Name);
                 }
                 else if (equipmentResults is GenericEquipmentResult)
                 {
@@ -400,13 +400,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     }
                     else
                     {
-                        variableInfo = GenericEquipmentResultInfo(propInfo.Name);
+                        variableInfo = GetGenericEquipmentVarInfo(propInfo.Name);
                     }
                 }
 
                 if (variableInfo == null)
                 {
-                    variableInfo = CommonResultInfo(propInfo.Name);
+                    variableInfo = GetFluidVarInfo(propInfo.Name);
                 }
 
                 if (variableInfo != null)
@@ -447,8 +447,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             if (equipmentResults is MelteToMultiPhaseBoosterResult)
             {
                 MultiphaseBooster multiphaseBooster = FacadeAccessor.Resolve<Equipment>(equipment.DurableId) as MultiphaseBooster;
-                List<DataItem> response = MultiphaseBoosterResultsHelper.PopulateMelteToMultiPhaseBoosterResponseVectorResults(resultService, multiphaseBooster, (MelteToMultiPhaseBoosterResult)equipmentResults, description);
-                List<DataItem> intakes = MultiphaseBoosterResultsHelper.PopulateMelteToMultiPhaseBoosterIntakeResults(resultService, (MelteToMultiPhaseBoosterResult)equipmentResults, description);
+                List<DataItem> response = MultiphaseBoosterResultsHelper.BuildMelteToBoosterSimpleInputsPosting(resultService, multiphaseBooster, (MelteToMultiPhaseBoosterResult)equipmentResults, description);
+                List<DataItem> intakes = MultiphaseBoosterResultsHelper.BuildMelteToBoosterInputsPosting(resultService, (MelteToMultiPhaseBoosterResult)equipmentResults, description);
 
                 dataItems.AddRange(response);
                 dataItems.AddRange(intakes);
@@ -456,8 +456,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             if (equipmentResults is MelteToWetGasCompressorResult)
             {
                 MultiphaseBooster multiphaseBooster = FacadeAccessor.Resolve<Equipment>(equipment.DurableId) as MultiphaseBooster;
-                List<DataItem> response = MultiphaseBoosterResultsHelper.PopulateMelteToWetGasCompressorResponseVectorResults(resultService, multiphaseBooster, (MelteToWetGasCompressorResult)equipmentResults, description);
-                List<DataItem> intakes = MultiphaseBoosterResultsHelper.PopulateMelteToWetGasCompressorIntakeResults(resultService, (MelteToWetGasCompressorResult)equipmentResults, description);
+                List<DataItem> response = MultiphaseBoosterResultsHelper.BuildMelteToWetGasCompressorSimpleInputsPosting(resultService, multiphaseBooster, (MelteToWetGasCompressorResult)equipmentResults, description);
+                List<DataItem> intakes = MultiphaseBoosterResultsHelper.BuildMelteToWetGasCompressorInputsPosting(resultService, (MelteToWetGasCompressorResult)equipmentResults, description);
 
                 dataItems.AddRange(response);
                 dataItems.AddRange(intakes);

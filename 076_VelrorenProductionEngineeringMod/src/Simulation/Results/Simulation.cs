@@ -79,8 +79,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
             foreach (InvolvedEntity entity in result.InvolvedEntities)
             {
-                var booster = entity.Resolve<NamedItem.NamedItem>(task.DataSource) as MultiphaseBooster;
-                var spotReport = entity.Resolve<NamedItem.NamedItem>(task.DataSource) as SpotReport;
+                var booster = entity.Resolve<NamedItem>(task.DataSource) as MultiphaseBooster;
+                var spotReport = entity.Resolve<NamedItem>(task.DataSource) as SpotReport;
                 if (spotReport != null)
                 {
                     profile.HasReportObjects = true;
@@ -161,9 +161,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             base.ProcessResultItems(result, resultItems, cancellationToken, isUpdating);
         }
 
-        private static readonly ResultAccessor.QueryCriteria ScalarResultResultsCriteria = new ResultAccessor.QueryCriteria { ResultType = PlaceHolder.RESULT_TYPE_VALUE_SCALAR };
+        private static readonly ResultAccessor.QueryCriteria ScalarResultResultsCriteria = new ResultAccessor.QueryCriteria { ResultType = new QueryConstraint<string>(PlaceHolder.RESULT_TYPE_VALUE_SCALAR) };
 
-        private static readonly ResultAccessor.QueryCriteria NonScalarResultResultsCriteria = new ResultAccessor.QueryCriteria { ResultType = PlaceHolder.RESULT_TYPE_VALUE_UNSTRUCTURED };
+        private static readonly ResultAccessor.QueryCriteria NonScalarResultResultsCriteria = new ResultAccessor.QueryCriteria { ResultType = new QueryConstraint<string>(PlaceHolder.RESULT_TYPE_VALUE_UNSTRUCTURED) };
 
         private static bool IsScalarResultResult(Result result)
         {

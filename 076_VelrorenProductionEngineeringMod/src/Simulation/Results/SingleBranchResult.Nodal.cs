@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 
@@ -53,13 +54,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         [UsedImplicitly]
         private static readonly ResultAccessor.QueryCriteria FlowpathDetailsCriteria = new ResultAccessor.QueryCriteria
         {
-            ResultType = FlowpathDetailsResultConstants.ResultType
+            ResultType = new QueryConstraint<string>(FlowpathDetailsResultConstants.ResultType)
         };
 
         [UsedImplicitly]
         private static readonly ResultAccessor.QueryCriteria SystemParametersCriteria = new ResultAccessor.QueryCriteria
         {
-            ResultType = WeflEquipmentDataResultConstants.SystemParametersResultType
+            ResultType = new QueryConstraint<string>(WeflEquipmentDataResultConstants.SystemParametersResultType)
         };
 
         public override IOutputVariable DefaultFlowRateVariable => _defaultFlowRateVariable ?? OutputVariables.StocktankGasatNApoint;
@@ -208,7 +209,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             var resultCurve = _curves.GetOrAdd(tags.GetValueOrDefault(CommonResultConstants.SequenceCount, -1), x => CreateNewResultCurve(x, tags[CommonResultConstants.CaseName]));
             var curveIndex = tags.GetValueOrDefault(WeflEquipmentDataResultConstants.CurvePointIndex, -1);
             var variableKey = AddVariable(scalarDataItem);
-            resultCurve.GetPoint(curveIndex).StoreValue(variableKey, scalarDataItem);
+            resultCurve.AddPointIfNone(curveIndex).AddValue(variableKey, scalarDataItem);
         }
 
         /// <summary>

@@ -29,10 +29,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private readonly ConcurrentDictionary<string, ResultVariableInfo> profileVariableMap = new ConcurrentDictionary<string, ResultVariableInfo>();
 
         private static readonly ResultAccessor.QueryCriteria SystemResultCriteria
-            = new ResultAccessor.QueryCriteria { ResultType = ResultType.System };
+            = new ResultAccessor.QueryCriteria { ResultType = new QueryConstraint<string>(ResultType.System) };
 
         private static readonly ResultAccessor.QueryCriteria ProfileResultCritera
-            = new ResultAccessor.QueryCriteria { ResultType = ResultType.Profile };
+            = new ResultAccessor.QueryCriteria { ResultType = new QueryConstraint<string>(ResultType.Profile) };
 
         protected SingleBranchResult(
             TaskExecution task,
@@ -190,7 +190,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         protected virtual void ProcessCaseValue(ResultCase @case, string variableKey, ScalarDataItem scalarDataItem)
         {
-            @case.Add(variableKey, scalarDataItem);
+            @case.AddScalarValue(variableKey, scalarDataItem);
         }
 
         protected virtual void ProcessOtherSystemResult(ResultTagCollection tags, ScalarDataItem scalarDataItem)

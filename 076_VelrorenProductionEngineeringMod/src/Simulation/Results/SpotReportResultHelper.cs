@@ -527,7 +527,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             const string resultType = "Spot Reports";
 
             // If direction is null, then this is a single branch, which could have heat transfer model like network profile
-            if (direction == FlowDirection.unspecified)
+            if (direction == FlowDirection.unknown)
             {
                 return;
             }
@@ -677,7 +677,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 if (systemPerformanceCaseResult != null)
                 {
-                    description = systemPerformanceCaseResult.AddCaseIdToDescription(description).Replace("|", "");
+                    description = SystemPerformanceCaseHelper.AddCaseIdToDescription(systemPerformanceCaseResult, description).Replace("|", "");
                 }
 
                 var result = resultService.CreateResult(taskExecution, "Spot Report " + branchName, resultType, resultType, description, involvedEntities.ToArray(), NetworkDataItems, false, operation.GetType());
@@ -726,7 +726,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
             IEnumerable<TrajectoryMeasurement> trajectoryMeasurements = new List<TrajectoryMeasurement>();
 
-            if (wellHead.DefaultBorehole.Trajectory.SurveyType != SurveyTypes.NoSurvey)
+            if (wellHead.DefaultBorehole.Trajectory.SurveyType != SurveyType.None)
             {
                 trajectoryMeasurements = WellTrajectory.GetSortedTrajectoryMeasurements(wellHead.DefaultBorehole.Trajectory);
             }
@@ -734,7 +734,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             foreach (var spotReport in activeSilSpotReports)
             {
                 var downholeLocation = spotReport.Location as DownholeLocation;
-                double spotReporttvd = DirectionalSurveyCalculations.GetTVDFromMD(downholeLocation.TopMeasuredDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, trajectoryMeasurements) * -1;
+                double spotReporttvd = FieldManagerUtilPlotTrajectory.GetTVDFromMD(downholeLocation.TopMeasuredDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, trajectoryMeasurements) * -1;
 
                 var profileErrArray = profileArrays.FirstOrDefault(a => a.Name.Equals("ErrArray"));
 
@@ -758,7 +758,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         }
 
                         double tubingHangerError = profileErrValues[tubingHangerIndex];
-                        double wellHeadtvd = DirectionalSurveyCalculations.GetTVDFromMD(wellHead.WellheadDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, trajectoryMeasurements) * -1;
+                        double wellHeadtvd = FieldManagerUtilPlotTrajectory.GetTVDFromMD(wellHead.WellheadDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, trajectoryMeasurements) * -1;
                         double wellHeadError = tubingHangerError - wellHeadtvd;
                         spotReporttvd = spotReporttvd + wellHeadError;
                     }

@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         private static readonly ResultAccessor.QueryCriteria _profileMapCriteria = new ResultAccessor.QueryCriteria()
         {
-            ResultType = "Profile"
+            ResultType = new QueryConstraint<string>("Profile")
         };
 
         #endregion

@@ -22,26 +22,26 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             List<DataItem> result = new List<DataItem>();
             result.Add((DataItem)resultService.CreateTabularDataItem(
-                                groupKey: null
-                                , itemKey: ItemKey
-                                , distributionKey: null
-                                , caseKey: null
-                                , arrayDimensions: GenerateArrays(resultService).ToList()));
+                                ItemKey
+                                , null
+                                , null
+                                , null
+                                , GenerateArrays(resultService).ToList()));
 
             return result;
         }
       
         protected ArrayDimension CreateArrayDimensionWithMeasurement(IResultService resultService, String key, IEnumerable<double> val)
         {
-            UnitInfomrationMap info = PerforationAnalysisResultsConstants.mapResultObj[key];
+            UnitInfomrationMap info = PerforationAnalysisResultsConstants.InformationDeclaration[key];
             var values = info.Unit == String.Empty ? val.ToArray() : PipesimUnitsManaged.ConvertUnitToSi(info.Unit, val.ToArray());
-            var columnArray = resultService.CreateDoubleVector(groupKey: null, caseKey: null, key: key, measurement: info.UnitMeasurement, values: values);
+            var columnArray = resultService.CreateDoubleVector(key, null, key, info.UnitMeasurement, values);
             return columnArray;
         }
         protected ArrayDimension CreateArrayDimensionWithoutUnitConversion(IResultService resultService, String key, IEnumerable<double> val)
         {
-            UnitInfomrationMap info = PerforationAnalysisResultsConstants.mapResultObj[key];
-            var columnArray = resultService.CreateDoubleVector(groupKey: null, caseKey: null, key: key, measurement: info.UnitMeasurement, values: val);
+            UnitInfomrationMap info = PerforationAnalysisResultsConstants.InformationDeclaration[key];
+            var columnArray = resultService.CreateDoubleVector(key, null, key, info.UnitMeasurement, val);
             return columnArray;
         }
         #endregion

@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
             string surveyResultCaseNameWithDateTime = GetSurveyResultCaseNameWithDateTime(operation);
             TabularDataItem childDataItem = resultService.CreateTabularDataItem(surveyResultCaseNameWithDateTime,
-                 ModelCalibrationResultNames.Charts, ModelCalibrationResultNames.Charts, dimensions: arrayDimensionList);
+                 ModelCalibrationResultNames.Charts, ModelCalibrationResultNames.Charts, null, arrayDimensionList);
             var dataItems = new List<DataItem> {childDataItem};
             resultService.CreateResult(taskExecution,
                                        $"{surveyResultCaseNameWithDateTime}-{0}",

@@ -7,6 +7,7 @@ using System.Threading;
 using JetBrains.Annotations;
 
 using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.Common.Diagnostics;
 
@@ -150,8 +151,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             return disposable;
         }
 
-        private static readonly ResultAccessor.QueryCriteria PropertiesQueryCriteria = new ResultAccessor.QueryCriteria { ResultType = dh17u8.mf5ztghr("", 58449) };
-        private static readonly ResultAccessor.QueryCriteria PlottableProfileQueryCriteria = new ResultAccessor.QueryCriteria { ResultType = dh17u8.mf5ztghr("", 20352) };
+        private static readonly ResultAccessor.QueryCriteria PropertiesQueryCriteria = new ResultAccessor.QueryCriteria { ResultType = new QueryConstraint<string>(dh17u8.mf5ztghr("", 58449)) };
+        private static readonly ResultAccessor.QueryCriteria PlottableProfileQueryCriteria = new ResultAccessor.QueryCriteria { ResultType = new QueryConstraint<string>(dh17u8.mf5ztghr("", 20352)) };
         private static readonly TabularDataItemAccessor.QueryCriteria EmptyTabularCriteria = new TabularDataItemAccessor.QueryCriteria();
         private static readonly ArrayDimensionAccessor.QueryCriteria EmptyArrayDimensionCriteria = new ArrayDimensionAccessor.QueryCriteria();
         #endregion
