@@ -25,6 +25,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string OilCalibrationDepthKey = "OilCalibrationDepthKey";
         internal const string OperationType = "OperationType";
         internal const string OptimizerParameter = "OptimizerParameter";
+        internal const string ParameterGasDensity = "ParameterGasDensity";
+        internal const string ParameterLiqDensity = "ParameterLiqDensity";
         internal const string ParameterOilBhpOrBhtOrWithGaugeDepth = "ParameterOilBhpOrBhtOrWithGaugeDepth";
         internal const string PcpDischargeDepthKey = "PcpDischargeDepthKey";
         internal const string PcpIntakeDepthKey = "PcpIntakeDepthKey";

@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             ESP esp = _valueProvider.Operation.WellHead.SingleEsp;
             if (esp != null)
             {
-                double depth = esp.Location.TopMeasuredDepth;
+                double depth = esp.Location.Depth;
                 _refDepthMap[WellCalibrationResultConstants.EspPumpDepthKey] = depth;
                 _refDepthMap[WellCalibrationResultConstants.EspSuctionDepthKey] = depth;
                 _refDepthMap[WellCalibrationResultConstants.EspDischargeDepthKey] = depth;
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             PCP pcp = _valueProvider.Operation.WellHead.SinglePcp;
             if (pcp != null)
             {
-                double depth = pcp.Location.TopMeasuredDepth;
+                double depth = pcp.Location.Depth;
                 _refDepthMap[WellCalibrationResultConstants.PcpPumpDepthKey] = depth;
                 _refDepthMap[WellCalibrationResultConstants.PcpSuctionDepthKey] = depth;
                 _refDepthMap[WellCalibrationResultConstants.PcpDischargeDepthKey] = depth;
