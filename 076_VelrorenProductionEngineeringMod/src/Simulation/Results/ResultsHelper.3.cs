@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             var pumps = resultsContext.GetPumpResults(engine, enabledBranches);
             foreach (var nuVariableClass in pumps)
             {
-                yield return new MultiphaseBooster(nuVariableClass);
+                yield return nuVariableClass;
             }
         }
 
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             string ipmPumpKey)
         {
             // ipm charts are currently only supported for ESP pumps.
-            if (esType != Constants.OptimizationVariableValues.EquipmentTypes.ESP) 
+            if (esType != GenId.ESP) 
                 return false;
 
             string ipmJson = string.Empty;
@@ -386,7 +386,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 case 1:
                     // select wellhead 
                     compressionWellHeadIndex = l2d4w611jcczp8ixptv3fos_b7_tq00ktc1.Any(x => caseData.EquipmentTypes.First() == x) ? 0 : caseData.NumberOfEquipments - 1;
-                    compressorSplitWellHeadIndex = GetWellHeadPosition(compressionWellHeadIndex, caseData);
+                    compressorSplitWellHeadIndex = FindFirstJunctionInBranch(compressionWellHeadIndex, caseData);
                     compressionWellHead = compressionWellHeadIndex == 0
                                               ? (operation as SingleBranchOperation).Producer as WellHead
                                               : (operation as SingleBranchOperation).BranchTerminator as WellHead;
@@ -394,10 +394,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 case 2:
                     // select wellhead 
                     compressionWellHeadIndex = 0;
-                    compressorSplitWellHeadIndex = GetWellHeadPosition(compressionWellHeadIndex, caseData);
+                    compressorSplitWellHeadIndex = FindFirstJunctionInBranch(compressionWellHeadIndex, caseData);
                     compressionWellHead = (operation as SingleBranchOperation).Producer as WellHead;
                     pumpWellHeadIndex = caseData.NumberOfEquipments - 1;
-                    upSplitWellHeadIndex = GetWellHeadPosition(pumpWellHeadIndex, caseData);
+                    upSplitWellHeadIndex = FindFirstJunctionInBranch(pumpWellHeadIndex, caseData);
 
                     comparisonWellHead =  (operation as SingleBranchOperation).BranchTerminator as WellHead;
                     break;

@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
 
             var resultsOutVariables = outputVariableDefinitionList
-                .Where(x => x.VariableType == OutputVariableType.Results)
+                .Where(x => x.VariableType == OutputVariableType.System)
                 .Select(x => x.Name)
                 .ToList();
 
@@ -168,6 +168,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 return new CaseResults(operation.DurableId.ToString(), 1, groupId, 1, taskExecution, string.Empty);
             }
+        }
+
+        /// <summary>
+        /// The calculated variable of a nodal analysis group. Its node information is read with or without
+        /// one (GetNodeInformationForCalcVariableType), so nothing is set here.
+        /// </summary>
+        private static void EnsureGroupCalcVariableIsNotNull(IOperationExtension operation)
+        {
         }
 
         private static string GetDataItemCaseGroupDescription(string caseGroupName, string description, int groupId, int time)

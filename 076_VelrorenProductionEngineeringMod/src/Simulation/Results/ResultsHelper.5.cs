@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 involvedEntity = resultService.CreateInvolvedEntity(operation.Model);
             }
             // an execution was inserted to represent the result of the process
-            TaskExecution execution = GetExecutionFromOperation(operation);
+            TaskExecution execution = FindTaskExecution(operation);
             if (execution == null)
             {
                 errorString = CoreResourceStrings.RunTimeError_ResultsNotCreatedPropertly;
@@ -250,8 +250,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             if (operation is NetworkSimOperation || operation is VFPTablesOperation 
                 || operation is SystemPerformanceOperation)
             {
-                dataItems.AddRange(AddAdditionalResultFiles(inputFilePath, resultService, 0));
-                dataItems.AddRange(AddPmcxDataItem(inputFilePath, resultService, 0, new string[0], operation));
+                dataItems.AddRange(AddPlotVisualizationFiles(inputFilePath, resultService, 0, new string[0]));
+                dataItems.AddRange(AddOperationVisualizationFiles(inputFilePath, resultService, 0, new string[0], operation));
             }
             if (operation is VFPTablesOperation)
             {

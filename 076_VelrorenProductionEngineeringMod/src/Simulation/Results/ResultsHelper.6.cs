@@ -45,7 +45,7 @@ public static partial class ResultsHelper
             branchEquipmentMap = GetBranchEquipmentMap((object)operation.Id, systemPerformanceCaseResult);
             branchTopologyMap = GetBranchTopologyMap((object)operation.Id, systemPerformanceCaseResult);
             resultService = NuSystem.GetService<IResultService>();
-            taskExecution = v1_zf8y4zpri_zk6g4li8i616mf51(operation);
+            taskExecution = FindTaskExecution(operation);
             if (taskExecution == null)
             {
                 errorMessage = CoreResourceStrings.NullResultObject;
@@ -126,8 +126,8 @@ public static partial class ResultsHelper
                     ProcessNodeResult(client, (IOperation)operation, taskExecution, resultService, equipmentDictionary, nodeNames, intVector, i, systemPerformanceCaseResult);
                 }
             }
-            profileVariables = utz5n45eafmyixfjtmst7l3oy7h5(outputVariables, null);
-            systemVariables = outputVariables.Where((x) => x.VariableType == OutputVariableType.SystemParameter).Select(x => x.Name).ToArray();
+            profileVariables = GetProfileVarList(outputVariables, null);
+            systemVariables = outputVariables.Where((x) => x.VariableType == OutputVariableType.System).Select(x => x.Name).ToArray();
             StringBuilder stringBuilder = new StringBuilder();
             List<Task<StringBuilder>> list3 = new List<Task<StringBuilder>>();
             if (systemPerformanceCaseResult != null)
@@ -230,12 +230,12 @@ public static partial class ResultsHelper
             }
             else if (FeatureAccessManager.FeatureAvailable(JetBrains.Annotations.dh17u8.mf5ztghr("", 25096)))
             {
-                StringBuilder stringBuilder = by3zqyegm3g43k8aowrf(pair.Key, pair.Value, branch, resultService, branchEquipmentMap, branchTopologyMap, equipmentDictionary, client, outputVariables, taskExecution, systemPerformanceCaseResult);
+                StringBuilder stringBuilder = CreateProfileResult(pair.Key, pair.Value, branch, resultService, branchEquipmentMap, branchTopologyMap, equipmentDictionary, client, outputVariables, taskExecution, systemPerformanceCaseResult);
                 errors.Append(stringBuilder);
             }
             else
             {
-                Task<StringBuilder> item2 = Task<StringBuilder>.Factory.StartNew(() => by3zqyegm3g43k8aowrf(pair.Key, pair.Value, branch, resultService, branchEquipmentMap, branchTopologyMap, equipmentDictionary, client, outputVariables, taskExecution, systemPerformanceCaseResult));
+                Task<StringBuilder> item2 = Task<StringBuilder>.Factory.StartNew(() => CreateProfileResult(pair.Key, pair.Value, branch, resultService, branchEquipmentMap, branchTopologyMap, equipmentDictionary, client, outputVariables, taskExecution, systemPerformanceCaseResult));
                 list.Add(item2);
             }
             num++;
@@ -266,7 +266,7 @@ public static partial class ResultsHelper
             return;
         }
         bool flag2 = ((INetworkOperation)(object)networkOperation).UseSurfaceBoundaryConditions;
-        fman_stream_type stream;
+        Simulation.Engine.fman_stream_type stream;
         if (namedExtension is WellHead && num > 0)
         {
             string arg = (flag2 ? JetBrains.Annotations.dh17u8.mf5ztghr("", 33721) : JetBrains.Annotations.dh17u8.mf5ztghr("", 33910));
@@ -276,7 +276,7 @@ public static partial class ResultsHelper
         {
             stream = engine.GetStream1(JetBrains.Annotations.dh17u8.mf5ztghr("", 52864), nodeIndex + 1);
         }
-        List<DataItem> data = ResultsHelper.ParseFStream(JetBrains.Annotations.dh17u8.mf5ztghr("", 27160), service, stream, returnBoundaryConditions: true, flag2);
+        List<DataItem> data = ResultsHelper.ParseFStream(JetBrains.Annotations.dh17u8.mf5ztghr("", 27160), service, stream, true, flag2);
         Type type = GetResultOperationType(networkOperation, text, caseResult);
         Result result = service.CreateResult(execution, ((INamedItem)namedExtension).Name, JetBrains.Annotations.dh17u8.mf5ztghr("", 27160), null, null, Enumerable.Repeat(service.CreateInvolvedEntity((INuIdentifiable)namedExtension), 1), data, false, type);
         if (caseResult != null)

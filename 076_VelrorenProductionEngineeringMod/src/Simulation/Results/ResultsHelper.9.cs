@@ -141,7 +141,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         internal static string[] GetProfileVarList(IEnumerable<IOutputVariable> variables, IImplResultsContext context = null)
         {
-            var profileListVar = variables.Where(x => x.VariableType == OutputVariableType.ProfileData).Select(x => x.Name).ToList();
+            var profileListVar = variables.Where(x => x.VariableType == OutputVariableType.Profile).Select(x => x.Name).ToList();
 
             // add default profile variables
             var variablesList = variables as IList<IOutputVariable> ?? variables.ToList();

@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 			{
 				return false;
 			}
-			System.Collections.Generic.List<string> variableNames = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(outputVariables, (Velroren.Production.Engineering.Model.Infrastructure.IOutputVariable x) => x.VariableType == Velroren.Production.Engineering.Model.Infrastructure.OutputVariableType.SystemResults), (Velroren.Production.Engineering.Model.Infrastructure.IOutputVariable x) => x.Name));
+			System.Collections.Generic.List<string> variableNames = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(outputVariables, (Velroren.Production.Engineering.Model.Infrastructure.IOutputVariable x) => x.VariableType == Velroren.Production.Engineering.Model.Infrastructure.OutputVariableType.System), (Velroren.Production.Engineering.Model.Infrastructure.IOutputVariable x) => x.Name));
 			if (subOperation.SubOperationType == ESPSubOperationType.InitialNodalOperation)
 			{
 				foreach (ResultVariableInfo current in ResultMapping.NodalAnalysisSystemVarMap.Values)
@@ -65,18 +65,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 			System.Collections.Generic.List<int> nodalCaseIds = new System.Collections.Generic.List<int>();
 			using (INuTransaction transaction = NuDataManager.NewTransaction())
 			{
-				ESPDesignResult designResult = subOperation.DesignResult;
+				ESPDesignResult designResult = subOperation.ESPDesignResult;
 				IPipesimUnitsM service = Infrastructure.Basics.ServiceDirectory.GetService<IPipesimUnitsM>();
 				foreach (int caseId in caseIds)
 				{
 					if (caseInfo.CaseStatus.Count() > 0 && caseInfo.CaseStatus[caseId - 1] != -1)
 					{
-						Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.SystemResults tmpSystemRes = GetEngineSystemResults(caseId, caseInfo);
+						Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.SystemResults tmpSystemRes = ConsolidateOutputVariablesCase(caseId, caseInfo);
 						Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.VariableResults[] results = tmpSystemRes.Results;
 						foreach (Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.VariableResults variableResults in results)
 						{
 							ConvertEngineValueToSI(service, variableResults, out var convertedValue);
-							string outputVariableUnit = GetOutputVariableUnit(outputVariables, variableResults.Name);
+							string outputVariableUnit = LookupVariableKey(outputVariables, variableResults.Name);
 							string caseGroupName = caseInfo.CaseGroupNames[tmpSystemRes.CaseGroupId - 1];
 							designResult.AddSystemResult(caseId, variableResults.Name, caseGroupName, outputVariableUnit, convertedValue, variableResults.Data);
 						}
@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 					}
 					caseIds = nodalCaseIds.ToArray();
 				}
-				string[] cases = CreateProfilePlotVariableNames(outputVariables, null);
+				string[] cases = GetProfileVarList(outputVariables, null);
 				Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.BranchData[] caseProfileData = engine.GetCaseProfileData(cases, caseIds);
 				foreach (Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.BranchData branchData in caseProfileData)
 				{
@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 							{
 								Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.ProfileData profileData = branchData.Profiles[k];
 								ConvertEngineValueToSI(service, profileData, out var convertedValue);
-								string outputVariableUnit = GetOutputVariableUnit(outputVariables, profileData.Name);
+								string outputVariableUnit = LookupVariableKey(outputVariables, profileData.Name);
 								string profileName = ((!profileData.IsUserDefined) ? profileData.Name : (lnvycvxzdhilmylf3 + profileData.Name));
 								designResult.AddProfileResult(branchData.Index, profileName, outputVariableUnit, convertedValue, profileData.Data);
 							}
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 						{
 							int equipmentNumber = l + 1;
 							string equipmentType = GetMelteToType(engine, branchData.EquipmentTypes[l], branchData.Index, equipmentNumber);
-							EquipmentResult melteToRsult = GetMelteToRsult(engine, equipmentType, branchData.Index, equipmentNumber);
+							EquipmentResult melteToRsult = GetEquipResult(engine, equipmentType, branchData.Index, equipmentNumber);
 							if (melteToRsult == null)
 							{
 								continue;
@@ -167,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 		{
 			if (foundEquipment != null)
 			{
-				return new StandardEquipment(foundEquipment);
+				return new EquipmentDescription(foundEquipment);
 			}
 			if (singleWellHeadFromEquipIndex == null)
 			{
@@ -179,6 +179,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 				return null;
 			}
 			return new UserDefinedEquipmentDescription(alternativeEquipment);
+		}
+
+		/// <summary>The well heads along the branch of a single-branch operation: its one well, the operation's context.</summary>
+		private static void GetWellSubseaPdlWithArtificialFlowEquipIndexList(SingleBranchOperation operation, BranchData branchData, out WellHead wellHeadEquip, out int subseaEquipIndex, out int subEquipIndex, out WellHead bottomWellHead, out int artificialFlowPosition, out string[] artificialFlowTypes)
+		{
+			wellHeadEquip = operation?.Context as WellHead;
+			bottomWellHead = wellHeadEquip;
+			subseaEquipIndex = -1;
+			subEquipIndex = -1;
+			artificialFlowPosition = -1;
+			artificialFlowTypes = new string[0];
+		}
+
+		/// <summary>The well head that the equipment at an index of the branch belongs to.</summary>
+		private static WellHead GetSingleWellHeadFromEquipIndex(int equipmentIndex, WellHead wellHeadEquip, int subseaEquipIndex, int subEquipIndex, WellHead bottomWellHead, int artificialFlowPosition, string[] artificialFlowTypes)
+		{
+			return subseaEquipIndex >= 0 && equipmentIndex > subseaEquipIndex ? bottomWellHead : wellHeadEquip;
 		}
 
 		private static IUserDefinedNode AlternativeEquipment(string equipmentName, WellHead wellHead, IEnumerable<UserDefinedFlowPathNode> userDefinedFlowPathNodes)

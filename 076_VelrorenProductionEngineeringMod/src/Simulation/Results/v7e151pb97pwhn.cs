@@ -56,6 +56,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             return wellOp != null && wellOp.IsWellMultiPointing;
         }
 
+        /// <summary>The boosters of the context's well that the enabled branches name among their equipment.</summary>
+        public static IEnumerable<MultiphaseBooster> GetPumpResults(this IImplResultsContext context, IEngine engine, Engine.BranchData[] branches)
+        {
+            var names = new HashSet<string>(branches.Where(b => b?.EquipmentNames != null).SelectMany(b => b.EquipmentNames));
+            var wellHead = context.WellHead();
+            return wellHead == null ? Enumerable.Empty<MultiphaseBooster>() : wellHead.AllEquipments<MultiphaseBooster>().Where(b => names.Contains(b.Name));
+        }
+
         public static WellHead WellHead(this IImplResultsContext context)
         {
             var wellOp = context.Operation as SingleBranchOperation;
