@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
                 else
                 {
                     ConfigureEngineInstance(
-                        context.Operation, context.SubOperationType, engineInstanceItem.EngineInstance, taskExecution);
+                        context.Operation, context.SubOperationType, engineInstanceItem.Engine, taskExecution);
                 }
 
                 engineFactory.AddToPool(engineInstanceItem);
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
             while (remaining-- > 0)
             {
                 EngineInstanceItem engineInstanceItem = CreateEngineInstanceItem(context, espDesignOperationService);
-                InitializeEngineInstance(context, engineInstanceItem.EngineInstance, null);
+                InitializeEngineInstance(context, engineInstanceItem.Engine, null);
                 engineInstanceItem.MarkAvailable();
                 engineFactory.AddToPool(engineInstanceItem);
             }
@@ -174,8 +174,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
             try
             {
                 engineInstanceItem = CreateEngineInstanceItem(context, espDesignOperationService);
-                InitializeEngineInstance(context, engineInstanceItem.EngineInstance, taskExecution);
-                engineInstanceItem.EspDesignOperationSubOperation = context.SubOperationType;
+                InitializeEngineInstance(context, engineInstanceItem.Engine, taskExecution);
+                engineInstanceItem.SubOperationType = context.SubOperationType;
             }
             catch
             {
@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
         private void WriteOperationInputFile(OperationContext context, EngineInstance engineInstance)
         {
-            var writer = new EngineInputWriter(context, engineSettings);
+            var writer = new ESPDesignSubOperationInputWriter(context, engineSettings);
             string inputfile = writer.WriteInputFile(engineSettings.WorkingDirectory);
             engineInstance.OperationInputFile = inputfile;
         }

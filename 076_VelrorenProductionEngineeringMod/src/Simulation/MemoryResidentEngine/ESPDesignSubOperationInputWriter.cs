@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
             var directoryInfo = new DirectoryInfo(directory);
             if (directoryInfo.Exists)
             {
-                DebugLogger.Debug(DebugLogger.LogInfoType.Info,
+                DebugLogger.Debug(DebugLogger.LogInfoType.LogInfoDebug,
                     "Creating the temporal directory " + directoryInfo.FullName + ".");
             }
         }
@@ -190,9 +190,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
         internal string GenerateInputLines()
         {
-            var b = Operation.ESPSubOperationLines.GenerateOperationLines(
-                subOperationContext, out System.Collections.Generic.IDictionary<string, string> nameMap);
-            var writer = new Operation.Writers.OperationInputWriter(
+            var b = GenerateOperationLines(
+                subOperationContext.DesignOperation, subOperationContext.SubOperationType, subOperationContext.EspDescription);
+            System.Collections.Generic.IDictionary<string, string> nameMap = new System.Collections.Generic.Dictionary<string, string>();
+            var writer = new OperationInputWriter(
                 subOperationContext.DesignOperation,
                 nameMap.AsReadOnly(), settings.OutputVariables, false);
 

@@ -109,12 +109,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
         private void UpdateConfiguration(ESPDesignOperation espDesignOperation, EngineSettings engineSettings)
         {
-            currentConfiguration = vjvw140az9ftukggmfyv82n96f5yngo1z55.ja63u8l40qivrt9k5igug8jeq4u(espDesignOperation, engineSettings);
+            currentConfiguration = EngineKeyFactory.Create(espDesignOperation, engineSettings);
         }
 
         private bool HasConfigurationChanged(ESPDesignOperation espDesignOperation, EngineSettings engineSettings)
         {
-            var engineConcepterConfiguration = vjvw140az9ftukggmfyv82n96f5yngo1z55.ja63u8l40qivrt9k5igug8jeq4u(espDesignOperation, engineSettings);
+            var engineConcepterConfiguration = EngineKeyFactory.Create(espDesignOperation, engineSettings);
             return !engineConcepterConfiguration.Equals(currentConfiguration);
         }
 

@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
         public override EquipmentDataType EquipmentDataType
         {
-            get { return Model.StandardDomain.Simulation.EquipmentDataType.Undefined; }
+            get { return Simulation.EquipmentDataType.Undefined; }
             set{}
         }
 

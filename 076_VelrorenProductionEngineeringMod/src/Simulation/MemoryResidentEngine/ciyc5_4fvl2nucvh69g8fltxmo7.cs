@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
         private static bool IsESPDescription(IEquipmentDescription equipmentDescription)
         {
-            return equipmentDescription is b9z2ru48bcu5appytgpm_az1w967fck;
+            return equipmentDescription?.Type == EquipmentDataType.ESP;
         }
 
         private void AddEquipmentResult_internal<T>(int caseIndex, IEquipmentDescription equipmentDescription, string resultName, string description, string unitMeasurement, T value)

@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         public bool IsNetworkSimOperation { get { return Operation is NetworkSimOperation; } }
         public bool IsSystemAnalysisOperation { get { return Operation is SystemAnalysisOperation; } }
         public bool IsFCMatchingOperation { get { return Operation is ModelCalibrationOperation; } }
-        public IEnumerable<UserDefinedFlowPathNode> UserDefinedFlowPathNodes { get; private set; }
+        public IEnumerable<UserDefinedFlowPathNode> UserDefinedFlowPathNodes { get; internal set; }
         public string OnCaseFinishedEventArgContext { get { return string.Empty; } }
         public string GetDescription(string description)
         {
@@ -68,6 +68,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             var wellOp = context.Operation as SingleBranchOperation;
             return wellOp != null ? wellOp.Context as WellHead : null;
+        }
+    }
+
+    /// <summary>The results context of an ESP design sub-operation: its design operation, with the user-defined nodes added to the well's flow path.</summary>
+    static class ilo83blg2bbdtjofi9qdh1w
+    {
+        public static IImplResultsContext Create(Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignContext espDesignOperationContext,
+            int[] requestedCaseIDs, IDictionary<string, Result> resultSets, IEnumerable<IOutputVariable> outputVariables)
+        {
+            var context = (ImplResultsContext)ImplResultsContext.Create(espDesignOperationContext.DesignOperation, requestedCaseIDs, resultSets, outputVariables, Enumerable.Empty<ISensitivityVariableExtension>());
+            context.UserDefinedFlowPathNodes = espDesignOperationContext.UserDefinedFlowPathNodes ?? new UserDefinedFlowPathNode[0];
+            return context;
         }
     }
 
