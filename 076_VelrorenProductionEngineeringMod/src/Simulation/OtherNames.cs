@@ -81,3 +81,5 @@ global using PerforationContainerWriter = Velroren.Production.Engineering.Model.
 global using PetroleumOperation = Velroren.Production.Engineering.Model.StandardDomain.Operation;
 // The record of non-well branches written with the advanced wells (ProcessedNonWellBranches).
 global using NSBranchInputHandler = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkWriterAdvancedWellHelper;
+// The equipment description of a model item that the result parsers wrap (new(INamedExtension)): EquipmentDescription.
+global using NamedExtensionWrapper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.EquipmentDescription;

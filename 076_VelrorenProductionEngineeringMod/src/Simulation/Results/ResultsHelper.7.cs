@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 bool isSystemPerformance = parentOperation is SystemPerformanceOperation;
                 bool isSystemPerformanceBranch = IsSystemPerformanceBranch(parentOperation, branchName, parent);
                 bool isSystem = isSystemPerformanceBranch && (parentOperation is NetworkSimOperation);
-                Type parentType = GetResultParentType(parentOperation, branchName, parent);
+                Type parentType = GetResultOperationType(parentOperation, branchName, parent);
                 WellHead well = null;
                 Dictionary<string, string> eqNamesToGFA = new Dictionary<string, string>();
                 PopulateEqNamesToGFA(eqNamesToGFA, extendedEquipments, engine, branchData.Index + 1);
@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 description = SystemPerformanceCaseHelper.AddCaseIdToDescription(parent, description);
 
                 List<IOutputVariable> outputVars = outputVariables.ToList();
-                var dataItems = GetBranchDataItem(resultService, branchData, outputVars);
+                var dataItems = ParseBranchSystemResults(resultService, branchData, outputVars);
                 Result branchResult = resultService.CreateResult(
                     taskExecution,
                     branchName,
@@ -86,8 +86,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     description,
                     resultService.CreateInvolvedEntities(extendedEquipments), // propagating the original branch extended equipments to preserve order
                     dataItems,
-                    inProgress: false,
-                    parentType: parentType);
+                    false,
+                    parentType);
 
                 if (parent != null)
                     parent.ResultCreated(branchResult, taskExecution, SystemPerformanceResultTypes.BranchResult);
@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         var equipmentName = branchData.EquipmentNames[inner];
                         if (string.IsNullOrEmpty(equipmentName))
                             continue;
-                        string venEquipmentType = GetVenEquipmentType(engine, branchData.EquipmentTypes[inner], nbValues, indexForCall);
+                        string venEquipmentType = GetMelteToType(engine, branchData.EquipmentTypes[inner], nbValues, indexForCall);
                         bool added = false;
                         if(!uniqueEquipmentNames.ContainsKey(equipmentName))
                         {
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                                     venEquipmentType = VenEquipmentTypes.VALVE;
                                 }
                                 EquipmentResult equiptResult = GetEquipResult(engine, venEquipmentType, nbValues, indexForCall);
-                                UpdateEquipmentResult(equipment, equiptResult);
+                                AddAssociatedFluidResult(equipment, equiptResult);
                                 List<DataItem> dataList;
                                 if (equiptResult != null)
                                 {
@@ -190,8 +190,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                                     relatedDesc,
                                     new[] { resultService.CreateInvolvedEntity(equipment) },
                                     dataList,
-                                    inProgress: false,
-                                    parentType: parentType);
+                                    false,
+                                    parentType);
                                 if (parent != null)
                                     parent.ResultCreated(nodeResult, taskExecution, SystemPerformanceResultTypes.NodeResult);
                             }
@@ -230,7 +230,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         RemoveInvalidAndUnknownEquipmentFromExtendedEquipmentList
                             (branchData, extendedEquipmentsSorted);
                     }
-                    var sparserIndex = GetVenToNpsIndex(branchData, extendedEquipmentsSorted);
+                    var sparserIndex = BuildUsedIndexArray(branchData, extendedEquipmentsSorted);
                     List<NamedExtensionWrapper> validEqList = extendedEquipmentsSorted
                         .Where(x => x.IsActive).Select
                         (x => new NamedExtensionWrapper(x)).ToList();
@@ -244,7 +244,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                                       numValues,
                                       resultService,
                                       items).ToList()
-                                  : CreateProfileResultForTypeEquipmentAndDroid(
+                                  : GenerateNodeNameAndIdArrays(
                                           sparserIndex,
                                           validEqList,
                                           numValues,
@@ -253,8 +253,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 }
                 var profileResultsTabularDataItem = resultService.CreateTabularDataItem(
                     CoreResourceStrings.ProfileItemName,
+                    null,
                     hasSpotReports ? CoreResourceStrings.ProfileItemMissingSpotReportsNote : null,
-                    columns: null, unitFactor: null, points: items);
+                    null, items);
 
 
                 string entityType = Constants.CALCULATIONTYPE_SYSTEM + ':' + String.Join(":", uniqueEquipmentNames.OrderBy(x => x.Value).Select(x => x.Key));
@@ -270,7 +271,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     relatedQDesc,
                     resultService.CreateInvolvedEntities(extendedEquipmentsSorted),
                     new DataItem[] { profileResultsTabularDataItem },
-                    inProgress: hasSpotReports, parentType: parentType);
+                    hasSpotReports, parentType);
 
                 if (parent != null)
                     parent.ResultCreated(nodeProfileResult, taskExecution, SystemPerformanceResultTypes.ProfileResult);
@@ -290,6 +291,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
         }
 
+
+        private static string GetBranchDescription(BranchData branchData)
+        {
+            return branchData.Name;
+        }
+
+        /// <summary>The names a profile is stored under: its own, and those of the unit transport variables that read it.</summary>
+        private static IEnumerable<string> GetProfileNames(IEnumerable<IOutputVariable> unitTransportVariables, string profileName)
+        {
+            yield return profileName;
+            foreach (var variable in unitTransportVariables.Where(v => v.Code == profileName && v.Name != profileName))
+                yield return variable.Name;
+        }
+
+        /// <summary>Whether the profile holds the depths of the equipment (measured or true vertical depth).</summary>
+        private static bool IsEquipmentDepthProfile(string profileName, bool isSystemPerformance)
+        {
+            return profileName == ResultProfile.MeasureDistanceVariableKey || profileName == ResultProfile.TrueVerticalDepthVariableKey;
+        }
 
         private static int SetProfileResult(BranchData branchData, IResultService resultService, INamedExtension equipment, int numValues, IPipesimUnitsM pipesimUnitsM, List<IOutputVariable> unitTransportVariables, bool isSystemPerformance, List<ArrayDimension> items)
         {

@@ -100,6 +100,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         /// <param name="types">The equipment types this will be modified</param>
         /// <param name="InflowTypes">The inflow equipment types that will also be modified</param>
 
+        /// <summary>The equipment through which fluid enters a branch.</summary>
+        private static readonly HashSet<EquipmentDataType> InFlowEquipmentData = new HashSet<EquipmentDataType>
+        {
+            EquipmentDataType.Completion,
+            EquipmentDataType.Source,
+            EquipmentDataType.Injector,
+            EquipmentDataType.GasLiftInjection
+        };
+
         private static void SetLastValid(double[] types, double[] InflowTypes)
         {
             for (int i = 0; i < types.Length; i++)
@@ -260,7 +269,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                             {
                                 string name = "Var." + genericResult.ExtraOutput[i].Name;
                                 double data = genericResult.ExtraOutput[i].Data;
-                                var unitClass = GenericEquipmentUnitClassInfo(genericResult.ExtraOutput[i].UnitClass);
+                                var unitClass = PipesimToModelErrorString(genericResult.ExtraOutput[i].UnitClass);
                                 variableInfo = new ResultVariableInfo(name, name, name, name, unitClass, true);
 
                                 data = IsEmptyEngineValue(data) ? Double.NaN : variableInfo.ConvertEngineValueToSI(data);
@@ -388,7 +397,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                             {
                                 string itemName = "Var." + genericResult.ExtraOutput[i].Name;
                                 double data = genericResult.ExtraOutput[i].Data;
-                                var unitClass = GenericEquipmentUnitClassInfo(genericResult.ExtraOutput[i].UnitClass);
+                                var unitClass = PipesimToModelErrorString(genericResult.ExtraOutput[i].UnitClass);
                                 variableInfo = new ResultVariableInfo(itemName, itemName, itemName, itemName, unitClass, true);
 
                                 data = IsEmptyEngineValue(data) ? Double.NaN : variableInfo.ConvertEngineValueToSI(data);

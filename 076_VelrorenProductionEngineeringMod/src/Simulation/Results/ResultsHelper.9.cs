@@ -83,11 +83,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (p.PropertyType == typeof(double))
                 {
-                    varInfo = FindBranchScalarByEngineName(p.Name);
+                    varInfo = GetBranchVarInfo(p.Name);
                     if (varInfo != null)
                     {
                         var valueSI = varInfo.ConvertEngineValueToSI((double)p.GetValue(branchResults, null));
-                        dataItems.Add(resultService.CreateScalarDataItem(varInfo.Name, BranchResult, null, null, varInfo.UnitMeasurement, valueSI));
+                        dataItems.Add(resultService.CreateScalarDataItem(varInfo.Name, nameof(BranchResult), null, null, varInfo.UnitMeasurement, valueSI));
                     }
                 }
             }
@@ -109,19 +109,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 foreach (var variable in branchResults.BranchSystemResults.Results)
                 {
-                    var outputVariable = GetVariableSource(branchOutputVariables, variable.Name);
+                    var outputVariable = LookupVariableKey(branchOutputVariables, variable.Name);
                     string unitMeasurement;
                     ConvertEngineValueToSI(productionUnitsService, variable, out unitMeasurement);
 
                     ConvertDataForGUIDisplay(variable, unitMeasurement);
                     ReplaceNanWithDefaultMissingValue_ScalarData(variable);
 
-                    dataItems.Add(resultService.CreateScalarDataItem(variable.Name, BranchResult, null, outputVariable, unitMeasurement, variable.Data));
+                    dataItems.Add(resultService.CreateScalarDataItem(variable.Name, nameof(BranchResult), null, outputVariable, unitMeasurement, variable.Data));
                 }
             }
 
-            dataItems.Add(resultService.CreateScalarDataItem(CoreResourceStrings.Label_Status, BranchResult, null, null, null, engineBranch.BranchResult.Status));
-            dataItems.Add(resultService.CreateScalarDataItem(CoreResourceStrings.Label_Stability, BranchResult, null, null, null, engineBranch.BranchResult.Stability));
+            dataItems.Add(resultService.CreateScalarDataItem(CoreResourceStrings.Label_Status, nameof(BranchResult), null, null, null, engineBranch.BranchResult.Status));
+            dataItems.Add(resultService.CreateScalarDataItem(CoreResourceStrings.Label_Stability, nameof(BranchResult), null, null, null, engineBranch.BranchResult.Stability));
 
             return dataItems;
         }
@@ -168,7 +168,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 });
             }
 
-            if (context != null && MapDisplayContext.HasMultiphaseBooster(context.Operation as SingleBranchOperation))
+            if (context != null && ((context.Operation as SingleBranchOperation)?.Context as WellHead)?.AllEquipments<MultiphaseBooster>().Any() == true)
             {
                 var specialprofileNames = MultiphaseBoosterResultsHelper.PreservedProfileNames.ToList();
                 specialprofileNames.ForEach(profileName =>
@@ -181,6 +181,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
 
             return profileListVar.ToArray();
+        }
+
+        /// <summary>An empty engine value stands as the default missing value, NaN.</summary>
+        private static void ReplaceNanWithDefaultMissingValue_ScalarData(VariableResults variable)
+        {
+            if (IsEmptyEngineValue(variable.Data))
+                variable.Data = double.NaN;
         }
 
         internal static void ConvertEngineValueToSI(IPipesimUnitsM productionUnitsService, VariableResults variable, out string unitMeasurement)
@@ -198,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     variable.Data = double.NaN;
                 }
 
-                unitMeasurement = GetUnitMeasurement(variable.UnitClass);
+                unitMeasurement = PipesimToModelErrorString(variable.UnitClass);
                 // Leaving "unitMeasurement" variable with empty value is manner to represent that the value is NumberValue "No Convert"
                 if (string.IsNullOrWhiteSpace(unitMeasurement) || unitMeasurement == NoConvert)
                 {
@@ -230,7 +237,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 RemoveEmptyValues(variable.Data);
 
-                unitMeasurement = GetUnitMeasurement(variable.UnitClass);
+                unitMeasurement = PipesimToModelErrorString(variable.UnitClass);
 
                 // Leaving "unitMeasurement" variable with empty value is manner to represent that the value is NumberValue "No Convert"
                 if (!string.IsNullOrWhiteSpace(unitMeasurement) && unitMeasurement != NoConvert && variable != null && variable.Data != null && variable.Data.Length > 0)

@@ -1,5 +1,6 @@
 // Written for the build: the country names by ISO code that the perforation analysis summary
-// shows for its operation's country, taken from the framework's region data.
+// shows for its operation's country, taken from the framework's region data; the calculation type
+// that the network profile results are tagged with (its name was a hidden string).
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
@@ -8,6 +9,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     partial class Constants
     {
+        internal const string CALCULATIONTYPE_SYSTEM = "CALCULATIONTYPE_SYSTEM";
+
         private static readonly Lazy<IReadOnlyDictionary<string, string>> s_countriesByCode = new Lazy<IReadOnlyDictionary<string, string>>(() =>
         {
             var countries = new Dictionary<string, string>();
