@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                             }
                             else
                             {
-                                ResultMapping.FacilityDictionaryKeysMap.TryGetValue(info.Name, out facilityKey);
+                                ResultMapping.Surface2NetSimSurfaceKeysMap.TryGetValue(info.Name, out facilityKey);
                             }
                         }
 

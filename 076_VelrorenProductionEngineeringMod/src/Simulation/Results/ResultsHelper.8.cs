@@ -100,6 +100,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         /// <param name="types">The equipment types this will be modified</param>
         /// <param name="InflowTypes">The inflow equipment types that will also be modified</param>
 
+        /// <summary>The name, type and id vectors of the equipment along a staged case's flows.</summary>
+        internal static string[] CreateStagingCaseFlowDimensionItemItems(double[] multiphaseFlows, IReadOnlyList<IEquipmentDescription> equipmentDescriptions, int caseId,
+                                                                       IResultService resultService, List<ArrayDimension> dataItems)
+        {
+            return GenerateNodeNameAndIdArrays(multiphaseFlows, equipmentDescriptions, multiphaseFlows.Length, resultService, dataItems);
+        }
+
         /// <summary>The equipment through which fluid enters a branch.</summary>
         private static readonly HashSet<EquipmentDataType> InFlowEquipmentData = new HashSet<EquipmentDataType>
         {

@@ -112,8 +112,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             var vcResult = dataMatchingOperationResult.FindStringValue("uwbp");
             var hcResult = dataMatchingOperationResult.FindStringValue("tyd");
-            var vcMpmList = m_associatedOperation.GetEngineNameToDisplayNameDictionary(Model.Infrastructure.Plugins.FlowCorrelationEntryPointType.PipeVC);
-            var hcMpmList = m_associatedOperation.GetEngineNameToDisplayNameDictionary(Model.Infrastructure.Plugins.FlowCorrelationEntryPointType.PipeHC);
+            var vcMpmList = m_associatedOperation.GetEngineNameToDisplayNameDictionary(global::Velroren.Production.Engineering.Model.Infrastructure.Plugins.FlowCorrelationEntryPointType.VerticalFlow);
+            var hcMpmList = m_associatedOperation.GetEngineNameToDisplayNameDictionary(global::Velroren.Production.Engineering.Model.Infrastructure.Plugins.FlowCorrelationEntryPointType.HorizontalFlow);
 
             VerticalName = vcMpmList.ContainsKey(vcResult) ? vcMpmList[vcResult] : string.Empty;
             HorizontalName = hcMpmList.ContainsKey(hcResult) ? hcMpmList[hcResult] : string.Empty;

@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             if (profileTip.Contains("-VFC-"))
             {
                 var verticalFlowName =  ModelCalibrationCaseNameParser.GetVerticalFlowName(profileName);
-                Dictionary<string,string> engineToDisplayDictionary = _modelCalibrationOperation.GetEngineNameToDisplayNameDictionary(FlowCorrelationEntryPointType.VerticalInsitu);
+                Dictionary<string,string> engineToDisplayDictionary = _modelCalibrationOperation.GetEngineNameToDisplayNameDictionary(FlowCorrelationEntryPointType.VerticalFlow);
                 if (!engineToDisplayDictionary.ContainsKey(verticalFlowName))
                     return profileTip;
 
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             if (profileTip.Contains("-HFC-"))
             {
                 var horizontalFlowName = ModelCalibrationCaseNameParser.GetHorizontalFlowName(profileName);
-                Dictionary<string, string> engineToDisplayDictionary = _modelCalibrationOperation.GetEngineNameToDisplayNameDictionary(FlowCorrelationEntryPointType.Horizontal);
+                Dictionary<string, string> engineToDisplayDictionary = _modelCalibrationOperation.GetEngineNameToDisplayNameDictionary(FlowCorrelationEntryPointType.HorizontalFlow);
                 if (!engineToDisplayDictionary.ContainsKey(horizontalFlowName))
                     return profileTip;
 

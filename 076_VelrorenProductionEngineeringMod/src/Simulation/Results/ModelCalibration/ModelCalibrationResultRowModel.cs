@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 this._calibratedModel = caseResult;
             }
-            else if (caseResult.Status == ModelCalibrationResultStatus.Ok)
+            else if (caseResult.Status == ModelCalibrationResultStatus.Initial)
             {
                 this._initialModel = caseResult;
             }

@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 return involvedEntities;
             }
 
-            involvedEntities = ResultsHelper.GetNodesInvolved(resultService, involvedEntities);
+            involvedEntities = ResultsHelper.CreateInvolvedEntityList(resultService, involvedEntities);
             var arrayDimensionList = new List<ArrayDimension>();
             ResultsHelper.CreateStagingCaseFlowDimensionItemItems(multiphaseFlows.ToArray(),
                                                                   equipmentDescriptions,
@@ -150,7 +150,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 int requestedCaseId = requestedSimulation.CaseId;
                 FCMatchingDataRow fCMatchingDataRow = requestedSimulation.Data;
                 var outputs = new List<DataItem>();
-                involvedEntities = ResultsHelper.GetNodesInvolved(resultService, involvedEntities);
+                involvedEntities = ResultsHelper.CreateInvolvedEntityList(resultService, involvedEntities);
                 var dataMatchingOperation = operation as DataMatchingOperation;
                 if (caseInfo.CaseStatus.Length >= requestedCaseId)
                 {
@@ -419,7 +419,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                                                List<DataItem> outputs)
         {
             var selectedBranchResultData = branchData.FirstOrDefault(x => x.Index == requestedCaseId);
-            var correlationCaseName = ResultsHelper.GetCorrelationCaseNameBySolverStatus(selectedBranchResultData, caseInfo);
+            var correlationCaseName = ResultsHelper.GetCaseName(selectedBranchResultData, caseInfo);
             correlationCaseName = GetUpdatedCaseName(operation, correlationCaseName, rmsValueByProfileName);
             var verticalFlowName = GetVerticalFlowNameFromCaseResults(operation, correlationCaseName);
             outputs.Add(resultService.CreateScalarDataItem(ModelCalibrationResultNames.VerticalCorrelation,
@@ -518,7 +518,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
 
             //case when plugin is from different product
-            var verticalFlowCorrelationEntryPoint = SimulationExtensionPointsLoader.Instance.VerticalFlowCorrelationEntryPoints
+            var verticalFlowCorrelationEntryPoint = Extension.PluginsHelper.Instance.VerticalFlowCorrelationEntryPoints
                                                                                    .FirstOrDefault(x =>
                                                                                                        MultiPhaseFlowCorrelation
                                                                                                           .CompareCorrelation(x
@@ -549,7 +549,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
 
             //case when plugin is from different product
-            var HorizontalFlowCorrelationEntryPoint = SimulationExtensionPointsLoader.Instance.HorizontalFlowCorrelationEntryPoints
+            var HorizontalFlowCorrelationEntryPoint = Extension.PluginsHelper.Instance.HorizontalFlowCorrelationEntryPoints
                                                                                      .FirstOrDefault(x =>
                                                                                                          MultiPhaseFlowCorrelation
                                                                                                             .CompareCorrelation(x
@@ -683,8 +683,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 return;
             }
 
-            string unitClass = ResultsHelper.GetUnitClass(sourceProfileData.UnitClass);
-            var outputVariable = ResultsHelper.GetOutputVariable(resultsContext.OutputVariables, targetProfileName);
+            string unitClass = ResultsHelper.PipesimToModelErrorString(sourceProfileData.UnitClass);
+            var outputVariable = ResultsHelper.LookupVariableKey(resultsContext.OutputVariables, targetProfileName);
             double[] data = addNans ? RepeatNaN(sourceProfileData.Data.Length).ToArray() : sourceProfileData.Data;
             arrayDimensions.Add(resultService.CreateDoubleVector(targetProfileDataItem.Name, null, outputVariable, unitClass, data));
         }
