@@ -70,11 +70,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 list.RemoveAll(x => ResultMapping.NodalAnalysisSpecificVariables.Contains(x));
             }
-            string engineConfigName = ResultsHelper.GetEngineConfigName(results.Operation, list, results.Sensitivities);
+            string engineConfigName = ResultsHelper.GetOperationDescription(results.Operation, list, results.Sensitivities);
             IResultService service = NuSystem.GetService<IResultService>();
             bool flag1 = false;
             TaskExecution executionDetailsWithEngineId = (TaskExecution)null;
-            string resultSetName = ResultsHelper.GetResultSetName(results.Operation);
+            string resultSetName = ResultsHelper.GetOutputTabStringForTask(results.Operation);
             CaseInfo info = (CaseInfo)null;
             int[] numArray;
             int maxRequestedCaseId = results.RequestedCaseIDs.Max();
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         ResultsHelper.CorrectArrayDataForUserObject(baseObject1, sensitivity.PropertyName, info);
                 }
             }
-            executionDetailsWithEngineId = ResultsHelper.GetExecutionDetailsWithEngineId(results.Operation);
+            executionDetailsWithEngineId = ResultsHelper.FindTaskExecution(results.Operation);
             if (executionDetailsWithEngineId == (TaskExecution)null)
             {
                 errorMessage = CoreResourceStrings.RunTimeError_ResultsNotCreatedPropertly;
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 source.Add(involvedEntity);
                 IPipesimUnitsM service1 = ServiceDirectory.GetService<IPipesimUnitsM>();
                 BranchData[] branches = (BranchData[])null;
-                string[] strArray1 = ResultsHelper.ConstructOutputVariables(results.OutputVariables, results);
+                string[] strArray1 = ResultsHelper.GetProfileVarList(results.OutputVariables, results);
                 try
                 {
                     IEngine engine2 = engine;
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     if (info.CaseStatus.Length >= index1 && info.CaseStatus[index1 - 1] != -1)
                     {
                         List<DataItem> otherSimulationVars = new List<DataItem>();
-                        SystemResults results1 = ResultsHelper.CreateSystemResults(index1, info);
+                        SystemResults results1 = ResultsHelper.ConsolidateOutputVariablesCase(index1, info);
                         Result result;
                         results.ResultSets.TryGetValue(EngineServiceStrings.Analysis_RE_System, out result);
                         string caseLocation = ResultsHelper.GetCaseLocation(info.CaseGroupNames[results1.CaseGroupId - 1], info.CaseName[index1 - 1], results1.CaseGroupId, results1.CaseId);
@@ -158,7 +158,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                                 branchHeaderScalarResults.Add(result1);
                             string data2;
                             ResultsHelper.ConvertEngineValueToSI(service1, result1, out data2);
-                            string measuID = ResultsHelper.GetMeasuID(results.OutputVariables, result1.Name);
+                            string measuID = ResultsHelper.LookupVariableKey(results.OutputVariables, result1.Name);
                             UnstructureDataItem dataItem = service.CreateScalarDataItem(result1.Name, result1.Name, description, measuID, data2, result1.Data);
                             if (result != null)
                                 service.AppendDataItem(result, dataItem);
@@ -205,8 +205,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         (bool, bool) tuple = operation1.IsGasTrilinearTransientModel();
                         ScalarDataItem windowOnItem = service.CreateScalarDataItem("T_SIO WindowON", "T_SIO WindowON", "", "T_SIO WindowON", "SCALAR|BOOLEAN", tuple.Item1);
                         ScalarDataItem windowOffItem = service.CreateScalarDataItem("T_SIO WindowOF", "T_SIO WindowOF", "", "T_SIO WindowOF", "SCALAR|BOOLEAN", tuple.Item2);
-                        service.CreateResult(executionDetailsWithEngineId, "T_SIO WindowON", "T_SIO WindowON", "T_SIO WindowON", "", ResultsHelper.UpdateInvolvedEntity(service, source).ToArray(), (IEnumerable<DataItem>)new ScalarDataItem[1]{ windowOnItem }, false, results.Operation.GetType());
-                        service.CreateResult(executionDetailsWithEngineId, "T_SIO WindowOF", "T_SIO WindowOF", "T_SIO WindowOF", "", ResultsHelper.UpdateInvolvedEntity(service, source).ToArray(), (IEnumerable<DataItem>)new ScalarDataItem[1]{ windowOffItem }, false, results.Operation.GetType());
+                        service.CreateResult(executionDetailsWithEngineId, "T_SIO WindowON", "T_SIO WindowON", "T_SIO WindowON", "", ResultsHelper.CreateInvolvedEntityList(service, source).ToArray(), (IEnumerable<DataItem>)new ScalarDataItem[1]{ windowOnItem }, false, results.Operation.GetType());
+                        service.CreateResult(executionDetailsWithEngineId, "T_SIO WindowOF", "T_SIO WindowOF", "T_SIO WindowOF", "", ResultsHelper.CreateInvolvedEntityList(service, source).ToArray(), (IEnumerable<DataItem>)new ScalarDataItem[1]{ windowOffItem }, false, results.Operation.GetType());
                     }
                 }
                 Dictionary<string, double> batchToEngineLookup = new Dictionary<string, double>();
@@ -216,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     bool hasMessuredData = operation2.HasMessuredData;
                     source = ModelCalibrationResultsHelper.AddMatchedCalibrationOperationInputWell(results, service, engine, executionDetailsWithEngineId, engineConfigName, source, batchToEngineLookup, branches, info, hasMessuredData);
                 }
-                source = ResultsHelper.UpdateInvolvedEntity(service, source);
+                source = ResultsHelper.CreateInvolvedEntityList(service, source);
                 int num1 = -1;
                 int batch = 0;
                 foreach (BranchData branchData in branches ?? Array.Empty<BranchData>())
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         num1 = branchData.BranchResult.Status;
                     if (branchData.BranchResult.Status >= 0 || results.Operation.RetrievePartialResults)
                     {
-                        string str1 = ResultsHelper.GetProfileData(branchData, info);
+                        string str1 = ResultsHelper.GetCaseName(branchData, info);
                         if (results.IsFCMatchingOperation)
                             str1 = ModelCalibrationResultsHelper.UpdateMatchingCaseLocationWithBatchToEngineNamePrefix(results.Operation as ModelCalibrationOperation, str1, batchToEngineLookup);
                         string description = results.GetDescription(string.Format("{0} {1}", (object)str1, (object)branchData.Index));
@@ -252,10 +252,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                                 {
                                     string data2 = string.Empty;
                                     ResultsHelper.ConvertEngineValueToSI(service1, branchData.Profiles[index], out data2);
-                                    IEnumerable<string> profileVariables = ResultsHelper.GetProfileVariables(results.OutputVariables, branchData.Profiles[index].Name);
+                                    IEnumerable<string> profileVariables = ResultsHelper.GetProfileNames(results.OutputVariables, branchData.Profiles[index].Name);
                                     foreach (string str2 in profileVariables)
                                     {
-                                        ArrayDimension arrayDimension = service.CreateDoubleVector(branchData.Profiles[index].Name, (QuantityUnit)null, str2, data2, branchData.Profiles[index].Data);
+                                        ArrayDimension arrayDimension = service.CreateDoubleVector(branchData.Profiles[index].Name, (string)null, str2, data2, branchData.Profiles[index].Data);
                                         dimensions.Add(arrayDimension);
                                     }
                                 }
@@ -318,11 +318,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         if (((IEnumerable<ProfileData>)branchData.Profiles).Any<ProfileData>())
                             count = branchData.Profiles[0].Data.Length;
                         List<string> list2 = ((IEnumerable<string>)ResultsHelper.PopulateLocationDimensionDataBasedOnStreamNumbering(doubleList.ToArray(), DES, count, service, dimensions)).ToList<string>();
-                        TabularDataItem tabularDataItem1 = service.CreateTabularDataItem(description, EngineServiceStrings.Profile, EngineServiceStrings.Profile, (QuantityUnit)null, dimensions);
+                        TabularDataItem tabularDataItem1 = service.CreateTabularDataItem(description, EngineServiceStrings.Profile, EngineServiceStrings.Profile, (ArrayDimension)null, dimensions);
                         unstructuredDataItems1.Add((DataItem)tabularDataItem1);
                         if (results.IsFCMatchingOperation && branchData.Profiles != null && operation2.HasMessuredData && !ModelCalibrationResultsHelper.HasCaseMeasuredData(executionDetailsWithEngineId, service))
                             source = ModelCalibrationResultsHelper.AddMegfieldCalibrationResult(executionDetailsWithEngineId, results, service, source, doubleList, DES, branchData, count, engineConfigName);
-                        source = ResultsHelper.UpdateInvolvedEntity(service, source);
+                        source = ResultsHelper.CreateInvolvedEntityList(service, source);
                         if (batch == branches.Length)
                         {
                             bool flag2 = VpcFlag.IsVpcActive();
@@ -330,20 +330,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         }
                         bool flag3 = results.IsMultiPointing();
                         ScalarDataItem scalarDataItem = service.CreateScalarDataItem(SimResourceStrings.MultiPointBranch, SimResourceStrings.MultiPointBranch, "", SimResourceStrings.MultiPointBranch, "SCALAR|BOOLEAN", flag3);
-                        service.CreateResult(executionDetailsWithEngineId, description, SimResourceStrings.MultiPointBranch, str1, "", ResultsHelper.UpdateInvolvedEntity(service, source).ToArray(), (IEnumerable<DataItem>)new ScalarDataItem[1]
+                        service.CreateResult(executionDetailsWithEngineId, description, SimResourceStrings.MultiPointBranch, str1, "", ResultsHelper.CreateInvolvedEntityList(service, source).ToArray(), (IEnumerable<DataItem>)new ScalarDataItem[1]
                         {
                             scalarDataItem
                         }, false, results.Operation.GetType());
                         service.CreateResult(executionDetailsWithEngineId, description, EngineServiceStrings.ANALYSIS_RE_Profile_Vars, $"{engineConfigName} {profileNameBuilder.ToString()}", "", source.ToArray(), (IEnumerable<DataItem>)unstructuredDataItems1, false, results.Operation.GetType());
-                        source = ResultsHelper.UpdateInvolvedEntity(service, source);
+                        source = ResultsHelper.CreateInvolvedEntityList(service, source);
                         service.CreateResult(executionDetailsWithEngineId, description, EngineServiceStrings.ANALYSIS_RE_Stream_Displays, str1, "", source.ToArray(), (IEnumerable<DataItem>)unstructuredDataItems2, false, results.Operation.GetType());
                         List<UnstructureDataItem> list3 = ResultsHelper.ExtractVariablesFromOutputVariables(folder, service, branchData.Index, branchData.EquipmentNames);
                         List<UnstructureDataItem> exportedVariables = ResultsHelper.ExtractExportedVariables(folder, service, branchData.Index, branchData.EquipmentNames);
                         list3.AddRange((IEnumerable<UnstructureDataItem>)exportedVariables);
                         list3.AddRange((IEnumerable<UnstructureDataItem>)ResultsHelper.GetPvtResultsFromOperation(folder, service, branchData.Index, branchData.EquipmentNames, results.Operation));
-                        source = ResultsHelper.UpdateInvolvedEntity(service, source);
+                        source = ResultsHelper.CreateInvolvedEntityList(service, source);
                         service.CreateResult(executionDetailsWithEngineId, description, EngineServiceStrings.ANALYSIS_RE_Exported_Variables, str1, "", source.ToArray(), (IEnumerable<DataItem>)list3, false, results.Operation.GetType());
-                        source = ResultsHelper.UpdateInvolvedEntity(service, source);
+                        source = ResultsHelper.CreateInvolvedEntityList(service, source);
                         ScalarDataItem dataItem1 = service.CreateScalarDataItem(SimResourceStrings.ANALYSIS_RE_Pressure_Check_Before_Simulation_Available, SimResourceStrings.ANALYSIS_RE_Pressure_Check_Before_Simulation_Available, SimResourceStrings.ANALYSIS_RE_Pressure_Check_Before_Simulation_Available, SimResourceStrings.ANALYSIS_RE_Pressure_Check_Before_Simulation_Available, "SCALAR|BOOLEAN", exportedVariables.Count > 0);
                         service.CreateResult(executionDetailsWithEngineId, description, SimResourceStrings.ANALYSIS_RE_Pressure_Check_Before_Simulation_Available, str1, "", source.ToArray(), (IEnumerable<DataItem>)new ScalarDataItem[1]
                         {
