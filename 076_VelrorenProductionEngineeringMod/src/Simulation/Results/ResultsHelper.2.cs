@@ -109,7 +109,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 foreach (ISensitivityVariableExtension sensitivity in results.Sensitivities)
                 {
                     if (sensitivity.BaseObject is UserEquipment baseObject1 && !string.IsNullOrWhiteSpace(sensitivity.PropertyName))
-                        ResultsHelper.CorrectArrayDataForUserObject(baseObject1, sensitivity.PropertyName, info);
+                        ResultsHelper.ChangeVariableName_For_OlgaDynamics(baseObject1, sensitivity.PropertyName, info);
                 }
             }
             executionDetailsWithEngineId = ResultsHelper.FindTaskExecution(results.Operation);
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     string message = string.Format("Could not retrieve CaseProfile data for Result Execution List. {0} Trying to continue without profiles.", (object)ex.Message);
                     Trace.WriteLine(message);
                 }
-                List<MultiphaseBooster> list1 = ResultsHelper.BuildLookUpMBFromEngineCaseBranchData(results, branches, engine).ToList<MultiphaseBooster>();
+                List<MultiphaseBooster> list1 = ResultsHelper.GetBoostersFromEquipmentResults(results, branches, engine).ToList<MultiphaseBooster>();
                 foreach (int index1 in numArray)
                 {
                     if (info.CaseStatus.Length >= index1 && info.CaseStatus[index1 - 1] != -1)
@@ -148,12 +148,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         SystemResults results1 = ResultsHelper.ConsolidateOutputVariablesCase(index1, info);
                         Result result;
                         results.ResultSets.TryGetValue(EngineServiceStrings.Analysis_RE_System, out result);
-                        string caseLocation = ResultsHelper.GetCaseLocation(info.CaseGroupNames[results1.CaseGroupId - 1], info.CaseName[index1 - 1], results1.CaseGroupId, results1.CaseId);
+                        string caseLocation = ResultsHelper.GetDataItemCaseGroupDescription(info.CaseGroupNames[results1.CaseGroupId - 1], info.CaseName[index1 - 1], results1.CaseGroupId, results1.CaseId);
                         string description = results.GetDescription(caseLocation);
                         List<VariableResults> branchHeaderScalarResults = new List<VariableResults>();
                         foreach (VariableResults result1 in results1.Results)
                         {
-                            ResultsHelper.UpdateVaraibleNameGoal(result1);
+                            ResultsHelper.RevertNameChange(result1);
                             if (result1.Name.StartsWith("STREAM_BB_"))
                                 branchHeaderScalarResults.Add(result1);
                             string data2;
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                             else
                                 otherSimulationVars.Add((DataItem)dataItem);
                         }
-                        ResultsHelper.AddPvtResultValueMapInCaseResults(branchHeaderScalarResults, list1, service, source);
+                        ResultsHelper.AddBoosterInvolvedEntities(branchHeaderScalarResults, list1, service, source);
                         list1.Clear();
                         foreach (Tuple<string, string, double> scalarResult in results.Operation.AdditionalScalarResults)
                         {
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 if (operation2 != null)
                 {
                     bool hasMessuredData = operation2.HasMessuredData;
-                    source = ModelCalibrationResultsHelper.AddMatchedCalibrationOperationInputWell(results, service, engine, executionDetailsWithEngineId, engineConfigName, source, batchToEngineLookup, branches, info, hasMessuredData);
+                    source = ModelCalibrationResultsHelper.ProcessStagedResults(results, service, engine, executionDetailsWithEngineId, engineConfigName, source, batchToEngineLookup, branches, info, hasMessuredData);
                 }
                 source = ResultsHelper.CreateInvolvedEntityList(service, source);
                 int num1 = -1;
@@ -231,7 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     {
                         string str1 = ResultsHelper.GetCaseName(branchData, info);
                         if (results.IsFCMatchingOperation)
-                            str1 = ModelCalibrationResultsHelper.UpdateMatchingCaseLocationWithBatchToEngineNamePrefix(results.Operation as ModelCalibrationOperation, str1, batchToEngineLookup);
+                            str1 = ModelCalibrationResultsHelper.GetUpdatedCaseName(results.Operation as ModelCalibrationOperation, str1, batchToEngineLookup);
                         string description = results.GetDescription(string.Format("{0} {1}", (object)str1, (object)branchData.Index));
                         Dictionary<string, string> equipmentLocationTable = new Dictionary<string, string>();
                         List<ArrayDimension> dimensions = new List<ArrayDimension>();
@@ -272,26 +272,26 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                             WellHead secondWellHead;
                             int rodstCount;
                             int bcpCount;
-                            ResultsHelper.GetFlowParametersFromStreams(results.Operation, branchData, out wellHead2, out pointerAdjustment, out ilrCount, out secondWellHead, out rodstCount, out bcpCount);
+                            ResultsHelper.GetIdentifiersForCompressorComparison(results.Operation, branchData, out wellHead2, out pointerAdjustment, out ilrCount, out secondWellHead, out rodstCount, out bcpCount);
                             wellHead1 = (WellHead)null;
                             for (int equipmentName = 0; equipmentName < branchData.NumberOfEquipments; ++equipmentName)
                             {
                                 InvolvedEntity involvedEntity1;
                                 int num2 = equipmentName + 1;
-                                string str3 = ResultsHelper.GetEquipmentType(engine1, branchData.EquipmentTypes[equipmentName], branchData.Index, num2);
-                                EquipmentResult equipData = ResultsHelper.GetEquipData(engine1, str3, branchData.Index, num2);
-                                ResultsHelper.UpdateEquipmentNameWithLocation(str3, equipData, equipmentLocationTable, branchData.EquipmentNames[equipmentName]);
-                                WellHead wellHead4 = ResultsHelper.GetWellHeadContext(equipmentName, wellHead2, pointerAdjustment, ilrCount, secondWellHead, rodstCount, bcpCount);
+                                string str3 = ResultsHelper.GetMelteToType(engine1, branchData.EquipmentTypes[equipmentName], branchData.Index, num2);
+                                EquipmentResult equipData = ResultsHelper.GetEquipResult(engine1, str3, branchData.Index, num2);
+                                ResultsHelper.SetupPumpIpmVisualization(str3, equipData, equipmentLocationTable, branchData.EquipmentNames[equipmentName]);
+                                WellHead wellHead4 = ResultsHelper.GetComparisonWellHead(equipmentName, wellHead2, pointerAdjustment, ilrCount, secondWellHead, rodstCount, bcpCount);
                                 if (wellHead4 != (WellHead)null)
                                     wellHead1 = wellHead4;
                                 INamedExtension byNameAndType = ResultsHelper.FindEquipmentByNameAndType((IOperation)results.Operation, branchData.EquipmentNames[equipmentName], str3, wellHead4);
                                 if (byNameAndType != null || !string.IsNullOrEmpty(branchData.EquipmentNames[equipmentName]))
                                 {
                                     forFlowPathCreation1.Add(byNameAndType);
-                                    IEquipmentDescription descriptionInfo = ResultsHelper.GetDescriptionInfo(byNameAndType, branchData.EquipmentNames[equipmentName], wellHead1, results.UserDefinedFlowPathNodes);
+                                    IEquipmentDescription descriptionInfo = ResultsHelper.CreateEquipmentDescription(byNameAndType, branchData.EquipmentNames[equipmentName], wellHead1, results.UserDefinedFlowPathNodes);
                                     if (descriptionInfo != null)
                                     {
-                                        ResultsHelper.EvaluateWellContextForCreateEquipment(byNameAndType, equipData);
+                                        ResultsHelper.AddAssociatedFluidResult(byNameAndType, equipData);
                                         DES.Add(descriptionInfo);
                                         doubleList.Add((double)branchData.EquipmentNameIndexes[equipmentName]);
                                         ++node;
@@ -317,11 +317,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         int count = 0;
                         if (((IEnumerable<ProfileData>)branchData.Profiles).Any<ProfileData>())
                             count = branchData.Profiles[0].Data.Length;
-                        List<string> list2 = ((IEnumerable<string>)ResultsHelper.PopulateLocationDimensionDataBasedOnStreamNumbering(doubleList.ToArray(), DES, count, service, dimensions)).ToList<string>();
+                        List<string> list2 = ((IEnumerable<string>)ResultsHelper.GenerateNodeNameAndIdArrays(doubleList.ToArray(), DES, count, service, dimensions)).ToList<string>();
                         TabularDataItem tabularDataItem1 = service.CreateTabularDataItem(description, EngineServiceStrings.Profile, EngineServiceStrings.Profile, (ArrayDimension)null, dimensions);
                         unstructuredDataItems1.Add((DataItem)tabularDataItem1);
-                        if (results.IsFCMatchingOperation && branchData.Profiles != null && operation2.HasMessuredData && !ModelCalibrationResultsHelper.HasCaseMeasuredData(executionDetailsWithEngineId, service))
-                            source = ModelCalibrationResultsHelper.AddMegfieldCalibrationResult(executionDetailsWithEngineId, results, service, source, doubleList, DES, branchData, count, engineConfigName);
+                        if (results.IsFCMatchingOperation && branchData.Profiles != null && operation2.HasMessuredData && !ModelCalibrationResultsHelper.HasCorrelationInfoCaseInResults(executionDetailsWithEngineId, service))
+                            source = ModelCalibrationResultsHelper.ProcessStagedCases(executionDetailsWithEngineId, results, service, source, doubleList, DES, branchData, count, engineConfigName);
                         source = ResultsHelper.CreateInvolvedEntityList(service, source);
                         if (batch == branches.Length)
                         {
@@ -337,10 +337,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                         service.CreateResult(executionDetailsWithEngineId, description, EngineServiceStrings.ANALYSIS_RE_Profile_Vars, $"{engineConfigName} {profileNameBuilder.ToString()}", "", source.ToArray(), (IEnumerable<DataItem>)unstructuredDataItems1, false, results.Operation.GetType());
                         source = ResultsHelper.CreateInvolvedEntityList(service, source);
                         service.CreateResult(executionDetailsWithEngineId, description, EngineServiceStrings.ANALYSIS_RE_Stream_Displays, str1, "", source.ToArray(), (IEnumerable<DataItem>)unstructuredDataItems2, false, results.Operation.GetType());
-                        List<UnstructureDataItem> list3 = ResultsHelper.ExtractVariablesFromOutputVariables(folder, service, branchData.Index, branchData.EquipmentNames);
-                        List<UnstructureDataItem> exportedVariables = ResultsHelper.ExtractExportedVariables(folder, service, branchData.Index, branchData.EquipmentNames);
+                        List<UnstructureDataItem> list3 = ResultsHelper.AddPlotVisualizationFiles(folder, service, branchData.Index, branchData.EquipmentNames);
+                        List<UnstructureDataItem> exportedVariables = ResultsHelper.AddSpotReportVisualizationFiles(folder, service, branchData.Index, branchData.EquipmentNames);
                         list3.AddRange((IEnumerable<UnstructureDataItem>)exportedVariables);
-                        list3.AddRange((IEnumerable<UnstructureDataItem>)ResultsHelper.GetPvtResultsFromOperation(folder, service, branchData.Index, branchData.EquipmentNames, results.Operation));
+                        list3.AddRange((IEnumerable<UnstructureDataItem>)ResultsHelper.AddOperationVisualizationFiles(folder, service, branchData.Index, branchData.EquipmentNames, results.Operation));
                         source = ResultsHelper.CreateInvolvedEntityList(service, source);
                         service.CreateResult(executionDetailsWithEngineId, description, EngineServiceStrings.ANALYSIS_RE_Exported_Variables, str1, "", source.ToArray(), (IEnumerable<DataItem>)list3, false, results.Operation.GetType());
                         source = ResultsHelper.CreateInvolvedEntityList(service, source);
@@ -350,7 +350,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                             dataItem1
                         }, false, results.Operation.GetType());
                         if (batch == branches.Length)
-                            ResultsHelper.AddWellContextResult(executionDetailsWithEngineId, results.Operation.Context as WellHead);
+                            ResultsHelper.AddWellheadAsESPResult(executionDetailsWithEngineId, results.Operation.Context as WellHead);
                         if (wellHead1 != (WellHead)null)
                         {
                             forFlowPathCreation1.Insert(0, (INamedExtension)wellHead1);
