@@ -127,7 +127,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 						ParseFStream(branchData.Index, dh17u8.mf5ztghr("", 8346), designResult, branchData.InletStream);
 						ParseFStream(branchData.Index, dh17u8.mf5ztghr("", 32434), designResult, branchData.OutletStream);
 						ParseBranchScalars(designResult, branchData);
-						GetWellSubseaPdlWithArtificialFlowEquipIndexList(subOperation.DesignOperation, branchData, out var wellHeadEquip, out var subseaEquipIndex, out var subEquipIndex, out var bottomWellHead, out var artificialFlowPosition, out var artificialFlowTypes);
+						GetIdentifiersForCompressorComparison(subOperation.DesignOperation, branchData, out var wellHeadEquip, out var subseaEquipIndex, out var subEquipIndex, out var bottomWellHead, out var artificialFlowPosition, out var artificialFlowTypes);
 						WellHead wellHead = null;
 						for (int l = 0; l < branchData.NumberOfEquipments; l++)
 						{
@@ -138,7 +138,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 							{
 								continue;
 							}
-							WellHead singleWellHeadFromEquipIndex = GetSingleWellHeadFromEquipIndex(l, wellHeadEquip, subseaEquipIndex, subEquipIndex, bottomWellHead, artificialFlowPosition, artificialFlowTypes);
+							WellHead singleWellHeadFromEquipIndex = GetComparisonWellHead(l, wellHeadEquip, subseaEquipIndex, subEquipIndex, bottomWellHead, artificialFlowPosition, artificialFlowTypes);
 							if (singleWellHeadFromEquipIndex != null)
 							{
 								wellHead = singleWellHeadFromEquipIndex;
@@ -179,23 +179,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 				return null;
 			}
 			return new UserDefinedEquipmentDescription(alternativeEquipment);
-		}
-
-		/// <summary>The well heads along the branch of a single-branch operation: its one well, the operation's context.</summary>
-		private static void GetWellSubseaPdlWithArtificialFlowEquipIndexList(SingleBranchOperation operation, BranchData branchData, out WellHead wellHeadEquip, out int subseaEquipIndex, out int subEquipIndex, out WellHead bottomWellHead, out int artificialFlowPosition, out string[] artificialFlowTypes)
-		{
-			wellHeadEquip = operation?.Context as WellHead;
-			bottomWellHead = wellHeadEquip;
-			subseaEquipIndex = -1;
-			subEquipIndex = -1;
-			artificialFlowPosition = -1;
-			artificialFlowTypes = new string[0];
-		}
-
-		/// <summary>The well head that the equipment at an index of the branch belongs to.</summary>
-		private static WellHead GetSingleWellHeadFromEquipIndex(int equipmentIndex, WellHead wellHeadEquip, int subseaEquipIndex, int subEquipIndex, WellHead bottomWellHead, int artificialFlowPosition, string[] artificialFlowTypes)
-		{
-			return subseaEquipIndex >= 0 && equipmentIndex > subseaEquipIndex ? bottomWellHead : wellHeadEquip;
 		}
 
 		private static IUserDefinedNode AlternativeEquipment(string equipmentName, WellHead wellHead, IEnumerable<UserDefinedFlowPathNode> userDefinedFlowPathNodes)
