@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return list;
 		}
 
-		public static bool IsSensitivityVariableValid(SensitivityVariableDisplay sensitivityVariable, Operation operation)
+		public static bool IsSensitivityVariableValid(this SensitivityVariableDisplay sensitivityVariable, Operation operation)
 		{
 			if (sensitivityVariable == null || sensitivityVariable.BaseObject == null)
 			{
@@ -168,7 +168,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		private static bool GasLiftTypeCheck(GasLiftInjection injection, Operation operation, SensitivityVariableDisplay sensVar)
 		{
-			if (injection.GasLiftType == GasLiftType.InjectionRate &&
+			if (injection.GasLiftType == GasLiftType.InjectionGasRate &&
 				sensVar.PropertyName == SensitivityVariable.GasliftInjectionRate.Name &&
 				sensVar.PropertyOwner is GasLiftInjection)
 			{
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			var fluid = source.GetAssociatedFluid(model);
 
-			if (model.FluidType == FluidModelType.BlackOil)
+			if (model.FluidType == FluidMode.fluidBlackOil)
 			{
 				var blackOilFluid = fluid as BlackOilFluid;
 				if (blackOilFluid != null)
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return excludeFluidProperties;
 			}
-			if (gasOilRatioType == GasOilRatioType.NoGOR && sensitivityVariable.PropertyName == SensitivityVariable.OilFlowRate.Name)
+			if (gasOilRatioType == GasOilRatioType.GLR && sensitivityVariable.PropertyName == SensitivityVariable.OilFlowRate.Name)
 			{
 				return excludeFluidProperties;
 			}
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return excludeFluidProperties;
 			}
-			if (gasWaterRatioType == GasWaterRatioType.NoGWR && sensitivityVariable.PropertyName == SensitivityVariable.WaterFlowRate.Name)
+			if (gasWaterRatioType == GasWaterRatioType.WaterCut && sensitivityVariable.PropertyName == SensitivityVariable.WaterFlowRate.Name)
 			{
 				return excludeFluidProperties;
 			}
@@ -575,13 +575,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 										{
 											sensVar.DisplayName = CoreStrings.TargetInjectionRate;
 											sensVar.VariableResourceKey = CoreStrings.TargetInjectionRate;
-											return glDiag.DiagnosticsType == GLDiagnosticType.FixedRate;
+											return glDiag.DiagnosticsType == GLDiagnosticType.FixedInjection;
 										}
 										if (operation.VpcOrMultiPointing(wellHead))
 										{
-											return wellHead.DiagnosticsType == GLDiagnosticType.FixedRate;
+											return wellHead.DiagnosticsType == GLDiagnosticType.FixedInjection;
 										}
-										if (wellHead.VpcOrMultiPointing() && wellHead.DiagnosticsType == GLDiagnosticType.FixedRate)
+										if (wellHead.VpcOrMultiPointing() && wellHead.DiagnosticsType == GLDiagnosticType.FixedInjection)
 										{
 											sensVar.DisplayName = CoreStrings.TargetInjectionRate;
 											sensVar.VariableResourceKey = CoreStrings.TargetInjectionRate;
@@ -845,7 +845,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		private static string[] GetRodPumpInvalidPropertyNames(RodPump pump)
 		{
-			if (pump.BasisType == RodPumpBasisType.MaxReciprocationRate)
+			if (pump.BasisType == RodPumpPerformanceDataBasisType.NominalRate)
 			{
 				return new[] { SensitivityVariable.RodPumpDiameter.Name, SensitivityVariable.MaxReciprocationRate.Name, SensitivityVariable.TaperLength.Name };
 			}

@@ -37,14 +37,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 result = null;
             else
             {
-                ISelectQuery query = StarfishQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                ISelectQuery query = CreateFlowCorrelationQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 bool loadFromStore = !rootPart.IsNew;
                 result = this.QueryEntities<IImplFlowCorrelation>((ISimpleTableReference)query.TableReference, query, loadFromStore, new IValueOperand[] { StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)caseId, QueryDataTypes.INTEGER, "CaseId")) });
                 result.CacheState = CollectionCacheState.Standard;
             }
             #endregion
 
-            SubscribeToObjectDeleted(result, this, NetworkCaseId_FlowCorrelationsHandler);
+            SubscribeToObjectDeleted(result, this, OnFlowCorrelationDeleted);
 
             return result;
         }
@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            SubscribeToObjectDeleted(result, this, NetworkCaseId_ModelHandler);
+            SubscribeToObjectDeleted(result, this, OnModelDeleted);
 
             return result;
         }
@@ -103,14 +103,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 result = null;
             else
             {
-                ISelectQuery query = StarfishQuery1(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                ISelectQuery query = CreateNetworkViewQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 bool loadFromStore = !rootPart.IsNew;
                 result = this.QueryEntities<IImplNetworkView>((ISimpleTableReference)query.TableReference, query, loadFromStore, new IValueOperand[] { StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)caseId, QueryDataTypes.INTEGER, "CaseId")) });
                 result.CacheState = CollectionCacheState.Standard;
             }
             #endregion
 
-            SubscribeToObjectDeleted(result, this, NetworkCaseId_NetworkViewsHandler);
+            SubscribeToObjectDeleted(result, this, OnNetworkViewDeleted);
 
             return result;
         }
@@ -121,9 +121,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns>The resulting value</returns>
         protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap()
         {
-            if (y05kz4n01drqynxa_u577rw3v8vy7eqzzs7 == null) // NOSONAR
+            if (s_propertyMappings == null) // NOSONAR
             {
-                y05kz4n01drqynxa_u577rw3v8vy7eqzzs7 = new Dictionary<string, IDictionary<string, IList<string>>>(); // NOSONAR
+                s_propertyMappings = new Dictionary<string, IDictionary<string, IList<string>>>(); // NOSONAR
                 Dictionary<string, IList<string>> map = new Dictionary<string, IList<string>>(7); // NOSONAR
                 map.Add("Name", new string[] { "Name" }); // NOSONAR
                 map.Add("CaseId", new string[] { "CaseId" }); // NOSONAR
@@ -132,9 +132,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 map.Add("HistoryComment", new string[] { "HistoryComment" }); // NOSONAR
                 map.Add("HistoryUser", new string[] { "HistoryUser" }); // NOSONAR
                 map.Add("ModelId", new string[] { "ModelId" }); // NOSONAR
-                y05kz4n01drqynxa_u577rw3v8vy7eqzzs7.Add(string.Empty, map); // NOSONAR
+                s_propertyMappings.Add(string.Empty, map); // NOSONAR
             }
-            return y05kz4n01drqynxa_u577rw3v8vy7eqzzs7; // NOSONAR
+            return s_propertyMappings; // NOSONAR
         }
 
         /// <summary>
@@ -155,14 +155,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 result = null;
             else
             {
-                ISelectQuery query = StarfishQuery2(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                ISelectQuery query = CreatePipeQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 bool loadFromStore = !rootPart.IsNew;
                 result = this.QueryEntities<IImplPipe>((ISimpleTableReference)query.TableReference, query, loadFromStore, new IValueOperand[] { StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("PIPE")), StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("PIPE")), StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)caseId, QueryDataTypes.INTEGER, "CaseId")) });
                 result.CacheState = CollectionCacheState.Standard;
             }
             #endregion
 
-            SubscribeToObjectDeleted(result, this, NetworkCaseId_PipesHandler);
+            SubscribeToObjectDeleted(result, this, OnPipeDeleted);
 
             return result;
         }
@@ -185,14 +185,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 result = null;
             else
             {
-                ISelectQuery query = StarfishQuery3(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                ISelectQuery query = CreateZoneQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 bool loadFromStore = !rootPart.IsNew;
                 result = this.QueryEntities<IImplZone>((ISimpleTableReference)query.TableReference, query, loadFromStore, new IValueOperand[] { StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)caseId, QueryDataTypes.INTEGER, "CaseId")) });
                 result.CacheState = CollectionCacheState.Standard;
             }
             #endregion
 
-            SubscribeToObjectDeleted(result, this, NetworkCaseId_ZonesHandler);
+            SubscribeToObjectDeleted(result, this, OnZoneDeletedDispatched);
 
             return result;
         }
@@ -203,13 +203,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         protected override void OnUncache()
         {
             base.OnUncache();
-            ResetFlowCorrelations(false);
-            ResetModel(false);
-            ResetNetworkViews(false);
-            ResetPipes(false);
-            ResetZones(false);
-            ResetBoundary(false);
-            ResetReservoir(false);
+            OnFlowCorrelationObjectsDeleted(false);
+            OnModelObjectDeleted(false);
+            OnNetworkViewObjectsDeleted(false);
+            OnPipeObjectsDeleted(false);
+            OnZoneObjectsDeleted(false);
+            OnConnectionObjectsDeleted(false);
+            OnEquipmentObjectsDeleted(false);
         }
 
         private static ISelectQuery CreateCaseQuery(IModel model, IStructuredQueryFactory queryFactory)

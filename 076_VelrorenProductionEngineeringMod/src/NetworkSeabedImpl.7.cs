@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         internal void OnConnectionObjectsDeleted ( bool header )
         {
-            sbuojsckw24ix.Uncache();
+            connectionsCache.Uncache();
         }
         private void OnEquipmentStateChanged ( object sender , System.EventArgs e )
         {
@@ -82,11 +82,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         internal void OnEquipmentObjectsDeleted ( bool header )
         {
-            vzldbb5x1kt.Uncache();
+            equipmentCache.Uncache();
         }
         internal void OnFlowCorrelationObjectsDeleted ( bool header )
         {
-            fgc_9sffxti4gy954e.Uncache();
+            flowCorrelationsCache.Uncache();
         }
         private void OnModelStateChanged ( object sender , System.EventArgs e )
         {
@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         internal void OnModelObjectDeleted ( bool header )
         {
-            d00pipt.Uncache();
+            modelCache.Uncache();
         }
         private void OnNetworkViewStateChanged ( object sender , System.EventArgs e )
         {
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         internal void OnNetworkViewObjectsDeleted ( bool header )
         {
-            aao1pk37spmd9v.Uncache();
+            networkViewsCache.Uncache();
         }
         private void OnPipeStateChanged ( object sender , System.EventArgs e )
         {
@@ -128,11 +128,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         internal void OnPipeObjectsDeleted ( bool header )
         {
-            nsrlld9.Uncache();
+            pipesCache.Uncache();
         }
         internal void OnZoneObjectsDeleted ( bool header )
         {
-            j6vx8mw.Uncache();
+            zonesCache.Uncache();
         }
         private void OnZoneStateChanged ( object sender , System.EventArgs e )
         {
@@ -308,27 +308,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public virtual void UpdateConnectionsCache( IEnumerable<IImplConnection> collection)
         {
-            UpdateCollectionCache( sbuojsckw24ix, collection , r0buz6gj8ervwhkic7d945i5h15w1go82_k);
+            UpdateCollectionCache( connectionsCache, collection , OnConnectionDeleted);
         }
         public virtual void UpdateEquipmentCache( IEnumerable<IImplEquipment> collection)
         {
-            UpdateCollectionCache( vzldbb5x1kt, collection , d3xqpm39g7bv6jgzmfxdc0lbonn3avd9h);
+            UpdateCollectionCache( equipmentCache, collection , OnEquipmentDeleted);
         }
         public virtual void UpdateFlowCorrelationsCache( IEnumerable<IImplFlowCorrelation> collection)
         {
-            UpdateCollectionCache( fgc_9sffxti4gy954e, collection , nslm99tx3u0zli0739f6lct_jx1o7036c707z7pz);
+            UpdateCollectionCache( flowCorrelationsCache, collection , OnFlowCorrelationDeleted);
         }
         public virtual void UpdateNetworkViewsCache( IEnumerable<IImplNetworkView> collection)
         {
-            UpdateCollectionCache( aao1pk37spmd9v, collection , r9thkrwoohrv_9q9_eqaiegl2rtc4c7zhx0k);
+            UpdateCollectionCache( networkViewsCache, collection , OnNetworkViewDeleted);
         }
         public virtual void UpdatePipesCache( IEnumerable<IImplPipe> collection)
         {
-            UpdateCollectionCache( nsrlld9, collection , sm8s66dklfzjroevgm8giov0rjgrp);
+            UpdateCollectionCache( pipesCache, collection , OnPipeDeleted);
         }
         public virtual void UpdateZonesCache( IEnumerable<IImplZone> collection)
         {
-            UpdateCollectionCache( j6vx8mw, collection , OnZoneDeletedDispatched);
+            UpdateCollectionCache( zonesCache, collection , OnZoneDeletedDispatched);
         }
         #endregion Backpointers
     }

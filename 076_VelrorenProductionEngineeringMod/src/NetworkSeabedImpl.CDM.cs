@@ -95,19 +95,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Cached]
         public IDomainObjectCollection<IImplEquipment> Equipment
         {
-            get { return equipmentCache.Get(QueryEquipment); }
+            get { return equipmentCache.Get(LoadAllEquipment); }
         }
 
         [Cached]
         public IDomainObjectCollection<IImplFlowCorrelation> FlowCorrelations
         {
-            get { return flowCorrelationsCache.Get(QueryFlowCorrelations); }
+            get { return flowCorrelationsCache.Get(LoadFlowCorrelations); }
         }
 
         [Cached]
         public IImplModel Model
         {
-            get { return modelCache.Get(QueryModel); }
+            get { return modelCache.Get(LoadModel); }
             set
             {
                 if (value != null && (object)value == (object)Model)
@@ -130,12 +130,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ModelSeabedImpl oldModel = (ModelSeabedImpl)previousModel;
                 if (oldModel != null)
                 {
-                    oldModel.InvalidateNetworksCache(false);
+                    oldModel.UncacheNetworks(false);
                     oldModel.RaiseCollectionChanged(StringDecoder.Decode("", 58295));
                 }
                 if (newModel != null)
                 {
-                    newModel.InvalidateNetworksCache(false);
+                    newModel.UncacheNetworks(false);
                     newModel.RaiseCollectionChanged(StringDecoder.Decode("", 58295));
                 }
 
@@ -152,55 +152,55 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Cached]
         public IDomainObjectCollection<IImplNetworkView> NetworkViews
         {
-            get { return networkViewsCache.Get(QueryNetworkViews); }
+            get { return networkViewsCache.Get(LoadNetworkViews); }
         }
 
         [Cached]
         public IDomainObjectCollection<IImplPipe> Pipes
         {
-            get { return pipesCache.Get(QueryPipes); }
+            get { return pipesCache.Get(LoadPipes); }
         }
 
         [Cached]
         public IDomainObjectCollection<IImplZone> Zones
         {
-            get { return zonesCache.Get(QueryZones); }
+            get { return zonesCache.Get(LoadZones); }
         }
 
         private static void OnConnectionDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((NetworkSeabedImpl)e.TargetObject).HandleConnectionDeleted(e.DeletedObject, null);
+            ((NetworkSeabedImpl)e.TargetObject).OnConnectionObjectsDeleted(true);
         }
 
         private static void OnEquipmentDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((NetworkSeabedImpl)e.TargetObject).HandleEquipmentDeleted(e.DeletedObject, null);
+            ((NetworkSeabedImpl)e.TargetObject).OnEquipmentObjectsDeleted(true);
         }
 
         private static void OnFlowCorrelationDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((NetworkSeabedImpl)e.TargetObject).HandleFlowCorrelationDeleted(e.DeletedObject, null);
+            ((NetworkSeabedImpl)e.TargetObject).OnFlowCorrelationObjectsDeleted(true);
         }
 
         private static void OnModelDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((NetworkSeabedImpl)e.TargetObject).HandleModelDeleted(e.DeletedObject, null);
+            ((NetworkSeabedImpl)e.TargetObject).OnModelObjectDeleted(true);
         }
 
         private static void OnNetworkViewDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((NetworkSeabedImpl)e.TargetObject).HandleNetworkViewDeleted(e.DeletedObject, null);
+            ((NetworkSeabedImpl)e.TargetObject).OnNetworkViewObjectsDeleted(true);
         }
 
         private static void OnPipeDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((NetworkSeabedImpl)e.TargetObject).HandlePipeDeleted(e.DeletedObject, null);
+            ((NetworkSeabedImpl)e.TargetObject).OnPipeObjectsDeleted(true);
         }
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
             var accessor = (NetworkSeabedImplAccessor)GetImplAccessor<IImplNetwork>(DataSource);
-            if (!accessor.CanDeleteNetwork(this))
+            if (!accessor.CanDelete(this))
                 return false;
 
             INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
@@ -209,25 +209,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return false;
             connectionsCache.ForEach(QueryConnections, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
 
-            if (!equipmentCache.TrueForAll(QueryEquipment, item => ((EquipmentSeabedImpl)item).CanDelete(objectsToDelete)))
+            if (!equipmentCache.TrueForAll(LoadAllEquipment, item => ((EquipmentSeabedImpl)item).CanDelete(objectsToDelete)))
                 return false;
-            equipmentCache.ForEach(QueryEquipment, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
+            equipmentCache.ForEach(LoadAllEquipment, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
 
-            if (!flowCorrelationsCache.TrueForAll(QueryFlowCorrelations, item => ((FlowCorrelationSeabedImpl)item).CanDelete(objectsToDelete)))
+            if (!flowCorrelationsCache.TrueForAll(LoadFlowCorrelations, item => ((FlowCorrelationSeabedImpl)item).CanDelete(objectsToDelete)))
                 return false;
-            flowCorrelationsCache.ForEach(QueryFlowCorrelations, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
+            flowCorrelationsCache.ForEach(LoadFlowCorrelations, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
 
-            if (!networkViewsCache.TrueForAll(QueryNetworkViews, item => ((NetworkViewSeabedImpl)item).CanDelete(objectsToDelete)))
+            if (!networkViewsCache.TrueForAll(LoadNetworkViews, item => ((NetworkViewSeabedImpl)item).CanDelete(objectsToDelete)))
                 return false;
-            networkViewsCache.ForEach(QueryNetworkViews, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
+            networkViewsCache.ForEach(LoadNetworkViews, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
 
-            if (!pipesCache.TrueForAll(QueryPipes, item => ((PipeSeabedImpl)item).CanDelete(objectsToDelete)))
+            if (!pipesCache.TrueForAll(LoadPipes, item => ((PipeSeabedImpl)item).CanDelete(objectsToDelete)))
                 return false;
-            pipesCache.ForEach(QueryPipes, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
+            pipesCache.ForEach(LoadPipes, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
 
-            if (!zonesCache.TrueForAll(QueryZones, item => ((ZoneSeabedImpl)item).CanDelete(objectsToDelete)))
+            if (!zonesCache.TrueForAll(LoadZones, item => ((ZoneSeabedImpl)item).CanDelete(objectsToDelete)))
                 return false;
-            zonesCache.ForEach(QueryZones, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
+            zonesCache.ForEach(LoadZones, item => LockForDeletion(txn, (IDomainObjectImpl)item, objectsToDelete));
 
             return base.CanDelete(objectsToDelete);
         }

@@ -433,7 +433,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             DomainObjectCollection<AbstractDOGObject> objectsToDeleteLookedOver = objectsToDelete;
             if (!((NetworkViewSeabedImplAccessor)GetImplAccessor<IImplNetworkView>(DataSource))
-                .Check_NetworkView_View_CanBeDeleted(this))
+                .CanDelete(this))
             {
                 return false;
             }

@@ -491,7 +491,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </summary>
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
-			if (!((NodalAnalysisOperationSeabedImplAccessor)GetImplAccessor<IImplNodalAnalysisOperation>(DataSource)).CanUnregister(this))
+			if (!((NodalAnalysisOperationSeabedImplAccessor)GetImplAccessor<IImplNodalAnalysisOperation>(DataSource)).CanDelete(this))
 			{
 				return false;
 			}

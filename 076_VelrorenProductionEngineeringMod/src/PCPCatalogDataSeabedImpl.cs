@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (((PCPCatalogDataSeabedImplAccessor)(this.GetImplAccessor<IImplPCPCatalogData>(this.DataSource))).CanDeletePCPCatalogData(this) == false)
+            if (((PCPCatalogDataSeabedImplAccessor)(this.GetImplAccessor<IImplPCPCatalogData>(this.DataSource))).CanDelete(this) == false)
             {
                 return false;
             }

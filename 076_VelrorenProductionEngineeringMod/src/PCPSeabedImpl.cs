@@ -667,7 +667,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         internal override Boolean CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((PCPSeabedImplAccessor)(object)GetImplAccessor<IImplPCP>(DataSource)).CanDeleteImpl(this))
+            if (!((PCPSeabedImplAccessor)(object)GetImplAccessor<IImplPCP>(DataSource)).CanDelete(this))
             {
                 return false;
             }

@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						return;
 					}
 
-					if (this.FluidEntryType == FluidEntryType.Mechanical)
+					if (this.FluidEntryType == FluidEntryType.SinglePoint)
 					{
 						TransactionHelper.InsideTransaction(location, tn => { location.BottomMeasuredDepth = double.NaN; });
 					}
@@ -302,10 +302,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					return nameof(this.ReservoirTemperature);
 
 				case "WPr":
-					return nameof(this.ReservoirPressureTF);
+					return nameof(this.ReservoirPressure);
 
 				case "WTr":
-					return nameof(this.ReservoirTemperatureTF);
+					return nameof(this.ReservoirTemperature);
 
 				case "lperf":
 					return nameof(this.PenetrationDepth);
@@ -323,8 +323,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		private void Location_Changed(object sender, DomainObjectChangeEventArgs e)
 		{
-			if (e.PropertyNames.Contains(nameof(this.WellSteps.MeasuredDepth)) ||
-				e.PropertyNames.Contains(nameof(this.WellSteps.TrueVerticalDepth)))
+			if (e.PropertyNames.Contains(nameof(DownholeLocation.TopMeasuredDepth)) ||
+				e.PropertyNames.Contains(nameof(DownholeLocation.BottomMeasuredDepth)))
 			{
 				IEnumerable<DistributedCompletionModel> comps = this.GetAllDistributedCompletion();
 
@@ -425,7 +425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().Diameter = value;
 			}
 		}
@@ -444,7 +444,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().FluidEntryType = value;
 			}
 		}
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().GeometryProfileType = value;
 			}
 		}
@@ -484,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().Length = value;
 			}
 		}
@@ -518,7 +518,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().PenetrationDepth = value;
 			}
 		}
@@ -541,7 +541,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().PhaseAngle = value;
 			}
 		}
@@ -563,7 +563,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().SandGrainSize = value;
 			}
 		}
@@ -585,7 +585,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().SandProductionRatio = value;
 			}
 		}
@@ -608,7 +608,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			set
 			{
-				this.WriteAccess();
+				Util.WriteAccess(this);
 				this.GetImplPerforation().ShotDensity = value;
 			}
 		}

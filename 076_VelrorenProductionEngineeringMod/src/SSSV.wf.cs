@@ -152,6 +152,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 			}
 		}
+
+		/// <summary>The names under which the facade's dictionary holds its values.</summary>
+		private new static class Keys
+		{
+			internal static class Properties
+			{
+				internal const string BeanID = nameof(SSSV.BeanID);
+			}
+
+			internal const string CacheKey = nameof(DurableId);
+		}
 	}
 }
 #pragma warning restore 1591

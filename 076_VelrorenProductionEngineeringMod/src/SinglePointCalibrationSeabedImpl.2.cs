@@ -16,14 +16,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Cached]
 		public IImplCalibrationPoint BelowBBPGasViscosity
 		{
-			get => ouz1at5wwbwx576b7x3aw7.Get(() => { return LoadBelowBBPGasViscosity(); });
+			get => calibrationPointCache6.Get(() => { return LoadBelowBBPGasViscosity(); });
 			set
 			{
 				if (value is null || value != BelowBBPGasViscosity)
 				{
 					IImplCalibrationPoint old = BelowBBPGasViscosity;
 					SubscribeToObjectDeleted(value, this, OnBelowBBPGasViscosityDeleted);
-					ouz1at5wwbwx576b7x3aw7.Uncache();
+					calibrationPointCache6.Uncache();
 
 					if (value != null && value.IsGood && ((CalibrationPointSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
 					{
@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						PutColumn(this.GetRootPart(EntityCreateOption.CreateIfNotExist), "BelowBBPGasViscosity$$", null);
 					}
-					ouz1at5wwbwx576b7x3aw7.Update(value);
+					calibrationPointCache6.Update(value);
 				}
 			}
 		}
@@ -41,14 +41,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Cached]
 		public IImplCalibrationPoint BelowBBPGasZ
 		{
-			get => bh4qqfxswwwrkj.Get(() => { return LoadBelowBBPGasZ(); });
+			get => calibrationPointCache7.Get(() => { return LoadBelowBBPGasZ(); });
 			set
 			{
 				if (value is null || value != BelowBBPGasZ)
 				{
 					IImplCalibrationPoint old = BelowBBPGasZ;
 					SubscribeToObjectDeleted(value, this, OnBelowBBPGasZDeleted);
-					bh4qqfxswwwrkj.Uncache();
+					calibrationPointCache7.Uncache();
 
 					if (value != null && value.IsGood && ((CalibrationPointSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
 					{
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						PutColumn(this.GetRootPart(EntityCreateOption.CreateIfNotExist), "BelowBBPGasZ$$", null);
 					}
-					bh4qqfxswwwrkj.Update(value);
+					calibrationPointCache7.Update(value);
 				}
 			}
 		}
@@ -66,14 +66,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Cached]
 		public IImplCalibrationPoint BelowBBPOFVF
 		{
-			get => ry19sblp3tmx89.Get(() => { return LoadBelowBBPOFVF(); });
+			get => calibrationPointCache9.Get(() => { return LoadBelowBBPOFVF(); });
 			set
 			{
 				if (value is null || value != BelowBBPOFVF)
 				{
 					IImplCalibrationPoint old = BelowBBPOFVF;
 					SubscribeToObjectDeleted(value, this, OnBelowBBPOFVFDeleted);
-					ry19sblp3tmx89.Uncache();
+					calibrationPointCache9.Uncache();
 
 					if (value != null && value.IsGood && ((CalibrationPointSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
 					{
@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						PutColumn(this.GetRootPart(EntityCreateOption.CreateIfNotExist), "BelowBBPOFVF$$", null);
 					}
-					ry19sblp3tmx89.Update(value);
+					calibrationPointCache9.Update(value);
 				}
 			}
 		}
@@ -97,14 +97,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Cached]
 		public IImplCalibrationPoint BubblepointSatGas
 		{
-			get => bo8gaqwf6i4ltrptzdi.Get(() => { return LoadBubblepointSatGas(); });
+			get => calibrationPointCache10.Get(() => { return LoadBubblepointSatGas(); });
 			set
 			{
 				if (value is null || value != BubblepointSatGas)
 				{
 					IImplCalibrationPoint old = BubblepointSatGas;
 					SubscribeToObjectDeleted(value, this, OnBubblepointSatGasDeleted);
-					bo8gaqwf6i4ltrptzdi.Uncache();
+					calibrationPointCache10.Uncache();
 
 					if (value != null && value.IsGood && ((CalibrationPointSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
 					{
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						PutColumn(this.GetRootPart(EntityCreateOption.CreateIfNotExist), "BubblepointSatGas$$", null);
 					}
-					bo8gaqwf6i4ltrptzdi.Update(value);
+					calibrationPointCache10.Update(value);
 				}
 			}
 		}
@@ -140,14 +140,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Cached]
 		public IImplCalibrationFactorData DeadOilViscosityCalibrationFactorData
 		{
-			get => wdkbroi38u2_gplm8_rbwoq385uypod6e_3fmsr.Get(() => { return LoadDeadOilViscosityCalibrationFactorData(); });
+			get => factorDataCache1.Get(() => { return LoadDeadOilViscosityCalibrationFactorData(); });
 			set
 			{
 				if (value is null || value != DeadOilViscosityCalibrationFactorData)
 				{
 					IImplCalibrationFactorData old = DeadOilViscosityCalibrationFactorData;
 					SubscribeToObjectDeleted(value, this, OnDeadOilViscosityCalibrationFactorDataDeleted);
-					wdkbroi38u2_gplm8_rbwoq385uypod6e_3fmsr.Uncache();
+					factorDataCache1.Uncache();
 
 					if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
 					{
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						PutColumn(this.GetRootPart(EntityCreateOption.CreateIfNotExist), "DeadOilViscCalibrationFactorData$$", null);
 					}
-					wdkbroi38u2_gplm8_rbwoq385uypod6e_3fmsr.Update(value);
+					factorDataCache1.Update(value);
 				}
 			}
 		}
@@ -165,14 +165,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Cached]
 		public IImplCalibrationFactorData GasViscosityCalibrationFactorData
 		{
-			get => vuxa1jt5eahymclj4ot2kgzysrllvwxq09m.Get(() => { return LoadGasViscosityCalibrationFactorData(); });
+			get => factorDataCache2.Get(() => { return LoadGasViscosityCalibrationFactorData(); });
 			set
 			{
 				if (value is null || value != GasViscosityCalibrationFactorData)
 				{
 					IImplCalibrationFactorData old = GasViscosityCalibrationFactorData;
 					SubscribeToObjectDeleted(value, this, OnGasViscosityCalibrationFactorDataDeleted);
-					vuxa1jt5eahymclj4ot2kgzysrllvwxq09m.Uncache();
+					factorDataCache2.Uncache();
 
 					if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
 					{
@@ -182,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						PutColumn(this.GetRootPart(EntityCreateOption.CreateIfNotExist), "GasViscosityCalibrationFactorData$$", null);
 					}
-					vuxa1jt5eahymclj4ot2kgzysrllvwxq09m.Update(value);
+					factorDataCache2.Update(value);
 				}
 			}
 		}
@@ -190,14 +190,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Cached]
 		public IImplCalibrationFactorData GasZCalibrationFactorData
 		{
-			get => sl16lcsof8okroaovn_h_2oo7f2.Get(() => { return LoadGasZCalibrationFactorData(); });
+			get => factorDataCache3.Get(() => { return LoadGasZCalibrationFactorData(); });
 			set
 			{
 				if (value is null || value != GasZCalibrationFactorData)
 				{
 					IImplCalibrationFactorData old = GasZCalibrationFactorData;
 					SubscribeToObjectDeleted(value, this, OnGasZCalibrationFactorDataDeleted);
-					sl16lcsof8okroaovn_h_2oo7f2.Uncache();
+					factorDataCache3.Uncache();
 
 					if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
 					{
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						PutColumn(this.GetRootPart(EntityCreateOption.CreateIfNotExist), "GasZCalibrationFactorData$$", null);
 					}
-					sl16lcsof8okroaovn_h_2oo7f2.Update(value);
+					factorDataCache3.Update(value);
 				}
 			}
 		}
@@ -215,14 +215,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Cached]
 		public IImplCalibrationFactorData GorCalibrationFactorData
 		{
-			get => xptesd0zn17bnvmh9wpr7rxb2_.Get(() => { return LoadGorCalibrationFactorData(); });
+			get => factorDataCache4.Get(() => { return LoadGorCalibrationFactorData(); });
 			set
 			{
 				if (value is null || value != GorCalibrationFactorData)
 				{
 					IImplCalibrationFactorData old = GorCalibrationFactorData;
 					SubscribeToObjectDeleted(value, this, OnGorCalibrationFactorDataDeleted);
-					xptesd0zn17bnvmh9wpr7rxb2_.Uncache();
+					factorDataCache4.Uncache();
 
 					if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
 					{
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						PutColumn(this.GetRootPart(EntityCreateOption.CreateIfNotExist), "GORCalibrationFactorData$$", null);
 					}
-					xptesd0zn17bnvmh9wpr7rxb2_.Update(value);
+					factorDataCache4.Update(value);
 				}
 			}
 		}

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.ms921tchhxov296q3nuxe_tmt6gdxxm72buk.Get(new Func<IImplCalibrationFactorData>(this.LoadOilFvfAboveBpCalibrationFactorData));
+        return this.factorDataCache5.Get(new Func<IImplCalibrationFactorData>(this.LoadOilFvfAboveBpCalibrationFactorData));
       }
       set
       {
@@ -25,12 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplCalibrationFactorData factorDataSeabedImpl = this.OilFvfAboveBpCalibrationFactorData;
           this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(this.OnOilFvfAboveBpCalibrationFactorDataDeleted));
-          this.ms921tchhxov296q3nuxe_tmt6gdxxm72buk.Uncache();
+          this.factorDataCache5.Uncache();
           if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Fvf.AboveBpCalibrationFactorData", (object) ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either).GetInt(nameof (Key)));
           else
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Fvf.AboveBpCalibrationFactorData", (object) null);
-          this.ms921tchhxov296q3nuxe_tmt6gdxxm72buk.Update(value);
+          this.factorDataCache5.Update(value);
         }
       }
     }
@@ -39,11 +39,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.ConvertToOilDensityAboveBubblePointCorrelation(this.GetString((IDictionaryObject) this.GetRootPart(EntityCreateOption.Either), "QL.Fvf.AboveBpCorrelationType"));
+        return ConvertToOilDensityAboveBubblePointCorrelation(this.GetString((IDictionaryObject) this.GetRootPart(EntityCreateOption.Either), "QL.Fvf.AboveBpCorrelationType"));
       }
       set
       {
-        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Fvf.AboveBpCorrelationType", this.ConvertToString(value), false, 64);
+        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Fvf.AboveBpCorrelationType", ConvertToString(value), false, 64);
       }
     }
 
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.n0kupwq8hzllx8x83u1l8e61j1e34fj770l2ol5j.Get(new Func<IImplCalibrationFactorData>(this.LoadOilFvfAtOrBelowBpCalibrationFactorData));
+        return this.factorDataCache6.Get(new Func<IImplCalibrationFactorData>(this.LoadOilFvfAtOrBelowBpCalibrationFactorData));
       }
       set
       {
@@ -60,12 +60,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplCalibrationFactorData factorDataSeabedImpl = this.OilFvfAtOrBelowBpCalibrationFactorData;
           this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(this.OnOilFvfAtOrBelowBpCalibrationFactorDataDeleted));
-          this.n0kupwq8hzllx8x83u1l8e61j1e34fj770l2ol5j.Uncache();
+          this.factorDataCache6.Uncache();
           if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Fvf.AtOrBelowBpCalibrationFactorData", (object) ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either).GetInt(nameof (Key)));
           else
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Fvf.AtOrBelowBpCalibrationFactorData", (object) null);
-          this.n0kupwq8hzllx8x83u1l8e61j1e34fj770l2ol5j.Update(value);
+          this.factorDataCache6.Update(value);
         }
       }
     }
@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.ls3evvsk56s6ij5rv3tg8oqbfcsjlz5ea2ct3ztglv.Get(new Func<IImplCalibrationFactorData>(this.LoadOilViscosityAboveBpCalibrationFactorData));
+        return this.factorDataCache7.Get(new Func<IImplCalibrationFactorData>(this.LoadOilViscosityAboveBpCalibrationFactorData));
       }
       set
       {
@@ -83,12 +83,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplCalibrationFactorData factorDataSeabedImpl = this.OilViscosityAboveBpCalibrationFactorData;
           this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(this.OnOilViscosityAboveBpCalibrationFactorDataDeleted));
-          this.ls3evvsk56s6ij5rv3tg8oqbfcsjlz5ea2ct3ztglv.Uncache();
+          this.factorDataCache7.Uncache();
           if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Viscosity.AboveBpCalibrationFactorData", (object) ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either).GetInt(nameof (Key)));
           else
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Viscosity.AboveBpCalibrationFactorData", (object) null);
-          this.ls3evvsk56s6ij5rv3tg8oqbfcsjlz5ea2ct3ztglv.Update(value);
+          this.factorDataCache7.Update(value);
         }
       }
     }
@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.od886eq3xwrus0lkyycid5zc6qjazj9go4cofxd70w5c6x.Get(new Func<IImplCalibrationFactorData>(this.LoadOilViscosityAtOrBelowBpCalibrationFactorData));
+        return this.factorDataCache8.Get(new Func<IImplCalibrationFactorData>(this.LoadOilViscosityAtOrBelowBpCalibrationFactorData));
       }
       set
       {
@@ -106,12 +106,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplCalibrationFactorData factorDataSeabedImpl = this.OilViscosityAtOrBelowBpCalibrationFactorData;
           this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(this.OnOilViscosityAtOrBelowBpCalibrationFactorDataDeleted));
-          this.od886eq3xwrus0lkyycid5zc6qjazj9go4cofxd70w5c6x.Uncache();
+          this.factorDataCache8.Uncache();
           if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Viscosity.AtOrBelowBpCalibrationFactorData", (object) ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either).GetInt(nameof (Key)));
           else
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Viscosity.AtOrBelowBpCalibrationFactorData", (object) null);
-          this.od886eq3xwrus0lkyycid5zc6qjazj9go4cofxd70w5c6x.Update(value);
+          this.factorDataCache8.Update(value);
         }
       }
     }
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.n_wi12tche9as_2v.Get(new Func<DomainObjectCollection<IImplCalibrationTestData>>(this.LoadTestDataPoints));
+        return this.testDataCache.Get(new Func<DomainObjectCollection<IImplCalibrationTestData>>(this.TeInputModelDataCollection));
       }
     }
 
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.ymns2l2is0p6n4nka5y54gic536mo98.Get(new Func<IImplCalibrationFactorData>(this.LoadWaterFvfCalibrationFactorData));
+        return this.factorDataCache9.Get(new Func<IImplCalibrationFactorData>(this.LoadWaterFvfCalibrationFactorData));
       }
       set
       {
@@ -178,12 +178,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplCalibrationFactorData factorDataSeabedImpl = this.WaterFvfCalibrationFactorData;
           this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(this.OnWaterFvfCalibrationFactorDataDeleted));
-          this.ymns2l2is0p6n4nka5y54gic536mo98.Uncache();
+          this.factorDataCache9.Uncache();
           if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Water.FvfCalibrationFactorData", (object) ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either).GetInt(nameof (Key)));
           else
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Water.FvfCalibrationFactorData", (object) null);
-          this.ymns2l2is0p6n4nka5y54gic536mo98.Update(value);
+          this.factorDataCache9.Update(value);
         }
       }
     }
@@ -192,11 +192,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.ConvertToWaterFvfCorrelation(this.GetString((IDictionaryObject) this.GetRootPart(EntityCreateOption.Either), "QL.Water.FvfCorrelationType"));
+        return ConvertToWaterFvfCorrelation(this.GetString((IDictionaryObject) this.GetRootPart(EntityCreateOption.Either), "QL.Water.FvfCorrelationType"));
       }
       set
       {
-        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Water.FvfCorrelationType", this.ConvertToString(value), false, 64);
+        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Water.FvfCorrelationType", ConvertToString(value), false, 64);
       }
     }
 
@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.kukh3w307u9ee9ciovc79k_451z9e8ube8yfu.Get(new Func<IImplCalibrationFactorData>(this.LoadWaterViscosityCalibrationFactorData));
+        return this.factorDataCache10.Get(new Func<IImplCalibrationFactorData>(this.LoadWaterViscosityCalibrationFactorData));
       }
       set
       {
@@ -213,12 +213,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplCalibrationFactorData factorDataSeabedImpl = this.WaterViscosityCalibrationFactorData;
           this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(this.OnWaterViscosityCalibrationFactorDataDeleted));
-          this.kukh3w307u9ee9ciovc79k_451z9e8ube8yfu.Uncache();
+          this.factorDataCache10.Uncache();
           if (value != null && value.IsGood && ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Water.ViscosityCalibrationFactorData", (object) ((CalibrationFactorDataSeabedImpl) value).GetRootPart(EntityCreateOption.Either).GetInt(nameof (Key)));
           else
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Water.ViscosityCalibrationFactorData", (object) null);
-          this.kukh3w307u9ee9ciovc79k_451z9e8ube8yfu.Update(value);
+          this.factorDataCache10.Update(value);
         }
       }
     }
@@ -227,11 +227,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return this.ConvertToWaterViscosityCorrelation(this.GetString((IDictionaryObject) this.GetRootPart(EntityCreateOption.Either), "QL.Water.ViscosityCorrelationType"));
+        return ConvertToWaterViscosityCorrelation(this.GetString((IDictionaryObject) this.GetRootPart(EntityCreateOption.Either), "QL.Water.ViscosityCorrelationType"));
       }
       set
       {
-        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Water.ViscosityCorrelationType", this.ConvertToString(value), false, 64);
+        this.PutString((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.Create), "QL.Water.ViscosityCorrelationType", ConvertToString(value), false, 64);
       }
     }
 

@@ -19,52 +19,52 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	{
 		private static void ForwardObjectDeleted1(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).fqrk20mmnjvjbnjxnje02obkncm475vnrqvrrva2boxppx(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint1(true);
 		}
 
 		private static void ForwardObjectDeleted2(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).x10o7w93s24l5ryidtbfv1vt3ltqqti635nl1p(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint2(true);
 		}
 
 		private static void ForwardObjectDeleted3(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).fm8p5y4x9kyr9j3bm8_fse1etbft8wcivd9kv(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint3(true);
 		}
 
 		private static void ForwardObjectDeleted4(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).d9f4k0qwaghr1g_phet9xyg8ifnbnh5maok2qinwsk_edqt(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint4(true);
 		}
 
 		private static void ForwardObjectDeleted5(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).vxmgxbpube6m97ty4tonqypat1o2_m0ha8yawrrplxr4w2vchbl(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint5(true);
 		}
 
 		private static void ForwardObjectDeleted6(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).uu8thnobf79cujqozq192x4gm1eez5ijjq0yns51i9rl7la8qgr6h(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint6(true);
 		}
 
 		private static void ForwardObjectDeleted7(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).igwr62vlrabgjfnhpzq1ufwj24k20tkupjgfeue34ve4eb92shcas6xyu(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint7(true);
 		}
 
 		private static void ForwardObjectDeleted8(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).o_ay1utarjd2vxrm41lgcr63j64(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint8(true);
 		}
 
 		private static void ForwardObjectDeleted9(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).tjhf3darn_9j056xxa303g20t_rcksrp78hhczdhyy(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint9(true);
 		}
 
 		private static void ForwardObjectDeleted10(object sender, ObjectDeletedDispatchedEventArgs e)
 		{
-			((SinglePointCalibrationSeabedImpl)e.TargetObject).h3ifg3j8d_uv9i3m4_8bavd4nkpijkiokvqgk4pp737n5vfi(e.DeletedObject, null);
+			((SinglePointCalibrationSeabedImpl)e.TargetObject).UncachePoint10(true);
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				zb7lxlihxc8w8uchr92bojrgbpkjkw(true);
+				UncachePoint1(true);
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				jir1h4ohhzwk8fhuoetzoz(true);
+				UncachePoint2(true);
 			}
 		}
 
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				qrnzb3742_zfj5osxi1(true);
+				UncachePoint3(true);
 			}
 		}
 
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				ko5h8q5fc_2uwloj2d385xznnip2y8rowbr(true);
+				UncachePoint4(true);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				vtzmzbne151_xtn_d2gqkl(true);
+				UncachePoint5(true);
 			}
 		}
 
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				ngs2_a1s7i3bz0o3k8_8lbkix4d(true);
+				UncachePoint6(true);
 			}
 		}
 
@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				u258tup4juf2l_0l2m_(true);
+				UncachePoint7(true);
 			}
 		}
 
@@ -159,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				z9ojk0i0aut4fsreyyes_vmngi5vlr4(true);
+				UncachePoint8(true);
 			}
 		}
 
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				e22gqtw20d3uwqbcmhs(true);
+				UncachePoint9(true);
 			}
 		}
 
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx p = (IDictionaryObjectEx)sender;
 			if ((p.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				bf28o9l2acbmcrqscev_u5z9(true);
+				UncachePoint10(true);
 			}
 		}
 
@@ -204,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			if (!((SinglePointCalibrationSeabedImplAccessor)
 				  (this.GetImplAccessor<IImplSinglePointCalibration>(this.DataSource))).
-				nui1kln0i5jn2(this))
+				CanDelete(this))
 			{
 				return false;
 			}
@@ -592,9 +592,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 			}
 
-			if (this.n_wi12tche9as_2v.TrueForAll(g_vvutxtyytegpco9, impl => (((CalibrationTestDataSeabedImpl)(object)impl).CanDelete(objectsToDelete))))
+			if (this.testDataCache.TrueForAll(TeInputModelDataCollection, impl => (((CalibrationTestDataSeabedImpl)(object)impl).CanDelete(objectsToDelete))))
 			{
-				this.n_wi12tche9as_2v.ForEach(g_vvutxtyytegpco9,
+				this.testDataCache.ForEach(TeInputModelDataCollection,
 										  obj =>
 										  	{
 										  		txn.Lock(new object[]
@@ -620,7 +620,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx c = (IDictionaryObjectEx)sender;
 			if ((c.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
-				h8h_jc5m9xgvq2gv59wo80tm2hahux1uwhlw74m9t21_(true);
+				UncacheTestData(true);
 			}
 		}
 
@@ -657,7 +657,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			if (id != DBNull.Value)
 			{
-				var selectQuery = pbi5u0ugyfqbhd77
+				var selectQuery = CreateCalibrationPointQuery
 					(
 					 OdtDataSource.StarfishMetaModel,
 					 StarfishQueryFactory);
@@ -679,7 +679,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			SubscribeToObjectDeleted(
 				(IDomainObjectImpl)result,
 				this,
-				new ObjectDeletedDispatchedHandler(u77_fu8nx_aallvw8mwe7o6js9uxmggvfdybkrfno4y_i2j));
+				new ObjectDeletedDispatchedHandler(OnBelowBBPLiveOilViscosityDeleted));
 			return result;
 		}
 	}

@@ -19,13 +19,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((global::System.Object) foreignKey != (global::System.Object) System.DBNull.Value)
             {
                 global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery query = null;
-                query = QueryToOptimizeDIWParallel_0(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                query = CreateCalibrationFactorDataQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (iImplCalibrationFactorData == null)
                 {
                     iImplCalibrationFactorData = QueryEntity<IImplCalibrationFactorData>((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference)((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IQuery)query).TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(foreignKey,Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, this.GetType().FullName)));
                 }
             }
-            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnCalfactorsSeaBedQueryDelete);
+            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnReferenceDeleted);
 
             return iImplCalibrationFactorData;
         }
@@ -45,13 +45,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((global::System.Object) foreignKey != (global::System.Object) System.DBNull.Value)
             {
                 global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery query = null;
-                query = QueryToOptimizeDIWParallel_0(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                query = CreateCalibrationFactorDataQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (iImplCalibrationFactorData == null)
                 {
                     iImplCalibrationFactorData = QueryEntity<IImplCalibrationFactorData>((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference)((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IQuery)query).TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(foreignKey,Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, this.GetType().FullName)));
                 }
             }
-            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnMidpointDiaSeaBedOpQueryDelete);
+            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnReferenceDeleted);
 
             return iImplCalibrationFactorData;
         }
@@ -71,13 +71,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((global::System.Object) foreignKey != (global::System.Object) System.DBNull.Value)
             {
                 global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery query = null;
-                query = QueryToOptimizeDIWParallel_0(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                query = CreateCalibrationFactorDataQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (iImplCalibrationFactorData == null)
                 {
                     iImplCalibrationFactorData = QueryEntity<IImplCalibrationFactorData>((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference)((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IQuery)query).TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(foreignKey,Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, this.GetType().FullName)));
                 }
             }
-            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnMidptDensitySeabedOpQueryDelete);
+            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnReferenceDeleted);
 
             return iImplCalibrationFactorData;
         }
@@ -97,13 +97,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((global::System.Object) foreignKey != (global::System.Object) System.DBNull.Value)
             {
                 global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery query = null;
-                query = QueryToOptimizeDIWParallel_0(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                query = CreateCalibrationFactorDataQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (iImplCalibrationFactorData == null)
                 {
                     iImplCalibrationFactorData = QueryEntity<IImplCalibrationFactorData>((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference)((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IQuery)query).TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(foreignKey,Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, this.GetType().FullName)));
                 }
             }
-            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnMidptHldpSeaBedOpQueryDelete);
+            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnReferenceDeleted);
 
             return iImplCalibrationFactorData;
         }
@@ -123,13 +123,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((global::System.Object) foreignKey != (global::System.Object) System.DBNull.Value)
             {
                 global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery query = null;
-                query = QueryToOptimizeDIWParallel_0(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                query = CreateCalibrationFactorDataQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (iImplCalibrationFactorData == null)
                 {
                     iImplCalibrationFactorData = QueryEntity<IImplCalibrationFactorData>((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference)((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IQuery)query).TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(foreignKey,Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, this.GetType().FullName)));
                 }
             }
-            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnMidptVelocitySeaBedOpQueryDelete);
+            SubscribeToObjectDeleted(iImplCalibrationFactorData, this, OnReferenceDeleted);
 
             return iImplCalibrationFactorData;
         }

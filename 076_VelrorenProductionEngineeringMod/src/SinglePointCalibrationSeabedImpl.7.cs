@@ -58,47 +58,47 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncachePoint1(bool notify) {
-            usx5d5bx3f1czpu75a1k6ybwc.Uncache();
+            aboveBBPCompressibilityCache.Uncache();
         }
 
         internal void UncachePoint2(bool notify) {
-            zsrou3lu5gteceake.Uncache();
+            aboveBBPDensityCache.Uncache();
         }
 
         internal void UncachePoint3(bool notify) {
-            jc7hx3h6kzjckt.Uncache();
+            aboveBBPOFVFCache.Uncache();
         }
 
         internal void UncachePoint4(bool notify) {
-            m0gi9au4c80znjwkdkmyflstncldzf.Uncache();
+            aboveBBPUndersatOilViscosityCache.Uncache();
         }
 
         internal void UncachePoint5(bool notify) {
-            vtggwz1gcp_1z78h1.Uncache();
+            belowBBPDensityCache.Uncache();
         }
 
         internal void UncachePoint6(bool notify) {
-            ouz1at5wwbwx576b7x3aw7.Uncache();
+            calibrationPointCache6.Uncache();
         }
 
         internal void UncachePoint7(bool notify) {
-            bh4qqfxswwwrkj.Uncache();
+            calibrationPointCache7.Uncache();
         }
 
         internal void UncachePoint8(bool notify) {
-            hafck3n52ervpig1kce2yz2d_n.Uncache();
+            belowBBPLiveOilViscosityCache.Uncache();
         }
 
         internal void UncachePoint9(bool notify) {
-            ry19sblp3tmx89.Uncache();
+            calibrationPointCache9.Uncache();
         }
 
         internal void UncachePoint10(bool notify) {
-            bo8gaqwf6i4ltrptzdi.Uncache();
+            calibrationPointCache10.Uncache();
         }
 
         internal void UncacheFactorData1(bool notify) {
-            wdkbroi38u2_gplm8_rbwoq385uypod6e_3fmsr.Uncache();
+            factorDataCache1.Uncache();
         }
 
         private void OnFactorData2Changed(object sender, System.EventArgs e) {
@@ -109,7 +109,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncacheFactorData2(bool notify) {
-            vuxa1jt5eahymclj4ot2kgzysrllvwxq09m.Uncache();
+            factorDataCache2.Uncache();
         }
 
         private void OnFactorData3Changed(object sender, System.EventArgs e) {
@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncacheFactorData3(bool notify) {
-            sl16lcsof8okroaovn_h_2oo7f2.Uncache();
+            factorDataCache3.Uncache();
         }
 
         private void OnFactorData4Changed(object sender, System.EventArgs e) {
@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncacheFactorData4(bool notify) {
-            xptesd0zn17bnvmh9wpr7rxb2_.Uncache();
+            factorDataCache4.Uncache();
         }
 
         private void OnFactorData5Changed(object sender, System.EventArgs e) {
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncacheFactorData5(bool notify) {
-            ms921tchhxov296q3nuxe_tmt6gdxxm72buk.Uncache();
+            factorDataCache5.Uncache();
         }
 
         private void OnFactorData6Changed(object sender, System.EventArgs e) {
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncacheFactorData6(bool notify) {
-            n0kupwq8hzllx8x83u1l8e61j1e34fj770l2ol5j.Uncache();
+            factorDataCache6.Uncache();
         }
 
         private void OnFactorData7Changed(object sender, System.EventArgs e) {
@@ -200,11 +200,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncacheFactorData7(bool notify) {
-            ls3evvsk56s6ij5rv3tg8oqbfcsjlz5ea2ct3ztglv.Uncache();
+            factorDataCache7.Uncache();
         }
 
         internal void UncacheFactorData8(bool notify) {
-            od886eq3xwrus0lkyycid5zc6qjazj9go4cofxd70w5c6x.Uncache();
+            factorDataCache8.Uncache();
         }
 
         private void OnTestDataChanged(object sender, System.EventArgs e) {
@@ -215,11 +215,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncacheTestData(bool notify) {
-            n_wi12tche9as_2v.Uncache();
+            testDataCache.Uncache();
         }
 
         internal void UncacheFactorData9(bool notify) {
-            ymns2l2is0p6n4nka5y54gic536mo98.Uncache();
+            factorDataCache9.Uncache();
         }
 
         private void OnFactorData9Changed(object sender, System.EventArgs e) {
@@ -230,7 +230,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal void UncacheFactorData10(bool notify) {
-            kukh3w307u9ee9ciovc79k_451z9e8ube8yfu.Uncache();
+            factorDataCache10.Uncache();
         }
 
         private void OnFactorData10Changed(object sender, System.EventArgs e) {

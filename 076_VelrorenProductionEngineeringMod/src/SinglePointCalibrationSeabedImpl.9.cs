@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public virtual void UpdateTestDataPointsCache(System.Collections.Generic.IEnumerable<IImplCalibrationTestData> collection)
         {
-            UpdateCollectionCache(m_testDataPointsCache, collection, objectDeletedDispatchedHandler);
+            UpdateCollectionCache(testDataCache, collection, OnInputModelDataCollectionItemDeleted);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
         protected override StringDataModelType DataModelType {
             get {
-                return hq9xnnd8m7mvhvtl;
+                return s_dataModelType;
             }
         }
         #endregion
@@ -78,7 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         #region Protected Methods
 
         protected override IList<IDictionaryObjectEx> FindAllImpl() {
-            ISelectQuery specificQuery = this.dt15lp56aggzbqgy(this.OdtDataSource.StarfishMetaModel, AbstractImplAccessor.StarfishQueryFactory);
+            ISelectQuery specificQuery = getSelectQueryAgainst_SinglePointCalibrationMetaModel(this.OdtDataSource.StarfishMetaModel, AbstractImplAccessor.StarfishQueryFactory);
             return this.OdtDataSource.Cache.FindObject(this.DataModelType, this.OdtDataSource, specificQuery, new IValueOperand[] {
                         AbstractImplAccessor.StarfishQueryFactory.CreateValueOperand(AbstractImplAccessor.StarfishQueryFactory.CreateDataValue("SinglePointCalibrationSeabedImpl"))}, Cardinality.ZERO_OR_MORE);
         }

@@ -22,6 +22,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         private static readonly StringDataModelType DataModelTypes_ = new StringDataModelType(Result.ClassTypeName);
 
+        // The attribute of each property, named as the query processor names it.
+        private const string Comments_attribute_name = "Comments_attribute_name";
+        private const string ContentType_attribute_name = "ContentType_attribute_name";
+        private const string Description_attribute_name = "Description_attribute_name";
+        private const string EndTime_attribute_name = "EndTime_attribute_name";
+        private const string HasSpotReport_attribute_name = "HasSpotReport_attribute_name";
+        private const string Id_attribute_name = "Id_attribute_name";
+        private const string InsertDate_attribute_name = "InsertDate_attribute_name";
+        private const string InsertUser_attribute_name = "InsertUser_attribute_name";
+        private const string Name_attribute_name = "Name_attribute_name";
+        private const string ResultType_attribute_name = "ResultType_attribute_name";
+        private const string StartTime_attribute_name = "StartTime_attribute_name";
+        private const string UpdateDate_attribute_name = "UpdateDate_attribute_name";
+        private const string UpdateUser_attribute_name = "UpdateUser_attribute_name";
+
         protected override StringDataModelType DataModelType
         {
             get { return DataModelTypes_; }

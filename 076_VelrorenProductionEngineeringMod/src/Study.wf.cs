@@ -350,6 +350,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return m_TaskExecutions ?? (m_TaskExecutions = new FacadeCollection<TaskExecution>(FacadeAccessor.Host, Impl.TaskExecutions));
 			}
 		}
+
+		/// <summary>The names under which the facade's dictionary holds its values.</summary>
+		private new static class Keys
+		{
+			internal static class Properties
+			{
+				internal const string Id = nameof(Study.Id);
+				internal const string InsertUser = nameof(Study.InsertUser);
+				internal const string InsertDate = nameof(Study.InsertDate);
+				internal const string UpdateUser = nameof(Study.UpdateUser);
+				internal const string UpdateDate = nameof(Study.UpdateDate);
+				internal const string Name = nameof(Study.Name);
+				internal const string Description = nameof(Study.Description);
+				internal const string Workspace = nameof(Study.Workspace);
+			}
+
+			internal static class CompositeProperties
+			{
+				internal const string TaskExecutions = nameof(Study.TaskExecutions);
+			}
+
+			internal const string CacheKey = nameof(DurableId);
+		}
 	}
 }
 #pragma warning restore 1591

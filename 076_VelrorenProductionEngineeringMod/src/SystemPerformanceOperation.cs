@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override void SetAttributeValue(IDictionary<string, OdtDictionaryBase.Setter> dict)
         {
-            dict["IsPermutedSensitivity"] = (me, value) => (((SystemPerformanceOperation)me).IsPermutedSensitivity = (bool)value);
+            dict["IsPermutedSensitivity"] = (me, value) => ((SystemPerformanceOperation)me).IsPermutedSensitivity = (bool)value;
             
             base.SetAttributeValue(dict);
         }
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public static bool GetHasSensitivityInResults(TaskExecution taskExecution)
         {
-            var operation = FacadeAccessor.Resolve<Operation>(new DurableId(taskExecution.ConfigurationReference)) as SystemPerformanceOperation;
+            var operation = global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.FacadeAccessor.Resolve<Operation>(new DurableId(taskExecution.ConfigurationReference)) as SystemPerformanceOperation;
             if (operation != null)
             {
                 return operation.HasSensitivityInResults;
@@ -244,7 +244,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public static bool UsePermutedCases(TaskExecution taskExecution)
         {
-            var operation = FacadeAccessor.Resolve<Operation>(new DurableId(taskExecution.ConfigurationReference)) as SystemPerformanceOperation;
+            var operation = global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.FacadeAccessor.Resolve<Operation>(new DurableId(taskExecution.ConfigurationReference)) as SystemPerformanceOperation;
             if (operation != null)
             {
                 return operation.IsPermutedSensitivity;
@@ -325,16 +325,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                yield return OutputVariables.StocktankWatercutatheel;
-                yield return OutputVariables.StocktankGasatHEEL;
-                yield return OutputVariables.StocktankOilatHEEL;
-                yield return OutputVariables.MassFlowrateatHEEL;
-                yield return OutputVariables.GasFlowrateatHEEL;
-                yield return OutputVariables.StocktankLiquidatHEEL;
-                yield return OutputVariables.LiquidFlowrateatHEEL;
-                yield return OutputVariables.StocktankGORAtHeel;
-                yield return OutputVariables.StocktankWatercutatheel;
-                yield return OutputVariables.ReservoirDrawdown;
+                yield return StandardDomain.OutputVariables.StocktankWatercutatheel;
+                yield return StandardDomain.OutputVariables.StocktankGasatHEEL;
+                yield return StandardDomain.OutputVariables.StocktankOilatHEEL;
+                yield return StandardDomain.OutputVariables.MassFlowrateatHEEL;
+                yield return StandardDomain.OutputVariables.GasFlowrateatHEEL;
+                yield return StandardDomain.OutputVariables.StocktankLiquidatHEEL;
+                yield return StandardDomain.OutputVariables.LiquidFlowrateatHEEL;
+                yield return StandardDomain.OutputVariables.StocktankGORAtHeel;
+                yield return StandardDomain.OutputVariables.StocktankWatercutatheel;
+                yield return StandardDomain.OutputVariables.ReservoirDrawdown;
             }
         }
 
@@ -452,7 +452,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public bool CanHaveOutletCondition(WellString ws)
         {
             var ts = ws.ValidOrderedSections.FirstOrDefault();
-            if ((WellHead.TubingConfig == TubingConfigulations.SingleWell) && (ws.TubingSectionsType == TubingSectionsType.SecondTubing))
+            if ((WellHead.TubingConfig == TubingConfigType.SingleString) && (ws.TubingSectionsType == TubingSectionsType.SecondTubing))
             {
                 return false;
             }

@@ -15,6 +15,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         public static T Create<T>(this IFacadeAccessor accessor, INuDataSource dataSource) where T : OdtDomainObjectBase, IDomainObject
             => FacadeAccessor.Create<T>(dataSource);
 
+        // A data source creates and queries the facades that it holds through the same helpers.
+        public static T Create<T>(this INuDataSource dataSource) where T : OdtDomainObjectBase, IDomainObject
+            => FacadeAccessor.Create<T>(dataSource);
+
+        public static IList<T> Query<T>(this INuDataSource dataSource, AbstractQueryCriteria criteria) where T : OdtDomainObjectBase, IDomainObject
+            => FacadeAccessor.Query<T>(dataSource, criteria);
+
         public static T Create<T>(this IFacadeAccessor accessor, INuDataSource dataSource, object[] initValuePairs) where T : OdtDomainObjectBase, IDomainObject
             => FacadeAccessor.Create<T>(dataSource, initValuePairs);
 

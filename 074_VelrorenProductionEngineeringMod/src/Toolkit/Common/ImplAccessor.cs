@@ -305,6 +305,14 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 			base.OnImplCreated(impl);
 		}
 
+		/// <summary>
+		/// Whether the impl may be deleted: the facades subscribed to its removal may veto it.
+		/// </summary>
+		public Boolean CanDelete(BridgeInterfaceType impl)
+		{
+			return this.OnImplRemoving(impl);
+		}
+
 		protected Boolean OnImplRemoving(BridgeInterfaceType impl)
 		{
 			// With no subscribers, removal is always allowed. Otherwise any handler that sets
