@@ -428,13 +428,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         List<NetworkLayerType> values = (List<NetworkLayerType>) criteria.LayerType.SetConstraintValues;
                         for (int i = 0; i < criteria.LayerType.SetConstraintValues.Count; i++)
                         {
-                            stringValues[i] = NetworkDiagramLayerPropertySeabedImpl.ConvertToString(values[i]);
+                            stringValues[i] = values[i].ToString();
                         }
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(stringValues)));
                     }
                     else
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(NetworkDiagramLayerPropertySeabedImpl.ConvertToString(criteria.LayerType.SingletonConstraintValue))));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LayerType.SingletonConstraintValue.ToString())));
                     }
                     return predicate;
                 }

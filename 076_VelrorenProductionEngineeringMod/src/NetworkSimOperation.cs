@@ -56,14 +56,14 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
     public override void LoadBoundaryConditionsFromModel(Func<INuTransaction> transFactory, [NamedParameter]ICollection<BoundaryPair> boundaryPairs)
     {
-      using (new DisposableToken(() => FluidFlashResultsMap = new Dictionary<IFlashFluid, Operation.FluidFlashResults>(), () => FluidFlashResultsMap = null))
+      using (new DisposableToken(() => FluidFlashResultsMap = new Dictionary<IFlashFluid, Operation.FluidFlashResults>(), () => FluidFlashResultsMap = null, true))
       {
         using (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.FacadeAccessor.StartPriming())
         {
           var networks = Model.Networks;
           var wellheads = NetworkAccessor.PrimeEquipment(networks).OfType<WellHead>().ToList();
-          WellHeadAccessor.PrimeWellStreamOutlets(wellheads);
-          var boreholes = WellHeadAccessor.PrimeBoreholes(wellheads).ToList();
+          WellHeadAccessor.PrimeWellStreamOutlets(wellheads, null);
+          var boreholes = WellHeadAccessor.PrimeBoreholes(wellheads, null).ToList();
           var wellStrings = BoreholeAccessor.PrimeWellStrings(boreholes).ToList();
           var equipments = WellStringAccessor.PrimeDownholeEquipment(wellStrings).ToList();
           EquipmentAccessor.PrimeLocation(equipments);

@@ -477,8 +477,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 					AddIfNonNull( conditions, GetUseSurfaceBoundaryConditions( criteria, parameterBindings ) );
 					}
-					ISimpleTableReference table_NetworkSimOperationOPERATION = GetSimpleTableReference( @"OPERATION", Model.GetEntity( @"NetworkSimOperation" ) );
-					AddOrderingIfNotNone( StarfishQueryFactory.CreateAttributeOperand( table_NetworkSimOperationOPERATION.QueryEntity.GetAttribute( @"USE_SURFACE_BOUNDARY_CONDITIONS" ), table_NetworkSimOperationOPERATION ), criteria.UseSurfaceBoundaryConditions.Ordering, criteria.UseSurfaceBoundaryConditions.OrderRank );
+					ISimpleTableReference orderingTable = GetSimpleTableReference( @"OPERATION", Model.GetEntity( @"NetworkSimOperation" ) );
+					AddOrderingIfNotNone( StarfishQueryFactory.CreateAttributeOperand( orderingTable.QueryEntity.GetAttribute( @"USE_SURFACE_BOUNDARY_CONDITIONS" ), orderingTable ), criteria.UseSurfaceBoundaryConditions.Ordering, criteria.UseSurfaceBoundaryConditions.OrderRank );
 				}
 
 			// Disable warning about preprocessor directives

@@ -317,12 +317,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((NetworkSeabedImpl)oldReference != null)
                     {
-                        ((NetworkSeabedImpl)oldReference).UncacheObjectDeletedAndCleanUpCollectionCacheNetworkViews(false);
+                        ((NetworkSeabedImpl)oldReference).OnNetworkViewObjectsDeleted(false);
                         ((AbstractDOGObject)(NetworkSeabedImpl)oldReference).RaiseCollectionChanged("INetworkView");
                     }
                     if ((NetworkSeabedImpl)value != null)
                     {
-                        ((NetworkSeabedImpl)value).UncacheObjectDeletedAndCleanUpCollectionCacheNetworkViews(false);
+                        ((NetworkSeabedImpl)value).OnNetworkViewObjectsDeleted(false);
                         ((AbstractDOGObject)(NetworkSeabedImpl)value).RaiseCollectionChanged("INetworkView");
                     }
                     _Network.Update(value);

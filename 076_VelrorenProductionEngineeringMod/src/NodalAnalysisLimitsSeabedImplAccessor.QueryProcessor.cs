@@ -181,13 +181,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                      List<FlowRateType> zList = (List<FlowRateType>)criteria.MaxFlowRateType.SetConstraintValues;
                      for(int index = 0; index < criteria.MaxFlowRateType.SetConstraintValues.Count; index++)
                      {
-                        castValues[index] = NodalAnalysisLimitsSeabedImpl.ConvertToString(zList[index]);
+                        castValues[index] = zList[index].ToString();
                      }
                      parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])castValues)));
                   }
                   else
                   {
-                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(NodalAnalysisLimitsSeabedImpl.ConvertToString(criteria.MaxFlowRateType.SingletonConstraintValue))));
+                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaxFlowRateType.SingletonConstraintValue.ToString())));
                   }
                   return conditions;
                }

@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         var t = HostingUtil.CheckTransaction();
                         t.Lock(bc);
-                        bc.Delete();
+                        global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.FacadeAccessor.Delete(bc);
                     }
                 }
 

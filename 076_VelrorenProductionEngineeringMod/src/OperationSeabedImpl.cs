@@ -166,12 +166,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					if (old != null)
 					{
-						((ModelSeabedImpl)old).UncacheSelfDictionary(false);
+						((ModelSeabedImpl)old).UncacheOperations(false);
 						((AbstractDOGObject)old).RaiseCollectionChanged(dh17u8.mf5ztghr("", 27834));
 					}
 					if (value != null)
 					{
-						((ModelSeabedImpl)value).UncacheSelfDictionary(false);
+						((ModelSeabedImpl)value).UncacheOperations(false);
 						((AbstractDOGObject)value).RaiseCollectionChanged(dh17u8.mf5ztghr("", 27834));
 					}
 					modelCache.Update(value);
@@ -413,7 +413,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			// Using Convert to convert to boolean value to stay consistent with Query (integers are converted into
 			// their boolean equivalent):
 			if ((originalValue).GetType() == typeof(Int32))
-				return Convert.ToBoolean(originalValue);
+				return global::System.Convert.ToBoolean(originalValue);
 
 			return ConvertToBoolean(originalValue);
 		}
@@ -425,7 +425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			// Using Convert to convert to integer value to stay consistent with Query (booleans are converted into
 			// their integer equivalent):
 			if ((originalValue).GetType() == typeof(Boolean))
-				return Convert.ToInt32(originalValue);
+				return global::System.Convert.ToInt32(originalValue);
 
 			return ConvertToInt32(originalValue);
 		}
@@ -450,7 +450,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
  var objectsToDelete=
  collection; 
- if (!((OperationSeabedImplAccessor)this.GetImplAccessor<IImplOperation> (this.DataSource)).m5h460a7tv6lo(this)) 
+ if (!((OperationSeabedImplAccessor)this.GetImplAccessor<IImplOperation> (this.DataSource)).CanDelete(this)) 
  return false; 
  var txn=
  Velroren.Production.Engineering.Model.Infrastructure.Data.NuDataManager.TransactionManager.GetCurrent (OdtTransactionManager.DefaultCurrentContext); 

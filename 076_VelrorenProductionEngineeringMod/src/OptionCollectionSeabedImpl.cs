@@ -245,7 +245,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private void OnOptionDeleted(object deletedObject, EventArgs eventArgs)
         {
             IDictionaryObjectEx part = (IDictionaryObjectEx)deletedObject;
-            if ((part.State & DataRowState.Deleted) == DataRowState.Deleted)
+            if ((part.State & DataObjectStates.Deleted) == DataObjectStates.Deleted)
             {
                 this.UncacheOptions(true);
             }

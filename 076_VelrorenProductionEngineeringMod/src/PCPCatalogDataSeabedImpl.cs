@@ -238,7 +238,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public override IVersionableImpl MakeNewVersion(DomainObjectImplVisitorBase visitor, string versionInfo, INuDataSource destinationDataSource)
         {
             PCPCatalogDataSeabedImpl thisImpl = null;
-            IDomainObject thisFacade = ((PCPCatalogDataAccessor)(this.Accessor.Host.Admin.GetFacadeAccessor(this))).Create(destinationDataSource, new object[0], true);
+            Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObject thisFacade = ((PCPCatalogDataAccessor)(this.Accessor.Host.Admin.GetFacadeAccessor(this))).Create(destinationDataSource, new object[0], true);
             thisImpl = ((PCPCatalogDataSeabedImpl)(this.Accessor.Host.Admin.ToImpl<IImplPCPCatalogData>(thisFacade)));
             if ((this.GetRootPart(EntityCreateOption.CreateIfNew) != null))
             {

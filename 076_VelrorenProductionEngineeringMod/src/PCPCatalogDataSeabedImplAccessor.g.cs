@@ -349,11 +349,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IEntityDefinition entityDefinition = metaModel.GetEntity("PCPCatalogDataSeabed");
             ISimpleTableReference structuredQueryFactory = queryFactory.CreateSimpleTableReference(entityDefinition, "R0");
             IAttributeExpression list = queryFactory.CreateAttributeExpression(false, false, new IOperand[]{
-                queryFactory.CreateAttributeOperand((IRelationalAttributeDefinition)entityDefinition.GetAttribute("DurableId"), structuredQueryFactory)});
+                queryFactory.CreateAttributeOperand((IAttributeDefinition)entityDefinition.GetAttribute("DurableId"), structuredQueryFactory)});
             m_FindByPrimaryKeyQuery = queryFactory.CreateSelectQuery(list, structuredQueryFactory, queryFactory.CreateBinaryPredicate(
-                queryFactory.CreateAttributeOperand((IRelationalAttributeDefinition)entityDefinition.GetAttribute("sbClass"), structuredQueryFactory),
+                queryFactory.CreateAttributeOperand((IAttributeDefinition)entityDefinition.GetAttribute("sbClass"), structuredQueryFactory),
                 PredicateOperator.EQUAL_TO, 
-                queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, _stringDataModelType, 0)),
+                queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, _stringDataModelType.Type, 0)),
                 null);
             m_FindByPrimaryKeyQueryMetaModel = metaModel;
             return m_FindByPrimaryKeyQuery;
@@ -370,16 +370,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IEntityDefinition entityDefinition = metaModel.GetEntity("PCPCatalogDataSeabed");
             ISimpleTableReference structuredQueryFactory = queryFactory.CreateSimpleTableReference(entityDefinition, "R0");
             IAttributeExpression list = queryFactory.CreateAttributeExpression(false, false, new IOperand[]{
-                queryFactory.CreateAttributeOperand((IRelationalAttributeDefinition)entityDefinition.GetAttribute("DurableId"), structuredQueryFactory)});
+                queryFactory.CreateAttributeOperand((IAttributeDefinition)entityDefinition.GetAttribute("DurableId"), structuredQueryFactory)});
             m_FindByPrimaryKeyWithTypeQuery0 = queryFactory.CreateSelectQuery(list, structuredQueryFactory, queryFactory.CreateBinaryConditional(
                 queryFactory.CreateBinaryPredicate(
-                    queryFactory.CreateAttributeOperand((IRelationalAttributeDefinition)entityDefinition.GetAttribute("sbClass"), structuredQueryFactory), 
+                    queryFactory.CreateAttributeOperand((IAttributeDefinition)entityDefinition.GetAttribute("sbClass"), structuredQueryFactory), 
                     PredicateOperator.EQUAL_TO, 
-                    queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, _stringDataModelType, 0)), LogicalOperator.AND,
+                    queryFactory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, _stringDataModelType.Type, 0)), LogicalOperator.AND,
                 queryFactory.CreateBinaryPredicate(
-                    queryFactory.CreateAttributeOperand((IRelationalAttributeDefinition)entityDefinition.GetAttribute("DurableId"), structuredQueryFactory),
+                    queryFactory.CreateAttributeOperand((IAttributeDefinition)entityDefinition.GetAttribute("DurableId"), structuredQueryFactory),
                     PredicateOperator.EQUAL_TO,
-                    queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, _integerDataModelType, 0))),
+                    queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, _integerDataModelType.Type, 0))),
                 null);
             m_FindByPrimaryKeyQueryMetaModel = metaModel;
             return m_FindByPrimaryKeyWithTypeQuery0;
@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     new IValueOperand[] {
                         StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(@"PCPCatalogDataSeabed")),
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(obj.GetInt("DurableId"), QueryDataTypes.INTEGER,_integerDataModelType))
+                            StarfishQueryFactory.CreateDataValue(obj.GetInt("DurableId"), QueryDataTypes.INTEGER, _integerDataModelType.Type))
                     },
                     Cardinality.ZERO_OR_ONE).Contains(obj);
             }
@@ -477,7 +477,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             public override IOperand[] GetPrimaryKeyAttributes()
             {
                 IEntityDefinition entity = Model.GetEntity("PCPCatalogDataSeabed");
-                return new IOperand[] { StarfishQueryFactory.CreateAttributeOperand((IRelationalAttributeDefinition)entity.GetAttribute("DurableId"), GetSimpleTableReference("R0", entity) ) };
+                return new IOperand[] { StarfishQueryFactory.CreateAttributeOperand((IAttributeDefinition)entity.GetAttribute("DurableId"), GetSimpleTableReference("R0", entity) ) };
             }
             /// <summary>
             /// Add criteria related to this entity and all of its subentities, and related entities.
@@ -510,9 +510,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference root = GetSimpleTableReference("R0", entity);
                 conditions.Add(QueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
                     QueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
-                        (IRelationalAttributeDefinition)entity.GetAttribute("sbClass"), root), 
+                        (IAttributeDefinition)entity.GetAttribute("sbClass"), root), 
                         PredicateOperator.EQUAL_TO,
-                        QueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.VARCHAR, _stringDataModelType, 0)));
+                        QueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.VARCHAR, _stringDataModelType.Type, 0)));
                 parameterBindings.Add(QueryProcessor.StarfishQueryFactory.CreateValueOperand(
                     QueryProcessor.StarfishQueryFactory.CreateDataValue("PCPCatalogDataSeabed")));
                 return retVal;

@@ -678,9 +678,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             IDictionaryObjectEx cachedData = (IDictionaryObjectEx)o;
             
-            RecordState stateValue = cachedData.State;
+            DataObjectStates stateValue = cachedData.State;
             
-            if ((stateValue & RecordState.Deleted) == RecordState.Deleted)
+            if ((stateValue & DataObjectStates.Deleted) == DataObjectStates.Deleted)
             {
                 UncacheReferences(true);
             }

@@ -179,11 +179,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (subCode == "gpi")
             {
-                return (PIModel.PropNameGasPI, false);
+                return (nameof(PIModel.GasPI), false);
             }
             if (subCode == "lpi")
             {
-                return (PIModel.PropNameLiquidPI, false);
+                return (nameof(PIModel.LiquidPI), false);
             }
             return (string.Empty, false);
         }

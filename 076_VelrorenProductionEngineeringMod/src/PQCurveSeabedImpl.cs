@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns><see langword="true"/> if this instance can delete; otherwise, <see langword="false"/>.</returns>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((PQCurveSeabedImplAccessor)(this.GetImplAccessor<IImplPQCurve>(this.DataSource))).gpdf5r_brzzvp(this))
+            if (!((PQCurveSeabedImplAccessor)(this.GetImplAccessor<IImplPQCurve>(this.DataSource))).CanDelete(this))
             {
                 return false;
             }

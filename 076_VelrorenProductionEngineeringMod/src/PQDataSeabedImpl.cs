@@ -113,13 +113,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (_pqCurveCache_oldObject != null)
                     { 
                         // invert manager object cache
-                        ((PQCurveSeabedImpl)_pqCurveCache_oldObject).t2_25aocciq3g(false);
+                        ((PQCurveSeabedImpl)_pqCurveCache_oldObject).UncacheCollections(false);
                         ((PQCurveSeabedImpl)_pqCurveCache_oldObject).RaiseCollectionChanged("PQPoints"); 
                     }
                     if(value != null)
                     { 
                         // invert manager object cache
-                        ((PQCurveSeabedImpl)value).t2_25aocciq3g(false);                                                
+                        ((PQCurveSeabedImpl)value).UncacheCollections(false);                                                
                         ((PQCurveSeabedImpl)value).RaiseCollectionChanged("PQPoints"); 
                     }
                     PQCurveCache.Update(value);
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> dependents) 
         {
-            if (!((PQDataSeabedImplAccessor)GetImplAccessor<IImplPQData>(this.DataSource)).q2d2l44mj1y62(this))
+            if (!((PQDataSeabedImplAccessor)GetImplAccessor<IImplPQData>(this.DataSource)).CanDelete(this))
             {
                 return false; 
             }

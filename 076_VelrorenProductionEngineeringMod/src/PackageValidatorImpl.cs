@@ -75,3 +75,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #endregion IPackageVailidator
     }
 }
+
+namespace Velroren.Production.Engineering.Model.StandardDomain
+{
+    internal static class ErrorReportLogging
+    {
+        /// <summary>Writes each message of the PVT report to the log, errors as errors and the rest as warnings.</summary>
+        internal static void LogErrorReport(this ErrorReport report)
+        {
+            foreach (Message item in report.GetAll())
+            {
+                NuLogger.Write(item.message, Infrastructure.Logger.LogCategories.Diagnostic, item.type == pvtEnumErrorType.pvtERRORTYPE_ERROR ? TraceEventType.Error : TraceEventType.Warning);
+            }
+        }
+    }
+}

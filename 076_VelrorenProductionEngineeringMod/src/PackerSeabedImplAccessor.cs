@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
         protected override string[] GetPartConditionsAndParameters(string partName, IModel metaModel, IStructuredQueryFactory queryFactory, GetSimpleTableReference getSimpleTableReference, IDictionary<string, ISimpleTableReference> tableReferences, IList<IValueOperand> parameterBindings, IList<IConditional> conditions, IList<IJoinedTableReference> joins, IList<string> otherAttributes) {
             IEntityDefinition entityDefinition = metaModel.GetEntity("PACKER");
-            ISimpleTableReference entityTableReference = getSimpleTableReference(AbstractQueryProcessor.StarfishQueryFactory.P1BaseTableAlias, entityDefinition);
+            ISimpleTableReference entityTableReference = getSimpleTableReference("PACKER", entityDefinition);
 
             if (string.IsNullOrEmpty(partName)) {
                 return new string[] { };
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
             protected IConditional GetLength(PackerAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings) {
                 IConditional condition = null;
-                var entityTableReference = GetSimpleTableReference(AbstractQueryProcessor.StarfishQueryFactory.P1BaseTableAlias, Model.GetEntity("PACKER"));
+                var entityTableReference = GetSimpleTableReference("PACKER", Model.GetEntity("PACKER"));
                 if ((criteria.Length.Operator == PredicateOperator.IS_NULL) || (criteria.Length.Operator == PredicateOperator.IS_NOT_NULL)) {
 
                     condition = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityTableReference.QueryEntity.GetAttribute("LENGTH"), entityTableReference), criteria.Length.Operator);
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             public override IOperand[] GetPrimaryKeyAttributes() {
                 IEntityDefinition entityDefinition = Model.GetEntity("PACKER");
                 return new IOperand[] {
-                            AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ID"), GetSimpleTableReference(AbstractQueryProcessor.StarfishQueryFactory.P1BaseTableAlias, entityDefinition))
+                            AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ID"), GetSimpleTableReference("PACKER", entityDefinition))
                         };
             }
 
@@ -214,15 +214,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                                         if (criteria.Length.Operator != null) {
                                             this.AddIfNonNull(conditions, GetLength(criteria, parameterBindings));
                                         }
-                    var xEntityTableReference = GetSimpleTableReference(AbstractQueryProcessor.StarfishQueryFactory.P1BaseTableAlias, Model.GetEntity("PACKER"));
+                    var xEntityTableReference = GetSimpleTableReference("PACKER", Model.GetEntity("PACKER"));
                     AddOrderingIfNotNone(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(xEntityTableReference.QueryEntity.GetAttribute("LENGTH"), xEntityTableReference), criteria.Length.Ordering, criteria.Length.OrderRank);
                 }
 
                 supportsTotalRetCount = base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);
-                TableReferences[AbstractQueryProcessor.StarfishQueryFactory.P1BaseTableAlias] = AbstractQueryProcessor.StarfishQueryFactory.CreateSimpleTableReference(Model.GetEntity("PACKER"), AbstractQueryProcessor.StarfishQueryFactory.P1BaseTableAlias);
+                TableReferences["PACKER"] = AbstractQueryProcessor.StarfishQueryFactory.CreateSimpleTableReference(Model.GetEntity("PACKER"), "PACKER");
 
                 IEntityDefinition entityDefinition = Model.GetEntity("PACKER");
-                ISimpleTableReference entityTableReference = GetSimpleTableReference(AbstractQueryProcessor.StarfishQueryFactory.P1BaseTableAlias, entityDefinition);
+                ISimpleTableReference entityTableReference = GetSimpleTableReference("PACKER", entityDefinition);
                 return (supportsTotalRetCount);
             }
 

@@ -1,5 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+
     public partial class PerforationAnalysisOperationSeabedImplAccessor
     {
         internal partial class QueryProcessor : SingleBranchOperationSeabedImplAccessor.QueryProcessor

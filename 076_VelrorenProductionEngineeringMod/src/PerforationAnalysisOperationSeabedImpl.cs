@@ -574,7 +574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region Per delete logic methods
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
-			if (!((PerforationAnalysisOperationSeabedImplAccessor) this.GetImplAccessor<IImplPerforationAnalysisOperation>(DataSource)).PreDeleteChecks(this))
+			if (!((PerforationAnalysisOperationSeabedImplAccessor) this.GetImplAccessor<IImplPerforationAnalysisOperation>(DataSource)).CanDelete(this))
 				return false;
 
 			INuTransaction txn = Velroren.Production.Engineering.Model.Infrastructure.Data.NuDataManager.TransactionManager.GetCurrent(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtTransactionManager.DefaultCurrentContext);

@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     conditional =
                         StarfishQueryFactory.CreateBinaryPredicate(
-                             StarfishQueryFactory.CreateScalarFunctionOperand(ScalarFunctionType.UPPER, new List<IAttributeOperand>()
+                             StarfishQueryFactory.CreateScalarFunctionOperand(ScalarFunctionType.UPPER, new IAttributeOperand[]
                                  {
                                      StarfishQueryFactory.CreateAttributeOperand(pmtaReference.QueryEntity.GetAttribute("FIELD_NAME"), pmtaReference)
                                  }), criteria.FieldName.Operator,
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     conditional =
                         StarfishQueryFactory.CreateBinaryPredicate(
-                             StarfishQueryFactory.CreateScalarFunctionOperand(ScalarFunctionType.UPPER, new List<IAttributeOperand>()
+                             StarfishQueryFactory.CreateScalarFunctionOperand(ScalarFunctionType.UPPER, new IAttributeOperand[]
                                  {
                                      StarfishQueryFactory.CreateAttributeOperand(pmtaReference.QueryEntity.GetAttribute("GENERATED_BY"), pmtaReference)
                                  }), criteria.GeneratedBy.Operator,

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -39,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional1 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("vertical_stress_grad"), engineeringOperation), criteria.VerticalStressGradient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "vertical_stress_grad"));
           if (criteria.VerticalStressGradient.SetConstraintValues != null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VerticalStressGradient.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VerticalStressGradient.SetConstraintValues.ToArray())));
           }
           else {
             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VerticalStressGradient.SingletonConstraintValue)));
@@ -91,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             conditional1 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("well_name"), engineeringOperation), criteria.WellName.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "well_name_ignore_case"));
             if (criteria.WellName.SetConstraintValues != null)
             {
-              parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WellName.SetConstraintValues)));
+              parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WellName.SetConstraintValues.ToArray())));
             }
             else
             {

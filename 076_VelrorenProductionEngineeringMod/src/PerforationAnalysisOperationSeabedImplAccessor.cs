@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain;
 
 public partial class PerforationAnalysisOperationSeabedImplAccessor : ImplAccessor<IImplPerforationAnalysisOperation>, IAbstractEntityImplAccessor<IImplSingleBranchOperation>, IAbstractEntityImplAccessor<IImplOperation>, IAbstractEntityImplAccessor<IImplModelItem>
 {
-	protected override StringDataModelType DataModelType => xms553qbxrnm4jti;
+	protected override StringDataModelType DataModelType => s_perforationAnalysisOperationType;
 
 	private PerforationAnalysisOperationSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 		: base(dataSource, host, associationService)

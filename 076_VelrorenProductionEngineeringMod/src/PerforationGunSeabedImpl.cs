@@ -431,12 +431,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         }
                         if (oldValue != null)
                         {
-                           ((PerforationAnalysisOperationSeabedImpl)oldValue).Reset(false);
+                           ((PerforationAnalysisOperationSeabedImpl)oldValue).UncacheGuns(false);
                            ((PerforationAnalysisOperationSeabedImpl)oldValue).RaiseCollectionChanged(PerforationGunConstants.Instance.NAME);
                         }      
                         if(value!=null)
                         {
-                           ((PerforationAnalysisOperationSeabedImpl)value).Reset(false);
+                           ((PerforationAnalysisOperationSeabedImpl)value).UncacheGuns(false);
                            ((PerforationAnalysisOperationSeabedImpl)value).RaiseCollectionChanged(PerforationGunConstants.Instance.NAME);
                         }
                         cachedOperation.Update(value);

@@ -1,3 +1,4 @@
+using System.Linq;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -21,6 +22,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         {
             /// <summary>
+            /// The names this part's conditions use: the entity and its table, each property's
+            /// attribute (named after the property) and the data type of the parameters.
+            /// </summary>
+            private static class Common
+            {
+                internal const string PerforationGun = "PerforationGun";
+                internal const string BigRewriteModelItem = "PerforationGun";
+                internal const string NegBHP = "ModifiedAPIPenetration";
+                internal const string PerforationHoldDensityProp = "NominalShotDensity";
+                internal const string PerforationHoldPhaseProp = "OffsetAngle";
+                internal const string OpenHoleLengthProp = "OpenPerforations";
+                internal const string Actual = "DOUBLE";
+            }
+
+            /// <summary>
             /// Gets the query conditional for `ModifiedApiPenetration`.
             /// </summary>
             protected IConditional GetModifiedAPIPenetration(PerforationGunAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
@@ -43,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Common.Actual));
                     if (criteria.ModifiedAPIPenetration.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ModifiedAPIPenetration.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ModifiedAPIPenetration.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -79,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Common.Actual));
                     if (criteria.NominalShotDensity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NominalShotDensity.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NominalShotDensity.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -115,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Common.Actual));
                     if (criteria.OffsetAngle.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OffsetAngle.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OffsetAngle.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -151,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Common.Actual));
                     if (criteria.OpenPerforations.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OpenPerforations.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OpenPerforations.SetConstraintValues.ToArray())));
                     }
                     else
                     {

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal partial class QueryProcessor : NamedItemSeabedImplAccessor.QueryProcessor
 		{
-			static string[] ms_ConcreteSubtypeNames = new string[]{NamedItemSeabedImplAccessor.QueryProcessor.SeabedObjectType.NamedItem.ToString()};
+			static string[] ms_ConcreteSubtypeNames = new string[]{nameof(NamedItem)};
 		}
 		#endregion
 	}

@@ -169,13 +169,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         var strValues = new string[criteria.FluidEntryType.SetConstraintValues.Count];
                         var values = (List<FluidEntryType>)criteria.FluidEntryType.SetConstraintValues;
                         for (int i = 0; i < criteria.FluidEntryType.SetConstraintValues.Count; i++) {
-                            strValues[i] = PerforationSeabedImpl.ConvertToString(values[i]);
+                            strValues[i] = values[i].ToString();
                         }
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(strValues)));
 
                     }
                     else {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(PerforationSeabedImpl.ConvertToString(criteria.FluidEntryType.SingletonConstraintValue))));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FluidEntryType.SingletonConstraintValue.ToString())));
                     }
 
                     return predicate;
@@ -208,13 +208,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         var strValues = new string[criteria.GeometryProfileType.SetConstraintValues.Count];
                         var values = (List<GeometryProfileType>)criteria.GeometryProfileType.SetConstraintValues;
                         for (int i = 0; i < criteria.GeometryProfileType.SetConstraintValues.Count; i++) {
-                            strValues[i] = PerforationSeabedImpl.ConvertToString(values[i]);
+                            strValues[i] = values[i].ToString();
                         }
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(strValues)));
 
                     }
                     else {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(PerforationSeabedImpl.ConvertToString(criteria.GeometryProfileType.SingletonConstraintValue))));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.GeometryProfileType.SingletonConstraintValue.ToString())));
                     }
 
                     return predicate;

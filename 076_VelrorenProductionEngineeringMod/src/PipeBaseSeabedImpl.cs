@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </returns>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> acc)
         {
-            if (!((PipeBaseSeabedImplAccessor)this.GetImplAccessor<IImplPipeBase>(this.DataSource)).IsDeletable(this))
+            if (!((PipeBaseSeabedImplAccessor)this.GetImplAccessor<IImplPipeBase>(this.DataSource)).CanDelete(this))
             {
                 return false;
             }

@@ -160,19 +160,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 if (criteria.HeatTransfer.Operator == PredicateOperator.EQUAL_TO)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, 0));
+                    IConditional conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, null, 0));
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<PipeHeatTransferSeabedImpl>(criteria.HeatTransfer.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("ObjId"))));
                     return conditional;
                 }
                 if (criteria.HeatTransfer.Operator == PredicateOperator.NOT_EQUAL_TO)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, 0));
+                    IConditional conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, null, 0));
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<PipeHeatTransferSeabedImpl>(criteria.HeatTransfer.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("ObjId"))));
                     return conditional;
                 }
                 if (criteria.HeatTransfer.Operator == PredicateOperator.IN)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, 0));
+                    IConditional conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, null, 0));
                     if (criteria.HeatTransfer.SetConstraintValues != null)
                     {
                         var tempArray = new int[criteria.HeatTransfer.SetConstraintValues.Count];
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 if (criteria.HeatTransfer.Operator == PredicateOperator.NOT_IN)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, 0));
+                    IConditional conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, null, 0));
                     if (criteria.HeatTransfer.SetConstraintValues != null)
                     {
                         var tempArray = new int[criteria.HeatTransfer.SetConstraintValues.Count];

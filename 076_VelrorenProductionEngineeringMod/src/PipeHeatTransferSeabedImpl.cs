@@ -478,7 +478,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			// since the method is statically typed
 			if (originalValue.GetType() == typeof(int))
 			{
-				return Convert.ToBoolean(originalValue);
+				return global::System.Convert.ToBoolean(originalValue);
 			}
 
 			return ConvertToBoolean(originalValue);
@@ -503,7 +503,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			// since the method is statically typed
 			if (originalValue.GetType() == typeof(bool))
 			{
-				return Convert.ToInt32(originalValue);
+				return global::System.Convert.ToInt32(originalValue);
 			}
 			return ConvertToInt32(originalValue);
 		}

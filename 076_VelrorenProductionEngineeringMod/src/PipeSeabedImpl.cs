@@ -51,8 +51,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                     if (value != null && value.IsGood && ((NetworkSeabedImpl)value).GetRootPart(EntityCreateOption.DontCreate) != null)
                         PutColumn(GetRootPart(EntityCreateOption.Create), "NETWORK_ID", ((NetworkSeabedImpl)value).GetRootPart(EntityCreateOption.DontCreate).GetInt("NW_ID"));
                     else PutColumn(GetRootPart(EntityCreateOption.Create), "NETWORK_ID", null);
-                    if ((NetworkSeabedImpl)oldvalReferencedobject != null) { ((NetworkSeabedImpl)oldvalReferencedobject).idowrxuls1a3(false); ((NetworkSeabedImpl)oldvalReferencedobject).RaiseCollectionChanged("idatd"); }
-                    if ((NetworkSeabedImpl)value != null) { ((NetworkSeabedImpl)value).idowrxuls1a3(false); ((NetworkSeabedImpl)value).RaiseCollectionChanged("idatd"); }
+                    if ((NetworkSeabedImpl)oldvalReferencedobject != null) { ((NetworkSeabedImpl)oldvalReferencedobject).OnPipeObjectsDeleted(false); ((NetworkSeabedImpl)oldvalReferencedobject).RaiseCollectionChanged("idatd"); }
+                    if ((NetworkSeabedImpl)value != null) { ((NetworkSeabedImpl)value).OnPipeObjectsDeleted(false); ((NetworkSeabedImpl)value).RaiseCollectionChanged("idatd"); }
                     networkCache.Update(value);
                 }
             }
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         static void OnNetworkDeleted(object sender, ObjectDeletedDispatchedEventArgs e) => ((PipeSeabedImpl)e.TargetObject).HandleNetworkDeleted(e.DeletedObject, null);
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deletedObjects) {
-            if (!((PipeSeabedImplAccessor)GetImplAccessor<IImplPipe>(DataSource)).mgqcsu28u1ias(this)) return false;
+            if (!((PipeSeabedImplAccessor)GetImplAccessor<IImplPipe>(DataSource)).CanDelete(this)) return false;
             return base.CanDelete(deletedObjects);
         }
 

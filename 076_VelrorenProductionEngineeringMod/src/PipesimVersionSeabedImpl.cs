@@ -13,6 +13,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public class PipesimVersionSeabedImpl : SeabedDOGObject, IImplPipesimVersion
     {
+        /// <summary>Deletes this version record; it owns no other objects.</summary>
+        internal bool Delete()
+        {
+            return Delete(DomainObjectCollectionFactory<AbstractDOGObject>.NewCollection());
+        }
+
         internal PipesimVersionSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)
         {

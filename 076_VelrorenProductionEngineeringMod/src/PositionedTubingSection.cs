@@ -282,7 +282,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 annulusDensity = TubingSection.AnnulusMaterialDensity;
             }
 
-            return Tuple.Create(annulusType, annulusDensity);
+            return global::System.Tuple.Create(annulusType, annulusDensity);
         }
     }
 }

@@ -389,7 +389,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deletedObjectCollector)
 {
     // Other domain objects referring to this object.
-    if (!(this.GetImplAccessor<IImplPositionedTubingSection>(this.DataSource) as PositionedTubingSectionSeabedImplAccessor).CanDeletePositionedTubingSection(this))
+    if (!(this.GetImplAccessor<IImplPositionedTubingSection>(this.DataSource) as PositionedTubingSectionSeabedImplAccessor).CanDelete(this))
     {
         return false;
     }

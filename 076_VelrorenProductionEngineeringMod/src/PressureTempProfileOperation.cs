@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
     [ExcludeFromCodeCoverage]
-    public partial class PressureTempProfileOperation : SingleBranchOperation, IPressureTempProfileOperation
+    public partial class PressureTempProfileOperation : SingleBranchOperation, IPressureTempProfileOperation, Extension.IOperationInletPressure, Extension.IOperationOutletPressure
     {
         internal PressureTempProfileOperation(IDomainObjectImpl domainObjectImpl)
             : base(null, domainObjectImpl)

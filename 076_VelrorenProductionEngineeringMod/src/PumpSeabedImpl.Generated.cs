@@ -343,7 +343,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	#region Member Functions
 	internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> dependentObjects)
 	{
-		if(! ((PumpSeabedImplAccessor)GetImplAccessor<IImplPump>(DataSource)).x_CascadeDeleteOrNullifyForPerformanceCurve_SetWellString(this)){return false;}
+		if(! ((PumpSeabedImplAccessor)GetImplAccessor<IImplPump>(DataSource)).CanDelete(this)){return false;}
 
 		return base.CanDelete(dependentObjects);
 	}

@@ -351,7 +351,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   var values = (List<RangeType>)criteria.RangeType.SetConstraintValues;
                   for (int i = 0; i < criteria.RangeType.SetConstraintValues.Count; i++)
                   {
-                     strValues[i] = RangeSeabedImpl.ConvertToString(values[i]);
+                     strValues[i] = values[i].ToString();
                   }
                   parameterBindings.Add(
                      StarfishQueryFactory.CreateValueOperand(
@@ -363,7 +363,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                {
                   parameterBindings.Add(
                      StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(RangeSeabedImpl.ConvertToString(criteria.RangeType.SingletonConstraintValue))
+                        StarfishQueryFactory.CreateDataValue(criteria.RangeType.SingletonConstraintValue.ToString())
                      )
                   );
                }

@@ -48,19 +48,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public static string EngineKeywordValue(Enum enumValue)
         {
-            var attribute = enumValue.GetAttribute<ConstraintItemEngineAttribute>();
+            var attribute = EnumHelper.GetAttribute<ConstraintItemEngineAttribute>(enumValue);
             return attribute != null ? attribute.EngineKeyword : enumValue.ToString();
         }
 
         public static string PropertyName(Enum enumValue)
         {
-            var attribute = enumValue.GetAttribute<ConstraintItemEngineAttribute>();
+            var attribute = EnumHelper.GetAttribute<ConstraintItemEngineAttribute>(enumValue);
             return attribute != null ? attribute.PropertyName : enumValue.ToString();
         }
 
         public static string MeasurementName(Enum enumValue)
         {
-            var attribute = enumValue.GetAttribute<ConstraintItemEngineAttribute>();
+            var attribute = EnumHelper.GetAttribute<ConstraintItemEngineAttribute>(enumValue);
             return attribute != null ? attribute.MeasurementName : enumValue.ToString();
         }
 

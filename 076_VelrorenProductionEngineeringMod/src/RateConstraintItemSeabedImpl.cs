@@ -99,13 +99,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if (operation != null)
                     {
-                        ((OperationSeabedImpl) operation).UncacheRateConstraintItems(false);
+                        ((OperationSeabedImpl) operation).UncacheRateConstraints(false);
                         ((AbstractDOGObject) operation).RaiseCollectionChanged("RateConstraintItems");
                     }
                     if (value != null)
                     {
                         OperationSeabedImpl impl = (OperationSeabedImpl) value;
-                        impl.UncacheRateConstraintItems(false);
+                        impl.UncacheRateConstraints(false);
                         impl.RaiseCollectionChanged("RateConstraintItems");
                     }
                     this.operationCacheReference.Update(value);

@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
 			// Note that all of these fail if the results are false; must delete AFTER these.
-			if (!((ReciprocatingCompressorCatalogDataSeabedImplAccessor)GetImplAccessor<IImplReciprocatingCompressorCatalogData>(DataSource)).IsValidForDelete(this))
+			if (!((ReciprocatingCompressorCatalogDataSeabedImplAccessor)GetImplAccessor<IImplReciprocatingCompressorCatalogData>(DataSource)).CanDelete(this))
 				return false;
 
 			INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
@@ -409,14 +409,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			ISimpleTableReference tableReference = queryFactory.CreateSimpleTableReference(entity, "__MAIN_TABLE_REFERENCE");
 
-			IAttributeExpression tableAttributesArray = queryFactory.CreateAttributeExpression(dbProcessCaseButNotPrecisionOverride:false,dbProcessPrecisionButOtherwiseOverride:false,
+			IAttributeExpression tableAttributesArray = queryFactory.CreateAttributeExpression(false, false,
 				queryFactory.CreateAttributeOperand(entity.GetAttribute(PktReciprocatingCompressorCurveData.c_FK_ReciprocatingCompressorCurve), tableReference),
 				queryFactory.CreateAttributeOperand(entity.GetAttribute(PktDataRecord.c_ID), tableReference)
 			);
 			
 			var selectQuery = queryFactory.CreateSelectQuery( tableAttributesArray, 
 				tableReference, 
-				whereExpression: queryFactory.CreateBinaryPredicate( queryFactory.CreateAttributeOperand(entity.GetAttribute(PktReciprocatingCompressorCurveData.c_FK_ReciprocatingCompressorCurve), tableReference), 
+				queryFactory.CreateBinaryPredicate( queryFactory.CreateAttributeOperand(entity.GetAttribute(PktReciprocatingCompressorCurveData.c_FK_ReciprocatingCompressorCurve), tableReference), 
 					PredicateOperator.EQUAL_TO, 
 					queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, PktReciprocatingCompressorCurveData.c_FK_ReciprocatingCompressorCurve, 0) ) );
 

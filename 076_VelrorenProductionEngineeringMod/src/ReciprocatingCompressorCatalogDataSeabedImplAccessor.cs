@@ -287,7 +287,7 @@ using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Enginee
                 return false;
                         
             var selectQuery = GetSimpleRootSearch2SelectQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
-            return  OdtDataSource.Cache.FindObject(DataModelType, OdtDataSource, selectQuery, new IValueOperand[]{StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(R_ENTITY_TYPE_NAME)), StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(obj.GetInt(R___OBJID__), QueryDataTypes.INTEGER, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.INTEGER]))}, Cardinality.ZERO_OR_ONE).Contains(obj);
+            return  OdtDataSource.Cache.FindObject(DataModelType, OdtDataSource, selectQuery, new IValueOperand[]{StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(R_ENTITY_TYPE_NAME)), StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(obj.GetInt(R___OBJID__), QueryDataTypes.INTEGER, QueryDataTypes.INTEGER.ToString()))}, Cardinality.ZERO_OR_ONE).Contains(obj);
 
         }         
 
@@ -353,7 +353,7 @@ using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Enginee
             var entityTableReference = factory.CreateSimpleTableReference(entity, ReciprocatingCompressorCatalogDataAccessor.QueryCriteria.ROOT_TABLE_NAME);
             var criteriaAttributeExpression = factory.CreateAttributeExpression( false, false, new IOperand[]{factory.CreateAttributeOperand(entity.GetAttribute(R___OBJID__), entityTableReference)}); 
 
-			ms_SimpleRootSearch1SelectQuery = factory.CreateSelectQuery(criteriaAttributeExpression, entityTableReference, factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entity.GetAttribute(CLASS_OBJECT_NAME), entityTableReference), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.VARCHAR], 0)), null);
+			ms_SimpleRootSearch1SelectQuery = factory.CreateSelectQuery(criteriaAttributeExpression, entityTableReference, factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entity.GetAttribute(CLASS_OBJECT_NAME), entityTableReference), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, QueryDataTypes.VARCHAR.ToString(), 0)), null);
 
             ms_QueryModel = metaModel;
             return ms_SimpleRootSearch1SelectQuery;            
@@ -369,7 +369,7 @@ using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Enginee
             var entityTableReference = factory.CreateSimpleTableReference(entity, ReciprocatingCompressorCatalogDataAccessor.QueryCriteria.ROOT_TABLE_NAME);
             var criteriaAttributeExpression = factory.CreateAttributeExpression( false, false, new IOperand[]{factory.CreateAttributeOperand(entity.GetAttribute(R___OBJID__), entityTableReference)}); 
 
-			ms_SimpleRootSearch2SelectQuery = factory.CreateSelectQuery(criteriaAttributeExpression, entityTableReference, factory.CreateBinaryConditional(factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entity.GetAttribute(CLASS_OBJECT_NAME), entityTableReference), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.VARCHAR], 0)), LogicalOperator.AND, factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entity.GetAttribute(R___OBJID__), entityTableReference), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(1, QueryDataTypes.INTEGER, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.INTEGER], 0))), null);
+			ms_SimpleRootSearch2SelectQuery = factory.CreateSelectQuery(criteriaAttributeExpression, entityTableReference, factory.CreateBinaryConditional(factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entity.GetAttribute(CLASS_OBJECT_NAME), entityTableReference), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, QueryDataTypes.VARCHAR.ToString(), 0)), LogicalOperator.AND, factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entity.GetAttribute(R___OBJID__), entityTableReference), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(1, QueryDataTypes.INTEGER, QueryDataTypes.INTEGER.ToString(), 0))), null);
 
             ms_QueryModel = metaModel;
             return ms_SimpleRootSearch2SelectQuery;            
@@ -420,7 +420,7 @@ using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Enginee
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(
 					StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute("AbsMaxCapacity_MemberData"), tableRef),
 					criteria.AbsMaxCapacity.Operator,
-					StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.DOUBLE]));
+					StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, QueryDataTypes.DOUBLE.ToString()));
 					
 					if (criteria.AbsMaxCapacity.SetConstraintValues != null)
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.AbsMaxCapacity.SetConstraintValues)));
@@ -448,7 +448,7 @@ using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Enginee
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(
 					StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute("AbsMinSuctionPressure_MemberData"), tableRef),
 					criteria.AbsMinSuctionPressure.Operator,
-					StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.DOUBLE]));
+					StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, QueryDataTypes.DOUBLE.ToString()));
 					
 					if (criteria.AbsMinSuctionPressure.SetConstraintValues != null)
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.AbsMinSuctionPressure.SetConstraintValues)));
@@ -481,7 +481,7 @@ using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Enginee
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(
 					StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute("InterstageTemperature_MemberData"), tableRef),
 					criteria.InterstageTemperature.Operator,
-					StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.DOUBLE]));
+					StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, QueryDataTypes.DOUBLE.ToString()));
 					
 					if (criteria.InterstageTemperature.SetConstraintValues != null)
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.InterstageTemperature.SetConstraintValues)));
@@ -509,7 +509,7 @@ using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Enginee
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(
 					StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute("NumberStages_MemberData"), tableRef),
 					criteria.NumberStages.Operator,
-					StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.INTEGER]));
+					StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, QueryDataTypes.INTEGER.ToString()));
 					
 					if (criteria.NumberStages.SetConstraintValues != null)
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[])criteria.NumberStages.SetConstraintValues)));
@@ -608,7 +608,7 @@ using ReferencedReciprocatingCompressorCatalogData = Velroren.Production.Enginee
 
                 var classEntity = Model.GetEntity(R_ENTITY_TYPE_NAME);
                 var classTableReference = GetSimpleTableReference("mem", classEntity);
-                conditions.Add(StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(classEntity.GetAttribute(CLASS_OBJECT_NAME), classTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.VARCHAR, ATTRIBUTE_DATATYPE_STRINGS[(int) QueryDataTypes.VARCHAR], 0)));
+                conditions.Add(StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(classEntity.GetAttribute(CLASS_OBJECT_NAME), classTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.VARCHAR, QueryDataTypes.VARCHAR.ToString(), 0)));
                 parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(R_ENTITY_TYPE_NAME)));
                
                 return retVal;

@@ -154,13 +154,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (oldValue is ReciprocatingCompressorCurveDataSeabedImpl)
                     {
-                        ((ReciprocatingCompressorCurveDataSeabedImpl)oldValue).SetReciprocatingCompressorCurveDataItemModified(false);
+                        ((ReciprocatingCompressorCurveDataSeabedImpl)oldValue).Reciprocatingcompressorcurvedata_Cached_Uncache_Impl(false);
                         ((ReciprocatingCompressorCurveDataSeabedImpl)oldValue).RaiseCollectionChanged("ReciprocatingCompressorCurveDataItem");
                     }
 
                     if (value is ReciprocatingCompressorCurveDataSeabedImpl)
                     {
-                        ((ReciprocatingCompressorCurveDataSeabedImpl)value).SetReciprocatingCompressorCurveDataItemModified(false);
+                        ((ReciprocatingCompressorCurveDataSeabedImpl)value).Reciprocatingcompressorcurvedata_Cached_Uncache_Impl(false);
                         ((ReciprocatingCompressorCurveDataSeabedImpl)value).RaiseCollectionChanged("ReciprocatingCompressorCurveDataItem");
                     }
 
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> processedObjects)
         {
-            if (!((ReciprocatingCompressorCurveDataItemSeabedImplAccessor)GetImplAccessor<IImplReciprocatingCompressorCurveDataItem>(DataSource)).PreDelete(this))
+            if (!((ReciprocatingCompressorCurveDataItemSeabedImplAccessor)GetImplAccessor<IImplReciprocatingCompressorCurveDataItem>(DataSource)).CanDelete(this))
             {
                 return false;
             }

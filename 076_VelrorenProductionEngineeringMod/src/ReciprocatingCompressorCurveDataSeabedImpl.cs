@@ -136,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     reciprocatingCompressorCatalogDataCacheReference.Uncache();
                     if (value != null && value.IsGood && ((ReciprocatingCompressorCatalogDataSeabedImpl)value).GetRootPart(EntityCreateOption.AcceptReadOnlyEntity) != null)
                     {
-                        this.PutColumn(this.GetRootPart(), DataColumns.REC_COMP_CATALOG_DATA_ID, ((ReciprocatingCompressorCatalogDataSeabedImpl)value).GetRootPart(EntityCreateOption.AcceptReadOnlyEntity).GetInt(Model.Infrastructure.DataColumns.ID));
+                        this.PutColumn(this.GetRootPart(), DataColumns.REC_COMP_CATALOG_DATA_ID, ((ReciprocatingCompressorCatalogDataSeabedImpl)value).GetRootPart(EntityCreateOption.AcceptReadOnlyEntity).GetInt(DataColumns.ID));
                     }
                     else
                     {
@@ -145,13 +145,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (old != null)
                     {
-                        ((ReciprocatingCompressorCatalogDataSeabedImpl)old).Reciprocatingcompressorcurvedata_Cache_Uncache_RecCompCatalogData(false);
+                        ((ReciprocatingCompressorCatalogDataSeabedImpl)old).Uncache(false);
                         ((AbstractDOGObject)old).RaiseCollectionChanged("Reciprocatingcompressorcurvedata_Cache");
                     }
 
                     if (value != null) 
                     {
-                        ((ReciprocatingCompressorCatalogDataSeabedImpl)value).Reciprocatingcompressorcurvedata_Cache_Uncache_RecCompCatalogData(false);
+                        ((ReciprocatingCompressorCatalogDataSeabedImpl)value).Uncache(false);
                         ((AbstractDOGObject)value).RaiseCollectionChanged("Reciprocatingcompressorcurvedata_Cache");
                     }
                     reciprocatingCompressorCatalogDataCacheReference.Update(value);

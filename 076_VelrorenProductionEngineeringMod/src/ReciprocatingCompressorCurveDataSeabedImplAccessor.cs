@@ -105,13 +105,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ( PROPERTY_DOM_CREATIONAUDIT == propertyName )
             {
                 partName = null;
-                attributeNames = new[] { ATTR_DOM_CREATIONAUDIT.Name };
+                attributeNames = new[] { "CreationAudit" };
                 return true;
             }
             if ( PROPERTY_DOM_LASTMODIFICATIONAUDIT == propertyName )
             {
                 partName = null;
-                attributeNames = new[] { ATTR_DOM_LASTMODIFICATIONAUDIT.Name };
+                attributeNames = new[] { "LastModificationAudit" };
                 return true;
             }
             // @formatter:on

@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                     this.SubscribeToObjectDeleted(((IDomainObjectImpl)(value)), ((INuIdentifiable)(this)), OnDarcyCompletionModelDeleted);
                     darcyCompletionModelCache.Uncache();
                     if (value != null && ((IDomainObjectImpl)(value)).IsGood && ((AbstractDOGObject)((DarcyCompletionModelSeabedImpl)(value))).GetRootPart(EntityCreateOption.DoNotCreate) != null) {
-                        this.PutColumn(((IDictionaryObjectEx)(base.GetRootPart(EntityCreateOption.Create))), dh17u8.mf5ztghr("", 32938), ((IDictionaryObject)(((AbstractDOGObject)((DarcyCompletionModelSeabedImpl)(value))).GetRootPart(EntityCreateOption.DoNotCreate))).GetInt(dh17u8.mf5ztghr("", 1541)));
+                        this.PutColumn(((IDictionaryObjectEx)(base.GetRootPart(EntityCreateOption.Create))), dh17u8.mf5ztghr("", 32938), ((AbstractDOGObject)((DarcyCompletionModelSeabedImpl)(value))).GetRootPart(EntityCreateOption.DoNotCreate).GetInt(dh17u8.mf5ztghr("", 1541)));
                     }
                     else {
                         this.PutColumn(((IDictionaryObjectEx)(base.GetRootPart(EntityCreateOption.Create))), dh17u8.mf5ztghr("", 32938), ((System.Object)(null)));
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                             queryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("", 23687)), tableReference), 
                             queryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("", 45923)), tableReference), 
                             queryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("", 1541)), tableReference)});
-            cachedDarcyCompletionModelQuery = queryFactory.CreateSelectQuery(attributes, ((ITableReference)(tableReference)), ((IConditional)(queryFactory.CreateBinaryPredicate(((IOperand)(queryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("", 1541)), tableReference))), PredicateOperator.EQUAL_TO, ((IOperand)(queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, dh17u8.mf5ztghr("", 40227), 0))), false))), ((IOrderSpecification[])(null)));
+            cachedDarcyCompletionModelQuery = queryFactory.CreateSelectQuery(attributes, ((ITableReference)(tableReference)), ((IConditional)(queryFactory.CreateBinaryPredicate(((IOperand)(queryFactory.CreateAttributeOperand(entity.GetAttribute(dh17u8.mf5ztghr("", 1541)), tableReference))), PredicateOperator.EQUAL_TO, ((IOperand)(queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, dh17u8.mf5ztghr("", 40227), 0)))))), ((IOrderSpecification[])(null)));
             cachedQueryModel = model;
             return cachedDarcyCompletionModelQuery;
         }
@@ -185,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         internal override System.Boolean CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete) {
-            if (!((RelativePermeabilityPointSeabedImplAccessor)(this.GetImplAccessor<IImplRelativePermeabilityPoint>(base.DataSource))).cfj5j_izr_r4v(this)) {
+            if (!((RelativePermeabilityPointSeabedImplAccessor)(this.GetImplAccessor<IImplRelativePermeabilityPoint>(base.DataSource))).CanDelete(this)) {
                 return false;
             }
             return base.CanDelete(objectsToDelete);

@@ -296,7 +296,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         int[] strValue = new int[criteria.DarcyCompletionModel.SetConstraintValues.Count];
                         for (int i = 0; i < criteria.DarcyCompletionModel.SetConstraintValues.Count; i++)
                             strValue[i] = ToImpl<DarcyCompletionModelSeabedImpl>
-                                ((IList<DarcyCompletionModel>)criteria.DarcyCompletionModel.SetConstraintValues)[i].GetRootPart(EntityCreateOption.DoNotCreate).GetInt("durableId");
+                                (((IList<DarcyCompletionModel>)criteria.DarcyCompletionModel.SetConstraintValues)[i]).GetRootPart(EntityCreateOption.DoNotCreate).GetInt("durableId");
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(strValue)));
                     }
                     else
@@ -311,7 +311,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         int[] strValue = new int[criteria.DarcyCompletionModel.SetConstraintValues.Count];
                         for (int i = 0; i < criteria.DarcyCompletionModel.SetConstraintValues.Count; i++)
                             strValue[i] = ToImpl<DarcyCompletionModelSeabedImpl>
-                                ((IList<DarcyCompletionModel>)criteria.DarcyCompletionModel.SetConstraintValues)[i].GetRootPart(EntityCreateOption.DoNotCreate).GetInt("durableId");
+                                (((IList<DarcyCompletionModel>)criteria.DarcyCompletionModel.SetConstraintValues)[i]).GetRootPart(EntityCreateOption.DoNotCreate).GetInt("durableId");
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(strValue)));
                     }
                     else

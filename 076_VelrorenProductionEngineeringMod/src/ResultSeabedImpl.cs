@@ -611,7 +611,7 @@ SubscribeToObjectDeleted((IDomainObjectImpl)taskExecutionattributeProcessed_task
 
             if (originalValueType == typeof(Int32))
             {
-                return Convert.ToBoolean(originalValue);
+                return global::System.Convert.ToBoolean(originalValue);
             }
             else
             {
@@ -641,7 +641,7 @@ SubscribeToObjectDeleted((IDomainObjectImpl)taskExecutionattributeProcessed_task
 
             if (originalValueType == typeof(Boolean))
             {
-                return Convert.ToInt32(originalValue);
+                return global::System.Convert.ToInt32(originalValue);
             }
             else
             {

@@ -69,8 +69,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 string prefix;
                 m_storageContext.StorageLocationNameMap.TryGetValue(study.DurableId, out prefix);
-                string modelFolder = PackageFormatHelper.PrepareModelDirectory(ArchiveService.ReferenceModelPath, false);
-                string originalStorageFileName = Path.Combine(modelFolder, PackageFormatHelper.GetPartFileName(study.DurableId, prefix));
+                string modelFolder = ArchiveHelpers.PrepareModelDirectory(ArchiveService.ReferenceModelPath, false);
+                string originalStorageFileName = Path.Combine(modelFolder, ArchiveHelpers.GetPartFileName(study.DurableId, prefix));
                 if (File.Exists(originalStorageFileName))
                 {
                     // At least one of the studies has an old storage file with results in it so let the warning be issued.
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (!File.Exists(storageFileName) && needRead)
             {
                 // The proper file does not exist. As we needed to read from it, perhaps this is an old model. Then look for it in the root of the current project.
-                storageFileName = Path.Combine(folder, PackageFormatHelper.GetPartFileName(studyDroid, null));
+                storageFileName = Path.Combine(folder, ArchiveHelpers.GetPartFileName(studyDroid, null));
                 storageFileName = Path.ChangeExtension(storageFileName, ".sqlite");
             }
 
@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return;
             }
 
-            string finalLocationFullName = PackageFormatHelper.GetPartFilePath(receiptFolder, studyDroid, receiverStorageLocationName, FileAccess.Write);
+            string finalLocationFullName = ArchiveHelpers.GetPartFilePath(receiptFolder, studyDroid, receiverStorageLocationName, FileAccess.Write);
 
             if (File.Exists(finalLocationFullName))
             {
@@ -184,13 +184,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             // If the package was transferred, then use data from the package. Otherwise, if the model has been moved then copy the results in its original location, else just create a temporary file.
             if (m_storageContext.ArchivePackage != null)
             {
-                filePath = m_storageContext.CopyPartToFile(m_storageContext.ArchivePackage, PackageFormatHelper.GetPartUri(studyDroid));
+                filePath = m_storageContext.CopyPartToFile(m_storageContext.ArchivePackage, ArchiveHelpers.GetPartUri(studyDroid));
             }
             else if (!string.IsNullOrWhiteSpace(ArchiveService.ReferenceModelPath))
             {
                 string prefix;
                 StorageLocationNameMap.TryGetValue(studyDroid, out prefix);
-                string modelFolder = PackageFormatHelper.PrepareModelDirectory(ArchiveService.ReferenceModelPath, false);
+                string modelFolder = ArchiveHelpers.PrepareModelDirectory(ArchiveService.ReferenceModelPath, false);
                 filePath = CopyStorageFile(modelFolder, studyDroid, prefix);
             }
             else
@@ -227,7 +227,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static string GetStorageFileName(string folder, DurableId studyDroid, string prefix)
         {
-            string storageFileName = Path.Combine(folder, PackageFormatHelper.GetPartFileName(studyDroid, prefix));
+            string storageFileName = Path.Combine(folder, ArchiveHelpers.GetPartFileName(studyDroid, prefix));
             storageFileName = Path.ChangeExtension(storageFileName, ".sqlite");
             return storageFileName;
         }
@@ -278,7 +278,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 return;
             }
-            string originalModelFolder = PackageFormatHelper.PrepareModelDirectory(originalModelPath, false);
+            string originalModelFolder = ArchiveHelpers.PrepareModelDirectory(originalModelPath, false);
             if (string.Equals(resultFileFolder, originalModelFolder, StringComparison.OrdinalIgnoreCase)) 
             {
                 return; // The data is already in its new home, so nothing needs to be done here.

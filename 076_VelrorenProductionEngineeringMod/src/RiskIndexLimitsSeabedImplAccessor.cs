@@ -1,3 +1,4 @@
+using System.Linq;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     #region Using Directives
@@ -261,7 +262,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemTable.QueryEntity.GetAttribute(MdaiConstants.ATTR_HIGH_UPPER_LIMIT), modelItemTable), criteria.High.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, MdaiConstants.ATTR_HIGH_UPPER_LIMIT));
                     if (criteria.High.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.High.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.High.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -284,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemTable.QueryEntity.GetAttribute(MdaiConstants.ATTR_LOW_UPPER_LIMIT), modelItemTable), criteria.Low.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, MdaiConstants.ATTR_LOW_UPPER_LIMIT));
                     if (criteria.Low.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Low.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Low.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -307,7 +308,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemTable.QueryEntity.GetAttribute(MdaiConstants.ATTR_MODERATE_UPPER_LIMIT), modelItemTable), criteria.Moderate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, MdaiConstants.ATTR_MODERATE_UPPER_LIMIT));
                     if (criteria.Moderate.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Moderate.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Moderate.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -330,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemTable.QueryEntity.GetAttribute(MdaiConstants.ATTR_NEGLIGIBLE_UPPER_LIMIT), modelItemTable), criteria.Negligible.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, MdaiConstants.ATTR_NEGLIGIBLE_UPPER_LIMIT));
                     if (criteria.Negligible.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Negligible.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Negligible.SetConstraintValues.ToArray())));
                     }
                     else
                     {

@@ -13,6 +13,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public class ScalarDataItemSeabedImpl : UnstructureDataItemSeabedImpl, IImplScalarDataItem
     {
+        /// <summary>The stored form of a boolean value: 1 for true, 0 for false.</summary>
+        internal static int ConvertToInt32Internal(bool originalValue)
+        {
+            return originalValue ? 1 : 0;
+        }
+
         internal ScalarDataItemSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)
         {

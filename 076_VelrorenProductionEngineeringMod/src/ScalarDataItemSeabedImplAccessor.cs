@@ -626,7 +626,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 StarfishQueryFactory.CreateSimpleTableReference(Model.GetEntity("ScalarDataItem"), "ScalarDataItem");
 
                 IEntityDefinition queryEntity0 = Model.GetEntity("ScalarDataItem");
-                ISimpleTableReference tableReference0 = GetSimpleTableReference("ScalarDataItem", queryEntity0);
+                ISimpleTableReference tableReference = GetSimpleTableReference("ScalarDataItem", queryEntity0);
 
                 #endregion
 

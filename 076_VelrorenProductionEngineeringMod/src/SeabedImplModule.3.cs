@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             #region [_subscriptions/InstanceChanging]
 
-            ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<CompletionTestPointAccessor, DomainObjectChangeEventArgs>(CompletionTestPointAccessor.GetFacadeAccessor(host),
+            _subscriptions.Add(new StandardEventSubscription<CompletionTestPointAccessor, DomainObjectChangeEventArgs>(CompletionTestPointAccessor.GetFacadeAccessor(host),
                                                                                                                              (s, e) => host_CompletionTestPoint_InstanceChanging(s, e),
                                                                                                                              (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging += h,
                                                                                                                              (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging -= h,
@@ -34,31 +34,31 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             #region [_subscriptions/DomainObjectDeleting]
 
-            ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<WellHeadAccessor, DomainObjectDeletingEventArgs<WellHead>>(WellHeadAccessor.GetFacadeAccessor(host),
+            _subscriptions.Add(new StandardEventSubscription<WellHeadAccessor, DomainObjectDeletingEventArgs<WellHead>>(WellHeadAccessor.GetFacadeAccessor(host),
                                                                                                                              (s, e) => host_WellHead_DomainObjectDeleting(s, e),
                                                                                                                              (o, h) => o.DomainObjectDeleting += h,
                                                                                                                              (o, h) => o.DomainObjectDeleting -= h,
                                                                                                                              false));
 
-            ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<PerforationAccessor, DomainObjectDeletingEventArgs<Perforation>>(PerforationAccessor.GetFacadeAccessor(host),
+            _subscriptions.Add(new StandardEventSubscription<PerforationAccessor, DomainObjectDeletingEventArgs<Perforation>>(PerforationAccessor.GetFacadeAccessor(host),
                                                                                                                              (s, e) => host_Perforation_DomainObjectDeleting(s, e),
                                                                                                                              (o, h) => o.DomainObjectDeleting += h,
                                                                                                                              (o, h) => o.DomainObjectDeleting -= h,
                                                                                                                              false));
 
-            ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<SinkAccessor, DomainObjectDeletingEventArgs<Sink>>(SinkAccessor.GetFacadeAccessor(host),
+            _subscriptions.Add(new StandardEventSubscription<SinkAccessor, DomainObjectDeletingEventArgs<Sink>>(SinkAccessor.GetFacadeAccessor(host),
                                                                                                                              (s, e) => host_Sink_DomainObjectDeleting(s, e),
                                                                                                                              (o, h) => o.DomainObjectDeleting += h,
                                                                                                                              (o, h) => o.DomainObjectDeleting -= h,
                                                                                                                              false));
 
-            ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<SourceAccessor, DomainObjectDeletingEventArgs<Source>>(SourceAccessor.GetFacadeAccessor(host),
+            _subscriptions.Add(new StandardEventSubscription<SourceAccessor, DomainObjectDeletingEventArgs<Source>>(SourceAccessor.GetFacadeAccessor(host),
                                                                                                                              (s, e) => host_Source_DomainObjectDeleting(s, e),
                                                                                                                              (o, h) => o.DomainObjectDeleting += h,
                                                                                                                              (o, h) => o.DomainObjectDeleting -= h,
                                                                                                                              false));
 
-            ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<InjectorAccessor, DomainObjectDeletingEventArgs<Injector>>(InjectorAccessor.GetFacadeAccessor(host),
+            _subscriptions.Add(new StandardEventSubscription<InjectorAccessor, DomainObjectDeletingEventArgs<Injector>>(InjectorAccessor.GetFacadeAccessor(host),
                                                                                                                              (s, e) => host_Injector_DomainObjectDeleting(s, e),
                                                                                                                              (o, h) => o.DomainObjectDeleting += h,
                                                                                                                              (o, h) => o.DomainObjectDeleting -= h,
@@ -73,46 +73,46 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                                                                              (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging += h,
                                                                                                                              (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging -= h,
                                                                                                                              false);
-            ywqdqojv3yw6sfe5.Add(_boundaryInstanceChangingEventSubscription);
+            _subscriptions.Add(_boundaryInstanceChangingEventSubscription);
 
 
             // create FluidComponentFraction when FluidComponent created or become update-able
-            ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<FluidComponentAccessor, DomainObjectChangeEventArgs>(FluidComponentAccessor.GetFacadeAccessor(host),
+            _subscriptions.Add(new StandardEventSubscription<FluidComponentAccessor, DomainObjectChangeEventArgs>(FluidComponentAccessor.GetFacadeAccessor(host),
                                                                                                                              (s, e) => host_FluidComponent_InstanceChanging(s, e),
                                                                                                                              (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging += h,
                                                                                                                              (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging -= h,
                                                                                                                              false));
             // create FluidComponentFraction when CompositionalFluid created
-            ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<CompositionalFluidAccessor, DomainObjectChangeEventArgs>(CompositionalFluidAccessor.GetFacadeAccessor(host),
+            _subscriptions.Add(new StandardEventSubscription<CompositionalFluidAccessor, DomainObjectChangeEventArgs>(CompositionalFluidAccessor.GetFacadeAccessor(host),
                                                                                                                              (s, e) => host_CompositionalFluid_InstanceChanging(s, e),
                                                                                                                              (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging += h,
                                                                                                                              (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging -= h,
                                                                                                                              false));
 
-			ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<ModelAccessor, DomainObjectChangeEventArgs>(ModelAccessor.GetFacadeAccessor(host),
-																															 (s, e) => host_Model_InstanceChanging(s, e),
+			_subscriptions.Add(new StandardEventSubscription<ModelAccessor, DomainObjectChangeEventArgs>(ModelAccessor.GetFacadeAccessor(host),
+																															 (s, e) => UpdateOnCompletionTestChange(s, e),
 																															 (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging += h,
 																															 (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging -= h,
 																															 false));
 
-			ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<SeawaterGeothermalSurveyAccessor, DomainObjectChangeEventArgs>(SeawaterGeothermalSurveyAccessor.GetFacadeAccessor(host),
-															 (s, e) => host_SeawaterGeothermalSurvey_InstanceChanging(s, e),
+			_subscriptions.Add(new StandardEventSubscription<SeawaterGeothermalSurveyAccessor, DomainObjectChangeEventArgs>(SeawaterGeothermalSurveyAccessor.GetFacadeAccessor(host),
+															 (s, e) => UpdateOnSurveyChange(s, e),
 															 (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging += h,
 															 (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging -= h,
 															 false));
 
-			ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<PipeHeatTransferAccessor, DomainObjectChangeEventArgs>(PipeHeatTransferAccessor.GetFacadeAccessor(host),
-															 (s, e) => host_PipeHeatTransfer_InstanceChanging(s, e),
+			_subscriptions.Add(new StandardEventSubscription<PipeHeatTransferAccessor, DomainObjectChangeEventArgs>(PipeHeatTransferAccessor.GetFacadeAccessor(host),
+															 (s, e) => UpdateOnHeatTransferChange(s, e),
 															 (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging += h,
 															 (o, h) => ((AbstractOdtFacadeAccessor)o).InstanceChanging -= h,
 															 false));
 
-			ywqdqojv3yw6sfe5.Add(new AccessorDeletingSubscription<TubingSection, IImplTubingSection>(TubingSectionAccessor.GetFacadeAccessor(host),
-                                                                                                    host_TubingSectionDeleted,
+			_subscriptions.Add(new AccessorDeletingSubscription<TubingSection, IImplTubingSection>(TubingSectionAccessor.GetFacadeAccessor(host),
+                                                                                                    UpdateOnTubingDeletion,
                                                                                                     false));
 
-			ywqdqojv3yw6sfe5.Add(new StandardEventSubscription<TubingSectionAccessor, DomainObjectChangeEventArgs>(TubingSectionAccessor.GetFacadeAccessor(host),
-            													(s, e) => host_TubingSection_InstanceChanging(s, e),
+			_subscriptions.Add(new StandardEventSubscription<TubingSectionAccessor, DomainObjectChangeEventArgs>(TubingSectionAccessor.GetFacadeAccessor(host),
+            													(s, e) => UpdateOnTubingChange(s, e),
             													(o, h) => ((AbstractOdtFacadeAccessor) o).InstanceChanging += h,
             													(o, h) => ((AbstractOdtFacadeAccessor) o).InstanceChanging -= h,
             													false));
@@ -124,8 +124,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override void UnregisterMonitors(IDomainObjectHost host)
         {
-            ywqdqojv3yw6sfe5.ForEach(x => x.Dispose());
-            ywqdqojv3yw6sfe5.Clear();
+            _subscriptions.ForEach(x => x.Dispose());
+            _subscriptions.Clear();
 
             _boundaryInstanceChangingEventSubscription = null;
 
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 var boundaryPair = (BoundaryPair)e.AffectedObject;
 
-                if (((IImplDOGObject) (((IDomainObject) boundaryPair).Implementation)).GetRootPart().IsNew)
+                if (((AbstractDOGObject) (((IDomainObject) boundaryPair).Implementation)).GetRootPart().IsNew)
                 {
                     return;
                 }

@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <param name="ce"></param>
         private static void UpdateOnTubingChange(object sender, DomainObjectChangeEventArgs ce)
         {
-            if (!ce.PropertyNames.Contains(TubingSectionAccessor.TopMeasuredDepthPropertyName))
+            if (!ce.PropertyNames.Contains(nameof(TubingSection.TopMeasuredDepth)))
             {
                 return;
             }

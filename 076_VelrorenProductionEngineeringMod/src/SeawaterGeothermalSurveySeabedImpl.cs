@@ -93,12 +93,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 "PSF_MASTER", null);
           if (oldMaster != null)
           {
-            ((ModelSeabedImpl)oldMaster)._fieldSurveyUncache(false);
+            ((ModelSeabedImpl)oldMaster).UncacheSeawaterGeothermalSurveys(false);
             ((AbstractDOGObject)oldMaster).RaiseCollectionChanged("PSO_FieldSurveyIDList");
           }
           if (value != null)
           {
-            ((ModelSeabedImpl)value)._fieldSurveyUncache(false);
+            ((ModelSeabedImpl)value).UncacheSeawaterGeothermalSurveys(false);
             ((AbstractDOGObject)value).RaiseCollectionChanged("PSO_FieldSurveyIDList");
           }
           _sMasterReference.Update(value);
@@ -163,7 +163,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       //The code in this method validates that the object can be deleted before attempting 
       //to do a deletion.
-      if (!((SeawaterGeothermalSurveySeabedImplAccessor)GetImplAccessor<IImplSeawaterGeothermalSurvey>(this.DataSource)).CanDeleteObject(this))
+      if (!((SeawaterGeothermalSurveySeabedImplAccessor)GetImplAccessor<IImplSeawaterGeothermalSurvey>(this.DataSource)).CanDelete(this))
         return false;
       return base.CanDelete(deleteCollectionTracker);
     }

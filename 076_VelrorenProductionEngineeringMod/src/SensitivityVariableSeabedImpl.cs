@@ -112,11 +112,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                         this.PutInt(this.GetRootPart(global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.forceCreate), "\u8271", this.GetInt(((OperationSeabedImpl)(value)).GetRootPart(global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.forceCreate), "\uF241"), false);
                     }
                     if ((OperationSeabedImpl)(cachedObject) != null) {
-                        ((OperationSeabedImpl)(cachedObject)).UncacheSensitivityVariables(false);
+                        ((OperationSeabedImpl)(cachedObject)).UncacheSensitivityList(false);
                         ((OperationSeabedImpl)(cachedObject)).RaiseCollectionChanged("\uE5D1");
                     }
                     if ((OperationSeabedImpl)(value) != null) {
-                        ((OperationSeabedImpl)(value)).UncacheSensitivityVariables(false);
+                        ((OperationSeabedImpl)(value)).UncacheSensitivityList(false);
                         ((OperationSeabedImpl)(value)).RaiseCollectionChanged("\uE5D1");
                     }
                     this.operationCache.Update(value);
@@ -150,7 +150,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         internal override bool CanDelete(global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> collectedObjects) {
             global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> objectsToDelete = collectedObjects;
             global::Velroren.Production.Engineering.Model.StandardDomain.SensitivityVariableSeabedImplAccessor implAccessor = ((global::Velroren.Production.Engineering.Model.StandardDomain.SensitivityVariableSeabedImplAccessor)(base.GetImplAccessor<global::Velroren.Production.Engineering.Model.StandardDomain.IImplSensitivityVariable>(base.DataSource)));
-            if (implAccessor.IsDeletable(this)) {
+            if (implAccessor.CanDelete(this)) {
                 global::Velroren.Production.Engineering.Model.Infrastructure.Transaction.INuTransaction txn = global::Velroren.Production.Engineering.Model.Infrastructure.Data.NuDataManager.TransactionManager.GetCurrent(global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.OdtTransactionManager.DefaultCurrentContext);
                 bool chainedCanDelete = this.valuesListCache.TrueForAll(this.LoadValuesList, (global::Velroren.Production.Engineering.Model.StandardDomain.IImplDoubleValue impl) => {
                             return ((DoubleValueSeabedImpl)(impl)).CanDelete(objectsToDelete);

@@ -590,7 +590,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [SuppressMessage("Microsoft.Performance", "CA1809:AvoidExcessiveLocals", Justification = "Legacy codegen")]
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectList)
         {
-            if (((SingleBranchOperationSeabedImplAccessor) GetImplAccessor<IImplSingleBranchOperation>(DataSource)).DeleteSingleBranchOperation(this) == false)
+            if (((SingleBranchOperationSeabedImplAccessor) GetImplAccessor<IImplSingleBranchOperation>(DataSource)).CanDelete(this) == false)
             {
                 return false;
             }

@@ -304,13 +304,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         List<FluidType> temp1 = (List<FluidType>) criteria.SeparatedFluid.SetConstraintValues;
                         for (int i = 0; i < criteria.SeparatedFluid.SetConstraintValues.Count; i++)
                         {
-                            values[i] = SinglephaseSeparatorSeabedImpl.ConvertToString(temp1[i]);
+                            values[i] = temp1[i].ToString();
                         }
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((String[]) values)));
                     }
                     else
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((String) SinglephaseSeparatorSeabedImpl.ConvertToString((FluidType) criteria.SeparatedFluid.SingletonConstraintValue))));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((String) ((FluidType) criteria.SeparatedFluid.SingletonConstraintValue).ToString())));
                     }
                     return thisPredicate;
                 }

@@ -248,14 +248,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         var ls = (List<FlowRateType>)criteria.FlowrateType.SetConstraintValues;
                         for(var i = 0; i < criteria.FlowrateType.SetConstraintValues.Count; ++i)
                         {
-                            convertedSet[i] = SinkSeabedImpl.ConvertToString(ls[i]);
+                            convertedSet[i] = ls[i].ToString();
                         }
 
                         parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( convertedSet)));
                     }
                     else
                     {
-                        parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( SinkSeabedImpl.ConvertToString(criteria.FlowrateType.SingletonConstraintValue) )));
+                        parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.FlowrateType.SingletonConstraintValue.ToString() )));
                     }
                     return conditional;
                 }

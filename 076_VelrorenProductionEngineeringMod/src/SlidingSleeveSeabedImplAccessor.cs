@@ -142,14 +142,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         protected override string[] GetPartConditionsAndParameters(string partName, Query.IModel metaModel,
                                                                Query.IStructuredQueryFactory queryFactory,
                                                                    GetSimpleTableReference getSimpleTableReference,
-                                                                   IDictionary<string, Query.ISimpleTableReference> tableReferences,
+                                                                   IDictionary<string, Infrastructure.Toolkit.Query.ISimpleTableReference> tableReferences,
                                                                    IList<Query.IValueOperand> parameterBindings,
                                                                    IList<Query.IConditional> conditions,
                                                                    IList<Query.IJoinedTableReference> joins,
                                                                    IList<string> otherAttributes)
         {
             Query.IEntityDefinition e = metaModel.GetEntity(ExploreConstants.TCLNUM);
-            Query.ISimpleTableReference t1 = getSimpleTableReference(ToolbookNames.BaseObjectTableName, e);
+            Infrastructure.Toolkit.Query.ISimpleTableReference t1 = getSimpleTableReference(ToolbookNames.BaseObjectTableName, e);
 
             return new string[] { };
         }
@@ -251,10 +251,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 Query.IConditional conditional = null;
 
                 Query.IEntityDefinition entity = Model.GetEntity(ExploreConstants.TCLNUM); //SlidingSleeve=Seabed:<TCLNUM>
-                Query.ISimpleTableReference rootEntityTableRef = GetSimpleTableReference(ToolbookNames.BaseObjectTableName, entity);
+                Infrastructure.Toolkit.Query.ISimpleTableReference rootEntityTableRef = GetSimpleTableReference(ToolbookNames.BaseObjectTableName, entity);
                 
 
-                if (criteria.IsOpen.Operator == Query.PredicateOperator.IS_NULL || criteria.IsOpen.Operator == Query.PredicateOperator.IS_NOT_NULL)
+                if (criteria.IsOpen.Operator == Infrastructure.Toolkit.Query.PredicateOperator.IS_NULL || criteria.IsOpen.Operator == Infrastructure.Toolkit.Query.PredicateOperator.IS_NOT_NULL)
                 {
                     conditional = StarfishQueryFactory.CreatePredicate(
                         StarfishQueryFactory.CreateAttributeOperand(rootEntityTableRef.QueryEntity.GetAttribute(SlendTypeAttrs.ISOPEN), rootEntityTableRef),
@@ -262,12 +262,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     return conditional;
                 }
 
-                if (criteria.IsOpen.Operator != Query.PredicateOperator.BETWEEN && criteria.IsOpen.Operator != Query.PredicateOperator.NOT_BETWEEN)
+                if (criteria.IsOpen.Operator != Infrastructure.Toolkit.Query.PredicateOperator.BETWEEN && criteria.IsOpen.Operator != Infrastructure.Toolkit.Query.PredicateOperator.NOT_BETWEEN)
                 {
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(
                       StarfishQueryFactory.CreateAttributeOperand(rootEntityTableRef.QueryEntity.GetAttribute(SlendTypeAttrs.ISOPEN), rootEntityTableRef),
                       criteria.IsOpen.Operator,
-                     StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Query.QueryDataTypes.INTEGER, SlidingSleeveDomainClassNames.IsOpen));
+                     StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Infrastructure.Toolkit.Query.QueryDataTypes.INTEGER, SlidingSleeveDomainClassNames.IsOpen));
 
                     if (criteria.IsOpen.SetConstraintValues != null)
                     {
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             public override Query.IOperand[] GetPrimaryKeyAttributes() 
             {
-                Query.ISimpleTableReference rootEntityTableRef;
+                Infrastructure.Toolkit.Query.ISimpleTableReference rootEntityTableRef;
                 Query.IEntityDefinition rootEntity = Model.GetEntity(ExploreConstants.TCLNUM); //SlidingSleeve=Seabed:<TCLNUM>
                 rootEntityTableRef = GetSimpleTableReference(ToolbookNames.BaseObjectTableName, rootEntity);
 
@@ -334,7 +334,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 TableReferences[ToolbookNames.BaseObjectTableName] = StarfishQueryFactory.CreateSimpleTableReference(Model.GetEntity(ExploreConstants.TCLNUM), ToolbookNames.BaseObjectTableName); //SlidingSleeve=Seabed:<TCLNUM>
 
                 Query.IEntityDefinition rootEntity = Model.GetEntity(ExploreConstants.TCLNUM);
-                Query.ISimpleTableReference rootEntityTableRef = GetSimpleTableReference(ToolbookNames.BaseObjectTableName, rootEntity);
+                Infrastructure.Toolkit.Query.ISimpleTableReference rootEntityTableRef = GetSimpleTableReference(ToolbookNames.BaseObjectTableName, rootEntity);
 
                 return success;
             }

@@ -1030,7 +1030,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
             DomainObjectCollection<AbstractDOGObject> objectsBeingProcessed = objectsToDelete;
-            if (!((SourceSeabedImplAccessor)this.GetImplAccessor<IImplSource>(this.DataSource)).CanChangeReference(this))
+            if (!((SourceSeabedImplAccessor)this.GetImplAccessor<IImplSource>(this.DataSource)).CanDelete(this))
             {
                 return false;
             }

@@ -19,6 +19,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         internal new partial class QueryProcessor : EquipmentSeabedImplAccessor.QueryProcessor
         {
+            // The entity of the source's own part, first of its implementation's entities.
+            private static readonly string[] _IMPL_ENTITY_DEF_NAMES = { ImplConstants.SourceSeabedData.TableName };
+
             /// <summary>
             /// This method is defined to able to handle native Seabed data that is constructed out of formula mapping.
             /// </summary>

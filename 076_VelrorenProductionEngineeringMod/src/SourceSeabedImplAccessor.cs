@@ -48,19 +48,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 				else if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(paramNumber: parameterBindings.Count, dataType: QueryDataTypes.INTEGER, name: "_EGS_Param_", sequenceNumber: 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(position: parameterBindings.Count, types: QueryDataTypes.INTEGER, dataTypeName: "_EGS_Param_", maximumSize: 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<CompositionalFluidSeabedImpl>(criteria.AssociatedCompositionalFluid.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("STARID"))));
 					return predicate;
 				}
 				else if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(paramNumber: parameterBindings.Count, dataType: QueryDataTypes.INTEGER, name: "_EGS_Param_", sequenceNumber: 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(position: parameterBindings.Count, types: QueryDataTypes.INTEGER, dataTypeName: "_EGS_Param_", maximumSize: 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<CompositionalFluidSeabedImpl>(criteria.AssociatedCompositionalFluid.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("STARID"))));
 					return predicate;
 				}
 				else if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IN)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(paramNumber: parameterBindings.Count, dataType: QueryDataTypes.INTEGER, name: "_EGS_Param_", sequenceNumber: 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(position: parameterBindings.Count, types: QueryDataTypes.INTEGER, dataTypeName: "_EGS_Param_", maximumSize: 0));
 					if (criteria.AssociatedCompositionalFluid.SetConstraintValues != null)
 					{
 						int[] value = new int[criteria.AssociatedCompositionalFluid.SetConstraintValues.Count];
@@ -78,7 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 				else if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(paramNumber: parameterBindings.Count, dataType: QueryDataTypes.INTEGER, name: "_EGS_Param_", sequenceNumber: 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(position: parameterBindings.Count, types: QueryDataTypes.INTEGER, dataTypeName: "_EGS_Param_", maximumSize: 0));
 					if (criteria.AssociatedCompositionalFluid.SetConstraintValues != null)
 					{
 						int[] value = new int[criteria.AssociatedCompositionalFluid.SetConstraintValues.Count];
@@ -125,19 +125,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 				else if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(paramNumber: parameterBindings.Count, dataType: QueryDataTypes.INTEGER, name: "_EGS_Param_", sequenceNumber: 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(position: parameterBindings.Count, types: QueryDataTypes.INTEGER, dataTypeName: "_EGS_Param_", maximumSize: 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<MFLFluidSeabedImpl>(criteria.AssociatedMFLFluid.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("STARID"))));
 					return predicate;
 				}
 				else if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(paramNumber: parameterBindings.Count, dataType: QueryDataTypes.INTEGER, name: "_EGS_Param_", sequenceNumber: 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(position: parameterBindings.Count, types: QueryDataTypes.INTEGER, dataTypeName: "_EGS_Param_", maximumSize: 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<MFLFluidSeabedImpl>(criteria.AssociatedMFLFluid.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("STARID"))));
 					return predicate;
 				}
 				else if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IN)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(paramNumber: parameterBindings.Count, dataType: QueryDataTypes.INTEGER, name: "_EGS_Param_", sequenceNumber: 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(position: parameterBindings.Count, types: QueryDataTypes.INTEGER, dataTypeName: "_EGS_Param_", maximumSize: 0));
 					if (criteria.AssociatedMFLFluid.SetConstraintValues != null)
 					{
 						int[] value = new int[criteria.AssociatedMFLFluid.SetConstraintValues.Count];
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 				else if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(paramNumber: parameterBindings.Count, dataType: QueryDataTypes.INTEGER, name: "_EGS_Param_", sequenceNumber: 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(position: parameterBindings.Count, types: QueryDataTypes.INTEGER, dataTypeName: "_EGS_Param_", maximumSize: 0));
 					if (criteria.AssociatedMFLFluid.SetConstraintValues != null)
 					{
 						int[] value = new int[criteria.AssociatedMFLFluid.SetConstraintValues.Count];

@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 PutString(GetRootPart(EntityCreateOption.Create), StorageNames.SENSITIVITYTYPEASNUMBER,
-                          ConvertToString(value), false, AttributeSize._64);
+                          ConvertToString(value), false, 64);
             }
         }
 
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get { return ConvertToVariableType(GetString(GetRootPart(EntityCreateOption.Get), StorageNames.VARIABLETYPEASNUMBER)); }
 
-            set { PutString(GetRootPart(EntityCreateOption.Create), StorageNames.VARIABLETYPEASNUMBER, ConvertToString(value), false, AttributeSize._64); }
+            set { PutString(GetRootPart(EntityCreateOption.Create), StorageNames.VARIABLETYPEASNUMBER, ConvertToString(value), false, 64); }
         }
 
         [UnitMeasurement("Gas_Flowrate")]
@@ -257,7 +257,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsOnWhichToCheck)
         {
-            if (!((SpecialSensObjectSeabedImplAccessor)GetImplAccessor<IImplSpecialSensObject>(DataSource)).CheckCanDelete_SpecialSensObject(this))
+            if (!GetImplAccessor<IImplSpecialSensObject>(DataSource).CanDelete(this))
                 return false;
 
             return base.CanDelete(objectsOnWhichToCheck);

@@ -68,11 +68,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         var tempConstraintValues = new string[criteria.NitrogenCorrectionType.SetConstraintValues.Count];
                         var templist = (List<NitrogenTemperatureCorrectionType>)(object)criteria.NitrogenCorrectionType.SetConstraintValues;
                         for (var i = 0;i < criteria.NitrogenCorrectionType.SetConstraintValues.Count;i++)
-                            tempConstraintValues[i] = GLDesignOperationSeabedImpl.ConvertToString(templist[i]);
+                            tempConstraintValues[i] = templist[i].ToString();
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(tempConstraintValues)));
                         }
                     else
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(GLDesignOperationSeabedImpl.ConvertToString(criteria.NitrogenCorrectionType.SingletonConstraintValue))));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NitrogenCorrectionType.SingletonConstraintValue.ToString())));
                     return conditional;
                 }
                

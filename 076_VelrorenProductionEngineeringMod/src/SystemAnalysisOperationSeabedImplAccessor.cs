@@ -481,13 +481,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         string[] values1 = new string[criteria.FlowRateType.SetConstraintValues.Count];
                         var values2 = (List<FlowRateType>)criteria.FlowRateType.SetConstraintValues;
                         for (var valueIndex = 0; valueIndex < criteria.FlowRateType.SetConstraintValues.Count; valueIndex++)
-                            values1[valueIndex] = SystemAnalysisOperationSeabedImpl.ConvertToString(values2[valueIndex]);
+                            values1[valueIndex] = values2[valueIndex].ToString();
 
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values1)));
                     }
                     else
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(SystemAnalysisOperationSeabedImpl.ConvertToString(criteria.FlowRateType.SingletonConstraintValue))));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.FlowRateType.SingletonConstraintValue.ToString())));
                     }
 
                     return retCondition;
@@ -770,13 +770,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         string[] values1 = new string[criteria.SensitivityMethod.SetConstraintValues.Count];
                         var values2 = (List<SystemSensitivityMethod>)criteria.SensitivityMethod.SetConstraintValues;
                         for (var valueIndex = 0; valueIndex < criteria.SensitivityMethod.SetConstraintValues.Count; valueIndex++)
-                            values1[valueIndex] = SystemAnalysisOperationSeabedImpl.ConvertToString(values2[valueIndex]);
+                            values1[valueIndex] = values2[valueIndex].ToString();
 
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values1)));
                     }
                     else
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(SystemAnalysisOperationSeabedImpl.ConvertToString(criteria.SensitivityMethod.SingletonConstraintValue))));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.SensitivityMethod.SingletonConstraintValue.ToString())));
                     }
 
                     return retCondition;

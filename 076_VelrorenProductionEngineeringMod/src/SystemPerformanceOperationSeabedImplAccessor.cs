@@ -215,9 +215,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					for (int i = 0; i < criteria.IsPermutedSensitivity.SetConstraintValues.Count; i++) {
 						sets[i] = (int)(OperationSeabedImpl.ConvertToInt32Internal(((System.Collections.Generic.List<System.Boolean>)criteria.IsPermutedSensitivity.SetConstraintValues)[i]));
 					}
-					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Object)sets)));
+					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(sets)));
 				} else {
-					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Object)OperationSeabedImpl.ConvertToInt32Internal(criteria.IsPermutedSensitivity.SingletonConstraintValue))));
+					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(OperationSeabedImpl.ConvertToInt32Internal(criteria.IsPermutedSensitivity.SingletonConstraintValue))));
 				}
 				return crit;
 			}
