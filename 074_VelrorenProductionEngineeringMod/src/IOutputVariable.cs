@@ -20,7 +20,22 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
         /// Object is the variables for all the individual objects for this type of objects, like the pressure drop 
         /// of pipes, or topside facilities.
         /// </summary>
-        Object = 3
+        Object = 3,
+
+        /// <summary>
+        /// Sensitivity: the variables reported per sensitivity case, like a node's inflow and outflow curves.
+        /// </summary>
+        Sensitivity,
+
+        /// <summary>
+        /// Perforation: the variables of each perforation, like its rate and pressure drop.
+        /// </summary>
+        Perforation,
+
+        /// <summary>
+        /// Node: the variables of a node, like the operating point's pressure and rate.
+        /// </summary>
+        Node
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			using (FacadeAccessor.StartPriming())
 			{
 				List<Packer> list = objects.ToList<Packer>();
-				PrimeProperties(list, properties);
+				FacadeAccessor.PrimeProperties(list, properties);
 			}
 		}
 

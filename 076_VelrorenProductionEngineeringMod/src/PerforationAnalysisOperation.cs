@@ -73,12 +73,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 IEnumerable<TrajectoryMeasurement> trajectorySurveyList = new List<TrajectoryMeasurement>();
                 var selectedWellHead = Context as WellHead;
                 var borehole = selectedWellHead.DefaultBorehole;
-                if(borehole.Trajectory.SurveyType != DeviationSurveyType.None) {
+                if(borehole.Trajectory.SurveyType != DeviationSurveyType.VerticalDeviation) {
                     trajectorySurveyList = WellTrajectory.GetSortedTrajectoryMeasurements(borehole.Trajectory);
                 }
 
                 var deviationSurveyType = borehole.Trajectory.SurveyType;
-                var perforationTvdengr = TvdConverter.GetTVDFromMD(PerforationDepth, deviationSurveyType, trajectorySurveyList);
+                var perforationTvdengr = Simulation.Operation.FieldManagerUtilPlotTrajectory.GetTVDFromMD(PerforationDepth, deviationSurveyType, trajectorySurveyList);
                 var operationENGr = perforationTvdengr * VerticalStressGradient;
                 return operationENGr;
             }

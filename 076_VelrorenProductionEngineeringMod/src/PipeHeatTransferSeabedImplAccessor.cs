@@ -192,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             var rootTable = metaModel.GetEntity(SdWord.PipeHeatTransfer);
             var baseTableRef = getSimpleTableReference(TableRef.T1, rootTable);
 
-			Assert.That(string.IsNullOrEmpty(partName));
+			global::System.Diagnostics.Debug.Assert(string.IsNullOrEmpty(partName));
 			return new string[0];
 		}
 

@@ -1063,14 +1063,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return;
             }
 
-            FlashResults flashResult = fluid.Flash(pressure, temperature);
-            Result volumeRatio = flashResult.VolumeRatio(pvtEnumPhase.PVT_LIQUID, pvtEnumPhase.PVT_GAS);
+            var flashResult = fluid.Flash(pressure, temperature);
+            var volumeRatio = flashResult.VolumeRatio(pvtEnumPhase.PVT_LIQUID, pvtEnumPhase.PVT_GAS);
             if (volumeRatio.HasValue)
             {
                 gor = GetSaneNumericValue(volumeRatio.Value);
             }
 
-            Result watercut = flashResult.Watercut();
+            var watercut = flashResult.Watercut();
             if (watercut.HasValue)
             {
                 waterCut = Velroren.Production.Engineering.Model.Infrastructure.ModelUnitConverterFactory.UnitConverter.WaterCutToSI(watercut.Value);
@@ -1095,7 +1095,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (well == null) return;
             if (well.GetGasLiftInputOptionForModel(this.Model) != GasLiftInputOption.AssociateExistingFluid) return;
             if (well.GetAssociatedFluid(this.Model) != null) return;
-            var propertyPath = SingleBranchOperationValidator.GetPath(path, CoreResourceStrings.Validation_AssociatedFLuid);
+            var propertyPath = GetPath(new[] { path, CoreResourceStrings.Validation_AssociatedFLuid });
             var message = CoreResourceStrings.Validation_NoAssociatedFluid;
             var valIssue = new ValidationIssue(propertyPath, rootItem, MetaData.Property.SpecialSensObject, this, null, ValidationMessageType.Others, message);
             var valIssueKey = new ValidationIssueKey(valIssue.RootItem, valIssue.PropertyOwner, valIssue.Property);

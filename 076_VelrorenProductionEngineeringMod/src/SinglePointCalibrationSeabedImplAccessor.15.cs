@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     else
                     {
                             CalibrationFactorDataSeabedImpl val = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
-                            IRootPart val2 = val.GetRootPart(EntityCreateOption.Ignore);
+                            var val2 = val.GetRootPart(EntityCreateOption.Ignore);
                             var values1 = val2.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
                             parameterBindings.Add(
                         AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values1)));
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     else
                     {
                             CalibrationFactorDataSeabedImpl val1 = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
-                            IRootPart val = val1.GetRootPart(EntityCreateOption.Ignore);
+                            var val = val1.GetRootPart(EntityCreateOption.Ignore);
                             var part = val.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
                             parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                                                             AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(part)));

@@ -291,7 +291,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
-			if (!((StudySeabedImplAccessor)GetImplAccessor<IImplStudy>(DataSource)).CanDelete(this))
+			if (!((StudySeabedImplAccessor)Accessor).CanDelete(this))
 				return false;
 
 			INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 var query = queryAllTaskExecutionsByStudy(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 bool overwrite = (!part.IsNew);
-                collection = this.QueryEntities<IImplTaskExecution>(query.TableReference, query, overwrite, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)o, QueryDataTypes.INTEGER, "StudyByIdId" )));
+                collection = this.QueryEntities<IImplTaskExecution>((ISimpleTableReference)query.TableReference, query, overwrite, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)o, QueryDataTypes.INTEGER, "StudyByIdId" )));
                 collection.CacheState = CollectionCacheState.Complete;
             }
             this.SubscribeToObjectDeleted<IImplTaskExecution>(collection, this, OnTaskExecutionsDeleted); 
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISelectQuery query = null;
                 query = fetchOneStudyById(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 if (result == null)
-                    result = QueryEntity<IImplWorkspaceDataRoot>(query.TableReference, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(oC, QueryDataTypes.INTEGER, "StudyByIdId")));
+                    result = QueryEntity<IImplWorkspaceDataRoot>((ISimpleTableReference)query.TableReference, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(oC, QueryDataTypes.INTEGER, "StudyByIdId")));
             } 
             this.SubscribeToObjectDeleted(result, this, OnObjWorkspaceDataRootDeleted);
             return result;
