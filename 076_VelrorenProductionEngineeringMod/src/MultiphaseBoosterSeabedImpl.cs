@@ -139,12 +139,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					if (((BoosterParameterBagSeabedImpl) previousBag) != null)
 					{
-						((BoosterParameterBagSeabedImpl) previousBag).UncacheMultiphaseBooster(false);
+						((BoosterParameterBagSeabedImpl) previousBag).UncacheBooster(false);
 						((BoosterParameterBagSeabedImpl) previousBag).RaiseCollectionChanged(LocalizationIds.DomainObjects.BOOSTER_PARAMETER_BAG);
 					}
 					if (((BoosterParameterBagSeabedImpl) value) != null)
 					{
-						((BoosterParameterBagSeabedImpl) value).UncacheMultiphaseBooster(false);
+						((BoosterParameterBagSeabedImpl) value).UncacheBooster(false);
 						((BoosterParameterBagSeabedImpl) value).RaiseCollectionChanged(LocalizationIds.DomainObjects.BOOSTER_PARAMETER_BAG);
 					}
 					selectedParameterBagCache.Update(value);
@@ -269,7 +269,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection< AbstractDOGObject> collection)
 		{
 			DomainObjectCollection<AbstractDOGObject> objectsToDelete = collection;
-			if (! ((MultiphaseBoosterSeabedImplAccessor)this.GetImplAccessor< IImplMultiphaseBooster>(DataSource)).CanDelete(this))
+			if (! ((MultiphaseBoosterSeabedImplAccessor)this.GetImplAccessor< IImplMultiphaseBooster>(DataSource)).OnImplRemovingBase(this))
 			{
 				return false;
 			}
