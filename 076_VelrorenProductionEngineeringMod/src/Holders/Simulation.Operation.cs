@@ -70,11 +70,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string GEOTHERMAL = "GEOTHERMAL";
     }
 
-    // Used in SimpleNetworkSimulationEngine.cs.
-    internal static partial class EngineWriterHelper
-    {
-        internal const string NewLine = "NewLine";
-    }
 
     // Used in OperationService.cs.
     internal static partial class FlowControlValveProperties
@@ -350,11 +345,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string LiqRate = "LiqRate";
     }
 
-    // Used in OperationService.cs.
-    internal static partial class WellsWriter
-    {
-        internal const string NewLine = "NewLine";
-    }
 
     // Used in BlackOilMultiPointPvtFluidGenerator.cs.
     internal static partial class pvtEnumErrorCode

@@ -591,7 +591,7 @@ internal class OperationService : IOperationService, IOperationFileService
             sb.AppendLine(WellsWriter.GetUnitSystemLine(ModelUnitConverterFactory.CurrentUnitSystem));
 
             //Write Fluid Data
-            sb.AppendLine((sysOperation.Model.FluidType == FluidType.Live) ? "livefluid" : "deadfluid");
+            sb.AppendLine((sysOperation.Model.FluidType != FluidMode.fluidBlackOil) ? "livefluid" : "deadfluid");
 
             //Write Advanced Well Solution Control
             sb.AppendLine("Well A");
@@ -675,10 +675,10 @@ internal class OperationService : IOperationService, IOperationFileService
         StringBuilder sb = new StringBuilder();
         sb.AppendLine().AppendLine("! This operation uses the following parameters in particular ... ");
 
-        var outputtingDBs = _outputVariables.Where(x => x.VariableType == OutputVariableType.Database);
+        var outputtingDBs = _outputVariables.Where(x => x.VariableType == OutputVariableType.System);
         AddOutputVariables("output database", sb, outputtingDBs);
 
-        var outputtingFiles = _outputVariables.Where(x => x.VariableType == OutputVariableType.File);
+        var outputtingFiles = _outputVariables.Where(x => x.VariableType == OutputVariableType.Profile);
         AddOutputVariables("OUT File:", sb, outputtingFiles);
 
         //Add this here rather than every time a well is created

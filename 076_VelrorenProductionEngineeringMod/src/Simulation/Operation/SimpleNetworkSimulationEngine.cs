@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     {
         protected override OperationStatus Validate(NetworkSimOperation operation, IEnumerable<ISensitivityVariableExtension> sensitivities)
         {
-            return new OperationStatus(true, 0, "Operation is valid", operation: operation);
+            return new OperationStatus(true, 0, "Operation is valid", null, operation);
         }
 
         protected override OperationInput GenerateOperationInput(NetworkSimOperation operation, string currentWorkingDirectory,
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var unitLine = EngineWriterHelper.GetUnitSystemLine(unitSystem, false);
             sb.AppendLine(unitLine);
 
-            sb.AppendLine(operation.Model.FluidType == FluidType.DeadOil ? "DEAD_OIL" : "LIVE_OIL");
+            sb.AppendLine(operation.Model.FluidType == FluidMode.fluidBlackOil ? "DEAD_OIL" : "LIVE_OIL");
 
             sb.AppendLine("NO PRESSURE PRINTOUT");
 
@@ -145,16 +145,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var sb = new System.Text.StringBuilder();
             sb.AppendLine().AppendLine("RESULT");
 
-            var outputVariables2D = OutputVariables.Where(x => x.VariableType == OutputVariableType._2D);
+            var outputVariables2D = OutputVariables.Where(x => x.VariableType == OutputVariableType.Profile);
             GenerateResultLines(Section.System2d, sb, outputVariables2D);
 
-            var outputVariables1D = OutputVariables.Where(x => x.VariableType == OutputVariableType._1D);
+            var outputVariables1D = OutputVariables.Where(x => x.VariableType == OutputVariableType.System);
             GenerateResultLines(Section.System1d, sb, outputVariables1D);
 
             //write extra keyword due to the output variable definition
             var engineExtraOutputService = ServiceDirectory.GetService<IEngineExtraOutputService>();
-            foreach (var line in engineExtraOutputService.ExtraLinesDueToOutputVariables(OutputVariableType._2D, outputVariables2D)
-                    .Concat(engineExtraOutputService.ExtraLinesDueToOutputVariables(OutputVariableType._1D, outputVariables1D)))
+            foreach (var line in engineExtraOutputService.ExtraLinesDueToOutputVariables(OutputVariableType.Profile, outputVariables2D)
+                    .Concat(engineExtraOutputService.ExtraLinesDueToOutputVariables(OutputVariableType.System, outputVariables1D)))
             {
                 sb.AppendLine(line);
             }

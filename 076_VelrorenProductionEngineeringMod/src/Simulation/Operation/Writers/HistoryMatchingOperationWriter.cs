@@ -9,7 +9,8 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    internal partial class HistoryMatchingOperationWriter
+    // The gas lift injection and compressor curve lines of the operation input writer (r4lycfs_boabnjrwnc).
+    internal partial class r4lycfs_boabnjrwnc
     {
         private static string GenerateCompressorCurveLines(ReciprocatingCompressorCatalogData catComp)
         {

@@ -20,6 +20,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         protected readonly IDictionary<NamedItem, IBoundaryPairExtension> _boundaryConditions;
         private bool ignoreInactive;
 
+        /// <summary>The end of a line of the network input that carries no options.</summary>
+        protected static readonly string GeneralOptionsSectionNull = Environment.NewLine;
+
         /// <summary>
         /// Create a new write object
         /// </summary>
@@ -134,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             foreach (var b in lineWriter.BranchCollection)
             {
-                var x = Tuple.Create(b.Key.Item1, b.Key.Item3);
+                var x = System.Tuple.Create(b.Key.Item1, b.Key.Item3);
 
                 if (!processedBranches.Add(x))
                 {
@@ -538,7 +541,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var connection = branch.FirstConnection;
             var connName = string.Empty;
             
-            var tuple = firstNode.Id < lastNode.Id ? Tuple.Create(firstNode.Id, lastNode.Id) : Tuple.Create(lastNode.Id, firstNode.Id);
+            var tuple = firstNode.Id < lastNode.Id ? System.Tuple.Create(firstNode.Id, lastNode.Id) : System.Tuple.Create(lastNode.Id, firstNode.Id);
             if (conflictingBranchSet.Contains(tuple))
             {
                 if (connection != null)

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     /// item written by the writer registered for the item's type (a writer is registered as
     /// the IWriter service of its item type); an item with no writer gives no lines.
     /// </summary>
-    internal class OperationWriter : BaseWriter
+    internal partial class OperationWriter : BaseWriter
     {
         public OperationWriter(DomainOperation operation, IReadOnlyDictionary<string, string> mainCodeItems, bool ignoreInactive)
             : base(operation, mainCodeItems, ignoreInactive)

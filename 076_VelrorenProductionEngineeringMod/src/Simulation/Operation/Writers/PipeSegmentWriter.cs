@@ -9,7 +9,8 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    internal partial class PipeSegmentWriter
+    // The segment and well equipment lines of the operation input writer (r4lycfs_boabnjrwnc).
+    internal partial class r4lycfs_boabnjrwnc
     {
         private Tuple<int, string> GenerateHangerLine(WellHead wellHead)
         {

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 // this is hack
                 path.AddRange(network.FindPathsConnectingNodes((operation.Producer as WellHead).WellOutletEquipment, operation.BranchTerminator, true));
             }
-            else if (!operation.BranchTerminator.IsNullObject())
+            else if (!DataHelper.IsNullObject(operation.BranchTerminator))
             {
                 path.AddRange(network.FindPathsConnectingNodes(operation.Producer, operation.BranchTerminator, true));
                 if (adjustPath!=null) {
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private IDictionary<NamedItem, IBoundaryPairExtension> CollectBoundaryConditions([NotNull] Velroren.Production.Engineering.Model.StandardDomain.Operation operation, Func<WellHead, FluidLink> findInflow = null,Action<Dictionary<NamedItem, IBoundaryPairExtension>> fillBoundaries=null)
         {
             var dic = new Dictionary<NamedItem, IBoundaryPairExtension>();
-            if (operation.Model.IsNullObject())
+            if (DataHelper.IsNullObject(operation.Model))
             {
                 return dic;
             }
@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private String GenerateSingleBranchInputLines([NotNull] SingleBranchOperation operation, string operationLines, IEnumerable<NamedItem> flowPath)
         {
-            if (operation.Producer.IsNullObject())
+            if (DataHelper.IsNullObject(operation.Producer))
             {
                 throw new NullReferenceException(@"producer is null!");
             }
@@ -113,13 +113,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var mc = this.Operation as ModelCalibrationOperation;
             if (mc != null)
             {
-                if (mc.UseWellSurveyData || Basics.FeatureAccessManager.FeatureAvailable(@"s2q48r_a4d7_0elcdh0dvw_xpuan0"))
+                if (mc.UseWellSurveyData || Infrastructure.Basics.FeatureAccessManager.FeatureAvailable(@"s2q48r_a4d7_0elcdh0dvw_xpuan0"))
                 {
                     multipoint = mc.WellLevelMeasuredData;
                 }
             }
             HashSet<Fluid> fluids = new HashSet<Fluid>();
-            var str = GenerateSingleBranchInputLines(boundaryConditions, flowPath, branchName, true, operationLines, true,true, multipoint, ref fluids);
+            var str = GenerateSingleBranchInputLines(boundaryConditions, flowPath, branchName, true, operationLines, true,true, multipoint, ref fluids, null);
 
             foreach (KeyValuePair<int, KeywordInfo> kvp in KeywordInfoMap)
             {
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (o==null) {
                 throw new System.IO.InvalidDataException("operation is not SingleBranchOperation!");
             }
-            if (o.Producer.IsNullObject())
+            if (DataHelper.IsNullObject(o.Producer))
             {
                 throw new NullReferenceException(@"producer is null!");
             }
@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 sb.AppendLine(@" *  Single Branch Keywords");
                 sb.AppendLine(@"/******************************************");
                 sb.Append(keywords);
-                sb.AppendLine(jbnq_3_j4p0c3);
+                sb.AppendLine(uo_nv64rs8.jbnq_3_j4p0c3);
             }
             AppendReportLines(includeKeywords, keywords, sb);
         }
@@ -234,8 +234,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (includeKeywords) {
                 var sbKeywords = Operation.Model.SingleBranchKeywords;
                 if (!String.IsNullOrWhiteSpace(sbKeywords)) {
-                    if (!sbKeywords.EndsWith(jbnq_3_j4p0c3)) {
-                        sbKeywords=String.Format(@"{0}{1}", sbKeywords, jbnq_3_j4p0c3);
+                    if (!sbKeywords.EndsWith(uo_nv64rs8.jbnq_3_j4p0c3)) {
+                        sbKeywords=String.Format(@"{0}{1}", sbKeywords, uo_nv64rs8.jbnq_3_j4p0c3);
                     }
 
                     sb.AppendLine(sbKeywords);
@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (includeKeywords && !String.IsNullOrWhiteSpace(keywords))
             {
                 sb.AppendLine(uo_nv64rs8.l9q89a931uoipc2bb9w1sk8ytwo15);
-                sb.AppendLine(jbnq_3_j4p0c3);
+                sb.AppendLine(uo_nv64rs8.jbnq_3_j4p0c3);
             }
 
             if (!(Operation is NetworkSimOperation) && !(Operation is WellOptimizerOperation))
@@ -262,20 +262,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     sb.Append(hhlf3iqjpy2s1uu9z3q8n[i]);
                 }
 
-                sb.AppendLine(jbnq_3_j4p0c3);
+                sb.AppendLine(uo_nv64rs8.jbnq_3_j4p0c3);
 
-                if (pqy31tp8hgurusl4==null) {
+                if (_desiredOutputs==null) {
                     return;
                 }
 
-                var sys = pqy31tp8hgurusl4.Where(x => x.VariableType == OutputVariableType.System);
+                var sys = _desiredOutputs.Where(x => x.VariableType == OutputVariableType.System);
                 AppendReportVariables("System", sb, sys);
 
-                var pvt = pqy31tp8hgurusl4.Where(x => x.VariableType == OutputVariableType.PVT);
+                var pvt = _desiredOutputs.Where(x => x.VariableType == OutputVariableType.Object);
                 AppendReportVariables("PVT", sb, pvt);
 
-                var extraService = Basics.ServiceDirectory.GetService<IEngineExtraOutputService>();
-                var extraLines = extraService.ExtraLinesDueToOutputVariables(OutputVariableType.System, sys).Concat(extraService.ExtraLinesDueToOutputVariables(OutputVariableType.PVT, pvt));
+                var extraService = Infrastructure.Basics.ServiceDirectory.GetService<IEngineExtraOutputService>();
+                var extraLines = extraService.ExtraLinesDueToOutputVariables(OutputVariableType.System, sys).Concat(extraService.ExtraLinesDueToOutputVariables(OutputVariableType.Object, pvt));
                 foreach (var line in extraLines)
                 {
                     sb.AppendLine(line);

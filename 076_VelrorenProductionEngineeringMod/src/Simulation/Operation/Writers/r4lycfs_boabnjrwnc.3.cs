@@ -63,15 +63,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
            string pinletKeyword = string.Empty;
            if (ShouldWriteInletPressure())
                pinletKeyword = EngineHelper.Format(", P={0}{1}", UnitFactory.PressureUnits.Name, INLETPRES, GetSubCodeKeyword(subCodeObj.Id, ItemTypeGroup.SystemAnalysis, ItemTypeGroup.Global));
-           deckPhrase.AppendLine(string.Format("{0}{1}{2}{3}", (object)tKeyword, (object)pinletKeyword, (object)source.Name, (object)jbnq_3_j4p0c3));
+           deckPhrase.AppendLine(string.Format("{0}{1}{2}{3}", (object)tKeyword, (object)pinletKeyword, (object)source.Name, (object)uo_nv64rs8.jbnq_3_j4p0c3));
            Fluid associatedFluid = source.GetAssociatedFluid(model);
-           ecy_e75s2sb fluidKeywordGenerator = new ecy_e75s2sb(Operation, MainCodeItems, IgnoreInactive);
+           var fluidKeywordGenerator = new BaseFluidsWriter(Operation, MainCodeItems, IgnoreInactive);
            System.Text.StringBuilder fluidLinesBuilder = new System.Text.StringBuilder();
            string chainFluidLinesAssociatedItemId = string.Format("{0}_{1}", wellHead != null ? (object)wellHead.Name : (object)source.Name, (object)associatedFluid.Name);
            string localFluidLines = fluidKeywordGenerator.GenerateLocalFluidLines(associatedFluid, Operation, source, model, condition, chainFluidLinesAssociatedItemId);
            fluidLinesBuilder.AppendLine();
            fluidLinesBuilder.Append(localFluidLines);
-           fluidLinesBuilder.AppendLine(ecy_e75s2sb.GenerateUseFluidLines(associatedFluid, !string.IsNullOrWhiteSpace(localFluidLines), chainFluidLinesAssociatedItemId));
+           fluidLinesBuilder.AppendLine(BaseFluidsWriter.GenerateUseFluidLines(associatedFluid, !string.IsNullOrWhiteSpace(localFluidLines), chainFluidLinesAssociatedItemId));
            fluidLines = fluidLinesBuilder.ToString();
            return deckPhrase.ToString();
        }
@@ -110,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
            }
 
            Fluid associatedFluid = overrideFluidSrc != null ? overrideFluidSrc.GetAssociatedFluid(model) : null;
-           ecy_e75s2sb fluidKeywordGenerator = new ecy_e75s2sb(Operation, MainCodeItems, IgnoreInactive);
+           var fluidKeywordGenerator = new BaseFluidsWriter(Operation, MainCodeItems, IgnoreInactive);
            if (associatedFluid != null)
            {
                System.Text.StringBuilder fluidLinesBuilder = new System.Text.StringBuilder();
@@ -118,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                string localFluidLines = fluidKeywordGenerator.GenerateLocalFluidLines(associatedFluid, Operation, overrideFluidSrc, model, condition, chainFluidLinesAssociatedItemId);
                fluidLinesBuilder.AppendLine();
                fluidLinesBuilder.Append(localFluidLines);
-               fluidLinesBuilder.AppendLine(ecy_e75s2sb.GenerateUseFluidLines(associatedFluid, !string.IsNullOrWhiteSpace(localFluidLines), chainFluidLinesAssociatedItemId));
+               fluidLinesBuilder.AppendLine(BaseFluidsWriter.GenerateUseFluidLines(associatedFluid, !string.IsNullOrWhiteSpace(localFluidLines), chainFluidLinesAssociatedItemId));
                fluidLines = fluidLinesBuilder.ToString();
            }
            else
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                    inletPressure = EngineHelper.Format(", P={0}{1}", UnitFactory.PressureUnits.Name, BHP, overrideInflow == null ? string.Empty : GetSubCodeKeyword(overrideInflow.Id, ItemTypeGroup.SystemAnalysis, ItemTypeGroup.Global));
                string inletTemperature = EngineHelper.Format("TEMP={0}{1}", "°", BHT, overrideInflow == null ? string.Empty : GetSubCodeKeyword(overrideInflow.Id, ItemTypeGroup.SystemAnalysis, ItemTypeGroup.WellOptimizer));
 
-               inletLine = string.Format("{0}{1}{2}{3}", inletTemperature, inletPressure, inletNodeName, jbnq_3_j4p0c3);
+               inletLine = string.Format("{0}{1}{2}{3}", inletTemperature, inletPressure, inletNodeName, uo_nv64rs8.jbnq_3_j4p0c3);
            }
            return inletLine;
        }
@@ -157,13 +157,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private System.Tuple<int, string> GenerateWellProfileLines(WellHead wellHead, bool skipProfile, System.Collections.Generic.HashSet<Fluid> globalFluids, System.Collections.Generic.IEnumerable<MeasuredDataPoint> measuredDataPoints)
         {
             if (skipProfile)
-                return new System.Tuple<int, string>(-1, jbnq_3_j4p0c3);
+                return new System.Tuple<int, string>(-1, uo_nv64rs8.jbnq_3_j4p0c3);
             System.Collections.Generic.IEnumerable<Extension.FlowPathNodes.FlowPath> source = IgnoreInactive ? wellHead.DefaultBorehole.GenerateFlowPathsIgnoreInactive() : wellHead.FlowPaths;
 
             if (source == null || !System.Linq.Enumerable.Any(source))
             {
                 NuLogger.Error(string.Format((System.IFormatProvider)System.Globalization.CultureInfo.CurrentCulture, CoreResourceStrings.FlowpathNotFound, (object)wellHead.Name));
-                return new System.Tuple<int, string>(-1, jbnq_3_j4p0c3);
+                return new System.Tuple<int, string>(-1, uo_nv64rs8.jbnq_3_j4p0c3);
             }
             jxx5eltqc9ff5gqaxr5zs8h4053kqaki6svz83i3s = new PipeKeywordWriter.KeywordWriterGasLiftTemperatureCorrection();
 
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             return nodeInserter.AddNodesToFlowPath(extirywp17_1ydkameuldi1b6);
         }
 
-        private static bool ShouldProcessNode(Extension.FlowPathNodes.FlowPathNode currentNode, Extension.FlowPathNodes.FlowPathNode followingNode, System.Collections.Generic.IEnumerable<pr8_4qz9r2qf88fryhysscuuvll> tubularWriters)
+        private static bool ShouldProcessNode(Extension.FlowPathNodes.FlowPathNode currentNode, Extension.FlowPathNodes.FlowPathNode followingNode, System.Collections.Generic.IEnumerable<FlowLineSegmentsWriter> tubularWriters)
         {
             Extension.FlowPathNodes.FlowPathNode node = currentNode;
             Extension.FlowPathNodes.FlowPathNode nextNode = followingNode;
@@ -206,7 +206,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                longestFlowPathWithMostNode
            });
            longestFlowPathWithMostNode = AddUserDefinedNodes(longestFlowPathWithMostNode);
-           System.Collections.Generic.List<pr8_4qz9r2qf88fryhysscuuvll> tubulsWriters = new System.Collections.Generic.List<pr8_4qz9r2qf88fryhysscuuvll>();
+           System.Collections.Generic.List<FlowLineSegmentsWriter> tubulsWriters = new System.Collections.Generic.List<FlowLineSegmentsWriter>();
            int wellHeadNodeDepth = -1;
            Extension.FlowPathNodes.FlowPathNode nextNode;
            if (IsInjection(well))
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                            string temperatureInfo = GenerateNodeTemperatureLine(well, measuredDataPoints, node.MD, sortedSurveys, nodeFlowType == Extension.FlowPathNodes.TubularFlowType.enAnnularFlow);
                            profileLinesBuilder.Append(temperatureInfo);
                            System.Text.StringBuilder builder = new System.Text.StringBuilder();
-                           builder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                           builder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                            visitedItems[node.ParentObject] = true;
                            profileLinesBuilder.Append(builder.ToString());
                        }
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                                string temperatureInfo = GenerateNodeTemperatureLine(well, measuredDataPoints, node.MD, sortedSurveys, true);
                                profileLinesBuilder.Append(temperatureInfo);
                                System.Text.StringBuilder builder = new System.Text.StringBuilder();
-                               builder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                               builder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                                visitedItems[node.ParentObject] = true;
                                profileLinesBuilder.Append(builder.ToString());
                            }
@@ -273,7 +273,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                            gdc4plr8q6rcz[position] = () =>
                            {
                                System.Text.StringBuilder writingStringForEspBuilder = new System.Text.StringBuilder();
-                               writingStringForEspBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(espNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, espNode));
+                               writingStringForEspBuilder.Append(GenerateWellEquipementProfileLines(espNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, espNode));
                                visitedItems[espNode.ParentObject] = true;
                                gdc4plr8q6rcz.Remove(position);
                                return writingStringForEspBuilder.ToString();
@@ -281,14 +281,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        }
                        else
                        {
-                           profileLinesBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                           profileLinesBuilder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                            visitedItems[node.ParentObject] = true;
                        }
                    }
 
                    if (y35w0h6jdeab138kjtuucga61i7(node))
                    {
-                       pr8_4qz9r2qf88fryhysscuuvll tubulsWriter = new pr8_4qz9r2qf88fryhysscuuvll(longestFlowPathWithMostNode, node, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
+                       FlowLineSegmentsWriter tubulsWriter = new FlowLineSegmentsWriter(longestFlowPathWithMostNode, node, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
                        tubulsWriters.Add(tubulsWriter);
 
                        tubulsWriter.GenerateSegmentLines();
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                else if (node is Extension.FlowPathNodes.NodalFlowPathNode)
                {
                    if (IsInjection(well))
-                       profileLinesBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                       profileLinesBuilder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                    b4o4x2_zyxlh3n7nknenoyajcw(node, nextNode, visitedItems);
                    visitedItems[node.ParentObject] = true;
                }
@@ -337,7 +337,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        {
                            if (!(otherNode is Extension.FlowPathNodes.NodalFlowPathNode))
                            {
-                               profileLinesBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(otherNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, otherNode));
+                               profileLinesBuilder.Append(GenerateWellEquipementProfileLines(otherNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, otherNode));
                                visitedItems[otherNode.ParentObject] = true;
                            }
 
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                                Extension.FlowPathNodes.TubularFlowType currentFlowType = longestFlowPathWithMostNode.GetFlowTypeFromNode(node);
                                Extension.FlowPathNodes.TubularFlowType otherFlowType = flowPath.GetFlowTypeFromNode(otherNode);
                                Extension.FlowPathNodes.TubularFlowType resultFlowType = vwy6zgian2x3f9f(currentFlowType, otherFlowType);
-                               pr8_4qz9r2qf88fryhysscuuvll tubulsWriter = new pr8_4qz9r2qf88fryhysscuuvll(longestFlowPathWithMostNode, otherNode, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
+                               FlowLineSegmentsWriter tubulsWriter = new FlowLineSegmentsWriter(longestFlowPathWithMostNode, otherNode, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
                                tubulsWriters.Add(tubulsWriter);
 
                                tubulsWriter.SetTubularFlowType(resultFlowType);
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                }
                if (node is Extension.FlowPathNodes.NodalFlowPathNode && !IsInjection(well))
                {
-                   profileLinesBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                   profileLinesBuilder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                    visitedItems[node.ParentObject] = true;
                }
 
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                    if (!nextNodeProcessed)
                    {
-                       string keywordLine = e5otogo6wplt21u3sfbggn476ap(node, nextNode, otherInFlowPath, well, sortedSurveys, isFullFlowDirection,
+                       string keywordLine = GenerateSegmentLinesBetween(node, nextNode, otherInFlowPath, well, sortedSurveys, isFullFlowDirection,
                            previousMd, visitedItems, measuredDataPoints, additionalWellHeadInputLines, tubulsWriters);
                        profileLinesBuilder.Append(keywordLine);
                    }

@@ -198,14 +198,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         public string GenerateSingleBranchInputLines(string operationLines, bool includeEngineKeywords, Dictionary<NamedItem, IBoundaryPairExtension> boundaries)
         {
             boundaryConditions = boundaries;
-            PopulateBoundaryConditions(this.Operation, null, boundaries);
-            return GenerateSingleBranchInputLinesForOperation(operationLines, null);
+            ApplyWellHeadBoundaryConditions(this.Operation, null, boundaries);
+            return GenerateSingleBranchOperationLines(operationLines, null);
         }
 
         public string GenerateSingleBranchInputLines(string operationLines, bool includeEngineKeywords)
         {
-            boundaryConditions = GetBoundaryConditions(this.Operation, null, null);
-            return GenerateSingleBranchInputLinesForOperation(operationLines, null);
+            boundaryConditions = CollectBoundaryConditions(this.Operation, null, null);
+            return GenerateSingleBranchOperationLines(operationLines, null);
         }
 
         /// <summary>
@@ -213,8 +213,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// </summary>
         public string GenerateSingleBranchInputLinesGLDesign(string operationLines, bool includeEngineKeywords, Action<List<NamedItem>> overridePathAction, Func<WellHead, FluidLink> DeepestInflowFunc, Action<Dictionary<NamedItem, IBoundaryPairExtension>> addBoundaryConditionsAction)
         {           
-            boundaryConditions = GetBoundaryConditions(this.Operation, DeepestInflowFunc, addBoundaryConditionsAction);
-            return GenerateSingleBranchInputLinesForOperation(operationLines, overridePathAction);
+            boundaryConditions = CollectBoundaryConditions(this.Operation, DeepestInflowFunc, addBoundaryConditionsAction);
+            return GenerateSingleBranchOperationLines(operationLines, overridePathAction);
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             var path = GenerateActivePathFromProducerDeepestInflow(operation, this.Operation.Model.DefaultNetwork, point);
 
-            this.boundaryConditions = GetBoundaryConditions(operation, null, null);
+            this.boundaryConditions = CollectBoundaryConditions(operation, null, null);
             return this.GenerateSingleBranchInputLines(operation, operationLines, path);
         }
 
@@ -279,7 +279,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             string opFileName, branchPvt, branchLines;
             var branchNetwork = GenerateBranchLinesFromNamedItems(path, measuredDataPoints, ref usedFluidSet, out opFileName, out branchPvt, out branchLines, profileProvider);
 
-            var fluidW = new ecy_e75s2sb(this.Operation, MainCodeItems, IgnoreInactive) {CurrentWorkingDirectory = CurrentWorkingDirectory};
+            var fluidW = new BaseFluidsWriter(this.Operation, MainCodeItems, IgnoreInactive) {CurrentWorkingDirectory = CurrentWorkingDirectory};
 
             var fluidLines = new StringBuilder(2048);
             if (includeBranchFluids)
@@ -370,7 +370,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 ef.AppendLine(operationLine);
                 ef.AppendLine();
             }
-            AppendOperationLines(includeOpFile, operationLines, ef);
+            AppendSingleBranchKeywords(includeOpFile, operationLines, ef);
 
             ef.AppendLine(Strings.Writer_EngineOpNetwork);
             ef.AppendLine(Strings.Writer_Pipesim_Fluids);
@@ -392,7 +392,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             AppendAlhanatiEvaluationLines(ef);
-            AppendEngineKeywords(includeEngineKeywords, ef);
+            AppendModelSingleBranchKeywords(includeEngineKeywords, ef);
             ef.Append(branchNetwork);
             ef.AppendLine().AppendLine(Strings.Writer_EndEngineOpNetwork);
             return ef.ToString();

@@ -184,3 +184,20 @@ global using krcvn4r2mrreal6_uu_kqdp_kdhb686e9671yocsaw = Velroren.Production.En
 global using FusionBranch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.StandardSinglePipeBranch;
 global using EngineKeyWord = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters.EngineKeyword;
 global using SplitTerminatedBranchInfo = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.PerforationBranch;
+// Other names that the operation writers give their own types (SO). One line per name.
+// The keyword converter factory of the operation input writer (GetKeywordConverter(item)).
+global using KeywordConverterFactory = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.KeywordConverters.MultiphaseBoosterKeywordConverterFactory;
+// The single branch input writer (new(operation, outputVariables, uidGenerator, ignoreInactive), GenerateSingleBranchInputLines).
+global using SingleBranchInputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+// The fluid writers (new(operation, mainCodeItems, ignoreInactive), GenerateFullInputLines(fluid), GenerateUseFluidLines).
+global using FluidInputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseFluidsWriter;
+global using EngineFluidChemical = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseFluidsWriter;
+// The network input writers (new(operation, outputVariables, boundaries, ignoreInactive), GenerateNetworkSimulationInputLines, KeywordInfoMap).
+global using NodeCollectionWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkSimulationInputWriter;
+global using OutputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkSimulationInputWriter;
+// The fluid section writers (new(operation, workingDirectory, ignoreInactive), GenerateInputLines(model, fluids), RefrencedFiles).
+global using AHJWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.FluidWriter;
+global using SubModelHeaderWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.FluidWriter;
+// The writers' shared lines (GetUnitSystemLine, WriteGeothermalOption, NewLine): BaseWriter.
+global using EngineWriterHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseWriter;
+global using WellsWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseWriter;
