@@ -15,6 +15,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private const string NoErrorMessage = "";
         private static readonly string NewLineString = global::System.Environment.NewLine;
         private const string PipesimNamespace = "PipesimNamespace";
-        private global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PipeKeywordWriter.KeywordWriterGasLiftTemperatureCorrection jxx5eltqc9ff5gqaxr5zs8h4053kqaki6svz83i3s;
     }
 }

@@ -555,7 +555,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         && wellHead != null && !wellHead.IsInjection)
                     {
                         PressureTempProfileOperation ptpOp = operation as PressureTempProfileOperation;
-                        if(ptpOp.CalculationVariableType != CalculationType.Rate && !double.IsNaN(ptpOp.InletPressure))
+                        if(ptpOp.CalculationVariableType != CalcVariableType.calcFlowrate && !double.IsNaN(ptpOp.InletPressure))
                         {
                             pressure = ptpOp.InletPressure;
                         }
@@ -566,7 +566,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                              && wellHead != null && !wellHead.IsInjection)
                     {
                         SystemAnalysisOperation systemOp = operation as SystemAnalysisOperation;
-                        if (systemOp.CalculationVariableType != CalculationType.Rate && !double.IsNaN(systemOp.InletPressure))
+                        if (systemOp.CalculationVariableType != CalcVariableType.calcFlowrate && !double.IsNaN(systemOp.InletPressure))
                         {
                             pressure = systemOp.InletPressure;
                         }
@@ -724,7 +724,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         protected static double GetInletPressureForModelCalibration(ModelCalibrationOperation operation, double pressure)
         {
             //Only Gas wells!
-            if (operation.CalculationVariableType == CalculationType.Rate ||
+            if (operation.CalculationVariableType == CalcVariableType.calcFlowrate ||
                 double.IsNaN(operation.InletPressure))
             {
                 return pressure;

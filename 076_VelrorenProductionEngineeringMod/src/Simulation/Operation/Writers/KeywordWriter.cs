@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private static string GenerateProfileLines(ModelItem equip)
         {
-            var writer = (IWriter) Model.Infrastructure.System.NuSystem.GetService(equip.GetType());
+            var writer = (IWriter) Infrastructure.System.NuSystem.GetService(equip.GetType());
             if (writer != null)
                 return writer.GenerateFullInputLines(equip);
             
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             double topMD, double bottomMD, bool isFlowUp, double pathLengthAtNode, Perforation completion, Dictionary<ModelItem, bool> visitedItems, 
             IEnumerable<MeasuredDataPoint> measuredDataPoints)
         {
-            if (pipeKeywordInfo.FlowType == TubularFlowType.None)
+            if (pipeKeywordInfo.FlowType == TubularFlowType.enNoFlow)
                 return SegmentLinesCollection.Empty;
 
             var stringBuilder = new StringBuilder();
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     pipeKeywordInfo.Points = new Double[] {nodeDepths[index], nodeDepths[index + 1]};
                     var pipeLines = GenerateProfileLines(pipeKeywordInfo, casing, isCompletion, isCompletion ? completion.Name : null, true);
                     if (pipeKeywordInfo.KeywordWriterGasLiftTemperatureCorrection.Initialized)
-                        _keywordWriterGasLiftTemperatureCorrection.Copy(pipeKeywordInfo.KeywordWriterGasLiftTemperatureCorrection);
+                        _gasLiftTemperatureCorrectionWriter.Copy(pipeKeywordInfo.KeywordWriterGasLiftTemperatureCorrection);
                     stringBuilder.Append(pipeLines);
                     if (pipe != null)
                         visitedItems[pipe] = true;
@@ -218,7 +218,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return true;
             if ((casing != null) && (tubing == null) && IsInjection(wellHead))
                 return true;
-            if (wellHead.TubingConfig == TubingConfig.enDualTubing)
+            if (wellHead.TubingConfig == TubingConfigType.DualString)
                 return false;
             return (casing != null) && (pipes.Count() == 2);
         }
@@ -266,7 +266,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 {
                     if (Operation.Model != null && Operation.Model.CanWriteCorrosionKeywordForWellsAndFlowlines)
                     {
-                        var corrosionWriter = new CorrosionModelWriter(Operation.Model, pipeKeywordInfo.WellHead, writeBranchAndFlowpath: false);
+                        var corrosionWriter = new CorrosionModelWriter(Operation.Model, pipeKeywordInfo.WellHead, writeRisLimits: false);
                         var corrosionLine = corrosionWriter.Write();
                         sb.AppendLine(corrosionLine);
                     }
@@ -305,17 +305,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             // add survey data nodes
             InsertInbetweenTrajectoryCoordinatesIncOffsets(nodes, bore.Trajectory);
-            if (bore.HeatTransferCoefficientStatus == HeatTransferCoefficientStatus.ActivePipeDeckCoefficient
-                || (bore.HeatTransferMethod != HeatTransferMethod.Simplified)
+            if (bore.HeatTransferCoefficientStatus == CalculateSpecifyTypes.Calculate
+                || (bore.HeatTransferMethod != HeatTransferOption.InputSingleUValue)
                 || !bore.UseWellHeadAmbientTemperature)
             {
                 InsertInbetweenTemperatureSurveyNodes(nodes, bore.GeoSurveys, bore.IsGeoSurveyDepthTVD, bore.Trajectory);
             }
 
-            var hasGasLiftTemperatureCorrection = _keywordWriterGasLiftTemperatureCorrection.NeedsCorrection(new DoubleRange(topMD, bottomMD));
+            var hasGasLiftTemperatureCorrection = _gasLiftTemperatureCorrectionWriter.NeedsCorrection(new DoubleRange(topMD, bottomMD));
             if (hasGasLiftTemperatureCorrection)
             {
-                AddCustomNodes(nodes, new [] {_keywordWriterGasLiftTemperatureCorrection.TemperatureCorrectionDepth});
+                AddCustomNodes(nodes, new [] {_gasLiftTemperatureCorrectionWriter.TemperatureCorrectionDepth});
             }
 
             InsertInbetweenMeasuredDataPoints(nodes, measuredDataPoints);
@@ -367,19 +367,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                     if (hasGasLiftTemperatureCorrection)
                     {
-                        if (DataHelper.AlmostEqual(node, _keywordWriterGasLiftTemperatureCorrection.TemperatureCorrectionDepth))
+                        if (DataHelper.AlmostEqual(node, _gasLiftTemperatureCorrectionWriter.TemperatureCorrectionDepth))
                         {
                             CreateDepthLine(sb, bore, sortedTrajectory, measuredDataPoints, node, temperatureLine, newNodes, isFirstOrLastNode, nodePressureAndTemperature);
                             sb.AppendLine();
-                            sb.AppendLine(_keywordWriterGasLiftTemperatureCorrection.PipeLineWithCorrectionKeyword);
+                            sb.AppendLine(_gasLiftTemperatureCorrectionWriter.PipeLineWithCorrectionKeyword);
                         }
                     }
 
                     CreateDepthLine(sb, bore, sortedTrajectory, measuredDataPoints, node, temperatureLine, newNodes, isFirstOrLastNode, nodePressureAndTemperature);
 
-                    if (_profileReportMap.ContainsKey(node))
+                    if (_prodXYWriters.ContainsKey(node))
                     {
-                        var profileLine = _profileReportMap[node].Invoke();
+                        var profileLine = _prodXYWriters[node].Invoke();
                         sb.AppendLine(profileLine);
                         sb.AppendLine();
                     }
@@ -417,7 +417,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private static void InsertInbetweenTrajectoryCoordinatesIncOffsets(LinkedList<Double> nodes, WellTrajectory wellTrajectory)
         {
-            if (wellTrajectory.SurveyType != WellSurveyTypes.None)
+            if (wellTrajectory.SurveyType != DeviationSurveyType.VerticalDeviation)
             {
                 foreach (var measurement in wellTrajectory.GetMeasurements())
                 {
@@ -435,7 +435,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 var mdValue = surveyLine.MeasuredDistance;
                 IEnumerable<TrajectoryMeasurement> sortedTrajectory = new List<TrajectoryMeasurement>();
-                if (wellTrajectory.SurveyType != WellSurveyTypes.None)
+                if (wellTrajectory.SurveyType != DeviationSurveyType.VerticalDeviation)
                 {
                     sortedTrajectory = WellTrajectory.GetSortedTrajectoryMeasurements(wellTrajectory);
                 }

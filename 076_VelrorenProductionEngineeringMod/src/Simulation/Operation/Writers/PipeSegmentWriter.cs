@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             if (DataHelper.AlmostEqual(startNode.MD, endNode.MD))
             {
-                return StringHelper.EmptyString;
+                return string.Empty;
             }
 
             StringBuilder result = new StringBuilder();
@@ -347,7 +347,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     writenItems.Remove(nodalTs);
                 }
             }
-            result.Append(GenerateSegmentLines(pkwInfo, sortedTrajs, startMD, nextMD, isReversed, startPPF, writenItems, temperatureProfilePoints));
+            result.Append(GenerateSegmentLines(pkwInfo, sortedTrajs, startMD, nextMD, isReversed, startPPF, null, writenItems, temperatureProfilePoints));
             return result.ToString();
         }
 
@@ -418,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         AddSepDiscard(stringBuilder);
                     }
 
-                    result.Append(this.GenerateProfileLines(item));
+                    result.Append(GenerateProfileLines(item));
                 }
                 else if (item is PCP)
                 {
@@ -452,21 +452,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         SSSV sssv = item as SSSV;
                         if (sssv != null)
                         {
-                            result.Append(this.GenerateProfileLines(sssv));
+                            result.Append(GenerateProfileLines(sssv));
                         }
                         else
                         {
                             Choke choke = item as Choke;
                             if (choke != null)
                             {
-                                result.Append(this.GenerateProfileLines(choke, choke.BeanSize));
+                                result.Append(GenerateProfileLines(choke));
                             }
                             else
                             {
                                 Injector injector = item as Injector;
                                 if (injector != null)
                                 {
-                                    result.Append(this.GenerateProfileLines(injector));
+                                    result.Append(GenerateProfileLines(injector));
                                 }
                                 else
                                 {
@@ -475,7 +475,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                                     {
                                         if (rootWellHead.IsAdvancedType())
                                         {
-                                            result.Append(this.GenerateProfileLines(flowControlValve));
+                                            result.Append(GenerateProfileLines(flowControlValve));
                                         }
                                     }
                                     else
@@ -483,20 +483,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                                         GasLiftInjection glv = item as GasLiftInjection;
                                         if (glv != null)
                                         {
-                                            result.Append(this.GenerateProfileLines(glv, rootWellHead.Network.Model));
+                                            result.Append(GenerateProfileLines(glv));
                                         }
                                         else
                                         {
                                             SpotReport spotReport = item as SpotReport;
                                             if (spotReport != null)
                                             {
-                                                result.Append(this.GenerateProfileLines(spotReport, this.Operation));
+                                                result.Append(GenerateProfileLines(spotReport, this.Operation));
                                             }
                                             else
                                             {
                                                 if (item is Equipment)
                                                 {
-                                                    result.Append(this.GenerateProfileLines(item));
+                                                    result.Append(GenerateProfileLines(item));
                                                 }
                                             }
                                         }

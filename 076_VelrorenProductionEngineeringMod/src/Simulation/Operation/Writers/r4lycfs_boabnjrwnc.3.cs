@@ -40,11 +40,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        }
                        break;
                    case PressureTempProfileOperation pressureTempProfileOperation:
-                       if (((PressureTempProfileOperation)Operation).CalculationVariableType != CalculationVariableType.enInletPressure && !double.IsNaN(pressureTempProfileOperation.InletPressure))
+                       if (((PressureTempProfileOperation)Operation).CalculationVariableType != CalcVariableType.calcInletPressure && !double.IsNaN(pressureTempProfileOperation.InletPressure))
                            INLETPRES = pressureTempProfileOperation.InletPressure;
                        break;
                    case SystemAnalysisOperation analysisOperation:
-                       if (((SystemAnalysisOperation)Operation).CalculationVariableType != CalculationVariableType.enInletPressure && !double.IsNaN(analysisOperation.InletPressure))
+                       if (((SystemAnalysisOperation)Operation).CalculationVariableType != CalcVariableType.calcInletPressure && !double.IsNaN(analysisOperation.InletPressure))
                            INLETPRES = analysisOperation.InletPressure;
                        break;
                    case VFPTablesOperation tablesOperation:
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 NuLogger.Error(string.Format((System.IFormatProvider)System.Globalization.CultureInfo.CurrentCulture, CoreResourceStrings.FlowpathNotFound, (object)wellHead.Name));
                 return new System.Tuple<int, string>(-1, uo_nv64rs8.jbnq_3_j4p0c3);
             }
-            jxx5eltqc9ff5gqaxr5zs8h4053kqaki6svz83i3s = new PipeKeywordWriter.KeywordWriterGasLiftTemperatureCorrection();
+            _gasLiftTemperatureCorrectionWriter = new PipeKeywordWriter.KeywordWriterGasLiftTemperatureCorrection();
 
             var profileLines = GenerateProfileLines(wellHead, source, globalFluids, measuredDataPoints,new System.Collections.Generic.Dictionary<ModelItem, bool>());
 
@@ -174,8 +174,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private Extension.FlowPathNodes.FlowPath AddUserDefinedNodes(Extension.FlowPathNodes.FlowPath flowPath)
         {
-            MemoryResidentEngine.bvz3nnyug9aa4irtu7i5 nodeInserter = new MemoryResidentEngine.bvz3nnyug9aa4irtu7i5(flowPath);
-            return nodeInserter.AddNodesToFlowPath(extirywp17_1ydkameuldi1b6);
+            MemoryResidentEngine.FlowPathNodeUpdater nodeInserter = new MemoryResidentEngine.FlowPathNodeUpdater(flowPath);
+            return nodeInserter.AddNodesToFlowPath(_userDefinedInFlowPath);
         }
 
         private static bool ShouldProcessNode(Extension.FlowPathNodes.FlowPathNode currentNode, Extension.FlowPathNodes.FlowPathNode followingNode, System.Collections.Generic.IEnumerable<FlowLineSegmentsWriter> tubularWriters)
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
            Extension.FlowPathNodes.FlowPathNode nextNode;
            if (IsInjection(well))
            {
-               System.Tuple<int, string> adjustedWellHeadAndNodeDepth = zkpky9ddxp9d5nri1830(well);
+               System.Tuple<int, string> adjustedWellHeadAndNodeDepth = GenerateHangerLine(well);
                wellHeadNodeDepth = adjustedWellHeadAndNodeDepth.Item1;
                if (!well.IsAdvancedType())
                    profileLinesBuilder.AppendLine(adjustedWellHeadAndNodeDepth.Item2);
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                otherInFlowPath = otherInFlowPathClone;
            }
            System.Collections.Generic.IEnumerable<TrajectoryMeasurement> sortedSurveys = (System.Collections.Generic.IEnumerable<TrajectoryMeasurement>)new System.Collections.Generic.List<TrajectoryMeasurement>();
-           if (well.DefaultBorehole.Trajectory.SurveyType != TrajectorySurveyType.NoSurvey)
+           if (well.DefaultBorehole.Trajectory.SurveyType != DeviationSurveyType.VerticalDeviation)
                sortedSurveys = WellTrajectory.GetSortedTrajectoryMeasurements(well.DefaultBorehole.Trajectory);
 
            bool isDualGasLift = longestFlowPathWithMostNode.Count == 2 && longestFlowPathWithMostNode[0] is Extension.FlowPathNodes.GasLiftInjectionValvePathNode &&
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                bool? flowDirectionFromNode = longestFlowPathWithMostNode.GetFlowDirectionFromNode(node);
                bool isFullFlowDirection = flowDirectionFromNode.GetValueOrDefault();
 
-               if (System.Linq.Enumerable.Contains(hcin5a79ois26up827n, node.FlowPathNodeType))
+               if (System.Linq.Enumerable.Contains(EquipmentNodeTypes, node.FlowPathNodeType))
                {
                    if (!visitedItems.ContainsKey(node.ParentObject))
                    {
@@ -270,12 +270,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        {
                            Extension.FlowPathNodes.FlowPathNode espNode = node.Clone();
                            var position = Extension.FlowPathNodes.FlowPathNodeExtension.GetExtraTubingNodeMdWhenAtTubingDepth(espNode);
-                           gdc4plr8q6rcz[position] = () =>
+                           _prodXYWriters[position] = () =>
                            {
                                System.Text.StringBuilder writingStringForEspBuilder = new System.Text.StringBuilder();
                                writingStringForEspBuilder.Append(GenerateWellEquipementProfileLines(espNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, espNode));
                                visitedItems[espNode.ParentObject] = true;
-                               gdc4plr8q6rcz.Remove(position);
+                               _prodXYWriters.Remove(position);
                                return writingStringForEspBuilder.ToString();
                            };
                        }
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        }
                    }
 
-                   if (y35w0h6jdeab138kjtuucga61i7(node))
+                   if (IsDistributedPerforationNode(node))
                    {
                        FlowLineSegmentsWriter tubulsWriter = new FlowLineSegmentsWriter(longestFlowPathWithMostNode, node, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
                        tubulsWriters.Add(tubulsWriter);
@@ -302,13 +302,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                {
                    if (IsInjection(well))
                        profileLinesBuilder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
-                   b4o4x2_zyxlh3n7nknenoyajcw(node, nextNode, visitedItems);
+                   FixSlidingSleeves(node, nextNode, visitedItems);
                    visitedItems[node.ParentObject] = true;
                }
                else if (node is Extension.FlowPathNodes.SlidingSleevePathNode)
                {
                    NamedItem slidingSleeveBase = node.ParentObject;
-                   b4o4x2_zyxlh3n7nknenoyajcw(node, nextNode, visitedItems);
+                   FixSlidingSleeves(node, nextNode, visitedItems);
                    if (slidingSleeveBase != null)
                        visitedItems[slidingSleeveBase] = true;
                }
@@ -320,9 +320,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        prohibitedTubingSections.ForEach(x => visitedItems.Remove(x));
                    }
                }
-               else if (node is MemoryResidentEngine.actdmryoin1z9gryqxoe75ri)
+               else if (node is MemoryResidentEngine.UserDefinedFlowPathNode)
                {
-                   MemoryResidentEngine.actdmryoin1z9gryqxoe75ri userDefinedFlowPathNode = node as MemoryResidentEngine.actdmryoin1z9gryqxoe75ri;
+                   MemoryResidentEngine.UserDefinedFlowPathNode userDefinedFlowPathNode = node as MemoryResidentEngine.UserDefinedFlowPathNode;
                    profileLinesBuilder.Append(userDefinedFlowPathNode.GenerateProfileLines());
                }
 
@@ -341,11 +341,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                                visitedItems[otherNode.ParentObject] = true;
                            }
 
-                           if (y35w0h6jdeab138kjtuucga61i7(otherNode))
+                           if (IsDistributedPerforationNode(otherNode))
                            {
                                Extension.FlowPathNodes.TubularFlowType currentFlowType = longestFlowPathWithMostNode.GetFlowTypeFromNode(node);
                                Extension.FlowPathNodes.TubularFlowType otherFlowType = flowPath.GetFlowTypeFromNode(otherNode);
-                               Extension.FlowPathNodes.TubularFlowType resultFlowType = vwy6zgian2x3f9f(currentFlowType, otherFlowType);
+                               Extension.FlowPathNodes.TubularFlowType resultFlowType = GetTsfIncrementallyFlowType(currentFlowType, otherFlowType);
                                FlowLineSegmentsWriter tubulsWriter = new FlowLineSegmentsWriter(longestFlowPathWithMostNode, otherNode, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
                                tubulsWriters.Add(tubulsWriter);
 
@@ -373,7 +373,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                }
                else
                {
-                   if (y35w0h6jdeab138kjtuucga61i7(node) || y35w0h6jdeab138kjtuucga61i7(nextNode))
+                   if (IsDistributedPerforationNode(node) || IsDistributedPerforationNode(nextNode))
                    {
                        Perforation perforation = node.ParentObject as Perforation ?? nextNode.ParentObject as Perforation;
                        DoubleRange perforatedInterval = new DoubleRange(perforation.Location.DownholeLocation.TopMeasuredDepth, perforation.Location.DownholeLocation.BottomMeasuredDepth);
@@ -398,7 +398,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                if(well.WellType == WellHepWellType.enDirectHydraulicsPipelineWell)
                {
-                   System.Tuple<int, string> adjustedWellHeadAndNodeDepth = zkpky9ddxp9d5nri1830(well);
+                   System.Tuple<int, string> adjustedWellHeadAndNodeDepth = GenerateHangerLine(well);
                    wellHeadNodeDepth = adjustedWellHeadAndNodeDepth.Item1;
                    profileLinesBuilder.AppendLine(adjustedWellHeadAndNodeDepth.Item2);
                }
@@ -415,7 +415,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
            WellHeatTransferWriter.Borehole = wellHead.DefaultBorehole;
            string str = WellHeatTransferWriter.GetTemperatureLine(measuredDepth, ambientTemperature, isWellheadDepth, true, GetWellTubingInfo(wellHead.DefaultBorehole), isAnnularFlow);
            System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-           stringBuilder.AppendFormat("/* Node with TVD = {0} {1} */", (object)x9fs6y_gk7k5wbdjz0agtx0.GetTVDFromMDString(measuredDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, sortedSurveys, true, "/* calculated */"), (object)str, (object)fzvvl5frwzw0e4t2tu7lj(measuredDepth, measuredDataPoints));
+           stringBuilder.AppendFormat("/* Node with TVD = {0} {1} */", (object)x9fs6y_gk7k5wbdjz0agtx0.GetTVDFromMDString(measuredDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, sortedSurveys, true, "/* calculated */"), (object)str, (object)GetNodeMeasuredDataPointsString(measuredDepth, measuredDataPoints));
            stringBuilder.AppendLine();
            return stringBuilder.ToString();
        }

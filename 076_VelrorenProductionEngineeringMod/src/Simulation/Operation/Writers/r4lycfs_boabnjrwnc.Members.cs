@@ -1,6 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
+using System.Text;
+using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
+using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance;
 using Velroren.Production.Engineering.Model.Infrastructure;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
@@ -10,6 +16,159 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     {
         /// <summary>Text written where a report header would stand; the header itself is hidden.</summary>
         private const string hhlf3iqjpy2s1uu9z3q8n = "";
+
+        /// <summary>The flow path nodes whose item the well profile writes as equipment.</summary>
+        private static readonly FlowPathNodeType[] EquipmentNodeTypes =
+        {
+            FlowPathNodeType.Perforation, FlowPathNodeType.OtherEquipment, FlowPathNodeType.Esp, FlowPathNodeType.Fcv, FlowPathNodeType.GasLiftValve
+        };
+
+        /// <summary>The model calibration reads its inlet pressure from the calibration data.</summary>
+        private bool t7j_p6peekxn1tuc6za1jplmee4 => Operation is ModelCalibrationOperation;
+
+        /// <summary>The operations whose pumps the profile plots with their PVT.</summary>
+        private HashSet<Type> PvtPlotOnOperations => _profileOperationTypes;
+
+        /// <summary>The lines of the layers of an advanced well's branch, written after its perforation.</summary>
+        public Action<StringBuilder> PerforationLayerLineFunc { get; set; }
+
+        /// <summary>Lines the writer generates for program equipment, written with the branch's PVT lines.</summary>
+        private readonly StringBuilder _programGeneratedInputs = new StringBuilder();
+
+        private static bool IsPerforationNode(FlowPathNode node)
+        {
+            return node is PerforationFlowPathNode;
+        }
+
+        /// <summary>A node of a distributed completion, whose segment lines the perforation segment writer writes.</summary>
+        private static bool IsDistributedPerforationNode(FlowPathNode node)
+        {
+            return node is PerforationFlowPathNode perforationNode && perforationNode.IsDistributedCompletionNode;
+        }
+
+        private bool IsSegmentActiveObject(Perforation perforation)
+        {
+            return perforation != null && IsActive(perforation);
+        }
+
+        /// <summary>The tubing strings of the borehole in its current configuration.</summary>
+        private static IEnumerable<WellString> GetDownholeStrings(ref WellString wellString, ref Borehole borehole)
+        {
+            borehole = borehole ?? wellString?.Borehole;
+            return borehole == null ? Enumerable.Empty<WellString>() : borehole.TubingWellStringsForCurrentConfiguration;
+        }
+
+        private IEquipmentProfileLineGenerator GetEquipmentProfileLineGenerator(NamedItem item)
+        {
+            return item.GetKeywordWriter(this);
+        }
+
+        /// <summary>The completion lines of a perforation, by the writer of its completion model, and the layers of its branch.</summary>
+        private string GeneratePerforationProfileLine(Perforation perforation, Borehole borehole, Model model, IEnumerable<TrajectoryMeasurement> sortedSurveys, FlowPathNode node)
+        {
+            var writer = CompletionWriter.g1r94qq_d172o0n4.CreateInstance(Operation, perforation, MainCodeItems, _engineUIDGenerator, _keywordInfoMap, IgnoreInactive);
+            var sb = new StringBuilder();
+            if (writer != null)
+            {
+                IBoundaryPairExtension condition = null;
+                boundaryConditions?.TryGetValue(perforation, out condition);
+                writer.BoundaryCondition = condition;
+                writer.PerforationName = perforation.Name;
+                sb.Append(writer.GenerateFullInputLines(perforation));
+                CopyReferencedFiles(writer);
+            }
+            PerforationLayerLineFunc?.Invoke(sb);
+            return sb.ToString();
+        }
+
+        /// <summary>The pump writers' referenced files (pump curves) go with the operation's input.</summary>
+        private void AddPlotsForWellPumpsForParametricRange(uo_nv64rs8 pumpWriter)
+        {
+            CopyReferencedFiles(pumpWriter);
+        }
+
+        /// <summary>A unique name of at most eight letters for a plug-in's file among the names already used.</summary>
+        private static string GetSelectPluginFile(UserProfileEntryPoint entryPoint, List<string> usedNames)
+        {
+            if (entryPoint == null)
+            {
+                return string.Empty;
+            }
+            var name = System.IO.Path.GetFileNameWithoutExtension(entryPoint.GetPluginFileName() ?? entryPoint.Name ?? string.Empty).ToLower();
+            name = name.Length > 8 ? name.Substring(0, 8) : name;
+            var unique = name;
+            for (var i = 1; usedNames.Contains(unique); i++)
+            {
+                var suffix = i.ToString(CultureInfo.InvariantCulture);
+                unique = (name.Length + suffix.Length > 8 ? name.Substring(0, 8 - suffix.Length) : name) + suffix;
+            }
+            return unique;
+        }
+
+        /// <summary>The path of a nodal analysis: from the producer's deepest active inflow along its branch.</summary>
+        private static IEnumerable<NamedItem> GenerateActivePathFromProducerDeepestInflow(NodalAnalysisOperation operation, Network network, MeasurementPoint point)
+        {
+            return FindSingleBranchFlowPath(operation, network).ToList();
+        }
+
+        /// <summary>
+        /// The profile lines of the items of a branch, in the order of the path: a well by its flow
+        /// paths (or the advanced well's given profile), a perforation by its completion writer,
+        /// any other item by its keyword writer or item writer. The PVT lines are the program
+        /// generated lines; there is no operation file.
+        /// </summary>
+        private string GenerateBranchLinesFromNamedItems(IEnumerable<NamedItem> path, IEnumerable<MeasuredDataPoint> measuredDataPoints, ref HashSet<Fluid> usedFluidSet,
+            out string opFileName, out string branchPvt, out string branchLines, AdvancedWellProfileLineProvider profileProvider)
+        {
+            opFileName = null;
+            var sb = new StringBuilder();
+            var lines = new StringBuilder();
+            foreach (var item in path.Where(i => i != null && IsActive(i)))
+            {
+                switch (item)
+                {
+                    case WellHead wellHead when profileProvider != null:
+                        _wellProfileLines[wellHead] = profileProvider.ProfileLine;
+                        lines.Append(profileProvider.InletLine);
+                        sb.Append(profileProvider.ProfileLine.Item2);
+                        sb.Append(profileProvider.GasliftLine);
+                        break;
+                    case WellHead wellHead:
+                        var profile = GenerateWellProfileLines(wellHead, false, usedFluidSet, measuredDataPoints);
+                        _wellProfileLines[wellHead] = profile;
+                        sb.Append(profile.Item2);
+                        break;
+                    case Perforation perforation:
+                        sb.Append(GeneratePerforationProfileLine(perforation, perforation.WellString?.Borehole, Model, Enumerable.Empty<TrajectoryMeasurement>(), null));
+                        break;
+                    case SpotReport spotReport:
+                        sb.Append(GenerateProfileLines(spotReport, Operation));
+                        break;
+                    default:
+                        var generator = item.GetKeywordWriter(this);
+                        sb.Append(generator != null ? generator.GenerateLine() : GenerateProfileLines(item));
+                        break;
+                }
+            }
+            branchPvt = _programGeneratedInputs.ToString();
+            branchLines = lines.ToString();
+            return sb.ToString();
+        }
+
+        /// <summary>The common objects (property name, object name) whose sensitivity keywords a pipe line carries.</summary>
+        private readonly Dictionary<string, string> commonObjectAppender = new Dictionary<string, string>();
+
+        /// <summary>A line written under a depth node of the well profile.</summary>
+        private static void WriteDepthLine(System.Text.StringBuilder sb, string line)
+        {
+            sb.AppendLine(line);
+        }
+
+        /// <summary>A distributed (horizontal) completion is entered along its length: its flow starts at its bottom.</summary>
+        private static bool IsPerforationLowAngleOrGravityPack(Perforation perforation)
+        {
+            return perforation.IsDistributedCompletion();
+        }
 
         /// <summary>
         /// The options of a branch line that carry the rate constraint of its boundary node: each rate

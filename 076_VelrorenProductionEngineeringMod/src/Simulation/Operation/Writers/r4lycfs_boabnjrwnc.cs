@@ -327,7 +327,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 WriteGeothermalOption(ef, geothermalModel);
             }
 
-            if (this.Model.DefaultErosionModel == ErosionModel.API14E)
+            if (this.Model.DefaultErosionModel == ErosionModel.API14e)
             {
                 ef.AppendLine(Strings.Writer_ErosionalVelocityConstant +
                               EnumHelper.EnumMemberValue(this.Model.DefaultErosionModel) +
@@ -436,7 +436,7 @@ ENDOPTI
             List<string> result = pluginService.ConfiguredEntryPoints.OfType<UserProfileEntryPoint>()
                 .Select(r => r.Name.Substring(0, r.Name.Length >= 8 ? 8 : r.Name.Length).ToLower()).ToList();
             List<string> hasOptionPlugins = new List<string>();
-            foreach (var entryPoint in pluginService.ConfiguredEntryPoints.OfType<UserProfileEntryPoint>().Where(x => x.LinkageInfo == EntryPointKind.Model || x.LinkageInfo == EntryPointKind.NetworkModel))
+            foreach (var entryPoint in pluginService.ConfiguredEntryPoints.OfType<UserProfileEntryPoint>().Where(x => x.LinkageInfo == LinkageInfo.UserProfile31 || x.LinkageInfo == LinkageInfo.UserProfile32))
             {
                 string filename;
                 if(entryPoint.IsSelected)
@@ -445,7 +445,7 @@ ENDOPTI
                     string nameOnly = GetSelectPluginFile(entryPoint, result);
                     result.Add(nameOnly);
                     pluginLines.Add(entryPoint.GenerateInputLines(nameOnly));
-                    if (entryPoint.LinkageInfo == EntryPointKind.Model)
+                    if (entryPoint.LinkageInfo == LinkageInfo.UserProfile31)
                     {
                         pluginLines.Add(entryPoint.GenerateUserProfileOptionInputLines(nameOnly));
                     }
@@ -457,7 +457,7 @@ ENDOPTI
                         
                         var optionplugin =
                             pluginService.ConfiguredEntryPoints.OfType<UserProfileEntryPoint>().FirstOrDefault(
-                                x => x.LinkageInfo == EntryPointKind.ModelOption && x.GetPluginFileName() == filename);
+                                x => x.LinkageInfo == LinkageInfo.UserProfile33 && x.GetPluginFileName() == filename);
 
                         string pluginName = GetSelectPluginFile(optionplugin, result);
                         result.Add(pluginName);

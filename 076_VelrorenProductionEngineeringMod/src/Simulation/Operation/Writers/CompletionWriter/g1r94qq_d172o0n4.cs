@@ -66,37 +66,37 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             switch (perforation.CompModel)
             {
                 case DarcyCompletionModel model:
-                    correlationWriter = new fbez6jmzinwblsxykszsm(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new DarcyCompletionWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case BackPressureCompletionModel model:
                     correlationWriter = new euozujet1g50h0r7gz4j5i1y76ge(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case DistributedCompletionModel model:
-                    correlationWriter = new h8xedw6uph786g2dekfz361vokr(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new DistributedCompletionWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case FetkovitchEquationModel model:
-                    correlationWriter = new eg5an60nsfx8yyozm786jwmx0(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new FetkovitchCompletionWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case ForchheimerCompletionModel model:
-                    correlationWriter = new ciin3ygpgmxatneaxxuf87lmzfy(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new ForchheimerCompletionWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case HydraulicFractureCompletionModel model:
-                    correlationWriter = new d8_fg58a76owj5siemq5r4wekhqif0ef6(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new HydraulicFractureWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case JonesCompletionModel model:
-                    correlationWriter = new kc9hbsauia5ushrrbixh_(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new JonesGasWaterWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case PIModel model:
-                    correlationWriter = new fhkhp_7ki702nrrlev(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new PISimplifiedWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case VogelModel model:
-                    correlationWriter = new r4ncnirpb4rfkhpbznqrj(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new VogelModelContainerWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case MultiPointIPRModel model:
-                    correlationWriter = new sagrthvwbb19htuvwadac0abrlzls(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new MultiPointWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
                 case TrilinearTransientModel model:
-                    correlationWriter = new gs8mjq9eqvfm3twcz9ks7vgak(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
+                    correlationWriter = new TrilinearTransientContainerWriter(operation, mainCodeItems, generator, keywordInfos, ignoreInactive);
                     break;
             }
 

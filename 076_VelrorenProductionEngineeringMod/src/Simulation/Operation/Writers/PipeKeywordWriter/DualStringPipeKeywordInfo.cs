@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     return false;
                 }
 
-                if (FlowTypeCalculator.TubingSectionsType != TubingSectionsType.DualString)
+                if (FlowTypeCalculator.TubingSectionsType != TubingSectionsType.SecondTubing)
                 {
                     return false;
                 }

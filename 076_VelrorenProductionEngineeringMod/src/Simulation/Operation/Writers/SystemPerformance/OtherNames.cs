@@ -201,3 +201,13 @@ global using SubModelHeaderWriter = Velroren.Production.Engineering.Model.Standa
 // The writers' shared lines (GetUnitSystemLine, WriteGeothermalOption, NewLine): BaseWriter.
 global using EngineWriterHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseWriter;
 global using WellsWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseWriter;
+// The MD/TVD conversions along a trajectory (GetTVDFromMD, GetMDFromTVD, GetTVDFromMDString): TvdConverter.
+global using TrajectoryDepthConverter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
+global using TrajectoryCommon = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
+global using WellPathUtility_Spatial = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
+global using x9fs6y_gk7k5wbdjz0agtx0 = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
+// The segment lines of a perforation between two flow path nodes (new(flowPath, node, nextNode, writer, surveys, visited, measuredData), GenerateSegmentLines).
+global using FlowLineSegmentsWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PerforationSegmentLinesGenerator;
+// The pump writers of the well equipment (new(operation, mainCodeItems, [lines,] uidGenerator, keywordInfo, ignoreInactive), GenerateFullInputLines, RecombineGasAtWellHead).
+global using PCPProfileLineGenerator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PcpFullInputWriter;
+global using RodProfileLineGenerator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.RodPumpWriter;
