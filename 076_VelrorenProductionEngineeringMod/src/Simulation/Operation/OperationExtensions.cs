@@ -11,7 +11,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
-    static class OperationExtensions
+    internal static class OperationExtensions
     {
         public static OperationStatus GetOperationStatus(this Velroren.Production.Engineering.Model.StandardDomain.Operation operation, IEnumerable<ISensitivityVariableExtension> sensitivities)
         {
@@ -110,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             return operationStatus;
         }
 
-        public static void AddSubCodeKeyword(IDictionary<string, string> subCodekeywords, int equipmentId, string unitMeasurementName, string mainCode, string subCode, string subCodevalue)
+        public static void AddSubCodeKeyword(this IDictionary<string, string> subCodekeywords, int equipmentId, string unitMeasurementName, string mainCode, string subCode, string subCodevalue)
         {
             if (subCodekeywords != null)
             {
@@ -122,6 +122,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     subCodekeywords.Add(equipmentId.ToString() + "." + mainCode.ToLower() + "." + subCode.ToLower(), value);
                 }
             }
+        }
+
+        /// <summary>
+        /// Keeps the sub code keyword also under the operation itself, where the operation's own
+        /// lines (the tracked pressure, the nodal analysis header, the sensitivity lines) look it up.
+        /// </summary>
+        public static void AddTrackPressureLine(Velroren.Production.Engineering.Model.StandardDomain.Operation operation, IBaseVariable variable,
+            IDictionary<string, string> subCodekeywords, string mainCode, string subCode, string subCodevalue)
+        {
+            AddSubCodeKeyword(subCodekeywords, operation.Id, variable?.UnitMeasurementName ?? string.Empty, mainCode, subCode, subCodevalue);
+        }
+
+        /// <inheritdoc cref="AddTrackPressureLine"/>
+        public static void AddSensitivitySubCodeKeyword(Velroren.Production.Engineering.Model.StandardDomain.Operation operation, IBaseVariable variable,
+            IDictionary<string, string> subCodekeywords, string mainCode, string subCode, string subCodevalue)
+        {
+            AddTrackPressureLine(operation, variable, subCodekeywords, mainCode, subCode, subCodevalue);
+        }
+
+        /// <inheritdoc cref="AddTrackPressureLine"/>
+        public static void AddSubCodeKeywordForNodalHeader(Velroren.Production.Engineering.Model.StandardDomain.Operation operation, IBaseVariable variable,
+            IDictionary<string, string> subCodekeywords, string mainCode, string subCode, string subCodevalue)
+        {
+            AddTrackPressureLine(operation, variable, subCodekeywords, mainCode, subCode, subCodevalue);
         }
 
         internal static void SetWellInflowControlParam(SingleBranchOperation operation, ISensitivityVariableExtension sens, IDictionary<string, string> subCodekeywords, string main, string sub, string subValue)

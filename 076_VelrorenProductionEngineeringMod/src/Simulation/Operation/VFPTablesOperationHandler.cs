@@ -11,6 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     using System.Globalization;
     using System.Linq;
     using System.Text;
+    using Constants = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.VFPTablesConstants;
 
     internal class VFPTablesOperationHandler : OperationHandler<VFPTablesOperation>
     {

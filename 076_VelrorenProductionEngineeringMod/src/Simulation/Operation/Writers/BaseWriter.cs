@@ -42,6 +42,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         public const string SiLine = "UNITS\tinput = ENG output = SI";
         public const string EngLine = "UNITS\tinput = ENG output = ENG";
         public const string SepDiscard = "injfluid\tuse = *sep_discard";
+        /// <summary>The character that starts a comment line of the written input.</summary>
+        public const string CommentCharacter = "!";
         /// <summary>The end of a line of the written input.</summary>
         public static readonly string NewLine = Environment.NewLine;
 

@@ -211,3 +211,18 @@ global using FlowLineSegmentsWriter = Velroren.Production.Engineering.Model.Stan
 // The pump writers of the well equipment (new(operation, mainCodeItems, [lines,] uidGenerator, keywordInfo, ignoreInactive), GenerateFullInputLines, RecombineGasAtWellHead).
 global using PCPProfileLineGenerator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PcpFullInputWriter;
 global using RodProfileLineGenerator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.RodPumpWriter;
+// The operations' sub code keyword book (AddSubCodeKeyword, AddTrackPressureLine, ...): OperationExtensions.
+global using SubCodeKeywordHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationExtensions;
+global using OperationInputFileWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationExtensions;
+global using OperationInputHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationExtensions;
+global using SubCodesKeywordUpdater = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationExtensions;
+// The writers' shared lines under another name (CommentCharacter, GetUnitSystemLine, WriteGeothermalOption): BaseWriter.
+global using KeywordWriterHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseWriter;
+// The operation input writer (new(operation, mainCodeItems, outputVariables, ignoreInactive), NumCases, GenerateNodalAnalysisInputLines).
+global using OperationFileWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+// The nodal analysis limits (new(limits), MaxRateValue, MaxRateMeasurement): NodalAnalysisLimitsHelper.
+global using OperationLimitHelper = Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals.NodalAnalysisLimitsHelper;
+global using VFPTableWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using SingleBranchInputFormatWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using OperationDataTransfer = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using LimitsMaxRate = Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals.NodalAnalysisLimitsHelper;
