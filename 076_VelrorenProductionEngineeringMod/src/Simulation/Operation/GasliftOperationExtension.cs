@@ -915,7 +915,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             var profType = operation.ProdPressCurveType;
             if (profType == ProdPressureCurveType.Static)
-                return ProductionProfileType.STATIC;
+                return ProductionProfileType.EquilibriumCurve;
             throw new Exception("Unexpected Data");
         }
         private static CalculationMode GetCalcMode(IDipOperation operation)
@@ -923,13 +923,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             switch (operation.SolutionPointType)
             {
                 case SolutionPointType.InjectionPressure:
-                    return CalculationMode.Solve_Injection_Pressure;
+                    return CalculationMode.CalculateInjectionGasPressure;
                 case SolutionPointType.InjectionRate:
-                    return CalculationMode.Solve_Injection_Rate;
+                    return CalculationMode.CalculateInjectionGasRate;
                 case SolutionPointType.LiquidProdRate:
-                    return CalculationMode.Solve_Production_Rate;
+                    return CalculationMode.CalculateLiquidProductionRate;
                 case SolutionPointType.ReservoirPressure:
-                    return CalculationMode.Solve_Reservoir_Pressure;
+                    return CalculationMode.CalculateReservoirPressure;
                 default:
                     throw new Exception("Unhandled Data");
             }

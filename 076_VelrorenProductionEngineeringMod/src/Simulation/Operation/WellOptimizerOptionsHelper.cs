@@ -169,10 +169,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 this.m_Request.initial_pressure_guess.value = ToEngineUnit(UnitMeasurementNames.Pressure, this.m_Operation.InitialWellheadPressure);
                 this.m_Request.initial_pressure_guess.type = this.m_Operation.UseLastKnownWellheadPressures ?
-                InitialPressureGuessType.FIRST_HALF_EPS : InitialPressureGuessType.USER_SELECTED;
+                InitialPressureGuessType.NetworkSolveSpecified : InitialPressureGuessType.GlobalValue;
             }
 
-            this.m_Request.initial_control_guess_type = this.m_Operation.UseCurrentControlParameters ? InitialControlGuessType.CURRENT : InitialControlGuessType.MIDDLE;
+            this.m_Request.initial_control_guess_type = this.m_Operation.UseCurrentControlParameters ? InitialControlGuessType.NetworkModelSpecified : InitialControlGuessType.CalculatedFromWellCurves;
         }
 
         private Options EngineOptions

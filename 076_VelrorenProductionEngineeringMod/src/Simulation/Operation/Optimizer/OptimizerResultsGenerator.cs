@@ -29,30 +29,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var localConstraint = operation.LocalConstraints.FirstOrDefault(c => c.BoundaryNode.DurableId == well.DurableId);
             if (localConstraint == null)
             {
-                return ControlVariableType.off;
+                return ControlVariableType.NoControl;
             }
 
             if (localConstraint.IsGaslift)
             {
-                return ControlVariableType.gaslift;
+                return ControlVariableType.GasLiftRate;
             }
 
             if (localConstraint.IsEsp)
             {
-                return ControlVariableType.esp;
+                return ControlVariableType.ESPSpeed;
             }
 
             if (localConstraint.IsPcp)
             {
-                return ControlVariableType.pcp;
+                return ControlVariableType.PCPSpeed;
             }
 
             if (localConstraint.IsChoke)
             {
-                return ControlVariableType.choke;
+                return ControlVariableType.ChokeBeanSize;
             }
 
-            return ControlVariableType.gaslift;
+            return ControlVariableType.GasLiftRate;
         }
 
         public static TaskExecution CreateNewResult(IOperationExtension operation, string operationType)
@@ -173,13 +173,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             switch (controlVariableType)
             {
-                    case ControlVariableType.choke: return JetBrains.Annotations.dh17u8.mf5ztghr("\u0380βλη{Χ", 36530);
-                    case ControlVariableType.gaslift: return JetBrains.Annotations.dh17u8.mf5ztghr("τΣϱηϪΛξί", 46139);
-                    case ControlVariableType.esp: return JetBrains.Annotations.dh17u8.mf5ztghr("φΡΩϰ{Χ", 46595);
-                    case ControlVariableType.pcp: return JetBrains.Annotations.dh17u8.mf5ztghr("ΧΓΪϰ{Χ", 47511);
+                    case ControlVariableType.ChokeBeanSize: return JetBrains.Annotations.dh17u8.mf5ztghr("\u0380βλη{Χ", 36530);
+                    case ControlVariableType.GasLiftRate: return JetBrains.Annotations.dh17u8.mf5ztghr("τΣϱηϪΛξί", 46139);
+                    case ControlVariableType.ESPSpeed: return JetBrains.Annotations.dh17u8.mf5ztghr("φΡΩϰ{Χ", 46595);
+                    case ControlVariableType.PCPSpeed: return JetBrains.Annotations.dh17u8.mf5ztghr("ΧΓΪϰ{Χ", 47511);
                     default:
                         throw new ArgumentOutOfRangeException();
-                case ControlVariableType.off:
+                case ControlVariableType.NoControl:
                 return JetBrains.Annotations.dh17u8.mf5ztghr("\u0383νΠνΞΤ", 44308);
             }
         }
@@ -188,11 +188,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             switch (curveVariableType)
             {
-                    case CurveVariableType.none: return JetBrains.Annotations.dh17u8.mf5ztghr("\u0383νΠνΞΤ", 44308);
-                case CurveVariableType.rate:
+                    case CurveVariableType.NoCurveVar: return JetBrains.Annotations.dh17u8.mf5ztghr("\u0383νΠνΞΤ", 44308);
+                case CurveVariableType.LiquidRateCurveVar:
                         case CurveVariableType.pressure: return JetBrains.Annotations.dh17u8.mf5ztghr("\u0380Ωλ", 30127);
                     case CurveVariableType.watercut: return JetBrains.Annotations.dh17u8.mf5ztghr("ΣΒΤηΚΠβ", 46139);
-                    case CurveVariableType.power: return JetBrains.Annotations.dh17u8.mf5ztghr("φΡΫηԑΛζΤϰΣ", 56282);
+                    case CurveVariableType.PowerCurveVar: return JetBrains.Annotations.dh17u8.mf5ztghr("φΡΫηԑΛζΤϰΣ", 56282);
                     default:
                         throw new ArgumentOutOfRangeException(JetBrains.Annotations.dh17u8.mf5ztghr("\u0382ΟΪλΠν΋γεηϰΥηΪη", 36689), (object)curveVariableType, (string)null);
             }
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                     object resultValue = result.value;
 
-                    if (variableType.value_type == ValueType.real)
+                    if (variableType.value_type == ValueType.Real)
                     {
                         resultValue = ConvertNaN(result.value);
                     }
@@ -311,7 +311,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                 // Save point results
                 var pointResults = equip.point_results.ToList();
-                var outletPoint = pointResults.Find(x => x.locator == PointLocator.outlet);
+                var outletPoint = pointResults.Find(x => x.locator == PointLocator.GeomEnd);
 
                 // Without point results only wells are saved, flagged as not alive
                 if (outletPoint == null)
@@ -348,7 +348,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                     object resultValue = result.value;
 
-                    if (variableType.value_type == ValueType.real)
+                    if (variableType.value_type == ValueType.Real)
                     {
                         resultValue = ConvertNaN(result.value);
                     }
@@ -379,19 +379,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 string curvevarControlType;
                 switch (controlVariableType)
                 {
-                    case ControlVariableType.choke:
+                    case ControlVariableType.ChokeBeanSize:
                         curvevarControlType = JetBrains.Annotations.dh17u8.mf5ztghr("", 55767);
                         break;
-                    case ControlVariableType.esp:
+                    case ControlVariableType.ESPSpeed:
                         curvevarControlType = JetBrains.Annotations.dh17u8.mf5ztghr("", 45825);
                         break;
-                    case ControlVariableType.gaslift:
+                    case ControlVariableType.GasLiftRate:
                         curvevarControlType = JetBrains.Annotations.dh17u8.mf5ztghr("", 49529);
                         break;
-                    case ControlVariableType.pcp:
+                    case ControlVariableType.PCPSpeed:
                         curvevarControlType = JetBrains.Annotations.dh17u8.mf5ztghr("", 39231);
                         break;
-                    case ControlVariableType.off:
+                    case ControlVariableType.NoControl:
                         curvevarControlType = JetBrains.Annotations.dh17u8.mf5ztghr("", 50090);
                         break;
                     default:
@@ -423,13 +423,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             switch (GetControlVariableType(well, operation))
             {
-                case ControlVariableType.choke:
+                case ControlVariableType.ChokeBeanSize:
                         return new Tuple<string, string>(JetBrains.Annotations.dh17u8.mf5ztghr("", 11174), JetBrains.Annotations.dh17u8.mf5ztghr("\u0380βλρ", 36530));
-                case ControlVariableType.esp:
+                case ControlVariableType.ESPSpeed:
                         return new Tuple<string, string>(JetBrains.Annotations.dh17u8.mf5ztghr("", 46595), JetBrains.Annotations.dh17u8.mf5ztghr("φΡΩϰ", 46595));
-                case ControlVariableType.gaslift:
+                case ControlVariableType.GasLiftRate:
                         return new Tuple<string, string>(JetBrains.Annotations.dh17u8.mf5ztghr("", 23383), JetBrains.Annotations.dh17u8.mf5ztghr("φλΠη", 46139));
-                case ControlVariableType.pcp:
+                case ControlVariableType.PCPSpeed:
                         return new Tuple<string, string>(JetBrains.Annotations.dh17u8.mf5ztghr("", 46701), JetBrains.Annotations.dh17u8.mf5ztghr("Χ΢ϬΪ", 47511));
                 default:
                     return new Tuple<string, string>(string.Empty, string.Empty);
@@ -525,13 +525,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             switch (variableType.value_type)
             {
-                case ValueType.textual:
+                case ValueType.String:
                     resultItems.Add(resultService.CreateScalarDataItem(variableType.name, resultType,
                         namedEquipment.DurableId.Instance, "",
                         variableType.measurement, (string)resultValue));
                     break;
 
-                case ValueType.real:
+                case ValueType.Real:
                     double convertedValue = OptimizerUnitConverter.ConvertValueToSI(variableType.measurement, (double)resultValue);
                     var variableName = variableType.name;
 
@@ -546,7 +546,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                     break;
 
-                case ValueType.integer:
+                case ValueType.Integer:
                     //// Export Integer Data
                     resultValue =
                         (int)OptimizerUnitConverter.ConvertValueToSI(variableType.measurement, (double)resultValue);
@@ -734,7 +734,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 {
                     var pointResults = equipment.point_results.ToList();
 
-                    PointResult point = pointResults.Find(x => x.locator == PointLocator.outlet);
+                    PointResult point = pointResults.Find(x => x.locator == PointLocator.GeomEnd);
                     if (point == null)
                     {
                         continue;

@@ -33,81 +33,81 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
           if (DataHelper.IsNotNaN(constraint.MaxLiquidRate))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.LIQUID,
+              variable = ConstraintVariableType.LiquidRateConstraint,
               value = ToEngineValue(nameof (LocalConstraintItem.MaxLiquidRate), constraint.MaxLiquidRate)
             };
           if (DataHelper.IsNotNaN(constraint.MaxWaterRate))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.WATER,
+              variable = ConstraintVariableType.WaterRateConstraint,
               value = ToEngineValue(nameof (LocalConstraintItem.MaxWaterRate), constraint.MaxWaterRate)
             };
           if (DataHelper.IsNotNaN(constraint.MaxOilRate))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.OIL,
+              variable = ConstraintVariableType.OilRateConstraint,
               value = ToEngineValue(nameof (LocalConstraintItem.MaxOilRate), constraint.MaxOilRate)
             };
           if (DataHelper.IsNotNaN(constraint.MaxTotalGasRate))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.TOTAL_GAS,
+              variable = ConstraintVariableType.TotalGasRateConstraint,
               value = ToEngineValue(nameof (LocalConstraintItem.MaxTotalGasRate), constraint.MaxTotalGasRate)
             };
           if (DataHelper.IsNotNaN(constraint.MinTotalGasRate))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Min,
               uid = kvp.Key,
-              variable = ConstraintVariableType.TOTAL_GAS,
+              variable = ConstraintVariableType.TotalGasRateConstraint,
               value = ToEngineValue(nameof (LocalConstraintItem.MinTotalGasRate), constraint.MinTotalGasRate)
             };
           if (DataHelper.IsNotNaN(constraint.MaxGor))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.GOR,
+              variable = ConstraintVariableType.TotalGORConstraint,
               value = ToEngineValue(nameof (LocalConstraintItem.MaxGor), constraint.MaxGor)
             };
           if (isFlowline && DataHelper.IsNotNaN(constraint.MaxEvr))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.EROSION_VELOCITY_RATIO,
+              variable = ConstraintVariableType.ErosionalVelocityRatioConstraint,
               value = constraint.MaxEvr
             };
           if (isFlowline && DataHelper.IsNotNaN(constraint.MaxVelocity))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.MIXTURE_VELOCITY,
+              variable = ConstraintVariableType.VelocityConstraint,
               value = ToEngineValue(nameof (LocalConstraintItem.MaxVelocity), constraint.MaxVelocity)
             };
           if (DataHelper.IsNotNaN(constraint.MaxCo2))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.CO2_COMPOSITION,
+              variable = ConstraintVariableType.CO2Constraint,
               value = ToEngineValue("Maxc02", constraint.MaxCo2)
             };
           if (DataHelper.IsNotNaN(constraint.MaxH2s))
             yield return new LocalConstraint()
             {
-              relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+              relation = ConstraintRelation.Max,
               uid = kvp.Key,
-              variable = ConstraintVariableType.H2S_COMPOSITION,
+              variable = ConstraintVariableType.H2SConstraint,
               value = ToEngineValue("Maxc02", constraint.MaxH2s)
             };
         }
@@ -134,82 +134,82 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
       if (DataHelper.IsNotNaN(constraintItem.MinLiquidRate))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Min,
           uid = uid,
-          variable = ConstraintVariableType.LIQUID,
+          variable = ConstraintVariableType.LiquidRateConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MinLiquidRate), constraintItem.MinLiquidRate)
         });
       if (DataHelper.IsNotNaN(constraintItem.MaxLiquidRate))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
-          variable = ConstraintVariableType.LIQUID,
+          variable = ConstraintVariableType.LiquidRateConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MaxLiquidRate), constraintItem.MaxLiquidRate)
         });
       if (DataHelper.IsNotNaN(constraintItem.MinTotalGasRate))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Min,
           uid = uid,
-          variable = ConstraintVariableType.TOTAL_GAS,
+          variable = ConstraintVariableType.TotalGasRateConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MinTotalGasRate), constraintItem.MinTotalGasRate)
         });
       if (DataHelper.IsNotNaN(constraintItem.MaxTotalGasRate))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
-          variable = ConstraintVariableType.TOTAL_GAS,
+          variable = ConstraintVariableType.TotalGasRateConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MaxTotalGasRate), constraintItem.MaxTotalGasRate)
         });
       if (DataHelper.IsNotNaN(constraintItem.MaxWaterRate))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
-          variable = ConstraintVariableType.WATER,
+          variable = ConstraintVariableType.WaterRateConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MaxWaterRate), constraintItem.MaxWaterRate)
         });
       if (DataHelper.IsNotNaN(constraintItem.MaxWellheadTemperature))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
-          variable = ConstraintVariableType.TEMPERATURE,
+          variable = ConstraintVariableType.WellheadTemperatureConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MaxWellheadTemperature), constraintItem.MaxWellheadTemperature)
         });
       if (DataHelper.IsNotNaN(constraintItem.MaxDrawdownPressure))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
-          variable = ConstraintVariableType.DRAW_DOWN,
+          variable = ConstraintVariableType.DrawdownPressureDropConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MaxDrawdownPressure), constraintItem.MaxDrawdownPressure)
         });
       if (DataHelper.IsNotNaN(constraintItem.MinBubblePointPressure))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Min,
           uid = uid,
-          variable = ConstraintVariableType.PRESSURE_MARGIN,
+          variable = ConstraintVariableType.BubblePointMarginConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MinBubblePointPressure), constraintItem.MinBubblePointPressure)
         });
       if (DataHelper.IsNotNaN(constraintItem.MaxEvr))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
-          variable = ConstraintVariableType.EROSION_VELOCITY_RATIO,
+          variable = ConstraintVariableType.ErosionalVelocityRatioConstraint,
           value = constraintItem.MaxEvr
         });
       if (!DataHelper.IsNotNaN(constraintItem.MaxVelocity))
         return;
       optimizedWellData.local_constraints.Add(new LocalConstraint()
       {
-        relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+        relation = ConstraintRelation.Max,
         uid = uid,
-        variable = ConstraintVariableType.MIXTURE_VELOCITY,
+        variable = ConstraintVariableType.VelocityConstraint,
         value = ToEngineValue(nameof (LocalConstraintItem.MaxVelocity), constraintItem.MaxVelocity)
       });
     }
@@ -228,39 +228,39 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
       if (constraintItem.ForceStableFlow)
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.EQUAL_TO,
+          relation = ConstraintRelation.Equality,
           uid = uid,
-          variable = ConstraintVariableType.GLIFT_CASE_STABILITY_BOOL
+          variable = ConstraintVariableType.StableFlowConstraint
         });
       if (constraintItem.AlhanatiCheck && !wellHead.UseGasliftValve)
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
           value = 1.0,
-          relation = ConstraintRelation.EQUAL_TO,
+          relation = ConstraintRelation.Equality,
           uid = uid,
-          variable = ConstraintVariableType.GLIFT_CASE_STABILITY_INDEX_BOOL
+          variable = ConstraintVariableType.AlhanatiConstraint
         });
       if (DataHelper.IsNotNaN(constraintItem.MinGasliftRate))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Min,
           uid = uid,
-          variable = ConstraintVariableType.GAS_LIFT,
+          variable = ConstraintVariableType.GasLiftRateConstraint,
           value = ToEngineValue("MinGasliftRate", constraintItem.MinGasliftRate)
         });
       if (DataHelper.IsNotNaN(constraintItem.MaxGasliftRate))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
-          variable = ConstraintVariableType.GAS_LIFT,
+          variable = ConstraintVariableType.GasLiftRateConstraint,
           value = ToEngineValue("MaxGasliftRate", constraintItem.MaxGasliftRate)
         });
       if (!DataHelper.IsNotNaN(constraintItem.MaxChpForGasInjection) || !wellHead.UseGasliftValve)
         return;
       optimizedWellData.local_constraints.Add(new LocalConstraint()
       {
-        relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+        relation = ConstraintRelation.Max,
         uid = uid,
         variable = ConstraintVariableType.MAX_CHOKE_DELTAP_INJECTION,
         value = ToEngineValue("MaxChpForGasInjection", constraintItem.MaxChpForGasInjection)
@@ -279,12 +279,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         return;
 
       ConstraintVariableType variableType = constraintItem.IsEsp
-                                                       ? ConstraintVariableType.ESP_POWER
-                                                       : ConstraintVariableType.PCP_POWER;
+                                                       ? ConstraintVariableType.ESPPowerConstraint
+                                                       : ConstraintVariableType.PCPPowerConstraint;
       if (DataHelper.IsNotNaN(constraintItem.MinPower))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Min,
           uid = uid,
           variable = variableType,
           value = ToEngineValue(nameof (LocalConstraintItem.MinPower), constraintItem.MinPower)
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
       if (DataHelper.IsNotNaN(constraintItem.MaxPower))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
           variable = variableType,
           value = ToEngineValue(nameof (LocalConstraintItem.MaxPower), constraintItem.MaxPower)
@@ -300,34 +300,34 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
       if (constraintItem.IsEsp && DataHelper.IsNotNaN(constraintItem.MinFrequency))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Min,
           uid = uid,
-          variable = ConstraintVariableType.ESP_SPEED,
+          variable = ConstraintVariableType.ESPSpeedConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MinFrequency), constraintItem.MinFrequency)
         });
       if (constraintItem.IsEsp && DataHelper.IsNotNaN(constraintItem.MaxFrequency))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Max,
           uid = uid,
-          variable = ConstraintVariableType.ESP_SPEED,
+          variable = ConstraintVariableType.ESPSpeedConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MaxFrequency), constraintItem.MaxFrequency)
         });
       if (constraintItem.IsPcp && DataHelper.IsNotNaN(constraintItem.MinSpeed))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Min,
           uid = uid,
-          variable = ConstraintVariableType.DEEP_PUMP_SPEED,
+          variable = ConstraintVariableType.PCPSpeedConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MinSpeed), constraintItem.MinSpeed)
         });
       if (!constraintItem.IsPcp || !DataHelper.IsNotNaN(constraintItem.MaxSpeed))
         return;
       optimizedWellData.local_constraints.Add(new LocalConstraint()
       {
-        relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+        relation = ConstraintRelation.Max,
         uid = uid,
-        variable = ConstraintVariableType.DEEP_PUMP_SPEED,
+        variable = ConstraintVariableType.PCPSpeedConstraint,
         value = ToEngineValue(nameof (LocalConstraintItem.MaxSpeed), constraintItem.MaxSpeed)
       });
     }
@@ -346,18 +346,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
       if (DataHelper.IsNotNaN(constraintItem.MinBeanSize))
         optimizedWellData.local_constraints.Add(new LocalConstraint()
         {
-          relation = ConstraintRelation.GREATER_THAN_OR_EQUAL_TO,
+          relation = ConstraintRelation.Min,
           uid = uid,
-          variable = ConstraintVariableType.BEAN_SIZE,
+          variable = ConstraintVariableType.ChokeBeanConstraint,
           value = ToEngineValue(nameof (LocalConstraintItem.MinBeanSize), constraintItem.MinBeanSize)
         });
       if (!DataHelper.IsNotNaN(constraintItem.MaxBeanSize))
         return;
       optimizedWellData.local_constraints.Add(new LocalConstraint()
       {
-        relation = ConstraintRelation.LOWER_THAN_OR_EQUAL_TO,
+        relation = ConstraintRelation.Max,
         uid = uid,
-        variable = ConstraintVariableType.BEAN_SIZE,
+        variable = ConstraintVariableType.ChokeBeanConstraint,
         value = ToEngineValue(nameof (LocalConstraintItem.MaxBeanSize), constraintItem.MaxBeanSize)
       });
     }

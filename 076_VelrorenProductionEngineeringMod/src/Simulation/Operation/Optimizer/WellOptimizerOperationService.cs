@@ -788,14 +788,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             if (DataHelper.IsNaN(operation.GlobalInjectionRate)) return;
 
-            var relation = ConstraintRelation.equal_to;
+            var relation = ConstraintRelation.Equality;
             switch (operation.InjectionType)
             {
                 case OptimizerInjectionGasrateTypes.FixedInjectionGasrate:
-                    relation = ConstraintRelation.equal_to;
+                    relation = ConstraintRelation.Equality;
                     break;
                 case OptimizerInjectionGasrateTypes.MaximumInjectionGasrate:
-                    relation = ConstraintRelation.less_than_or_equal_to;
+                    relation = ConstraintRelation.Max;
                     break;
             }
 
@@ -805,7 +805,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 (
                     new GlobalConstraint()
                     {
-                        variable = ConstraintVariableType.total_gas_inj_rate,
+                        variable = ConstraintVariableType.GasLiftRateConstraint,
                         relation = relation,
                         value = injectionRate,
                         scope = groupUidMap[ControlVariableType.Injection]
@@ -828,13 +828,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             switch (operation.RateType)
             {
                 case OptimizerRateTypes.FixedGasrate:
-                    target_phase = TargetPhase.gas;
+                    target_phase = TargetPhase.TargetProducedGas;
                     break;
                 case OptimizerRateTypes.FixedLiquidrate:
-                    target_phase = TargetPhase.liquid;
+                    target_phase = TargetPhase.TargetLiquid;
                     break;
                 case OptimizerRateTypes.FixedOilrate:
-                    target_phase = TargetPhase.oil;
+                    target_phase = TargetPhase.TargetOil;
                     break;
             };
 
@@ -853,14 +853,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (DataHelper.IsNaN(operation.GlobalPower)) return;
 
 
-            var relation = ConstraintRelation.equal_to;
+            var relation = ConstraintRelation.Equality;
             switch (operation.PowerType)
             {
                 case OptimizerPowerTypes.FixedPower:
-                    relation = ConstraintRelation.equal_to;
+                    relation = ConstraintRelation.Equality;
                     break;
                 case OptimizerPowerTypes.MaximumPower:
-                    relation = ConstraintRelation.less_than_or_equal_to;
+                    relation = ConstraintRelation.Max;
                     break;
             };
 
@@ -876,7 +876,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 (
                     new GlobalConstraint()
                     {
-                        variable = ConstraintVariableType.table_power,
+                        variable = ConstraintVariableType.TotalPowerConstraint,
                         relation = relation,
                         value = power,
                         scope = gs
@@ -900,19 +900,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             var vs = allvs.ToList() ;
-            AddGlobalConstraint(ConstraintVariableType.total_gas_rate, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.RateStandardDesc, operation.MinimumTotalGasRate), vs, ConstraintRelation.greater_than_or_equal_to);
-            AddGlobalConstraint(ConstraintVariableType.total_gas_rate, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.RateStandardDesc, operation.MaximumTotalGasRate), vs, ConstraintRelation.less_than_or_equal_to);            
-            AddGlobalConstraint(ConstraintVariableType.produced_gas_rate, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.RateStandardDesc, operation.MaximumProducedGasRate), vs, ConstraintRelation.less_than_or_equal_to);
-            AddGlobalConstraint(ConstraintVariableType.water_rate, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.FlowratesExpressedAtStandardConditions, operation.MaximumWaterRate), vs, ConstraintRelation.less_than_or_equal_to);
-            AddGlobalConstraint(ConstraintVariableType.oil_rate, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.FlowratesExpressedAtStandardConditions, operation.MaximumOilRate), vs, ConstraintRelation.less_than_or_equal_to);
-            AddGlobalConstraint(ConstraintVariableType.liquid_rate, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.FlowratesExpressedAtStandardConditions, operation.MaximumLiquidRate), vs, ConstraintRelation.less_than_or_equal_to);
-            AddGlobalConstraint(ConstraintVariableType.gor, req, OptimizerUnitConverter.ConvertValueToEngine(@"GasOilRatio", operation.MaximumTotalGOR), vs, ConstraintRelation.less_than_or_equal_to);
-            AddGlobalConstraint(ConstraintVariableType.co2_mass_percent, req, OptimizerUnitConverter.ConvertValueToEngine(@"Percent", operation.MaximumCO2), vs, ConstraintRelation.less_than_or_equal_to);
-            AddGlobalConstraint(ConstraintVariableType.h2s_mass_percent, req, OptimizerUnitConverter.ConvertValueToEngine(@"Percent", operation.MaximumH2S), vs, ConstraintRelation.less_than_or_equal_to);
+            AddGlobalConstraint(ConstraintVariableType.TotalGasRateConstraint, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.RateStandardDesc, operation.MinimumTotalGasRate), vs, ConstraintRelation.Min);
+            AddGlobalConstraint(ConstraintVariableType.TotalGasRateConstraint, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.RateStandardDesc, operation.MaximumTotalGasRate), vs, ConstraintRelation.Max);            
+            AddGlobalConstraint(ConstraintVariableType.ProducedGasRateConstraint, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.RateStandardDesc, operation.MaximumProducedGasRate), vs, ConstraintRelation.Max);
+            AddGlobalConstraint(ConstraintVariableType.WaterRateConstraint, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.FlowratesExpressedAtStandardConditions, operation.MaximumWaterRate), vs, ConstraintRelation.Max);
+            AddGlobalConstraint(ConstraintVariableType.OilRateConstraint, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.FlowratesExpressedAtStandardConditions, operation.MaximumOilRate), vs, ConstraintRelation.Max);
+            AddGlobalConstraint(ConstraintVariableType.LiquidRateConstraint, req, OptimizerUnitConverter.ConvertValueToEngine(ModelUnits.FlowratesExpressedAtStandardConditions, operation.MaximumLiquidRate), vs, ConstraintRelation.Max);
+            AddGlobalConstraint(ConstraintVariableType.TotalGORConstraint, req, OptimizerUnitConverter.ConvertValueToEngine(@"GasOilRatio", operation.MaximumTotalGOR), vs, ConstraintRelation.Max);
+            AddGlobalConstraint(ConstraintVariableType.CO2Constraint, req, OptimizerUnitConverter.ConvertValueToEngine(@"Percent", operation.MaximumCO2), vs, ConstraintRelation.Max);
+            AddGlobalConstraint(ConstraintVariableType.H2SConstraint, req, OptimizerUnitConverter.ConvertValueToEngine(@"Percent", operation.MaximumH2S), vs, ConstraintRelation.Max);
 #endregion
         }
 
-        private static void AddGlobalConstraint(ConstraintVariableType variableType, WellOptimizerRequestMessage req, double d, IList<int> scope, ConstraintRelation relation = ConstraintRelation.less_than_or_equal_to)
+        private static void AddGlobalConstraint(ConstraintVariableType variableType, WellOptimizerRequestMessage req, double d, IList<int> scope, ConstraintRelation relation = ConstraintRelation.Max)
         {
             if (DataHelper.IsNaN(d)) return;
             req.global_constraints.Add
@@ -1062,7 +1062,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             bool resultok = true;
             var stat = OptimizerRunStatusTypes.Succeeded;
-            if (responseMessage == null || responseMessage.status == WellOptimizerStatus.failed)
+            if (responseMessage == null || responseMessage.status == WellOptimizerStatus.Fail)
             {
                 resultok = false;
                 stat = OptimizerRunStatusTypes.Failed;
