@@ -34,6 +34,21 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         /// may exist to assist external software, such as a Unit Test 
         /// harness, in analyzing the operation of the system.
         /// </summary>
-        Console
+        Console,
+
+        /// <summary>
+        /// Messages of the simulation results (fluid generation, result reading).
+        /// </summary>
+        Res,
+
+        /// <summary>
+        /// Messages with no category of their own.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// The category of messages that name none: the user's.
+        /// </summary>
+        Default = User
     }
 }

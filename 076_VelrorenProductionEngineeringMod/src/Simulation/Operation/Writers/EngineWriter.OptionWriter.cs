@@ -5,6 +5,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
     using Operation = Velroren.Production.Engineering.Model.StandardDomain.Operation;
+    using Keywords = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.WriterKeywords;
 
     public class OptionWriter
     {

@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
     using Operation = Velroren.Production.Engineering.Model.StandardDomain.Operation;
+    using Keywords = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.WriterKeywords;
 
     internal class PcpFullInputWriter : FullInputWriterBase
     {

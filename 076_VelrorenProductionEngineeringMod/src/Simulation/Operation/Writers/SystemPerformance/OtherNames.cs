@@ -226,3 +226,5 @@ global using VFPTableWriter = Velroren.Production.Engineering.Model.StandardDoma
 global using SingleBranchInputFormatWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
 global using OperationDataTransfer = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
 global using LimitsMaxRate = Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals.NodalAnalysisLimitsHelper;
+// The logger's namespace, named by its last part (Logger.LogCategories).
+global using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logger;

@@ -4,7 +4,7 @@
 // flag or separator its plain text.
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers
 {
-    internal static partial class Keywords
+    internal static class WriterKeywords
     {
         internal const string True = "true";
         internal const string False = "false";
