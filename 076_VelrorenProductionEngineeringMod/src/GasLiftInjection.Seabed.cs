@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                               StarfishQueryFactory);
                         if (vpcGasLiftValve == null)
                         {
-                            vpcGasLiftValve = QueryEntity<IImplVpcGasLiftValve>(query.TableReference, query,
+                            vpcGasLiftValve = QueryEntity<IImplVpcGasLiftValve>((ISimpleTableReference)query.TableReference, query,
                                                                       StarfishQueryFactory.CreateValueOperand(
                                                                               StarfishQueryFactory.
                                                                                       CreateDataValue(objectId,
@@ -257,7 +257,7 @@ internal GasLiftInjectionSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAc
 #region Methods
 internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 {
-if (!((GasLiftInjectionSeabedImplAccessor)GetImplAccessor<IImplGasLiftInjection>(DataSource)).CanDeleteGasLiftInjection(this))
+if (!((GasLiftInjectionSeabedImplAccessor)GetImplAccessor<IImplGasLiftInjection>(DataSource)).ExposedOnImplRemoving(this))
 {
 return false;
 }
