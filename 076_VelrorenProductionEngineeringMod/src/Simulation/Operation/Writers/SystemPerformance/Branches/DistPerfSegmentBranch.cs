@@ -224,8 +224,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             // Update coordinates/flow direction for this branch and its neighbors
-            Helper.UpdateFlowingNodePosition(branches, this, FromLabel, FromMd);
-            Helper.UpdateFlowingNodePosition(branches, this, ToLabel, ToMd);
+            SimulationBranchNodeHelper.UpdateFlowingNodePosition(branches, this, FromLabel, FromMd);
+            SimulationBranchNodeHelper.UpdateFlowingNodePosition(branches, this, ToLabel, ToMd);
         }
 
         private (bool hasOuterPerfInInnerSplitRange, PerforationPositionType) CheckDistPerfPositionTypeAroundTxTSplit(ISysPerformanceBranchCollection sysPerformanceBranchCollection)
