@@ -40,11 +40,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        }
                        break;
                    case PressureTempProfileOperation pressureTempProfileOperation:
-                       if (((PressureTempProfileOperation)Operation).CalculationVariableType != CalculationVariableType.enInletPressure && !double.IsNaN(pressureTempProfileOperation.InletPressure))
+                       if (((PressureTempProfileOperation)Operation).CalculationVariableType != CalcVariableType.calcInletPressure && !double.IsNaN(pressureTempProfileOperation.InletPressure))
                            INLETPRES = pressureTempProfileOperation.InletPressure;
                        break;
                    case SystemAnalysisOperation analysisOperation:
-                       if (((SystemAnalysisOperation)Operation).CalculationVariableType != CalculationVariableType.enInletPressure && !double.IsNaN(analysisOperation.InletPressure))
+                       if (((SystemAnalysisOperation)Operation).CalculationVariableType != CalcVariableType.calcInletPressure && !double.IsNaN(analysisOperation.InletPressure))
                            INLETPRES = analysisOperation.InletPressure;
                        break;
                    case VFPTablesOperation tablesOperation:
@@ -63,15 +63,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
            string pinletKeyword = string.Empty;
            if (ShouldWriteInletPressure())
                pinletKeyword = EngineHelper.Format(", P={0}{1}", UnitFactory.PressureUnits.Name, INLETPRES, GetSubCodeKeyword(subCodeObj.Id, ItemTypeGroup.SystemAnalysis, ItemTypeGroup.Global));
-           deckPhrase.AppendLine(string.Format("{0}{1}{2}{3}", (object)tKeyword, (object)pinletKeyword, (object)source.Name, (object)jbnq_3_j4p0c3));
+           deckPhrase.AppendLine(string.Format("{0}{1}{2}{3}", (object)tKeyword, (object)pinletKeyword, (object)source.Name, (object)uo_nv64rs8.jbnq_3_j4p0c3));
            Fluid associatedFluid = source.GetAssociatedFluid(model);
-           ecy_e75s2sb fluidKeywordGenerator = new ecy_e75s2sb(Operation, MainCodeItems, IgnoreInactive);
+           var fluidKeywordGenerator = new BaseFluidsWriter(Operation, MainCodeItems, IgnoreInactive);
            System.Text.StringBuilder fluidLinesBuilder = new System.Text.StringBuilder();
            string chainFluidLinesAssociatedItemId = string.Format("{0}_{1}", wellHead != null ? (object)wellHead.Name : (object)source.Name, (object)associatedFluid.Name);
            string localFluidLines = fluidKeywordGenerator.GenerateLocalFluidLines(associatedFluid, Operation, source, model, condition, chainFluidLinesAssociatedItemId);
            fluidLinesBuilder.AppendLine();
            fluidLinesBuilder.Append(localFluidLines);
-           fluidLinesBuilder.AppendLine(ecy_e75s2sb.GenerateUseFluidLines(associatedFluid, !string.IsNullOrWhiteSpace(localFluidLines), chainFluidLinesAssociatedItemId));
+           fluidLinesBuilder.AppendLine(BaseFluidsWriter.GenerateUseFluidLines(associatedFluid, !string.IsNullOrWhiteSpace(localFluidLines), chainFluidLinesAssociatedItemId));
            fluidLines = fluidLinesBuilder.ToString();
            return deckPhrase.ToString();
        }
@@ -110,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
            }
 
            Fluid associatedFluid = overrideFluidSrc != null ? overrideFluidSrc.GetAssociatedFluid(model) : null;
-           ecy_e75s2sb fluidKeywordGenerator = new ecy_e75s2sb(Operation, MainCodeItems, IgnoreInactive);
+           var fluidKeywordGenerator = new BaseFluidsWriter(Operation, MainCodeItems, IgnoreInactive);
            if (associatedFluid != null)
            {
                System.Text.StringBuilder fluidLinesBuilder = new System.Text.StringBuilder();
@@ -118,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                string localFluidLines = fluidKeywordGenerator.GenerateLocalFluidLines(associatedFluid, Operation, overrideFluidSrc, model, condition, chainFluidLinesAssociatedItemId);
                fluidLinesBuilder.AppendLine();
                fluidLinesBuilder.Append(localFluidLines);
-               fluidLinesBuilder.AppendLine(ecy_e75s2sb.GenerateUseFluidLines(associatedFluid, !string.IsNullOrWhiteSpace(localFluidLines), chainFluidLinesAssociatedItemId));
+               fluidLinesBuilder.AppendLine(BaseFluidsWriter.GenerateUseFluidLines(associatedFluid, !string.IsNullOrWhiteSpace(localFluidLines), chainFluidLinesAssociatedItemId));
                fluidLines = fluidLinesBuilder.ToString();
            }
            else
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                    inletPressure = EngineHelper.Format(", P={0}{1}", UnitFactory.PressureUnits.Name, BHP, overrideInflow == null ? string.Empty : GetSubCodeKeyword(overrideInflow.Id, ItemTypeGroup.SystemAnalysis, ItemTypeGroup.Global));
                string inletTemperature = EngineHelper.Format("TEMP={0}{1}", "°", BHT, overrideInflow == null ? string.Empty : GetSubCodeKeyword(overrideInflow.Id, ItemTypeGroup.SystemAnalysis, ItemTypeGroup.WellOptimizer));
 
-               inletLine = string.Format("{0}{1}{2}{3}", inletTemperature, inletPressure, inletNodeName, jbnq_3_j4p0c3);
+               inletLine = string.Format("{0}{1}{2}{3}", inletTemperature, inletPressure, inletNodeName, uo_nv64rs8.jbnq_3_j4p0c3);
            }
            return inletLine;
        }
@@ -157,15 +157,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private System.Tuple<int, string> GenerateWellProfileLines(WellHead wellHead, bool skipProfile, System.Collections.Generic.HashSet<Fluid> globalFluids, System.Collections.Generic.IEnumerable<MeasuredDataPoint> measuredDataPoints)
         {
             if (skipProfile)
-                return new System.Tuple<int, string>(-1, jbnq_3_j4p0c3);
+                return new System.Tuple<int, string>(-1, uo_nv64rs8.jbnq_3_j4p0c3);
             System.Collections.Generic.IEnumerable<Extension.FlowPathNodes.FlowPath> source = IgnoreInactive ? wellHead.DefaultBorehole.GenerateFlowPathsIgnoreInactive() : wellHead.FlowPaths;
 
             if (source == null || !System.Linq.Enumerable.Any(source))
             {
                 NuLogger.Error(string.Format((System.IFormatProvider)System.Globalization.CultureInfo.CurrentCulture, CoreResourceStrings.FlowpathNotFound, (object)wellHead.Name));
-                return new System.Tuple<int, string>(-1, jbnq_3_j4p0c3);
+                return new System.Tuple<int, string>(-1, uo_nv64rs8.jbnq_3_j4p0c3);
             }
-            jxx5eltqc9ff5gqaxr5zs8h4053kqaki6svz83i3s = new PipeKeywordWriter.KeywordWriterGasLiftTemperatureCorrection();
+            _gasLiftTemperatureCorrectionWriter = new PipeKeywordWriter.KeywordWriterGasLiftTemperatureCorrection();
 
             var profileLines = GenerateProfileLines(wellHead, source, globalFluids, measuredDataPoints,new System.Collections.Generic.Dictionary<ModelItem, bool>());
 
@@ -174,11 +174,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private Extension.FlowPathNodes.FlowPath AddUserDefinedNodes(Extension.FlowPathNodes.FlowPath flowPath)
         {
-            MemoryResidentEngine.bvz3nnyug9aa4irtu7i5 nodeInserter = new MemoryResidentEngine.bvz3nnyug9aa4irtu7i5(flowPath);
-            return nodeInserter.AddNodesToFlowPath(extirywp17_1ydkameuldi1b6);
+            MemoryResidentEngine.FlowPathNodeUpdater nodeInserter = new MemoryResidentEngine.FlowPathNodeUpdater(flowPath);
+            return nodeInserter.AddNodesToFlowPath(_userDefinedInFlowPath);
         }
 
-        private static bool ShouldProcessNode(Extension.FlowPathNodes.FlowPathNode currentNode, Extension.FlowPathNodes.FlowPathNode followingNode, System.Collections.Generic.IEnumerable<pr8_4qz9r2qf88fryhysscuuvll> tubularWriters)
+        private static bool ShouldProcessNode(Extension.FlowPathNodes.FlowPathNode currentNode, Extension.FlowPathNodes.FlowPathNode followingNode, System.Collections.Generic.IEnumerable<FlowLineSegmentsWriter> tubularWriters)
         {
             Extension.FlowPathNodes.FlowPathNode node = currentNode;
             Extension.FlowPathNodes.FlowPathNode nextNode = followingNode;
@@ -206,12 +206,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                longestFlowPathWithMostNode
            });
            longestFlowPathWithMostNode = AddUserDefinedNodes(longestFlowPathWithMostNode);
-           System.Collections.Generic.List<pr8_4qz9r2qf88fryhysscuuvll> tubulsWriters = new System.Collections.Generic.List<pr8_4qz9r2qf88fryhysscuuvll>();
+           System.Collections.Generic.List<FlowLineSegmentsWriter> tubulsWriters = new System.Collections.Generic.List<FlowLineSegmentsWriter>();
            int wellHeadNodeDepth = -1;
            Extension.FlowPathNodes.FlowPathNode nextNode;
            if (IsInjection(well))
            {
-               System.Tuple<int, string> adjustedWellHeadAndNodeDepth = zkpky9ddxp9d5nri1830(well);
+               System.Tuple<int, string> adjustedWellHeadAndNodeDepth = GenerateHangerLine(well);
                wellHeadNodeDepth = adjustedWellHeadAndNodeDepth.Item1;
                if (!well.IsAdvancedType())
                    profileLinesBuilder.AppendLine(adjustedWellHeadAndNodeDepth.Item2);
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                otherInFlowPath = otherInFlowPathClone;
            }
            System.Collections.Generic.IEnumerable<TrajectoryMeasurement> sortedSurveys = (System.Collections.Generic.IEnumerable<TrajectoryMeasurement>)new System.Collections.Generic.List<TrajectoryMeasurement>();
-           if (well.DefaultBorehole.Trajectory.SurveyType != TrajectorySurveyType.NoSurvey)
+           if (well.DefaultBorehole.Trajectory.SurveyType != DeviationSurveyType.VerticalDeviation)
                sortedSurveys = WellTrajectory.GetSortedTrajectoryMeasurements(well.DefaultBorehole.Trajectory);
 
            bool isDualGasLift = longestFlowPathWithMostNode.Count == 2 && longestFlowPathWithMostNode[0] is Extension.FlowPathNodes.GasLiftInjectionValvePathNode &&
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                bool? flowDirectionFromNode = longestFlowPathWithMostNode.GetFlowDirectionFromNode(node);
                bool isFullFlowDirection = flowDirectionFromNode.GetValueOrDefault();
 
-               if (System.Linq.Enumerable.Contains(hcin5a79ois26up827n, node.FlowPathNodeType))
+               if (System.Linq.Enumerable.Contains(EquipmentNodeTypes, node.FlowPathNodeType))
                {
                    if (!visitedItems.ContainsKey(node.ParentObject))
                    {
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                            string temperatureInfo = GenerateNodeTemperatureLine(well, measuredDataPoints, node.MD, sortedSurveys, nodeFlowType == Extension.FlowPathNodes.TubularFlowType.enAnnularFlow);
                            profileLinesBuilder.Append(temperatureInfo);
                            System.Text.StringBuilder builder = new System.Text.StringBuilder();
-                           builder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                           builder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                            visitedItems[node.ParentObject] = true;
                            profileLinesBuilder.Append(builder.ToString());
                        }
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                                string temperatureInfo = GenerateNodeTemperatureLine(well, measuredDataPoints, node.MD, sortedSurveys, true);
                                profileLinesBuilder.Append(temperatureInfo);
                                System.Text.StringBuilder builder = new System.Text.StringBuilder();
-                               builder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                               builder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                                visitedItems[node.ParentObject] = true;
                                profileLinesBuilder.Append(builder.ToString());
                            }
@@ -270,25 +270,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        {
                            Extension.FlowPathNodes.FlowPathNode espNode = node.Clone();
                            var position = Extension.FlowPathNodes.FlowPathNodeExtension.GetExtraTubingNodeMdWhenAtTubingDepth(espNode);
-                           gdc4plr8q6rcz[position] = () =>
+                           _prodXYWriters[position] = () =>
                            {
                                System.Text.StringBuilder writingStringForEspBuilder = new System.Text.StringBuilder();
-                               writingStringForEspBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(espNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, espNode));
+                               writingStringForEspBuilder.Append(GenerateWellEquipementProfileLines(espNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, espNode));
                                visitedItems[espNode.ParentObject] = true;
-                               gdc4plr8q6rcz.Remove(position);
+                               _prodXYWriters.Remove(position);
                                return writingStringForEspBuilder.ToString();
                            };
                        }
                        else
                        {
-                           profileLinesBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                           profileLinesBuilder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                            visitedItems[node.ParentObject] = true;
                        }
                    }
 
-                   if (y35w0h6jdeab138kjtuucga61i7(node))
+                   if (IsDistributedPerforationNode(node))
                    {
-                       pr8_4qz9r2qf88fryhysscuuvll tubulsWriter = new pr8_4qz9r2qf88fryhysscuuvll(longestFlowPathWithMostNode, node, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
+                       FlowLineSegmentsWriter tubulsWriter = new FlowLineSegmentsWriter(longestFlowPathWithMostNode, node, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
                        tubulsWriters.Add(tubulsWriter);
 
                        tubulsWriter.GenerateSegmentLines();
@@ -301,14 +301,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                else if (node is Extension.FlowPathNodes.NodalFlowPathNode)
                {
                    if (IsInjection(well))
-                       profileLinesBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
-                   b4o4x2_zyxlh3n7nknenoyajcw(node, nextNode, visitedItems);
+                       profileLinesBuilder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                   FixSlidingSleeves(node, nextNode, visitedItems);
                    visitedItems[node.ParentObject] = true;
                }
                else if (node is Extension.FlowPathNodes.SlidingSleevePathNode)
                {
                    NamedItem slidingSleeveBase = node.ParentObject;
-                   b4o4x2_zyxlh3n7nknenoyajcw(node, nextNode, visitedItems);
+                   FixSlidingSleeves(node, nextNode, visitedItems);
                    if (slidingSleeveBase != null)
                        visitedItems[slidingSleeveBase] = true;
                }
@@ -320,9 +320,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        prohibitedTubingSections.ForEach(x => visitedItems.Remove(x));
                    }
                }
-               else if (node is MemoryResidentEngine.actdmryoin1z9gryqxoe75ri)
+               else if (node is MemoryResidentEngine.UserDefinedFlowPathNode)
                {
-                   MemoryResidentEngine.actdmryoin1z9gryqxoe75ri userDefinedFlowPathNode = node as MemoryResidentEngine.actdmryoin1z9gryqxoe75ri;
+                   MemoryResidentEngine.UserDefinedFlowPathNode userDefinedFlowPathNode = node as MemoryResidentEngine.UserDefinedFlowPathNode;
                    profileLinesBuilder.Append(userDefinedFlowPathNode.GenerateProfileLines());
                }
 
@@ -337,16 +337,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                        {
                            if (!(otherNode is Extension.FlowPathNodes.NodalFlowPathNode))
                            {
-                               profileLinesBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(otherNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, otherNode));
+                               profileLinesBuilder.Append(GenerateWellEquipementProfileLines(otherNode.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, otherNode));
                                visitedItems[otherNode.ParentObject] = true;
                            }
 
-                           if (y35w0h6jdeab138kjtuucga61i7(otherNode))
+                           if (IsDistributedPerforationNode(otherNode))
                            {
                                Extension.FlowPathNodes.TubularFlowType currentFlowType = longestFlowPathWithMostNode.GetFlowTypeFromNode(node);
                                Extension.FlowPathNodes.TubularFlowType otherFlowType = flowPath.GetFlowTypeFromNode(otherNode);
-                               Extension.FlowPathNodes.TubularFlowType resultFlowType = vwy6zgian2x3f9f(currentFlowType, otherFlowType);
-                               pr8_4qz9r2qf88fryhysscuuvll tubulsWriter = new pr8_4qz9r2qf88fryhysscuuvll(longestFlowPathWithMostNode, otherNode, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
+                               Extension.FlowPathNodes.TubularFlowType resultFlowType = GetTsfIncrementallyFlowType(currentFlowType, otherFlowType);
+                               FlowLineSegmentsWriter tubulsWriter = new FlowLineSegmentsWriter(longestFlowPathWithMostNode, otherNode, nextNode, this, sortedSurveys, visitedItems, measuredDataPoints);
                                tubulsWriters.Add(tubulsWriter);
 
                                tubulsWriter.SetTubularFlowType(resultFlowType);
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                }
                if (node is Extension.FlowPathNodes.NodalFlowPathNode && !IsInjection(well))
                {
-                   profileLinesBuilder.Append(qd1pfcmsqe7rohz6kbjpx9dd2yjdvijit1sq9(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
+                   profileLinesBuilder.Append(GenerateWellEquipementProfileLines(node.ParentObject, well, sortedSurveys, additionalWellHeadInputLines, node));
                    visitedItems[node.ParentObject] = true;
                }
 
@@ -373,7 +373,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                }
                else
                {
-                   if (y35w0h6jdeab138kjtuucga61i7(node) || y35w0h6jdeab138kjtuucga61i7(nextNode))
+                   if (IsDistributedPerforationNode(node) || IsDistributedPerforationNode(nextNode))
                    {
                        Perforation perforation = node.ParentObject as Perforation ?? nextNode.ParentObject as Perforation;
                        DoubleRange perforatedInterval = new DoubleRange(perforation.Location.DownholeLocation.TopMeasuredDepth, perforation.Location.DownholeLocation.BottomMeasuredDepth);
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                    if (!nextNodeProcessed)
                    {
-                       string keywordLine = e5otogo6wplt21u3sfbggn476ap(node, nextNode, otherInFlowPath, well, sortedSurveys, isFullFlowDirection,
+                       string keywordLine = GenerateSegmentLinesBetween(node, nextNode, otherInFlowPath, well, sortedSurveys, isFullFlowDirection,
                            previousMd, visitedItems, measuredDataPoints, additionalWellHeadInputLines, tubulsWriters);
                        profileLinesBuilder.Append(keywordLine);
                    }
@@ -398,7 +398,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                if(well.WellType == WellHepWellType.enDirectHydraulicsPipelineWell)
                {
-                   System.Tuple<int, string> adjustedWellHeadAndNodeDepth = zkpky9ddxp9d5nri1830(well);
+                   System.Tuple<int, string> adjustedWellHeadAndNodeDepth = GenerateHangerLine(well);
                    wellHeadNodeDepth = adjustedWellHeadAndNodeDepth.Item1;
                    profileLinesBuilder.AppendLine(adjustedWellHeadAndNodeDepth.Item2);
                }
@@ -415,7 +415,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
            WellHeatTransferWriter.Borehole = wellHead.DefaultBorehole;
            string str = WellHeatTransferWriter.GetTemperatureLine(measuredDepth, ambientTemperature, isWellheadDepth, true, GetWellTubingInfo(wellHead.DefaultBorehole), isAnnularFlow);
            System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-           stringBuilder.AppendFormat("/* Node with TVD = {0} {1} */", (object)x9fs6y_gk7k5wbdjz0agtx0.GetTVDFromMDString(measuredDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, sortedSurveys, true, "/* calculated */"), (object)str, (object)fzvvl5frwzw0e4t2tu7lj(measuredDepth, measuredDataPoints));
+           stringBuilder.AppendFormat("/* Node with TVD = {0} {1} */", (object)x9fs6y_gk7k5wbdjz0agtx0.GetTVDFromMDString(measuredDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, sortedSurveys, true, "/* calculated */"), (object)str, (object)GetNodeMeasuredDataPointsString(measuredDepth, measuredDataPoints));
            stringBuilder.AppendLine();
            return stringBuilder.ToString();
        }

@@ -184,3 +184,47 @@ global using krcvn4r2mrreal6_uu_kqdp_kdhb686e9671yocsaw = Velroren.Production.En
 global using FusionBranch = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.StandardSinglePipeBranch;
 global using EngineKeyWord = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters.EngineKeyword;
 global using SplitTerminatedBranchInfo = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.Branches.PerforationBranch;
+// Other names that the operation writers give their own types (SO). One line per name.
+// The keyword converter factory of the operation input writer (GetKeywordConverter(item)).
+global using KeywordConverterFactory = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.KeywordConverters.MultiphaseBoosterKeywordConverterFactory;
+// The single branch input writer (new(operation, outputVariables, uidGenerator, ignoreInactive), GenerateSingleBranchInputLines).
+global using SingleBranchInputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+// The fluid writers (new(operation, mainCodeItems, ignoreInactive), GenerateFullInputLines(fluid), GenerateUseFluidLines).
+global using FluidInputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseFluidsWriter;
+global using EngineFluidChemical = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseFluidsWriter;
+// The network input writers (new(operation, outputVariables, boundaries, ignoreInactive), GenerateNetworkSimulationInputLines, KeywordInfoMap).
+global using NodeCollectionWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkSimulationInputWriter;
+global using OutputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkSimulationInputWriter;
+// The fluid section writers (new(operation, workingDirectory, ignoreInactive), GenerateInputLines(model, fluids), RefrencedFiles).
+global using AHJWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.FluidWriter;
+global using SubModelHeaderWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.FluidWriter;
+// The writers' shared lines (GetUnitSystemLine, WriteGeothermalOption, NewLine): BaseWriter.
+global using EngineWriterHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseWriter;
+global using WellsWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseWriter;
+// The MD/TVD conversions along a trajectory (GetTVDFromMD, GetMDFromTVD, GetTVDFromMDString): TvdConverter.
+global using TrajectoryDepthConverter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
+global using TrajectoryCommon = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
+global using WellPathUtility_Spatial = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
+global using x9fs6y_gk7k5wbdjz0agtx0 = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
+// The segment lines of a perforation between two flow path nodes (new(flowPath, node, nextNode, writer, surveys, visited, measuredData), GenerateSegmentLines).
+global using FlowLineSegmentsWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PerforationSegmentLinesGenerator;
+// The pump writers of the well equipment (new(operation, mainCodeItems, [lines,] uidGenerator, keywordInfo, ignoreInactive), GenerateFullInputLines, RecombineGasAtWellHead).
+global using PCPProfileLineGenerator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PcpFullInputWriter;
+global using RodProfileLineGenerator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.RodPumpWriter;
+// The operations' sub code keyword book (AddSubCodeKeyword, AddTrackPressureLine, ...): OperationExtensions.
+global using SubCodeKeywordHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationExtensions;
+global using OperationInputFileWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationExtensions;
+global using OperationInputHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationExtensions;
+global using SubCodesKeywordUpdater = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationExtensions;
+// The writers' shared lines under another name (CommentCharacter, GetUnitSystemLine, WriteGeothermalOption): BaseWriter.
+global using KeywordWriterHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BaseWriter;
+// The operation input writer (new(operation, mainCodeItems, outputVariables, ignoreInactive), NumCases, GenerateNodalAnalysisInputLines).
+global using OperationFileWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+// The nodal analysis limits (new(limits), MaxRateValue, MaxRateMeasurement): NodalAnalysisLimitsHelper.
+global using OperationLimitHelper = Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals.NodalAnalysisLimitsHelper;
+global using VFPTableWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using SingleBranchInputFormatWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using OperationDataTransfer = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using LimitsMaxRate = Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals.NodalAnalysisLimitsHelper;
+// The logger's namespace, named by its last part (Logger.LogCategories).
+global using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logger;
