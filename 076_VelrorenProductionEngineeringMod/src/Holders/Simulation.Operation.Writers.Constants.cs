@@ -50,5 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string Unit_VolHeatTransCoeff = "Unit_VolHeatTransCoeff";
         internal const string XHorizontalDistance_C = "XHorizontalDistance_C";
         internal const string YElevation_C = "YElevation_C";
+        internal const string IncludeInsideFilmCoeff_C = "IncludeInsideFilmCoeff_C";
+        internal const string IgnoreInsideFilmCoeff_C = "IgnoreInsideFilmCoeff_C";
     }
 }

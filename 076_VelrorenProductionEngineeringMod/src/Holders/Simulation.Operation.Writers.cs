@@ -63,6 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string FORMEQUIPMENTKEYWORD = "FORMEQUIPMENTKEYWORD";
         internal const string TailBottom = "TailBottom";
         internal const string TailTop = "TailTop";
+        internal const string E_N_D = "E_N_D";
     }
 
     // Used in BaseFluidsWriter.cs.

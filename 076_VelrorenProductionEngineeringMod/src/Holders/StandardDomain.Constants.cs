@@ -436,6 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string VogelOff = "VogelOff";
         internal const string VogelOn = "VogelOn";
         internal const string VogelSubCode = "VogelSubCode";
+        internal const string VogelWaterCutCorrection = "VogelWaterCutCorrection";
         internal const string WaterOilRatioUnit = "WaterOilRatioUnit";
         internal const string WellboreDiameterSubCode = "WellboreDiameterSubCode";
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 using Velroren.Production.Engineering.Model.Infrastructure;
@@ -14,15 +15,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 modelCalibrationOp.FlowlineMeasuredData.Any() && 
                 modelCalibrationOp.UseFlSurveyData)
             {
-                instance = new GlobalSensitivityFlSurveyDataProvider(modelCalibrationOp);
+                instance = new ModelCalibrationMeasuredDataProvider(modelCalibrationOp);
             }
         }
 
-        public static ISurveyDataProvider GetSurveyDataProvider()
+        public static IMeasuredDataProvider GetSurveyDataProvider()
         {
             return instance;
         }
 
-        private static ISurveyDataProvider instance = new NullSurveyDataProvider();
+        private static IMeasuredDataProvider instance = new NullSurveyDataProvider();
+
+        /// <summary>No measured data: the flowlines of an operation that is no model calibration.</summary>
+        private sealed class NullSurveyDataProvider : IMeasuredDataProvider
+        {
+            public IEnumerable<IMeasuredDatumProvider> GetMeasuredData(Flowline flowline) => Enumerable.Empty<IMeasuredDatumProvider>();
+        }
     }
 }

@@ -21,16 +21,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 			{
 				string temperaturePart = string.IsNullOrEmpty(temperature)
 					? string.Empty
-					: "TEMPERATURE" + EqualSign + temperature + KeywordConverter.Separators.SubCodeSeparator;
+					: "TEMPERATURE" + EqualSign + temperature + KeywordConverter.KeywordConstants.SubCodeSeparator;
 				string pressurePart = string.IsNullOrEmpty(pressure)
 					? string.Empty
-					: "PRESSURE" + EqualSign + pressure + KeywordConverter.Separators.SubCodeSeparator;
+					: "PRESSURE" + EqualSign + pressure + KeywordConverter.KeywordConstants.SubCodeSeparator;
 				string labelPart = "LABEL" + EqualSign + "QUOTE" + label + "QUOTE";
 				return "INLET" + MainCodeSeparator + MainCodeSeparator + temperaturePart + pressurePart + labelPart + InputWriterBase.LineEnd;
 			}
 
-			private static readonly string MainCodeSeparator = KeywordConverter.Separators.MainCodeSeparator;
-			private static readonly string EqualSign = KeywordConverter.Separators.Equal;
+			private static readonly string MainCodeSeparator = KeywordConverter.KeywordConstants.MainCodeSeparator;
+			private static readonly string EqualSign = KeywordConverter.KeywordConstants.Equal;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration;
 using System.Collections.Generic;
 using System.Linq;
+using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
@@ -33,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 OrderBy(x => x.MeasuredDepth).
                 TakeWhile(e =>
                 {
-                    var currentMeasuredDepth = MeasuredDepthConverter.LengthToEngine(e.MeasuredDepth);
+                    var currentMeasuredDepth = ModelUnitConverterFactory.UnitConverter.LengthToEngine(e.MeasuredDepth);
                     if (currentMeasuredDepth <= measuredDepth + flowlineMD)
                     {
                         return true;
@@ -41,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     return false;
                 });
 
-            var providers = measuredData.Select(e => new MeasuredDataProvider(e, measuredDepth)).ToList();
+            var providers = measuredData.Select(e => new MeasuredDataPointDatumProvider(e, measuredDepth)).ToList();
             measuredDepth = flowlineMD + measuredDepth;
 
             for (int providerIndex = 0; providerIndex < providers.Count; providerIndex++)

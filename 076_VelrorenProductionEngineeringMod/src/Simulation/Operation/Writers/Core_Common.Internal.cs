@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private string GenerateNodeLines(Flowline flowline, bool isProfileReverse)
         {
-            IEnumerable<IMeasuredDatumProvider> measuredData = MeasuredDataSelectionModelProvider.GetSurveyDataProvider()
+            IEnumerable<IMeasuredDatumProvider> measuredData = GlobalSensitivitySurveyDataProvider.GetSurveyDataProvider()
                 .GetMeasuredData(flowline);
             var builder = new StringBuilder();
             if (flowline.ShowAsRiser)

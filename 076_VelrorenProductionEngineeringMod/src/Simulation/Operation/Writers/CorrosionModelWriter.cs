@@ -57,7 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (Model.CorrosionModel == CorrosionModel.None)
                 return string.Empty;
             var sb = new StringBuilder();
-            sb.AppendFormat(@" ""corrosion_model"": ""{0}""", Model.CorrosionModel.EnumMemberValue());
+            sb.AppendFormat(@" ""corrosion_model"": ""{0}""", EnumHelper.EnumMemberValue(Model.CorrosionModel));
             if (Model.CorrosionModel == CorrosionModel.deWaard1995)
                 WriteDeWaardSettings(sb, CorrosionModelSettings.ActiveDeWaardCorrosionModel);
             if (Model.CorrosionModel == CorrosionModel.Tpa)

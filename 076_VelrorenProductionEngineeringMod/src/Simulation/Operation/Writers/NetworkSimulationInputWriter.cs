@@ -713,7 +713,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         internal static string GetWellMainCode(WellHead well)
         {
-            if (!well.IsInjection)
+            if (well.IsInjection)
                 return "#injection";
             return "#production";
         }

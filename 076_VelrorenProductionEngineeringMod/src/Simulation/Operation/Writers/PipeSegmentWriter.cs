@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
+using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.EquipmentWriters;
 
@@ -12,6 +16,45 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     // The segment and well equipment lines of the operation input writer (r4lycfs_boabnjrwnc).
     internal partial class r4lycfs_boabnjrwnc
     {
+        /// <summary>The load lines of a user equipment's plug-in entry point, written once per entry point
+        /// into the program generated inputs.</summary>
+        private string GeneratePP(UserEquipment userEquipment)
+        {
+            var entryPoint = GetUserEquipmentEntryPoint(userEquipment);
+            return entryPoint != null && _userEquipmentModelEntryPoints.Add(entryPoint) ? entryPoint.GenerateDllInputLines() : string.Empty;
+        }
+
+        /// <summary>The line of a user equipment coupled to its plug-in entry point: the entry point's
+        /// name, the parameters under their engine names and the fluid the entry point asks for.</summary>
+        private string GenerateCoupledBoundaryLine(UserEquipment userEquipment, Model model)
+        {
+            var entryPoint = GetUserEquipmentEntryPoint(userEquipment);
+            if (entryPoint == null)
+                return string.Empty;
+
+            const string mainCode = "USEREQUIPMENT";
+            var line = AddMainCode(mainCode);
+            line = AddSubCodeAndValue(line, "psname", "'" + (entryPoint.Plugin.Name + "_" + entryPoint.Name).Replace(' ', '_') + "'");
+            foreach (var parameter in userEquipment.Parameters.Values)
+            {
+                var engineName = entryPoint.GetParameterEngineName(parameter.DisplayName);
+                line += EngineHelper.Format(engineName + " = {0} ", parameter.Measurement, parameter.GetActualValue(), GetSubCodeKeyword(userEquipment.Id, mainCode, engineName));
+            }
+            var fluid = entryPoint.IsFluidRequired ? userEquipment.GetAssociatedFluid(model) : null;
+            line = AddSubCodeAndValueIfApplicable(fluid != null, line, "fluid", "'" + fluid?.Name + "'");
+            line = AddLabel(line, userEquipment.Name);
+            line += GetKeywordUidLine(userEquipment, mainCode, userEquipment.Name);
+            return line + Environment.NewLine;
+        }
+
+        private UserEquipmentEntryPoint GetUserEquipmentEntryPoint(UserEquipment userEquipment)
+        {
+            if (!IsActive(userEquipment))
+                return null;
+            var pluginService = ServiceDirectory.GetService<IPluginService>();
+            return pluginService?.GetEntryPoint(userEquipment.UserEquipmentSource, userEquipment.UserEquipmentEntryPoint) as UserEquipmentEntryPoint;
+        }
+
         private Tuple<int, string> GenerateHangerLine(WellHead wellHead)
         {
             int uid = _engineUIDGenerator.GetNextUID(wellHead.DurableId.Instance);

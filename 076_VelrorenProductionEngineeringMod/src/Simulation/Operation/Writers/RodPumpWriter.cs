@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             double stkpm = double.NaN;
             double pumpDiameter = double.NaN;
             
-            if (RodPump.BasisType == RodPumpType.NominalFlowRate)
+            if (RodPump.BasisType == RodPumpPerformanceDataBasisType.NominalRate)
             {
                 nominalQ = RodPump.NominalFlowRate;
             }

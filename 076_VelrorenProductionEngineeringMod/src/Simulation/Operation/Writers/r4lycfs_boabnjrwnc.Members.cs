@@ -181,6 +181,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     ModelUnitConverterFactory.ToEngineConverter(RateConstraintItem.MeasurementName(type))(rate[type]))));
         }
 
+        /// <summary>The gas lift fluid line of a well's branch: the fluid associated with the well joins
+        /// the fluids the branch uses. The line is written for the advanced wells' branches, whose gas
+        /// lift gas enters through their gas lift valves, so it holds no gas lift table line.</summary>
+        public string GasliftLocalFluidLine(WellHead wellHead, ref HashSet<Fluid> globalFluids)
+        {
+            var fluid = wellHead?.GetAssociatedFluid(wellHead.Network.Model);
+            if (fluid != null)
+            {
+                globalFluids.Add(fluid);
+            }
+            return string.Empty;
+        }
+
         /// <summary>A gas lift operation writes the wells that inject gas lift gas.</summary>
         private static bool HasGasLiftInjection(WellHead wellHead, StandardDomain.Operation operation)
         {
@@ -201,5 +214,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         /// <summary>The line that closes a comment block of the input.</summary>
         internal const string l9q89a931uoipc2bb9w1sk8ytwo15 = @"/******************************************";
+
+        /// <summary>The lines of an item that writes nothing.</summary>
+        internal static readonly string EmptyText = string.Empty;
+
+        /// <summary>The content of a collection that holds no lines.</summary>
+        internal static readonly string EmptyContent = string.Empty;
+
+        /// <summary>The end of an input line.</summary>
+        internal static readonly string LineEnd = Environment.NewLine;
+
+        /// <summary>The suffix after a fluid file's name (its text was a hidden string).</summary>
+        internal const string FluidFileSuffix = "FluidFileSuffix";
+
+        /// <summary>The hidden string helper in the writer's own form: hands back its input, decodes nothing.</summary>
+        internal static string mf5ztghr(string text) => text;
     }
 }

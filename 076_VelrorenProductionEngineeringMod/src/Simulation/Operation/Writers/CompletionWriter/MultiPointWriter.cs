@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             MultiPointIPRModel completionModel = Perforation.CompModel as MultiPointIPRModel;
 
             double wellheadPressure =
-                Operation.GetPressure(Perforation, condition);
+                BaseWriter.GetPressure(Operation, Perforation, condition);
 
             //Get the code
             List<string> ret =
@@ -274,9 +274,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             }
 
-            ret.Add(Constants.Constants.E_N_D);
+            ret.Add(Constants.E_N_D);
 
-            return string.Join(Constants.Constants.E_N_D, ret);
+            return string.Join(Constants.E_N_D, ret);
 
         }
      

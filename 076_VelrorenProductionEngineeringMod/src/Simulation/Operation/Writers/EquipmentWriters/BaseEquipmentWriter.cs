@@ -172,6 +172,46 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             return profileTableFile.ToString();
 
         }
+        /// <summary>The curve lines of a pump's catalog data, written as the compressor curves are: its
+        /// rates, heads and efficiencies at the operating speed and stages.</summary>
+        protected static string GeneratePumpCurveLines(GenericPumpCatalogData catPump)
+        {
+            if (DataHelper.IsNullObject(catPump))
+            {
+                return string.Empty;
+            }
+
+            var profileTableFile = new StringBuilder();
+            profileTableFile.AppendLine("#");
+            profileTableFile.AppendLine(string.Format("CURVE-DATA {0} {1}", catPump.GetCrvName(),
+                EngineHelper.Format("F3", UnitHelper.Speed, true, catPump.OperatingSpeed)));
+
+            var flowrates = new List<double>();
+            var heads = new List<double>();
+            var efficiencies = new List<double>();
+            double baseStages = catPump.BaseStages == 0 ? 1 : catPump.BaseStages;
+            foreach (CurveData point in catPump.PerformanceCurve)
+            {
+                double flowrate = ModelUnitConverterFactory.UnitConverter.LiquidFlowrateToEngine(point.GetOperationRate(catPump.OperatingSpeed, catPump.BaseSpeed));
+                double head = ModelUnitConverterFactory.UnitConverter.DistanceToEngine(point.GetOperationHead(catPump.OperatingSpeed, catPump.BaseSpeed, catPump.NumberStages, baseStages, catPump.HeadFactor));
+                double power = ModelUnitConverterFactory.UnitConverter.PowerToEngine(point.GetOperationPower(catPump.OperatingSpeed, catPump.BaseSpeed, catPump.NumberStages, baseStages));
+                double efficiency = double.IsNaN(point.Efficiency) ? point.GetOperationEfficiency(power, head, flowrate) : ModelUnitConverterFactory.UnitConverter.EfficiencyToEngine(point.Efficiency);
+                if (!double.IsNaN(flowrate) && !double.IsNaN(head) && !double.IsNaN(efficiency))
+                {
+                    flowrates.Add(flowrate);
+                    heads.Add(head);
+                    efficiencies.Add(efficiency);
+                }
+            }
+
+            profileTableFile.AppendLine(string.Format("CATALOG-PERFDATA {0}{1}  FLOWRATE-MAIN=({2})", catPump.GetCrvName(), Helper.GetEngineDisplaySymbol("F3"), GenerateArrayValuesLine(flowrates)));
+            profileTableFile.AppendLine(string.Format("CATALOG-PERFDATA {0}{1}  HEAD=({2})", catPump.GetCrvName(), Helper.GetEngineDisplaySymbol("F2"), GenerateArrayValuesLine(heads)));
+            profileTableFile.AppendLine(string.Format("{0} EFFICIENCY=({1})  TABLE-TYPE=THERMO GRAPH-TYPE=SPEED", catPump.GetCrvName(), GenerateArrayValuesLine(efficiencies)));
+            profileTableFile.AppendLine(string.Format("CATALOG-DATA  {1}  MANUFACTURER=\"{0}\" CURVE-NO=\"{1}\" STAGES={2}", catPump.Manufacturer, catPump.GetCrvName(), catPump.NumberStages));
+            profileTableFile.AppendLine("#");
+            return profileTableFile.ToString();
+        }
+
         protected static string GenerateCompressorCurveLines(ReciprocatingCompressorCatalogData catComp)
         {
             if (DataHelper.IsNullObject(catComp))

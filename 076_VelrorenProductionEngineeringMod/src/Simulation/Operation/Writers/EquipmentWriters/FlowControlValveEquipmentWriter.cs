@@ -11,6 +11,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 {
     class FlowControlValveEquipmentWriter : BaseEquipmentWriter<FlowControlValve>
     {
+        // The end of a keyword with no sub code (its text was a hidden string; it stands as its own name).
+        private const string KeywordNoSubcodeEnding = "KeywordNoSubcodeEnding";
+
         private readonly FlowControlValve _flowControlValve;
 
         private readonly Dictionary<MaximumFcvFlowRateType, string> _maximumFlowRateToSensitivityKeyword =
@@ -46,36 +49,36 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 line = Writer.AddMainCode(uidKeyword);
                 if (HasPipelineProperty(EngineKeyword.PORT) || HasPipelineProperty(EngineKeyword.PORT_DIAM) || HasPipelineProperty(EngineKeyword.EC))
                 {
-                    line += EngineKeyword.PORTSIZE + KeywordConverter.KeywordConverter.GetSensitivityTemplateKey(_flowControlValve, EngineKeyword.EC) + KeywordNoSubcodeEnding;
+                    line += EngineKeyword.PORTSIZE + KeywordConstants.GetSensitivityTemplateKey(_flowControlValve, EngineKeyword.EC) + KeywordNoSubcodeEnding;
                 }
                 else
                 {
-                    var generatedArea = _flowControlValve.GenericValveOption == GenericValveOption.OptionEquivalentArea
+                    var generatedArea = _flowControlValve.GenericValveOption == GenericValveOptions.EquivalentChokeArea
                         ? _flowControlValve.EquivalentChokeArea
                         : CalculateECArea(GetNumberOfPorts(_flowControlValve), GetPortDiameter(_flowControlValve));
 
-                    line = Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.EC, EngineUnit.OpeningArea, generatedArea, "");
+                    line = Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.EC, EngineUnit.OpeningArea, generatedArea, "");
                 }// Add 2-dim Lookup Table
                 line = Writer.AddSubCodeAndValue(line, EngineKeyword.SUB_CRIT_TBLU, string.Format("= {0}", _flowControlValve.SubCriticalEquation));
 
                 //Add sub critical gas coefficient
-                line = Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.GASCOEFF, EngineUnit.Dimensionless, _flowControlValve.GasFlowCoefficient, "");
+                line = Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.GASCOEFF, EngineUnit.Dimensionless, _flowControlValve.GasFlowCoefficient, "");
                 //Add liquid coefficient
-                line = Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.LIQCOEFF, EngineUnit.Dimensionless, _flowControlValve.LiquidFlowCoefficient, "");
+                line = Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.LIQCOEFF, EngineUnit.Dimensionless, _flowControlValve.LiquidFlowCoefficient, "");
                 line = AddMaxFlowValveRateIfAny(line);
                 //Add critical pressure ratio
-                line = Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.PRESS_RATIO, EngineUnit.Dimensionless, generatedCriticalPressureRatio, "");
+                line = Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.PRESS_RATIO, EngineUnit.Dimensionless, generatedCriticalPressureRatio, "");
             }
             else
             {
                 line = Writer.AddMainCode(uidKeyword);
                 //Main keyword value case
-                line = Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.POSITION, EngineUnit.Dimensionless, _flowControlValve.ValveCatalogData.Position, "");
+                line = Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.POSITION, EngineUnit.Dimensionless, _flowControlValve.ValveCatalogData.Position, "");
                 // Add 2-dim Lookup Table
                 line = Writer.AddSubCodeAndValue(line, EngineKeyword.SUB_CRIT_TBLU, string.Format("= {0}", _flowControlValve.SubCriticalEquation));
                 line = AddMaxFlowValveRateIfAny(line);
                 //Add critical pressure ratio
-                line = Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.PRESS_RATIO, EngineUnit.Dimensionless, generatedCriticalPressureRatio, "");
+                line = Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, uidKeyword, EngineKeyword.PRESS_RATIO, EngineUnit.Dimensionless, generatedCriticalPressureRatio, "");
 
                 //Add 1-dim Lookup table, 1-dim is limited to an LReal precision
                 line = Writer.AddSubCodeAndValue(line, EngineKeyword.CRITSIZE, Flag.FALSE);
@@ -93,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private bool HasPipelineProperty(string keyword)
         {
             var value = Writer.Operation.GetKeywordValue(_flowControlValve, keyword);
-            return value != null && value.ToString().StartsWith(KeywordConverter.KeywordConverter.TemplateValuePrefix);
+            return value != null && value.ToString().StartsWith(KeywordConstants.TemplateValuePrefix);
         }
 
         public static double CalculateECArea(int numberOfPort, double portDiameter)
@@ -158,16 +161,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             switch (maximumFcvFlowRateType)
             {
                 case MaximumFcvFlowRateType.LiquidFlowRate:
-                    return Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, UidKeyword, EngineKeyword.MAX_LIQ_RATE, EngineUnit.MassVolumePerTime, _flowControlValve.MaxLiquidFlowThroughValve, "");
+                    return Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, UidKeyword, EngineKeyword.MAX_LIQ_RATE, EngineUnit.MassVolumePerTime, _flowControlValve.MaxLiquidFlowThroughValve, "");
 
                 case MaximumFcvFlowRateType.WaterFlowRate:
-                    return Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, UidKeyword, EngineKeyword.MAX_WATER_RATE, EngineUnit.MassVolumePerTime, _flowControlValve.MaxWaterFlowThroughValve, "");
+                    return Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, UidKeyword, EngineKeyword.MAX_WATER_RATE, EngineUnit.MassVolumePerTime, _flowControlValve.MaxWaterFlowThroughValve, "");
 
                 case MaximumFcvFlowRateType.GasFlowRate:
-                    return Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, UidKeyword, EngineKeyword.MAX_GAS_RATE, EngineUnit.GasVolumePerTime, _flowControlValve.MaxGasFlowThroughValve, "");
+                    return Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, UidKeyword, EngineKeyword.MAX_GAS_RATE, EngineUnit.GasVolumePerTime, _flowControlValve.MaxGasFlowThroughValve, "");
 
                 case MaximumFcvFlowRateType.MassFlowRate:
-                    return Writer.AddSubCodeAndValue((Velroren.Production.Engineering.Model.StandardDomain.Simulation.NamedItem)_flowControlValve, line, UidKeyword, EngineKeyword.MAX_MASS_FLOW, EngineUnit.Mass, _flowControlValve.MaxMassFlowThroughValve, "");
+                    return Writer.AddSubCodeAndValue((NamedItem)_flowControlValve, line, UidKeyword, EngineKeyword.MAX_MASS_FLOW, EngineUnit.Mass, _flowControlValve.MaxMassFlowThroughValve, "");
 
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             // pump curves profiles
             if (_GenericPump.UseCurves)
-                _ProfileLines.Append((_GenericPump.CatalogData as GenericPumpCatalogData).GeneratePumpCurveLines());
+                _ProfileLines.Append(GeneratePumpCurveLines(_GenericPump.CatalogData as GenericPumpCatalogData));
 
             var uidKeyword = UidKeyword;
             // write PUMP section

@@ -23,15 +23,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             DetectNodePosition();
             switch(TubingSectionsType)
             {
-                case Model.StandardDomain.TubingSectionsType.Casing:
+                case global::Velroren.Production.Engineering.Model.StandardDomain.TubingSectionsType.Casing:
                     CalculateSection4CasingType();
                     break;
-                case Model.StandardDomain.TubingSectionsType.Tubing:
+                case global::Velroren.Production.Engineering.Model.StandardDomain.TubingSectionsType.Tubing:
                     FlowType = TubularFlowType.enTubularFlow;
                     InnerWellString = WellTubingInfo.InnerTubing;
                     CurrentWellString = InnerWellString;
                     break;
-                case Model.StandardDomain.TubingSectionsType.SecondTubing:
+                case global::Velroren.Production.Engineering.Model.StandardDomain.TubingSectionsType.SecondTubing:
                     CalculateSection4OuterTubingType();
                     break;
                 default:

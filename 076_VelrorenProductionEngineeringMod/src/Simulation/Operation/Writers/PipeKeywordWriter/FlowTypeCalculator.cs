@@ -35,7 +35,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             InAnnulus,
             InGap,
             InTailPipe,
-            BelowTailPipe
+            BelowTailPipe,
+            BelowBottomLongerTubing
         }
 
 

@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         public TubularFlowType FlowType { get; set; }
 
-        public FlowTypeCalculator FlowTypeCalculator { get; protected set; }
+        public FlowTypeCalculator FlowTypeCalculator { get; set; }
 
         public KeywordWriterGasLiftTemperatureCorrection KeywordWriterGasLiftTemperatureCorrection { get; } = new KeywordWriterGasLiftTemperatureCorrection();
 

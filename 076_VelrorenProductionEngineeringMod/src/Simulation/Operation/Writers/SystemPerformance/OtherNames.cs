@@ -228,3 +228,7 @@ global using OperationDataTransfer = Velroren.Production.Engineering.Model.Stand
 global using LimitsMaxRate = Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals.NodalAnalysisLimitsHelper;
 // The logger's namespace, named by its last part (Logger.LogCategories).
 global using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logger;
+// The single advanced well's profile, branch and boundary lines (new(dataProvider, uidGenerator), GetProfileLines, GetBranchLines, GetBoundaryLines).
+global using PAT = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.ProfileCreator;
+// The well's type (WellType), under the name the operation input writer gives it.
+global using WellHepWellType = Velroren.Production.Engineering.Model.StandardDomain.WellType;

@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             SystemPerformanceBranchInfoProvider.GenerateNetworkSimulationInputLines(KeywordInfoMap, out spBranchLines, out boundaryLines, ref usedFluidSet, out branchProfileLines,
                 Enumerable.Empty<RateConstraintItem>());
 
-            BranchLines.AddRange(spBranchLines);
+            allBranchLineWriters.AddRange(spBranchLines);
             spBranchLines.ForEach(i => sb.AppendLine(i.BranchLine));
 
             branchLines = sb.ToString();
