@@ -14,6 +14,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
+    using D = Velroren.Production.Engineering.Model.StandardDomain.Dictionary;
 
     [Description ("<b>TrajectoryMeasurementSeabedImplAccessor</b> is the implementation accessor for IImplTrajectoryMeasurement mapped to the Seabed data store.")]
     [ExcludeFromCodeCoverage]
@@ -80,34 +81,34 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override bool GetPartAndAttributeForProperty(string propertyName, out string partName, out System.Collections.Generic.IList<string> attributeNames)
         {
-            if (AbstractQueryProcessor.ms_AzimuthAttribute == propertyName)
+            if (D.Azimuth == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { AbstractQueryProcessor.ms_AzimuthAttribute };
+                attributeNames = new string[] { D.Azimuth };
                 return true;
             }
-            if (AbstractQueryProcessor.ms_InclinationAttribute == propertyName)
+            if (D.Inclination == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { AbstractQueryProcessor.ms_InclinationAttribute };
+                attributeNames = new string[] { D.Inclination };
                 return true;
             }
-            if (AbstractQueryProcessor.ms_MeasuredDepthAttribute == propertyName)
+            if (D.MeasuredDepth == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { AbstractQueryProcessor.ms_MeasuredDepthAttribute };
+                attributeNames = new string[] { D.MeasuredDepth };
                 return true;
             }
-            if (AbstractQueryProcessor.ms_TrueVerticalDepthAttribute == propertyName)
+            if (D.TrueVerticalDepth == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { AbstractQueryProcessor.ms_TrueVerticalDepthAttribute };
+                attributeNames = new string[] { D.TrueVerticalDepth };
                 return true;
             }
-            if (AbstractQueryProcessor.ms_MaxDogLegSeverityAttribute == propertyName)
+            if (D.MaxDogLegSeverity == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { AbstractQueryProcessor.ms_MaxDogLegSeverityAttribute };
+                attributeNames = new string[] { D.MaxDogLegSeverity };
                 return true;
             }
             if (ModelItemAccessor.IdAttributeName == propertyName)
@@ -140,10 +141,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 attributeNames = new string[] { TrajectoryMeasurementAccessor.WellTrajectoryAttributeName };
                 return true;
             }
-            if (AbstractQueryProcessor.ms_WellTrajectoryIdAttribute == propertyName)
+            if (D.WellTrajectoryId == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { AbstractQueryProcessor.ms_WellTrajectoryIdAttribute };
+                attributeNames = new string[] { D.WellTrajectoryId };
                 return true;
             }
 
@@ -155,8 +156,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionary<string, ISimpleTableReference> tableReferences, IList<IValueOperand> parameterBindings, IList<IConditional> conditions,
             IList<IJoinedTableReference> joins, IList<string> otherAttributes)
         {
-            IEntityDefinition entity = metaModel.GetEntity(AbstractQueryProcessor.ms_TableName);
-            ISimpleTableReference store = getSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, entity);
+            IEntityDefinition entity = metaModel.GetEntity(D.RootStorageModelType);
+            ISimpleTableReference store = getSimpleTableReference(AbstractImplAccessor.RootTableAlias, entity);
             if (!String.IsNullOrEmpty(partName))
             {
             }
@@ -266,7 +267,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         #region DataModelType Instances
 
-        private static StringDataModelType ms_dataModelType = new StringDataModelType( AbstractQueryProcessor.ms_TableName );
+        private static StringDataModelType ms_dataModelType = new StringDataModelType( D.RootStorageModelType );
 
         #endregion // DataModelType Instances
 
@@ -289,7 +290,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 get
                 {
-                    return AbstractQueryProcessor.ms_TableName;
+                    return D.RootStorageModelType;
                 }
             }
             #endregion // Protected Conversion Methods 
@@ -299,18 +300,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetAzimuth(TrajectoryMeasurementAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional condition = null;
-                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                 if (criteria.Azimuth.Operator == PredicateOperator.IS_NULL ||
                     criteria.Azimuth.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     condition = StarfishQueryFactory.CreatePredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_AzimuthAttribute), aliasT), criteria.Azimuth.Operator);
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.Azimuth), aliasT), criteria.Azimuth.Operator);
                     return condition;
                 }
                 if (criteria.Azimuth.Operator != PredicateOperator.BETWEEN && criteria.Azimuth.Operator != PredicateOperator.NOT_BETWEEN)
                 { 
                     condition = StarfishQueryFactory.CreateBinaryPredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_AzimuthAttribute), aliasT), criteria.Azimuth.Operator,
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.Azimuth), aliasT), criteria.Azimuth.Operator,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, ms_Id)); 
                     if (criteria.Azimuth.SetConstraintValues != null)
                     {
@@ -341,18 +342,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetInclination(TrajectoryMeasurementAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional condition = null;
-                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                 if (criteria.Inclination.Operator == PredicateOperator.IS_NULL ||
                     criteria.Inclination.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     condition = StarfishQueryFactory.CreatePredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_InclinationAttribute), aliasT), criteria.Inclination.Operator);
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.Inclination), aliasT), criteria.Inclination.Operator);
                     return condition;
                 }
                 if (criteria.Inclination.Operator != PredicateOperator.BETWEEN && criteria.Inclination.Operator != PredicateOperator.NOT_BETWEEN)
                 { 
                     condition = StarfishQueryFactory.CreateBinaryPredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_InclinationAttribute), aliasT), criteria.Inclination.Operator,
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.Inclination), aliasT), criteria.Inclination.Operator,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, ms_Id)); 
                     if (criteria.Inclination.SetConstraintValues != null)
                     {
@@ -374,18 +375,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetMaxDogLegSeverity(TrajectoryMeasurementAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional condition = null;
-                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                 if (criteria.MaxDogLegSeverity.Operator == PredicateOperator.IS_NULL ||
                     criteria.MaxDogLegSeverity.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     condition = StarfishQueryFactory.CreatePredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_MaxDogLegSeverityAttribute), aliasT), criteria.MaxDogLegSeverity.Operator);
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.MaxDogLegSeverity), aliasT), criteria.MaxDogLegSeverity.Operator);
                     return condition;
                 }
                 if (criteria.MaxDogLegSeverity.Operator != PredicateOperator.BETWEEN && criteria.MaxDogLegSeverity.Operator != PredicateOperator.NOT_BETWEEN)
                 { 
                     condition = StarfishQueryFactory.CreateBinaryPredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_MaxDogLegSeverityAttribute), aliasT), criteria.MaxDogLegSeverity.Operator,
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.MaxDogLegSeverity), aliasT), criteria.MaxDogLegSeverity.Operator,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, ms_Id)); 
                     if (criteria.MaxDogLegSeverity.SetConstraintValues != null)
                     {
@@ -407,18 +408,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetMeasuredDepth(TrajectoryMeasurementAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional condition = null;
-                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                 if (criteria.MeasuredDepth.Operator == PredicateOperator.IS_NULL ||
                     criteria.MeasuredDepth.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     condition = StarfishQueryFactory.CreatePredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_MeasuredDepthAttribute), aliasT), criteria.MeasuredDepth.Operator);
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.MeasuredDepth), aliasT), criteria.MeasuredDepth.Operator);
                     return condition;
                 }
                 if (criteria.MeasuredDepth.Operator != PredicateOperator.BETWEEN && criteria.MeasuredDepth.Operator != PredicateOperator.NOT_BETWEEN)
                 { 
                     condition = StarfishQueryFactory.CreateBinaryPredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_MeasuredDepthAttribute), aliasT), criteria.MeasuredDepth.Operator,
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.MeasuredDepth), aliasT), criteria.MeasuredDepth.Operator,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, ms_Id)); 
                     if (criteria.MeasuredDepth.SetConstraintValues != null)
                     {
@@ -440,18 +441,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetTrueVerticalDepth(TrajectoryMeasurementAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional condition = null;
-                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                 if (criteria.TrueVerticalDepth.Operator == PredicateOperator.IS_NULL ||
                     criteria.TrueVerticalDepth.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     condition = StarfishQueryFactory.CreatePredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_TrueVerticalDepthAttribute), aliasT), criteria.TrueVerticalDepth.Operator);
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.TrueVerticalDepth), aliasT), criteria.TrueVerticalDepth.Operator);
                     return condition;
                 }
                 if (criteria.TrueVerticalDepth.Operator != PredicateOperator.BETWEEN && criteria.TrueVerticalDepth.Operator != PredicateOperator.NOT_BETWEEN)
                 { 
                     condition = StarfishQueryFactory.CreateBinaryPredicate(
-                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_TrueVerticalDepthAttribute), aliasT), criteria.TrueVerticalDepth.Operator,
+                        StarfishQueryFactory.CreateAttributeOperand(aliasT.QueryEntity.GetAttribute(D.TrueVerticalDepth), aliasT), criteria.TrueVerticalDepth.Operator,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, ms_Id)); 
                     if (criteria.TrueVerticalDepth.SetConstraintValues != null)
                     {
@@ -472,23 +473,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             protected IConditional GetWellTrajectory(TrajectoryMeasurementAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-                IEntityDefinition entity = Model.GetEntity(AbstractQueryProcessor.ms_TableName);
-                ISimpleTableReference store = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, entity);
+                IEntityDefinition entity = Model.GetEntity(D.RootStorageModelType);
+                ISimpleTableReference store = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, entity);
                 IModel model = Model;
                 if (criteria.WellTrajectory.Operator == PredicateOperator.IS_NULL)
                 {
                     return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand(
-                        entity.GetAttribute(AbstractQueryProcessor.ms_WellTrajectoryIdAttribute), store), PredicateOperator.IS_NULL);
+                        entity.GetAttribute(D.WellTrajectoryId), store), PredicateOperator.IS_NULL);
                 }
                 if (criteria.WellTrajectory.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand(
-                        entity.GetAttribute(AbstractQueryProcessor.ms_WellTrajectoryIdAttribute), store), PredicateOperator.IS_NOT_NULL);
+                        entity.GetAttribute(D.WellTrajectoryId), store), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.WellTrajectory.Operator == PredicateOperator.EQUAL_TO)
                 {
                     IConditional c = StarfishQueryFactory.CreateBinaryPredicate( StarfishQueryFactory.CreateAttributeOperand(
-                        entity.GetAttribute(AbstractQueryProcessor.ms_WellTrajectoryIdAttribute), store), PredicateOperator.EQUAL_TO,
+                        entity.GetAttribute(D.WellTrajectoryId), store), PredicateOperator.EQUAL_TO,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ms_ToOneRelationIndex, 0) );
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<WellTrajectorySeabedImpl>( (WellTrajectory)criteria.WellTrajectory.SingletonConstraintValue ).GetRootPart( EntityCreateOption.DoNotCreate ).GetInt( ModelItemAccessor.IdAttributeName ))));
                     return c;
@@ -496,7 +497,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.WellTrajectory.Operator == PredicateOperator.NOT_EQUAL_TO)
                 {
                     IConditional c = StarfishQueryFactory.CreateBinaryPredicate( StarfishQueryFactory.CreateAttributeOperand(
-                        entity.GetAttribute(AbstractQueryProcessor.ms_WellTrajectoryIdAttribute), store), PredicateOperator.NOT_EQUAL_TO,
+                        entity.GetAttribute(D.WellTrajectoryId), store), PredicateOperator.NOT_EQUAL_TO,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ms_ToOneRelationIndex, 0) );
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<WellTrajectorySeabedImpl>( (WellTrajectory)criteria.WellTrajectory.SingletonConstraintValue ).GetRootPart( EntityCreateOption.DoNotCreate ).GetInt( ModelItemAccessor.IdAttributeName ))));
                     return c;
@@ -504,7 +505,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.WellTrajectory.Operator == PredicateOperator.IN)
                 {
                     IConditional c = StarfishQueryFactory.CreateBinaryPredicate( StarfishQueryFactory.CreateAttributeOperand(
-                        entity.GetAttribute(AbstractQueryProcessor.ms_WellTrajectoryIdAttribute), store), PredicateOperator.IN,
+                        entity.GetAttribute(D.WellTrajectoryId), store), PredicateOperator.IN,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ms_ToOneRelationIndex, 0) );
                     if (criteria.WellTrajectory.SetConstraintValues != null)
                     {
@@ -524,7 +525,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.WellTrajectory.Operator == PredicateOperator.NOT_IN)
                 {
                     IConditional c = StarfishQueryFactory.CreateBinaryPredicate( StarfishQueryFactory.CreateAttributeOperand(
-                        entity.GetAttribute(AbstractQueryProcessor.ms_WellTrajectoryIdAttribute), store), PredicateOperator.NOT_IN,
+                        entity.GetAttribute(D.WellTrajectoryId), store), PredicateOperator.NOT_IN,
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ms_ToOneRelationIndex, 0) );
                     if (criteria.WellTrajectory.SetConstraintValues != null)
                     {
@@ -553,11 +554,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             /// <returns>The primary key attributes.</returns>
             public override IOperand[] GetPrimaryKeyAttributes()
             {
-                IEntityDefinition entity = Model.GetEntity( AbstractQueryProcessor.ms_TableName );
+                IEntityDefinition entity = Model.GetEntity( D.RootStorageModelType );
                 return new IOperand[]
                 {
                     StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( ModelItemAccessor.IdAttributeName ),
-                                                                 GetSimpleTableReference( AbstractQueryProcessor.ms_TableAlias, entity ) )
+                                                                 GetSimpleTableReference( AbstractImplAccessor.RootTableAlias, entity ) )
                 };
             }
 
@@ -582,10 +583,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.AddIfNonNull(conditions, GetAzimuth(criteria, parameterBindings));
                     }
-                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                     AddOrderingIfNotNone(
                         StarfishQueryFactory.CreateAttributeOperand(
-                            aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_AzimuthAttribute),
+                            aliasT.QueryEntity.GetAttribute(D.Azimuth),
                             aliasT), criteria.Azimuth.Ordering, criteria.Azimuth.OrderRank);
                 }
                 if (criteria.Inclination != null)
@@ -594,10 +595,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.AddIfNonNull(conditions, GetInclination(criteria, parameterBindings));
                     }
-                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                     AddOrderingIfNotNone(
                         StarfishQueryFactory.CreateAttributeOperand(
-                            aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_InclinationAttribute),
+                            aliasT.QueryEntity.GetAttribute(D.Inclination),
                             aliasT), criteria.Inclination.Ordering, criteria.Inclination.OrderRank);
                 }
                 if (criteria.MeasuredDepth != null)
@@ -606,10 +607,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.AddIfNonNull(conditions, GetMeasuredDepth(criteria, parameterBindings));
                     }
-                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                     AddOrderingIfNotNone(
                         StarfishQueryFactory.CreateAttributeOperand(
-                            aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_MeasuredDepthAttribute),
+                            aliasT.QueryEntity.GetAttribute(D.MeasuredDepth),
                             aliasT), criteria.MeasuredDepth.Ordering, criteria.MeasuredDepth.OrderRank);
                 }
                 if (criteria.TrueVerticalDepth != null)
@@ -618,10 +619,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.AddIfNonNull(conditions, GetTrueVerticalDepth(criteria, parameterBindings));
                     }
-                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                     AddOrderingIfNotNone(
                         StarfishQueryFactory.CreateAttributeOperand(
-                            aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_TrueVerticalDepthAttribute),
+                            aliasT.QueryEntity.GetAttribute(D.TrueVerticalDepth),
                             aliasT), criteria.TrueVerticalDepth.Ordering, criteria.TrueVerticalDepth.OrderRank);
                 }
                 if (criteria.MaxDogLegSeverity != null)
@@ -630,10 +631,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.AddIfNonNull(conditions, GetMaxDogLegSeverity(criteria, parameterBindings));
                     }
-                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractQueryProcessor.ms_TableAlias, Model.GetEntity(AbstractQueryProcessor.ms_TableName));
+                    ISimpleTableReference aliasT = GetSimpleTableReference(AbstractImplAccessor.RootTableAlias, Model.GetEntity(D.RootStorageModelType));
                     AddOrderingIfNotNone(
                         StarfishQueryFactory.CreateAttributeOperand(
-                            aliasT.QueryEntity.GetAttribute(AbstractQueryProcessor.ms_MaxDogLegSeverityAttribute),
+                            aliasT.QueryEntity.GetAttribute(D.MaxDogLegSeverity),
                             aliasT), criteria.MaxDogLegSeverity.Ordering, criteria.MaxDogLegSeverity.OrderRank);
                 }
                 if (criteria.WellTrajectory != null)
@@ -653,16 +654,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                 }
                 result = base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);
-                this.TableReferences[AbstractQueryProcessor.ms_TableAlias] = StarfishQueryFactory.CreateSimpleTableReference( Model.GetEntity(AbstractQueryProcessor.ms_TableName), AbstractQueryProcessor.ms_TableAlias );
-                IEntityDefinition entity = Model.GetEntity( AbstractQueryProcessor.ms_TableName );
-                ISimpleTableReference store = GetSimpleTableReference( AbstractQueryProcessor.ms_TableAlias, entity );
+                this.TableReferences[AbstractImplAccessor.RootTableAlias] = StarfishQueryFactory.CreateSimpleTableReference( Model.GetEntity(D.RootStorageModelType), AbstractImplAccessor.RootTableAlias );
+                IEntityDefinition entity = Model.GetEntity( D.RootStorageModelType );
+                ISimpleTableReference store = GetSimpleTableReference( AbstractImplAccessor.RootTableAlias, entity );
                 return result;
             }
             #endregion // Public Overrides
 
             #region Data Members
 
-            private static string[] ms_ConcreteSubtypeNames = new string[] { AbstractQueryProcessor.ms_TableName };
+            private static string[] ms_ConcreteSubtypeNames = new string[] { D.RootStorageModelType };
 
             #endregion // Data Members
 
