@@ -468,9 +468,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						PutColumn(GetRootPart(EntityCreateOption.CreateOnFail), WellStringIdColumn,((WellStringSeabedImpl)value).GetRootPart().GetInt(IdColumn));
 					else
 						PutColumn(GetRootPart(EntityCreateOption.CreateOnFail), WellStringIdColumn, null);
-					((WellStringSeabedImpl)oldWell)?.UncacheTubingSections(false);
+					((WellStringSeabedImpl)oldWell)?.UncacheSections(false);
 					((WellStringSeabedImpl)oldWell)?.RaiseCollectionChanged(TubingSectionsCollectionName);
-					((WellStringSeabedImpl)value)?.UncacheTubingSections(false);
+					((WellStringSeabedImpl)value)?.UncacheSections(false);
 					((WellStringSeabedImpl)value)?.RaiseCollectionChanged(TubingSectionsCollectionName);
 
 					_well.Update(value);
@@ -549,7 +549,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </summary>
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
-			if (!((TubingSectionSeabedImplAccessor)GetImplAccessor<IImplTubingSection>(DataSource)).SafeDelete(this))
+			if (!((TubingSectionSeabedImplAccessor)GetImplAccessor<IImplTubingSection>(DataSource)).FireImplRemoving(this))
 				return false;
 
 			var txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);

@@ -68,115 +68,115 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override bool GetPartAndAttributeForProperty(string propertyName, out string partName, out IList<string> attributeNames)
         {
-            if (IImplModelItem.PropertyName_Id == propertyName)
+            if (nameof(IImplModelItem.Id) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IModelItem.PropertyName_Id };
+                attributeNames = new string[] { nameof(IModelItem.Id) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_TopMeasuredDepth == propertyName)
+            if (nameof(IImplTubingSection.TopMeasuredDepth) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_TopMeasuredDepth };
+                attributeNames = new string[] { nameof(IImplTubingSection.TopMeasuredDepth) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_SectionType == propertyName)
+            if (nameof(IImplTubingSection.SectionType) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_SectionType };
+                attributeNames = new string[] { nameof(IImplTubingSection.SectionType) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_Grade == propertyName)
+            if (nameof(IImplTubingSection.Grade) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_Grade };
+                attributeNames = new string[] { nameof(IImplTubingSection.Grade) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_Density == propertyName)
+            if (nameof(IImplTubingSection.Density) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_Density };
+                attributeNames = new string[] { nameof(IImplTubingSection.Density) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_BoreholeDiameter == propertyName)
+            if (nameof(IImplTubingSection.BoreholeDiameter) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_BoreholeDiameter };
+                attributeNames = new string[] { nameof(IImplTubingSection.BoreholeDiameter) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_CementTop == propertyName)
+            if (nameof(IImplTubingSection.CementTop) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_CementTop };
+                attributeNames = new string[] { nameof(IImplTubingSection.CementTop) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_CementDensity == propertyName)
+            if (nameof(IImplTubingSection.CementDensity) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_CementDensity };
+                attributeNames = new string[] { nameof(IImplTubingSection.CementDensity) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_AnnulusMaterialType == propertyName)
+            if (nameof(IImplTubingSection.AnnulusMaterialType) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_AnnulusMaterialType };
+                attributeNames = new string[] { nameof(IImplTubingSection.AnnulusMaterialType) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_AnnulusMaterialDensity == propertyName)
+            if (nameof(IImplTubingSection.AnnulusMaterialDensity) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_AnnulusMaterialDensity };
+                attributeNames = new string[] { nameof(IImplTubingSection.AnnulusMaterialDensity) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_ThermalConductivity == propertyName)
+            if (nameof(IImplTubingSection.ThermalConductivity) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_ThermalConductivity };
+                attributeNames = new string[] { nameof(IImplTubingSection.ThermalConductivity) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_CementThermalConductivity == propertyName)
+            if (nameof(IImplTubingSection.CementThermalConductivity) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_CementThermalConductivity };
+                attributeNames = new string[] { nameof(IImplTubingSection.CementThermalConductivity) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_FluidThermalConductivity == propertyName)
+            if (nameof(IImplTubingSection.FluidThermalConductivity) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_FluidThermalConductivity };
+                attributeNames = new string[] { nameof(IImplTubingSection.FluidThermalConductivity) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_IsFlowPresentInside == propertyName)
+            if (nameof(IImplTubingSection.IsFlowPresentInside) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_IsFlowPresentInside };
+                attributeNames = new string[] { nameof(IImplTubingSection.IsFlowPresentInside) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_WellString == propertyName)
+            if (nameof(IImplTubingSection.WellString) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_WellString };
+                attributeNames = new string[] { nameof(IImplTubingSection.WellString) };
                 return true;
             }
 
-            if (IImplTubingSection.PropertyName_PositionedTubingSections == propertyName)
+            if (nameof(IImplTubingSection.PositionedTubingSections) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IImplTubingSection.PropertyName_PositionedTubingSections };
+                attributeNames = new string[] { nameof(IImplTubingSection.PositionedTubingSections) };
                 return true;
             }
 
@@ -187,10 +187,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return true;
             }
 
-            if (IImplModelItem.PropertyName_LastModification == propertyName)
+            if (nameof(IImplModelItem.LastModification) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IModelItem.PropertyName_LastModification };
+                attributeNames = new string[] { nameof(IModelItem.LastModification) };
                 return true;
             }
 
@@ -201,17 +201,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return true;
             }
 
-            if (IImplModelItem.PropertyName_LastModificationReason == propertyName)
+            if (nameof(IImplModelItem.LastModificationReason) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IModelItem.PropertyName_LastModificationReason };
+                attributeNames = new string[] { nameof(IModelItem.LastModificationReason) };
                 return true;
             }
 
-            if (IImplModelItem.PropertyName_LastModificationUser == propertyName)
+            if (nameof(IImplModelItem.LastModificationUser) == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { IModelItem.PropertyName_LastModificationUser };
+                attributeNames = new string[] { nameof(IModelItem.LastModificationUser) };
                 return true;
             }
 

@@ -460,23 +460,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 WellStreamOutlet.SetAssociatedFluid(Network.Model, wellString.StreamOutlet.GetAssociatedFluid(Network.Model));
 
-                (WellStreamOutlet as ISourceFluidOverridableByWell).UseFluidOverrides =
-                   (wellString.StreamOutlet as ISourceFluidOverridableByWell).UseFluidOverrides;
-                (WellStreamOutlet as ISourceFluidOverridableByWell).OverridesInitialized =
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).OverridesInitialized;
+                (WellStreamOutlet as Source).UseFluidOverrides =
+                   (wellString.StreamOutlet as Source).UseFluidOverrides;
+                (WellStreamOutlet as Source).OverridesInitialized =
+                    (wellString.StreamOutlet as Source).OverridesInitialized;
 
-                (WellStreamOutlet as ISourceFluidOverridableByWell).UseGasRatio =
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).UseGasRatio;
-                (WellStreamOutlet as ISourceFluidOverridableByWell).UseWaterRatio =
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).UseWaterRatio;
+                (WellStreamOutlet as Source).UseGasRatio =
+                    (wellString.StreamOutlet as Source).UseGasRatio;
+                (WellStreamOutlet as Source).UseWaterRatio =
+                    (wellString.StreamOutlet as Source).UseWaterRatio;
 
-                (WellStreamOutlet as ISourceFluidOverridableByWell).GLR = (wellString.StreamOutlet as ISourceFluidOverridableByWell).GLR;
-                (WellStreamOutlet as ISourceFluidOverridableByWell).GOR = (wellString.StreamOutlet as ISourceFluidOverridableByWell).GOR;
-                (WellStreamOutlet as ISourceFluidOverridableByWell).LGR = (wellString.StreamOutlet as ISourceFluidOverridableByWell).LGR;
-                (WellStreamOutlet as ISourceFluidOverridableByWell).OGR = (wellString.StreamOutlet as ISourceFluidOverridableByWell).OGR;
-                (WellStreamOutlet as ISourceFluidOverridableByWell).WaterCut = (wellString.StreamOutlet as ISourceFluidOverridableByWell).WaterCut;
-                (WellStreamOutlet as ISourceFluidOverridableByWell).GWR = (wellString.StreamOutlet as ISourceFluidOverridableByWell).GWR;
-                (WellStreamOutlet as ISourceFluidOverridableByWell).WGR = (wellString.StreamOutlet as ISourceFluidOverridableByWell).WGR;
+                (WellStreamOutlet as Source).GLR = (wellString.StreamOutlet as Source).GLR;
+                (WellStreamOutlet as Source).GOR = (wellString.StreamOutlet as Source).GOR;
+                (WellStreamOutlet as Source).LGR = (wellString.StreamOutlet as Source).LGR;
+                (WellStreamOutlet as Source).OGR = (wellString.StreamOutlet as Source).OGR;
+                (WellStreamOutlet as Source).WaterCut = (wellString.StreamOutlet as Source).WaterCut;
+                (WellStreamOutlet as Source).GWR = (wellString.StreamOutlet as Source).GWR;
+                (WellStreamOutlet as Source).WGR = (wellString.StreamOutlet as Source).WGR;
 
                 transaction.Commit();
             }
@@ -538,30 +538,30 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     wellString.StreamOutlet.SetAssociatedFluid(Network.Model, WellStreamOutlet.GetAssociatedFluid(Network.Model));
 
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).UseFluidOverrides =
-                        (WellStreamOutlet as ISourceFluidOverridableByWell).UseFluidOverrides;
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).OverridesInitialized =
-                        (WellStreamOutlet as ISourceFluidOverridableByWell).OverridesInitialized;
+                    (wellString.StreamOutlet as Source).UseFluidOverrides =
+                        (WellStreamOutlet as Source).UseFluidOverrides;
+                    (wellString.StreamOutlet as Source).OverridesInitialized =
+                        (WellStreamOutlet as Source).OverridesInitialized;
 
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).UseGasRatio =
-                       (WellStreamOutlet as ISourceFluidOverridableByWell).UseGasRatio;
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).UseWaterRatio =
-                        (WellStreamOutlet as ISourceFluidOverridableByWell).UseWaterRatio;
+                    (wellString.StreamOutlet as Source).UseGasRatio =
+                       (WellStreamOutlet as Source).UseGasRatio;
+                    (wellString.StreamOutlet as Source).UseWaterRatio =
+                        (WellStreamOutlet as Source).UseWaterRatio;
 
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).GLR =
-                       (WellStreamOutlet as ISourceFluidOverridableByWell).GLR;
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).GOR =
-                         (WellStreamOutlet as ISourceFluidOverridableByWell).GOR;
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).LGR =
-                         (WellStreamOutlet as ISourceFluidOverridableByWell).LGR;
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).OGR =
-                         (WellStreamOutlet as ISourceFluidOverridableByWell).OGR;
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).WaterCut =
-                        (WellStreamOutlet as ISourceFluidOverridableByWell).WaterCut;
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).GWR =
-                        (WellStreamOutlet as ISourceFluidOverridableByWell).GWR;
-                    (wellString.StreamOutlet as ISourceFluidOverridableByWell).WGR =
-                       (WellStreamOutlet as ISourceFluidOverridableByWell).WGR;
+                    (wellString.StreamOutlet as Source).GLR =
+                       (WellStreamOutlet as Source).GLR;
+                    (wellString.StreamOutlet as Source).GOR =
+                         (WellStreamOutlet as Source).GOR;
+                    (wellString.StreamOutlet as Source).LGR =
+                         (WellStreamOutlet as Source).LGR;
+                    (wellString.StreamOutlet as Source).OGR =
+                         (WellStreamOutlet as Source).OGR;
+                    (wellString.StreamOutlet as Source).WaterCut =
+                        (WellStreamOutlet as Source).WaterCut;
+                    (wellString.StreamOutlet as Source).GWR =
+                        (WellStreamOutlet as Source).GWR;
+                    (wellString.StreamOutlet as Source).WGR =
+                       (WellStreamOutlet as Source).WGR;
                 }
 
                 transaction.Commit();

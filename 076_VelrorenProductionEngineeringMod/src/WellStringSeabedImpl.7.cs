@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region [COLLECTION_connections]
         private static void OnRelatedObjectDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellStringSeabedImpl)e.TargetObject).vo53cieqbzcxz4lax98736rgi(e.DeletedObject, null);
+            ((WellStringSeabedImpl)e.TargetObject).OnUncache();
         }
         #endregion
 
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx notifier = (IDictionaryObjectEx)sender;
             if ((notifier.State & DataObjectStates.Created) == DataObjectStates.Created)
             {
-                 xdh0eyjpo5wta8d(true);
+                 UncacheMeasurements(true);
             }
         }
         #endregion
@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx notifier = (IDictionaryObjectEx)sender;
             if ((notifier.State & DataObjectStates.Created) == DataObjectStates.Created)
             {
-                 nxiygz5r3z1zx5k04804ss93(true);
+                 UncacheSections(true);
             }
         }
         #endregion
@@ -185,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             Boolean result = false;
 
-            if (!((WellStringSeabedImplAccessor)GetImplAccessor<IImplWellString>(DataSource)).tkm9vp4fefg12(this))
+            if (!((WellStringSeabedImplAccessor)GetImplAccessor<IImplWellString>(DataSource)).OnImplRemovingExplicit(this))
             {
                 return false;
             }
@@ -204,11 +204,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            result = o32vo8g30n_2z7xkias.TrueForAll(hvvw9o48hufnmgn3oy4c, impl => (impl as EquipmentSeabedImpl).CanDelete(objectsToDelete));
+            result = _DownholeEquipment_cache.TrueForAll(CreateDownholeEquipmentCollection, impl => (impl as EquipmentSeabedImpl).CanDelete(objectsToDelete));
 
             if (result)
             {
-                o32vo8g30n_2z7xkias.ForEach(hvvw9o48hufnmgn3oy4c, (obj) =>
+                _DownholeEquipment_cache.ForEach(CreateDownholeEquipmentCollection, (obj) =>
                 {
                     t.Lock(Accessor.Host.Admin.ToFacade(obj));
                     objectsToDelete.Add((AbstractDOGObject)obj);
@@ -219,11 +219,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return false;
             }
 
-            result = y_0np2swjxbsd7.TrueForAll(g06f3zyk6v2lqll, impl => (impl as MeasurementPointSeabedImpl).CanDelete(objectsToDelete));
+            result = _Measurements_cache.TrueForAll(QueryMeasurements, impl => (impl as MeasurementPointSeabedImpl).CanDelete(objectsToDelete));
 
             if (result)
             {
-                y_0np2swjxbsd7.ForEach(g06f3zyk6v2lqll, (obj) =>
+                _Measurements_cache.ForEach(QueryMeasurements, (obj) =>
                 {
                     t.Lock(Accessor.Host.Admin.ToFacade(obj));
                     objectsToDelete.Add((AbstractDOGObject)obj);
@@ -234,11 +234,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return false;
             }
 
-            result = r5g5b5crdv.TrueForAll(vs1teyyvqcj, impl => (impl as TubingSectionSeabedImpl).CanDelete(objectsToDelete));
+            result = _Sections_cache.TrueForAll(QuerySections, impl => (impl as TubingSectionSeabedImpl).CanDelete(objectsToDelete));
 
             if (result)
             {
-                r5g5b5crdv.ForEach(vs1teyyvqcj, (obj) =>
+                _Sections_cache.ForEach(QuerySections, (obj) =>
                 {
                     t.Lock(Accessor.Host.Admin.ToFacade(obj));
                     objectsToDelete.Add((AbstractDOGObject)obj);
@@ -281,13 +281,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (binaryValue != DBNull.Value)
             {
                 ISelectQuery query = null;
-                query = WellStringSeabedImpl.b9qh354f57bg57f1(this.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
+                query = GetQueryGetBHID(this.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
                 if (value == null)
                 {
                     value = QueryEntity<IImplBorehole>(query.TableReference as ISimpleTableReference, query, new IValueOperand[] { Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory.CreateDataValue(binaryValue, QueryDataTypes.INTEGER, "integerValue"))});
                 }
             }
-            SubscribeToObjectDeleted(value, this, eiry3_n4qugpywt9j1fux2ylj6fx9fkn);
+            SubscribeToObjectDeleted(value, this, _Borehole_ObjectDeletedHandler);
 
             return value;
         }

@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 domainObjectCollection.CacheState = CollectionCacheState.Filled;
             }
-            base.SubscribeToObjectDeleted<IImplMeasurementPoint>(domainObjectCollection, this, new ObjectDeletedDispatchedHandler(this.OnMeasurementDeleted));
+            base.SubscribeToObjectDeleted<IImplMeasurementPoint>(domainObjectCollection, this, new ObjectDeletedDispatchedHandler(_Measurements_ElementReferenceDeletedHandler));
             return domainObjectCollection;
         }
 
@@ -169,12 +169,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal void UncacheBorehole(bool notify)
         {
-            hbpih8z2sv.Uncache();
+            _Borehole_cache.Uncache();
         }
 
         internal void UncacheDownholeEquipment(bool notify)
         {
-            o32vo8g30n_2z7xkias.Uncache();
+            _DownholeEquipment_cache.Uncache();
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 domainObjectCollection = null;
             }
-            base.SubscribeToObjectDeleted<IImplTubingSection>(domainObjectCollection, this, new ObjectDeletedDispatchedHandler(this.OnSectionDeleted));
+            base.SubscribeToObjectDeleted<IImplTubingSection>(domainObjectCollection, this, new ObjectDeletedDispatchedHandler(_Sections_ElementReferenceDeletedHandler));
             return domainObjectCollection;
         }
 
@@ -221,13 +221,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     implSource = this.QueryEntity<IImplSource>((ISimpleTableReference)((IQuery)query).TableReference, query, new IValueOperand[] { AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(obj, QueryDataTypes.INTEGER, Data.well_string_well_string_id)) });
                 }
             }
-            base.SubscribeToObjectDeleted((IDomainObjectImpl)implSource, this, new ObjectDeletedDispatchedHandler(this.OnStreamOutletDeleted));
+            base.SubscribeToObjectDeleted((IDomainObjectImpl)implSource, this, new ObjectDeletedDispatchedHandler(_StreamOutlet_ObjectDeletedHandler));
             return implSource;
         }
 
         internal void UncacheStreamOutlet(bool notify)
         {
-            w6hm5z1x2adn9x.Uncache();
+            _StreamOutlet_cache.Uncache();
         }
 
         protected override void OnUncache()
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal void UncacheMeasurements(bool notify)
         {
-            y_0np2swjxbsd7.Uncache();
+            _Measurements_cache.Uncache();
         }
 
         private void OnSectionStateChanged(object sender, System.EventArgs e)
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal void UncacheSections(bool notify)
         {
-            r5g5b5crdv.Uncache();
+            _Sections_cache.Uncache();
         }
 
         private void OnStreamOutletStateChanged(object sender, System.EventArgs e)

@@ -43,17 +43,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
   		public virtual void UpdateDownholeEquipmentCache(IEnumerable<IImplEquipment> collection)
 		{
-			UpdateCollectionCache<IImplEquipment>(o32vo8g30n_2z7xkias, collection, o1bueq9x0fstt6apgnmo1ocr9lg4njcd4tul1e46v);
+			UpdateCollectionCache<IImplEquipment>(_DownholeEquipment_cache, collection, _DownholeEquipment_ElementReferenceDeletedHandler);
 		}
 		
   		public virtual void UpdateMeasurementsCache(IEnumerable<IImplMeasurementPoint> collection)
 		{
-			UpdateCollectionCache<IImplMeasurementPoint>(y_0np2swjxbsd7, collection, ui2632l33_956pis8t5tkbsc1zztmeee3gow);
+			UpdateCollectionCache<IImplMeasurementPoint>(_Measurements_cache, collection, _Measurements_ElementReferenceDeletedHandler);
 		}
 		
   		public virtual void UpdateSectionsCache(IEnumerable<IImplTubingSection> collection)
 		{
-			UpdateCollectionCache<IImplTubingSection>(r5g5b5crdv, collection, u9rtm_go6kr0b3kwp28ygi3m8gcs4ejt);
+			UpdateCollectionCache<IImplTubingSection>(_Sections_cache, collection, _Sections_ElementReferenceDeletedHandler);
 		}
 		#endregion
 

@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return _Borehole_cache.Get(LoadBorehole);
+                return _Borehole_cache.Get(GetBorehole);
             }
             set
             {
@@ -87,13 +87,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (previousBorehole != null)
                     {
-                        ((global::Velroren.Production.Engineering.Model.StandardDomain.BoreholeSeabedImpl)previousBorehole).InvalidateWellStrings(false);
+                        ((global::Velroren.Production.Engineering.Model.StandardDomain.BoreholeSeabedImpl)previousBorehole).UncacheWellStrings(false);
                         ((global::Velroren.Production.Engineering.Model.StandardDomain.BoreholeSeabedImpl)previousBorehole).RaiseCollectionChanged("WellStrings");
                     }
 
                     if (value != null)
                     {
-                        ((global::Velroren.Production.Engineering.Model.StandardDomain.BoreholeSeabedImpl)value).InvalidateWellStrings(false);
+                        ((global::Velroren.Production.Engineering.Model.StandardDomain.BoreholeSeabedImpl)value).UncacheWellStrings(false);
                         ((global::Velroren.Production.Engineering.Model.StandardDomain.BoreholeSeabedImpl)value).RaiseCollectionChanged("WellStrings");
                     }
 
@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static global::Velroren.Production.Engineering.Model.StandardDomain.CheckValveOptions ConvertToCheckValveOptions(string originalValue)
         {
-            return global::Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.EnumHelper.FromString<global::Velroren.Production.Engineering.Model.StandardDomain.CheckValveOptions>(originalValue);
+            return EnumHelper.FromString<global::Velroren.Production.Engineering.Model.StandardDomain.CheckValveOptions>(originalValue);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static global::Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType ConvertToFlowDirectionType(string originalValue)
         {
-            return global::Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.EnumHelper.FromString<global::Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType>(originalValue);
+            return EnumHelper.FromString<global::Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType>(originalValue);
         }
 
         public global::Velroren.Production.Engineering.Model.StandardDomain.CheckValveOptions CheckValveSetting
@@ -158,7 +158,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static global::Velroren.Production.Engineering.Model.StandardDomain.TubingSectionsType ConvertToTubingSectionsType(string originalValue)
         {
-            return global::Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.EnumHelper.FromString<global::Velroren.Production.Engineering.Model.StandardDomain.TubingSectionsType>(originalValue);
+            return EnumHelper.FromString<global::Velroren.Production.Engineering.Model.StandardDomain.TubingSectionsType>(originalValue);
         }
 
         public global::Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType FlowDirectionType
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return _Measurements_cache.Get(CreateMeasurementsCollection);
+                return _Measurements_cache.Get(QueryMeasurements);
             }
         }
 
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return _Sections_cache.Get(CreateSectionsCollection);
+                return _Sections_cache.Get(QuerySections);
             }
         }
 
@@ -213,7 +213,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return _StreamOutlet_cache.Get(LoadStreamOutlet);
+                return _StreamOutlet_cache.Get(QueryStreamOutlet);
             }
             set
             {
