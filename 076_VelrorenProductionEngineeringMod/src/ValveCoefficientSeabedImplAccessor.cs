@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute(StringDecoder.Get("", 37438)), simpleTableReference), criteria.GasFlowCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, StringDecoder.Get("", 42544)));
 					if (criteria.GasFlowCoefficient.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasFlowCoefficient.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.GasFlowCoefficient.SetConstraintValues))));
 					}
 					else
 					{
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute(StringDecoder.Get("", 34987)), simpleTableReference), criteria.LiquidFlowCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, StringDecoder.Get("", 42544)));
 					if (criteria.LiquidFlowCoefficient.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidFlowCoefficient.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.LiquidFlowCoefficient.SetConstraintValues))));
 					}
 					else
 					{
@@ -299,7 +299,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute(StringDecoder.Get("", 29114)), simpleTableReference), criteria.OpeningArea.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, StringDecoder.Get("", 42544)));
 					if (criteria.OpeningArea.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OpeningArea.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.OpeningArea.SetConstraintValues))));
 					}
 					else
 					{
@@ -324,7 +324,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute(StringDecoder.Get("", 43313)), simpleTableReference), criteria.Position.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227)));
 					if (criteria.Position.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Position.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.Position.SetConstraintValues))));
 					}
 					else
 					{

@@ -195,7 +195,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional0 = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tr.QueryEntity.GetAttribute("Temperature"), tr), criteria.Temperature.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "temperature"));
 
           if (criteria.Temperature.SetConstraintValues != null)
-            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Temperature.SetConstraintValues)));
+            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.Temperature.SetConstraintValues))));
           else
             parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Temperature.SingletonConstraintValue)));
           return conditional0;
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional0 = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tr.QueryEntity.GetAttribute("Viscosity"), tr), criteria.Viscosity.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "viscosity"));
 
           if (criteria.Viscosity.SetConstraintValues != null)
-            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Viscosity.SetConstraintValues)));
+            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.Viscosity.SetConstraintValues))));
           else
             parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Viscosity.SingletonConstraintValue)));
           return conditional0;

@@ -263,7 +263,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     
                     if (criteria.AbsoluteOpenFlowPotential.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.AbsoluteOpenFlowPotential.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.AbsoluteOpenFlowPotential.SetConstraintValues))));
                         
                     }
                     else
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     
                     if (criteria.VogelCoefficient.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VogelCoefficient.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.VogelCoefficient.SetConstraintValues))));
                         
                     }
                     else

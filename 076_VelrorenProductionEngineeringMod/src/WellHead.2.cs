@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 var tubingNodes = FlowPaths.SelectMany(f => f.OfType<TubingFlowPathNode>()).ToList();
                 var openNodes = tubingNodes.Where(NodeInFlowPath).ToList();
-                if (openNodes.Any(n => IsAnnulus(n.TubingId)))
+                if (openNodes.Any(IsAnnulus))
                 {
                     openType |= FlowPathOpenTypes.Annulus;
                 }
@@ -423,7 +423,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     openType |= FlowPathOpenTypes.TubingOne;
                 }
 
-                if (TubingConfig != TubingConfigType.SingleTubing)
+                if (TubingConfig != TubingConfigType.SingleString)
                 {
                     var tubingTwoNodes = tubingNodes.Where(IsSecondaryTubing).ToList();
                     if (tubingTwoNodes.Any(NodeInFlowPath))

@@ -6,6 +6,7 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
@@ -239,7 +240,7 @@ public partial class WellHead : Equipment, IOperationContext, IFluidSource, INuI
             return OverrideTransferOptions;
         }
 
-        return Model.GetCurrentWorkspaceModel().DefaultHeatTransferOptions;
+        return DataHelper.GetCurrentWorkspaceModel().DefaultHeatTransferOptions;
     }
 
     #endregion
@@ -256,7 +257,7 @@ public partial class WellHead : Equipment, IOperationContext, IFluidSource, INuI
         {
             return OverrideCorrelation;
         }
-        return Model.GetCurrentWorkspaceModel().DefaultFlowCorrelation;
+        return DataHelper.GetCurrentWorkspaceModel().DefaultFlowCorrelation;
     }
 
     #endregion
@@ -605,7 +606,7 @@ public partial class WellHead : Equipment, IOperationContext, IFluidSource, INuI
     /// <returns></returns>
     public NodalMeasurementPoint CreateNodalPoint(WellNodalPointPosition position)
     {
-        if (position == WellNodalPointPosition.NoPosition)
+        if (position == WellNodalPointPosition.Undefined)
         {
             throw new InvalidOperationException("No location supplied");
         }
@@ -682,13 +683,13 @@ public partial class WellHead : Equipment, IOperationContext, IFluidSource, INuI
                     return null;
                 }
 
-                var nodalPoint = DataSource.GetFacadeAccessor<NodalMeasurementPoint>().Create(DataSource);
+                var nodalPoint = FacadeAccessor.Create<NodalMeasurementPoint>(DataSource);
                 DataHelper.LockForWrite(nodalPoint);
                 nodalPoint.IsActive = true;
                 nodalPoint.Name = nodeName;
                 FlowPathNode nodelNode = null;
                 var location = FindNewNodalPointLocation(ref nodelNode);
-                var bnlocation = DataSource.GetFacadeAccessor<DownholeLocation>().Create(DataSource);
+                var bnlocation = FacadeAccessor.Create<DownholeLocation>(DataSource);
                 bnlocation.TopMeasuredDepth = location;
                 nodalPoint.Location = bnlocation;
                 nodalPoint.WellString = nodelNode == null ? DefaultBorehole.WellStrings.FirstOrDefault(x => x.IsValidTubing) : nodelNode.ParentString;

@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
 
             FlowPathOpenTypes flowType;
-            if (!ocgyyz4nve_dkc809cbu.TryGetValue(connectedPort, out flowType))
+            if (!FlowPathOpenTypeMap.TryGetValue(connectedPort, out flowType))
             {
                 throw new ArgumentException();
             }
@@ -637,7 +637,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return false;
             }
 
-            constraint = operation.LocalConstraints.FirstOrDefault(constr => constr.ConstraintType != OptimizerConstraintTypes.None && constr.ConstraintType != OptimizerConstraintTypes.WellHead && constr.ConstraintType != OptimizerConstraintTypes.Choke && (constr.WellHead == this || (constr.Choke != null && constr.Choke == SingleChoke)));
+            constraint = operation.LocalConstraints.FirstOrDefault(constr => constr.ConstraintType != OptimizerConstraintTypes.None && constr.ConstraintType != OptimizerConstraintTypes.WellHead && constr.ConstraintType != OptimizerConstraintTypes.Choke && (constr.BoundaryNode == this || (constr.BoundaryNode is Choke && constr.BoundaryNode == SingleChoke)));
 
             if (constraint == null)
             {
@@ -736,7 +736,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 return false;
             }
-            this.InsideTransaction(DeactivateWithNoTransaction);
+            TransactionHelper.InsideTransaction(this, tryPostCloseActions);
             return true;
         }
 
@@ -757,7 +757,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override ChasingTechnique GetChasingTechnique(string propertyName, object cloningContext)
         {
-            return base.GetChasingTechniqueFromRules(propertyName, cloningContext, yqo6xzt3xr097wpfme94xzjsf, duyhlhisapkanpva4kmwwk2q);
+            return base.GetChasingTechniqueFromRules(propertyName, cloningContext, ParentByContainment, ChildrenByContainment);
         }
 
         public override IList<IOverrideFluidSource> GetIOverrideFluidSources()

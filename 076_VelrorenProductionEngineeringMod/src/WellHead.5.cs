@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public double GetGasSpecificGravity()
         {
-            if (GasLiftInputOption == GasLiftInputOption.UseFixedGasSpecificGravity)
+            if (GasLiftInputOption == GasLiftInputOption.UseGasSpecificGravity)
                 return this.GasSpecificGravity;
             else if (this.Model.FluidType == FluidMode.fluidBlackOil)
                 return this.AssociatedBlackOilFluid.GasSpecificGravity;
@@ -594,7 +594,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 Util.WriteAccess(this);
                 var oldValue = ImplWellHead.TubingConfig;
                 ImplWellHead.TubingConfig = value;
-                this.OnTubingConfigChanged(oldValue);
+                this.TubingConfigOnChanged(oldValue);
             }
         }
 
@@ -620,7 +620,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 Util.WriteAccess(this);
                 var oldValue = ImplWellHead.UseGasliftValve;
                 ImplWellHead.UseGasliftValve = value;
-                this.OnUseGasliftValveChanged(oldValue);
+                this.ActivateGasliftValveChanged(oldValue);
             }
         }
 

@@ -103,8 +103,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     protected override void OnUncache()
     {
       base.OnUncache();
-      Boreholes = null;
-      Fluids = null;
+      _boreholes = null;
+      _fluids = null;
     }
     #endregion
 
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Util.WriteAccess(this);
         object oldValue = ImplWellHead.WellType;
         ImplWellHead.WellType = value;
-        OnPropertyChange(oldValue);
+        TypeOfWellChanged(oldValue);
       }
 
       get

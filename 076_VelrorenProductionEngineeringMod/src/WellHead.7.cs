@@ -84,13 +84,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             DeepCopyNonOwnedProps=deepCopyNonOwnedProps;
         }
         void handleOverrideCorrelationChange(object sender,DomainObjectChangeEventArgs args) {
-            updateOverride(sender as ModelItem,OverrideCorrelation);
+            WellHeadOnChanging(sender,args);
         }
         void handleOverrideTransferOptionChange(object sender,DomainObjectChangeEventArgs args) {
-            updateOverride(sender as ModelItem,OverrideTransferOptions);
+            WellHeadOnChanging(sender,args);
         }
         void registerChangedHandlers() {
-            Changing+=onChanged;
+            Changing+=WellHeadOnChanging;
         }
         void SetFlowDirectionToInjection(INuTransaction tx) {
             InjectionThroughWellString. FlowDirectionType=FlowDirectionType.Injection;
@@ -126,10 +126,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             IsActive=false;
         }
         IDomainObjectCollection<IImplBorehole> getBoreholes() {
-            return rootNodeHandler.Boreholes;
+            return ImplWellHead.Boreholes;
         }
         IDomainObjectCollection<IImplFluid> getFluids() {
-            return rootNodeHandler.Fluids;
+            return ImplWellHead.Fluids;
         }
     }
 }

@@ -38,12 +38,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				// Links yielded by kbjer0 come first; the borehole-based fluid links follow, so
 				// callers see both sets in one lazy sequence.
-				foreach (var node in kbjer0())
+				foreach (var node in getAssociatedBoundaries())
 					yield return node;
 
 				// Fluid links reach the wellhead only indirectly: wellhead to boreholes, to well
 				// strings, to fluid links.
-				var boreholes = DataSource.Query<Borehole>(new BoreholeAccessor.QueryCriteria
+				var boreholes = FacadeAccessor.Query<Borehole>(DataSource, new BoreholeAccessor.QueryCriteria
 				{
 					WellHead = this
 				});
@@ -51,12 +51,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				// well string set ends the walk with no further queries.
 				if (boreholes.Count > 0)
 				{
-					var wellStrings = DataSource.Query<WellString>(new WellStringAccessor.QueryCriteria
+					var wellStrings = FacadeAccessor.Query<WellString>(DataSource, new WellStringAccessor.QueryCriteria
 					{
 						Borehole = new QueryConstraint<Borehole>(boreholes)
 					});
 					if (wellStrings.Count > 0)
-						foreach (var link in DataSource.Query<FluidLink>(new FluidLinkAccessor.QueryCriteria
+						foreach (var link in FacadeAccessor.Query<FluidLink>(DataSource, new FluidLinkAccessor.QueryCriteria
 						{
 							WellString = new QueryConstraint<WellString>(wellStrings)
 						}))
@@ -83,6 +83,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			Annulus = 1,
 			TubingOne = 4,
 			TubingTwo = 8,
+			Both = Annulus | TubingOne,
+			TubingOnly = TubingOne | TubingTwo,
 		}
 
 		public enum FlowStatus

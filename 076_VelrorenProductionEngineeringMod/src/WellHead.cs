@@ -23,8 +23,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         public static readonly ImmutableDictionary<int, AdvancedPortNameType> AdvancedWellPortsNameMap = new Dictionary<int, AdvancedPortNameType>
         {
-            {0, AdvancedPortNameType.OuterTubing},
-            {1, AdvancedPortNameType.InnerTubing}
+            {0, AdvancedPortNameType.OutletTop},
+            {1, AdvancedPortNameType.OutletMiddle}
         }.ToImmutableDictionary();
 
         private static readonly ImmutableDictionary<int, FlowPathOpenTypes> FlowPathOpenTypeMap = new Dictionary<int, FlowPathOpenTypes>
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static readonly IDictionary<string, ICollection<Type>> ChildrenByContainment = new Dictionary<string, ICollection<Type>>
         {
-            {"Boundaries", new[] {typeof (BoundaryPair), typeof (BoundaryFlow), typeof (BoundaryRate)}},
+            {"Boundaries", new[] {typeof (BoundaryPair)}},
             {"Boreholes", new[] {typeof (Borehole)}}
         };
 
@@ -297,19 +297,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 yield return equipment;
             }
 
-            var boreholes = FacadeAccessor.Query(DataSource, new BoreholeAccessor.QueryCriteria
+            var boreholes = FacadeAccessor.Query<Borehole>(DataSource, new BoreholeAccessor.QueryCriteria
             {
                 WellHead = this
             });
             if (boreholes.Count <= 0) yield break;
             {
-                var wellStrings = FacadeAccessor.Query(DataSource, new WellStringAccessor.QueryCriteria
+                var wellStrings = FacadeAccessor.Query<WellString>(DataSource, new WellStringAccessor.QueryCriteria
                 {
                     Borehole = new QueryConstraint<Borehole>(boreholes)
                 });
                 if (wellStrings.Count <= 0) yield break;
 
-                var links = FacadeAccessor.Query(DataSource, new FluidLinkAccessor.QueryCriteria
+                var links = FacadeAccessor.Query<FluidLink>(DataSource, new FluidLinkAccessor.QueryCriteria
                 {
                     WellString = new QueryConstraint<WellString>(wellStrings)
                 });

@@ -483,7 +483,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// The names of properties of the Borehole that need to be preserved.
         /// Pass a value of 'null' to indicate that all the properties are to be preserved.
         /// </param>
-        public static IEnumerable<Borehole> PrimeBoreholes(IEnumerable<WellHead> objects, String[] propertyNames)
+        public static IEnumerable<Borehole> PrimeBoreholes(IEnumerable<WellHead> objects, String[] propertyNames = null)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(
                 objects,
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// The names of properties of the Source that need to be preserved.
         /// Pass a value of 'null' to indicate that all the properties are to be preserved.
         /// </param>
-        public static IEnumerable<Source> PrimeWellStreamOutlets(IEnumerable<WellHead> objects, String[] propertyNames)
+        public static IEnumerable<Source> PrimeWellStreamOutlets(IEnumerable<WellHead> objects, String[] propertyNames = null)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(
                 objects,

@@ -58,18 +58,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     };
     
     // Mapping from our enum to theirs
-    private static readonly Dictionary<OptimizerObjectiveFunction, EngineService.ObjectiveFunction>
-      objectiveFunctionMap = new Dictionary<OptimizerObjectiveFunction, EngineService.ObjectiveFunction>
+    private static readonly Dictionary<OptimizerObjectiveFunction, global::Velroren.Production.EngineService.ObjectiveFunction>
+      objectiveFunctionMap = new Dictionary<OptimizerObjectiveFunction, global::Velroren.Production.EngineService.ObjectiveFunction>
       {
-        { OptimizerObjectiveFunction.MaxOilRate, EngineService.ObjectiveFunction.max_oil_rate },
-        { OptimizerObjectiveFunction.MaxLiquidRate, EngineService.ObjectiveFunction.max_liquid_rate },
-        { OptimizerObjectiveFunction.MaxProducedGasRate, EngineService.ObjectiveFunction.max_gas_rate },
-        { OptimizerObjectiveFunction.MaxTotalGasRate, EngineService.ObjectiveFunction.max_total_gas_rate },
-        { OptimizerObjectiveFunction.MinOilRate, EngineService.ObjectiveFunction.min_oil_rate },
-        { OptimizerObjectiveFunction.MinLiquidRate, EngineService.ObjectiveFunction.min_liquid_rate },
-        { OptimizerObjectiveFunction.MinProducedGasRate, EngineService.ObjectiveFunction.min_gas_rate },
-        { OptimizerObjectiveFunction.MinTotalGasRate, EngineService.ObjectiveFunction.min_total_gas_rate },
-        { OptimizerObjectiveFunction.MinPower, EngineService.ObjectiveFunction.min_power }
+        { OptimizerObjectiveFunction.MaxOilRate, global::Velroren.Production.EngineService.ObjectiveFunction.MaxOilRate },
+        { OptimizerObjectiveFunction.MaxLiquidRate, global::Velroren.Production.EngineService.ObjectiveFunction.MaxLiquidRate },
+        { OptimizerObjectiveFunction.MaxProducedGasRate, global::Velroren.Production.EngineService.ObjectiveFunction.MaxProducedGasRate },
+        { OptimizerObjectiveFunction.MaxTotalGasRate, global::Velroren.Production.EngineService.ObjectiveFunction.MaxTotalGasRate },
+        { OptimizerObjectiveFunction.MinOilRate, global::Velroren.Production.EngineService.ObjectiveFunction.MinOilRate },
+        { OptimizerObjectiveFunction.MinLiquidRate, global::Velroren.Production.EngineService.ObjectiveFunction.MinLiquidRate },
+        { OptimizerObjectiveFunction.MinProducedGasRate, global::Velroren.Production.EngineService.ObjectiveFunction.MinProducedGasRate },
+        { OptimizerObjectiveFunction.MinTotalGasRate, global::Velroren.Production.EngineService.ObjectiveFunction.MinTotalGasRate },
+        { OptimizerObjectiveFunction.MinPower, global::Velroren.Production.EngineService.ObjectiveFunction.MinPower }
       };
 
     private static IEnumerable<PropertyInfo> LocalConstraintsProperties =>
@@ -80,17 +80,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       var forbiddenProps = new HashSet<string>()
       {
-        nameof(IOwnedMeServiceBased.DurableId),
-        nameof(IOwnedMeOdt.TransientId),
-        nameof(IAspectsMeServiceBased.Name),
-        nameof(IBoundedMeServiceBased.Operation),
-        nameof(IBoundedMeServiceBased.BoundaryNode),
-        nameof(IBoundedMeServiceBased.SimResult),
-        nameof(IMeServiceBased.TypeName),
-        nameof(IMeServiceBased.Id),
-        nameof(IMeServiceBased.IsGood),
-        nameof(IMeServiceBased.IsMeMarkedForDelete),
-        nameof(IBoundedMeServiceBased.Properties)
+        nameof(LocalConstraintItem.DurableId),
+        "TransientId",
+        nameof(LocalConstraintItem.Name),
+        nameof(LocalConstraintItem.Operation),
+        nameof(LocalConstraintItem.BoundaryNode),
+        "SimResult",
+        "TypeName",
+        nameof(LocalConstraintItem.Id),
+        nameof(LocalConstraintItem.IsGood),
+        "IsMeMarkedForDelete",
+        "Properties"
       };
 
       var r = from p in typeof(LocalConstraintItem).GetProperties()
@@ -456,7 +456,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
         t.Lock(this);
 
-        GroupEntity group = DataSource.Create<GroupEntity>();
+        GroupEntity group = FacadeAccessor.Create<GroupEntity>(DataSource);
         t.Lock(group);
 
         group.Operation = this;
@@ -486,7 +486,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         global_constraints = new List<GlobalConstraint>(),
 
         verbose_reporting = true,
-        initial_control_guess_type = InitialControlGuessType.first_curve_point,
+        initial_control_guess_type = InitialControlGuessType.CalculatedFromWellCurves,
       };
       return wORequestMsg;
     }
@@ -526,7 +526,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       [NamedParameter] ICollection<BoundaryPair> boundaryPairs)
     {
 #pragma warning disable 168
-      using (PrimingHelper listener = FacadeAccessor.StartPriming())
+      using (IDisposable listener = FacadeAccessor.StartPriming())
 #pragma warning restore 168
       {
         IEnumerable<Network> networks = this.Model.Networks;
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     public void ResetInitialConditions()
     {
 #pragma warning disable 168
-      using (PrimingHelper listener = FacadeAccessor.StartPriming())
+      using (IDisposable listener = FacadeAccessor.StartPriming())
 #pragma warning restore 168
       {
         IEnumerable<Network> networks = this.Model.Networks;
@@ -608,7 +608,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       [NamedParameter] ICollection<BoundaryPair> boundaryPairs)
     {
 #pragma warning disable 168
-      using (PrimingHelper primingDisposable = FacadeAccessor.StartPriming())
+      using (IDisposable primingDisposable = FacadeAccessor.StartPriming())
       {
         IEnumerable<Network> networks = this.Model.Networks;
         var wellHeads = NetworkAccessor.PrimeEquipment(networks).OfType<WellHead>().ToList();
@@ -809,7 +809,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           Top = 1
         };
 
-        IList<WellHead> result = model.DataSource.Query<WellHead>(criteria);
+        IList<WellHead> result = ((IDomainObject)model).FacadeAccessor.Query<WellHead>(model.DataSource, criteria);
         return result;
       }
     }
@@ -827,7 +827,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         };
 
         IEnumerable<Flowline> result =
-          model.DataSource.Query<Flowline>(criteria).Where(f => f.GetConnections().Count() > 1);
+          ((IDomainObject)model).FacadeAccessor.Query<Flowline>(model.DataSource, criteria).Where(f => f.GetConnections().Count() > 1);
         return result;
       }
     }
@@ -845,7 +845,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           Top = 1
         };
 
-        IEnumerable<Sink> result = model.DataSource.Query<Sink>(criteria).Where(s => s.GetConnections().Any());
+        IEnumerable<Sink> result = ((IDomainObject)model).FacadeAccessor.Query<Sink>(model.DataSource, criteria).Where(s => s.GetConnections().Any());
         return result;
       }
     }
@@ -946,7 +946,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       if(!item.SupportsLocalConstraintItem) return;
 
-      LocalConstraintItem localConstraintItem = DataSource.Create<LocalConstraintItem>();
+      LocalConstraintItem localConstraintItem = FacadeAccessor.Create<LocalConstraintItem>(DataSource);
       localConstraintItem.Operation = this;
       localConstraintItem.BoundaryNode = item;
       localConstraintItem.Name = item.Name;
@@ -973,12 +973,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// InjectionGasRate going to target type
     /// </summary>
     public double GlobalInjectionRate =>
-      ((InjectionType == OptimizerInjectionGasrateTypes.FixedProducedRate) ? InjectionGasRate * 1 : InjectionGasRate);
+      ((InjectionType == OptimizerInjectionGasrateTypes.FixedInjectionGasrate) ? InjectionGasRate * 1 : InjectionGasRate);
 
     /// <summary>
     /// Power value to target type
     /// </summary>
-    public double GlobalPower => ((PowerType != OptimizerPowerTypes.ExactPower) ? Power * 1 : Power);
+    public double GlobalPower => ((PowerType != OptimizerPowerTypes.FixedPower) ? Power * 1 : Power);
 
     /// <summary>
     /// Liquid value to target type
@@ -1038,7 +1038,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       AddFullNameSpaceToNode(keyOnlyDictionary, typeof(TargetProduction), "target_production");
       AddFullNameSpaceToNode(keyOnlyDictionary, typeof(InitialPressureGuess), "initial_pressure_guess");
       AddFullNameSpaceToNode(keyOnlyDictionary, typeof(Options), "options");
-      AddFullNameSpaceToNode(keyOnlyDictionary, typeof(EngineService.Diagnostic), "diagnostics");
+      AddFullNameSpaceToNode(keyOnlyDictionary, typeof(global::Velroren.Production.EngineService.Diagnostic), "diagnostics");
       AddFullNameSpaceToNode(keyOnlyDictionary, typeof(Timeout), "timeout");
       ForceNamespaceOnEnums(keyOnlyDictionary);
 

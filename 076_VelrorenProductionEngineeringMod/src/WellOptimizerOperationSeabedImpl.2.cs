@@ -92,15 +92,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private static void DispatchGroupDeleted(
             object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellOptimizerOperationSeabedImpl)e.TargetObject).OperationSeabedImpl_listenerForGroup_13(
-                e.DeletedObject, null);
+            ((WellOptimizerOperationSeabedImpl)e.TargetObject).GroupEntitiesUncached(true);
         }
 
         private static void DispatchLocalConstraintDeleted(
             object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellOptimizerOperationSeabedImpl)e.TargetObject).OperationSeabedImpl_listenerForLocalConstraint_13(
-                e.DeletedObject, null);
+            ((WellOptimizerOperationSeabedImpl)e.TargetObject).LocalConstraintsUncached(true);
         }
 
         #endregion
@@ -161,26 +159,26 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             DomainObjectCollection<AbstractDOGObject> objectsToDelete = p_m3hi10vx6w8v1;
             WellOptimizerOperationSeabedImplAccessor accessor = (WellOptimizerOperationSeabedImplAccessor)GetImplAccessor<IImplWellOptimizerOperation>(DataSource);
             
-            if (!accessor.CanDelete(this)) 
+            if (!accessor.RaiseImplRemoving(this)) 
                 return false;
             INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
-            if (gp2y70idjrq8_m0.TrueForAll(GetContainedObjectsForGroup, delegate(IImplGroupEntity impl)
+            if (groupEntitiesCache.TrueForAll(GetContainedObjectsForGroup, delegate(IImplGroupEntity impl)
                 {
                     return ((GroupEntitySeabedImpl)impl).CanDelete(objectsToDelete);
                 }))
             {
-                { gp2y70idjrq8_m0.ForEach(GetContainedObjectsForGroup, obj => { 
-                    txn.Lock(this.Accessor.Host.Admin.ToFacade(obj)); objectsToDelete.Add(obj); }); }
+                { groupEntitiesCache.ForEach(GetContainedObjectsForGroup, obj => { 
+                    txn.Lock(this.Accessor.Host.Admin.ToFacade(obj)); objectsToDelete.Add((AbstractDOGObject)obj); }); }
             }
             else
                 return false;
-            if (dc_a85vqob0lr_bsp2.TrueForAll(GetContainedObjectsForLocalConstraint, delegate(IImplLocalConstraintItem impl)
+            if (localConstraintsCache.TrueForAll(GetContainedObjectsForLocalConstraint, delegate(IImplLocalConstraintItem impl)
                 {
                     return ((LocalConstraintItemSeabedImpl)impl).CanDelete(objectsToDelete);
                 }))
             {
-                { dc_a85vqob0lr_bsp2.ForEach(GetContainedObjectsForLocalConstraint, obj => { 
-                    txn.Lock(this.Accessor.Host.Admin.ToFacade(obj)); objectsToDelete.Add(obj); }); }
+                { localConstraintsCache.ForEach(GetContainedObjectsForLocalConstraint, obj => { 
+                    txn.Lock(this.Accessor.Host.Admin.ToFacade(obj)); objectsToDelete.Add((AbstractDOGObject)obj); }); }
             }
             else
                 return false;
@@ -208,7 +206,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 ISelectQuery starQuery = getQueryForCollectionGroup(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 bool forReading = !root.IsNew;
-                entities = QueryEntities<IImplGroupEntity>(starQuery.TableReference, starQuery, forReading,
+                entities = QueryEntities<IImplGroupEntity>((ISimpleTableReference)starQuery.TableReference, starQuery, forReading,
                     new IValueOperand[]{
                     StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
                         (int)bilateralRelationshipId, QueryDataTypes.INTEGER, "@BILATERAL_RELATIONSHIP_ID"))});
@@ -231,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 ISelectQuery starQuery = getQueryForCollectionLocalConstraint(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 bool forReading = !root.IsNew;
-                entities = QueryEntities<IImplLocalConstraintItem>(starQuery.TableReference, starQuery, forReading,
+                entities = QueryEntities<IImplLocalConstraintItem>((ISimpleTableReference)starQuery.TableReference, starQuery, forReading,
                     new IValueOperand[]{
                     StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
                         (int)bilateralRelationshipId, QueryDataTypes.INTEGER, "@BILATERAL_RELATIONSHIP_ID"))});

@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal void GroupEntitiesUncached(Boolean _cascade)
         {
-            gp2y70idjrq8_m0.Uncache();
+            groupEntitiesCache.Uncache();
         }
         #endregion
 
@@ -35,7 +35,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal void LocalConstraintsUncached(Boolean _cascade)
         {
-            dc_a85vqob0lr_bsp2.Uncache();
+            localConstraintsCache.Uncache();
         }
         #endregion
 

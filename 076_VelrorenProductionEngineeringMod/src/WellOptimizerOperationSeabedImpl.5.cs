@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public virtual void UpdateGroupEntitiesCache(IEnumerable<IImplGroupEntity> collection)
         {
-            base.UpdateCollectionCache<IImplGroupEntity>(gp2y70idjrq8_m0, collection, hqwyngbv8asyaqcwrvhdrpqgyp0uc5n4q901z);
+            base.UpdateCollectionCache<IImplGroupEntity>(groupEntitiesCache, collection, DispatchGroupDeleted);
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public virtual void UpdateLocalConstraintsCache(IEnumerable<IImplLocalConstraintItem> collection)
         {
-            base.UpdateCollectionCache<IImplLocalConstraintItem>(dc_a85vqob0lr_bsp2, collection, nz0b8acwy5_d6tpb892geneih_31uc_0k7vkvn9l);
+            base.UpdateCollectionCache<IImplLocalConstraintItem>(localConstraintsCache, collection, DispatchLocalConstraintDeleted);
         }
 
         #endregion

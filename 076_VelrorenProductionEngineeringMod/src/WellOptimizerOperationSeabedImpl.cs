@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return groupEntitiesCache.Get(e3r_ilk9aqxi15ms);
+        return groupEntitiesCache.Get(GetContainedObjectsForGroup);
       }
     }
 
@@ -436,7 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return localConstraintsCache.Get(yfqvoz42tb4b8nps2zf);
+        return localConstraintsCache.Get(GetContainedObjectsForLocalConstraint);
       }
     }
 

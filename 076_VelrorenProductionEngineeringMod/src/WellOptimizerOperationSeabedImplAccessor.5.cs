@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetMaxGasliftPerWell(WellOptimizerOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional predicate = null;
-                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Property.GetOrCreate<Constants>().TableIdentifier_WELL_OPTIMIZER_OPERATION, this.Model.GetEntity("Model::WellOptimizerOperation"));
+                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Tables.operation, this.Model.GetEntity("Model::WellOptimizerOperation"));
 
                 if (criteria.MaxGasliftPerWell.Operator == PredicateOperator.IS_NULL || criteria.MaxGasliftPerWell.Operator == PredicateOperator.IS_NOT_NULL)
                 {
@@ -27,11 +27,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.MaxGasliftPerWell.Operator != PredicateOperator.BETWEEN && criteria.MaxGasliftPerWell.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaxGasliftPerWell"), rootTableRef), criteria.MaxGasliftPerWell.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Property.GetOrCreate<Constants>().ParameterBasedQuery));
+                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaxGasliftPerWell"), rootTableRef), criteria.MaxGasliftPerWell.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "ParameterBasedQuery"));
 
                     if (criteria.MaxGasliftPerWell.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaxGasliftPerWell.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.MaxGasliftPerWell.SetConstraintValues))));
                     }
                     else
                     {
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetMaximumCO2(WellOptimizerOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional predicate = null;
-                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Property.GetOrCreate<Constants>().TableIdentifier_WELL_OPTIMIZER_OPERATION, this.Model.GetEntity("Model::WellOptimizerOperation"));
+                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Tables.operation, this.Model.GetEntity("Model::WellOptimizerOperation"));
 
                 if (criteria.MaximumCO2.Operator == PredicateOperator.IS_NULL || criteria.MaximumCO2.Operator == PredicateOperator.IS_NOT_NULL)
                 {
@@ -53,11 +53,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.MaximumCO2.Operator != PredicateOperator.BETWEEN && criteria.MaximumCO2.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumCO2"), rootTableRef), criteria.MaximumCO2.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Property.GetOrCreate<Constants>().ParameterBasedQuery));
+                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumCO2"), rootTableRef), criteria.MaximumCO2.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "ParameterBasedQuery"));
 
                     if (criteria.MaximumCO2.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaximumCO2.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.MaximumCO2.SetConstraintValues))));
                     }
                     else
                     {
@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetMaximumH2S(WellOptimizerOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional predicate = null;
-                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Property.GetOrCreate<Constants>().TableIdentifier_WELL_OPTIMIZER_OPERATION, this.Model.GetEntity("Model::WellOptimizerOperation"));
+                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Tables.operation, this.Model.GetEntity("Model::WellOptimizerOperation"));
 
                 if (criteria.MaximumH2S.Operator == PredicateOperator.IS_NULL || criteria.MaximumH2S.Operator == PredicateOperator.IS_NOT_NULL)
                 {
@@ -79,11 +79,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.MaximumH2S.Operator != PredicateOperator.BETWEEN && criteria.MaximumH2S.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumH2S"), rootTableRef), criteria.MaximumH2S.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Property.GetOrCreate<Constants>().ParameterBasedQuery));
+                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumH2S"), rootTableRef), criteria.MaximumH2S.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "ParameterBasedQuery"));
 
                     if (criteria.MaximumH2S.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaximumH2S.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.MaximumH2S.SetConstraintValues))));
                     }
                     else
                     {
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetMaximumLiquidRate(WellOptimizerOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional predicate = null;
-                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Property.GetOrCreate<Constants>().TableIdentifier_WELL_OPTIMIZER_OPERATION, this.Model.GetEntity("Model::WellOptimizerOperation"));
+                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Tables.operation, this.Model.GetEntity("Model::WellOptimizerOperation"));
 
                 if (criteria.MaximumLiquidRate.Operator == PredicateOperator.IS_NULL || criteria.MaximumLiquidRate.Operator == PredicateOperator.IS_NOT_NULL)
                 {
@@ -105,11 +105,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.MaximumLiquidRate.Operator != PredicateOperator.BETWEEN && criteria.MaximumLiquidRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumLiquidRate"), rootTableRef), criteria.MaximumLiquidRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Property.GetOrCreate<Constants>().ParameterBasedQuery));
+                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumLiquidRate"), rootTableRef), criteria.MaximumLiquidRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "ParameterBasedQuery"));
 
                     if (criteria.MaximumLiquidRate.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaximumLiquidRate.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.MaximumLiquidRate.SetConstraintValues))));
                     }
                     else
                     {
@@ -123,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetMaximumOilRate(WellOptimizerOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional predicate = null;
-                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Property.GetOrCreate<Constants>().TableIdentifier_WELL_OPTIMIZER_OPERATION, this.Model.GetEntity("Model::WellOptimizerOperation"));
+                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Tables.operation, this.Model.GetEntity("Model::WellOptimizerOperation"));
 
                 if (criteria.MaximumOilRate.Operator == PredicateOperator.IS_NULL || criteria.MaximumOilRate.Operator == PredicateOperator.IS_NOT_NULL)
                 {
@@ -131,11 +131,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.MaximumOilRate.Operator != PredicateOperator.BETWEEN && criteria.MaximumOilRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumOilRate"), rootTableRef), criteria.MaximumOilRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Property.GetOrCreate<Constants>().ParameterBasedQuery));
+                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumOilRate"), rootTableRef), criteria.MaximumOilRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "ParameterBasedQuery"));
 
                     if (criteria.MaximumOilRate.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaximumOilRate.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.MaximumOilRate.SetConstraintValues))));
                     }
                     else
                     {
@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             protected IConditional GetMaximumProducedGasRate(WellOptimizerOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
                 IConditional predicate = null;
-                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Property.GetOrCreate<Constants>().TableIdentifier_WELL_OPTIMIZER_OPERATION, this.Model.GetEntity("Model::WellOptimizerOperation"));
+                ISimpleTableReference rootTableRef = this.GetSimpleTableReference(Tables.operation, this.Model.GetEntity("Model::WellOptimizerOperation"));
 
                 if (criteria.MaximumProducedGasRate.Operator == PredicateOperator.IS_NULL || criteria.MaximumProducedGasRate.Operator == PredicateOperator.IS_NOT_NULL)
                 {
@@ -157,11 +157,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.MaximumProducedGasRate.Operator != PredicateOperator.BETWEEN && criteria.MaximumProducedGasRate.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumProducedGasRate"), rootTableRef), criteria.MaximumProducedGasRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Property.GetOrCreate<Constants>().ParameterBasedQuery));
+                    predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("MaximumProducedGasRate"), rootTableRef), criteria.MaximumProducedGasRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "ParameterBasedQuery"));
 
                     if (criteria.MaximumProducedGasRate.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaximumProducedGasRate.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.MaximumProducedGasRate.SetConstraintValues))));
                     }
                     else
                     {

@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             // The removal hook is attached once per instance at construction, so every removal
             // raised through this accessor reaches it before the record goes; instances made any
             // other way than through this constructor would not have it.
-            this.ImplRemoving += new EventHandler<ImplDeletingEventArgs<IImplWellOptimizerOperation>>(this.snozx97jj6ttt0ahv0y3f4d);
+            this.ImplRemoving += new EventHandler<ImplDeletingEventArgs<IImplWellOptimizerOperation>>(this.OnImplDeletingHandler_b0);
         }
 
         #endregion
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType DataModelType 
         {
-            get { return this.fsa_n8gqs_o_hzdd; }
+            get { return UNDERLYING_DATA_MODEL_TYPE; }
         }
         #endregion
 

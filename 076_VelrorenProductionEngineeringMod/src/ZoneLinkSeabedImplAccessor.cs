@@ -595,7 +595,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(
-								StarfishQueryFactory.CreateDataValue(criteria.ZoneBottomMeasuredDepth.SetConstraintValues)));
+								StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.ZoneBottomMeasuredDepth.SetConstraintValues))));
 					}
 					else
 					{
@@ -644,7 +644,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(
-								StarfishQueryFactory.CreateDataValue(criteria.ZoneTopMeasuredDepth.SetConstraintValues)));
+								StarfishQueryFactory.CreateDataValue(System.Linq.Enumerable.ToArray(criteria.ZoneTopMeasuredDepth.SetConstraintValues))));
 					}
 					else
 					{
