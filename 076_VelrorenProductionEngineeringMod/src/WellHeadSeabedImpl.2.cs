@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return jreizh03_qr9rtj3n03sh.Get(new Func<IImplEquipment>(l2x9c6kcsdthyn3nb9noe2));
+                return jreizh03_qr9rtj3n03sh.Get(new Func<IImplEquipment>(QueryParentEquipment));
             }
             set
             {
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ufo8rke49pule23hot.Get(new Func<IImplSource>(yd_7dlsiamm0qvhx3bi));
+                return ufo8rke49pule23hot.Get(new Func<IImplSource>(QuerySource));
             }
             set
             {
@@ -124,12 +124,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if (previous != null)
                     {
-                        ((SourceSeabedImpl)previous).o38v6ca0h77h0(false);
+                        ((SourceSeabedImpl)previous).UncacheParent(false);
                         ((SourceSeabedImpl)previous).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 30521));
                     }
                     if (value != null)
                     {
-                        ((SourceSeabedImpl)value).o38v6ca0h77h0(false);
+                        ((SourceSeabedImpl)value).UncacheParent(false);
                         ((SourceSeabedImpl)value).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 30521));
                     }
                     ufo8rke49pule23hot.Update(value);
@@ -145,62 +145,62 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static void DispatchObjectDeleted1(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).unfurqu6ng30q41jg_1lgizmwktf74lndy0p(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheBlackOilFluid(true);
         }
 
         private static void DispatchObjectDeleted2(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).sg06__tiw64rto4hehny8y5hazs1qgt3d84lbnuh9(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheCompositionalFluid(true);
         }
 
         private static void DispatchObjectDeleted3(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).fbwta1lg0c10xm7x54m37s6pwjiy4nx(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheMFLFluid(true);
         }
 
         private static void DispatchObjectDeleted4(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).bhztt9gvx7qu33wsnouliv(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheBoreholes(true);
         }
 
         private static void DispatchObjectDeleted5(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).nuafty2siif1dkmpyjk(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheFluids(true);
         }
 
         private static void DispatchObjectDeleted6(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).qq3f1uj0b1x6w90n8g(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheModel(true);
         }
 
         private static void DispatchObjectDeleted7(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).kfojla_tfn3vzrjqyyzzi2m_anw_6nqn(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheFlowCorrelation(true);
         }
 
         private static void DispatchObjectDeleted8(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).h2aw002tbnenkl_m3dv84bq0o0h6faig4t1vmw4lah(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheDeWaardCorrosionModel(true);
         }
 
         private static void DispatchObjectDeleted9(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).gl1818hg76e3ulg2u58f9u5ablnd3kkhhymdp6(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheOverrideTpaCorrosionModel(true);
         }
 
         private static void DispatchObjectDeleted10(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).frcs9c1wzerzcaako6_q08icfnjj_3azgb5_(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheOverrideTransferOptions(true);
         }
 
         private static void DispatchWellOutletEquipmentDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).aoefrkvn8zl5klm1utviees30vtg8v30(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheWellOutletEquipment(true);
         }
 
         private static void DispatchWellStreamOutletDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
-            ((WellHeadSeabedImpl)e.TargetObject).r0qdov4rmevln4btvs3n548oxlpt7(e.DeletedObject, null);
+            ((WellHeadSeabedImpl)e.TargetObject).UncacheWellStreamOutlet(true);
         }
 
         private static ISelectQuery GetAttributesQuery(IModel model, IStructuredQueryFactory factory)

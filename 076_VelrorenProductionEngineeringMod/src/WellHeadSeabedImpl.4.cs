@@ -89,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx a = ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx)(sender));
 	        if ((int)((a.State & Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.DataObjectStates.Dirty))
 	                    == ((int)(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.DataObjectStates.Dirty))) {
-	            jq6qsvc6k6zptxovaupkegnis0fw0h(true);
+	            UncacheWellOutletEquipment(true);
 	        }
 	    }
 
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	        Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx a = ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx)(sender));
 	        if ((int)((a.State & Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.DataObjectStates.Dirty))
 	                    == ((int)(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.DataObjectStates.Dirty))) {
-	            r5xd4wcb2ggctg03n4hg8ugagzrxp5w43l2(true);
+	            UncacheWellStreamOutlet(true);
 	        }
 	    }
 

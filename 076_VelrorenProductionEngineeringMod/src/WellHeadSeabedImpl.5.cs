@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx dictionaryObject1 = (IDictionaryObjectEx)sender;
             if ((dictionaryObject1.State & OdtObjectState.Loading) == OdtObjectState.Loading)
             {
-                xqxc_e8a2xlvma0ucdzxq70be(true);
+                UncacheBoreholes(true);
             }
         }
         private void Handle_SecondaryOdtObjectStateChanged(object sender, System.EventArgs args)
@@ -28,13 +28,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx dictionaryObject1 = (IDictionaryObjectEx)sender;
             if ((dictionaryObject1.State & OdtObjectState.Loading) == OdtObjectState.Loading)
             {
-                faz3wx22cf363k6t(true);
+                UncacheFluids(true);
             }
         }
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((WellHeadSeabedImplAccessor)GetImplAccessor<IImplWellHead>(DataSource)).ig_z31sl0u11f(this)) return false;
+            if (!((WellHeadSeabedImplAccessor)GetImplAccessor<IImplWellHead>(DataSource)).DeleteWellHeadSeabedImpl(this)) return false;
 
             INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
             Action<IDomainObjectImpl> markForDeletion = impl =>
@@ -87,10 +87,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (rootPart1 != null) { surrogateKey = rootPart1.Get("fluid"); }
             if (surrogateKey != DBNull.Value)
             {
-                query = hw1l568r4xuxhnkk(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 if (result == null) { result = QueryEntity<IImplBlackOilFluid>((ISimpleTableReference)query.TableReference, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(surrogateKey, QueryDataTypes.INTEGER, "id"))); }
             }
-            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, n9gv28w82c44zmtzk0ua0g3bsvjsnmnrvdv_3_32iyh5z6z);
+            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, DispatchObjectDeleted1);
             return result;
         }
 
@@ -103,10 +103,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (rootPart1 != null) { surrogateKey = rootPart1.Get("compositional_fluid"); }
             if (surrogateKey != DBNull.Value)
             {
-                query = h6aso6lu09vhc1hl(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 if (result == null) { result = QueryEntity<IImplCompositionalFluid>((ISimpleTableReference)query.TableReference, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(surrogateKey, QueryDataTypes.INTEGER, "id"))); }
             }
-            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, ndc5oaz7kprf3ndl70lugs5j87769y24bqve52ka10ofn11j5ul3);
+            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, DispatchObjectDeleted2);
             return result;
         }
 
@@ -119,10 +119,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (rootPart1 != null) { surrogateKey = rootPart1.Get("mfl_fluid"); }
             if (surrogateKey != DBNull.Value)
             {
-                query = uv06hyac8gfwq53g(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 if (result == null) { result = QueryEntity<IImplMFLFluid>((ISimpleTableReference)query.TableReference, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(surrogateKey, QueryDataTypes.INTEGER, "id"))); }
             }
-            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, ovl9u1ujyuroio9x9sa1dg82uuzbt501g7nngau6ek);
+            SubscribeToObjectDeleted((IDomainObjectImpl)result, this, DispatchObjectDeleted3);
             return result;
         }
 
@@ -143,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx dictionaryObject1 = (IDictionaryObjectEx)sender;
             if ((dictionaryObject1.State & OdtObjectState.Loading) == OdtObjectState.Loading)
             {
-                unzcmswmlfrs7(true);
+                UncacheModel(true);
             }
         }
 
@@ -161,11 +161,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (DBNull.Value == id) { result = null; }
             else
             {
-                query = b2h_06dytw9bq_th(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 result = QueryEntities<IImplBorehole>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
                 result.CacheState = CollectionCacheState.Loading;
             }
-            SubscribeToObjectDeleted<IImplBorehole>(result, this, vmrt33wqg45v78s09g8bb7rjmr_zlb5cx);
+            SubscribeToObjectDeleted<IImplBorehole>(result, this, DispatchObjectDeleted4);
             return result;
         }
 
@@ -186,7 +186,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (DBNull.Value == id) { result = null; }
                 else
                 {
-                    query = afts4g2bwflxq99l(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                     result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
                     result.CacheState = CollectionCacheState.Loading;
                 }
@@ -206,7 +206,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (DBNull.Value == id) { result = null; }
                 else
                 {
-                    query = m397i63ykt996lgl(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                     result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
                     result.CacheState = CollectionCacheState.Loading;
                 }
@@ -226,7 +226,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (DBNull.Value == id) { result = null; }
                 else
                 {
-                    query = q2n178sbeb51acjx(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                     result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
                     result.CacheState = CollectionCacheState.Loading;
                 }
@@ -246,7 +246,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (DBNull.Value == id) { result = null; }
                 else
                 {
-                    query = j1a77hjxa7532k61(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                     result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
                     result.CacheState = CollectionCacheState.Loading;
                 }
@@ -266,7 +266,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (DBNull.Value == id) { result = null; }
                 else
                 {
-                    query = wxqdqzwiv3krg8ot(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
+                    query = GetIdQueryA(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                     result = QueryEntities<IImplFluid>((ISimpleTableReference)query.TableReference, query, !context.IsNew, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Int32)id, QueryDataTypes.INTEGER, "id")));
                     result.CacheState = CollectionCacheState.Loading;
                 }
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 colResult.AddRange(result);
             }
             if (colResult != null) { colResult.CacheState = CollectionCacheState.Loading; }
-            SubscribeToObjectDeleted<IImplFluid>(colResult, this, quljncm03vhg55hn_587kxcug_g57y);
+            SubscribeToObjectDeleted<IImplFluid>(colResult, this, DispatchObjectDeleted5);
             return colResult;
         }
     }

@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					ThrowDataStoreCardinalityError(dh17u8.mf5ztghr("", 12024), 1, assocParents);
 				}
 			}
-			SubscribeToObjectDeleted(implEquipment, this, sqd31wwt0zcq3pam1nodrs29x13jssapmc45e2pwi0e);
+			SubscribeToObjectDeleted(implEquipment, this, DispatchWellOutletEquipmentDeleted);
 			return implEquipment;
 		}
 
@@ -263,13 +263,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (obj != DBNull.Value)
 			{
 				ISelectQuery selectQuery = null;
-				selectQuery = wxumezhe9sa4qnq0(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+				selectQuery = GetIdQueryA(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
 				if (implSource == null)
 				{
 					implSource = QueryEntity<IImplSource>((ISimpleTableReference)selectQuery.TableReference, selectQuery, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(obj, QueryDataTypes.INTEGER, dh17u8.mf5ztghr("", 40227))));
 				}
 			}
-			SubscribeToObjectDeleted(implSource, this, bayu3frvy1bmk7po5crayzon5y0xrfw0emni87lq);
+			SubscribeToObjectDeleted(implSource, this, DispatchWellStreamOutletDeleted);
 			return implSource;
 		}
 
@@ -277,11 +277,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			base.OnUncache();
 			UncacheFlowCorrelation(false);
-			x9c8we5lt7z4zxnnoirt5fsshim0s9(false);
-			aagjj_iwtul_l3p2sfzpx7s_gi7yx0pl(false);
+			UncacheOverrideTransferOptions(false);
+			UncacheOverrideTpaCorrosionModel(false);
 			UncacheDeWaardCorrosionModel(false);
-			hwu9mo1xynr6a50i8ajpuvo(false);
-			zrzm24rws1peycsvvc0w5_775g(false);
+			UncacheWellOutletEquipment(false);
+			UncacheWellStreamOutlet(false);
 			UncacheModel(false);
 			UncacheBlackOilFluid(false);
 			UncacheCompositionalFluid(false);
@@ -362,7 +362,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IDictionaryObjectEx dictionaryObjectEx = (IDictionaryObjectEx)sender;
 			if ((dictionaryObjectEx.State & DictionaryState.Deleting) == DictionaryState.Deleting)
 			{
-				aagjj_iwtul_l3p2sfzpx7s_gi7yx0pl(true);
+				UncacheOverrideTpaCorrosionModel(true);
 			}
 		}
 	}

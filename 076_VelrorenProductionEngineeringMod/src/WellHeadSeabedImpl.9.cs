@@ -63,11 +63,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         public virtual void UpdateBoreholesCache(IEnumerable<IImplBorehole> collection)
         {
-            UpdateCollectionCache(ma1bolugt11, collection, vmrt33wqg45v78s09g8bb7rjmr_zlb5cx);
+            UpdateCollectionCache(ma1bolugt11, collection, DispatchObjectDeleted4);
         }
         public virtual void UpdateFluidsCache(IEnumerable<IImplFluid> collection)
         {
-            UpdateCollectionCache(vq7z2phq, collection, quljncm03vhg55hn_587kxcug_g57y);
+            UpdateCollectionCache(vq7z2phq, collection, DispatchObjectDeleted5);
         }
     }
 }

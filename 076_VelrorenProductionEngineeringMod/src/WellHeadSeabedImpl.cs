@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return fo6t_hr.Get(nb8tdvyj);
+        return fo6t_hr.Get(LoadModel);
       }
 
       set
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if (value == null || (object)value != (object)Model)
         {
           IImplModel previousModel = Model;
-          SubscribeToObjectDeleted(value, this, i5qvuau7f3_cty6q8jy44kgq9jcc5);
+          SubscribeToObjectDeleted(value, this, DispatchObjectDeleted6);
           fo6t_hr.Uncache();
 
           if (value != null && value.IsGood && ((ModelSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
@@ -39,13 +39,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
           if ((object)previousModel != null)
           {
-            ((ModelSeabedImpl)previousModel).ia98to8b_rfohchjpnve(false);
+            ((ModelSeabedImpl)previousModel).UncacheWellHeads(false);
             ((AbstractDOGObject)previousModel).RaiseCollectionChanged(dh17u8.mf5ztghr(string.Empty, 21115));
           }
 
           if ((object)((ModelSeabedImpl)value) != null)
           {
-            ((ModelSeabedImpl)value).ia98to8b_rfohchjpnve(false);
+            ((ModelSeabedImpl)value).UncacheWellHeads(false);
             ((AbstractDOGObject)value).RaiseCollectionChanged(dh17u8.mf5ztghr(string.Empty, 21115));
           }
 
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return bn_ri5jvgkwuzqv0c2_19.Get(k4cra1qmwqimmbptz7uf_d);
+        return bn_ri5jvgkwuzqv0c2_19.Get(LoadFlowCorrelation);
       }
 
       set
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if (value == null || (object)value != (object)OverrideCorrelation)
         {
           IImplFlowCorrelation previousCorrelation = OverrideCorrelation;
-          SubscribeToObjectDeleted(value, this, ksawirdumkckn3xss5o9aa9_0dck0dyns1i67q_l8l9);
+          SubscribeToObjectDeleted(value, this, DispatchObjectDeleted7);
           bn_ri5jvgkwuzqv0c2_19.Uncache();
 
           if (value != null && value.IsGood && ((FlowCorrelationSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return lfsqlecpcir_4p84xmr0z63aq_7ceda.Get(udnm6son5xexj3s9tkntfke2kobyeb1y);
+        return lfsqlecpcir_4p84xmr0z63aq_7ceda.Get(LoadDeWaardCorrosionModel);
       }
 
       set
@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if (value == null || (object)value != (object)OverrideDeWaardCorrosionModel)
         {
           IImplDeWaardCorrosionModel previousDeWaardModel = OverrideDeWaardCorrosionModel;
-          SubscribeToObjectDeleted(value, this, bmsen503llm2p2pzlc9ea2iu7ee9r523kfh_71ikpbap9_j0wtia6);
+          SubscribeToObjectDeleted(value, this, DispatchObjectDeleted8);
           lfsqlecpcir_4p84xmr0z63aq_7ceda.Uncache();
 
           if (value != null && value.IsGood && ((DeWaardCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
@@ -116,7 +116,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return dc9fc6yhbjhjcnj5a0c39zw9xpo.Get(p2mbxpqeeb7vsm1jxakp5bk4mfz_);
+        return dc9fc6yhbjhjcnj5a0c39zw9xpo.Get(LoadTpaCorrosionModel);
       }
 
       set
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if (value == null || (object)value != (object)OverrideTpaCorrosionModel)
         {
           IImplTpaCorrosionModel previousTpaModel = OverrideTpaCorrosionModel;
-          SubscribeToObjectDeleted(value, this, h8goijy64ocdokrjnip8779s9zkux55wudsf4z7y44b5u4rs3);
+          SubscribeToObjectDeleted(value, this, DispatchObjectDeleted9);
           dc9fc6yhbjhjcnj5a0c39zw9xpo.Uncache();
 
           if (value != null && value.IsGood && ((TpaCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return ywcvapxuj_ght976s8bw1krqj.Get(qdbp9t8h9ip99621q84506p4nm);
+        return ywcvapxuj_ght976s8bw1krqj.Get(LoadHeatTransferOptions);
       }
 
       set
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if (value == null || (object)value != (object)OverrideTransferOptions)
         {
           IImplHeatTransferOptions previousTransferOptions = OverrideTransferOptions;
-          SubscribeToObjectDeleted(value, this, j56fb70p75kbar8rsi47pydn89d0l7cl2re6ceg3j23a6kl);
+          SubscribeToObjectDeleted(value, this, DispatchObjectDeleted10);
           ywcvapxuj_ght976s8bw1krqj.Uncache();
 
           if (value != null && value.IsGood && ((HeatTransferOptionsSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
