@@ -95,13 +95,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (init != null)
                     {
-                        ((ArrayDimensionSeabedImpl)init).d2lo7apgqn536gmj2lp5de(false);
+                        ((ArrayDimensionSeabedImpl)init).UpdateTabularDataItemReference(false);
                         ((AbstractDOGObject)init).RaiseCollectionChanged(dh17u8.mf5ztghr("", 14976));
                     }
 
                     if (value != null)
                     {
-                        ((ArrayDimensionSeabedImpl)value).d2lo7apgqn536gmj2lp5de(false);
+                        ((ArrayDimensionSeabedImpl)value).UpdateTabularDataItemReference(false);
                         ((AbstractDOGObject)value).RaiseCollectionChanged(dh17u8.mf5ztghr("", 14976));
                     }
 

@@ -190,12 +190,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((oldValue != null))
                     {
-                        ((StudySeabedImpl)oldValue).UncacheTaskExecutions(false);
+                        ((StudySeabedImpl)oldValue).UncacheTaskExecutionsCache(false);
                         ((StudySeabedImpl)oldValue).RaiseCollectionChanged("InvolvedEntities");
                     }
                     if ((value != null))
                     {
-                        ((StudySeabedImpl)value).UncacheTaskExecutions(false);
+                        ((StudySeabedImpl)value).UncacheTaskExecutionsCache(false);
                         ((StudySeabedImpl)value).RaiseCollectionChanged("InvolvedEntities");
                     }
                     this.studyCache.Update(value);

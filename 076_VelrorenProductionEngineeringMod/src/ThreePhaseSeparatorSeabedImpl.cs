@@ -13,6 +13,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public class ThreePhaseSeparatorSeabedImpl : EquipmentSeabedImpl, IImplThreePhaseSeparator
     {
+        // The enum's name, as the accessor's query criteria compare it.
+        public static string ConvertToString<TEnum>(TEnum value) where TEnum : struct
+        {
+            return value.ToString();
+        }
+
         internal ThreePhaseSeparatorSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)
         {

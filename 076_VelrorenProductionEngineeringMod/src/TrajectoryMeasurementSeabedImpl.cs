@@ -275,7 +275,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns><see langword="true"/> if the instance can be deleted.</returns>
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> dogObjectWhichCannotBeDeleted)
 		{
-			if (!((TrajectoryMeasurementSeabedImplAccessor) GetImplAccessor<IImplTrajectoryMeasurement>(DataSource)).TrajectoryMeasurementDeletable(this))
+			if (!((TrajectoryMeasurementSeabedImplAccessor) GetImplAccessor<IImplTrajectoryMeasurement>(DataSource)).OnImplRemovingPublic(this))
 				return false;
 			return base.CanDelete(dogObjectWhichCannotBeDeleted);
 		}

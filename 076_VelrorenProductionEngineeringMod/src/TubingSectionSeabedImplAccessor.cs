@@ -187,10 +187,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return true;
             }
 
-            if (nameof(IImplModelItem.LastModification) == propertyName)
+            if ("LastModification" == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { nameof(IModelItem.LastModification) };
+                attributeNames = new string[] { "LastModification" };
                 return true;
             }
 
@@ -201,17 +201,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return true;
             }
 
-            if (nameof(IImplModelItem.LastModificationReason) == propertyName)
+            if ("LastModificationReason" == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { nameof(IModelItem.LastModificationReason) };
+                attributeNames = new string[] { "LastModificationReason" };
                 return true;
             }
 
-            if (nameof(IImplModelItem.LastModificationUser) == propertyName)
+            if ("LastModificationUser" == propertyName)
             {
                 partName = null;
-                attributeNames = new string[] { nameof(IModelItem.LastModificationUser) };
+                attributeNames = new string[] { "LastModificationUser" };
                 return true;
             }
 

@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                 unitSet =
                                     QueryEntity
                                         <IImplUnitSet>(
-                                            selectQuery.TableReference, selectQuery,
+                                            (ISimpleTableReference)selectQuery.TableReference, selectQuery,
                                             AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(
                                                 AbstractDOGObject.StarfishQueryFactory.CreateDataValue(keyValueGet,
                                                                                                        QueryDataTypes

@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete) {
-            if (!((UnitSetSeabedImplAccessor)this.GetImplAccessor<IImplUnitSet>(this.DataSource)).CanDeleteFromOwning(this))
+            if (!((UnitSetSeabedImplAccessor)this.GetImplAccessor<IImplUnitSet>(this.DataSource)).CanRemoveImpl(this))
                 return false;
             INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
             if (this.mappingsCache.TrueForAll(

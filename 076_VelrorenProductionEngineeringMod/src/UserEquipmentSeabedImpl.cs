@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (value != null && value.IsGood && ((BlackOilFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist) != null)
 					{
-						PutColumn(GetRootPart(EntityCreateOption.DoNotCreate), "VALUE_ASSOCIATED_BLACK_OIL_FLUID_OI", ((BlackOilFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist, new IDictionaryRootIdentifier[0]).GetInt("ID"));
+						PutColumn(GetRootPart(EntityCreateOption.DoNotCreate), "VALUE_ASSOCIATED_BLACK_OIL_FLUID_OI", ((BlackOilFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist).GetInt("ID"));
 					}
 					else
 					{
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (value != null && value.IsGood && ((CompositionalFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist) != null)
 					{
-						PutColumn(GetRootPart(EntityCreateOption.DoNotCreate), "VALUE_ASSOCIATED_COMPOSITIONAL_FLUID_", ((CompositionalFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist, new IDictionaryRootIdentifier[0]).GetInt("ID"));
+						PutColumn(GetRootPart(EntityCreateOption.DoNotCreate), "VALUE_ASSOCIATED_COMPOSITIONAL_FLUID_", ((CompositionalFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist).GetInt("ID"));
 					}
 					else
 					{
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (value != null && value.IsGood && ((MFLFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist) != null)
 					{
-						PutColumn(GetRootPart(EntityCreateOption.DoNotCreate), "VALUE_ASSOCIATED_MFL_FLUID_OID", ((MFLFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist, new IDictionaryRootIdentifier[0]).GetInt("ID"));
+						PutColumn(GetRootPart(EntityCreateOption.DoNotCreate), "VALUE_ASSOCIATED_MFL_FLUID_OID", ((MFLFluidSeabedImpl)value).GetRootPart(EntityCreateOption.CreateIfNotExist).GetInt("ID"));
 					}
 					else
 					{
@@ -700,7 +700,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
 			var userEquipmentAccessor = GetImplAccessor<IImplUserEquipment>(DataSource) as UserEquipmentSeabedImplAccessor;
-			if(userEquipmentAccessor.IncludeUserEquipment(this) == false)
+			if(userEquipmentAccessor.DoOnImplRemoving(this) == false)
 				return false;
 			var txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
 			if (_Fluids.TrueForAll(LoadFluids, impl => ((FluidSeabedImpl)impl).CanDelete(objectsToDelete)))

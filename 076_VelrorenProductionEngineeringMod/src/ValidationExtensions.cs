@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				return !required || SafeRegex.Match(objectValue.ToString(), @"\S", RegexOptions.None).Success; //Check if the string is not nothing
 			}
 
-			if (objectValue is int && Helpers.DataHelper.IsNaN((int)objectValue))
+			if (objectValue is int && DataHelper.IsNaN((int)objectValue))
 			{
 				messageType = ValidationMessageType.MustBeSpecified;
 				return !required;

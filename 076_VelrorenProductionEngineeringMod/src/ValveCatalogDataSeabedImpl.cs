@@ -172,7 +172,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deleteCandidates)
         {
             var objectsToDelete = deleteCandidates;
-            if (!((ValveCatalogDataSeabedImplAccessor)GetImplAccessor<IImplValveCatalogData>(DataSource)).rh4jiq_lx3i7o(this))
+            if (!((ValveCatalogDataSeabedImplAccessor)GetImplAccessor<IImplValveCatalogData>(DataSource)).OnImplRemoving(this))
             {
                 return false;
             }                

@@ -190,7 +190,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> affectedObjects)
         {            
-            if (!((ValveCoefficientSeabedImplAccessor)GetImplAccessor<IImplValveCoefficient>(DataSource)).CanDeleteValves(this)) {
+            if (!((ValveCoefficientSeabedImplAccessor)GetImplAccessor<IImplValveCoefficient>(DataSource)).BaseOnImplRemoving(this)) {
                 return false;
             }
 

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         #region Associations
 
         [Cached]
-        public IImplBlackOilFluid BlackOilFluid { get { return m_cacheBlackOilFluid.Get(GetValueBlackOilFluidOnDemand); } set { if (value != null && value == BlackOilFluid) return; var oldBlackOilFluid = BlackOilFluid; SubscribeToObjectDeleted((IDomainObjectImpl)value, this, ObjectDeleted); m_cacheBlackOilFluid.Uncache(); if (value != null && ((IDomainObjectImpl)value).IsGood && ((BlackOilFluidSeabedImpl)value).GetRootPart() != null) PutColumn(GetRootPart(), "BlackOilFluid", (int)((BlackOilFluidSeabedImpl)value).GetRootPart().GetInt("BlackOilFluidId")); else PutColumn(GetRootPart(), "BlackOilFluid", null); if (oldBlackOilFluid != null) { ((BlackOilFluidSeabedImpl)oldBlackOilFluid).UncacheAssociations(false); ((BlackOilFluidSeabedImpl)oldBlackOilFluid).RaiseCollectionChanged("Collection"); } if (value != null) { ((BlackOilFluidSeabedImpl)value).UncacheAssociations(false); ((BlackOilFluidSeabedImpl)value).RaiseCollectionChanged("Collection"); } m_cacheBlackOilFluid.Update(value); } }
+        public IImplBlackOilFluid BlackOilFluid { get { return m_cacheBlackOilFluid.Get(GetValueBlackOilFluidOnDemand); } set { if (value != null && value == BlackOilFluid) return; var oldBlackOilFluid = BlackOilFluid; SubscribeToObjectDeleted((IDomainObjectImpl)value, this, ObjectDeleted); m_cacheBlackOilFluid.Uncache(); if (value != null && ((IDomainObjectImpl)value).IsGood && ((BlackOilFluidSeabedImpl)value).GetRootPart() != null) PutColumn(GetRootPart(), "BlackOilFluid", (int)((BlackOilFluidSeabedImpl)value).GetRootPart().GetInt("BlackOilFluidId")); else PutColumn(GetRootPart(), "BlackOilFluid", null); if (oldBlackOilFluid != null) { ((BlackOilFluidSeabedImpl)oldBlackOilFluid).uncacheViscosityData(false); ((BlackOilFluidSeabedImpl)oldBlackOilFluid).RaiseCollectionChanged("Collection"); } if (value != null) { ((BlackOilFluidSeabedImpl)value).uncacheViscosityData(false); ((BlackOilFluidSeabedImpl)value).RaiseCollectionChanged("Collection"); } m_cacheBlackOilFluid.Update(value); } }
 
         #endregion
         public override Type InterfaceType { get { return typeof(IImplViscosityPoint); } }
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> allObjectsToDelete)
         {
-            if (!((ViscosityPointSeabedImplAccessor)(GetImplAccessor<IImplViscosityPoint>(DataSource))).CanDelete(this))
+            if (!((ViscosityPointSeabedImplAccessor)(GetImplAccessor<IImplViscosityPoint>(DataSource))).DoImplRemoving(this))
                 return false;
             return base.CanDelete(allObjectsToDelete);
         }

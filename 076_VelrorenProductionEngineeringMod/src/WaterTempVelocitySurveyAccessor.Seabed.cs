@@ -301,29 +301,29 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
     if (criteria.Flowline.Operator == PredicateOperator.IS_NULL)
     {
       IConditional isNull = StarfishQueryFactory.CreatePredicate( 
-        attribute: StarfishQueryFactory.CreateAttributeOperand(
-          attribute: modelItemEntity.GetAttribute(@"ParentItemId"),
-          queryEntity: modelItemTable), 
+        StarfishQueryFactory.CreateAttributeOperand(
+          modelItemEntity.GetAttribute(@"ParentItemId"),
+          modelItemTable), 
         @operator: PredicateOperator.IS_NULL);
       return isNull;
     }
     else if (criteria.Flowline.Operator == PredicateOperator.IS_NOT_NULL)
     {
       IConditional isNotNull = StarfishQueryFactory.CreatePredicate( 
-        attribute: StarfishQueryFactory.CreateAttributeOperand(
-          attribute: modelItemEntity.GetAttribute(@"ParentItemId"),
-          queryEntity: modelItemTable), 
+        StarfishQueryFactory.CreateAttributeOperand(
+          modelItemEntity.GetAttribute(@"ParentItemId"),
+          modelItemTable), 
         @operator: PredicateOperator.IS_NOT_NULL);
       return isNotNull;
     }
     else if (criteria.Flowline.Operator == PredicateOperator.EQUAL_TO)
     {
         IConditional isEqual = StarfishQueryFactory.CreateBinaryPredicate( 
-          attribute: StarfishQueryFactory.CreateAttributeOperand(
-          attribute: modelItemEntity.GetAttribute(@"ParentItemId"),
-          queryEntity: modelItemTable), 
-          op: PredicateOperator.EQUAL_TO, 
-          constantOperand: StarfishQueryFactory.CreateParameterOperand(
+          StarfishQueryFactory.CreateAttributeOperand(
+          modelItemEntity.GetAttribute(@"ParentItemId"),
+          modelItemTable), 
+          PredicateOperator.EQUAL_TO, 
+          StarfishQueryFactory.CreateParameterOperand(
             parameterBindings.Count,
             QueryDataTypes.INTEGER,
             null,
@@ -338,11 +338,11 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
     else if (criteria.Flowline.Operator == PredicateOperator.NOT_EQUAL_TO)
     {
         IConditional isNotEqual = StarfishQueryFactory.CreateBinaryPredicate( 
-          attribute: StarfishQueryFactory.CreateAttributeOperand(
-            attribute: modelItemEntity.GetAttribute(@"ParentItemId"),
-            queryEntity: modelItemTable), 
-          op: PredicateOperator.NOT_EQUAL_TO, 
-          constantOperand: StarfishQueryFactory.CreateParameterOperand(
+          StarfishQueryFactory.CreateAttributeOperand(
+            modelItemEntity.GetAttribute(@"ParentItemId"),
+            modelItemTable), 
+          PredicateOperator.NOT_EQUAL_TO, 
+          StarfishQueryFactory.CreateParameterOperand(
             parameterBindings.Count,
             QueryDataTypes.INTEGER,
             null,
@@ -358,11 +358,11 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
     {
 
       IConditional isIn = StarfishQueryFactory.CreateBinaryPredicate( 
-      attribute: StarfishQueryFactory.CreateAttributeOperand(
-        attribute: modelItemEntity.GetAttribute(@"ParentItemId"),
-        queryEntity: modelItemTable), 
-        op: PredicateOperator.IN, 
-        constantOperand: StarfishQueryFactory.CreateParameterOperand(
+      StarfishQueryFactory.CreateAttributeOperand(
+        modelItemEntity.GetAttribute(@"ParentItemId"),
+        modelItemTable), 
+        PredicateOperator.IN, 
+        StarfishQueryFactory.CreateParameterOperand(
               parameterBindings.Count,
               QueryDataTypes.INTEGER,
               null,
@@ -394,11 +394,11 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
     {
      
       IConditional isNotIn = StarfishQueryFactory.CreateBinaryPredicate( 
-        attribute: StarfishQueryFactory.CreateAttributeOperand(
-        attribute: modelItemEntity.GetAttribute(@"ParentItemId"),
-        queryEntity: modelItemTable), 
-        op: PredicateOperator.NOT_IN, 
-        constantOperand: StarfishQueryFactory.CreateParameterOperand(
+        StarfishQueryFactory.CreateAttributeOperand(
+        modelItemEntity.GetAttribute(@"ParentItemId"),
+        modelItemTable), 
+        PredicateOperator.NOT_IN, 
+        StarfishQueryFactory.CreateParameterOperand(
           parameterBindings.Count,
           QueryDataTypes.INTEGER,
           null,
@@ -443,9 +443,9 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
          criteria.IsGlobal.Operator == PredicateOperator.IS_NOT_NULL)
     {
       result = StarfishQueryFactory.CreatePredicate( 
-        attribute: StarfishQueryFactory.CreateAttributeOperand(
-          attribute: waterTempVelocitySurveyTable.QueryEntity.GetAttribute(@"GLOBAL_QI"),
-          queryEntity: waterTempVelocitySurveyTable), 
+        StarfishQueryFactory.CreateAttributeOperand(
+          waterTempVelocitySurveyTable.QueryEntity.GetAttribute(@"GLOBAL_QI"),
+          waterTempVelocitySurveyTable), 
         @operator: criteria.IsGlobal.Operator);
 
         return result;
@@ -455,14 +455,14 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
          criteria.IsGlobal.Operator != PredicateOperator.NOT_BETWEEN )
     {
       result = StarfishQueryFactory.CreateBinaryPredicate( 
-        attribute: StarfishQueryFactory.CreateAttributeOperand(
-          attribute: waterTempVelocitySurveyTable.QueryEntity.GetAttribute(@"GLOBAL_QI"),
-          queryEntity: waterTempVelocitySurveyTable), 
-        op: criteria.IsGlobal.Operator, 
-        constantOperand: StarfishQueryFactory.CreateParameterOperand(
-          index: parameterBindings.Count,
-          type: QueryDataTypes.INTEGER,
-          parameterName: null));
+        StarfishQueryFactory.CreateAttributeOperand(
+          waterTempVelocitySurveyTable.QueryEntity.GetAttribute(@"GLOBAL_QI"),
+          waterTempVelocitySurveyTable), 
+        criteria.IsGlobal.Operator, 
+        StarfishQueryFactory.CreateParameterOperand(
+          parameterBindings.Count,
+          QueryDataTypes.INTEGER,
+          null));
 
 
       if (criteria.IsGlobal.SetConstraintValues != null) 
@@ -507,8 +507,8 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
     var modelItemEntity = Model.GetEntity(@"ModelItem");
     IOperand[] ret = new IOperand[] {
       StarfishQueryFactory.CreateAttributeOperand(
-        attribute: modelItemEntity.GetAttribute(@"UniqueId"),
-        queryEntity: GetSimpleTableReference(@"ModelItemTable", modelItemEntity))};
+        modelItemEntity.GetAttribute(@"UniqueId"),
+        GetSimpleTableReference(@"ModelItemTable", modelItemEntity))};
     return ret;
   }
 

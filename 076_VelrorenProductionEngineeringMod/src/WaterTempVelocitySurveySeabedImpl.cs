@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				IEntityDefinition entityDefinition = model.GetEntity(PropertyConstants.EntityTypeTypeEPTemperatureSurvey);
 				ISimpleTableReference tableReference = queryFactory.CreateSimpleTableReference(entityDefinition, AliasTableEPTemperatureSurvey);
-				IAttributeExpression attributeExpression = queryFactory.CreateAttributeExpression(ApplyOnlyVisibleRowsInSelectedView: false, ApplyResultSetLimit: false,
+				IAttributeExpression attributeExpression = queryFactory.CreateAttributeExpression(false, false,
 					queryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(PropertyConstants.NameDataModelAttributeWellId), tableReference),
 					queryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(PropertyConstants.NameDataModelAttributeId), tableReference)
 				);
@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				IEntityDefinition entityDefinition = model.GetEntity(PropertyConstants.EntityTypeTypeEPFlowline);
 				ISimpleTableReference tableReference = queryFactory.CreateSimpleTableReference(entityDefinition, AliasTableEPFlowline);
-				IAttributeExpression attributeExpression = queryFactory.CreateAttributeExpression(ApplyOnlyVisibleRowsInSelectedView: false, ApplyResultSetLimit: false,
+				IAttributeExpression attributeExpression = queryFactory.CreateAttributeExpression(false, false,
 					queryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(PropertyConstants.NameDataModelAttributeWaterCurveId), tableReference),
 					queryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(PropertyConstants.NameDataModelAttributeWaterTemperature), tableReference),
 					queryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(PropertyConstants.NameDataModelAttributeWaterVoidFraction), tableReference),
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			Type type = originalValue.GetType();
 			if (type == typeof(Int32))
 				{
-				return Convert.ToBoolean(originalValue);
+				return global::System.Convert.ToBoolean(originalValue);
 			}
 			
 			return ConvertToBoolean(originalValue);
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			Type type = originalValue.GetType();
 			if (type == typeof(Boolean))
 				{
-				return Convert.ToInt32(originalValue);
+				return global::System.Convert.ToInt32(originalValue);
 			}
 			
 			return ConvertToInt32(originalValue);
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			#region Partition checks
 			WaterTempVelocitySurveySeabedImplAccessor snpAccessor = (WaterTempVelocitySurveySeabedImplAccessor)GetImplAccessor<IImplWaterTempVelocitySurvey>(DataSource);
-			if (!snpAccessor.IsDeleteAllowed(this))
+			if (!snpAccessor.BaseOnImplRemoving(this))
 			{
 				return false;
 			}
@@ -291,7 +291,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private void OnFlowlineChanged(object impl, EventArgs args)
 		{
 			IDictionaryObjectEx partNotSuppressed = (IDictionaryObjectEx)impl;
-			if ((partNotSuppressed.State & DictionaryCacheObjectAction.DeleteInBulk) == DictionaryCacheObjectAction.DeleteInBulk)
+			if ((partNotSuppressed.State & DataObjectStates.DeletePending) == DataObjectStates.DeletePending)
 			{
 				OnFlowlineUncache(true);
 			}
@@ -300,7 +300,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private void OnSurveyDataChanged(object impl, EventArgs args)
 		{
 			IDictionaryObjectEx partNotSuppressed = (IDictionaryObjectEx)impl;
-			if ((partNotSuppressed.State & DictionaryCacheObjectAction.DeleteInBulk) == DictionaryCacheObjectAction.DeleteInBulk)
+			if ((partNotSuppressed.State & DataObjectStates.DeletePending) == DataObjectStates.DeletePending)
 			{
 				OnSurveyDataUncache(true);
 			}

@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete) {
-            if (!((WellCalibrationOperationSeabedImplAccessor)this.GetImplAccessor<IImplWellCalibrationOperation>(this.DataSource)).CanDelete(this))
+            if (!((WellCalibrationOperationSeabedImplAccessor)this.GetImplAccessor<IImplWellCalibrationOperation>(this.DataSource)).OnImplRemoving(this))
                 return false;
             var txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
             if (this.FlowCorrelation != null) {
@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         private DomainObjectCollection<IImplWellCalibrationParameter> GetCalibrationParameters() {
-            IDomainObjectCollection<IImplWellCalibrationParameter> collection;
+            DomainObjectCollection<IImplWellCalibrationParameter> collection;
             var rootPart = GetRootPart();
             object theId = DBNull.Value;
             if (rootPart != null)
@@ -334,7 +334,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         private DomainObjectCollection<IImplWellCalibrationTestData> GetTestData() {
-            IDomainObjectCollection<IImplWellCalibrationTestData> collection;
+            DomainObjectCollection<IImplWellCalibrationTestData> collection;
             var rootPart = GetRootPart();
             object theId = DBNull.Value;
             if (rootPart != null)

@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             {
 
-                return Convert.ToBoolean(originalValue);
+                return global::System.Convert.ToBoolean(originalValue);
 
             }
 
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             {
 
-                return Convert.ToInt32(originalValue);
+                return global::System.Convert.ToInt32(originalValue);
 
             }
 
@@ -383,14 +383,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (_savedItem != null)
                         {
-                        ((WellCalibrationOperationSeabedImpl)_savedItem).m_TestCollectionListCache_Uncache(false);
+                        ((WellCalibrationOperationSeabedImpl)_savedItem).KUncacheTestData(false);
                         ((WellCalibrationOperationSeabedImpl)_savedItem)
                             .RaiseCollectionChanged(@"TestCollection");
                         }
 
                     if (value != null)
                         {
-                        ((WellCalibrationOperationSeabedImpl)value).m_TestCollectionListCache_Uncache(false);
+                        ((WellCalibrationOperationSeabedImpl)value).KUncacheTestData(false);
                     ((WellCalibrationOperationSeabedImpl)value)
                         .RaiseCollectionChanged(@"TestCollection");
                         }
@@ -414,7 +414,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             
             if (!((WellCalibrationTestDataSeabedImplAccessor)GetImplAccessor<IImplWellCalibrationTestData>(DataSource))
-                    .CanDelete(this))
+                    .OnImplRemovingInternal(this))
             {
                 return false;
             }

@@ -486,8 +486,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
            {
            AddIfNonNull(conditions, GetDate(criteria, parameterBindings));
            }
-           var wellCalibrationTestDataTable = GetSimpleTableReference("", Model.GetEntity("WellCalibrationTestData"));
-           AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(wellCalibrationTestDataTable.QueryEntity.GetAttribute("Date"), wellCalibrationTestDataTable), criteria.Date.Ordering, criteria.Date.OrderRank);
+           var orderingTable = GetSimpleTableReference("", Model.GetEntity("WellCalibrationTestData"));
+           AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderingTable.QueryEntity.GetAttribute("Date"), orderingTable), criteria.Date.Ordering, criteria.Date.OrderRank);
            }
            if (criteria.IsActive != null)
            {
@@ -495,8 +495,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
            {
            AddIfNonNull(conditions, GetIsActive(criteria, parameterBindings));
            }
-           var wellCalibrationTestDataTable = GetSimpleTableReference("", Model.GetEntity("WellCalibrationTestData"));
-           AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(wellCalibrationTestDataTable.QueryEntity.GetAttribute("IsActive"), wellCalibrationTestDataTable), criteria.IsActive.Ordering, criteria.IsActive.OrderRank);
+           var orderingTable = GetSimpleTableReference("", Model.GetEntity("WellCalibrationTestData"));
+           AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderingTable.QueryEntity.GetAttribute("IsActive"), orderingTable), criteria.IsActive.Ordering, criteria.IsActive.OrderRank);
            }
            if (criteria.Comments != null)
            {
@@ -504,8 +504,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
            {
            AddIfNonNull(conditions, GetComments(criteria, parameterBindings));
            }
-           var wellCalibrationTestDataTable = GetSimpleTableReference("", Model.GetEntity("WellCalibrationTestData"));
-           AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(wellCalibrationTestDataTable.QueryEntity.GetAttribute("Comments"), wellCalibrationTestDataTable), criteria.Comments.Ordering, criteria.Comments.OrderRank);
+           var orderingTable = GetSimpleTableReference("", Model.GetEntity("WellCalibrationTestData"));
+           AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderingTable.QueryEntity.GetAttribute("Comments"), orderingTable), criteria.Comments.Ordering, criteria.Comments.OrderRank);
            }
            if (criteria.WellCalibrationOperation != null)
            {

@@ -174,10 +174,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                yield return this.OutputVariables.GasFlowrateatOutlet;
-                yield return this.OutputVariables.CO2AtOutlet;
-                yield return this.OutputVariables.H2SAtOutlet;
-                yield return this.OutputVariables.CaseStatus;
+                yield return OutputVariables.GasFlowrateatOutlet;
+                yield return OutputVariables.CO2AtOutlet;
+                yield return OutputVariables.H2SAtOutlet;
+                yield return OutputVariables.CaseStatus;
             }
         }
         /// <summary>

@@ -1,4 +1,5 @@
-// Written for the build: the members that the parts of WellHeadSeabedImpl use and no part declares.
+// Written for the build: the members that the parts of WellHeadSeabedImpl use and no part declares
+// (its two constructors, as its accessor and the other implementations have them).
 // The caches are fields under the names the parts give them, typed by the values they hold; the
 // related objects load through the parts' select by id (GetIdQueryA), the entity names being hidden;
 // enums are stored by name, as the other implementations store them (EnumHelper reads them back).
@@ -6,7 +7,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
     using System.Collections.Generic;
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
     public partial class WellHeadSeabedImpl
@@ -25,6 +29,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private readonly CacheReference<IImplMFLFluid> nq8biq74tx9vcmkjgqhf = new CacheReference<IImplMFLFluid>();
         private readonly CollectionCache<IImplBorehole> ma1bolugt11 = new CollectionCache<IImplBorehole>();
         private readonly CollectionCache<IImplFluid> vq7z2phq = new CollectionCache<IImplFluid>();
+
+        internal WellHeadSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        {
+        }
+
+        internal WellHeadSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        {
+        }
 
         public static string ConvertToString<TEnum>(TEnum value) where TEnum : struct
         {

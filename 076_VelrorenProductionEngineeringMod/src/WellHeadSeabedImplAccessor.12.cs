@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetGasFlowRate(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference gasFlowRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference gasFlowRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(gasFlowRateTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.GasFlowRate.Value), gasFlowRateTable), criteria.GasFlowRate.Ordering, criteria.GasFlowRate.OrderRank);
                 }
@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetLiquidFlowRate(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference liquidFlowRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference liquidFlowRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(liquidFlowRateTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.LiquidFlowRate.Value), liquidFlowRateTable), criteria.LiquidFlowRate.Ordering, criteria.LiquidFlowRate.OrderRank);
                 }
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetMassFlowRate(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference massFlowRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference massFlowRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(massFlowRateTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.MassFlowRate.Value), massFlowRateTable), criteria.MassFlowRate.Ordering, criteria.MassFlowRate.OrderRank);
                 }
@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetWellheadDepth(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference wellheadDepthTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference wellheadDepthTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(wellheadDepthTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.WellheadDepth.Value), wellheadDepthTable), criteria.WellheadDepth.Ordering, criteria.WellheadDepth.OrderRank);
                 }
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetAmbientTemperature(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference ambientTemperatureTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference ambientTemperatureTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(ambientTemperatureTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.AmbientTemperature.Value), ambientTemperatureTable), criteria.AmbientTemperature.Ordering, criteria.AmbientTemperature.OrderRank);
                 }
@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetIsBuiltinTemplate(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference isBuiltinTemplateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference isBuiltinTemplateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(isBuiltinTemplateTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.IsBuiltinTemplate.Value), isBuiltinTemplateTable), criteria.IsBuiltinTemplate.Ordering, criteria.IsBuiltinTemplate.OrderRank);
                 }
@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetOverrideCorrosion(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference overrideCorrosionTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference overrideCorrosionTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(overrideCorrosionTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.OverrideCorrosion.Value), overrideCorrosionTable), criteria.OverrideCorrosion.Ordering, criteria.OverrideCorrosion.OrderRank);
                 }
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetUseGasliftValve(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference useGasliftValveTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference useGasliftValveTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(useGasliftValveTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.UseGasliftValve.Value), useGasliftValveTable), criteria.UseGasliftValve.Ordering, criteria.UseGasliftValve.OrderRank);
                 }
@@ -158,7 +158,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetAlhanatiCheck(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference alhanatiCheckTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference alhanatiCheckTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(alhanatiCheckTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.AlhanatiCheck.Value), alhanatiCheckTable), criteria.AlhanatiCheck.Ordering, criteria.AlhanatiCheck.OrderRank);
                 }
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetTemperatureCorrection(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference temperatureCorrectionTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference temperatureCorrectionTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(temperatureCorrectionTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.TemperatureCorrection.Value), temperatureCorrectionTable), criteria.TemperatureCorrection.Ordering, criteria.TemperatureCorrection.OrderRank);
                 }
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetTempCorrectionStartingDepth(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference tempCorrectionStartingDepthTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference tempCorrectionStartingDepthTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(tempCorrectionStartingDepthTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.TempCorrectionStartingDepth.Value), tempCorrectionStartingDepthTable), criteria.TempCorrectionStartingDepth.Ordering, criteria.TempCorrectionStartingDepth.OrderRank);
                 }
@@ -197,7 +197,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetSurfaceGasTemperature(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference surfaceGasTemperatureTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference surfaceGasTemperatureTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(surfaceGasTemperatureTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.SurfaceGasTemperature.Value), surfaceGasTemperatureTable), criteria.SurfaceGasTemperature.Ordering, criteria.SurfaceGasTemperature.OrderRank);
                 }
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetSurfaceGasPressure(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference surfaceGasPressureTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference surfaceGasPressureTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(surfaceGasPressureTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.SurfaceGasPressure.Value), surfaceGasPressureTable), criteria.SurfaceGasPressure.Ordering, criteria.SurfaceGasPressure.OrderRank);
                 }
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetTargetInjectionRate(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference targetInjectionRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference targetInjectionRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(targetInjectionRateTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.TargetInjectionRate.Value), targetInjectionRateTable), criteria.TargetInjectionRate.Ordering, criteria.TargetInjectionRate.OrderRank);
                 }
@@ -236,7 +236,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetMinValveInjectionDP(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference minValveInjectionDPTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference minValveInjectionDPTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(minValveInjectionDPTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.MinValveInjectionDP.Value), minValveInjectionDPTable), criteria.MinValveInjectionDP.Ordering, criteria.MinValveInjectionDP.OrderRank);
                 }
@@ -263,7 +263,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetGasSpecificGravity(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference gasSpecificGravityTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference gasSpecificGravityTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(gasSpecificGravityTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.GasSpecificGravity.Value), gasSpecificGravityTable), criteria.GasSpecificGravity.Ordering, criteria.GasSpecificGravity.OrderRank);
                 }
@@ -276,7 +276,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetTuningFactor(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference tuningFactorTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference tuningFactorTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(tuningFactorTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.TuningFactor.Value), tuningFactorTable), criteria.TuningFactor.Ordering, criteria.TuningFactor.OrderRank);
                 }
@@ -289,7 +289,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetTestRackTemperature(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference testRackTemperatureTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference testRackTemperatureTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(testRackTemperatureTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.TestRackTemperature.Value), testRackTemperatureTable), criteria.TestRackTemperature.Ordering, criteria.TestRackTemperature.OrderRank);
                 }
@@ -316,7 +316,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetIsTemplate(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference isTemplateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference isTemplateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(isTemplateTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.IsTemplate.Value), isTemplateTable), criteria.IsTemplate.Ordering, criteria.IsTemplate.OrderRank);
                 }
@@ -329,7 +329,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetComments(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference commentsTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference commentsTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(commentsTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.Comments.Value), commentsTable), criteria.Comments.Ordering, criteria.Comments.OrderRank);
                 }
@@ -342,7 +342,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetIsMultiPointing(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference isMultiPointingTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference isMultiPointingTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(isMultiPointingTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.IsMultiPointing.Value), isMultiPointingTable), criteria.IsMultiPointing.Ordering, criteria.IsMultiPointing.OrderRank);
                 }
@@ -397,7 +397,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetMinimumInjectionRate(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference minimumInjectionRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference minimumInjectionRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(minimumInjectionRateTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.MinimumInjectionRate.Value), minimumInjectionRateTable), criteria.MinimumInjectionRate.Ordering, criteria.MinimumInjectionRate.OrderRank);
                 }
@@ -410,7 +410,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetMaximumInjectionRate(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference maximumInjectionRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference maximumInjectionRateTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(maximumInjectionRateTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.MaximumInjectionRate.Value), maximumInjectionRateTable), criteria.MaximumInjectionRate.Ordering, criteria.MaximumInjectionRate.OrderRank);
                 }
@@ -451,7 +451,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, this.GetIsInjectionThroughOuterTubing(criteria, parameterBindings));
                     }
-                    Metadata.ISimpleTableReference isInjectionThroughOuterTubingTable = GetSimpleTableReference("WellHead2", Model.GetEntity(-1));
+                    Metadata.ISimpleTableReference isInjectionThroughOuterTubingTable = GetSimpleTableReference("WellHead2", Model.GetEntity(RootEntityTypeName));
 
                     AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(isInjectionThroughOuterTubingTable.QueryEntity.GetAttribute(Metadata.AttributeSchema.WellHead2.IsInjectionThroughOuterTubing.Value), isInjectionThroughOuterTubingTable), criteria.IsInjectionThroughOuterTubing.Ordering, criteria.IsInjectionThroughOuterTubing.OrderRank);
                 }
@@ -675,8 +675,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 #endregion Fluids
                 enabled = base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);
-                this.TableReferences["WellHead2"] = StarfishQueryFactory.CreateSimpleTableReference(this.Model.GetEntity(-1), "WellHead2");
-                Metadata.IEntityDefinition entityDef = this.Model.GetEntity(-1);
+                this.TableReferences["WellHead2"] = StarfishQueryFactory.CreateSimpleTableReference(this.Model.GetEntity(RootEntityTypeName), "WellHead2");
+                Metadata.IEntityDefinition entityDef = this.Model.GetEntity(RootEntityTypeName);
                 Metadata.ISimpleTableReference s1 = GetSimpleTableReference("WellHead2", entityDef);
                 return enabled;
             }

@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	            }
 	            if ((criteria.PressureGradientType.Operator != PredicateOperator.BETWEEN && criteria.PressureGradientType.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Grad_Type"), simpleTableReference2), criteria.PressureGradientType.Operator, StarfishQueryFactory.CreateParameterOperand((long)parameterBindings.Count, QueryDataTypes.NVARCHAR, "p_dpgrac_7"));
+		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Grad_Type"), simpleTableReference2), criteria.PressureGradientType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "p_dpgrac_7"));
 		            if ((criteria.PressureGradientType.SetConstraintValues != null))
 		            {
 			            string[] values = new String[criteria.PressureGradientType.SetConstraintValues.Count-1 + 1];
@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	            }
 	            if ((criteria.SurfaceGasPressure.Operator != PredicateOperator.BETWEEN && criteria.SurfaceGasPressure.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tf_Pi"), simpleTableReference2), criteria.SurfaceGasPressure.Operator, StarfishQueryFactory.CreateParameterOperand((long)parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
+		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tf_Pi"), simpleTableReference2), criteria.SurfaceGasPressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
 		            if ((criteria.SurfaceGasPressure.SetConstraintValues != null))
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SurfaceGasPressure.SetConstraintValues)));
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	            }
 	            if ((criteria.SurfaceGasTemperature.Operator != PredicateOperator.BETWEEN && criteria.SurfaceGasTemperature.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Temp"), simpleTableReference2), criteria.SurfaceGasTemperature.Operator, StarfishQueryFactory.CreateParameterOperand((long)parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
+		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Temp"), simpleTableReference2), criteria.SurfaceGasTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
 		            if ((criteria.SurfaceGasTemperature.SetConstraintValues != null))
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SurfaceGasTemperature.SetConstraintValues)));
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	            }
 	            if ((criteria.TargetInjectionRate.Operator != PredicateOperator.BETWEEN && criteria.TargetInjectionRate.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tf_Qi"), simpleTableReference2), criteria.TargetInjectionRate.Operator, StarfishQueryFactory.CreateParameterOperand((long)parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
+		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tf_Qi"), simpleTableReference2), criteria.TargetInjectionRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
 		            if ((criteria.TargetInjectionRate.SetConstraintValues != null))
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TargetInjectionRate.SetConstraintValues)));
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	            }
 	            if ((criteria.TempCorrectionStartingDepth.Operator != PredicateOperator.BETWEEN && criteria.TempCorrectionStartingDepth.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tgrad_Startdepth"), simpleTableReference2), criteria.TempCorrectionStartingDepth.Operator, StarfishQueryFactory.CreateParameterOperand((long)parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
+		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tgrad_Startdepth"), simpleTableReference2), criteria.TempCorrectionStartingDepth.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
 		            if ((criteria.TempCorrectionStartingDepth.SetConstraintValues != null))
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TempCorrectionStartingDepth.SetConstraintValues)));
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	            }
 	            if ((criteria.TemperatureCorrection.Operator != PredicateOperator.BETWEEN && criteria.TemperatureCorrection.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tgrad_Enabled"), simpleTableReference2), criteria.TemperatureCorrection.Operator, StarfishQueryFactory.CreateParameterOperand((long)parameterBindings.Count, QueryDataTypes.INTEGER, "p_dtcorac_11"));
+		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tgrad_Enabled"), simpleTableReference2), criteria.TemperatureCorrection.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "p_dtcorac_11"));
 		            if ((criteria.TemperatureCorrection.SetConstraintValues != null))
 		            {
 			            int[] values = new Int32[criteria.TemperatureCorrection.SetConstraintValues.Count-1 + 1];

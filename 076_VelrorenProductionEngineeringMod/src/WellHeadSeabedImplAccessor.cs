@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     protected override StringDataModelType DataModelType
     {
-      get { return ik7fz5bgxfui1ffs; }
+      get { return wellHeadDataModelType; }
     }
 
     /// <summary>Allows the Host to delete a WellHead impl for the Seabed data store.</summary>

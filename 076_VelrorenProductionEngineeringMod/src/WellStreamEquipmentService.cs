@@ -109,7 +109,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 HashSet<WellHead> wellHeads = new HashSet<WellHead>(this.list);
                 foreach (WellHead wellHead in wellHeads)
                 {
-                    wellHead.FixOutletEquipment();
+                    new Helpers.WellHeadEquipmentHelper(wellHead).FixOutletEquipment();
                 }
 
                 this.list.Clear();
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (@base is Equipment equipment)
             {
-                return DisplaySensitivitiesHelper.FindActiveBranchEquipmentsIfNotNull(Network, equipment);
+                return DisplaySensitivitiesHelper.FindActiveBranchEquipmentsIfNotNull(Network, equipment, null);
             }
 
             return Enumerable.Empty<NamedItem>();

@@ -137,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
     {
       var objectsToDelete1 = objectsToDelete;
-      if (!((WellTrajectorySeabedImplAccessor) GetImplAccessor<IImplWellTrajectory>(DataSource)).DependentCanDelete(this))
+      if (!((WellTrajectorySeabedImplAccessor) GetImplAccessor<IImplWellTrajectory>(DataSource)).OnImplRemoving_FirstCase(this))
         return false;
       INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
       if (m_private_Measurements.TrueForAll(LoadMeasurements, impl => 
@@ -185,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       {
         ISelectQuery measurementsQuery = CreateMeasurementsQuery(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
         bool isPersisted = !rootPart.IsNew;
-        newCollection = QueryEntities<IImplTrajectoryMeasurement>(((IQuery)measurementsQuery).TableReference, measurementsQuery, isPersisted, new IValueOperand[]{AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)trajectoryId, QueryDataTypes.INTEGER, "PRG:Station.wellTrajectory1_id"))});
+        newCollection = QueryEntities<IImplTrajectoryMeasurement>((ISimpleTableReference)((IQuery)measurementsQuery).TableReference, measurementsQuery, isPersisted, new IValueOperand[]{AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)trajectoryId, QueryDataTypes.INTEGER, "PRG:Station.wellTrajectory1_id"))});
         newCollection.CacheState = CollectionCacheState.Initializing;
       }
       
@@ -240,14 +240,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     public new static bool ConvertToBooleanInternal(int originalValue)
     {
       if (originalValue.GetType() == typeof(int)) {
-        return Convert.ToBoolean(originalValue);
+        return global::System.Convert.ToBoolean(originalValue);
       }
       return ConvertToBoolean(originalValue);
     }
     public new static int ConvertToInt32Internal(bool originalValue)
     {
       if (originalValue.GetType() == typeof(bool)) {
-        return Convert.ToInt32(originalValue);
+        return global::System.Convert.ToInt32(originalValue);
       }
       return ConvertToInt32(originalValue);
     }

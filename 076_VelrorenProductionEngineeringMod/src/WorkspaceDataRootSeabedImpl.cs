@@ -188,11 +188,11 @@ public class WorkspaceDataRootSeabedImpl : SeabedDOGObject, IImplWorkspaceDataRo
                     this.PutColumn(GetRootPart(EntityCreateOption.Create), OpenStudyColumn, (object)null);
                 }
                 if (previousStudy != null) {
-                    ((StudySeabedImpl)previousStudy).UncacheWorkspaceDataRoots(false);
+                    ((StudySeabedImpl)previousStudy).UncacheWorkSpaceCache(false);
                     ((StudySeabedImpl)previousStudy).RaiseCollectionChanged(StudyWorkspaceDataRootsCollection);
                 }
                 if (value != null) {
-                    ((StudySeabedImpl)value).UncacheWorkspaceDataRoots(false);
+                    ((StudySeabedImpl)value).UncacheWorkSpaceCache(false);
                     ((StudySeabedImpl)value).RaiseCollectionChanged(StudyWorkspaceDataRootsCollection);
                 }
                 openStudyCache.Update(value);
@@ -327,7 +327,7 @@ public class WorkspaceDataRootSeabedImpl : SeabedDOGObject, IImplWorkspaceDataRo
     }
 
     internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete) {
-        if (!((WorkspaceDataRootSeabedImplAccessor)GetImplAccessor<IImplWorkspaceDataRoot>(DataSource)).CanDelete(this)) {
+        if (!((WorkspaceDataRootSeabedImplAccessor)GetImplAccessor<IImplWorkspaceDataRoot>(DataSource)).InvokeOnImplRemovingFromCoordinator(this)) {
             return false;
         }
         INuTransaction txn = NuDataManager.TransactionManager.GetCurrent((object)OdtTransactionManager.DefaultCurrentContext);

@@ -41,12 +41,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					if ((BoreholeSeabedImpl)(object)borehole != null)
 					{
-						((BoreholeSeabedImpl)(object)borehole).hz0_jqjpf50r0vnc(false);
+						((BoreholeSeabedImpl)(object)borehole).UncacheZoneLinks(false);
 						((BoreholeSeabedImpl)(object)borehole).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 51793));
 					}
 					if ((BoreholeSeabedImpl)value != null)
 					{
-						((BoreholeSeabedImpl)(object)value).hz0_jqjpf50r0vnc(false);
+						((BoreholeSeabedImpl)(object)value).UncacheZoneLinks(false);
 						((BoreholeSeabedImpl)(object)value).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 51793));
 					}
 					boreholeCache.Update(value);
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> collection)
 		{
-			if (!((ZoneLinkSeabedImplAccessor)GetImplAccessor<IImplZoneLink>(base.DataSource)).ns_fpkrc0l3v5(this))
+			if (!((ZoneLinkSeabedImplAccessor)GetImplAccessor<IImplZoneLink>(base.DataSource)).OnImplRemoving(this))
 			{
 				return false;
 			}

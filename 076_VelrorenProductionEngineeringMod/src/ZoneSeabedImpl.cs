@@ -365,7 +365,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <inheritdoc />
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((ZoneSeabedImplAccessor)this.GetImplAccessor<IImplZone>(this.DataSource)).CanDelete(this))
+            if (!((ZoneSeabedImplAccessor)this.GetImplAccessor<IImplZone>(this.DataSource)).doRemoveImpl(this))
             {
                 return false;
             }
