@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		private void OnObjectDeleted(object sender, EventArgs e)
 		{
 			IDictionaryObjectEx deletedPart = (IDictionaryObjectEx)sender;
-			if ((deletedPart.State & DataRowState.Deleted) == DataRowState.Deleted)
+			if ((deletedPart.State & DataObjectStates.Deleted) == DataObjectStates.Deleted)
 			{
 				UncacheWithDependants(true);
 			}
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> imports)
 		{
 			JunctionSeabedImplAccessor accessor = (JunctionSeabedImplAccessor)GetImplAccessor<IImplJunction>(DataSource);
-			if (!accessor.CanDelete(this)) {
+			if (!accessor.RemovingOnImplRemoving(this)) {
 				return false;
 			}
 			
