@@ -84,25 +84,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             return GetIdQueryA(model, factory);
         }
-
-        private static ISelectQuery CreateTpaCorrosionModelQuery(IModel model, IStructuredQueryFactory factory)
-        {
-            return GetIdQueryA(model, factory);
-        }
-
-        private static ISelectQuery CreateHeatTransferOptionsQuery(IModel model, IStructuredQueryFactory factory)
-        {
-            return GetIdQueryA(model, factory);
-        }
-
-        private void OnTpaCorrosionModelDeleted(object sender, EventArgs e)
-        {
-            UncacheOverrideTpaCorrosionModel(true);
-        }
-
-        private void OnHeatTransferOptionsDeleted(object sender, EventArgs e)
-        {
-            UncacheOverrideTransferOptions(true);
-        }
     }
 }
