@@ -192,12 +192,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (oldValue as WellTrajectorySeabedImpl != null)
 					{
-						(oldValue as WellTrajectorySeabedImpl).SetReloadOnDemandForItems(false);
+						(oldValue as WellTrajectorySeabedImpl).UncacheMeasurementsCollection(false);
 						(oldValue as WellTrajectorySeabedImpl).RaiseCollectionChanged(D.WellTrajectory.TrajectoryMeasurements);
 					}
 					if (value as WellTrajectorySeabedImpl != null)
 					{
-						(value as WellTrajectorySeabedImpl).SetReloadOnDemandForItems(false);
+						(value as WellTrajectorySeabedImpl).UncacheMeasurementsCollection(false);
 						(value as WellTrajectorySeabedImpl).RaiseCollectionChanged(D.WellTrajectory.TrajectoryMeasurements);
 					}
 					mWellTrajectory.Update(value);

@@ -105,13 +105,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (unitSet != null)
                     {
-                        ((UnitSetSeabedImpl)unitSet).SetIsCompletelyLoaded(false);
+                        ((UnitSetSeabedImpl)unitSet).Mappings_Uncache(false);
                         ((UnitSetSeabedImpl)unitSet).RaiseCollectionChanged(@"PMEM_UNITSET_ELEMENTS");
                     }
 
                     if (value != null)
                     {
-                        ((UnitSetSeabedImpl)value).SetIsCompletelyLoaded(false);
+                        ((UnitSetSeabedImpl)value).Mappings_Uncache(false);
                         ((UnitSetSeabedImpl)value).RaiseCollectionChanged(@"PMEM_UNITSET_ELEMENTS");
                     }
 

@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.LGRCondition.Operator == PredicateOperator.EQUAL_TO)
                 {
-                    IParameterDefinition param = StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "LGR ID Parameter", 0);                    
+                    IParameterOperand param = StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "LGR ID Parameter", 0);                    
 
                     IConditional condition = StarfishQueryFactory.CreateBinaryPredicate(
                         StarfishQueryFactory.CreateAttributeOperand(sensitivityVariables.GetAttribute(StandardDomainDefinitions.ATTRIB_OPERATIONID_NONSIM), sensitivityVariablesTableRef),
@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.LGRCondition.Operator == PredicateOperator.NOT_EQUAL_TO)
                 {
-                    IParameterDefinition param = StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "LGR ID Parameter", 0);                    
+                    IParameterOperand param = StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "LGR ID Parameter", 0);                    
 
                     IConditional condition = StarfishQueryFactory.CreateBinaryPredicate(
                         StarfishQueryFactory.CreateAttributeOperand(sensitivityVariables.GetAttribute(StandardDomainDefinitions.ATTRIB_OPERATIONID_NONSIM), sensitivityVariablesTableRef),
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.LGRCondition.Operator == PredicateOperator.IN)
                 {
-                    IParameterDefinition param = StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "LGR ID Parameter", 0);                    
+                    IParameterOperand param = StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "LGR ID Parameter", 0);                    
 
                     IConditional condition = StarfishQueryFactory.CreateBinaryPredicate(
                     StarfishQueryFactory.CreateAttributeOperand(sensitivityVariables.GetAttribute(StandardDomainDefinitions.ATTRIB_OPERATIONID_NONSIM), sensitivityVariablesTableRef),
@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (criteria.LGRCondition.Operator == PredicateOperator.NOT_IN)
                 {
-                    IParameterDefinition param = StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "LGR ID Parameter", 0);                    
+                    IParameterOperand param = StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "LGR ID Parameter", 0);                    
 
                     IConditional condition = StarfishQueryFactory.CreateBinaryPredicate(
                         StarfishQueryFactory.CreateAttributeOperand(sensitivityVariables.GetAttribute(StandardDomainDefinitions.ATTRIB_OPERATIONID_NONSIM), sensitivityVariablesTableRef),

@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return null;
 		}
 
-		public static bool ValidatePropertyWithRule(ValidationRule rule, object objectValue, bool ignoreRequired, int numOfSignificantDigits, out ValidationMessageType messageType)
+		public static bool ValidatePropertyWithRule(this ValidationRule rule, object objectValue, bool ignoreRequired, int numOfSignificantDigits, out ValidationMessageType messageType)
 		{
 			//set to any value other than MustBeSpecified to make sure condition "messageType == ValidationMessageType.MustBeSpecified" does not get true
 			messageType = ValidationMessageType.GreaterThan;
@@ -389,7 +389,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <param name="validationRules">The rules dictionary which should be keyed by validation key with rule content.</param>
 		/// <param name="validationRule">The result will be returned in this out parameter.</param>
 		/// <returns>A value indicated the key of rule by pair of type fullname and property name is found.</returns>
-		public static bool HasValidationRule(Type itemType, string propertyName, Dictionary<ValidationRuleKey, ValidationRule> validationRules, out ValidationRule validationRule)
+		public static bool HasValidationRule(this Type itemType, string propertyName, Dictionary<ValidationRuleKey, ValidationRule> validationRules, out ValidationRule validationRule)
 		{
 			validationRule = null;
 

@@ -440,7 +440,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             return domainObject != null && domainObject.DataSource != null;
                         }, out _);
                         List<IFullyQualifiedObject> scopeEntryPoints = boundItems.Select(item => FullyQualifiedObject.Empty.Append(item)).ToList();
-                        validationItems = scopeProvider.GetValidationScope(items, scopeEntryPoints, scopeIssues, deletedItems, this);
+                        validationItems = scopeProvider.GetValidationScope(items, scopeEntryPoints, scopeIssues, deletedItems, this, string.Empty);
                     }
                 }
                 catch (Exception e)
@@ -673,7 +673,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                                return domainObject != null && domainObject.DataSource != null;
                                                                            }, out _);
                         List<IFullyQualifiedObject> scopeEntryPoints = boundItems.Select(item => FullyQualifiedObject.Empty.Append(item)).ToList();
-                        validationItems = scopeProvider.GetValidationScope(this.m_itemScope.Keys, scopeEntryPoints, scopeIssues, deletedItems, this);
+                        validationItems = scopeProvider.GetValidationScope(this.m_itemScope.Keys, scopeEntryPoints, scopeIssues, deletedItems, this, string.Empty);
                     }
                 }
                 catch (Exception e)

@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 	                    );
 			valveCatalogData_selectQuery = 
 	            queryFactory.CreateSelectQuery(
-	                SurrogateKeyColumn_0 as IQueryResultItem,
+	                SurrogateKeyColumn_0,
 	                t1_ValveCatalog as ITableReference,
 	                queryFactory.CreateBinaryPredicate(
 	                    queryFactory.CreateAttributeOperand(

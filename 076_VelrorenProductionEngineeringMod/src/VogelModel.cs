@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (subCode == "aofp")
             {
-                return (VogelModel.PropNameAbsoluteOpenFlowPotential, false);
+                return (nameof(AbsoluteOpenFlowPotential), false);
             }
             if (subCode == "picoef")
             {

@@ -304,7 +304,7 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
         StarfishQueryFactory.CreateAttributeOperand(
           modelItemEntity.GetAttribute(@"ParentItemId"),
           modelItemTable), 
-        @operator: PredicateOperator.IS_NULL);
+        PredicateOperator.IS_NULL);
       return isNull;
     }
     else if (criteria.Flowline.Operator == PredicateOperator.IS_NOT_NULL)
@@ -313,7 +313,7 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
         StarfishQueryFactory.CreateAttributeOperand(
           modelItemEntity.GetAttribute(@"ParentItemId"),
           modelItemTable), 
-        @operator: PredicateOperator.IS_NOT_NULL);
+        PredicateOperator.IS_NOT_NULL);
       return isNotNull;
     }
     else if (criteria.Flowline.Operator == PredicateOperator.EQUAL_TO)
@@ -446,7 +446,7 @@ public class WaterTempVelocitySurveySeabedImplAccessor : ImplAccessor<IImplWater
         StarfishQueryFactory.CreateAttributeOperand(
           waterTempVelocitySurveyTable.QueryEntity.GetAttribute(@"GLOBAL_QI"),
           waterTempVelocitySurveyTable), 
-        @operator: criteria.IsGlobal.Operator);
+        criteria.IsGlobal.Operator);
 
         return result;
     }

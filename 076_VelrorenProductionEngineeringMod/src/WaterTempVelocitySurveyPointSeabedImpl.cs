@@ -134,12 +134,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             this.PutColumn(this.GetRootPart(global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.CreateOnDemand), "SurveyId", null);
           if (oldValue != null)
           {
-            (( global::Velroren.Production.Engineering.Model.StandardDomain.WaterTempVelocitySurveySeabedImpl) oldValue).UncacheWaterTempVelocitySurveyPoints(false);
+            (( global::Velroren.Production.Engineering.Model.StandardDomain.WaterTempVelocitySurveySeabedImpl) oldValue).OnSurveyDataUncache(false);
             ((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)( global::Velroren.Production.Engineering.Model.StandardDomain.WaterTempVelocitySurveySeabedImpl) oldValue).RaiseCollectionChanged("mb3auoiwf9diihhyoi");
           }
           if (value != null)
           {
-            (( global::Velroren.Production.Engineering.Model.StandardDomain.WaterTempVelocitySurveySeabedImpl) value).UncacheWaterTempVelocitySurveyPoints(false);
+            (( global::Velroren.Production.Engineering.Model.StandardDomain.WaterTempVelocitySurveySeabedImpl) value).OnSurveyDataUncache(false);
             ((global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)( global::Velroren.Production.Engineering.Model.StandardDomain.WaterTempVelocitySurveySeabedImpl) value).RaiseCollectionChanged("mb3auoiwf9diihhyoi");
           }
           this.waterTempVelocitySurveyReference.Update(value);

@@ -174,10 +174,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                yield return OutputVariables.GasFlowrateatOutlet;
-                yield return OutputVariables.CO2AtOutlet;
-                yield return OutputVariables.H2SAtOutlet;
-                yield return OutputVariables.CaseStatus;
+                yield return StandardDomain.OutputVariables.GasFlowrateatOutlet;
+                yield return StandardDomain.OutputVariables.CO2AtOutlet;
+                yield return StandardDomain.OutputVariables.H2SAtOutlet;
+                yield return StandardDomain.OutputVariables.CaseStatus;
             }
         }
         /// <summary>

@@ -188,49 +188,49 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override bool GetPartAndAttributeForProperty( string propertyName, out string partName, out IList<string> attributeNames )
         {
-            if (AbstractDOGObject.BRANCHDEPTH == propertyName)
+            if ("BranchDepth" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "BranchDepth" };
                 return true;
             }
-            if (AbstractDOGObject.FLOWDIRECTION == propertyName)
+            if ("FlowDirection" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "FlowDirection" };
                 return true;
             }
-            if (AbstractDOGObject.FLOWTYPE == propertyName)
+            if ("FlowType" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "FlowType" };
                 return true;
             }
-            if (AbstractDOGObject.ONDATE == propertyName)
+            if ("OnDate" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "OnDate" };
                 return true;
             }
-            if (AbstractDOGObject.FROMBOUNDARY == propertyName)
+            if ("FromBoundary" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "FromBoundary" };
                 return true;
             }
-            if (AbstractDOGObject.OTHERINTERVAL == propertyName)
+            if ("OtherInterval" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "OtherInterval" };
                 return true;
             }
-            if (AbstractDOGObject.MONITORAPPLICATION == propertyName)
+            if ("MonitorApplication" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "MonitorApplication" };
                 return true;
             }
-            if (AbstractDOGObject.GEOMETRYSPECIFICATIONTYPE == propertyName)
+            if ("GeometrySpecificationType" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "GeometrySpecificationType" };
@@ -254,7 +254,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 attributeNames = new String[] { "ID" };
                 return true;
             }
-            if (AbstractDOGObject.NAME == propertyName)
+            if ("Name" == propertyName)
             {
                 partName = null;
                 attributeNames = new String[] { "Name" };

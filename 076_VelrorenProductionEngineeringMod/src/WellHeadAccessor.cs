@@ -543,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             // Delete all children in all relationships marked as part of active state
             // Handle relationship ESPs
-            foreach (ESP esp in wellHead.Find<ESP>())
+            foreach (ESP esp in wellHead.AllEquipments<ESP>())
             {
                 ESPAccessor.DeleteChildData(esp);
             }

@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             var gasCorrelation = new DomainObjectMetadataProperty
                 {
                     IsReadOnly = false,
-                    Type = DomainObjectPropertyType.entity,
+                    Type = DomainObjectPropertyType.LinkType,
                     ApiId = "GasCorrelation",
                     Name = "GasCorrelation",
                     IsDeprecated = true

@@ -550,7 +550,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             var location = FacadeAccessor.Create<DownholeLocation>(DataSource);
             location.TopMeasuredDepth = topMeasuredDepth;
-            var resource = FacadeAccessor.CreateInstance<UserEquipment>(DataSource);
+            var resource = FacadeAccessor.Create<UserEquipment>(DataSource);
             resource.WellString = this;
             resource.Location = location;
             resource.Name = name.Trim();
@@ -961,7 +961,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (hasModel)
                 {
                     var model = Borehole.WellHead.Network.Model;
-                    name = Infrastructure.Basics.DataHelper.GenerateUniqueName(CoreResourceStrings.EquipmentDataType_SpotReport_SN, model.GetExistingNames());
+                    name = DataHelper.GenerateUniqueName(CoreResourceStrings.EquipmentDataType_SpotReport_SN, model.GetExistingNames());
                 }
             }
 
@@ -1571,7 +1571,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             var wellStrings = GetStringsInNetwork();
             if (wellStrings.Count > 0)
             {
-                var criteria = new QueryType { WellString = wellStrings };
+                var criteria = new QueryType { WellString = new QueryConstraint<WellString>(wellStrings) };
                 existingNames = new HashSet<string>(FacadeAccessor.Query<FacadeType>(DataSource, criteria).Select(x => x.Name));
                 foreach (var measurement in wellStrings.SelectMany(parent => parent.Measurements))
                 {
@@ -1707,7 +1707,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var wellStrings = GetStringsInNetwork();
                 if (wellStrings.Count > 0)
                 {
-                    var criteria = new TubingSectionAccessor.QueryCriteria { WellString = wellStrings };
+                    var criteria = new TubingSectionAccessor.QueryCriteria { WellString = new QueryConstraint<WellString>(wellStrings) };
                     deleted = new HashSet<string>(FacadeAccessor.Query<TubingSection>(DataSource, criteria).Select(x => x.Name));
                 }
                 name = DataHelper.GenerateUniqueName(generateName, deleted);
@@ -1730,15 +1730,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             var model = Borehole?.WellHead?.Network?.Model;
             if (model != null)
             {
-                var networkCriteria = new WellHeadAccessor.QueryCriteria { Network = model.Networks };
+                var networkCriteria = new WellHeadAccessor.QueryCriteria { Network = new QueryConstraint<Network>(model.Networks) };
                 var wellHeads = FacadeAccessor.Query<WellHead>(DataSource, networkCriteria);
                 if (wellHeads.Count > 0)
                 {
-                    var boreholeCriteria = new BoreholeAccessor.QueryCriteria { WellHead = wellHeads };
+                    var boreholeCriteria = new BoreholeAccessor.QueryCriteria { WellHead = new QueryConstraint<WellHead>(wellHeads) };
                     var boreholes = FacadeAccessor.Query<Borehole>(DataSource, boreholeCriteria);
                     if (boreholes.Count > 0)
                     {
-                        WellStringAccessor.QueryCriteria wellStringCriteria = new WellStringAccessor.QueryCriteria { Borehole = boreholes };
+                        WellStringAccessor.QueryCriteria wellStringCriteria = new WellStringAccessor.QueryCriteria { Borehole = new QueryConstraint<Borehole>(boreholes) };
                         wellStrings = FacadeAccessor.Query<WellString>(DataSource, wellStringCriteria);
                     }
                 }

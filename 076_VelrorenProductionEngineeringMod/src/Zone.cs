@@ -187,7 +187,7 @@ public partial class Zone : NamedItem, IFluidSource, INuIdentifiable, IZone
 
     public override ChasingTechnique GetChasingTechnique( string propertyName, object cloningContext )
     {
-        return this.GetChasingTechniqueFromRules( propertyName, cloningContext, s_CloningRelationshipHandling );
+        return this.GetChasingTechniqueFromRules( propertyName, cloningContext, s_CloningRelationshipHandling, null );
     }
 
 
