@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (id_ != DBNull.Value)
 			{
 				Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery query_ = null;
-				query_ = CreateModelQuery(base.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
+				query_ = GetIdQueryA(base.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
 				if ((result == null))
 				{
 					result = this.QueryEntity<IImplModel>((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference)query_.TableReference, query_, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IValueOperand[] {
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (id_ != DBNull.Value)
 			{
 				Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery query_ = null;
-				query_ = CreateFlowCorrelationQuery(base.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
+				query_ = GetIdQueryA(base.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
 				if ((result == null))
 				{
 					result = this.QueryEntity<IImplFlowCorrelation>((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference)query_.TableReference, query_, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IValueOperand[] {
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (id_ != DBNull.Value)
 			{
 				Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISelectQuery query_ = null;
-				query_ = CreateDeWaardCorrosionModelQuery(base.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
+				query_ = GetIdQueryA(base.OdtDataSource.StarfishMetaModel, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject.StarfishQueryFactory);
 				if ((result == null))
 				{
 					result = this.QueryEntity<IImplDeWaardCorrosionModel>((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.ISimpleTableReference)query_.TableReference, query_, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IValueOperand[] {

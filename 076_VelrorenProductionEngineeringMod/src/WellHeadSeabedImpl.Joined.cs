@@ -11,7 +11,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
     public partial class WellHeadSeabedImpl
     {
@@ -68,21 +67,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public static PressureGradientType ConvertToPressureGradientType(string value)
         {
             return EnumHelper.FromString<PressureGradientType>(value);
-        }
-
-        private static ISelectQuery CreateModelQuery(IModel model, IStructuredQueryFactory factory)
-        {
-            return GetIdQueryA(model, factory);
-        }
-
-        private static ISelectQuery CreateFlowCorrelationQuery(IModel model, IStructuredQueryFactory factory)
-        {
-            return GetIdQueryA(model, factory);
-        }
-
-        private static ISelectQuery CreateDeWaardCorrosionModelQuery(IModel model, IStructuredQueryFactory factory)
-        {
-            return GetIdQueryA(model, factory);
         }
     }
 }

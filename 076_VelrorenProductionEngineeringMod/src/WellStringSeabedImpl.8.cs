@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             else
             {
-                ISelectQuery query = CreateWellStringMeasurementsQuery(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                ISelectQuery query = SelectWellStringPartsByRelationship(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 bool isStored = !rootPart.IsNew;
                 wellStringMeasurements = this.QueryEntities<IImplMeasurementPoint>((ISimpleTableReference)((IQuery)query).TableReference, query, isStored, new IValueOperand[] { AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(Data.Relation_WELLSTRING_MEASUREMENTS)), AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)obj, QueryDataTypes.INTEGER, Data.well_string_well_string_id)) });
                 wellStringMeasurements.CacheState = CollectionCacheState.Filled;
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             else
             {
-                ISelectQuery query = CreateStreamMeasurementsQuery(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                ISelectQuery query = SelectWellStringPartsByRelationship(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 bool isStored = !streamRootPart.IsNew;
                 streamMeasurements = this.QueryEntities<IImplMeasurementPoint>((ISimpleTableReference)((IQuery)query).TableReference, query, isStored, new IValueOperand[] { AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(Data.Relation_STREAM_MEASUREMENTS)), AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)streamId, QueryDataTypes.INTEGER, Data.well_string_well_string_id)) });
                 streamMeasurements.CacheState = CollectionCacheState.Filled;
@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             DomainObjectCollection<IImplTubingSection> domainObjectCollection;
             if (!DBNull.Value.Equals(obj))
             {
-                ISelectQuery query = CreateSectionsQuery(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                ISelectQuery query = SelectWellStringStreamOutlet(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 bool isStored = !rootPart.IsNew;
                 domainObjectCollection = this.QueryEntities<IImplTubingSection>((ISimpleTableReference)((IQuery)query).TableReference, query, isStored, new IValueOperand[] { AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(Data.Relation_WELLSTRING_TUBINGSECTIONS)), AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(Data.Relation_WELLSTRING_TUBINGSECTIONS)), AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)obj, QueryDataTypes.INTEGER, Data.well_string_well_string_id)) });
                 domainObjectCollection.CacheState = CollectionCacheState.Filled;
@@ -215,7 +215,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             if (!DBNull.Value.Equals(obj))
             {
-                ISelectQuery query = CreateStreamOutletQuery(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
+                ISelectQuery query = GetSelectByIdQuery(base.OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory);
                 if (implSource == null)
                 {
                     implSource = this.QueryEntity<IImplSource>((ISimpleTableReference)((IQuery)query).TableReference, query, new IValueOperand[] { AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(obj, QueryDataTypes.INTEGER, Data.well_string_well_string_id)) });

@@ -41,28 +41,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             internal const string well_string_well_string_id = "well_string_well_string_id";
         }
 
-        private static ISelectQuery CreateWellStringMeasurementsQuery(IModel model, IStructuredQueryFactory queryFactory)
-        {
-            return SelectWellStringPartsByRelationship(model, queryFactory);
-        }
-
-        private static ISelectQuery CreateStreamMeasurementsQuery(IModel model, IStructuredQueryFactory queryFactory)
-        {
-            return SelectWellStringPartsByRelationship(model, queryFactory);
-        }
-
-        // Two relationship names, then the id: the form of the relation query of part 7.
-        private static ISelectQuery CreateSectionsQuery(IModel model, IStructuredQueryFactory queryFactory)
-        {
-            return SelectWellStringStreamOutlet(model, queryFactory);
-        }
-
-        // The one id given: the select by id of part 6.
-        private static ISelectQuery CreateStreamOutletQuery(IModel model, IStructuredQueryFactory queryFactory)
-        {
-            return GetSelectByIdQuery(model, queryFactory);
-        }
-
         private DomainObjectCollection<IImplEquipment> CreateDownholeEquipmentCollection()
         {
             IDictionaryObjectEx rootPart = GetRootPart(EntityCreateOption.IfNeeded);
