@@ -5,6 +5,71 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 {
     partial class ResultMapping
     {
+        private const string CompressorEfficiencyResultTableColumnAbbreviation = "CompressorEfficiencyResultTableColumnAbbreviation";
+        private const string CompressorPowerResultTableColumnAbbreviation = "CompressorPowerResultTableColumnAbbreviation";
+        private const string DownstreamCoolerDutyResultTableColumnAbbreviation = "DownstreamCoolerDutyResultTableColumnAbbreviation";
+        private const string ElevationPressureDifferenceResultTableColumnAbbreviation = "ElevationPressureDifferenceResultTableColumnAbbreviation";
+        private const string FlowRateCorrectionCategory = "FlowRateCorrectionCategory";
+        private const string FluidMeanDensityResultTableColumnAbbreviation = "FluidMeanDensityResultTableColumnAbbreviation";
+        private const string GasClosureDerivForJacoResultTableColumnAbbreviation = "GasClosureDerivForJacoResultTableColumnAbbreviation";
+        private const string GasRateCategory = "GasRateCategory";
+        private const string GasVolumeFractionResultTableColumnAbbreviation = "GasVolumeFractionResultTableColumnAbbreviation";
+        private const string GeneralCategory = "GeneralCategory";
+        private const string NCrossErosionalVelocityRatio = "NCrossErosionalVelocityRatio";
+        private const string NCrossFlowDirection = "NCrossFlowDirection";
+        private const string NCrossTemperature = "NCrossTemperature";
+        private const string NCrossVelocity_AVGG = "NCrossVelocity_AVGG";
+        private const string NCrossVelocity_AVGL = "NCrossVelocity_AVGL";
+        private const string NCrossVelocity_AVGMIX = "NCrossVelocity_AVGMIX";
+        private const string NCrossVelocity_AVGOIL = "NCrossVelocity_AVGOIL";
+        private const string NCrossVelocity_AVGWATER = "NCrossVelocity_AVGWATER";
+        private const string NCrossVolumetricFlowRate = "NCrossVolumetricFlowRate";
+        private const string NNetSimDictionaryTemperature = "NNetSimDictionaryTemperature";
+        private const string NNetSimErosionalVelocityRatio = "NNetSimErosionalVelocityRatio";
+        private const string NNetSimTemperature = "NNetSimTemperature";
+        private const string NNetSimVelocity_AVGG = "NNetSimVelocity_AVGG";
+        private const string NNetSimVelocity_AVGL = "NNetSimVelocity_AVGL";
+        private const string NNetSimVelocity_AVGMIX = "NNetSimVelocity_AVGMIX";
+        private const string NNetSimVelocity_AVGOIL = "NNetSimVelocity_AVGOIL";
+        private const string NNetSimVelocity_AVGWATER = "NNetSimVelocity_AVGWATER";
+        private const string NNetSimVolumetricFlowRate = "NNetSimVolumetricFlowRate";
+        private const string OV_GasMassDensity = "OV_GasMassDensity";
+        private const string OV_GasMassFlowRateStoCond = "OV_GasMassFlowRateStoCond";
+        private const string OV_GasSpecificGravity = "OV_GasSpecificGravity";
+        private const string OV_GasVolumeFlowRateInSitu = "OV_GasVolumeFlowRateInSitu";
+        private const string OV_GasVolumeFlowRateStandard = "OV_GasVolumeFlowRateStandard";
+        private const string OV_GasVolumeFlowRateStoCond = "OV_GasVolumeFlowRateStoCond";
+        private const string OV_LiquidVolumeFlowRateInSitu = "OV_LiquidVolumeFlowRateInSitu";
+        private const string OV_LiquidVolumeFlowRateStoCond = "OV_LiquidVolumeFlowRateStoCond";
+        private const string OV_MassFracGasInSitu = "OV_MassFracGasInSitu";
+        private const string OV_OilMassDensity = "OV_OilMassDensity";
+        private const string OV_OilMassFlowRateStoCond = "OV_OilMassFlowRateStoCond";
+        private const string OV_OilVolumeFlowRateInSitu = "OV_OilVolumeFlowRateInSitu";
+        private const string OV_OilVolumeFlowRateStoCond = "OV_OilVolumeFlowRateStoCond";
+        private const string OV_TotalMassFlowRateMixtureSC = "OV_TotalMassFlowRateMixtureSC";
+        private const string OV_TotalMassInSitu = "OV_TotalMassInSitu";
+        private const string OV_WCTInSitu = "OV_WCTInSitu";
+        private const string OV_WaterMassDensity = "OV_WaterMassDensity";
+        private const string OV_WaterMassFlowRateStoCond = "OV_WaterMassFlowRateStoCond";
+        private const string OV_WaterVolumeFlowRateInSitu = "OV_WaterVolumeFlowRateInSitu";
+        private const string OV_WaterVolumeFlowRateStoCond = "OV_WaterVolumeFlowRateStoCond";
+        private const string PerformanceCategory = "PerformanceCategory";
+        private const string Pipeline = "Pipeline";
+        private const string PowerCategory = "PowerCategory";
+        private const string PowerCorrectionCategory = "PowerCorrectionCategory";
+        private const string PowerResultTableColumnAbbreviation = "PowerResultTableColumnAbbreviation";
+        private const string PressureDifferenceCategory = "PressureDifferenceCategory";
+        private const string PumpCurveCategory = "PumpCurveCategory";
+        private const string PumpEfficiencyResultTableColumnAbbreviation = "PumpEfficiencyResultTableColumnAbbreviation";
+        private const string PumpPowerResultTableColumnAbbreviation = "PumpPowerResultTableColumnAbbreviation";
+        private const string RatedGasFlowRateCategory = "RatedGasFlowRateCategory";
+        private const string SpecificGravityCategory = "SpecificGravityCategory";
+        private const string SpeedCategory = "SpeedCategory";
+        private const string SpeedResultTableColumnAbbreviation = "SpeedResultTableColumnAbbreviation";
+        private const string StaticPressureDifferenceResultTableColumnAbbreviation = "StaticPressureDifferenceResultTableColumnAbbreviation";
+        private const string TemperatureDifferenceResultTableColumnAbbreviation = "TemperatureDifferenceResultTableColumnAbbreviation";
+        private const string TotalPressureDifferenceResultTableColumnAbbreviation = "TotalPressureDifferenceResultTableColumnAbbreviation";
+        private const string UpstreamCoolerDutyResultTableColumnAbbreviation = "UpstreamCoolerDutyResultTableColumnAbbreviation";
         private const string CompressorEfficiencyResultTableColumnName = "CompressorEfficiencyResultTableColumnName";
         private const string CompressorPowerResultTableColumnName = "CompressorPowerResultTableColumnName";
         private const string DerivativeForJacobian = "DerivativeForJacobian";
@@ -180,27 +245,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private const string ViscosityCorrelationFactorResultTableColumnName = "ViscosityCorrelationFactorResultTableColumnName";
         private const string VolumeRateBarrelPerDayResultTableColumnName = "VolumeRateBarrelPerDayResultTableColumnName";
         private const string VolumeRateMetricMmscfdResultTableColumnName = "VolumeRateMetricMmscfdResultTableColumnName";
+        private const string Zone = "Zone";
         private const string Zone_tooltip = "Zone_tooltip";
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> _result;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> blts9devi3yre83o;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> e0e352hhnuei7wd;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> ier9e63stqceun4y7wr2vgyqx2l;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> jps9uv53aboi_709iywngl77k_;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> jse4b3bqjdo10t;
         private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> kz0bbf5wsl0zyo8rl;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> m_ProfileVariables;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> mmpo82m61k0w2v9x7jjqkv9n8;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> ndmr3s67_d9z45wohs016202;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> pkyfcbhbnub28uye1i9;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> pkyqb139a9;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> pqbafix0oh3be28ibdx3;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> qo59d4qvu8gtequevt;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> qtgb4ukt9p;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> sg1kd52_d75ke4o0xzh6jthgyyhgychdm_0sb_z;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> wg1bo_pd6eaqt0s057hfqyp1q65l6s6f;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> xr5losqgdc_p0c4ra;
-        private static global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo xva5g0zxkqf1wezbir;
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> z3jhgf8u3mhht2w49lsxv6_qxjlyv;
     }
 
     partial class ResultMapping
@@ -222,6 +269,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
     partial class ResultsHelper
     {
+        // Scrambled members of the result parsers (ResultsHelper.3-6.cs). The equipment type codes
+        // that the engine gives the well heads, junctions and pumps of a branch were hidden strings;
+        // they stand here under the names the parsers compare with.
+        private static readonly global::System.Collections.Concurrent.ConcurrentDictionary<int, string> nn0qmat12m5r0i6d7dqti3cnm4mn = new global::System.Collections.Concurrent.ConcurrentDictionary<int, string>();
+        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IList<INamedExtension>>> wvpnlgke4mwaz3iai0_q1y9fwl4 = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IList<INamedExtension>>>();
+        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Tuple<INamedExtension, INamedExtension>>> v0u4ip3b7pwzhq9xvlaiz46x4n = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Tuple<INamedExtension, INamedExtension>>>();
+        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, NetworkBranchInfoForResults>> a8b33gsbgsr752t9ck0fn2 = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, NetworkBranchInfoForResults>>();
+        private static readonly object r4kfxcsai2gav91p = new object();
+        private static readonly global::System.Collections.Generic.HashSet<global::System.Type> dgexukmo_irmc_ag = new global::System.Collections.Generic.HashSet<global::System.Type> { typeof(Source), typeof(Sink), typeof(Junction) };
+        private static readonly global::System.Collections.Generic.Dictionary<string, string> b03dxofsj5xbp27z = new global::System.Collections.Generic.Dictionary<string, string>();
+        private static readonly string[] l2d4w611jcczp8ixptv3fos_b7_tq00ktc1 = { "WELLHEAD" };
+        private static readonly string[] p49ukf6wjfs8z6g385tzkjrfme4 = { GenId.SOURCE, GenId.SINK };
+        private static readonly string[] z_m00_yq6o4wlozd4mzx7iywa6oud7x9162 = { "JUNCTION" };
+        private static readonly string[] ewq64p4zmglkz2 = { GenId.COMPRESSOR, GenId.ESP, GenId.GENERIC_PUMP, GenId.PCP };
+
+        /// <summary>Whether the network solution converged: the engine reports no status when it did not run.</summary>
+        private static bool i3fak8y_wyrwy(string engineStatus)
+        {
+            return !string.IsNullOrEmpty(engineStatus);
+        }
+
         private const string DescriptionSeparator = "DescriptionSeparator";
         private const string EngineUnitsConversionFailed = "EngineUnitsConversionFailed";
         private const string NoConvert = "NoConvert";
