@@ -533,7 +533,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
 
             var display = new List<SensitivityVariableDisplay>();
 
-            if (owner.IsNullObject())
+            if (DataHelper.IsNullObject(owner))
                 return display;
 
             var type1 = owner.GetType();
@@ -651,7 +651,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
                         continue;
                     }
 
-                    if (propertyValue.IsNullObject())
+                    if (DataHelper.IsNullObject(propertyValue))
                         continue;
 
                     if (!visitedMap.ContainsKey(propertyValue) || !visitedMap[propertyValue])
@@ -836,7 +836,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
 
         public static List<NamedItem> FindActiveBranchEquipmentsIfNotNull(this Network network, Equipment producer, Equipment terminator)
         {
-            return network.IsNullObject() ? new List<NamedItem>() : network.FindActiveBranchEquipments(producer, terminator);
+            return DataHelper.IsNullObject(network) ? new List<NamedItem>() : network.FindActiveBranchEquipments(producer, terminator);
         }
 
         public static List<NamedItem> GenerateTerminatedEquipmentList(Network network, Equipment producer, NamedItem terminator)

@@ -168,9 +168,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
                 basePropertyPath = stringBuilder.ToString();
                 var viscosityData = new List<ModelItem>(blackOilFluid.ViscosityData);
                 var viscosityDataTableViscosityPath = basePropertyPath + CoreResourceStrings.Validation_BOFluid_ViscosityData_DeadOilTable_Temperature;
-                blackOilFluid.ValidateColumn(issues, rules, viscosityData, SchemaLabels.Temperature, viscosityDataTableViscosityPath, null, null, true);
+                ValidationExtensions.ValidateColumn(blackOilFluid, issues, rules, viscosityData, SchemaLabels.Temperature, viscosityDataTableViscosityPath, null, null, true);
                 var viscosityDataTableTemperaturePath = basePropertyPath + CoreResourceStrings.Validation_BOFluid_ViscosityData_DeadOilTable_Viscosity;
-                blackOilFluid.ValidateColumn(issues, rules, viscosityData, SchemaLabels.ViscosityVsTemp, viscosityDataTableTemperaturePath, null, null, true);
+                ValidationExtensions.ValidateColumn(blackOilFluid, issues, rules, viscosityData, SchemaLabels.ViscosityVsTemp, viscosityDataTableTemperaturePath, null, null, true);
             }
 
             //Emulsion Data

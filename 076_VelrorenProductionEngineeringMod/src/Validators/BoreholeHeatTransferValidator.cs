@@ -6,6 +6,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
+using Path = Velroren.Production.Engineering.Model.StandardDomain.Validators.ValidationPathHelper;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators;
 
@@ -96,34 +97,34 @@ public class BoreholeHeatTransferValidator
         if (isAmbientTemperatureRequired)
         {
             string attributePath = Path.GetPath(columnPath, CoreResourceStrings.Validation_Borehole_HeatTransfer_Temperature);
-            wellhead.ValidateColumn(this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit.OdtToolkit.Schema.Borehole.BoreholeSchemaWH.NM_ATTR_AmbientTemperature, attributePath, null, null, true);
+            ValidationExtensions.ValidateColumn(wellhead, this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit.OdtToolkit.Schema.Borehole.BoreholeSchemaWH.NM_ATTR_AmbientTemperature, attributePath, null, null, true);
         }
 
         if (isUValueRequired)
         {
             string attributePath = Path.GetPath(columnPath, CoreResourceStrings.UValue);
-            wellhead.ValidateColumn(this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit.OdtToolkit.Schema.Borehole.BoreholeSchemaWH.NM_ATTR_UValue, attributePath, null, null, true);
+            ValidationExtensions.ValidateColumn(wellhead, this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit.OdtToolkit.Schema.Borehole.BoreholeSchemaWH.NM_ATTR_UValue, attributePath, null, null, true);
         }
 
         if (isHeatTransferThermalPropertyRequired)
         {
             string attributePath = Path.GetPath(columnPath, CoreStrings.GroundHeatCapacity_Abbreviation);
-            wellhead.ValidateColumn(this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.StandardDomain.Properties.CoreStrings.GroundHeatCapacity, attributePath, null, null, true);
+            ValidationExtensions.ValidateColumn(wellhead, this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.StandardDomain.Properties.CoreStrings.GroundHeatCapacity, attributePath, null, null, true);
             attributePath = Path.GetPath(columnPath, CoreStrings.GroundThermal_Abbreviation);
-            wellhead.ValidateColumn(this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.StandardDomain.Properties.CoreStrings.GroundThermal, attributePath, null, null, true);
+            ValidationExtensions.ValidateColumn(wellhead, this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.StandardDomain.Properties.CoreStrings.GroundThermal, attributePath, null, null, true);
             attributePath = Path.GetPath(columnPath, CoreStrings.GroundDensity);
-            wellhead.ValidateColumn(this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit.OdtToolkit.Schema.Borehole.BoreholeSchemaWH.NM_ATTR_GroundDensity, attributePath, null, null, true);
+            ValidationExtensions.ValidateColumn(wellhead, this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit.OdtToolkit.Schema.Borehole.BoreholeSchemaWH.NM_ATTR_GroundDensity, attributePath, null, null, true);
         }
 
         if (!borehole.IsGeoSurveyDepthTVD)
         {
             string attributePath = Path.GetPath(columnPath, CoreResourceStrings.Validation_Borehole_HeatTransfer_MD);
-            wellhead.ValidateColumn(this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit.OdtToolkit.Schema.Borehole.BoreholeSchemaWH.NM_ATTR_MeasuredDistance, attributePath, null, null, true);
+            ValidationExtensions.ValidateColumn(wellhead, this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit.OdtToolkit.Schema.Borehole.BoreholeSchemaWH.NM_ATTR_MeasuredDistance, attributePath, null, null, true);
         }
         else
         {
             string attributePath = Path.GetPath(columnPath, CoreResourceStrings.Validation_Borehole_HeatTransfer_TVD);
-            wellhead.ValidateColumn(this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.StandardDomain.Properties.CoreStrings.HorizontalDistance, attributePath, null, null, true);
+            ValidationExtensions.ValidateColumn(wellhead, this.issues, this.rules, heatTransferDataPoints, Velroren.Production.Engineering.Model.StandardDomain.Properties.CoreStrings.HorizontalDistance, attributePath, null, null, true);
         }
 
         return issues;

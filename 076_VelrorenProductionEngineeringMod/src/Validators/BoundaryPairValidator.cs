@@ -43,10 +43,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             return ValidationIssue.None;
         }
 
-        private static void Validate(BoundaryPair boundaryPair,
+        internal static void Validate(BoundaryPair boundaryPair,
             ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
             Dictionary<ValidationRuleKey, ValidationRule> rules, string path,
-            ModelItem rootItem)
+            ModelItem rootItem, bool? validateWithPhaseRatio = null)
         {
             var simOpn = rootItem as NetworkSimOperation;
             if (!(rootItem is INetworkOperation))
@@ -62,11 +62,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 surfaceBCIsUsed = simOpn.UseSurfaceBoundaryConditions;
             }
 
-            ValidateAndAddIssuesForDownholeBCs(boundaryPair, issues, rules, path, op, op.UsePhaseRatio, surfaceBCIsUsed);
+            ValidateAndAddIssuesForDownholeBCs(boundaryPair, issues, rules, path, op, validateWithPhaseRatio ?? op.UsePhaseRatio, surfaceBCIsUsed);
             ValidateAndAddIssuesForSurfaceBCs(boundaryPair, issues, rules, path, rootItem);
         }
 
-        private static void ValidateAndAddIssuesForDownholeBCs(BoundaryPair boundaryPair,
+        internal static void ValidateAndAddIssuesForDownholeBCs(BoundaryPair boundaryPair,
             ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
             Dictionary<ValidationRuleKey, ValidationRule> rules, string path,
             ModelItem rootItem, bool validateWithPhaseRatio, bool surfaceBCIsUsed)

@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     {
                         var completionTestPoint = item.TargetObject as CompletionTestPoint;
 
-                        Validate(completionTestPoint, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                        Validate(completionTestPoint, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                     }
                 }
 

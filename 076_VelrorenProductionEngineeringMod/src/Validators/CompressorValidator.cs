@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 properties.Add(nameof(Compressor.OperatingSpeed));
             }
 
-            compressor.ValidatePropertyList(issues, rules, path, rootItem, properties);
+            ValidationExtensions.ValidatePropertyList(compressor, issues, rules, path, rootItem, properties);
 
             this.ValidateCompressorCurveData(compressor, issues, rules, path, rootItem);
         }
@@ -131,16 +131,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                                 }
 
                                 var inputDataColumns = new List<ModelItem>(curveData.PerformanceCurve);
-                                pdd.ValidateColumn(issues, rules, inputDataColumns, nameof(ModelItem.Flowrate), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Flowrate);
-                                pdd.ValidateColumn(issues, rules, inputDataColumns, nameof(ModelItem.SuctionPressure), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_SuctionPressure);
+                                ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, nameof(ModelItem.Flowrate), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Flowrate);
+                                ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, nameof(ModelItem.SuctionPressure), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_SuctionPressure);
 
                                 if (reciprocatingCatalogData.ShowPower)
                                 {
-                                    pdd.ValidateColumn(issues, rules, inputDataColumns, nameof(ModelItem.Power), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Power);
+                                    ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, nameof(ModelItem.Power), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Power);
                                 }
                                 else
                                 {
-                                    pdd.ValidateColumn(issues, rules, inputDataColumns, nameof(ModelItem.Efficiency), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Efficiency);
+                                    ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, nameof(ModelItem.Efficiency), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Efficiency);
                                 }
                             }
                         }

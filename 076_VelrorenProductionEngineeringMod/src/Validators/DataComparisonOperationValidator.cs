@@ -33,8 +33,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
         private static void ValidateFluidRatioBoundaryConditions(DataComparisonOperation operation, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, string path)
         {
-            operation.ValidateWellMultipointing(issues);
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellMultipointing(operation, issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
 
             // Gas-oil ratio.
             var gorPropertyNames = new List<string>

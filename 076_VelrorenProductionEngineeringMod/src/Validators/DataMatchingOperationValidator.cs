@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         ///</summary>
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {
-            using (new DurationLogger(isLoggingEnabled: true))
+            using (new DurationLogger(true))
             {
                 items = items.ToList();
                 foreach (var item in items)
@@ -43,8 +43,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
         private static void ValidateBoundaryConditions(DataMatchingOperation operation, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, string path)
         {
-            operation.ValidateWellMultipointing(issues);
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellMultipointing(operation, issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
 
             var ratioTypePropertyNames = new List<string> { operation.GetGasOilRatioType().ToString(), operation.GetGasWaterRatioType().ToString() };
             foreach (var boundaryPair in operation.BoundaryConditions.Where(b => b.BoundaryNode.IsActive))

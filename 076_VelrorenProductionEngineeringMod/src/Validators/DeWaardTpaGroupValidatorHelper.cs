@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     {
         public static string ValidationPath
         {
-            get { return GroupValidator.GetPath(new List<string> { CoreResourceStrings.Validation_SimulationSettings, CoreResourceStrings.Validation_SimulationSettings_PipelineIntegrity, CoreResourceStrings.Validation_SimulationSettings_CorrosionOptions }); }
+            get { return ValidationPathHelper.GetPath(new List<string> { CoreResourceStrings.Validation_SimulationSettings, CoreResourceStrings.Validation_SimulationSettings_PipelineIntegrity, CoreResourceStrings.Validation_SimulationSettings_CorrosionOptions }); }
         }
 
 
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             var simulationSettings = WorkspaceDataRoot.Current.Model;
             var validatorFinder = finder.Find(overrideCorrosionModel.GetType());
-            var newPath = GroupValidator.GetPath(ValidationPath, path);
+            var newPath = ValidationPathHelper.GetPath(ValidationPath, path);
             var items = validatorFinder.GetValidationScope(activeRootObjects,
                 new[] {qualifiedObject.Append(overrideCorrosionModel)},
                 itemsOutOfScope,

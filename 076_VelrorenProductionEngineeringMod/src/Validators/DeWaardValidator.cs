@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 excludedProperties.Add(nameof(DeWaardCorrosionModel.Ph));
             }
-            var validationIssues = deWaardModel.GetPropertyListIssues(issues, rules, path, rootItem, excludedProperties);
+            var validationIssues = ValidationExtensions.GetPropertyListIssues(deWaardModel, issues, rules, path, rootItem, excludedProperties);
 
             // Set Redirection Model
             var model = Model.GetCurrentModel();

@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         ///</summary>
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {
-            using (new DurationLogger(isLoggingEnabled: true))
+            using (new DurationLogger(true))
             {
                 foreach (var item in items.ToList())
                 {

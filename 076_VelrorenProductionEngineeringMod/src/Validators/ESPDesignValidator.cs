@@ -215,7 +215,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 issues.TryAdd(validationIssue.GetKey(this), validationIssue);
             }
 
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
 
             if (!operation.Producer.IsActive)
             {
@@ -299,7 +299,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
                         var newValidationPath = fieldValidationPath + CoreResourceStrings.Validation_PathSeparator;
 
-                        BoundaryPairValidator.ValidateBoundaryPair(boundaryPair, issues, rules, newValidationPath, operation, hasGasFields, true);
+                        BoundaryPairValidator.ValidateAndAddIssuesForDownholeBCs(boundaryPair, issues, rules, newValidationPath, operation, hasGasFields, true);
                     }
                 }
             }

@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 foreach (var item in items)
                 {
                     var esp = item.TargetObject as ESP;
-                    Validate(esp, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                    Validate(esp, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                 }
             }
 

@@ -30,11 +30,11 @@ public static class EmulsionDataValidator
             updatedEmulsionWatercutRule.LessThanOrEqualTo = fluid.UserWatercutCutOff;
         }
 
-        (fluid as Fluid).ValidateColumn(issues, rules, emulsionPoints, nameof(EmulsionPoint.Watercut),
+        ValidationExtensions.ValidateColumn((fluid as Fluid), issues, rules, emulsionPoints, nameof(EmulsionPoint.Watercut),
             emulsionWatercutPath, updatedEmulsionWatercutRule);
 
         var emulsionWatercutRatioPath = GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_ViscosityRatio);
-        (fluid as Fluid).ValidateColumn(issues, rules, emulsionPoints, nameof(EmulsionPoint.ViscosityRatio), emulsionWatercutRatioPath);
+        ValidationExtensions.ValidateColumn((fluid as Fluid), issues, rules, emulsionPoints, nameof(EmulsionPoint.ViscosityRatio), emulsionWatercutRatioPath);
     }
 
     public static void ValidationEmulsionDataTable(IFluidViscosityProperties fluid,

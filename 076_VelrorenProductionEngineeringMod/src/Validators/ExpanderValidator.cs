@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 foreach (var item in items)
                 {
                     var expander = item.TargetObject as Expander;
-                    Validate(expander, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                    Validate(expander, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                 }
             }
 

@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     break;
             }
 
-            flowControlValve.ValidatePropertyList(issues, rules, path, rootItem, propertiesToValidate);
+            ValidationExtensions.ValidatePropertyList(flowControlValve, issues, rules, path, rootItem, propertiesToValidate);
         }
 
         private static void ValidateValveCatalogData(IValidation rootObject, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, string path, IValidation rootItem, IEnumerable<string> propertiesToValidate)

@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var ignoredHtmProperties = new List<string>();
             ignoredHtmProperties.Add("SwapAngle");
 
-            fc.ValidatePropertyList(issues, rules, path, rootItem, ignoredHtmProperties);
+            ValidationExtensions.ValidatePropertyList(fc, issues, rules, path, rootItem, ignoredHtmProperties);
         }
 
         /// <summary>

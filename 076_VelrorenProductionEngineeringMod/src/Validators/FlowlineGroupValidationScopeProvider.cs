@@ -177,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             IGroupValidationScopeProvider provider = finder.Find(maopModel.GetType());
-            string scopePath = MAOPModelValidationScopeProvider.GetPath(MAOPModelValidationScopeProvider.ValidationPath, pathToTarget);
+            string scopePath = ValidationPathHelper.GetPath(MAOPModelValidationScopeProvider.ValidationPath, pathToTarget);
             return provider.GetValidationScope(
                 activeRootObjects,
                 new[] { qualifiedObject.Append(maopModel) },

@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (!innerIssueFound)
             {
-                if (flowline.EnterSurveyLength && flowline.MeasuredDistance.AlmostLessThan(Math.Abs(flowline.ElevationDifference), 8))
+                if (flowline.EnterSurveyLength && DataHelper.AlmostLessThan(flowline.MeasuredDistance, Math.Abs(flowline.ElevationDifference), 8))
                 {
                     var issue = new ValidationIssue(path, flowline, Flowline_.ProfileDataProfileTVDSSPropertyName, flowline, null, ValidationMessageType.Others, CoreResourceStrings.Validation_Flowline_Triangle);
 
@@ -358,14 +358,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (!innerIssueFound)
             {
-                if ((flowline.SeabedDepth + flowline.PlatformHeight).AlmostLessThanOrEqualTo(0, 5))
+                if (DataHelper.AlmostLessThanOrEqualTo((flowline.SeabedDepth + flowline.PlatformHeight), 0, 5))
                 {
                     var issue = new ValidationIssue(path, flowline, Flowline_.ProfileDataProfileTVDSSPropertyName, flowline, null, ValidationMessageType.Others, CoreResourceStrings.Validation_Riser_PlatformAndSeabed);
                     var key = new ValidationIssueKey(flowline, flowline, Flowline_.ProfileDataProfileTVDSSPropertyName);
                     issues.TryAdd(key, issue);
                 }
 
-                if (flowline.EnterSurveyLength && flowline.MeasuredDistance.AlmostLessThan(flowline.SeabedDepth + flowline.PlatformHeight, 8))
+                if (flowline.EnterSurveyLength && DataHelper.AlmostLessThan(flowline.MeasuredDistance, flowline.SeabedDepth + flowline.PlatformHeight, 8))
                 {
                     var issue = new ValidationIssue(path, flowline, Riser_.ProfileDataPropertyName, flowline, null, ValidationMessageType.Others, CoreResourceStrings.Validation_Riser_Triangle);
                     var key = new ValidationIssueKey(flowline, flowline, Riser_.ProfileDataPropertyName);
@@ -717,7 +717,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
             else if (rule != null)
             {
-                issue = pipeHeatTransfer.ValidatePropertyWithRule(coefficientName, rule, localPath, flowline, mustBeSpecified: true, actualValue: csCoef);
+                issue = pipeHeatTransfer.ValidatePropertyWithRule(coefficientName, rule, localPath, flowline, specifyPropertyValue: true, propertyValue: csCoef);
             }
 
             return issue;

@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         /// </summary>
         private void Validate(GISElevationSettings elevationSettings, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, string path = null, ModelItem rootItem = null)
         {
-            elevationSettings.ValidatePropertyList(issues, rules, path, rootItem, GISElevationSettings.GetPropertyNames());
+            ValidationExtensions.ValidatePropertyList(elevationSettings, issues, rules, path, rootItem, GISElevationSettings.GetPropertyNames());
         }
     }
 }

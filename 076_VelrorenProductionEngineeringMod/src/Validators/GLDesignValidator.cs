@@ -138,7 +138,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             ValidateNameIsNotEmpty(operation, issues, path);
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
             if (null == operation.Producer)
             {
                 ValidationExtensions.AddNewIssue(new ValidationIssue(

@@ -68,11 +68,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
       //// GAP J7: Flow paths with GL Diagnostics must have well producer specified
       if (operation.Producer == null)
       {
-        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NoProducer, operation: operation, message: CoreResourceStrings.Validation_Operation_NoProducer));
+        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NoProducer, operation, null, ValidationMessageType.Others, message: CoreResourceStrings.Validation_Operation_NoProducer));
       }
       else if (!operation.Producer.IsActive)
       {
-        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, operation: operation, message: CoreResourceStrings.Validation_Operation_ProducerInactive));
+        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, operation, null, ValidationMessageType.Others, message: CoreResourceStrings.Validation_Operation_ProducerInactive));
       }
 
       // generic property
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         }
       }
 
-      SingleBranchOperation.ValidateBC(operation, issues, rules, path, insurePressOutlet: true);
+      SingleBranchOperation.ValidateBC(operation, issues, rules, path, validatePressure: true);
 
       var operationPath = operation.GetValidationPath();
       GasliftOperationExtension.ValidateSensitivities(operationPath, issues, rules, operation);
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
       var injectors = producerWell.GasliftInjections.Count(g => !g.IsDummy);
       if (injectors < 1)
       {
-        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NumberOfValidValves, operation: operation, message: CoreResourceStrings.Validation_Operation_NumberOfValidValves));
+        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NumberOfValidValves, operation, null, ValidationMessageType.Others, message: CoreResourceStrings.Validation_Operation_NumberOfValidValves));
       }
     }
   }

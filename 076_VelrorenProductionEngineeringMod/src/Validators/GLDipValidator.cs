@@ -53,16 +53,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
       //validate name is empty
       ValidateNameIsNotEmpty(operation, issues, path);
 
-      operation.ValidateWellVpc(issues);
+      ValidationExtensions.ValidateWellVpc(operation, issues);
 
       //// GAP J7: Flow paths with GL Diagnostics must have well producer specified
       if (operation.Producer == null)
       {
-        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NoProducer, operation: operation, message: CoreResourceStrings.Validation_Operation_NoProducer));
+        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NoProducer, operation, null, ValidationMessageType.Others, message: CoreResourceStrings.Validation_Operation_NoProducer));
       }
       else if (!operation.Producer.IsActive)
       {
-        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, operation: operation, message: CoreResourceStrings.Validation_Operation_ProducerInactive));
+        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, operation, null, ValidationMessageType.Others, message: CoreResourceStrings.Validation_Operation_ProducerInactive));
       }
 
       var propertyList = new List<string>();
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         }
       }
 
-      SingleBranchOperation.ValidateBC(operation, issues, rules, path, insurePressOutlet: operation.SolutionPointType != SolutionPointType.ReservoirPressure);
+      SingleBranchOperation.ValidateBC(operation, issues, rules, path, validatePressure: operation.SolutionPointType != SolutionPointType.ReservoirPressure);
 
       GasliftOperationExtension.ValidateSensitivities(path, issues, rules, operation);
     }

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 {
                     var operation = item.TargetObject as GLResponseOperation;
                     GLResponseValidator.ValidateAssignmentsForInstanceVariables(operation);
-                    GLResponseValidator.Validate(operation, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                    GLResponseValidator.Validate(operation, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                 }
             }
             return ValidationIssue.None;
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         private static void Validate(GLResponseOperation operation, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem)
         {
             OperationGroupValidator<GLResponseOperation>.ValidateNameIsNotEmpty(operation, issues, path);
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
             GLResponseValidator.ValidateProducerStateIsActive(operation, issues, path, rootItem);
             var list = new List<string>();
             GLResponseValidator.ValidateDesignSpacingIfNecessary(operation, issues, rules, path);

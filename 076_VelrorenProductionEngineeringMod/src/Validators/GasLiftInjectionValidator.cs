@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
@@ -90,7 +91,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     {
                         vpcProps.Add(Expressions.GetPropertyName(() => gasLiftInjection.VpcGasLiftValve.Ptro));
                     }
-                    gasLiftInjection.VpcGasLiftValve.ValidatePropertyList(issues, rules, validationItemName, rootItem, vpcProps);
+                    ValidationExtensions.ValidatePropertyList(gasLiftInjection.VpcGasLiftValve, issues, rules, validationItemName, rootItem, vpcProps);
                 }
             }
             else
@@ -128,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     ValidateGasLiftInjectionDepth(gasLiftInjection, issues, rootItem, listOfTubingPlugDepths, downholeLocation, validationItemName, CoreResourceStrings.Validation_GasliftDepthForOuterTubing);
                 }
             }
-            gasLiftInjection.ValidatePropertyList(issues, rules, validationItemName, rootItem, properties);
+            ValidationExtensions.ValidatePropertyList(gasLiftInjection, issues, rules, validationItemName, rootItem, properties);
         }
 
         private static void ValidateGasLiftInjectionDepth(GasLiftInjection gasLiftInjection, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, ModelItem rootItem, List<double> listOfTubingPlugDepths, DownholeLocation downholeLocation, string path, string message)

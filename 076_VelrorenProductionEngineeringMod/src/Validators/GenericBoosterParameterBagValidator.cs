@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
            List<string> properties = new List<string>();
            properties.Add(Expressions.GetPropertyName(()=>parameterBag.BoosterEfficiency));
            properties.Add(Expressions.GetPropertyName(()=>parameterBag.Efficiency));
-           parameterBag.ValidatePropertyList(issues,rules,path,rootItem,properties);
+           ValidationExtensions.ValidatePropertyList(parameterBag, issues,rules,path,rootItem,properties);
         }  
     }
 }

@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             // Attempt validation based on property spec
             ConcurrentDictionary<ValidationIssueKey, ValidationIssue> concatenedIssuesDictionary = new ConcurrentDictionary<ValidationIssueKey, ValidationIssue>();
-            genericEquipment.ValidatePropertyList(concatenedIssuesDictionary, rules, path, rootItem, dictionaryPropertySpec.Values.Where(item => item.Item2 == true).Select(item => item.Item1).ToList());
+            ValidationExtensions.ValidatePropertyList(genericEquipment, concatenedIssuesDictionary, rules, path, rootItem, dictionaryPropertySpec.Values.Where(item => item.Item2 == true).Select(item => item.Item1).ToList());
 
             if (concatenedIssuesDictionary.Count < 2)
             {

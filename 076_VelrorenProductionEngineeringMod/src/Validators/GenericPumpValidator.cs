@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 CoreResourceStrings.PropertyName_PowerDesign,
                 CoreResourceStrings.PropertyName_DesignEfficiency,
             };
-            genericPump.ValidatePropertyList(issues, rules, path, rootItem, pumpCriticalPropertyNames);
+            ValidationExtensions.ValidatePropertyList(genericPump, issues, rules, path, rootItem, pumpCriticalPropertyNames);
             this.ValidateCatalogData(genericPump, issues, rules, path, rootItem);             
         }
 

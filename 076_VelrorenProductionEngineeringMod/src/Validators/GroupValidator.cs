@@ -45,19 +45,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             return typeof(TTarget);
         }
 
-        protected static string GetPath(IEnumerable<string> elements)
+        public static string GetPath(IEnumerable<string> elements)
         {
-            return Toolkit.Common.ValidationService.GetPath(elements);
+            return ValidationPathHelper.GetPath(elements);
         }
 
-        protected static string GetPath(string prefixPath, string lastElement)
+        public static string GetPath(string prefixPath, string lastElement)
         {
-            return Toolkit.Common.ValidationService.GetPath(prefixPath, lastElement);
+            return ValidationPathHelper.GetPath(prefixPath, lastElement);
         }
 
-        protected static string GetPath(string prefixPath, ValidationRule rule, string propertyName)
+        public static string GetPath(string prefixPath, ValidationRule rule, string propertyName)
         {
-            return Toolkit.Common.ValidationService.GetPath(prefixPath, rule, propertyName);
+            return ValidationPathHelper.GetPath(prefixPath, rule, propertyName);
         }
 
         protected static string AddSeparatorToThePathEnd(string path)

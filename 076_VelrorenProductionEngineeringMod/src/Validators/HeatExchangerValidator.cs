@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 foreach (var item in items)
                 {
                     var heatExchanger = item.TargetObject as HeatExchanger;
-                    Validate(heatExchanger, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                    Validate(heatExchanger, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                 }
             }
             return ValidationIssue.None;

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 foreach (var item in items)
                 {
                     var heatTransferOptions = item.TargetObject as HeatTransferOptions;
-                    Validate(heatTransferOptions, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                    Validate(heatTransferOptions, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
 
                 }
             }

@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
                 propertyList.Add(nameof(Injector.LiquidFlowRate));
             }
 
-            injector.ValidatePropertyList(issues, rules, validationErrorPath, rootItem, propertyList);
+            ValidationExtensions.ValidatePropertyList(injector, issues, rules, validationErrorPath, rootItem, propertyList);
 
             messageBuilder.Clear();
             messageBuilder.Append(validationErrorPath);

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         /// </summary>
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {
-            using (new DurationLogger(isEnabled: true))
+            using (new DurationLogger(true))
             {
                 items = items.ToList();
                 MAOPModelAccessor.Prime(items.Select(x => x.RootObject).OfType<MAOPModel>());

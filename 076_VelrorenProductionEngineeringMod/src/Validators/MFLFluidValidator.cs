@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     {
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {
-            using (new DurationLogger(primeProperties: true))
+            using (new DurationLogger(true))
             {
                 IList<ValidationItem> itemList = items.ToList();
                 MelteToBoosterParameterBagAccessor.Prime(itemList.Select(x => x.RootObject).OfType<MelteToBoosterParameterBag>(), GetPropertiesToPrime());
@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 {
                     var parameterBag = item.TargetObject as MelteToBoosterParameterBag;
 
-                    Validate(parameterBag, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                    Validate(parameterBag, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                 }
 
                 return ValidationIssue.None;

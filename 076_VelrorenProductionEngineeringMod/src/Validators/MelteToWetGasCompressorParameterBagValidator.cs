@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     {
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {
-            using (new DurationLogger(primeProperties: true))
+            using (new DurationLogger(true))
             {
                 IList<ValidationItem> itemList = items.ToList();
                 MelteToWetGasCompressorParameterBagAccessor.Prime(itemList.Select(x => x.RootObject).OfType<MelteToWetGasCompressorParameterBag>(), GetPropertiesToPrime());
@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 {
                     var parameterBag = item.TargetObject as MelteToWetGasCompressorParameterBag;
 
-                    Validate(parameterBag, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                    Validate(parameterBag, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                 }
 
                 return ValidationIssue.None;

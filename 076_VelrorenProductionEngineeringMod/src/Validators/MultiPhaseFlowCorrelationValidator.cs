@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
          return ValidationIssue.None;
       }
 
-      private void Validate( MultiPhaseFlowCorrelation fc, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem )
+      internal static void Validate( MultiPhaseFlowCorrelation fc, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, string path, ModelItem rootItem )
       {
          var paths = new List<string>
          {

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     NodalAnalysisOperation operation = item.TargetObject as NodalAnalysisOperation;
                     if (operation != null)
                     {
-                        Validate(operation, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                        Validate(operation, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                     }
                 }
 
@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             //Validation on Tpa and FlowCorrelation 
             OperationTpaValidator.ValidateTpaAndFlowCorrelation(operation, issues);
             // VPC validations, if applicable
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
 
             // AcidSchedule Property validation
             string propPath = nameof(operation.AcidSchedule);

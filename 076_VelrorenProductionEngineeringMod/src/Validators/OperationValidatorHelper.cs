@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var wells = operation.OperationWells.Where(w => w.UseGasliftValve);
             if (wells.Any())
             {
-                operation.ValidateWellVpc(wells.First(), issues);
+                ValidationExtensions.ValidateWellVpc(operation, wells.First(), issues);
             }
         }
     }

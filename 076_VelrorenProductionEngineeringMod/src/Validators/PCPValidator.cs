@@ -7,20 +7,22 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {
-    static class PathBuilder
+    // The validators' path of an issue (its elements joined by the separator); they call it also as
+    // an extension of the path so far, or of the list of elements.
+    public static class ValidationPathHelper
     {
-        public static string GetPath(IEnumerable<string> elements)
+        public static string GetPath(this IEnumerable<string> elements)
         {
             return string.Join(CoreResourceStrings.Validation_PathSeparator, elements).Replace(CoreResourceStrings.Validation_PathSeparator + CoreResourceStrings.Validation_PathSeparator, CoreResourceStrings.Validation_PathSeparator);
         }
 
-        public static string GetPath(string prefixPath, string lastElement)
+        public static string GetPath(this string prefixPath, string lastElement)
         {
             var newPath = new List<string>() { prefixPath, lastElement };
             return GetPath(newPath);
         }
 
-        public static string GetPath(string prefixPath, ValidationRule rule, string propertyName)
+        public static string GetPath(this string prefixPath, ValidationRule rule, string propertyName)
         {
             var path = string.IsNullOrEmpty(rule.DisplayPropertyName) ? propertyName : rule.DisplayPropertyName;
             return GetPath(prefixPath, path);
@@ -143,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             ValidationIssue validationIssue = null;
             if (pcp.IsTopDrive)
             {
-                var target = PathBuilder.GetPath(path, CoreResourceStrings.Validation_PCP_RodDiameter);
+                var target = ValidationPathHelper.GetPath(path, CoreResourceStrings.Validation_PCP_RodDiameter);
                 var rule = new ValidationRule
                 {
                     UnitMeasurement = RadixUnitsOfMeasurement.Length,
@@ -189,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     NumberOfSignificantDigits = 10,
                 };
 
-                var target = PathBuilder.GetPath(path, CoreResourceStrings.Validation_RodPump_GasSeparatorEfficiency);
+                var target = ValidationPathHelper.GetPath(path, CoreResourceStrings.Validation_RodPump_GasSeparatorEfficiency);
                 validationIssue = ValidationExtensions.ValidatePropertyWithRule(pcp,ModelItem.Property<PCP>(p => p.GasSeparatorEfficiency), rule, target, rootItem, true, pcp.GasSeparatorEfficiency);
             }
 

@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					var pqCurve = item.TargetObject as PQCurve;
 
 					// RootObject is null if the root node is not applicable for validation (checked by callers)
-					Validate(pqCurve, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+					Validate(pqCurve, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
 				}
 			}
 

@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 ModelItem.Property<Packer>(x => x.InsideArea)
             };
-            packer.ValidatePropertyList(issues, rules, path, rootItem, propertiesToValidate);
+            ValidationExtensions.ValidatePropertyList(packer, issues, rules, path, rootItem, propertiesToValidate);
         }
     }
 }

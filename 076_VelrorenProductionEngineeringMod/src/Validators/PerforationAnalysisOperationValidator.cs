@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                             legacyCruft.Issues,
                             legacyCruft.Rules,
                             validationItem.PathToTargetObject,
-                            validationItem.RootObject);
+                            (ModelItem)validationItem.RootObject);
                     }
                 }
             }
@@ -625,7 +625,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 field.Add(Expressions.GetPropertyName(() => carrier.ModifiedAPIPenetration));
                 field.Add(Expressions.GetPropertyName(() => carrier.ModifiedAPIEntranceHoleDiameter));
 
-                carrier.ValidatePropertyList(
+                ValidationExtensions.ValidatePropertyList(carrier, 
                     issues,
                     rules,
                     path,

@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 						var pipe = item.TargetObject as Pipe;
 
 						// RootObject is null if the root node is not applicable for validation (checked by callers)
-						Validate(pipe, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+						Validate(pipe, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
 					}
 				}
 			}

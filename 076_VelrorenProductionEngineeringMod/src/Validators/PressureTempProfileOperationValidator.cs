@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     {
                         var pressureTempProfileOperation = item.TargetObject as PressureTempProfileOperation;
 
-                        Validate(pressureTempProfileOperation, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                        Validate(pressureTempProfileOperation, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                     }
                 }
             }
@@ -121,8 +121,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             if (selectedSensitivityData != null &&
                 selectedSensitivityData.ValuesList != null &&
                 selectedSensitivityData.IsActive &&
-                !selectedSensitivityData.BaseObject.IsNullObject() &&
-                !selectedSensitivityData.PropertyOwner.IsNullObject())
+                !DataHelper.IsNullObject(selectedSensitivityData.BaseObject) &&
+                !DataHelper.IsNullObject(selectedSensitivityData.PropertyOwner))
             {
                 var valuesList = selectedSensitivityData.ValuesList.ToList();
                 int nonEmptyValueCount = valuesList.Count(x => !double.IsNaN(x.Value));

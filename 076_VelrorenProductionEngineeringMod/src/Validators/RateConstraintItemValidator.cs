@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     {
                         var rateConstraintItem = item.TargetObject as RateConstraintItem;
 
-                        Validate(rateConstraintItem, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                        Validate(rateConstraintItem, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                     }
                 }
             }
@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             var constraints = GetValidConstraints(rateConstraintItem);
             var properties = constraints.Select(t => RateConstraintItem.PropertyName(t)).ToList();
-            rateConstraintItem.ValidatePropertyList(issues, rules, path, networkSimOperation, properties);
+            ValidationExtensions.ValidatePropertyList(rateConstraintItem, issues, rules, path, networkSimOperation, properties);
         }
     }
 }

@@ -284,7 +284,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             _averagePropertyPathByKind.TryGetValue(_pipelineIntegrityType, out averagePath);
             string pipelineItemPath;
             _pipelineItemNameByKind.TryGetValue(_pipelineIntegrityType, out pipelineItemPath);
-            return PathHelper.GetPath(new List<string>() { averagePath, pipelineItemPath, propertyName });
+            return ValidationPathHelper.GetPath(new List<string>() { averagePath, pipelineItemPath, propertyName });
         }
     }
 }

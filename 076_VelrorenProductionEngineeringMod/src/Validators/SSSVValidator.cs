@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             var list = new List<string> { VOj.C7KDG6Rz0e };
-            sssv.ValidatePropertyList(issues, rules, path, rootItem, list);
+            ValidationExtensions.ValidatePropertyList(sssv, issues, rules, path, rootItem, list);
         }
     }
 }

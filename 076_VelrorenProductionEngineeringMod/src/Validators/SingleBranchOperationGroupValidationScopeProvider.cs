@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         protected virtual IEnumerable<SensitivityVariable> GetSensVars(SingleBranchOperation operation)
         {
             return operation.SensitivityVariables.Where(s => s.IsActive &&
-                               (!s.BaseObject.IsNullObject() || s.PropertyOwner.IsNullObject()));
+                               (!DataHelper.IsNullObject(s.BaseObject) || DataHelper.IsNullObject(s.PropertyOwner)));
         }
 
         public static IEnumerable<ValidationItem> AddSensitivityItems(IEnumerable<IValidation> activeRootObjects, List<ValidationItem> itemsOutOfScope,

@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 list.Add(Helper.SerpenAndGomezAlvarezUpperLimitCap);
             }
 
-            fc.ValidatePropertyList(issues, rules, path, rootItem, list);
+            ValidationExtensions.ValidatePropertyList(fc, issues, rules, path, rootItem, list);
         }
     }
 }

@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 			}
 			else
 			{
-				singlePointCalibration.ValidatePropertyList(issues, rules, validationPath, rootItem, new List<string> { CurrentProperty.Name<SinglePointCalibration>(p => p.TestTemperature) });
+				ValidationExtensions.ValidatePropertyList(singlePointCalibration, issues, rules, validationPath, rootItem, new List<string> { CurrentProperty.Name<SinglePointCalibration>(p => p.TestTemperature) });
 			}
 
 			validationPath = ValidationPathHelper.GetPath(path, CoreResourceStrings.Validation_CalibrationFactor);
@@ -172,7 +172,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 		private static void ValidateCalibrationFactorData(CalibrationFactorData calibrationFactorData, string propertyLabel, string validationPath, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, Dictionary<ValidationRuleKey, ValidationRule> rules, ModelItem rootItem)
 		{
 			validationPath = GetPath(validationPath, propertyLabel);
-			calibrationFactorData.ValidateByRule(issues, rules, validationPath, rootItem, null);
+			ValidationExtensions.ValidateByRule(calibrationFactorData, issues, rules, validationPath, rootItem, null);
 		}
 
 		/// <summary>

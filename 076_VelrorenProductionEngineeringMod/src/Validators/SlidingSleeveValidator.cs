@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 CurrentProperty.Name<SlidingSleeve>(s => s.RemainingWidth)
             };
 
-            slidingSleeve.ValidatePropertyList(issues, rules, path, rootItem, properties);
+            ValidationExtensions.ValidatePropertyList(slidingSleeve, issues, rules, path, rootItem, properties);
         }
     }
 }

@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     }
                 }
 
-                source.ValidatePropertyList(issues, rules, path, rootItem, list);
+                ValidationExtensions.ValidatePropertyList(source, issues, rules, path, rootItem, list);
             }
 
             bool isNetworkTemperatureValid = source.Equals(rootItem) && source.Network != null;

@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (NameValidator.IsNameInvalid(spotReport.CustomReportName))
             {
-                spotReport.AddInvalidNameValidationIssue(issues, rules, rootItem, subPath, false, CustomReport.Ksg4KV1HHK);
+                ValidationExtensions.AddInvalidNameValidationIssue(spotReport, issues, rules, rootItem, subPath, false, CustomReport.Ksg4KV1HHK);
             }
 
             if (spotReport.CustomKeywords != null && IsEmptyOrWhiteSpace(spotReport.CustomKeywords))
@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 VOj.tspinUdGLS,
             };
 
-            spotReport.ValidatePropertyList(issues, rules, path, rootItem, propertyNames);
+            ValidationExtensions.ValidatePropertyList(spotReport, issues, rules, path, rootItem, propertyNames);
         }
 
         public static bool IsEmptyOrWhiteSpace(string value)

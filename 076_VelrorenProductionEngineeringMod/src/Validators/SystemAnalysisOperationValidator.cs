@@ -72,8 +72,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					rootItem,
 					CoreResourceStrings.Validation_Operation_NoProducer,
 					systemAnalysisOperation,
-					ValidationMessageType: ValidationMessageType.Others,
-					DetailedMessage: CoreResourceStrings.Validation_Operation_NoProducer);
+					rule: null,
+					messageType: ValidationMessageType.Others,
+					message: CoreResourceStrings.Validation_Operation_NoProducer);
 
 				validationIssue.AddNewIssue(issues);
 				return;
@@ -85,8 +86,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					rootItem,
 					CoreResourceStrings.Validation_Operation_ProducerInactive,
 					systemAnalysisOperation,
-					ValidationMessageType: ValidationMessageType.Others,
-					DetailedMessage: CoreResourceStrings.Validation_Operation_ProducerInactive);
+					rule: null,
+					messageType: ValidationMessageType.Others,
+					message: CoreResourceStrings.Validation_Operation_ProducerInactive);
 
 				validationIssue.AddNewIssue(issues);
 			}
@@ -106,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					rule,
 					validationPath,
 					rootItem,
-					isOptional: false);
+					ignoreRequired: false);
 
 				if (validationIssue != null)
 				{

@@ -67,8 +67,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					operation,
 					CoreResourceStrings.Validation_MaxPermutationReached,
 					operation,
-					ValidationMessageType: ValidationMessageType.Others,
-					DetailedMessage: message);
+					rule: null,
+					messageType: ValidationMessageType.Others,
+					message: message);
 
 				validationIssue.AddNewIssue(issues);
 			}

@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 			}
 
 			var skipped = new List<string> { PropertyPath.Wildcard };
-			var validationIssues = tpaCorrosionModel.GetPropertyListIssues(issues, rules, path, rootItem, skipped);
+			var validationIssues = ValidationExtensions.GetPropertyListIssues(tpaCorrosionModel, issues, rules, path, rootItem, skipped);
 			foreach (var validationIssue in validationIssues)
 			{
 				validationIssue.RedirectTo = currentModel;

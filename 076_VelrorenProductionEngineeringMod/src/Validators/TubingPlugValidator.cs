@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 			if (rootItem == tubingPlug) return;
 
 			var skipped = new List<string> { ResourceStrings.Description };
-			tubingPlug.ValidatePropertyList(issues, rules, path, rootItem, skipped);
+			ValidationExtensions.ValidatePropertyList(tubingPlug, issues, rules, path, rootItem, skipped);
 		}
 	}
 }

@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 				skipped.Add(ResourceStrings.BypassValve);
 			}
 			skipped.Add(ResourceStrings.Efficiency);
-            twoPhaseSeparator.ValidatePropertyList(issues, rules, path, rootItem, skipped);
+            ValidationExtensions.ValidatePropertyList(twoPhaseSeparator, issues, rules, path, rootItem, skipped);
 		}
 	}
 }

@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 return;
             }
 
-            string testDataPath = g78p7cbu_cq.GetPath(new List<string> { path, CoreResourceStrings.Validation_FluidTestData });
+            string testDataPath = ValidationPathHelper.GetPath(new List<string> { path, CoreResourceStrings.Validation_FluidTestData });
             var propertyNames = new List<string>
             {
                 JetBrains.Annotations.dh17u8.mf5ztghr("", 16548),

@@ -76,10 +76,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var flowCorrelation = wellCalibrationOperation.FlowCorrelation;
 
             var verticalFlowCorrelationPath = GetPath(operationFlowCorrelationPath, CoreResourceStrings.Validation_VerticalFlowCorrelation);
-            MultiPhaseFlowCorrelationValidator.Validate(flowCorrelation.VerticalFlowCorrelation, issues, verticalFlowCorrelationPath, rootItem);
+            MultiPhaseFlowCorrelationValidator.Validate(flowCorrelation.VerticalFlowCorrelation, issues, rules, verticalFlowCorrelationPath, rootItem);
             var horizontalFlowCorrelationPath = GetPath(operationFlowCorrelationPath, CoreResourceStrings.Validation_HorizontalFlowCorrelation);
 
-            MultiPhaseFlowCorrelationValidator.Validate(flowCorrelation.HorizontalFlowCorrelation, issues, horizontalFlowCorrelationPath, rootItem);
+            MultiPhaseFlowCorrelationValidator.Validate(flowCorrelation.HorizontalFlowCorrelation, issues, rules, horizontalFlowCorrelationPath, rootItem);
         }
 
         private static void ValidateTestDataParameter(WellCalibrationOperation wellCalibrationOperation, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues, ModelItem rootItem, string path)
@@ -402,13 +402,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             path = GetPath(path, wellCalibrationProperty.Name);
 
             // minValue <= testValue
-            if (parameterFactor.MinValue.AlmostGreaterThan(parameterFactor.InitialValue, calibrationParameterRule.NumberOfSignificantDigits))
+            if (DataHelper.AlmostGreaterThan(parameterFactor.MinValue, parameterFactor.InitialValue, calibrationParameterRule.NumberOfSignificantDigits))
             {
                 AddCalibrationParameterFactorIssue(issues, rootItem, parameterFactor, path, CruftStrings.Model01001, CoreResourceStrings.Validation_WellCalibration_Min_Initial_Parameter_Factor);
             }
 
             // maxValue >= testValue
-            if (parameterFactor.InitialValue.AlmostLessThanOrEqualTo(parameterFactor.MaxValue, calibrationParameterRule.NumberOfSignificantDigits))
+            if (DataHelper.AlmostLessThanOrEqualTo(parameterFactor.InitialValue, parameterFactor.MaxValue, calibrationParameterRule.NumberOfSignificantDigits))
             {
                 return;
             }

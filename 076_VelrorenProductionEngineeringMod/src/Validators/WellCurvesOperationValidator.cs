@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     {
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {
-            using (new DurationLogger(enableLogging: true))
+            using (new DurationLogger(true))
             {
                 using (Toolkit.Common.FacadeAccessor.StartPriming())
                 {
@@ -37,8 +37,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 issues.AddNewIssue(new ValidationIssue(itemName, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, operation, null, ValidationMessageType.Others, CoreResourceStrings.Validation_Operation_ProducerInactive));
             }
 
-            operation.ValidateWellMultipointing(issues);
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellMultipointing(operation, issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
 
             WellHead wh = operation.Producer as WellHead;
 
@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 if (variable.IsActive)
                 {
-                    if (!variable.BaseObject.IsNullObject() && !variable.PropertyOwner.IsNullObject())
+                    if (!DataHelper.IsNullObject(variable.BaseObject) && !DataHelper.IsNullObject(variable.PropertyOwner))
                     {
                         if (variable.ValuesList != null)
                         {

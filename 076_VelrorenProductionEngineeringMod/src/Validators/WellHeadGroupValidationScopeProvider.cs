@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 foreach (Equipment equipment in equipmentList)
                 {
                     string qualifier = (equipment is UserEquipment) ? (equipment as UserEquipment).EquipmentType : GetEquipmentQualifier(equipment.GetType());
-                    string newPathToTarget = PathStrings.GetPath(new List<string> { validationPathPrefix, qualifier, equipment.Name });
+                    string newPathToTarget = ValidationPathHelper.GetPath(new List<string> { validationPathPrefix, qualifier, equipment.Name });
                     var provider = finder.Find(equipment.GetType());
                     if (provider != null)
                     {

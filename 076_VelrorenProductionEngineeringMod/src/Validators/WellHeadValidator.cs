@@ -276,7 +276,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
             if (NameValidator.IsNameInvalidForUI(namedItem.Name))
             {
-                namedItem.AddInvalidNameValidationIssue(issues, rules, rootItem, equipmentBasePath, true, CoreStrings.Name);
+                ValidationExtensions.AddInvalidNameValidationIssue(namedItem, issues, rules, rootItem, equipmentBasePath, true, CoreStrings.Name);
             }
         }
 
@@ -672,7 +672,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 var section = (TubingSection)item;
                 if (NameValidator.IsNameInvalidForUI(section.Name))
                 {
-                    section.AddInvalidNameValidationIssue(issues, rules, rootItem, GetPath(path, section.Name), true, CoreStrings.Name);
+                    ValidationExtensions.AddInvalidNameValidationIssue(section, issues, rules, rootItem, GetPath(path, section.Name), true, CoreStrings.Name);
                 }
                 var boreholeIssue = section.ValidateBoreholeProperty(rules, path, wellhead);
                 if (boreholeIssue != null)

@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 ZoneLink.s_xName_Geometry_TotalProdThickness,
             };
 
-            zone.ValidatePropertyList(issues, rules, path, rootItem, rulesToValidate);
+            ValidationExtensions.ValidatePropertyList(zone, issues, rules, path, rootItem, rulesToValidate);
         }
     }
 }
