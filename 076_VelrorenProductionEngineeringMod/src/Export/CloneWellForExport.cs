@@ -77,38 +77,38 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             if (borehole != null)
             {
                 WhipDatabaseBoreholeCollection(borehole);
-                borehole.Delete();
+                FacadeAccessor.Delete(borehole);
             }
 
             // Delete the streamoutlet
             if (_targetWell.WellStreamOutlet != null)
             {
-                _targetWell.WellStreamOutlet.Delete();
+                FacadeAccessor.Delete(_targetWell.WellStreamOutlet);
                 _targetWell.WellStreamOutlet = null;
             }
 
             // Delete canonic equipment properties
             if (_targetWell.OverrideDeWaardCorrosionModel != null)
             {
-                _targetWell.OverrideDeWaardCorrosionModel.Delete();
+                FacadeAccessor.Delete(_targetWell.OverrideDeWaardCorrosionModel);
                 _targetWell.OverrideDeWaardCorrosionModel = null;
             }
 
             if (_targetWell.OverrideTpaCorrosionModel != null)
             {
-                _targetWell.OverrideTpaCorrosionModel.Delete();
+                FacadeAccessor.Delete(_targetWell.OverrideTpaCorrosionModel);
                 _targetWell.OverrideTpaCorrosionModel = null;
             }
 
             if (_targetWell.OverrideCorrelation != null)
             {
-                _targetWell.OverrideCorrelation.Delete();
+                FacadeAccessor.Delete(_targetWell.OverrideCorrelation);
                 _targetWell.OverrideCorrelation = null;
             }
 
             if (_targetWell.OverrideTransferOptions != null)
             {
-                _targetWell.OverrideTransferOptions.Delete();
+                FacadeAccessor.Delete(_targetWell.OverrideTransferOptions);
                 _targetWell.OverrideTransferOptions = null;
             }
 
@@ -182,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             Model targetModel = WorkspaceDataRoot.Current.Model;
 
             var ndmQc = new NodalMeasurementPointAccessor.QueryCriteria();
-            var sourceNdms = targetModel.DataSource.Query(ndmQc).Where(i => i.ConnectionPoint != null).ToList();
+            var sourceNdms = FacadeAccessor.Query<NodalMeasurementPoint>(targetModel.DataSource, ndmQc).Where(i => i.ConnectionPoint != null).ToList();
 
             foreach (var equipment in listOfNodesToKeep.OfType<Equipment>())
             {
@@ -244,7 +244,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             {
                 if (wellString.StreamOutlet != null)
                 {
-                    wellString.StreamOutlet.Delete();
+                    FacadeAccessor.Delete(wellString.StreamOutlet);
                     wellString.StreamOutlet = null;
                 }
 
@@ -263,7 +263,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             // This is due to the generated code setting the Parent reference to null on the fly.
             modelItems.AddRange(borehole.WellStrings);
 
-            modelItems.DeleteAll();
+            FacadeAccessor.DeleteAll(modelItems);
         }
 
         /// <summary>
@@ -329,13 +329,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 AssociatedNode = clonedEquipment
             };
 
-            var toBeCloned = model.DataSource.Query(query).FirstOrDefault();
+            var toBeCloned = FacadeAccessor.Query<ItemView>(model.DataSource, query).FirstOrDefault();
             if (toBeCloned == null)
             {
                 return;
             }
 
-            var labelForEquipment = _source.Create<ItemView>();
+            var labelForEquipment = FacadeAccessor.Create<ItemView>(_source);
 
             // SMSPE-3237 Make sure no one sneeks to fast now that it is a list.
             _objectsToBeDeleted.Add(labelForEquipment);
@@ -423,7 +423,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 return;
             }
 
-            var surfaceLocation = mapLocationCarrier.DataSource.Create<SurfaceLocation>();
+            var surfaceLocation = FacadeAccessor.Create<SurfaceLocation>(mapLocationCarrier.DataSource);
             _objectsToBeDeleted.Add(surfaceLocation);
 
             surfaceLocation.PhysicalLatitude = surfaceLocation.SchematicLatitude = surveyItem.Latitude;
@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
             _source = targetModel.DataSource;
 
-            _rootData = _source.GetAll<WorkspaceDataRoot>().SingleOrDefault();
+            _rootData = FacadeAccessor.GetAll<WorkspaceDataRoot>(_source).SingleOrDefault();
 
             // Copy the model wide settings from the current model.
             SetUnitSetCorrelations(sourceModel);
@@ -711,7 +711,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 return default(T);
             }
 
-            var target = _source.Create<T>();
+            var target = FacadeAccessor.Create<T>(_source);
             _objectsToBeDeleted.Add(target);
             _objectMatch[source] = target;
 
@@ -742,7 +742,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 return null;
             }
 
-            var target = _source.Create<Flowline>();
+            var target = FacadeAccessor.Create<Flowline>(_source);
             _objectsToBeDeleted.Add(target);
             _objectMatch[source] = target;
 
@@ -935,27 +935,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             // Clean crust.
             if (targetFlowline.Section != null)
             {
-                targetFlowline.Section.Delete();
+                FacadeAccessor.Delete(targetFlowline.Section);
                 targetFlowline.Section = null;
             }
             if (targetFlowline.OverrideDeWaardCorrosionModel != null)
             {
-                targetFlowline.OverrideDeWaardCorrosionModel.Delete();
+                FacadeAccessor.Delete(targetFlowline.OverrideDeWaardCorrosionModel);
                 targetFlowline.OverrideDeWaardCorrosionModel = null;
             }
             if (targetFlowline.OverrideTpaCorrosionModel != null)
             {
-                targetFlowline.OverrideTpaCorrosionModel.Delete();
+                FacadeAccessor.Delete(targetFlowline.OverrideTpaCorrosionModel);
                 targetFlowline.OverrideTpaCorrosionModel = null;
             }
             if (targetFlowline.OverrideCorrelation != null)
             {
-                targetFlowline.OverrideCorrelation.Delete();
+                FacadeAccessor.Delete(targetFlowline.OverrideCorrelation);
                 targetFlowline.OverrideCorrelation = null;
             }
             if (targetFlowline.OverrideTransferOptions != null)
             {
-                targetFlowline.OverrideTransferOptions.Delete();
+                FacadeAccessor.Delete(targetFlowline.OverrideTransferOptions);
                 targetFlowline.OverrideTransferOptions = null;
             }
 
@@ -1207,8 +1207,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
                 var qc = new ESPMotorCoefficientAccessor.QueryCriteria();
 
-                var allSourceCoefficients = sc.DataSource.Query(qc).Where(m => m.ESPMotorCatalogData.Id == sc.ESPMotorCatalogData.Id).ToList();
-                var allTargetCoefficients = tc.DataSource.Query(qc).Where(m => m.ESPMotorCatalogData.Id == tc.ESPMotorCatalogData.Id).ToList();
+                var allSourceCoefficients = FacadeAccessor.Query<ESPMotorCoefficient>(sc.DataSource, qc).Where(m => m.ESPMotorCatalogData.Id == sc.ESPMotorCatalogData.Id).ToList();
+                var allTargetCoefficients = FacadeAccessor.Query<ESPMotorCoefficient>(tc.DataSource, qc).Where(m => m.ESPMotorCatalogData.Id == tc.ESPMotorCatalogData.Id).ToList();
 
                 foreach (var sourceCoefficient in allSourceCoefficients)
                 {
@@ -1359,7 +1359,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
             if (tc.GISElevationSettings != null)
             {
-                tc.GISElevationSettings.Delete();
+                FacadeAccessor.Delete(tc.GISElevationSettings);
                 tc.GISElevationSettings = null;
             }
 
@@ -1399,7 +1399,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             var mds = md.Properties;
 
             // Clone child elements for deconstructed domain objects.
-            foreach (var child in mds.Where(p => p.Type == DomainObjectPropertyType.ItemType))
+            foreach (var child in mds.Where(p => p.Type == DomainObjectPropertyType.LinkType))
             {
                 if (sc[child.Name] is OdtDictionaryBase s)
                 {
@@ -1409,7 +1409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             }
 
             // We might need to remove the default styffs.
-            tc.TestDataPoints.DeleteAll();
+            FacadeAccessor.DeleteAll(tc.TestDataPoints);
 
             foreach (var td in sc.TestDataPoints)
             {
@@ -1566,7 +1566,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
             if (tc.CalibrationData != null)
             {
-                tc.CalibrationData.Delete();
+                FacadeAccessor.Delete(tc.CalibrationData);
                 tc.CalibrationData = null;
             }
 
@@ -1574,7 +1574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
             if (tc.ThermalData != null)
             {
-                tc.ThermalData.Delete();
+                FacadeAccessor.Delete(tc.ThermalData);
                 tc.ThermalData = null;
             }
 
@@ -1582,7 +1582,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
             if (tc.EmulsionData != null)
             {
-                tc.EmulsionData.Delete();
+                FacadeAccessor.Delete(tc.EmulsionData);
                 tc.EmulsionData = null;
             }
 
@@ -1649,7 +1649,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
         public static void LoadFileBasedFluid(FileBasedFluid sourceFluid, FileBasedFluid targetFluid)
         {
             IList<Exception> errors;
-            targetFluid.Actualize(out errors);
+            FacadeAccessor.Actualize(targetFluid, out errors);
 
             if (errors != null && errors.Any())
             {
@@ -1740,7 +1740,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 deadWood.Add(_targetModel.DefaultDeWaardCorrosionModel);
 
                 // Clear cruft on the target model.
-                deadWood.DeleteAll();
+                FacadeAccessor.DeleteAll(deadWood);
 
                 // Next the templates
                 foreach (var template in sources.Fluids.Where(f => f.IsTemplate && !f.IsBuiltinTemplate))
@@ -1769,22 +1769,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                     // If we are here, we don't want the style_crap
                     if (template.OverrideDeWaardCorrosionModel != null)
                     {
-                        template.OverrideDeWaardCorrosionModel.Delete();
+                        FacadeAccessor.Delete(template.OverrideDeWaardCorrosionModel);
                         template.OverrideDeWaardCorrosionModel = null;
                     }
                     if (template.OverrideTpaCorrosionModel != null)
                     {
-                        template.OverrideTpaCorrosionModel.Delete();
+                        FacadeAccessor.Delete(template.OverrideTpaCorrosionModel);
                         template.OverrideTpaCorrosionModel = null;
                     }
                     if (template.OverrideCorrelation != null)
                     {
-                        template.OverrideCorrelation.Delete();
+                        FacadeAccessor.Delete(template.OverrideCorrelation);
                         template.OverrideCorrelation = null;
                     }
                     if (template.OverrideTransferOptions != null)
                     {
-                        template.OverrideTransferOptions.Delete();
+                        FacadeAccessor.Delete(template.OverrideTransferOptions);
                         template.OverrideTransferOptions = null;
                     }
 
@@ -1812,7 +1812,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 {
                     _transaction.Lock(_targetModel.GISSettings);
 
-                    _targetModel.GISSettings.Delete();
+                    FacadeAccessor.Delete(_targetModel.GISSettings);
                     _targetModel.GISSettings = null;
                 }
 
@@ -1881,7 +1881,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             var fluidComponents = new Dictionary<FluidComponent, FluidComponent>();
 
             var qc = new FluidComponentAccessor.QueryCriteria();
-            var result = dataSource.Query(qc);
+            var result = FacadeAccessor.Query<FluidComponent>(dataSource, qc);
 
             foreach (var sourceObject in result.OrderBy(s => s.Id))
             {
@@ -1896,7 +1896,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             var fluidBinaryCoefficient = new Dictionary<FluidBinaryCoefficient, FluidBinaryCoefficient>();
 
             var qc = new FluidBinaryCoefficientAccessor.QueryCriteria();
-            var result = dataSource.Query(qc);
+            var result = FacadeAccessor.Query<FluidBinaryCoefficient>(dataSource, qc);
 
             foreach (var sourceObject in result.OrderBy(s => s.Id))
             {
@@ -1911,7 +1911,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             var fluidBinaryCoefficient = new Dictionary<FluidComponentFraction, FluidComponentFraction>();
 
             var qc = new FluidComponentFractionAccessor.QueryCriteria();
-            var result = dataSource.Query(qc);
+            var result = FacadeAccessor.Query<FluidComponentFraction>(dataSource, qc);
 
             foreach (var sourceObject in result.OrderBy(s => s.Id))
             {
@@ -1943,7 +1943,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             // Transfer completion model. Delete existing since it's created by default.
             if (targetObject.CompModel != null)
             {
-                targetObject.CompModel.Delete();
+                FacadeAccessor.Delete(targetObject.CompModel);
                 targetObject.CompModel = null;
             }
 
@@ -1954,7 +1954,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             // target should be set to the default options.
             if (targetObject.Gravel != null)
             {
-                targetObject.Gravel.Delete();
+                FacadeAccessor.Delete(targetObject.Gravel);
                 targetObject.Gravel = null;
             }
 
@@ -1979,7 +1979,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             var domainObjectMetadata = _odtMeta.GetDomainObject(source.GetType().FullName);
             var properties = domainObjectMetadata.Properties.Concat(domainObjectMetadata.ParentProperties).Where(p => !p.IsDeprecated);
             // Any child element?
-            foreach (var property in properties.Where(p => p.Type != DomainObjectPropertyType.ItemType))
+            foreach (var property in properties.Where(p => p.Type != DomainObjectPropertyType.LinkType))
             {
                 target[property.Name] = source[property.Name];
             }
@@ -2005,7 +2005,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
                     // Always create a new connection.
                     // Create desired object copy.
-                    Connection result = _source.Create<Connection>();
+                    Connection result = FacadeAccessor.Create<Connection>(_source);
 
                     _connectionsList.Add(result);
 
@@ -2031,7 +2031,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 NetworkView = sourceModel.DefaultNetwork.DefaultView
             };
 
-            var sourceItemViews = sourceModel.DataSource.Query(query).Where(i => i.AssociatedNode != null).ToList();
+            var sourceItemViews = FacadeAccessor.Query<ItemView>(sourceModel.DataSource, query).Where(i => i.AssociatedNode != null).ToList();
 
             foreach (var keyValuePair in _objectMatch)
             {
@@ -2049,7 +2049,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                     continue;
                 }
 
-                var labelForEquipment = _source.Create<ItemView>();
+                var labelForEquipment = FacadeAccessor.Create<ItemView>(_source);
                 // We have to keep track of this for clean up.
                 _objectsToBeDeleted.Add(labelForEquipment);
                 labelForEquipment.AssociatedNode = _objectMatch[sourceMi] as ModelItem;

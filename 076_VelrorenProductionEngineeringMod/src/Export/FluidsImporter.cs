@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             NonPVTFluidImportOptions canRenameAndCopyFluid,
             PVTFluidImportOptions canReplacePVTFluid)
         {
-            Model exportingModel = ProductionWorkspace.CurrentWorkspace.DefaultSource.GetAll<Model>().FirstOrDefault();
+            Model exportingModel = FacadeAccessor.GetAll<Model>(ProductionWorkspace.CurrentWorkspace.DefaultSource).FirstOrDefault();
             using (INuTransaction trans = NuDataManager.NewTransaction())
             {
                 this.CopyFluids(
@@ -458,7 +458,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             {
                 using (INuTransaction trans = NuDataManager.NewTransaction())
                 {
-                    var currentModel = ProductionWorkspace.CurrentWorkspace.DefaultSource.GetAll<Model>().FirstOrDefault();
+                    var currentModel = FacadeAccessor.GetAll<Model>(ProductionWorkspace.CurrentWorkspace.DefaultSource).FirstOrDefault();
 
                     Fluid associatedFluid = CopyAssociatedFluids(importedAssociatedFluid, currentModel, canRenameAndCopyFluid, canReplacePVTFluid);
 
@@ -490,7 +490,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             {
                 using (INuTransaction trans = NuDataManager.NewTransaction())
                 {
-                    var currentModel = ProductionWorkspace.CurrentWorkspace.DefaultSource.GetAll<Model>().FirstOrDefault();
+                    var currentModel = FacadeAccessor.GetAll<Model>(ProductionWorkspace.CurrentWorkspace.DefaultSource).FirstOrDefault();
 
                     Fluid associatedFluid = CopyAssociatedFluids(importedAssociatedFluid, currentModel, canRenameAndCopyFluid, canReplacePVTFluid);
 

@@ -362,7 +362,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             var simpleProperties = domainObjectMetadata.Properties.Concat(domainObjectMetadata.ParentProperties)
                                                                    .Where(p => !p.IsDeprecated);
 
-            foreach (var property in simpleProperties.Where(p => p.Type != DomainObjectPropertyType.Enumerable))
+            foreach (var property in simpleProperties.Where(p => p.Type != DomainObjectPropertyType.LinkType))
             {
                 targetObject[property.Name] = sourceObject[property.Name];
             }

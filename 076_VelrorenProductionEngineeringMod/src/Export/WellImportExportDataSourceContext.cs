@@ -2,6 +2,8 @@ using JetBrains.Annotations;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using System;
@@ -46,12 +48,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 IsForWellExportOnly = true
             };
             DataSource.IsShallowWellExport = useShallowCopy;
-            DataSourceManager.AddSource(DataSource);
+            NuDataManager.DataSourceManager.AddSource(DataSource);
         }
 
         public SeabedDataSource DataSource { get => _dataSource; private set => _dataSource = value; }
 
-        private static SqlDbConnection CreateConnection(string connectionString) => new SqlDbConnection(connectionString, new ConnectionSpecification(connectionString, connectionString, null), ProductionWorkspace.piyoetl2b2sp99y4())
+        private static SqlDbConnection CreateConnection(string connectionString) => new SqlDbConnection(connectionString, new ConnectionSpecification(connectionString, connectionString, null), ProductionWorkspace.GetProviderFactory())
         {
             CommandTimeout = 0
         };
@@ -82,7 +84,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
         {
             _connection.Dispose();
             DataSource.Close(-1);
-            DataSourceManager.RemoveSource(DataSource);
+            NuDataManager.DataSourceManager.RemoveSource(DataSource);
 
             DataSource.Dispose();
         }

@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             currentWorkspace = new ProductionWorkspace(connectionString.ConnectionString, DbUri.DefaultBaseDbUriString);
             ReadOnlyCollection<Exception> addWorkspaceErrors;
             NuSystem.WorkspaceManager.AddWorkspace(currentWorkspace, false, out addWorkspaceErrors);
-            currentWorkspace.SetCaption(CoreResourceStrings.NewWorkspace, WorkspaceType.Well);
+            currentWorkspace.CreateWorkspaceRoot(CoreResourceStrings.NewWorkspace, WorkspaceType.Well);
 
             var workspaceDataRoot = currentWorkspace.DefaultWorkspaceRoot;
 

@@ -14,6 +14,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain.Export.FixImportWell;
+using Velroren.Production.Engineering.Model.StandardDomain.Extensions.Production;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade;
 using Velroren.Production.Engineering.CommonInterfaces;
@@ -333,9 +334,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 				{
 					return status;
 				}
-				_currentModel = (from xx in ProductionWorkspace.CurrentWorkspace.DefaultSource.GetAll<Model>()
+				_currentModel = (from xx in FacadeAccessor.GetAll<Model>(ProductionWorkspace.CurrentWorkspace.DefaultSource)
 						   select xx).FirstOrDefault();
-				_importedModel = (from xx in _importableWorkspace.DataSource.GetAll<Model>()
+				_importedModel = (from xx in FacadeAccessor.GetAll<Model>(_importableWorkspace.DataSource)
 						   select xx).SingleOrDefault();
 				if (_importedModel == null)
 				{
@@ -563,7 +564,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 NodalMeasurementPoint nodalMeasurementPoint = operation.MeasurementPoint as NodalMeasurementPoint;
                 if (nodalMeasurementPoint == null)
                     continue;
-                nodePoints[operation] = nodalMeasurementPoint.WellString != null ? WellNodalPointPosition.WellString : WellNodalPointPosition.Outlet;
+                nodePoints[operation] = nodalMeasurementPoint.WellString != null ? WellNodalPointPosition.BottomHole : WellNodalPointPosition.WellHead;
                
                 // Remove NP association
                 x.Lock(operation);

@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
       currentWorkspace = new ProductionWorkspace(cwsb.ConnectionString, "");
       ReadOnlyCollection<Exception> errors;
       NuSystem.WorkspaceManager.AddWorkspace(currentWorkspace, false, out errors);
-      currentWorkspace.InitializeEmptyWorkspace(CoreResourceStrings.NewWorkspace, WorkspaceType.Well);
+      currentWorkspace.CreateWorkspaceRoot(CoreResourceStrings.NewWorkspace, WorkspaceType.Well);
       var emptyWorkspace = currentWorkspace.DefaultWorkspaceRoot;
       return emptyWorkspace;
     }
@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
     {
       var gcQuery = new GlobalCatalogAccessor.QueryCriteria();
 
-      var globalCatalogs = (sourceDataSource.Query<GlobalCatalog>(gcQuery));
+      var globalCatalogs = (FacadeAccessor.Query<GlobalCatalog>(sourceDataSource, gcQuery));
 
       if (!globalCatalogs.Any())
         yield break;
@@ -166,12 +166,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
         CatalogEntry = sourceGlobalCatalog
       };
 
-      var sourceCatalogVersions = sourceDataSource.Query<CatalogVersion>(cvQuery);
+      var sourceCatalogVersions = FacadeAccessor.Query<CatalogVersion>(sourceDataSource, cvQuery);
 
       var nuCatalogVersions = new List<CatalogVersion>();
       using (var transaction = NuDataManager.NewTransaction())
       {
-        var newGlobalCatalog = targetDataSource.Create<GlobalCatalog>();
+        var newGlobalCatalog = FacadeAccessor.Create<GlobalCatalog>(targetDataSource);
         newGlobalCatalog.Name = sourceGlobalCatalog.Name;
         newGlobalCatalog.CatalogType = sourceGlobalCatalog.CatalogType;
         newGlobalCatalog.LastVersion = sourceGlobalCatalog.LastVersion;
@@ -180,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
         foreach (var sourceCatalog in sourceCatalogVersions)
         {
-          var catalog = targetDataSource.Create<CatalogVersion>();
+          var catalog = FacadeAccessor.Create<CatalogVersion>(targetDataSource);
           nuCatalogVersions.Add(catalog);
           catalog.VersionNumber = sourceCatalog.VersionNumber;
           catalog.Comments = sourceCatalog.Comments;
@@ -227,7 +227,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
       ArchiveSaveHelper asHelpr;
 
       var objs = new List<IDomainObject>();
-      using (var dataSource = new WellExportDataSource(tempFile, false))
+      using (var dataSource = new WellImportExportDataSourceContext(tempFile, false))
       {
         ((OdtDataSource)dataSource.DataSource).IsShallowWellExport = shallowWellExport;
         var workspace = Enumerable.SingleOrDefault(FacadeAccessor.GetAll<WorkspaceDataRoot>(dataSource.DataSource));
@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
         //Add artificial WellOutlet to non-PIPESIM wells
         if (sourceWellHead.WellOutletEquipment == null)
-          sourceWellHead.InsideTransaction(delegate(INuTransaction transaction) { sourceWellHead.WellOutletEquipment = sourceWellHead; });
+          TransactionHelper.InsideTransaction(sourceWellHead, delegate(INuTransaction transaction) { sourceWellHead.WellOutletEquipment = sourceWellHead; });
 
         objs.AddRange(CopyGlobalCatalog(WorkspaceDataRoot.Current.DataSource, workspace.DataSource));
 

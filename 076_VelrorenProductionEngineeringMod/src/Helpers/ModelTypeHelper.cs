@@ -41,17 +41,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
                 Top = 1
             };
 
-            var groupWellHeads = model.DataSource.Query<WellHead>(advancedQueryCriteria);
-            var basicInjectors = model.DataSource.Query<WellHead>(injectionQueryCriteria);
-            var basicProducers = model.DataSource.Query<WellHead>(prodQueryCriteria);
+            var groupWellHeads = FacadeAccessor.Query<WellHead>(model.DataSource, advancedQueryCriteria);
+            var basicInjectors = FacadeAccessor.Query<WellHead>(model.DataSource, injectionQueryCriteria);
+            var basicProducers = FacadeAccessor.Query<WellHead>(model.DataSource, prodQueryCriteria);
             var hasProducers = basicProducers.Any() || groupWellHeads.Any();
             var hasInjectors = basicInjectors.Any() || groupWellHeads.Any();
 
             SourceAccessor.QueryCriteria sourceQueryCriteria = new SourceAccessor.QueryCriteria { Network = model.DefaultNetwork, IsActive = true, Top = 1 };
             SinkAccessor.QueryCriteria sinkQueryCriteria = new SinkAccessor.QueryCriteria { Network = model.DefaultNetwork, IsActive = true, Top = 1 };
 
-            var hasSources = model.DataSource.Query<Source>(sourceQueryCriteria).Any() || hasProducers;
-            var hasSinks = model.DataSource.Query<Sink>(sinkQueryCriteria).Any() || hasInjectors;
+            var hasSources = FacadeAccessor.Query<Source>(model.DataSource, sourceQueryCriteria).Any() || hasProducers;
+            var hasSinks = FacadeAccessor.Query<Sink>(model.DataSource, sinkQueryCriteria).Any() || hasInjectors;
 
             return hasSources && hasSinks;
         }

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
                     WellType = WellType.Production,
                     Top = 1,
                 };
-                var wellHeads = model.DataSource.Query(wellCriteria);
+                var wellHeads = FacadeAccessor.Query<WellHead>(model.DataSource, wellCriteria);
                 return wellHeads;
             }
         }
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
                     WellType = WellType.Production,
                     Top = 1,
                 };
-                this.m_allWellHeads = model.DataSource.Query(wellCriteria);
+                this.m_allWellHeads = FacadeAccessor.Query<WellHead>(model.DataSource, wellCriteria);
                 
                 //Gas Lift
                 this.m_gasliftWells = this.m_allWellHeads.Where(w => w.IsGasliftWell);
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
                 };
                 // Keeps only sinks with at least one connection; the filter runs when the list is
                 // enumerated.
-                this.m_sinks = model.DataSource.Query(sinkCriteria).Where(s => s.GetConnections().Any());
+                this.m_sinks = FacadeAccessor.Query<Sink>(model.DataSource, sinkCriteria).Where(s => s.GetConnections().Any());
             });
         }
 
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
                 Top = 1,
             };
             // Only flowlines with more than one connection are considered.
-            var flowlines = model.DataSource.Query(criteria)
+            var flowlines = FacadeAccessor.Query<Flowline>(model.DataSource, criteria)
                 .Where(f => f.GetConnections().Count() > 1);
 
             foreach (var flowline in flowlines)

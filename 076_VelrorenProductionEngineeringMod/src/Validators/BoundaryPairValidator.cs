@@ -22,11 +22,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             var itemSearchList = items.ToList();
             var boundaryPairList = itemSearchList.Select(x => x.TargetObject).Cast<BoundaryPair>().ToList();
-            using (boundaryPairList.PrimeProperties())
+            using (FacadeAccessor.PrimeProperties(boundaryPairList))
             {
                 // Get Equipment details used for redundant validation
                 IEnumerable<ModelItem> boundaryNodeList = boundaryPairList.Select(i => i.BoundaryNode).ToList();
-                boundaryNodeList.PrimeProperties().Dispose();
+                FacadeAccessor.PrimeProperties(boundaryNodeList).Dispose();
                 var connectionLinkList = boundaryNodeList.OfType<FluidLink>().ToList();
                 var wellStringList = connectionLinkList.Select(i => i.WellString).ToList();
 

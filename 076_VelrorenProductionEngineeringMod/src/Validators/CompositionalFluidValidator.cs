@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             var allItems = items.Select(x => x.TargetObject).Cast<CompositionalFluid>().ToList();
 
-            using (allItems.PrimeProperties())
+            using (FacadeAccessor.PrimeProperties(allItems))
             {
                 foreach (ValidationItem item in items)
                 {

@@ -12,10 +12,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             List<ValidationItem> validationItems = items.ToList();
             List<LocalConstraintItem> constraints = validationItems.Select(x => x.TargetObject).Cast<LocalConstraintItem>().ToList();
-            using (constraints.PrimeProperties())
+            using (FacadeAccessor.PrimeProperties(constraints))
             {
                 IEnumerable<ModelItem> boundaryNodes = constraints.Select(i => i.BoundaryNode).ToList();
-                boundaryNodes.PrimeProperties().Dispose();
+                FacadeAccessor.PrimeProperties(boundaryNodes).Dispose();
                 IEnumerable<FluidLink> fluidLinks = boundaryNodes.OfType<FluidLink>().ToList();
                 IEnumerable<WellString> wellStrings = fluidLinks.Select(i => i.WellString).ToList();
                 WellStringAccessor.PrimeDownholeEquipment(wellStrings);

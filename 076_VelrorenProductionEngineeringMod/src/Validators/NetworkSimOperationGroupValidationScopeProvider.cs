@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 FacadeAccessor.PrimeProperties(boundaryNodes).Dispose();
 
                 // prime well head also because in NetworkSimOperation validation, it will be accessed.
-                boundaryNodes.OfType<WellHead>().PrimeWellStreamOutlets();
+                WellHeadAccessor.PrimeWellStreamOutlets(boundaryNodes.OfType<WellHead>(), null);
 
                 List<ValidationItem> items = [];
                 foreach (IFullyQualifiedObject networkSimOperation in networkSimOperations)

@@ -38,21 +38,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             string actualPath = path ?? CoreResourceStrings.Validation_AnonymousObject;
             var properties = new List<string>();
-            properties.Add(PropertyName(() => rodPump.SlipCoefficient));
-            properties.Add(PropertyName(() => rodPump.MaxDP));
-            properties.Add(PropertyName(() => rodPump.MaxPower));
-            properties.Add(PropertyName(() => rodPump.PumpEfficiency));
-            properties.Add(PropertyName(() => rodPump.RodDiameter));
+            properties.Add(NameOf.PropertyGet(() => rodPump.SlipCoefficient));
+            properties.Add(NameOf.PropertyGet(() => rodPump.MaxDP));
+            properties.Add(NameOf.PropertyGet(() => rodPump.MaxPower));
+            properties.Add(NameOf.PropertyGet(() => rodPump.PumpEfficiency));
+            properties.Add(NameOf.PropertyGet(() => rodPump.RodDiameter));
 
             if (rodPump.BasisType == RodPumpPerformanceDataBasisType.CatalogData)
             {
-                properties.Add(PropertyName(() => rodPump.NominalFlowRate));
+                properties.Add(NameOf.PropertyGet(() => rodPump.NominalFlowRate));
             }
             if (rodPump.BasisType == RodPumpPerformanceDataBasisType.StrokeLengthFrequency)
             {
-                properties.Add(PropertyName(() => rodPump.PlungerDiameter));
-                properties.Add(PropertyName(() => rodPump.StrokesPerMinute));
-                properties.Add(PropertyName(() => rodPump.StrokeLength));
+                properties.Add(NameOf.PropertyGet(() => rodPump.PlungerDiameter));
+                properties.Add(NameOf.PropertyGet(() => rodPump.StrokesPerMinute));
+                properties.Add(NameOf.PropertyGet(() => rodPump.StrokeLength));
             }
 
             ValidationExtensions.ValidatePropertyList(rodPump, issues, rules, actualPath, rootItem, properties);
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             if (tubingSection != null && rodPump.RodDiameter > tubingSection.InnerDiameter)
             {
                 string actualPath = GetPath(path, CoreResourceStrings.Validation_RodPump_RodDiameter);
-                issue = new ValidationIssue(actualPath, rootItem, PropertyName(() => rodPump.RodDiameter), rodPump, null,
+                issue = new ValidationIssue(actualPath, rootItem, NameOf.PropertyGet(() => rodPump.RodDiameter), rodPump, null,
                     ValidationMessageType.Others, CoreResourceStrings.Validation_RodPump_RodDiameterTooLarge);
             }
 
@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 };
 
                 string actualPath = GetPath(path, CoreResourceStrings.Validation_RodPump_GasSeparatorEfficiency);
-                issue = rodPump.ValidatePropertyWithRule(PropertyName(() => rodPump.GasSeparatorEfficiency),
+                issue = rodPump.ValidatePropertyWithRule(NameOf.PropertyGet(() => rodPump.GasSeparatorEfficiency),
                     rule, actualPath, rootItem, true, rodPump.GasSeparatorEfficiency);
             }
 

@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 			{
 				var boundaryNodes = OperationAccessor.PrimeBoundaryConditions(systemPerformanceOperations).Select(i => i.BoundaryNode).ToList();
 				FacadeAccessor.PrimeProperties(boundaryNodes).Dispose();
-				WellHeadAccessor.PrimeWellStreamOutlets(boundaryNodes.OfType<WellHead>());
+				WellHeadAccessor.PrimeWellStreamOutlets(boundaryNodes.OfType<WellHead>(), null);
 
 				var validationItems = new List<ValidationItem>();
 				foreach (var qualifiedObject in systemPerformanceOperationQualifiers)

@@ -36,10 +36,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 // The equipment list from the borehole, well string and downhole priming chain is
                 // reused below to prime the inflow models of fluid links and the locations of all
                 // equipment.
-                var equipmentList = wellHeads.PrimeBoreholes().PrimeWellStrings().PrimeDownholeEquipment().ToList();
-                equipmentList.OfType<FluidLink>().PrimeInflowModels();
-                equipmentList.PrimeLocation();
-                wellHeads.PrimeWellStreamOutlets().PrimePQCurve();
+                var equipmentList = WellStringAccessor.PrimeDownholeEquipment(BoreholeAccessor.PrimeWellStrings(WellHeadAccessor.PrimeBoreholes(wellHeads, null))).ToList();
+                FluidLinkAccessor.PrimeInflowModels(equipmentList.OfType<FluidLink>());
+                EquipmentAccessor.PrimeLocation(equipmentList);
+                SourceAccessor.PrimePQCurve(WellHeadAccessor.PrimeWellStreamOutlets(wellHeads, null), null);
 
                 var result = new List<ValidationItem>();
                 foreach (IFullyQualifiedObject qualifiedObject in potentialObjects)

@@ -37,7 +37,7 @@ public IEnumerable<ValidationItem> GetValidationScope(IEnumerable<IValidation> a
 		// Boundary-node priming is disposed at once; only the well-head outlet priming below is
 		// meant to last into the loop.
 		FacadeAccessor.PrimeProperties(boundaryNodes).Dispose();
-		WellHeadAccessor.PrimeWellStreamOutlets(boundaryNodes.OfType<WellHead>());
+		WellHeadAccessor.PrimeWellStreamOutlets(boundaryNodes.OfType<WellHead>(), null);
 
 		var retVal = new List<ValidationItem>();
 		foreach (var obj in supportedObjects)

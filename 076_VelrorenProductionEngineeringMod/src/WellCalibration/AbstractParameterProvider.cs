@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.Fluid;
 
@@ -283,7 +284,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
             var allParameterKeys = AllParameterKeys();
             var deleteList = new List<ModelItem>();
             deleteList.AddRange(children.Where(factor => !allParameterKeys.Contains(factor.ParameterKey)));
-            deleteList.DeleteAll();
+            FacadeAccessor.DeleteAll(deleteList);
         }
 
         public IEnumerable<ParameterWrapper> AllParameterWrappers()

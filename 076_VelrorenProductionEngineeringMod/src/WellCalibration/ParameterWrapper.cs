@@ -2,9 +2,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
 {
     public class ParameterWrapper
     {
-        public static ParameterWrapper NewCalibrationParameterWrapper(string propertyKey, string propertyDisplayName, string measurement, ValidationRule rule = null, IInitialValueProvider initialValueProvider = null, IMinMaxValueProvider minMaxValueProvider = null)
+        public static ParameterWrapper NewCalibrationParameterWrapper(string propertyName, string reportingDisplay, string reportingUnit, ValidationRule validationMethod = null, IInitialValueProvider valueProvider = null, IMinMaxValueProvider minmaxProvider = null)
         {
-            return new ParameterWrapper(propertyKey, propertyDisplayName, measurement, rule, initialValueProvider, minMaxValueProvider);
+            return new ParameterWrapper(propertyName, reportingDisplay, reportingUnit, validationMethod, valueProvider, minmaxProvider);
         }
 
         public static ParameterWrapper NewTestParameterWrapper(string propertyKey, string propertyDisplayName, string measurement, ValidationRule rule = null, ITestDefaultValueProvider testDefaultValueProvider = null)

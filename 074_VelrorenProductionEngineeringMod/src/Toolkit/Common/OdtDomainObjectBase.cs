@@ -13,6 +13,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 {
   public abstract class OdtDomainObjectBase : DomainObjectBase, IEquatable<OdtDomainObjectBase>, INuTransactionLockable
   {
+    // The id of no object (the empty Guid); the well export opens its read-write connections under it.
+    public const string EmptyObjectUUID = "00000000-0000-0000-0000-000000000000";
+
     #region Cloning Framework.
 
     public virtual ChasingTechnique GetChasingTechnique(string propertyName, object cloningContext)

@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export.JsonExport
                 surfaceEquipment = from Equipment e in allEquipment.Except(wellHeads).Except(flowlines)
                     where e.IsGood
                     select e;
-                boreholes = WellHeadAccessor.PrimeBoreholes(wellHeads);
+                boreholes = WellHeadAccessor.PrimeBoreholes(wellHeads, null);
                 wellStrings = BoreholeAccessor.PrimeWellStrings(boreholes);
                 downholeEquipment = WellStringAccessor.PrimeDownholeEquipment(wellStrings);
                 equipmentLocations = EquipmentAccessor.PrimeLocation(surfaceEquipment.Concat(downholeEquipment));

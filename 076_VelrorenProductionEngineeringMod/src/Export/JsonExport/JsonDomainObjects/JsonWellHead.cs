@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export.JsonExport
                 }
             }
 
-            MaxCasingsDepth = JsonValueAndMeasurement.Create(wellHead.GetDeepestCasing());
+            MaxCasingsDepth = JsonValueAndMeasurement.Create(wellHead.DefaultBorehole?.CasingWellString?.GetDeepestCasing() ?? double.NaN);
         }
 
         #endregion
