@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
+using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain.Export;
@@ -166,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.ModifiedWells
             IEnumerable<string> namesToExportTo =
                 updatedWells.Select(m => Path.Combine(folder, m.Value.Name) + ".plb");
             WellheadExporter.ExportMultipleWells(wells,
-                                                 namesToExportTo, new TestingImplementation());
+                                                 namesToExportTo, new Status.TestingImplementation());
             return folder;
         }
 

@@ -63,34 +63,34 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
                 validationProperties.Add(nameof(BlackOilFluid.DeadOilDensity));
             }
             else {
-                validationProperties.Add(nameof(BlackOilFluid.OilApi));
+                validationProperties.Add("OilApi");
             }
             if (blackOilFluid.DeadOilViscosityCorr != DeadOilViscosityCorrelation.UserTable) {
-                validationProperties.Add(nameof(BlackOilFluid.ViscosityAtT1));
-                validationProperties.Add(nameof(BlackOilFluid.ViscosityAtT2));
+                validationProperties.Add("ViscosityAtT1");
+                validationProperties.Add("ViscosityAtT2");
             }
             if (blackOilFluid.DeadOilViscosityCorr == DeadOilViscosityCorrelation.User2Point) {
-                validationProperties.Add(nameof(BlackOilFluid.ViscosityAtAPI1));
-                validationProperties.Add(nameof(BlackOilFluid.ViscosityAtAPI2));
+                validationProperties.Add("ViscosityAtAPI1");
+                validationProperties.Add("ViscosityAtAPI2");
             }
             if (blackOilFluid.LiquidViscosityCalc == EmulsionViscosityMethod.VandUser) {
                 validationProperties.Add(nameof(BlackOilFluid.ViscosityRef));
                 validationProperties.Add(nameof(BlackOilFluid.WaterCutRef));
             }
             if (blackOilFluid.LiquidViscosityCalc == EmulsionViscosityMethod.Richardson) {
-                validationProperties.Add(nameof(BlackOilFluid.PhaseInversionWatercut));
-                validationProperties.Add(nameof(BlackOilFluid.EmulsionOffset));
+                validationProperties.Add("PhaseInversionWatercut");
+                validationProperties.Add("EmulsionOffset");
             }
             if (blackOilFluid.UndersaturatedOilViscosityCorr == UndersaturatedOilViscosityCorrelation.Kouzel) {
-                validationProperties.Add(nameof(BlackOilFluid.OilViscAtThreshPressure));
-                validationProperties.Add(nameof(BlackOilFluid.PressureViscosityCoefficient));
+                validationProperties.Add("OilViscAtThreshPressure");
+                validationProperties.Add("PressureViscosityCoefficient");
             }
-            validationProperties.Add(nameof(BlackOilFluid.WaterSalinity));
-            validationProperties.Add(nameof(BlackOilFluid.WaterDensity));
-            validationProperties.Add(nameof(BlackOilFluid.WaterViscosity));
-            validationProperties.Add(nameof(BlackOilFluid.GasSG));
-            validationProperties.Add(nameof(BlackOilFluid.Co2Content));
-            validationProperties.Add(nameof(BlackOilFluid.H2sContent));
+            validationProperties.Add("WaterSalinity");
+            validationProperties.Add("WaterDensity");
+            validationProperties.Add("WaterViscosity");
+            validationProperties.Add("GasSG");
+            validationProperties.Add("Co2Content");
+            validationProperties.Add("H2sContent");
             
             stringBuilder.Clear();
             stringBuilder.Append(rootPath);
@@ -123,16 +123,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
             basePropertyPath = stringBuilder.ToString();
 
             var thermalProperties = new List<string> {
-                nameof(BlackOilFluid.ThermalData.RefTempCond),
-                nameof(BlackOilFluid.ThermalData.RefTempSpecHeat),
-                nameof(BlackOilFluid.ThermalData.RefTempOilViscosityAndLatent),
-                nameof(BlackOilFluid.ThermalData.CondAtRefTemp),
-                nameof(BlackOilFluid.ThermalData.SpecHeatAtRefTemp),
-                nameof(BlackOilFluid.ThermalData.RefTempOilViscosityAndLatent)
+                "RefTempCond",
+                "RefTempSpecHeat",
+                "RefTempOilViscosityAndLatent",
+                "CondAtRefTemp",
+                "SpecHeatAtRefTemp",
+                "RefTempOilViscosityAndLatent"
             };
 
             if (blackOilFluid.ThermalData.EnthalpyCalcMethod == EnthalpyCalculationMethod.Method2009) {
-                thermalProperties.Add(nameof(BlackOilFluid.ThermalData.RefTemp));
+                thermalProperties.Add("RefTemp");
             }
 
             foreach (var propertyName in thermalProperties) {

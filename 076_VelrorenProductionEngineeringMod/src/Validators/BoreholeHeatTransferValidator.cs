@@ -175,7 +175,7 @@ public class BoreholeHeatTransferValidator
     private double CalcDepthMDToTVD(double depthMD)
     {
         IEnumerable<TrajectoryMeasurement> trajectoryMeasurements = new List<TrajectoryMeasurement>();
-        if (borehole.Trajectory.SurveyType != TrajectorySurveyType.InclinationAzimuth)
+        if (borehole.Trajectory.SurveyType != DeviationSurveyType.ThreeDimensional)
             trajectoryMeasurements = WellTrajectory.GetSortedTrajectoryMeasurements(borehole.Trajectory);
 
         var calculateValueTVD = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellTrajectory.GetTVDFromMD(depthMD, borehole.Trajectory.SurveyType, trajectoryMeasurements);

@@ -20,9 +20,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var compressorCurveData = (CompressorCurveData)collectionItem;
             switch (propertyName)
             {
-                case nameof(IPump.Flowrate):
+                case "Flowrate":
                     return compressorCurveData.GetOperationRate(operatingSpeed, compressorCatalogData.BaseSpeed);
-                case nameof(IPump.Head):
+                case "Head":
                     return compressorCurveData.GetOperationHead(operatingSpeed, compressorCatalogData.BaseSpeed, 1, headFactor);
                 case nameof(IPump.Power):
                     return compressorCurveData.GetOperationPower(operatingSpeed, compressorCatalogData.BaseSpeed, 1);
@@ -79,11 +79,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var compressor = pump as Compressor;
             base.Validate(pump, issues, rules, path, rootItem);
 
-            var properties = new List<string> { nameof(ModelItem.Label), nameof(Compressor.Category), nameof(Compressor.BaseSpeed), nameof(Compressor.HeadFactor) };
+            var properties = new List<string> { nameof(ModelItem.Label), "Category", "BaseSpeed", "HeadFactor" };
 
             if (!compressor.UseCurves || !compressor.IsReciprocating)
             {
-                properties.Add(nameof(Compressor.OperatingSpeed));
+                properties.Add("OperatingSpeed");
             }
 
             ValidationExtensions.ValidatePropertyList(compressor, issues, rules, path, rootItem, properties);
@@ -98,14 +98,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 properties.Add(nameof(CompressorCatalogData.BaseSpeed));
                 properties.Add(nameof(CompressorCatalogData.HeadFactor));
-                properties.Add(nameof(CompressorCatalogData.LowerSpeed));
-                properties.Add(nameof(CompressorCatalogData.UpperSpeed));
+                properties.Add("LowerSpeed");
+                properties.Add("UpperSpeed");
                 if (pdd.IsReciprocating)
                 {
-                    properties.Add(nameof(ReciprocatingCompressorCatalogData.MXFactor));
-                    properties.Add(nameof(ReciprocatingCompressorCatalogData.MinSpeed));
-                    properties.Add(nameof(ReciprocatingCompressorCatalogData.Clearance));
-                    properties.Add(nameof(ReciprocatingCompressorCatalogData.UnloadVolumeFraction));
+                    properties.Add("MXFactor");
+                    properties.Add("MinSpeed");
+                    properties.Add("Clearance");
+                    properties.Add("UnloadVolumeFraction");
                     if (pdd.CatalogData is ReciprocatingCompressorCatalogData reciprocatingCatalogData)
                     {
                         if (reciprocatingCatalogData.PerformanceCurves is var source && source?.Count() > 0)
@@ -131,16 +131,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                                 }
 
                                 var inputDataColumns = new List<ModelItem>(curveData.PerformanceCurve);
-                                ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, nameof(ModelItem.Flowrate), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Flowrate);
-                                ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, nameof(ModelItem.SuctionPressure), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_SuctionPressure);
+                                ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, "Flowrate", curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Flowrate);
+                                ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, "SuctionPressure", curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_SuctionPressure);
 
                                 if (reciprocatingCatalogData.ShowPower)
                                 {
-                                    ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, nameof(ModelItem.Power), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Power);
+                                    ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, "Power", curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Power);
                                 }
                                 else
                                 {
-                                    ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, nameof(ModelItem.Efficiency), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Efficiency);
+                                    ValidationExtensions.ValidateColumn(pdd, issues, rules, inputDataColumns, "Efficiency", curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Efficiency);
                                 }
                             }
                         }
@@ -148,9 +148,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 }
                 else
                 {
-                    properties.Add(nameof(CompressorCatalogData.MaxPower));
-                    properties.Add(nameof(CompressorCatalogData.RatedPower));
-                    properties.Add(nameof(CompressorCatalogData.StagedFlowrateRange));
+                    properties.Add("MaxPower");
+                    properties.Add("RatedPower");
+                    properties.Add("StagedFlowrateRange");
                     if (pdd.CatalogData is CompressorCatalogData compressorCatalogData)
                     {
                         var inputDataColumns = new List<ModelItem>(compressorCatalogData.PerformanceCurve);
@@ -163,16 +163,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                             pathBuilder.Append(CoreResourceStrings.Validation_Compressor_PerformanceCurve);
                             pathBuilder.Append(CoreResourceStrings.Validation_PathSeparator);
                             var curvePath = pathBuilder.ToString();
-                            this.ValidatePerformaceCurveTableColumn(pdd, issues, rules, inputDataColumns, compressorCatalogData, nameof(ModelItem.Flowrate), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Flowrate);
-                            this.ValidatePerformaceCurveTableColumn(pdd, issues, rules, inputDataColumns, compressorCatalogData, nameof(ModelItem.Efficiency), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Efficiency);
+                            this.ValidatePerformaceCurveTableColumn(pdd, issues, rules, inputDataColumns, compressorCatalogData, "Flowrate", curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Flowrate);
+                            this.ValidatePerformaceCurveTableColumn(pdd, issues, rules, inputDataColumns, compressorCatalogData, "Efficiency", curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Efficiency);
 
                             if (compressorCatalogData.ShowPower)
                             {
-                                this.ValidatePerformaceCurveTableColumn(pdd, issues, rules, inputDataColumns, compressorCatalogData, nameof(ModelItem.Power), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Power);
+                                this.ValidatePerformaceCurveTableColumn(pdd, issues, rules, inputDataColumns, compressorCatalogData, "Power", curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Power);
                             }
                             else
                             {
-                                this.ValidatePerformaceCurveTableColumn(pdd, issues, rules, inputDataColumns, compressorCatalogData, nameof(ModelItem.Head), curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Head);
+                                this.ValidatePerformaceCurveTableColumn(pdd, issues, rules, inputDataColumns, compressorCatalogData, "Head", curvePath + CoreResourceStrings.Validation_Compressor_PerformanceCurve_Head);
                             }
                         }
                     }

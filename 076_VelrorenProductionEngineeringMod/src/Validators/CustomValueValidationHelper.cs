@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             // Validate HorizontalWellLength with rules separated from definition so we can include dynamic checking.
-            if (operation.CalcVariable.PropertyName.Equals(nameof(CompletionModel.HorizontalWellLength)))
+            if (operation.CalcVariable.PropertyName.Equals("HorizontalWellLength"))
             {
                 return ValidateHorizontalWellLength(operation, customValue);
             }

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             List<string> properties = new List<string>
             {
                 nameof(ModelItem.Label),
-                nameof(CompletionModel.Skin)
+                "Skin"
             };
 
             if (darcyCompletionModel.UseDrainageRadius)
@@ -20,22 +20,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
             else
             {
-                properties.Add(nameof(DarcyCompletionModel.Kh));
-                properties.Add(nameof(DarcyCompletionModel.ReservoirPressure));
+                properties.Add("Kh");
+                properties.Add("ReservoirPressure");
             }
 
             if (darcyCompletionModel.IsTransient)
             {
-                properties.Add(nameof(DarcyCompletionModel.ElapsedTimeInSubOperation));
-                properties.Add(nameof(DarcyCompletionModel.PrecedingSubOperationBhp));
-                properties.Add(nameof(DarcyCompletionModel.InfluenceOfPriorSteadyState));
+                properties.Add("ElapsedTimeInSubOperation");
+                properties.Add("PrecedingSubOperationBhp");
+                properties.Add("InfluenceOfPriorSteadyState");
             }
 
             var downholeLocation = (DownholeLocation)darcyCompletionModel.FluidLink.Location;
 
             ValidateBoreholeDiameter(darcyCompletionModel, 
                 CoreResourceStrings.BoreholeDiameter,
-                nameof(DarcyCompletionModel.BoreholeDiameter),
+                "BoreholeDiameter",
                 darcyCompletionModel.FluidLink.WellString.GetOuterCasingAtDepth(downholeLocation.TopMeasuredDepth), 
                 issues,
                 rootItem);

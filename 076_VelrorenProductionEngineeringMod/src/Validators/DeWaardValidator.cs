@@ -31,11 +31,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             List<string> excludedProperties = new List<string>
             {
-                nameof(DeWaardCorrosionModel.CorrosionMixType)
+                "CorrosionMixType"
             };
             if (!deWaardModel.CalculatePH)
             {
-                excludedProperties.Add(nameof(DeWaardCorrosionModel.Ph));
+                excludedProperties.Add("Ph");
             }
             var validationIssues = ValidationExtensions.GetPropertyListIssues(deWaardModel, issues, rules, path, rootItem, excludedProperties);
 

@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 if (!compModel.FluidLink.UseTestData)
                 {
-                    propsToExcludeFromValidation.Add(compModel.IsGasCompletion ? nameof(DistributedCompletionModel.GasTestRate) : nameof(DistributedCompletionModel.LiquidTestRate));
+                    propsToExcludeFromValidation.Add(compModel.IsGasCompletion ? "GasTestRate" : "LiquidTestRate");
                 }
             }
             else
@@ -31,17 +31,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 {
                     if (compModel.IsGasCompletion)
                     {
-                        propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.GasTestRate));
+                        propsToExcludeFromValidation.Add("GasTestRate");
                     }
                     else
                     {
                         ValidationRule rule;
-                        compModel.HasValidationRule(nameof(DistributedCompletionModel.TestInflowAdjacent), rules, out rule);
+                        compModel.HasValidationRule("TestInflowAdjacent", rules, out rule);
                         if (rule != null)
                         {
-                            var issue = compModel.ValidatePropertyWithRule(nameof(DistributedCompletionModel.LiquidTestRate),
+                            var issue = compModel.ValidatePropertyWithRule("LiquidTestRate",
                                                                     rule,
-                                                                    GetPath(newPath, nameof(DistributedCompletionModel.LiquidTestRate)),
+                                                                    GetPath(newPath, "LiquidTestRate"),
                                                                     rootItem);
                             if (issue != null)
                             {
@@ -65,15 +65,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.RatioType) + (compModel.RatioType == CompletionRatioType.Absolute ? "Abs" : "Dim"));
                     if ((compModel.FluidLink as Perforation).FluidEntryType == PerforationFluidEntryType.Point)
                     {
-                        propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.NumberOfFluidEntryPoints));
-                        propsToExcludeFromValidation.Add(((compModel.FluidLink.CompModel) as DistributedCompletionModel).IsGasCompletion ? nameof(DistributedCompletionModel.GasRelativeSkinPoint) : nameof(DistributedCompletionModel.OilRelativeSkinPoint));
-                        propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.RelativeSkinPointFlow));
+                        propsToExcludeFromValidation.Add("NumberOfFluidEntryPoints");
+                        propsToExcludeFromValidation.Add(((compModel.FluidLink.CompModel) as DistributedCompletionModel).IsGasCompletion ? "GasRelativeSkinPoint" : "OilRelativeSkinPoint");
+                        propsToExcludeFromValidation.Add("RelativeSkinPointFlow");
                         if (compModel.WellLength > 2 * (compModel.ReservoirExtent - compModel.LocationEccen))
                         {
                             var propertyPath = GetPath(newPath, CoreResourceStrings.WellHorzLength);
                             var newIssue = new ValidationIssue(propertyPath,
                                    rootItem,
-                                   nameof(DistributedCompletionModel.WellHorzLength),
+                                   "WellHorzLength",
                                    compModel,
                                    null,
                                    ValidationMessageType.Others, CoreResourceStrings.Validation_InvalidWell_Length);
@@ -88,23 +88,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     ValidateBoreholeDiameter(compModel, CoreResourceStrings.Validation_DistributedCompletionModel_WellRw, nameof(DistributedCompletionModel.WellRw), compModel.FluidLink.WellString.GetOuterCasingAtDepth(((DownholeLocation)location).TopMeasuredDepth), issues, rootItem);
 
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.ReservoirExtent));
-                    propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.ReservoirAngle));
+                    propsToExcludeFromValidation.Add("ReservoirAngle");
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.LocationEccen));
-                    propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.LocationAngle));
+                    propsToExcludeFromValidation.Add("LocationAngle");
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.ReservoirThickness));
-                    propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.ReservoirZDim));
+                    propsToExcludeFromValidation.Add("ReservoirZDim");
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.ReservoirXDim));
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.ReservoirYDim));
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.RatioType) + (compModel.RatioType == CompletionRatioType.Absolute ? "Abs" : "Dim"));
                     if ((compModel.FluidLink as Perforation).FluidEntryType == PerforationFluidEntryType.Point)
                     {
-                        propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.NumberOfFluidEntryPoints));
+                        propsToExcludeFromValidation.Add("NumberOfFluidEntryPoints");
                     }
     
                     if ((compModel.FluidLink as Perforation).FluidEntryType == PerforationFluidEntryType.Point)
                     {
-                        propsToExcludeFromValidation.Add(((compModel.FluidLink.CompModel) as DistributedCompletionModel).IsGasCompletion ? nameof(DistributedCompletionModel.GasRelativeSkinPoint) : nameof(DistributedCompletionModel.OilRelativeSkinPoint));
-                        propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.RelativeSkinPointFlow));
+                        propsToExcludeFromValidation.Add(((compModel.FluidLink.CompModel) as DistributedCompletionModel).IsGasCompletion ? "GasRelativeSkinPoint" : "OilRelativeSkinPoint");
+                        propsToExcludeFromValidation.Add("RelativeSkinPointFlow");
                     }
                     if (compModel.LocationXPos < 0 || compModel.LocationXPos > compModel.ReservoirXDim)
                     {

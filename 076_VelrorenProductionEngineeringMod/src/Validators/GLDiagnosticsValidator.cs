@@ -99,14 +99,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
       switch (diagnosticsType)
       {
         case GLDiagnosticType.FixedBoth:
-          propertyList.Add(nameof(WellHead.OutgoingGLRate));
+          propertyList.Add("OutgoingGLRate");
           propertyList.Add(nameof(GLDiagnosticsOperation.TargetInjectionRate));
           break;
         case GLDiagnosticType.FixedInjection:
           propertyList.Add(nameof(GLDiagnosticsOperation.TargetInjectionRate));
           break;
         case GLDiagnosticType.FixedPressure:
-          propertyList.Add(nameof(WellHead.OutgoingGLRate));
+          propertyList.Add("OutgoingGLRate");
           break;
       }
 

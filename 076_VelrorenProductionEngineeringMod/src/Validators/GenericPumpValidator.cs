@@ -26,13 +26,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             CurveData performanceData = (CurveData)collectionItem;
             switch (propertyName)
             {
-                case CoreResourceStrings.PropertyName_RateDesign:
+                case var name when name == CoreResourceStrings.PropertyName_RateDesign:
                     return performanceData.GetOperationRate(operatingSpeed, catalogData.BaseSpeed);
-                case CoreResourceStrings.PropertyName_HeadDesign:
+                case var name when name == CoreResourceStrings.PropertyName_HeadDesign:
                     return performanceData.GetOperationHead(operatingSpeed, catalogData.BaseSpeed, genericCatalogData.NumberStages, genericCatalogData.BaseStages, headFactor);
-                case CoreResourceStrings.PropertyName_PowerDesign:
+                case var name when name == CoreResourceStrings.PropertyName_PowerDesign:
                     return performanceData.GetOperationPower(operatingSpeed, catalogData.BaseSpeed, genericCatalogData.NumberStages, genericCatalogData.BaseStages);
-                case CoreResourceStrings.PropertyName_DesignEfficiency:
+                case var name when name == CoreResourceStrings.PropertyName_DesignEfficiency:
                     if (!double.IsNaN(performanceData.Efficiency))
                     {
                         return performanceData.Efficiency;

@@ -34,12 +34,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
             String validationIssuePath;
             String generalErrorPath;
             String validationErrorPath = path ?? CoreResourceStrings.Validation_AnonymousObject;
-            List<String> propertyList = new List<String>() { nameof(Injector.PressureLimit) };
+            List<String> propertyList = new List<String>() { "PressureLimit" };
             if (injector.FlowrateType == FlowRateType.GasFlowRate) {
                 propertyList.Add(nameof(Injector.GasFlowRate));
             }
             else if (injector.FlowrateType == FlowRateType.MassFlowRate) {
-                propertyList.Add(nameof(Injector.GeologicalPressure));
+                propertyList.Add("GeologicalPressure");
             }
             else {
                 propertyList.Add(nameof(Injector.LiquidFlowRate));

@@ -42,13 +42,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var propertyNames = new List<string>();
             if (maopModel.CalculateRatio)
             {
-                propertyNames.Add(nameof(MAOPModel.HithertoDefectCount));
-                propertyNames.Add(nameof(MAOPModel.HithertoCorrosionCount));
-                propertyNames.Add(nameof(MAOPModel.HithertoCrackCount));
+                propertyNames.Add("HithertoDefectCount");
+                propertyNames.Add("HithertoCorrosionCount");
+                propertyNames.Add("HithertoCrackCount");
             }
             else
             {
-                propertyNames.Add(nameof(MAOPModel.UserRatio));
+                propertyNames.Add("UserRatio");
             }
 
             var validationIssues = ValidationExtensions.GetPropertyListIssues(maopModel, issues, rules, path, rootItem, propertyNames);

@@ -68,8 +68,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (mflFluid.LiquidViscosityCalc == EmulsionViscosityMethod.Richardson)
             {
-                propertyNames.Add(nameof(MFLFluid.Erosional));
-                propertyNames.Add(nameof(MFLFluid.DropSize));
+                propertyNames.Add("Erosional");
+                propertyNames.Add("DropSize");
             }
 
             var prefix = (path ?? CoreResourceStrings.Validation_AnonymousObject) + CoreResourceStrings.Validation_PathSeparator;

@@ -34,8 +34,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             var propertyNames = GetPropertiesToPrime();
 
-            propertyNames.Add(nameof(parameterBag.IsAdiabatic));
-            propertyNames.Add(nameof(parameterBag.RecirculationFlowRate));
+            propertyNames.Add("IsAdiabatic");
+            propertyNames.Add("RecirculationFlowRate");
 
             // Upstream cooler name
             if (parameterBag.IsUpstreamCoolerUserSpecified)

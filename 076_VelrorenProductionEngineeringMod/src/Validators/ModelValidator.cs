@@ -77,9 +77,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
          var properties = new List<string>
          {
-            nameof( model.Pressure ),
-            nameof( model.Temperature ),
-            nameof( model.Salinity ),
+            "Pressure",
+            "Temperature",
+            "Salinity",
             nameof( model.SeaWaterGradientType )
          };
 
@@ -87,9 +87,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
          ValidationExtensions.ValidatePropertyList( model, issues, rules, modelEnvironmentalDataPath, model, properties );
 
          properties.Clear();
-         properties.Add( nameof( model.TimeStepMultiplier ) );
-         properties.Add( nameof( model.MinimumTimeStep ) );
-         properties.Add( nameof( model.MaximumTimeStep ) );
+         properties.Add( "TimeStepMultiplier" );
+         properties.Add( "MinimumTimeStep" );
+         properties.Add( "MaximumTimeStep" );
 
          string modelAdvancedOptionsPath = GetPath( CoreResourceStrings.Validation_SimulationSettings, CoreResourceStrings.Validation_SimulationSettings_AdvancedOptions );
 
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             case ErosionModel.Salama2000:
                properties.Add( GlobalOptions_Salama2000.SandSolidDensityPropertyName );
                properties.Add( nameof( model.DefaultErosionModel ) );
-               properties.Add( nameof( model.PipeErosion_D ) );
+               properties.Add( "PipeErosion_D" );
                break;
             default:
                throw new ArgumentOutOfRangeException();
@@ -117,13 +117,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
          if( model.DefaultMAOPModel.CalculateRatio )
          {
-            properties.Add( nameof( model.DefaultMAOPModel.Efficiency ) );
-            properties.Add( nameof( model.DefaultMAOPModel.MaximumDischargePressure ) );
-            properties.Add( nameof( model.DefaultMAOPModel.FluidDensity ) );
+            properties.Add( "Efficiency" );
+            properties.Add( "MaximumDischargePressure" );
+            properties.Add( "FluidDensity" );
          }
          else
          {
-            properties.Add( nameof( model.DefaultMAOPModel.MaximumAllowableOperatingPressure ) );
+            properties.Add( "MaximumAllowableOperatingPressure" );
          }
 
          ValidationExtensions.ValidatePropertyList( model.DefaultMAOPModel, issues, rules, MAOPValidationPath, model, properties );
@@ -150,10 +150,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             if( !seaWaterTable.Any() )
                return;
 
-            ValidationExtensions.ValidateColumn( model, issues, rules, seaWaterTable, nameof( SeawaterGeothermalSurvey.Depth ),
+            ValidationExtensions.ValidateColumn( model, issues, rules, seaWaterTable, "Depth",
               GetPath( modelEnvironmentalMetOceanDataPath, CoreStrings.EnvironmentalMetoceandataDepthCol ) );
 
-            ValidationExtensions.ValidateColumn( model, issues, rules, seaWaterTable, nameof( SeawaterGeothermalSurvey.SeawaterTemperature ),
+            ValidationExtensions.ValidateColumn( model, issues, rules, seaWaterTable, nameof(SeawaterGeothermalSurvey.Temperature),
                GetPath( modelEnvironmentalMetOceanDataPath, CoreStrings.EnvironmentalSeawaterTempCol ) );
 
             ValidationExtensions.ValidateColumn( model, issues, rules, seaWaterTable, nameof( SeawaterGeothermalSurvey.CurrentVelocity ),

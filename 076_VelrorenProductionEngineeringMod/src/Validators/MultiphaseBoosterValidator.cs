@@ -48,13 +48,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
          if( !multiphaseBooster.HasValidationRule( PropertyNameTotalPower, rules, out rule ) )
             return;
 
-         var tempRule = new ValidationRule( rule ) { DisplayPropertyName = nameof( MultiphaseBooster.PowerOutput ) };
-         var path = parentPath + CoreResourceStrings.Validation_PathSeparator + nameof( MultiphaseBooster.PowerOutput );
+         var tempRule = new ValidationRule( rule ) { DisplayPropertyName = "PowerOutput" };
+         var path = parentPath + CoreResourceStrings.Validation_PathSeparator + "PowerOutput";
          var issue = multiphaseBooster.ValidatePropertyWithRule( PropertyNameTotalPower, tempRule, path, multiphaseBooster, false, double.NaN );
 
          if( issue != null )
          {
-            var key = new ValidationIssueKey( multiphaseBooster, multiphaseBooster, nameof( MultiphaseBooster.PowerOutput ) );
+            var key = new ValidationIssueKey( multiphaseBooster, multiphaseBooster, "PowerOutput" );
             issues.TryAdd( key, issue );
          }
       }

@@ -31,11 +31,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
          var properties = new List<string>();
          if( multiplierAdder.UseAsMultiplier )
          {
-            properties.Add( nameof( MultiplierAdder.Multiplier ) );
+            properties.Add( "Multiplier" );
          }
          else if( multiplierAdder.AdderRateType == FlowRateType.MassFlowRate )
          {
-            properties.Add( nameof( MultiplierAdder.Flowrate ) );
+            properties.Add( "Flowrate" );
          }
          else if( multiplierAdder.AdderRateType == FlowRateType.GasFlowRate )
          {

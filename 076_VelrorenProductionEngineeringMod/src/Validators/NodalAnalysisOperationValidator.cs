@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             ValidationExtensions.ValidateWellVpc(operation, issues);
 
             // AcidSchedule Property validation
-            string propPath = nameof(operation.AcidSchedule);
+            string propPath = "AcidSchedule";
             ValidationRule acidInjScheduleRule;
             if (operation.HasValidationRule(propPath, rules, out acidInjScheduleRule))
             {
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             propertyNamesOnLimits.Add(nameof(Inflow.Limits.MinTHP));
-            propertyNamesOnLimits.Add(nameof(nodalAnalysisOperation.Limits.MaxTemperature));
+            propertyNamesOnLimits.Add("MaxTemperature");
 
             foreach (string propertyName in propertyNamesOnLimits)
             {
@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             var oglPath = BuildLegacyGLPath(wellHead);
             var redirectToObj = wellHead;
-            ValidationIssue issue = new(oglPath, nodalAnalysisOperation, nameof(Equipment.DiagnosticsType), redirectToObj, null, ValidationMessageType.Others, message) { TaskSpecific = true };
+            ValidationIssue issue = new(oglPath, nodalAnalysisOperation, "DiagnosticsType", redirectToObj, null, ValidationMessageType.Others, message) { TaskSpecific = true };
             var key = new ValidationIssueKey(issue.RootItem, issue.PropertyOwner, issue.Property);
             issues.TryAdd(key, issue);
         }

@@ -239,7 +239,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             out ValidationRule rule)
         {
             // if property has a validation rule skip.
-            if (perfOperation.GetType().HasValidationRule(name, rules, out rule))
+            if (ValidationExtensions.HasValidationRule(perfOperation.GetType(), name, rules, out rule))
             {
                 return true;
             }

@@ -59,19 +59,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             // needs to be performed.
             if (sink.FlowrateType == FlowRateType.GasFlowRate)
             {
-                validationProperties.Add(CurrentProperty.Name<Sink>(s => s.DeltaP));
+                validationProperties.Add(CurrentProperty.Name<Sink>(s => s.GasFlowRate));
             }
             else if (sink.FlowrateType == FlowRateType.LiquidFlowRate)
             {
-                validationProperties.Add(CurrentProperty.Name<Sink>(s => s.FlowRate));
+                validationProperties.Add(CurrentProperty.Name<Sink>(s => s.LiquidFlowRate));
             }
             else
             {
-                validationProperties.Add(CurrentProperty.Name<Sink>(s => s.DeltaPo));
+                validationProperties.Add(CurrentProperty.Name<Sink>(s => s.MassFlowRate));
             }
 
             // Validate required sink properties
-            validationProperties.Add(CurrentProperty.Name<Sink>(s => s.Elevation));
+            validationProperties.Add(CurrentProperty.Name<Sink>(s => s.Pressure));
 
             ValidationRule rule;
             var parentPath = path ?? CoreResourceStrings.Validation_AnonymousObject;

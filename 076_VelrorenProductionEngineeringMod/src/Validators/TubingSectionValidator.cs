@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 		/// </returns>
 		private static bool ResolveValidationRule(TubingSection tubingSection, string propertyName, Dictionary<Engineering.Model.StandardDomain.ValidationRuleKey, ValidationRule> rules, out ValidationRule rule)
 		{
-			if (tubingSection.GetType().HasValidationRule(propertyName, rules, out rule))
+			if (ValidationExtensions.HasValidationRule(tubingSection.GetType(), propertyName, rules, out rule))
 			{
 				return true;
 			}

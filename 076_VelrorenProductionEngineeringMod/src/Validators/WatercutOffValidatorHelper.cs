@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             Fluid viscosityModel = iFluidViscosityProperties as Fluid;
             ValidationRule waterCutIssueRule;
-            if (!viscosityModel.HasValidationRule(nameof(Fluid.WatercutOff), validationRules, out waterCutIssueRule)) return null;
+            if (!viscosityModel.HasValidationRule("WatercutOff", validationRules, out waterCutIssueRule)) return null;
 
             Model model = Model.GetCurrentModel();
             var defaultOption = model.Options.Options.FirstOrDefault(o => o.Name == OptionNames.InversionWaterCutLimit) as DefaultOption;
@@ -42,10 +42,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             waterCutIssueRule.LessThanOrEqualTo = model.GetMaxInversionWatercut();
-            string path = pathPrefix.GetPath(waterCutIssueRule, nameof(Fluid.WatercutOff));
-            var result = viscosityModel.ValidatePropertyWithRule(nameof(Fluid.WatercutOff), waterCutIssueRule, path, viscosityModel, false, double.NaN);
+            string path = pathPrefix.GetPath(waterCutIssueRule, "WatercutOff");
+            var result = viscosityModel.ValidatePropertyWithRule("WatercutOff", waterCutIssueRule, path, viscosityModel, false, double.NaN);
             if (result == null) return null;
-            var validationIssueKey = new ValidationIssueKey(viscosityModel, viscosityModel, nameof(Fluid.WatercutOff));
+            var validationIssueKey = new ValidationIssueKey(viscosityModel, viscosityModel, "WatercutOff");
             issues.TryAdd(validationIssueKey, result);
             return result;
         }

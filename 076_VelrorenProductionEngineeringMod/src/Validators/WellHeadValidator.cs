@@ -177,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             ValidateDeviationSurveyData(wellhead, issues, rules, path);
             var trajectory = wellhead.DefaultBorehole.Trajectory;
             var validatePath = GetPath(path, CoreResourceStrings.Validation_DeviationSurvey);
-            if (trajectory.SurveyType != DeviationSurveyType.TvdVsDisplacement)
+            if (trajectory.SurveyType != DeviationSurveyType.TwoDimensional)
             {
                 ValidateDeviationSurveyRowsExist(wellhead, issues, rules, validatePath);
             }
@@ -268,7 +268,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             if (string.IsNullOrWhiteSpace(namedItem.Name) || namedItem.Name.Equals(CoreStrings.StringEmpty))
             {
                 var propertyPath = GetPath(equipmentBasePath, CoreResourceStrings.Validation_Name);
-                const string propertyName = CoreStrings.Name;
+                string propertyName = CoreStrings.Name;
                 var validationIssue = new ValidationIssue(propertyPath, wellhead, propertyName, namedItem, null, ValidationMessageType.MustBeSpecified, null);
                 var key = new ValidationIssueKey(validationIssue.RootItem, validationIssue.PropertyOwner, validationIssue.Property);
                 issues.TryAdd(key, validationIssue);
@@ -424,7 +424,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             Dictionary<ValidationRuleKey, ValidationRule> rules, FluidMode? fluidMode, string path)
         {
             ValidationRule validationRule;
-            if (!ValidationExtensions.HasValidationRule(wellhead, nameof(BlackOilFluid.GasGravity), rules, out validationRule))
+            if (!ValidationExtensions.HasValidationRule(wellhead, nameof(BlackOilFluid.GasSpecificGravity), rules, out validationRule))
                 return;
             if (wellhead.GasLiftInputOption != GasLiftInputOption.AssociateExistingFluid || fluidMode != FluidMode.fluidBlackOil)
                 return;
@@ -432,10 +432,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var validationRuleCopy = new ValidationRule(validationRule);
             validationRuleCopy.Required = false;
             var validationPath = GetPath(new List<string>() { path, validationRule.DisplayPropertyName });
-            var validationIssue = ValidationExtensions.ValidatePropertyWithRule(wellhead, nameof(BlackOilFluid.GasGravity), validationRuleCopy, validationPath, wellhead, false);
+            var validationIssue = ValidationExtensions.ValidatePropertyWithRule(wellhead, nameof(BlackOilFluid.GasSpecificGravity), validationRuleCopy, validationPath, wellhead, false);
             if (validationIssue != null)
             {
-                var key = new ValidationIssueKey(wellhead, wellhead, nameof(BlackOilFluid.GasGravity));
+                var key = new ValidationIssueKey(wellhead, wellhead, nameof(BlackOilFluid.GasSpecificGravity));
                 issues.TryAdd(key, validationIssue);
             }
         }
@@ -447,7 +447,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var trajectory = borehole.Trajectory;
             var measurements = new List<TrajectoryMeasurement>(trajectory.GetMeasurements());
 
-            if (trajectory == null || !measurements.Any() || trajectory.SurveyType == DeviationSurveyType.TvdVsDisplacement)
+            if (trajectory == null || !measurements.Any() || trajectory.SurveyType == DeviationSurveyType.TwoDimensional)
             {
                 return new List<ValidationIssue>();
             }
@@ -460,7 +460,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
                 if (mdIncreasing == 0)
                 {
-                    const string issueProperty = CoreResourceStrings.Validation_Empty;
+                    string issueProperty = CoreResourceStrings.Validation_Empty;
                     validationIssue = new ValidationIssue(validationPath, wellhead, issueProperty,
                    borehole.Trajectory, null, ValidationMessageType.Others,
                    string.Format(CoreResourceStrings.Validation_DeviationSurvey_ShouldBeStrictlyMonotonic, 1, 2));
@@ -478,7 +478,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                             (measurements[i - 1].MeasuredDepth > measurements[i].MeasuredDepth && mdIncreasing == 1) ||
                             (measurements[i - 1].MeasuredDepth == measurements[i].MeasuredDepth))
                         {
-                            const string issueProperty = CoreResourceStrings.Validation_Empty;
+                            string issueProperty = CoreResourceStrings.Validation_Empty;
                             validationIssue = new ValidationIssue(validationPath, wellhead, issueProperty,
                                 borehole.Trajectory, null, ValidationMessageType.Others,
                                 string.Format(CoreResourceStrings.Validation_DeviationSurvey_ShouldBeStrictlyMonotonic, i, i + 1));
@@ -505,7 +505,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             if (trajectory == null)
                 return;
             var measurements = trajectory.GetSortedMeasurements();
-            if (measurements == null || !measurements.Any() || trajectory.SurveyType == DeviationSurveyType.TvdVsDisplacement)
+            if (measurements == null || !measurements.Any() || trajectory.SurveyType == DeviationSurveyType.TwoDimensional)
             {
                 return;
             }
@@ -519,7 +519,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 validationPath = GetPath(allPath, CoreResourceStrings.Validation_DeviationSurvey_DogLeg);
                 ValidationExtensions.ValidateColumn(wellhead, issues, rules, modelItems, CoreStrings.DogLeg, validationPath, isMandatory: true);
             }
-            if (trajectory.SurveyType != DeviationSurveyType.TvdVsDisplacement)
+            if (trajectory.SurveyType != DeviationSurveyType.TwoDimensional)
             {
                 validationPath = GetPath(allPath, CoreResourceStrings.Validation_DeviationSurvey_MD);
                 ValidationExtensions.ValidateColumn(wellhead, issues, rules, modelItems, CoreStrings.DeviationSurvey_MD, validationPath,isMandatory:true);
@@ -536,7 +536,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                             if (!borehole.Trajectory.CalculateUsingTangentialMethod ||
                                 modelItems.IndexOf(modelItem) != modelItems.Count - 1)
                             {
-                                const string issueProperty = CoreResourceStrings.DeviationSurvey_Angle;
+                                string issueProperty = CoreResourceStrings.DeviationSurvey_Angle;
                                 var validationIssue = new ValidationIssue(validationPath, wellhead, issueProperty,
                                         measurement, null, ValidationMessageType.MustBeSpecified,
                                         CoreResourceStrings.Validation_MustBeSpecified);
@@ -784,15 +784,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     var nextPerforationTopMd = double.IsNaN(nextlocation.BottomMeasuredDepth)
                         ? nextlocation.TopMeasuredDepth
                         : nextlocation.BottomMeasuredDepth;
-                    if (perforation.FluidEntryType == FluidEntryType.enPoint)
+                    if (perforation.FluidEntryType == FluidEntryType.SinglePoint)
                     {
                         perforationBottomMD = location.TopMeasuredDepth;
                     }
-                    if (nextPerforation.FluidEntryType == FluidEntryType.enPoint)
+                    if (nextPerforation.FluidEntryType == FluidEntryType.SinglePoint)
                     {
                         nextPerforationTopMd = nextlocation.TopMeasuredDepth;
                     }
-                    if (perforation.FluidEntryType == FluidEntryType.enPoint || nextPerforation.FluidEntryType == FluidEntryType.enPoint)
+                    if (perforation.FluidEntryType == FluidEntryType.SinglePoint || nextPerforation.FluidEntryType == FluidEntryType.SinglePoint)
                     {
                         overlap = DataHelper.AlmostLessThanOrEqualTo(location.TopMeasuredDepth, nextPerforationTopMd) && DataHelper.AlmostLessThanOrEqualTo(nextlocation.TopMeasuredDepth, perforationBottomMD);
                     }
@@ -891,7 +891,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     if (!DataHelper.AlmostEqual(item.TopMeasuredDepth + item.Length, secondItem.TopMeasuredDepth + secondItem.Length))
                         continue;
                     var message = string.Format(CoreResourceStrings.Validation_Tubulars_CannotEndAtTheSameDepth, item.Name, secondItem.Name);
-                    const string property = nameof(Placement.TopMeasuredDepth);
+                    const string property = "TopMeasuredDepth";
                     var validationIssue = new ValidationIssue(GetSectionPath(validationPath, item), wellhead, property, wellString, null, ValidationMessageType.Others, message);
                     validationIssue.ExtraInfo = SectionType.Tubing;
                     var valKey = new ValidationIssueKey(wellhead,wellString,property);
@@ -981,7 +981,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 if (validTubingSections[0].SectionType == SectionType.Liner)
                 {
                     var message = string.Format(CoreResourceStrings.Validation_Tubulars_OutermostCannotBeLiner, validTubingSections[0].Name);
-                    const string property = CoreStrings.SectionType;
+                    string property = CoreStrings.SectionType;
                     var validationIssue = new ValidationIssue(GetSectionPath(validationPath, validTubingSections[0]), wellhead, property, validTubingSections[0],
                         null, ValidationMessageType.Others, message);
                     validationIssue.ExtraInfo = SectionType.Casing;
@@ -1007,7 +1007,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 if (overlaptingTs == null)
                     continue;
                 var message = string.Format(CoreResourceStrings.Validation_Tubulars_CannotOverlap, openHole.Name, overlaptingTs.Name);
-                const string property = nameof(WellHead.Tubulars);
+                const string property = "Tubulars";
                 var validationIssue = new ValidationIssue(GetSectionPath(validationPath, openHole), wellhead, property, openHole, null, ValidationMessageType.Others, message);
                 validationIssue.ExtraInfo = SectionType.Casing;
                 var valKey = new ValidationIssueKey(wellhead ,openHole ,property);
@@ -1031,7 +1031,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     if (!isValid)
                     {
                         var message = string.Format(CoreResourceStrings.Validation_Tubulars_BasicLinerInfo, liner.Name);
-                        const string property = nameof(Section.SectionType);
+                        const string property = "SectionType";
                         var validationIssue = new ValidationIssue(GetSectionPath(validationPath, liner), wellhead, property, liner, null, ValidationMessageType.Others, message);
                         validationIssue.ExtraInfo = SectionType.Casing;
                         var valKey = new ValidationIssueKey(wellhead, liner, property);
@@ -1081,7 +1081,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 )
                 {
                     var message = string.Format(CoreResourceStrings.Validation_Tubulars_NoGapInTubingString, validSections[0].Name);
-                    const string property = nameof(WellHead.Tubulars);
+                    const string property = "Tubulars";
                     var validationIssue = new ValidationIssue(validationPath, wellhead, property, tubingWithoutOpenHoleWsWithTailPipe, null, ValidationMessageType.Others, message);
                     validationIssue.ExtraInfo = SectionType.Casing;
                     var valKey = new ValidationIssueKey(wellhead , tubingWithoutOpenHoleWsWithTailPipe , property);
@@ -1151,7 +1151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var property = tailPipe ? TailPipeLongerThanCasingProperty : CasingRelationProperty;
             var validationIssue = new ValidationIssue(propertyPath, wellhead, property, wellString, null, ValidationMessageType.Others, message)
             {
-                ExtraInfo = tailPipe ? SectionType.Tailpipe : SectionType.Tubing
+                ExtraInfo = tailPipe ? SectionType.TailPipe : SectionType.Tubing
             };
             issues?.TryAdd(new ValidationIssueKey(wellhead, wellString, property), validationIssue);
             issueList.Add(validationIssue);
@@ -1448,9 +1448,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 )
                 {
                     var message = string.Format(CoreResourceStrings.Validation_Tubulars_MustHaveHigherMeasuredDepth, section.Name, prevSection.Name);
-                    const string property = nameof(Placement.TopMeasuredDepth);
+                    const string property = "TopMeasuredDepth";
                     var validationIssue = new ValidationIssue(GetSectionPath(path, section), wellHead, property, Ws, null, ValidationMessageType.Others, message);
-                    validationIssue.ExtraInfo = section.IsTailPipe ? SectionType.Tailpipe : SectionType.Tubing;
+                    validationIssue.ExtraInfo = section.IsTailPipe ? SectionType.TailPipe : SectionType.Tubing;
                     var valKey = new ValidationIssueKey(wellHead , Ws , property);
                     if (issues != null)
                         issues.TryAdd(valKey, validationIssue);
@@ -1471,7 +1471,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             if (borehole != null)
             {
                 const string coefficientProperty = HeatTransferCoefficientProperty;
-                if (borehole.HeatTransferMethod == HeatTransferMethod.InputU
+                if (borehole.HeatTransferMethod == HeatTransferOption.InputSingleUValue
                     && borehole.HeatTransferCoefficientStatus == CalculateSpecifyTypes.Specify
                     && ValidationExtensions.HasValidationRule(borehole, coefficientProperty, rules, out validationRule))
                 {
@@ -1767,7 +1767,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 string validatePath = GetPath(new List<string>() { path, CoreResourceStrings.Validation_Well_SurfaceEquipment, CoreResourceStrings.Validation_Well_SurfaceEquipment_WellstreamOutlet, wellstring.DisplayName, CoreResourceStrings.Validation_AssociatedFLuid });
                 var message = CoreResourceStrings.Validation_NoAssociatedFluid;
-                const string property = CoreStrings.AssociateFluidID;
+                string property = CoreStrings.AssociateFluidID;
                 var validationIssue = new ValidationIssue(validatePath, rootItem, property, wellstring.StreamOutlet, null, ValidationMessageType.Others, message);
                 var key = new ValidationIssueKey(validationIssue.RootItem, validationIssue.PropertyOwner, validationIssue.Property);
                 issues.TryAdd(key, validationIssue);
@@ -1784,7 +1784,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 var path = GetEquipmentPathForValidation(wellhead, dummyGaslift, false);
                 var message = CoreResourceStrings.Validation_DummyGasLiftNotSupportedInAdvanced;
-                const string propertyName = CoreStrings.IsDummy;
+                string propertyName = CoreStrings.IsDummy;
                 var validationIssue = new ValidationIssue(path, rootItem, propertyName, dummyGaslift, null, ValidationMessageType.Others, message);
                 var key = new ValidationIssueKey(validationIssue.RootItem, validationIssue.PropertyOwner, validationIssue.Property);
                 issues.TryAdd(key, validationIssue);
@@ -1906,26 +1906,26 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             List<string> allPropertyList = new List<string>();
             FluidMode? fluidmode = ModelItem.GetFluidModeFromContext(rootItem);
             if (wellhead.GasLiftInputOption == GasLiftInputOption.AssociateExistingFluid && fluidmode == FluidMode.fluidBlackOil)
-                allPropertyList.Add(nameof(BlackOilFluid.GasGravity));
+                allPropertyList.Add(nameof(BlackOilFluid.GasSpecificGravity));
             if (wellhead.UseGasliftValve)
                 allPropertyList.Add(nameof(WellHead.UseGasliftValve));
             if(wellhead.CanWriteTemperatureCorrection())  // gaslift temperature correction
                 allPropertyList.Add(nameof(WellHead.AlhanatiCheck));
             if (wellhead.AlhanatiCheck || wellhead.UseGasliftValve)
             {
-                allPropertyList.Add(nameof(WellHead.BubblePointPressureOverridden));
+                allPropertyList.Add("BubblePointPressureOverridden");
                 allPropertyList.AddRange(ValidateGaslPressureList(wellhead, issues, rules, validationPath, rootItem));
             }
             else
             {
-                validateDisabledProperty(wellhead, issues, rules, validationPath, rootItem, nameof(WellHead.BubblePointPressureOverridden));
-                validateDisabledProperty(wellhead, issues, rules, validationPath, rootItem, nameof(WellHead.ProductionBubbleIntercept));
+                validateDisabledProperty(wellhead, issues, rules, validationPath, rootItem, "BubblePointPressureOverridden");
+                validateDisabledProperty(wellhead, issues, rules, validationPath, rootItem, "ProductionBubbleIntercept");
             }
 
             if (wellhead.UseGasliftValve)
             {
-                allPropertyList.Add(nameof(WellHead.ValidSeatFlowCoefficient));
-                allPropertyList.Add(nameof(WellHead.ValveEngineeredPressureGradientCorrectionFactorFor8MConnectionDistance));
+                allPropertyList.Add("ValidSeatFlowCoefficient");
+                allPropertyList.Add("ValveEngineeredPressureGradientCorrectionFactorFor8MConnectionDistance");
             }
             ValidationExtensions.ValidatePropertyList(wellhead, issues, rules, validationPath, rootItem, allPropertyList);
 
@@ -1946,12 +1946,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 ValidationRule gasSgRule;
                 if (wellhead.GasLiftInputOption == GasLiftInputOption.AssociateExistingFluid 
                     && fluid is BlackOilFluid
-                    && ValidationExtensions.HasValidationRule(fluid, nameof(BlackOilFluid.GasGravity), rules, out gasSgRule))
+                    && ValidationExtensions.HasValidationRule(fluid, nameof(BlackOilFluid.GasSpecificGravity), rules, out gasSgRule))
                 {
                     validationPath = GetPath(new List<string>() { validationPath, CoreResourceStrings.Validation_AssociatedFLuid, CoreResourceStrings.Validation_BOFluid_GasSG});
                     validationPath = AddSeparatorToThePathEnd(validationPath);
-                    var associateFluidGSGIssue = fluid.ValidatePropertyWithRule(nameof(BlackOilFluid.GasGravity), gasSgRule, validationPath, rootItem, false);
-                    var assoicateFluidGsgKey = new ValidationIssueKey(rootItem, fluid, nameof(BlackOilFluid.GasGravity));
+                    var associateFluidGSGIssue = fluid.ValidatePropertyWithRule(nameof(BlackOilFluid.GasSpecificGravity), gasSgRule, validationPath, rootItem, false);
+                    var assoicateFluidGsgKey = new ValidationIssueKey(rootItem, fluid, nameof(BlackOilFluid.GasSpecificGravity));
                     if (associateFluidGSGIssue != null)
                     {
                         issues.TryAdd(assoicateFluidGsgKey, associateFluidGSGIssue);
@@ -2000,20 +2000,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             if (!wellhead.UseGasliftValve)
             {
-                yield return nameof(WellHead.ProductionBubbleIntercept);
+                yield return "ProductionBubbleIntercept";
                 yield break;
             }
 
             if (!wellhead.IsMultiPointing && !VpcFlag.IsVpcActive())
             {
                 yield return nameof(WellHead.TargetInjectionRate);
-                yield return nameof(WellHead.ProductionBubbleIntercept);
+                yield return "ProductionBubbleIntercept";
                 yield break;
             }
 
             var pressure = (wellhead.DiagnosticsType == GLDiagnosticType.FixedInjection ? CoreStrings.TargetInjectionPressure_ValidationName : CoreStrings.SurfaceGasInjectionPressure_ValidationName);
-            ValidationExtensions.ValidateProperty(wellhead, issues, rules, path, rootItem, nameof(WellHead.ProductionBubbleIntercept), pressure);
-            if (wellhead.DiagnosticsType == GLDiagnosticType.Production)
+            ValidationExtensions.ValidateProperty(wellhead, issues, rules, path, rootItem, "ProductionBubbleIntercept", pressure);
+            if (wellhead.DiagnosticsType == GLDiagnosticType.FixedPressure)
             {
                 yield return nameof(WellHead.MinimumInjectionRate);
                 yield return nameof(WellHead.MaximumInjectionRate);

@@ -40,13 +40,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.C
             switch (parameterKey)
             {
                 case nameof(DistributedCompletionModel.ReservoirThickness):
-                    return nameof(DistributedCompletionModel.ConnectionLength);
+                    return "ConnectionLength";
                 case nameof(DistributedCompletionModel.PermeabilityX):
                     return nameof(DistributedCompletionModel.HorizontalWellLength);
                 case nameof(DistributedCompletionModel.HorizontalWellLength):
                     return nameof(DistributedCompletionModel.ReservoirThickness);
                 case nameof(DistributedCompletionModel.SpecifiedSkin):
-                    return nameof(DistributedCompletionModel.ReservoirPermeabilityX);
+                    return "ReservoirPermeabilityX";
                 default: 
                     return string.Empty;
             }
