@@ -50,14 +50,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Auxiliary
             {
                 return false;
             }
-            Velroren.Production.Engineering.Model.StandardDomain.Simulation.SpotReport pipesimReport = this.Equipment as Velroren.Production.Engineering.Model.StandardDomain.Simulation.SpotReport;
+            SpotReport pipesimReport = this.Equipment as SpotReport;
             if (pipesimReport?.Name == null)
             {
                 return false;
             }
             Tuple<int, string> plotParser = ResultsHelper.ParsePlotFileDescription(plotParserKey.Description);
-            string expectedFlowMapDescription = Simulation.SpotReport.FlowMapPrefix + pipesimReport.Name + Simulation.SpotReport.StationPrefix;
-            expectedFlowMapDescription = expectedFlowMapDescription.Replace("-", Simulation.SpotReport.StationPrefix);
+            string expectedFlowMapDescription = SpotReport.FlowMapPrefix + pipesimReport.Name + SpotReport.StationPrefix;
+            expectedFlowMapDescription = expectedFlowMapDescription.Replace("-", SpotReport.StationPrefix);
             if (plotParser.Item2 == null)
             {
                 return false;

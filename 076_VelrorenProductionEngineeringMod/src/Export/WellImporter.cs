@@ -843,7 +843,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             foreach (Flowline fl in fls)
             {
                 IEnumerable<SimpleGeographicSurvey> simpleGeographicSurveys = fl.SimpleGeographicSurveys;
-                SimpleGeographicSurveyAccessor sgsa = SimpleGeographicSurveyAccessor.GetFacadeAccessor(fl.FacadeAccessor.Host);
+                SimpleGeographicSurveyAccessor sgsa = SimpleGeographicSurveyAccessor.GetFacadeAccessor(((IDomainObject)fl).FacadeAccessor.Host);
                 foreach (SimpleGeographicSurvey sgs in simpleGeographicSurveys.Where(x => x.IsVertex == false).ToList())
                 {
                     tn.Lock(sgs);
@@ -870,7 +870,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
 
         private static void SetFlowLineVertices(INuTransaction tn, Flowline fl2)
         {
-            SimpleGeographicSurveyAccessor sgsa = SimpleGeographicSurveyAccessor.GetFacadeAccessor(fl2.FacadeAccessor.Host);
+            SimpleGeographicSurveyAccessor sgsa = SimpleGeographicSurveyAccessor.GetFacadeAccessor(((IDomainObject)fl2).FacadeAccessor.Host);
             foreach (SimpleGeographicSurvey sgs in fl2.SimpleGeographicSurveys.ToList())
             {
                 tn.Lock(sgs);

@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension
         {
           if (_horizontalCorrelationEntryPoints == null)
           {
-            var entryPoints = MultiPhaseFlowCorrelation.GetFlowCorrelationEntryPoints(PluginCollection, FlowCorrelationEntryPointType.Flow);
+            var entryPoints = MultiPhaseFlowCorrelation.GetFlowCorrelationEntryPoints(PluginCollection, FlowCorrelationEntryPointType.HorizontalFlow);
             _horizontalCorrelationEntryPoints = entryPoints.ToList();
           }
         }
@@ -64,7 +64,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension
         {
           if (_verticalCorrelationEntryPoints == null)
           {
-            var entryPoints = MultiPhaseFlowCorrelation.GetFlowCorrelationEntryPoints(PluginCollection, FlowCorrelationEntryPointType.Vertical);
+            var entryPoints = MultiPhaseFlowCorrelation.GetFlowCorrelationEntryPoints(PluginCollection, FlowCorrelationEntryPointType.VerticalFlow);
             _verticalCorrelationEntryPoints = entryPoints.ToList();
           }
         }

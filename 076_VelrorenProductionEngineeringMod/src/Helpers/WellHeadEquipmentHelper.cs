@@ -224,7 +224,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
 
             if (tubingBranch == null)
             {
-                _wellhead.InsideTransaction(transaction =>
+                TransactionHelper.InsideTransaction(_wellhead, transaction =>
                 {
                     _wellhead.WellOutletEquipment = _wellhead;
                 });
@@ -235,7 +235,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
                 ? tubingBranch.Nodes.First(n => !(n is Junction))
                 : tubingBranch.Nodes.Last(n => !(n is Junction)));
 
-            _wellhead.InsideTransaction(transaction => { _wellhead.WellOutletEquipment = eq; });
+            TransactionHelper.InsideTransaction(_wellhead, transaction => { _wellhead.WellOutletEquipment = eq; });
         }
 
         private void FixOutletForWellString([NotNull] ICollection<Branch> wellBranches,

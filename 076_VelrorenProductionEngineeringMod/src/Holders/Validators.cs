@@ -176,6 +176,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         internal const string SectionMeasuredDepthPropertyName = "SectionMeasuredDepthPropertyName";
     }
 
+    // Used in FlowlineValidator.cs.
+    internal static partial class PipeCoatingDetials_
+    {
+        internal const string HeatTransferCoeffPropertyName = "HeatTransferCoeffPropertyName";
+        internal const string ThicknessPropertyName = "ThicknessPropertyName";
+    }
+
     // Used in ModelValidator.cs.
     internal static partial class GlobalOptions_Salama2000
     {

@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             // Verify validation cases when DeviationSurveyCalc is in MD (Measured depth - Inclination) mode.
-            if (flowline.DeviationSurveyCalc == DeviationSurveyCalculateInputMode.MD_Inclination)
+            if (flowline.DeviationSurveyCalc == DistanceType.measuredDistance)
             {
                 VerifyValidationCasesForMDMode(flowline, issues, path, rootItem, result);
             }
@@ -533,7 +533,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             var result = new List<ValidationIssue>();
             var geoSurveys = flowline.GetGeoSurveys();
-            var decSurveys = flowline.GetSortedDeviationSurvey(returnSimplifiedSurvey:true);
+            var decSurveys = flowline.GetSortedDeviationSurvey();
 
             if (geoSurveys == null)
             {

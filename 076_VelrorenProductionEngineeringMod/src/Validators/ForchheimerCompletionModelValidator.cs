@@ -12,8 +12,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             var properties = new List<string>
             {
-                NameOf.PropertyGet(() => forchheimerCompletionModel.Inertial),
-                NameOf.PropertyGet(() => forchheimerCompletionModel.Viscous)
+                "Inertial",
+                "Viscous"
             };
             ValidateProperties(forchheimerCompletionModel, issues, rules, rootItem, properties);
         }

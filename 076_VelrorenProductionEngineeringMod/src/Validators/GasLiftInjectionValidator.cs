@@ -42,33 +42,33 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 if (!VpcFlag.IsVpcActive())
                 {
-                    properties.Add(NameOf.PropertyGet(() => gasLiftInjection.ETRO));
-                    properties.Add(NameOf.PropertyGet(() => gasLiftInjection.Tthro));
+                    properties.Add("ETRO");
+                    properties.Add("Tthro");
                     if (String.IsNullOrEmpty(gasLiftInjection.ValveType))
                     {
                         properties.Add(NameOf.PropertyGet(() => gasLiftInjection.ValveType));
-                        properties.Add(NameOf.PropertyGet(() => gasLiftInjection.Size));
+                        properties.Add("Size");
                         properties.Add(NameOf.PropertyGet(() => gasLiftInjection.IsPPOS));
-                        properties.Add(NameOf.PropertyGet(() => gasLiftInjection.IsGasLiftValveOpen));
+                        properties.Add("IsGasLiftValveOpen");
                         properties.Add(NameOf.PropertyGet(() => gasLiftInjection.SpringPressure));
-                        properties.Add(NameOf.PropertyGet(() => gasLiftInjection.VSC));
+                        properties.Add("VSC");
                     }
                     else
                     {
                         properties.Add(NameOf.PropertyGet(() => gasLiftInjection.ValveType));
                         if (gasLiftInjection.ParentWellHead.IsAdvancedType())
                         {
-                            properties.Add(NameOf.PropertyGet(() => gasLiftInjection.IsGasLiftValveOpen));
+                            properties.Add("IsGasLiftValveOpen");
                         }
                         if (gasLiftInjection.ValveType.ToLower() != PlantElementType.VGLV.ToLower())
                         {
                             if (gasLiftInjection.ValveType.ToLower() == PlantElementType.SpillValve.ToLower())
                             {
-                                properties.Add(NameOf.PropertyGet(() => gasLiftInjection.Size));
+                                properties.Add("Size");
                             }
                             else
                             {
-                                properties.Add(NameOf.PropertyGet(() => gasLiftInjection.Size));
+                                properties.Add("Size");
                                 properties.Add(NameOf.PropertyGet(() => gasLiftInjection.IsPPOS));
                                 var propName = gasLiftInjection.IsPPOS
                                     ? Expressions.GetPropertyName(() => gasLiftInjection.SpringPressure)
@@ -100,13 +100,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 switch (gasLiftInjection.GasLiftType)
                 {
                     case GasLiftType.GLR:
-                        properties.Add(NameOf.PropertyGet(() => gasLiftInjection.GasInjectionRate));
+                        properties.Add("GasInjectionRate");
                         break;
                     case GasLiftType.GLRIncrease:
-                        properties.Add(NameOf.PropertyGet(() => gasLiftInjection.IncreaseInGasInjectionRate));
+                        properties.Add("IncreaseInGasInjectionRate");
                         break;
                     default:
-                        properties.Add(NameOf.PropertyGet(() => gasLiftInjection.LiquidProductionRate));
+                        properties.Add("LiquidProductionRate");
                         break;
                 }
             }
@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             if (!gasLiftInjection.ParentWellHead.AlhanatiCheck)
             {
-                var propertyName = NameOf.PropertyGet(() => gasLiftInjection.HholdpAlhazami);
+                var propertyName = "HholdpAlhazami";
                 ValidationRule validationRule;
                 if (gasLiftInjection.HasValidationRule(propertyName, rules, out validationRule) && validationRule != null)
                 {
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
             else
             {
-                properties.Add(NameOf.PropertyGet(() => gasLiftInjection.HholdpAlhazami));
+                properties.Add("HholdpAlhazami");
             }
         }
 

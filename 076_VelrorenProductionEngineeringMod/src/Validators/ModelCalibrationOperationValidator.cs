@@ -134,8 +134,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }.ToList<IPluginService>();
 
             List<ValidationIssue> list2 = Enumerable.Concat(
-                ModelCalibrationOperationValidator.GetUnlicensedEntryPointIssues(calibrationOperation, list, rootItem, path, FlowCorrelationEntryPointType.Vertical, CoreResourceStrings.Vertical_flow_correlation),
-                ModelCalibrationOperationValidator.GetUnlicensedEntryPointIssues(calibrationOperation, list, rootItem, path, FlowCorrelationEntryPointType.Horizontal, CoreResourceStrings.Horizontal_flow_correlation)
+                ModelCalibrationOperationValidator.GetUnlicensedEntryPointIssues(calibrationOperation, list, rootItem, path, FlowCorrelationEntryPointType.VerticalFlow, CoreResourceStrings.Vertical_flow_correlation),
+                ModelCalibrationOperationValidator.GetUnlicensedEntryPointIssues(calibrationOperation, list, rootItem, path, FlowCorrelationEntryPointType.HorizontalFlow, CoreResourceStrings.Horizontal_flow_correlation)
             ).ToList();
             list2.ForEach((Action<ValidationIssue>)(issue => issues1.TryAdd(new ValidationIssueKey((IValidation)calibrationOperation, (IValidation)calibrationOperation, issue.Path), issue)));
         }

@@ -56,8 +56,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             ValidationExtensions.ValidateByRule(pcp, issues, rules, path, rootItem, new string[]
                                                                      {
-                                                                         ModelItem.Property<PCP>(p => p.ViscosityCorrectionFactor),
-                                                                         ModelItem.Property<PCP>(p => p.PumpingTorqueMax),
+                                                                         "ViscosityCorrectionFactor",
+                                                                         "PumpingTorqueMax",
                                                                      });
 
             ValidationIssue diameterIssue = ValidateDiameter(pcp, path, rootItem);
@@ -73,8 +73,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 var candidates = new List<string>();
                 string p = path ?? CoreResourceStrings.Validation_AnonymousObject;
-                candidates.Add(ModelItem.Property<PCP>(f => f.ViscosityCorrectionFactor));
-                candidates.Add(ModelItem.Property<PCP>(f => f.PumpingTorqueMax));
+                candidates.Add("ViscosityCorrectionFactor");
+                candidates.Add("PumpingTorqueMax");
                 ValidateByList(pcp, issues, rules, p, rootItem, candidates);
             }
 

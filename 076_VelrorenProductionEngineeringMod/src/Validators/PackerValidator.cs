@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 return;
             var propertiesToValidate = new List<string>
             {
-                ModelItem.Property<Packer>(x => x.InsideArea)
+                "InsideArea"
             };
             ValidationExtensions.ValidatePropertyList(packer, issues, rules, path, rootItem, propertiesToValidate);
         }

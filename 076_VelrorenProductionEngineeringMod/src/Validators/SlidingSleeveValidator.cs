@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             List<string> properties = new List<string>
             {
-                CurrentProperty.Name<SlidingSleeve>(s => s.RemainingWidth)
+                "RemainingWidth"
             };
 
             ValidationExtensions.ValidatePropertyList(slidingSleeve, issues, rules, path, rootItem, properties);

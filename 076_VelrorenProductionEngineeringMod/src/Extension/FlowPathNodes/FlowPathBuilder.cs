@@ -197,8 +197,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
             {
                 WellString ws1 = flow[0].ParentString;
                 WellString ws2 = flow[flow.Count-1].ParentString;
-                flow.SetParentString(ws1.FlowDirectionType == FlowDirectionType.AnnulusFlow ? ws1 : ws2, FlowPathType.EmptyCasingTubingFlow);
-                if (ws1.FlowDirectionType == FlowDirectionType.AnnulusFlow)
+                flow.SetParentString(ws1.TubingSectionsType == TubingSectionsType.Casing ? ws1 : ws2, FlowPathType.EmptyCasingTubingFlow);
+                if (ws1.TubingSectionsType == TubingSectionsType.Casing)
                 {
                     flow.Reverse();
                 }
@@ -297,8 +297,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
             {
                 WellString ws1 = flow[0].ParentString;
                 WellString ws2 = flow[flow.Count-1].ParentString;
-                flow.SetParentString(ws1.FlowDirectionType == FlowDirectionType.AnnulusFlow ? ws1 : ws2, FlowPathType.EmptyCasingTubingFlow);
-                if (ws1.FlowDirectionType == FlowDirectionType.AnnulusFlow)
+                flow.SetParentString(ws1.TubingSectionsType == TubingSectionsType.Casing ? ws1 : ws2, FlowPathType.EmptyCasingTubingFlow);
+                if (ws1.TubingSectionsType == TubingSectionsType.Casing)
                 {
                     flow.Reverse();
                 }
@@ -955,7 +955,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
                 range = new DoubleRange(wellStringTopBottomHelper.TopSecondTubing, wellStringTopBottomHelper.BottomSecondTubing);
             }
 
-            var packerNodes = casingPath.OfType<PackerFlowPathNode>().Where(p => p.VirtualStatus == VirtualNodeStatus.None && range.IsWithin(p.MD));
+            var packerNodes = casingPath.OfType<PackerFlowPathNode>().Where(p => p.VirtualStatus == NodeVirtualStatus.None && range.IsWithin(p.MD));
             var perforationNodes = casingPath.OfType<PerforationFlowPathNode>().Where(p => range.IsWithin(p.MD));
             var perforationsAbovePackers = new HashSet<PerforationFlowPathNode>();
             foreach (PackerFlowPathNode packerNode in packerNodes)
@@ -995,7 +995,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
                 if (flowPath.Count != 0)
                 {
                     flowPath.CanTailPipeFlow = canTailPipeFlow;
-                    flowPath.SetParentString(createCasingFlowAtTopOfString ? FlowPathType.EmptyCasingTubingFlow : FlowPathType.TubingFlow);
+                    flowPath.SetParentString(createCasingFlowAtTopOfString ? FlowPathType.EmptyCasingTubingFlow : FlowPathType.Default);
                 }
             }
 
@@ -2545,7 +2545,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
 
             clonedNode.FindChildren(casingPath, tubingPath, mathGenerated, startFromTubing, topBottomHelper);
             stackMathGenerated.Push(clonedNode);
-            foreach (FlowPathNode child in clonedNode.Children)
+            foreach (FlowPathNode child in clonedNode.Neighbors)
             {
                 if (!mathGenerated.ContainsKey(child) && TraverseNode(child, startFromTubing, topBottomHelper))
                 {

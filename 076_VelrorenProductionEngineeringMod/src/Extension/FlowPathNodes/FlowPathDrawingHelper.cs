@@ -262,7 +262,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
             {
                 // Prefers the first string that has tubing sections. For dual or concentric wells
                 // with none, it falls back to the string of the first gas lift valve.
-                var tubingCandidate = nodes.FirstOrDefault(n => n.ParentString.TubingSectionsType != TubingSectionsType.None);
+                var tubingCandidate = nodes.FirstOrDefault(n => n.ParentString.TubingSectionsType != TubingSectionsType.Casing);
                 if (tubingCandidate != null)
                 {
                     tubing = tubingCandidate.ParentString;

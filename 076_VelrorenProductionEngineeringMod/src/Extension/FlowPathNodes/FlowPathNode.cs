@@ -371,7 +371,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
                 //Sub Node that will be used for Path creation/Re-Creation -> Located on Parent MD direction
                 if (!shouldSkip && CasingDirectionNeighborTop)
                 {
-                    FlowPathNode calculatedCasingTopNeighborNode = FlowPathBuilder.GetCasingDirectionTopNeighbor(this, casingNodes, tubingNodes, visitedNodes, wellStringTopBottomHelper);
+                    FlowPathNode calculatedCasingTopNeighborNode = FlowPathBuilder.GetPreviousNode(this, casingNodes, tubingNodes, visitedNodes, wellStringTopBottomHelper);
                     if (calculatedCasingTopNeighborNode != null)
                     {
                         Neighbors.Add(calculatedCasingTopNeighborNode);
@@ -383,7 +383,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
                 //Sub Node that will be used for Path creation/Re-Creation
                 if (!shouldSkip && CasingDirectionNeighborBottom)
                 {
-                    FlowPathNode calculatedCasingBottomNeighborNode = FlowPathBuilder.GetCasingDirectionBottomNeighbor(this, casingNodes, tubingNodes, visitedNodes, wellStringTopBottomHelper);
+                    FlowPathNode calculatedCasingBottomNeighborNode = FlowPathBuilder.GetNextNode(this, casingNodes, tubingNodes, visitedNodes, wellStringTopBottomHelper);
                     if (calculatedCasingBottomNeighborNode != null)
                     {
                         Neighbors.Add(calculatedCasingBottomNeighborNode);
@@ -395,7 +395,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
                 // Given that the tubing is defined on casing depth, we can only check the good direction from tubing node
                 if (TubingDirectionNeighborBottom)
                 {
-                    FlowPathNode calculatedNeighborBottomOnOtherDirectionNode = FlowPathBuilder.GetTubingDirectionBottomNeighbor(this, casingNodes, tubingNodes, visitedNodes);
+                    FlowPathNode calculatedNeighborBottomOnOtherDirectionNode = FlowPathBuilder.GetMatchingNodeOnOtherString(this, casingNodes, tubingNodes, visitedNodes);
                     // Neighbor calc does not always produce one:
                     if (calculatedNeighborBottomOnOtherDirectionNode != null)
                     {

@@ -9,6 +9,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration.C
   public abstract class CompletionCalibrationParameter<T>
     : NamedItemCalibrationParameter<Perforation>, IWellCalibrationAssignValueFromResult where T : CompletionModel
   {
+    // The keys of the calibration parameters of each IPR model: the property keys that
+    // CompletionCalibrationParameters hands to these parameters' constructors.
+    public const string CalibrateIPRAVogel = PropertyNames.AOFP;
+    public const string CalibrateIPRCCoefficient = VogelCompletionModel.PROP_V_Coefficient;
+    public const string CalibrateIPRAofonequation = PropertyNames.AOFP;
+    public const string CalibrateIPRNoneequation = FetkovitchCompletionModel.PROP_n_Exponent;
+    public const string CalibrateIPRAcoefficient = ForchheimerCompletionModel.PROP_Forchheimer_Coefficient_F;
+    public const string CalibrateIPRCoefficient = ForchheimerCompletionModel.PROP_Forchheimer_Coefficient_f;
+    public const string CalibrateIPRCoupledThickness = HydraulicFractureCompletionModel.PROP_Reservoir_Thickness;
+    public const string CalibrateIPRPermeability = HydraulicFractureCompletionModel.PROP_Reservoir_Permeability;
+    public const string CalibrateIPRFracLength = HydraulicFractureCompletionModel.PROP_Fracture_Half_Length;
+    public const string CalibrateIPRFracWidth = HydraulicFractureCompletionModel.PROP_Fracture_Width;
+    public const string TrilinearCoupledThickness = TrilinearIPRCompletionModel.PROP_Reservoir_Thickness;
+    public const string TrilinearInnerResPerm = TrilinearIPRCompletionModel.PROP_Inner_Reservoir_Permeability;
+    public const string TrilinearOuterResPerm = TrilinearIPRCompletionModel.PROP_Outer_Reservoir_Permeability;
+    public const string TrilinearFracLength = TrilinearIPRCompletionModel.PROP_Fracture_Half_Length;
+    public const string TrilinearFracWidth = TrilinearIPRCompletionModel.PROP_Fracture_Width;
 
     #region Instance Methods
 

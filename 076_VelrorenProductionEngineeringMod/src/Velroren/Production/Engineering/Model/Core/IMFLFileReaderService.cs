@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.Core
     /// </summary>
     public interface IMFLFileReaderService : IDisposable
     {
-        CompositionalFluid PVTServicesWrapperFluid { get; }
+        PVTServicesWrapper.CompositionalFluid PVTServicesWrapperFluid { get; }
         ErrorReport ErrorReport { get; }
     }
 }

@@ -16,10 +16,13 @@ namespace Velroren.Production.Engineering.Model.Core
     {
         private readonly MFLFluid mflFluid;
         private ISubscription subscription;
-        private CompositionalFluid currentCompositionalFluid;
+        private PVTServicesWrapper.CompositionalFluid currentCompositionalFluid;
         private ErrorReport currentErrorReport;
         private INuTransaction myTransaction;
         private readonly object myInstanceLock = new Object();
+
+        // Nothing is read once the MFL fluid is gone (deleted, or its workspace closed).
+        private bool IsInvalidCalc => mflFluid == null || !mflFluid.IsGood;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="MFLFileReaderService" /> class.
@@ -31,14 +34,14 @@ namespace Velroren.Production.Engineering.Model.Core
 
             // Listen for properties changes on the MFLFluidflsh's MFL File ref and 
             // if so tell the service to react to those changes.
-            this.subscription = new DomainObjectChangingSubscription(mflFluid, FileProperties_DomainObjectChanging, subscribeToChildren:true);
+            this.subscription = new DomainObjectChangingSubscription(mflFluid, FileProperties_DomainObjectChanging);
 
         }
 
         /// <summary>
         /// Gets the compositional fluid read from the MFL file.
         /// </summary>
-        public CompositionalFluid PVTServicesWrapperFluid
+        public PVTServicesWrapper.CompositionalFluid PVTServicesWrapperFluid
         {
             get
             {
