@@ -166,7 +166,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.ImplBase
 
         public bool FindResultItem(DurableId key, out IImplDataItem value)
         {
-            return _resultItemCollection.TryGet(key, out value);
+            value = _resultItemCollection.FirstOrDefault(item => Equals(item.DurableId, key));
+            return value != null;
         }
 
         #region IImplResult Members

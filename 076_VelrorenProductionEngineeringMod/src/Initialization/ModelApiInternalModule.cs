@@ -28,7 +28,7 @@ public class ModelApiInternalModule
             new DomainObjectHostingModule(),
             new Module(),
             new SeabedImplModule(),
-            new SeabedSimulationResultReadingModule()
+            new StandardDomainModule()
         };
 
         foreach (var legacyModule in legacyModules)

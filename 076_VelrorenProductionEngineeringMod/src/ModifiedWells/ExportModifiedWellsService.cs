@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.ModifiedWells
             var exportedWellInfo = model.GetUnchangedWells().Select(well => new ExportWellInfo
                                                              {
                                                                  WellName = well,
-                                                                 Status = ChangeStatus.Unchanged
+                                                                 Status = ChangeStatus.Untouched
                                                              }).ToList();
 
             exportedWellInfo.AddRange(model.DeletedWells.Select(well => new ExportWellInfo
@@ -44,12 +44,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.ModifiedWells
             exportedWellInfo.AddRange(model.CreatedWells.Select(well => new ExportWellInfo
                                                                     {
                                                                         WellName = well,
-                                                                        Status = ChangeStatus.Created
+                                                                        Status = ChangeStatus.Added
                                                                     }));
             exportedWellInfo.AddRange(model.ModifiedWells.Select(well => new ExportWellInfo
                                                                      {
                                                                          WellName = well,
-                                                                         Status = ChangeStatus.Changed
+                                                                         Status = ChangeStatus.Updated
                                                                  }));
 
             return exportedWellInfo;

@@ -443,7 +443,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
 
             list.Sort(CompareByDisplayName);
 
-            if (model != null && model.FluidType != FluidType.Blackoil)
+            if (model != null && model.FluidType != FluidMode.fluidBlackOil)
             {
                 list.RemoveAll(x => SensitivityVariable.FilteredCompositionalFluidProperties.Contains(x.PropertyName));
             }
@@ -672,9 +672,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
             if (owner is NamedItem)
                 display = new List<SensitivityVariableDisplay>(((NamedItem)owner).ValidateDisplaySensitivities(parent, type, display, model, excludeFluidProperties, operation));
             else if (owner is CompletionModel)
-                display = new List<SensitivityVariableDisplay>(((CompletionModel)owner).ValidateDisplaySensitivities(display));
+                display = new List<SensitivityVariableDisplay>(CompletionExtension.ValidateDisplaySensitivities((CompletionModel)owner, display));
             else if (owner is PipeHeatTransfer)
-                display = new List<SensitivityVariableDisplay>(((PipeHeatTransfer)owner).ValidateDisplaySensitivities(display, parent, model));
+                display = new List<SensitivityVariableDisplay>(PipeHeatTransferExtension.ValidateDisplaySensitivities((PipeHeatTransfer)owner, display, parent, model));
 
             else if (owner is ESPCatalogData)
             {

@@ -110,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
           break;
       }
 
-      if (operation.Model.FluidType == FluidType.BlackOil)
+      if (operation.Model.FluidType == FluidMode.fluidBlackOil)
       {
         // assuming that for black oil can be only velocity string diagnostics
         propertyList.Add(nameof(GLDiagnosticsOperation.SurfaceGasTemperature));

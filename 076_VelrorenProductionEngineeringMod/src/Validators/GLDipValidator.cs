@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
       propertyList.AddRange(DipProps);
 
-      if (operation.Model.FluidType == FluidType.BlackOil)
+      if (operation.Model.FluidType == FluidMode.fluidBlackOil)
       {
         // assuming that for black oil can be only velocity string diagnostics
         propertyList.Add(((Expression<Func<object>>)(() => operation.GasSpecificGravity)).GetPropertyName());

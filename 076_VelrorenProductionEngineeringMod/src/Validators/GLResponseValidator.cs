@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             GLResponseValidator.ValidateDesignSpacingIfNecessary(operation, issues, rules, path);
             GLResponseValidator.ValidateGasRateValuesCountIfNecessary(operation, issues, rules, path);
             list.AddRange(GLResponseValidator.AllAssignments);
-            if (operation.Model.FluidType == FluidType.BlackOil)
+            if (operation.Model.FluidType == FluidMode.fluidBlackOil)
             {
                 list.Add(Expressions.GetPropertyName(() => operation.GasSpecificGravity));
             }

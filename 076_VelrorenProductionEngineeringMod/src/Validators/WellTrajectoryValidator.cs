@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         public static ValidationIssue ValidateMeasurements(WellTrajectory wt, string path, ModelItem rootItem)
         {
             ValidationIssue measurementsIssue = null;
-            if (wt.SurveyType != SurveyTypeEnum.noMeasurement)
+            if (wt.SurveyType != DeviationSurveyType.VerticalDeviation)
             {
                 if (wt.Measurements == null || wt.Measurements.Count > 200)
                 {

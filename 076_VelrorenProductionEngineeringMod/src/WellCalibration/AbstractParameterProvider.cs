@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
                     targetItems.AddRange(activePerforations);
                     break;
                 case EquipmentType.GL_FixedInjectionPort:
-                    if (wellHead.ValidArtificialLiftSetupForWellCalibration() && !wellHead.UseGasliftValve && wellHead.SinglePort != null && wellHead.SinglePort.GasLiftType == GasLiftType.FIXED)
+                    if (wellHead.ValidArtificialLiftSetupForWellCalibration() && !wellHead.UseGasliftValve && wellHead.SinglePort != null && wellHead.SinglePort.GasLiftType == GasLiftType.InjectionGasRate)
                     {
                         targetItems.Add(wellHead.SinglePort);
                     }

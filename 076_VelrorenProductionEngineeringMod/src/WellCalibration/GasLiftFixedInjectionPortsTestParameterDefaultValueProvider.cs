@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
 		{
 			get
 			{
-				if (NamedItem.GasLiftType == GLType.FixedInjection && PropertyKeyConstant.Equals(nameof(CoreStrings.WellCalibrationParameter_FixedPorts_InjectionRate)))
+				if (NamedItem.GasLiftType == GasLiftType.InjectionGasRate && PropertyKeyConstant.Equals(nameof(CoreStrings.WellCalibrationParameter_FixedPorts_InjectionRate)))
 				{
 					return this.NamedItem.GasRate;
 				}
