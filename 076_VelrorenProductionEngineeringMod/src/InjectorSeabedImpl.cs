@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			Value0 = System.DBNull.Value;
 			if ((curEntity1 != null))
 			{
-				Value0 = ((Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.IDictionaryObject)(curEntity1)).GetInt("ID");
+				Value0 = ((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.IDictionaryObjectEx)(curEntity1)).GetInt("ID");
 			}
 			if ((System.DBNull.Value != Value0))
 			{
@@ -449,7 +449,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deleteCandidates)
 		{
 			DomainObjectCollection<AbstractDOGObject> objectsToDelete = deleteCandidates;
-			if ((!(((InjectorSeabedImplAccessor)(base.GetImplAccessor<IImplInjector>(base.DataSource))).p443_7d0gj1d5(this))))
+			if ((!(((InjectorSeabedImplAccessor)(base.GetImplAccessor<IImplInjector>(base.DataSource))).ImplRemovingInternal(this))))
 			{
 				return false;
 			}

@@ -667,7 +667,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         internal override Boolean CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((PCPSeabedImplAccessor)(object)GetImplAccessor<IImplPCP>(DataSource)).CanDeleteImpl(this))
+            if (!((PCPSeabedImplAccessor)(object)GetImplAccessor<IImplPCP>(DataSource)).CanDelete(this))
             {
                 return false;
             }
@@ -678,9 +678,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             IDictionaryObjectEx cachedData = (IDictionaryObjectEx)o;
             
-            RecordState stateValue = cachedData.State;
+            DataObjectStates stateValue = cachedData.State;
             
-            if ((stateValue & RecordState.Deleted) == RecordState.Deleted)
+            if ((stateValue & DataObjectStates.Deleted) == DataObjectStates.Deleted)
             {
                 UncacheReferences(true);
             }
