@@ -620,7 +620,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             double minFreq = espOpState.MinFrequencyPerWell;
             double maxFreq = espOpState.MaxFrequencyPerWell;
             string Caption = CoreResourceStrings.OptimizerInitialESP_Frequency;
-            string Unit = Units.Hz;
+            string Unit = Units.Measurements.Frequency;
             string minMessage = CoreResourceStrings.ValidationOptimizerMinEspFreq;
             string maxMessage = CoreResourceStrings.ValidationOptimizerMaxEspFreq;
             string message = string.Format(CoreResourceStrings.ValidationOptimizerInitValueWithinRange, Caption, minMessage, maxMessage);
@@ -633,7 +633,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             double minInjectionRate = espOpState.MinGasliftPerWell;
             double maxInjectionRate = espOpState.MaxGasliftPerWell;
             string caption = CoreResourceStrings.OptimizerInitialInjectionGas;
-            string UnitGasRate = Units.MassFlowRate;
+            string UnitGasRate = Units.Measurements.MassFlowrate;
             string _message1 = CoreResourceStrings.ValidationOptimizerMinGasLift;
             string _message2 = CoreResourceStrings.ValidationOptimizerMaxGaslift;
             string GasLiftMessage = string.Format(CoreResourceStrings.ValidationOptimizerInitValueWithinRange, caption, _message1, _message2);
@@ -646,7 +646,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             double minSpeed = espOpState.MinSpeedPerWell;
             double maxSpeed = espOpState.MaxSpeedPerWell;
             string _caption = CoreResourceStrings.OptimizerInitialPCP_Speed;
-            string Unitspeed = Units.Hz;
+            string Unitspeed = Units.Measurements.Frequency;
             string _minMessage = CoreResourceStrings.ValidationOptimizerMinPcpSpeed;
             string _maxMessage = CoreResourceStrings.ValidationOptimizerMaxPcpSpeed;
             string _message = string.Format(CoreResourceStrings.ValidationOptimizerInitValueWithinRange, _caption, _minMessage, _maxMessage);
@@ -659,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             double minBeanSize = espOpState.MinBeanSizePerWell;
             double maxBeanSize = espOpState.MaxBeanSizePerWell;
             string _beanCaption = CoreResourceStrings.OptimizerInitialChokeSize;
-            string UnitBeanSize = Units.Length;
+            string UnitBeanSize = Units.Measurements.Length;
             string _beanMinMessage = CoreResourceStrings.ValidationOptimizerMinChokeSize;
             string _beanMaxMessage = CoreResourceStrings.ValidationOptimizerMaxChokeSize;
             string _beanMessage = string.Format(CoreResourceStrings.ValidationOptimizerInitValueWithinRange, _beanCaption, _beanMinMessage, _beanMaxMessage);

@@ -119,13 +119,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                                 pathBuilder.Append(CoreResourceStrings.Validation_Compressor_PerformanceCurve);
                                 pathBuilder.Append(CoreResourceStrings.Validation_PathSeparator);
                                 var curvePath = pathBuilder.ToString();
-                                if (curveData.HasValidationRule(nameof(BaseCompressorCurveData.Name), rules, out ValidationRule displayNameRule))
+                                if (curveData.HasValidationRule("Name", rules, out ValidationRule displayNameRule))
                                 {
-                                    var displayNamePath = curvePath + (string.IsNullOrEmpty(displayNameRule.DisplayPropertyName) ? nameof(BaseCompressorCurveData.Name) : displayNameRule.DisplayPropertyName);
-                                    var displayNameIssue = curveData.ValidatePropertyWithRule(nameof(BaseCompressorCurveData.Name), displayNameRule, displayNamePath, rootItem);
+                                    var displayNamePath = curvePath + (string.IsNullOrEmpty(displayNameRule.DisplayPropertyName) ? "Name" : displayNameRule.DisplayPropertyName);
+                                    var displayNameIssue = curveData.ValidatePropertyWithRule("Name", displayNameRule, displayNamePath, rootItem);
                                     if (displayNameIssue != null)
                                     {
-                                        var validationIssuekey = new ValidationIssueKey(rootItem, curveData, nameof(BaseCompressorCurveData.Name));
+                                        var validationIssuekey = new ValidationIssueKey(rootItem, curveData, "Name");
                                         issues.TryAdd(validationIssuekey, displayNameIssue);
                                     }
                                 }

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         public static string ValidateCustomValue(IValidationService validationService, SingleBranchOperation operation,
             string propertyName)
         {
-            double customValue = propertyName.Equals(nameof(IModifiableCalculatedVariable.MinValue)) ? operation.CalcVariable.MinValue : operation.CalcVariable.MaxValue;
+            double customValue = propertyName.Equals("MinValue") ? operation.CalcVariable.MinValue : operation.CalcVariable.MaxValue;
             if (double.IsNaN(customValue))
             {
                 return CoreResourceStrings.Validation_MustBeSpecified;

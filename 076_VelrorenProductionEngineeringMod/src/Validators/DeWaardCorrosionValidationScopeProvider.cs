@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             // These are legacy validation items queued by a subset of validators that already relied upon external scoping
             var scopedValidatorItem = ValidationItem.CreateLegacyScopingValidationItem(deWaardCorrosionModel, modelParentItem, pathToTarget ?? DeWaardTpaGroupValidatorHelper.ValidationPath);
 
-            if (model.CorrosionModel == CorrosionModelTypes.DeWaard && deWaardCorrosionModel.IsValidationContextItem())
+            if (model.CorrosionModel == CorrosionModel.deWaard1995 && deWaardCorrosionModel.IsValidationContextItem())
                 return new[] { scopedValidatorItem };
                 
             itemsOutOfScope.Add(scopedValidatorItem);

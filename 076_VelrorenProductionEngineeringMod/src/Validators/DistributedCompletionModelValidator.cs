@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.LocationXPos));
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.LocationYPos));
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.RatioType) + (compModel.RatioType == CompletionRatioType.Absolute ? "Abs" : "Dim"));
-                    if ((compModel.FluidLink as Perforation).FluidEntryType == PerforationFluidEntryType.Point)
+                    if ((compModel.FluidLink as Perforation).FluidEntryType == FluidEntryType.SinglePoint)
                     {
                         propsToExcludeFromValidation.Add("NumberOfFluidEntryPoints");
                         propsToExcludeFromValidation.Add(((compModel.FluidLink.CompModel) as DistributedCompletionModel).IsGasCompletion ? "GasRelativeSkinPoint" : "OilRelativeSkinPoint");
@@ -96,12 +96,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.ReservoirXDim));
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.ReservoirYDim));
                     propsToExcludeFromValidation.Add(nameof(DistributedCompletionModel.RatioType) + (compModel.RatioType == CompletionRatioType.Absolute ? "Abs" : "Dim"));
-                    if ((compModel.FluidLink as Perforation).FluidEntryType == PerforationFluidEntryType.Point)
+                    if ((compModel.FluidLink as Perforation).FluidEntryType == FluidEntryType.SinglePoint)
                     {
                         propsToExcludeFromValidation.Add("NumberOfFluidEntryPoints");
                     }
     
-                    if ((compModel.FluidLink as Perforation).FluidEntryType == PerforationFluidEntryType.Point)
+                    if ((compModel.FluidLink as Perforation).FluidEntryType == FluidEntryType.SinglePoint)
                     {
                         propsToExcludeFromValidation.Add(((compModel.FluidLink.CompModel) as DistributedCompletionModel).IsGasCompletion ? "GasRelativeSkinPoint" : "OilRelativeSkinPoint");
                         propsToExcludeFromValidation.Add("RelativeSkinPointFlow");
@@ -118,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                         var newKey = new ValidationIssueKey(newIssue.RootItem, newIssue.PropertyOwner, newIssue.Property);
                         issues.TryAdd(newKey, newIssue);
                     }
-                    if ((compModel.FluidLink as Perforation).FluidEntryType == PerforationFluidEntryType.Point)
+                    if ((compModel.FluidLink as Perforation).FluidEntryType == FluidEntryType.SinglePoint)
                     {
                         if (compModel.LocationYPos + compModel.WellLength > compModel.ReservoirYDim || compModel.LocationYPos < 0)
                         {

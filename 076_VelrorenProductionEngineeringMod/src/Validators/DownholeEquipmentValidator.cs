@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 specialRule.Required = true;
                 specialRule.UnitMeasurement = "Length";
                 specialRule.LessThanOrEqualTo = pLessThanOrEqualTo;
-                var rulePath = GetPath(path, specialRule.DisplayPropertyName);
+                var rulePath = ValidationPathHelper.GetPath(path, specialRule.DisplayPropertyName);
                 return location.ValidatePropertyWithRule(propertyName, specialRule, rulePath, rootItem);
             }
 
@@ -325,7 +325,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
         private static ValidationIssue CreateIssueWithCustomMessage(ModelItem rootItem, IValidation modelItem, string path, string customMessage)
         {
-            var issue = new ValidationIssue(GetPath(path, CoreResourceStrings.Validation_DownholeLocation_TopMD), rootItem, "TopMD", modelItem, null, ValidationMessageType.Others, customMessage);
+            var issue = new ValidationIssue(ValidationPathHelper.GetPath(path, CoreResourceStrings.Validation_DownholeLocation_TopMD), rootItem, "TopMD", modelItem, null, ValidationMessageType.Others, customMessage);
             return issue;
         }
 
@@ -506,7 +506,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             rule.Required = true;
             rule.NumberOfSignificantDigits = 8;
             rule.UnitMeasurement = "Length";
-            var path2 = GetPath(path, rule.DisplayPropertyName);
+            var path2 = ValidationPathHelper.GetPath(path, rule.DisplayPropertyName);
             issueTvd = downholeLocation.ValidatePropertyWithRule(propertyName, rule, path2, rootItem);
             if (issueTvd != null)
             {

@@ -21,7 +21,7 @@ public static class EmulsionDataValidator
             return;
         }
 
-        var emulsionWatercutPath = GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_Watercut);
+        var emulsionWatercutPath = ValidationPathHelper.GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_Watercut);
         emulsionPoints.First().HasValidationRule(nameof(EmulsionPoint.Watercut), rules, out var emulsionWatercutRule);
         var updatedEmulsionWatercutRule = new ValidationRule(emulsionWatercutRule);
 
@@ -33,7 +33,7 @@ public static class EmulsionDataValidator
         ValidationExtensions.ValidateColumn((fluid as Fluid), issues, rules, emulsionPoints, nameof(EmulsionPoint.Watercut),
             emulsionWatercutPath, updatedEmulsionWatercutRule);
 
-        var emulsionWatercutRatioPath = GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_ViscosityRatio);
+        var emulsionWatercutRatioPath = ValidationPathHelper.GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_ViscosityRatio);
         ValidationExtensions.ValidateColumn((fluid as Fluid), issues, rules, emulsionPoints, nameof(EmulsionPoint.ViscosityRatio), emulsionWatercutRatioPath);
     }
 

@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 }
                 else if (equipment is WellHead)  // TFS#7781 Standalone wells to be flagged with a warning in Network Manager
                 {
-                    if (vi.RootObject is Velroren.Production.Engineering.Model.Infrastructure.Department.NetworkSimOperation)
+                    if (vi.RootObject is NetworkSimOperation)
                     {
                         WellHead wellhead = (WellHead)equipment;
                         if (wellhead.IsActive && wellhead.ConnectionsFrom.Count + wellhead.ConnectionsTo.Count < 1)

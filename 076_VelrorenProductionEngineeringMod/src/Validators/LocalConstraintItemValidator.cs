@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             if (DataHelper.IsNotNaN(constraint.MinGasliftRate) && DataHelper.IsNotNaN(woo.GlobalInjectionRate) &&
                 woo.GasliftRate && constraint.MinGasliftRate >= woo.GlobalInjectionRate)
             {
-                string opt = woo.InjectionType == OptimizerType.Fixed ? CoreResourceStrings.Spinner_ConGasliftRate : CoreResourceStrings.Spinner_ConGasInjRatePoW;
+                string opt = woo.InjectionType == OptimizerInjectionGasrateTypes.FixedInjectionGasrate ? CoreResourceStrings.Spinner_ConGasliftRate : CoreResourceStrings.Spinner_ConGasInjRatePoW;
                 string src = CoreResourceStrings.Validation_MinShouldLessThanMax + opt;
                 string trg = path + CoreResourceStrings.Validation_PathSeparator + LocalConstraintItem.MIN_GAS_LIFT_RATE;
                 var issue = new ValidationIssue(trg, rootItem, LocalConstraintItem.MIN_GAS_LIFT_RATE, constraint, null, ValidationMessageType.Others, src);
@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (DataHelper.IsNotNaN(constraint.MinPower) && DataHelper.IsNotNaN(woo.GlobalPower) && woo.GlobalPower <= constraint.MinPower)
             {
-                string powColName = woo.PowerType == OptimizerType.Fixed ? CoreResourceStrings.Spinner_FixedPower : CoreResourceStrings.Spinner_MinPower;
+                string powColName = woo.PowerType == OptimizerPowerTypes.FixedPower ? CoreResourceStrings.Spinner_FixedPower : CoreResourceStrings.Spinner_MinPower;
                 MinLowerThanGlobalMaxPowerException(constraint, issues, path, rootItem, powColName);
             }
 

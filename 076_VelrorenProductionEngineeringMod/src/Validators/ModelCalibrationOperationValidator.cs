@@ -59,9 +59,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             string path)
         {
             if (modelCalibrationOperation.Producer == null)
-                ValidationExtensions.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NoProducer, (IValidation)modelCalibrationOperation, (Tuple<double, double>)null, ValidationMessageType.Others, CoreResourceStrings.Validation_Operation_NoProducer), issues);
+                ValidationExtensions.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NoProducer, (IValidation)modelCalibrationOperation, null, ValidationMessageType.Others, CoreResourceStrings.Validation_Operation_NoProducer), issues);
             else if (!modelCalibrationOperation.Producer.IsActive)
-                ValidationExtensions.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, (IValidation)modelCalibrationOperation.Producer, (Tuple<double, double>)null, ValidationMessageType.Others, CoreResourceStrings.Validation_Operation_ProducerInactive), issues);
+                ValidationExtensions.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, (IValidation)modelCalibrationOperation.Producer, null, ValidationMessageType.Others, CoreResourceStrings.Validation_Operation_ProducerInactive), issues);
         }
 
         private static void ValidateTarget(
@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             if (modelCalibrationOperation.HasWell() || modelCalibrationOperation.HasFlowline())
                 return;
-            ValidationExtensions.AddNewIssue(new ValidationIssue(GroupValidator<ModelCalibrationOperation>.GetPath(path, CoreResourceStrings.Validation_BranchEnd), rootItem, CoreResourceStrings.Validation_ModelCalibrationFlowPathInvalid, (IValidation)modelCalibrationOperation, (Tuple<double, double>)null, ValidationMessageType.Others, CoreResourceStrings.Validation_ModelCalibrationFlowPathInvalid), issues);
+            ValidationExtensions.AddNewIssue(new ValidationIssue(GroupValidator<ModelCalibrationOperation>.GetPath(path, CoreResourceStrings.Validation_BranchEnd), rootItem, CoreResourceStrings.Validation_ModelCalibrationFlowPathInvalid, (IValidation)modelCalibrationOperation, null, ValidationMessageType.Others, CoreResourceStrings.Validation_ModelCalibrationFlowPathInvalid), issues);
         }
 
         private static void ValidateOperationPropertiesRules(
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             if (Enumerable.Any(modelCalibrationOperation.VerticalFlowCorrelations) || Enumerable.Any(modelCalibrationOperation.HorizontalFlowCorrelations))
                 return;
-            ValidationExtensions.AddNewIssue(new ValidationIssue(GroupValidator<ModelCalibrationOperation>.GetPath(path, CoreResourceStrings.Header_FlowCorrelations), rootItem, CoreResourceStrings.Header_FlowCorrelations, (IValidation)modelCalibrationOperation, (Tuple<double, double>)null, ValidationMessageType.Others, CoreResourceStrings.Validation_AtLeastOneFlowCorrelation), issues);
+            ValidationExtensions.AddNewIssue(new ValidationIssue(GroupValidator<ModelCalibrationOperation>.GetPath(path, CoreResourceStrings.Header_FlowCorrelations), rootItem, CoreResourceStrings.Header_FlowCorrelations, (IValidation)modelCalibrationOperation, null, ValidationMessageType.Others, CoreResourceStrings.Validation_AtLeastOneFlowCorrelation), issues);
         }
 
         private static IEnumerable<ValidationIssue> GetUnlicensedEntryPointIssues(

@@ -135,24 +135,24 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             List<string> propertyNamesOnLimits = new List<string>();
 
-            propertyNamesOnLimits.Add(nameof(Inflow.Limits.MinBHP));
+            propertyNamesOnLimits.Add("MinBHP");
 
             // Validate 'MaxFlowRate' given the selected MaxFlowRateType
             FlowRateType flowType = nodalAnalysisOperation.Limits.MaxFlowRateType;
             switch (flowType)
             {
                 case FlowRateType.GasFlowRate:
-                    propertyNamesOnLimits.Add(nameof(Inflow.Limits.MaxGasFlowRate));
+                    propertyNamesOnLimits.Add("MaxGasFlowRate");
                     break;
                 case FlowRateType.LiquidFlowRate:
-                    propertyNamesOnLimits.Add(nameof(Inflow.Limits.MaxLiquidFlowRate));
+                    propertyNamesOnLimits.Add("MaxLiquidFlowRate");
                     break;
                 case FlowRateType.MassFlowRate:
-                    propertyNamesOnLimits.Add(nameof(Inflow.Limits.MaxMassFlowRate));
+                    propertyNamesOnLimits.Add("MaxMassFlowRate");
                     break;
             }
 
-            propertyNamesOnLimits.Add(nameof(Inflow.Limits.MinTHP));
+            propertyNamesOnLimits.Add("MinTHP");
             propertyNamesOnLimits.Add("MaxTemperature");
 
             foreach (string propertyName in propertyNamesOnLimits)
@@ -210,8 +210,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             bool isInActiveBC = allBoundaryConditions.Any(x => x.BoundaryNode is not Zone && x.IsActive);
             if (!isInActiveBC)
             {
-                var issue = new ValidationIssue(propertyPath, operation, nameof(Inflow.BoundaryConditions), operation, null, ValidationMessageType.Others, CoreResourceStrings.Validation_BC_AtLeastOneActive);
-                var key = new ValidationIssueKey(operation, operation, nameof(Inflow.BoundaryConditions));
+                var issue = new ValidationIssue(propertyPath, operation, "BoundaryConditions", operation, null, ValidationMessageType.Others, CoreResourceStrings.Validation_BC_AtLeastOneActive);
+                var key = new ValidationIssueKey(operation, operation, "BoundaryConditions");
                 issues.TryAdd(key, issue);
                 return;
             }

@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             ValidationIssue validationIssue = null;
             if (!double.IsNaN(pcp.Diameter))
             {
-                var tubing = pcp.WellString.GetCasingAtDepth(pcp.Location.TopMeasuredDepth);
+                var tubing = pcp.WellString.GetCasingAtDepth(((DownholeLocation)pcp.Location).TopMeasuredDepth);
                 if (tubing != null && pcp.Diameter > tubing.InnerDiameter)
                 {
                     var target = string.Format(CoreResourceStrings.Validation_Fluid_IPR_Case11, path, CoreResourceStrings.Validation_PCP_Diameter);
@@ -159,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
                 if (validationIssue == null)
                 {
-                    var tubing = pcp.WellString.GetTubingAtDepth(pcp.Location.TopMeasuredDepth);
+                    var tubing = pcp.WellString.GetTubingAtDepth(((DownholeLocation)pcp.Location).TopMeasuredDepth);
                     if (tubing != null && pcp.RodDiameter > tubing.InnerDiameter)
                     {
                         validationIssue = new ValidationIssue(target, rootItem,

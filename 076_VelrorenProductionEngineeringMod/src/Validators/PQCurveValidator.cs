@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Velroren.Production.Engineering.Model.Infrastructure;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {

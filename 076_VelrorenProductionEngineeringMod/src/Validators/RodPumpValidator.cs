@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             properties.Add(NameOf.PropertyGet(() => rodPump.PumpEfficiency));
             properties.Add(NameOf.PropertyGet(() => rodPump.RodDiameter));
 
-            if (rodPump.BasisType == RodPumpPerformanceDataBasisType.CatalogData)
+            if (rodPump.BasisType == RodPumpPerformanceDataBasisType.NominalRate)
             {
                 properties.Add(NameOf.PropertyGet(() => rodPump.NominalFlowRate));
             }
@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         public static ValidationIssue ValidateRodDiameter(RodPump rodPump, string path, ModelItem rootItem)
         {
             ValidationIssue issue = null;
-            TubingSection tubingSection = rodPump.WellString.GetTubingAtDepth(rodPump.Location.TopMeasuredDepth, false, false);
+            TubingSection tubingSection = rodPump.WellString.GetTubingAtDepth(((DownholeLocation)rodPump.Location).TopMeasuredDepth, false, false);
             if (tubingSection != null && rodPump.RodDiameter > tubingSection.InnerDiameter)
             {
                 string actualPath = GetPath(path, CoreResourceStrings.Validation_RodPump_RodDiameter);

@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 				var validationIssue = new ValidationIssue(
 					validationPath,
 					rootItem,
-					CurrentProperty.BrokenBy<SinglePointCalibration>(p => p.TestDataPoints),
+					CurrentProperty.Name<SinglePointCalibration>(p => p.TestDataPoints),
 					singlePointCalibration,
 					null,
 					ValidationMessageType.Others,
@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 				var validationIssue = new ValidationIssue(
 					validationPath,
 					rootItem,
-					CurrentProperty.BrokenBy<SinglePointCalibration>(p => p.TestDataPoints),
+					CurrentProperty.Name<SinglePointCalibration>(p => p.TestDataPoints),
 					singlePointCalibration,
 					null,
 					ValidationMessageType.Others,

@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 			ValidateProducer(systemAnalysisOperation, issues, rootItem, operationPath);
 			OperationTpaValidator.ValidateTpaAndFlowCorrelation(systemAnalysisOperation, issues);
 
-			int minNumberOfSensitivityVariables = systemAnalysisOperation.SensitivityMethod == SensitivityType.CrossVariablesSensitivity ? 4 : 10;
+			int minNumberOfSensitivityVariables = systemAnalysisOperation.SensitivityMethod == SystemSensitivityMethod.Permuted ? 4 : 10;
 			string calculatedVarPath = GetPath(operationPath, CoreResourceStrings.Validation_PT_CalculatedVariable);
 
 			// Calculated variable
@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
 		private static void AddDefaultCalculatedVariableRule(SystemAnalysisOperation defaultCalcVariable, List<string> propertyList)
 		{
-			if (defaultCalcVariable.CalculationVariableType != CalcVariableType.calcSystem)
+			if (defaultCalcVariable.CalculationVariableType != CalcVariableType.calcCustom)
 			{
 				propertyList.Add(CoreResourceStrings.Validation_PT_CalculatedVar_Delp);
 			}

@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 			foreach (var wellString in operation.WellHead.DefaultBorehole.WellStrings)
 			{
 				var wellStringOutlet = wellString.StreamOutlet;
-				var path = WellHeadGroupValidationScopeProvider.DefaultWellHeadName(operation.WellHead) + CoreResourceStrings.Validation_PathSeparator + CoreResourceStrings.Validation_Well_SurfaceEquipment_WellstreamOutlet;
+				var path = WellHeadGroupValidationScopeProvider.GetPathToTarget(operation.WellHead) + CoreResourceStrings.Validation_PathSeparator + CoreResourceStrings.Validation_Well_SurfaceEquipment_WellstreamOutlet;
 				var validationItem = new ValidationItem(wellStringOutlet, rootObject, path);
 
 				if (operation.WellHead.IsWellStringInFlowPath(wellString))

@@ -251,7 +251,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     {
         internal static string BuildValidationPath(CompletionModel completionModel)
         {
-            string wellHeadPath = WellHeadGroupValidationScopeProvider.pe1h8e3_vn8h3b2im(completionModel.FluidLink.WellString.Borehole.WellHead);
+            string wellHeadPath = WellHeadGroupValidationScopeProvider.GetPathToTarget(completionModel.FluidLink.WellString.Borehole.WellHead);
             var builder = new System.Text.StringBuilder();
             builder.Append(wellHeadPath);
             builder.Append(CoreResourceStrings.Validation_PathSeparator);
@@ -393,7 +393,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             return GetPath(new List<string>
             {
-                WellHeadGroupValidationScopeProvider.pe1h8e3_vn8h3b2im(completionModel.FluidLink.WellString.Borehole.WellHead),
+                WellHeadGroupValidationScopeProvider.GetPathToTarget(completionModel.FluidLink.WellString.Borehole.WellHead),
                 CoreResourceStrings.Validation_Completions,
                 completionModel.FluidLink.Name
             });

@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Test.GasliftTests
             var numValveResults = valveIds.ToList().Count;
             Success = true;
             NumValves = numValveResults;
-            DIPResults = new hsxkiyydz7ovfi(numProfileResults);
+            DIPResults = new FakeDipResults(numProfileResults);
             UnloadingValves = new List<UnloadingValve>();
             AddUnloadingValves(valveIds.ToList());
 
