@@ -89,6 +89,6 @@ public static class ModelApiInitializer
     /// </summary>
     public static void AddNonFieldUnitSystemName(string nonFieldUnitSystemName)
     {
-        Seabed_SimulationOperation_Writers.WriteBaseSimulationOperationToDataFileWriter.NonFieldUnitSystemNames.Add(nonFieldUnitSystemName);
+        Seabed_SimulationOperation_Writers.BaseWriter.MetricAndSiUnitSystemNames.Add(nonFieldUnitSystemName);
     }
 }

@@ -178,7 +178,7 @@ public class BoreholeHeatTransferValidator
         if (borehole.Trajectory.SurveyType != DeviationSurveyType.ThreeDimensional)
             trajectoryMeasurements = WellTrajectory.GetSortedTrajectoryMeasurements(borehole.Trajectory);
 
-        var calculateValueTVD = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellTrajectory.GetTVDFromMD(depthMD, borehole.Trajectory.SurveyType, trajectoryMeasurements);
+        var calculateValueTVD = Simulation.Operation.FieldManagerUtilPlotTrajectory.GetTVDFromMD(depthMD, borehole.Trajectory.SurveyType, trajectoryMeasurements);
 
         return calculateValueTVD;
     }

@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             switch (boundaryNodeType)
             {
-                case nameof(SystemPerformanceWellHead):
+                case "SystemPerformanceWellHead":
                     ValidateForRedundantSystemPerfWellhead(boundaryPair, issues, rules, propertyName, rootItem, checkForDefaultPhaseRatio, performanceOp);
                     break;
 
@@ -107,11 +107,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     ValidateForPerforation(boundaryPair, issues, rules, propertyName, rootItem, checkForDefaultPhaseRatio, performanceOp);
                     break;
 
-                case nameof(NodalAnalysisWellHead):
+                case "NodalAnalysisWellHead":
                     ValidateForRedundantSystemPerfWellhead(boundaryPair, issues, rules, propertyName, rootItem, checkForDefaultPhaseRatio, false);
                     break;
 
-                case nameof(FluidTank):
+                case "FluidTank":
                     ValidateForFluidTank(boundaryPair, issues, rules, propertyName, rootItem);
                     break;
 

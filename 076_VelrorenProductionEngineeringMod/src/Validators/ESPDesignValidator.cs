@@ -289,7 +289,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                             issues.TryAdd(boundaryIssue.GetKey(this), boundaryIssue);
                         }
 
-                        if (boundaryPair.UseWaterRatio != WaterCutType.WaterCut)
+                        if (boundaryPair.UseWaterRatio != GasWaterRatioType.WaterCut)
                         {
                             var boundaryIssue = new ValidationIssue(fieldValidationPath, operation, ResourceStrings.Validation_BoundaryCondition, operation, null, ValidationMessageType.Others, string.Format(CoreResourceStrings.Validation_UnSupportedGasWaterRatioType, boundaryPair.UseWaterRatio, boundaryPair.Name));
                             issues.TryAdd(boundaryIssue.GetKey(this), boundaryIssue);

@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 ValidateProperty(esp, issues, path, rootItem, espBaseFrequencyRequiredRule, espBaseFrequencyProperty);
             }
 
-            var casingAtDepth = esp.WellString.GetCasingAtDepth(esp.Location.TopMeasuredDepth);
+            var casingAtDepth = esp.WellString.GetCasingAtDepth(((DownholeLocation)esp.Location).TopMeasuredDepth);
             if (casingAtDepth != null)
             {
                 if (esp.Diameter > casingAtDepth.InnerDiameter)

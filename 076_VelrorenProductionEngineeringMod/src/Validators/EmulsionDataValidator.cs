@@ -25,7 +25,7 @@ public static class EmulsionDataValidator
         emulsionPoints.First().HasValidationRule(nameof(EmulsionPoint.Watercut), rules, out var emulsionWatercutRule);
         var updatedEmulsionWatercutRule = new ValidationRule(emulsionWatercutRule);
 
-        if (!issues.Any(kvp => kvp.Value.Property.Equals(nameof(GasCutSlippage.UserWatercutCutOff))))
+        if (!issues.Any(kvp => kvp.Value.Property.Equals("UserWatercutCutOff")))
         {
             updatedEmulsionWatercutRule.LessThanOrEqualTo = fluid.UserWatercutCutOff;
         }

@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
       var propertyList = new List<string>
       {
-        nameof(TotalGasCap.Pressure),
+        "Pressure",
         nameof(GLDiagnosticsOperation.MinValveInjectionDP)
       };
 

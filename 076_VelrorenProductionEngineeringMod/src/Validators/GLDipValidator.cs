@@ -201,6 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
           theRuleUniqueName,
           operation,
           theRule,
+          ValidationMessageType.Others,
           message: CoreResourceStrings.ValveOrPortWithValidTopDepthRequired);
 
       var key = new ValidationIssueKey(operation, operation, theRuleUniqueName);

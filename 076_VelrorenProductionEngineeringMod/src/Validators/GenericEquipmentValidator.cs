@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             //Validating based on temperature property property value
-            if (genericEquipment.TemperatureSpec == EquipmentTemperatureSpec.temperatureDifferential)
+            if (genericEquipment.TemperatureSpec == EquipmentTemperatureSpec.deltaTemperature)
             {
                 temperatureSpec = genericEquipment.TemperatureDifferential;
                 concatenedDictionaryForProperties.Add(typeof(EquipmentTemperatureSpec), new Tuple<string, bool>(CoreResourceStrings.PropertyName_TemperatureDifferential, true));

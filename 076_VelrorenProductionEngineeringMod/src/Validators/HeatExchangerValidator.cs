@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 propertyNames.Add("PressureDrop");
             }
 
-            if (heatExchanger.TemperatureSpec == EquipmentTemperatureSpec.temperature)
+            if (heatExchanger.TemperatureSpec == EquipmentTemperatureSpec.dischargeTemperature)
             {
                 propertyNames.Add("Temperature");
             }

@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var validationScopeCalibrationPoints = new List<ValidationItem>();
             var validationScopeCalibrationDataPoints = new List<ValidationItem>();
 
-            if (singlePointCalibration.CalibrationMode == CalibrationMode.CalibrationPoint)
+            if (singlePointCalibration.CalibrationMode == CalibrationMode.SinglePoint)
             {
                 foreach (var calibrationPointInValidationScope in calibrationPointsInValidationScope)
                 {
