@@ -19,6 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
         internal const string DoubleTubeLiquidWaterFluidRatioKey = "DoubleTubeLiquidWaterFluidRatioKey";
         internal const string DoubleTubeTubingLiquidGasFluidRatioKey = "DoubleTubeTubingLiquidGasFluidRatioKey";
         internal const string DoubleTubeTubingLiquidWaterFluidRatioKey = "DoubleTubeTubingLiquidWaterFluidRatioKey";
+        internal const string DistributedCompletionLength = "DistributedCompletionLength";
         internal const string DownholeGaugeParameterKey = "DownholeGaugeParameterKey";
         internal const string DownholeGaugePressureParameterKey = "DownholeGaugePressureParameterKey";
         internal const string DownholeGaugeTemperatureParameterKey = "DownholeGaugeTemperatureParameterKey";
@@ -32,12 +33,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
         internal const string InletTemperatureKey = "InletTemperatureKey";
         internal const string OutletPressureKey = "OutletPressureKey";
         internal const string OutletTemperatureKey = "OutletTemperatureKey";
+        internal const string PowerSpec = "PowerSpec";
         internal const string PcpDischargePressureKey = "PcpDischargePressureKey";
         internal const string PcpDischargeTemperatureKey = "PcpDischargeTemperatureKey";
         internal const string PcpIntakePressureKey = "PcpIntakePressureKey";
         internal const string PcpIntakeTemperatureKey = "PcpIntakeTemperatureKey";
         internal const string SlopeNParameterKey = "SlopeNParameterKey";
         internal const string UValueParameterKey = "UValueParameterKey";
+        internal const string VerticalPlume = "VerticalPlume";
         internal const string WaterGasRatioKey = "WaterGasRatioKey";
         internal const string WaterLiquidRatioKey = "WaterLiquidRatioKey";
         internal const string WellheadParameterKey = "WellheadParameterKey";

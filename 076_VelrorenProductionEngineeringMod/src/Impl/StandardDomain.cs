@@ -422,7 +422,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Impl
                                        }
 
                                        // Return an IDisposable just to signal scope closing
-                                       return new DisposeAction(((IImplResultService)this).CloseScope);
+                                       return (IDisposable)new DisposeAction(((IImplResultService)this).CloseScope);
                                    });
 
         }

@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         
         public static string OutletInnerTubingLabel {
             get {
-                return ResourceManager.GetString(Velroren.Production.Engineering.Model.StandardDomain.JetBrains.Annotations.dh17u8.mf5ztghr("͌Ͷͷͯͦͷ͊ͭͭͦͱ͗Ͷͪͭͤ͡\u034Fͦͯ͢͡", 771), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("͌Ͷͷͯͦͷ͊ͭͭͦͱ͗Ͷͪͭͤ͡\u034Fͦͯ͢͡", 771), t2u3g5nvnox_t0j);
             }
         }
         

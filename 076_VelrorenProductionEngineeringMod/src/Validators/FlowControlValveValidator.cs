@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (flowControlValve.IsGeneric)
             {
-                if (flowControlValve.GenericValveOption == GenericPerformanceType.None)
+                if (flowControlValve.GenericValveOption == GenericValveOptions.PortDiameter)
                 {
                     propertiesToValidate.Add("Cd");
                 }
