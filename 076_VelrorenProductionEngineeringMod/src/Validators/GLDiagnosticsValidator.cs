@@ -68,11 +68,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
       //// GAP J7: Flow paths with GL Diagnostics must have well producer specified
       if (operation.Producer == null)
       {
-        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NoProducer, operation: operation, message: CoreResourceStrings.Validation_Operation_NoProducer));
+        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NoProducer, operation, null, ValidationMessageType.Others, message: CoreResourceStrings.Validation_Operation_NoProducer));
       }
       else if (!operation.Producer.IsActive)
       {
-        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, operation: operation, message: CoreResourceStrings.Validation_Operation_ProducerInactive));
+        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_ProducerInactive, operation, null, ValidationMessageType.Others, message: CoreResourceStrings.Validation_Operation_ProducerInactive));
       }
 
       // generic property
@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
       var propertyList = new List<string>
       {
-        nameof(TotalGasCap.Pressure),
+        "Pressure",
         nameof(GLDiagnosticsOperation.MinValveInjectionDP)
       };
 
@@ -99,18 +99,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
       switch (diagnosticsType)
       {
         case GLDiagnosticType.FixedBoth:
-          propertyList.Add(nameof(WellHead.OutgoingGLRate));
+          propertyList.Add("OutgoingGLRate");
           propertyList.Add(nameof(GLDiagnosticsOperation.TargetInjectionRate));
           break;
         case GLDiagnosticType.FixedInjection:
           propertyList.Add(nameof(GLDiagnosticsOperation.TargetInjectionRate));
           break;
         case GLDiagnosticType.FixedPressure:
-          propertyList.Add(nameof(WellHead.OutgoingGLRate));
+          propertyList.Add("OutgoingGLRate");
           break;
       }
 
-      if (operation.Model.FluidType == FluidType.BlackOil)
+      if (operation.Model.FluidType == FluidMode.fluidBlackOil)
       {
         // assuming that for black oil can be only velocity string diagnostics
         propertyList.Add(nameof(GLDiagnosticsOperation.SurfaceGasTemperature));
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         }
       }
 
-      SingleBranchOperation.ValidateBC(operation, issues, rules, path, insurePressOutlet: true);
+      SingleBranchOperation.ValidateBC(operation, issues, rules, path, validatePressure: true);
 
       var operationPath = operation.GetValidationPath();
       GasliftOperationExtension.ValidateSensitivities(operationPath, issues, rules, operation);
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
       var injectors = producerWell.GasliftInjections.Count(g => !g.IsDummy);
       if (injectors < 1)
       {
-        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NumberOfValidValves, operation: operation, message: CoreResourceStrings.Validation_Operation_NumberOfValidValves));
+        issues.AddNewIssue(new ValidationIssue(path, rootItem, CoreResourceStrings.Validation_Operation_NumberOfValidValves, operation, null, ValidationMessageType.Others, message: CoreResourceStrings.Validation_Operation_NumberOfValidValves));
       }
     }
   }

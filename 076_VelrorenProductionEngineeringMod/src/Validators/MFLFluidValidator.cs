@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {
@@ -67,8 +68,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (mflFluid.LiquidViscosityCalc == EmulsionViscosityMethod.Richardson)
             {
-                propertyNames.Add(nameof(MFLFluid.Erosional));
-                propertyNames.Add(nameof(MFLFluid.DropSize));
+                propertyNames.Add("Erosional");
+                propertyNames.Add("DropSize");
             }
 
             var prefix = (path ?? CoreResourceStrings.Validation_AnonymousObject) + CoreResourceStrings.Validation_PathSeparator;

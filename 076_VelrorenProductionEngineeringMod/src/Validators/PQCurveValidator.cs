@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Velroren.Production.Engineering.Model.Infrastructure;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {
@@ -18,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					var pqCurve = item.TargetObject as PQCurve;
 
 					// RootObject is null if the root node is not applicable for validation (checked by callers)
-					Validate(pqCurve, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+					Validate(pqCurve, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
 				}
 			}
 

@@ -32,9 +32,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 return;
             var propertiesToValidate = new List<string>
             {
-                ModelItem.Property<Packer>(x => x.InsideArea)
+                "InsideArea"
             };
-            packer.ValidatePropertyList(issues, rules, path, rootItem, propertiesToValidate);
+            ValidationExtensions.ValidatePropertyList(packer, issues, rules, path, rootItem, propertiesToValidate);
         }
     }
 }
