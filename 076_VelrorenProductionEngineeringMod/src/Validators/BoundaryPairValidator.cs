@@ -22,11 +22,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             var itemSearchList = items.ToList();
             var boundaryPairList = itemSearchList.Select(x => x.TargetObject).Cast<BoundaryPair>().ToList();
-            using (boundaryPairList.PrimeProperties())
+            using (FacadeAccessor.PrimeProperties(boundaryPairList))
             {
                 // Get Equipment details used for redundant validation
                 IEnumerable<ModelItem> boundaryNodeList = boundaryPairList.Select(i => i.BoundaryNode).ToList();
-                boundaryNodeList.PrimeProperties().Dispose();
+                FacadeAccessor.PrimeProperties(boundaryNodeList).Dispose();
                 var connectionLinkList = boundaryNodeList.OfType<FluidLink>().ToList();
                 var wellStringList = connectionLinkList.Select(i => i.WellString).ToList();
 
@@ -43,10 +43,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             return ValidationIssue.None;
         }
 
-        private static void Validate(BoundaryPair boundaryPair,
+        internal static void Validate(BoundaryPair boundaryPair,
             ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
             Dictionary<ValidationRuleKey, ValidationRule> rules, string path,
-            ModelItem rootItem)
+            ModelItem rootItem, bool? validateWithPhaseRatio = null)
         {
             var simOpn = rootItem as NetworkSimOperation;
             if (!(rootItem is INetworkOperation))
@@ -62,11 +62,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 surfaceBCIsUsed = simOpn.UseSurfaceBoundaryConditions;
             }
 
-            ValidateAndAddIssuesForDownholeBCs(boundaryPair, issues, rules, path, op, op.UsePhaseRatio, surfaceBCIsUsed);
+            ValidateAndAddIssuesForDownholeBCs(boundaryPair, issues, rules, path, op, validateWithPhaseRatio ?? op.UsePhaseRatio, surfaceBCIsUsed);
             ValidateAndAddIssuesForSurfaceBCs(boundaryPair, issues, rules, path, rootItem);
         }
 
-        private static void ValidateAndAddIssuesForDownholeBCs(BoundaryPair boundaryPair,
+        internal static void ValidateAndAddIssuesForDownholeBCs(BoundaryPair boundaryPair,
             ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
             Dictionary<ValidationRuleKey, ValidationRule> rules, string path,
             ModelItem rootItem, bool validateWithPhaseRatio, bool surfaceBCIsUsed)
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             switch (boundaryNodeType)
             {
-                case nameof(SystemPerformanceWellHead):
+                case "SystemPerformanceWellHead":
                     ValidateForRedundantSystemPerfWellhead(boundaryPair, issues, rules, propertyName, rootItem, checkForDefaultPhaseRatio, performanceOp);
                     break;
 
@@ -107,11 +107,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     ValidateForPerforation(boundaryPair, issues, rules, propertyName, rootItem, checkForDefaultPhaseRatio, performanceOp);
                     break;
 
-                case nameof(NodalAnalysisWellHead):
+                case "NodalAnalysisWellHead":
                     ValidateForRedundantSystemPerfWellhead(boundaryPair, issues, rules, propertyName, rootItem, checkForDefaultPhaseRatio, false);
                     break;
 
-                case nameof(FluidTank):
+                case "FluidTank":
                     ValidateForFluidTank(boundaryPair, issues, rules, propertyName, rootItem);
                     break;
 
@@ -620,7 +620,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             double minFreq = espOpState.MinFrequencyPerWell;
             double maxFreq = espOpState.MaxFrequencyPerWell;
             string Caption = CoreResourceStrings.OptimizerInitialESP_Frequency;
-            string Unit = Units.Hz;
+            string Unit = Units.Measurements.Frequency;
             string minMessage = CoreResourceStrings.ValidationOptimizerMinEspFreq;
             string maxMessage = CoreResourceStrings.ValidationOptimizerMaxEspFreq;
             string message = string.Format(CoreResourceStrings.ValidationOptimizerInitValueWithinRange, Caption, minMessage, maxMessage);
@@ -633,7 +633,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             double minInjectionRate = espOpState.MinGasliftPerWell;
             double maxInjectionRate = espOpState.MaxGasliftPerWell;
             string caption = CoreResourceStrings.OptimizerInitialInjectionGas;
-            string UnitGasRate = Units.MassFlowRate;
+            string UnitGasRate = Units.Measurements.MassFlowrate;
             string _message1 = CoreResourceStrings.ValidationOptimizerMinGasLift;
             string _message2 = CoreResourceStrings.ValidationOptimizerMaxGaslift;
             string GasLiftMessage = string.Format(CoreResourceStrings.ValidationOptimizerInitValueWithinRange, caption, _message1, _message2);
@@ -646,7 +646,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             double minSpeed = espOpState.MinSpeedPerWell;
             double maxSpeed = espOpState.MaxSpeedPerWell;
             string _caption = CoreResourceStrings.OptimizerInitialPCP_Speed;
-            string Unitspeed = Units.Hz;
+            string Unitspeed = Units.Measurements.Frequency;
             string _minMessage = CoreResourceStrings.ValidationOptimizerMinPcpSpeed;
             string _maxMessage = CoreResourceStrings.ValidationOptimizerMaxPcpSpeed;
             string _message = string.Format(CoreResourceStrings.ValidationOptimizerInitValueWithinRange, _caption, _minMessage, _maxMessage);
@@ -659,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             double minBeanSize = espOpState.MinBeanSizePerWell;
             double maxBeanSize = espOpState.MaxBeanSizePerWell;
             string _beanCaption = CoreResourceStrings.OptimizerInitialChokeSize;
-            string UnitBeanSize = Units.Length;
+            string UnitBeanSize = Units.Measurements.Length;
             string _beanMinMessage = CoreResourceStrings.ValidationOptimizerMinChokeSize;
             string _beanMaxMessage = CoreResourceStrings.ValidationOptimizerMaxChokeSize;
             string _beanMessage = string.Format(CoreResourceStrings.ValidationOptimizerInitValueWithinRange, _beanCaption, _beanMinMessage, _beanMaxMessage);

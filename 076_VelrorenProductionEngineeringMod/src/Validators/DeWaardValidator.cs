@@ -31,13 +31,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             List<string> excludedProperties = new List<string>
             {
-                nameof(DeWaardCorrosionModel.CorrosionMixType)
+                "CorrosionMixType"
             };
             if (!deWaardModel.CalculatePH)
             {
-                excludedProperties.Add(nameof(DeWaardCorrosionModel.Ph));
+                excludedProperties.Add("Ph");
             }
-            var validationIssues = deWaardModel.GetPropertyListIssues(issues, rules, path, rootItem, excludedProperties);
+            var validationIssues = ValidationExtensions.GetPropertyListIssues(deWaardModel, issues, rules, path, rootItem, excludedProperties);
 
             // Set Redirection Model
             var model = Model.GetCurrentModel();

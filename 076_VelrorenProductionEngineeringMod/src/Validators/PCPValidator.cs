@@ -7,20 +7,22 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 {
-    static class PathBuilder
+    // The validators' path of an issue (its elements joined by the separator); they call it also as
+    // an extension of the path so far, or of the list of elements.
+    public static class ValidationPathHelper
     {
-        public static string GetPath(IEnumerable<string> elements)
+        public static string GetPath(this IEnumerable<string> elements)
         {
             return string.Join(CoreResourceStrings.Validation_PathSeparator, elements).Replace(CoreResourceStrings.Validation_PathSeparator + CoreResourceStrings.Validation_PathSeparator, CoreResourceStrings.Validation_PathSeparator);
         }
 
-        public static string GetPath(string prefixPath, string lastElement)
+        public static string GetPath(this string prefixPath, string lastElement)
         {
             var newPath = new List<string>() { prefixPath, lastElement };
             return GetPath(newPath);
         }
 
-        public static string GetPath(string prefixPath, ValidationRule rule, string propertyName)
+        public static string GetPath(this string prefixPath, ValidationRule rule, string propertyName)
         {
             var path = string.IsNullOrEmpty(rule.DisplayPropertyName) ? propertyName : rule.DisplayPropertyName;
             return GetPath(prefixPath, path);
@@ -54,8 +56,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             ValidationExtensions.ValidateByRule(pcp, issues, rules, path, rootItem, new string[]
                                                                      {
-                                                                         ModelItem.Property<PCP>(p => p.ViscosityCorrectionFactor),
-                                                                         ModelItem.Property<PCP>(p => p.PumpingTorqueMax),
+                                                                         "ViscosityCorrectionFactor",
+                                                                         "PumpingTorqueMax",
                                                                      });
 
             ValidationIssue diameterIssue = ValidateDiameter(pcp, path, rootItem);
@@ -71,8 +73,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             {
                 var candidates = new List<string>();
                 string p = path ?? CoreResourceStrings.Validation_AnonymousObject;
-                candidates.Add(ModelItem.Property<PCP>(f => f.ViscosityCorrectionFactor));
-                candidates.Add(ModelItem.Property<PCP>(f => f.PumpingTorqueMax));
+                candidates.Add("ViscosityCorrectionFactor");
+                candidates.Add("PumpingTorqueMax");
                 ValidateByList(pcp, issues, rules, p, rootItem, candidates);
             }
 
@@ -123,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             ValidationIssue validationIssue = null;
             if (!double.IsNaN(pcp.Diameter))
             {
-                var tubing = pcp.WellString.GetCasingAtDepth(pcp.Location.TopMeasuredDepth);
+                var tubing = pcp.WellString.GetCasingAtDepth(((DownholeLocation)pcp.Location).TopMeasuredDepth);
                 if (tubing != null && pcp.Diameter > tubing.InnerDiameter)
                 {
                     var target = string.Format(CoreResourceStrings.Validation_Fluid_IPR_Case11, path, CoreResourceStrings.Validation_PCP_Diameter);
@@ -143,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             ValidationIssue validationIssue = null;
             if (pcp.IsTopDrive)
             {
-                var target = PathBuilder.GetPath(path, CoreResourceStrings.Validation_PCP_RodDiameter);
+                var target = ValidationPathHelper.GetPath(path, CoreResourceStrings.Validation_PCP_RodDiameter);
                 var rule = new ValidationRule
                 {
                     UnitMeasurement = RadixUnitsOfMeasurement.Length,
@@ -157,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
                 if (validationIssue == null)
                 {
-                    var tubing = pcp.WellString.GetTubingAtDepth(pcp.Location.TopMeasuredDepth);
+                    var tubing = pcp.WellString.GetTubingAtDepth(((DownholeLocation)pcp.Location).TopMeasuredDepth);
                     if (tubing != null && pcp.RodDiameter > tubing.InnerDiameter)
                     {
                         validationIssue = new ValidationIssue(target, rootItem,
@@ -189,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     NumberOfSignificantDigits = 10,
                 };
 
-                var target = PathBuilder.GetPath(path, CoreResourceStrings.Validation_RodPump_GasSeparatorEfficiency);
+                var target = ValidationPathHelper.GetPath(path, CoreResourceStrings.Validation_RodPump_GasSeparatorEfficiency);
                 validationIssue = ValidationExtensions.ValidatePropertyWithRule(pcp,ModelItem.Property<PCP>(p => p.GasSeparatorEfficiency), rule, target, rootItem, true, pcp.GasSeparatorEfficiency);
             }
 
