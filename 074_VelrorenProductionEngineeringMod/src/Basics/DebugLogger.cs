@@ -18,12 +18,19 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Basics
             {LogInfoType.LogInfoDebug, "PIPESIM_LOG_DEBUG" },
         };
 
+        // The operation services' log lines are written under the debug log's feature.
+        static DebugLogger()
+        {
+            _logInfoMap[LogInfoType.OperationService] = _logInfoMap[LogInfoType.LogInfoDebug];
+        }
+
         public enum LogInfoType
         {
             LogInfoDatabaseConversion = 0,
             LogInfoDatabaseUpgrade = 1,
             LogInfoWellEditor = 2,
             LogInfoDebug = 3,
+            OperationService = 4,
         }
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             AddMessagesToMessageCenter(operation.OperationID, simulationResult);
             bool success = simulationResult != null && simulationResult.Success;
-            TaskExecution taskResult = CreateTaskExecution(operation, "GLDIP");
+            TaskExecution taskResult = CreateOrRetrieveTaskExecution(operation, "GLDIP");
             if (!success)
                 LogDipResultMessage(simulationResult, operation.OperationID);
             var status = new OperationStatus(success, 0, string.Empty, taskResult, operation, operationId);

@@ -173,7 +173,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (gasliftResults != null)
                 WriteEngineMessages(operation.OperationID, gasliftResults);
 
-            var taskExecution = CreateEmptyTaskExecution(operation, ResourceStrings.Generate_PTProfile_Results);
+            var taskExecution = CreateOrRetrieveTaskExecution(operation, ResourceStrings.Generate_PTProfile_Results);
 
             var valid = gasliftResults != null && gasliftResults.Success;
             OperationStatus operationStatus;

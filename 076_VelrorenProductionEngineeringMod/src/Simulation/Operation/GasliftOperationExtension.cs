@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.EngineService.Simulation;
 using System;
+using MessageType = Velroren.Production.EngineService.MessageType;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -97,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return null;
             }
 
-            var w = wellHead.CreateVersion(Guid.NewGuid().ToString());
+            var w = FacadeAccessor.CreateVersion(wellHead, Guid.NewGuid().ToString());
             w.IsHidden = true;
             w.Name = wellHead.Name + "_TEMP";
             return w;
@@ -112,23 +113,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             var processMessage = new Dictionary<MessageType, Action<string>>
             {
-                {MessageType.Debug, s => { }},
-                {MessageType.Info, s => ContextCoreLogger.Info(s, context)},
+                {MessageType.ES_DIAGNOSTIC, s => { }},
+                {MessageType.ES_INFO, s => ContextCoreLogger.Info(s, context)},
                 {
-                    MessageType.Warning, s =>
+                    MessageType.ES_WARNING, s =>
                     {
                         ContextCoreLogger.Warn(s, context);
                         engineOutputLogger("Warning "+s);
                     }
                 },
                 {
-                    MessageType.Error, s =>
+                    MessageType.ES_ERROR, s =>
                     {
                         ContextCoreLogger.Error("Error " + s, context);
                         engineOutputLogger(s);
                     }
                 },
-                {MessageType.Critical, s => { ContextCoreLogger.Error(s, context); }}
+                {MessageType.ES_FATAL, s => { ContextCoreLogger.Error(s, context); }}
             };
             foreach (var message in messages)
             {
@@ -192,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         public static void ConvertDepth(double[] depth)
         {
-            var converter = UnitConverterFactory.GetEngineToSI(Units.Elevation);
+            var converter = UnitConverterFactory.GetEngineToSI(Units.Measurements.Elevation);
 
             for (int i = 0; i < depth.Count(); i++)
             {
@@ -239,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     withFriction = operation.PressureGradientType == PressureGradientType.FrictionElevation
                 },
                 calculationMode = GetCalcMode(operation),
-                maxTVD = ConvertValueToEngine(Units.DepthMd, operation.MaxInjectonTVD),
+                maxTVD = ConvertValueToEngine(Units.Measurements.MeasuredDepth, operation.MaxInjectonTVD),
                 minValveInjectionDP = ConvertValueToEngine(SimulationUnits.Pressure, operation.MinValveInjectionDP),
                 productionProfileType = GetProfileType(operation),
                 liquidFlowrate = ConvertValueToEngine(SimulationUnits.LiquidRateStd, operation.LiquidProdRate),
@@ -298,7 +299,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <returns>System.String.</returns>
         public static string GetFilePath(StandardDomain.Operation operation, string currentWorkingDirectory)
         {
-            var fileName = RequestJsonSerializationHelper.DefineFilename(operation);
+            var fileName = GasliftDesignOperationService.DefineFilename(operation);
             var finalDebugPath = Path.Combine(currentWorkingDirectory, fileName);
             return finalDebugPath;
         }
@@ -328,7 +329,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             double reservoirPressure)
         {
             //deepestIP
-            var deepestIP = ConvertValueToSI(Units.DepthMd, dipResults.DeepestInjectionPoint * -1);
+            var deepestIP = ConvertValueToSI(Units.Measurements.MeasuredDepth, dipResults.DeepestInjectionPoint * -1);
             profileResults.Add(resultService.CreateScalarDataItem(
                 OperationOutputs.GasInj_DIT,
                 OperationOutputs.GasInj_MD,
@@ -455,15 +456,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             ConvertToResultServiceUnit(gipKOP, gipKOD);
             // serialize friction
             var p = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInj_P, SimulationUnits.Pressure, gipP);
-            var d = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInj_MD, Units.Elevation, gipD);
+            var d = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInj_MD, Units.Measurements.Elevation, gipD);
 
             //serialize friction production 
             var pFristion = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.PressureProfile, SimulationUnits.Pressure, proP);
-            var dFristion = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.DepthProfile, Units.Elevation, proD);
+            var dFristion = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.DepthProfile, Units.Measurements.Elevation, proD);
 
             //serialize gipKo
             var pGipKo = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInjKoP, SimulationUnits.Pressure, gipKOP);
-            var dGipKo = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInjKoD, Units.Elevation, gipKOD);
+            var dGipKo = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInjKoD, Units.Measurements.Elevation, gipKOD);
 
             allResults.Add(p);
             allResults.Add(pFristion);
@@ -488,7 +489,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             ConvertToResultServiceUnit(liquidLevelP, liquidLevelD);
             // serialize friction
             var p = resultService.CreateDoubleVector(OperationOutputs.StaticLiquidLevel, null, OperationOutputs.StaticPressureAtReference, SimulationUnits.Pressure, liquidLevelP);
-            var d = resultService.CreateDoubleVector(OperationOutputs.StaticLiquidLevel, null, OperationOutputs.StaticTVDAtReference, Units.Elevation, liquidLevelD);
+            var d = resultService.CreateDoubleVector(OperationOutputs.StaticLiquidLevel, null, OperationOutputs.StaticTVDAtReference, Units.Measurements.Elevation, liquidLevelD);
 
             allResults.Add(p);
             allResults.Add(d);
@@ -520,7 +521,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             ConvertToResultServiceUnit(p, d);
             // serialize friction
             var pGradient = resultService.CreateDoubleVector(OperationOutputs.Gradient, null, OperationOutputs.GradientP, SimulationUnits.Pressure, p);
-            var dGradient = resultService.CreateDoubleVector(OperationOutputs.Gradient, null, OperationOutputs.GradientD, Units.Elevation, d);
+            var dGradient = resultService.CreateDoubleVector(OperationOutputs.Gradient, null, OperationOutputs.GradientD, Units.Measurements.Elevation, d);
 
             allResults.Add(pGradient);
             allResults.Add(dGradient);
@@ -548,7 +549,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             ConvertToResultServiceUnit(p, d);
             // serialize friction
             var pGradient = resultService.CreateDoubleVector(OperationOutputs.GradientPPMax, null, OperationOutputs.GradientPP, SimulationUnits.Pressure, p);
-            var dGradient = resultService.CreateDoubleVector(OperationOutputs.GradientPPMax, null, OperationOutputs.GradientPD, Units.Elevation, d);
+            var dGradient = resultService.CreateDoubleVector(OperationOutputs.GradientPPMax, null, OperationOutputs.GradientPD, Units.Measurements.Elevation, d);
 
             allResults.Add(pGradient);
             allResults.Add(dGradient);
@@ -596,14 +597,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             for (var i = 0; i <= valves.Count - 1; i++)
             {
                 //ppmin ppmax
-                zvalues.Add(ConvertValueToSI(Units.Elevation, valves[i].PpMin.Item2 * -1));
+                zvalues.Add(ConvertValueToSI(Units.Measurements.Elevation, valves[i].PpMin.Item2 * -1));
                 pPMins.Add(ConvertValueToSI(SimulationUnits.Pressure, valves[i].PpMin.Item1));
 
-                yPMax.Add(ConvertValueToSI(Units.Elevation, valves[i].PpMax.Item2 * -1));
+                yPMax.Add(ConvertValueToSI(Units.Measurements.Elevation, valves[i].PpMax.Item2 * -1));
                 pPMax.Add(ConvertValueToSI(SimulationUnits.Pressure, valves[i].PpMax.Item1));
 
                 //unloading valves
-                depths.Add(ConvertValueToSI(Units.DepthMd, valves[i].Depth) * -1);
+                depths.Add(ConvertValueToSI(Units.Measurements.MeasuredDepth, valves[i].Depth) * -1);
                 ids.Add(valves[i].Id);
                 ptros.Add(ConvertValueToSI(SimulationUnits.Pressure, valves[i].Ptro));
                 ptrds.Add(ConvertValueToSI(SimulationUnits.Pressure, valves[i].Ptrd));
@@ -651,8 +652,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
 
             //create serialized arrays
-            var depthOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, Units.DepthMd, depths);
-            var depthOutputMd = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_MD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_MD, Units.DepthMd, mds);
+            var depthOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, Units.Measurements.MeasuredDepth, depths);
+            var depthOutputMd = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_MD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_MD, Units.Measurements.MeasuredDepth, mds);
             var idOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_ID, OperationOutputs.DesignMethodType, ids);
             var ptroOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_PTRO, SimulationUnits.Pressure, ptros);
             var ptrdOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_PTRD, SimulationUnits.Pressure, ptrds);
@@ -675,10 +676,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var statusOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_Status, OperationOutputs.DesignMethodType, status);
             var seriesOutput = resultService.CreateStringVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_Series, OperationOutputs.DesignMethodType, series);
             var manufacturersOutput = resultService.CreateStringVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_Manufacturer, OperationOutputs.DesignMethodType, manufacturers);
-            var vsOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_ValveSize, Units.Diameter, valveSize);
-            var zvalueOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_ZValue, Units.Elevation, zvalues);
+            var vsOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_ValveSize, Units.Measurements.Diameter, valveSize);
+            var zvalueOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_ZValue, Units.Measurements.Elevation, zvalues);
             var pPMinOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_PPMin, SimulationUnits.Pressure, pPMins);
-            var zvaluePPMaxOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_ZValuePPMax, Units.Elevation, yPMax);
+            var zvaluePPMaxOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_ZValuePPMax, Units.Measurements.Elevation, yPMax);
             var pPMaxOutput = resultService.CreateDoubleVector(GasLiftOperationOutputs.GasLiftDumpOrInject_TVD, null, GasLiftOperationOutputs.GasLiftDumpOrInject_PPMax, SimulationUnits.Pressure, pPMax);
             allResults.Add(depthOutput);
             allResults.Add(depthOutputMd);
@@ -806,28 +807,28 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             for (int i = 0; i < gipP.Length; i++)
             {
                 gipP[i] = UnitConverterFactory.GetEngineToSI(SimulationUnits.ValveTempStd).Invoke(gipP[i]);
-                gipD[i] = UnitConverterFactory.GetEngineToSI(Units.Elevation).Invoke(gipD[i]) * -1.0;
+                gipD[i] = UnitConverterFactory.GetEngineToSI(Units.Measurements.Elevation).Invoke(gipD[i]) * -1.0;
             }
 
             for (int i = 0; i < proP.Length; i++)
             {
                 proP[i] = UnitConverterFactory.GetEngineToSI(SimulationUnits.ValveTempStd).Invoke(proP[i]);
-                proD[i] = UnitConverterFactory.GetEngineToSI(Units.Elevation).Invoke(proD[i]) * -1.0;
+                proD[i] = UnitConverterFactory.GetEngineToSI(Units.Measurements.Elevation).Invoke(proD[i]) * -1.0;
             }
 
             for (int i = 0; i < ambP.Length; i++)
             {
                 ambP[i] = UnitConverterFactory.GetEngineToSI(SimulationUnits.ValveTempStd).Invoke(ambP[i]);
-                ambD[i] = UnitConverterFactory.GetEngineToSI(Units.Elevation).Invoke(ambD[i]) * -1.0;
+                ambD[i] = UnitConverterFactory.GetEngineToSI(Units.Measurements.Elevation).Invoke(ambD[i]) * -1.0;
             }
 
             // Serialize
             var gipPTemperature = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInj_T, SimulationUnits.ValveTempStd, gipP);
-            var gipDTemperature = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInj_MD, Units.Elevation, gipD);
+            var gipDTemperature = resultService.CreateDoubleVector(OperationOutputs.GasInj_MD, null, OperationOutputs.GasInj_MD, Units.Measurements.Elevation, gipD);
             var proPTemperature = resultService.CreateDoubleVector(OperationOutputs.Production_MD, null, OperationOutputs.Production_T, SimulationUnits.ValveTempStd, proP);
-            var proDTemperature = resultService.CreateDoubleVector(OperationOutputs.Production_MD, null, OperationOutputs.Production_MD, Units.Elevation, proD);
+            var proDTemperature = resultService.CreateDoubleVector(OperationOutputs.Production_MD, null, OperationOutputs.Production_MD, Units.Measurements.Elevation, proD);
             var ambientPTemperature = resultService.CreateDoubleVector(OperationOutputs.Ambient_MD, null, OperationOutputs.Ambient_T, SimulationUnits.ValveTempStd, ambP);
-            var ambientDTemperature = resultService.CreateDoubleVector(OperationOutputs.Ambient_MD, null, OperationOutputs.Ambient_MD, Units.Elevation, ambD);
+            var ambientDTemperature = resultService.CreateDoubleVector(OperationOutputs.Ambient_MD, null, OperationOutputs.Ambient_MD, Units.Measurements.Elevation, ambD);
 
             allResults.Add(gipPTemperature);
             allResults.Add(proPTemperature);
@@ -959,7 +960,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             for (int i = 0; i < ids.Count; i++)
             {
                 string result = string.Format("{0,-17}{1,-17:F5}{2,-15:F5}{3,-15:F0}{4,-15:F0}{5,-15:F0}Fixed{6,-15:F0}", ids[i],
-                    ConvertValueToEngineKeepNaN(Units.DepthMd, depths[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, ptros[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, casingPressure[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, tubingPressure[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, openingPressure[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, closingPressure[i]));
+                    ConvertValueToEngineKeepNaN(Units.Measurements.MeasuredDepth, depths[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, ptros[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, casingPressure[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, tubingPressure[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, openingPressure[i]), ConvertValueToEngineKeepNaN(SimulationUnits.Pressure, closingPressure[i]));
                 sBuilder.AppendLine(result);
             }
             sBuilder.AppendLine("");

@@ -934,11 +934,11 @@ internal class OperationService : IOperationService, IOperationFileService
 
     private void UpdateOutputVariablesForAllCases(RunOperationParameters parameters)
     {
-        List<IOutputVariable> outputVars = SystemPerformanceOperation.GetSpotReportOutputVariables().ToList();
+        List<IOutputVariable> outputVars = OutputVariablesHelper<SystemPerformanceOperation>.GetSpotReportOutputVariables().ToList();
         if (parameters.OutputVariables != null)
-            _outputVariables = SystemPerformanceOperation.AppendToOutputVars(outputVars, parameters.OutputVariables);
+            _outputVariables = OutputVariablesHelper<SystemPerformanceOperation>.AppendToOutputVars(outputVars, parameters.OutputVariables);
         if (parameters.EngineSettings.OutputVariables != null)
-            parameters.EngineSettings.OutputVariables = SystemPerformanceOperation.AppendToOutputVars(outputVars, parameters.EngineSettings.OutputVariables).ToArray();
+            parameters.EngineSettings.OutputVariables = OutputVariablesHelper<SystemPerformanceOperation>.AppendToOutputVars(outputVars, parameters.EngineSettings.OutputVariables).ToArray();
     }
 
     private void RunSimulation(SysPerformanceRunOperationParameters runParameters, ExecutionMode executionMode, EngineData engineData, Guid opId, Func<bool> simulationFinished)

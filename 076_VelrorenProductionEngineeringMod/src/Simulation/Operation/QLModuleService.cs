@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             var modelFile = this.GeneratePtProfileInput(operation);
 
-            IGasLiftService gasLiftService = await _service.GetGasLiftService(modelFile);
+            IGasLiftService gasLiftService = await _service.GetGasLiftService(modelFile, null);
 
             if (this.AddService(operation, gasLiftService))
             {
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             WriteEngineMessages(operation.OperationID, glResult);
 
-            var taskExecution = GasliftOperationService.CreateTaskExecution(operation, "");
+            var taskExecution = CreateOrRetrieveTaskExecution(operation, "");
 
             if (converged)
             {
@@ -234,14 +234,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             dataItems.Add(dataItem);
 
             resultService.CreateResult(
-                taskExecution: taskExecution,
+                task: taskExecution,
                 name: string.Format(CultureInfo.InvariantCulture, "", 0),
-                type: "htmlLine",
-                modelFilePath: "",
+                resultType: "htmlLine",
+                resultTag: "",
                 description: "",
                 involvedEntities: involvedEntities.ToArray(),
-                dataItems: dataItems,
-                compact: false,
+                items: dataItems,
+                hasSpotRport: false,
                 operationType: operation.GetType());
         }
 

@@ -26,27 +26,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             var ret = true;
             var mesageColector = new Dictionary<MessageType, Action<string>>{
-                { MessageType.Debug, (string s) => {} },
-                { MessageType.Info, (s) =>
+                { MessageType.ES_DIAGNOSTIC, (string s) => {} },
+                { MessageType.ES_INFO, (s) =>
                     {
                       ContextCoreLogger.Info(s, context);
                       engineOutputLogger("[info] " + s);
                     }
                 },
-                { MessageType.Warn, (s) =>
+                { MessageType.ES_WARNING, (s) =>
                     {
                         ContextCoreLogger.Warn(s, context);
                         engineOutputLogger("[warn] " + s);
                     }
                 },
-                { MessageType.Error, (s) =>
+                { MessageType.ES_ERROR, (s) =>
                     {
                         ContextCoreLogger.Error("[err] " + s, context);
                         engineOutputLogger("[err] " + s);
                         ret = false;
                     }
                 },
-                { MessageType.Raw, (s) => {
+                { MessageType.ES_FATAL, (s) => {
                     ContextCoreLogger.Error(s, context);
                     engineOutputLogger(s);
                   }

@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             items.Add(resultService.CreateScalarDataItem("Optimum Objective Function", "", "Optimum Objective Function", "",
                 GetMeasurementForObjectiveFunction(_operation.ObjectiveFunction), objectiveFunctionValue));
             resultService.CreateResult(taskExecution, "IOptimizerResultsReader", string.Empty, string.Empty, string.Empty,
-                involvedEntities.ToArray(), items, isSmooth: false, sourceEngine: typeof(WellOptimizerOperation));
+                involvedEntities.ToArray(), items, false, typeof(WellOptimizerOperation));
         }
 
         public static string GetMeasurementForControlVariable(OptimizerResultOptimizationTarget optTarget)
@@ -168,7 +168,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private bool IsValidOptimizationTarget(ControlVariable controlVariable)
         {
-            if (controlVariable.control_type == ControlType.BACK_PRESSURE)
+            if (controlVariable.control_type == ControlType.Status)
                 return false;
 
             return !OptimizerUnitConverter.IsNaN(controlVariable.value);

@@ -16,10 +16,12 @@ using PointResult = Velroren.Production.EngineService.Simulation.PointResult;
 using SimulationResult = Velroren.Production.EngineService.Simulation.Result;
 using SimulationResults = Velroren.Production.EngineService.Simulation.SimulationResults;
 using ValueType = Velroren.Production.EngineService.Simulation.ValueType;
-using VariableType = Velroren.Production.EngineService.Simulation.VariableType;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Optimizer
 {
+    // Inside the namespace, so that it is found before the model's own VariableType.
+    using VariableType = Velroren.Production.EngineService.Simulation.VariableType;
+
     public class OptimizerResultsGenerator
     {
         #region Support
@@ -190,8 +192,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                     case CurveVariableType.NoCurveVar: return JetBrains.Annotations.dh17u8.mf5ztghr("\u0383νΠνΞΤ", 44308);
                 case CurveVariableType.LiquidRateCurveVar:
-                        case CurveVariableType.pressure: return JetBrains.Annotations.dh17u8.mf5ztghr("\u0380Ωλ", 30127);
-                    case CurveVariableType.watercut: return JetBrains.Annotations.dh17u8.mf5ztghr("ΣΒΤηΚΠβ", 46139);
+                case CurveVariableType.OilRateCurveVar:
+                case CurveVariableType.ProducedGasRateCurveVar: return JetBrains.Annotations.dh17u8.mf5ztghr("\u0380Ωλ", 30127);
                     case CurveVariableType.PowerCurveVar: return JetBrains.Annotations.dh17u8.mf5ztghr("φΡΫηԑΛζΤϰΣ", 56282);
                     default:
                         throw new ArgumentOutOfRangeException(JetBrains.Annotations.dh17u8.mf5ztghr("\u0382ΟΪλΠν΋γεηϰΥηΪη", 36689), (object)curveVariableType, (string)null);

@@ -262,7 +262,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
       {
         relation = ConstraintRelation.Max,
         uid = uid,
-        variable = ConstraintVariableType.MAX_CHOKE_DELTAP_INJECTION,
+        variable = ConstraintVariableType.CasingHeadPressureConstraint,
         value = ToEngineValue("MaxChpForGasInjection", constraintItem.MaxChpForGasInjection)
       });
     }

@@ -305,7 +305,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             var fdict = GetGeneratedFluidDictionary(operationInput, typeof(Flowline));
-            var linecons = WellOptimizerLocalConstraintHelper.AddLocalConstraintsFlowlineSink(operation, fdict);
+            var linecons = WellOptimizerLocalConstraintHelper.AddLocalConstraintsFlowlineSink(operation, fdict, true);
             foreach (LocalConstraint lc in linecons)
             {
                 req.flowline_constraints.Add(lc);
@@ -469,7 +469,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var geoType = (int) operation.Model.GetDefaultOption(ModelOptions.GeothermalOption);
             KeywordWriterHelper.WriteGeothermalOption(builder, geoType);
             builder.AppendLine(KeywordWriterHelper.GetUnitSystemLine(ModelUnitConverterFactory.CurrentUnitSystem));
-            builder.AppendLine(operation.Model.FluidType == FluidType.BlackOil ? "BLACK_OIL" : "COMPOSITIONAL");
+            builder.AppendLine(operation.Model.FluidType == FluidMode.fluidBlackOil ? "BLACK_OIL" : "COMPOSITIONAL");
             builder.AppendLine("<SOLUTION>");
             var netTolerance = operation.Model.NetTolerance;
             var netMaxIters = operation.Model.NetMaxIterations;
@@ -526,7 +526,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             builder.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture,
                 "Well Optimizer build {0} - run on {1} at {2}",
-                Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals.Helper.VersionInfo, DateTime.Now.ToLongDateString(),
+                Simulation.Helper.VersionInfo, DateTime.Now.ToLongDateString(),
                 DateTime.Now.ToLongTimeString()));
             var extraHeader = operation.Model.NetTopKeywords;
             if (!string.IsNullOrWhiteSpace(extraHeader))
@@ -557,9 +557,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var builder = new StringBuilder();
 
             builder.AppendLine().AppendLine(@"<OUTPUT_PARAMETERS>");
-            var outputVarsNodes = OutputVariables.Where(x => x.VariableType == OutputVariableType.Network);
+            var outputVarsNodes = OutputVariables.Where(x => x.VariableType == OutputVariableType.Node);
             WriteOutputVariables(@"*NODES", builder, outputVarsNodes);
-            var outputVarsComponents = OutputVariables.Where(x => x.VariableType == OutputVariableType.Component);
+            var outputVarsComponents = OutputVariables.Where(x => x.VariableType == OutputVariableType.Object);
             WriteOutputVariables(@"*COMPONENT", builder, outputVarsComponents);
 
             var footer = operation.Model.NetBottomKeywords;
@@ -784,7 +784,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private static void AddGlobalConstraints_InjectionRates(WellOptimizerOperation operation, WellOptimizerRequestMessage requestMessage, Dictionary<ControlVariableType, List<int>> groupUidMap)
         {
-            if (!groupUidMap.ContainsKey(ControlVariableType.Injection)) return;
+            if (!groupUidMap.ContainsKey(ControlVariableType.GasLiftRate)) return;
 
             if (DataHelper.IsNaN(operation.GlobalInjectionRate)) return;
 
@@ -799,7 +799,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     break;
             }
 
-            var stringInjectionRate = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.EngineHelper.Format("DoubleTolerance", ModelUnits.RateStandardDesc, operation.GlobalInjectionRate, addUnit: false);
+            var stringInjectionRate = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.EngineHelper.Format("DoubleTolerance", ModelUnits.RateStandardDesc, operation.GlobalInjectionRate, false);
             var injectionRate = double.Parse(stringInjectionRate);
             requestMessage.global_constraints.Add
                 (
@@ -808,7 +808,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         variable = ConstraintVariableType.GasLiftRateConstraint,
                         relation = relation,
                         value = injectionRate,
-                        scope = groupUidMap[ControlVariableType.Injection]
+                        scope = groupUidMap[ControlVariableType.GasLiftRate]
                     }
                 );
         }
@@ -821,10 +821,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                            ? ModelUnits.RateStandardDesc
                            : ModelUnits.FlowratesExpressedAtStandardConditions;
 
-            var stringInjectionRate = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.EngineHelper.Format("DoubleTolerance", rate, operation.LiquidRate, addUnit: false);
+            var stringInjectionRate = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.EngineHelper.Format("DoubleTolerance", rate, operation.LiquidRate, false);
             var flowrate = double.Parse(stringInjectionRate);
 
-            var target_phase = TargetPhase.water;
+            var target_phase = TargetPhase.TargetNone;
             switch (operation.RateType)
             {
                 case OptimizerRateTypes.FixedGasrate:
@@ -847,7 +847,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private static void AddGlobalConstraints_MaxWellLinePower(WellOptimizerOperation operation, WellOptimizerRequestMessage requestMessage, Dictionary<ControlVariableType, List<int>> groupUidMap)
         {
-            var haveEsp = groupUidMap.ContainsKey(ControlVariableType.WellLinePower) || groupUidMap.ContainsKey(ControlVariableType.WellHeadPower);
+            var haveEsp = groupUidMap.ContainsKey(ControlVariableType.ESPSpeed) || groupUidMap.ContainsKey(ControlVariableType.PCPSpeed);
             if (!haveEsp) return;
 
             if (DataHelper.IsNaN(operation.GlobalPower)) return;
@@ -864,14 +864,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     break;
             };
 
-            var stringInjectionRate = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.EngineHelper.Format("DoubleTolerance", ModelUnits.PowerDesc, operation.GlobalPower, addUnit: false);
+            var stringInjectionRate = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.EngineHelper.Format("DoubleTolerance", ModelUnits.PowerDesc, operation.GlobalPower, false);
             var power = double.Parse(stringInjectionRate);
 
             var gs = new List<int>();
-            if (groupUidMap.ContainsKey(ControlVariableType.WellLinePower))
-                gs.AddRange(groupUidMap[ControlVariableType.WellLinePower]);
-            if (groupUidMap.ContainsKey(ControlVariableType.WellHeadPower))
-                gs.AddRange(groupUidMap[ControlVariableType.WellHeadPower]);
+            if (groupUidMap.ContainsKey(ControlVariableType.ESPSpeed))
+                gs.AddRange(groupUidMap[ControlVariableType.ESPSpeed]);
+            if (groupUidMap.ContainsKey(ControlVariableType.PCPSpeed))
+                gs.AddRange(groupUidMap[ControlVariableType.PCPSpeed]);
             requestMessage.global_constraints.Add
                 (
                     new GlobalConstraint()
@@ -1071,7 +1071,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 {
                     foreach (var v in responseMessage.messages.items)
                     {
-                        if (v.severity == MessageType.error && v.message.ToLower().Contains("too many iterations") )
+                        if (v.severity == MessageType.ES_ERROR && v.message.ToLower().Contains("too many iterations") )
                         {
                             stat = OptimizerRunStatusTypes.Unconverged;
                             resultok = true;
@@ -1095,7 +1095,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusConverged);
                 try
                 {
-                    OptimizerResultsGenerator.ResponseMessage2Db(taskExecution, responseMessage, operation, _optimizerRun.UidMap, _optimizerRun.OperationInput, stat);
+                    OptimizerResultsGenerator.SaveResults(taskExecution, responseMessage, operation, _optimizerRun.UidMap, _optimizerRun.OperationInput, stat);
                 }
                 catch (Exception ex)
                 {

@@ -485,7 +485,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             ManualResetEvent manualEvent = new ManualResetEvent(false);
             IEnumerable<Result> results = new List<Result>();
-            using (new StopWatchDebugLogger(nameof(this.GetMetaDataResults)))
+            using (new StopWatchDebugLogger(nameof(this.GetMetaDataResults), DebugLogger.LogInfoType.OperationService))
             {
                 ResultAccessor.QueryCriteria resultHasNameCriteria = new ResultAccessor.QueryCriteria
                 {
@@ -605,7 +605,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             ITaskCancellation token)
         {
             IEnumerable<Result> results;
-            using (new StopWatchDebugLogger(nameof(this.GetAllCases)))
+            using (new StopWatchDebugLogger(nameof(this.GetAllCases), DebugLogger.LogInfoType.OperationService))
             {
                 results = this.ResultService.GetResults(rTaskExecution, "CaseDescription").ToList();
             }

@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             var outputVariables =
                 context.OutputVariables
-                       .Where(x => x.VariableType == OutputVariableType.SystemVariable)
+                       .Where(x => x.VariableType == OutputVariableType.System)
                        .Select(x => x.Name)
                        .ToList();
 

@@ -232,3 +232,18 @@ global using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logge
 global using PAT = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.ProfileCreator;
 // The well's type (WellType), under the name the operation input writer gives it.
 global using WellHepWellType = Velroren.Production.Engineering.Model.StandardDomain.WellType;
+// The well optimizer's network writers: its fluid section (new(operation, workingDirectory, ignoreInactive), GenerateInputLines, RefrencedFiles),
+// its network lines (new(operation, outputVariables, boundaries, ignoreInactive), GenerateNetworkSimulationInputLines, WellProfileLines)
+// and the lines that name the model in its head (Append(model, sb, level)).
+global using NetworkSimWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.FluidWriter;
+global using NetworkOutputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkSimulationInputWriter;
+global using UnitsWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ModelCommentWriter;
+// The single branch input writer under the names the operation services give it (new(operation, [mainCodeItems,] outputVariables, ignoreInactive), GenerateSingleBranchInputLines(lines, includeEngineKeywords)).
+global using QLRequestDataWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using SingleBranchOperationWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using RockFlowPowerWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using WellCurvesOperationInputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using PipesimWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+// The well calibration keyword writer (new(resultProvider, optKeywordProvider), ToKeywords, KeyCounter) and the operation lines (GenerateOperationLines(operation, out mainCodeItems, sensitivities)).
+global using WellCalibrationWriterVisitor = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration.WellCalibrationKeywordWriter;
+global using EngineInputInternalHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationLinesGenerator;
