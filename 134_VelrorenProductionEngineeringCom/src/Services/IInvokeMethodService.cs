@@ -19,5 +19,6 @@ namespace Velroren.Production.Engineering.CommonInterfaces
         Background = 4,
         Loaded = 6,
         Normal = 9,
+        Send = 10,
     }
 }

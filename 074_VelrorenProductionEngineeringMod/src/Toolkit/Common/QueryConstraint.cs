@@ -69,6 +69,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
             Operator = predicateOperator;
         }
 
+        /// <summary>A test that the value is not set.</summary>
+        public static QueryConstraint<T> IsNull()
+        {
+            return new QueryConstraint<T>(PredicateOperator.IS_NULL);
+        }
+
         public static implicit operator QueryConstraint<T>(T value)
         {
             return new QueryConstraint<T>(value);

@@ -53,13 +53,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// </summary>
         public OperationStatus GetOperationStatus(ModelCalibrationOperation operation)
         {
-            if (operation.Producer.IsNullObject())
+            if (Velroren.Production.Engineering.Model.StandardDomain.DataHelper.IsNullObject(operation.Producer))
             {
-                return new OperationStatus(isValid: false,
-                    status: -1,
+                return new OperationStatus(status: false,
+                    statusCode: -1,
                     message: CoreResourceStrings.OperationStatus_Producer_Is_Not_Specified, 
-                    task: null,
-                    operation: operation);
+                    result: null,
+                    associatedOperation: operation);
             }
 
             var calculationMethod = AvailableCalculationMethods[operation.CalculationVariableType];
@@ -74,11 +74,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private static OperationStatus OkStatus(ModelCalibrationOperation op)
         {
-            return new OperationStatus(isValid: true,
-                status: 0,
+            return new OperationStatus(status: true,
+                statusCode: 0,
                 message: CoreResourceStrings.OperationStatus_All_Fine,
-                task: null,
-                operation: op);
+                result: null,
+                associatedOperation: op);
         }
 
         private static OperationStatus CalculateCustom(ModelCalibrationOperation op)
@@ -135,11 +135,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             return new OperationStatus(
-                isValid: false,
-                status: -1,
+                status: false,
+                statusCode: -1,
                 message: CoreResourceStrings.OperationStatus_Inlet_Pressure_Is_Not_Set,
-                task: null,
-                operation: op);
+                result: null,
+                associatedOperation: op);
         }
 
         private static OperationStatus CheckOutletPressure(ModelCalibrationOperation op)
@@ -147,11 +147,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (!ModelCalibrationOperation.IsInjection(op.Producer) && Double.IsNaN(op.OutletPressure))
             {
                 return new OperationStatus(
-                    isValid: false,
-                    status: -1,
+                    status: false,
+                    statusCode: -1,
                     message: CoreResourceStrings.OperationStatus_Outlet_Pressure_Is_Not_Set,
-                    task: null,
-                    operation: op);
+                    result: null,
+                    associatedOperation: op);
             }
 
             return OkStatus(op);
@@ -169,11 +169,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
 
             return new OperationStatus(
-                isValid: false,
-                status: -1,
+                status: false,
+                statusCode: -1,
                 message: errorMessage,
-                task: null,
-                operation: op);
+                result: null,
+                associatedOperation: op);
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return false;
             }
 
-            var runOperationParams = new RunOperationParameters(Operation, EngineSettingsHelper.GetEngineSettings(Operation), new Guid());
+            var runOperationParams = new RunOperationParameters(Operation, EngineSettingsHelper.GetEngineSettings(Operation, PlotFileName), new Guid());
             this.InputFilePath = Path.Combine(runOperationParams.EngineSettings.WorkingDirectory, PlotFileName + ".inp");
             this.PlotFilePath = Path.Combine(runOperationParams.EngineSettings.WorkingDirectory, PlotFileName + ".plt");
             string inputFilePath = WriteEngineFile(fluid);
@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             txt.AppendLine(KeyWords.Solution);
             txt.AppendLine(KeyWords.SystemVariables);
-            txt.AppendLine(EngineExecuter.GetUnitSystemLine(ModelUnitConverterFactory.CurrentUnitSystem, false));
+            txt.AppendLine(EngineWriterHelper.GetUnitSystemLine(ModelUnitConverterFactory.CurrentUnitSystem, false));
             txt.AppendLine(KeyWords.JobFile);
             txt.AppendLine(KeyWords.Model);
             txt.AppendLine("");
@@ -204,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             if (this.Operation == null)
                 return string.Empty;
-            var wellWriter = new WellWriter(this.Operation, null, false);
+            var wellWriter = new FluidInputWriter(this.Operation, null, false);
             string resultStr = wellWriter.GenerateFullInputLines(fluid);
             return resultStr;
         }

@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
             catch (Exception e)
             {
-                ContextCoreLogger.Error("CurveFiles => StudyNameChanged", e);
+                ContextCoreLogger.Error("CurveFiles => StudyNameChanged", e, string.Empty);
             }
         }
 
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
             catch (Exception e)
             {
-                ContextCoreLogger.Error("CurveFiles => FixStudyFoldersNamesAndRemoveInvalidOnes", e);
+                ContextCoreLogger.Error("CurveFiles => FixStudyFoldersNamesAndRemoveInvalidOnes", e, string.Empty);
             }
         }
 

@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             if (compModel.FluidLink.WellString.Borehole.Trajectory.SurveyType != DeviationSurveyType.Nil)
             {
-                sortedSurveys = compModel.FluidLink.WellString.Borehole.Trajectory.GetSortedTrajectoryMeasurements();
+                sortedSurveys = WellTrajectory.GetSortedTrajectoryMeasurements(compModel.FluidLink.WellString.Borehole.Trajectory);
             }
 
             DeviationSurveyType surveyType = compModel.FluidLink.WellString.Borehole.Trajectory.SurveyType;
@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             if (compModel.FluidLink.WellString.Borehole.Trajectory.SurveyType != DeviationSurveyType.Nil)
             {
-                sortedSurveys = compModel.FluidLink.WellString.Borehole.Trajectory.GetSortedTrajectoryMeasurements();
+                sortedSurveys = WellTrajectory.GetSortedTrajectoryMeasurements(compModel.FluidLink.WellString.Borehole.Trajectory);
             }
 
             DeviationSurveyType surveyType = compModel.FluidLink.WellString.Borehole.Trajectory.SurveyType;

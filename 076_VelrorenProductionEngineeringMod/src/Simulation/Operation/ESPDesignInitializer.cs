@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return;
             }
             var wellHead = (WellHead)context.EspDesignOperation.Context;
-            var existingESPsInWell = wellHead.Find<ESP>().ToList();
+            var existingESPsInWell = wellHead.AllEquipments<ESP>().ToList();
             foreach(var ESP in existingESPsInWell)
             {
                 if (ESP.IsActive)

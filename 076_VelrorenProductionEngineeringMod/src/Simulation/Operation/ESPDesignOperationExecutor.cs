@@ -143,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     RunNodalOperationAtPumpIntake(espDesignOperation, engineInstance, cancellationToken);
 
                     // We wait for pumpPerfTask to complete.
-                    ExceptionSafe<AggregateException>(() => { pumpPerfTask.Wait(cancellationToken); },
+                    EngineHelper.ExceptionSafe<AggregateException>(() => { pumpPerfTask.Wait(cancellationToken); },
                         e => e.Handle(ex => ex is TaskCanceledException)
                     );
                 }
@@ -635,7 +635,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             DisposableToken token;
             var success = _runningOperations.TryGetValue(key, out token);
 
-            token.SafeDispose();
+            token?.Dispose();
         }
         #endregion
 
@@ -703,6 +703,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             _disposableTokens.Add(disposableToken);
         }
 
+        /// <summary>Listens to the changes of the design operation; the subscription ends with the executor.</summary>
+        private void SubscribeToOperationChanges(ESPDesignOperation espDesignOperation)
+        {
+            var subscription = new AggregateSubscription(OnOperationChanged);
+            subscription.AddDomainObjectChanged(espDesignOperation);
+            AddDisposableToken(new DisposableToken(subscription.Dispose));
+        }
+
+        /// <summary>Listens to the completed transactions of the model; the subscription ends with the executor.</summary>
+        private void SubscribeToTransactionEvents()
+        {
+            var subscription = new TransactionCompletedSubscription(NuDataManager.TransactionManager, OnTransactionCompleted);
+            AddDisposableToken(new DisposableToken(subscription.Dispose));
+        }
+
         private void DisposeAllEngineInstanceManagers()
         {
             var operations = _engineInstanceManagers.Keys.ToArray();
@@ -719,7 +734,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             EngineInstanceManager engineInstanceManager;
             _engineInstanceManagers.TryRemove(espDesignOperation, out engineInstanceManager);
 
-            engineInstanceManager.SafeDispose();
+            engineInstanceManager?.Dispose();
         }
         #endregion
 

@@ -157,6 +157,35 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     }
 
     /// <summary>
+    /// The pre-nodal operation of the ESP design, as the pre-PT one: the nodal analysis without the
+    /// designed ESP, its results raised as the pre-nodal ones on the operation runner.
+    /// </summary>
+    internal class ESPDesignOperationPreNodal : ESPDesignSingleOperationBase
+    {
+        public ESPDesignOperationPreNodal(
+            ESPDesignOperation espDesignOperation,
+            IImplESPDesignOperationRunner operationRunner,
+            EngineSettings engineSettings) : base(espDesignOperation, operationRunner, engineSettings)
+        {
+        }
+
+        protected override void OnResults(ESPDesignResult espDesignResult)
+        {
+            OperationRunner.OnPreNodalResults(espDesignResult);
+        }
+
+        protected override void OnResultsPending()
+        {
+            OperationRunner.OnPreNodalResultsPending();
+        }
+
+        protected override Task<ESPDesignResult> RunOperationAsync(CancellationToken cancellationToken)
+        {
+            return OperationRunner.RunNodalAnalysisWithoutESPAsync(this.ESPDesignOperation, this.EngineSettings, cancellationToken);
+        }
+    }
+
+    /// <summary>
     /// Abstraction base for pre-nodal and pre-PT operations in design OP.
     /// </summary>
     internal abstract class ESPDesignSingleOperationBase

@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         public void OnCaseFinished(object sender, CaseFinishedEventArgs e)
         {
-            string sCaseError = (e.CaseStatus == CaseStatus.caseFailed) ? "Case Failed" : string.Empty;
+            string sCaseError = (e.CaseStatus == (int)CaseStatus.caseFailed) ? "Case Failed" : string.Empty;
             if (e.Context.Contains(ESPDesignOperationLogicBase.sOperationProgressMessageForPIPESIMBackendJob))
             {
                 var subscriptionToken = PeekCallbackPerESPDesignOperation((ESPDesignOperation)e.Operation);
@@ -192,5 +192,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             }
         }
         void IDisposable.Dispose() => Close();
+    }
+}
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
+{
+    /// <summary>The engine's status of a finished case: a failed case carries -1, the status the
+    /// results readers skip.</summary>
+    internal enum CaseStatus
+    {
+        caseFailed = -1
     }
 }

@@ -22,3 +22,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string Global = "Global";
     }
 }
+
+namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation
+{
+    internal static class ModelOptionKeys
+    {
+        internal const string HeatTransferOptionsDefault = "HeatTransferOptionsDefault";
+    }
+}

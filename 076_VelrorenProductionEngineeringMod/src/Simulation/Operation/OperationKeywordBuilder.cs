@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 this.GetRateOrFrateMainCode(operation),
                 this.GetIternMainCode(operation),
                 this.GetPushMainCodes(operation)
-            }.ToKeywordString();
+            }.ToKeywords();
         }
 
         private KeywordSection GetIternMainCode(TOperation operation)

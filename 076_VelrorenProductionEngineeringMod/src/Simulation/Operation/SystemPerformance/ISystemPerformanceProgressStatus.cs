@@ -20,5 +20,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// Called once every result has been handled, to mark loading as complete.
         /// </summary>
         void OnAllResultsLoaded();
+
+        /// <summary>The reading of the results: its start, its progress (in percent) and its end.</summary>
+        void StartReadingResults();
+        void IncreaseProgress(double increment);
+        double CurrentReadingProgress();
+        void OnReadingFinished();
+        bool FinishedProgressHandled { get; }
+        bool ReadyForLoadingResults { get; }
     }
 }

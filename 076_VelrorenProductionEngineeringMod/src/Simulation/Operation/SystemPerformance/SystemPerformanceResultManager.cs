@@ -23,6 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private readonly ConcurrentDictionary<SystemPerformanceCase, List<Result>> _boundaryConditionResult = new ConcurrentDictionary<SystemPerformanceCase, List<Result>>();
         private readonly ConcurrentDictionary<SystemPerformanceCase, List<Result>> _outputSummaryResults = new ConcurrentDictionary<SystemPerformanceCase, List<Result>>();
 
+        private readonly ResultVariableTracker _variableTracker = new ResultVariableTracker();
 
         public SystemPerformanceResultManager(TaskExecution taskExecution)
         {
@@ -30,7 +31,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         }
 
         /// <summary>
-        /// Empties every per-case store.
+        /// Empties every per-case store. The variable tracker keeps the variables it has already
+        /// seen.
         /// </summary>
         public void Dispose()
         {

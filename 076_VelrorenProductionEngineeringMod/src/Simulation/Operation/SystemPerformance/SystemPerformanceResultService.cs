@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 });
 
                 this.executors.TryAdd(taskExecution.DurableId, executor);
-                executor.AddTask(() => { this.LoadingSystemPerformanceResults(taskExecution, executor); });
+                executor.AddTask(() => { this.LoadingSystemPerformanceResults(taskExecution, executor); }, nameof(this.LoadingSystemPerformanceResults));
             });
         }
 
@@ -407,7 +407,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                 this.LoadingResultsFinished(taskExecution, resultManager, token, statusHandler, allCases);
 
-            });
+            }, nameof(this.LoadingResultsFinished));
         }
 
         private void LoadResultsFromBackupManager(TaskExecution taskExecution, ITaskCancellation token, ISystemPerformanceResultManager sysPerfResultManager, bool isOutputSummaryResultsReadFlagON)
@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 {
                     results = this.ResultService.EndQuery(ar);
                     manualEvent.Set();
-                }));
+                }, null, null));
 
                 if (token.IsCancellationRequested)
                 {
@@ -546,7 +546,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 results = this.ResultService.EndQuery(ar).ToList();
                 manualEvent.Set();
-            }));
+            }, null, null));
 
             if (token.IsCancellationRequested)
             {
@@ -582,7 +582,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 results = this.ResultService.EndQuery(ar).ToList();
                 manualEvent.Set();
-            }));
+            }, null, null));
 
             if (token.IsCancellationRequested)
             {

@@ -69,11 +69,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     {
                         if (valueArray.DoubleValues != null)
                         {
-                            profile.AddVariable(GetProfileVariableKey(valueArray), valueArray.DoubleValues);
+                            profile.AddValue(GetProfileVariableKey(valueArray), valueArray.DoubleValues);
                         }
                         else if (valueArray.StringValues != null)
                         {
-                            profile.AddVariable(GetProfileVariableKey(valueArray), valueArray.StringValues);
+                            profile.AddValue(GetProfileVariableKey(valueArray), valueArray.StringValues);
                         }
                     }
                 }

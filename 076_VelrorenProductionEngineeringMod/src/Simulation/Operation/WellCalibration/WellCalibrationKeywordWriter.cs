@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
 		public string ToKeywords(WellCalibrationOperation operation)
 		{
-			string footer = new KeywordBlock().ToKeywordString();
+			string footer = new KeywordBlock().ToKeywords();
 			string body = ToKeywordsImpl(operation);
 			return body + KeywordFormat.NewLine + footer;
 		}
@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 				GetOptionsMainCode(operation),
 				GetLiquidGasFactorsKeywordCode(operation),
 				GetInjectionTypeKeywordCode(operation)
-			}.ToKeywordString();
+			}.ToKeywords();
 		}
 
 		private KeywordSection GetParameterKeywordCode(WellCalibrationOperation operation)

@@ -247,3 +247,22 @@ global using PipesimWriter = Velroren.Production.Engineering.Model.StandardDomai
 // The well calibration keyword writer (new(resultProvider, optKeywordProvider), ToKeywords, KeyCounter) and the operation lines (GenerateOperationLines(operation, out mainCodeItems, sensitivities)).
 global using WellCalibrationWriterVisitor = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration.WellCalibrationKeywordWriter;
 global using EngineInputInternalHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationLinesGenerator;
+// The model calibration operations' start (Initialize(operation): the flowline survey data of the calibration) and their single branch writer.
+global using OperationValidator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.GlobalSensitivitySurveyDataProvider;
+global using DataComparisonWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+// The ESP design sub-operations: their result readers (the profile results of a pressure/temperature run; the operating point, inflow and outflow of a nodal run),
+// their operation lines (GenerateOperationLinesFor...), the ESP node at pump depth (new(wellHead, espDescription, md)) and the nodal point at the pump (CreateNodalPointAtPump...).
+global using IntakeRateESPDesignSubResultReader = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.ESPDesignProfileResultCollector;
+global using ESPDesignPumpPerformancePointsReader = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.ESPDesignSystemResultCollector;
+global using OperationLineGenerator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.ESPDesignSubOperationInputWriter;
+global using FlowingBottomholePressureNode = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.ESPFlowPathNode;
+global using NodalPointFlowPathNode = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.PumpNodalPointFlowPathNode;
+// The ESP design operation helper (CreateESPDescription..., SetupESPDesignOperationContext, InitializeEngineInstance): ESPDesignInitializer.
+global using ESPDesignOperationHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignInitializer;
+global using ESPDesignOperationEventArgsFactory = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignOperationEventArgs;
+// The engine instance handed out for a run (lease.Engine, MarkAvailable): EngineInstanceItem.
+global using EngineLease = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.EngineInstanceItem;
+// The engine instance that runs an ESP design sub-operation, as the sender of its output and finish events (Operation, Results).
+global using ESPDesignOperationOutputData = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.OperationEngine;
+// The tracker of the variables that a system performance run's results hold (ProcessProfile, ProcessScalarVariable, ProfileVariables, NodeVariables).
+global using ResultVariableTracker = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance.SystemPerformanceRunCallback;
