@@ -19,6 +19,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.System
     /// </summary>
     public static class NuSystem
     {
+        /// <summary>The format of a short date in reports (the culture's short date pattern).</summary>
+        public const string NU_ShortDateFormat = "d";
+
         /// <summary>
         /// Null until first use and again after Teardown, so the next access builds a fresh system.
         /// </summary>

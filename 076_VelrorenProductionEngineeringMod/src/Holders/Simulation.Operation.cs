@@ -345,10 +345,4 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string LiqRate = "LiqRate";
     }
 
-
-    // Used in BlackOilMultiPointPvtFluidGenerator.cs.
-    internal static partial class pvtEnumErrorCode
-    {
-        internal const string PVTTOOLBOX_ERROR_INVALID_ARGUMENTS = "PVTTOOLBOX_ERROR_INVALID_ARGUMENTS";
-    }
 }

@@ -685,7 +685,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return string.Empty;
 
             StringBuilder outputLines = new StringBuilder();
-            string commonLines = BlackOilMultiPointPvtWriter.GenerateCommonCalibrationLines(_bof, calibrationData);
+            string commonLines = BlackOilFluidWriter.GenerateCommonCalibrationLines(_bof, calibrationData);
             outputLines.Append(commonLines);
 
             if (calibrationData.AllCalibrationFactorsAreOne)
@@ -939,7 +939,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     List<CalibrationTestData> sortedCalibrationTestData = calibrationData.TestDataPoints
                         .Where(x => x.Pressure.IsNotNaN()).OrderBy(x => x.Pressure).ToList();
 
-                    if (calibrationData.CalibrationFluidType == CalibrationDataType.BubblePt)
+                    if (calibrationData.CalibrationFluidType == CalibrationFluidType.Oil)
                     {
                         // find the bubble point from the calibration data first
                         bubblePointPressure = GetPressureFromFirstGorRiseupward(sortedCalibrationTestData);

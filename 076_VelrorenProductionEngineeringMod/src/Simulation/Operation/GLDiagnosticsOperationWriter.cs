@@ -330,7 +330,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (wellHead != null)
             {
                 BlackOilFluid blackOilFluid = wellHead.GetAssociatedFluid(operation.Model) as BlackOilFluid;
-                if (operation.Model.FluidType == FluidModelType.BlackOil)
+                if (operation.Model.FluidType == FluidMode.fluidBlackOil)
                 {
                     double gasGravity = gasSpecificGravity;
                     if (wellHead.GasLiftInputOption == GasLiftInputOption.AssociateExistingFluid)

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 throw new ArgumentException(@"Requires the GL_Design operation.");
             }
 
-            _resultService = Model.Infrastructure.System.NuSystem.GetService<IResultService>();
+            _resultService = global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IResultService>();
             ReservoirBoundary = _glDesignOperation.BoundaryConditions.Where(b => b.BoundaryNode is Perforation)
                 .OrderBy(b => ((Perforation) b.BoundaryNode).Location.Depth);
             _resultTaskExec = taskExecution;
@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             AddResultStringEntry(CoreStrings.Field_Label,
                 _glDesignOperation.Field, category);
             AddResultStringEntry(CoreStrings.Date_Label,
-                _glDesignOperation.ReportDate.ToString(Model.Infrastructure.System.NuSystem.NU_ShortDateFormat), category);
+                _glDesignOperation.ReportDate.ToString(global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.NU_ShortDateFormat), category);
         }
 
         private void GenerateBoundaryConditionsData(InputCategory category)
@@ -446,7 +446,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             AddResultNumberEntry(CoreStrings.TestRackTemp_Label,
                 UnitNames.UNITNAME__TEMPERATURE, _glDesignOperation.TestRackTemperature, category);
             var nitrogenCorrectionType = _glDesignOperation.NitrogenCorrectionType ==
-                                         VasAdjustNitrogenCorrectionType.DakSutton
+                                         NitrogenTemperatureCorrectionType.DakSutton
                 ? CoreStrings.NitrogenTemperatureCorrectionType_DakSutton
                 : CoreStrings.NitrogenTemperatureCorrectionType_WrinklerEades1989;
             AddResultStringEntry(CoreStrings.NitrogenTemperature_Label, nitrogenCorrectionType, category);

@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             //FnConnectivityList => For operations the well under analysis is not the last one on the path
             //we need to force the origin to be equal to the well under use instead of the active condition
             Func<WellHead, FluidLink> fnConnect = head =>
-                PstWriterHelper.FindDeepestActiveInflowWithActiveCondition(cuurentWell);
+                EngineWriterHelper.FindDeepestActiveInflowWithActiveCondition(cuurentWell);
 
             var pstInput = dataTransfer.GenerateSingleBranchInputLinesGLDesign(
                 lines, true, listUpCallback, fnConnect,
@@ -180,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (valid)
             {
                 operationStatus = new OperationStatus(true, 0, string.Empty, taskExecution, operation, guid);
-                taskExecution.ChangeTaskExecutionStatus(ResultStatus.statusConverged);
+                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusConverged);
                 CreateTaskExecutionResult(taskExecution, gasliftResults, operation);
             }
             else
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 var context = operation.OperationID;
                 GenerateErrorMessagesForUnconvergedCalcs(gasliftResults, context);
                 operationStatus = new OperationStatus(false, -1, ResourceStrings.NA_Error, taskExecution, operation, guid);
-                taskExecution.ChangeTaskExecutionStatus(ResultStatus.statusUnconverged);
+                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusUnconverged);
                 if (gasliftResults != null)
                     //Saves unconverged results!
                     CreateIncompleteTaskExecutionResult(taskExecution, gasliftResults, operation);

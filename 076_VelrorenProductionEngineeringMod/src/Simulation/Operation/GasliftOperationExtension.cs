@@ -20,7 +20,7 @@ using System.Text;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation
 {
-    public class GasliftOperationExtension
+    public static class GasliftOperationExtension
     {
         public static double GetDeepestLayerPressure(IEnumerable<BoundaryPair> bc)
         {
@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="cuurentWell"></param>
         /// <param name="changeBranchEnd"></param>
         /// <param name="tempWell"></param>
-        public static void RestoreOriginalWell(GLDesignOperation operation, Equipment cuurentWell, bool changeBranchEnd, WellHead tempWell)
+        public static void RestoreOriginalWell(this GLDesignOperation operation, Equipment cuurentWell, bool changeBranchEnd, WellHead tempWell)
         {
             var accessor = ServiceDirectory.GetService<IDomainObjectHost>();
             using (var tx = Data.NuDataManager.NewTransaction())
@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="operation"></param>
         /// <param name="changeBranchEnd"></param>
         /// <returns></returns>
-        public static WellHead AssignTemporaryWell(GLDesignOperation operation, out bool changeBranchEnd)
+        public static WellHead AssignTemporaryWell(this GLDesignOperation operation, out bool changeBranchEnd)
         {
             changeBranchEnd = operation.BranchTerminator == operation.Producer;
             WellHead tempWell;
@@ -109,7 +109,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// </summary>
         /// <param name="messages"></param>
         /// <param name="engineOutputLogger"></param>
-        public static void WriteMessagesToMessageCenter(IList<MessageItem> messages, string context, Action<string> engineOutputLogger)
+        public static void WriteMessagesToMessageCenter(this IList<MessageItem> messages, string context, Action<string> engineOutputLogger)
         {
             var processMessage = new Dictionary<MessageType, Action<string>>
             {
@@ -280,7 +280,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="operation"></param>
         /// <param name="currentWorkingDirectory"></param>
         /// <param name="ret"></param>
-        public static void WriteTempPstFile(SingleBranchOperation operation, string currentWorkingDirectory, string ret)
+        public static void WriteTempPstFile(this SingleBranchOperation operation, string currentWorkingDirectory, string ret)
         {
             var pstOutputfilename = string.Format("dip_{0}.json", string.IsNullOrWhiteSpace(operation.Name) ? Guid.NewGuid().ToString() : operation.Name);
             var finalDebugPath = Path.Combine(currentWorkingDirectory, pstOutputfilename);

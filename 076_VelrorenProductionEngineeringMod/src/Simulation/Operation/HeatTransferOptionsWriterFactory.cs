@@ -23,18 +23,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             DataComparisonOperation dataComparisonOperation = operation as DataComparisonOperation;
             if (dataComparisonOperation != null)
             {
-                return new jst0ij9vmplve56t6_h6eg6ab2g5zzqfeu2i4cnjits4w21bv9l<DataComparisonOperation>(dataComparisonOperation, mainCodeItems);
+                return new WellCalibrationHeatTransferWriter<DataComparisonOperation>(dataComparisonOperation, mainCodeItems);
             }
 
             DataMatchingOperation dataMatchingOperation = operation as DataMatchingOperation;
             if (dataMatchingOperation != null)
             {
-                return new byiow91l8_lugatlox3d3cmdotdtsahd0k_wxna9pjlhb(dataMatchingOperation, mainCodeItems);
+                return new DataMatchingOperationJsonDataSourceWriter(dataMatchingOperation, mainCodeItems);
             }
 
             // Any other operation falls back to the general writer with both trailing flags fixed
             // to true, unlike the flowline path, which passes the caller's values.
-            return new ej89r3qstvc3cqciauni955i5u2<Velroren.Production.Engineering.Model.StandardDomain.Operation>(
+            return new CalibrationHeatTransferWriter<Velroren.Production.Engineering.Model.StandardDomain.Operation>(
                 operation, mainCodeItems, true, true);
         }
 
@@ -51,18 +51,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             DataComparisonOperation dataComparisonOperation = operation as DataComparisonOperation;
             if (dataComparisonOperation != null)
             {
-                return new t8uo7zg2gzmr7hwlnir_2baay10of08ls6zuzs85c5f5grnrkkn<DataComparisonOperation>(dataComparisonOperation, mainCodeItems);
+                return new FlowlineCalibrationHeatTransferWriter<DataComparisonOperation>(dataComparisonOperation, mainCodeItems);
             }
 
             DataMatchingOperation dataMatchingOperation = operation as DataMatchingOperation;
             if (dataMatchingOperation != null)
             {
-                return new jyn_1bd12eg7x0i1gz91pe1cv18kt8v777jksz3ymcuhp(dataMatchingOperation, mainCodeItems);
+                return new DataMatchingOperationScriptBasedSourceWriter(dataMatchingOperation, mainCodeItems);
             }
 
             // Argument order differs from the parameter order here: ignoreInactive goes before
             // writeBuryMethod.
-            return new ej89r3qstvc3cqciauni955i5u2<Velroren.Production.Engineering.Model.StandardDomain.Operation>(
+            return new CalibrationHeatTransferWriter<Velroren.Production.Engineering.Model.StandardDomain.Operation>(
                 operation, mainCodeItems, ignoreInactive, writeBuryMethod);
         }
     }

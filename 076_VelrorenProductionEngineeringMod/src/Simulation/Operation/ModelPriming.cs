@@ -40,15 +40,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             // Well streams are query by different paths this is why both directions are needed
             var wellStreamOutletCollection = WellHeadAccessor.PrimeWellStreamOutlets(
-                    source: equipmentCollectionCapture.OfType<WellHead>());
+                    objects: equipmentCollectionCapture.OfType<WellHead>());
 
             var sourceCollection = equipmentCollectionCapture
                 .OfType<Source>()
                 .Union(wellStreamOutletCollection)
                 .ToList();
 
-            var pqCurveCollection = SourceAccessor.PrimePQCurve(source: sourceCollection);
-            PQCurveAccessor.PrimePQList(source: pqCurveCollection);
+            var pqCurveCollection = SourceAccessor.PrimePQCurve(objects: sourceCollection, propertyNames: null);
+            PQCurveAccessor.PrimePQList(objects: pqCurveCollection);
         }
 
         private static void PrimingWellheads(IEnumerable<WellHead> wellHeadCollectionCapture)

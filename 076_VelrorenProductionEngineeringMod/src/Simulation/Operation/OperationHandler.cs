@@ -27,6 +27,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>The output variables the engine is asked to report.</summary>
         protected IEnumerable<IOutputVariable> OutputVariables { get; set; } = Array.Empty<IOutputVariable>();
 
+        /// <summary>Adds the variables that the engine is not asked for yet (same code and type) to the output variables.</summary>
+        protected void AddOutputVariables(IEnumerable<IOutputVariable> variables)
+        {
+            var outputVariables = OutputVariables.ToList();
+            outputVariables.AddRange(variables.Where(v => !outputVariables.Any(o => o.Code == v.Code && o.VariableType == v.VariableType)));
+            OutputVariables = outputVariables;
+        }
+
         /// <summary>Checks the operation's own parameters before any input is written.</summary>
         protected abstract OperationStatus Validate(T operation, IEnumerable<ISensitivityVariableExtension> sensitivities);
 

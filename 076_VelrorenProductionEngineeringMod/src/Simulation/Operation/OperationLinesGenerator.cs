@@ -648,7 +648,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 out IDictionary<string, string> codeKeys)
         {
             codeKeys = new Dictionary<string, string>();
-            return MemoryResidentEngineHelper.GenerateOperationLines(handler.Operation, handler.Sensitivities, handler.ExtraParams);
+            return GenerateOperationLines(handler.Operation, out codeKeys, handler.Sensitivities);
         }
 
         /// <summary>
@@ -657,7 +657,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="sensObject">The sens object.</param>
         /// <param name="optionalParams">The optional params.</param>
         /// <returns></returns>
-        private static string SensitivityPropertyName(ISensitivityVariableExtension sensObject, object[] optionalParams)
+        internal static string SensitivityPropertyName(ISensitivityVariableExtension sensObject, params object[] optionalParams)
         {
             if (optionalParams != null && optionalParams[0] is WellHead)
             {

@@ -238,8 +238,8 @@ internal class OperationService : IOperationService, IOperationFileService
         UpdateOutputVariablesForAllCases(parameters);
         if (parameters.Operation is not SystemPerformanceOperation sysOperation) throw new ArgumentNullException(nameof(sysOperation));
         var executionMode = parameters.EngineSettings.Restart
-            ? ExecutionMode.ResumedRestart
-            : ExecutionMode.Fresh;
+            ? ExecutionMode.Restart
+            : ExecutionMode.SingleRun;
         var taskExecution = GetTaskExecution(sysOperation);
         _operationResultProviderOpInput.TryRemove(sysOperation, out _);
         var resultProviderOpInput = new ResultProviderOperationInput();
@@ -536,7 +536,7 @@ internal class OperationService : IOperationService, IOperationFileService
             filename = $"{Guid.NewGuid()}.wsi";
         }
         filename = Path.GetInvalidFileNameChars().Aggregate(filename, (current, invalidFilenameChar) => current.Replace(invalidFilenameChar, '_'));
-        string operationTempDirectory = SystemPerformanceOperation.GetOperationFileLocation(engineWorkingDir, out errorMessage);
+        string operationTempDirectory = OperationServiceBase<SystemPerformanceOperation>.GetOperationFileLocation(engineWorkingDir, out errorMessage);
         if (string.IsNullOrWhiteSpace(operationTempDirectory))
         {
             return (null, null);
@@ -838,7 +838,7 @@ internal class OperationService : IOperationService, IOperationFileService
             NuLogger.Info(CoreResourceStrings.NoJobsToRunInOperation);
         }
 
-        await funcs.RunConcurrentTasksAsync(operation.MaxDegreeOfParallelism, cancellationToken);
+        await ConcurrentTaskExtensions.RunConcurrentTasksAsync(funcs, operation.MaxDegreeOfParallelism, cancellationToken);
     }
 
     private static string UpdateEngineDirectoryUsingService(RunOperationParameters parameters, bool singleTest, SystemPerformanceSensitivityValueAndCaseResultProvider provider)
@@ -877,10 +877,10 @@ internal class OperationService : IOperationService, IOperationFileService
         }
         foreach (var flowControlValve in flowValves)
         {
-            var key = Converter.GetSensitivityTemplateKey(flowControlValve, FlowControlValveProperties.ValvDP);
+            var key = global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.KeywordConverter.KeywordConstants.GetSensitivityTemplateKey(flowControlValve, FlowControlValveProperties.ValvDP);
             var cV = provider.GetValue(flowControlValve, FlowControlValveProperties.PropCv);
             var cVDia = provider.GetValue(flowControlValve, FlowControlValveProperties.PropDia);
-            var effectiveArea = FlowControlValveWriter.CalculateECArea(flowControlValve, cV, cVDia);
+            var effectiveArea = Writers.EquipmentWriters.FlowControlValveEquipmentWriter.CalculateECArea(flowControlValve, cV, cVDia);
             opInput.Body = opInput.Body.Replace(key, EngineHelper.Format("f2", ModelConstants.ValueEStringFormat, effectiveArea));
         }
         foreach (var refFile in initialOpInput.KeywordInfoMap)
@@ -896,7 +896,7 @@ internal class OperationService : IOperationService, IOperationFileService
 
     private static string GetTemplateKey(SystemPerformanceSensitivityDescription sensitivity)
     {
-        return Converter.GetSensitivityTemplateKey(sensitivity.NamedItem, sensitivity.PropertyName);
+        return global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.KeywordConverter.KeywordConstants.GetSensitivityTemplateKey(sensitivity.NamedItem, sensitivity.PropertyName);
     }
 
     private static SystemPerformanceSensitivityValueAndCaseResultProvider GetTemplateResultProvider(SystemPerformanceOperation sysOperation, IEnumerable<SystemPerformanceSensitivityValueAndCaseResultProvider> providers)
@@ -934,11 +934,11 @@ internal class OperationService : IOperationService, IOperationFileService
 
     private void UpdateOutputVariablesForAllCases(RunOperationParameters parameters)
     {
-        List<IOutputVariable> outputVars = OutputVariablesHelper<SystemPerformanceOperation>.GetSpotReportOutputVariables().ToList();
+        List<IOutputVariable> outputVars = OperationServiceBase<SystemPerformanceOperation>.GetSpotReportOutputVariables().ToList();
         if (parameters.OutputVariables != null)
-            _outputVariables = OutputVariablesHelper<SystemPerformanceOperation>.AppendToOutputVars(outputVars, parameters.OutputVariables);
+            _outputVariables = OperationServiceBase<SystemPerformanceOperation>.AppendToOutputVars(outputVars, parameters.OutputVariables);
         if (parameters.EngineSettings.OutputVariables != null)
-            parameters.EngineSettings.OutputVariables = OutputVariablesHelper<SystemPerformanceOperation>.AppendToOutputVars(outputVars, parameters.EngineSettings.OutputVariables).ToArray();
+            parameters.EngineSettings.OutputVariables = OperationServiceBase<SystemPerformanceOperation>.AppendToOutputVars(outputVars, parameters.EngineSettings.OutputVariables).ToArray();
     }
 
     private void RunSimulation(SysPerformanceRunOperationParameters runParameters, ExecutionMode executionMode, EngineData engineData, Guid opId, Func<bool> simulationFinished)
@@ -994,7 +994,7 @@ internal class OperationService : IOperationService, IOperationFileService
             engineData.PipesimEngine.OperationInputFile = operationInputFile;
             ContextCoreLogger.Info(CoreResourceStrings.BeginningSim, runParameters.EngineSettings.Context, LogCategories.Diagnostic);
             engineData.PipesimEngine.Results = runParameters.TaskExecution;
-            engineData.PipesimEngine.RunOperation(executionMode, opId, Enumerable.Empty<ISensitivityVariableExtension>());
+            engineData.PipesimEngine.RunOperation(executionMode, opId, Enumerable.Empty<ISensitivityVariableExtension>(), 1);
         }
         catch (Exception ex)
         {

@@ -288,7 +288,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     string sensitivityMethod = GetSensitivityMethod(operation.SensitivityMethod, sensitivityVar.VariableType, index == 1);
                     if (sensitivityMethod == "$PERMUTED$")
                     {
-                        propertyName = sensitivityVar.BaseObject.Name + ":" + SensitivityPropertyName(sensitivityVar, startingNodes);
+                        propertyName = sensitivityVar.BaseObject.Name + ":" + OperationLinesGenerator.SensitivityPropertyName(sensitivityVar, startingNodes);
                     }
 
                     string variableValues = EngineHelper.FormatSensitivityValuesEng(sensitivityVar, propertyName);

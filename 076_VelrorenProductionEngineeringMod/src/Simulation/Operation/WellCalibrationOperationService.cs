@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 Notify(OperationProgress,
                     WellCalibrationOperationProgressEventArgs.NewProgressEvent(operation.OperationID, 0, TimeSpan.Zero,
                         "Starting engine", engine.Results));
-                engine.RunOperation(ExecutionMode.MemoryResident, id, Enumerable.Empty<ISensitivityVariableExtension>());
+                engine.RunOperation(ExecutionMode.MemoryResident, id, Enumerable.Empty<ISensitivityVariableExtension>(), 1);
             }
             catch (Exception ex)
             {
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     resultsProvider.Operation, id);
 
             SetOptimizeKeywordMaps(engineCaseEventArgs, engineData.PipesimEngine);
-            Notify(OperationMessageReceived, new OperationMessagesEventArgs(id, new OperationMessage(errorMessage, OperationMessage.MessageType.Error)));
+            Notify(OperationMessageReceived, new OperationMessagesEventArgs(id, new OperationMessage(errorMessage, OperationMessage.MessageType.Error, 0)));
             FinishOperation(new OperationStatusEventArgs(engineCaseEventArgs), resultsProvider, () => true);
         }
 
@@ -604,7 +604,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                 var idString = operation.DurableId.ToString();
                 taskExecution = operation.Study.CreateTaskExecution(operation.Name, taskType, operation.Description,
-                    operation.Context);
+                    new INuIdentifiable[] { operation.Context });
                 taskExecution.ConfigurationReference = idString;
                 taskExecution.InsertDate = taskExecution.UpdateDate = DateTime.Now;
                 taskExecution.Status = ResultStatus.statusRunning.ToString();

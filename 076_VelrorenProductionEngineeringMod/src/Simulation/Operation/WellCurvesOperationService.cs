@@ -18,6 +18,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         #region Public Variables
         public bool OutputEngOnly { get; set; }
+
+        /// <summary>Sets the output variables the engine is asked to report.</summary>
+        public void SetOutputVars(IEnumerable<IOutputVariable> outputVariables)
+        {
+            OutputVariables = outputVariables;
+        }
         #endregion
         #region Private Methods
 
@@ -164,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                     string propPrefix = op.engFclKeywords[index];
                     string equal = "=";
-                    string multiCaseMarker = sensitivityExtension.BaseObject.Name + SPACE + SensitivityPropertyName(sensitivityExtension, op.Producer);
+                    string multiCaseMarker = sensitivityExtension.BaseObject.Name + SPACE + OperationLinesGenerator.SensitivityPropertyName(sensitivityExtension, op.Producer);
                     string engClosedOpenValues =
                         EngineHelper.FormatSensitivityValuesEng(sensitivityExtension,
                             (op.NoMulticaseLabel ? null : multiCaseMarker));
@@ -181,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     switch (sensitivityExtension.BaseObject)
                     {
                         case TwoPhaseSeparator _:
-                            WellCurvesOperationService.AddSubCodeKeyword(keywordInfoMap,
+                            OperationExtensions.AddSubCodeKeyword(keywordInfoMap,
                                 sensitivityList[index].BaseObject.Id, sensitivityList[index].UnitMeasurementName,
                                 engKeyword,
                                 uiKeyword, SENSITIVITY_START_KEYWORD + propPrefix);
@@ -203,10 +209,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                                 }
                                 else
                                 {
-                                    WellCurvesOperationService.AddSubCodeKeyword(keywordInfoMap,
+                                    OperationExtensions.AddSubCodeKeyword(keywordInfoMap,
                                         sensitivityList[index].BaseObject.Id, sensitivityList[index].UnitMeasurementName,
                                         engKeyword, uiKeyword, SENSITIVITY_START_KEYWORD + propPrefix);
-                                    AddSubCodeKeyword(op, sensitivityList[index], keywordInfoMap, engKeyword, uiKeyword, SENSITIVITY_START_KEYWORD + propPrefix);
+                                    OperationExtensions.AddTrackPressureLine(op, sensitivityList[index], keywordInfoMap, engKeyword, uiKeyword, SENSITIVITY_START_KEYWORD + propPrefix);
                                 }
 
                             }

@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         }
 
         public void Dispose() {
-            _transaction.CleanUp();
+            _transaction.Dispose();
         }
 
         public string GetKeywordsForWell

@@ -184,13 +184,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         public void PopulateOutputVariables(RunOperationParameters parameters)
         {
-            IEnumerable<IOutputVariable> spotReportOutputVariables = OutputVariablesHelper<WellOptimizerOperation>.GetSpotReportOutputVariables();
+            IEnumerable<IOutputVariable> spotReportOutputVariables = OperationServiceBase<WellOptimizerOperation>.GetSpotReportOutputVariables();
             if (parameters.OutputVariables != null)
-                OutputVariables = OutputVariablesHelper<WellOptimizerOperation>.AppendToOutputVars(spotReportOutputVariables, parameters.OutputVariables);
+                OutputVariables = OperationServiceBase<WellOptimizerOperation>.AppendToOutputVars(spotReportOutputVariables, parameters.OutputVariables);
             if (parameters.EngineSettings.OutputVariables != null)
             {
                 parameters.EngineSettings.OutputVariables = 
-                    OutputVariablesHelper<WellOptimizerOperation>.AppendToOutputVars(spotReportOutputVariables, parameters.EngineSettings.OutputVariables).ToArray();
+                    OperationServiceBase<WellOptimizerOperation>.AppendToOutputVars(spotReportOutputVariables, parameters.EngineSettings.OutputVariables).ToArray();
                 OutputVariables = parameters.EngineSettings.OutputVariables;
             }
         }

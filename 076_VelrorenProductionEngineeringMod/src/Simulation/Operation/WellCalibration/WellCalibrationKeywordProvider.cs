@@ -406,7 +406,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private (double, double) ReturnPressureAndTemperatureFromPump(double md)
         {
             var esp = WellHead.SingleEsp;
-            if (esp != null && esp.Location.TopMeasuredDepth.AlmostEqual(md))
+            if (esp != null && esp.Location.Depth.AlmostEqual(md))
             {
                 if (CurrentKeywordWriterTest.IsIntake)
                     return TryReturnPressureAndTemperature(WellCalibrationPropertyKey.EspIntakePressureKey, WellCalibrationPropertyKey.EspIntakeTemperatureKey, true);
@@ -416,7 +416,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             var pcp = WellHead.SinglePcp;
 
-            if (pcp != null && pcp.Location.TopMeasuredDepth.AlmostEqual(md))
+            if (pcp != null && pcp.Location.Depth.AlmostEqual(md))
             {
                 if (CurrentKeywordWriterTest.IsIntake)
                     return TryReturnPressureAndTemperature(WellCalibrationPropertyKey.PcpIntakePressureKey, WellCalibrationPropertyKey.PcpIntakeTemperatureKey, true);
@@ -458,7 +458,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             var key = WellCalibrationPropertyKey.GenerateParameterKey(propertyKey, namedItem);
             if (CurrentOptKeyMap.TryGetValue(key, out var optPropValue)) return string.Empty;
 
-            var parameter = fromScalarItem ? CurrentKeywordWriterTest.GetCalibrationScalarItemFromKey(key) as IParameterWithCalibrationParameterProperty : CurrentKeywordWriterTest.GetCalibrationParameterFromKey(key);
+            var parameter = fromScalarItem ? CurrentKeywordWriterTest.GetCalibrationScalarItemFromKey(key) as IParameterWithCalibrationParameterProperty : CurrentKeywordWriterTest.GetCalibrationParameterFromKey(key) as IParameterWithCalibrationParameterProperty;
             if (parameter?.WellCalibrationParameterProperty == null) return string.Empty;
 
             var parameterProperty = parameter.WellCalibrationParameterProperty;

@@ -245,7 +245,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 				WellCalibrationParameterFactor holdupFactor = GetCalibrationParameterFactor(operation, propertyKey);
 				writer.AppendHfactor(holdupFactor.InitialValue);
 			}
-			var correlationType = OperationKeywordWriter<WellCalibrationOperation>.GetFlowCorrelationType(operation.FlowCorrelation.VerticalFlowCorrelation, false);
+			var correlationType = FlowCorrelationWriter<WellCalibrationOperation>.GetFlowCorrelationType(operation.FlowCorrelation.VerticalFlowCorrelation, false);
 			writer.AddExtraLineBefore(correlationType.Item2.Trim());
 			writer.AppendType(correlationType.Item1);
 			writer.AppendAngle(RadiansToDegrees(operation.FlowCorrelation.SwapAngle).ToString(CultureInfo.InvariantCulture));
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 				WellCalibrationParameterFactor holdupFactor = GetCalibrationParameterFactor(operation, propertyKey);
 				writer.AppendHfactor(holdupFactor.InitialValue);
 			}
-			var correlationType = OperationKeywordWriter<WellCalibrationOperation>.GetFlowCorrelationType(operation.FlowCorrelation.HorizontalFlowCorrelation, true);
+			var correlationType = FlowCorrelationWriter<WellCalibrationOperation>.GetFlowCorrelationType(operation.FlowCorrelation.HorizontalFlowCorrelation, true);
 			writer.AddExtraLineBefore(correlationType.Item2.Trim());
 			writer.AppendType(correlationType.Item1);
 			return writer;

@@ -266,3 +266,5 @@ global using EngineLease = Velroren.Production.Engineering.Model.StandardDomain.
 global using ESPDesignOperationOutputData = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.OperationEngine;
 // The tracker of the variables that a system performance run's results hold (ProcessProfile, ProcessScalarVariable, ProfileVariables, NodeVariables).
 global using ResultVariableTracker = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance.SystemPerformanceRunCallback;
+// The well curves operation service, as the builder of the optimizer's well curve keywords (SetOutputVars, GetKeywordsForOptimizer).
+global using WellCurveKeywordsBuilder = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCurvesOperationService;
