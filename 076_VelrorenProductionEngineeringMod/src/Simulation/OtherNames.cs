@@ -79,7 +79,8 @@ global using dup14ecsgtgk9di86ae7 = Velroren.Production.Engineering.Model.Standa
 global using PerforationContainerWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.CompletionWriter.g1r94qq_d172o0n4;
 // The operation a completion writer is built for, named as the model's Operation elsewhere.
 global using PetroleumOperation = Velroren.Production.Engineering.Model.StandardDomain.Operation;
-// The record of non-well branches written with the advanced wells (ProcessedNonWellBranches).
-global using NSBranchInputHandler = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkWriterAdvancedWellHelper;
+// The writer of the advanced wells of a network (their profile, branch and boundary lines, and the non-well branches written with them).
+global using NSBranchInputHandler = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformanceWriter;
+global using NetworkWriterAdvancedWellHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformanceWriter;
 // The equipment description of a model item that the result parsers wrap (new(INamedExtension)): EquipmentDescription.
 global using NamedExtensionWrapper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.EquipmentDescription;

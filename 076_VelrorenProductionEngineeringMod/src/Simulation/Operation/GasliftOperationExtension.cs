@@ -317,7 +317,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="gasInjectionRate">The gas injection rate.</param>
         /// <param name="injectionGasPressure">The injection gas pressure.</param>
         /// <param name="reservoirPressure"> </param>
-        public static IEnumerable<string> AddScalarResults(IDIPResults dipResults,
+        public static IEnumerable<string> AddScalarResults(this IDIPResults dipResults,
             IOperation operation,
             List<DataItem> profileResults,
             IResultService resultService,
@@ -411,7 +411,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="dipResults">The dip results.</param>
         /// <param name="operation">The operation.</param>
         /// <param name="profileResults">The profile results.</param>
-        public static void AddOutputAndSummaryContents(IDIPResults dipResults, IOperation operation, List<DataItem> profileResults)
+        public static void AddOutputAndSummaryContents(this IDIPResults dipResults, IOperation operation, List<DataItem> profileResults)
         {
             var contentsToSave = dipResults.OutputFileContent;
             var file = SaveStream(operation, contentsToSave, false);
@@ -433,7 +433,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="dipResults">The dip results.</param>
         /// <param name="resultService">The result service.</param>
         /// <param name="allResults">All results.</param>
-        public static void AddPressureProfileResults(IDIPResults dipResults, IResultService resultService, List<ArrayDimension> allResults)
+        public static void AddPressureProfileResults(this IDIPResults dipResults, IResultService resultService, List<ArrayDimension> allResults)
         {
             //Gas injection profile
             var gip = dipResults.GasInjectionProfile;
@@ -480,7 +480,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="gasliftResults">The gaslift results.</param>
         /// <param name="resultService">The result service.</param>
         /// <param name="allResults">All results.</param>
-        public static void AddLiquidLevelResults(IGasLiftResults gasliftResults, IResultService resultService, List<ArrayDimension> allResults)
+        public static void AddLiquidLevelResults(this IGasLiftResults gasliftResults, IResultService resultService, List<ArrayDimension> allResults)
         {
             //Gas injection profile
             var liquidLevel = gasliftResults.StaticLiquidLevel;
@@ -501,7 +501,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="gasliftResults">The gaslift results.</param>
         /// <param name="resultService">The result service.</param>
         /// <param name="allResults">All results.</param>
-        public static void AddGradientResults(IGasLiftResults gasliftResults, IResultService resultService, List<ArrayDimension> allResults)
+        public static void AddGradientResults(this IGasLiftResults gasliftResults, IResultService resultService, List<ArrayDimension> allResults)
         {
             //Gradient
             var gradientLiquidLevel = gasliftResults.GradientLines;
@@ -533,7 +533,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="gasliftResults"></param>
         /// <param name="resultService"></param>
         /// <param name="allResults"></param>
-        public static void AddGradientResultsPpMax(IGasLiftResults gasliftResults, IResultService resultService, List<ArrayDimension> allResults)
+        public static void AddGradientResultsPpMax(this IGasLiftResults gasliftResults, IResultService resultService, List<ArrayDimension> allResults)
         {
             //Gradient
             var gradientLiquidLevel = gasliftResults.PPMaxLines;
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="resultService">The result service.</param>
         /// <param name="allResults">All results.</param>
         /// <param name="operation">The operation.</param>
-        public static IEnumerable<string> AddValveResults(IGasLiftResults designResults, IResultService resultService, List<ArrayDimension> allResults, GLDesignOperation operation)
+        public static IEnumerable<string> AddValveResults(this IGasLiftResults designResults, IResultService resultService, List<ArrayDimension> allResults, GLDesignOperation operation)
         {
             //Valve
             var valves = designResults.UnloadingValves;
@@ -759,7 +759,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// </summary>
         /// <param name="op">The op.</param>
         /// <returns>System.Double.</returns>
-        public static double GetReservoirPressure(IOperation op)
+        public static double GetReservoirPressure(this IOperation op)
         {
             StandardDomain.Operation operation = op as StandardDomain.Operation;
             double rp = Double.NaN;
@@ -787,7 +787,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             return converter(value);
         }
 
-        public static void AddTemperatureProfileResults(IDIPResults dipResults, IResultService resultService, List<ArrayDimension> allResults)
+        public static void AddTemperatureProfileResults(this IDIPResults dipResults, IResultService resultService, List<ArrayDimension> allResults)
         {
             // Gas injection profile
             var gip = dipResults.GasInjectionTemperatureProfile;
