@@ -30,6 +30,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private static ISelectQuery _tabularDataItemSelectQuery;
         private CacheReference<IImplTabularDataItem> _tabularDataItem = new CacheReference<IImplTabularDataItem>();
 
+        // The attribute names that each property is stored in: one column each.
+        internal static readonly IList<string> ms_IdRow = new[] { ms_IdColumn };
+        internal static readonly IList<string> ms_InsertUserRow = new[] { ms_InsertUserColumn };
+        internal static readonly IList<string> ms_InsertDateRow = new[] { ms_InsertDateColumn };
+        internal static readonly IList<string> ms_UpdateUserRow = new[] { ms_UpdateUserColumn };
+        internal static readonly IList<string> ms_UpdateDateRow = new[] { ms_UpdateDateColumn };
+        internal static readonly IList<string> ms_NameRow = new[] { ms_NameColumn };
+        internal static readonly IList<string> ms_IndexRow = new[] { ms_IndexColumn };
+        internal static readonly IList<string> ms_DictionaryKeyRow = new[] { ms_DictionaryKeyColumn };
+        internal static readonly IList<string> ms_DescriptionRow = new[] { ms_DescriptionColumn };
+        internal static readonly IList<string> ms_MeasurementRow = new[] { ms_MeasurementColumn };
+
         internal ArrayDimensionSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
             : base(cacheApiInstance, accessor, dataSource, rootPart)
         {
@@ -280,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> scheduledForDeleteImpls)
         {
-            if (!((ArrayDimensionSeabedImplAccessor)GetImplAccessor<IImplArrayDimension>(DataSource)).CanDeleteViaDestinationAssociations(this))
+            if (!((ArrayDimensionSeabedImplAccessor)GetImplAccessor<IImplArrayDimension>(DataSource)).OnImplRemoving(this))
             {
                 return false;
             }
@@ -339,7 +351,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 qy = InternalGetTabularDataItemSelectQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 if (o == null)
                 {
-                    o = QueryEntity<IImplTabularDataItem>(qy.TableReference, qy, new IValueOperand[] {StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(id, QueryDataTypes.INTEGER, "Id_1"))});
+                    o = QueryEntity<IImplTabularDataItem>((ISimpleTableReference)qy.TableReference, qy, new IValueOperand[] {StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(id, QueryDataTypes.INTEGER, "Id_1"))});
                 }
             }
             SubscribeToObjectDeleted(o, this, TabularDataItem_ObjectDeleted);

@@ -1143,4 +1143,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         #endregion
     }
+
+    // The null test that the query processor writes as a call on a criterion, its operator or a
+    // predicate: an unset criterion (or one the processor could not build) is null.
+    internal static class QueryProcessorNullExtensions
+    {
+        internal static bool IsNull<T>(this T value) where T : class
+        {
+            return value == null;
+        }
+    }
 }

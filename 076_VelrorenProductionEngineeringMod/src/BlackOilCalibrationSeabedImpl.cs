@@ -25,36 +25,46 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplBlackOilCalibration);
 
+        public static string ConvertToString(GasZCorrelation originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(GasViscosityCorrelation originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(LiveOilViscosityCorrelation originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(OilDensityCorrelation originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(SolutionGasCorrelation originalValue) => originalValue.ToString();
+
         public override IDataModelType RootModelType => new StringDataModelType(ObjectId.TypeNameOf(DurableId));
 
         public GasZCorrelation GasCompressCorrelation
         {
-            get { return (GasZCorrelation)GetInt(GetRootPart(EntityCreateOption.Never), "GasCompressCorrelation"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "GasCompressCorrelation", (int)value, false); }
+            get { return EnumHelper.FromString<GasZCorrelation>(GetString(GetRootPart(EntityCreateOption.Never), "GasCompressCorrelation")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "GasCompressCorrelation", ConvertToString(value), false, 64); }
         }
 
         public GasViscosityCorrelation GasViscCorrelation
         {
-            get { return (GasViscosityCorrelation)GetInt(GetRootPart(EntityCreateOption.Never), "GasViscCorrelation"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "GasViscCorrelation", (int)value, false); }
+            get { return EnumHelper.FromString<GasViscosityCorrelation>(GetString(GetRootPart(EntityCreateOption.Never), "GasViscCorrelation")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "GasViscCorrelation", ConvertToString(value), false, 64); }
         }
 
         public LiveOilViscosityCorrelation LiveOilViscCorrelation
         {
-            get { return (LiveOilViscosityCorrelation)GetInt(GetRootPart(EntityCreateOption.Never), "LiveOilViscCorrelation"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "LiveOilViscCorrelation", (int)value, false); }
+            get { return EnumHelper.FromString<LiveOilViscosityCorrelation>(GetString(GetRootPart(EntityCreateOption.Never), "LiveOilViscCorrelation")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "LiveOilViscCorrelation", ConvertToString(value), false, 64); }
         }
 
         public OilDensityCorrelation OilFVFCorrelation
         {
-            get { return (OilDensityCorrelation)GetInt(GetRootPart(EntityCreateOption.Never), "OilFVFCorrelation"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "OilFVFCorrelation", (int)value, false); }
+            get { return EnumHelper.FromString<OilDensityCorrelation>(GetString(GetRootPart(EntityCreateOption.Never), "OilFVFCorrelation")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "OilFVFCorrelation", ConvertToString(value), false, 64); }
         }
 
         public SolutionGasCorrelation SolutionGas
         {
-            get { return (SolutionGasCorrelation)GetInt(GetRootPart(EntityCreateOption.Never), "SolutionGas"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "SolutionGas", (int)value, false); }
+            get { return EnumHelper.FromString<SolutionGasCorrelation>(GetString(GetRootPart(EntityCreateOption.Never), "SolutionGas")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "SolutionGas", ConvertToString(value), false, 64); }
         }
 
         bool IEquatable<IImplBlackOilCalibration>.Equals(IImplBlackOilCalibration other) => Equals((object)other);

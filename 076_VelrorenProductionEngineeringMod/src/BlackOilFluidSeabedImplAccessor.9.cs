@@ -1,4 +1,4 @@
-using System;
+using System; using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                           StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.VandUserk2.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.VandUserk2.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                           StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.WaterCut.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.WaterCut.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                           StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.WaterSpecificGravity.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.WaterSpecificGravity.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                           StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.WGR.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.WGR.SetConstraintValues.ToArray())));
                     }
                     else
                     {

@@ -25,12 +25,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplBlackOilThermalData);
 
+        public static string ConvertToString(EnthalpyCalculationMethod originalValue) => originalValue.ToString();
+
         public override IDataModelType RootModelType => new StringDataModelType(ObjectId.TypeNameOf(DurableId));
 
         public EnthalpyCalculationMethod EnthalpyCalcMethod
         {
-            get { return (EnthalpyCalculationMethod)GetInt(GetRootPart(EntityCreateOption.Never), "EnthalpyCalcMethod"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "EnthalpyCalcMethod", (int)value, false); }
+            get { return EnumHelper.FromString<EnthalpyCalculationMethod>(GetString(GetRootPart(EntityCreateOption.Never), "EnthalpyCalcMethod")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "EnthalpyCalcMethod", ConvertToString(value), false, 64); }
         }
 
         public double GasConductivity

@@ -25,10 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplCheckValve);
 
+        public static string ConvertToString(CheckValveOptions originalValue) => originalValue.ToString();
+
         public CheckValveOptions CheckValveSetting
         {
-            get { return (CheckValveOptions)GetInt(GetRootPart(EntityCreateOption.Never), "CheckValveSetting"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "CheckValveSetting", (int)value, false); }
+            get { return EnumHelper.FromString<CheckValveOptions>(GetString(GetRootPart(EntityCreateOption.Never), "CheckValveSetting")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "CheckValveSetting", ConvertToString(value), false, 64); }
         }
 
         bool IEquatable<IImplCheckValve>.Equals(IImplCheckValve other) => Equals((object)other);

@@ -25,6 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplChoke);
 
+        public static string ConvertToString(ChokeCriticalCorrelation originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(ChokeSubCriticalCorrelation originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(FlowRateType originalValue) => originalValue.ToString();
+
         public bool AdjustSubcriticalCorrelation
         {
             get { return GetInt(GetRootPart(EntityCreateOption.Never), "AdjustSubcriticalCorrelation") != 0; }
@@ -51,8 +57,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public ChokeCriticalCorrelation CriticalCorrelation
         {
-            get { return (ChokeCriticalCorrelation)GetInt(GetRootPart(EntityCreateOption.Never), "CriticalCorrelation"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "CriticalCorrelation", (int)value, false); }
+            get { return EnumHelper.FromString<ChokeCriticalCorrelation>(GetString(GetRootPart(EntityCreateOption.Never), "CriticalCorrelation")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "CriticalCorrelation", ConvertToString(value), false, 64); }
         }
 
         public double CriticalPressureRatio
@@ -69,8 +75,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public FlowRateType FlowRateLimitType
         {
-            get { return (FlowRateType)GetInt(GetRootPart(EntityCreateOption.Never), "FlowRateLimitType"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "FlowRateLimitType", (int)value, false); }
+            get { return EnumHelper.FromString<FlowRateType>(GetString(GetRootPart(EntityCreateOption.Never), "FlowRateLimitType")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "FlowRateLimitType", ConvertToString(value), false, 64); }
         }
 
         public double GasExpansionFactor
@@ -129,8 +135,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public ChokeSubCriticalCorrelation SubCriticalCorrelation
         {
-            get { return (ChokeSubCriticalCorrelation)GetInt(GetRootPart(EntityCreateOption.Never), "SubCriticalCorrelation"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "SubCriticalCorrelation", (int)value, false); }
+            get { return EnumHelper.FromString<ChokeSubCriticalCorrelation>(GetString(GetRootPart(EntityCreateOption.Never), "SubCriticalCorrelation")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "SubCriticalCorrelation", ConvertToString(value), false, 64); }
         }
 
         public double Tolerance

@@ -315,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.AdjustSubcriticalCorrelation.Operator == PredicateOperator.IS_NULL) ||
             (criteria.AdjustSubcriticalCorrelation.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("AdjustSubcriticalCorrelation"), targetEntity), criteria.AdjustSubcriticalCorrelation.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("AdjustSubcriticalCorrelation"), targetEntity), criteria.AdjustSubcriticalCorrelation.Operator);
         }
         else if ((criteria.AdjustSubcriticalCorrelation.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.AdjustSubcriticalCorrelation.Operator != PredicateOperator.NOT_BETWEEN))
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.BeanSize.Operator == PredicateOperator.IS_NULL) ||
             (criteria.BeanSize.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BeanSize"), targetEntity), criteria.BeanSize.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BeanSize"), targetEntity), criteria.BeanSize.Operator);
         }
         else if ((criteria.BeanSize.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.BeanSize.Operator != PredicateOperator.NOT_BETWEEN))
@@ -371,7 +371,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.BothPhasesFlowCoefficient.Operator == PredicateOperator.IS_NULL) ||
             (criteria.BothPhasesFlowCoefficient.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BothPhasesFlowCoefficient"), targetEntity), criteria.BothPhasesFlowCoefficient.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BothPhasesFlowCoefficient"), targetEntity), criteria.BothPhasesFlowCoefficient.Operator);
         }
         else if ((criteria.BothPhasesFlowCoefficient.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.BothPhasesFlowCoefficient.Operator != PredicateOperator.NOT_BETWEEN))
@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.CalculateCriticalPressureRatio.Operator == PredicateOperator.IS_NULL) ||
             (criteria.CalculateCriticalPressureRatio.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CalculateCriticalPressureRatio"), targetEntity), criteria.CalculateCriticalPressureRatio.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CalculateCriticalPressureRatio"), targetEntity), criteria.CalculateCriticalPressureRatio.Operator);
         }
         else if ((criteria.CalculateCriticalPressureRatio.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.CalculateCriticalPressureRatio.Operator != PredicateOperator.NOT_BETWEEN))
@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.CriticalCorrelation.Operator == PredicateOperator.IS_NULL) ||
             (criteria.CriticalCorrelation.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalCorrelation"), targetEntity), criteria.CriticalCorrelation.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalCorrelation"), targetEntity), criteria.CriticalCorrelation.Operator);
         }
         else if ((criteria.CriticalCorrelation.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.CriticalCorrelation.Operator != PredicateOperator.NOT_BETWEEN))
@@ -458,7 +458,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.CriticalPressureRatio.Operator == PredicateOperator.IS_NULL) ||
             (criteria.CriticalPressureRatio.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalPressureRatio"), targetEntity), criteria.CriticalPressureRatio.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalPressureRatio"), targetEntity), criteria.CriticalPressureRatio.Operator);
         }
         else if ((criteria.CriticalPressureRatio.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.CriticalPressureRatio.Operator != PredicateOperator.NOT_BETWEEN))
@@ -483,7 +483,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.DischargeCoefficient.Operator == PredicateOperator.IS_NULL) ||
             (criteria.DischargeCoefficient.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("DischargeCoefficient"), targetEntity), criteria.DischargeCoefficient.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("DischargeCoefficient"), targetEntity), criteria.DischargeCoefficient.Operator);
         }
         else if ((criteria.DischargeCoefficient.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.DischargeCoefficient.Operator != PredicateOperator.NOT_BETWEEN))
@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.FlowRateLimitType.Operator == PredicateOperator.IS_NULL) ||
             (criteria.FlowRateLimitType.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("FlowRateLimitType"), targetEntity), criteria.FlowRateLimitType.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("FlowRateLimitType"), targetEntity), criteria.FlowRateLimitType.Operator);
         }
         else if ((criteria.FlowRateLimitType.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.FlowRateLimitType.Operator != PredicateOperator.NOT_BETWEEN))
@@ -539,7 +539,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.GasExpansionFactor.Operator == PredicateOperator.IS_NULL) ||
             (criteria.GasExpansionFactor.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasExpansionFactor"), targetEntity), criteria.GasExpansionFactor.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasExpansionFactor"), targetEntity), criteria.GasExpansionFactor.Operator);
         }
         else if ((criteria.GasExpansionFactor.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.GasExpansionFactor.Operator != PredicateOperator.NOT_BETWEEN))
@@ -564,7 +564,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.GasFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.GasFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasFlowRateLimit"), targetEntity), criteria.GasFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasFlowRateLimit"), targetEntity), criteria.GasFlowRateLimit.Operator);
         }
         else if ((criteria.GasFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.GasFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -589,7 +589,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.GasPhaseFlowCoefficient.Operator == PredicateOperator.IS_NULL) ||
             (criteria.GasPhaseFlowCoefficient.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasPhaseFlowCoefficient"), targetEntity), criteria.GasPhaseFlowCoefficient.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasPhaseFlowCoefficient"), targetEntity), criteria.GasPhaseFlowCoefficient.Operator);
         }
         else if ((criteria.GasPhaseFlowCoefficient.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.GasPhaseFlowCoefficient.Operator != PredicateOperator.NOT_BETWEEN))
@@ -614,7 +614,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.HeatCapacityRatio.Operator == PredicateOperator.IS_NULL) ||
             (criteria.HeatCapacityRatio.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("HeatCapacityRatio"), targetEntity), criteria.HeatCapacityRatio.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("HeatCapacityRatio"), targetEntity), criteria.HeatCapacityRatio.Operator);
         }
         else if ((criteria.HeatCapacityRatio.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.HeatCapacityRatio.Operator != PredicateOperator.NOT_BETWEEN))
@@ -639,7 +639,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.LiquidFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.LiquidFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidFlowRateLimit"), targetEntity), criteria.LiquidFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidFlowRateLimit"), targetEntity), criteria.LiquidFlowRateLimit.Operator);
         }
         else if ((criteria.LiquidFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.LiquidFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -664,7 +664,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.LiquidPhaseFlowCoefficient.Operator == PredicateOperator.IS_NULL) ||
             (criteria.LiquidPhaseFlowCoefficient.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidPhaseFlowCoefficient"), targetEntity), criteria.LiquidPhaseFlowCoefficient.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidPhaseFlowCoefficient"), targetEntity), criteria.LiquidPhaseFlowCoefficient.Operator);
         }
         else if ((criteria.LiquidPhaseFlowCoefficient.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.LiquidPhaseFlowCoefficient.Operator != PredicateOperator.NOT_BETWEEN))
@@ -689,7 +689,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.MassFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.MassFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("MassFlowRateLimit"), targetEntity), criteria.MassFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("MassFlowRateLimit"), targetEntity), criteria.MassFlowRateLimit.Operator);
         }
         else if ((criteria.MassFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.MassFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -714,7 +714,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.OilFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.OilFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("OilFlowRateLimit"), targetEntity), criteria.OilFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("OilFlowRateLimit"), targetEntity), criteria.OilFlowRateLimit.Operator);
         }
         else if ((criteria.OilFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.OilFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -739,7 +739,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.PrintDetailedCalculations.Operator == PredicateOperator.IS_NULL) ||
             (criteria.PrintDetailedCalculations.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("PrintDetailedCalculations"), targetEntity), criteria.PrintDetailedCalculations.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("PrintDetailedCalculations"), targetEntity), criteria.PrintDetailedCalculations.Operator);
         }
         else if ((criteria.PrintDetailedCalculations.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.PrintDetailedCalculations.Operator != PredicateOperator.NOT_BETWEEN))
@@ -770,7 +770,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.SubCriticalCorrelation.Operator == PredicateOperator.IS_NULL) ||
             (criteria.SubCriticalCorrelation.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("SubCriticalCorrelation"), targetEntity), criteria.SubCriticalCorrelation.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("SubCriticalCorrelation"), targetEntity), criteria.SubCriticalCorrelation.Operator);
         }
         else if ((criteria.SubCriticalCorrelation.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.SubCriticalCorrelation.Operator != PredicateOperator.NOT_BETWEEN))
@@ -801,7 +801,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.Tolerance.Operator == PredicateOperator.IS_NULL) ||
             (criteria.Tolerance.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("Tolerance"), targetEntity), criteria.Tolerance.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("Tolerance"), targetEntity), criteria.Tolerance.Operator);
         }
         else if ((criteria.Tolerance.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.Tolerance.Operator != PredicateOperator.NOT_BETWEEN))
@@ -826,7 +826,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UpstreamPipeID.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UpstreamPipeID.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UpstreamPipeID"), targetEntity), criteria.UpstreamPipeID.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UpstreamPipeID"), targetEntity), criteria.UpstreamPipeID.Operator);
         }
         else if ((criteria.UpstreamPipeID.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UpstreamPipeID.Operator != PredicateOperator.NOT_BETWEEN))
@@ -851,7 +851,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UseFlowrateForCriticalFlow.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UseFlowrateForCriticalFlow.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseFlowrateForCriticalFlow"), targetEntity), criteria.UseFlowrateForCriticalFlow.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseFlowrateForCriticalFlow"), targetEntity), criteria.UseFlowrateForCriticalFlow.Operator);
         }
         else if ((criteria.UseFlowrateForCriticalFlow.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UseFlowrateForCriticalFlow.Operator != PredicateOperator.NOT_BETWEEN))
@@ -882,7 +882,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UsePressureRatioForCriticalFlow.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UsePressureRatioForCriticalFlow.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UsePressureRatioForCriticalFlow"), targetEntity), criteria.UsePressureRatioForCriticalFlow.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UsePressureRatioForCriticalFlow"), targetEntity), criteria.UsePressureRatioForCriticalFlow.Operator);
         }
         else if ((criteria.UsePressureRatioForCriticalFlow.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UsePressureRatioForCriticalFlow.Operator != PredicateOperator.NOT_BETWEEN))
@@ -913,7 +913,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseSonicDownstreamVelocityForCriticalFlow"), targetEntity), criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseSonicDownstreamVelocityForCriticalFlow"), targetEntity), criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator);
         }
         else if ((criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator != PredicateOperator.NOT_BETWEEN))
@@ -944,7 +944,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseSonicUpstreamVelocityForCriticalFlow"), targetEntity), criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseSonicUpstreamVelocityForCriticalFlow"), targetEntity), criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator);
         }
         else if ((criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator != PredicateOperator.NOT_BETWEEN))
@@ -975,7 +975,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.WaterFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.WaterFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("WaterFlowRateLimit"), targetEntity), criteria.WaterFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("WaterFlowRateLimit"), targetEntity), criteria.WaterFlowRateLimit.Operator);
         }
         else if ((criteria.WaterFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.WaterFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))

@@ -16,7 +16,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	
 	using Velroren.Production.Common.Radix;
 
-	using Schema = Velroren.Production.Engineering.Model.StandardDomain.Schema;
 
 	/// <summary>
 	/// <b>CompositionalFluidSeabedImplAccessor</b> is the implementation accessor for IImplCompositionalFluid mapped to the Seabed data store.

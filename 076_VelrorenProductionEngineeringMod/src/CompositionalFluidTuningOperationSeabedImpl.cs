@@ -25,10 +25,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplCompositionalFluidTuningOperation);
 
+        public static string ConvertToString(FlashType originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(GasOilRatioType originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(GasWaterRatioType originalValue) => originalValue.ToString();
+
         public FlashType FlashType
         {
-            get { return (FlashType)GetInt(GetRootPart(EntityCreateOption.Never), "FlashType"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "FlashType", (int)value, false); }
+            get { return EnumHelper.FromString<FlashType>(GetString(GetRootPart(EntityCreateOption.Never), "FlashType")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "FlashType", ConvertToString(value), false, 64); }
         }
 
         public double GLR
@@ -99,14 +105,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public GasOilRatioType UseGasRatio
         {
-            get { return (GasOilRatioType)GetInt(GetRootPart(EntityCreateOption.Never), "UseGasRatio"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "UseGasRatio", (int)value, false); }
+            get { return EnumHelper.FromString<GasOilRatioType>(GetString(GetRootPart(EntityCreateOption.Never), "UseGasRatio")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "UseGasRatio", ConvertToString(value), false, 64); }
         }
 
         public GasWaterRatioType UseWaterRatio
         {
-            get { return (GasWaterRatioType)GetInt(GetRootPart(EntityCreateOption.Never), "UseWaterRatio"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "UseWaterRatio", (int)value, false); }
+            get { return EnumHelper.FromString<GasWaterRatioType>(GetString(GetRootPart(EntityCreateOption.Never), "UseWaterRatio")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "UseWaterRatio", ConvertToString(value), false, 64); }
         }
 
         public double WaterCut

@@ -1,4 +1,4 @@
-using System;
+using System; using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         );
                     if (criteria.Efficiency.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Efficiency.SetConstraintValues)));                
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Efficiency.SetConstraintValues.ToArray())));                
                     }
                     else
                     {
@@ -264,7 +264,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         );
                     if (criteria.Flowrate.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Flowrate.SetConstraintValues)));                
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Flowrate.SetConstraintValues.ToArray())));                
                     }
                     else
                     {
@@ -308,7 +308,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         );
                     if (criteria.Head.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Head.SetConstraintValues)));                
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Head.SetConstraintValues.ToArray())));                
                     }
                     else
                     {
@@ -352,7 +352,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         );
                     if (criteria.Power.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Power.SetConstraintValues)));                
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Power.SetConstraintValues.ToArray())));                
                     }
                     else
                     {

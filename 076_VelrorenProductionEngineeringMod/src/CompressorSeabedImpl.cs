@@ -25,6 +25,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplCompressor);
 
+        public static string ConvertToString(PumpRoute originalValue) => originalValue.ToString();
+
         public bool HonourStonewallLimit
         {
             get { return GetInt(GetRootPart(EntityCreateOption.Never), "HonourStonewallLimit") != 0; }
@@ -39,8 +41,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public PumpRoute Route
         {
-            get { return (PumpRoute)GetInt(GetRootPart(EntityCreateOption.Never), "Route"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "Route", (int)value, false); }
+            get { return EnumHelper.FromString<PumpRoute>(GetString(GetRootPart(EntityCreateOption.Never), "Route")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "Route", ConvertToString(value), false, 64); }
         }
 
         bool IEquatable<IImplCompressor>.Equals(IImplCompressor other) => Equals((object)other);

@@ -570,6 +570,57 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 return ret;
             }
+
+            protected Toolkit.Query.IConditional GetCompletionIntervalRatio(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<Toolkit.Query.IValueOperand> parameterBindings)
+            {
+                return GetDoubleCondition(criteria.CompletionIntervalRatio, JetBrains.Annotations.dh17u8.mf5ztghr("", 36602), parameterBindings);
+            }
+
+            protected Toolkit.Query.IConditional GetCompactedZoneSkin(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<Toolkit.Query.IValueOperand> parameterBindings)
+            {
+                return GetDoubleCondition(criteria.CompactedZoneSkin, JetBrains.Annotations.dh17u8.mf5ztghr("", 19958), parameterBindings);
+            }
+
+            protected Toolkit.Query.IConditional GetCompactedZoneThickness(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<Toolkit.Query.IValueOperand> parameterBindings)
+            {
+                return GetDoubleCondition(criteria.CompactedZoneThickness, JetBrains.Annotations.dh17u8.mf5ztghr("", 8112), parameterBindings);
+            }
+
+            protected Toolkit.Query.IConditional GetCompletionDeviation(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<Toolkit.Query.IValueOperand> parameterBindings)
+            {
+                return GetDoubleCondition(criteria.CompletionDeviation, JetBrains.Annotations.dh17u8.mf5ztghr("R~|a}tex~\u007FUtgxpex~\u007F", 17), parameterBindings);
+            }
+
+            protected Toolkit.Query.IConditional GetCompletionVerticalPermeability(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<Toolkit.Query.IValueOperand> parameterBindings)
+            {
+                return GetDoubleCondition(criteria.CompletionVerticalPermeability, JetBrains.Annotations.dh17u8.mf5ztghr("", 37210), parameterBindings);
+            }
+
+            protected Toolkit.Query.IConditional GetCompletionInterval(DarcyCompletionModelAccessor.QueryCriteria criteria, IList<Toolkit.Query.IValueOperand> parameterBindings)
+            {
+                return GetDoubleCondition(criteria.CompletionInterval, JetBrains.Annotations.dh17u8.mf5ztghr("", 59159), parameterBindings);
+            }
+
+            // The condition on one double column of the model's own table (the table that the
+            // orderings above name): a null test, or a comparison with one value or a set of values.
+            private Toolkit.Query.IConditional GetDoubleCondition(Toolkit.Common.QueryConstraint<double> constraint, string attributeName, IList<Toolkit.Query.IValueOperand> parameterBindings)
+            {
+                Toolkit.Query.ISimpleTableReference table = GetSimpleTableReference(JetBrains.Annotations.dh17u8.mf5ztghr("", 1184), Model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 33507)));
+                Toolkit.Query.IAttributeOperand attribute = StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute(attributeName), table);
+                if (constraint.Operator == Toolkit.Query.PredicateOperator.IS_NULL || constraint.Operator == Toolkit.Query.PredicateOperator.IS_NOT_NULL)
+                {
+                    return StarfishQueryFactory.CreatePredicate(attribute, constraint.Operator);
+                }
+                if (constraint.Operator == Toolkit.Query.PredicateOperator.BETWEEN || constraint.Operator == Toolkit.Query.PredicateOperator.NOT_BETWEEN)
+                {
+                    return null;
+                }
+                Toolkit.Query.IConditional result = StarfishQueryFactory.CreateBinaryPredicate(attribute, constraint.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Toolkit.Query.QueryDataTypes.DOUBLE, attributeName));
+                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(constraint.SetConstraintValues != null
+                    ? StarfishQueryFactory.CreateDataValue(new List<double>(constraint.SetConstraintValues).ToArray())
+                    : StarfishQueryFactory.CreateDataValue(constraint.SingletonConstraintValue)));
+                return result;
+            }
         }
     }
 }

@@ -25,6 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplDarcyCompletionModel);
 
+        public static string ConvertToString(PerforationSkinMethod originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(CompletionRatioType originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(PointCompletionType originalValue) => originalValue.ToString();
+
         public bool CalculateMechanicalSkin
         {
             get { return GetInt(GetRootPart(EntityCreateOption.Never), "CalculateMechanicalSkin") != 0; }
@@ -231,8 +237,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public PerforationSkinMethod PerfSkinMethod
         {
-            get { return (PerforationSkinMethod)GetInt(GetRootPart(EntityCreateOption.Never), "PerfSkinMethod"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "PerfSkinMethod", (int)value, false); }
+            get { return EnumHelper.FromString<PerforationSkinMethod>(GetString(GetRootPart(EntityCreateOption.Never), "PerfSkinMethod")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "PerfSkinMethod", ConvertToString(value), false, 64); }
         }
 
         public double Porosity
@@ -255,8 +261,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public CompletionRatioType RatioType
         {
-            get { return (CompletionRatioType)GetInt(GetRootPart(EntityCreateOption.Never), "RatioType"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "RatioType", (int)value, false); }
+            get { return EnumHelper.FromString<CompletionRatioType>(GetString(GetRootPart(EntityCreateOption.Never), "RatioType")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "RatioType", ConvertToString(value), false, 64); }
         }
 
         public Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IDomainObjectCollection<IImplRelativePermeabilityPoint> RelativePermeabilityData
@@ -368,8 +374,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public PointCompletionType WellCompletionType
         {
-            get { return (PointCompletionType)GetInt(GetRootPart(EntityCreateOption.Never), "WellCompletionType"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "WellCompletionType", (int)value, false); }
+            get { return EnumHelper.FromString<PointCompletionType>(GetString(GetRootPart(EntityCreateOption.Never), "WellCompletionType")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "WellCompletionType", ConvertToString(value), false, 64); }
         }
 
         bool IEquatable<IImplDarcyCompletionModel>.Equals(IImplDarcyCompletionModel other) => Equals((object)other);

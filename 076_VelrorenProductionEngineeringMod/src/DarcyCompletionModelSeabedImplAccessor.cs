@@ -68,6 +68,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		#region Methods
 
+		private static readonly StringDataModelType k51kbr0qmtf99v2u = new StringDataModelType("DarcyCompletionModel");
+
+		// A removal that the facade's deleting handlers refuse is cancelled.
+		private void AfterImplRemoving(object sender, ImplDeletingEventArgs<IImplDarcyCompletionModel> e)
+		{
+			DarcyCompletionModel facade = Host.Admin.ToFacade<DarcyCompletionModel>(e.Impl);
+			Accessor<DarcyCompletionModel, IImplDarcyCompletionModel> accessor = (Accessor<DarcyCompletionModel, IImplDarcyCompletionModel>)Host.Admin.GetFacadeAccessor(e.Impl);
+			if (facade != null && !accessor.OnFacadeDeleting(facade))
+			{
+				e.SetCancelled();
+			}
+		}
+
 		/// <summary>
         /// Calls the base implementation of OnImplRemoving for the given implementation.
         /// </summary>

@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return str1;
         }
 
-        public static bool IsNullObject(IDomainObject obj)
+        public static bool IsNullObject(this IDomainObject obj)
         {
 
             return obj == null || obj.FacadeAccessor == null || obj.DataSource == null || (object)obj == (object)obj.FacadeAccessor.NullObject;

@@ -25,6 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplDistributedCompletionModel);
 
+        public static string ConvertToString(DistributedCompletionType originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(CompletionRatioType originalValue) => originalValue.ToString();
+
+        public static string ConvertToString(PointCompletionType originalValue) => originalValue.ToString();
+
         public bool CalculateSkin
         {
             get { return GetInt(GetRootPart(EntityCreateOption.Never), "CalculateSkin") != 0; }
@@ -63,8 +69,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public DistributedCompletionType CompletionModelType
         {
-            get { return (DistributedCompletionType)GetInt(GetRootPart(EntityCreateOption.Never), "CompletionModelType"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "CompletionModelType", (int)value, false); }
+            get { return EnumHelper.FromString<DistributedCompletionType>(GetString(GetRootPart(EntityCreateOption.Never), "CompletionModelType")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "CompletionModelType", ConvertToString(value), false, 64); }
         }
 
         public double CompletionVerticalPermRatio
@@ -255,8 +261,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public CompletionRatioType RatioType
         {
-            get { return (CompletionRatioType)GetInt(GetRootPart(EntityCreateOption.Never), "RatioType"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "RatioType", (int)value, false); }
+            get { return EnumHelper.FromString<CompletionRatioType>(GetString(GetRootPart(EntityCreateOption.Never), "RatioType")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "RatioType", ConvertToString(value), false, 64); }
         }
 
         public double ReservoirExtent
@@ -297,8 +303,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public PointCompletionType WellCompletionType
         {
-            get { return (PointCompletionType)GetInt(GetRootPart(EntityCreateOption.Never), "WellCompletionType"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "WellCompletionType", (int)value, false); }
+            get { return EnumHelper.FromString<PointCompletionType>(GetString(GetRootPart(EntityCreateOption.Never), "WellCompletionType")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "WellCompletionType", ConvertToString(value), false, 64); }
         }
 
         public double WellLength

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -63,7 +64,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute(DistributedCompletionModelSeabedImpl.XCompletionVerticalPermRatioColumn), table), criteria.CompletionVerticalPermRatio.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "CompletionVerticalPermRatio"));
 		            if (criteria.CompletionVerticalPermRatio.SetConstraintValues != null)
 		            {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CompletionVerticalPermRatio.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CompletionVerticalPermRatio.SetConstraintValues.ToArray())));
 		            }
 		            else
 		            {
@@ -95,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute(DistributedCompletionModelSeabedImpl.XDamagedZonePermeabilityColumn), table), criteria.DamagedZonePermeability.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "PermeabilityConstraint"));
 		            if (criteria.DamagedZonePermeability.SetConstraintValues != null)
 		            {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DamagedZonePermeability.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DamagedZonePermeability.SetConstraintValues.ToArray())));
 		            }
 		            else
 		            {
@@ -122,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute(DistributedCompletionModelSeabedImpl.XDamagedZonePermRatioColumn), table), criteria.DamagedZonePermRatio.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DamagedZonePermRatio"));
 		            if (criteria.DamagedZonePermRatio.SetConstraintValues != null)
 		            {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DamagedZonePermRatio.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DamagedZonePermRatio.SetConstraintValues.ToArray())));
 		            }
 		            else
 		            {
@@ -149,7 +150,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute(DistributedCompletionModelSeabedImpl.XDamagedZoneSkinColumn), table), criteria.DamagedZoneSkin.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DimensionlessConstraint"));
 		            if (criteria.DamagedZoneSkin.SetConstraintValues != null)
 		            {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DamagedZoneSkin.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DamagedZoneSkin.SetConstraintValues.ToArray())));
 		            }
 		            else
 		            {
@@ -176,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute(DistributedCompletionModelSeabedImpl.XDamagedZoneThicknessColumn), table), criteria.DamagedZoneThickness.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "LengthConstraint"));
 		            if (criteria.DamagedZoneThickness.SetConstraintValues != null)
 		            {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DamagedZoneThickness.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DamagedZoneThickness.SetConstraintValues.ToArray())));
 		            }
 		            else
 		            {

@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.DeviationSkin.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DeviationSkin.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DeviationSkin.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.FluidOFVF.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FluidOFVF.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FluidOFVF.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.FluidViscosity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FluidViscosity.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FluidViscosity.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -173,7 +173,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.FracPackSkin.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FracPackSkin.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FracPackSkin.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -213,7 +213,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.GasPI.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasPI.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasPI.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -253,7 +253,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.GasZ.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasZ.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasZ.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -293,7 +293,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.GravelPackPermeability.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GravelPackPermeability.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GravelPackPermeability.SetConstraintValues.ToArray())));
                     }
                     else
                     {

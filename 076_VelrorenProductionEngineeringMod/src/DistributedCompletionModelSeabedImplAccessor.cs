@@ -20,6 +20,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             };
         }
 
+        private static readonly Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType swv_uedelj6728ih = new Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType("DistributedCompletionModel");
+
         protected override Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType DataModelType => swv_uedelj6728ih;
 
         internal bool CanRemoveImpl(IImplDistributedCompletionModel impl)

@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(
 					StarfishQueryFactory.CreateValueOperand(
-					StarfishQueryFactory.CreateDataValue(criteria.Value.SetConstraintValues)));
+					StarfishQueryFactory.CreateDataValue(criteria.Value.SetConstraintValues.ToArray())));
 					}
 					else
 					{

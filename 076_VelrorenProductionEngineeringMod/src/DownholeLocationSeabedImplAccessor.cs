@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    using System;
+    using System; using System.Linq;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -356,7 +356,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(downholelocation.QueryEntity.GetAttribute("bottomMeasuredDepth"), downholelocation), criteria.BottomMeasuredDepth.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "bottomMeasuredDepth"));
                     if (criteria.BottomMeasuredDepth.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BottomMeasuredDepth.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BottomMeasuredDepth.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -388,7 +388,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(downholelocation.QueryEntity.GetAttribute("topMeasuredDepth"), downholelocation), criteria.TopMeasuredDepth.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "topMeasuredDepth"));
                     if (criteria.TopMeasuredDepth.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.TopMeasuredDepth.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.TopMeasuredDepth.SetConstraintValues.ToArray())));
                     }
                     else
                     {

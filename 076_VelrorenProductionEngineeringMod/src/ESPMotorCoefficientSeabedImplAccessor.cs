@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    using System;
+    using System; using System.Linq;
     using System.Collections.Generic;
 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("AMPValue"), table), criteria.AMPValue.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "AMPValue"));
                     if (criteria.AMPValue.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.AMPValue.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.AMPValue.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -231,7 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("CoefficientIndex"), table), criteria.CoefficientIndex.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "CoefficientIndex"));
                     if (criteria.CoefficientIndex.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CoefficientIndex.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CoefficientIndex.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -260,7 +260,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("EFFValue"), table), criteria.EFFValue.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "EFFValue"));
                     if (criteria.EFFValue.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.EFFValue.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.EFFValue.SetConstraintValues.ToArray())));
                     }
                     else
                     {
@@ -360,7 +360,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("PFValue"), table), criteria.PFValue.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "PFValue"));
                     if (criteria.PFValue.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PFValue.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PFValue.SetConstraintValues.ToArray())));
                     }
                     else
                     {

@@ -1,4 +1,4 @@
-using System;
+using System; using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("MODEL_MODELREF"), tableReference), criteria.Model.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "query_param_ESP"));
 
                   if (criteria.Model.SetConstraintValues != null) {
-                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Model.SetConstraintValues)));
+                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Model.SetConstraintValues.ToArray())));
                   } else {
                      parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Model.SingletonConstraintValue)));
                   }
@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("ESP_NUM_POLES"), tableReference), criteria.NumberOfPoles.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "query_param_ast"));
 
                if (criteria.NumberOfPoles.SetConstraintValues != null) {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NumberOfPoles.SetConstraintValues)));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NumberOfPoles.SetConstraintValues.ToArray())));
                } else {
                   parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NumberOfPoles.SingletonConstraintValue)));
                }
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("ESP_NUM_STAGES"), tableReference), criteria.NumberStages.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "query_param_ast"));
 
                if (criteria.NumberStages.SetConstraintValues != null) {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NumberStages.SetConstraintValues)));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NumberStages.SetConstraintValues.ToArray())));
                } else {
                   parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NumberStages.SingletonConstraintValue)));
                }
@@ -143,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("ESP_OPER_FREQ"), tableReference), criteria.OperatingFrequency.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "query_param_ozn"));
 
                if (criteria.OperatingFrequency.SetConstraintValues != null) {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OperatingFrequency.SetConstraintValues)));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OperatingFrequency.SetConstraintValues.ToArray())));
                } else {
                   parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OperatingFrequency.SingletonConstraintValue)));
                }
@@ -173,7 +173,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("ESP_OPER_RATE"), tableReference), criteria.OperatingProductionRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "query_param_ozn"));
 
                if (criteria.OperatingProductionRate.SetConstraintValues != null) {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OperatingProductionRate.SetConstraintValues)));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OperatingProductionRate.SetConstraintValues.ToArray())));
                } else {
                   parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OperatingProductionRate.SingletonConstraintValue)));
                }

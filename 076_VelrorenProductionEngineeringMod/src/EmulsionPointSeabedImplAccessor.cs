@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    using System;
+    using System; using System.Linq;
     using System.Collections;
     using System.Collections.Generic;
     
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.ViscosityRatioPDM), tableReference), criteria.ViscosityRatio.Operator,
 											  StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "ViscosityRatio"));
 					if (criteria.ViscosityRatio.SetConstraintValues != null) {
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ViscosityRatio.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ViscosityRatio.SetConstraintValues.ToArray())));
 					} else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ViscosityRatio.SingletonConstraintValue)));
 					}
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.WatercutPDM), tableReference), criteria.Watercut.Operator,
 											  StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Watercut"));
 					if (criteria.Watercut.SetConstraintValues != null) {
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Watercut.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Watercut.SetConstraintValues.ToArray())));
 					} else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Watercut.SingletonConstraintValue)));
 					}

@@ -25,10 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override Type InterfaceType => typeof(IImplExpander);
 
+        public static string ConvertToString(PumpRoute originalValue) => originalValue.ToString();
+
         public PumpRoute Route
         {
-            get { return (PumpRoute)GetInt(GetRootPart(EntityCreateOption.Never), "Route"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "Route", (int)value, false); }
+            get { return EnumHelper.FromString<PumpRoute>(GetString(GetRootPart(EntityCreateOption.Never), "Route")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "Route", ConvertToString(value), false, 64); }
         }
 
         bool IEquatable<IImplExpander>.Equals(IImplExpander other) => Equals((object)other);

@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 Close();
             ReferenceModelPath = referenceModelPath;
 
-            if(IOHelper.IsArchiveFile(referenceModelPath)) {
+            if(ArchiveHelpers.IsArchiveFile(referenceModelPath)) {
                 try {
                     m_archivePackage = Package.Open(referenceModelPath, FileMode.Open, FileAccess.Read);
                 }
@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             ReferenceWellModelPath = referenceModelPath;
 
             // Is this an archive that contains a pips.xml at the root?
-            if(IOHelper.IsArchiveFile(referenceModelPath)) {
+            if(ArchiveHelpers.IsArchiveFile(referenceModelPath)) {
                 try {
                     m_archivePackage = Package.Open(referenceModelPath, FileMode.Open, FileAccess.Read);
                 }
@@ -296,7 +296,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         public string GetPipsProjectFileForPublish(string referenceModelPath, IStatus status = null) {
-            PublishStatusSetup(status, CoreStrings.CoreM_PublishToPipesimDirectoryStatus(referenceModelPath));
+            PublishStatusSetup(status, string.Format(CoreStrings.CoreM_PublishToPipesimDirectoryStatus, referenceModelPath));
             FeatureCompatibleManager.UpdateFeatureTable();
 
             ReferenceModelPath = referenceModelPath;
@@ -333,7 +333,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         {
             if (DelfiService == null)
                 throw new ArgumentNullException(CoreStrings.CloudServiceNotInitialized);
-            PublishStatusSetup(status, CoreStrings.CoreM_PublishToPipesimDirectoryStatus(referenceModelPath));
+            PublishStatusSetup(status, string.Format(CoreStrings.CoreM_PublishToPipesimDirectoryStatus, referenceModelPath));
             FeatureCompatibleManager.UpdateFeatureTable();
 
             ReferenceModelPath = referenceModelPath;
@@ -413,7 +413,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// <param name="updatedStorageLocationNames"></param>
         /// <param name="status"></param>
         public void Save(string referenceModelPath, IDictionary<DurableId, string> updatedStorageLocationNames, IStatus status = null) {
-            PublishStatusSetup(status, CoreStrings.CoreM_SaveToDestinationStatus(referenceModelPath));
+            PublishStatusSetup(status, string.Format(CoreStrings.CoreM_SaveToDestinationStatus, referenceModelPath));
             FeatureCompatibleManager.UpdateFeatureTable();
             var oldReferenceModelPath = ReferenceModelPath;
             ReferenceModelPath = referenceModelPath;
@@ -434,7 +434,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             var logBuilder = new StringBuilder();
             try {
                 logBuilder.AppendLine("Start save to path: " + ReferenceModelPath);
-                var archiveTmpPath = IOHelper.PrepareModelDirectory(ReferenceModelPath, true);
+                var archiveTmpPath = ArchiveHelpers.PrepareModelDirectory(ReferenceModelPath, true);
                 logBuilder.AppendLine("Start saving Published Files to path: " + ReferenceModelPath + ZipExtension);
                 //Copy Delfi Publish zip file
                 this.CopyPipsPublishedFile(Path.GetFileNameWithoutExtension(ReferenceModelPath) + ZipExtension);
@@ -666,7 +666,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// <param name="isWell"></param>
         private void ExtractFileToWorkingModelPath(string archiveFileNameOnly,bool isWell = false) {
             // ReSharper disable once InconsistentNaming
-            var archiveFileNameOnly_l = isWell ? IOHelper.PrepareModelDirectory(ReferenceWellModelPath, false) : IOHelper.PrepareModelDirectory(ReferenceModelPath, false);
+            var archiveFileNameOnly_l = isWell ? ArchiveHelpers.PrepareModelDirectory(ReferenceWellModelPath, false) : ArchiveHelpers.PrepareModelDirectory(ReferenceModelPath, false);
             var archiveFullPath = Path.Combine(archiveFileNameOnly_l, archiveFileNameOnly);
 
             if(File.Exists(archiveFullPath)) {
@@ -684,7 +684,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// <param name="pipsPublishedFileName"></param>
         private void CopyPipsPublishedFile(string pipsPublishedFileName) {
             // Model directory next to the reference model file
-            var archiveFileNameOnlyLocation = IOHelper.PrepareModelDirectory(ReferenceModelPath, true);
+            var archiveFileNameOnlyLocation = ArchiveHelpers.PrepareModelDirectory(ReferenceModelPath, true);
             // Working directory
             var workingDir = Path.GetDirectoryName(WorkingModelPath);
             // Published file in the working directory
@@ -712,7 +712,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 // no Curves nothing to do
                 return;
             }
-            var archiveTmpPath = IOHelper.PrepareModelDirectory(ReferenceModelPath, true);
+            var archiveTmpPath = ArchiveHelpers.PrepareModelDirectory(ReferenceModelPath, true);
             var archiveFullPath = Path.Combine(archiveTmpPath, curveFilename);
             // Clean the folders hierarchy before export
             CurveFileArchive.FixStudyFoldersNamesAndRemoveInvalidOnes();
@@ -727,7 +727,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// <param name="isWell"></param>
         private void PipsSingleFileArchiveHelper_ExtractFilesToWorkingLocation(bool isWell = false)
         {
-            var archiveFileNameOnlyLocation = isWell ? IOHelper.PrepareModelDirectory(ReferenceWellModelPath, false) : IOHelper.PrepareModelDirectory(ReferenceModelPath, false);
+            var archiveFileNameOnlyLocation = isWell ? ArchiveHelpers.PrepareModelDirectory(ReferenceWellModelPath, false) : ArchiveHelpers.PrepareModelDirectory(ReferenceModelPath, false);
             // Use extension to extract the data
             var archiveFullPath = Path.Combine(archiveFileNameOnlyLocation, CurveFileArchive.DefaultCurveArchiveName);
             var workingPath = isWell ? Path.GetDirectoryName(WorkingWellModelPath) : Path.GetDirectoryName(WorkingModelPath);

@@ -1,4 +1,4 @@
-using System;
+using System; using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 			    if (criteria.SwapAngle.Operator != PredicateOperator.BETWEEN && criteria.SwapAngle.Operator != PredicateOperator.NOT_BETWEEN) {
 			        conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute(FlowCorrelationSeabedImpl.SwapAnglename), table), criteria.SwapAngle.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_SwapAngle"));
 			        if (criteria.SwapAngle.SetConstraintValues != null) {
-			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SwapAngle.SetConstraintValues)));
+			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SwapAngle.SetConstraintValues.ToArray())));
 			        } else {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SwapAngle.SingletonConstraintValue)));
 			        }

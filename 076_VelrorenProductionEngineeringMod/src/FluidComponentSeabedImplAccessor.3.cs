@@ -28,33 +28,33 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (criteria.Model.Operator == PredicateOperator.IS_NULL)
                 {
                     IConditional conditional;
-                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(operand: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: queryTable_117.GetAttribute("PModelMap_0000000000"), processor: tableReference_116), targetOperator: PredicateOperator.IS_NULL);
+                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(queryTable_117.GetAttribute("PModelMap_0000000000"), tableReference_116), PredicateOperator.IS_NULL);
                     return conditional;
                 }
                 if (criteria.Model.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     IConditional conditional;
-                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(operand: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: queryTable_117.GetAttribute("PModelMap_0000000000"), processor: tableReference_116), targetOperator: PredicateOperator.IS_NOT_NULL);
+                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(queryTable_117.GetAttribute("PModelMap_0000000000"), tableReference_116), PredicateOperator.IS_NOT_NULL);
                     return conditional;
                 }
                 if (criteria.Model.Operator == PredicateOperator.EQUAL_TO)
                 {
                     IConditional conditional;
-                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(operand1: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: queryTable_117.GetAttribute("PModelMap_0000000000"), processor: tableReference_116), operator_: PredicateOperator.EQUAL_TO, operand2: AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(index: parameterBindings.Count, type: QueryDataTypes.INTEGER, description: "ConstraintValue", length: 0));
-                    parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<ModelSeabedImpl>(criteria.Model.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000"))));
+                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(queryTable_117.GetAttribute("PModelMap_0000000000"), tableReference_116), PredicateOperator.EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "ConstraintValue", 0));
+                    parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<ModelSeabedImpl>(criteria.Model.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000"))));
                     return conditional;
                 }
                 if (criteria.Model.Operator == PredicateOperator.NOT_EQUAL_TO)
                 {
                     IConditional conditional;
-                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(operand1: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: queryTable_117.GetAttribute("PModelMap_0000000000"), processor: tableReference_116), operator_: PredicateOperator.NOT_EQUAL_TO, operand2: AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(index: parameterBindings.Count, type: QueryDataTypes.INTEGER, description: "ConstraintValue", length: 0));
-                    parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<ModelSeabedImpl>(criteria.Model.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000"))));
+                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(queryTable_117.GetAttribute("PModelMap_0000000000"), tableReference_116), PredicateOperator.NOT_EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "ConstraintValue", 0));
+                    parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<ModelSeabedImpl>(criteria.Model.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000"))));
                     return conditional;
                 }
                 if (criteria.Model.Operator == PredicateOperator.IN)
                 {
                     IConditional conditional;
-                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(operand1: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: queryTable_117.GetAttribute("PModelMap_0000000000"), processor: tableReference_116), operator_: PredicateOperator.IN, operand2: AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(index: parameterBindings.Count, type: QueryDataTypes.INTEGER, description: "ConstraintValue", length: 0));
+                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(queryTable_117.GetAttribute("PModelMap_0000000000"), tableReference_116), PredicateOperator.IN, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "ConstraintValue", 0));
                     if (criteria.Model.SetConstraintValues != null)
                     {
                         int[] array;
@@ -63,18 +63,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         {
                             array[i] = this.ToImpl<ModelSeabedImpl>(((IList<Model>)criteria.Model.SetConstraintValues)[i]).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000");
                         }
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(array)));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(array)));
                     }
                     else
                     {
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<ModelSeabedImpl>(criteria.Model.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000"))));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<ModelSeabedImpl>(criteria.Model.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000"))));
                     }
                     return conditional;
                 }
                 if (criteria.Model.Operator == PredicateOperator.NOT_IN)
                 {
                     IConditional conditional;
-                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(operand1: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: queryTable_117.GetAttribute("PModelMap_0000000000"), processor: tableReference_116), operator_: PredicateOperator.NOT_IN, operand2: AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(index: parameterBindings.Count, type: QueryDataTypes.INTEGER, description: "ConstraintValue", length: 0));
+                    conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(queryTable_117.GetAttribute("PModelMap_0000000000"), tableReference_116), PredicateOperator.NOT_IN, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "ConstraintValue", 0));
                     if (criteria.Model.SetConstraintValues != null)
                     {
                         int[] array;
@@ -83,11 +83,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         {
                             array[i] = this.ToImpl<ModelSeabedImpl>(((IList<Model>)criteria.Model.SetConstraintValues)[i]).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000");
                         }
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(array)));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(array)));
                     }
                     else
                     {
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<ModelSeabedImpl>(criteria.Model.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000"))));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<ModelSeabedImpl>(criteria.Model.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt("CurrentId_0000000000"))));
                     }
                     return conditional;
                 }
@@ -103,19 +103,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 tableReference_65 = this.GetSimpleTableReference("Seabed_v3.0.0_0000002000", this.Model.GetEntity("Seabed_v3.0.0_0000000000"));
                 if (criteria.MolecularWeight.Operator == PredicateOperator.IS_NULL || criteria.MolecularWeight.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(operand: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: tableReference_65.QueryEntity.GetAttribute("MolecularWeight_0000000000"), processor: tableReference_65), targetOperator: criteria.MolecularWeight.Operator);
+                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_65.QueryEntity.GetAttribute("MolecularWeight_0000000000"), tableReference_65), criteria.MolecularWeight.Operator);
                     return filter;
                 }
                 if (criteria.MolecularWeight.Operator != PredicateOperator.BETWEEN && criteria.MolecularWeight.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(operand1: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: tableReference_65.QueryEntity.GetAttribute("MolecularWeight_0000000000"), processor: tableReference_65), operator_: criteria.MolecularWeight.Operator, operand2: AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(index: parameterBindings.Count, type: QueryDataTypes.DOUBLE, description: "MolecularWeight"));
+                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_65.QueryEntity.GetAttribute("MolecularWeight_0000000000"), tableReference_65), criteria.MolecularWeight.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MolecularWeight"));
                     if (criteria.MolecularWeight.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.MolecularWeight.SetConstraintValues)));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.MolecularWeight.SetConstraintValues)));
                     }
                     else
                     {
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.MolecularWeight.SingletonConstraintValue)));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.MolecularWeight.SingletonConstraintValue)));
                     }
                     return filter;
                 }
@@ -131,14 +131,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 tableReference_78 = this.GetSimpleTableReference("Seabed_v3.0.0_0000002000", this.Model.GetEntity("Seabed_v3.0.0_0000000000"));
                 if (criteria.Name.Operator == PredicateOperator.IS_NULL || criteria.Name.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(operand: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: tableReference_78.QueryEntity.GetAttribute("Name_0000000000"), processor: tableReference_78), targetOperator: criteria.Name.Operator);
+                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_78.QueryEntity.GetAttribute("Name_0000000000"), tableReference_78), criteria.Name.Operator);
                     return filter;
                 }
                 if (criteria.Name.Operator != PredicateOperator.BETWEEN && criteria.Name.Operator != PredicateOperator.NOT_BETWEEN)
                 {
                     if (criteria.Name.IsCaseInsensitive == true)
                     {
-                        filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(operand1: AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(scalarFunctionType: ScalarFunctionType.UPPER, parameters: new IAttributeOperand[] { AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: tableReference_78.QueryEntity.GetAttribute("Name_0000000000"), processor: tableReference_78) }), operator_: criteria.Name.Operator, operand2: AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(index: parameterBindings.Count, type: QueryDataTypes.NVARCHAR, description: "Name"));
+                        filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateScalarFunctionOperand(scalarFunctionType: ScalarFunctionType.UPPER, parameters: new IAttributeOperand[] { AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_78.QueryEntity.GetAttribute("Name_0000000000"), tableReference_78) }), criteria.Name.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "Name"));
                         if (criteria.Name.SetConstraintValues != null)
                         {
                             string[] caseInsensitiveValues;
@@ -148,23 +148,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 caseInsensitiveValues[i] = caseInsensitiveValues[i].ToUpper();
                             }
-                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(caseInsensitiveValues)));
+                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(caseInsensitiveValues)));
                         }
                         else
                         {
-                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Name.SingletonConstraintValue.ToUpper())));
+                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Name.SingletonConstraintValue.ToUpper())));
                         }
                     }
                     else
                     {
-                        filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(operand1: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: tableReference_78.QueryEntity.GetAttribute("Name_0000000000"), processor: tableReference_78), operator_: criteria.Name.Operator, operand2: AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(index: parameterBindings.Count, type: QueryDataTypes.NVARCHAR, description: "Name"));
+                        filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_78.QueryEntity.GetAttribute("Name_0000000000"), tableReference_78), criteria.Name.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "Name"));
                         if (criteria.Name.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((string[])criteria.Name.SetConstraintValues)));
+                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((string[])criteria.Name.SetConstraintValues)));
                         }
                         else
                         {
-                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Name.SingletonConstraintValue)));
+                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Name.SingletonConstraintValue)));
                         }
                     }
                     return filter;
@@ -181,19 +181,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 tableReference_91 = this.GetSimpleTableReference("Seabed_v3.0.0_0000002000", this.Model.GetEntity("Seabed_v3.0.0_0000000000"));
                 if (criteria.OmegaA.Operator == PredicateOperator.IS_NULL || criteria.OmegaA.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(operand: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: tableReference_91.QueryEntity.GetAttribute("OmegaA_0000000000"), processor: tableReference_91), targetOperator: criteria.OmegaA.Operator);
+                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_91.QueryEntity.GetAttribute("OmegaA_0000000000"), tableReference_91), criteria.OmegaA.Operator);
                     return filter;
                 }
                 if (criteria.OmegaA.Operator != PredicateOperator.BETWEEN && criteria.OmegaA.Operator != PredicateOperator.NOT_BETWEEN)
                 {
-                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(operand1: AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(operand: tableReference_91.QueryEntity.GetAttribute("OmegaA_0000000000"), processor: tableReference_91), operator_: criteria.OmegaA.Operator, operand2: AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(index: parameterBindings.Count, type: QueryDataTypes.DOUBLE, description: "MolecularWeight"));
+                    filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_91.QueryEntity.GetAttribute("OmegaA_0000000000"), tableReference_91), criteria.OmegaA.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MolecularWeight"));
                     if (criteria.OmegaA.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.OmegaA.SetConstraintValues)));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.OmegaA.SetConstraintValues)));
                     }
                     else
                     {
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(value: AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.OmegaA.SingletonConstraintValue)));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.OmegaA.SingletonConstraintValue)));
                     }
                     return filter;
                 }

@@ -62,6 +62,18 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
             m_isSet = true;
         }
 
+        // A test without a value, such as IS_NULL or IS_NOT_NULL.
+        public QueryConstraint(PredicateOperator predicateOperator)
+        {
+            Values = new List<T>();
+            Operator = predicateOperator;
+        }
+
+        public static implicit operator QueryConstraint<T>(T value)
+        {
+            return new QueryConstraint<T>(value);
+        }
+
         public IList<T> Values { get; }
 
         // What the domain model's query processors read: one value is matched with EQUAL_TO,

@@ -48,6 +48,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             return WriteAccess((IDomainObject)domainObj);
         }
 
+        public static INuTransaction WriteAccess<T>(T domainObj, bool requireLock) where T : class, IDomainObject, global::System.Collections.IEnumerable
+        {
+            return WriteAccess((IDomainObject)domainObj, requireLock);
+        }
+
         public static INuTransaction WriteAccess(IFacadeAccessor facadeAccessor)
         {
             ArgumentValidation.CheckForNullReference(facadeAccessor, "facadeAccessor");

@@ -21,13 +21,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
     IAttributeExpression CreateAttributeExpression(
       bool isAllAttributes,
       bool isDistinct,
-      IOperand[] selectedAttributes);
+      params IOperand[] selectedAttributes);
 
     IAttributeExpression CreateAttributeExpression(
       bool isAllAttributes,
       bool isDistinct,
       int topValue,
-      IOperand[] selectedAttributes);
+      params IOperand[] selectedAttributes);
 
     /// <summary>
     /// This overload binds the attribute to an entity; the next binds it to a table reference,
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
 
     IScalarFunctionOperand CreateScalarFunctionOperand(
       ScalarFunctionType scalarFunctionType,
-      IAttributeOperand[] parameters);
+      params IAttributeOperand[] parameters);
 
     /// <summary>
     /// Form that takes a list of joins; it matches the obsolete Joins property.

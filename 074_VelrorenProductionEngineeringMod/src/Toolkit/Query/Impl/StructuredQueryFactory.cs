@@ -838,7 +838,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
         ///
         /// <returns>a scalar function value operand</returns>
         /// <remarks>One or more IAttributeOperands must be passed as parameters to avoid unexpected results.</remarks>
-        public IScalarFunctionOperand CreateScalarFunctionOperand(ScalarFunctionType scalarFunctionType, IAttributeOperand[] parameters)
+        public IScalarFunctionOperand CreateScalarFunctionOperand(ScalarFunctionType scalarFunctionType, params IAttributeOperand[] parameters)
         {
             return new ScalarFunctionOperand(scalarFunctionType, parameters);
         }
@@ -959,7 +959,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
         /// <param name="selectedAttributes">attributes to return</param>
         /// <returns>an object describing the result</returns>
         /// 
-        public IAttributeExpression CreateAttributeExpression(bool isAllAttributes,bool isDistinct,IOperand[] selectedAttributes)
+        public IAttributeExpression CreateAttributeExpression(bool isAllAttributes,bool isDistinct,params IOperand[] selectedAttributes)
         {
             return new AttributeExpression(isAllAttributes, isDistinct, selectedAttributes);
         }
@@ -975,7 +975,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
         /// <param name="topValue">value for keyword TOP</param>
         /// <param name="selectedAttributes">attributes to return</param>
         /// <returns>an object describing the result</returns>
-        public IAttributeExpression CreateAttributeExpression(bool isAllAttributes,bool isDistinct, int topValue, IOperand[] selectedAttributes)
+        public IAttributeExpression CreateAttributeExpression(bool isAllAttributes,bool isDistinct, int topValue, params IOperand[] selectedAttributes)
         {
             return new AttributeExpression(isAllAttributes, isDistinct, topValue, selectedAttributes);
         }
