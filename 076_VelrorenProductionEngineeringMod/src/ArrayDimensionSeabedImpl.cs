@@ -215,22 +215,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((TabularDataItemSeabedImpl)oldVal != null)
                     {
-                        ((TabularDataItemSeabedImpl)oldVal).UpdateArrayDimensionReference(false);
+                        ((TabularDataItemSeabedImpl)oldVal).UncacheIndexArray(false);
                         ((TabularDataItemSeabedImpl)oldVal).RaiseCollectionChanged("ArrayDimension");
                     }
                     if ((TabularDataItemSeabedImpl)value != null)
                     {
-                        ((TabularDataItemSeabedImpl)value).UpdateArrayDimensionReference(false);
+                        ((TabularDataItemSeabedImpl)value).UncacheIndexArray(false);
                         ((TabularDataItemSeabedImpl)value).RaiseCollectionChanged("ArrayDimension");
                     }
                     if ((TabularDataItemSeabedImpl)oldVal != null)
                     {
-                        ((TabularDataItemSeabedImpl)oldVal).UpdateArrayDimensionReference_for_InverseMulti(false);
+                        ((TabularDataItemSeabedImpl)oldVal).UncacheValueArrays(false);
                         ((TabularDataItemSeabedImpl)oldVal).RaiseCollectionChanged("ArrayDimension_for_InverseMulti");
                     }
                     if ((TabularDataItemSeabedImpl)value != null)
                     {
-                        ((TabularDataItemSeabedImpl)value).UpdateArrayDimensionReference_for_InverseMulti(false);
+                        ((TabularDataItemSeabedImpl)value).UncacheValueArrays(false);
                         ((TabularDataItemSeabedImpl)value).RaiseCollectionChanged("ArrayDimension_for_InverseMulti");
                     }
                     _tabularDataItem.Update(value);

@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal override bool CanDelete( Infrastructure.Toolkit.Common.DomainObjectCollection<Infrastructure.Toolkit.Common.AbstractDOGObject> seenList)
 		{		
 			// Turn off cascading deletes for segregated indicator values set owner.
-			if( ((BaseVariableSeabedImplAccessor)this.GetImplAccessor<IImplBaseVariable>( this.DataSource )).AreIndicatorsMasterDataObject( this ) == false )
+			if( ((BaseVariableSeabedImplAccessor)this.GetImplAccessor<IImplBaseVariable>( this.DataSource )).CallOnImplRemoving( this ) == false )
 			{
 				return false;
 			}

@@ -58,12 +58,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         PutColumn(GetRootPart(EntityCreateOption.None), @"Flowline_oid", null);
                     if (oldFlowline != null)
                     {
-                        ((FlowlineSeabedImpl)oldFlowline).SetInverseDepStatus(false);
+                        ((FlowlineSeabedImpl)oldFlowline).UncacheBasicDeviationSurveys(false);
                         ((FlowlineSeabedImpl)oldFlowline).RaiseCollectionChanged(@"InverseDependentObjects");
                     }
                     if (value != null)
                     {
-                        ((FlowlineSeabedImpl)value).SetInverseDepStatus(false);
+                        ((FlowlineSeabedImpl)value).UncacheBasicDeviationSurveys(false);
                         ((FlowlineSeabedImpl)value).RaiseCollectionChanged(@"InverseDependentObjects");
                     }
                     _FlowlineCache.Update(value);
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> visitedObjects)
         {
             // Call generated changeability checker
-            if (!((BasicDeviationSurveySeabedImplAccessor)GetImplAccessor<IImplBasicDeviationSurvey>(DataSource)).CheckCanDelete(this))
+            if (!((BasicDeviationSurveySeabedImplAccessor)GetImplAccessor<IImplBasicDeviationSurvey>(DataSource)).OnBasicDeviationSurveyRemoving(this))
                 return false;
 
             return base.CanDelete(visitedObjects);

@@ -848,7 +848,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
-			if (!((BlackOilFluidSeabedImplAccessor)GetImplAccessor<IImplBlackOilFluid>(DataSource))._checkLinkedObjectsToDeleteBlackOilFluid(this))
+			if (!((BlackOilFluidSeabedImplAccessor)GetImplAccessor<IImplBlackOilFluid>(DataSource)).BaseOnImplRemoving(this))
 			{
 				return false;
 			}

@@ -92,22 +92,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((oldVal as MultiphaseBoosterSeabedImpl) != null)
                     {
-                        (oldVal as MultiphaseBoosterSeabedImpl).UncacheRelatedBoosterParameterBag(false);
+                        (oldVal as MultiphaseBoosterSeabedImpl).UncacheSelectedParameterBag(false);
                         (oldVal as MultiphaseBoosterSeabedImpl).RaiseCollectionChanged(BoosterParameterBag.CollectionName.Booster);
                     }
                     if ((value as MultiphaseBoosterSeabedImpl) != null)
                     {
-                        (value as MultiphaseBoosterSeabedImpl).UncacheRelatedBoosterParameterBag(false);
+                        (value as MultiphaseBoosterSeabedImpl).UncacheSelectedParameterBag(false);
                         (value as MultiphaseBoosterSeabedImpl).RaiseCollectionChanged(BoosterParameterBag.CollectionName.Booster);
                     }
                     if ((oldVal as MultiphaseBoosterSeabedImpl) != null)
                     {
-                        (oldVal as MultiphaseBoosterSeabedImpl).UncacheBoosterParameterBagListAsBooster(false);
+                        (oldVal as MultiphaseBoosterSeabedImpl).UncacheDefinedParameterBags(false);
                         (oldVal as MultiphaseBoosterSeabedImpl).RaiseCollectionChanged(BoosterParameterBag.CollectionName.BoosterParameterBagListAsBooster);
                     }
                     if ((value as MultiphaseBoosterSeabedImpl) != null)
                     {
-                        (value as MultiphaseBoosterSeabedImpl).UncacheBoosterParameterBagListAsBooster(false);
+                        (value as MultiphaseBoosterSeabedImpl).UncacheDefinedParameterBags(false);
                         (value as MultiphaseBoosterSeabedImpl).RaiseCollectionChanged(BoosterParameterBag.CollectionName.BoosterParameterBagListAsBooster);
                     }
                     _Booster.Update(value);
@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deleteQueue)
         {
-            if (!((BoosterParameterBagSeabedImplAccessor)(object)GetImplAccessor<IImplBoosterParameterBag>(DataSource)).CheckDeleteRule(this))
+            if (!((BoosterParameterBagSeabedImplAccessor)(object)GetImplAccessor<IImplBoosterParameterBag>(DataSource)).RaiseImplRemoving(this))
             {
                 return false;
             }

@@ -70,7 +70,7 @@ public class BoreholeGeothermalSurveySeabedImpl
 					if (oldBorehole != null)
 					{
 						// Force reverse relationship to be recalculated
-						((BoreholeSeabedImpl)oldBorehole).SetRecalculateRelationship(false);
+						((BoreholeSeabedImpl)oldBorehole).UncacheGeoSurveys(false);
 						// Tell application that value has changed
 						((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(BoreholeSeabedImpl)oldBorehole).RaiseCollectionChanged( "Borehole" );
 					}
@@ -78,7 +78,7 @@ public class BoreholeGeothermalSurveySeabedImpl
 					if ( value != null )
 					{
 						// Force reverse relationship to be recalculated
-						((BoreholeSeabedImpl)value).SetRecalculateRelationship(false);
+						((BoreholeSeabedImpl)value).UncacheGeoSurveys(false);
 						// Tell application that value has changed
 						((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(BoreholeSeabedImpl)value).RaiseCollectionChanged( "Borehole" );
 					}
@@ -167,7 +167,7 @@ public class BoreholeGeothermalSurveySeabedImpl
 			#region Check if the item can be safely deleted without leaving dangling references.
 			if ( 
 			 !( ( BoreholeGeothermalSurveySeabedImplAccessor )GetImplAccessor< IImplBoreholeGeothermalSurvey >( DataSource ) 
-			 ).CanBeSafelyDeleted( this ) )
+			 ).OnImplRemoving_Public( this ) )
 			{
 				return false;
 			}

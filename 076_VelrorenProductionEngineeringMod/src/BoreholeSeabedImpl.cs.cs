@@ -318,11 +318,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						PutColumn (GetRootPart (EntityCreateOption.CreateIfNotExist), "WELL_HEAD_ID", null);
 					}
 					if (old != null) {
-						((WellHeadSeabedImpl)old).faz3wx22cf363k6t (false);
+						((WellHeadSeabedImpl)old).UncacheBoreholes (false);
 						((WellHeadSeabedImpl)old).RaiseCollectionChanged ("BoreholeSet");
 					}
 					if (value != null) {
-						((WellHeadSeabedImpl)value).faz3wx22cf363k6t (false);
+						((WellHeadSeabedImpl)value).UncacheBoreholes (false);
 						((WellHeadSeabedImpl)value).RaiseCollectionChanged ("BoreholeSet");
 					}
 					wellHeadCache.Update (value);

@@ -18,6 +18,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Description(@"<b>BoreholeSeabedImplAccessor</b> is the implementation accessor for IImplBorehole mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
 	public class BoreholeSeabedImplAccessor: ImplAccessor<IImplBorehole>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem> {
+        // A removal that a subscriber of ImplRemoving refuses is vetoed.
+        internal bool teh5l2knli5o_(IImplBorehole impl)
+        {
+            return OnImplRemoving(impl);
+        }
+
 		private BoreholeSeabedImplAccessor (OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) : base (dataSource, host, associationService) {
 			ImplRemoving += this.OnImplDeletingEvent;
 			return;

@@ -385,12 +385,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((OperationSeabedImpl) old != null)
                     {
-                        ((OperationSeabedImpl) old).InvalidateBoundaryPairCollection(false);
+                        ((OperationSeabedImpl) old).UncacheBoundaryConditions(false);
                         ((AbstractDOGObject) (OperationSeabedImpl) old).RaiseCollectionChanged(Configuration.BoundaryPairs);
                     }
                     if ((OperationSeabedImpl) value != null)
                     {
-                        ((OperationSeabedImpl) value).InvalidateBoundaryPairCollection(false);
+                        ((OperationSeabedImpl) value).UncacheBoundaryConditions(false);
                         ((AbstractDOGObject) (OperationSeabedImpl) value).RaiseCollectionChanged(Configuration.BoundaryPairs);
                     }
 
@@ -591,7 +591,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> relationshipsCollection)
         {
-            if (!((BoundaryPairSeabedImplAccessor) GetImplAccessor<IImplBoundaryPair>(DataSource)).HasNoReferrers(this))
+            if (!((BoundaryPairSeabedImplAccessor) GetImplAccessor<IImplBoundaryPair>(DataSource)).OnRemove(this))
             {
                 return false;
             }

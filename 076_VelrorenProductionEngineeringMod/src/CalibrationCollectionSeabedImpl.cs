@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objects)
 		{
 			DomainObjectCollection<AbstractDOGObject> objectsToDelete = objects;
-			if (!((CalibrationCollectionSeabedImplAccessor)GetImplAccessor<IImplCalibrationCollection>(base.DataSource)).f73qkvfhy566p(this))
+			if (!((CalibrationCollectionSeabedImplAccessor)GetImplAccessor<IImplCalibrationCollection>(base.DataSource)).OnImplRemoving(this))
 			{
 				return false;
 			}

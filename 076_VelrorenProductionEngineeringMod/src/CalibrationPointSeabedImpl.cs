@@ -163,13 +163,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (oldCollection != null)
                     {
-                        ((CalibrationCollectionSeabedImpl)oldCollection).IsClobberingEnabled = false;
+                        ((CalibrationCollectionSeabedImpl)oldCollection).UncachePoints(false);
                         ((CalibrationCollectionSeabedImpl)oldCollection).RaiseCollectionChanged(Parties.Relationships.CalibrationPoints_BackRef);
                     }
 
                     if (value != null)
                     {
-                        ((CalibrationCollectionSeabedImpl)value).IsClobberingEnabled = false;
+                        ((CalibrationCollectionSeabedImpl)value).UncachePoints(false);
                         ((CalibrationCollectionSeabedImpl)value).RaiseCollectionChanged(Parties.Relationships.CalibrationPoints_BackRef);
                     }
 
@@ -192,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> iterated)
         {
-            if (!((CalibrationPointSeabedImplAccessor)GetImplAccessor<IImplCalibrationPoint>(DataSource)).CanDelete(this))
+            if (!((CalibrationPointSeabedImplAccessor)GetImplAccessor<IImplCalibrationPoint>(DataSource)).XOnImplRemoving(this))
                 return false;
 
             return base.CanDelete(iterated);

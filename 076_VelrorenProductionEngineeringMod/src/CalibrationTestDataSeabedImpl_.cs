@@ -144,12 +144,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (oldSinglePointCalibration != null)
 					{
-						((SinglePointCalibrationSeabedImpl)oldSinglePointCalibration).InvalidateCollectionThis(advisingEveryone : false);
+						((SinglePointCalibrationSeabedImpl)oldSinglePointCalibration).UncacheTestData(false);
 						((AbstractDOGObject)oldSinglePointCalibration).RaiseCollectionChanged("SinglePointCalibration");
 					}
 					if (value != null)
 					{
-						((SinglePointCalibrationSeabedImpl)value).InvalidateCollectionThis(advisingEveryone : false);
+						((SinglePointCalibrationSeabedImpl)value).UncacheTestData(false);
 						((AbstractDOGObject)value).RaiseCollectionChanged("SinglePointCalibration");
 					}
 					_CacheSinglePointCalibration.Update(value);
@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 	internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> alreadyDeletedAccumulatorCollection)
 	{
-		if (!((CalibrationTestDataSeabedImplAccessor)GetImplAccessor<IImplCalibrationTestData>(DataSource)).ValidateCalibrationTestDataDelete(this)){
+		if (!((CalibrationTestDataSeabedImplAccessor)GetImplAccessor<IImplCalibrationTestData>(DataSource)).OnImplRemovingInternal(this)){
 			return false;
 		}
 

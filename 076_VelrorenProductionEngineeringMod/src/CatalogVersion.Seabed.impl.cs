@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		//Methods
 		internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> affectedObjects)
 		{
-			if (!(GetImplAccessor<IImplCatalogVersion>(DataSource) as CatalogVersionSeabedImplAccessor).CanDelete(this)) return false;
+			if (!(GetImplAccessor<IImplCatalogVersion>(DataSource) as CatalogVersionSeabedImplAccessor).InternalOnImplRemoving(this)) return false;
 			return CanDeleteSource(affectedObjects);
 		}
 

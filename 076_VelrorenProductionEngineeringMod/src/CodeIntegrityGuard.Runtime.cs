@@ -1,8 +1,8 @@
 // Written for the build: the obfuscator's runtime helpers, decoder and tables that
-// CodeIntegrityGuard names. The obfuscator injects them into the shipped binary; they are not in
+// CodeIntegrityGuard and ModuleBaseProbe (__7n1.bwvrpl.cs) name. The obfuscator injects them into the shipped binary; they are not in
 // the source. The tables are filled by its post-build step, which this build does not have, so
 // they stay unfilled; the helpers do nothing and the decoder decodes nothing. Nothing in this
-// code calls CodeIntegrityGuard.
+// code calls CodeIntegrityGuard or ModuleBaseProbe.
 internal static class nhpwax4_5ugfqk7icmz4b_7tl
 {
     internal static byte[] l_c1bxv9ryt8x1gd9jefsol;
@@ -46,4 +46,19 @@ internal class f6qkgt
     internal void d7j3fz(ref uint[] range, ref uint[] key)
     {
     }
+}
+
+internal static class CipherTables
+{
+    internal static uint[] kr;
+    internal static uint[] j5erg_df8gjw;
+    internal static uint[] a7eqacgwa1po7;
+    internal static uint[] j702j384e2s;
+    internal static int[] gfz5fos7;
+    internal static uint[] b8an0agt;
+    internal static uint[] sa8fnkgeyk;
+    internal static uint[] knxtfbw3;
+    internal static uint[] tbrxenrv8f;
+    internal static uint[] swzbwq2z;
+    internal static uint[] xzwn_mkp23;
 }

@@ -20,6 +20,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [System.ComponentModel.Description("<b>CompletionConingPointSeabedImplAccessor</b> is the implementation accessor for IImplCompletionConingPoint mapped to the Seabed data store.")]
     public class CompletionConingPointSeabedImplAccessor : ImplAccessor<IImplCompletionConingPoint>, IAbstractEntityImplAccessor<IImplModelItem>
     {
+        // A removal that a subscriber of ImplRemoving refuses is vetoed.
+        internal bool CanDeleteItem(IImplCompletionConingPoint impl)
+        {
+            return OnImplRemoving(impl);
+        }
+
         #region Construction/Destruction
 
         private static StringDataModelType cls_AccessorModelType = new StringDataModelType("CompletionConingPoint");

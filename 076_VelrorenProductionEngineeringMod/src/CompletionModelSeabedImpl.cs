@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         internal override bool CanDelete(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> deletionSet)
         {
-            if ((base.GetImplAccessor<IImplCompletionModel>(this.DataSource) as CompletionModelSeabedImplAccessor).gyxuomu0mda17(this) == false)
+            if ((base.GetImplAccessor<IImplCompletionModel>(this.DataSource) as CompletionModelSeabedImplAccessor).OnImplRemovingInternal(this) == false)
             {
                 return false;
             }

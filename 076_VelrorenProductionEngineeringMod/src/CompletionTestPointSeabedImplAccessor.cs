@@ -27,6 +27,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplCompletionTestPoint>,
 				Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplModelItem>
 	{
+        // A removal that a subscriber of ImplRemoving refuses is vetoed.
+        internal bool CanDelete(IImplCompletionTestPoint impl)
+        {
+            return OnImplRemoving(impl);
+        }
+
 		/// <summary>
 		/// Hides the constructor to prevent direct instantiation of a concrete accessor.
 		/// </summary>

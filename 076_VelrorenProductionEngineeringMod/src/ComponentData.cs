@@ -962,7 +962,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             int decimals = 15;
             ValidationMessageType messageType;
-            if (!rule.ValidatePropertyWithRule(propertyValue, ignoreRequired, decimals, out messageType))
+            if (!ValidationExtensions.ValidatePropertyWithRule(rule, propertyValue, ignoreRequired, decimals, out messageType))
             {
                 return new ValidationIssue(null, null, propertyName, null, rule, messageType, null);
             }

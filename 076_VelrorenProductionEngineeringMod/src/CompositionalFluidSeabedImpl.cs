@@ -515,7 +515,7 @@ private static IDictionary<string, IDictionary<string, IList<string>>> _partName
 		#region Deletion
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
 		{
-			if(!((CompositionalFluidSeabedImplAccessor)GetImplAccessor<IImplCompositionalFluid>(DataSource)).CanBeDeleted(this))
+			if(!((CompositionalFluidSeabedImplAccessor)GetImplAccessor<IImplCompositionalFluid>(DataSource)).CallOnImplRemoving(this))
 			{
 				return false;
 			}

@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
     {
       // Delete <-Dependents by aggregation-
-      if (!((CompressorCatalogDataSeabedImplAccessor)GetImplAccessor<IImplCompressorCatalogData>(this.DataSource)).NuCanDelete(this)) return false;
+      if (!((CompressorCatalogDataSeabedImplAccessor)GetImplAccessor<IImplCompressorCatalogData>(this.DataSource)).InternalOnImplRemovingDelegate(this)) return false;
       var txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
       if (m_PerformanceCurveCollectionCache.TrueForAll(LoadPerformanceCurve,
         impl => ((CompressorCurveDataSeabedImpl) impl).CanDelete(objectsToDelete)))

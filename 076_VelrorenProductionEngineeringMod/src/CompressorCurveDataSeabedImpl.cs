@@ -106,13 +106,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (oldItem is CompressorCatalogDataSeabedImpl)
                     {
-                        ((CompressorCatalogDataSeabedImpl)oldItem).RemoveCompressorCurveDataValue(false);
+                        ((CompressorCatalogDataSeabedImpl)oldItem).ResetPerformanceCurveCache(false);
                         ((CompressorCatalogDataSeabedImpl)oldItem).RaiseCollectionChanged(CollectionName.CompressorCatalog_CompressorCurve_CompressorCurve);
                     }
 
                     if (value is CompressorCatalogDataSeabedImpl)
                     {
-                        ((CompressorCatalogDataSeabedImpl)value).RemoveCompressorCurveDataValue(false);
+                        ((CompressorCatalogDataSeabedImpl)value).ResetPerformanceCurveCache(false);
                         ((CompressorCatalogDataSeabedImpl)value).RaiseCollectionChanged(CollectionName.CompressorCatalog_CompressorCurve_CompressorCurve);
                     }
 
@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <inheritdoc/>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> unDeletableObjects)
         {
-            if (!((CompressorCurveDataSeabedImplAccessor)GetImplAccessor<IImplCompressorCurveData>(DataSource)).IsDeletableObject(this))
+            if (!((CompressorCurveDataSeabedImplAccessor)GetImplAccessor<IImplCompressorCurveData>(DataSource)).OnImplRemoving(this))
             {
                 return false;
             }

@@ -353,7 +353,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal override bool CanDelete(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> objectsToDelete)
         {
 			// Verify base tables themselves and also cascade to related part tables
-			if (!((ConnectionSeabedImplAccessor)base.GetImplAccessor<IImplConnection>(base.DataSource)).VerifyCanDelete(this))
+			if (!((ConnectionSeabedImplAccessor)base.GetImplAccessor<IImplConnection>(base.DataSource)).OnRemoveConnectionSeabedImpl(this))
 			{
 				return false;
 			}

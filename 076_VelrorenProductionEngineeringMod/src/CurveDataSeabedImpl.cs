@@ -103,12 +103,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						PutColumn(GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.CreateAlways), @"refIdGenericPumpCatalogData", null);
 					if((GenericPumpCatalogDataSeabedImpl)oldPrn != null)
 					{
-						((GenericPumpCatalogDataSeabedImpl)oldPrn).Pumps_back_on_GenericPumpCatalogData_uncache_collection(  false);
+						((GenericPumpCatalogDataSeabedImpl)oldPrn).ClearChildrenCaches(false);
 						((GenericPumpCatalogDataSeabedImpl)oldPrn).RaiseCollectionChanged(@"Pumps_back_on_GenericPumpCatalogData");
 					}
 					if((GenericPumpCatalogDataSeabedImpl)value != null)
 					{
-						((GenericPumpCatalogDataSeabedImpl)value).Pumps_back_on_GenericPumpCatalogData_uncache_collection(  false);
+						((GenericPumpCatalogDataSeabedImpl)value).ClearChildrenCaches(false);
 						((GenericPumpCatalogDataSeabedImpl)value).RaiseCollectionChanged(@"Pumps_back_on_GenericPumpCatalogData");
 					}
 					_iGenericPumpCatalogData.Update(value);
@@ -180,12 +180,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						PutColumn(GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.CreateAlways), @"refIdPCPCatalogData", null);
 					if((PCPCatalogDataSeabedImpl)oldPrn != null)
 					{
-						((PCPCatalogDataSeabedImpl)oldPrn).PCPPerformanceCurves_back_on_PCPCatalogData_uncache_collection(  false);
+						((PCPCatalogDataSeabedImpl)oldPrn).UncachePerformanceCurve(false);
 						((PCPCatalogDataSeabedImpl)oldPrn).RaiseCollectionChanged(@"PCPPerformanceCurves_back_on_PCPCatalogData");
 					}
 					if((PCPCatalogDataSeabedImpl)value != null)
 					{
-						((PCPCatalogDataSeabedImpl)value).PCPPerformanceCurves_back_on_PCPCatalogData_uncache_collection(  false);
+						((PCPCatalogDataSeabedImpl)value).UncachePerformanceCurve(false);
 						((PCPCatalogDataSeabedImpl)value).RaiseCollectionChanged(@"PCPPerformanceCurves_back_on_PCPCatalogData");
 					}
 					_iPCPCatalogData.Update(value);
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </sDoc>
 		internal override bool CanDelete( Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> candidates )
 		{
-			if(!((CurveDataSeabedImplAccessor)GetImplAccessor<IImplCurveData>( DataSource )).HasSingleCurveDataWithoutParents((CurveDataSeabedImpl)this)){
+			if(!((CurveDataSeabedImplAccessor)GetImplAccessor<IImplCurveData>( DataSource )).OnImplRemovingWrapper((CurveDataSeabedImpl)this)){
 				return false;
 			}
 			return base.CanDelete(candidates);

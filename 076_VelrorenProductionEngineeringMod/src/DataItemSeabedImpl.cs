@@ -278,14 +278,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (oldValue != null)
                     {
-                        ((ResultSeabedImpl)oldValue).UncacheRelations(false);
+                        ((ResultSeabedImpl)oldValue).ResultItems_NoCacheLoad(false);
                         ((ResultSeabedImpl)oldValue).RaiseCollectionChanged("Results");
                     }
 
 
                     if (value != null)
                     {
-                        ((ResultSeabedImpl)value).UncacheRelations(false);
+                        ((ResultSeabedImpl)value).ResultItems_NoCacheLoad(false);
                         ((ResultSeabedImpl)value).RaiseCollectionChanged("Results");
                     }
 
@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> collection)
         {
-            if (!((DataItemSeabedImplAccessor)GetImplAccessor<IImplDataItem>(DataSource)).CanDelete(this))
+            if (!((DataItemSeabedImplAccessor)GetImplAccessor<IImplDataItem>(DataSource)).BaseOnImplRemoving(this))
             {
                 return false;
             }

@@ -53,12 +53,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (value != null && value.IsGood && (((FlowlineSeabedImpl)value).GetRootPart(EntityCreateOption.MayCreate) != null)) { this.PutColumn(GetRootPart(EntityCreateOption.MustCreate), @"FLOWLINE_ID", ((FlowlineSeabedImpl)value).GetRootPart(EntityCreateOption.MayCreate).GetInt(@"FLOWLINE_ID")); } else { this.PutColumn(GetRootPart(EntityCreateOption.MustCreate), @"FLOWLINE_ID", null); }
                     if ((((FlowlineSeabedImpl)oldFlowline) != null))
                     {
-                        ((FlowlineSeabedImpl)oldFlowline).UncacheReferences(false);
+                        ((FlowlineSeabedImpl)oldFlowline).UncacheDetailedGeographicSurveys(false);
                         ((FlowlineSeabedImpl)oldFlowline).RaiseCollectionChanged(@"DetailedGeographicSurveySeabed");
                     }
                     if ((((FlowlineSeabedImpl)value) != null))
                     {
-                        ((FlowlineSeabedImpl)value).UncacheReferences(false);
+                        ((FlowlineSeabedImpl)value).UncacheDetailedGeographicSurveys(false);
                         ((FlowlineSeabedImpl)value).RaiseCollectionChanged(@"DetailedGeographicSurveySeabed");
                     }
                     flowlineReference.Update(value);
@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public override global::System.Type InterfaceType => typeof(IImplDetailedGeographicSurvey);
         public override IDataModelType RootModelType => new StringDataModelType("DetailedGeographicSurveySeabed");
 
-        internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> dependents) { if (!((DetailedGeographicSurveySeabedImplAccessor)GetImplAccessor<IImplDetailedGeographicSurvey>(DataSource)).CanDeleteObject(this)) { return false; } return base.CanDelete(dependents); }
+        internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> dependents) { if (!((DetailedGeographicSurveySeabedImplAccessor)GetImplAccessor<IImplDetailedGeographicSurvey>(DataSource)).HandleImplRemoving(this)) { return false; } return base.CanDelete(dependents); }
         internal override bool Delete() { DomainObjectCollection<AbstractDOGObject> dependents = DomainObjectCollectionFactory<AbstractDOGObject>.NewCollection(); if (!CanDelete(dependents)) { return false; } return base.Delete(dependents); }
 
         #endregion

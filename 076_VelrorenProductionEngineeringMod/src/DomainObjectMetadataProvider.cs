@@ -416,10 +416,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     continue;
 
                 var domainObjectMetadata = new DomainObjectMetadata(
-                    xElement: xElement,
+                    element: xElement,
                     parent: null,
                     name: name.Value,
-                    appId: apiId.Value);
+                    apiId: apiId.Value);
                 domainObjectMetadata.ClassDatabaseName = DatabaseTableNameProvider.GetDatabaseName(domainObjectMetadata.FullName);
                 domainObjectMetadata.ApiId = apiId.Value;
                 yield return domainObjectMetadata;
@@ -435,10 +435,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 if (name == null || appId == null || !name.Value.Equals(parent))
                     continue;
                 var domainObjectMetadata = new DomainObjectMetadata(
-                    xElement: xElement,
+                    element: xElement,
                     parent: null,
                     name: name.Value,
-                    appId: appId.Value);
+                    apiId: appId.Value);
                 domainObjectMetadata.ClassDatabaseName = DatabaseTableNameProvider.GetDatabaseName(domainObjectMetadata.FullName);
                 domainObjectMetadata.ApiId = appId.Value;
                 return domainObjectMetadata;
@@ -459,10 +459,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
 
             return new DomainObjectMetadata(
-                xElement: element,
+                element: element,
                 parent: parent,
                 name: name,
-                appId: appId);
+                apiId: appId);
         }
 
         /// <summary>
@@ -579,7 +579,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata.DomainObjectMetadata>>
             {
                 {
-                    Velroren.Production.Engineering.Model.StandardDomain.MetaModel
+                    Velroren.Production.Engineering.Model.StandardDomain
                         .DomainObjectMetaNameNames.WellHeadPipelineTemplate,
                     (element, parent, name, appid) =>
                     {
@@ -588,5 +588,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                 },
             };
+    }
+
+    /// <summary>The attributes of the metadata document's elements that the provider reads.</summary>
+    internal static class MetadataAttributes
+    {
+        internal const string Name = "Name";
+        internal const string AppId = "AppId";
+        internal const string Base = "Base";
+        internal const string StartLeadsTo = "StartLeadsTo";
     }
 }

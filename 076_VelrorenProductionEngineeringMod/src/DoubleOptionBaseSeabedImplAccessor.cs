@@ -27,6 +27,28 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[ExcludeFromCodeCoverage]
 	public partial class DoubleOptionBaseSeabedImplAccessor : ImplAccessor<IImplDoubleOptionBase>, IAbstractEntityImplAccessor<IImplDoubleOptionBase>, IAbstractEntityImplAccessor<IImplOption>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
+		// The entity, alias, attribute and property names that this accessor reads as StandardDomain.X.
+		private static class StandardDomain
+		{
+			internal const string Table = "DoubleOptionBase";
+			internal const string TableReferenceName = "DoubleOptionBase";
+			internal const string DefaultOptionTable = "DefaultOption";
+			internal const string DoubleOptionTable = "DoubleOption";
+			internal const string Value = "Value";
+			internal const string ValueParameterName = "Value";
+			internal const string ValueAttributeName = "ValueAttributeName";
+			internal const string DurableId = "DurableId";
+			internal const string FullTypeName = "FullTypeName";
+			internal const string HidingIdentifier = "HidingIdentifier";
+			internal const string HidingIdentifierAttributeName = "HidingIdentifier";
+			internal const string HiddenDateTime = "HiddenDateTime";
+			internal const string HiddenDateTimeAttributeName = "HiddenDateTime";
+			internal const string IsHiddenObj = "IsHiddenObj";
+			internal const string IsHiddenAttributeName = "IsHidden";
+			internal const string DeletedIdentifier = "DeletedIdentifier";
+			internal const string DeletedIdentifierAttributeName = "DeletedIdentifier";
+		}
+
 		private static readonly StringDataModelType ms_DataModelType = new StringDataModelType(StandardDomain.Table);
 
 		// Custom partition key to type name mapping - overridden for concrete subtypes

@@ -123,13 +123,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if( oldReferencedValue != null )
 				{
-					((SensitivityVariableSeabedImpl)oldReferencedValue).RemoveFromParentCollection(false);
+					((SensitivityVariableSeabedImpl)oldReferencedValue).UncacheValuesList(false);
 					((SensitivityVariableSeabedImpl)oldReferencedValue).RaiseCollectionChanged("Value");
 				}
 
 				if (value != null)
 				{
-					((SensitivityVariableSeabedImpl)value).RemoveFromParentCollection(false);
+					((SensitivityVariableSeabedImpl)value).UncacheValuesList(false);
 					((SensitivityVariableSeabedImpl)value).RaiseCollectionChanged("Value");
 				}
 
@@ -163,7 +163,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deletedObjectsSoFar)
 		{
-			if (!((DoubleValueSeabedImplAccessor) GetImplAccessor<IImplDoubleValue>(this.DataSource)).IsDeleteAllowed(this))
+			if (!((DoubleValueSeabedImplAccessor) GetImplAccessor<IImplDoubleValue>(this.DataSource)).TestOnImplRemoving(this))
 			{
 				return false;
 			}

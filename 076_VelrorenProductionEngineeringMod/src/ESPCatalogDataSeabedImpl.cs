@@ -47,6 +47,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "UseCoefficients", value ? 1 : 0, false); }
         }
 
+        // Coefficients and PerformanceCurve are read from their association on each access, so a
+        // change on the other side leaves nothing cached here to drop or fill.
+        internal void ESPPerformanceCurves_back_on_ESPCatalogData_uncache_collection(bool deleted)
+        {
+        }
+
+        internal void InvalidateCachedESPCoefficientCatalogData(bool deleted)
+        {
+        }
+
+        internal void UpdatePerformanceCurveCache(IEnumerable<IImplCurveData> curves)
+        {
+        }
+
         bool IEquatable<IImplESPCatalogData>.Equals(IImplESPCatalogData other) => Equals((object)other);
     }
 }

@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> cascadeDeleteObjSet)
         {
             ESPCoefficientSeabedImplAccessor accessor = (ESPCoefficientSeabedImplAccessor)GetImplAccessor<IImplESPCoefficient>(DataSource);
-            if (!accessor.EspCoefficient_Seabed_deletingCheckDelegate(this))
+            if (!accessor.On_ImplRemoving(this))
             {
                 return false;
             }

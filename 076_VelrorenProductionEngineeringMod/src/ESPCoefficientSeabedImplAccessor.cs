@@ -21,6 +21,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
       #region Fields
 
+      // Some names are given with ids past int's range; they too hand back their text.
+      private static string Nx(string text, uint id) => text;
+
       private static readonly StringDataModelType DataModelTypeF = new StringDataModelType(Nx("E20B2E90707A4E27B9CFF6BC1BA7079E", 906791470)  // ESPCoefficient
                                                                                           );
       #endregion Fields

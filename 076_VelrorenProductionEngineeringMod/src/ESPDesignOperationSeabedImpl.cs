@@ -433,7 +433,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> dependentObjects
 			)
 		{
-			if (!((ESPDesignOperationSeabedImplAccessor)(base.GetImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplESPDesignOperation>(base.DataSource))).vmrjjmwndtbid(this))
+			if (!((ESPDesignOperationSeabedImplAccessor)(base.GetImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplESPDesignOperation>(base.DataSource))).RaiseImplRemoving(this))
 			{
 				return false;
 			}

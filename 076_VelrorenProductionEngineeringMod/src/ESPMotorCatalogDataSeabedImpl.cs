@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// <param name="objectsToDelete">Collection receiving the objects to delete.</param>
         /// <returns>True, if the object can be deleted; otherwise false.</returns>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete) {
-            if (!((ESPMotorCatalogDataSeabedImplAccessor)this.GetImplAccessor<IImplESPMotorCatalogData>(this.DataSource)).OnCanDelete(this)) {
+            if (!((ESPMotorCatalogDataSeabedImplAccessor)this.GetImplAccessor<IImplESPMotorCatalogData>(this.DataSource)).OnImplRemoving(this)) {
                 return false;
             }
 

@@ -58,12 +58,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
 					if (oldValue != null)	
                 {
-                    (oldValue as ESPMotorCatalogDataSeabedImpl).UncacheESPMotorCoefficient(false);
+                    (oldValue as ESPMotorCatalogDataSeabedImpl).Uncache(false);
 					(oldValue as ESPMotorCatalogDataSeabedImpl).RaiseCollectionChanged(PropertyNames.ESPMotorCoefficient);
 				}
 					if (value != null)	
 						{
-							(value as ESPMotorCatalogDataSeabedImpl).UncacheESPMotorCoefficient(false);
+							(value as ESPMotorCatalogDataSeabedImpl).Uncache(false);
 							(value as ESPMotorCatalogDataSeabedImpl).RaiseCollectionChanged(PropertyNames.ESPMotorCoefficient);
 }
 					catalogDataCache.Update(value);
@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((ESPMotorCoefficientSeabedImplAccessor)GetImplAccessor<IImplESPMotorCoefficient>(DataSource)).CanDeleteObject(this))
+            if (!((ESPMotorCoefficientSeabedImplAccessor)GetImplAccessor<IImplESPMotorCoefficient>(DataSource)).OnImplDeleting(this))
                 return false;
             return base.CanDelete(objectsToDelete);
         }

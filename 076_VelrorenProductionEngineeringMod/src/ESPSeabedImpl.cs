@@ -794,7 +794,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal override bool CanDelete(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject> affectedObjs)
         {
             // If deletion of this object is disallowed, return false
-            if (!((ESPSeabedImplAccessor)this.GetImplAccessor<IImplESP>(this.DataSource)).OnDeleting(this))
+            if (!((ESPSeabedImplAccessor)this.GetImplAccessor<IImplESP>(this.DataSource)).OnImplRemoving(this))
             {
                 return false;
             }

@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!(((EmulsionCollectionSeabedImplAccessor)GetImplAccessor<IImplEmulsionCollection>(DataSource))).CustomCanDelete(this))
+            if (!(((EmulsionCollectionSeabedImplAccessor)GetImplAccessor<IImplEmulsionCollection>(DataSource))).CallOnImplRemoving(this))
                 return false;
 
             INuTransaction txn = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);

@@ -113,38 +113,38 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             out string partName,
             out IList<string> attributeNames)
         {
-            if (propertyName == DurableId.Id)
+            if (propertyName == "Id")
             {
                 partName = null;
-                attributeNames = new[] { DurableId.Id };
+                attributeNames = new[] { "Id" };
                 return true;
             }
 
             if (propertyName == EmulsionCollection.ViscosityModelPropertyName)
             {
                 partName = null;
-                attributeNames = new[] { DurableId.Id + "_viscosity_model" };
+                attributeNames = new[] { "Id" + "_viscosity_model" };
                 return true;
             }
 
             if (propertyName == EmulsionCollection.InversionPointNearOilPropertyName)
             {
                 partName = null;
-                attributeNames = new[] { DurableId.Id + "_ip_near_oil" };
+                attributeNames = new[] { "Id" + "_ip_near_oil" };
                 return true;
             }
 
             if (propertyName == EmulsionCollection.InversionPointNearOilExpPropertyName)
             {
                 partName = null;
-                attributeNames = new[] { DurableId.Id + "_ip_near_oil_exp" };
+                attributeNames = new[] { "Id" + "_ip_near_oil_exp" };
                 return true;
             }
 
             if (propertyName == EmulsionCollection.InversionPointNearWaterPropertyName)
             {
                 partName = null;
-                attributeNames = new[] { DurableId.Id + "_ip_near_water" };
+                attributeNames = new[] { "Id" + "_ip_near_water" };
                 return true;
             }
 
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var primaryEntity = this.Model.GetEntity(EmulsionCollection.EntityTypeName);
                 var attributes = new IOperand[]
                     {
-                        StarfishQueryFactory.CreateAttributeOperand(primaryEntity.GetAttribute(DurableId.Id),
+                        StarfishQueryFactory.CreateAttributeOperand(primaryEntity.GetAttribute("Id"),
                             this.GetSimpleTableReference(EmulsionCollection.EntityTable, primaryEntity))
                     };
                 return attributes;

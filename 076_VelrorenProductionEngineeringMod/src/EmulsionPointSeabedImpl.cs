@@ -108,13 +108,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (oldLinkTarget != null)
                 {
-                    ((EmulsionCollectionSeabedImpl)oldLinkTarget).ForeignKeyValuesModified(false);
+                    ((EmulsionCollectionSeabedImpl)oldLinkTarget)._uncachePoints(false);
                     ((AbstractDOGObject)oldLinkTarget).RaiseCollectionChanged("CacheInvalidation");
                 }
 
                 if (value != null)
                 {
-                    ((EmulsionCollectionSeabedImpl)value).ForeignKeyValuesModified(false);
+                    ((EmulsionCollectionSeabedImpl)value)._uncachePoints(false);
                     ((AbstractDOGObject)value).RaiseCollectionChanged("CacheInvalidation");
                 }
 
@@ -192,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> listedObjToDel)
         {
-            if (!((EmulsionPointSeabedImplAccessor)this.GetImplAccessor<IImplEmulsionPoint>(this.DataSource)).CanDelete(this))
+            if (!((EmulsionPointSeabedImplAccessor)this.GetImplAccessor<IImplEmulsionPoint>(this.DataSource)).OnOwnServiceRemoving(this))
             {
                 return false;
             }

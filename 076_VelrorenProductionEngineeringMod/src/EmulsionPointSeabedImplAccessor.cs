@@ -345,8 +345,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					
 					// Add the ordering predicate
-					ISimpleTableReference tableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType));
-					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.WatercutPDM), tableReference), criteria.Watercut.Ordering, criteria.Watercut.OrderRank);
+					ISimpleTableReference orderTableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType));
+					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderTableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.WatercutPDM), orderTableReference), criteria.Watercut.Ordering, criteria.Watercut.OrderRank);
 				}
 				if (criteria.ViscosityRatio != null) {
 					// This query property has been set!
@@ -355,8 +355,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					
 					// Add the ordering predicate
-					ISimpleTableReference tableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType));
-					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.ViscosityRatioPDM), tableReference), criteria.ViscosityRatio.Ordering, criteria.ViscosityRatio.OrderRank);
+					ISimpleTableReference orderTableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType));
+					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderTableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.ViscosityRatioPDM), orderTableReference), criteria.ViscosityRatio.Ordering, criteria.ViscosityRatio.OrderRank);
 				}
 				if (criteria.EmulsionCollection != null) {
 					// This query property has been set!

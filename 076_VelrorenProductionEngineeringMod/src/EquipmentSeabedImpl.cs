@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> cache)
         {
-            if (!((EquipmentSeabedImplAccessor)GetImplAccessor<IImplEquipment>(DataSource)).ProcessAfterDelete(this))
+            if (!((EquipmentSeabedImplAccessor)GetImplAccessor<IImplEquipment>(DataSource)).OnImplRemovingInternal(this))
             {
                 return false;
             }
@@ -326,12 +326,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if (oldValue as WellStringSeabedImpl != null)
                     {
-                        (oldValue as WellStringSeabedImpl).InvalidateEquipmentsCache(false);
+                        (oldValue as WellStringSeabedImpl).UncacheDownholeEquipment(false);
                         (oldValue as WellStringSeabedImpl).RaiseCollectionChanged("Equipment");
                     }
                     if (value as WellStringSeabedImpl != null)
                     {
-                        (value as WellStringSeabedImpl).InvalidateEquipmentsCache(false);
+                        (value as WellStringSeabedImpl).UncacheDownholeEquipment(false);
                         (value as WellStringSeabedImpl).RaiseCollectionChanged("Equipment");
                     }
                     CachedWellString.Update(value);

@@ -33,6 +33,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             : base(host)
         {
         }
+
+        // The key of a file-based fluid: the name of the fluid file.
+        internal static readonly string[] FileBasedFluidPKAttributeNames = { "FluidFileName" };
         protected override IList<Type> ImmediateSubtypes
         {
             get { return new Type[] {typeof (MFLFluid), typeof (PVTFluid)}; }

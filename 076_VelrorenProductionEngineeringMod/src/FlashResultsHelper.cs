@@ -1,5 +1,6 @@
 using Velroren.Production.PVTServicesWrapper;
 using Velroren.Production.PVTToolboxWrapper;
+using FlashResults = Velroren.Production.PVTServicesWrapper.FlashResults;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using JetBrains.Annotations;
 
@@ -67,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (result.HasValue)
             {
                 //Watercut is ration with no unitkind , use toolbox fraction unit type which has no unit name
-                waterCut = "Fraction".GetEngineToSI()(result.Value);
+                waterCut = UnitConverterFactory.GetEngineToSI("Fraction")(result.Value);
             }
             result = flashResults.VolumeRatio(pvtEnumPhase.pvtGas, pvtEnumPhase.pvtWater);
             if (result.HasValue)

@@ -402,7 +402,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal /* default */ override bool CanDelete(DomainObjectCollection<AbstractDOGObject> dependencies)
         {
-            if (!((FlowControlValveSeabedImplAccessor)GetImplAccessor<IImplFlowControlValve>(DataSource)).OnCanDelete(this))
+            if (!((FlowControlValveSeabedImplAccessor)GetImplAccessor<IImplFlowControlValve>(DataSource)).OnImplRemoving(this))
             {
                 return false;
             }

@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		}
 		
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete) {
-			if (!((global::Velroren.Production.Engineering.Model.StandardDomain.FlowCorrelationSeabedImplAccessor)this.GetImplAccessor<global::Velroren.Production.Engineering.Model.StandardDomain.IImplFlowCorrelation>(this.DataSource)).laxaij6bcbf8j(this)) {
+			if (!((global::Velroren.Production.Engineering.Model.StandardDomain.FlowCorrelationSeabedImplAccessor)this.GetImplAccessor<global::Velroren.Production.Engineering.Model.StandardDomain.IImplFlowCorrelation>(this.DataSource)).CallBaseOnImplRemoving(this)) {
 				return false;
 			}
 			INuTransaction transaction = global::Velroren.Production.Engineering.Model.Infrastructure.Data.NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);

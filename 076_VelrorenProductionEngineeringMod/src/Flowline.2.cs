@@ -12,6 +12,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
+using PlanePoint = Velroren.Production.Engineering.Model.StandardDomain.DoublePair;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -117,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				UpdateFromGlobalAirOrWaterData();
 				if (Section != null)
 				{
-					NuDataManager.TransactionManager.GetCurrent().Lock(Section);
+					NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext).Lock(Section);
 					Section.InitializeDefaults(this.Network.Model);
 				}
 			}
@@ -154,10 +155,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					switch (propertyName)
 					{
-						case DomainObjectBase.NAME_PROPERTY_NAME:
+						case "Name":
 							if (Section != null && Section.Name != this.Name)
 							{
-								NuDataManager.TransactionManager.GetCurrent().Lock(Section);
+								NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext).Lock(Section);
 								Section.Name = this.Name;
 							}
 
@@ -1349,7 +1350,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				return this.OverrideCorrelation;
 			}
 
-			return WorkspaceModelProvider.GetCurrentWorkspaceModel().DefaultFlowCorrelation;
+			return DataHelper.GetCurrentWorkspaceModel().DefaultFlowCorrelation;
 		}
 
 		public HeatTransferOptions GetActiveHeatTransferOptions()
@@ -1364,7 +1365,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				return this.OverrideTransferOptions;
 			}
 
-			return WorkspaceModelProvider.GetCurrentWorkspaceModel().DefaultHeatTransferOptions;
+			return DataHelper.GetCurrentWorkspaceModel().DefaultHeatTransferOptions;
 		}		
 		#endregion
 

@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns>returns an absolute path</returns>
 		internal override string GetValidationPath()
 		{
-			return FlowlineGroupValidationScopeProvider.GetValidationPath(this);
+			return FlowlineGroupValidationScopeProvider.GetFlowlineName(this);
 		}
 
 		/// <summary>
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns>ValidationRule of type Flowline</returns>
 		public ValidationRule GetOutsideDiameterValidationRule()
 		{
-			return this.GetValidationRule(CoreResourceStrings.Validation_SpecialPropertyDisplayName_OuterDiameter, Validators.ValidationRule.DISTANCE_UNIT);
+			return this.GetValidationRule(CoreResourceStrings.Validation_SpecialPropertyDisplayName_OuterDiameter, "Distance");
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns>ValidationRule of type Flowline</returns>
 		public ValidationRule GetWallThicknessValidationRule()
 		{
-			return this.GetValidationRule(CoreResourceStrings.Validation_SpecialPropertyDisplayName_WallThickness, Validators.ValidationRule.THINKNESS_UNIT);
+			return this.GetValidationRule(CoreResourceStrings.Validation_SpecialPropertyDisplayName_WallThickness, "Tube_Wall_Thickness");
 		}
 
 		/// <summary>
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns>ValidationRule of type Flowline</returns>
 		public ValidationRule GetOuterPipeOutsideDiameterValidationRule()
 		{
-			return this.GetValidationRule(CoreResourceStrings.Validation_SpecialPropertyDisplayName_OuterPipeOutsideDiameter, Validators.ValidationRule.DISTANCE_UNIT);
+			return this.GetValidationRule(CoreResourceStrings.Validation_SpecialPropertyDisplayName_OuterPipeOutsideDiameter, "Distance");
 		}
 
 		/// <summary>
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns>ValidationRule of type Flowline</returns>
 		public ValidationRule GetOuterPipeWallThicknessValidationRule()
 		{
-			return this.GetValidationRule(CoreResourceStrings.Validation_SpecialPropertyDisplayName_OuterPipeWallThickness, Validators.ValidationRule.THINKNESS_UNIT);
+			return this.GetValidationRule(CoreResourceStrings.Validation_SpecialPropertyDisplayName_OuterPipeWallThickness, "Tube_Wall_Thickness");
 		}
 
 		/// <summary>
@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			};
 
 			ValidationMessageType messageType;
-			return validationRule.ValidatePropertyWithRule(measuredDistance, false, 15, out messageType);
+			return ValidationExtensions.ValidatePropertyWithRule(validationRule, measuredDistance, false, 15, out messageType);
 		}
 
 		/// <summary>

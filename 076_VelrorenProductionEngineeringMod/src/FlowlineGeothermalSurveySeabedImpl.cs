@@ -77,12 +77,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                         PutColumn(GetRootPart(EntityCreateOption.CreateIfNotLoaded), AllModelDictionaries.FLOWLINE__ITEM, null);
                     if ((FlowlineSeabedImpl)oldValue != null)
                     {
-                        ((FlowlineSeabedImpl)oldValue).InvalidateFlowlineGeothermalSurvey(false);
+                        ((FlowlineSeabedImpl)oldValue).UncacheFlowlineGeothermalSurveys(false);
                         ((FlowlineSeabedImpl)oldValue).RaiseCollectionChanged(PropertyName_FlowlineGeothermalSurvey);
                     }
                     if ((FlowlineSeabedImpl)value != null)
                     {
-                        ((FlowlineSeabedImpl)value).InvalidateFlowlineGeothermalSurvey(false);
+                        ((FlowlineSeabedImpl)value).UncacheFlowlineGeothermalSurveys(false);
                         ((FlowlineSeabedImpl)value).RaiseCollectionChanged(PropertyName_FlowlineGeothermalSurvey);
                     }
                     _cachedFlowline.Update(value);
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </summary>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToBeDeleted)
         {
-            if (!((FlowlineGeothermalSurveySeabedImplAccessor)GetImplAccessor<IImplFlowlineGeothermalSurvey>(DataSource)).HasTargetOfFlowlineGeothermalSurvey(this))
+            if (!((FlowlineGeothermalSurveySeabedImplAccessor)GetImplAccessor<IImplFlowlineGeothermalSurvey>(DataSource)).OnImplRemovingInternal(this))
                 return false;
 
             // Call base to check for anything we may have missed

@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((FlowlineSeabedImplAccessor)GetImplAccessor<IImplFlowline>(DataSource)).wh7_7_rwkhaey(this))
+            if (!((FlowlineSeabedImplAccessor)GetImplAccessor<IImplFlowline>(DataSource)).RaiseImplRemoving(this))
             {
                 return false;
             }

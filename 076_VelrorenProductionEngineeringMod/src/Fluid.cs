@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             bool mergeWarningInfo = true,
             bool removeDuplicates = false)
         {
-            FluidModelExtensions.LogErrorReport(errorReport, context ?? Name, fromProsper: false,
+            FluidModelExtensions.LogErrorReport(errorReport, context ?? Name,
                 defaultMessage: defaultMessage, mergeWarningInfo: mergeWarningInfo, removeDuplicates: removeDuplicates);
         }
 

@@ -86,22 +86,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (oldReferenceValue != null)
 					{
-						((FluidComponentSeabedImpl) oldReferenceValue).InvalidateInverseLine(false);
+						((FluidComponentSeabedImpl) oldReferenceValue).UncacheBinaryCoefficients1(false);
 						((FluidComponentSeabedImpl) oldReferenceValue).RaiseCollectionChanged("FluidBinaryCoefficient");
 					}
 					if (value != null)
 					{
-						((FluidComponentSeabedImpl) value).InvalidateInverseLine(false);
+						((FluidComponentSeabedImpl) value).UncacheBinaryCoefficients1(false);
 						((FluidComponentSeabedImpl) value).RaiseCollectionChanged("FluidBinaryCoefficient");
 					}
 					if (oldReferenceValue != null)
 					{
-						((FluidComponentSeabedImpl) oldReferenceValue).InvalidateInverseLine1(false);
+						((FluidComponentSeabedImpl) oldReferenceValue).UncacheBinaryCoefficients2(false);
 						((FluidComponentSeabedImpl) oldReferenceValue).RaiseCollectionChanged("FluidBinaryCoefficient1");
 					}
 					if (value != null)
 					{
-						((FluidComponentSeabedImpl) value).InvalidateInverseLine1(false);
+						((FluidComponentSeabedImpl) value).UncacheBinaryCoefficients2(false);
 						((FluidComponentSeabedImpl) value).RaiseCollectionChanged("FluidBinaryCoefficient1");
 					}
 					_component1Impl.Update(value);
@@ -150,22 +150,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (oldReferenceValue != null)
 					{
-						((FluidComponentSeabedImpl) oldReferenceValue).InvalidateInverseLine(false);
+						((FluidComponentSeabedImpl) oldReferenceValue).UncacheBinaryCoefficients1(false);
 						((FluidComponentSeabedImpl) oldReferenceValue).RaiseCollectionChanged("FluidBinaryCoefficient");
 					}
 					if (value != null)
 					{
-						((FluidComponentSeabedImpl) value).InvalidateInverseLine(false);
+						((FluidComponentSeabedImpl) value).UncacheBinaryCoefficients1(false);
 						((FluidComponentSeabedImpl) value).RaiseCollectionChanged("FluidBinaryCoefficient");
 					}
 					if (oldReferenceValue != null)
 					{
-						((FluidComponentSeabedImpl) oldReferenceValue).InvalidateInverseLine1(false);
+						((FluidComponentSeabedImpl) oldReferenceValue).UncacheBinaryCoefficients2(false);
 						((FluidComponentSeabedImpl) oldReferenceValue).RaiseCollectionChanged("FluidBinaryCoefficient1");
 					}
 					if (value != null)
 					{
-						((FluidComponentSeabedImpl) value).InvalidateInverseLine1(false);
+						((FluidComponentSeabedImpl) value).UncacheBinaryCoefficients2(false);
 						((FluidComponentSeabedImpl) value).RaiseCollectionChanged("FluidBinaryCoefficient1");
 					}
 					_component2Impl.Update(value);
@@ -222,12 +222,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (oldReferenceValue != null)
 					{
-						((ModelSeabedImpl) oldReferenceValue).InvalidateInverseLine(false);
+						((ModelSeabedImpl) oldReferenceValue).UncacheFluidBinaryCoefficients(false);
 						((ModelSeabedImpl) oldReferenceValue).RaiseCollectionChanged("FluidBinaryCoefficient");
 					}
 					if (value != null)
 					{
-						((ModelSeabedImpl) value).InvalidateInverseLine(false);
+						((ModelSeabedImpl) value).UncacheFluidBinaryCoefficients(false);
 						((ModelSeabedImpl) value).RaiseCollectionChanged("FluidBinaryCoefficient");
 					}
 					_modelImpl.Update(value);
@@ -289,7 +289,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> affectedFacades)
 		{
 			var adminHost = GetImplAccessor<IImplFluidBinaryCoefficient>(DataSource);
-			if (!((FluidBinaryCoefficientSeabedImplAccessor)adminHost).CanDeleteByDeletionRule(this))
+			if (!((FluidBinaryCoefficientSeabedImplAccessor)adminHost).DoOnImplRemoving(this))
 			{
 				return false;
 			}

@@ -73,12 +73,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     PutColumn(GetRootPart(EntityCreateOption.CreateOnDemand), "ComponentDataObjectRootPartNuId", null);
                 if((FluidComponentSeabedImpl)oldVal != null)
                 {
-                    ((FluidComponentSeabedImpl)oldVal).UncacheActiveFractions(false);
+                    ((FluidComponentSeabedImpl)oldVal).UncacheUsedBy(false);
                     ((FluidComponentSeabedImpl)oldVal).RaiseCollectionChanged("ActiveFractions");
                 }
                 if((FluidComponentSeabedImpl)value != null)
                 {
-                    ((FluidComponentSeabedImpl)value).UncacheActiveFractions(false);
+                    ((FluidComponentSeabedImpl)value).UncacheUsedBy(false);
                     ((FluidComponentSeabedImpl)value).RaiseCollectionChanged("ActiveFractions");
                 }
                 componentReference.Update(value);
@@ -104,12 +104,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     PutColumn(GetRootPart(EntityCreateOption.CreateOnDemand), "FluidCompositionDataObjectRootPartNuId", null);
                 if((CompositionalFluidSeabedImpl)oldVal != null)
                 {
-                    ((CompositionalFluidSeabedImpl)oldVal).UncacheFluidComponentFractions(false);
+                    ((CompositionalFluidSeabedImpl)oldVal).UpdateComponentFractionsCache(false);
                     ((CompositionalFluidSeabedImpl)oldVal).RaiseCollectionChanged("FluidComponentFractions");
                 }
                 if((CompositionalFluidSeabedImpl)value != null)
                 {
-                    ((CompositionalFluidSeabedImpl)value).UncacheFluidComponentFractions(false);
+                    ((CompositionalFluidSeabedImpl)value).UpdateComponentFractionsCache(false);
                     ((CompositionalFluidSeabedImpl)value).RaiseCollectionChanged("FluidComponentFractions");
                 }
                 fluidReference.Update(value);
@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objCorrCollector)
         {
-            if (!((FluidComponentFractionSeabedImplAccessor)GetImplAccessor<IImplFluidComponentFraction>(DataSource)).FluidComponentFractionCheckCanDelete(this))
+            if (!((FluidComponentFractionSeabedImplAccessor)GetImplAccessor<IImplFluidComponentFraction>(DataSource)).PerformOnImplRemoving(this))
                 return false;
             return base.CanDelete(objCorrCollector);
         }
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             var originalValueType = typeof(Int32);
             if (originalValue.GetType() == typeof(Int32))
-                return Convert.ToBoolean(originalValue);
+                return System.Convert.ToBoolean(originalValue);
             return ConvertToBoolean(originalValue);
         }
 
@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             var originalValueType = typeof(bool);
             if (originalValue.GetType() == typeof(bool))
-                return Convert.ToInt32(originalValue);
+                return System.Convert.ToInt32(originalValue);
             return ConvertToInt32(originalValue);
         }
         #region OnUncache,DeleteInternal and private members

@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             lock (PVTToolboxSetup.PVTToolBoxLock)
             {
-                var c = model.GetCharacterisationControl();
+                var c = model.ToPVTCharacterization();
 
                 result.Append(@"1 " + model.FluidPackage.ToEngineKey());
 

@@ -13,22 +13,24 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public class FluidFlashOperationSeabedImpl : OperationSeabedImpl, IImplFluidFlashOperation
     {
-        internal FluidFlashOperationSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
-            : base(cacheApiInstance, accessor, dataSource, initValuePairs)
+        internal FluidFlashOperationSeabedImpl(OdtCacheApi cache, AbstractImplAccessor implAccessor, INuDataSource dataSource, object[] initValuePairs)
+            : base(cache, implAccessor, dataSource, initValuePairs)
         {
         }
 
-        internal FluidFlashOperationSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
-            : base(cacheApiInstance, accessor, dataSource, rootPart)
+        internal FluidFlashOperationSeabedImpl(OdtCacheApi cache, AbstractImplAccessor implAccessor, INuDataSource dataSource, IDictionaryObject rootPart)
+            : base(cache, implAccessor, dataSource, rootPart)
         {
         }
 
         public override Type InterfaceType => typeof(IImplFluidFlashOperation);
 
+        public static string ConvertToString(FlashType originalValue) => originalValue.ToString();
+
         public FlashType FlashType
         {
-            get { return (FlashType)GetInt(GetRootPart(EntityCreateOption.Never), "FlashType"); }
-            set { PutInt(GetRootPart(EntityCreateOption.IfMissing), "FlashType", (int)value, false); }
+            get { return EnumHelper.FromString<FlashType>(GetString(GetRootPart(EntityCreateOption.Never), "FlashType")); }
+            set { PutString(GetRootPart(EntityCreateOption.IfMissing), "FlashType", ConvertToString(value), false, 64); }
         }
 
         public double MassEnthalpy

@@ -143,7 +143,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             DomainObjectCollection<AbstractDOGObject> objectsToDelete = aaqmdg1g6z04pio;
 
             FluidLinkSeabedImplAccessor accessor = (FluidLinkSeabedImplAccessor)GetImplAccessor<IImplFluidLink>(DataSource);
-            if (!accessor.CanDelete(this))
+            if (!accessor.OnImplRemoving(this))
             {
                 return false;
             }

@@ -4,14 +4,24 @@ using PvtToolboxWrapper = Velroren.Production.PVTToolboxWrapper;using Velroren.P
 using PVTToolboxWrapper = Velroren.Production.PVTToolboxWrapper;namespace Velroren.Production.Engineering.Model.StandardDomain{
 
 
-[PublicAPI]public static partial class FluidModelExtensions{public const string Parameter2PengRobinson = "2-parameter Peng & Robinson";public const string Parameter3PengRobinson = "3-parameter Peng & Robinson";public const string SaltComponent = "Salt Component";
+[PublicAPI]public static partial class FluidModelExtensions{
+ // The toolbox writes some names in its messages as "$(name)"; they are shown as "(name)".
+ internal const string DollarBracket = "$(";
+ internal const string ReservoirBracket = "(";
+
+ // The toolbox's flash package of the fluid package.
+ public static PvtToolboxWrapper.pvtEnumFlash ConvertToToolboxPVTPackageType(this FluidPackageType fluidPackage){return fluidPackage.ToPVTFlashType();}
+
+ // Sets the toolbox up for the flash package before a conversion to it.
+ internal static bool Configure(this FluidPackageType fluidPackage){return PVTToolboxSetup.ActivatePVTToolboxAndSetUpFlashPackage(fluidPackage, null);}
+public const string Parameter2PengRobinson = "2-parameter Peng & Robinson";public const string Parameter3PengRobinson = "3-parameter Peng & Robinson";public const string SaltComponent = "Salt Component";
 
 
 
 
 
 public static PvtToolboxWrapper.FluidComponent GetPVTToolBoxFluidComponent(this Model model,
- string name){var fluid = ComponentLibraryFluidExtension.ToCompositionalFluid(model.FluidPackage);if (fluid.HasComponent(name)){return fluid.GetComponent(name);}return null;}
+ string name){var fluid = ComponentLibraryFluidExtension.GetLibraryFluid(model.FluidPackage);if (fluid.HasComponent(name)){return fluid.GetComponent(name);}return null;}
 
 
  public static void PerformFluidComponentCharacterizationForMultipleComponents(
@@ -48,7 +58,7 @@ public static PvtToolboxWrapper.FluidComponent GetPVTToolBoxFluidComponent(this 
  else
  {return null;}}compFluid.EoS = model.EoS.ToPVTEoS();compFluid.NormaliseComponentFractions();var characterisation = new PvtToolboxWrapper.Characterisation();var characterisationSettings = new PvtToolboxWrapper.CharacterisationControl{CharacterisationSystem = model.FluidPackage.ToPVTFlashType(),BICsCorrelation = model.BICsCorrelation.ToPVT()};characterisation.CharacteriseFor(ref compFluid, characterisationSettings);}
  catch (PVTToolboxWrapper.PropertyOutOfRangeException ex){errorMessage = ex.Message;return null;}catch (PVTToolboxWrapper.PropertyUndefinedException ex){errorMessage = ex.Message;return null;}return compFluid;}
- public static PvtToolboxWrapper.CompositionalFluid GetPVTToolboxCompositionalFluid(Model model, CompositionalFluid compFluid){var fluidDescription = new CompositionalFluidDescription(model);return GetPVTToolboxCompositionalFluid(fluidDescription, compFluid);}public static PvtToolboxWrapper.CompositionalFluid GetPVTToolboxCompositionalFluid4GFA(Model model, CompositionalFluid compFluid){var fluidDescription = new CompositionalFluidDescription(model);return GetPVTToolboxCompositionalFluid(fluidDescription, compFluid, true);}public static PvtToolboxWrapper.CompositionalFluid GetPVTToolboxCompositionalFluid(CompositionalFluidDescription fluidDescription, CompositionalFluid compFluid, bool export_gfa = false)
+ public static PvtToolboxWrapper.CompositionalFluid GetPVTToolboxCompositionalFluid(this Model model, CompositionalFluid compFluid){var fluidDescription = new CompositionalFluidDescription(model);return GetPVTToolboxCompositionalFluid(fluidDescription, compFluid);}public static PvtToolboxWrapper.CompositionalFluid GetPVTToolboxCompositionalFluid4GFA(this Model model, CompositionalFluid compFluid){var fluidDescription = new CompositionalFluidDescription(model);return GetPVTToolboxCompositionalFluid(fluidDescription, compFluid, true);}public static PvtToolboxWrapper.CompositionalFluid GetPVTToolboxCompositionalFluid(CompositionalFluidDescription fluidDescription, CompositionalFluid compFluid, bool export_gfa = false)
  {if (compFluid.ComponentFractions == null){return null;}var pvtWrapperTargetCompositionalFluid = new PvtToolboxWrapper.CompositionalFluid(compFluid.Name);var compLib = ToComponentLibrary(fluidDescription.FluidPackage);var nComponents = compFluid.ComponentFractions.Where(o => o != null &&
  o.Component != null &&
  o.SpecifiedFraction > 0 &&
@@ -118,8 +128,8 @@ public static PvtToolboxWrapper.FluidComponent GetPVTToolBoxFluidComponent(this 
  {pvtWrapperTargetCompositionalFluid.SetBIC(componentOrder[i],componentOrder[j], listValues.Single().Coefficient);}catch (Exception ex){NuLogger.Error(StringResources.ErrorSettingPVTToolWrapper + ex.Message, ex: ex);}}}}}}return pvtWrapperTargetCompositionalFluid;}
 
 
- public static void LogErrorReport(PvtToolboxWrapper.ErrorReport errorReport,
- [CanBeNull] string context, bool excludeErrorsForValidation = false,
+ public static void LogErrorReport(this PvtToolboxWrapper.ErrorReport errorReport,
+ [CanBeNull] string context = null, bool excludeErrorsForValidation = false,
  string defaultMessage = null, bool mergeWarningInfo = true,
  bool removeDuplicates = false){if (errorReport == null){return;}if (!excludeErrorsForValidation){foreach (PvtToolboxWrapper.Message message in errorReport.GetErrors()){ContextCoreLogger.Error(message.message.Replace(FluidModelExtensions.DollarBracket, FluidModelExtensions.ReservoirBracket),
  context);}}var warningResults = PrepareErrorAndWarningStrings(errorReport.GetWarnings(),

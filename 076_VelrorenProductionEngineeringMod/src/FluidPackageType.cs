@@ -3,7 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     /// <summary>
-    /// Has no DataContract; members are numbered 0 to 5 in this order.
+    /// Has no DataContract; members are numbered 0 to 7 in this order. BLACKOIL is the black-oil
+    /// package and None no package, as the fluid views compare with them.
     /// </summary>
     public enum FluidPackageType
     {
@@ -12,6 +13,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DBR_2PHASE,
         REFPROP,
         GERG,
-        MULTIFLASH
+        MULTIFLASH,
+        BLACKOIL,
+        None
     };
 }

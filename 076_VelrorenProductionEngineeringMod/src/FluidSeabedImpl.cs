@@ -39,7 +39,7 @@ internal FluidSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor acce
 		{
 			get
 			{
-				return new StringDataModelType(this.DurableId.TypeNameOf());
+				return new StringDataModelType(this.DurableId.TypeName);
 			}
 		}
 		public String Comment {
@@ -342,12 +342,12 @@ PutInt ((IDictionaryObjectEx) GetRootPart (EntityCreateOption.DataObjectCreateOp
 					}
 					if (oldValue != null)
 					{
-						((ZoneSeabedImpl)oldValue).UncacheFluids(false);
+						((ZoneSeabedImpl)oldValue).FluidsCacheUncache(false);
 						((ZoneSeabedImpl)oldValue).RaiseCollectionChanged("Fluids");
 					}
 					if (value != null)
 					{
-						((ZoneSeabedImpl)value).UncacheFluids(false);
+						((ZoneSeabedImpl)value).FluidsCacheUncache(false);
 						((ZoneSeabedImpl)value).RaiseCollectionChanged("Fluids");
 					}
 					_Zone.Update(value);

@@ -21,6 +21,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[ExcludeFromCodeCoverage]
 	public partial class FluidSeabedImplAccessor : ImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplFluid>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
 	{
+        // A removal that a subscriber of ImplRemoving refuses is vetoed.
+        internal bool CheckAssociationsForDeleting(IImplFluid impl)
+        {
+            return OnImplRemoving(impl);
+        }
+
 		#region Construction and Initialization
 		private FluidSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 			: base(dataSource, host, associationService)

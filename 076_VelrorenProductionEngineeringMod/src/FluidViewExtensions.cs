@@ -114,38 +114,38 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 var fluidComponent = new Velroren.Production.PVTToolboxWrapper.FluidComponent(componentData.Name)
                 {
-                    HydrocarbonForm = (componentData.HydroCarbonType == HydroCarbonPhase.Liquid)
+                    HydrocarbonForm = (componentData.HydroCarbonType == HydrocarbonForm.SurfaceLiquid)
                         ? pvtEnumHCForm.LIQUID
                         : pvtEnumHCForm.GAS
                 };
 
                 try
                 {
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.MolecularWeight, () => fluidComponent.MolecularWeight = componentData.MolecularWeight);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.CriticalTemperature, () => fluidComponent.Tcrit = componentData.CriticalTemperature);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.BoilingPoint, () => fluidComponent.Tboil = componentData.BoilingPoint);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.CriticalPressure, () => fluidComponent.Pcrit = componentData.CriticalPressure);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.CriticalVolume, () => fluidComponent.Vcrit = componentData.CriticalVolume);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.CriticalZFactor, () => fluidComponent.Zcrit = componentData.CriticalZFactor);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.LiquidViscosity, () => fluidComponent.VcritViscosity = componentData.LiquidViscosity);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.AcentricFactor, () => fluidComponent.Acf = componentData.AcentricFactor);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.Parachor, () => fluidComponent.Parachor = componentData.Parachor);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.OmegaA, () => fluidComponent.OmegaA = componentData.OmegaA);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.OmegaB, () => fluidComponent.OmegaB = componentData.OmegaB);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.VolumeShift, () => fluidComponent.EoSVolumeShift = componentData.VolumeShift);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.SpecificGravity, () => fluidComponent.SpecificGravity = componentData.SpecificGravity);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.WatsonKFactor, () => fluidComponent.WatsonKFactor = componentData.WatsonKFactor);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.HeatVapourisation, () => fluidComponent.HeatVapourisation = componentData.HeatVapourisation);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.CalorificValue, () => fluidComponent.CalorificValue = componentData.CalorificValue);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.ThermExpCoeff, () => fluidComponent.ThermExpCoeff = componentData.ThermExpCoeff);
+                    FluidModelExtensions.DoWithValue(componentData.MolecularWeight, () => fluidComponent.MolecularWeight = componentData.MolecularWeight);
+                    FluidModelExtensions.DoWithValue(componentData.CriticalTemperature, () => fluidComponent.Tcrit = componentData.CriticalTemperature);
+                    FluidModelExtensions.DoWithValue(componentData.BoilingPoint, () => fluidComponent.Tboil = componentData.BoilingPoint);
+                    FluidModelExtensions.DoWithValue(componentData.CriticalPressure, () => fluidComponent.Pcrit = componentData.CriticalPressure);
+                    FluidModelExtensions.DoWithValue(componentData.CriticalVolume, () => fluidComponent.Vcrit = componentData.CriticalVolume);
+                    FluidModelExtensions.DoWithValue(componentData.CriticalZFactor, () => fluidComponent.Zcrit = componentData.CriticalZFactor);
+                    FluidModelExtensions.DoWithValue(componentData.LiquidViscosity, () => fluidComponent.VcritViscosity = componentData.LiquidViscosity);
+                    FluidModelExtensions.DoWithValue(componentData.AcentricFactor, () => fluidComponent.Acf = componentData.AcentricFactor);
+                    FluidModelExtensions.DoWithValue(componentData.Parachor, () => fluidComponent.Parachor = componentData.Parachor);
+                    FluidModelExtensions.DoWithValue(componentData.OmegaA, () => fluidComponent.OmegaA = componentData.OmegaA);
+                    FluidModelExtensions.DoWithValue(componentData.OmegaB, () => fluidComponent.OmegaB = componentData.OmegaB);
+                    FluidModelExtensions.DoWithValue(componentData.VolumeShift, () => fluidComponent.EoSVolumeShift = componentData.VolumeShift);
+                    FluidModelExtensions.DoWithValue(componentData.SpecificGravity, () => fluidComponent.SpecificGravity = componentData.SpecificGravity);
+                    FluidModelExtensions.DoWithValue(componentData.WatsonKFactor, () => fluidComponent.WatsonKFactor = componentData.WatsonKFactor);
+                    FluidModelExtensions.DoWithValue(componentData.HeatVapourisation, () => fluidComponent.HeatVapourisation = componentData.HeatVapourisation);
+                    FluidModelExtensions.DoWithValue(componentData.CalorificValue, () => fluidComponent.CalorificValue = componentData.CalorificValue);
+                    FluidModelExtensions.DoWithValue(componentData.ThermExpCoeff, () => fluidComponent.ThermExpCoeff = componentData.ThermExpCoeff);
 
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.C0, () => fluidComponent.ThermalCoeffs.c0 = componentData.C0);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.C1, () => fluidComponent.ThermalCoeffs.c1 = componentData.C1);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.C2, () => fluidComponent.ThermalCoeffs.c2 = componentData.C2);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.C3, () => fluidComponent.ThermalCoeffs.c3 = componentData.C3);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.C4, () => fluidComponent.ThermalCoeffs.c4 = componentData.C4);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.C5, () => fluidComponent.ThermalCoeffs.c5 = componentData.C5);
-                    FluidModelExtensions.IfNotNanOrInfinityPerformAction(componentData.C6, () => fluidComponent.ThermalCoeffs.c6 = componentData.C6);
+                    FluidModelExtensions.DoWithValue(componentData.C0, () => fluidComponent.ThermalCoeffs.c0 = componentData.C0);
+                    FluidModelExtensions.DoWithValue(componentData.C1, () => fluidComponent.ThermalCoeffs.c1 = componentData.C1);
+                    FluidModelExtensions.DoWithValue(componentData.C2, () => fluidComponent.ThermalCoeffs.c2 = componentData.C2);
+                    FluidModelExtensions.DoWithValue(componentData.C3, () => fluidComponent.ThermalCoeffs.c3 = componentData.C3);
+                    FluidModelExtensions.DoWithValue(componentData.C4, () => fluidComponent.ThermalCoeffs.c4 = componentData.C4);
+                    FluidModelExtensions.DoWithValue(componentData.C5, () => fluidComponent.ThermalCoeffs.c5 = componentData.C5);
+                    FluidModelExtensions.DoWithValue(componentData.C6, () => fluidComponent.ThermalCoeffs.c6 = componentData.C6);
                 }
                 catch (PropertyOutOfRangeException ex)
                 {
@@ -154,38 +154,38 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 pvtToolboxWrapperCompositionalFluid.SetComponent(fluidComponent, 1.0);
                 var compFluidDescription = new CompositionalFluidDescription(model);
-                Velroren.Production.PVTToolboxWrapper.CompositionalFluid pvtCharacterizedFluid = compFluidDescription.PerformCombinedCharacterization(pvtToolboxWrapperCompositionalFluid, out errorReport, out errorMessage);
+                Velroren.Production.PVTToolboxWrapper.CompositionalFluid pvtCharacterizedFluid = compFluidDescription.CharacteriseHandle(pvtToolboxWrapperCompositionalFluid, out errorReport, out errorMessage);
 
                 if (pvtCharacterizedFluid != null)
                 {
                     var fluidComponentToCharacterise = pvtCharacterizedFluid.GetComponent(componentData.Name);
-                    componentData.MolecularWeight = FluidModelExtensions.GetRelevantPropertyOrNanue(fluidComponentToCharacterise.MolecularWeightSource, () => fluidComponentToCharacterise.MolecularWeight);
-                    componentData.CriticalTemperature = FluidModelExtensions.GetRelevantPropertyOrNanue(fluidComponentToCharacterise.TcritSource, () => fluidComponentToCharacterise.Tcrit);
-                    componentData.BoilingPoint = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.TboilSource), () => fluidComponentToCharacterise.Tboil);
-                    componentData.CriticalPressure = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.PcritSource), () => fluidComponentToCharacterise.Pcrit);
-                    componentData.CriticalVolume = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.VcritSource), () => fluidComponentToCharacterise.Vcrit);
-                    componentData.CriticalZFactor = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ZcritSource), () => fluidComponentToCharacterise.Zcrit);
-                    componentData.LiquidViscosity = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.VcritViscositySource), () => fluidComponentToCharacterise.VcritViscosity);
-                    componentData.AcentricFactor = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.AcfSource), () => fluidComponentToCharacterise.Acf);
-                    componentData.Parachor = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ParachorSource), () => fluidComponentToCharacterise.Parachor);
-                    componentData.OmegaA = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.OmegaASource), () => fluidComponentToCharacterise.OmegaA);
-                    componentData.OmegaB = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.OmegaBSource), () => fluidComponentToCharacterise.OmegaB);
-                    componentData.ReferenceDensity = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ReferenceDensitySource), () => fluidComponentToCharacterise.ReferenceDensity);
-                    componentData.ReferenceTemperature = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ReferenceDensitySource), () => fluidComponentToCharacterise.ReferenceTemperature);
-                    componentData.VolumeShift = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.EoSVolumeShiftSource), () => fluidComponentToCharacterise.EoSVolumeShift);
-                    componentData.SpecificGravity = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.SpecificGravitySource), () => fluidComponentToCharacterise.SpecificGravity);
-                    componentData.WatsonKFactor = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.WatsonKFactorSource), () => fluidComponentToCharacterise.WatsonKFactor);
-                    componentData.HeatVapourisation = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.HeatVapourisationSource), () => fluidComponentToCharacterise.HeatVapourisation);
-                    componentData.CalorificValue = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.CalorificValueSource), () => fluidComponentToCharacterise.CalorificValue);
-                    componentData.ThermExpCoeff = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ThermExpCoeffSource), () => fluidComponentToCharacterise.ThermExpCoeff);
+                    componentData.MolecularWeight = FluidModelExtensions.DoWithValue(fluidComponentToCharacterise.MolecularWeightSource, () => fluidComponentToCharacterise.MolecularWeight);
+                    componentData.CriticalTemperature = FluidModelExtensions.DoWithValue(fluidComponentToCharacterise.TcritSource, () => fluidComponentToCharacterise.Tcrit);
+                    componentData.BoilingPoint = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.TboilSource), () => fluidComponentToCharacterise.Tboil);
+                    componentData.CriticalPressure = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.PcritSource), () => fluidComponentToCharacterise.Pcrit);
+                    componentData.CriticalVolume = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.VcritSource), () => fluidComponentToCharacterise.Vcrit);
+                    componentData.CriticalZFactor = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ZcritSource), () => fluidComponentToCharacterise.Zcrit);
+                    componentData.LiquidViscosity = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.VcritViscositySource), () => fluidComponentToCharacterise.VcritViscosity);
+                    componentData.AcentricFactor = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.AcfSource), () => fluidComponentToCharacterise.Acf);
+                    componentData.Parachor = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ParachorSource), () => fluidComponentToCharacterise.Parachor);
+                    componentData.OmegaA = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.OmegaASource), () => fluidComponentToCharacterise.OmegaA);
+                    componentData.OmegaB = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.OmegaBSource), () => fluidComponentToCharacterise.OmegaB);
+                    componentData.ReferenceDensity = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ReferenceDensitySource), () => fluidComponentToCharacterise.ReferenceDensity);
+                    componentData.ReferenceTemperature = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ReferenceDensitySource), () => fluidComponentToCharacterise.ReferenceTemperature);
+                    componentData.VolumeShift = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.EoSVolumeShiftSource), () => fluidComponentToCharacterise.EoSVolumeShift);
+                    componentData.SpecificGravity = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.SpecificGravitySource), () => fluidComponentToCharacterise.SpecificGravity);
+                    componentData.WatsonKFactor = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.WatsonKFactorSource), () => fluidComponentToCharacterise.WatsonKFactor);
+                    componentData.HeatVapourisation = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.HeatVapourisationSource), () => fluidComponentToCharacterise.HeatVapourisation);
+                    componentData.CalorificValue = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.CalorificValueSource), () => fluidComponentToCharacterise.CalorificValue);
+                    componentData.ThermExpCoeff = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ThermExpCoeffSource), () => fluidComponentToCharacterise.ThermExpCoeff);
 
-                    componentData.C0 = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c0);
-                    componentData.C1 = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c1);
-                    componentData.C2 = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c2);
-                    componentData.C3 = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c3);
-                    componentData.C4 = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c4);
-                    componentData.C5 = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c5);
-                    componentData.C6 = FluidModelExtensions.GetRelevantPropertyOrNanue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c6);
+                    componentData.C0 = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c0);
+                    componentData.C1 = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c1);
+                    componentData.C2 = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c2);
+                    componentData.C3 = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c3);
+                    componentData.C4 = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c4);
+                    componentData.C5 = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c5);
+                    componentData.C6 = FluidModelExtensions.DoWithValue((fluidComponentToCharacterise.ThermalCoefficientsSource), () => fluidComponentToCharacterise.ThermalCoeffs.c6);
                 }
                 return componentData;
             }
@@ -290,7 +290,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         continue;
                     }
 
-                    var compositionalFluid = new Velroren.Production.PVTToolboxWrapper.CompositionalFluid(ComponentLibraryFluidExtension.GetComponentLibrary(model.FluidPackage));
+                    var compositionalFluid = new Velroren.Production.PVTToolboxWrapper.CompositionalFluid(FluidModelExtensions.ToComponentLibrary(model.FluidPackage));
                     var names = compositionalFluid.ListComponents();
                     names.ForEach(x =>
                     {
@@ -395,7 +395,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             catch (Velroren.Production.PVTToolboxWrapper.ComponentLibraryDoesNotExistException ex)
             {
-                NuLogger.Write(CoreResourceStrings.FluidPackage_unableToFindComponentLibrary + ", " + ex.Message, System.Diagnostics.TraceEventType.Error);
+                NuLogger.Write(CoreResourceStrings.FluidPackage_unableToFindComponentLibrary + ", " + ex.Message, LogCategories.User, System.Diagnostics.TraceEventType.Error);
                 return false;
             }
         }
@@ -483,14 +483,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     else
                     {
-                        NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred + ", " + CoreResourceStrings.FluidTuning_ErrorOccurred, System.Diagnostics.TraceEventType.Error);
+                        NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred + ", " + CoreResourceStrings.FluidTuning_ErrorOccurred, LogCategories.User, System.Diagnostics.TraceEventType.Error);
                     }
 
                     return phaseEnvelope;
                 }
                 catch (System.Exception exception)
                 {
-                    NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred + ", " + exception.Message, System.Diagnostics.TraceEventType.Error);
+                    NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred + ", " + exception.Message, LogCategories.User, System.Diagnostics.TraceEventType.Error);
                 }
             }
             return phaseEnvelope;
@@ -515,7 +515,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var tuning = new Velroren.Production.PVTServicesWrapper.Tuning(fluidTuningConfig);
 
                 var modelCompositionalFluidDesc = new CompositionalFluidDescription(model);
-                var characterizationControl = modelCompositionalFluidDesc.GetCharacterisationControl();
+                var characterizationControl = modelCompositionalFluidDesc.ToPVTCharacterization();
                 var characterizationControlWrapper = new Velroren.Production.PVTServicesWrapper.CharacterisationControl(characterizationControl);
 
                 var resultCompFluid = tuning.GLRMatching(pvtServicesFluid, characterizationControlWrapper, pvtFlash,
@@ -644,7 +644,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 catch (Exception e)
                 {
-                    NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred + ", " + e.Message, System.Diagnostics.TraceEventType.Error);
+                    NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred + ", " + e.Message, LogCategories.User, System.Diagnostics.TraceEventType.Error);
                 }
                 return phaseEnvelope;
             }
@@ -658,7 +658,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns></returns>
         static ComponentData[] GetMasterComponentsNew(this Model model)
         {
-            var fluidComponentToCompositionalFluid = ComponentLibraryFluidExtension.GetComponentLibrary(model.FluidPackage);
+            var fluidComponentToCompositionalFluid = ComponentLibraryFluidExtension.GetLibraryFluid(model.FluidPackage);
             var names = fluidComponentToCompositionalFluid.ListComponents();
             if (names.Last() == LanguagePrimitives.GetStringResource("IDS_SALT"))
             {

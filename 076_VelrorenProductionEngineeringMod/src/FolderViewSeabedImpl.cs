@@ -167,12 +167,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                   if (old != null)
                   {
-                      ((NetworkViewSeabedImpl)old).UncacheSubFolders(false);
+                      ((NetworkViewSeabedImpl)old).UncacheObjectDeletedAndCleanUpCollectionCacheFolders(false);
                       ((AbstractDOGObject)old).RaiseCollectionChanged("SubFolders");
                   }
                   if (value != null)
                   {
-                      ((NetworkViewSeabedImpl)value).UncacheSubFolders(false);
+                      ((NetworkViewSeabedImpl)value).UncacheObjectDeletedAndCleanUpCollectionCacheFolders(false);
                       ((AbstractDOGObject)value).RaiseCollectionChanged("SubFolders");
                   }
                   m_NetworkView.Update(value);
@@ -361,7 +361,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
     {
-      if(!((FolderViewSeabedImplAccessor)GetImplAccessor<IImplFolderView>(DataSource)).BeforeObjectsDeleted(this)) return false;
+      if(!((FolderViewSeabedImplAccessor)GetImplAccessor<IImplFolderView>(DataSource)).SeabedOnImplRemoving(this)) return false;
       var currentTx = NuDataManager.TransactionManager.GetCurrent(OdtTransactionManager.DefaultCurrentContext);
       if(m_Items.TrueForAll(LoadItems, delegate(IImplItemView impl){ return ((ItemViewSeabedImpl)impl).CanDelete(objectsToDelete);}))
       {
