@@ -282,9 +282,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			dict.Add(nameof(ConstantC), delegate(object me) { return (object)((BackPressureCompletionModel)me).ConstantC; });
 			dict.Add(nameof(SlopeN), delegate(object me) { return (object)((BackPressureCompletionModel)me).SlopeN; });
-			if (!dict.ContainsKey(OdtDomainObjectBase.RelativePathPropertyName))
+			if (!dict.ContainsKey("DurableId"))
 			{
-				dict.Add(OdtDomainObjectBase.RelativePathPropertyName, delegate(object me) { return ((OdtDomainObjectBase)me).DurableId; });
+				dict.Add("DurableId", delegate(object me) { return ((OdtDomainObjectBase)me).DurableId; });
 			}
 			base.GetAttributeValue(dict);
 		}

@@ -16,17 +16,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         public static IEnumerable<BlackOilCalibration> PrimeCalibrationData(IEnumerable<BlackOilFluid> objects, params string[] propertyNames)
         {
-            return GetFacadeAccessor(Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "CalibrationData", propertyNames).Cast<BlackOilCalibration>();
+            return GetFacadeAccessor(global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "CalibrationData", propertyNames).Cast<BlackOilCalibration>();
         }
 
         public static IEnumerable<EmulsionCollection> PrimeEmulsionData(IEnumerable<BlackOilFluid> objects, params string[] propertyNames)
         {
-            return GetFacadeAccessor(Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "EmulsionData", propertyNames).Cast<EmulsionCollection>();
+            return GetFacadeAccessor(global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "EmulsionData", propertyNames).Cast<EmulsionCollection>();
         }
 
         public static IEnumerable<BlackOilThermalData> PrimeThermalData(IEnumerable<BlackOilFluid> objects, params string[] propertyNames)
         {
-            return GetFacadeAccessor(Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "ThermalData", propertyNames).Cast<BlackOilThermalData>();
+            return GetFacadeAccessor(global::Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "ThermalData", propertyNames).Cast<BlackOilThermalData>();
         }
 
         public event global::System.EventHandler<DomainObjectEventGroup> Created

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -48,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.GOR.SetConstraintValues.ConvertAll(
+                                    criteria.GOR.SetConstraintValues.Select(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -96,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.GWR.SetConstraintValues.ConvertAll(
+                                    criteria.GWR.SetConstraintValues.Select(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -145,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.H2Fraction.SetConstraintValues.ConvertAll(
+                                    criteria.H2Fraction.SetConstraintValues.Select(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -193,7 +194,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.H2SFraction.SetConstraintValues.ConvertAll(
+                                    criteria.H2SFraction.SetConstraintValues.Select(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -241,7 +242,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.LGR.SetConstraintValues.ConvertAll(
+                                    criteria.LGR.SetConstraintValues.Select(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -288,7 +289,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.LiquidViscosityCalc.SetConstraintValues != null)
                     {
                         var arrayConstraintValues = new string[criteria.LiquidViscosityCalc.SetConstraintValues.Count];
-                        List<EmulsionViscosityMethod> list = criteria.LiquidViscosityCalc.SetConstraintValues;
+                        IList<EmulsionViscosityMethod> list = criteria.LiquidViscosityCalc.SetConstraintValues;
                         for (int i = 0; i < criteria.LiquidViscosityCalc.SetConstraintValues.Count; i++)
                         {
                             arrayConstraintValues[i] = BlackOilFluidSeabedImpl.ConvertToString(list[i]);

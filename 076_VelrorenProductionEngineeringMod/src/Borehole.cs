@@ -489,7 +489,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       AddFlowPathCascadeSecondaryEquipmentAndDelete();
 
       // 2. Remove all tubing sections of the second tubing
-      SecondaryTubingWellString.TubingSectionsOnly.DeleteAll();
+      FacadeAccessor.DeleteAll(SecondaryTubingWellString.TubingSectionsOnly);
     }
 
     private void AssignTubingConfigCascadeFluids()
@@ -589,7 +589,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           tx.Lock(equipment);
           equipment.WellString = null;
-          equipment.Delete();
+          FacadeAccessor.Delete(equipment);
         }
         tx.Commit();
       }

@@ -48,27 +48,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         #region IAbstractEntityAccessor
         protected override bool GetPartAndAttributeForProperty(string propertyName, out string partName, 
             out IList<string> attributeNames) {
-            if (CalibrationCollection.Id.Equals(propertyName)) {
+            if ("Id".Equals(propertyName)) {
                 partName = null; attributeNames = new string[] { CalibrationCollection.CalibrationCollectionSeabed_Id_DOG_Element };
                 return true;
             }
-            if (CalibrationCollection.Name.Equals(propertyName)) {
+            if ("Name".Equals(propertyName)) {
                 partName = null; attributeNames = new string[] { CalibrationCollection.CalibrationCollectionSeabed_Name_DOG_Element };
                 return true;
             }
-            if (CalibrationCollection.CalibrationCollectionSeabed_PointType_Property.Equals(propertyName)) {
+            if ("PointType".Equals(propertyName)) {
                 partName = null; attributeNames = new string[] { CalibrationCollection.CalibrationCollectionSeabed_PointType_DOG_Element };
                 return true;
             }
-            if (CalibrationCollection.CalibrationCollectionSeabed_NumPoints_Property.Equals(propertyName)) {
+            if ("NumPoints".Equals(propertyName)) {
                 partName = null; attributeNames = new string[] { CalibrationCollection.CalibrationCollectionSeabed_NumPoints_DOG_Element };
                 return true;
             }
-            if (CalibrationCollection.CreationTime.Equals(propertyName)) {
+            if ("CreationTime".Equals(propertyName)) {
                 partName = null; attributeNames = new string[] { CalibrationCollection.Creator };
                 return true;
             }
-            if (CalibrationCollection.Deleted.Equals(propertyName)) {
+            if ("Deleted".Equals(propertyName)) {
                 partName = null; attributeNames = new string[] { CalibrationCollection.Deleter };
                 return true;
             }

@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Eskapade.NotNull]
         public static new CalibrationFactorDataAccessor GetFacadeAccessor([Eskapade.NotNull] IDomainObjectHost host)
         {
-            return (CalibrationFactorDataAccessor)Accessor<CalibrationFactorData, IImplCalibrationFactorData>.GetFacadeAccessor(host: host);
+            return (CalibrationFactorDataAccessor)Accessor<CalibrationFactorData, IImplCalibrationFactorData>.GetFacadeAccessor(host);
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public override CalibrationFactorData Materialize(IImplCalibrationFactorData domainObjectImpl)
         {
-            return new CalibrationFactorData(domainObjectAccessor: this, impl: domainObjectImpl);
+            return new CalibrationFactorData(this, domainObjectImpl);
         }
 
         public new ICollection<CalibrationFactorData> Query(INuDataSource dataSource, QueryCriteria criteria)
@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public new ICollection<CalibrationFactorData> Query(INuDataSource dataSource, QueryCriteria criteria, string[] propertyNames)
         {
-            return base.Query(dataSource: dataSource, criteria: (AbstractQueryCriteria) criteria, propertyNames: propertyNames);
+            return base.Query(dataSource: dataSource, criteria: (AbstractQueryCriteria) criteria, primeProperties: propertyNames);
         }
 
         /// <summary>

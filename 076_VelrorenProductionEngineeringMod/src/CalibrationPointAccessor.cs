@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Eskapade.NotNull]
         public static new CalibrationPointAccessor GetFacadeAccessor([Eskapade.NotNull] IDomainObjectHost host)
         {
-            return (CalibrationPointAccessor)Accessor<CalibrationPoint, IImplCalibrationPoint>.GetFacadeAccessor(host: host);
+            return (CalibrationPointAccessor)Accessor<CalibrationPoint, IImplCalibrationPoint>.GetFacadeAccessor(host);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public override CalibrationPoint Materialize(IImplCalibrationPoint domainObjectImpl)
         {
-            return new CalibrationPoint(domainObjectAccessor: this, impl: domainObjectImpl);
+            return new CalibrationPoint(this, domainObjectImpl);
         }
 
         public new ICollection<CalibrationPoint> Query(INuDataSource dataSource, QueryCriteria criteria)
@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public new ICollection<CalibrationPoint> Query(INuDataSource dataSource, QueryCriteria criteria, string[] propertyNames)
         {
-            return base.Query(dataSource: dataSource, criteria: (AbstractQueryCriteria) criteria, propertyNames: propertyNames);
+            return base.Query(dataSource: dataSource, criteria: (AbstractQueryCriteria) criteria, primeProperties: propertyNames);
         }
 
         /// <summary>

@@ -124,8 +124,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             dict.Add(/* attribute name */ nameof(Pressure), (me) => ((global::Velroren.Production.Engineering.Model.StandardDomain.CalibrationPoint)me).Pressure);
             dict.Add(/* attribute name */ nameof(Temperature), (me) => ((global::Velroren.Production.Engineering.Model.StandardDomain.CalibrationPoint)me).Temperature);
             dict.Add(/* attribute name */ nameof(Collection), (me) => ((global::Velroren.Production.Engineering.Model.StandardDomain.CalibrationPoint)me).Collection);
-			if(!dict.ContainsKey(OdtDomainObjectBase.idAttribName))
-				dict.Add(/* attribute name */ OdtDomainObjectBase.idAttribName, (me) => ((OdtDomainObjectBase)me).DurableId);
+			if(!dict.ContainsKey("DurableId"))
+				dict.Add(/* attribute name */ "DurableId", (me) => ((OdtDomainObjectBase)me).DurableId);
 			base.GetAttributeValue(dict);
 		}
 		

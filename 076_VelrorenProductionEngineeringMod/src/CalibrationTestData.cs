@@ -272,8 +272,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             dict.Add(/* attribute name */ nameof(GasViscosity), (me) => ((global::Velroren.Production.Engineering.Model.StandardDomain.CalibrationTestData)me).GasViscosity);
             dict.Add(/* attribute name */ nameof(Weight), (me) => ((global::Velroren.Production.Engineering.Model.StandardDomain.CalibrationTestData)me).Weight);
             dict.Add(/* attribute name */ nameof(SinglePointCalibration), (me) => ((global::Velroren.Production.Engineering.Model.StandardDomain.CalibrationTestData)me).SinglePointCalibration);
-			if(!dict.ContainsKey(OdtDomainObjectBase.idAttribName))
-				dict.Add(/* attribute name */ OdtDomainObjectBase.idAttribName, (me) => ((OdtDomainObjectBase)me).DurableId);
+			if(!dict.ContainsKey("DurableId"))
+				dict.Add(/* attribute name */ "DurableId", (me) => ((OdtDomainObjectBase)me).DurableId);
 			base.GetAttributeValue(dict);
 		}
 		

@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Eskapade.NotNull]
         public static new CalibrationTestDataAccessor GetFacadeAccessor([Eskapade.NotNull] IDomainObjectHost host)
         {
-            return (CalibrationTestDataAccessor)Accessor<CalibrationTestData, IImplCalibrationTestData>.GetFacadeAccessor(host: host);
+            return (CalibrationTestDataAccessor)Accessor<CalibrationTestData, IImplCalibrationTestData>.GetFacadeAccessor(host);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public override CalibrationTestData Materialize(IImplCalibrationTestData domainObjectImpl)
         {
-            return new CalibrationTestData(domainObjectAccessor: this, impl: domainObjectImpl);
+            return new CalibrationTestData(this, domainObjectImpl);
         }
 
         public new ICollection<CalibrationTestData> Query(INuDataSource dataSource, QueryCriteria criteria)
@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public new ICollection<CalibrationTestData> Query(INuDataSource dataSource, QueryCriteria criteria, string[] propertyNames)
         {
-            return base.Query(dataSource: dataSource, criteria: (AbstractQueryCriteria) criteria, propertyNames: propertyNames);
+            return base.Query(dataSource: dataSource, criteria: (AbstractQueryCriteria) criteria, primeProperties: propertyNames);
         }
 
         /// <summary>

@@ -410,7 +410,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			CalibrationTestDataSeabedImpl result = null;
 
 			// create a new Impl instance together with its inverse relating objects (if any)
-			IDomainObject newDomainObject = ((CalibrationTestDataAccessor) Accessor.Host.Admin.GetFacadeAccessor((IDomainObjectImpl)this)).Create(destinationDataSource, new object[0],createInversesAndContained : true);
+			IDomainObject newDomainObject = ((CalibrationTestDataAccessor) Accessor.Host.Admin.GetFacadeAccessor((IDomainObjectImpl)this)).Create(destinationDataSource, new object[0], true);
 			result = (CalibrationTestDataSeabedImpl)Accessor.Host.Admin.ToImpl<IImplCalibrationTestData>(newDomainObject);
 
 			if (GetRootPart(EntityCreateOption.NoCreate) != null)

@@ -110,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 // Write access to the object occurs here if we need to begin a data transaction.
-                Model.Infrastructure.Toolkit.DataObjectManagement.Util.WriteAccess(this);
+                global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement.Util.WriteAccess(this);
 
                 // Allow the method to continue and set the value when this object instance is within the transaction context.
                 this.Impl.CheckValveSetting = value;

@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     public override IVersionableImpl MakeNewVersion(DomainObjectImplVisitorBase visitor, string versionInfo, INuDataSource destinationDataSource)
     {
       CompletionConingPointSeabedImpl completionConingPointSeabedImpl = null;
-      IDomainObject domainObject = ((CompletionConingPointAccessor)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], addChildToParent: true);
+      IDomainObject domainObject = ((CompletionConingPointAccessor)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], true);
       completionConingPointSeabedImpl = (CompletionConingPointSeabedImpl)base.Accessor.Host.Admin.ToImpl<IImplCompletionConingPoint>(domainObject);
       if (GetRootPart(EntityCreateOption.ReturnNullIfMissing) != null)
       {

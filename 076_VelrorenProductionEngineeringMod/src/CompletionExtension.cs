@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				if (fluidEntryType == FluidEntryType.Distributed && 
                     (compModel.CompletionModelType == DistributedCompletionType.HorizontalPI ||
                      compModel.CompletionModelType == DistributedCompletionType.VerticalPI) ||
-				    (fluidEntryType == FluidEntryType.Point && 
+				    (fluidEntryType == FluidEntryType.SinglePoint && 
                     (compModel.CompletionModelType == DistributedCompletionType.PSSBabuOdeh ||
                      compModel.CompletionModelType == DistributedCompletionType.SSBabuOdeh)))
 				{
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			var fluidEntryPointType = ((Perforation)compModel.FluidLink).FluidEntryType;
 			// Update outputs.
-			if (fluidEntryPointType == FluidEntryType.Point)
+			if (fluidEntryPointType == FluidEntryType.SinglePoint)
 			{
 				if (compModel.CompletionModelType == DistributedCompletionType.PSSBabuOdeh ||
 					compModel.CompletionModelType == DistributedCompletionType.SSBabuOdeh)

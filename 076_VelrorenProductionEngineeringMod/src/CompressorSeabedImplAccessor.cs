@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         protected override IList<IDictionaryObjectEx> FindAllImpl()
         {
             ISelectQuery query = GetCompressorImplQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
-            ValueOperandList paramValues = new ValueOperandList
+            List<IValueOperand> paramValues = new List<IValueOperand>
             {
                 StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("Compressor"))
             };
@@ -448,7 +448,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IEntityDefinition entity = this.Model.GetEntity("Compressor");
                 return new IOperand[]
                 {
-                    this.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("databaseId"), this.GetSimpleTableReference("Compressor", entity)),
+                    StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("databaseId"), this.GetSimpleTableReference("Compressor", entity)),
 
                 };
             }
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (base.IsCompatibleRootPart(obj))
             {
                 ISelectQuery query = GetIsCompatibleRootPartQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
-                ValueOperandList paramValues = new ValueOperandList
+                List<IValueOperand> paramValues = new List<IValueOperand>
                 {
                     StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("Compressor")),
 

@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.HorizontalFrictionFactor = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.HorizontalFrictionFactor = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.HorizontalHoldupFactor = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.HorizontalHoldupFactor = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
 
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.UValue = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.UValue = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
 
@@ -268,7 +268,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.VerticalFrictionFactor = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.VerticalFrictionFactor = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
 
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.VerticalHoldupFactor = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.VerticalHoldupFactor = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
         #endregion

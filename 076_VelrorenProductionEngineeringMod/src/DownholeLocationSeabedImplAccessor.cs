@@ -284,8 +284,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             IEntityDefinition entityDef = model.GetEntity("DownholeLocation");
             ISimpleTableReference table = factory.CreateSimpleTableReference(entityDef, "downholelocation");
-            IAttributeExpression attrExpr = factory.CreateAttributeExpression(isUnique: false, isDistinctCount: false, attributes: new[] { factory.CreateAttributeOperand(entityDef.GetAttribute("id"), table) });
-            s_selectQuery1 = factory.CreateSelectQuery(aBaseExpression: attrExpr, aTable: table, aWhereClause: factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entityDef.GetAttribute("subtype"), table), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "subtype", 0)), aOrderSpecs: null);
+            IAttributeExpression attrExpr = factory.CreateAttributeExpression(false, false, new[] { factory.CreateAttributeOperand(entityDef.GetAttribute("id"), table) });
+            s_selectQuery1 = factory.CreateSelectQuery(attrExpr, table, factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entityDef.GetAttribute("subtype"), table), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "subtype", 0)), null);
             s_metaModel0 = model;
             return s_selectQuery1;
         }
@@ -299,8 +299,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             IEntityDefinition entityDef = model.GetEntity("DownholeLocation");
             ISimpleTableReference table = factory.CreateSimpleTableReference(entityDef, "downholelocation");
-            IAttributeExpression attrExpr = factory.CreateAttributeExpression(isUnique: false, isDistinctCount: false, attributes: new[] { factory.CreateAttributeOperand(entityDef.GetAttribute("id"), table) });
-            s_selectQuery0 = factory.CreateSelectQuery(aBaseExpression: attrExpr, aTable: table, aWhereClause: factory.CreateBinaryConditional(factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entityDef.GetAttribute("subtype"), table), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "subtype", 0)), LogicalOperator.AND, factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entityDef.GetAttribute("identifierNum"), table), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "identifierNum", 0))), aOrderSpecs: null);
+            IAttributeExpression attrExpr = factory.CreateAttributeExpression(false, false, new[] { factory.CreateAttributeOperand(entityDef.GetAttribute("id"), table) });
+            s_selectQuery0 = factory.CreateSelectQuery(attrExpr, table, factory.CreateBinaryConditional(factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entityDef.GetAttribute("subtype"), table), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(0, QueryDataTypes.VARCHAR, "subtype", 0)), LogicalOperator.AND, factory.CreateBinaryPredicate(factory.CreateAttributeOperand(entityDef.GetAttribute("identifierNum"), table), PredicateOperator.EQUAL_TO, factory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "identifierNum", 0))), null);
             s_metaModel0 = model;
             return s_selectQuery0;
         }

@@ -916,7 +916,7 @@ public class ESPDesignOperation : SingleBranchOperation, IOperationOutletPressur
                 {
                     var transaction = HostingUtil.CheckTransaction();
                     transaction.Lock(bc);
-                    Model.Infrastructure.Toolkit.Common.FacadeAccessor.Delete(bc);
+                    global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.FacadeAccessor.Delete(bc);
                 }
             }
         }
@@ -954,20 +954,20 @@ public class ESPDesignOperation : SingleBranchOperation, IOperationOutletPressur
             return;
         }
 
-        FlashResults flashResults = flashFluid.Flash(temperatureSI, pressureSI);
+        var flashResults = flashFluid.Flash(temperatureSI, pressureSI);
 
         // Gas/Liquid ratio
-        Result volumeRatio = flashResults.VolumeRatio(pvtEnumPhase.PHASE_GAS, pvtEnumPhase.PHASE_LIQUID);
+        var volumeRatio = flashResults.VolumeRatio(pvtEnumPhase.PHASE_GAS, pvtEnumPhase.PHASE_LIQUID);
         if (volumeRatio.HasValue)
         {
             gorSI = CastGasOilRatioWithSpecialThreshold(volumeRatio.Value);
         }
 
         // Watercut
-        Result watercut = flashResults.Watercut();
+        var watercut = flashResults.Watercut();
         if (watercut.HasValue)
         {
-            waterCutSI = Model.Infrastructure.ModelUnitConverterFactory.UnitConverter.WaterCutToSI(watercut.Value);
+            waterCutSI = global::Velroren.Production.Engineering.Model.Infrastructure.ModelUnitConverterFactory.UnitConverter.WaterCutToSI(watercut.Value);
         }
     }
     #endregion

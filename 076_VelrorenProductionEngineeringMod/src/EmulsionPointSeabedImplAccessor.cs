@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         #region Class Data Members
 
-        private static StringDataModelType DataModelType__ = new StringDataModelType(IImplEmulsionPoint.ErdmsEntityType);
+        private static StringDataModelType DataModelType__ = new StringDataModelType(EmulsionPointNames.ErdmsEntityType);
 
         #endregion
 
@@ -61,16 +61,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		protected override bool GetPartAndAttributeForProperty(string propertyName, out string partName, out IList<string> attributeNames)
 		{
-			if (IImplEmulsionPoint.WatercutPDM == propertyName) {
+			if (EmulsionPointNames.WatercutPDM == propertyName) {
 				partName = null;
 				// one-to-one relationship, no parts
-				attributeNames = new string[] { IImplEmulsionPoint.WatercutPDM };
+				attributeNames = new string[] { EmulsionPointNames.WatercutPDM };
 				return true;
 			}
-			if (IImplEmulsionPoint.ViscosityRatioPDM == propertyName) {
+			if (EmulsionPointNames.ViscosityRatioPDM == propertyName) {
 				partName = null;
 				// one-to-one relationship, no parts
-				attributeNames = new string[] { IImplEmulsionPoint.ViscosityRatioPDM };
+				attributeNames = new string[] { EmulsionPointNames.ViscosityRatioPDM };
 				return true;
 			}
 			if (IImplObject.ERDMSIdPDM == propertyName) {
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		protected override string[] GetPartConditionsAndParameters(string partName, IModel metaModel, IStructuredQueryFactory queryFactory, GetSimpleTableReference getSimpleTableReference, IDictionary<string, ISimpleTableReference> tableReferences, IList<IValueOperand> parameterBindings, IList<IConditional> conditions, IList<IJoinedTableReference> joins, IList<string> otherAttributes)
 		{
-			IEntityDefinition entity = metaModel.GetEntity(IImplEmulsionPoint.ErdmsEntityType);
+			IEntityDefinition entity = metaModel.GetEntity(EmulsionPointNames.ErdmsEntityType);
 			ISimpleTableReference table= getSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName ,entity);
 			if (!string.IsNullOrEmpty(partName))
 			{
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			#region Class Data Members
 
-			private static string[] ms_ConcreteSubtypeNames = new string[] { IImplEmulsionPoint.ErdmsEntityType };
+			private static string[] ms_ConcreteSubtypeNames = new string[] { EmulsionPointNames.ErdmsEntityType };
 			
 			#endregion
 			
@@ -195,7 +195,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				get 
 				{
-					return IImplEmulsionPoint.ErdmsEntityType;
+					return EmulsionPointNames.ErdmsEntityType;
 				}	
 			}
 
@@ -208,20 +208,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			protected IConditional GetEmulsionCollection(EmulsionPointAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
 			{
 				// This method constructs a query based on the value of the property 0Use_-QmzC3HUEeCHoJwJoQPgw.
-				IEntityDefinition entity = this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType);ISimpleTableReference tableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName,entity);
+				IEntityDefinition entity = this.Model.GetEntity(EmulsionPointNames.ErdmsEntityType);ISimpleTableReference tableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName,entity);
 				IModel model = this.Model;
 
 				if (criteria.EmulsionCollection.Operator == PredicateOperator.IS_NULL)
 				{
-					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(IImplEmulsionPoint.EmulsionCollectionPDM), tableReference), PredicateOperator.IS_NULL);
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(EmulsionPointNames.EmulsionCollectionPDM), tableReference), PredicateOperator.IS_NULL);
 				}
 		     	if (criteria.EmulsionCollection.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(IImplEmulsionPoint.EmulsionCollectionPDM), tableReference), PredicateOperator.IS_NOT_NULL);
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(EmulsionPointNames.EmulsionCollectionPDM), tableReference), PredicateOperator.IS_NOT_NULL);
 				}
 		     	if (criteria.EmulsionCollection.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(IImplEmulsionPoint.EmulsionCollectionPDM), tableReference),
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(EmulsionPointNames.EmulsionCollectionPDM), tableReference),
 											  PredicateOperator.EQUAL_TO,
 						                      StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "EmulsionCollection", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<EmulsionCollectionSeabedImpl>(criteria.EmulsionCollection.SingletonConstraintValue).GetRootPart(EntityCreateOption.Read).GetInt(IImplObject.ERDMSIdPDM))));
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 		     	if (criteria.EmulsionCollection.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(IImplEmulsionPoint.EmulsionCollectionPDM), tableReference),
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(EmulsionPointNames.EmulsionCollectionPDM), tableReference),
 											  PredicateOperator.NOT_EQUAL_TO,
 						                      StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "EmulsionCollection", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<EmulsionCollectionSeabedImpl>(criteria.EmulsionCollection.SingletonConstraintValue).GetRootPart(EntityCreateOption.Read).GetInt(IImplObject.ERDMSIdPDM))));
@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				}
 		     	if (criteria.EmulsionCollection.Operator == PredicateOperator.IN)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(IImplEmulsionPoint.EmulsionCollectionPDM), tableReference),
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(EmulsionPointNames.EmulsionCollectionPDM), tableReference),
 											  PredicateOperator.IN,
 						                      StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "EmulsionCollection", 0));
 					if (criteria.EmulsionCollection.SetConstraintValues != null) {
@@ -255,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		     	if (criteria.EmulsionCollection.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(IImplEmulsionPoint.EmulsionCollectionPDM), tableReference),
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(EmulsionPointNames.EmulsionCollectionPDM), tableReference),
 											  PredicateOperator.NOT_IN,
 						                      StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "EmulsionCollection", 0));
 					if (criteria.EmulsionCollection.SetConstraintValues != null) {
@@ -276,14 +276,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				// This method constructs a query based on the value of the property 0Use_-QmzC3HUEeCHoJwJoQPgs.
 				IConditional result = null;
-				ISimpleTableReference tableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType));
+				ISimpleTableReference tableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(EmulsionPointNames.ErdmsEntityType));
 				if (criteria.ViscosityRatio.Operator == PredicateOperator.IS_NULL || criteria.ViscosityRatio.Operator == PredicateOperator.IS_NOT_NULL) {
-					result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.ViscosityRatioPDM), tableReference), criteria.ViscosityRatio.Operator);
+					result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(EmulsionPointNames.ViscosityRatioPDM), tableReference), criteria.ViscosityRatio.Operator);
 					return result;
 				}
 
 				if (criteria.ViscosityRatio.Operator != PredicateOperator.BETWEEN && criteria.ViscosityRatio.Operator != PredicateOperator.NOT_BETWEEN) {
-					result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.ViscosityRatioPDM), tableReference), criteria.ViscosityRatio.Operator,
+					result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(EmulsionPointNames.ViscosityRatioPDM), tableReference), criteria.ViscosityRatio.Operator,
 											  StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "ViscosityRatio"));
 					if (criteria.ViscosityRatio.SetConstraintValues != null) {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ViscosityRatio.SetConstraintValues.ToArray())));
@@ -300,14 +300,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				// This method constructs a query based on the value of the property 0Use_-QmzC3HUEeCHoJwJoQPgr.
 				IConditional result = null;
-				ISimpleTableReference tableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType));
+				ISimpleTableReference tableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(EmulsionPointNames.ErdmsEntityType));
 				if (criteria.Watercut.Operator == PredicateOperator.IS_NULL || criteria.Watercut.Operator == PredicateOperator.IS_NOT_NULL) {
-					result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.WatercutPDM), tableReference), criteria.Watercut.Operator);
+					result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(EmulsionPointNames.WatercutPDM), tableReference), criteria.Watercut.Operator);
 					return result;
 				}
 
 				if (criteria.Watercut.Operator != PredicateOperator.BETWEEN && criteria.Watercut.Operator != PredicateOperator.NOT_BETWEEN) {
-					result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.WatercutPDM), tableReference), criteria.Watercut.Operator,
+					result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(EmulsionPointNames.WatercutPDM), tableReference), criteria.Watercut.Operator,
 											  StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Watercut"));
 					if (criteria.Watercut.SetConstraintValues != null) {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Watercut.SetConstraintValues.ToArray())));
@@ -325,7 +325,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 			public override IOperand[] GetPrimaryKeyAttributes()
 			{
-				IEntityDefinition entity = Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType);
+				IEntityDefinition entity = Model.GetEntity(EmulsionPointNames.ErdmsEntityType);
 				return new IOperand[] { 
 					StarfishQueryFactory.CreateAttributeOperand(
 						entity.GetAttribute(Velroren.Production.Engineering.Model.Infrastructure.Data.Constants.ERDMSId),
@@ -345,8 +345,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					
 					// Add the ordering predicate
-					ISimpleTableReference orderTableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType));
-					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderTableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.WatercutPDM), orderTableReference), criteria.Watercut.Ordering, criteria.Watercut.OrderRank);
+					ISimpleTableReference orderTableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(EmulsionPointNames.ErdmsEntityType));
+					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderTableReference.QueryEntity.GetAttribute(EmulsionPointNames.WatercutPDM), orderTableReference), criteria.Watercut.Ordering, criteria.Watercut.OrderRank);
 				}
 				if (criteria.ViscosityRatio != null) {
 					// This query property has been set!
@@ -355,8 +355,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					
 					// Add the ordering predicate
-					ISimpleTableReference orderTableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType));
-					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderTableReference.QueryEntity.GetAttribute(IImplEmulsionPoint.ViscosityRatioPDM), orderTableReference), criteria.ViscosityRatio.Ordering, criteria.ViscosityRatio.OrderRank);
+					ISimpleTableReference orderTableReference = GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName, this.Model.GetEntity(EmulsionPointNames.ErdmsEntityType));
+					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderTableReference.QueryEntity.GetAttribute(EmulsionPointNames.ViscosityRatioPDM), orderTableReference), criteria.ViscosityRatio.Ordering, criteria.ViscosityRatio.OrderRank);
 				}
 				if (criteria.EmulsionCollection != null) {
 					// This query property has been set!
@@ -368,9 +368,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 				}
 				b0 = base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);// PRQA S 3415, 3224
-				this.TableReferences[IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName] = StarfishQueryFactory.CreateSimpleTableReference(this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType), IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName);
+				this.TableReferences[IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName] = StarfishQueryFactory.CreateSimpleTableReference(this.Model.GetEntity(EmulsionPointNames.ErdmsEntityType), IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName);
 				
-				IEntityDefinition entity=this.Model.GetEntity(IImplEmulsionPoint.ErdmsEntityType);
+				IEntityDefinition entity=this.Model.GetEntity(EmulsionPointNames.ErdmsEntityType);
 				var tableReference= GetSimpleTableReference(IAbstractEntityImplAccessor.ErdmsEmulsionPointTableName,entity);
 
 				return b0;// PRQA S 3415, 3224

@@ -509,7 +509,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
 
                 OperationAccessor.GetFacadeAccessor(Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>())
-                          .PrimeRelationship(operations, Operation.BOUNDARY_CONDITIONS);
+                          .PrimeRelationship(operations, Operation.BOUNDARY_CONDITIONS, null);
 
                 OperationAccessor.PrimeBoundaryConditions(operations);
 

@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 InitializeFlowCorrelationDictionary();
             }
 
-            if (type != FlowCorrelationEntryPointType.Vertical)
+            if (type != FlowCorrelationEntryPointType.VerticalFlow)
             {
                 return _horizontalNameToDisplayNameDictionary;
             }
@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 InitializeFlowCorrelationDictionary();
             }
 
-            if (type != FlowCorrelationEntryPointType.Vertical)
+            if (type != FlowCorrelationEntryPointType.VerticalFlow)
             {
                 return _horizontalDisplayNameToCorrelationDictionary;
             }
@@ -54,8 +54,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             _horizontalNameToDisplayNameDictionary = new Dictionary<string, string>();
             _horizontalDisplayNameToCorrelationDictionary = new Dictionary<string, FlowCorrelationEntryPoint>();
 
-            FillLocalDictionaries(CoreExtensionManager.Instance.VerticalFlowCorrelationEntryPoints, _verticalNameToDisplayNameDictionary, _verticalDisplayNameToCorrelationDictionary);
-            FillLocalDictionaries(CoreExtensionManager.Instance.HorizontalFlowCorrelationEntryPoints, _horizontalNameToDisplayNameDictionary, _horizontalDisplayNameToCorrelationDictionary);
+            FillLocalDictionaries(PluginsHelper.Instance.VerticalFlowCorrelationEntryPoints, _verticalNameToDisplayNameDictionary, _verticalDisplayNameToCorrelationDictionary);
+            FillLocalDictionaries(PluginsHelper.Instance.HorizontalFlowCorrelationEntryPoints, _horizontalNameToDisplayNameDictionary, _horizontalDisplayNameToCorrelationDictionary);
         }
 
         private void FillLocalDictionaries(IEnumerable<FlowCorrelationEntryPoint> flowCorrelationEntryPoints,

@@ -38,14 +38,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       public static bool ConvertToBooleanInternal(int originalValue)
       {
           if (((object)originalValue).GetType() == typeof(int))
-              return Convert.ToBoolean(originalValue);
+              return System.Convert.ToBoolean(originalValue);
           return ConvertToBoolean(originalValue);
       }
 
       public static int ConvertToInt32Internal(bool originalValue)
       {
           if (((object)originalValue).GetType() == typeof(bool))
-              return Convert.ToInt32(originalValue);
+              return System.Convert.ToInt32(originalValue);
           return ConvertToInt32(originalValue);
       }
   

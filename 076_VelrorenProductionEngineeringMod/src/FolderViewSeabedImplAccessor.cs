@@ -577,8 +577,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, GetIsExpanded(criteria, parameterBindings));
                     }
-                    var structuredView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
-                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("expanded"), structuredView), criteria.IsExpanded.Ordering, criteria.IsExpanded.OrderRank);
+                    var orderView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
+                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderView.QueryEntity.GetAttribute("expanded"), orderView), criteria.IsExpanded.Ordering, criteria.IsExpanded.OrderRank);
                 }
 
                 if (criteria.Name != null)
@@ -587,8 +587,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, GetName(criteria, parameterBindings));
                     }
-                    var structuredView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
-                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("Name"), structuredView), criteria.Name.Ordering, criteria.Name.OrderRank);
+                    var orderView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
+                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderView.QueryEntity.GetAttribute("Name"), orderView), criteria.Name.Ordering, criteria.Name.OrderRank);
                 }
 
                 if (criteria.X != null)
@@ -597,8 +597,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, GetX(criteria, parameterBindings));
                     }
-                    var structuredView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
-                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("X"), structuredView), criteria.X.Ordering, criteria.X.OrderRank);
+                    var orderView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
+                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderView.QueryEntity.GetAttribute("X"), orderView), criteria.X.Ordering, criteria.X.OrderRank);
                 }
 
                 if (criteria.Y != null)
@@ -607,8 +607,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, GetY(criteria, parameterBindings));
                     }
-                    var structuredView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
-                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("Y"), structuredView), criteria.Y.Ordering, criteria.Y.OrderRank);
+                    var orderView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
+                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderView.QueryEntity.GetAttribute("Y"), orderView), criteria.Y.Ordering, criteria.Y.OrderRank);
                 }
 
                 if (criteria.NetworkView != null)

@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         public override IOperand[] GetPrimaryKeyAttributes() {
             IEntityDefinition queryEntity = this.Model.GetEntity(CalibrationCollection.EntityTypeName);
             return new IOperand[] { AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(
-                queryEntity.GetAttribute(CalibrationCollection.Id), GetSimpleTableReference(
+                queryEntity.GetAttribute(CalibrationCollection.CalibrationCollectionSeabed_Id_DOG_Element), GetSimpleTableReference(
                 EntityWithPartNames.CalibrationCollection_part0, queryEntity)) };
         }
 
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             bool flag = true;
             if (criteria.PointType != null) {
                 if (!(criteria.PointType.Operator == null)) {
-                    base.AddIfNonNull<IConditional>(conditions, this.GetPointType(criteria, parameterBindings));
+                    base.AddIfNonNull(conditions, this.GetPointType(criteria, parameterBindings));
                 }
                 if (criteria.PointType.Ordering != 0) {
                     throw new NotSupportedException();
@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
             }
             if (criteria.Points != null) {
                 if (!(criteria.Points.Operator == null)) {
-                    base.AddIfNonNull<IConditional>(conditions, this.GetPoints(criteria, parameterBindings));
+                    base.AddIfNonNull(conditions, this.GetPoints(criteria, parameterBindings));
                 }
                 if (criteria.Points.Ordering != 0) {
                     throw new NotSupportedException();

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Data
         /// <typeparam name="T">Type which the instance object belongs to.</typeparam>
         /// <param name="instance">An object (usually ODT Domain object) so the NuTransaction will lock for.</param>
         /// <param name="action">Actions to take with the locked object.</param>
-        public static void InsideTransaction<T>(T instance, Action<INuTransaction> action) where T : class 
+        public static void InsideTransaction<T>(this T instance, Action<INuTransaction> action) where T : class 
         {
             using (INuTransaction trans = NuDataManager.NewTransaction())
             {
