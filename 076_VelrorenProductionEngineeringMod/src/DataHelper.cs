@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           DeviationSurveyType surveyType,
           double md)
         {
-            return Simulation.Operation.TvdConverter.GetTVDFromMD(md, surveyType, sortedSurveys);
+            return Simulation.Operation.FieldManagerUtilPlotTrajectory.GetTVDFromMD(md, surveyType, sortedSurveys);
         }
 
         public static string GenerateUniqueName(string baseName, ICollection<string> existingNames)

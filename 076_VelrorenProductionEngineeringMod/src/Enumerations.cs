@@ -205,6 +205,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
     /// <summary>Value: "Network"</summary>
     Network,
+
+    /// <summary>Value: "Production": the engine settings of a production (well) model.</summary>
+    Production,
   }
 
   #endregion

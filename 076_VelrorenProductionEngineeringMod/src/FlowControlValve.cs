@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		}
 
 		public override IEquipmentProfileLineGenerator GetKeywordWriter(IBaseEquipmentWriter baseWriter) {
-			return new FlowControlValveKeywordWriter(this, baseWriter);
+			return new FlowControlValveEquipmentWriter(this, baseWriter);
 		}
 
 		public string GetPropertyName(string subCode) {

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.ylhrd3ip5s2ikpcxdaw1xss7q7ys2el.Get(delegate
+                return this.cachedOverrideDeWaardCorrosionModel.Get(delegate
                         {
                             return ((Velroren.Production.Engineering.Model.StandardDomain.IImplDeWaardCorrosionModel)(this.GetColumnAsObject(this.GetRootPart(EntityCreateOption.Create), "OverrideDeWaardCorrosionModel")));
                         });
@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 ((FlowlineSeabedImpl)(args.TargetObject)).nayosa7ip1oi9p7dg2i2ymxa0aqqtahsu6owbkcpdr(args.DeletedObject, null);
                             });
-                    this.ylhrd3ip5s2ikpcxdaw1xss7q7ys2el.Uncache();
+                    this.cachedOverrideDeWaardCorrosionModel.Uncache();
                     if ((((value != null) 
                                 && ((IDomainObjectImpl)(value)).IsGood) 
                                 && (((DeWaardCorrosionModelSeabedImpl)(value)).GetRootPart(EntityCreateOption.DoNotCreate) != null)))
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.PutColumn(this.GetRootPart(EntityCreateOption.Create), "OverrideDeWaardCorrosionModel", null);
                     }
-                    this.ylhrd3ip5s2ikpcxdaw1xss7q7ys2el.Update(value);
+                    this.cachedOverrideDeWaardCorrosionModel.Update(value);
                 }
             }
         }
@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.a7ijo1vg1d9gwp7fffg.Get(delegate
+                return this.cachedOverrideMAOPModel.Get(delegate
                         {
                             return ((Velroren.Production.Engineering.Model.StandardDomain.IImplMAOPModel)(this.GetColumnAsObject(this.GetRootPart(EntityCreateOption.Create), "OverrideMAOPModel")));
                         });
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 ((FlowlineSeabedImpl)(args.TargetObject)).axd4jruo0mdummd8ab5bx357qrgv9e(args.DeletedObject, null);
                             });
-                    this.a7ijo1vg1d9gwp7fffg.Uncache();
+                    this.cachedOverrideMAOPModel.Uncache();
                     if ((((value != null) 
                                 && ((IDomainObjectImpl)(value)).IsGood) 
                                 && (((MAOPModelSeabedImpl)(value)).GetRootPart(EntityCreateOption.DoNotCreate) != null)))
@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.PutColumn(this.GetRootPart(EntityCreateOption.Create), "OverrideMAOPModel", null);
                     }
-                    this.a7ijo1vg1d9gwp7fffg.Update(value);
+                    this.cachedOverrideMAOPModel.Update(value);
                 }
             }
         }
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.ltuego0j8z6vl6cdd3k54c29h81.Get(delegate
+                return this.cachedOverrideTpaCorrosionModel.Get(delegate
                         {
                             return ((Velroren.Production.Engineering.Model.StandardDomain.IImplTpaCorrosionModel)(this.GetColumnAsObject(this.GetRootPart(EntityCreateOption.Create), "OverrideTpaCorrosionModel")));
                         });
@@ -128,7 +128,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 ((FlowlineSeabedImpl)(args.TargetObject)).egxo1bjkyj3gfygft0_81xndtno36an3luvb7w(args.DeletedObject, null);
                             });
-                    this.ltuego0j8z6vl6cdd3k54c29h81.Uncache();
+                    this.cachedOverrideTpaCorrosionModel.Uncache();
                     if ((((value != null) 
                                 && ((IDomainObjectImpl)(value)).IsGood) 
                                 && (((TpaCorrosionModelSeabedImpl)(value)).GetRootPart(EntityCreateOption.DoNotCreate) != null)))
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.PutColumn(this.GetRootPart(EntityCreateOption.Create), "OverrideTpaCorrosionModel", null);
                     }
-                    this.ltuego0j8z6vl6cdd3k54c29h81.Update(value);
+                    this.cachedOverrideTpaCorrosionModel.Update(value);
                 }
             }
         }
@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.ld1ab6cxaigs2y0f3dv1ucfd9.Get(delegate
+                return this.cachedOverrideHeatTransferOptions.Get(delegate
                         {
                             return ((Velroren.Production.Engineering.Model.StandardDomain.IImplHeatTransferOptions)(this.GetColumnAsObject(this.GetRootPart(EntityCreateOption.Create), "OverrideTransferOptions")));
                         });
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 ((FlowlineSeabedImpl)(args.TargetObject)).zuv6y5ipyk6850sdy4oj415h87jrbshg8n0y(args.DeletedObject, null);
                             });
-                    this.ld1ab6cxaigs2y0f3dv1ucfd9.Uncache();
+                    this.cachedOverrideHeatTransferOptions.Uncache();
                     if ((((value != null) 
                                 && ((IDomainObjectImpl)(value)).IsGood) 
                                 && (((HeatTransferOptionsSeabedImpl)(value)).GetRootPart(EntityCreateOption.DoNotCreate) != null)))
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.PutColumn(this.GetRootPart(EntityCreateOption.Create), "OverrideTransferOptions", null);
                     }
-                    this.ld1ab6cxaigs2y0f3dv1ucfd9.Update(value);
+                    this.cachedOverrideHeatTransferOptions.Update(value);
                 }
             }
         }
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.y9v_whxc9.Get(delegate
+                return this.cachedOverridePipe.Get(delegate
                         {
                             return ((Velroren.Production.Engineering.Model.StandardDomain.IImplPipe)(this.GetColumnAsObject(this.GetRootPart(EntityCreateOption.Create), "Section")));
                         });
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             {
                                 ((FlowlineSeabedImpl)(args.TargetObject)).bm89anubkz1d6t93xt6x(args.DeletedObject, null);
                             });
-                    this.y9v_whxc9.Uncache();
+                    this.cachedOverridePipe.Uncache();
                     if ((((value != null) 
                                 && ((IDomainObjectImpl)(value)).IsGood) 
                                 && (((PipeSeabedImpl)(value)).GetRootPart(EntityCreateOption.DoNotCreate) != null)))
@@ -245,7 +245,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         this.PutColumn(this.GetRootPart(EntityCreateOption.Create), "Section", null);
                     }
-                    this.y9v_whxc9.Update(value);
+                    this.cachedOverridePipe.Update(value);
                 }
             }
         }
@@ -279,9 +279,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return this.w28r5mfhfzlcqhtwd8j6i9emw.Get(delegate
+                return this.cachedSurveyPoints.Get(delegate
                         {
-                            return this.Helper.GetList<Velroren.Production.Engineering.Model.StandardDomain.IImplSimpleGeographicSurvey>(this, "SimpleGeographicSurveys");
+                            return this.LoadTopologyPoints();
                         });
             }
         }

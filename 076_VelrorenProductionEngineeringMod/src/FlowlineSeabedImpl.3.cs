@@ -106,14 +106,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            if (y4vf0wkr_ezmbsrz54.TrueForAll(
+            if (cachedDeviationSurveys.TrueForAll(
                     Get_BasicDeviationSurveys,
                     x =>
                         {
                             return ((BasicDeviationSurveySeabedImpl)x).CanDelete(objectsToDelete);
                         }))
             {
-                y4vf0wkr_ezmbsrz54.ForEach(
+                cachedDeviationSurveys.ForEach(
                     Get_BasicDeviationSurveys,
                     x =>
                         {
@@ -126,15 +126,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return false;
             }
 
-            if (w28r5mfhfzlcqhtwd8j6i9emw.TrueForAll(
-                    aq78itqbd1qvr948f3ioay38du,
+            if (cachedSurveyPoints.TrueForAll(
+                    LoadTopologyPoints,
                     x =>
                         {
                             return ((SimpleGeographicSurveySeabedImpl)x).CanDelete(objectsToDelete);
                         }))
             {
-                w28r5mfhfzlcqhtwd8j6i9emw.ForEach(
-                    aq78itqbd1qvr948f3ioay38du,
+                cachedSurveyPoints.ForEach(
+                    LoadTopologyPoints,
                     x =>
                         {
                             txn.Lock(Accessor.Host.Admin.ToFacade(x));
@@ -146,14 +146,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return false;
             }
 
-            if (wp7exhbrffi7grug_udsfizvgkb.TrueForAll(
+            if (cachedDetailedGeographicSurveys.TrueForAll(
                     Get_DetailedGeographicSurveys,
                     x =>
                         {
                             return ((DetailedGeographicSurveySeabedImpl)x).CanDelete(objectsToDelete);
                         }))
             {
-                wp7exhbrffi7grug_udsfizvgkb.ForEach(
+                cachedDetailedGeographicSurveys.ForEach(
                     Get_DetailedGeographicSurveys,
                     x =>
                         {
@@ -166,14 +166,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return false;
             }
 
-            if (z6_1kyrgjygn.TrueForAll(
+            if (cachedGeoSurveys.TrueForAll(
                     Get_GeothermalSurveys,
                     x =>
                         {
                             return ((FlowlineGeothermalSurveySeabedImpl)x).CanDelete(objectsToDelete);
                         }))
             {
-                z6_1kyrgjygn.ForEach(
+                cachedGeoSurveys.ForEach(
                     Get_GeothermalSurveys,
                     x =>
                         {
@@ -208,7 +208,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             var dictionaryObject = (IDictionaryObjectEx)sender;
             if ((dictionaryObject.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
             {
-                dbk2yx61d6jd2g3znepwhd27guulxb6x(true);
+                UncacheDetailedGeographicSurveys(true);
             }
         }
 
@@ -217,7 +217,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             var dictionaryObject = (IDictionaryObjectEx)sender;
             if ((dictionaryObject.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
             {
-                re4q8pa97obyrebiqc9wwvg(true);
+                UncacheBasicDeviationSurveys(true);
             }
         }
 
@@ -330,7 +330,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             var dictionaryCacheBasedObject = GetRootPart();
             if (dictionaryCacheBasedObject != null)
             {
-                idAsObject = dictionaryCacheBasedObject.Get("OverrideCorrelationId");
+                idAsObject = dictionaryCacheBasedObject.Get("OverrideCorrelationKey");
             }
 
             if (idAsObject != DBNull.Value)
@@ -347,7 +347,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            SubscribeToObjectDeleted(overrideCorrelation, this, xv097yhvwdt2yx88vzcht7r83toe9k2_3rylnnftio4);
+            SubscribeToObjectDeleted(overrideCorrelation, this, OnOverrideCorrelationDeleted);
 
             return overrideCorrelation;
         }

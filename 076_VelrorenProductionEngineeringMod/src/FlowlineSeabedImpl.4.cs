@@ -253,16 +253,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		protected override void OnUncache()
 		{
 			base.OnUncache();
-			v9h0345yk_j7gk(false);
-			lo0ohwhymkkv9d87l3pbmresvm(false);
-			sul98oidm5d_oaa0gmqi4o0bi9ov35(false);
-			yvy0ebz55pkfgwi8f5wudnscyn5luy1e(false);
-			w73k77zvuk548brlk1qhptwcleptetl6greb(false);
-			epm2ae15h2z7tdtrsj0iqo14(false);
-			re4q8pa97obyrebiqc9wwvg(false);
-			d92p0yvzkc1t3i7s50esckn_yca_52(false);
-			dbk2yx61d6jd2g3znepwhd27guulxb6x(false);
-			wbiilef5520eg172w(false);
+			UncacheDetailedGeographicSurveys(false);
+			UncacheFlowlineGeothermalSurveys(false);
+			UncacheFlowCorrelation(false);
+			UncacheDeWaardCorrosionModel(false);
+			UncacheMAOPModel(false);
+			UncacheTpaCorrosionModel(false);
+			UncacheBasicDeviationSurveys(false);
+			UncacheHeatTransferOptions(false);
+			UncachePipe(false);
+			UncacheSimpleGeographicSurveys(false);
 		}
 	}
 }

@@ -43,12 +43,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		#region Cached properties and caching methods
 		internal void UncacheDetailedGeographicSurveys(bool invalidateElements)
 		{
-			wp7exhbrffi7grug_udsfizvgkb.Uncache();
+			cachedDetailedGeographicSurveys.Uncache();
 		}
 
 		internal void UncacheBasicDeviationSurveys(bool invalidateElements)
 		{
-			y4vf0wkr_ezmbsrz54.Uncache();
+			cachedDeviationSurveys.Uncache();
 		}
 
 		private void OnFlowlineGeothermalSurveyStateChanged([NotNull] object sender, [NotNull] EventArgs e)
@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheFlowlineGeothermalSurveys(bool invalidateElements)
 		{
-			z6_1kyrgjygn.Uncache();
+			cachedGeoSurveys.Uncache();
 		}
 
 		private void OnFlowCorrelationStateChanged([NotNull] object sender, [NotNull] EventArgs e)
@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheFlowCorrelation(bool invalidateElements)
 		{
-			bsvn77jz8t95mtjte8vw3.Uncache();
+			cachedOverrideCorrelation.Uncache();
 		}
 
 		private void OnDeWaardCorrosionModelStateChanged([NotNull] object sender, [NotNull] EventArgs e)
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheDeWaardCorrosionModel(bool invalidateElements)
 		{
-			ylhrd3ip5s2ikpcxdaw1xss7q7ys2el.Uncache();
+			cachedOverrideDeWaardCorrosionModel.Uncache();
 		}
 
 		private void OnMAOPModelStateChanged([NotNull] object sender, [NotNull] EventArgs e)
@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheMAOPModel(bool invalidateElements)
 		{
-			a7ijo1vg1d9gwp7fffg.Uncache();
+			cachedOverrideMAOPModel.Uncache();
 		}
 
 		private void OnTpaCorrosionModelStateChanged([NotNull] object sender, [NotNull] EventArgs e)
@@ -118,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheTpaCorrosionModel(bool invalidateElements)
 		{
-			ltuego0j8z6vl6cdd3k54c29h81.Uncache();
+			cachedOverrideTpaCorrosionModel.Uncache();
 		}
 
 		private void OnHeatTransferOptionsStateChanged([NotNull] object sender, [NotNull] EventArgs e)
@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheHeatTransferOptions(bool invalidateElements)
 		{
-			ld1ab6cxaigs2y0f3dv1ucfd9.Uncache();
+			cachedOverrideHeatTransferOptions.Uncache();
 		}
 
 		private void OnPipeStateChanged([NotNull] object sender, [NotNull] EventArgs e)
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncachePipe(bool invalidateElements)
 		{
-			y9v_whxc9.Uncache();
+			cachedOverridePipe.Uncache();
 		}
 
 		private void OnSimpleGeographicSurveyStateChanged([NotNull] object sender, [NotNull] EventArgs e)
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheSimpleGeographicSurveys(bool invalidateElements)
 		{
-			w28r5mfhfzlcqhtwd8j6i9emw.Uncache();
+			cachedSurveyPoints.Uncache();
 		}
 		#endregion Cached properties and caching methods
 	}

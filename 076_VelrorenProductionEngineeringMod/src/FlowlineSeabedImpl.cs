@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Cached]
         public IDomainObjectCollection<IImplDetailedGeographicSurvey> DetailedGeographicSurveys
         {
-            get { return cachedDetailedGeographicSurveys.Get(() => GetChildObjects<DetailedGeographicSurveyImpl, IImplDetailedGeographicSurvey>(GetRootPart(EntityCreateOption.TransientToReadWrite), "DETAILED_GEOGRAPHIC_SURVEYS")); }
+            get { return cachedDetailedGeographicSurveys.Get(Get_DetailedGeographicSurveys); }
         }
 
         public bool DetailedModel
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Cached]
         public IDomainObjectCollection<IImplBasicDeviationSurvey> DeviationSurveys
         {
-            get { return cachedDeviationSurveys.Get(() => GetChildObjects<BasicDeviationSurveyImpl, IImplBasicDeviationSurvey>(GetRootPart(EntityCreateOption.TransientToReadWrite), "DEVIATION_SURVEYS")); }
+            get { return cachedDeviationSurveys.Get(Get_BasicDeviationSurveys); }
         }
 
         [UnitMeasurement("Elevation")]
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Cached]
         public IDomainObjectCollection<IImplFlowlineGeothermalSurvey> GeoSurveys
         {
-            get { return cachedGeoSurveys.Get(() => GetChildObjects<FlowlineGeothermalSurveyImpl, IImplFlowlineGeothermalSurvey>(GetRootPart(EntityCreateOption.TransientToReadWrite), "GEO_SURVEYS")); }
+            get { return cachedGeoSurveys.Get(Get_GeothermalSurveys); }
         }
 
         public DistanceType GeothermalSurveyIndex
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Cached]
         public IImplFlowCorrelation OverrideCorrelation
         {
-            get { return cachedOverrideCorrelation.Get(() => GetParentObject<FlowCorrelationSeabedImpl, IImplFlowCorrelation>(GetRootPart(EntityCreateOption.TransientToReadWrite), "OverrideCorrelationKey")); }
+            get { return cachedOverrideCorrelation.Get(Get_Correlation); }
             set
             {
                 if (value == null || (value != OverrideCorrelation))

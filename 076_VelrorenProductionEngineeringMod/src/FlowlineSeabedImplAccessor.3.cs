@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.DeviationSurveyCalc.SetConstraintValues != null)
                     {
-                        var setConstraintValues = new string[criteria.DeviationSurveyCalc.SetConstraintValues.Count]; var values = criteria.DeviationSurveyCalc.SetConstraintValues as List<Velroren.Production.Engineering.DomainObjects.DeviationSurvey.DistanceType>;
+                        var setConstraintValues = new string[criteria.DeviationSurveyCalc.SetConstraintValues.Count]; var values = criteria.DeviationSurveyCalc.SetConstraintValues as List<DistanceType>;
                         for (int i = 0; i < criteria.DeviationSurveyCalc.SetConstraintValues.Count; i++)
                         {
                             setConstraintValues[i] = FlowlineSeabedImpl.ConvertToString(values[i]);
@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     else
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(FlowlineSeabedImpl.ConvertToString((Velroren.Production.Engineering.DomainObjects.DeviationSurvey.DistanceType)criteria.DeviationSurveyCalc.SingletonConstraintValue)))); 
+                            StarfishQueryFactory.CreateDataValue(FlowlineSeabedImpl.ConvertToString((DistanceType)criteria.DeviationSurveyCalc.SingletonConstraintValue)))); 
                     }
 
                     return predicate;
@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.GeothermalSurveyIndex.SetConstraintValues != null)
                     {
-                        var setConstraintValues = new string[criteria.GeothermalSurveyIndex.SetConstraintValues.Count]; var values = criteria.GeothermalSurveyIndex.SetConstraintValues as List<Velroren.Production.Engineering.DomainObjects.DeviationSurvey.DistanceType>;
+                        var setConstraintValues = new string[criteria.GeothermalSurveyIndex.SetConstraintValues.Count]; var values = criteria.GeothermalSurveyIndex.SetConstraintValues as List<DistanceType>;
                         for (int i = 0; i < criteria.GeothermalSurveyIndex.SetConstraintValues.Count; i++)
                         {
                             setConstraintValues[i] = FlowlineSeabedImpl.ConvertToString(values[i]);
@@ -233,7 +233,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     else
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(FlowlineSeabedImpl.ConvertToString((Velroren.Production.Engineering.DomainObjects.DeviationSurvey.DistanceType)criteria.GeothermalSurveyIndex.SingletonConstraintValue)))); 
+                            StarfishQueryFactory.CreateDataValue(FlowlineSeabedImpl.ConvertToString((DistanceType)criteria.GeothermalSurveyIndex.SingletonConstraintValue)))); 
                     }
 
                     return predicate;

@@ -27,11 +27,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 switch (criteria.OverrideMAOPModel.Operator)
                 {
-                    case PredicateOperator.IS_NULL:
+                    case var op when op == PredicateOperator.IS_NULL:
                         return StarfishQueryFactory.CreatePredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideMAOPModel), flowlineTable), PredicateOperator.IS_NULL);
-                    case PredicateOperator.IS_NOT_NULL:
+                    case var op when op == PredicateOperator.IS_NOT_NULL:
                         return StarfishQueryFactory.CreatePredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideMAOPModel), flowlineTable), PredicateOperator.IS_NOT_NULL);
-                    case PredicateOperator.EQUAL_TO:
+                    case var op when op == PredicateOperator.EQUAL_TO:
                         {
                             IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideMAOPModel), flowlineTable),
                                      PredicateOperator.EQUAL_TO,
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                  ToImpl<MAOPModelSeabedImpl>(criteria.OverrideMAOPModel.SingletonConstraintValue).GetRootPart(EntityCreateOption.Dummy).GetInt(ImplSchemaConstants.AttributeModelId))));
                             return predicate;
                         }
-                    case PredicateOperator.NOT_EQUAL_TO:
+                    case var op when op == PredicateOperator.NOT_EQUAL_TO:
                         {
                             IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideMAOPModel), flowlineTable),
                                      PredicateOperator.NOT_EQUAL_TO,
@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             return predicate;
                         }
 
-                    case PredicateOperator.IN:
+                    case var op when op == PredicateOperator.IN:
                         {
                             IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideMAOPModel), flowlineTable),
                                 PredicateOperator.IN,
@@ -74,7 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             return predicate;
                         }
 
-                    case PredicateOperator.NOT_IN:
+                    case var op when op == PredicateOperator.NOT_IN:
                         {
                             IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideMAOPModel), flowlineTable),
                                 PredicateOperator.NOT_IN,
@@ -110,11 +110,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 switch (criteria.OverrideTpaCorrosionModel.Operator)
                 {
-                    case PredicateOperator.IS_NULL:
+                    case var op when op == PredicateOperator.IS_NULL:
                         return StarfishQueryFactory.CreatePredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideTpaCorrosionModel), flowlineTable), PredicateOperator.IS_NULL);
-                    case PredicateOperator.IS_NOT_NULL:
+                    case var op when op == PredicateOperator.IS_NOT_NULL:
                         return StarfishQueryFactory.CreatePredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideTpaCorrosionModel), flowlineTable), PredicateOperator.IS_NOT_NULL);
-                    case PredicateOperator.EQUAL_TO:
+                    case var op when op == PredicateOperator.EQUAL_TO:
                         {
                             IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideTpaCorrosionModel), flowlineTable),
                                      PredicateOperator.EQUAL_TO,
@@ -123,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                  ToImpl<TpaCorrosionModelSeabedImpl>(criteria.OverrideTpaCorrosionModel.SingletonConstraintValue).GetRootPart(EntityCreateOption.Dummy).GetInt(ImplSchemaConstants.AttributeModelId))));
                             return predicate;
                         }
-                    case PredicateOperator.NOT_EQUAL_TO:
+                    case var op when op == PredicateOperator.NOT_EQUAL_TO:
                         {
                             IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideTpaCorrosionModel), flowlineTable),
                                      PredicateOperator.NOT_EQUAL_TO,
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             return predicate;
                         }
 
-                    case PredicateOperator.IN:
+                    case var op when op == PredicateOperator.IN:
                         {
                             IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideTpaCorrosionModel), flowlineTable),
                                 PredicateOperator.IN,
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             return predicate;
                         }
 
-                    case PredicateOperator.NOT_IN:
+                    case var op when op == PredicateOperator.NOT_IN:
                         {
                             IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(flowline.GetAttribute(ImplSchemaConstants.AttributeOverrideTpaCorrosionModel), flowlineTable),
                                 PredicateOperator.NOT_IN,

@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	public partial class FlowlineSeabedImplAccessor : ImplAccessor<IImplFlowline>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplModelItem>, IAbstractEntityImplAccessor<IImplNamedItem>
 	{
-		protected override StringDataModelType DataModelType => km8pssbteb54yvew;
+		protected override StringDataModelType DataModelType => ms_DataModelType;
 
 		private FlowlineSeabedImplAccessor(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
 			: base(dataSource, host, associationService)

@@ -31,20 +31,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				IConditional retVal = null;
 
-				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedDataSource.SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedDataSource.SeabedConstants.FLUID_LINK_TABLE));
+				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedConstants.FLUID_LINK_TABLE));
 
 
 
 				if (criteria.LGR.Operator == PredicateOperator.IS_NULL || criteria.LGR.Operator == PredicateOperator.IS_NOT_NULL)
 				{
 					// No further parameter binding required.
-					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_LGR), FluidLinkTableReference), criteria.LGR.Operator);
+					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_LGR), FluidLinkTableReference), criteria.LGR.Operator);
 					return retVal;
 				}
 
 				if (criteria.LGR.Operator != PredicateOperator.BETWEEN && criteria.LGR.Operator != PredicateOperator.NOT_BETWEEN)
 				{
-					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_LGR), FluidLinkTableReference), criteria.LGR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedDataSource.SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
+					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_LGR), FluidLinkTableReference), criteria.LGR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
 					if (criteria.LGR.SetConstraintValues != null)
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LGR.SetConstraintValues)));
@@ -70,20 +70,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				IConditional retVal = null;
 
-				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedDataSource.SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedDataSource.SeabedConstants.FLUID_LINK_TABLE));
+				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedConstants.FLUID_LINK_TABLE));
 
 
 
 				if (criteria.OGR.Operator == PredicateOperator.IS_NULL || criteria.OGR.Operator == PredicateOperator.IS_NOT_NULL)
 				{
 					// No further parameter binding required.
-					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_OGR), FluidLinkTableReference), criteria.OGR.Operator);
+					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_OGR), FluidLinkTableReference), criteria.OGR.Operator);
 					return retVal;
 				}
 
 				if (criteria.OGR.Operator != PredicateOperator.BETWEEN && criteria.OGR.Operator != PredicateOperator.NOT_BETWEEN)
 				{
-					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_OGR), FluidLinkTableReference), criteria.OGR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedDataSource.SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
+					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_OGR), FluidLinkTableReference), criteria.OGR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
 					if (criteria.OGR.SetConstraintValues != null)
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.OGR.SetConstraintValues)));
@@ -109,20 +109,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				IConditional retVal = null;
 
-				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedDataSource.SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedDataSource.SeabedConstants.FLUID_LINK_TABLE));
+				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedConstants.FLUID_LINK_TABLE));
 
 
 
 				if (criteria.OverridesInitialized.Operator == PredicateOperator.IS_NULL || criteria.OverridesInitialized.Operator == PredicateOperator.IS_NOT_NULL)
 				{
 					// No further parameter binding required.
-					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_OVERRIDES_INITIALIZED), FluidLinkTableReference), criteria.OverridesInitialized.Operator);
+					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_OVERRIDES_INITIALIZED), FluidLinkTableReference), criteria.OverridesInitialized.Operator);
 					return retVal;
 				}
 
 				if (criteria.OverridesInitialized.Operator != PredicateOperator.BETWEEN && criteria.OverridesInitialized.Operator != PredicateOperator.NOT_BETWEEN)
 				{
-					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_OVERRIDES_INITIALIZED), FluidLinkTableReference), criteria.OverridesInitialized.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, SeabedDataSource.SeabedConstants.QUERY_PARAMETER_NAME_BOOLEAN_VALUE));
+					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_OVERRIDES_INITIALIZED), FluidLinkTableReference), criteria.OverridesInitialized.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, SeabedConstants.QUERY_PARAMETER_NAME_BOOLEAN_VALUE));
 					if (criteria.OverridesInitialized.SetConstraintValues != null)
 					{
 						Int32[] setConstraintValuesAsInt32s = new Int32[criteria.OverridesInitialized.SetConstraintValues.Count];
@@ -154,20 +154,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				IConditional retVal = null;
 
-				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedDataSource.SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedDataSource.SeabedConstants.FLUID_LINK_TABLE));
+				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedConstants.FLUID_LINK_TABLE));
 
 
 
 				if (criteria.ReservoirPressure.Operator == PredicateOperator.IS_NULL || criteria.ReservoirPressure.Operator == PredicateOperator.IS_NOT_NULL)
 				{
 					// No further parameter binding required.
-					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_RESERVOIR_PRESSURE), FluidLinkTableReference), criteria.ReservoirPressure.Operator);
+					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_RESERVOIR_PRESSURE), FluidLinkTableReference), criteria.ReservoirPressure.Operator);
 					return retVal;
 				}
 
 				if (criteria.ReservoirPressure.Operator != PredicateOperator.BETWEEN && criteria.ReservoirPressure.Operator != PredicateOperator.NOT_BETWEEN)
 				{
-					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_RESERVOIR_PRESSURE), FluidLinkTableReference), criteria.ReservoirPressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedDataSource.SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
+					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_RESERVOIR_PRESSURE), FluidLinkTableReference), criteria.ReservoirPressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
 					if (criteria.ReservoirPressure.SetConstraintValues != null)
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirPressure.SetConstraintValues)));
@@ -193,20 +193,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				IConditional retVal = null;
 
-				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedDataSource.SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedDataSource.SeabedConstants.FLUID_LINK_TABLE));
+				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedConstants.FLUID_LINK_TABLE));
 
 
 
 				if (criteria.ReservoirTemperature.Operator == PredicateOperator.IS_NULL || criteria.ReservoirTemperature.Operator == PredicateOperator.IS_NOT_NULL)
 				{
 					// No further parameter binding required.
-					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_RESERVOIR_TEMPERATURE), FluidLinkTableReference), criteria.ReservoirTemperature.Operator);
+					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_RESERVOIR_TEMPERATURE), FluidLinkTableReference), criteria.ReservoirTemperature.Operator);
 					return retVal;
 				}
 
 				if (criteria.ReservoirTemperature.Operator != PredicateOperator.BETWEEN && criteria.ReservoirTemperature.Operator != PredicateOperator.NOT_BETWEEN)
 				{
-					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_RESERVOIR_TEMPERATURE), FluidLinkTableReference), criteria.ReservoirTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedDataSource.SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
+					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_RESERVOIR_TEMPERATURE), FluidLinkTableReference), criteria.ReservoirTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
 					if (criteria.ReservoirTemperature.SetConstraintValues != null)
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirTemperature.SetConstraintValues)));
@@ -230,8 +230,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			/// <returns>The matching IConditional.</returns>
 			protected IConditional GetTestData(FluidLinkAccessor.QueryCriteria criteria, IList< IValueOperand> parameterBindings)
 			{
-IEntityDefinition baseQueryEntity = Model.GetEntity(SeabedDataSource.SeabedConstants.FLUID_LINK_TABLE);
-				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedDataSource.SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, baseQueryEntity);
+IEntityDefinition baseQueryEntity = Model.GetEntity(SeabedConstants.FLUID_LINK_TABLE);
+				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, baseQueryEntity);
 
 				IModel applicationModel = Model;
 
@@ -248,7 +248,7 @@ IEntityDefinition baseQueryEntity = Model.GetEntity(SeabedDataSource.SeabedConst
 			{
 				IConditional retVal = null;
 
-				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedDataSource.SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedDataSource.SeabedConstants.FLUID_LINK_TABLE));
+				ISimpleTableReference FluidLinkTableReference = GetSimpleTableReference(SeabedConstants.FLUID_LINK_ENTITY_BY_NATURAL_KEY, Model.GetEntity(SeabedConstants.FLUID_LINK_TABLE));
 
 
 
@@ -257,13 +257,13 @@ IEntityDefinition baseQueryEntity = Model.GetEntity(SeabedDataSource.SeabedConst
 				if (criteria.UseConingData.Operator == PredicateOperator.IS_NULL || criteria.UseConingData.Operator == PredicateOperator.IS_NOT_NULL)
 				{
 					// No further parameter binding required.
-					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_USE_CONING_DATA), FluidLinkTableReference), criteria.UseConingData.Operator);
+					retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_USE_CONING_DATA), FluidLinkTableReference), criteria.UseConingData.Operator);
 					return retVal;
 				}
 
 				if (criteria.UseConingData.Operator != PredicateOperator.BETWEEN && criteria.UseConingData.Operator != PredicateOperator.NOT_BETWEEN)
 				{
-					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedDataSource.SeabedConstants.FLUID_LINK_USE_CONING_DATA), FluidLinkTableReference), criteria.UseConingData.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, SeabedDataSource.SeabedConstants.QUERY_PARAMETER_NAME_BOOLEAN_VALUE));
+					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_USE_CONING_DATA), FluidLinkTableReference), criteria.UseConingData.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, SeabedConstants.QUERY_PARAMETER_NAME_BOOLEAN_VALUE));
 					if (criteria.UseConingData.SetConstraintValues != null)
 					{
 						Int32[] setConstraintValuesAsInt32s = new Int32[criteria.UseConingData.SetConstraintValues.Count];
