@@ -134,7 +134,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                                                                           starfishQueryFactory.CreateBinaryPredicate(
                                                                               starfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ObjID"), tableReference),
                                                                               PredicateOperator.EQUAL_TO,
-                                                                              starfishQueryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, DataSet.ROOT_ID_COLUMN_NAME, 0)),
+                                                                              starfishQueryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "ObjID", 0)),
                                                                           null );
             _cachedQueryModel = queryModel;
             return _cachedFlowlineQuery;
@@ -203,7 +203,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                         (ISimpleTableReference)query.TableReference,
                         query,
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(id, QueryDataTypes.INTEGER, DataSet.ROOT_ID_COLUMN_NAME)));
+                            StarfishQueryFactory.CreateDataValue(id, QueryDataTypes.INTEGER, "ObjID")));
                 }
             }
 

@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
 
-        private T QueryByKey<T>(ISelectQuery query, object key) where T : class, Infrastructure.Hosting.Bridge.IDomainObjectImpl
+        private T QueryByKey<T>(ISelectQuery query, object key) where T : class, Infrastructure.Hosting.Bridge.IDomainObjectImpl, Infrastructure.Data.INuIdentifiable
         {
             return QueryEntity<T>(
                 (ISimpleTableReference)query.TableReference,

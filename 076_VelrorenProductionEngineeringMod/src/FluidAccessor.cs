@@ -35,6 +35,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private FluidAccessor(IDomainObjectHost host) : base(host) { }
 
+        // The attributes of the fluid table that a fluid link query orders by; a fluid link
+        // stores these values in columns of the same names (FluidLinkSeabedImpl).
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetReservoirPressureAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("RESERVOIR_PRESSURE");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetReservoirTemperatureAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("RESERVOIR_TEMPERATURE");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetUseTestDataAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("USE_TEST_DATA");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetUseConingDataAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("USE_CONING");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetConedGasSGAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("CONED_GAS_SG");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetGORAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("GOR");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetOGRAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("OGR");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetGLRAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("GLR");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetLGRAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("LGR");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetGWRAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("GWR");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetWGRAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("WGR");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetWaterCutAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("WATER_CUT");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetUseFluidOverridesAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("USE_FLUID_OVERRIDES");
+        internal static Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IAttributeDefinition GetOverridesInitializedAttribute(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IEntityDefinition entity) => entity.GetAttribute("OVERRIDES_INITIALIZED");
+
 
         internal static FluidAccessor CreateFacadeAccessor(IDomainObjectHost host)
         {

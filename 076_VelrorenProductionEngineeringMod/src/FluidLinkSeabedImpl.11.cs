@@ -60,22 +60,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public virtual void UpdateConingDataCache(IEnumerable<IImplCompletionConingPoint> collection)
         {
-            UpdateCollectionCache(kwca0q69g754, collection, md5hbjkzr569dhp17jpdg5auk_stjuf60d);
+            UpdateCollectionCache(kwca0q69g754, collection, OnConingPointsDeletedDispatchedHandler);
         }
 
         public virtual void UpdateFluidsCache(IEnumerable<IImplFluid> collection)
         {
-            UpdateCollectionCache(mfnf3szh, collection, brt_um_wmd2_6ulj40e7f8ka7g7471);
+            UpdateCollectionCache(mfnf3szh, collection, OnFluidsDeletedDispatchedHandler);
         }
 
         public virtual void UpdateInflowModelsCache(IEnumerable<IImplCompletionModel> collection)
         {
-            UpdateCollectionCache(oxwj0yqp8snko9, collection, xfy0xi_b0d66dovmn7cum94erpbsj_9cdog2);
+            UpdateCollectionCache(oxwj0yqp8snko9, collection, OnCompletionModelDeleted);
         }
 
         public virtual void UpdateTestDataCache(IEnumerable<IImplCompletionTestPoint> collection)
         {
-            UpdateCollectionCache(id8_ijxl02, collection, o0_zym7fd493y1qygz9s3u9l12qj3i72);
+            UpdateCollectionCache(id8_ijxl02, collection, OnCompletionTestPointObjectDeleted);
         }
         #endregion
     }

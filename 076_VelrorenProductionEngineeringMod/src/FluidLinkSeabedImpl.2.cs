@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.Cached]
 		public IDomainObjectCollection<IImplCompletionTestPoint> TestData
 		{
-			get { return id8_ijxl02.Get(() => { return new DomainObjectCollection<IImplCompletionTestPoint>(this, "TEST_DATA", 0, 1, null); }); }
+			get { return id8_ijxl02.Get(AquireCompletionTestPoints); }
 		}
 		#endregion
 

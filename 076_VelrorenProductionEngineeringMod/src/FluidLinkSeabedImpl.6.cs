@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
             if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
             {
-                EquipmentException(true);
+                UncacheCompletionConingPoints(true);
             }
         }
 
@@ -134,7 +134,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
             if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
             {
-                CompletionModelException(true);
+                UncacheCompletions(true);
             }
         }
 
@@ -168,10 +168,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             #endregion
 
             #region completionModel
-            if (oxwj0yqp8snko9.TrueForAll(CompletionModelCollectionImpls,
+            if (oxwj0yqp8snko9.TrueForAll(CreateCompletionModelCollection,
                                             impl => ((CompletionModelSeabedImpl)impl).CanDelete(objectsToDelete)))
             {
-                oxwj0yqp8snko9.ForEach(CompletionModelCollectionImpls, obj =>
+                oxwj0yqp8snko9.ForEach(CreateCompletionModelCollection, obj =>
                                                    {
                                                        txn.Lock(Accessor.Host.Admin.ToFacade(obj));
                                                        objectsToDelete.Add((AbstractDOGObject)obj);
@@ -184,10 +184,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             #endregion
 
             #region completionTestPoint
-            if (id8_ijxl02.TrueForAll(CompletionTestPointCollectionImpls,
+            if (id8_ijxl02.TrueForAll(AquireCompletionTestPoints,
                                                 impl => ((CompletionTestPointSeabedImpl)impl).CanDelete(objectsToDelete)))
             {
-                id8_ijxl02.ForEach(CompletionTestPointCollectionImpls, obj =>
+                id8_ijxl02.ForEach(AquireCompletionTestPoints, obj =>
                                                               {
                                                                   txn.Lock(Accessor.Host.Admin.ToFacade(obj));
                                                                   objectsToDelete.Add((AbstractDOGObject)obj);
@@ -200,10 +200,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             #endregion
 
             #region completionConingPoint
-            if (kwca0q69g754.TrueForAll(CompletionConingPointCollectionImpls,
+            if (kwca0q69g754.TrueForAll(LoadConingPoints,
                                                   impl => ((CompletionConingPointSeabedImpl)impl).CanDelete(objectsToDelete)))
             {
-                kwca0q69g754.ForEach(CompletionConingPointCollectionImpls, obj =>
+                kwca0q69g754.ForEach(LoadConingPoints, obj =>
                                                                   {
                                                                       txn.Lock(Accessor.Host.Admin.ToFacade(obj));
                                                                       objectsToDelete.Add((AbstractDOGObject)obj);
@@ -216,10 +216,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             #endregion
 
             #region fluid
-            if (mfnf3szh.TrueForAll(FluidCollectionImpls,
+            if (mfnf3szh.TrueForAll(LoadFluids,
                                   impl => ((FluidSeabedImpl)impl).CanDelete(objectsToDelete)))
             {
-                mfnf3szh.ForEach(FluidCollectionImpls, obj =>
+                mfnf3szh.ForEach(LoadFluids, obj =>
                                       {
                                           txn.Lock(Accessor.Host.Admin.ToFacade(obj));
                                           objectsToDelete.Add((AbstractDOGObject)obj);
@@ -239,7 +239,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
             if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
             {
-                GravelPackException(true);
+                UncacheGravelPack(true);
             }
         }
 
@@ -278,7 +278,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
             if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
             {
-                BlackOilException(true);
+                UncacheBlackOilFluid(true);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             IDictionaryObjectEx target = (IDictionaryObjectEx)sender;
             if ((target.State & OdtObjectState.DeleteOnCommit) == OdtObjectState.DeleteOnCommit)
             {
-                HistoricalFluidException(true);
+                UncacheCompositionalFluid(true);
             }
         }
 

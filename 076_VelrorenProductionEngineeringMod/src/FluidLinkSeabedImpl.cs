@@ -76,14 +76,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return vuukjsj88et2_r63t2edc4q0u.Get(new System.Func<IImplBlackOilFluid>(ewnvxishql9_8s2aab3zr35c58));
+				return vuukjsj88et2_r63t2edc4q0u.Get(new System.Func<IImplBlackOilFluid>(GetBlackOilInternal));
 			}
 			set
 			{
 				if ((value == null || value != this.AssociatedBlackOilFluid))
 				{
 					var previousValue = this.AssociatedBlackOilFluid;
-					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(rmy00lxrqxqsmknbcz5xdky3b2qe1zzu3ckrv86rph3zf63));
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(BlackOilDeletedDispatched));
 					vuukjsj88et2_r63t2edc4q0u.Uncache();
 					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(BlackOilFluidSeabedImpl)value).GetRootPart() != null)))
 					{
@@ -104,14 +104,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ygqoob01z2dig2jmssm536mz5g_tt5.Get(new System.Func<IImplCompositionalFluid>(lde3i9b0wimvwe7rrdesms3q1gj1eh9));
+				return ygqoob01z2dig2jmssm536mz5g_tt5.Get(new System.Func<IImplCompositionalFluid>(GetCompositionalInternal));
 			}
 			set
 			{
 				if ((value == null || value != this.AssociatedCompositionalFluid))
 				{
 					var previousValue = this.AssociatedCompositionalFluid;
-					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(vhozhicn3r5kfngyj7ecvnxwtwaolr8vtp3j9zacjjbv8v4hk37b));
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(CompositionalDeletedDispatched));
 					ygqoob01z2dig2jmssm536mz5g_tt5.Uncache();
 					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(CompositionalFluidSeabedImpl)value).GetRootPart() != null)))
 					{
@@ -132,14 +132,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return ichx_4t4q7sjhu4stdmu.Get(new System.Func<IImplMFLFluid>(lkavmoys0p0547trx8f25));
+				return ichx_4t4q7sjhu4stdmu.Get(new System.Func<IImplMFLFluid>(GetMFLInternal));
 			}
 			set
 			{
 				if ((value == null || value != this.AssociatedMFLFluid))
 				{
 					var previousValue = this.AssociatedMFLFluid;
-					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(ah3ypxhwr5itxh519o9_d_lmhlo810en4n60975dls));
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(MFLDeletedDispatched));
 					ichx_4t4q7sjhu4stdmu.Uncache();
 					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(MFLFluidSeabedImpl)value).GetRootPart() != null)))
 					{
@@ -171,14 +171,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return a2ltbbmwrak.Get(new System.Func<IImplCompletionModel>(mxuwht7nuvrc));
+				return a2ltbbmwrak.Get(new System.Func<IImplCompletionModel>(LoadComplete));
 			}
 			set
 			{
 				if ((value == null || value != this.CompModel))
 				{
 					var previousValue = this.CompModel;
-					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(tkcks3a0pl2pg7faofc9p713mgyw3p6m9));
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(OnCompleteDeletedDispatchedHandler));
 					a2ltbbmwrak.Uncache();
 					if ((value != null && value.IsGood))
 					{
@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return kwca0q69g754.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionConingPoint>>(qpgwaewjb7oq_));
+				return kwca0q69g754.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionConingPoint>>(LoadConingPoints));
 			}
 		}
 		private Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid> mfnf3szh = new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.CollectionCache<IImplFluid>();
@@ -231,7 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return mfnf3szh.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplFluid>>(vg4ue8iq3));
+				return mfnf3szh.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplFluid>>(LoadFluids));
 			}
 		}
 		[Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurementAttribute("Gas_To_Liquid_Ratio")]
@@ -265,14 +265,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return jrs4wttv.Get(new System.Func<IImplGravelPack>(j12vgzarh));
+				return jrs4wttv.Get(new System.Func<IImplGravelPack>(LoadReferences));
 			}
 			set
 			{
 				if ((value == null || value != this.Gravel))
 				{
 					var previousValue = this.Gravel;
-					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(tr_45wqzphcvykw619lh2sa27wv9vb));
+					this.SubscribeToObjectDeleted(value, this, new Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.ObjectDeletedDispatchedHandler(ReferencesDeletedDispatchedHandler));
 					jrs4wttv.Uncache();
 					if (((value != null && value.IsGood) && (((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject)(GravelPackSeabedImpl)value).GetRootPart() != null)))
 					{
@@ -306,7 +306,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			get
 			{
-				return oxwj0yqp8snko9.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionModel>>(m18_x9ipiq3tijd));
+				return oxwj0yqp8snko9.Get(new System.Func<Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectCollection<IImplCompletionModel>>(CreateCompletionModelCollection));
 			}
 		}
 		public override System.Type InterfaceType

@@ -22,7 +22,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
         {
         }
         
-        protected override Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType DataModelType { get { return FluidLinkSeabedImplAccessor.zp3082mysdm9bmi_; }}
+        protected override Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.StringDataModelType DataModelType { get { return FluidLinkSeabedImplAccessor.dataModelType; }}
 
         private Dictionary<string, IList<IAbstractEntityImplAccessor<IImplFluidLink>>> implAccessors
         {
