@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             private static string[] ms_ConcreteSubtypeNames = new string[]
                 {
-                    new QName(@"BlackOilFluid").ToString()
+                    @"BlackOilFluid"
                 };
         }
     }

@@ -18,6 +18,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         IAbstractEntityImplAccessor<IImplNamedItem>,
         IAbstractEntityImplAccessor<IImplModelItem>
     {
+        private static readonly DictionaryCache.StringDataModelType gwh3gjrmnb5qams_ = new DictionaryCache.StringDataModelType("BLACK_OIL_FLUID_SEABED");
+
         protected override DictionaryCache.StringDataModelType DataModelType
         {
             get

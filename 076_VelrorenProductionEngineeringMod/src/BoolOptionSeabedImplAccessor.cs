@@ -155,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IEntityDefinition entityDefinition = metaModel.GetEntity(BoolOptionDataModel.EntityRoles.BoolOption);
 			ISimpleTableReference optionTable = getSimpleTableReference.Invoke(BoolOptionSeabedSemanticCategory.OptionTable, entityDefinition);
 
-			return ArrayExt.Empty<String>();
+			return Array.Empty<String>();
 		}
 
 		bool IAbstractEntityImplAccessor<IImplOption>.HasImpl(DurableId impl)

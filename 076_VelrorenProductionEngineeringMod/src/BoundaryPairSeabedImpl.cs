@@ -43,6 +43,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         private CacheReference<IImplNamedItem> boundaryNodeCache = new CacheReference<IImplNamedItem>();
+        // The object that the relationship SPOOLID primes: the node this boundary pair bounds.
+        internal IImplNamedItem GetImplSpoolId()
+        {
+            return BoundaryNode;
+        }
+
         [Cached]
         public IImplNamedItem BoundaryNode
         {

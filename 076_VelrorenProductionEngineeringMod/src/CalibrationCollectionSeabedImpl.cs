@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			IEntityDefinition r_entity = model.GetEntity("CalibrationCollection");
 			ISimpleTableReference r_tableReference = queryFactory.CreateSimpleTableReference(r_entity, "CalibrationCollection");
-			IAttributeExpression r_attributeExpression = queryFactory.CreateAttributeExpression(distinct: false, all: false, queryFactory.CreateAttributeOperand(r_entity.GetAttribute("__PrimaryKey"), r_tableReference), queryFactory.CreateAttributeOperand(r_entity.GetAttribute("Id"), r_tableReference));
+			IAttributeExpression r_attributeExpression = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(r_entity.GetAttribute("__PrimaryKey"), r_tableReference), queryFactory.CreateAttributeOperand(r_entity.GetAttribute("Id"), r_tableReference));
 			cachedPointsQuery = queryFactory.CreateSelectQuery(r_attributeExpression, r_tableReference, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(r_entity.GetAttribute("__PrimaryKey"), r_tableReference), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "CalibrationPoint_CalibrationCollectionIdRef", 0)), null);
 			cachedQueryModel = model;
 			return cachedPointsQuery;

@@ -51,13 +51,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
           if (fluidLink != null)
           {
-            ((FluidLinkSeabedImpl)fluidLink).ResetCachedReferences(isDeleted: false);
+            ((FluidLinkSeabedImpl)fluidLink).UncacheCompletionConingPoints(false);
             ((FluidLinkSeabedImpl)fluidLink).RaiseCollectionChanged(EncodedStrings.Decode("", 8776));
           }
 
           if (value != null)
           {
-            ((FluidLinkSeabedImpl)value).ResetCachedReferences(isDeleted: false);
+            ((FluidLinkSeabedImpl)value).UncacheCompletionConingPoints(false);
             ((FluidLinkSeabedImpl)value).RaiseCollectionChanged(EncodedStrings.Decode("", 8776));
           }
 

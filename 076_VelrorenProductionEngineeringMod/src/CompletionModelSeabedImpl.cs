@@ -49,22 +49,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((oldFluidLink != null))
                     {
-                        (oldFluidLink as FluidLinkSeabedImpl).u9mo4yybwavj1d35(false);
+                        (oldFluidLink as FluidLinkSeabedImpl).UncacheCompletion(false);
                         (oldFluidLink as Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject).RaiseCollectionChanged("");
                     }
                     if ((value != null))
                     {
-                        (value as FluidLinkSeabedImpl).u9mo4yybwavj1d35(false);
+                        (value as FluidLinkSeabedImpl).UncacheCompletion(false);
                         (value as Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject).RaiseCollectionChanged("");
                     }
                     if ((oldFluidLink != null))
                     {
-                        (oldFluidLink as FluidLinkSeabedImpl).hnjttp2ycb5ocxj45oe(false);
+                        (oldFluidLink as FluidLinkSeabedImpl).UncacheCompletions(false);
                         (oldFluidLink as Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject).RaiseCollectionChanged("");
                     }
                     if ((value != null))
                     {
-                        (value as FluidLinkSeabedImpl).hnjttp2ycb5ocxj45oe(false);
+                        (value as FluidLinkSeabedImpl).UncacheCompletions(false);
                         (value as Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractDOGObject).RaiseCollectionChanged("");
                     }
                     this.fluidLinkCache.Update(value);

@@ -239,7 +239,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     ' ',
                     Velroren.Production.PVTServicesWrapper.CompositionalFluid.E_SubFluidComponentListVariable.e_MoleMass);
 
-                var strings = resultString.Split(PVToolboxSettings.mf5ztghr.ULnTj3JY_YwH15);
+                var strings = resultString.Split(new[] { PVToolboxSettings.mf5ztghr.ULnTj3JY_YwH15 }, StringSplitOptions.None);
 
                 foreach (string string1 in strings)
                 {

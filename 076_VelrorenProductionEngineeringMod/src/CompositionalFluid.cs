@@ -801,7 +801,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// A new FluidCompoenentFraction
         /// </returns>
         public FluidComponentFraction CreateComponentFraction(FluidComponent component, double fraction) {
-            HostingUtil.WriteAccess(this);
+            HostingUtil.WriteAccess((IDomainObject)this);
             var components = Toolkit.Common.FacadeAccessor.Create<FluidComponentFraction>(this.DataSource);
             components.Fluid = this;
 

@@ -21,7 +21,7 @@ public const string Parameter2PengRobinson = "2-parameter Peng & Robinson";publi
 
 
 public static PvtToolboxWrapper.FluidComponent GetPVTToolBoxFluidComponent(this Model model,
- string name){var fluid = ComponentLibraryFluidExtension.GetLibraryFluid(model.FluidPackage);if (fluid.HasComponent(name)){return fluid.GetComponent(name);}return null;}
+ string name){var fluid = ComponentLibraryFluidExtension.GetLibraryFluid(model.FluidPackage);if (fluid.ListComponents().Contains(name)){return fluid.GetComponent(name);}return null;}
 
 
  public static void PerformFluidComponentCharacterizationForMultipleComponents(

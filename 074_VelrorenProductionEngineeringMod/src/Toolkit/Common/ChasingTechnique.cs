@@ -200,7 +200,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
     Share = ShallowCopy,
     Shared = ShallowCopy,
     ShareWithResolution = ShallowCopy,
-    Specified = ShallowCopy,
+    Specified = DeepCopy,
     TechniqueNoOp = ShallowCopy,
     TechniquePrematureResolution = ShallowCopy,
     Track = ShallowCopy,
