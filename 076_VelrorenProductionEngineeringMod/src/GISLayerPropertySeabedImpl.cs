@@ -399,13 +399,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if(oldValue  != null)
                     {
-                        ((ModelSeabedImpl)oldValue).SetIsGISLayerPropertyDirty(false);
+                        ((ModelSeabedImpl)oldValue).UncacheGisLayerProperties(false);
                         ((ModelSeabedImpl)oldValue).RaiseCollectionChanged("GISLayerProperty");
                     }
 
                     if(value  != null)
                     {
-                        ((ModelSeabedImpl)value).SetIsGISLayerPropertyDirty(false);
+                        ((ModelSeabedImpl)value).UncacheGisLayerProperties(false);
                         ((ModelSeabedImpl)value).RaiseCollectionChanged("GISLayerProperty");
                     }
 
@@ -628,7 +628,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </returns>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deletingObjects)
         {
-            if (!((GISLayerPropertySeabedImplAccessor)this.GetImplAccessor<IImplGISLayerProperty>(this.DataSource)).PreDelete_GCA(this))
+            if (!((GISLayerPropertySeabedImplAccessor)this.GetImplAccessor<IImplGISLayerProperty>(this.DataSource)).OnImplRemoving_session(this))
             {
                 return false;
             }

@@ -77,12 +77,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					if (previousValue != null)
 					{
-						((CatalogVersionSeabedImpl)previousValue).lo86u1t0kh4z2gsdm7b(false);
+						((CatalogVersionSeabedImpl)previousValue).UncacheCatalogEntry(false);
 						((Common.AbstractDOGObject)previousValue).RaiseCollectionChanged("Versions");
 					}
 					if (value != null)
 					{
-						((CatalogVersionSeabedImpl)value).lo86u1t0kh4z2gsdm7b(false);
+						((CatalogVersionSeabedImpl)value).UncacheCatalogEntry(false);
 						((Common.AbstractDOGObject)value).RaiseCollectionChanged("Versions");
 					}
 					
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		internal virtual bool CanDelete ( Common.DomainObjectCollection<Common.AbstractDOGObject> deleteCandidates )
 		{
 			Common.DomainObjectCollection<Common.AbstractDOGObject> objectsToDelete = deleteCandidates;
-			if ( ! ((GlobalCatalogSeabedImplAccessor)GetImplAccessor<IImplGlobalCatalog>(DataSource)).lsr8ooezz4128(this))
+			if ( ! ((GlobalCatalogSeabedImplAccessor)GetImplAccessor<IImplGlobalCatalog>(DataSource)).RaiseImplRemoving(this))
 			{
 				return false;
 			}

@@ -41,12 +41,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 					if ((BoreholeSeabedImpl)(object)borehole != null)
 					{
-						((BoreholeSeabedImpl)(object)borehole).hz0_jqjpf50r0vnc(false);
+						((BoreholeSeabedImpl)(object)borehole).UncacheZoneLinks(false);
 						((BoreholeSeabedImpl)(object)borehole).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 51793));
 					}
 					if ((BoreholeSeabedImpl)value != null)
 					{
-						((BoreholeSeabedImpl)(object)value).hz0_jqjpf50r0vnc(false);
+						((BoreholeSeabedImpl)(object)value).UncacheZoneLinks(false);
 						((BoreholeSeabedImpl)(object)value).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 51793));
 					}
 					boreholeCache.Update(value);
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			IEntityDefinition entity = model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 40360));
 			ISimpleTableReference simpleTableReference = queryFactory.CreateSimpleTableReference(entity, JetBrains.Annotations.dh17u8.mf5ztghr("", 15469));
-			IAttributeExpression selectAttributes = queryFactory.CreateAttributeExpression(distinct: false, all: false, queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 37516)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 55678)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 23594)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)), simpleTableReference));
+			IAttributeExpression selectAttributes = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 37516)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 55678)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 23594)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)), simpleTableReference));
 			boreholeSelectQuery = queryFactory.CreateSelectQuery(selectAttributes, simpleTableReference, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)), simpleTableReference), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0)), null);
 			cachedQueryModel = model;
 			return boreholeSelectQuery;
@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}
 			IEntityDefinition entity = model.GetEntity(JetBrains.Annotations.dh17u8.mf5ztghr("", 9537));
 			ISimpleTableReference simpleTableReference = queryFactory.CreateSimpleTableReference(entity, JetBrains.Annotations.dh17u8.mf5ztghr("", 10179));
-			IAttributeExpression selectAttributes = queryFactory.CreateAttributeExpression(distinct: false, all: false, queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 31584)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 27685)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 35141)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)), simpleTableReference));
+			IAttributeExpression selectAttributes = queryFactory.CreateAttributeExpression(false, false, queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 31584)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 27685)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 35141)), simpleTableReference), queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)), simpleTableReference));
 			associatedZoneSelectQuery = queryFactory.CreateSelectQuery(selectAttributes, simpleTableReference, queryFactory.CreateBinaryPredicate(queryFactory.CreateAttributeOperand(entity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)), simpleTableReference), PredicateOperator.EQUAL_TO, queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0)), null);
 			cachedQueryModel = model;
 			return associatedZoneSelectQuery;
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> collection)
 		{
-			if (!((ZoneLinkSeabedImplAccessor)GetImplAccessor<IImplZoneLink>(base.DataSource)).ns_fpkrc0l3v5(this))
+			if (!((ZoneLinkSeabedImplAccessor)GetImplAccessor<IImplZoneLink>(base.DataSource)).OnImplRemoving(this))
 			{
 				return false;
 			}

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         /// </summary>
         public override IEnumerable<ValidationIssue> Validate(IEnumerable<ValidationItem> items, ILegacyValidationCruft legacyCruft)
         {
-            using (new DurationLogger(isEnabled: true))
+            using (new DurationLogger(true))
             {
                 items = items.ToList();
                 MAOPModelAccessor.Prime(items.Select(x => x.RootObject).OfType<MAOPModel>());
@@ -42,13 +42,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             var propertyNames = new List<string>();
             if (maopModel.CalculateRatio)
             {
-                propertyNames.Add(nameof(MAOPModel.HithertoDefectCount));
-                propertyNames.Add(nameof(MAOPModel.HithertoCorrosionCount));
-                propertyNames.Add(nameof(MAOPModel.HithertoCrackCount));
+                propertyNames.Add("HithertoDefectCount");
+                propertyNames.Add("HithertoCorrosionCount");
+                propertyNames.Add("HithertoCrackCount");
             }
             else
             {
-                propertyNames.Add(nameof(MAOPModel.UserRatio));
+                propertyNames.Add("UserRatio");
             }
 
             var validationIssues = ValidationExtensions.GetPropertyListIssues(maopModel, issues, rules, path, rootItem, propertyNames);

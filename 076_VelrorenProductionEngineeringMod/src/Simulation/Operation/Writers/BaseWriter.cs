@@ -42,6 +42,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         public const string SiLine = "UNITS\tinput = ENG output = SI";
         public const string EngLine = "UNITS\tinput = ENG output = ENG";
         public const string SepDiscard = "injfluid\tuse = *sep_discard";
+        /// <summary>The character that starts a comment line of the written input.</summary>
+        public const string CommentCharacter = "!";
+        /// <summary>The end of a line of the written input.</summary>
+        public static readonly string NewLine = Environment.NewLine;
 
         private static readonly Dictionary<Type, Func<DomainOperation, Perforation, IBoundaryPairExtension, double>>
             pressureFunctions = new Dictionary<Type, Func<DomainOperation, Perforation, IBoundaryPairExtension, double>>
@@ -553,7 +557,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         && wellHead != null && !wellHead.IsInjection)
                     {
                         PressureTempProfileOperation ptpOp = operation as PressureTempProfileOperation;
-                        if(ptpOp.CalculationVariableType != CalculationType.Rate && !double.IsNaN(ptpOp.InletPressure))
+                        if(ptpOp.CalculationVariableType != CalcVariableType.calcFlowrate && !double.IsNaN(ptpOp.InletPressure))
                         {
                             pressure = ptpOp.InletPressure;
                         }
@@ -564,7 +568,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                              && wellHead != null && !wellHead.IsInjection)
                     {
                         SystemAnalysisOperation systemOp = operation as SystemAnalysisOperation;
-                        if (systemOp.CalculationVariableType != CalculationType.Rate && !double.IsNaN(systemOp.InletPressure))
+                        if (systemOp.CalculationVariableType != CalcVariableType.calcFlowrate && !double.IsNaN(systemOp.InletPressure))
                         {
                             pressure = systemOp.InletPressure;
                         }
@@ -722,7 +726,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         protected static double GetInletPressureForModelCalibration(ModelCalibrationOperation operation, double pressure)
         {
             //Only Gas wells!
-            if (operation.CalculationVariableType == CalculationType.Rate ||
+            if (operation.CalculationVariableType == CalcVariableType.calcFlowrate ||
                 double.IsNaN(operation.InletPressure))
             {
                 return pressure;
