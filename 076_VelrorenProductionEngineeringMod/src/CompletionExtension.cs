@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </summary>
 		private static readonly List<string> OpenHolePropertyNames = new List<string>
 		{
-			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZoneDiameter),
+			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.ObsoleteDamagedZoneDiameter),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZoneThickness),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZonePermeability),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZonePermRatio),
@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </summary>
 		private static readonly List<string> GravelPackCommonPropertyNames = new List<string>
 		{
-			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZoneDiameter),
+			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.ObsoleteDamagedZoneDiameter),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZoneThickness),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZonePermeability),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZonePermRatio),
@@ -49,11 +49,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </summary>
 		private static readonly List<string> PerforatedPropertyNameList = new List<string>
 		{
-			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZoneDiameter),
+			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.ObsoleteDamagedZoneDiameter),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZoneThickness),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZonePermeability),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZonePermRatio),
-			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.CompactedZoneDiameter),
+			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.ObsoleteCompactedZoneDiameter),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.CompactedZoneThickness),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.CompactedZonePermeability),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.CompactedZonePermRatio),
@@ -75,11 +75,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </summary>
 		private static readonly List<string> PerforatedPSFModelPropertyNameList = new List<string>
 		{
-			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZoneDiameter),
+			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.ObsoleteDamagedZoneDiameter),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZoneThickness),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZonePermeability),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.DamagedZonePermRatio),
-			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.CompactedZoneDiameter),
+			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.ObsoleteCompactedZoneDiameter),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.CompactedZoneThickness),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.CompactedZonePermeability),
 			Expressions.GetPropertyName<DarcyCompletionModel, double>(c => c.CompactedZonePermRatio),
