@@ -30,6 +30,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         private static ISelectQuery _tabularDataItemSelectQuery;
         private CacheReference<IImplTabularDataItem> _tabularDataItem = new CacheReference<IImplTabularDataItem>();
 
+        // The attribute names that each property is stored in: one column each.
+        internal static readonly IList<string> ms_IdRow = new[] { ms_IdColumn };
+        internal static readonly IList<string> ms_InsertUserRow = new[] { ms_InsertUserColumn };
+        internal static readonly IList<string> ms_InsertDateRow = new[] { ms_InsertDateColumn };
+        internal static readonly IList<string> ms_UpdateUserRow = new[] { ms_UpdateUserColumn };
+        internal static readonly IList<string> ms_UpdateDateRow = new[] { ms_UpdateDateColumn };
+        internal static readonly IList<string> ms_NameRow = new[] { ms_NameColumn };
+        internal static readonly IList<string> ms_IndexRow = new[] { ms_IndexColumn };
+        internal static readonly IList<string> ms_DictionaryKeyRow = new[] { ms_DictionaryKeyColumn };
+        internal static readonly IList<string> ms_DescriptionRow = new[] { ms_DescriptionColumn };
+        internal static readonly IList<string> ms_MeasurementRow = new[] { ms_MeasurementColumn };
+
         internal ArrayDimensionSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, IDictionaryObject rootPart)
             : base(cacheApiInstance, accessor, dataSource, rootPart)
         {
@@ -203,22 +215,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((TabularDataItemSeabedImpl)oldVal != null)
                     {
-                        ((TabularDataItemSeabedImpl)oldVal).UpdateArrayDimensionReference(false);
+                        ((TabularDataItemSeabedImpl)oldVal).UncacheIndexArray(false);
                         ((TabularDataItemSeabedImpl)oldVal).RaiseCollectionChanged("ArrayDimension");
                     }
                     if ((TabularDataItemSeabedImpl)value != null)
                     {
-                        ((TabularDataItemSeabedImpl)value).UpdateArrayDimensionReference(false);
+                        ((TabularDataItemSeabedImpl)value).UncacheIndexArray(false);
                         ((TabularDataItemSeabedImpl)value).RaiseCollectionChanged("ArrayDimension");
                     }
                     if ((TabularDataItemSeabedImpl)oldVal != null)
                     {
-                        ((TabularDataItemSeabedImpl)oldVal).UpdateArrayDimensionReference_for_InverseMulti(false);
+                        ((TabularDataItemSeabedImpl)oldVal).UncacheValueArrays(false);
                         ((TabularDataItemSeabedImpl)oldVal).RaiseCollectionChanged("ArrayDimension_for_InverseMulti");
                     }
                     if ((TabularDataItemSeabedImpl)value != null)
                     {
-                        ((TabularDataItemSeabedImpl)value).UpdateArrayDimensionReference_for_InverseMulti(false);
+                        ((TabularDataItemSeabedImpl)value).UncacheValueArrays(false);
                         ((TabularDataItemSeabedImpl)value).RaiseCollectionChanged("ArrayDimension_for_InverseMulti");
                     }
                     _tabularDataItem.Update(value);
@@ -280,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal virtual bool CanDelete(DomainObjectCollection<AbstractDOGObject> scheduledForDeleteImpls)
         {
-            if (!((ArrayDimensionSeabedImplAccessor)GetImplAccessor<IImplArrayDimension>(DataSource)).CanDeleteViaDestinationAssociations(this))
+            if (!((ArrayDimensionSeabedImplAccessor)GetImplAccessor<IImplArrayDimension>(DataSource)).OnImplRemoving(this))
             {
                 return false;
             }
@@ -339,7 +351,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 qy = InternalGetTabularDataItemSelectQuery(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
                 if (o == null)
                 {
-                    o = QueryEntity<IImplTabularDataItem>(qy.TableReference, qy, new IValueOperand[] {StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(id, QueryDataTypes.INTEGER, "Id_1"))});
+                    o = QueryEntity<IImplTabularDataItem>((ISimpleTableReference)qy.TableReference, qy, new IValueOperand[] {StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(id, QueryDataTypes.INTEGER, "Id_1"))});
                 }
             }
             SubscribeToObjectDeleted(o, this, TabularDataItem_ObjectDeleted);

@@ -144,12 +144,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (oldSinglePointCalibration != null)
 					{
-						((SinglePointCalibrationSeabedImpl)oldSinglePointCalibration).InvalidateCollectionThis(advisingEveryone : false);
+						((SinglePointCalibrationSeabedImpl)oldSinglePointCalibration).UncacheTestData(false);
 						((AbstractDOGObject)oldSinglePointCalibration).RaiseCollectionChanged("SinglePointCalibration");
 					}
 					if (value != null)
 					{
-						((SinglePointCalibrationSeabedImpl)value).InvalidateCollectionThis(advisingEveryone : false);
+						((SinglePointCalibrationSeabedImpl)value).UncacheTestData(false);
 						((AbstractDOGObject)value).RaiseCollectionChanged("SinglePointCalibration");
 					}
 					_CacheSinglePointCalibration.Update(value);
@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 	internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> alreadyDeletedAccumulatorCollection)
 	{
-		if (!((CalibrationTestDataSeabedImplAccessor)GetImplAccessor<IImplCalibrationTestData>(DataSource)).ValidateCalibrationTestDataDelete(this)){
+		if (!((CalibrationTestDataSeabedImplAccessor)GetImplAccessor<IImplCalibrationTestData>(DataSource)).OnImplRemovingInternal(this)){
 			return false;
 		}
 
@@ -410,7 +410,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			CalibrationTestDataSeabedImpl result = null;
 
 			// create a new Impl instance together with its inverse relating objects (if any)
-			IDomainObject newDomainObject = ((CalibrationTestDataAccessor) Accessor.Host.Admin.GetFacadeAccessor((IDomainObjectImpl)this)).Create(destinationDataSource, new object[0],createInversesAndContained : true);
+			IDomainObject newDomainObject = ((CalibrationTestDataAccessor) Accessor.Host.Admin.GetFacadeAccessor((IDomainObjectImpl)this)).Create(destinationDataSource, new object[0], true);
 			result = (CalibrationTestDataSeabedImpl)Accessor.Host.Admin.ToImpl<IImplCalibrationTestData>(newDomainObject);
 
 			if (GetRootPart(EntityCreateOption.NoCreate) != null)

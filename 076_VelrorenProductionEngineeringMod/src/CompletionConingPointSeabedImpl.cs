@@ -51,13 +51,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
           if (fluidLink != null)
           {
-            ((FluidLinkSeabedImpl)fluidLink).ResetCachedReferences(isDeleted: false);
+            ((FluidLinkSeabedImpl)fluidLink).UncacheCompletionConingPoints(false);
             ((FluidLinkSeabedImpl)fluidLink).RaiseCollectionChanged(EncodedStrings.Decode("", 8776));
           }
 
           if (value != null)
           {
-            ((FluidLinkSeabedImpl)value).ResetCachedReferences(isDeleted: false);
+            ((FluidLinkSeabedImpl)value).UncacheCompletionConingPoints(false);
             ((FluidLinkSeabedImpl)value).RaiseCollectionChanged(EncodedStrings.Decode("", 8776));
           }
 
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     public override IVersionableImpl MakeNewVersion(DomainObjectImplVisitorBase visitor, string versionInfo, INuDataSource destinationDataSource)
     {
       CompletionConingPointSeabedImpl completionConingPointSeabedImpl = null;
-      IDomainObject domainObject = ((CompletionConingPointAccessor)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], addChildToParent: true);
+      IDomainObject domainObject = ((CompletionConingPointAccessor)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], true);
       completionConingPointSeabedImpl = (CompletionConingPointSeabedImpl)base.Accessor.Host.Admin.ToImpl<IImplCompletionConingPoint>(domainObject);
       if (GetRootPart(EntityCreateOption.ReturnNullIfMissing) != null)
       {

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           DeviationSurveyType surveyType,
           double md)
         {
-            return Simulation.Operation.TvdConverter.GetTVDFromMD(md, surveyType, sortedSurveys);
+            return Simulation.Operation.FieldManagerUtilPlotTrajectory.GetTVDFromMD(md, surveyType, sortedSurveys);
         }
 
         public static string GenerateUniqueName(string baseName, ICollection<string> existingNames)
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return str1;
         }
 
-        public static bool IsNullObject(IDomainObject obj)
+        public static bool IsNullObject(this IDomainObject obj)
         {
 
             return obj == null || obj.FacadeAccessor == null || obj.DataSource == null || (object)obj == (object)obj.FacadeAccessor.NullObject;
