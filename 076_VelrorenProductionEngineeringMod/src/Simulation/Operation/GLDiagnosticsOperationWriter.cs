@@ -236,7 +236,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             foreach (var s in operation.SensitivityList)
             {
-                if (s.BaseObject == null || string.IsNullOrWhiteSpace(s.PropertyName) || s.VariableType == SensitivityVariableType.None || !s.ValuesList.Any(v => v.Value.IsNotNaN()))
+                if (s.BaseObject == null || string.IsNullOrWhiteSpace(s.PropertyName) || s.VariableType == SensitivityVariableType.varNone || !s.ValuesList.Any(v => v.Value.IsNotNaN()))
                 {
                     continue;
                 }
@@ -411,7 +411,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private static string GetSubCodeFromVariableNameForMultiCaseKeyword(SensitivityVariable sen)
         {
             if (sen == null || sen.BaseObject == null || string.IsNullOrWhiteSpace(sen.DisplayName) ||
-                sen.VariableType == SensitivityVariableType.None)
+                sen.VariableType == SensitivityVariableType.varNone)
             {
                 return string.Empty;
             }

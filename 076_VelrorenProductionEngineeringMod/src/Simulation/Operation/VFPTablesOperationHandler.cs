@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     }
                     else
                     {
-                        ModelItem item = wh.WellStreamOutlet;
+                        var item = wh.WellStreamOutlet;
                         item.GetAssociatedFluid(x.Model);
                         outBoundary = wh.WellStreamOutlet;
                     }
