@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         public static void RestoreOriginalWell(this GLDesignOperation operation, Equipment cuurentWell, bool changeBranchEnd, WellHead tempWell)
         {
             var accessor = ServiceDirectory.GetService<IDomainObjectHost>();
-            using (var tx = Data.NuDataManager.NewTransaction())
+            using (var tx = Infrastructure.Data.NuDataManager.NewTransaction())
             {
                 tx.Lock(operation);
                 tx.Lock(operation.Context);
@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     operation.BranchTerminator = cuurentWell;
                 tx.Commit();
             }
-            using (var tx = Data.NuDataManager.NewTransaction())
+            using (var tx = Infrastructure.Data.NuDataManager.NewTransaction())
             {
                 tx.Lock(tempWell);
                 EquipmentAccessor.GetFacadeAccessor(accessor).Delete(tempWell);
@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             changeBranchEnd = operation.BranchTerminator == operation.Producer;
             WellHead tempWell;
-            using (var tx = Data.NuDataManager.NewTransaction())
+            using (var tx = Infrastructure.Data.NuDataManager.NewTransaction())
             {
                 tx.Lock(operation);
                 tx.Lock(operation.Context);

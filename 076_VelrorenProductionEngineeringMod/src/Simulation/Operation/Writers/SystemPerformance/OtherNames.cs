@@ -268,3 +268,5 @@ global using ESPDesignOperationOutputData = Velroren.Production.Engineering.Mode
 global using ResultVariableTracker = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance.SystemPerformanceRunCallback;
 // The well curves operation service, as the builder of the optimizer's well curve keywords (SetOutputVars, GetKeywordsForOptimizer).
 global using WellCurveKeywordsBuilder = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCurvesOperationService;
+// The collector of the network input's branch, boundary and profile lines, branch by branch (new(allBranchLineWriters, hasAdvancedWells, processor, branches), Populate): BranchLineWriterHelper.
+global using NetworkInputLineWriterDelegate = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BranchLineWriterHelper;
