@@ -35,7 +35,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
         /// <summary>
         /// Node: the variables of a node, like the operating point's pressure and rate.
         /// </summary>
-        Node
+        Node,
+        NodalVar,
+        Results,
+        UnitTransport,
+        MiscFluidOutput,
+        MainOutput
     }
 
     /// <summary>

@@ -19,6 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Holds both pressure and injection fixed.
         /// </summary>
         [EnumMember(Value = "FixedBoth"), Description("FixedBoth")]
-        FixedBoth
+        FixedBoth,
+        [EnumMember] FixedRate
     }
 }

@@ -26,6 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         LGR,
         [EnumMember(Value = "OGR")]
         [Description("Oil-Gas ratio (OGR)")]
-        OGR
+        OGR,
+        [EnumMember] NoGOR
     }
 }

@@ -20,6 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         GWR,
 
         [EnumMember(Value = "WGR")]
-        WGR
+        WGR,
+        [EnumMember] NoGWR
     }
 }

@@ -38,6 +38,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "Mystery"), Description("Unknown")]
         Mystery = Obsolete | NonStandard | PURE,
+        [EnumMember] None = 0
     }
     
 }

@@ -71,6 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Added last at 22, so no earlier numbers move.
         /// </summary>
         [EnumMember(Value = "p120_p40"), Description("120/40")]
-        p120_p40 = 22
+        p120_p40 = 22,
+        [EnumMember] Random = 23
     }
 }

@@ -14,7 +14,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Get or set the value of the property ConstraintType. <para/>
         ///
         /// </summary>
-        [System.ComponentModel.DefaultValue( OptimizerConstraintTypes.Esp )]
+        [System.ComponentModel.DefaultValue( OptimizerConstraintTypes.InstalledHorsepower )]
         OptimizerConstraintTypes ConstraintType { get; set; }
         /// <summary>
         /// The domain path of this property within the proxy library

@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <summary>
 		/// Surface pressure is the constraint type when none is chosen.
 		/// </summary>
-		[DefaultValue(OptimizerConstraintTypes.NoControl)]
+		[DefaultValue(OptimizerConstraintTypes.SurfacePressure)]
 		OptimizerConstraintTypes ConstraintType { get; set; }
 
 		[DefaultValue(false)]

@@ -48,13 +48,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		[DefaultValue(CritPropMethod.KeslerLee)]
 		CritPropMethod CriticalPropCorrelation { get; set; }
 
-		[DefaultValue(CompositionPPMethod.Interpolate)]
+		[DefaultValue(CompositionPPMethod.PP1)]
 		CompositionPPMethod DefaultCompositionPPMethod { get; set; }
 
 		[DefaultValue(CompositionSingleComponent.Yes)]
 		CompositionSingleComponent DefaultCompositionSingle { get; set; }
 
-		[DefaultValue(CompositionTHMethod.Interpolate)]
+		[DefaultValue(CompositionTHMethod.Default)]
 		CompositionTHMethod DefaultCompositionTHMethod { get; set; }
 
 		/// <summary>

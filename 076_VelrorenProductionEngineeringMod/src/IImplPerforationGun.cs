@@ -164,7 +164,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The HardwareType property.
         /// </summary>
-        [DefaultValue(GunHardwareType.Unknown)]
+        [DefaultValue(GunHardwareType.None)]
         GunHardwareType HardwareType
         {
             // Defaults to the None member, so an unset hardware type reads as None.
@@ -252,7 +252,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The PenetrationModelOptions property.
         /// </summary>
-        [DefaultValue(PenetrationModelOptions.RockOrConcrete)]
+        [DefaultValue(PenetrationModelOptions.Get3DPenetration)]
         PenetrationModelOptions PenetrationModelOptions
         {
             get;
@@ -262,7 +262,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The PenetrationModelType property.
         /// </summary>
-        [DefaultValue(PenetrationModelType.Concrete)]
+        [DefaultValue(PenetrationModelType.API_RP43_3rd_edition)]
         PenetrationModelType PenetrationModelType
         {
             // Defaults to API_RP43_3rd_edition, so a new gun uses that model until one is set.
@@ -273,7 +273,7 @@ public partial interface IImplPerforationGun :
         /// <summary>
         /// The PhaseAngleType property.
         /// </summary>
-        [DefaultValue(GunPhaseAngleType.zero)]
+        [DefaultValue(GunPhaseAngleType.Random)]
         GunPhaseAngleType PhaseAngleType
         {
             get;

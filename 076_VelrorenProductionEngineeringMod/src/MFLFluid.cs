@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     catch (Exception exception)
                     {
                         NuLogger.Write(string.Format(CoreResourceStrings.FlashExceptionMessage, Name, exception.Message),
-                            LogCategories.User, System.Diagnostics.TraceEventType.Error);
+                            LogCategories.All, System.Diagnostics.TraceEventType.Error);
                     }
                 }
             }

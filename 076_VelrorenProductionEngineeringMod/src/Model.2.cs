@@ -550,11 +550,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     internal static partial class Constants
     {
-        /// <summary>The density (kg/m3) a perforation analysis starts with for each borehole fluid.</summary>
-        internal static readonly Dictionary<BoreholeFluidType, double> DefaultBoreholeFluidDensities = new Dictionary<BoreholeFluidType, double>
-        {
-            { BoreholeFluidType.Mud, 1198.3 }, { BoreholeFluidType.Brine, 1030.0 }, { BoreholeFluidType.Water, 1000.0 }, { BoreholeFluidType.Gas, 120.0 },
-            { BoreholeFluidType.Oil, 850.0 }, { BoreholeFluidType.Diesel, 832.0 }, { BoreholeFluidType.Acid, 1070.0 },
-        };
+        /// <summary>The density (kg/m3) a perforation analysis starts with for each borehole fluid; no values are held in this repository.</summary>
+        internal static readonly Dictionary<BoreholeFluidType, double> DefaultBoreholeFluidDensities = new Dictionary<BoreholeFluidType, double>();
     }
 }

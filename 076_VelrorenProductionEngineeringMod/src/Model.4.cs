@@ -352,7 +352,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             catch (FluidComponentNotFoundException ex)
             {
-                NuLogger.Write($"Failed to call ListAqueousComponents method " + ex.Message, LogCategories.User, TraceEventType.Error);
+                NuLogger.Write($"Failed to call ListAqueousComponents method " + ex.Message, LogCategories.Application, TraceEventType.Error);
                 _aqueousComponentsList = null;
             }
         }

@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return excludeFluidProperties;
 			}
-			if (gasOilRatioType == GasOilRatioType.GLR && sensitivityVariable.PropertyName == SensitivityVariable.OilFlowRate.Name)
+			if (gasOilRatioType == GasOilRatioType.NoGOR && sensitivityVariable.PropertyName == SensitivityVariable.OilFlowRate.Name)
 			{
 				return excludeFluidProperties;
 			}
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return excludeFluidProperties;
 			}
-			if (gasWaterRatioType == GasWaterRatioType.WaterCut && sensitivityVariable.PropertyName == SensitivityVariable.WaterFlowRate.Name)
+			if (gasWaterRatioType == GasWaterRatioType.NoGWR && sensitivityVariable.PropertyName == SensitivityVariable.WaterFlowRate.Name)
 			{
 				return excludeFluidProperties;
 			}
@@ -575,13 +575,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 										{
 											sensVar.DisplayName = CoreStrings.TargetInjectionRate;
 											sensVar.VariableResourceKey = CoreStrings.TargetInjectionRate;
-											return glDiag.DiagnosticsType == GLDiagnosticType.FixedInjection;
+											return glDiag.DiagnosticsType == GLDiagnosticType.FixedRate;
 										}
 										if (operation.VpcOrMultiPointing(wellHead))
 										{
-											return wellHead.DiagnosticsType == GLDiagnosticType.FixedInjection;
+											return wellHead.DiagnosticsType == GLDiagnosticType.FixedRate;
 										}
-										if (wellHead.VpcOrMultiPointing() && wellHead.DiagnosticsType == GLDiagnosticType.FixedInjection)
+										if (wellHead.VpcOrMultiPointing() && wellHead.DiagnosticsType == GLDiagnosticType.FixedRate)
 										{
 											sensVar.DisplayName = CoreStrings.TargetInjectionRate;
 											sensVar.VariableResourceKey = CoreStrings.TargetInjectionRate;

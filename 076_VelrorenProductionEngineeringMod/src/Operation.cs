@@ -601,7 +601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			CalcVariableType calculatedVariableType)
 		{
 			var propertyName = sensitivityVariable != null ? sensitivityVariable.PropertyName : string.Empty;
-			return calculatedVariableType != CalcVariableType.calcFlowrate || propertyName != "FlowRateCondition";
+			return calculatedVariableType != CalcVariableType.Python || propertyName != "FlowRateCondition";
 		}
 
 		public virtual string GetNodePressureAndTemperatureForKeywordWriter(double md, bool isInletOutletEquipment = false)

@@ -54,6 +54,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember]
         [Description("NoControl")]
-        NoControl = 7
+        NoControl = 7,
+        [EnumMember] InstalledHorsepower = 8,
+        [EnumMember] SurfacePressure = 9
     }
 }

@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       }
       catch (OptionUnavailableException e)
       {
-        NuLogger.Error(string.Format(failureReason, e.Message), LogCategories.User);
+        NuLogger.Error(string.Format(failureReason, e.Message), LogCategories.Error);
       }
     }
 
@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       }
       catch (OptionUnavailableException e)
       {
-        NuLogger.Write("ActivateMultiphaseFlashPackage failed due to:" + e.Message, LogCategories.User, TraceEventType.Error);
+        NuLogger.Write("ActivateMultiphaseFlashPackage failed due to:" + e.Message, LogCategories.Error, TraceEventType.Error);
         return false;
       }
     }

@@ -29,5 +29,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Rock or concrete")]
         RockOrConcrete = 5,
+        [EnumMember] Get3DPenetration = 6
     }
 }

@@ -22,5 +22,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Concrete based (API Sect 1)")]
         Concrete = 3,
+        [EnumMember] API_RP43_3rd_edition = 4
     }
 }

@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						return;
 					}
 
-					if (this.FluidEntryType == FluidEntryType.SinglePoint)
+					if (this.FluidEntryType == FluidEntryType.Mechanical)
 					{
 						TransactionHelper.InsideTransaction(location, tn => { location.BottomMeasuredDepth = double.NaN; });
 					}

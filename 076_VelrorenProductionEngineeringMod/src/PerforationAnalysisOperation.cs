@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 IEnumerable<TrajectoryMeasurement> trajectorySurveyList = new List<TrajectoryMeasurement>();
                 var selectedWellHead = Context as WellHead;
                 var borehole = selectedWellHead.DefaultBorehole;
-                if(borehole.Trajectory.SurveyType != DeviationSurveyType.VerticalDeviation) {
+                if(borehole.Trajectory.SurveyType != DeviationSurveyType.None) {
                     trajectorySurveyList = WellTrajectory.GetSortedTrajectoryMeasurements(borehole.Trajectory);
                 }
 

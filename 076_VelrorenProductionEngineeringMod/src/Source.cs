@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             else if (double.IsNaN(GasFlowRate) == false || double.IsNaN(LiquidFlowRate) == false || double.IsNaN(MassFlowRate) == false)
             {
-                boundarySpec = double.IsNaN(Pressure) ? BoundarySpec.conditionFlowrate : BoundarySpec.conditionPressureFlowrate;
+                boundarySpec = double.IsNaN(Pressure) ? BoundarySpec.conditionMassRates : BoundarySpec.conditionMassRatesThenPressure;
             }
             else if (double.IsNaN(Pressure) == false)
             {

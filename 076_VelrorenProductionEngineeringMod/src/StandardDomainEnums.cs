@@ -246,7 +246,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionPressure, // Boundary pressure specified
         [EnumMember] conditionFlowrate, // Boundary flowrate specified
         [EnumMember] conditionPressureFlowrate, // Boundary pressure and flowrate specified
-        [EnumMember] conditionCurve // Curve reference specified
+        [EnumMember] conditionCurve, // Curve reference specified
+        [EnumMember] conditionMassRates,
+        [EnumMember] conditionMassRatesThenPressure
     }
 
     [DataContract(Name = "CalcVariableType")]
@@ -263,7 +265,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         calcFlowrate = 2,
         [EnumMember]
         [Description("Custom")]
-        calcCustom = 3
+        calcCustom = 3,
+        [EnumMember] Python = 4
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -458,7 +461,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Hybrid = 2,
         [EnumMember]
         [Description("Rigorous")]
-        Rigorous = 3
+        Rigorous = 3,
+        [EnumMember] PP1 = 4
     }
 
     [DataContract(Name = "CompositionSingleComponent")]
@@ -492,7 +496,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Hybrid = 2,
         [EnumMember]
         [Description("Rigorous")]
-        Rigorous = 3
+        Rigorous = 3,
+        [EnumMember] Default = 4
     }
 
     public enum ConstraintItemEnumType
@@ -660,7 +665,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TwoDimensional = 1,
         [EnumMember]
         [Description("Three Dimensional")]
-        ThreeDimensional = 2
+        ThreeDimensional = 2,
+        None = 3
     }
 
     [DataContract(Name = "DistanceType")]

@@ -46,6 +46,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         /// </summary>
         None,
 
+        Error,
+        All,
+        Application,
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             IEngine engine1 = engine;
             if (engine1 == null || results.IsNetworkSimOperation)
                 return null;
-            List<string> list = results.OutputVariables.Where<IOutputVariable>((Func<IOutputVariable, bool>)(x => x.VariableType == OutputVariableType.System)).Select<IOutputVariable, string>((Func<IOutputVariable, string>)(x => x.Name)).ToList<string>();
+            List<string> list = results.OutputVariables.Where<IOutputVariable>((Func<IOutputVariable, bool>)(x => x.VariableType == OutputVariableType.NodalVar)).Select<IOutputVariable, string>((Func<IOutputVariable, string>)(x => x.Name)).ToList<string>();
             if (results.IsSystemAnalysisOperation || results.Operation is WellCurvesOperation)
             {
                 SingleBranchOperation systemOperation = (SingleBranchOperation)results.Operation;

@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
 
             var resultsOutVariables = outputVariableDefinitionList
-                .Where(x => x.VariableType == OutputVariableType.System)
+                .Where(x => x.VariableType == OutputVariableType.Results)
                 .Select(x => x.Name)
                 .ToList();
 

@@ -225,7 +225,7 @@ public static partial class ResultsHelper
                     {
                         text += JetBrains.Annotations.dh17u8.mf5ztghr("", 51602);
                     }
-                    ContextCoreLogger.Error(text, taskExecution.TaskName, LogCategories.Diagnostic);
+                    ContextCoreLogger.Error(text, taskExecution.TaskName, LogCategories.None);
                 }
             }
             else if (FeatureAccessManager.FeatureAvailable(JetBrains.Annotations.dh17u8.mf5ztghr("", 25096)))

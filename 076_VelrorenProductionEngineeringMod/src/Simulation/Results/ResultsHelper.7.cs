@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 //Profile results
                 List<ArrayDimension> items = new List<ArrayDimension>();
-                var particlesVariables = outputVars.Where(variable => variable.VariableType == OutputVariableType.Profile).ToList();
+                var particlesVariables = outputVars.Where(variable => variable.VariableType == OutputVariableType.UnitTransport).ToList();
                 var pipesimUnitsM = ServiceDirectory.GetService<IPipesimUnitsM>();
                 int numValues = 0;
                 numValues = SetProfileResult(branchData, resultService, equipment, numValues, pipesimUnitsM, particlesVariables, isSystemPerformance, items);
