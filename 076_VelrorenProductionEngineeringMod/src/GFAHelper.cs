@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return StrictOption.None<string>();
             }
 
-            return gfaFluidDefinition.Some();
+            return StrictOption.Some(gfaFluidDefinition);
         }
     }
 }

@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 WellHead wellHead = WellHead;
-                bool isBO = wellHead.GasLiftInputOption == GasliftInputOption.InputMethodSG
+                bool isBO = wellHead.GasLiftInputOption == GasLiftInputOption.UseGasSpecificGravity
                             && wellHead.Network.Model.FluidType == FluidMode.fluidBlackOil;
                 if (!isBO) { return double.NaN; }
                 return this.GasSpecificGravity;
@@ -334,7 +334,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 injectionGasSpecificGravity = this.SG,
                 injectionGasTemperatureAtSurface = ToEng(UnitAttribute.Units.Temperature, this.SurfaceGasTemperature),
                 maxTVD = ToEng(UnitAttribute.Units.TrueVerticalDepth, this.MaxInjectonTVD),
-                mode = isMinDPMode ? GLResponseMode.GLRModeDP : GLResponseMode.GLRModeP,
+                mode = isMinDPMode ? GLResponseMode.DPvsQinj : GLResponseMode.CHPvsQinj,
                 tubingHeadPressure = ToEng(UnitAttribute.Units.Pressure, this.OutletPressure),
                 withFriction = (this.PressureGradientType == PressureGradientType.FrictionElevation),
                 useExistingSpacing = (this.DesignSpacingType == DesignSpacingType.ValvePortDepth)

@@ -11,5 +11,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         UseGasSpecificGravity,
         AssociateExistingFluid,
+        GasLiftValveLiquid,
     }
 }

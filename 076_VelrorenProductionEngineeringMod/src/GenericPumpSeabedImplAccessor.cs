@@ -21,6 +21,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [Description("<b>GenericPumpSeabedImplAccessor</b> is the implementation accessor for IImplGenericPump mapped to the Seabed data store."), ExcludeFromCodeCoverage]
     public class GenericPumpSeabedImplAccessor : ImplAccessor<IImplGenericPump>, IAbstractEntityImplAccessor<IImplPump>, IAbstractEntityImplAccessor<IImplEquipment>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem>
     {
+        /// <summary>The correlation name of the queries' root table.</summary>
+        private const string RootSimpleTableReferenceName = "root";
+
         //--------------------------------------
         // Constructors
         //--------------------------------------
@@ -55,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             ISelectQuery query = ms_GenericPumpImplQueryMethod1(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
 
-            IList<IDictionaryObjectEx> objects = OdtDataSource.Cache.FindObject(DataModelType, OdtDataSource, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("GenericPump")), Cardinality.ZERO_OR_MORE);
+            IList<IDictionaryObjectEx> objects = OdtDataSource.Cache.FindObject(DataModelType, OdtDataSource, query, new IValueOperand[] { StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("GenericPump")) }, Cardinality.ZERO_OR_MORE);
             return objects;
         }
 
@@ -97,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         protected override String[] GetPartConditionsAndParameters(String partName, IModel metaModel, IStructuredQueryFactory queryFactory, GetSimpleTableReference getSimpleTableReference, IDictionary<String, ISimpleTableReference> tableReferences, IList<IValueOperand> parameterBindings, IList<IConditional> conditions, IList<IJoinedTableReference> joins, IList<String> otherAttributes)
         {
             IEntityDefinition entity = metaModel.GetEntity("GenericPump");
-            ISimpleTableReference rsTableReference = getSimpleTableReference.Invoke(ISimpleTableReference.RootSimpleTableReferenceName, entity);
+            ISimpleTableReference rsTableReference = getSimpleTableReference.Invoke(RootSimpleTableReferenceName, entity);
 
             switch (partName)
             {
@@ -211,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 ISelectQuery query = ms_GenericPumpImplQueryMethod2(OdtDataSource.StarfishMetaModel, StarfishQueryFactory);
 
-                IList<IDictionaryObjectEx> candidates = OdtDataSource.Cache.FindObject(DataModelType, OdtDataSource, query, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("GenericPump")), StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(obj.GetInt("id"), QueryDataTypes.INTEGER, "Int")), Cardinality.ZERO_OR_ONE);
+                IList<IDictionaryObjectEx> candidates = OdtDataSource.Cache.FindObject(DataModelType, OdtDataSource, query, new IValueOperand[] { StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue("GenericPump")), StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(obj.GetInt("id"), QueryDataTypes.INTEGER, "Int")) }, Cardinality.ZERO_OR_ONE);
                 return candidates.Contains(obj);
             }
             return false;
@@ -237,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 IConditional conditional = null;
 
-                ISimpleTableReference rsTableReference = base.GetSimpleTableReference(ISimpleTableReference.RootSimpleTableReferenceName, base.Model.GetEntity("GenericPump"));
+                ISimpleTableReference rsTableReference = base.GetSimpleTableReference(RootSimpleTableReferenceName, base.Model.GetEntity("GenericPump"));
                 if (criteria.GenericPumpRoute.Operator == PredicateOperator.IS_NULL || criteria.GenericPumpRoute.Operator == PredicateOperator.IS_NOT_NULL)
                 {
                     conditional = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(rsTableReference.QueryEntity.GetAttribute("GenericPumpRoute"), rsTableReference), criteria.GenericPumpRoute.Operator);
@@ -272,7 +275,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 IEntityDefinition entity = base.Model.GetEntity("GenericPump");
 
-                return new IOperand[] { AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("id"), base.GetSimpleTableReference(ISimpleTableReference.RootSimpleTableReferenceName, entity)) };
+                return new IOperand[] { AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("id"), base.GetSimpleTableReference(RootSimpleTableReferenceName, entity)) };
             }
 
             public override Boolean MakeQueryFromCriteria(AbstractQueryCriteria xcriteria, IList<IConditional> conditions, IList<IValueOperand> parameterBindings)
@@ -297,10 +300,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 success = base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);
 
-                base.TableReferences[ISimpleTableReference.RootSimpleTableReferenceName] = AbstractQueryProcessor.StarfishQueryFactory.CreateSimpleTableReference(base.Model.GetEntity("GenericPump"), ISimpleTableReference.RootSimpleTableReferenceName);
+                base.TableReferences[RootSimpleTableReferenceName] = AbstractQueryProcessor.StarfishQueryFactory.CreateSimpleTableReference(base.Model.GetEntity("GenericPump"), RootSimpleTableReferenceName);
 
                 IEntityDefinition entity = base.Model.GetEntity("GenericPump");
-                ISimpleTableReference rsTableReference = base.GetSimpleTableReference(ISimpleTableReference.RootSimpleTableReferenceName, entity);
+                ISimpleTableReference rsTableReference = base.GetSimpleTableReference(RootSimpleTableReferenceName, entity);
 
                 conditions.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("RuleSubtype"), rsTableReference), PredicateOperator.EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.VARCHAR, "1", 0)));
                 parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue("GenericPump")));

@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private GeothermalSurvey NullObject
         {
-            get { return this.FacadeAccessor.Host.Admin.ToFacade<GeothermalSurvey>(); }
+            get { return this.FacadeAccessor.Host.Admin.ToFacade<GeothermalSurvey>(null); }
         } 
         
         public static Type InterfaceType
@@ -398,7 +398,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         public virtual GISElevationSettings NullObject
         {
-            get { return this.FacadeAccessor.Host.Admin.ToFacade<GISElevationSettings>(); }
+            get { return this.FacadeAccessor.Host.Admin.ToFacade<GISElevationSettings>(null); }
         }
         
         /// <summary>

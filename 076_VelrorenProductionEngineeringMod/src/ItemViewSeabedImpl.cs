@@ -180,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             [ExcludeFromCodeCoverage]
             set
             {
-                PutDate(GetRootPart(EntityCreateOption.Write), SdeItemsViewCols.InsertDate, value);
+                PutDate(GetRootPart(EntityCreateOption.Write), SdeItemsViewCols.InsertDate, value, false);
             }
 		}
 
@@ -267,7 +267,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			[ExcludeFromCodeCoverage]
 			set
 			{
-				PutDate(GetRootPart(EntityCreateOption.Write), SdeItemsViewCols.UpdateDate, value);
+				PutDate(GetRootPart(EntityCreateOption.Write), SdeItemsViewCols.UpdateDate, value, false);
 			}
 		}
 
@@ -471,7 +471,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 else if (result.Count > 1)
                 {
-                    ThrowDataStoreCardinalityError(SdeItemsViewCols.SystemID, CardinalityMetaConstraint.Cardinality.One, result);
+                    ThrowDataStoreCardinalityError(SdeItemsViewCols.SystemID, 1, result);
                 }
             }
 

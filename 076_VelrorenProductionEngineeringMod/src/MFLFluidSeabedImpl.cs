@@ -532,7 +532,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public override Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IVersionableImpl MakeNewVersion(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.DomainObjectImplVisitorBase visitor, string versionInfo, Data.INuDataSource destinationDataSource)
         {
             MFLFluidSeabedImpl mFLFluidSeabedImpl = null;
-            IDomainObject obj = ((MFLFluidAccessor)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], bThrowExceptionIfDeleted: true);
+            IDomainObject obj = ((MFLFluidAccessor)base.Accessor.Host.Admin.GetFacadeAccessor(this)).Create(destinationDataSource, new object[0], true);
             mFLFluidSeabedImpl = (MFLFluidSeabedImpl)base.Accessor.Host.Admin.ToImpl<IImplMFLFluid>(obj);
             if (this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.ETransient) != null)
             {

@@ -178,8 +178,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 			_engineNameToEntryDictionary = new Dictionary<string, FlowCorrelationEntryPoint>();
 			_displayNameToEngineName = new Dictionary<string, string>();
 			_displayNameToEntryDictionary=  new Dictionary<string, FlowCorrelationEntryPoint>();
-			InitializeFlowCorrelationDictionary(FlowCorrelationCatalog.Instance.VerticalFlowCorrelationEntryPoints, _engineNameToDisplayNameDictionary, _engineNameToEntryDictionary);
-			InitializeFlowCorrelationDictionary(FlowCorrelationCatalog.Instance.HorizontalFlowCorrelationEntryPoints, _displayNameToEngineName, _displayNameToEntryDictionary);
+			InitializeFlowCorrelationDictionary(Extension.PluginsHelper.Instance.VerticalFlowCorrelationEntryPoints, _engineNameToDisplayNameDictionary, _engineNameToEntryDictionary);
+			InitializeFlowCorrelationDictionary(Extension.PluginsHelper.Instance.HorizontalFlowCorrelationEntryPoints, _displayNameToEngineName, _displayNameToEntryDictionary);
 		}
 
 		public IEnumerable<NamedItem> GetBranchNodes() {
@@ -285,13 +285,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		}
 
 		protected override void SetFluidRatios(BoundaryPair condition, IFluidRatios overrideFluid) {
-			condition.WaterCut = overrideFluid.CalculateWC();
-			condition.GOR = overrideFluid.CalculateGOR();
-			condition.LGR = overrideFluid.CalculateLGR();
+			condition.WaterCut = FluidRatioConverter.CalculateWC(overrideFluid);
+			condition.GOR = FluidRatioConverter.CalculateGOR(overrideFluid);
+			condition.LGR = FluidRatioConverter.CalculateLGR(overrideFluid);
 		}
 
 		public override void CreateWellBoundaryCondition(WellHead well, [NamedParameter] ICollection<BoundaryPair> boundaryPairs) {
-			CreateCalibrationWellBoundaryCondition(well, boundaryPairs);
+			base.CreateWellBoundaryCondition(well, boundaryPairs);
 		}
 
 		public override BoundaryPair CreateInflowBoundaryCondition(WellHead well, FluidLink inflow, [NamedParameter] ICollection<BoundaryPair> boundaryPairs) {
@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 			if (!junction.SimpleSource.UsePQCurve) {
 				this.InsideTransaction(t => InletPressure = junction.SimpleSource.Pressure);
 			}
-			if (CalculationVariableType != CalculationVariableType.OutletPressure && junction.SimpleSource.UsePQCurve) {
+			if (CalculationVariableType != CalcVariableType.calcOutletPressure && junction.SimpleSource.UsePQCurve) {
 				double inletPressure = DataHelper.AlmostEqual(InletPressure, junction.SimpleSource.Pressure) ? double.NaN : InletPressure;
 				this.InsideTransaction(t => InletPressure = inletPressure);
 			}

@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             if (domainObject == null)
             {
-                status.SignalError((string)Namable.MessageService.GetMessage(720, "%", "%"));
+                status.SignalError((string)NamedItem.MessageService.GetMessage(720, "%", "%"));
                 return StrictOption.None<bool>();
             }
 

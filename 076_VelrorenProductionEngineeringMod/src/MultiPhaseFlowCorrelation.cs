@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// </returns>
         public static bool IsFlowCorrelationType(FlowCorrelationEntryPointType flowCorrelationType, FlowCorrelationEntryPointType expectedType)
         {
-            return flowCorrelationType == expectedType || flowCorrelationType == FlowCorrelationEntryPointType.VerticalAndHorizontal;
+            return flowCorrelationType == expectedType || flowCorrelationType == FlowCorrelationEntryPointType.Both;
         }
 
         public IEnumerable<string> GetHorizontalCorrelations()
@@ -140,14 +140,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 FlowCorrelation.VerticalPhaseCorrelations[0],
                 FlowCorrelation.VerticalPhaseCorrelationsDisplayName[0],
                 FlowCorrelation.VerticalCorrelationsBja,
-                FlowCorrelationEntryPointType.VerticalOnly,
+                FlowCorrelationEntryPointType.VerticalFlow,
                 FlowCorrelation.VerticalFlowCorrelationConverter);
 
             yield return CreateBJAFlowCorrelationPluginDummy(
                 FlowCorrelation.VerticalPhaseCorrelations[1],
                 FlowCorrelation.VerticalPhaseCorrelationsDisplayName[1],
                 FlowCorrelation.VerticalCorrelationsTulsa,
-                FlowCorrelationEntryPointType.VerticalOnly,
+                FlowCorrelationEntryPointType.VerticalFlow,
                 FlowCorrelation.VerticalFlowCorrelationConverter);
         }
 
@@ -157,14 +157,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 FlowCorrelation.HorizontalPhaseCorrelations[0],
                 FlowCorrelation.HorizontalPhaseCorrelationsDisplayName[0],
                 FlowCorrelation.HorizontalCorrelationsBja,
-                FlowCorrelationEntryPointType.HorizontalAndPipeline,
+                FlowCorrelationEntryPointType.HorizontalFlow,
                 FlowCorrelation.HorizontalFlowCorrelationConverter);
 
             yield return CreateBJAFlowCorrelationPluginDummy(
                 FlowCorrelation.HorizontalPhaseCorrelations[1], 
                 FlowCorrelation.HorizontalPhaseCorrelationsDisplayName[1],
                 FlowCorrelation.HorizontalCorrelationsTulsa,
-                FlowCorrelationEntryPointType.HorizontalAndPipeline,
+                FlowCorrelationEntryPointType.HorizontalFlow,
                 FlowCorrelation.HorizontalFlowCorrelationConverter);
         }
         #endregion

@@ -543,6 +543,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [ExcludeFromCodeCoverage]
     public abstract class NamedItem : ModelItem, INamedExtension, INamedItem, Velroren.Production.Engineering.Model.Infrastructure.Data.INuIdentifiable
     {
+        /// <summary>The numbered messages the item handlers report. No message texts are held here, so a message reads as its number and its arguments.</summary>
+        internal static readonly NumberedMessages MessageService = new NumberedMessages();
+
+        internal sealed class NumberedMessages
+        {
+            public object GetMessage(int number, params object[] arguments)
+            {
+                return number + ": " + string.Join(" ", arguments);
+            }
+        }
+
         public override string ToString()
         {
             if (!string.IsNullOrWhiteSpace(Name))

@@ -618,6 +618,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TemperatureVsTotal_Distance = 4,
         [Description("Measured distance Vs Pressure")]
         MeasuredDistanceVsPressure = 5,
+        [EnumMember] Unknown = 6,
+        [EnumMember] Pressure = 7,
+        [EnumMember] Temperature = 8
     }
 
     [DataContract(Name = "DesignMethodType")]
@@ -648,7 +651,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OptimumDepth = 2,
         [EnumMember]
         [Description("ValvePortDepth")]
-        ValvePortDepth = 3
+        ValvePortDepth = 3,
+        [EnumMember] None = 4,
+        [EnumMember] NotSet = 5
     }
 
     public enum DeviationSurveyType

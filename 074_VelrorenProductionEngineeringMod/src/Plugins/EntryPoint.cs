@@ -61,6 +61,21 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
         public Type ViewType { get; set; }
 
         public Type ViewModelType { get; set; }
+
+        /// <summary>The licence feature the correlation needs; empty when it needs none.</summary>
+        [DataMember]
+        public string RequiredLicenseFeature { get; set; }
+
+        /// <summary>The name the model stores for the correlation, as <see cref="Plugins.Plugin.StorageName"/> does for its plug-in.</summary>
+        public string StorageName
+        {
+            get { return this.Name; }
+        }
+
+        public string GetPluginFileName()
+        {
+            return this.Plugin.FileName;
+        }
     }
 
     /// <summary>One choice of an <see cref="OptionParameter"/>.</summary>

@@ -8,5 +8,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
 		Both = 1,			// Input Output or Other
 		VerticalFlow = 2,		// Input Output
 		HorizontalFlow = 3,	// Other
+		Vertical = VerticalFlow,
+		Horizontal = HorizontalFlow,
+		VerticalFlowCorrelation = VerticalFlow,
+		HorizontalFlowCorrelation = HorizontalFlow,
 	}
 }

@@ -565,13 +565,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         private static FlowCorrelation GetCorrelationOverridden(global::Velroren.Production.Engineering.Model.StandardDomain.Operation operation)
         {
-            var isOverriden = Convert.ToBoolean(operation.Model.GetBoolOption(ModelCalibrationOperation.Options.EnforceFlowCorrelation));
+            var isOverriden = Convert.ToBoolean(operation.Model.GetBoolOption("UseGlobalFlowCorrelation"));
             return isOverriden ? operation.Model.DefaultFlowCorrelation : null;
         }
 
         private static HeatTransferOptions GetHeatTransferOverridden(global::Velroren.Production.Engineering.Model.StandardDomain.Operation operation)
         {
-            var isOverridden = Convert.ToBoolean(operation.Model.GetBoolOption(ModelCalibrationOperation.Options.EnforceHeatTransferOptions));
+            var isOverridden = Convert.ToBoolean(operation.Model.GetBoolOption("UseGlobalHeatTrasnsfer"));
             return isOverridden ? operation.Model.DefaultHeatTransferOptions : null;
         }
 
