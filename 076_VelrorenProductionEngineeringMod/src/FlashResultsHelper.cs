@@ -1,5 +1,6 @@
 using Velroren.Production.PVTServicesWrapper;
 using Velroren.Production.PVTToolboxWrapper;
+using FlashResults = Velroren.Production.PVTServicesWrapper.FlashResults;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using JetBrains.Annotations;
 

@@ -16,6 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "EquivalentChokeArea"), Description("EquivalentChokeArea")]
         EquivalentChokeArea,
         [EnumMember(Value = "PortDiameter"), Description("PortDiameter")]
-        PortDiameter
+        PortDiameter,
+        [EnumMember] PressureRatioBelowWhichGasFlowRateIsCapped
     }
 }

@@ -27,5 +27,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("MoRes")]
         TableMoRes = 4,
+        [EnumMember] TableREEF3T = 5
     }
 }

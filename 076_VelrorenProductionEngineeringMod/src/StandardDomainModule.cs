@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			ServiceDirectory.AddService(typeof(GLDiagnosticsOperation), typeof(IOperationService), new GLDiagnosticsOperationWriter());
 			ServiceDirectory.AddService(typeof(GLDesignOperation), typeof(IOperationService), new GasliftDesignOperationService());
 			ServiceDirectory.AddService(typeof(GLDipOperation), typeof(IOperationService), new GLDipOperationService());
-			ServiceDirectory.AddService(typeof(GLResponseOperation), typeof(IOperationService), new rh7sird3v66w55okveyx7e21zl());
+			ServiceDirectory.AddService(typeof(GLResponseOperation), typeof(IOperationService), new QLModuleService());
 			ServiceDirectory.AddService(typeof(DataMatchingOperation), typeof(IOperationService), new DataMatchingConverter());
 			ServiceDirectory.AddService(typeof(DataComparisonOperation), typeof(IOperationService), new DataComparisonConverter());
 			ServiceDirectory.AddService(typeof(WellCurvesOperation), typeof(IOperationService), new WellCurvesOperationService());

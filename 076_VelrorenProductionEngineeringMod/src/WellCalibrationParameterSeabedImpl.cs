@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 
-    public abstract class WellCalibrationParameterSeabedImpl : ModelItemSeabedImpl, IImplWellCalibrationParameter
+    public class WellCalibrationParameterSeabedImpl : ModelItemSeabedImpl, IImplWellCalibrationParameter
     {
         internal WellCalibrationParameterSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)
