@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
         public string GenerateProfileLines()
         {
-            var opWriter = new OperationInputWriter(null, false);
+            var opWriter = new ESPProfileLineGenerator(null, false);
             return opWriter.GenerateFullInputLines(this);
         }
 

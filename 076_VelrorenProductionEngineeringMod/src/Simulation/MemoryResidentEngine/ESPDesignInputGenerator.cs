@@ -35,7 +35,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
         private static string ReplaceESPLinesWithPlaceholder(
             string inputLines, ESPDesignOperation operation)
         {
-            var writer = new ESPLinesWriter(operation, false);
+            var writer = new ESPProfileLineGenerator(operation, false);
             writer.ModifyESP = true;
             var espLines = writer.GenerateFullInputLines(
                 CreatePlaceholderESPDescription());

@@ -33,14 +33,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
         public virtual string GenerateProfileLines()
         {
-            vvsxymf4p mciOperationWriter = new vvsxymf4p(null, MainSubCodes.AsReadOnly(), false);
+            var mciOperationWriter = new ESPProfileLineGenerator(null, MainSubCodes.AsReadOnly(), false);
             mciOperationWriter.ModifyESP = true;
             return mciOperationWriter.GenerateFullInputLines(this);
         }
 
         public virtual string GenerateESPLines()
         {
-            vvsxymf4p mciOperationWriter = new vvsxymf4p(null, MainSubCodes.AsReadOnly(), false);
+            var mciOperationWriter = new ESPProfileLineGenerator(null, MainSubCodes.AsReadOnly(), false);
             mciOperationWriter.ModifyESP = true;
             return mciOperationWriter.GenerateESPLines(this);
         }

@@ -43,14 +43,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Memory
 
         public string GenerateProfileLines()
         {
-            var writer = new Operation.Writers.ESPLinesWriter(null, false);
+            var writer = new Operation.Writers.ESPProfileLineGenerator(null, false);
             writer.ModifyESP = true;
             return writer.GenerateFullInputLines(this);
         }
 
         public string GenerateESPLines()
         {
-            var writer = new Operation.Writers.ESPLinesWriter(null, false);
+            var writer = new Operation.Writers.ESPProfileLineGenerator(null, false);
             writer.ModifyESP = true;
             return writer.GenerateESPLines(this);
         }
