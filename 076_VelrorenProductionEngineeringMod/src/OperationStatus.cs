@@ -5,6 +5,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     public class OperationStatus
     {
+        /// <summary>The status codes of an operation's run: 0 when it went well, -1 when it failed.</summary>
+        public enum OpStatusCode
+        {
+            OK = 0,
+            Error = -1
+        }
+
         readonly IOperation _operation;
         readonly TaskExecution _results;
         readonly string _message;

@@ -98,6 +98,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set { Util.WriteAccess(this); PipeHeatTransferImpl.UCoeffUserWater = value; }
         }
 
+        /// <summary>The U value in air: the user's value when the surrounding is user supplied, else that of the surrounding.</summary>
+        public double UCoeffAirActual
+        {
+            get { return UTypeAir == PipeSurrounding.UserSupplied ? UCoeffUserAir : UTypeAir.GetUCoeff(); }
+        }
+
+        /// <summary>The U value in water: the user's value when the surrounding is user supplied, else that of the surrounding.</summary>
+        public double UCoeffWaterActual
+        {
+            get { return UTypeWater == PipeSurrounding.UserSupplied ? UCoeffUserWater : UTypeWater.GetUCoeff(); }
+        }
+
         public bool UseThermalSurvey
         {
             get { return PipeHeatTransferImpl.UseThermalSurvey; }

@@ -17,6 +17,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         statusConverged = 2,
         /// <summary />
         [EnumMember]
-        statusUnconverged = 3
+        statusUnconverged = 3,
+        [EnumMember] statusSucceeded = 4,
+        [EnumMember] statusFailed = 5,
+        [EnumMember] statusRejected = 6,
+        statusSuccess = statusSucceeded
     }
 }

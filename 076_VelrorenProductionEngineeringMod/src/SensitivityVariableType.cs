@@ -20,6 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         varXAxis = 3,
         /// <summary />
         [EnumMember]
-        varSensitivity = 4
+        varSensitivity = 4,
+        None = varNone
     }
 }

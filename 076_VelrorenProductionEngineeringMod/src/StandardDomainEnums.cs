@@ -671,7 +671,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Three Dimensional")]
         ThreeDimensional = 2,
-        None = 3
+        None = 3,
+        Nil = None,
+        Tabular = 4
     }
 
     [DataContract(Name = "DistanceType")]
