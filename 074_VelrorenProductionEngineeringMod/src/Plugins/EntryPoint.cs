@@ -76,6 +76,24 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
         {
             return this.Plugin.FileName;
         }
+
+        /// <summary>The engine's entry point type: the name of the type, as the user profile entry point writes its own.</summary>
+        public string GetEntryPointType()
+        {
+            return EntryPointType.ToString();
+        }
+
+        /// <summary>
+        /// The UserDll line of the correlation in the form the user equipment and user profile entry
+        /// points write theirs; <paramref name="name"/> is the plug-in and entry point name (spaces made
+        /// underscores) that the correlation lines name it by.
+        /// </summary>
+        public string GenerateInputLines(FlowCorrelationEntryPointType usedAsType, out string name)
+        {
+            name = (this.Plugin.Name + "_" + Name).Replace(' ', '_');
+            return string.Format("UserDll filename = '{0}' psname = '{1}' epname = '{2}' linktype = {3} eptype = {4} title = '{5}' ",
+                GetPluginFileName(), name, FunctionName, (int)LinkageInfo, usedAsType, DisplayName);
+        }
     }
 
     /// <summary>One choice of an <see cref="OptionParameter"/>.</summary>
