@@ -699,7 +699,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal override string GetValidationPath() {
-            return CompositionalFluidGroupValidationScopeProvider.rgocygy5dxa3e3iwq(this);
+            return CompositionalFluidGroupValidationScopeProvider.GetPath(this);
         }
 
         protected override void GetAttributeValue(IDictionary<string, OdtDictionaryBase.Getter> dict) {
@@ -801,7 +801,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         /// A new FluidCompoenentFraction
         /// </returns>
         public FluidComponentFraction CreateComponentFraction(FluidComponent component, double fraction) {
-            HostingUtil.WriteAccess(this);
+            HostingUtil.WriteAccess((IDomainObject)this);
             var components = Toolkit.Common.FacadeAccessor.Create<FluidComponentFraction>(this.DataSource);
             components.Fluid = this;
 

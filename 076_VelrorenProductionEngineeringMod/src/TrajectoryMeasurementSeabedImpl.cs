@@ -192,12 +192,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (oldValue as WellTrajectorySeabedImpl != null)
 					{
-						(oldValue as WellTrajectorySeabedImpl).SetReloadOnDemandForItems(false);
+						(oldValue as WellTrajectorySeabedImpl).UncacheMeasurementsCollection(false);
 						(oldValue as WellTrajectorySeabedImpl).RaiseCollectionChanged(D.WellTrajectory.TrajectoryMeasurements);
 					}
 					if (value as WellTrajectorySeabedImpl != null)
 					{
-						(value as WellTrajectorySeabedImpl).SetReloadOnDemandForItems(false);
+						(value as WellTrajectorySeabedImpl).UncacheMeasurementsCollection(false);
 						(value as WellTrajectorySeabedImpl).RaiseCollectionChanged(D.WellTrajectory.TrajectoryMeasurements);
 					}
 					mWellTrajectory.Update(value);
@@ -275,7 +275,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns><see langword="true"/> if the instance can be deleted.</returns>
 		internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> dogObjectWhichCannotBeDeleted)
 		{
-			if (!((TrajectoryMeasurementSeabedImplAccessor) GetImplAccessor<IImplTrajectoryMeasurement>(DataSource)).TrajectoryMeasurementDeletable(this))
+			if (!((TrajectoryMeasurementSeabedImplAccessor) GetImplAccessor<IImplTrajectoryMeasurement>(DataSource)).OnImplRemovingPublic(this))
 				return false;
 			return base.CanDelete(dogObjectWhichCannotBeDeleted);
 		}

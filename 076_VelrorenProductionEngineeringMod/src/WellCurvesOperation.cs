@@ -174,10 +174,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                yield return this.OutputVariables.GasFlowrateatOutlet;
-                yield return this.OutputVariables.CO2AtOutlet;
-                yield return this.OutputVariables.H2SAtOutlet;
-                yield return this.OutputVariables.CaseStatus;
+                yield return StandardDomain.OutputVariables.GasFlowrateatOutlet;
+                yield return StandardDomain.OutputVariables.CO2AtOutlet;
+                yield return StandardDomain.OutputVariables.H2SAtOutlet;
+                yield return StandardDomain.OutputVariables.CaseStatus;
             }
         }
         /// <summary>

@@ -483,7 +483,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// The names of properties of the Borehole that need to be preserved.
         /// Pass a value of 'null' to indicate that all the properties are to be preserved.
         /// </param>
-        public static IEnumerable<Borehole> PrimeBoreholes(IEnumerable<WellHead> objects, String[] propertyNames)
+        public static IEnumerable<Borehole> PrimeBoreholes(IEnumerable<WellHead> objects, String[] propertyNames = null)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(
                 objects,
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// The names of properties of the Source that need to be preserved.
         /// Pass a value of 'null' to indicate that all the properties are to be preserved.
         /// </param>
-        public static IEnumerable<Source> PrimeWellStreamOutlets(IEnumerable<WellHead> objects, String[] propertyNames)
+        public static IEnumerable<Source> PrimeWellStreamOutlets(IEnumerable<WellHead> objects, String[] propertyNames = null)
         {
             return GetFacadeAccessor(NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(
                 objects,
@@ -543,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             // Delete all children in all relationships marked as part of active state
             // Handle relationship ESPs
-            foreach (ESP esp in wellHead.Find<ESP>())
+            foreach (ESP esp in wellHead.AllEquipments<ESP>())
             {
                 ESPAccessor.DeleteChildData(esp);
             }

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     NodalAnalysisOperation operation = item.TargetObject as NodalAnalysisOperation;
                     if (operation != null)
                     {
-                        Validate(operation, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+                        Validate(operation, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
                     }
                 }
 
@@ -53,10 +53,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             //Validation on Tpa and FlowCorrelation 
             OperationTpaValidator.ValidateTpaAndFlowCorrelation(operation, issues);
             // VPC validations, if applicable
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
 
             // AcidSchedule Property validation
-            string propPath = nameof(operation.AcidSchedule);
+            string propPath = "AcidSchedule";
             ValidationRule acidInjScheduleRule;
             if (operation.HasValidationRule(propPath, rules, out acidInjScheduleRule))
             {
@@ -135,25 +135,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             List<string> propertyNamesOnLimits = new List<string>();
 
-            propertyNamesOnLimits.Add(nameof(Inflow.Limits.MinBHP));
+            propertyNamesOnLimits.Add("MinBHP");
 
             // Validate 'MaxFlowRate' given the selected MaxFlowRateType
             FlowRateType flowType = nodalAnalysisOperation.Limits.MaxFlowRateType;
             switch (flowType)
             {
                 case FlowRateType.GasFlowRate:
-                    propertyNamesOnLimits.Add(nameof(Inflow.Limits.MaxGasFlowRate));
+                    propertyNamesOnLimits.Add("MaxGasFlowRate");
                     break;
                 case FlowRateType.LiquidFlowRate:
-                    propertyNamesOnLimits.Add(nameof(Inflow.Limits.MaxLiquidFlowRate));
+                    propertyNamesOnLimits.Add("MaxLiquidFlowRate");
                     break;
                 case FlowRateType.MassFlowRate:
-                    propertyNamesOnLimits.Add(nameof(Inflow.Limits.MaxMassFlowRate));
+                    propertyNamesOnLimits.Add("MaxMassFlowRate");
                     break;
             }
 
-            propertyNamesOnLimits.Add(nameof(Inflow.Limits.MinTHP));
-            propertyNamesOnLimits.Add(nameof(nodalAnalysisOperation.Limits.MaxTemperature));
+            propertyNamesOnLimits.Add("MinTHP");
+            propertyNamesOnLimits.Add("MaxTemperature");
 
             foreach (string propertyName in propertyNamesOnLimits)
             {
@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             var oglPath = BuildLegacyGLPath(wellHead);
             var redirectToObj = wellHead;
-            ValidationIssue issue = new(oglPath, nodalAnalysisOperation, nameof(Equipment.DiagnosticsType), redirectToObj, null, ValidationMessageType.Others, message) { TaskSpecific = true };
+            ValidationIssue issue = new(oglPath, nodalAnalysisOperation, "DiagnosticsType", redirectToObj, null, ValidationMessageType.Others, message) { TaskSpecific = true };
             var key = new ValidationIssueKey(issue.RootItem, issue.PropertyOwner, issue.Property);
             issues.TryAdd(key, issue);
         }
@@ -210,8 +210,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             bool isInActiveBC = allBoundaryConditions.Any(x => x.BoundaryNode is not Zone && x.IsActive);
             if (!isInActiveBC)
             {
-                var issue = new ValidationIssue(propertyPath, operation, nameof(Inflow.BoundaryConditions), operation, null, ValidationMessageType.Others, CoreResourceStrings.Validation_BC_AtLeastOneActive);
-                var key = new ValidationIssueKey(operation, operation, nameof(Inflow.BoundaryConditions));
+                var issue = new ValidationIssue(propertyPath, operation, "BoundaryConditions", operation, null, ValidationMessageType.Others, CoreResourceStrings.Validation_BC_AtLeastOneActive);
+                var key = new ValidationIssueKey(operation, operation, "BoundaryConditions");
                 issues.TryAdd(key, issue);
                 return;
             }

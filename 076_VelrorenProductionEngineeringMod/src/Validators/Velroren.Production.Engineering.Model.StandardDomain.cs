@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 return;
             }
 
-            string testDataPath = g78p7cbu_cq.GetPath(new List<string> { path, CoreResourceStrings.Validation_FluidTestData });
+            string testDataPath = ValidationPathHelper.GetPath(new List<string> { path, CoreResourceStrings.Validation_FluidTestData });
             var propertyNames = new List<string>
             {
                 JetBrains.Annotations.dh17u8.mf5ztghr("", 16548),
@@ -251,7 +251,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
     {
         internal static string BuildValidationPath(CompletionModel completionModel)
         {
-            string wellHeadPath = WellHeadGroupValidationScopeProvider.pe1h8e3_vn8h3b2im(completionModel.FluidLink.WellString.Borehole.WellHead);
+            string wellHeadPath = WellHeadGroupValidationScopeProvider.GetPathToTarget(completionModel.FluidLink.WellString.Borehole.WellHead);
             var builder = new System.Text.StringBuilder();
             builder.Append(wellHeadPath);
             builder.Append(CoreResourceStrings.Validation_PathSeparator);
@@ -393,7 +393,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
         {
             return GetPath(new List<string>
             {
-                WellHeadGroupValidationScopeProvider.pe1h8e3_vn8h3b2im(completionModel.FluidLink.WellString.Borehole.WellHead),
+                WellHeadGroupValidationScopeProvider.GetPathToTarget(completionModel.FluidLink.WellString.Borehole.WellHead),
                 CoreResourceStrings.Validation_Completions,
                 completionModel.FluidLink.Name
             });
