@@ -498,12 +498,12 @@ SubscribeToObjectDeleted((IDomainObjectImpl)taskExecutionattributeProcessed_task
 
                     if (previousTaskExecutionValue != null)
                     {
-                        ((TaskExecutionSeabedImpl)previousTaskExecutionValue).Result_NoCacheLoad(false);
+                        ((TaskExecutionSeabedImpl)previousTaskExecutionValue).UncacheResults(false);
                         ((TaskExecutionSeabedImpl)previousTaskExecutionValue).RaiseCollectionChanged("Result");
                     }
                     if (value != null)
                     {
-                        ((TaskExecutionSeabedImpl)value).Result_NoCacheLoad(false);
+                        ((TaskExecutionSeabedImpl)value).UncacheResults(false);
                         ((TaskExecutionSeabedImpl)value).RaiseCollectionChanged("Result");
                     }
 

@@ -217,13 +217,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if ((object)oldValue != null)
                     {
-                        ((WellHeadSeabedImpl)oldValue).SetHasBeenDeleted(false);
+                        ((WellHeadSeabedImpl)oldValue).UncacheWellStreamOutlet(false);
                         ((WellHeadSeabedImpl)oldValue).RaiseCollectionChanged("Parent.Source");
                     }
 
                     if ((object)value != null)
                     {
-                        ((WellHeadSeabedImpl)value).SetHasBeenDeleted(false);
+                        ((WellHeadSeabedImpl)value).UncacheWellStreamOutlet(false);
                         ((WellHeadSeabedImpl)value).RaiseCollectionChanged("Parent.Source");
                     }
 

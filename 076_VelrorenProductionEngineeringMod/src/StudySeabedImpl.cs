@@ -253,23 +253,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if(oldValue != null)
 					{
-						((WorkspaceDataRootSeabedImpl)oldValue).UncacheStudiesCache(false);
+						((WorkspaceDataRootSeabedImpl)oldValue).UncacheStudies(false);
 						((WorkspaceDataRootSeabedImpl)oldValue).RaiseCollectionChanged( "Studies" );
 					}
 					if(value != null)
 					{
-						((WorkspaceDataRootSeabedImpl)value).UncacheStudiesCache(false);
+						((WorkspaceDataRootSeabedImpl)value).UncacheStudies(false);
 						((WorkspaceDataRootSeabedImpl)value).RaiseCollectionChanged( "Studies" );
 					}
 					
 					if(oldValue != null)
 					{
-						((WorkspaceDataRootSeabedImpl)oldValue).UncacheWorkspaceRootContainsstrmStudiesCollection(false);
+						((WorkspaceDataRootSeabedImpl)oldValue).UncacheStudies(false);
 						((WorkspaceDataRootSeabedImpl)oldValue).RaiseCollectionChanged( "WorkspaceRootContainsstrmStudies" );
 					}
 					if(value != null)
 					{
-						((WorkspaceDataRootSeabedImpl)value).UncacheWorkspaceRootContainsstrmStudiesCollection(false);
+						((WorkspaceDataRootSeabedImpl)value).UncacheStudies(false);
 						((WorkspaceDataRootSeabedImpl)value).RaiseCollectionChanged( "WorkspaceRootContainsstrmStudies" );
 					}
 					
