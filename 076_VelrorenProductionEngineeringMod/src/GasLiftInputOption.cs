@@ -12,5 +12,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         UseGasSpecificGravity,
         AssociateExistingFluid,
         GasLiftValveLiquid,
+        IpoPt,
     }
 }

@@ -25,6 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Standing is the last member, so adding a member after it leaves its number unchanged.
         /// </summary>
         [EnumMember(Value = "Standing"), Description("Standing and Katz (1942)")]
-        Standing
+        Standing,
+        BrillAndBeggs
     }
 }

@@ -12,6 +12,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// Hydrocarbon is 0 and is the default for an unset field.
 		/// </summary>
 		Hydrocarbon,
-		NonHydrocarbon
+		NonHydrocarbon,
+		Downhole,
+		SurfaceGas,
+		SurfaceLiquid
     }
 }

@@ -56,6 +56,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("NoControl")]
         NoControl = 7,
         [EnumMember] InstalledHorsepower = 8,
-        [EnumMember] SurfacePressure = 9
+        [EnumMember] SurfacePressure = 9,
+        [EnumMember] None = 10,
+        [EnumMember] WellHead = 11
     }
 }

@@ -38,6 +38,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       }
     }
 
+    /// <summary>Makes the toolbox ready before a fluid is made: the static constructor picks the package validator.</summary>
+    public static void Initialize()
+    {
+    }
+
     /// <summary>
     /// This method activates a license for a specific fluid package
     /// </summary>

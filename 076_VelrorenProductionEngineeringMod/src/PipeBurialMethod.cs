@@ -30,5 +30,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("2009 Method")]
         Method2009 = 2,
+        [EnumMember] None = 3
     }
 }

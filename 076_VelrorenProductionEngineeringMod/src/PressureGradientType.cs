@@ -15,7 +15,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary />
         [EnumMember(Value = "Static")]
         [Description("Static")]
-        Static
+        Static,
+        [EnumMember] Measured
     }
 
 

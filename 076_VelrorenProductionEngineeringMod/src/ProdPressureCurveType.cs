@@ -10,7 +10,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary />
         [EnumMember(Value = "Model")]
         [Description("Model")]
-        Model
+        Model,
+        [EnumMember] Static
     }
 
 

@@ -264,6 +264,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		public static readonly string FlowMapPrefix = CoreResourceStrings.SpotReport_FlowMapPrefix;
 
+		/// <summary>What joins the report name to the station in a flow map file's name; GetFileName joins them with an underscore.</summary>
+		public static readonly string StationPrefix = PipeSim.DomainConversion.CoreResources.Globalization.Symbols.Underscore;
+
 		protected override void GetAttributeValue(IDictionary<string, OdtDictionaryBase.Getter> dict)
 		{
 			dict.Add(StringResolver.Resolve("", 64652), me => (me as SpotReport).FlowMap);

@@ -206,7 +206,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         melteToBooster,
         [EnumMember(Value = "melteToWetGasCompressor")]
         [Description("MelteTo Wet Gas Compressor")]
-        melteToWetGasCompressor
+        melteToWetGasCompressor,
+        [EnumMember] Pump
     }
 
     [DataContract(Name = "BoreholeFluidType")]
@@ -266,7 +267,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Custom")]
         calcCustom = 3,
-        [EnumMember] Python = 4
+        [EnumMember] Python = 4,
+        [EnumMember] none = 5
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -435,7 +437,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Multipoint = 0,
         [EnumMember]
         [Description("Isochronal")]
-        Isochronal = 1
+        Isochronal = 1,
+        CalculatePws = 2,
+        Flowing = 3,
+        Transient = 4
     }
 
     public enum ComponentType
@@ -634,7 +639,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         IpoPtMinMax = 1,
         [EnumMember]
         [Description("PpoDesign")]
-        PpoDesign = 2
+        PpoDesign = 2,
+        [EnumMember] PoMinIpoMax = 3
     }
 
     [DataContract(Name = "DesignSpacingType")]
@@ -653,7 +659,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("ValvePortDepth")]
         ValvePortDepth = 3,
         [EnumMember] None = 4,
-        [EnumMember] NotSet = 5
+        [EnumMember] NotSet = 5,
+        [EnumMember] NotUsed = 6
     }
 
     public enum DeviationSurveyType
@@ -701,7 +708,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         VerticalPI = 2,
         [EnumMember]
-        HorizontalPI = 3
+        HorizontalPI = 3,
+        [EnumMember] SSBabuOdeh = 4
     }
 
     public enum DrawdownPressureOption

@@ -11,6 +11,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     FlowCorrelation = 1,
     UserEquipment = 2,
     UserProfile = 3,
-    Builtin = 4,
+    Builtin = 5,
   }
 }
