@@ -11,5 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         UseGasSpecificGravity,
         AssociateExistingFluid,
+        GasLiftValveLiquid,
+        IpoPt,
     }
 }

@@ -12,5 +12,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     UserEquipment = 2,
     UserProfile = 3,
     KernelExecutable = 4,
+    Builtin = 5,
   }
 }
