@@ -35,7 +35,17 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
         /// <summary>
         /// Node: the variables of a node, like the operating point's pressure and rate.
         /// </summary>
-        Node
+        Node,
+
+        /// <summary>
+        /// Input: the template's variables that a simulation reports of its inputs.
+        /// </summary>
+        Input,
+
+        /// <summary>
+        /// Output: the template's variables that a simulation reports of its results.
+        /// </summary>
+        Output
     }
 
     /// <summary>

@@ -59,22 +59,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					else PutColumn(GetRootPart(EntityCreateOption.DatabaseWriteable), "-28039-31319", null);
 					if ((backupEntry1 as GlobalCatalogSeabedImpl) != null)
 					{
-						(backupEntry1 as GlobalCatalogSeabedImpl).UncacheCatalogLib(false);
+						(backupEntry1 as GlobalCatalogSeabedImpl).UncacheVersions(false);
 						(backupEntry1 as AbstractDOGObject).RaiseCollectionChanged("-5156-5334");
 					}
 					if ((value as GlobalCatalogSeabedImpl) != null)
 					{
-						(value as GlobalCatalogSeabedImpl).UncacheCatalogLib(false);
+						(value as GlobalCatalogSeabedImpl).UncacheVersions(false);
 						(value as AbstractDOGObject).RaiseCollectionChanged("-5156-5334");
 					}
 					if ((backupEntry1 as GlobalCatalogSeabedImpl) != null)
 					{
-						(backupEntry1 as GlobalCatalogSeabedImpl).UncacheCatalogCase(false);
+						(backupEntry1 as GlobalCatalogSeabedImpl).UncacheVersions(false);
 						(backupEntry1 as AbstractDOGObject).RaiseCollectionChanged("-33703-34407");
 					}
 					if ((value as GlobalCatalogSeabedImpl) != null)
 					{
-						(value as GlobalCatalogSeabedImpl).UncacheCatalogCase(false);
+						(value as GlobalCatalogSeabedImpl).UncacheVersions(false);
 						(value as AbstractDOGObject).RaiseCollectionChanged("-33703-34407");
 					}
 					catalogEntryCache.Update(value);

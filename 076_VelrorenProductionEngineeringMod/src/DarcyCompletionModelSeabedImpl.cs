@@ -270,6 +270,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get { return GetAssocChildren<IImplRelativePermeabilityPoint>(GetRootPart(EntityCreateOption.Never), "RelativePermeabilityData"); }
         }
 
+        // The uncache of RelativePermeabilityData that a relative permeability point calls when its
+        // model changes (hidden name). The collection is read through the association on every get,
+        // so no cache holds it.
+        internal void u2tw5zi0_48nh77l2t1zzke2f8u_97c(bool deleted)
+        {
+        }
+
         public double ReservoirArea
         {
             get { return GetDouble(GetRootPart(EntityCreateOption.Never), "ReservoirArea"); }

@@ -97,6 +97,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get { return typeof(IImplDataMatchingOperation); }
         }
+        /// <summary>
+        /// Whether the operation writes its documentation; the flow correlation matching operation
+        /// that Model creates turns it off.
+        /// </summary>
+        public bool DoDocumentation { get; set; }
+
         #region Attributes
 
         /// <summary>

@@ -315,6 +315,40 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set { Util.WriteAccess(this); DistributedCompletionModelImpl.WellLength = value; }
         }
 
+        /// <summary>
+        /// Whether the model is one of the two distributed PI types (horizontal or vertical).
+        /// </summary>
+        public bool IsDistributedPI
+        {
+            get { return CompletionModelType == DistributedCompletionType.HorizontalPI || CompletionModelType == DistributedCompletionType.VerticalPI; }
+        }
+
+        /// <summary>
+        /// The measured length of the completion's downhole location; NaN where it has none.
+        /// </summary>
+        public double CalculatedCompletionLength()
+        {
+            var location = DownholeLocation;
+            return location == null ? double.NaN : location.BottomMeasuredDepth - location.TopMeasuredDepth;
+        }
+
+        /// <summary>
+        /// The largest effective horizontal well length: the completion's length (validators bound
+        /// HorizontalWellLength by it).
+        /// </summary>
+        public double CalculatedEffectiveHorizontalWellLength()
+        {
+            return CalculatedCompletionLength();
+        }
+
+        /// <summary>
+        /// The effective horizontal well length: the entered HorizontalWellLength.
+        /// </summary>
+        public double GetEffectiveHorizontalWellLength()
+        {
+            return HorizontalWellLength;
+        }
+
         public new virtual DistributedCompletionModel NullObject
         {
             get { return FacadeAccessor.Host.Admin.ToFacade<DistributedCompletionModel>((IDomainObjectImpl)null); }

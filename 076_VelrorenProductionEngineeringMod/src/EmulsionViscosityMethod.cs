@@ -58,6 +58,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Expects a user-entered table of viscosities instead of a correlation.
         /// </summary>
         [EnumMember(Value = "UserTable"), Description("User-supplied Table")]
-        UserTable        
+        UserTable,
+        /// <summary>
+        /// None: no emulsion viscosity method; the engine input writes no emulsion parameters for it.
+        /// </summary>
+        [EnumMember(Value = "None"), Description("None")]
+        None
     }
 }

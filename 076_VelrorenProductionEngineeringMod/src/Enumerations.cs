@@ -37,6 +37,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [EnumMember(Value = "ConstantRate")]
     [Description(@"Constant rate")]
     ConstantRate,
+
+    /// <summary>Value: "FORECAST"</summary>
+    [EnumMember(Value = "FORECAST")]
+    [Description(@"FORECAST")]
+    FORECAST,
   }
 
   #endregion

@@ -44,6 +44,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         /// <summary>
+        /// Gets the top measured depth of a downhole location (NaN for any other location).
+        /// </summary>
+        public double TopMeasuredDepth
+        {
+            get { return this.Depth; }
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="EquipmentLocation" /> class.
         /// Constructor called by framework to create new instance.
         /// This constructor is used by the framework to create a virtual wrapper object.

@@ -17,6 +17,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "Kaminsky"), Description("Kaminsky")]
         Kaminsky,
         [EnumMember(Value = "Kreith"), Description("Kreith Separate Reynolds number")]
-        Kreith
+        Kreith,
+        [EnumMember(Value = "Dittus"), Description("Dittus")]
+        Dittus
     }
 }

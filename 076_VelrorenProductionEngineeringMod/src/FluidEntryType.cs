@@ -19,6 +19,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Distributed means fluid enters along a length of the well rather than at one point.
         /// </summary>
         [EnumMember(Value = "Distributed"), Description("Distributed")]
-        Distributed
+        Distributed,
+        /// <summary>
+        /// NoMovement: no fluid enters the well at the perforation (the writers skip its entry point).
+        /// </summary>
+        [EnumMember(Value = "NoMovement"), Description("No Movement")]
+        NoMovement = 3
     }
 }

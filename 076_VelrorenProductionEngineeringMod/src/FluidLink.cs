@@ -36,15 +36,15 @@ public IDisposable SuspendCalculation()
   } );
 }
 
-internal static Dictionary<PointCompletionType, IEnumerable<SkinComponentType>> PointSkinComponentMap { get; private set; }
+internal static Dictionary<PointCompletionType, IEnumerable<SkinComponentType>> SkinComponentsForCompletionType { get; private set; }
 
 static FluidLink() {
-PointSkinComponentMap = new Dictionary<PointCompletionType, IEnumerable<SkinComponentType>>();
-PointSkinComponentMap.Add(PointCompletionType.OpenHole, new[] {SkinComponentType.DamagedZone, SkinComponentType.PartialPenetration});
-PointSkinComponentMap.Add(PointCompletionType.OpenHoleGravelPack, new[] {SkinComponentType.DamagedZone, SkinComponentType.PartialPenetration, SkinComponentType.GravelPack});
-PointSkinComponentMap.Add(PointCompletionType.Perforated, new [] {SkinComponentType.DamagedZone, SkinComponentType.PartialPenetration, SkinComponentType.Perforation, SkinComponentType.CompactedZone});
-PointSkinComponentMap.Add(PointCompletionType.GravelPackedAndPerforated, new [] {SkinComponentType.DamagedZone, SkinComponentType.PartialPenetration, SkinComponentType.GravelPack, SkinComponentType.Perforation, SkinComponentType.CompactedZone});
-PointSkinComponentMap.Add(PointCompletionType.FracPack, new [] {SkinComponentType.PartialPenetration, SkinComponentType.GravelPack, SkinComponentType.Perforation, SkinComponentType.FracPack});
+SkinComponentsForCompletionType = new Dictionary<PointCompletionType, IEnumerable<SkinComponentType>>();
+SkinComponentsForCompletionType.Add(PointCompletionType.OpenHole, new[] {SkinComponentType.DamagedZone, SkinComponentType.PartialPenetration});
+SkinComponentsForCompletionType.Add(PointCompletionType.OpenHoleGravelPack, new[] {SkinComponentType.DamagedZone, SkinComponentType.PartialPenetration, SkinComponentType.GravelPack});
+SkinComponentsForCompletionType.Add(PointCompletionType.Perforated, new [] {SkinComponentType.DamagedZone, SkinComponentType.PartialPenetration, SkinComponentType.Perforation, SkinComponentType.CompactedZone});
+SkinComponentsForCompletionType.Add(PointCompletionType.GravelPackedAndPerforated, new [] {SkinComponentType.DamagedZone, SkinComponentType.PartialPenetration, SkinComponentType.GravelPack, SkinComponentType.Perforation, SkinComponentType.CompactedZone});
+SkinComponentsForCompletionType.Add(PointCompletionType.FracPack, new [] {SkinComponentType.PartialPenetration, SkinComponentType.GravelPack, SkinComponentType.Perforation, SkinComponentType.FracPack});
 }
 
 private static readonly HashSet<string> sm_PropertyNamesToReviseInflowModels = new HashSet<string>()

@@ -119,7 +119,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((OptionSeabedImplAccessor)GetImplAccessor<IImplOption>(DataSource)).CanDeleteOption(this))
+            if (!((OptionSeabedImplAccessor)GetImplAccessor<IImplOption>(DataSource)).OnImplRemoving(this))
                 return false;
 
             return base.CanDelete(objectsToDelete);

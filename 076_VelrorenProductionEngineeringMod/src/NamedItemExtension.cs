@@ -248,9 +248,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						}
 						else
 						{
-							if (CompletionExtension.PerfPropertiesNames.Contains(sensVar.PropertyName) ||
-								CompletionExtension.CalculatedSkinPropertiesNames.Contains(sensVar.PropertyName) ||
-								CompletionExtension.PhysicalSkinPropertiesNames.Contains(sensVar.PropertyName))
+							if (CompletionExtension.PerforatedPropertyNames.Contains(sensVar.PropertyName) ||
+								CompletionExtension.PerforatedPSFModelPropertyNames.Contains(sensVar.PropertyName) ||
+								CompletionExtension.FracPackModelPropertyNames.Contains(sensVar.PropertyName))
 							{
 								return true;
 							}

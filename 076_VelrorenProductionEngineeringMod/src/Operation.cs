@@ -1051,7 +1051,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					well,
 					CreateSourceBoundaryPair,
 					CreateBoundaryPair,
-					useInjectionRate: true
+					isNetwork: true
 				);
 				bcManager.CreateWellBoundaryCondition(well, boundaryPairs);
 			}

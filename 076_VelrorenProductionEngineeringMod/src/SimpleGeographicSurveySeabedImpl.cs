@@ -53,12 +53,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((FlowlineSeabedImpl) valuebeforeassignment != null)
                     {
-                        ((FlowlineSeabedImpl) valuebeforeassignment).UncacheGeographicSurvey(false);
+                        ((FlowlineSeabedImpl) valuebeforeassignment).UncacheSimpleGeographicSurveys(false);
                         ((FlowlineSeabedImpl) valuebeforeassignment).RaiseCollectionChanged(@"IImplGeographicSurvey");
                     }
                     if ((FlowlineSeabedImpl) value != null)
                     {
-                        ((FlowlineSeabedImpl) value).UncacheGeographicSurvey(false);
+                        ((FlowlineSeabedImpl) value).UncacheSimpleGeographicSurveys(false);
                         ((FlowlineSeabedImpl) value).RaiseCollectionChanged(@"IImplGeographicSurvey");
                     }
                     flowlineReference.Update(value);

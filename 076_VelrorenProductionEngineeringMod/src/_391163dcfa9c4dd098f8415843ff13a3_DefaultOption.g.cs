@@ -28,6 +28,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             return true;
         }
+
+        /// <summary>
+        /// The name of the model's default option for the distance between profile nodes (written
+        /// for the build; it holds its own name, as the model's option names are not given).
+        /// </summary>
+        internal const string ProfileNodeDistanceOption_C = "ProfileNodeDistanceOption_C";
         
         // </Group id="Custom Code">
         #endregion Custom Code

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             { EmulsionViscosityMethod.KendallMonroe, "kendallmonroe" },
         };
 
-        internal static string ToEngine(this EmulsionViscosityMethod emulsionViscosityMethod)
+        internal static string ToEngineKeyword(this EmulsionViscosityMethod emulsionViscosityMethod)
         {
             if (emulsionViscosityMethodMap.ContainsKey(emulsionViscosityMethod))
             {

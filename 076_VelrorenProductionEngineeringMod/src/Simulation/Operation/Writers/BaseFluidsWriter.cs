@@ -318,7 +318,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private bool TryGetEmulsionViscosityLine(ModelItem item, FluidMode fluidMode, out string line)
         {
             line = string.Empty;
-            if (fluidMode != FluidMode.Liquid)
+            if (fluidMode != FluidMode.fluidBlackOil)
             {
                 line =
                     "Emulsion viscosity parameters cannot be specified: SET BASE-FLUID TYPE BLACKOIL must be specified";
@@ -425,7 +425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="fluidMode">The fluid mode.</param>
         public static string GetRateMainCode(FluidMode fluidMode)
         {
-            return fluidMode != FluidMode.Liquid ? CommandConstants.RateGasMainCode : CommandConstants.RateOilMainCode;
+            return fluidMode != FluidMode.fluidBlackOil ? CommandConstants.RateGasMainCode : CommandConstants.RateOilMainCode;
         }
         #region Ratio keywords
         private bool HasGasRatioKeywords(ModelItem modelItem, FluidMode mode)

@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private double AdjustFlowingPerforationJetPumpStartDepth(PerforationFlowPathNode node, double startMD, bool isInjection, bool isReversed)
         {
             Perforation perforation = node.ParentObject as Perforation;
-            if (perforation.FluidEntryType == FluidEntryType.enNoFlowThrough)
+            if (perforation.FluidEntryType == FluidEntryType.NoMovement)
             {
                 return startMD;
             }
