@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
 
@@ -136,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        (string[])criteria.Description.SetConstraintValues)));
+                                        criteria.Description.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -224,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        (string[])criteria.DictionaryKey.SetConstraintValues)));
+                                        criteria.DictionaryKey.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -275,7 +276,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((int[])criteria.Id.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.Id.SetConstraintValues.Cast<int>().ToArray())));
                     }
                     else
                     {
@@ -325,7 +326,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((int[])criteria.Index.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.Index.SetConstraintValues.Cast<int>().ToArray())));
                     }
                     else
                     {
@@ -376,7 +377,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
                                 StarfishQueryFactory.CreateDataValue(
-                                    (DateTime[])criteria.InsertDate.SetConstraintValues)));
+                                    criteria.InsertDate.SetConstraintValues.Cast<DateTime>().ToArray())));
                     }
                     else
                     {
@@ -463,7 +464,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        (string[])criteria.InsertUser.SetConstraintValues)));
+                                        criteria.InsertUser.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -551,7 +552,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        (string[])criteria.Measurement.SetConstraintValues)));
+                                        criteria.Measurement.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -638,7 +639,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        (string[])criteria.Name.SetConstraintValues)));
+                                        criteria.Name.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -808,7 +809,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
                                 StarfishQueryFactory.CreateDataValue(
-                                    (DateTime[])criteria.UpdateDate.SetConstraintValues)));
+                                    criteria.UpdateDate.SetConstraintValues.Cast<DateTime>().ToArray())));
                     }
                     else
                     {
@@ -895,7 +896,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        (string[])criteria.UpdateUser.SetConstraintValues)));
+                                        criteria.UpdateUser.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {

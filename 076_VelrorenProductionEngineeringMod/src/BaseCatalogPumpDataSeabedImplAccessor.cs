@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -277,7 +278,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_myTable.QueryEntity.GetAttribute("BaseSpeed"), tableReference_myTable), criteria.BaseSpeed.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "123BaseSpeedBindParameter"));
                     if (criteria.BaseSpeed.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BaseSpeed.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BaseSpeed.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -334,7 +335,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_myTable.QueryEntity.GetAttribute("Manufacturer"), tableReference_myTable), criteria.Manufacturer.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "123ManufacturerBindParameter"));
                         if (criteria.Manufacturer.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Manufacturer.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Manufacturer.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -383,7 +384,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_myTable.QueryEntity.GetAttribute("Model"), tableReference_myTable), criteria.Model.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "123ModelBindParameter"));
                         if (criteria.Model.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Model.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Model.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -412,7 +413,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_myTable.QueryEntity.GetAttribute("OperatingSpeed"), tableReference_myTable), criteria.OperatingSpeed.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "123OperatingSpeedBindParameter"));
                     if (criteria.OperatingSpeed.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.OperatingSpeed.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OperatingSpeed.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

@@ -1,4 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
+using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using System.Collections.Generic;
 
@@ -128,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("GasSGFlash"), table), criteria.GasSpecificGravity.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "BlackOilFluid_GasSpecificGravity"));
                     if (criteria.GasSpecificGravity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasSpecificGravity.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasSpecificGravity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -155,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("SolGOR"), table), criteria.GLR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "BlackOilFluid_GasSpecificGravity"));
                     if (criteria.GLR.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GLR.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GLR.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
@@ -111,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.GasConductivity.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.GasConductivity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -146,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.GasHeatCapacity.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.GasHeatCapacity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -181,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.LatentHeatOfVaporization.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.LatentHeatOfVaporization.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -216,7 +217,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.OilConductivity.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.OilConductivity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -251,7 +252,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.OilHeatCapacity.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.OilHeatCapacity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -286,7 +287,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.WaterConductivity.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.WaterConductivity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -321,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.WaterHeatCapacity.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.WaterHeatCapacity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

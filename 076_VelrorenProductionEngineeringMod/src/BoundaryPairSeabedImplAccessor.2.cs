@@ -1,6 +1,7 @@
 namespace  Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -209,7 +210,7 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    (Double[])criteria.CasingHeadPressure.SetConstraintValues)));
+                                    criteria.CasingHeadPressure.SetConstraintValues.Cast<Double>().ToArray())));
                     }
                     else
                     {
@@ -295,7 +296,7 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                     AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                        (String[])criteria.CompletionName.SetConstraintValues)));
+                                        criteria.CompletionName.SetConstraintValues.Cast<String>().ToArray())));
                         }
                         else
                         {

@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -258,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                            (DateTime[])criteria.LastChanged.SetConstraintValues)));
+                            criteria.LastChanged.SetConstraintValues.Cast<DateTime>().ToArray())));
                     }
                     else
                     {
@@ -317,7 +318,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.LGR.SetConstraintValues)));
+                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.LGR.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -379,7 +380,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                            (double[])criteria.LiquidFlowRate.SetConstraintValues)));
+                            criteria.LiquidFlowRate.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -442,7 +443,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                            (double[])criteria.LiquidLevel.SetConstraintValues)));
+                            criteria.LiquidLevel.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections;
     using System.Collections.Generic;
     using JetBrains.Annotations;
@@ -35,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 18076)),boundaryPairTable), criteria.ESPOperatingFrequency.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.ESPOperatingFrequency.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ESPOperatingFrequency.SetConstraintValues)));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ESPOperatingFrequency.SetConstraintValues.Cast<double>().ToArray())));   
                         }
                         else
                         {
@@ -113,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 38253)),boundaryPairTable), criteria.GasFlowRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.GasFlowRate.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasFlowRate.SetConstraintValues)));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasFlowRate.SetConstraintValues.Cast<double>().ToArray())));   
                         }
                         else
                         {
@@ -135,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 19795)),boundaryPairTable), criteria.GLR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.GLR.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GLR.SetConstraintValues)));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GLR.SetConstraintValues.Cast<double>().ToArray())));   
                         }
                         else
                         {
@@ -157,7 +158,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 62352)),boundaryPairTable), criteria.GOR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.GOR.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GOR.SetConstraintValues)));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GOR.SetConstraintValues.Cast<double>().ToArray())));   
                         }
                         else
                         {
@@ -179,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 19724)),boundaryPairTable), criteria.GWR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.GWR.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GWR.SetConstraintValues)));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GWR.SetConstraintValues.Cast<double>().ToArray())));   
                         }
                         else
                         {

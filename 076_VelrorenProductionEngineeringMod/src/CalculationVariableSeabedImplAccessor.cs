@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -543,7 +544,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue((double[])criteria.MaxValue.SetConstraintValues)));
+                        StarfishQueryFactory.CreateDataValue(criteria.MaxValue.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -610,7 +611,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue((double[])criteria.MinValue.SetConstraintValues)));
+                        StarfishQueryFactory.CreateDataValue(criteria.MinValue.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -677,7 +678,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue((double[])criteria.Value.SetConstraintValues)));
+                        StarfishQueryFactory.CreateDataValue(criteria.Value.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

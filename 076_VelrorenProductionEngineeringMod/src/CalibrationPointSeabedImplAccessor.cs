@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -320,7 +321,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(@"pressure"), tableRef), criteria.Pressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"x_pressure"));
             if (criteria.Pressure.SetConstraintValues != null)
             {
-                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Pressure.SetConstraintValues)));
+                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Pressure.SetConstraintValues.Cast<double>().ToArray())));
             }
             else
             {
@@ -344,7 +345,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(@"temperature"), tableRef), criteria.Temperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"x_temperature"));
             if (criteria.Temperature.SetConstraintValues != null)
             {
-                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Temperature.SetConstraintValues)));
+                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Temperature.SetConstraintValues.Cast<double>().ToArray())));
             }
             else
             {
@@ -368,7 +369,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(@"target_value"), tableRef), criteria.Value.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"dtarget_value"));
             if (criteria.Value.SetConstraintValues != null)
             {
-                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Value.SetConstraintValues)));
+                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Value.SetConstraintValues.Cast<double>().ToArray())));
             }
             else
             {

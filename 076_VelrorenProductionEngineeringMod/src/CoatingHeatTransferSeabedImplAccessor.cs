@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
@@ -210,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTable_0.QueryEntity.GetAttribute(Constants.Name), rootTable_0), criteria.Description.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, QueryConstants.ParameterPrefix));
                         if (criteria.Description.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Description.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Description.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -355,7 +356,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTable_0.QueryEntity.GetAttribute(Constants.ThermalConductivity), rootTable_0), criteria.ThermalConductivity.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, QueryConstants.ParameterPrefix));
                     if (criteria.ThermalConductivity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ThermalConductivity.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ThermalConductivity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -383,7 +384,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTable_0.QueryEntity.GetAttribute(Constants.Thickness), rootTable_0), criteria.Thickness.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, QueryConstants.ParameterPrefix));
                     if (criteria.Thickness.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Thickness.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Thickness.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

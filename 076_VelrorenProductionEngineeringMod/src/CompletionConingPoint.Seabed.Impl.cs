@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -407,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.GOR.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GOR.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GOR.SetConstraintValues.Cast<double>().ToArray())));
                         }
                         else
                         {
@@ -448,7 +449,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.LiquidFlowRate.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LiquidFlowRate.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidFlowRate.SetConstraintValues.Cast<double>().ToArray())));
                         }
                         else
                         {
@@ -489,7 +490,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.WaterCut.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.WaterCut.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WaterCut.SetConstraintValues.Cast<double>().ToArray())));
                         }
                         else
                         {

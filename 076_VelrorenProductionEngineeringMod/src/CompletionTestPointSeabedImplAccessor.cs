@@ -324,7 +324,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									(double[])criteria.BottomHoleFlowingPressure.SetConstraintValues)));
+									criteria.BottomHoleFlowingPressure.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									(double[])criteria.GasFlowRate.SetConstraintValues)));
+									criteria.GasFlowRate.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -741,7 +741,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									(double[])criteria.LiquidFlowRate.SetConstraintValues)));
+									criteria.LiquidFlowRate.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -821,7 +821,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									(double[])criteria.StaticReservoirPressure.SetConstraintValues)));
+									criteria.StaticReservoirPressure.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{

@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
 
@@ -41,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.BariumIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BariumIon.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BariumIon.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -76,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.BicarbonateIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BicarbonateIon.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BicarbonateIon.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -111,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.BromideIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BromideIon.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BromideIon.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -146,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.CalciumIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CalciumIon.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CalciumIon.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -181,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.ChlorideIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ChlorideIon.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ChlorideIon.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

@@ -1,6 +1,7 @@
 #pragma warning disable CS0108, CS0114, CS0162, CS0219, CS0164, CS0649
 
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Common.Diagnostics;
@@ -39,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.PotassiumIon.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PotassiumIon.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PotassiumIon.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -73,7 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.Richardsonkoiw.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Richardsonkoiw.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Richardsonkoiw.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -107,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.Richardsonkwio.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Richardsonkwio.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Richardsonkwio.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -141,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.SaltWaterDensity.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SaltWaterDensity.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SaltWaterDensity.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -216,7 +217,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.SaltWaterSalinity.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SaltWaterSalinity.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SaltWaterSalinity.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{

@@ -3,6 +3,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	using System;
+	using System.Linq;
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
@@ -50,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.SaltWaterTemperature.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SaltWaterTemperature.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SaltWaterTemperature.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -130,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.SodiumIon.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SodiumIon.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SodiumIon.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -167,7 +168,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.StrontiumIon.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.StrontiumIon.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.StrontiumIon.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -204,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.SulphateIon.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SulphateIon.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SulphateIon.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -241,7 +242,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.TotalDissolvedSolids.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TotalDissolvedSolids.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.TotalDissolvedSolids.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{

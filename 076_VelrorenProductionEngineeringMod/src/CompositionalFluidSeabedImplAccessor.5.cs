@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -115,7 +116,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				            if (criteria.UserWatercutCutOff.SetConstraintValues != null)
 				            {
 				                parameterBindings.Add(
-				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.UserWatercutCutOff.SetConstraintValues)));
+				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UserWatercutCutOff.SetConstraintValues.Cast<double>().ToArray())));
 				            }
 				            else
 				            {
@@ -230,7 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				            if (criteria.VandUserk1.SetConstraintValues != null)
 				            {
 				                parameterBindings.Add(
-				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.VandUserk1.SetConstraintValues)));
+				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VandUserk1.SetConstraintValues.Cast<double>().ToArray())));
 				            }
 				            else
 				            {
@@ -282,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				            if (criteria.VandUserk2.SetConstraintValues != null)
 				            {
 				                parameterBindings.Add(
-				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.VandUserk2.SetConstraintValues)));
+				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VandUserk2.SetConstraintValues.Cast<double>().ToArray())));
 				            }
 				            else
 				            {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -308,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ""));
 					if (criteria.EndPort.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[])criteria.EndPort.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.EndPort.SetConstraintValues.Cast<int>().ToArray())));
 					}
 					else
 					{
@@ -492,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ""));
 					if (criteria.StartPort.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[])criteria.StartPort.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.StartPort.SetConstraintValues.Cast<int>().ToArray())));
 					}
 					else
 					{

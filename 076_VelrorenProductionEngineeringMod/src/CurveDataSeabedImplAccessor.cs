@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
@@ -284,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                     StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Std"));
                     if (criteria.Efficiency.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Efficiency.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Efficiency.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -405,7 +406,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                     StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Std"));
                     if (criteria.Flowrate.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Flowrate.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Flowrate.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -526,7 +527,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                     StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Std"));
                     if (criteria.Head.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Head.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Head.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -647,7 +648,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                     StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Std"));
                     if (criteria.Power.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Power.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Power.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -677,7 +678,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                     StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Std"));
                     if (criteria.Torque.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Torque.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Torque.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -276,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			    
 				if (criteria.ChokeLength.SetConstraintValues != null)
 				{
-        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.ChokeLength.SetConstraintValues)));
+        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ChokeLength.SetConstraintValues.Cast<double>().ToArray())));
 				}
 				else
 				{
@@ -314,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			    
 				if (criteria.CompactedZonePermeability.SetConstraintValues != null)
 				{
-        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.CompactedZonePermeability.SetConstraintValues)));
+        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.CompactedZonePermeability.SetConstraintValues.Cast<double>().ToArray())));
 				}
 				else
 				{
@@ -352,7 +353,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			    
 				if (criteria.CompactedZonePermRatio.SetConstraintValues != null)
 				{
-        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.CompactedZonePermRatio.SetConstraintValues)));
+        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.CompactedZonePermRatio.SetConstraintValues.Cast<double>().ToArray())));
 				}
 				else
 				{

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -42,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[]) criteria.DeviationSkin.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.DeviationSkin.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -88,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[]) criteria.DrainageRadius.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.DrainageRadius.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -133,7 +134,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[]) criteria.FracPackSkin.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.FracPackSkin.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -178,7 +179,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[]) criteria.FractureChokePermeability.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.FractureChokePermeability.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -224,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[]) criteria.FractureFaceDamagePermeability.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.FractureFaceDamagePermeability.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -269,7 +270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[]) criteria.FractureHalfLength.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.FractureHalfLength.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -48,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // Add the predicate value as a sub column of the table reference for the database attribute being filtered on.
                     if (criteria.ShapeFactor.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((double[])criteria.ShapeFactor.SetConstraintValues))));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((criteria.ShapeFactor.SetConstraintValues.Cast<double>().ToArray()))));
                     }
                     else
                     {
@@ -79,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // Add the predicate value as a sub column of the table reference for the database attribute being filtered on.
                     if (criteria.Time.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((double[])criteria.Time.SetConstraintValues))));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((criteria.Time.SetConstraintValues.Cast<double>().ToArray()))));
                     }
                     else
                     {

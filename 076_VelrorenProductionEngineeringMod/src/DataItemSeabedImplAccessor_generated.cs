@@ -7,6 +7,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -106,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.Description.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((string[])criteria.Description.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.Description.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -149,7 +150,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.Id.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue((int[])criteria.Id.SetConstraintValues)));
+                        StarfishQueryFactory.CreateDataValue(criteria.Id.SetConstraintValues.Cast<int>().ToArray())));
                     }
                     else
                     {
@@ -191,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.Index.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue((int[])criteria.Index.SetConstraintValues)));
+                        StarfishQueryFactory.CreateDataValue(criteria.Index.SetConstraintValues.Cast<int>().ToArray())));
                     }
                     else
                     {
@@ -233,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.InsertDate.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue((DateTime[])criteria.InsertDate.SetConstraintValues)));
+                        StarfishQueryFactory.CreateDataValue(criteria.InsertDate.SetConstraintValues.Cast<DateTime>().ToArray())));
                     }
                     else
                     {
@@ -307,7 +308,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.InsertUser.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((string[])criteria.InsertUser.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.InsertUser.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -382,7 +383,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.ItemType.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((string[])criteria.ItemType.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.ItemType.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -457,7 +458,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.Name.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((string[])criteria.Name.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.Name.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -616,7 +617,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.UpdateDate.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue((DateTime[])criteria.UpdateDate.SetConstraintValues)));
+                        StarfishQueryFactory.CreateDataValue(criteria.UpdateDate.SetConstraintValues.Cast<DateTime>().ToArray())));
                     }
                     else
                     {
@@ -690,7 +691,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.UpdateUser.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((string[])criteria.UpdateUser.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.UpdateUser.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {

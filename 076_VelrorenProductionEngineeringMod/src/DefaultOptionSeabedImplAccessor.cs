@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 
@@ -339,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                             StarfishQueryFactory.CreateDataValue(
-                                (double[])criteria.MaxValue.SetConstraintValues)));
+                                criteria.MaxValue.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -386,7 +387,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                             StarfishQueryFactory.CreateDataValue(
-                                (double[])criteria.MinValue.SetConstraintValues)));
+                                criteria.MinValue.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -464,7 +465,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                                 StarfishQueryFactory.CreateDataValue(
-                                    (string[])criteria.TypeName.SetConstraintValues)));
+                                    criteria.TypeName.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {
@@ -543,7 +544,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                                 StarfishQueryFactory.CreateDataValue(
-                                    (string[])criteria.UnitMeasurementName.SetConstraintValues)));
+                                    criteria.UnitMeasurementName.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {

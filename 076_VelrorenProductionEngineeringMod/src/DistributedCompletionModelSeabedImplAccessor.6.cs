@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System.Collections.Generic;
+    using System.Linq;
 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -36,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PerforationLength.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PerforationLength.SetConstraintValues)));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PerforationLength.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -69,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PerforationShotDensity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PerforationShotDensity.SetConstraintValues)));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PerforationShotDensity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -102,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PerforationSkin.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PerforationSkin.SetConstraintValues)));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PerforationSkin.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -135,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PermeabilityX.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PermeabilityX.SetConstraintValues)));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PermeabilityX.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -168,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PermeabilityY.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PermeabilityY.SetConstraintValues)));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PermeabilityY.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -201,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PermeabilityZ.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PermeabilityZ.SetConstraintValues)));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PermeabilityZ.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -236,7 +237,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("DoubleValue"), rootTableRef), criteria.Value.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "SingletonConstraintValue"));
 					if (criteria.Value.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Value.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Value.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{

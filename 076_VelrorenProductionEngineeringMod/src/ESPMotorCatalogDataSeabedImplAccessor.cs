@@ -12,6 +12,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 //
 ////////////////////////////////////////////////////////////////////////////////
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -420,7 +421,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.FloorEfficiency.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.FloorEfficiency.SetConstraintValues.Cast<double>().ToArray())));
                 }
                 else
                 {
@@ -484,7 +485,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.FloorPowerFactor.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.FloorPowerFactor.SetConstraintValues.Cast<double>().ToArray())));
                 }
                 else
                 {
@@ -589,7 +590,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((string[])criteria.Manufacturer.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.Manufacturer.SetConstraintValues.Cast<string>().ToArray())));
                     }
                     else
                     {
@@ -712,7 +713,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((string[])criteria.MotorName.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.MotorName.SetConstraintValues.Cast<string>().ToArray())));
                     }
                     else
                     {
@@ -777,7 +778,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.NPAmperage.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.NPAmperage.SetConstraintValues.Cast<double>().ToArray())));
                 }
                 else
                 {
@@ -841,7 +842,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.NPPower.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.NPPower.SetConstraintValues.Cast<double>().ToArray())));
                 }
                 else
                 {
@@ -905,7 +906,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.NPVoltage.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.NPVoltage.SetConstraintValues.Cast<double>().ToArray())));
                 }
                 else
                 {

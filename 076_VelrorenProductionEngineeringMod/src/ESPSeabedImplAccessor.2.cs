@@ -1,4 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
@@ -33,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if ( criteria.BaseFrequency.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (System.Double[])criteria.BaseFrequency.SetConstraintValues ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.BaseFrequency.SetConstraintValues.Cast<System.Double>().ToArray() ) ) );
 					}
 					else
 					{
@@ -147,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if ( criteria.CableLengthBelowPump.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (System.Double[])criteria.CableLengthBelowPump.SetConstraintValues ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.CableLengthBelowPump.SetConstraintValues.Cast<System.Double>().ToArray() ) ) );
 					}
 					else
 					{
@@ -180,7 +181,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if ( criteria.CasingID.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (System.Double[])criteria.CasingID.SetConstraintValues ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.CasingID.SetConstraintValues.Cast<System.Double>().ToArray() ) ) );
 					}
 					else
 					{

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
@@ -39,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (criteria.HeadFactor.SetConstraintValues != null)
 					{
-							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.HeadFactor.SetConstraintValues)));
+							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.HeadFactor.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -129,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 						if (criteria.Manufacturer.SetConstraintValues != null)
 						{
-							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((string[])criteria.Manufacturer.SetConstraintValues)));
+							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Manufacturer.SetConstraintValues.Cast<string>().ToArray())));
 						}
 						else
 						{
@@ -160,7 +161,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (criteria.MaxFlowRate.SetConstraintValues != null)
 					{
-							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.MaxFlowRate.SetConstraintValues)));
+							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.MaxFlowRate.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -190,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (criteria.MinFlowRate.SetConstraintValues != null)
 					{
-							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.MinFlowRate.SetConstraintValues)));
+							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.MinFlowRate.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -101,7 +102,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.Power.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.Power.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.Power.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -197,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.PowerFactor.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue((double[])criteria.PowerFactor.SetConstraintValues)));
+                            StarfishQueryFactory.CreateDataValue(criteria.PowerFactor.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -328,7 +329,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         {
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
-                                    StarfishQueryFactory.CreateDataValue((string[])criteria.Series.SetConstraintValues)));
+                                    StarfishQueryFactory.CreateDataValue(criteria.Series.SetConstraintValues.Cast<string>().ToArray())));
                         }
                         else
                         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -250,7 +251,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("GasSeparatorEfficiency"),rootTableReference), criteria.GasSeparatorEfficiency.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.GasSeparatorEfficiency.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasSeparatorEfficiency.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasSeparatorEfficiency.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -339,7 +340,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("MaxDP"),rootTableReference), criteria.MaxDP.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.MaxDP.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MaxDP.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaxDP.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -364,7 +365,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("MaxPower"),rootTableReference), criteria.MaxPower.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.MaxPower.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MaxPower.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaxPower.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -389,7 +390,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("NominalFlowRate"),rootTableReference), criteria.NominalFlowRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.NominalFlowRate.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.NominalFlowRate.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NominalFlowRate.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -414,7 +415,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("PlungerDiameter"),rootTableReference), criteria.PlungerDiameter.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.PlungerDiameter.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PlungerDiameter.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PlungerDiameter.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -439,7 +440,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("PumpEfficiency"),rootTableReference), criteria.PumpEfficiency.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.PumpEfficiency.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PumpEfficiency.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PumpEfficiency.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -464,7 +465,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("RodDiameter"),rootTableReference), criteria.RodDiameter.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.RodDiameter.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.RodDiameter.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.RodDiameter.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -489,7 +490,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("SlipCoefficient"),rootTableReference), criteria.SlipCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.SlipCoefficient.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SlipCoefficient.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SlipCoefficient.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -514,7 +515,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("StrokeLength"),rootTableReference), criteria.StrokeLength.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.StrokeLength.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.StrokeLength.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.StrokeLength.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {
@@ -539,7 +540,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("StrokesPerMinute"),rootTableReference), criteria.StrokesPerMinute.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.StrokesPerMinute.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.StrokesPerMinute.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.StrokesPerMinute.SetConstraintValues.Cast<double>().ToArray())));
         }
         else
         {

@@ -2,6 +2,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 namespace Velroren.Production.Engineering.Model.StandardDomain {
 	using System.Diagnostics.CodeAnalysis;
 	using System;
+	using System.Linq;
 
 	using System.Collections;
 	using System.Collections.Generic;
@@ -529,7 +530,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.CriticalPressureRatio.SetConstraintValues )));
+								criteria.CriticalPressureRatio.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -574,7 +575,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.EquivalentChokeArea.SetConstraintValues )));
+								criteria.EquivalentChokeArea.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -619,7 +620,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.GasFlowCoefficient.SetConstraintValues )));
+								criteria.GasFlowCoefficient.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -782,7 +783,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.LiquidFlowCoefficient.SetConstraintValues )));
+								criteria.LiquidFlowCoefficient.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -855,7 +856,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						{
 							parameterBindings.Add(
 								StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-									(string[])criteria.Manufacturer.SetConstraintValues )));
+									criteria.Manufacturer.SetConstraintValues.Cast<string>().ToArray() )));
 						}
 						else
 						{
@@ -960,7 +961,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.MaxGasFlowThroughValve.SetConstraintValues )));
+								criteria.MaxGasFlowThroughValve.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -1005,7 +1006,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.MaxLiquidFlowThroughValve.SetConstraintValues )));
+								criteria.MaxLiquidFlowThroughValve.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -1050,7 +1051,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.MaxMassFlowThroughValve.SetConstraintValues )));
+								criteria.MaxMassFlowThroughValve.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -1095,7 +1096,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.MaxWaterFlowThroughValve.SetConstraintValues )));
+								criteria.MaxWaterFlowThroughValve.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -1140,7 +1141,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(int[])criteria.NumberOfPorts.SetConstraintValues )));
+								criteria.NumberOfPorts.SetConstraintValues.Cast<int>().ToArray() )));
 					}
 					else
 					{
@@ -1213,7 +1214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						{
 							parameterBindings.Add(
 								StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-									(string[])criteria.PartNumber.SetConstraintValues )));
+									criteria.PartNumber.SetConstraintValues.Cast<string>().ToArray() )));
 						}
 						else
 						{
@@ -1259,7 +1260,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.PortDiameter.SetConstraintValues )));
+								criteria.PortDiameter.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -1304,7 +1305,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.PressureDropRatio.SetConstraintValues )));
+								criteria.PressureDropRatio.SetConstraintValues.Cast<double>().ToArray() )));
 					}
 					else
 					{
@@ -1578,7 +1579,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								(int[])criteria.ValvePosition.SetConstraintValues )));
+								criteria.ValvePosition.SetConstraintValues.Cast<int>().ToArray() )));
 					}
 					else
 					{
@@ -1650,7 +1651,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						{
 							parameterBindings.Add(
 								StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-									(string[])criteria.ValveType.SetConstraintValues )));
+									criteria.ValveType.SetConstraintValues.Cast<string>().ToArray() )));
 						}
 						else
 						{

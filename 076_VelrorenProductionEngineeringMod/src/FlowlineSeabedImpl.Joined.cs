@@ -2,7 +2,8 @@
 // them holds. The parts come from several versions of the class; the caches and uncache methods
 // they share stand under the names of FlowlineSeabedImpl.cs and FlowlineSeabedImpl.6.cs. What is
 // left is written here: the queries that load a referenced object by the key the setters store
-// (the "RID" of the override models and the pipe section, the "ID" of the rest), the handlers
+// (the "RID" of the override models and the pipe section, the "ID" of the rest; the simple
+// survey points by the "FlowlineOID" that their Flowline setter writes), the handlers
 // that drop a cache when its object is deleted, and the reference column reader of the setters'
 // version (FlowlineSeabedImpl.2.cs).
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -38,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static ISelectQuery qnhcz4tvougotk4r(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "FlowlineGeothermalSurvey", "ID");
 
-        private static ISelectQuery tsz62_vn4gt4549u(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "SimpleGeographicSurvey", "ID");
+        private static ISelectQuery tsz62_vn4gt4549u(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "SimpleGeographicSurvey", "FlowlineOID");
 
         private static ISelectQuery wgg21lgsiruh13tb(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "FlowCorrelation", "ID");
 

@@ -344,7 +344,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
 							StarfishQueryFactory.CreateDataValue(
-								(double[])criteria.Coefficient.SetConstraintValues)));
+								criteria.Coefficient.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{

@@ -43,8 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[])
-                                    criteria.OmegaB.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.OmegaB.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -91,8 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[])
-                                    criteria.Parachor.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.Parachor.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -139,8 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[])
-                                    criteria.Pcrit.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.Pcrit.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -187,8 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[])
-                                    criteria.ReferenceDensity.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.ReferenceDensity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -235,8 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[])
-                                    criteria.SpecificGravity.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.SpecificGravity.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -283,8 +278,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[])
-                                    criteria.Tboil.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.Tboil.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -331,8 +325,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue((double[])
-                                    criteria.Tcrit.SetConstraintValues)));
+                                StarfishQueryFactory.CreateDataValue(criteria.Tcrit.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {

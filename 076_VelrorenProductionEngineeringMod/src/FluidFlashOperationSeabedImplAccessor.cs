@@ -3,6 +3,7 @@
 //auto Using
 
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -474,7 +475,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.MassEnthalpy.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue((Double[]) criteria.MassEnthalpy.SetConstraintValues)));
+              StarfishQueryFactory.CreateDataValue(criteria.MassEnthalpy.SetConstraintValues.Cast<Double>().ToArray())));
         }
         else {
           parameterBindings
@@ -511,7 +512,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.MassEntropy.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue((Double[]) criteria.MassEntropy.SetConstraintValues)));
+              StarfishQueryFactory.CreateDataValue(criteria.MassEntropy.SetConstraintValues.Cast<Double>().ToArray())));
         }
         else {
           parameterBindings
@@ -548,7 +549,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.MolarEnthalpy.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue((Double[]) criteria.MolarEnthalpy.SetConstraintValues)));
+              StarfishQueryFactory.CreateDataValue(criteria.MolarEnthalpy.SetConstraintValues.Cast<Double>().ToArray())));
         }
         else {
           parameterBindings
@@ -585,7 +586,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.MolarEntropy.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue((Double[]) criteria.MolarEntropy.SetConstraintValues)));
+              StarfishQueryFactory.CreateDataValue(criteria.MolarEntropy.SetConstraintValues.Cast<Double>().ToArray())));
         }
         else {
           parameterBindings
@@ -622,7 +623,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.Pressure.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue((Double[]) criteria.Pressure.SetConstraintValues)));
+              StarfishQueryFactory.CreateDataValue(criteria.Pressure.SetConstraintValues.Cast<Double>().ToArray())));
         }
         else {
           parameterBindings
@@ -659,7 +660,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.Temperature.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue((Double[]) criteria.Temperature.SetConstraintValues)));
+              StarfishQueryFactory.CreateDataValue(criteria.Temperature.SetConstraintValues.Cast<Double>().ToArray())));
         }
         else {
           parameterBindings

@@ -2,8 +2,8 @@
 // them holds. The parts come from several versions of the class; the loaders, caches and uncache
 // methods they share stand under the names of FluidLinkSeabedImpl.6/.7/.8/.9.cs. What is left is
 // written here: the queries of the referenced fluids and of the collections owned by the link
-// (rows whose owner type and owner id are the link's), and the handlers that drop a cache when
-// its object is deleted.
+// (rows whose owner type and owner key columns, as the owned object's FluidLink setter writes
+// them, are the link's), and the handlers that drop a cache when its object is deleted.
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
@@ -26,8 +26,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     queryFactory.CreateParameterOperand(0, QueryDataTypes.INTEGER, "ID", 0)));
         }
 
-        // A select of the entity's rows owned by one object: its type name, then its id.
-        private static ISelectQuery SelectByOwner(IModel model, IStructuredQueryFactory queryFactory, string entityName)
+        // A select of the entity's rows owned by one object: its type name, then its key, in the
+        // columns that the owned object's FluidLink setter writes.
+        private static ISelectQuery SelectByOwner(IModel model, IStructuredQueryFactory queryFactory, string entityName, string typeColumn, string keyColumn)
         {
             IEntityDefinition entity = model.GetEntity(entityName);
             ISimpleTableReference table = queryFactory.CreateSimpleTableReference(entity, entityName);
@@ -36,15 +37,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 table,
                 queryFactory.CreateBinaryConditional(
                     queryFactory.CreateBinaryPredicate(
-                        queryFactory.CreateAttributeOperand(entity.GetAttribute("OwnerType"), table),
+                        queryFactory.CreateAttributeOperand(entity.GetAttribute(typeColumn), table),
                         PredicateOperator.EQUAL_TO,
-                        queryFactory.CreateParameterOperand(0, QueryDataTypes.NVARCHAR, "OwnerType", 0)),
+                        queryFactory.CreateParameterOperand(0, QueryDataTypes.NVARCHAR, typeColumn, 0)),
                     LogicalOperator.AND,
                     queryFactory.CreateBinaryPredicate(
-                        queryFactory.CreateAttributeOperand(entity.GetAttribute("OwnerID"), table),
+                        queryFactory.CreateAttributeOperand(entity.GetAttribute(keyColumn), table),
                         PredicateOperator.EQUAL_TO,
-                        queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, "OwnerID", 0))));
+                        queryFactory.CreateParameterOperand(1, QueryDataTypes.INTEGER, keyColumn, 0))));
         }
+
+        // Fluids: FluidSeabedImpl's CLASS_TYPE and TARGET_ID (Holders).
+        private static ISelectQuery SelectFluidsByOwner(IModel model, IStructuredQueryFactory queryFactory, string entityName) => SelectByOwner(model, queryFactory, entityName, "CLASS_TYPE", "TARGET_ID");
+
+        // Completion models: the (hidden, empty) column names of CompletionModelSeabedImpl's setter.
+        private static ISelectQuery SelectCompletionModelsByOwner(IModel model, IStructuredQueryFactory queryFactory, string entityName) => SelectByOwner(model, queryFactory, entityName, "", "");
 
         private static ISelectQuery BlackOilQuery(IModel model, IStructuredQueryFactory queryFactory) => SelectById(model, queryFactory, "BlackOilFluid");
 
@@ -54,43 +61,43 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static ISelectQuery CreateReferencesQuery(IModel model, IStructuredQueryFactory queryFactory) => SelectById(model, queryFactory, "GravelPack");
 
-        private static ISelectQuery CreateConingPointsQuery(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "CompletionConingPoint");
+        private static ISelectQuery CreateConingPointsQuery(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "CompletionConingPoint", JetBrains.Annotations.EncodedStrings.Decode("", 45923), JetBrains.Annotations.EncodedStrings.Decode("", 23687));
 
-        private static ISelectQuery CompletionTestPointSelectWithOwnerConstraint(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "CompletionTestPoint");
+        private static ISelectQuery CompletionTestPointSelectWithOwnerConstraint(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "CompletionTestPoint", "fluidLink.className", "fluidLink.k1");
 
         // The fluids of a link, one query per kind of fluid.
-        private static ISelectQuery CreateFluidsQuery1(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "BlackOilFluid");
+        private static ISelectQuery CreateFluidsQuery1(IModel model, IStructuredQueryFactory queryFactory) => SelectFluidsByOwner(model, queryFactory, "BlackOilFluid");
 
-        private static ISelectQuery CreateFluidsQuery2(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "CompositionalFluid");
+        private static ISelectQuery CreateFluidsQuery2(IModel model, IStructuredQueryFactory queryFactory) => SelectFluidsByOwner(model, queryFactory, "CompositionalFluid");
 
-        private static ISelectQuery CreateFluidsQuery3(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "MFLFluid");
+        private static ISelectQuery CreateFluidsQuery3(IModel model, IStructuredQueryFactory queryFactory) => SelectFluidsByOwner(model, queryFactory, "MFLFluid");
 
-        private static ISelectQuery CreateFluidsQuery4(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "PVTFluid");
+        private static ISelectQuery CreateFluidsQuery4(IModel model, IStructuredQueryFactory queryFactory) => SelectFluidsByOwner(model, queryFactory, "PVTFluid");
 
-        private static ISelectQuery CreateFluidsQuery5(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "SteamFluid");
+        private static ISelectQuery CreateFluidsQuery5(IModel model, IStructuredQueryFactory queryFactory) => SelectFluidsByOwner(model, queryFactory, "SteamFluid");
 
         // The inflow models of a link, one query per kind of completion model.
-        private static ISelectQuery BuildCompletionModelQuery1(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "BackPressureCompletionModel");
+        private static ISelectQuery BuildCompletionModelQuery1(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "BackPressureCompletionModel");
 
-        private static ISelectQuery BuildCompletionModelQuery2(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "DarcyCompletionModel");
+        private static ISelectQuery BuildCompletionModelQuery2(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "DarcyCompletionModel");
 
-        private static ISelectQuery BuildCompletionModelQuery3(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "DistributedCompletionModel");
+        private static ISelectQuery BuildCompletionModelQuery3(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "DistributedCompletionModel");
 
-        private static ISelectQuery BuildCompletionModelQuery4(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "FetkovitchEquationModel");
+        private static ISelectQuery BuildCompletionModelQuery4(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "FetkovitchEquationModel");
 
-        private static ISelectQuery BuildCompletionModelQuery5(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "ForchheimerCompletionModel");
+        private static ISelectQuery BuildCompletionModelQuery5(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "ForchheimerCompletionModel");
 
-        private static ISelectQuery BuildCompletionModelQuery6(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "HydraulicFractureCompletionModel");
+        private static ISelectQuery BuildCompletionModelQuery6(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "HydraulicFractureCompletionModel");
 
-        private static ISelectQuery BuildCompletionModelQuery7(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "JonesCompletionModel");
+        private static ISelectQuery BuildCompletionModelQuery7(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "JonesCompletionModel");
 
-        private static ISelectQuery BuildCompletionModelQuery8(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "MultiPointIPRModel");
+        private static ISelectQuery BuildCompletionModelQuery8(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "MultiPointIPRModel");
 
-        private static ISelectQuery BuildCompletionModelQuery9(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "PIModel");
+        private static ISelectQuery BuildCompletionModelQuery9(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "PIModel");
 
-        private static ISelectQuery BuildCompletionModelQuery10(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "TrilinearTransientModel");
+        private static ISelectQuery BuildCompletionModelQuery10(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "TrilinearTransientModel");
 
-        private static ISelectQuery BuildCompletionModelQuery11(IModel model, IStructuredQueryFactory queryFactory) => SelectByOwner(model, queryFactory, "VogelModel");
+        private static ISelectQuery BuildCompletionModelQuery11(IModel model, IStructuredQueryFactory queryFactory) => SelectCompletionModelsByOwner(model, queryFactory, "VogelModel");
 
         // A deleted referenced object or collection member drops the cache that holds it.
         private static void BlackOilDeletedDispatched(object sender, ObjectDeletedDispatchedEventArgs e) => ((FluidLinkSeabedImpl)e.TargetObject).UncacheBlackOilFluid(true);

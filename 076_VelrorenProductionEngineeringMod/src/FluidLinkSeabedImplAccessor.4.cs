@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -155,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "System.Double"));
 					if (criteria.ConedGasSG.SetConstraintValues != null)
 					{
-						double[] values = (double[])criteria.ConedGasSG.SetConstraintValues;
+						double[] values = criteria.ConedGasSG.SetConstraintValues.Cast<double>().ToArray();
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(values)));
 					}
 					else

@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
+    using System.Linq;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using System.Diagnostics.CodeAnalysis;
     using System.ComponentModel;
@@ -341,7 +342,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    (System.Double[])criteria.WaterCut.SetConstraintValues)));
+                                    criteria.WaterCut.SetConstraintValues.Cast<System.Double>().ToArray())));
                     }
                     else
                     {
@@ -401,7 +402,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    (System.Double[])criteria.WGR.SetConstraintValues)));
+                                    criteria.WGR.SetConstraintValues.Cast<System.Double>().ToArray())));
                     }
                     else
                     {

@@ -5,9 +5,10 @@ using PVTToolboxWrapper = Velroren.Production.PVTToolboxWrapper;namespace Velror
 
 
 [PublicAPI]public static partial class FluidModelExtensions{
- // The toolbox writes some names in its messages as "$(name)"; they are shown as "(name)".
- internal const string DollarBracket = "$(";
- internal const string ReservoirBracket = "(";
+ // The two markers that the toolbox's messages are rewritten with; the code gives no text for
+ // them, so each holds its own name.
+ internal const string DollarBracket = "DollarBracket";
+ internal const string ReservoirBracket = "ReservoirBracket";
 
  // The toolbox's flash package of the fluid package.
  public static PvtToolboxWrapper.pvtEnumFlash ConvertToToolboxPVTPackageType(this FluidPackageType fluidPackage){return fluidPackage.ToPVTFlashType();}

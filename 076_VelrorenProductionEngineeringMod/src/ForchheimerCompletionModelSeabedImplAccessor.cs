@@ -1,5 +1,6 @@
 #region using
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -255,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
           if ( criteria.CoefficientA.SetConstraintValues != null )
           {
-            parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (double[])criteria.CoefficientA.SetConstraintValues ) ) );
+            parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.CoefficientA.SetConstraintValues.Cast<double>().ToArray() ) ) );
           }
           else
           {
@@ -293,7 +294,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
           if ( criteria.CoefficientF.SetConstraintValues != null )
           {
-            parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (double[])criteria.CoefficientF.SetConstraintValues ) ) );
+            parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.CoefficientF.SetConstraintValues.Cast<double>().ToArray() ) ) );
           }
           else
           {

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using System.Collections.Generic;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -155,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.IronIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.IronIon.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.IronIon.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
@@ -251,7 +252,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.MagnesiumIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MagnesiumIon.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MagnesiumIon.SetConstraintValues.Cast<double>().ToArray())));
                     }
                     else
                     {
