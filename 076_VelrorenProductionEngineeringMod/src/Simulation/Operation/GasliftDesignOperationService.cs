@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             //FnConnectivityList => For operations the well under analysis is not the last one on the path
             //we need to force the origin to be equal to the well under use instead of the active condition
             Func<WellHead, FluidLink> fnConnect = head =>
-                PstWriterHelper.FindDeepestActiveInflowWithActiveCondition(cuurentWell);
+                EngineWriterHelper.FindDeepestActiveInflowWithActiveCondition(cuurentWell);
 
             var pstInput = dataTransfer.GenerateSingleBranchInputLinesGLDesign(
                 lines, true, listUpCallback, fnConnect,
@@ -173,14 +173,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (gasliftResults != null)
                 WriteEngineMessages(operation.OperationID, gasliftResults);
 
-            var taskExecution = CreateEmptyTaskExecution(operation, ResourceStrings.Generate_PTProfile_Results);
+            var taskExecution = CreateOrRetrieveTaskExecution(operation, ResourceStrings.Generate_PTProfile_Results);
 
             var valid = gasliftResults != null && gasliftResults.Success;
             OperationStatus operationStatus;
             if (valid)
             {
                 operationStatus = new OperationStatus(true, 0, string.Empty, taskExecution, operation, guid);
-                taskExecution.ChangeTaskExecutionStatus(ResultStatus.statusConverged);
+                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusConverged);
                 CreateTaskExecutionResult(taskExecution, gasliftResults, operation);
             }
             else
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 var context = operation.OperationID;
                 GenerateErrorMessagesForUnconvergedCalcs(gasliftResults, context);
                 operationStatus = new OperationStatus(false, -1, ResourceStrings.NA_Error, taskExecution, operation, guid);
-                taskExecution.ChangeTaskExecutionStatus(ResultStatus.statusUnconverged);
+                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusUnconverged);
                 if (gasliftResults != null)
                     //Saves unconverged results!
                     CreateIncompleteTaskExecutionResult(taskExecution, gasliftResults, operation);

@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
 		public string ToKeywords(WellCalibrationOperation operation)
 		{
-			string footer = new KeywordBlock().ToKeywordString();
+			string footer = new KeywordBlock().ToKeywords();
 			string body = ToKeywordsImpl(operation);
 			return body + KeywordFormat.NewLine + footer;
 		}
@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 				GetOptionsMainCode(operation),
 				GetLiquidGasFactorsKeywordCode(operation),
 				GetInjectionTypeKeywordCode(operation)
-			}.ToKeywordString();
+			}.ToKeywords();
 		}
 
 		private KeywordSection GetParameterKeywordCode(WellCalibrationOperation operation)
@@ -245,7 +245,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 				WellCalibrationParameterFactor holdupFactor = GetCalibrationParameterFactor(operation, propertyKey);
 				writer.AppendHfactor(holdupFactor.InitialValue);
 			}
-			var correlationType = OperationKeywordWriter<WellCalibrationOperation>.GetFlowCorrelationType(operation.FlowCorrelation.VerticalFlowCorrelation, false);
+			var correlationType = FlowCorrelationWriter<WellCalibrationOperation>.GetFlowCorrelationType(operation.FlowCorrelation.VerticalFlowCorrelation, false);
 			writer.AddExtraLineBefore(correlationType.Item2.Trim());
 			writer.AppendType(correlationType.Item1);
 			writer.AppendAngle(RadiansToDegrees(operation.FlowCorrelation.SwapAngle).ToString(CultureInfo.InvariantCulture));
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 				WellCalibrationParameterFactor holdupFactor = GetCalibrationParameterFactor(operation, propertyKey);
 				writer.AppendHfactor(holdupFactor.InitialValue);
 			}
-			var correlationType = OperationKeywordWriter<WellCalibrationOperation>.GetFlowCorrelationType(operation.FlowCorrelation.HorizontalFlowCorrelation, true);
+			var correlationType = FlowCorrelationWriter<WellCalibrationOperation>.GetFlowCorrelationType(operation.FlowCorrelation.HorizontalFlowCorrelation, true);
 			writer.AddExtraLineBefore(correlationType.Item2.Trim());
 			writer.AppendType(correlationType.Item1);
 			return writer;
