@@ -40,7 +40,17 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
         Results,
         UnitTransport,
         MiscFluidOutput,
-        MainOutput
+        MainOutput,
+
+        /// <summary>
+        /// Input: the template's variables that a simulation reports of its inputs.
+        /// </summary>
+        Input,
+
+        /// <summary>
+        /// Output: the template's variables that a simulation reports of its results.
+        /// </summary>
+        Output
     }
 
     /// <summary>
