@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
     using System;
-    using System.Linq;
     using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -90,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("XOffset"), simpleTableReference), criteria.XOffset.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "XOffsetParam"));
                     if (criteria.XOffset.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.XOffset.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.XOffset.SetConstraintValues)));
                         return conditional;
                     }
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.XOffset.SingletonConstraintValue)));
@@ -112,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("YOffset"), simpleTableReference), criteria.YOffset.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "XOffsetParam"));
                     if (criteria.YOffset.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.YOffset.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.YOffset.SetConstraintValues)));
                         return conditional;
                     }
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.YOffset.SingletonConstraintValue)));

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
 
@@ -137,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        criteria.Description.SetConstraintValues.Cast<string>().ToArray())));
+                                        (string[])criteria.Description.SetConstraintValues)));
                         }
                         else
                         {
@@ -225,7 +224,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        criteria.DictionaryKey.SetConstraintValues.Cast<string>().ToArray())));
+                                        (string[])criteria.DictionaryKey.SetConstraintValues)));
                         }
                         else
                         {
@@ -276,7 +275,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.Id.SetConstraintValues.Cast<int>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((int[])criteria.Id.SetConstraintValues)));
                     }
                     else
                     {
@@ -326,7 +325,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.Index.SetConstraintValues.Cast<int>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((int[])criteria.Index.SetConstraintValues)));
                     }
                     else
                     {
@@ -377,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
                                 StarfishQueryFactory.CreateDataValue(
-                                    criteria.InsertDate.SetConstraintValues.Cast<DateTime>().ToArray())));
+                                    (DateTime[])criteria.InsertDate.SetConstraintValues)));
                     }
                     else
                     {
@@ -464,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        criteria.InsertUser.SetConstraintValues.Cast<string>().ToArray())));
+                                        (string[])criteria.InsertUser.SetConstraintValues)));
                         }
                         else
                         {
@@ -552,7 +551,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        criteria.Measurement.SetConstraintValues.Cast<string>().ToArray())));
+                                        (string[])criteria.Measurement.SetConstraintValues)));
                         }
                         else
                         {
@@ -639,7 +638,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        criteria.Name.SetConstraintValues.Cast<string>().ToArray())));
+                                        (string[])criteria.Name.SetConstraintValues)));
                         }
                         else
                         {
@@ -809,7 +808,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
                                 StarfishQueryFactory.CreateDataValue(
-                                    criteria.UpdateDate.SetConstraintValues.Cast<DateTime>().ToArray())));
+                                    (DateTime[])criteria.UpdateDate.SetConstraintValues)));
                     }
                     else
                     {
@@ -896,7 +895,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
                                     StarfishQueryFactory.CreateDataValue(
-                                        criteria.UpdateUser.SetConstraintValues.Cast<string>().ToArray())));
+                                        (string[])criteria.UpdateUser.SetConstraintValues)));
                         }
                         else
                         {

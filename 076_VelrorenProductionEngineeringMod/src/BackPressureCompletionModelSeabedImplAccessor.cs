@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using System;
-using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
@@ -217,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     rc = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(refTable.QueryEntity.GetAttribute("ConstantC"), refTable), criteria.ConstantC.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "?"));
                     if (criteria.ConstantC.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ConstantC.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.ConstantC.SetConstraintValues)));
                     }
                     else
                     {
@@ -245,7 +244,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     rc = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(refTable.QueryEntity.GetAttribute("SlopeN"), refTable), criteria.SlopeN.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "?"));
                     if (criteria.SlopeN.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SlopeN.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.SlopeN.SetConstraintValues)));
                     }
                     else
                     {

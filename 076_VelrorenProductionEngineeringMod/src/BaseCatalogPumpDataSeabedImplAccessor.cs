@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -278,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_myTable.QueryEntity.GetAttribute("BaseSpeed"), tableReference_myTable), criteria.BaseSpeed.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "123BaseSpeedBindParameter"));
                     if (criteria.BaseSpeed.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BaseSpeed.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BaseSpeed.SetConstraintValues)));
                     }
                     else
                     {
@@ -335,7 +334,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_myTable.QueryEntity.GetAttribute("Manufacturer"), tableReference_myTable), criteria.Manufacturer.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "123ManufacturerBindParameter"));
                         if (criteria.Manufacturer.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Manufacturer.SetConstraintValues.Cast<string>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Manufacturer.SetConstraintValues)));
                         }
                         else
                         {
@@ -384,7 +383,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_myTable.QueryEntity.GetAttribute("Model"), tableReference_myTable), criteria.Model.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "123ModelBindParameter"));
                         if (criteria.Model.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Model.SetConstraintValues.Cast<string>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Model.SetConstraintValues)));
                         }
                         else
                         {
@@ -413,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference_myTable.QueryEntity.GetAttribute("OperatingSpeed"), tableReference_myTable), criteria.OperatingSpeed.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "123OperatingSpeedBindParameter"));
                     if (criteria.OperatingSpeed.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OperatingSpeed.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.OperatingSpeed.SetConstraintValues)));
                     }
                     else
                     {

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
-using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using System.Collections.Generic;
 
@@ -129,7 +128,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("GasSGFlash"), table), criteria.GasSpecificGravity.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "BlackOilFluid_GasSpecificGravity"));
                     if (criteria.GasSpecificGravity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasSpecificGravity.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasSpecificGravity.SetConstraintValues)));
                     }
                     else
                     {
@@ -156,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("SolGOR"), table), criteria.GLR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "BlackOilFluid_GasSpecificGravity"));
                     if (criteria.GLR.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GLR.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GLR.SetConstraintValues)));
                     }
                     else
                     {

@@ -3,7 +3,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	using System;
-	using System.Linq;
 	using System.Collections.Generic;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -72,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					pred = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(tab.QueryEntity.GetAttribute("N2Fraction"), tab), criteria.N2Fraction.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "N2Fraction"));
 					if (criteria.N2Fraction.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.N2Fraction.SetConstraintValues.Cast<Double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.N2Fraction.SetConstraintValues)));
 					}
 					else
 					{
@@ -100,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					pred = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(tab.QueryEntity.GetAttribute("OGR"), tab), criteria.OGR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "OGR"));
 					if (criteria.OGR.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OGR.SetConstraintValues.Cast<Double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.OGR.SetConstraintValues)));
 					}
 					else
 					{
@@ -128,7 +127,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					pred = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(tab.QueryEntity.GetAttribute("RichardsonKOIW"), tab), criteria.Richardsonkoiw.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Richardsonkoiw"));
 					if (criteria.Richardsonkoiw.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Richardsonkoiw.SetConstraintValues.Cast<Double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.Richardsonkoiw.SetConstraintValues)));
 					}
 					else
 					{
@@ -156,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					pred = StarfishQueryFactory.CreateBinaryPredicate((IOperand)StarfishQueryFactory.CreateAttributeOperand(tab.QueryEntity.GetAttribute("RichardsonKWIO"), tab), criteria.Richardsonkwio.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Richardsonkwio"));
 					if (criteria.Richardsonkwio.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Richardsonkwio.SetConstraintValues.Cast<Double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.Richardsonkwio.SetConstraintValues)));
 					}
 					else
 					{

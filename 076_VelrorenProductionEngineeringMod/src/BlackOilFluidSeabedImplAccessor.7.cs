@@ -136,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "UndersaturatedOilViscosityParA"));
 					if (criteria.UndersaturatedOilViscosityParA.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UndersaturatedOilViscosityParA.SetConstraintValues as double[])));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.UndersaturatedOilViscosityParA.SetConstraintValues)));
 					}
 					else
 					{
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "UndersaturatedOilViscosityParA"));
 					if (criteria.UndersaturatedOilViscosityParB.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UndersaturatedOilViscosityParB.SetConstraintValues as double[])));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.UndersaturatedOilViscosityParB.SetConstraintValues)));
 					}
 					else
 					{

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -168,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 					retval = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(@"UserWatercutCutOff"), tableReference), criteria.UserWatercutCutOff.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"[UserWatercutCutOff]"));
 					if (criteria.UserWatercutCutOff.SetConstraintValues != null)
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue (criteria.UserWatercutCutOff.SetConstraintValues.Cast<Double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue ((Double[])criteria.UserWatercutCutOff.SetConstraintValues)));
 					else
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UserWatercutCutOff.SingletonConstraintValue)));
 					return retval;
@@ -244,7 +243,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 					retval = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute(@"VandUserk1"), tableReference), criteria.VandUserk1.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"[VandUserk1]"));
 					if (criteria.VandUserk1.SetConstraintValues != null)
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue (criteria.VandUserk1.SetConstraintValues.Cast<Double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue ((Double[])criteria.VandUserk1.SetConstraintValues)));
 					else
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VandUserk1.SingletonConstraintValue)));
 					return retval;

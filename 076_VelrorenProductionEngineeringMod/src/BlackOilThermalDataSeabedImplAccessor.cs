@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
@@ -112,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.GasConductivity.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.GasConductivity.SetConstraintValues)));
                     }
                     else
                     {
@@ -147,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.GasHeatCapacity.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.GasHeatCapacity.SetConstraintValues)));
                     }
                     else
                     {
@@ -182,7 +181,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.LatentHeatOfVaporization.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.LatentHeatOfVaporization.SetConstraintValues)));
                     }
                     else
                     {
@@ -217,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.OilConductivity.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.OilConductivity.SetConstraintValues)));
                     }
                     else
                     {
@@ -252,7 +251,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.OilHeatCapacity.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.OilHeatCapacity.SetConstraintValues)));
                     }
                     else
                     {
@@ -287,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.WaterConductivity.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.WaterConductivity.SetConstraintValues)));
                     }
                     else
                     {
@@ -322,7 +321,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         // Yes, then add it to the proposed conditions.
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.WaterHeatCapacity.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.WaterHeatCapacity.SetConstraintValues)));
                     }
                     else
                     {

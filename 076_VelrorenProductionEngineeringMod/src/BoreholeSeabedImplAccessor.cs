@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				} else if (!Equals(criteria.ProductionFluidMeasuredTemperature.Operator, PredicateOperator.BETWEEN) && !Equals(criteria.ProductionFluidMeasuredTemperature.Operator, PredicateOperator.NOT_BETWEEN)) {
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(borehole.QueryEntity.GetAttribute(@"14505"), borehole), criteria.ProductionFluidMeasuredTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"0depTbn"));
 					if (criteria.ProductionFluidMeasuredTemperature.SetConstraintValues != null){
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ProductionFluidMeasuredTemperature.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ProductionFluidMeasuredTemperature.SetConstraintValues)));
 					}
  else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ProductionFluidMeasuredTemperature.SingletonConstraintValue)));
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				} else if (!Equals(criteria.ProductionInjectionTime.Operator, PredicateOperator.BETWEEN) && !Equals(criteria.ProductionInjectionTime.Operator, PredicateOperator.NOT_BETWEEN)) {
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(borehole.QueryEntity.GetAttribute(@"ratiorLus"), borehole), criteria.ProductionInjectionTime.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"0depTbn"));
 					if (criteria.ProductionInjectionTime.SetConstraintValues != null){
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ProductionInjectionTime.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ProductionInjectionTime.SetConstraintValues)));
 					}
  else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ProductionInjectionTime.SingletonConstraintValue)));
@@ -550,7 +550,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				} else if (!Equals(criteria.ShortTubingProductionFluidMeasuredTemperature.Operator, PredicateOperator.BETWEEN) && !Equals(criteria.ShortTubingProductionFluidMeasuredTemperature.Operator, PredicateOperator.NOT_BETWEEN)) {
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(borehole.QueryEntity.GetAttribute(@"5243"), borehole), criteria.ShortTubingProductionFluidMeasuredTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"0depTbn"));
 					if (criteria.ShortTubingProductionFluidMeasuredTemperature.SetConstraintValues != null){
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ShortTubingProductionFluidMeasuredTemperature.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ShortTubingProductionFluidMeasuredTemperature.SetConstraintValues)));
 					}
  else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ShortTubingProductionFluidMeasuredTemperature.SingletonConstraintValue)));
@@ -659,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				} else if (!Equals(criteria.UCoeff.Operator, PredicateOperator.BETWEEN) && !Equals(criteria.UCoeff.Operator, PredicateOperator.NOT_BETWEEN)) {
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(borehole.QueryEntity.GetAttribute(@"40"), borehole), criteria.UCoeff.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"0depTbn"));
 					if (criteria.UCoeff.SetConstraintValues != null){
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UCoeff.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.UCoeff.SetConstraintValues)));
 					}
  else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UCoeff.SingletonConstraintValue)));

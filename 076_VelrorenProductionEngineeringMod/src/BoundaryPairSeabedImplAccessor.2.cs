@@ -1,7 +1,6 @@
 namespace  Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -210,7 +209,7 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.CasingHeadPressure.SetConstraintValues.Cast<Double>().ToArray())));
+                                    (Double[])criteria.CasingHeadPressure.SetConstraintValues)));
                     }
                     else
                     {
@@ -296,7 +295,7 @@ namespace  Velroren.Production.Engineering.Model.StandardDomain
                             parameterBindings.Add(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                     AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                        criteria.CompletionName.SetConstraintValues.Cast<String>().ToArray())));
+                                        (String[])criteria.CompletionName.SetConstraintValues)));
                         }
                         else
                         {

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using System.Collections.Generic;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -259,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                            criteria.LastChanged.SetConstraintValues.Cast<DateTime>().ToArray())));
+                            (DateTime[])criteria.LastChanged.SetConstraintValues)));
                     }
                     else
                     {
@@ -318,7 +317,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.LGR.SetConstraintValues.Cast<double>().ToArray())));
+                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.LGR.SetConstraintValues)));
                     }
                     else
                     {
@@ -380,7 +379,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                            criteria.LiquidFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+                            (double[])criteria.LiquidFlowRate.SetConstraintValues)));
                     }
                     else
                     {
@@ -443,7 +442,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                            criteria.LiquidLevel.SetConstraintValues.Cast<double>().ToArray())));
+                            (double[])criteria.LiquidLevel.SetConstraintValues)));
                     }
                     else
                     {

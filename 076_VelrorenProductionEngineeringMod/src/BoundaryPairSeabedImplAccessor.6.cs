@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
-using System.Linq;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
@@ -138,7 +137,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     finalCondition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairEntityTable.QueryEntity.GetAttribute(@"WGR"), boundaryPairEntityTable), criteria.WGR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"@wgrs0" ));
     if (criteria.WGR.SetConstraintValues != null)
     {
-        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WGR.SetConstraintValues.Cast<double>().ToArray())));
+        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.WGR.SetConstraintValues)));
     }
     else
     {

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using System.Collections;
     using System.Collections.Generic;
     using JetBrains.Annotations;
@@ -36,7 +35,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 18076)),boundaryPairTable), criteria.ESPOperatingFrequency.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.ESPOperatingFrequency.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ESPOperatingFrequency.SetConstraintValues.Cast<double>().ToArray())));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ESPOperatingFrequency.SetConstraintValues)));   
                         }
                         else
                         {
@@ -114,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 38253)),boundaryPairTable), criteria.GasFlowRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.GasFlowRate.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasFlowRate.SetConstraintValues.Cast<double>().ToArray())));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasFlowRate.SetConstraintValues)));   
                         }
                         else
                         {
@@ -136,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 19795)),boundaryPairTable), criteria.GLR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.GLR.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GLR.SetConstraintValues.Cast<double>().ToArray())));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GLR.SetConstraintValues)));   
                         }
                         else
                         {
@@ -158,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 62352)),boundaryPairTable), criteria.GOR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.GOR.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GOR.SetConstraintValues.Cast<double>().ToArray())));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GOR.SetConstraintValues)));   
                         }
                         else
                         {
@@ -180,7 +179,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     predicate= StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(boundaryPairTable.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("", 19724)),boundaryPairTable), criteria.GWR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("", 42544))); 
                         if(criteria.GWR.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GWR.SetConstraintValues.Cast<double>().ToArray())));   
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GWR.SetConstraintValues)));   
                         }
                         else
                         {

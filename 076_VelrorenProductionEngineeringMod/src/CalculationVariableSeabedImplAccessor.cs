@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -544,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.MaxValue.SetConstraintValues.Cast<double>().ToArray())));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.MaxValue.SetConstraintValues)));
                     }
                     else
                     {
@@ -611,7 +610,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.MinValue.SetConstraintValues.Cast<double>().ToArray())));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.MinValue.SetConstraintValues)));
                     }
                     else
                     {
@@ -678,7 +677,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.Value.SetConstraintValues.Cast<double>().ToArray())));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.Value.SetConstraintValues)));
                     }
                     else
                     {

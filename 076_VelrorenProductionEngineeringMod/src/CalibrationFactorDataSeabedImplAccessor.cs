@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using Velroren.Production.Engineering.Model;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -186,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(stableref_0.QueryEntity.GetAttribute(Cdo.AttributeNames.FACTOR), stableref_0), criteria.Factor.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Cdo.ParameterNames.FACTOR));
                     if (criteria.Factor.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Factor.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[]) criteria.Factor.SetConstraintValues)));
                     }
                     else
                     {
@@ -210,7 +209,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(stableref_0.QueryEntity.GetAttribute(Cdo.AttributeNames.MAX), stableref_0), criteria.Max.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Cdo.ParameterNames.FACTOR));
                     if (criteria.Max.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Max.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[]) criteria.Max.SetConstraintValues)));
                     }
                     else
                     {
@@ -234,7 +233,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(stableref_0.QueryEntity.GetAttribute(Cdo.AttributeNames.MIN), stableref_0), criteria.Min.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, Cdo.ParameterNames.FACTOR));
                     if (criteria.Min.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Min.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[]) criteria.Min.SetConstraintValues)));
                     }
                     else
                     {

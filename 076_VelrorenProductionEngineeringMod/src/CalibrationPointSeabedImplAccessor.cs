@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -321,7 +320,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(@"pressure"), tableRef), criteria.Pressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"x_pressure"));
             if (criteria.Pressure.SetConstraintValues != null)
             {
-                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Pressure.SetConstraintValues.Cast<double>().ToArray())));
+                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Pressure.SetConstraintValues)));
             }
             else
             {
@@ -345,7 +344,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(@"temperature"), tableRef), criteria.Temperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"x_temperature"));
             if (criteria.Temperature.SetConstraintValues != null)
             {
-                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Temperature.SetConstraintValues.Cast<double>().ToArray())));
+                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Temperature.SetConstraintValues)));
             }
             else
             {
@@ -369,7 +368,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(@"target_value"), tableRef), criteria.Value.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"dtarget_value"));
             if (criteria.Value.SetConstraintValues != null)
             {
-                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Value.SetConstraintValues.Cast<double>().ToArray())));
+                parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Value.SetConstraintValues)));
             }
             else
             {

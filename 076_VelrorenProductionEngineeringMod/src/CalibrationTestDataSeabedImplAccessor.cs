@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
    using System.Diagnostics.CodeAnalysis;
-   using System.Linq;
    using System.Collections;
    using System.Collections.Generic;
    using System.ComponentModel;
@@ -264,7 +263,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 predicate1 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("GasViscosity"), tableReference),
                          criteria.GasViscosity.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GasViscosityValue"));
                 if (criteria.GasViscosity.SetConstraintValues != null)
-                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasViscosity.SetConstraintValues.Cast<System.Double>().ToArray())));
+                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Double[])criteria.GasViscosity.SetConstraintValues)));
                 else
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasViscosity.SingletonConstraintValue)));
                     return predicate1;
@@ -287,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 predicate3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("GasZFactor"), tableReference),
                          criteria.GasZFactor.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GasZFactorValue"));
                 if (criteria.GasZFactor.SetConstraintValues != null)
-                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasZFactor.SetConstraintValues.Cast<System.Double>().ToArray())));
+                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Double[])criteria.GasZFactor.SetConstraintValues)));
                 else
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasZFactor.SingletonConstraintValue)));
                     return predicate3;
@@ -310,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 predicate5 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("GOR"), tableReference),
                          criteria.GOR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GORValue"));
                 if (criteria.GOR.SetConstraintValues != null)
-                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GOR.SetConstraintValues.Cast<System.Double>().ToArray())));
+                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Double[])criteria.GOR.SetConstraintValues)));
                 else
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GOR.SingletonConstraintValue)));
                     return predicate5;
@@ -333,7 +332,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 predicate7 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("BOFVF"), tableReference),
                          criteria.OFVF.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "OFVFValue"));
                 if (criteria.OFVF.SetConstraintValues != null)
-                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OFVF.SetConstraintValues.Cast<System.Double>().ToArray())));
+                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Double[])criteria.OFVF.SetConstraintValues)));
                 else
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OFVF.SingletonConstraintValue)));
                     return predicate7;
@@ -356,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 predicate9 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("OilDensity"), tableReference),
                          criteria.OilDensity.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "OilDensityValue"));
                 if (criteria.OilDensity.SetConstraintValues != null)
-                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OilDensity.SetConstraintValues.Cast<System.Double>().ToArray())));
+                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Double[])criteria.OilDensity.SetConstraintValues)));
                 else
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OilDensity.SingletonConstraintValue)));
                     return predicate9;
@@ -379,7 +378,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 predicate11 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("OilViscosity"), tableReference),
                          criteria.OilViscosity.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "OilViscosityValue"));
                 if (criteria.OilViscosity.SetConstraintValues != null)
-                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OilViscosity.SetConstraintValues.Cast<System.Double>().ToArray())));
+                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Double[])criteria.OilViscosity.SetConstraintValues)));
                 else
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OilViscosity.SingletonConstraintValue)));
                     return predicate11;
@@ -402,7 +401,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 predicate13 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Pressure"), tableReference),
                          criteria.Pressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "PressureValue@Value"));
                 if (criteria.Pressure.SetConstraintValues != null)
-                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Pressure.SetConstraintValues.Cast<System.Double>().ToArray())));
+                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Double[])criteria.Pressure.SetConstraintValues)));
                 else
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Pressure.SingletonConstraintValue)));
                     return predicate13;
@@ -488,7 +487,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 predicate19 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Weight"), tableReference),
                          criteria.Weight.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "WeightValue@Value"));
                 if (criteria.Weight.SetConstraintValues != null)
-                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Weight.SetConstraintValues.Cast<System.Double>().ToArray())));
+                    parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((System.Double[])criteria.Weight.SetConstraintValues)));
                 else
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Weight.SingletonConstraintValue)));
                     return predicate19;

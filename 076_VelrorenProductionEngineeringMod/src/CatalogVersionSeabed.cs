@@ -485,7 +485,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 							if(criteria.Comments.SetConstraintValues!=null)
 							{
-								parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Comments.SetConstraintValues.Cast<string>().ToArray()))  );
+								parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Comments.SetConstraintValues))  );
 							}
 							else
 							{							
@@ -544,7 +544,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 						if(criteria.Id.SetConstraintValues!=null)
 						{
-							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Id.SetConstraintValues.Cast<int>().ToArray()))  );
+							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[])criteria.Id.SetConstraintValues))  );
 						}
 						else
 						{							
@@ -586,7 +586,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 						if(criteria.InsertDate.SetConstraintValues!=null)
 						{
-							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.InsertDate.SetConstraintValues.Cast<DateTime>().ToArray()))  );
+							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((DateTime[])criteria.InsertDate.SetConstraintValues))  );
 						}
 						else
 						{							
@@ -658,7 +658,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 							if(criteria.InsertUser.SetConstraintValues!=null)
 							{
-								parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.InsertUser.SetConstraintValues.Cast<string>().ToArray()))  );
+								parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.InsertUser.SetConstraintValues))  );
 							}
 							else
 							{							
@@ -701,7 +701,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 						if(criteria.UpdateDate.SetConstraintValues!=null)
 						{
-							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UpdateDate.SetConstraintValues.Cast<DateTime>().ToArray()))  );
+							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((DateTime[])criteria.UpdateDate.SetConstraintValues))  );
 						}
 						else
 						{							
@@ -773,7 +773,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 							if(criteria.UpdateUser.SetConstraintValues!=null)
 							{
-								parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UpdateUser.SetConstraintValues.Cast<string>().ToArray()))  );
+								parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.UpdateUser.SetConstraintValues))  );
 							}
 							else
 							{							
@@ -816,7 +816,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 						if(criteria.VersionNumber.SetConstraintValues!=null)
 						{
-							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VersionNumber.SetConstraintValues.Cast<int>().ToArray()))  );
+							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[])criteria.VersionNumber.SetConstraintValues))  );
 						}
 						else
 						{							

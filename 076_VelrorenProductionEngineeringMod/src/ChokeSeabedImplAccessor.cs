@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
   using System;
-  using System.Linq;
   using System.Collections.Generic;
   using System.ComponentModel;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -355,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BeanSize"), targetEntity), criteria.BeanSize.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "BeanSize Constant"));
           if(criteria.BeanSize.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BeanSize.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BeanSize.SetConstraintValues)));
           }
           else
           {
@@ -380,7 +379,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BothPhasesFlowCoefficient"), targetEntity), criteria.BothPhasesFlowCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "BothPhasesFlowCoefficient Constant"));
           if(criteria.BothPhasesFlowCoefficient.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BothPhasesFlowCoefficient.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BothPhasesFlowCoefficient.SetConstraintValues)));
           }
           else
           {
@@ -467,7 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalPressureRatio"), targetEntity), criteria.CriticalPressureRatio.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "CriticalPressureRatio Constant"));
           if(criteria.CriticalPressureRatio.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CriticalPressureRatio.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CriticalPressureRatio.SetConstraintValues)));
           }
           else
           {
@@ -492,7 +491,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("DischargeCoefficient"), targetEntity), criteria.DischargeCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DischargeCoefficient Constant"));
           if(criteria.DischargeCoefficient.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DischargeCoefficient.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.DischargeCoefficient.SetConstraintValues)));
           }
           else
           {
@@ -548,7 +547,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasExpansionFactor"), targetEntity), criteria.GasExpansionFactor.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GasExpansionFactor Constant"));
           if(criteria.GasExpansionFactor.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasExpansionFactor.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasExpansionFactor.SetConstraintValues)));
           }
           else
           {
@@ -573,7 +572,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasFlowRateLimit"), targetEntity), criteria.GasFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GasFlowRateLimit Constant"));
           if(criteria.GasFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasFlowRateLimit.SetConstraintValues)));
           }
           else
           {
@@ -598,7 +597,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasPhaseFlowCoefficient"), targetEntity), criteria.GasPhaseFlowCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GasPhaseFlowCoefficient Constant"));
           if(criteria.GasPhaseFlowCoefficient.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasPhaseFlowCoefficient.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasPhaseFlowCoefficient.SetConstraintValues)));
           }
           else
           {
@@ -623,7 +622,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("HeatCapacityRatio"), targetEntity), criteria.HeatCapacityRatio.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "HeatCapacityRatio Constant"));
           if(criteria.HeatCapacityRatio.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.HeatCapacityRatio.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.HeatCapacityRatio.SetConstraintValues)));
           }
           else
           {
@@ -648,7 +647,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidFlowRateLimit"), targetEntity), criteria.LiquidFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "LiquidFlowRateLimit Constant"));
           if(criteria.LiquidFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LiquidFlowRateLimit.SetConstraintValues)));
           }
           else
           {
@@ -673,7 +672,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidPhaseFlowCoefficient"), targetEntity), criteria.LiquidPhaseFlowCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "LiquidPhaseFlowCoefficient Constant"));
           if(criteria.LiquidPhaseFlowCoefficient.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidPhaseFlowCoefficient.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LiquidPhaseFlowCoefficient.SetConstraintValues)));
           }
           else
           {
@@ -698,7 +697,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("MassFlowRateLimit"), targetEntity), criteria.MassFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MassFlowRateLimit Constant"));
           if(criteria.MassFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MassFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MassFlowRateLimit.SetConstraintValues)));
           }
           else
           {
@@ -723,7 +722,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("OilFlowRateLimit"), targetEntity), criteria.OilFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "OilFlowRateLimit Constant"));
           if(criteria.OilFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OilFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.OilFlowRateLimit.SetConstraintValues)));
           }
           else
           {
@@ -810,7 +809,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("Tolerance"), targetEntity), criteria.Tolerance.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Tolerance Constant"));
           if(criteria.Tolerance.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Tolerance.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Tolerance.SetConstraintValues)));
           }
           else
           {
@@ -835,7 +834,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UpstreamPipeID"), targetEntity), criteria.UpstreamPipeID.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "UpstreamPipeID Constant"));
           if(criteria.UpstreamPipeID.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UpstreamPipeID.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.UpstreamPipeID.SetConstraintValues)));
           }
           else
           {
@@ -984,7 +983,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("WaterFlowRateLimit"), targetEntity), criteria.WaterFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "WaterFlowRateLimit Constant"));
           if(criteria.WaterFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WaterFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.WaterFlowRateLimit.SetConstraintValues)));
           }
           else
           {

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
@@ -211,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTable_0.QueryEntity.GetAttribute(Constants.Name), rootTable_0), criteria.Description.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, QueryConstants.ParameterPrefix));
                         if (criteria.Description.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Description.SetConstraintValues.Cast<string>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Description.SetConstraintValues)));
                         }
                         else
                         {
@@ -356,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTable_0.QueryEntity.GetAttribute(Constants.ThermalConductivity), rootTable_0), criteria.ThermalConductivity.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, QueryConstants.ParameterPrefix));
                     if (criteria.ThermalConductivity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ThermalConductivity.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ThermalConductivity.SetConstraintValues)));
                     }
                     else
                     {
@@ -384,7 +383,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTable_0.QueryEntity.GetAttribute(Constants.Thickness), rootTable_0), criteria.Thickness.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, QueryConstants.ParameterPrefix));
                     if (criteria.Thickness.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Thickness.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Thickness.SetConstraintValues)));
                     }
                     else
                     {

@@ -381,7 +381,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // add parameter bindings to the query
                     if (criteria.BackgroundColor.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BackgroundColor.SetConstraintValues.Cast<int>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[]) criteria.BackgroundColor.SetConstraintValues)));
                     }
                     else
                     {
@@ -422,7 +422,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // add parameter bindings to the query
                     if (criteria.CharactersPerLine.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CharactersPerLine.SetConstraintValues.Cast<int>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[]) criteria.CharactersPerLine.SetConstraintValues)));
                     }
                     else
                     {
@@ -503,7 +503,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         // add parameter bindings to the query
                         if (criteria.Content.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Content.SetConstraintValues.Cast<string>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[]) criteria.Content.SetConstraintValues)));
                         }
                         else
                         {
@@ -545,7 +545,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // add parameter bindings to the query
                     if (criteria.FontColor.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FontColor.SetConstraintValues.Cast<int>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[]) criteria.FontColor.SetConstraintValues)));
                     }
                     else
                     {
@@ -617,7 +617,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         // add parameter bindings to the query
                         if (criteria.FontName.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FontName.SetConstraintValues.Cast<string>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[]) criteria.FontName.SetConstraintValues)));
                         }
                         else
                         {
@@ -659,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // add parameter bindings to the query
                     if (criteria.FontSize.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FontSize.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[]) criteria.FontSize.SetConstraintValues)));
                     }
                     else
                     {

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -408,7 +407,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.GOR.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GOR.SetConstraintValues.Cast<double>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GOR.SetConstraintValues)));
                         }
                         else
                         {
@@ -449,7 +448,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.LiquidFlowRate.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LiquidFlowRate.SetConstraintValues)));
                         }
                         else
                         {
@@ -490,7 +489,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.WaterCut.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WaterCut.SetConstraintValues.Cast<double>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.WaterCut.SetConstraintValues)));
                         }
                         else
                         {

@@ -324,7 +324,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									criteria.BottomHoleFlowingPressure.SetConstraintValues.Cast<double>().ToArray())));
+									(double[])criteria.BottomHoleFlowingPressure.SetConstraintValues)));
 					}
 					else
 					{
@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									criteria.GasFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+									(double[])criteria.GasFlowRate.SetConstraintValues)));
 					}
 					else
 					{
@@ -741,7 +741,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									criteria.LiquidFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+									(double[])criteria.LiquidFlowRate.SetConstraintValues)));
 					}
 					else
 					{
@@ -821,7 +821,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									criteria.StaticReservoirPressure.SetConstraintValues.Cast<double>().ToArray())));
+									(double[])criteria.StaticReservoirPressure.SetConstraintValues)));
 					}
 					else
 					{

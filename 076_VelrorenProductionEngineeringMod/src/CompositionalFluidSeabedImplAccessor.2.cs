@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
-    using System.Linq;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
 
@@ -42,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.BariumIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BariumIon.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BariumIon.SetConstraintValues)));
                     }
                     else
                     {
@@ -77,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.BicarbonateIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BicarbonateIon.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BicarbonateIon.SetConstraintValues)));
                     }
                     else
                     {
@@ -112,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.BromideIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BromideIon.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BromideIon.SetConstraintValues)));
                     }
                     else
                     {
@@ -147,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.CalciumIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CalciumIon.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CalciumIon.SetConstraintValues)));
                     }
                     else
                     {
@@ -182,7 +181,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.ChlorideIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ChlorideIon.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ChlorideIon.SetConstraintValues)));
                     }
                     else
                     {

@@ -1,7 +1,6 @@
 #pragma warning disable CS0108, CS0114, CS0162, CS0219, CS0164, CS0649
 
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Common.Diagnostics;
@@ -40,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.PotassiumIon.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PotassiumIon.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PotassiumIon.SetConstraintValues)));
 					}
 					else
 					{
@@ -74,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.Richardsonkoiw.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Richardsonkoiw.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Richardsonkoiw.SetConstraintValues)));
 					}
 					else
 					{
@@ -108,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.Richardsonkwio.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Richardsonkwio.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Richardsonkwio.SetConstraintValues)));
 					}
 					else
 					{
@@ -142,7 +141,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.SaltWaterDensity.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SaltWaterDensity.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SaltWaterDensity.SetConstraintValues)));
 					}
 					else
 					{
@@ -217,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if (criteria.SaltWaterSalinity.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SaltWaterSalinity.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SaltWaterSalinity.SetConstraintValues)));
 					}
 					else
 					{

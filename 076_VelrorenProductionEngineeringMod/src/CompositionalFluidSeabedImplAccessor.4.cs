@@ -3,7 +3,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	using System;
-	using System.Linq;
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
@@ -51,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.SaltWaterTemperature.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SaltWaterTemperature.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SaltWaterTemperature.SetConstraintValues)));
 					}
 					else
 					{
@@ -131,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.SodiumIon.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SodiumIon.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SodiumIon.SetConstraintValues)));
 					}
 					else
 					{
@@ -168,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.StrontiumIon.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.StrontiumIon.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.StrontiumIon.SetConstraintValues)));
 					}
 					else
 					{
@@ -205,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.SulphateIon.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SulphateIon.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SulphateIon.SetConstraintValues)));
 					}
 					else
 					{
@@ -242,7 +241,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 					if (criteria.TotalDissolvedSolids.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.TotalDissolvedSolids.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TotalDissolvedSolids.SetConstraintValues)));
 					}
 					else
 					{

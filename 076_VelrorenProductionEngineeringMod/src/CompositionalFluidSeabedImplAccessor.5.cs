@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -116,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				            if (criteria.UserWatercutCutOff.SetConstraintValues != null)
 				            {
 				                parameterBindings.Add(
-				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UserWatercutCutOff.SetConstraintValues.Cast<double>().ToArray())));
+				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.UserWatercutCutOff.SetConstraintValues)));
 				            }
 				            else
 				            {
@@ -231,7 +230,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				            if (criteria.VandUserk1.SetConstraintValues != null)
 				            {
 				                parameterBindings.Add(
-				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VandUserk1.SetConstraintValues.Cast<double>().ToArray())));
+				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.VandUserk1.SetConstraintValues)));
 				            }
 				            else
 				            {
@@ -283,7 +282,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				            if (criteria.VandUserk2.SetConstraintValues != null)
 				            {
 				                parameterBindings.Add(
-				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VandUserk2.SetConstraintValues.Cast<double>().ToArray())));
+				                    StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.VandUserk2.SetConstraintValues)));
 				            }
 				            else
 				            {

@@ -462,7 +462,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.GLR.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GLR.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.GLR.SetConstraintValues)));
                     }
                     else
                     {
@@ -500,7 +500,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.GOR.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GOR.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.GOR.SetConstraintValues)));
                     }
                     else
                     {
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.GWR.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GWR.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.GWR.SetConstraintValues)));
                     }
                     else
                     {
@@ -576,7 +576,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.LGR.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LGR.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.LGR.SetConstraintValues)));
                     }
                     else
                     {
@@ -614,7 +614,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.MassEnthalpy.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MassEnthalpy.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.MassEnthalpy.SetConstraintValues)));
                     }
                     else
                     {
@@ -652,7 +652,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.MassEntropy.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MassEntropy.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.MassEntropy.SetConstraintValues)));
                     }
                     else
                     {
@@ -690,7 +690,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.MolarEnthalpy.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MolarEnthalpy.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.MolarEnthalpy.SetConstraintValues)));
                     }
                     else
                     {
@@ -728,7 +728,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.MolarEntropy.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MolarEntropy.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.MolarEntropy.SetConstraintValues)));
                     }
                     else
                     {
@@ -766,7 +766,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.OGR.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OGR.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.OGR.SetConstraintValues)));
                     }
                     else
                     {
@@ -804,7 +804,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.Pressure.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Pressure.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.Pressure.SetConstraintValues)));
                     }
                     else
                     {
@@ -842,7 +842,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.Temperature.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Temperature.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.Temperature.SetConstraintValues)));
                     }
                     else
                     {
@@ -968,7 +968,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.WaterCut.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WaterCut.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.WaterCut.SetConstraintValues)));
                     }
                     else
                     {
@@ -1006,7 +1006,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.WGR.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WGR.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((Double[])criteria.WGR.SetConstraintValues)));
                     }
                     else
                     {

@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 							// attribute parameter
 					if( criteria.HeadFactor.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.HeadFactor.SetConstraintValues.Cast<Double>().ToArray() ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (Double[])criteria.HeadFactor.SetConstraintValues ) ) );
 					}
 					else
 					{
@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 							// attribute parameter
 					if( criteria.MaxFlowRate.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.MaxFlowRate.SetConstraintValues.Cast<Double>().ToArray() ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (Double[])criteria.MaxFlowRate.SetConstraintValues ) ) );
 					}
 					else
 					{
@@ -482,7 +482,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 							// attribute parameter
 					if( criteria.MinFlowRate.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.MinFlowRate.SetConstraintValues.Cast<Double>().ToArray() ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (Double[])criteria.MinFlowRate.SetConstraintValues ) ) );
 					}
 					else
 					{

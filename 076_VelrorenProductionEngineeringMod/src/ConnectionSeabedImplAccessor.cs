@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -309,7 +308,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ""));
 					if (criteria.EndPort.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.EndPort.SetConstraintValues.Cast<int>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[])criteria.EndPort.SetConstraintValues)));
 					}
 					else
 					{
@@ -493,7 +492,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ""));
 					if (criteria.StartPort.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.StartPort.SetConstraintValues.Cast<int>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[])criteria.StartPort.SetConstraintValues)));
 					}
 					else
 					{

@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.ObsoleteCompactedZoneDiameter.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ObsoleteCompactedZoneDiameter.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ObsoleteCompactedZoneDiameter.SetConstraintValues)));
                     }
                     else
                     {
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.ObsoleteDamagedZoneDiameter.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ObsoleteDamagedZoneDiameter.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ObsoleteDamagedZoneDiameter.SetConstraintValues)));
                     }
                     else
                     {
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PartialPenetrationSkin.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PartialPenetrationSkin.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PartialPenetrationSkin.SetConstraintValues)));
                     }
                     else
                     {
@@ -172,7 +172,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PerforationSkin.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PerforationSkin.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PerforationSkin.SetConstraintValues)));
                     }
                     else
                     {
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.Porosity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Porosity.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Porosity.SetConstraintValues)));
                     }
                     else
                     {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -277,7 +276,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			    
 				if (criteria.ChokeLength.SetConstraintValues != null)
 				{
-        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ChokeLength.SetConstraintValues.Cast<double>().ToArray())));
+        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.ChokeLength.SetConstraintValues)));
 				}
 				else
 				{
@@ -315,7 +314,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			    
 				if (criteria.CompactedZonePermeability.SetConstraintValues != null)
 				{
-        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.CompactedZonePermeability.SetConstraintValues.Cast<double>().ToArray())));
+        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.CompactedZonePermeability.SetConstraintValues)));
 				}
 				else
 				{
@@ -353,7 +352,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			    
 				if (criteria.CompactedZonePermRatio.SetConstraintValues != null)
 				{
-        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.CompactedZonePermRatio.SetConstraintValues.Cast<double>().ToArray())));
+        			parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.CompactedZonePermRatio.SetConstraintValues)));
 				}
 				else
 				{

@@ -50,7 +50,7 @@ public partial class DarcyCompletionModelSeabedImplAccessor :
                 if (criteria.CompletionVerticalPermRatio.SetConstraintValues != null)
                 {
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.CompletionVerticalPermRatio.SetConstraintValues as double[])));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.CompletionVerticalPermRatio.SetConstraintValues)));
                 }
                 else
                 {
@@ -92,7 +92,7 @@ public partial class DarcyCompletionModelSeabedImplAccessor :
                 if (criteria.Compressibility.SetConstraintValues != null)
                 {
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.Compressibility.SetConstraintValues as double[])));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.Compressibility.SetConstraintValues)));
                 }
                 else
                 {
@@ -140,7 +140,7 @@ public partial class DarcyCompletionModelSeabedImplAccessor :
                 if (criteria.DamageDepth.SetConstraintValues != null)
                 {
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.DamageDepth.SetConstraintValues as double[])));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.DamageDepth.SetConstraintValues)));
                 }
                 else
                 {
@@ -182,7 +182,7 @@ public partial class DarcyCompletionModelSeabedImplAccessor :
                 if (criteria.DamagedZonePermeability.SetConstraintValues != null)
                 {
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.DamagedZonePermeability.SetConstraintValues as double[])));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.DamagedZonePermeability.SetConstraintValues)));
                 }
                 else
                 {
@@ -224,7 +224,7 @@ public partial class DarcyCompletionModelSeabedImplAccessor :
                 if (criteria.DamagedZonePermRatio.SetConstraintValues != null)
                 {
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.DamagedZonePermRatio.SetConstraintValues as double[])));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.DamagedZonePermRatio.SetConstraintValues)));
                 }
                 else
                 {
@@ -266,7 +266,7 @@ public partial class DarcyCompletionModelSeabedImplAccessor :
                 if (criteria.DamagedZoneSkin.SetConstraintValues != null)
                 {
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.DamagedZoneSkin.SetConstraintValues as double[])));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.DamagedZoneSkin.SetConstraintValues)));
                 }
                 else
                 {
@@ -309,7 +309,7 @@ public partial class DarcyCompletionModelSeabedImplAccessor :
                 if (criteria.DamagedZoneThickness.SetConstraintValues != null)
                 {
                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.DamagedZoneThickness.SetConstraintValues as double[])));
+                        StarfishQueryFactory.CreateDataValue((double[])criteria.DamagedZoneThickness.SetConstraintValues)));
                 }
                 else
                 {

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -43,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.DeviationSkin.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[]) criteria.DeviationSkin.SetConstraintValues)));
                     }
                     else
                     {
@@ -89,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.DrainageRadius.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[]) criteria.DrainageRadius.SetConstraintValues)));
                     }
                     else
                     {
@@ -134,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.FracPackSkin.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[]) criteria.FracPackSkin.SetConstraintValues)));
                     }
                     else
                     {
@@ -179,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.FractureChokePermeability.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[]) criteria.FractureChokePermeability.SetConstraintValues)));
                     }
                     else
                     {
@@ -225,7 +224,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.FractureFaceDamagePermeability.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[]) criteria.FractureFaceDamagePermeability.SetConstraintValues)));
                     }
                     else
                     {
@@ -270,7 +269,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.FractureHalfLength.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[]) criteria.FractureHalfLength.SetConstraintValues)));
                     }
                     else
                     {

@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.RateDependentGasSkin.SetConstraintValues != null)
                     {
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.RateDependentGasSkin.SetConstraintValues.Cast<double>().ToArray())));
+                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.RateDependentGasSkin.SetConstraintValues)));
                     }
                     else
                     {
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.RateDependentLiquidSkin.SetConstraintValues != null)
                     {
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.RateDependentLiquidSkin.SetConstraintValues.Cast<double>().ToArray())));
+                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.RateDependentLiquidSkin.SetConstraintValues)));
                     }
                     else
                     {
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.ReservoirArea.SetConstraintValues != null)
                     {
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ReservoirArea.SetConstraintValues.Cast<double>().ToArray())));
+                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirArea.SetConstraintValues)));
                     }
                     else
                     {
@@ -242,7 +242,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.ReservoirPermeability.SetConstraintValues != null)
                     {
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ReservoirPermeability.SetConstraintValues.Cast<double>().ToArray())));
+                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirPermeability.SetConstraintValues)));
                     }
                     else
                     {
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.ReservoirThickness.SetConstraintValues != null)
                     {
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ReservoirThickness.SetConstraintValues.Cast<double>().ToArray())));
+                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirThickness.SetConstraintValues)));
                     }
                     else
                     {

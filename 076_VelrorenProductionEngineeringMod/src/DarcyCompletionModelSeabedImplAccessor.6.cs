@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -49,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // Add the predicate value as a sub column of the table reference for the database attribute being filtered on.
                     if (criteria.ShapeFactor.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((criteria.ShapeFactor.SetConstraintValues.Cast<double>().ToArray()))));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((double[])criteria.ShapeFactor.SetConstraintValues))));
                     }
                     else
                     {
@@ -80,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // Add the predicate value as a sub column of the table reference for the database attribute being filtered on.
                     if (criteria.Time.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((criteria.Time.SetConstraintValues.Cast<double>().ToArray()))));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((double[])criteria.Time.SetConstraintValues))));
                     }
                     else
                     {

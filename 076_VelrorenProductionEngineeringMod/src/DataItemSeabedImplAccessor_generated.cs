@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectMan
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl;
 using System;
-using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -107,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.Description.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.Description.SetConstraintValues.Cast<string>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((string[])criteria.Description.SetConstraintValues)));
                         }
                         else
                         {
@@ -150,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.Id.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.Id.SetConstraintValues.Cast<int>().ToArray())));
+                        StarfishQueryFactory.CreateDataValue((int[])criteria.Id.SetConstraintValues)));
                     }
                     else
                     {
@@ -192,7 +191,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.Index.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.Index.SetConstraintValues.Cast<int>().ToArray())));
+                        StarfishQueryFactory.CreateDataValue((int[])criteria.Index.SetConstraintValues)));
                     }
                     else
                     {
@@ -234,7 +233,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.InsertDate.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.InsertDate.SetConstraintValues.Cast<DateTime>().ToArray())));
+                        StarfishQueryFactory.CreateDataValue((DateTime[])criteria.InsertDate.SetConstraintValues)));
                     }
                     else
                     {
@@ -308,7 +307,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.InsertUser.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.InsertUser.SetConstraintValues.Cast<string>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((string[])criteria.InsertUser.SetConstraintValues)));
                         }
                         else
                         {
@@ -383,7 +382,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.ItemType.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.ItemType.SetConstraintValues.Cast<string>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((string[])criteria.ItemType.SetConstraintValues)));
                         }
                         else
                         {
@@ -458,7 +457,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.Name.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.Name.SetConstraintValues.Cast<string>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((string[])criteria.Name.SetConstraintValues)));
                         }
                         else
                         {
@@ -617,7 +616,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.UpdateDate.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                        StarfishQueryFactory.CreateDataValue(criteria.UpdateDate.SetConstraintValues.Cast<DateTime>().ToArray())));
+                        StarfishQueryFactory.CreateDataValue((DateTime[])criteria.UpdateDate.SetConstraintValues)));
                     }
                     else
                     {
@@ -691,7 +690,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.UpdateUser.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.UpdateUser.SetConstraintValues.Cast<string>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((string[])criteria.UpdateUser.SetConstraintValues)));
                         }
                         else
                         {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 
@@ -340,7 +339,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                             StarfishQueryFactory.CreateDataValue(
-                                criteria.MaxValue.SetConstraintValues.Cast<double>().ToArray())));
+                                (double[])criteria.MaxValue.SetConstraintValues)));
                     }
                     else
                     {
@@ -387,7 +386,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                             StarfishQueryFactory.CreateDataValue(
-                                criteria.MinValue.SetConstraintValues.Cast<double>().ToArray())));
+                                (double[])criteria.MinValue.SetConstraintValues)));
                     }
                     else
                     {
@@ -465,7 +464,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                                 StarfishQueryFactory.CreateDataValue(
-                                    criteria.TypeName.SetConstraintValues.Cast<string>().ToArray())));
+                                    (string[])criteria.TypeName.SetConstraintValues)));
                         }
                         else
                         {
@@ -544,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
                                 StarfishQueryFactory.CreateDataValue(
-                                    criteria.UnitMeasurementName.SetConstraintValues.Cast<string>().ToArray())));
+                                    (string[])criteria.UnitMeasurementName.SetConstraintValues)));
                         }
                         else
                         {

@@ -296,7 +296,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                ret = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("Elevation"), simpleTableReference), criteria.Elevation.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MeasuredDistance"));
                if (criteria.Elevation.SetConstraintValues != null)
                {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Elevation.SetConstraintValues.Cast<double>().ToArray())));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Elevation.SetConstraintValues)));
                }
                else
                {
@@ -321,7 +321,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                ret = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("HorizontalDistance"), simpleTableReference), criteria.HorizontalDistance.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MeasuredDistance"));
                if (criteria.HorizontalDistance.SetConstraintValues != null)
                {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.HorizontalDistance.SetConstraintValues.Cast<double>().ToArray())));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.HorizontalDistance.SetConstraintValues)));
                }
                else
                {
@@ -370,7 +370,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                   ret = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("Sequence"), simpleTableReference), criteria.Index.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "Index"));
                   if (criteria.Index.SetConstraintValues != null)
                   {
-                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Index.SetConstraintValues.Cast<string>().ToArray())));
+                     parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Index.SetConstraintValues)));
                   }
                   else
                   {
@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                ret = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute("MD"), simpleTableReference), criteria.MeasuredDistance.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MeasuredDistance"));
                if (criteria.MeasuredDistance.SetConstraintValues != null)
                {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MeasuredDistance.SetConstraintValues.Cast<double>().ToArray())));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MeasuredDistance.SetConstraintValues)));
                }
                else
                {

@@ -3,7 +3,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
 	using System;
-	using System.Linq;
 	using System.Collections.Concurrent;
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
@@ -109,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemVersionedEntityReference.QueryEntity.GetAttribute(Velroren.Production.Engineering.Model.StandardDomain.CompletionModel.COMPACTED_ZONE_PERMEABILITY_ATTRIBUTE_NAME), modelItemVersionedEntityReference), criteria.CompactedZonePermeability.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "compactedZonePermeability"));
 				if (criteria.CompactedZonePermeability.SetConstraintValues != null)
 				{
-					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CompactedZonePermeability.SetConstraintValues.Cast<double>().ToArray())));
+					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CompactedZonePermeability.SetConstraintValues)));
 				}
 				else
 				{
@@ -142,7 +141,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemVersionedEntityReference.QueryEntity.GetAttribute(Velroren.Production.Engineering.Model.StandardDomain.CompletionModel.COMPACTED_ZONE_PERM_RATIO_ATTRIBUTE_NAME), modelItemVersionedEntityReference), criteria.CompactedZonePermRatio.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "compactedZonePermeability"));
 				if (criteria.CompactedZonePermRatio.SetConstraintValues != null)
 				{
-					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CompactedZonePermRatio.SetConstraintValues.Cast<double>().ToArray())));
+					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CompactedZonePermRatio.SetConstraintValues)));
 				}
 				else
 				{
@@ -175,7 +174,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemVersionedEntityReference.QueryEntity.GetAttribute(Velroren.Production.Engineering.Model.StandardDomain.CompletionModel.COMPACTED_ZONE_SKIN_ATTRIBUTE_NAME), modelItemVersionedEntityReference), criteria.CompactedZoneSkin.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "compactedZonePermeability"));
 				if (criteria.CompactedZoneSkin.SetConstraintValues != null)
 				{
-					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CompactedZoneSkin.SetConstraintValues.Cast<double>().ToArray())));
+					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CompactedZoneSkin.SetConstraintValues)));
 				}
 				else
 				{
@@ -208,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemVersionedEntityReference.QueryEntity.GetAttribute(Velroren.Production.Engineering.Model.StandardDomain.CompletionModel.COMPACTED_ZONE_THICKNESS_ATTRIBUTE_NAME), modelItemVersionedEntityReference), criteria.CompactedZoneThickness.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "compactedZonePermeability"));
 				if (criteria.CompactedZoneThickness.SetConstraintValues != null)
 				{
-					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CompactedZoneThickness.SetConstraintValues.Cast<double>().ToArray())));
+					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CompactedZoneThickness.SetConstraintValues)));
 				}
 				else
 				{
@@ -241,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(modelItemVersionedEntityReference.QueryEntity.GetAttribute(Velroren.Production.Engineering.Model.StandardDomain.CompletionModel.COMPLETION_LENGTH_ATTRIBUTE_NAME), modelItemVersionedEntityReference), criteria.CompletionLength.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "compactedZonePermeability"));
 				if (criteria.CompletionLength.SetConstraintValues != null)
 				{
-					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CompletionLength.SetConstraintValues.Cast<double>().ToArray())));
+					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CompletionLength.SetConstraintValues)));
 				}
 				else
 				{

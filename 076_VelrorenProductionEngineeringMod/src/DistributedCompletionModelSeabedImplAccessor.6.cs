@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System.Collections.Generic;
-    using System.Linq;
 
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
@@ -37,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PerforationLength.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PerforationLength.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PerforationLength.SetConstraintValues)));
                     }
                     else
                     {
@@ -70,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PerforationShotDensity.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PerforationShotDensity.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PerforationShotDensity.SetConstraintValues)));
                     }
                     else
                     {
@@ -103,7 +102,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PerforationSkin.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PerforationSkin.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PerforationSkin.SetConstraintValues)));
                     }
                     else
                     {
@@ -136,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PermeabilityX.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PermeabilityX.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PermeabilityX.SetConstraintValues)));
                     }
                     else
                     {
@@ -169,7 +168,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PermeabilityY.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PermeabilityY.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PermeabilityY.SetConstraintValues)));
                     }
                     else
                     {
@@ -202,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.PermeabilityZ.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PermeabilityZ.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.PermeabilityZ.SetConstraintValues)));
                     }
                     else
                     {

@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                       criteria.ReservoirExtent.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "paramProperty"));
 
                     if (criteria.ReservoirExtent.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirExtent.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirExtent.SetConstraintValues)));
                     else                            
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirExtent.SingletonConstraintValue)));
 
@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                       criteria.ReservoirThickness.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "paramProperty"));
 
                     if (criteria.ReservoirThickness.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirThickness.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirThickness.SetConstraintValues)));
                     else                            
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirThickness.SingletonConstraintValue)));
 
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                       criteria.ReservoirXDim.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "paramProperty"));
 
                     if (criteria.ReservoirXDim.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirXDim.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirXDim.SetConstraintValues)));
                     else                            
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirXDim.SingletonConstraintValue)));
 
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                       criteria.ReservoirYDim.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "paramProperty"));
 
                     if (criteria.ReservoirYDim.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirYDim.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirYDim.SetConstraintValues)));
                     else                            
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirYDim.SingletonConstraintValue)));
 
@@ -182,7 +182,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                       criteria.SpecifiedSkin.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "paramProperty"));
 
                     if (criteria.SpecifiedSkin.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SpecifiedSkin.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SpecifiedSkin.SetConstraintValues)));
                     else                            
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SpecifiedSkin.SingletonConstraintValue)));
 

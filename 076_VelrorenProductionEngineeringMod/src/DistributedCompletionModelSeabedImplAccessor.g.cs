@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(reference.QueryEntity.GetAttribute("LOCATION_Y_POS"), reference), criteria.LocationYPos.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "LOCATION_Y_POS"));
           if(criteria.LocationYPos.SetConstraintValues != null)
           {
-            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.LocationYPos.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.LocationYPos.SetConstraintValues)));
           }
           else
           {
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(reference.QueryEntity.GetAttribute("LOCATION_Z_POS"), reference), criteria.LocationZPos.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "LOCATION_Z_POS"));
           if(criteria.LocationZPos.SetConstraintValues != null)
           {
-            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.LocationZPos.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.LocationZPos.SetConstraintValues)));
           }
           else
           {
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(reference.QueryEntity.GetAttribute("OB_COMP_ZONE_DIA"), reference), criteria.ObsoleteCompactedZoneDiameter.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "OB_COMP_ZONE_DIA"));
           if(criteria.ObsoleteCompactedZoneDiameter.SetConstraintValues != null)
           {
-            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ObsoleteCompactedZoneDiameter.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.ObsoleteCompactedZoneDiameter.SetConstraintValues)));
           }
           else
           {
@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(reference.QueryEntity.GetAttribute("OB_DMGED_ZONE_DIA"), reference), criteria.ObsoleteDamagedZoneDiameter.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "OB_DMGED_ZONE_DIA"));
           if(criteria.ObsoleteDamagedZoneDiameter.SetConstraintValues != null)
           {
-            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ObsoleteDamagedZoneDiameter.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.ObsoleteDamagedZoneDiameter.SetConstraintValues)));
           }
           else
           {
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(reference.QueryEntity.GetAttribute("PC_PART_PEN_SKIN_FACT"), reference), criteria.PartialPenetrationSkin.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "PC_PART_PEN_SKIN_FACT"));
           if(criteria.PartialPenetrationSkin.SetConstraintValues != null)
           {
-            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PartialPenetrationSkin.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.PartialPenetrationSkin.SetConstraintValues)));
           }
           else
           {
@@ -167,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           conditional = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(reference.QueryEntity.GetAttribute("PERF_DIA"), reference), criteria.PerforationDiameter.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "PERF_DIA"));
           if(criteria.PerforationDiameter.SetConstraintValues != null)
           {
-            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.PerforationDiameter.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.PerforationDiameter.SetConstraintValues)));
           }
           else
           {

@@ -1,7 +1,6 @@
 #region Using directives
 
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -237,7 +236,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableRef.QueryEntity.GetAttribute("DoubleValue"), rootTableRef), criteria.Value.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "SingletonConstraintValue"));
 					if (criteria.Value.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Value.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Value.SetConstraintValues)));
 					}
 					else
 					{

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
    using System;
-   using System.Linq;
    using System.Collections;
    using System.Collections.Generic;
    using System.ComponentModel;
@@ -349,7 +348,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                if (criteria.BaseStages.SetConstraintValues != null)
                {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BaseStages.SetConstraintValues.Cast<int>().ToArray())));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int[])criteria.BaseStages.SetConstraintValues)));
                }
                else
                {

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -502,7 +501,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                         );
                if (criteria.CoefficientValue.SetConstraintValues != null)
                {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CoefficientValue.SetConstraintValues.Cast<double>().ToArray())));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CoefficientValue.SetConstraintValues)));
                }
 
                else

@@ -363,7 +363,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.DesignFrequency.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.DesignFrequency.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.DesignFrequency.SetConstraintValues)));
                         }
                         else
                         {
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.DesignProductionRate.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.DesignProductionRate.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.DesignProductionRate.SetConstraintValues)));
                         }
                         else
                         {
@@ -455,7 +455,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.FlowrateFactor.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.FlowrateFactor.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.FlowrateFactor.SetConstraintValues)));
                         }
                         else
                         {
@@ -501,7 +501,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.GasSeparatorEfficiency.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.GasSeparatorEfficiency.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.GasSeparatorEfficiency.SetConstraintValues)));
                         }
                         else
                         {
@@ -600,7 +600,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.HeadFactor.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.HeadFactor.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.HeadFactor.SetConstraintValues)));
                         }
                         else
                         {
@@ -646,7 +646,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.OutletPressure.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.OutletPressure.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.OutletPressure.SetConstraintValues)));
                         }
                         else
                         {
@@ -692,7 +692,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.PowerFactor.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.PowerFactor.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.PowerFactor.SetConstraintValues)));
                         }
                         else
                         {
@@ -738,7 +738,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.PumpBaseFrequency.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.PumpBaseFrequency.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.PumpBaseFrequency.SetConstraintValues)));
                         }
                         else
                         {
@@ -892,7 +892,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.PumpDepth.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.PumpDepth.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.PumpDepth.SetConstraintValues)));
                         }
                         else
                         {
@@ -938,7 +938,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.PumpDiameter.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.PumpDiameter.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.PumpDiameter.SetConstraintValues)));
                         }
                         else
                         {
@@ -1011,7 +1011,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             if (criteria.PumpManufacturer.SetConstraintValues != null)
                             {
                                 parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                    StarfishQueryFactory.CreateDataValue(criteria.PumpManufacturer.SetConstraintValues.Cast<string>().ToArray())));
+                                    StarfishQueryFactory.CreateDataValue((string[])criteria.PumpManufacturer.SetConstraintValues)));
                             }
                             else
                             {
@@ -1058,7 +1058,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.PumpMaxFlowRate.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.PumpMaxFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.PumpMaxFlowRate.SetConstraintValues)));
                         }
                         else
                         {
@@ -1104,7 +1104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.PumpMinFlowRate.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.PumpMinFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.PumpMinFlowRate.SetConstraintValues)));
                         }
                         else
                         {
@@ -1177,7 +1177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             if (criteria.PumpModel.SetConstraintValues != null)
                             {
                                 parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                    StarfishQueryFactory.CreateDataValue(criteria.PumpModel.SetConstraintValues.Cast<string>().ToArray())));
+                                    StarfishQueryFactory.CreateDataValue((string[])criteria.PumpModel.SetConstraintValues)));
                             }
                             else
                             {
@@ -1224,7 +1224,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.PumpNumberStages.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.PumpNumberStages.SetConstraintValues.Cast<int>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((int[])criteria.PumpNumberStages.SetConstraintValues)));
                         }
                         else
                         {
@@ -1270,7 +1270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         if (criteria.PumpOperatingFrequency.SetConstraintValues != null)
                         {
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.PumpOperatingFrequency.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])criteria.PumpOperatingFrequency.SetConstraintValues)));
                         }
                         else
                         {
@@ -1343,7 +1343,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             if (criteria.PumpReference.SetConstraintValues != null)
                             {
                                 parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                    StarfishQueryFactory.CreateDataValue(criteria.PumpReference.SetConstraintValues.Cast<string>().ToArray())));
+                                    StarfishQueryFactory.CreateDataValue((string[])criteria.PumpReference.SetConstraintValues)));
                             }
                             else
                             {
@@ -1417,7 +1417,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             if (criteria.PumpSeries.SetConstraintValues != null)
                             {
                                 parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                                    StarfishQueryFactory.CreateDataValue(criteria.PumpSeries.SetConstraintValues.Cast<string>().ToArray())));
+                                    StarfishQueryFactory.CreateDataValue((string[])criteria.PumpSeries.SetConstraintValues)));
                             }
                             else
                             {

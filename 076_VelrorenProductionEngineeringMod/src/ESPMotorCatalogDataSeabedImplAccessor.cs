@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
 //
 ////////////////////////////////////////////////////////////////////////////////
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -421,7 +420,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.FloorEfficiency.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.FloorEfficiency.SetConstraintValues)));
                 }
                 else
                 {
@@ -485,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.FloorPowerFactor.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.FloorPowerFactor.SetConstraintValues)));
                 }
                 else
                 {
@@ -590,7 +589,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.Manufacturer.SetConstraintValues.Cast<string>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((string[])criteria.Manufacturer.SetConstraintValues)));
                     }
                     else
                     {
@@ -713,7 +712,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.MotorName.SetConstraintValues.Cast<string>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((string[])criteria.MotorName.SetConstraintValues)));
                     }
                     else
                     {
@@ -778,7 +777,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.NPAmperage.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.NPAmperage.SetConstraintValues)));
                 }
                 else
                 {
@@ -842,7 +841,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.NPPower.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.NPPower.SetConstraintValues)));
                 }
                 else
                 {
@@ -906,7 +905,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     parameterBindings.Add(
                         StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.NPVoltage.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.NPVoltage.SetConstraintValues)));
                 }
                 else
                 {

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
@@ -34,7 +33,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if ( criteria.BaseFrequency.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.BaseFrequency.SetConstraintValues.Cast<System.Double>().ToArray() ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (System.Double[])criteria.BaseFrequency.SetConstraintValues ) ) );
 					}
 					else
 					{
@@ -148,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if ( criteria.CableLengthBelowPump.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.CableLengthBelowPump.SetConstraintValues.Cast<System.Double>().ToArray() ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (System.Double[])criteria.CableLengthBelowPump.SetConstraintValues ) ) );
 					}
 					else
 					{
@@ -181,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 					if ( criteria.CasingID.SetConstraintValues != null )
 					{
-						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.CasingID.SetConstraintValues.Cast<System.Double>().ToArray() ) ) );
+						parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (System.Double[])criteria.CasingID.SetConstraintValues ) ) );
 					}
 					else
 					{

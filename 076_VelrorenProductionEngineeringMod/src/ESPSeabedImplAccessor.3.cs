@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, InfrastructureConstants.QueryParameterNamePrefix));
                     if (criteria.CoefficientA.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CoefficientA.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CoefficientA.SetConstraintValues)));
                     }
                     else
                     {
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, InfrastructureConstants.QueryParameterNamePrefix));
                     if (criteria.CoefficientB.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CoefficientB.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CoefficientB.SetConstraintValues)));
                     }
                     else
                     {
@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, InfrastructureConstants.QueryParameterNamePrefix));
                     if (criteria.Diameter.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Diameter.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Diameter.SetConstraintValues)));
                     }
                     else
                     {

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
@@ -40,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (criteria.HeadFactor.SetConstraintValues != null)
 					{
-							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.HeadFactor.SetConstraintValues.Cast<double>().ToArray())));
+							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.HeadFactor.SetConstraintValues)));
 					}
 					else
 					{
@@ -130,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					
 						if (criteria.Manufacturer.SetConstraintValues != null)
 						{
-							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Manufacturer.SetConstraintValues.Cast<string>().ToArray())));
+							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((string[])criteria.Manufacturer.SetConstraintValues)));
 						}
 						else
 						{
@@ -161,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (criteria.MaxFlowRate.SetConstraintValues != null)
 					{
-							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.MaxFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.MaxFlowRate.SetConstraintValues)));
 					}
 					else
 					{
@@ -191,7 +190,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				
 					if (criteria.MinFlowRate.SetConstraintValues != null)
 					{
-							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.MinFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+							parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.MinFlowRate.SetConstraintValues)));
 					}
 					else
 					{

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -102,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.Power.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.Power.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.Power.SetConstraintValues)));
                     }
                     else
                     {
@@ -198,7 +197,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.PowerFactor.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.PowerFactor.SetConstraintValues.Cast<double>().ToArray())));
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.PowerFactor.SetConstraintValues)));
                     }
                     else
                     {
@@ -329,7 +328,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         {
                             parameterBindings.Add(
                                 StarfishQueryFactory.CreateValueOperand(
-                                    StarfishQueryFactory.CreateDataValue(criteria.Series.SetConstraintValues.Cast<string>().ToArray())));
+                                    StarfishQueryFactory.CreateDataValue((string[])criteria.Series.SetConstraintValues)));
                         }
                         else
                         {

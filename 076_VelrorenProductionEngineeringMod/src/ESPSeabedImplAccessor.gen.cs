@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					cond = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate((Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IOperand)Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("DV_FACTOR"), table), criteria.SlippageFactor.Operator, (Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.IOperand)Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand((int)parameterBindings.Count, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, "@slippagefactor")); 
 					if (criteria.SlippageFactor.SetConstraintValues != null)
 					{
-						parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.SlippageFactor.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.SlippageFactor.SetConstraintValues)));
 					}
 					else
 					{

@@ -339,7 +339,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 						if ( criteria.Keywords.SetConstraintValues != null )
 						{
-							parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.Keywords.SetConstraintValues.Cast<string>().ToArray() ) ) );
+							parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (string[])criteria.Keywords.SetConstraintValues ) ) );
 						}
 						else
 						{

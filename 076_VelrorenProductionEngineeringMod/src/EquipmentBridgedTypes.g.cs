@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -251,7 +250,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("GasSeparatorEfficiency"),rootTableReference), criteria.GasSeparatorEfficiency.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.GasSeparatorEfficiency.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasSeparatorEfficiency.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasSeparatorEfficiency.SetConstraintValues)));
         }
         else
         {
@@ -340,7 +339,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("MaxDP"),rootTableReference), criteria.MaxDP.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.MaxDP.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaxDP.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MaxDP.SetConstraintValues)));
         }
         else
         {
@@ -365,7 +364,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("MaxPower"),rootTableReference), criteria.MaxPower.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.MaxPower.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MaxPower.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MaxPower.SetConstraintValues)));
         }
         else
         {
@@ -390,7 +389,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("NominalFlowRate"),rootTableReference), criteria.NominalFlowRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.NominalFlowRate.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.NominalFlowRate.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.NominalFlowRate.SetConstraintValues)));
         }
         else
         {
@@ -415,7 +414,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("PlungerDiameter"),rootTableReference), criteria.PlungerDiameter.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.PlungerDiameter.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PlungerDiameter.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PlungerDiameter.SetConstraintValues)));
         }
         else
         {
@@ -440,7 +439,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("PumpEfficiency"),rootTableReference), criteria.PumpEfficiency.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.PumpEfficiency.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PumpEfficiency.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PumpEfficiency.SetConstraintValues)));
         }
         else
         {
@@ -465,7 +464,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("RodDiameter"),rootTableReference), criteria.RodDiameter.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.RodDiameter.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.RodDiameter.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.RodDiameter.SetConstraintValues)));
         }
         else
         {
@@ -490,7 +489,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("SlipCoefficient"),rootTableReference), criteria.SlipCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.SlipCoefficient.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SlipCoefficient.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SlipCoefficient.SetConstraintValues)));
         }
         else
         {
@@ -515,7 +514,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("StrokeLength"),rootTableReference), criteria.StrokeLength.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.StrokeLength.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.StrokeLength.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.StrokeLength.SetConstraintValues)));
         }
         else
         {
@@ -540,7 +539,7 @@ var accessor = (Accessor<RodPump, IImplRodPump>) Host.Admin.GetFacadeAccessor( e
         condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(rootTableReference.QueryEntity.GetAttribute("StrokesPerMinute"),rootTableReference), criteria.StrokesPerMinute.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DoublePrecisionFloatingPointNumber"));
         if (criteria.StrokesPerMinute.SetConstraintValues != null)
         {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.StrokesPerMinute.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.StrokesPerMinute.SetConstraintValues)));
         }
         else
         {

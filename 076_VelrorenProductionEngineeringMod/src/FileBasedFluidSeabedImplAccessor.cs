@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Infrastructure;
-    using System.Linq;
     using Infrastructure.Data;
     using Infrastructure.DictionaryCache;
     using Infrastructure.Hosting;
@@ -418,7 +417,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                      StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, FileBasedFluidAccessor.FileBasedFluidPKAttributeNames[0]));
                         if (criteria.FluidFileName.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.FluidFileName.SetConstraintValues.Cast<string>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.FluidFileName.SetConstraintValues)));
                         }
                         else
                         {

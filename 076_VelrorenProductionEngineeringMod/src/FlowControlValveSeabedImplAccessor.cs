@@ -2,7 +2,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 namespace Velroren.Production.Engineering.Model.StandardDomain {
 	using System.Diagnostics.CodeAnalysis;
 	using System;
-	using System.Linq;
 
 	using System.Collections;
 	using System.Collections.Generic;
@@ -530,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.CriticalPressureRatio.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.CriticalPressureRatio.SetConstraintValues )));
 					}
 					else
 					{
@@ -575,7 +574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.EquivalentChokeArea.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.EquivalentChokeArea.SetConstraintValues )));
 					}
 					else
 					{
@@ -620,7 +619,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.GasFlowCoefficient.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.GasFlowCoefficient.SetConstraintValues )));
 					}
 					else
 					{
@@ -783,7 +782,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.LiquidFlowCoefficient.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.LiquidFlowCoefficient.SetConstraintValues )));
 					}
 					else
 					{
@@ -856,7 +855,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						{
 							parameterBindings.Add(
 								StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-									criteria.Manufacturer.SetConstraintValues.Cast<string>().ToArray() )));
+									(string[])criteria.Manufacturer.SetConstraintValues )));
 						}
 						else
 						{
@@ -961,7 +960,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.MaxGasFlowThroughValve.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.MaxGasFlowThroughValve.SetConstraintValues )));
 					}
 					else
 					{
@@ -1006,7 +1005,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.MaxLiquidFlowThroughValve.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.MaxLiquidFlowThroughValve.SetConstraintValues )));
 					}
 					else
 					{
@@ -1051,7 +1050,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.MaxMassFlowThroughValve.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.MaxMassFlowThroughValve.SetConstraintValues )));
 					}
 					else
 					{
@@ -1096,7 +1095,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.MaxWaterFlowThroughValve.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.MaxWaterFlowThroughValve.SetConstraintValues )));
 					}
 					else
 					{
@@ -1141,7 +1140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.NumberOfPorts.SetConstraintValues.Cast<int>().ToArray() )));
+								(int[])criteria.NumberOfPorts.SetConstraintValues )));
 					}
 					else
 					{
@@ -1214,7 +1213,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						{
 							parameterBindings.Add(
 								StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-									criteria.PartNumber.SetConstraintValues.Cast<string>().ToArray() )));
+									(string[])criteria.PartNumber.SetConstraintValues )));
 						}
 						else
 						{
@@ -1260,7 +1259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.PortDiameter.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.PortDiameter.SetConstraintValues )));
 					}
 					else
 					{
@@ -1305,7 +1304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.PressureDropRatio.SetConstraintValues.Cast<double>().ToArray() )));
+								(double[])criteria.PressureDropRatio.SetConstraintValues )));
 					}
 					else
 					{
@@ -1579,7 +1578,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					{
 						parameterBindings.Add(
 							StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-								criteria.ValvePosition.SetConstraintValues.Cast<int>().ToArray() )));
+								(int[])criteria.ValvePosition.SetConstraintValues )));
 					}
 					else
 					{
@@ -1651,7 +1650,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						{
 							parameterBindings.Add(
 								StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
-									criteria.ValveType.SetConstraintValues.Cast<string>().ToArray() )));
+									(string[])criteria.ValveType.SetConstraintValues )));
 						}
 						else
 						{

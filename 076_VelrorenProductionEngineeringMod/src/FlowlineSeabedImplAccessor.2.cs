@@ -1,4 +1,3 @@
-using System.Linq;
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     ///<summary>
@@ -72,7 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     returnValue = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("¥¡®¡ª´°ª­ª§¸°©³¯ª¬¯ª³®¬±±", 15543)), tableRef), criteria.AmbientAirTemperature.Operator, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("¹¼´¯¿¦µ´¿ì¤¬¿©³°³¸ª°¯­´µªÀ¤ÉÁ¨½¨¼·É¸¨¸²ÂÉÂ¼º¿±¶³¦", 42544)));
                     if (criteria.AmbientAirTemperature.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.AmbientAirTemperature.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.AmbientAirTemperature.SetConstraintValues)));
 
                     }
                     else
@@ -135,7 +134,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     returnValue = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr(" ¢¥©¤¬¨¥¦¥¤¦§¡¥¬§¨¥", 11606)), tableRef), criteria.AmbientTemperature.Operator, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("¹¼´¯¿¦µ´¿ì¤¬¿©³°³¸ª°¯­´µªÀ¤ÉÁ¨½¨¼·É¸¨¸²ÂÉÂ¼º¿±¶³¦", 42544)));
                     if (criteria.AmbientTemperature.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.AmbientTemperature.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.AmbientTemperature.SetConstraintValues)));
 
                     }
                     else
@@ -198,7 +197,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     returnValue = Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableRef.QueryEntity.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr("¤§­©¦µªÂ¨¢¸±ª£°¨¥¶±«ª°ª£°²", 62180)), tableRef), criteria.AmbientWaterTemperature.Operator, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.QueryDataTypes.DOUBLE, JetBrains.Annotations.dh17u8.mf5ztghr("¹¼´¯¿¦µ´¿ì¤¬¿©³°³¸ª°¯­´µªÀ¤ÉÁ¨½¨¼·É¸¨¸²ÂÉÂ¼º¿±¶³¦", 42544)));
                     if (criteria.AmbientWaterTemperature.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.AmbientWaterTemperature.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.AmbientWaterTemperature.SetConstraintValues)));
 
                     }
                     else

@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.DepthAtStart.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.DepthAtStart.SetConstraintValues.Cast<double>().ToArray()))); 
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.DepthAtStart.SetConstraintValues))); 
                     }
                     else
                     {
@@ -150,7 +150,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.ElevationDifference.SetConstraintValues != null)
                     {
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
-                            StarfishQueryFactory.CreateDataValue(criteria.ElevationDifference.SetConstraintValues.Cast<double>().ToArray()))); 
+                            StarfishQueryFactory.CreateDataValue((double[])criteria.ElevationDifference.SetConstraintValues))); 
                     }
                     else
                     {

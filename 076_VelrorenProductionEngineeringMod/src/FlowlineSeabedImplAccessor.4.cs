@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 	    result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(flowlineReference.QueryEntity.GetAttribute("HorizontalDistance"), flowlineReference), criteria.HorizontalDistance.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "value"));
                     if (criteria.HorizontalDistance.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.HorizontalDistance.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.HorizontalDistance.SetConstraintValues)));
                     }
                     else
                     {
@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 	    result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(flowlineReference.QueryEntity.GetAttribute("MeasuredDistance"), flowlineReference), criteria.MeasuredDistance.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "value"));
                     if (criteria.MeasuredDistance.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.MeasuredDistance.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[]) criteria.MeasuredDistance.SetConstraintValues)));
                     }
                     else
                     {

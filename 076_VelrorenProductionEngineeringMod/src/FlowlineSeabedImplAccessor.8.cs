@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(typeEntityReference.QueryEntity.GetAttribute("height"), typeEntityReference), criteria.PlatformHeight.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Length"));
           if (criteria.PlatformHeight.SetConstraintValues != null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PlatformHeight.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PlatformHeight.SetConstraintValues)));
           }
           else
           {
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(typeEntityReference.QueryEntity.GetAttribute("seabedDepth"), typeEntityReference), criteria.SeabedDepth.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Length"));
           if (criteria.SeabedDepth.SetConstraintValues != null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SeabedDepth.SetConstraintValues.Cast<double>().ToArray())));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SeabedDepth.SetConstraintValues)));
           }
           else
           {

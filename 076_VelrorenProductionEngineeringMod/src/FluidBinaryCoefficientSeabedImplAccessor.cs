@@ -344,7 +344,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(
 							StarfishQueryFactory.CreateDataValue(
-								criteria.Coefficient.SetConstraintValues.Cast<double>().ToArray())));
+								(double[])criteria.Coefficient.SetConstraintValues)));
 					}
 					else
 					{

@@ -370,7 +370,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     pred = StarfishQueryFactory.CreateBinaryPredicate( StarfishQueryFactory.CreateAttributeOperand( root.QueryEntity.GetAttribute( StandardAttributeNames.FractionValue ), root ), criteria.SpecifiedFraction.Operator, StarfishQueryFactory.CreateParameterOperand( parameterBindings.Count, QueryDataTypes.DOUBLE, "IssSparseData[{0}].Value0" ) ); 
                     if ( criteria.SpecifiedFraction.SetConstraintValues != null )
                     {
-                        parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.SpecifiedFraction.SetConstraintValues.Cast<double>().ToArray() ) ) ); 
+                        parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (double[])criteria.SpecifiedFraction.SetConstraintValues ) ) ); 
                     }
                     else 
                     {
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     pred = StarfishQueryFactory.CreateBinaryPredicate( StarfishQueryFactory.CreateAttributeOperand( root.QueryEntity.GetAttribute( StandardAttributeNames.OriginalFractionValue ), root ), criteria.TunedFraction.Operator, StarfishQueryFactory.CreateParameterOperand( parameterBindings.Count, QueryDataTypes.DOUBLE, "IssSparseData[{0}].Value0" ) ); 
                     if ( criteria.TunedFraction.SetConstraintValues != null )
                     {
-                        parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.TunedFraction.SetConstraintValues.Cast<double>().ToArray() ) ) ); 
+                        parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (double[])criteria.TunedFraction.SetConstraintValues ) ) ); 
                     }
                     else 
                     {

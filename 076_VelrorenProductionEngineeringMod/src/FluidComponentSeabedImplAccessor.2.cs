@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "CP53"));
 					if (criteria.CalorificValue.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CalorificValue.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CalorificValue.SetConstraintValues)));
 					}
 					else
 					{
@@ -90,7 +90,7 @@ StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTy
 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "CP53"));
 					if (criteria.EoSVolumeShift.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.EoSVolumeShift.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.EoSVolumeShift.SetConstraintValues)));
 					}
 					else
 					{
@@ -126,7 +126,7 @@ StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTy
 StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "CP53"));
 					if (criteria.HeatVapourisation.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.HeatVapourisation.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.HeatVapourisation.SetConstraintValues)));
 					}
 					else
 					{

@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_65.QueryEntity.GetAttribute("MolecularWeight_0000000000"), tableReference_65), criteria.MolecularWeight.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MolecularWeight"));
                     if (criteria.MolecularWeight.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.MolecularWeight.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.MolecularWeight.SetConstraintValues)));
                     }
                     else
                     {
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_78.QueryEntity.GetAttribute("Name_0000000000"), tableReference_78), criteria.Name.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "Name"));
                         if (criteria.Name.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.Name.SetConstraintValues.Cast<string>().ToArray())));
+                            parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((string[])criteria.Name.SetConstraintValues)));
                         }
                         else
                         {
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     filter = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(tableReference_91.QueryEntity.GetAttribute("OmegaA_0000000000"), tableReference_91), criteria.OmegaA.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MolecularWeight"));
                     if (criteria.OmegaA.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.OmegaA.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(item: AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((double[])criteria.OmegaA.SetConstraintValues)));
                     }
                     else
                     {

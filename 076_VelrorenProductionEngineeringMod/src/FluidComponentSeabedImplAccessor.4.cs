@@ -43,7 +43,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.OmegaB.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])
+                                    criteria.OmegaB.SetConstraintValues)));
                     }
                     else
                     {
@@ -90,7 +91,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.Parachor.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])
+                                    criteria.Parachor.SetConstraintValues)));
                     }
                     else
                     {
@@ -137,7 +139,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.Pcrit.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])
+                                    criteria.Pcrit.SetConstraintValues)));
                     }
                     else
                     {
@@ -184,7 +187,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.ReferenceDensity.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])
+                                    criteria.ReferenceDensity.SetConstraintValues)));
                     }
                     else
                     {
@@ -231,7 +235,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.SpecificGravity.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])
+                                    criteria.SpecificGravity.SetConstraintValues)));
                     }
                     else
                     {
@@ -278,7 +283,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.Tboil.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])
+                                    criteria.Tboil.SetConstraintValues)));
                     }
                     else
                     {
@@ -325,7 +331,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         parameterBindings.Add(
                             StarfishQueryFactory.CreateValueOperand(
-                                StarfishQueryFactory.CreateDataValue(criteria.Tcrit.SetConstraintValues.Cast<double>().ToArray())));
+                                StarfishQueryFactory.CreateDataValue((double[])
+                                    criteria.Tcrit.SetConstraintValues)));
                     }
                     else
                     {

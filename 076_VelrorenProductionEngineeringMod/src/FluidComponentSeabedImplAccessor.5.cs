@@ -2,7 +2,6 @@ using JetBrains.Annotations;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
@@ -27,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("THERM_COEFF_0"), table), criteria.ThermalCoefficient0.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "TARGET_COMPONENT_UNITS"));
                     if (criteria.ThermalCoefficient0.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ThermalCoefficient0.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((Double[])criteria.ThermalCoefficient0.SetConstraintValues)));
                     }
                     else
                     {
@@ -53,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("THERM_COEFF_1"), table), criteria.ThermalCoefficient1.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "TARGET_COMPONENT_UNITS"));
                     if (criteria.ThermalCoefficient1.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ThermalCoefficient1.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((Double[])criteria.ThermalCoefficient1.SetConstraintValues)));
                     }
                     else
                     {
@@ -79,7 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("THERM_COEFF_2"), table), criteria.ThermalCoefficient2.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "TARGET_COMPONENT_UNITS"));
                     if (criteria.ThermalCoefficient2.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ThermalCoefficient2.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((Double[])criteria.ThermalCoefficient2.SetConstraintValues)));
                     }
                     else
                     {
@@ -105,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("THERM_COEFF_3"), table), criteria.ThermalCoefficient3.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "TARGET_COMPONENT_UNITS"));
                     if (criteria.ThermalCoefficient3.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ThermalCoefficient3.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((Double[])criteria.ThermalCoefficient3.SetConstraintValues)));
                     }
                     else
                     {
@@ -131,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("THERM_COEFF_4"), table), criteria.ThermalCoefficient4.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "TARGET_COMPONENT_UNITS"));
                     if (criteria.ThermalCoefficient4.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ThermalCoefficient4.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((Double[])criteria.ThermalCoefficient4.SetConstraintValues)));
                     }
                     else
                     {
@@ -157,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     result = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("THERM_COEFF_5"), table), criteria.ThermalCoefficient5.Operator, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "TARGET_COMPONENT_UNITS"));
                     if (criteria.ThermalCoefficient5.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(criteria.ThermalCoefficient5.SetConstraintValues.Cast<Double>().ToArray())));
+                        parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue((Double[])criteria.ThermalCoefficient5.SetConstraintValues)));
                     }
                     else
                     {

@@ -3,7 +3,6 @@
 //auto Using
 
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -475,7 +474,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.MassEnthalpy.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue(criteria.MassEnthalpy.SetConstraintValues.Cast<Double>().ToArray())));
+              StarfishQueryFactory.CreateDataValue((Double[]) criteria.MassEnthalpy.SetConstraintValues)));
         }
         else {
           parameterBindings
@@ -512,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.MassEntropy.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue(criteria.MassEntropy.SetConstraintValues.Cast<Double>().ToArray())));
+              StarfishQueryFactory.CreateDataValue((Double[]) criteria.MassEntropy.SetConstraintValues)));
         }
         else {
           parameterBindings
@@ -549,7 +548,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.MolarEnthalpy.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue(criteria.MolarEnthalpy.SetConstraintValues.Cast<Double>().ToArray())));
+              StarfishQueryFactory.CreateDataValue((Double[]) criteria.MolarEnthalpy.SetConstraintValues)));
         }
         else {
           parameterBindings
@@ -586,7 +585,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.MolarEntropy.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue(criteria.MolarEntropy.SetConstraintValues.Cast<Double>().ToArray())));
+              StarfishQueryFactory.CreateDataValue((Double[]) criteria.MolarEntropy.SetConstraintValues)));
         }
         else {
           parameterBindings
@@ -623,7 +622,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.Pressure.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue(criteria.Pressure.SetConstraintValues.Cast<Double>().ToArray())));
+              StarfishQueryFactory.CreateDataValue((Double[]) criteria.Pressure.SetConstraintValues)));
         }
         else {
           parameterBindings
@@ -660,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if(null != criteria.Temperature.SetConstraintValues) {
           parameterBindings.Add(
             StarfishQueryFactory.CreateValueOperand(
-              StarfishQueryFactory.CreateDataValue(criteria.Temperature.SetConstraintValues.Cast<Double>().ToArray())));
+              StarfishQueryFactory.CreateDataValue((Double[]) criteria.Temperature.SetConstraintValues)));
         }
         else {
           parameterBindings

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -156,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "System.Double"));
 					if (criteria.ConedGasSG.SetConstraintValues != null)
 					{
-						double[] values = criteria.ConedGasSG.SetConstraintValues.Cast<double>().ToArray();
+						double[] values = (double[])criteria.ConedGasSG.SetConstraintValues;
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(values)));
 					}
 					else

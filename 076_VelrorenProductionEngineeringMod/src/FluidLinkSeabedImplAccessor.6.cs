@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_LGR), FluidLinkTableReference), criteria.LGR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
 					if (criteria.LGR.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LGR.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LGR.SetConstraintValues)));
 					}
 					else
 					{
@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_OGR), FluidLinkTableReference), criteria.OGR.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
 					if (criteria.OGR.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OGR.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.OGR.SetConstraintValues)));
 					}
 					else
 					{
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_RESERVOIR_PRESSURE), FluidLinkTableReference), criteria.ReservoirPressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
 					if (criteria.ReservoirPressure.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirPressure.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirPressure.SetConstraintValues)));
 					}
 					else
 					{
@@ -209,7 +209,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(FluidLinkTableReference.QueryEntity.GetAttribute(SeabedConstants.FLUID_LINK_RESERVOIR_TEMPERATURE), FluidLinkTableReference), criteria.ReservoirTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, SeabedConstants.QUERY_PARAMETER_NAME_VALUE));
 					if (criteria.ReservoirTemperature.SetConstraintValues != null)
 					{
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ReservoirTemperature.SetConstraintValues.Cast<double>().ToArray())));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ReservoirTemperature.SetConstraintValues)));
 					}
 					else
 					{

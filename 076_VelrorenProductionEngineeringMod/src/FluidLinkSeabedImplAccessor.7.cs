@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using System.Linq;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
     using System.Diagnostics.CodeAnalysis;
     using System.ComponentModel;
@@ -342,7 +341,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.WaterCut.SetConstraintValues.Cast<System.Double>().ToArray())));
+                                    (System.Double[])criteria.WaterCut.SetConstraintValues)));
                     }
                     else
                     {
@@ -402,7 +401,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.WGR.SetConstraintValues.Cast<System.Double>().ToArray())));
+                                    (System.Double[])criteria.WGR.SetConstraintValues)));
                     }
                     else
                     {

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -456,7 +455,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						condition = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(table.QueryEntity.GetAttribute("Comment"), table), criteria.Comment.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, @"MAX"));
 						if (criteria.Comment.SetConstraintValues != null)
 						{
-							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Comment.SetConstraintValues.Cast<String>().ToArray())));
+							parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((String[])criteria.Comment.SetConstraintValues)));
 						}
 						else
 						{

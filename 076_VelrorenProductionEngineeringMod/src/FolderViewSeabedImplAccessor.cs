@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         conditions = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("Name"), structuredView), criteria.Name.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "NVARCHAR"));
                         if (criteria.Name.SetConstraintValues != null)
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Name.SetConstraintValues.Cast<string>().ToArray())));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Name.SetConstraintValues)));
                         else
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Name.SingletonConstraintValue)));
                     }
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     conditions = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("X"), structuredView), criteria.X.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "FLOAT"));
                     if (criteria.X.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.X.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.X.SetConstraintValues)));
                     else
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.X.SingletonConstraintValue)));
                     return conditions;
@@ -539,7 +539,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     conditions = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("Y"), structuredView), criteria.Y.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "FLOAT"));
                     if (criteria.Y.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Y.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Y.SetConstraintValues)));
                     else
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Y.SingletonConstraintValue)));
                     return conditions;

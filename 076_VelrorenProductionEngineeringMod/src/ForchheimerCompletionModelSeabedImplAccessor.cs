@@ -1,6 +1,5 @@
 #region using
 using System;
-using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -256,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
           if ( criteria.CoefficientA.SetConstraintValues != null )
           {
-            parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.CoefficientA.SetConstraintValues.Cast<double>().ToArray() ) ) );
+            parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (double[])criteria.CoefficientA.SetConstraintValues ) ) );
           }
           else
           {
@@ -294,7 +293,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
           if ( criteria.CoefficientF.SetConstraintValues != null )
           {
-            parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( criteria.CoefficientF.SetConstraintValues.Cast<double>().ToArray() ) ) );
+            parameterBindings.Add( StarfishQueryFactory.CreateValueOperand( StarfishQueryFactory.CreateDataValue( (double[])criteria.CoefficientF.SetConstraintValues ) ) );
           }
           else
           {

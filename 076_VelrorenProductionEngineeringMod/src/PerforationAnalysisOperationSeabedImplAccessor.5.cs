@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (criteria.GeneratedFor.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GeneratedFor.SetConstraintValues as string[])));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.GeneratedFor.SetConstraintValues)));
                         }
                         else
                         {
@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     
                         if (criteria.LiquidFlowRate.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidFlowRate.SetConstraintValues as double[])));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LiquidFlowRate.SetConstraintValues)));
                         }
                         else
                         {
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     
                         if (criteria.PerforationDepth.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PerforationDepth.SetConstraintValues as double[])));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.PerforationDepth.SetConstraintValues)));
                         }
                         else
                         {
@@ -252,7 +252,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (criteria.PerforationName.SetConstraintValues != null)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.PerforationName.SetConstraintValues as string[])));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.PerforationName.SetConstraintValues)));
                         }
                         else
                         {

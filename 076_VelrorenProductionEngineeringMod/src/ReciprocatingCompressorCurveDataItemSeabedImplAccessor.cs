@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					conditional = 
 						StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference0.QueryEntity.GetAttribute("Efficiency"), tableReference0), criteria.Efficiency.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Flt64"));
-					if (criteria.Efficiency.SetConstraintValues != null) parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Efficiency.SetConstraintValues as double[])));
+					if (criteria.Efficiency.SetConstraintValues != null) parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Efficiency.SetConstraintValues)));
 					else parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Efficiency.SingletonConstraintValue)));
 					return conditional;
 				}
@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					conditional = 
 						StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference0.QueryEntity.GetAttribute("Flowrate"), tableReference0), criteria.Flowrate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Flt64"));
-					if (criteria.Flowrate.SetConstraintValues != null) parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Flowrate.SetConstraintValues as double[])));
+					if (criteria.Flowrate.SetConstraintValues != null) parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Flowrate.SetConstraintValues)));
 					else parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Flowrate.SingletonConstraintValue)));
 					return conditional;
 				}
@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					conditional = 
 						StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference0.QueryEntity.GetAttribute("Power"), tableReference0), criteria.Power.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Flt64"));
-					if (criteria.Power.SetConstraintValues != null) parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Power.SetConstraintValues as double[])));
+					if (criteria.Power.SetConstraintValues != null) parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Power.SetConstraintValues)));
 					else parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Power.SingletonConstraintValue)));
 					return conditional;
 				}
@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					conditional = 
 						StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference0.QueryEntity.GetAttribute("SuctionPressure"), tableReference0), criteria.SuctionPressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Flt64"));
-					if (criteria.SuctionPressure.SetConstraintValues != null) parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SuctionPressure.SetConstraintValues as double[])));
+					if (criteria.SuctionPressure.SetConstraintValues != null) parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SuctionPressure.SetConstraintValues)));
 					else parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SuctionPressure.SingletonConstraintValue)));
 					return conditional;
 				}

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Linq;
 using System.Collections.Generic;
 
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -156,7 +155,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.IronIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.IronIon.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.IronIon.SetConstraintValues)));
                     }
                     else
                     {
@@ -252,7 +251,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.MagnesiumIon.SetConstraintValues != null)
                     {
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MagnesiumIon.SetConstraintValues.Cast<double>().ToArray())));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MagnesiumIon.SetConstraintValues)));
                     }
                     else
                     {

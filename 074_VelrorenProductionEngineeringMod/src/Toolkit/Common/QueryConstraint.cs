@@ -57,9 +57,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
         public QueryConstraint(IEnumerable<T> values)
         {
-            Values = new List<T>(values);
+            SetConstraintValues = new QueryConstraintValues<T>(values);
+            Values = SetConstraintValues;
             Operator = PredicateOperator.IN;
-            m_isSet = true;
         }
 
         // A test without a value, such as IS_NULL or IS_NOT_NULL.
@@ -82,20 +82,35 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
         public IList<T> Values { get; }
 
-        // What the domain model's query processors read: one value is matched with EQUAL_TO,
-        // a set of values with IN.
-        private readonly bool m_isSet;
-
         public PredicateOperator Operator { get; set; }
 
-        public T SingletonConstraintValue => m_isSet || Values.Count == 0 ? default(T) : Values[0];
+        // What the domain model's query processors read: one value is matched with EQUAL_TO,
+        // a set of values with IN.
+        public T SingletonConstraintValue => SetConstraintValues != null || Values.Count == 0 ? default(T) : Values[0];
 
-        public IList<T> SetConstraintValues => m_isSet ? Values : null;
+        public QueryConstraintValues<T> SetConstraintValues { get; }
 
         public bool IsCaseInsensitive { get; set; }
 
         public Ordering Ordering { get; set; }
 
         public int OrderRank { get; set; }
+    }
+
+    /// <summary>
+    /// The values of a set constraint. The domain model's query processors read them both as a list
+    /// (<c>(List&lt;bool&gt;)</c>) and as an array (<c>(double[])</c>): a list that converts to an
+    /// array, null staying null.
+    /// </summary>
+    public class QueryConstraintValues<T> : List<T>
+    {
+        public QueryConstraintValues(IEnumerable<T> values) : base(values)
+        {
+        }
+
+        public static explicit operator T[](QueryConstraintValues<T> values)
+        {
+            return values?.ToArray();
+        }
     }
 }
