@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.GOR.SetConstraintValues.Select(
+                                    criteria.GOR.SetConstraintValues.ConvertAll(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.GWR.SetConstraintValues.Select(
+                                    criteria.GWR.SetConstraintValues.ConvertAll(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.H2Fraction.SetConstraintValues.Select(
+                                    criteria.H2Fraction.SetConstraintValues.ConvertAll(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.H2SFraction.SetConstraintValues.Select(
+                                    criteria.H2SFraction.SetConstraintValues.ConvertAll(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -242,7 +242,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
                                 AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-                                    criteria.LGR.SetConstraintValues.Select(
+                                    criteria.LGR.SetConstraintValues.ConvertAll(
                                         input => (double) input).ToArray())));
 }
                     else
@@ -289,7 +289,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     if (criteria.LiquidViscosityCalc.SetConstraintValues != null)
                     {
                         var arrayConstraintValues = new string[criteria.LiquidViscosityCalc.SetConstraintValues.Count];
-                        IList<EmulsionViscosityMethod> list = criteria.LiquidViscosityCalc.SetConstraintValues;
+                        List<EmulsionViscosityMethod> list = criteria.LiquidViscosityCalc.SetConstraintValues;
                         for (int i = 0; i < criteria.LiquidViscosityCalc.SetConstraintValues.Count; i++)
                         {
                             arrayConstraintValues[i] = BlackOilFluidSeabedImpl.ConvertToString(list[i]);

@@ -74,13 +74,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						        
 						    if(oldValue != null)
 						    {
-						        ((NetworkSeabedImpl)oldValue).UncacheConnections(false);
+						        ((NetworkSeabedImpl)oldValue).OnConnectionObjectsDeleted(false);
 						        ((NetworkSeabedImpl)oldValue).RaiseCollectionChanged("Network_c0");
 						    }
 						
 						    if(value != null)
 						    {
-						        ((NetworkSeabedImpl)value).UncacheConnections(false);
+						        ((NetworkSeabedImpl)value).OnConnectionObjectsDeleted(false);
 						        ((NetworkSeabedImpl)value).RaiseCollectionChanged("Network_c0");
 						    }
 						        

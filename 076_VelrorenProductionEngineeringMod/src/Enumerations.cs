@@ -328,6 +328,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [EnumMember(Value = "WrinklerEades1989")]
     [Description(@"WrinklerEades1989")]
     WrinklerEades1989,
+
+    /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+    [EnumMember(Value = "WrinklerEades1966")]
+    [Description(@"WrinklerEades1966")]
+    WrinklerEades1966,
   }
 
   #endregion

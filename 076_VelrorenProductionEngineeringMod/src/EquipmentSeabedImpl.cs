@@ -190,12 +190,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if (oldValue as NetworkSeabedImpl != null)
                     {
-                        (oldValue as NetworkSeabedImpl).InvalidateConnectionsCache(false);
+                        (oldValue as NetworkSeabedImpl).OnEquipmentObjectsDeleted(false);
                         (oldValue as NetworkSeabedImpl).RaiseCollectionChanged("Equipment");
                     }
                     if (value as NetworkSeabedImpl != null)
                     {
-                        (value as NetworkSeabedImpl).InvalidateConnectionsCache(false);
+                        (value as NetworkSeabedImpl).OnEquipmentObjectsDeleted(false);
                         (value as NetworkSeabedImpl).RaiseCollectionChanged("Equipment");
                     }
                     CachedNetwork.Update(value);

@@ -98,11 +98,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 							this.PutColumn(this.GetRootPart(EntityCreateOption.Create), "NetworkId", null);
 						}
 						if (oldVal != null) {
-							((NetworkSeabedImpl)oldVal).SetIsUpstreamCalcValid(false);
+							((NetworkSeabedImpl)oldVal).OnFlowCorrelationObjectsDeleted(false);
 							((NetworkSeabedImpl)oldVal).RaiseCollectionChanged("FlowCorrelations");
 						}
 						if (value != null) {
-							((NetworkSeabedImpl)value).SetIsUpstreamCalcValid(false);
+							((NetworkSeabedImpl)value).OnFlowCorrelationObjectsDeleted(false);
 							((NetworkSeabedImpl)value).RaiseCollectionChanged("FlowCorrelations");
 						}
 						networkCache.Update(value);

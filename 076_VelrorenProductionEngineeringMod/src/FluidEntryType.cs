@@ -24,6 +24,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// NoMovement: no fluid enters the well at the perforation (the writers skip its entry point).
         /// </summary>
         [EnumMember(Value = "NoMovement"), Description("No Movement")]
-        NoMovement = 3
+        NoMovement = 3,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "Mechanical"), Description("Mechanical")]
+        Mechanical = 4
     }
 }

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// The tabular data item contains:
     /// - An index array that is a collection of value arrays.
     /// </summary>
-    public interface IImplTabularDataItem : IImplDataItem
+    public interface IImplTabularDataItem : IImplDataItem, System.IEquatable<IImplTabularDataItem>
     {
         /// <summary>
         /// The primary array corresponds to the actual tabular relationship that

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// The task execution description.
     /// </summary>
-    public interface IImplTaskExecution : IDomainObjectImpl, INuIdentifiable
+    public interface IImplTaskExecution : IDomainObjectImpl, INuIdentifiable, IEquatable<IImplTaskExecution>
     {
         /// <summary>
         /// Comments for the task execution provided done by the user.

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// A single mapping inside a unit set. MeasureName should match the names used in
     /// UnitMeasurement attributes.
     /// </summary>
-    public interface IImplUnitSetElement : IImplModelItem
+    public interface IImplUnitSetElement : IImplModelItem, System.IEquatable<IImplUnitSetElement>
     {
         /// <summary>
         /// Empty by default. An element with an empty name matches no measure.

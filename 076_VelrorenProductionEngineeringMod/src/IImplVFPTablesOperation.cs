@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Settings for generating lift tables. Each Condition property is a sensitivity variable that
     /// supplies one table axis.
     /// </summary>
-    public interface IImplVFPTablesOperation : IImplSingleBranchOperation
+    public interface IImplVFPTablesOperation : IImplSingleBranchOperation, System.IEquatable<IImplVFPTablesOperation>
     {
         IImplSensitivityVariable GasRateCondition { get; set; }
 

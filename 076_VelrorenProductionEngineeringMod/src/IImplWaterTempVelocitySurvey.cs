@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// Survey of water temperature and current velocity against elevation.
     /// </summary>
-    public interface IImplWaterTempVelocitySurvey : IImplModelItem
+    public interface IImplWaterTempVelocitySurvey : IImplModelItem, System.IEquatable<IImplWaterTempVelocitySurvey>
     {
         IImplFlowline Flowline { get; set; }
 

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// One survey sample. Its three values are independent and each is NaN until set.
     /// </summary>
-    public interface IImplWaterTempVelocitySurveyPoint : IImplModelItem
+    public interface IImplWaterTempVelocitySurveyPoint : IImplModelItem, System.IEquatable<IImplWaterTempVelocitySurveyPoint>
     {
         /// <summary>
         /// Uses flow-velocity units.

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// Well head equipment that holds the well's fluids, boreholes, flow rates, gas lift settings
     /// and override options.
     /// </summary>
-    public interface IImplWellHead : IImplEquipment
+    public interface IImplWellHead : IImplEquipment, System.IEquatable<IImplWellHead>
     {
         [DefaultValue(false)]
         bool AlhanatiCheck { get; set; }

@@ -680,7 +680,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ThreeDimensional = 2,
         None = 3,
         Nil = None,
-        Tabular = 4
+        Tabular = 4,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("Deviation")]
+        Deviation = 5,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("Trajectory")]
+        Trajectory = 6,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("Vertical Well")]
+        VerticalWell = 7,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("Dependent")]
+        Dependent = 8
     }
 
     [DataContract(Name = "DistanceType")]

@@ -588,7 +588,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <returns></returns>
         public ValidationIssue ValidateBoreholeProperty(Dictionary<ValidationRuleKey, ValidationRule> rules, string pathPrefix, WellHead wellHead)
         {
-            string path = Validators.PathBuilder.GetPath(new[] { pathPrefix, Name, CoreResourceStrings.BoreholeDiameter });
+            string path = Validators.ValidationPathHelper.GetPath(new[] { pathPrefix, Name, CoreResourceStrings.BoreholeDiameter });
 
             if (WellString.Borehole.HeatTransferCoefficientStatus == HeatTransferCoefficientStatus.Managed &&
                 DataHelper.IsNaN(BoreholeDiameter) && IsCasingOrLiner) //if HTC is None, borehole can be empty
@@ -637,7 +637,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (WellString.Borehole.HeatTransferCoefficientStatus == HeatTransferCoefficientStatus.Managed)
                 rule.Required = true;
             
-            string path = Validators.PathBuilder.GetPath(new[] {pathPrefix, Name, propertyDisplayName});
+            string path = Validators.ValidationPathHelper.GetPath(new[] {pathPrefix, Name, propertyDisplayName});
             
             return this.ValidatePropertyWithRule(propertyName, rule, path, wellHead);
         }

@@ -690,6 +690,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
 
+        /// <summary>
+        /// The measured depth of the last (deepest) active packer; NaN when the well has none.
+        /// </summary>
+        public double GetLastPackerDepth()
+        {
+            var depths = ActivePackers.Select(p => p.Depth).Where(d => d.IsNotNaN()).ToList();
+            return depths.Any() ? depths.Max() : double.NaN;
+        }
+
+        /// <summary>
+        /// The true vertical depth of the last active packer, along the default borehole's trajectory.
+        /// </summary>
+        public double GetLastPackerDepthTVD()
+        {
+            double depth = GetLastPackerDepth();
+            var trajectory = DefaultBorehole.Trajectory;
+            if (depth.IsNaN() || trajectory == null)
+            {
+                return depth;
+            }
+            return DataHelper.GetTvdFromMd(WellTrajectory.GetSortedTrajectoryMeasurements(trajectory), trajectory.SurveyType, depth);
+        }
+
 
         /// <summary>
         /// get the current model

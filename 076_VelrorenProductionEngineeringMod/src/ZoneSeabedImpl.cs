@@ -292,13 +292,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     
                     if (previousNetwork != null)
                     {
-                        ((NetworkSeabedImpl)previousNetwork).ZonesCacheUncache(false);
+                        ((NetworkSeabedImpl)previousNetwork).OnZoneObjectsDeleted(false);
                         ((NetworkSeabedImpl)previousNetwork).RaiseCollectionChanged("Zones");
                     }
 
                     if (value != null)
                     {
-                        ((NetworkSeabedImpl)value).ZonesCacheUncache(false);
+                        ((NetworkSeabedImpl)value).OnZoneObjectsDeleted(false);
                         ((NetworkSeabedImpl)value).RaiseCollectionChanged("Zones");
                     }
 

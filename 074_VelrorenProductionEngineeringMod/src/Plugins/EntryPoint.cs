@@ -94,6 +94,22 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
             return string.Format("UserDll filename = '{0}' psname = '{1}' epname = '{2}' linktype = {3} eptype = {4} title = '{5}' ",
                 GetPluginFileName(), name, FunctionName, (int)LinkageInfo, usedAsType, DisplayName);
         }
+
+        /// <summary>
+        /// The options of the correlation's UserDll keyword. Nothing in the code gives a flow
+        /// correlation's options a form, so there are none: the keyword writer leaves an empty
+        /// options text out.
+        /// </summary>
+        public string GenerateOptions()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>The short description: the first eight characters of the name, as the user profile entry point writes its own.</summary>
+        public string GenerateDescription()
+        {
+            return Name.Substring(0, Name.Length >= 8 ? 8 : Name.Length);
+        }
     }
 
     /// <summary>One choice of an <see cref="OptionParameter"/>.</summary>

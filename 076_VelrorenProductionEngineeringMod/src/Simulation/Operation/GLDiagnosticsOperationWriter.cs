@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     {
                         multiCases.AddSubCodeKeyword(sen.BaseObject.Id, sen.UnitMeasurementName, mainCode, subCode,
                                                     GetSubCodeForMultiCaseKeyword(operation, subCode));
-                        operation.AddSubCodeKeywordToDictionary(sen, multiCases, mainCode, subCode,
+                        OperationExtensions.AddSensitivitySubCodeKeyword(operation, sen, multiCases, mainCode, subCode,
                                                     GetSubCodeForMultiCaseKeyword(operation, subCode));
                     }
                 }

@@ -51,8 +51,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         
         protected string ToKeywordsImpl(TOperation operation)
         {
-            List<FlowCorrelationEntryPoint> verticalCorrelations = operation.GetEntryPoints(pluginServices, FlowCorrelationEntryPointType.FlowCorrelation).ToList();
-            List<FlowCorrelationEntryPoint> horizontalCorrelations = operation.GetEntryPoints(pluginServices, FlowCorrelationEntryPointType.Holdup).ToList();
+            List<FlowCorrelationEntryPoint> verticalCorrelations = operation.GetEntryPoints(pluginServices, FlowCorrelationEntryPointType.VerticalFlow).ToList();
+            List<FlowCorrelationEntryPoint> horizontalCorrelations = operation.GetEntryPoints(pluginServices, FlowCorrelationEntryPointType.HorizontalFlow).ToList();
 
             return new KeywordBlock
             {

@@ -408,7 +408,7 @@ internal class OperationService : IOperationService, IOperationFileService
         try
         {
             if (pipesim == null) return;
-            var msg = e.CaseStatus == OperationStatus.OpStatusCode.Error ? CoreResourceStrings.SystemPerformance_CaseEndedInError : string.Empty;
+            var msg = e.CaseStatus == (int)OperationStatus.OpStatusCode.Error ? CoreResourceStrings.SystemPerformance_CaseEndedInError : string.Empty;
             var info = $"CaseId:{e.CaseId} {msg} Message:{e.CaseError}";
             var progressEventArgs = SysPerformanceOperationProgressEventArgs.NewProgressEvent(e.Operation.OperationID, e.CaseId, e.CumulativeExecuteTime, info, e.CumulativeResult);
             Notify(_operationProgress,progressEventArgs);

@@ -296,7 +296,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                     string input = string.Format(CultureInfo.InvariantCulture, "  /VARIATION {0} {1} = {2}", sensitivityMethod, subCode, variableValues);
 
-                    if (subCode == operation.SubCodeList[0])
+                    if (subCode == operation.SensitivitySubcodes[0])
                     {
                         terminator = input;
                     }
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         if (isSystemData == true)
                         {
                             input = string.Format("  /VARIATION {0} {1} 1 {2} = {3}", keyWord, property, subCode, Helper.GetEngineDisplaySymbol(sensitivityVar.UnitMeasurementName));
-                            if (subCode == operation.SubCodeList[0])
+                            if (subCode == operation.SensitivitySubcodes[0])
                             {
                                 subCode1 = input;
                             }

@@ -552,7 +552,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     return;
                 }
 
-                var synopsis = s.CaseStatus == ResultStatus.statusRejected ? @"(Rejected)" : string.Empty;
+                var synopsis = s.CaseStatus == (int)ResultStatus.statusRejected ? @"(Rejected)" : string.Empty;
                 Notify(
                     OperationProgress,
                     WellCalibrationOperationProgressEventArgs.NewProgressEvent(s.Operation.OperationID, s.CaseId,

@@ -168,7 +168,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         continue;
                     }
 
-                    string propPrefix = op.engFclKeywords[index];
+                    string propPrefix = op.multiCaseKeywords[index];
                     string equal = "=";
                     string multiCaseMarker = sensitivityExtension.BaseObject.Name + SPACE + OperationLinesGenerator.SensitivityPropertyName(sensitivityExtension, op.Producer);
                     string engClosedOpenValues =

@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             get
             {
-                return _operation.ResultsManager;
+                return _operation.ResultsProvider;
             }
         }
 
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             if (propertyKey == WellCalibrationPropertyKey.C5tVolumeKey) // constant c
             {
-                var (value, _) = parameter.WellCalibrationTestData.ConstantCValue(namedItem);
+                var (value, _, _) = parameter.WellCalibrationTestData.ConstantCValue(namedItem);
 
                 return EngineHelperFormatKeywordValue(value,
                      EngineMeasurement.Normalized);

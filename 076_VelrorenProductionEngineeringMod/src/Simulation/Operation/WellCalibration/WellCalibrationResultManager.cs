@@ -57,8 +57,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 			  if (isSimulationRunning && forceLoadResults == false)
 			  {
 					IOperationService operationService = ServiceDirectory.GetService(typeof(WellCalibrationOperation), typeof(IOperationService)) as IOperationService;
-					_operationProgressSubscription = new OperationProgressSubscription(operationService, OnOperationProgress, cacheEvents: true);
-					_operationFinishedSubscription = new OperationFinishedSubscription(operationService, OnOperationFinished, cacheEvents: true);
+					// The operation service keeps no past events to replay (the first form asked for
+					// cached events): the subscriptions take the events from now on.
+					_operationProgressSubscription = new OperationProgressSubscription(operationService, OnOperationProgress);
+					_operationFinishedSubscription = new OperationFinishedSubscription(operationService, OnOperationFinished);
 			  }
 			  else
 			  {
