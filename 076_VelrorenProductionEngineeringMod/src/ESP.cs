@@ -529,6 +529,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         /// The accessor to the data of OperatingFrequency
         /// </summary>
+        /// <summary>
+        /// The engine variable of the pump's minimum frequency, which the ESP design varies
+        /// ("FrequencyMin" of the "ESP" main code, as the design's frequency sub codes name it). The
+        /// model holds no minimum frequency of its own, so the value is not known (NaN). It has no
+        /// description, so the sensitivity lists do not offer it.
+        /// </summary>
+        [Hosting.UnitMeasurement("Frequency")]
+        [Sensitivity("FrequencyMin", "ESP")]
+        public double FrequencyMinimum
+        {
+            get { return double.NaN; }
+        }
+
         [Hosting.UnitMeasurement("Frequency")]
         [System.ComponentModel.Description("Operating Frequency")]     
         [Sensitivity("frequency", "pump")]

@@ -10,8 +10,33 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using System.Linq;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 
-    public partial class GLDesignOperation
+    public partial class GLDesignOperation : Extension.IDipOperation
     {
+        /// <summary>
+        /// The injection gas's specific gravity for the design: the operation's gas specific gravity
+        /// where the well gives its gas lift gas by specific gravity in a black oil model, as the
+        /// response operation reads it; NaN otherwise.
+        /// </summary>
+        public double SG
+        {
+            get
+            {
+                bool isBlackOil = WellHead.GasLiftInputOption == GasLiftInputOption.UseGasSpecificGravity
+                                  && WellHead.Network.Model.FluidType == FluidMode.fluidBlackOil;
+                return isBlackOil ? GasSpecificGravity : double.NaN;
+            }
+        }
+
+        /// <summary>
+        /// The request of the engine's gas lift design service. Nothing in the model gives how the
+        /// design's settings map onto the service's design request (its design, valve, spacing,
+        /// temperature and transfer kinds), so the request is not made here.
+        /// </summary>
+        public global::Velroren.Production.EngineService.Simulation.GasLiftDesignRequestMessage GenerateGasliftDesignRequestMessage()
+        {
+            throw new global::System.NotSupportedException("The gas lift design request of the engine service is not available in this model.");
+        }
+
         public WellHead WellHead
         {
             get { return Context as WellHead; }
@@ -75,6 +100,45 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public bool CanOverrideDischarge
         {
             get { return CanShowOperatingValveCD && OverrideOrificeCd; }
+        }
+
+        /// <summary>The transfer gradient is the PPO design's safety factor, as the design report shows it.</summary>
+        public bool CanUseTranferGradient
+        {
+            get { return DesignMethodType == DesignMethodType.PpoDesign; }
+        }
+
+        /// <summary>The transfer factor is the IPO designs' safety factor, the PPO design having the transfer gradient.</summary>
+        public bool CanUseTranferFactor
+        {
+            get { return !CanUseTranferGradient; }
+        }
+
+        /// <summary>
+        /// The engine's design request always carries the test rack temperature and the nitrogen
+        /// correction, and nothing in the model narrows when a design uses them, so they are shown.
+        /// </summary>
+        public bool CanShowTestRackTemp
+        {
+            get { return true; }
+        }
+
+        /// <summary>The label of the operating valve's series: the series of the operating valve's type.</summary>
+        public string OperatingValveLabel
+        {
+            get
+            {
+                var type = CanChooseOperatingValveType ? OperatingValvesType : (OrificeAtOpValveLoc ? OperatingValvesType.Orifice : OperatingValvesType.IPO);
+                switch (type)
+                {
+                    case OperatingValvesType.Orifice:
+                        return Properties.CoreStrings.Series_OrificeLabel;
+                    case OperatingValvesType.IPO:
+                        return Properties.CoreStrings.Series_IPOLabel;
+                    default:
+                        return Properties.CoreStrings.Series_PPOLabel;
+                }
+            }
         }
 
         public WellHead AssignTemporaryWell(out bool changeBranchEnd)

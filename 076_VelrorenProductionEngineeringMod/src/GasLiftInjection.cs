@@ -111,6 +111,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get { return WellString.Borehole.WellHead; }
         }
+
+        /// <summary>
+        /// The pressure the gas is injected at: the well's surface gas pressure, which the
+        /// calibration also takes as the injection's surface injection pressure.
+        /// </summary>
+        public double InjectionPressure
+        {
+            get { return ParentWellHead.SurfaceGasPressure; }
+        }
         /// <summary>
         /// Retrieve notation mode for a given valve type
         /// </summary>

@@ -680,7 +680,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Injection,
         [EnumMember(Value = "Advanced")]
         [Description("Advanced")]
-        Advanced
+        Advanced,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "enDirectHydraulicsPipelineWell")]
+        [Description("enDirectHydraulicsPipelineWell")]
+        enDirectHydraulicsPipelineWell
     }
     #endregion WellType
 

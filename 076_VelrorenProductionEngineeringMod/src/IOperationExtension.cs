@@ -23,6 +23,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DurableId DurableId { get; }
         
         INuDataSource DataSource { get; }
+
+        /// <summary>
+        /// The key that the engine's command line names the operation by (its first argument).
+        /// </summary>
+        string OperationKey { get; }
         
         /// <summary>
         /// When true, results are kept even if the run does not finish.

@@ -91,6 +91,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
 		[System.ComponentModel.Description("Operation ID")]
+        /// <summary>
+        /// The key the engine's command line names the operation by. Nothing in the model gives it
+        /// another form than the operation's id, so it is that.
+        /// </summary>
+        public string OperationKey
+        {
+            get { return OperationID; }
+        }
+
         public System.String OperationID
         {
             get { return this.OperationImpl.OperationID; }

@@ -749,5 +749,39 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         #endregion
+
+        /// <summary>
+        /// Takes the other source's conditions, rates, fluid and fluid ratios: what a well's
+        /// stream outlet and its well strings' outlets hand each other when the well changes type.
+        /// </summary>
+        public void CopyFluidAndRateValues(Source other)
+        {
+            using (var transaction = NuDataManager.NewTransaction())
+            {
+                transaction.Lock(this);
+                Pressure = other.Pressure;
+                Temperature = other.Temperature;
+                LiquidFlowRate = other.LiquidFlowRate;
+                GasFlowRate = other.GasFlowRate;
+                MassFlowRate = other.MassFlowRate;
+                SelectedRateType = other.SelectedRateType;
+
+                var model = other.ParentModel ?? ParentModel;
+                SetAssociatedFluid(model, other.GetAssociatedFluid(model));
+
+                UseFluidOverrides = other.UseFluidOverrides;
+                OverridesInitialized = other.OverridesInitialized;
+                UseGasRatio = other.UseGasRatio;
+                UseWaterRatio = other.UseWaterRatio;
+                GLR = other.GLR;
+                GOR = other.GOR;
+                LGR = other.LGR;
+                OGR = other.OGR;
+                WaterCut = other.WaterCut;
+                GWR = other.GWR;
+                WGR = other.WGR;
+                transaction.Commit();
+            }
+        }
     }
 }

@@ -177,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </returns>
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> objectsToDelete)
         {
-            if (!((TabularDataItemSeabedImplAccessor)this.GetImplAccessor<IImplTabularDataItem>(this.DataSource)).vzbk_0izcy3ek(this))
+            if (!((TabularDataItemSeabedImplAccessor)this.GetImplAccessor<IImplTabularDataItem>(this.DataSource)).OnImplRemoving(this))
             {
                 return false;
             }

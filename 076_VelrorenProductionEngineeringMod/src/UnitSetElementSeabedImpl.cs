@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> deletableObjects)
         {
-            if (!((UnitSetElementSeabedImplAccessor)GetImplAccessor<IImplUnitSetElement>(DataSource)).IsChildDeletable(this))
+            if (!((UnitSetElementSeabedImplAccessor)GetImplAccessor<IImplUnitSetElement>(DataSource)).OnImplRemoving(this))
             {
                 return false;
             }

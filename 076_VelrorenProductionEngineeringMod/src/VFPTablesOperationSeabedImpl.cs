@@ -824,7 +824,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal override bool CanDelete( DomainObjectCollection<AbstractDOGObject> objectsToDelete )
 		{
-			if ( !( (VFPTablesOperationSeabedImplAccessor)GetImplAccessor<IImplVFPTablesOperation>( DataSource ) ).IsDeletable( this ) )
+			if ( !( (VFPTablesOperationSeabedImplAccessor)GetImplAccessor<IImplVFPTablesOperation>( DataSource ) ).RaiseImplRemoving( this ) )
 			{
 				return false;
 			}

@@ -974,7 +974,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <param name="message">The message request to the engine service.</param>
         /// <param name="operation">The GLDesign operation.</param>        
         /// <returns>A string representation of the filtered valves.</returns>
-        public static IEnumerable<string> DisplayFilteredValves(GasLiftDesignRequestMessage message, GLDesignOperation operation)
+        public static IEnumerable<string> DisplayFilteredValves(this GasLiftDesignRequestMessage message, GLDesignOperation operation)
         {
             List<string> returnValue = new List<string>();
 
@@ -1004,7 +1004,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (operation.IsRedesign || operation.DesignSpacingType == DesignSpacingType.CurrentSpacing)
             {
                 sBuilder.AppendLine("");
-                string redesignString = string.Format(CoreResourceStrings.GasLiftInfoValveRedesignType, operation.GasliftValveInstaller.RedesignType == GasliftRedesignType.Unknown ? CoreResourceStrings.NAString : operation.GasliftValveInstaller.RedesignType.ToString());
+                string redesignString = string.Format(CoreResourceStrings.GasLiftInfoValveRedesignType, operation.GasliftValveInstaller.RedesignType == RedesignEnumType.None ? CoreResourceStrings.NAString : operation.GasliftValveInstaller.RedesignType.ToString());
                 sBuilder.AppendLine(redesignString);
                 sBuilder.AppendLine("");
                 if (message.redesignItems.Count > 0)

@@ -139,6 +139,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             }
         }
 
+        /// <summary>
+        /// The name a results description gives a branch of a case: the name of its case (a case's
+        /// branch is indexed by its case id), else the branch's own name.
+        /// </summary>
+        internal static string FormatBranchName(BranchData branch, CaseInfo caseInformation)
+        {
+            var caseNames = caseInformation?.CaseName;
+            bool named = caseNames != null && branch.Index >= 1 && branch.Index <= caseNames.Length && !string.IsNullOrWhiteSpace(caseNames[branch.Index - 1]);
+            return named ? caseNames[branch.Index - 1].Trim() : branch.Name;
+        }
+
         internal static string[] GetProfileVarList(IEnumerable<IOutputVariable> variables, IImplResultsContext context = null)
         {
             var profileListVar = variables.Where(x => x.VariableType == OutputVariableType.Profile).Select(x => x.Name).ToList();

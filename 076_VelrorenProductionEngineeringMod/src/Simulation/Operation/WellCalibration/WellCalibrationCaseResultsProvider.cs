@@ -204,7 +204,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 return null;
             }
 
-            var execution = ResultsHelper.GetResultsExecution(context.Operation);
+            var execution = ResultsHelper.FindTaskExecution(context.Operation);
             var service = ServiceDirectory.GetService<IResultService>();
             if (execution == null)
             {
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 caseInformation = engineClient.GetCaseInfo(outputVariables.ToArray(), caseIds);
             }
 
-            var variables = ResultsHelper.CleanupOutputVariables(context.OutputVariables, context);
+            var variables = ResultsHelper.GetProfileVarList(context.OutputVariables, context);
 
             try
             {
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 {
                     if(!this.calibrationKeywords.TryGetValue(singleProfile.Name, out var plainOptKeyword))
                     {
-                        plainOptKeyword = ResultsHelper.ConvertEngineKeywordToOptKeyword(context.OutputVariables, singleProfile.Name);
+                        plainOptKeyword = ResultsHelper.LookupVariableKey(context.OutputVariables, singleProfile.Name);
                     }
 
                     if (!this.logKeywords.Contains(plainOptKeyword))

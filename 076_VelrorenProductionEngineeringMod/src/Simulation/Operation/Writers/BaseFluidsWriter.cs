@@ -172,7 +172,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         !DataHelper.IsNullObject(vfpTablesOperation.OGRCondition) &&
                         !DataHelper.IsNullObject(vfpTablesOperation.LGRCondition))
                     {
-                        vfpTablesOperation.GetGLRString(out var glr);
+                        VFPTablesOperationHandler.GetGLRString(vfpTablesOperation, out var glr);
 
                         if (!string.IsNullOrWhiteSpace(glr))
                         {
@@ -185,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                         !DataHelper.IsNullObject(vfpTablesOperation.WGRCondition) &&
                         !DataHelper.IsNullObject(vfpTablesOperation.WaterCutCondition))
                     {
-                        vfpTablesOperation.GetWcutString(out var water);
+                        VFPTablesOperationHandler.GetWcutString(vfpTablesOperation, out var water);
 
                         if (!string.IsNullOrWhiteSpace(water))
                         {
