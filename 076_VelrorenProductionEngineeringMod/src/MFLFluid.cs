@@ -54,6 +54,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return this.m_mflReportError;
         }
 
+        /// <summary>
+        /// The validator's check of the fluid as its properties now stand: the report of reading the
+        /// fluid's file, which GetErrorReport keeps for the current file name.
+        /// </summary>
+        internal ErrorReport TestAddingCO2FluidWithCurrentPropertyValue()
+        {
+            return GetErrorReport();
+        }
+
         public override void Initialize(bool isCreate, bool isClone)
         {
             base.Initialize(isCreate, isClone);

@@ -8,6 +8,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     public partial class ModelCalibrationOperationSeabedImplAccessor
     {
+        /// <summary>
+        /// The accessors of the concrete model calibration operations whose rows have the root part
+        /// type name, as the single branch operation accessor maps its subtypes.
+        /// </summary>
+        private IList<IAbstractEntityImplAccessor<IImplModelCalibrationOperation>> GetEntityImplAccessorsFor(string typeName)
+        {
+            switch (typeName)
+            {
+                case @"DataComparisonOperation":
+                    return new[] { (IAbstractEntityImplAccessor<IImplModelCalibrationOperation>)Host.Admin.GetImplAccessor(DataSource, typeof(IImplDataComparisonOperation)) };
+                case @"DataMatchingOperation":
+                    return new[] { (IAbstractEntityImplAccessor<IImplModelCalibrationOperation>)Host.Admin.GetImplAccessor(DataSource, typeof(IImplDataMatchingOperation)) };
+                default:
+                    return new IAbstractEntityImplAccessor<IImplModelCalibrationOperation>[0];
+            }
+        }
+
         internal partial class QueryProcessor
         {
             public QueryProcessor(IModel metaModel) : base(metaModel)

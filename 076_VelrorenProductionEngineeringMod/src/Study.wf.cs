@@ -128,6 +128,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 + (string.IsNullOrEmpty(this.Name) ? string.Empty : CoreResourceStrings.Validation_Colon + this.Name);
         }
 
+        // The study validator's path of a study's name issues: the study's validation message.
+        internal string GetNameValidators()
+        {
+            return GetValidationMessage();
+        }
+
 
         internal Study(IDomainObjectImpl domainObjectImpl) : base(null, domainObjectImpl)
         {

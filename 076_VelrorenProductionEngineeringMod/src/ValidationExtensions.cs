@@ -159,9 +159,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			return true;
 		}
 
-		public static bool ValidateColumn<T>(ModelItem modelItem, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
+		// requiredPropOverride and isMandatory (the names two callers give it) make every row's value
+		// required, whatever the rule says.
+		public static bool ValidateColumn<T>(this ModelItem modelItem, ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
 			Dictionary<ValidationRuleKey, ValidationRule> rules, IList<T> collection, string propertyName, string path,
-			ValidationRule specialRule = null, ModelItem redirectTo = null, bool skipAfterFirstIssue = true) where T : ModelItem
+			ValidationRule specialRule = null, ModelItem redirectTo = null, bool skipAfterFirstIssue = true,
+			bool requiredPropOverride = false, bool isMandatory = false) where T : ModelItem
 		{
 			if (collection == null || !collection.Any())
 			{
@@ -176,6 +179,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			else
 			{
 				HasValidationRule(collection[0], propertyName, rules, out rule);
+			}
+
+			if (requiredPropOverride || isMandatory)
+			{
+				rule = rule == null ? new ValidationRule { Required = true } : new ValidationRule(rule) { Required = true };
 			}
 
 			if (rule == null)

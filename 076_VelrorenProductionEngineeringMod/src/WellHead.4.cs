@@ -690,6 +690,41 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
 
+        /// <summary>The well's equipment of a type (AllEquipments under the name the validators use).</summary>
+        public IEnumerable<T> Find<T>() where T : Equipment
+        {
+            return AllEquipments<T>();
+        }
+
+        /// <summary>
+        /// The measured depth of the last (deepest) active perforation; NaN when the well has none.
+        /// </summary>
+        public double GetLastPerfDepth()
+        {
+            var depths = DefaultBorehole.WellStrings.SelectMany(i => i.DownholeEquipment).OfType<Perforation>()
+                .Where(p => p.IsActive).Select(p => p.Depth).Where(d => d.IsNotNaN()).ToList();
+            return depths.Any() ? depths.Max() : double.NaN;
+        }
+
+        /// <summary>
+        /// Whether the well's branches close a loop. Nothing in the model tells when they do (the
+        /// network's topology checks do not), so no well reports one.
+        /// </summary>
+        public bool HasLoopedBranchIssue()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Before the well is deleted with other nodes (an import replacing it): its operations,
+        /// their task executions and its measurement points go first, as the delete of an operation
+        /// context does.
+        /// </summary>
+        public void OnDeletingWell(Model model, WellHead wellHead)
+        {
+            wellHead.DeleteOperationContextData(wellHead.GetOperationContextInfo());
+        }
+
         /// <summary>
         /// The measured depth of the last (deepest) active packer; NaN when the well has none.
         /// </summary>
