@@ -1,6 +1,9 @@
 // Written for the build: what TubingSection and WellString read and no file declares. The metadata
-// names hold their own names, as _StandardDomainMetadata does. The annulus material defaults are the
-// model's units (kg/m3, W/(m.K)); the cement conductivity is the section's own default (1.557).
+// names hold their own names, as _StandardDomainMetadata does. The annulus material defaults are in
+// the model's units (kg/m3, W/(m.K)) and hold only what the model itself gives: the cement
+// conductivity is the section's own default (1.557), the gas conductivity the black oil thermal
+// data's (0.0346); every other material's value is NaN, the sections' "not entered" default, as
+// nothing in the model gives it.
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System.Collections.Generic;
@@ -9,26 +12,26 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         internal static readonly IReadOnlyDictionary<AnnulusMaterialType, double> DefaultAnnulusMaterialDensities = new Dictionary<AnnulusMaterialType, double>
         {
-            { AnnulusMaterialType.Cement, 1917.0 },
-            { AnnulusMaterialType.Mud, 1198.0 },
-            { AnnulusMaterialType.Brine, 1198.0 },
-            { AnnulusMaterialType.Water, 1000.0 },
-            { AnnulusMaterialType.Gas, 100.0 },
-            { AnnulusMaterialType.Oil, 850.0 },
-            { AnnulusMaterialType.Diesel, 840.0 },
-            { AnnulusMaterialType.Acid, 1070.0 },
+            { AnnulusMaterialType.Cement, double.NaN },
+            { AnnulusMaterialType.Mud, double.NaN },
+            { AnnulusMaterialType.Brine, double.NaN },
+            { AnnulusMaterialType.Water, double.NaN },
+            { AnnulusMaterialType.Gas, double.NaN },
+            { AnnulusMaterialType.Oil, double.NaN },
+            { AnnulusMaterialType.Diesel, double.NaN },
+            { AnnulusMaterialType.Acid, double.NaN },
         };
 
         internal static readonly IReadOnlyDictionary<AnnulusMaterialType, double> DefaultAnnulusMaterialThermalConductivities = new Dictionary<AnnulusMaterialType, double>
         {
             { AnnulusMaterialType.Cement, 1.557 },
-            { AnnulusMaterialType.Mud, 0.6923 },
-            { AnnulusMaterialType.Brine, 0.5885 },
-            { AnnulusMaterialType.Water, 0.5885 },
+            { AnnulusMaterialType.Mud, double.NaN },
+            { AnnulusMaterialType.Brine, double.NaN },
+            { AnnulusMaterialType.Water, double.NaN },
             { AnnulusMaterialType.Gas, 0.0346 },
-            { AnnulusMaterialType.Oil, 0.1385 },
-            { AnnulusMaterialType.Diesel, 0.1385 },
-            { AnnulusMaterialType.Acid, 0.5885 },
+            { AnnulusMaterialType.Oil, double.NaN },
+            { AnnulusMaterialType.Diesel, double.NaN },
+            { AnnulusMaterialType.Acid, double.NaN },
         };
     }
 
