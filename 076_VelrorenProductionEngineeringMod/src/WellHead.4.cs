@@ -722,7 +722,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public void OnDeletingWell(Model model, WellHead wellHead)
         {
-            wellHead.DeleteOperationContextData(wellHead.GetOperationContextInfo());
+            using (var transaction = NuDataManager.NewTransaction())
+            {
+                wellHead.DeleteOperationContextData(wellHead.GetOperationContextInfo());
+                transaction.Commit();
+            }
         }
 
         /// <summary>
