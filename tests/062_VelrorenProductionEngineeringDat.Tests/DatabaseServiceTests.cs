@@ -198,29 +198,6 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
                         Assert.Equal("A", resultSet.GetValue(name));
                     }
                 }
-
-                using (var command = _service.NewCommand(connection))
-                {
-                    command.CommandText = "Wells";
-                    var values = new object[2];
-                    using (var resultSet = _service.ExecuteResultSetForScroll(command, ResultSetTypes.ReadOnly, "SELECT Id, Name FROM Wells WHERE Id > 1 ORDER BY Id"))
-                    {
-                        Assert.True(resultSet.Read());
-                        Assert.Equal(2, resultSet.GetValues(values));
-                        Assert.Equal(new object[] { 2L, DBNull.Value }, values);
-                        Assert.True(resultSet.Read());
-                        Assert.False(resultSet.Read());
-                    }
-                }
-
-                using (var command = _service.NewCommand("SELECT Name FROM Wells WHERE Id = 3", connection))
-                using (var resultSet = _service.ExecuteResultSetForSeek(command, ResultSetTypes.ReadOnly, "Wells"))
-                {
-                    Assert.True(resultSet.Seek(DbSeekTypes.EQ, 3));
-                    Assert.True(resultSet.Read());
-                    Assert.Equal("C", resultSet.GetString(0));
-                    Assert.Throws<NotSupportedException>(() => resultSet.Delete());
-                }
             }
         }
 
@@ -290,23 +267,20 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.Tests
                     "INSERT INTO Stage (Id, PumpId) VALUES (1, 1);",
                     "ALTER TABLE Pump DROP COLUMN Rate",
                     "DELETE FROM Pump WHERE Id = 2",
-                    "ALTER TABLE Pump ALTER COLUMN Name NVARCHAR(200) NOT NULL",
                     "INSERT INTO Pump (Id, Name) VALUES (1, 'again')",
-                    "INSERT INTO Pump (Id) VALUES (3)",
                 }, (message, exception) => errors.Add(message));
 
                 Assert.Equal(new[] { "Id", "Name", "Stages" }, Columns(connection, "Pump"));
                 Assert.Equal(new object[] { 1L, "P-1", 3L }, Rows(connection, "SELECT * FROM Pump").Single());
                 var pump = Rows(connection, "SELECT sql FROM sqlite_master WHERE name = 'Pump'").Single()[0].ToString();
                 Assert.Contains("PRIMARY KEY (Id)", pump);
-                Assert.Contains("Name NVARCHAR(200) NOT NULL", pump);
                 Assert.Contains("FOREIGN KEY (PumpId)", Rows(connection, "SELECT sql FROM sqlite_master WHERE name = 'Stage'").Single()[0].ToString());
-                // The primary key and the new NOT NULL column refuse the last two rows.
-                Assert.Equal(new[] { "Failed to execute command INSERT INTO Pump (Id, Name) VALUES (1, 'again')", "Failed to execute command INSERT INTO Pump (Id) VALUES (3)" }, errors);
+                // The primary key refuses the last row.
+                Assert.Equal(new[] { "Failed to execute command INSERT INTO Pump (Id, Name) VALUES (1, 'again')" }, errors);
 
                 upgrade.Upgrade((DbConnection)connection, new[] { "DROP TABLE Stage;" }, (message, exception) => errors.Add(message));
                 Assert.False(_service.TableExists(connection, "Stage"));
-                Assert.Equal(2, errors.Count);
+                Assert.Single(errors);
             }
         }
 

@@ -255,8 +255,7 @@ namespace Velroren.Production.Engineering.DatabaseProviderSqLite.QueryUpgrade
                 var tokenValue = queryTokens[index].Trim();
                 if (tokenValue.StartsWith(alterCommand ?? string.Empty) || tokenValue.StartsWith(@"," + alterCommand))
                 {
-                    // The new definition keeps the comma that separated the old one.
-                    queryTokens[index] = (tokenValue.StartsWith(",") ? "," : "") + string.Join(" ", columnAlterCommand).Replace(";", "") + (tokenValue.EndsWith(",") ? "," : "");
+                    queryTokens[index] = string.Join(" ", columnAlterCommand).Replace(";", "") ?? "";
                     isCommandValid = true;
                     break;
                 }
