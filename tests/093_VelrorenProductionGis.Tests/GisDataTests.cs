@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Xml;
 using Velroren.Production.Gis.Data;
 using Velroren.Production.Gis.Shape;
+using Velroren.Production.Gis.Utilities;
 using Xunit;
 
 namespace Velroren.Production.Gis.Tests
@@ -119,6 +121,20 @@ namespace Velroren.Production.Gis.Tests
             Assert.Equal(set.Url, new MapServiceSet(set.ToXml()).Url);
             Exception noFamily = Assert.Throws<Exception>(() => new MapServiceSet("<Map><Layer Class=\"Server\" Url=\"u\" /></Map>"));
             Assert.Equal("No family tag", noFamily.Message);
+        }
+
+        [Fact]
+        public void LayerKeywordByRefKeepsThePreviousNodesValueWhereANodeLacksIt()
+        {
+            // The overview map reads its layer nodes this way.
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<Map><Layer Family=\"Esri\" /><Layer Class=\"Server\" /></Map>");
+            string family = null;
+            foreach (XmlNode layer in doc.GetElementsByTagName("Layer"))
+            {
+                GeneralMapUtilities.GetXmlLayerKeyword(layer, "Family", ref family);
+            }
+            Assert.Equal("Esri", family);
         }
     }
 }

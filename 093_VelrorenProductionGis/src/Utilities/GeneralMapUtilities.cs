@@ -527,6 +527,21 @@ namespace Velroren.Production.Gis.Utilities
             return true;
         }
 
+        /// <summary>
+        /// The ref form: the value given stays when the attribute is absent. Its unused last
+        /// parameter only tells it apart from the out form, since C# can't overload by ref alone.
+        /// </summary>
+        public static bool GetXmlLayerKeyword(XmlNode node, string keyword, ref string value, bool keepWhenAbsent = true)
+        {
+            string found;
+            if (!GetXmlLayerKeyword(node, keyword, out found))
+            {
+                return false;
+            }
+            value = found;
+            return true;
+        }
+
         #endregion
 
         #region credentials

@@ -255,9 +255,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.OverviewMap
                 XmlNodeList layers = doc.GetElementsByTagName(layerAttributeName);
                 foreach (XmlNode layer in layers)
                 {
-                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "Family", out family);
-                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "Class", out layerClass);
-                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "ID", out id);
+                    // Family, Class and ID are passed by ref, so a node that lacks one keeps the
+                    // previous node's value instead of null.
+                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "Family", ref family);
+                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "Class", ref layerClass);
+                    GeneralMapUtilities.GetXmlLayerKeyword(layer, "ID", ref id);
                     MapUtilities.GetXmlLayerKeyword(layer, "CrsId", out crsId);
 
                     // Any CrsId other than the WGS84 name, including a missing one, selects the
@@ -283,7 +285,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.OverviewMap
                         {
                             if (family == ESRIFAMILY)
                             {
-                                GeneralMapUtilities.GetXmlLayerKeyword(layer, "Url", out url);
+                                GeneralMapUtilities.GetXmlLayerKeyword(layer, "Url", ref url);
                                 if (layerClass == "Server")
                                 {
                                     ArcGISTiledMapServiceLayer mapServiceLayer = new ArcGISTiledMapServiceLayer();
