@@ -96,13 +96,13 @@ namespace Velroren.Production.Core.ImplM
         public IEnumerable<double> ConvertUnitToEngineField(string unitName, double[] userValue) => ToSystem(unitName, _pipesimEngineString).Convert(userValue);
 
         /// <summary>
-        /// A gauge unit's zero lies at the catalog's standard atmosphere; it is moved to the given
-        /// atmospheric pressure (in SI). Units without an offset convert as they are.
+        /// A gauge pressure unit's zero lies at the catalog's standard atmosphere; it is moved to the
+        /// given atmospheric pressure (in SI). Other units convert as they are.
         /// </summary>
         public double ConvertGaugeUnitToSi(string symbol, double val, double param1)
         {
             IUnitConverter toSi = ToSystem(symbol, SiSystemName);
-            double zero = toSi.Convert(0d);
+            double zero = Catalog.GetUnit(symbol).BaseMeasurement.Name == "Pressure" ? toSi.Convert(0d) : 0d;
             return zero > 0 ? toSi.Convert(val) - zero + param1 : toSi.Convert(val);
         }
 
@@ -110,7 +110,7 @@ namespace Velroren.Production.Core.ImplM
         {
             IUnit unit = Catalog.GetUnit(symbol);
             IUnitConverter fromSi = Catalog.GetConverter(Catalog.GetSystem(SiSystemName).GetUnit(unit.BaseMeasurement), unit);
-            double zero = ToSystem(symbol, SiSystemName).Convert(0d);
+            double zero = unit.BaseMeasurement.Name == "Pressure" ? ToSystem(symbol, SiSystemName).Convert(0d) : 0d;
             return fromSi.Convert(zero > 0 ? valInSi - param1 + zero : valInSi);
         }
 

@@ -47,6 +47,9 @@ namespace Velroren.Production.Core.ImplM.Tests
                 Assert.Equal(1, units.ConvertSiToGaugeUnit("psig", 106894.757293168361, 100000), 10);
                 Assert.Equal(6894.757293168361, units.ConvertGaugeUnitToSi("psi", 1, 100000), 6);
                 Assert.Equal(1, units.ConvertSiToGaugeUnit("psi", 6894.757293168361, 100000), 10);
+                // Only gauge pressure units move; a temperature keeps its own zero.
+                Assert.Equal(293.15, units.ConvertGaugeUnitToSi("degC", 20, 101325), 10);
+                Assert.Equal(20, units.ConvertSiToGaugeUnit("degC", 293.15, 101325), 10);
             }
         }
     }
