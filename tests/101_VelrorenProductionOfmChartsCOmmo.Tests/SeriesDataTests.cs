@@ -69,6 +69,10 @@ namespace Velroren.Production.Ofm.Charts.Common.Tests
             Assert.Equal(new[] { double.NaN, 0, 1, double.NaN, 2 }, compressed);
             Assert.Equal(Jan.AddMonths(4).Subtract(Jan.AddMonths(1)).TotalDays,
                 AnalysisDataCache.ElapsedTimes(months, rates, start, Options(NormalizationOptions.FlowingTime, ElapsedOptions.ElapsedDays))[4]);
+            // Daily samples count a day each.
+            var days = Enumerable.Range(0, 5).Select(i => Jan.AddDays(i)).ToList();
+            Assert.Equal(new[] { double.NaN, 0, 1, double.NaN, 2 },
+                AnalysisDataCache.ElapsedTimes(days, rates, Jan.AddDays(1), Options(NormalizationOptions.FlowingCompressedTime, ElapsedOptions.ElapsedDays)));
         }
 
         private static double[] Group(IEnumerable<DateTime> days, IEnumerable<double> values, AggregateOptions aggregate)

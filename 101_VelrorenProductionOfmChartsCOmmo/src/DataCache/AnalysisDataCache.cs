@@ -514,7 +514,8 @@ namespace Velroren.Production.Ofm.Charts.Common.DataCache
 
         /// <summary>
         /// The time of each sample since the start, in days or else months; the compressed
-        /// normalizations count only the periods with a value other than zero.
+        /// normalizations count only the periods with a value other than zero, each sample's period
+        /// lasting until the next sample.
         /// </summary>
         internal static IList<double> ElapsedTimes(IList<DateTime> times, IList<object> values, DateTime start, AnalysisDataOptions options)
         {
@@ -524,7 +525,7 @@ namespace Velroren.Production.Ofm.Charts.Common.DataCache
             var groupBy = options.GroupBy;
             Func<DateTime, double> measure = d => inDays ? d.PeriodToDays(groupBy) : d.PeriodToMonths(groupBy);
             var elapsed = new List<double>(times.Count);
-            var producing = 0;
+            var producing = 0d;
             for (var i = 0; i < times.Count; i++)
             {
                 if (!compressed)
@@ -540,8 +541,8 @@ namespace Velroren.Production.Ofm.Charts.Common.DataCache
                     continue;
                 }
 
-                elapsed.Add(inDays ? producing * DataCacheExtensions.DaysPerMonth : producing);
-                producing++;
+                elapsed.Add(producing);
+                producing += i + 1 < times.Count ? measure(times[i + 1]) - measure(times[i]) : 0;
             }
 
             return elapsed;
