@@ -108,5 +108,27 @@ namespace Ofm.Tests
                 Assert.Equal(2, tree.Nodes.Count);
             }
         }
+
+        [Fact]
+        public void Message_center_window_is_shown_again_after_closing_and_fills_on_its_own_thread()
+        {
+            var center = RegisterMessageCenter();
+            using (var dialog = new OfmStatusDialog())
+            {
+                dialog.LoadStatus(center.GetSourcedObject());
+                var tree = dialog.Controls.OfType<StatusTreeControl>().Single();
+                dialog.Show();
+                dialog.Close();
+                Assert.False(dialog.IsDisposed || dialog.Visible);
+                dialog.Show();
+
+                int? filledOn = null;
+                tree.Invalidated += (sender, e) => filledOn = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                System.Threading.Tasks.Task.Run(() => center.SignalMessage("from a worker")).Wait();
+                Application.DoEvents();
+                Assert.Equal(1, tree.Nodes.Count);
+                Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, filledOn);
+            }
+        }
     }
 }

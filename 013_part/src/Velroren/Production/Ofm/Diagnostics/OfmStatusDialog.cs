@@ -9,7 +9,7 @@ namespace Velroren.Production.Ofm.Diagnostics
 {
     /// <summary>
     /// Shows the entries of a status as a tree, follows the entries added to it, and asks for the
-    /// status to be cleared with its Clear button.
+    /// status to be cleared with its Clear button. Closing it hides it, so it can be shown again.
     /// </summary>
     public class OfmStatusDialog : Form
     {
@@ -35,8 +35,27 @@ namespace Velroren.Production.Ofm.Diagnostics
         {
             var ofmReader = reader as OfmStatusReader;
             if (ofmReader != null)
-                ofmReader.StatusUpdatedEvent += (sender, e) => tree.LoadStatus(reader.Children);
+                ofmReader.StatusUpdatedEvent += (sender, e) => Reload(reader);
             tree.LoadStatus(reader.Children);
+        }
+
+        // Entries may be recorded on any thread; the tree is filled on the window's thread.
+        private void Reload(IStatusReader reader)
+        {
+            if (InvokeRequired)
+                BeginInvoke(new Action(() => tree.LoadStatus(reader.Children)));
+            else
+                tree.LoadStatus(reader.Children);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
+            base.OnFormClosing(e);
         }
     }
 }
