@@ -267,11 +267,21 @@ namespace NORVOTOR.Data
             return OpenedConnection.BeginTransaction();
         }
 
-        public DataSet Execute(string query)
+        /// <summary>
+        /// The query's data; the values are bound to @p0, @p1, ... in its text.
+        /// </summary>
+        public DataSet Execute(string query, params object[] values)
         {
             using (var command = NewDbCommand(query))
             using (var adapter = NewDbDataAdapter(command))
             {
+                for (int i = 0; i < values.Length; i++)
+                {
+                    var parameter = Factory.CreateParameter();
+                    parameter.ParameterName = "p" + i;
+                    parameter.Value = values[i];
+                    command.Parameters.Add(parameter);
+                }
                 var data = new DataSet();
                 adapter.Fill(data);
                 return data;
@@ -528,7 +538,7 @@ namespace NORVOTOR.Data
             try
             {
                 using (var schema = OpenedConnection.GetSchema(collection))
-                    return schema.Rows.Cast<DataRow>().Any(r => string.Equals(r[Provider == DbProvider.SQLite ? 2 : 2] as string, name, StringComparison.OrdinalIgnoreCase));
+                    return schema.Rows.Cast<DataRow>().Any(r => string.Equals(r["TABLE_NAME"] as string, name, StringComparison.OrdinalIgnoreCase));
             }
             catch (Exception ex)
             {

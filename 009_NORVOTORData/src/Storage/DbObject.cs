@@ -59,33 +59,33 @@ namespace NORVOTOR.Data.Storage
         /// </summary>
         public DbObject(PSDbConnection dbCxn, long objectID) : this()
         {
-            var row = dbCxn.Execute("SELECT * FROM PetroSIM_Objects WHERE ObjectID = " + objectID).GetDataTable().AsEnumerable().FirstOrDefault();
+            var row = dbCxn.Execute("SELECT * FROM PetroSIM_Objects WHERE ObjectID = @p0", objectID).GetDataTable().AsEnumerable().FirstOrDefault();
             if (row == null)
                 return;
             Copy(row);
 
             // Every descendant shares this object's owner (an owner object owns itself).
             var ownerID = OwnerObjectID.GetValueOrDefault() > 0 ? OwnerObjectID.Value : ObjectID;
-            var ownedObjects = string.Format("CollectionID = {0} AND (ObjectID = {1} OR OwnerObject = {1})", CollectionID, ownerID);
+            const string ownedObjects = "CollectionID = @p0 AND (ObjectID = @p1 OR OwnerObject = @p1)";
             Populate(dbCxn, "SELECT * FROM PetroSIM_Objects WHERE " + ownedObjects,
-                string.Format("SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = {0} AND ObjectID IN (SELECT ObjectID FROM PetroSIM_Objects WHERE {1})", CollectionID, ownedObjects),
-                new[] { this });
+                "SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = @p0 AND ObjectID IN (SELECT ObjectID FROM PetroSIM_Objects WHERE " + ownedObjects + ")",
+                new[] { this }, CollectionID, ownerID);
         }
 
         /// <summary>
-        /// Reads objects and their variables with the two queries and hangs them under their
-        /// parents; the given roots take the place of the rows with their IDs. Returns the objects
-        /// that have no parent among those read.
+        /// Reads objects and their variables with the two queries, which share the values, and hangs
+        /// them under their parents; the given roots take the place of the rows with their IDs.
+        /// Returns the objects that have no parent among those read.
         /// </summary>
-        internal static List<DbObject> Populate(PSDbConnection dbCxn, string objectsQuery, string objectDataQuery, DbObject[] roots)
+        internal static List<DbObject> Populate(PSDbConnection dbCxn, string objectsQuery, string objectDataQuery, DbObject[] roots, params object[] values)
         {
-            var objects = dbCxn.Execute(objectsQuery).GetDataTable().AsEnumerable()
+            var objects = dbCxn.Execute(objectsQuery, values).GetDataTable().AsEnumerable()
                 .Select(r => roots.FirstOrDefault(o => o.ObjectID == r.GetLongValue("ObjectID")) ?? new DbObject(r))
                 .ToList();
             var ids = new HashSet<long>(objects.Select(o => o.ObjectID));
             var childMap = objects.Where(o => ids.Contains(o.ParentObjectID.GetValueOrDefault()) && !roots.Contains(o))
                 .GroupBy(o => o.ParentObjectID.Value).ToDictionary(g => g.Key, g => g.ToList());
-            var objDataMap = dbCxn.Execute(objectDataQuery).GetDataTable().AsEnumerable()
+            var objDataMap = dbCxn.Execute(objectDataQuery, values).GetDataTable().AsEnumerable()
                 .Select(r => new DbObjectData(r))
                 .GroupBy(d => d.ObjectID).ToDictionary(g => g.Key, g => g.ToList());
 
