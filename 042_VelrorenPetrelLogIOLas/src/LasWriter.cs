@@ -165,6 +165,8 @@ namespace Velroren.Petrel.Log.IO.Las
                     // closes that stream too.
                     file = new StreamWriter(fileWriterConfig.Stream);
                 }
+                // Every line ends in CR LF, as the header sections do, on every platform.
+                file.NewLine = "\r\n";
                 // Write state kept by the helper is reset for every file.
                 LasWriterHelper.ResetWriteConfig();
                 string versionNumber = dataFile.VersionSection.Version.Value.ToString();

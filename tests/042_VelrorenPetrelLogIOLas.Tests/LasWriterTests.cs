@@ -52,6 +52,8 @@ namespace Velroren.Petrel.Log.IO.Las.Tests
             {
                 string path = files.PathOf("written.las");
                 Assert.Empty(new LasWriter().Write(Model(), new LasWriterConfiguration(path)));
+                // Every line, data lines too, ends in CR LF.
+                Assert.DoesNotContain("\n", File.ReadAllText(path).Replace("\r\n", ""));
 
                 LasFileInfo info;
                 var values = LasFiles.ReadValues(new LasConfiguration(path) { EnableTypeConversion = true }, out info);
