@@ -34,18 +34,27 @@ namespace LasTool
             LasConfiguration configuration = new LasConfiguration(input) { EnableTypeConversion = true };
             Dictionary<string, List<KeyValuePair<string, List<object>>>> data = new Dictionary<string, List<KeyValuePair<string, List<object>>>>();
             LasFileInfo info;
-            using (LasReader reader = new LasReader(configuration))
+            try
             {
-                // LAS 1.2 and 2.0 curves carry no type: read them as numbers.
-                reader.DataTypeMissing += (sender, e) => e.DataType = TypeCode.Double;
-                List<KeyValuePair<string, List<object>>> current = null;
-                reader.BufferFull += (sender, e) => CollectValues(e.Channels, current);
-                info = reader.LoadMetadata();
-                foreach (ChannelSectionInfo section in info.ChannelSections)
+                using (LasReader reader = new LasReader(configuration))
                 {
-                    current = data[section.Name] = new List<KeyValuePair<string, List<object>>>();
-                    section.LoadBulkDataBuffer();
+                    // LAS 1.2 and 2.0 curves carry no type: read them as numbers.
+                    reader.DataTypeMissing += (sender, e) => e.DataType = TypeCode.Double;
+                    List<KeyValuePair<string, List<object>>> current = null;
+                    reader.BufferFull += (sender, e) => CollectValues(e.Channels, current);
+                    info = reader.LoadMetadata();
+                    foreach (ChannelSectionInfo section in info.ChannelSections)
+                    {
+                        current = data[section.Name] = new List<KeyValuePair<string, List<object>>>();
+                        section.LoadBulkDataBuffer();
+                    }
                 }
+            }
+            catch (Exception error)
+            {
+                // A file the reader refuses is reported in one line.
+                Console.Error.WriteLine("Cannot read " + input + ": " + error.Message);
+                return 1;
             }
 
             PrintSections(info, data);
@@ -150,9 +159,9 @@ namespace LasTool
         }
 
         /// <summary>
-        /// A LAS 2.0 object model of the file: well items, parameters, and the plain curves of the
-        /// first channel section with their values. Missing values are written as the model's
-        /// NULL value.
+        /// A LAS 2.0 object model of the file: well items with the input's NULL value, parameters,
+        /// and the plain curves (numbers or text) of the first channel section with their values.
+        /// Missing values are written as the NULL value.
         /// </summary>
         private static LasFile20 BuildLasFile(LasFileInfo info, Dictionary<string, List<KeyValuePair<string, List<object>>>> data)
         {
@@ -165,6 +174,27 @@ namespace LasTool
             {
                 targets[index].Value = Convert.ToDouble(sources[index].GetValue(), CultureInfo.InvariantCulture);
                 targets[index].Unit = sources[index].Unit;
+                targets[index].Description = sources[index].Description;
+            }
+
+            // The model's NULL value can't be changed, so the input's takes its place.
+            double inputNull;
+            if (well.NullReference != null && double.TryParse(Text(well.NullReference.GetValue()), NumberStyles.Float, CultureInfo.InvariantCulture, out inputNull))
+            {
+                wellSection.RemoveParameterByName(well.NullReference.Name);
+                wellSection.AddParameter(wellSection.CreateParameter(well.NullReference.Name, well.NullReference.Unit, typeof(double), inputNull, null, well.NullReference.Description));
+            }
+
+            // A ~V line keeps its description where the copy has the input's value.
+            VersionSectionInfo version = info.VersionSectionInfo;
+            if (Text(version.Version.GetValue()) == Text(file.VersionSection.Version.Value))
+            {
+                file.VersionSection.Version.Description = version.Version.Description;
+            }
+
+            if (version.Wrap != null && "NO".Equals(Text(version.Wrap.GetValue()), StringComparison.OrdinalIgnoreCase))
+            {
+                file.VersionSection.Wrap.Description = version.Wrap.Description;
             }
 
             foreach (IParameter parameter in new[] { well.Well }.Concat(well.Properties).Where(parameter => parameter != null))
@@ -183,6 +213,7 @@ namespace LasTool
             foreach (KeyValuePair<string, List<object>> pair in data[curves.Name].Where(pair => !pair.Value.Any(value => value is object[])))
             {
                 ChannelInfo source = (ChannelInfo)curves[pair.Key];
+                bool text = pair.Value.Any(value => value is string);
                 Channel channel;
                 if (source is IIndexChannel)
                 {
@@ -192,12 +223,14 @@ namespace LasTool
                 }
                 else
                 {
-                    DataChannel curve = section.CreateDataChannel(source.Code, source.Unit, null, 0, null, source.Description, typeof(double));
+                    DataChannel curve = section.CreateDataChannel(source.Code, source.Unit, null, 0, null, source.Description, text ? typeof(string) : typeof(double));
                     section.AddDataChannel(curve);
                     channel = curve;
                 }
 
-                channel.SetRange(0, pair.Value.Select(value => value is double && !double.IsNaN((double)value) ? (double)value : nullValue).ToArray());
+                channel.SetRange(0, text
+                    ? (Array)pair.Value.Select(value => string.IsNullOrEmpty(value as string) ? Text(nullValue) : (string)value).ToArray()
+                    : pair.Value.Select(value => value is double && !double.IsNaN((double)value) ? (double)value : nullValue).ToArray());
             }
 
             return file;
