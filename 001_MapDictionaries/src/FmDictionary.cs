@@ -169,12 +169,10 @@ namespace MapDictionaries
         private void validateChecks()
         {
 
-            // Position i in chkFiles is taken to be files[i]. Skip flags are only set here, never
-            // reset.
+            // Position i in chkFiles is taken to be files[i].
             for (int i = 0; i < chkFiles.Items.Count; i++)
             {
-                if (!chkFiles.GetItemChecked(i))
-                    files[i].skip = true;                
+                files[i].skip = !chkFiles.GetItemChecked(i);
                 if(files[i].file_name == sourceOFM)
                     files[i].skip = true;
             }

@@ -150,6 +150,11 @@ namespace MapDictionaries.Tests
                 Assert.Equal(before, File.ReadAllText(destA));
                 Assert.Equal("WCUT", Parameter(source, "//Variable[@id='WaterCut']"));
                 Assert.Equal(2, Log().Split(new[] { "Skip: True" }, StringSplitOptions.None).Length - 1);
+
+                // Ticked again, the destination is cloned on the next run.
+                Ui.Find<CheckedListBox>(form, "chkFiles").SetItemChecked(0, true);
+                Clone(form);
+                Assert.Equal("OIL_RATE", Parameter(destA, "//Variable[@id='OILRATE']"));
                 form.Close();
             });
         }
