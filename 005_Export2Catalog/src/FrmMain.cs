@@ -267,14 +267,16 @@ namespace Export2Catalog
         }
 
         /// <summary>
-        /// Clears the folder list, then reloads it from PATH. Any failure, whether a missing file,
-        /// malformed XML or a missing LocalAnalysis path, returns false and leaves only what was
-        /// added before the failure.
+        /// Clears the folder and analysis lists, then reloads the folders from PATH. Any failure,
+        /// whether a missing file, malformed XML or a missing LocalAnalysis path, returns false and
+        /// leaves only what was added before the failure.
         /// </summary>
         private bool load_workspace()
         {
             //cargar el ofm
             this.cmbAnalysis.Items.Clear();
+            this.chkListAnalysis.Items.Clear();
+            this.dictNodes.Clear();
             try {
                 myXmlDocument = new XmlDocument();
                 myXmlDocument.Load(PATH);

@@ -124,6 +124,21 @@ namespace Export2Catalog.Tests
         }
 
         [Fact]
+        public void OpeningAnotherWorkspace_ClearsTheFirstOnesAnalyses()
+        {
+            string other = Workspace(Analysis("Plot", "Gas Rate", "GAS"));
+            Ui.Run(() =>
+            {
+                var form = Start(workspace);
+                // A fresh dialog, since each window is answered once a run.
+                typeof(FrmMain).GetField("ofdOFM", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, new OpenFileDialog());
+                Ui.Click(form, "btnMasterOFM", Ui.Open(other));
+                Assert.Empty(Ui.Find<CheckedListBox>(form, "chkListAnalysis").Items);
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void Export_RefusesAMissingCatalogAndNamesOutsideIt()
         {
             string outside = Workspace(Analysis("Plot", "../Outside", "OIL"));
