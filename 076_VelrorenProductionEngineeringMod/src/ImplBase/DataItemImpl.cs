@@ -25,6 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.ImplBase
             _description = description;
         }
 
+        /// <summary>The implementation behind a data item facade.</summary>
+        public static IImplDataItem FromFacade(DataItem item)
+        {
+            return (IImplDataItem)((Infrastructure.Hosting.IDomainObject)item).Implementation;
+        }
+
         /// <summary>Places the item in its result, at the given index (-1: not yet placed).</summary>
         public void SetParent(IImplResult result, int index)
         {
