@@ -19,6 +19,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Distributed means fluid enters along a length of the well rather than at one point.
         /// </summary>
         [EnumMember(Value = "Distributed"), Description("Distributed")]
-        Distributed
+        Distributed,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "Surface"), Description("Surface")]
+        Surface
     }
 }

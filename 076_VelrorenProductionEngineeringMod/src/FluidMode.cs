@@ -39,6 +39,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// fluidSteam is last at 4; new members are best added after it.
         /// </summary>
         [EnumMember(Value = "fluidSteam"), Description("Steam")]
-        fluidSteam
+        fluidSteam,
+
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "Learned"), Description("Learned")]
+        Learned,
+
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "Gas"), Description("Gas")]
+        Gas
     }
 }

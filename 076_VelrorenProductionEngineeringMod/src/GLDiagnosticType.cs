@@ -19,6 +19,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Holds both pressure and injection fixed.
         /// </summary>
         [EnumMember(Value = "FixedBoth"), Description("FixedBoth")]
-        FixedBoth
+        FixedBoth,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "OptimizeInjectionFlowrate"), Description("OptimizeInjectionFlowrate")]
+        OptimizeInjectionFlowrate,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "Production"), Description("Production")]
+        Production
     }
 }

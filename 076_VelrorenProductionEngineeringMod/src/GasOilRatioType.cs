@@ -26,6 +26,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         LGR,
         [EnumMember(Value = "OGR")]
         [Description("Oil-Gas ratio (OGR)")]
-        OGR
+        OGR,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "DoNotUse")]
+        [Description("Do not use")]
+        DoNotUse
     }
 }

@@ -20,6 +20,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         GWR,
 
         [EnumMember(Value = "WGR")]
-        WGR
+        WGR,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "DoNotUse")]
+        DoNotUse
     }
 }

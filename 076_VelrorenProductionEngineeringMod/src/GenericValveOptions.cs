@@ -16,6 +16,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "EquivalentChokeArea"), Description("EquivalentChokeArea")]
         EquivalentChokeArea,
         [EnumMember(Value = "PortDiameter"), Description("PortDiameter")]
-        PortDiameter
+        PortDiameter,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "None"), Description("None")]
+        None
     }
 }

@@ -206,7 +206,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         melteToBooster,
         [EnumMember(Value = "melteToWetGasCompressor")]
         [Description("MelteTo Wet Gas Compressor")]
-        melteToWetGasCompressor
+        melteToWetGasCompressor,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "Pump")]
+        [Description("Pump")]
+        Pump
     }
 
     [DataContract(Name = "BoreholeFluidType")]
@@ -263,7 +267,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         calcFlowrate = 2,
         [EnumMember]
         [Description("Custom")]
-        calcCustom = 3
+        calcCustom = 3,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("System")]
+        calcSystem = 4,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("None")]
+        none = 5
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -432,7 +444,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Multipoint = 0,
         [EnumMember]
         [Description("Isochronal")]
-        Isochronal = 1
+        Isochronal = 1,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("Transient")]
+        Transient = 2
     }
 
     public enum ComponentType
@@ -543,7 +559,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Tpa = 1,
         [EnumMember(Value = "NONE")]
         [Description("None")]
-        None = 2
+        None = 2,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "DEFAULT")]
+        [Description("Default")]
+        Default = 3
     }
 
     public enum CritPropMethod
@@ -626,7 +646,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         IpoPtMinMax = 1,
         [EnumMember]
         [Description("PpoDesign")]
-        PpoDesign = 2
+        PpoDesign = 2,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("PoMinIpoMax")]
+        PoMinIpoMax = 3
     }
 
     [DataContract(Name = "DesignSpacingType")]
@@ -643,7 +667,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OptimumDepth = 2,
         [EnumMember]
         [Description("ValvePortDepth")]
-        ValvePortDepth = 3
+        ValvePortDepth = 3,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("NotUsed")]
+        NotUsed = 4
     }
 
     public enum DeviationSurveyType

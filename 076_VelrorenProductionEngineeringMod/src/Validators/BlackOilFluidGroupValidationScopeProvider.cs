@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
             // Validate only if:
             // - We are not within a template section
             // - The fluid type is a learned fluid type
-            if (blackOilFluid.Model.FluidType == FluidMode.fluidBlackOil && !blackOilFluid.IsTemplate) {
+            if (blackOilFluid.Model.FluidType == FluidMode.Learned && !blackOilFluid.IsTemplate) {
                 return Enumerable.Concat(new[] {
                     validationItemOuter
                 }, validationItemsInner);

@@ -38,10 +38,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
             ValidateWarningIssue(blackOilFluid, issues, rootPath, rootItem);
 
             var validationProperties = new List<string>();
-            if (blackOilFluid.UseGasRatio == GasOilRatioType.GOR) {
+            if (blackOilFluid.UseGasRatio == GasOilRatioType.DoNotUse) {
                 validationProperties.Add(nameof(BlackOilFluid.GOR));
             }
-            else if (blackOilFluid.UseGasRatio == GasOilRatioType.GLR) {
+            else if (blackOilFluid.UseGasRatio == GasOilRatioType.GOR) {
                 validationProperties.Add(nameof(BlackOilFluid.GLR));
             }
             else if (blackOilFluid.UseGasRatio == GasOilRatioType.LGR) {
@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators {
             if (blackOilFluid.UseWaterRatio == GasWaterRatioType.GWR) {
                 validationProperties.Add(nameof(BlackOilFluid.GWR));
             }
-            else if (blackOilFluid.UseWaterRatio == GasWaterRatioType.WaterCut) {
+            else if (blackOilFluid.UseWaterRatio == GasWaterRatioType.DoNotUse) {
                 validationProperties.Add(nameof(BlackOilFluid.WaterCut));
             }
             else if (blackOilFluid.UseWaterRatio == GasWaterRatioType.WGR) {

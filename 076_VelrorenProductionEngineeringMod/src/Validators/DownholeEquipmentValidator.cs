@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 {
                     DisplayPropertyName = displayPropertyName
                 };
-                if (perforation != null && perforation.FluidEntryType == FluidEntryType.SinglePoint)
+                if (perforation != null && perforation.FluidEntryType == FluidEntryType.Surface)
                 {
                     specialRule.DisplayPropertyName = CoreResourceStrings.Validation_Completion_MD;
                 }

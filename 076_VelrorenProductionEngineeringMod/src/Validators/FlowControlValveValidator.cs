@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (flowControlValve.IsGeneric)
             {
-                if (flowControlValve.GenericValveOption == GenericValveOptions.PortDiameter)
+                if (flowControlValve.GenericValveOption == GenericValveOptions.None)
                 {
                     propertiesToValidate.Add("Cd");
                 }

@@ -272,7 +272,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                     Expressions.GetPropertyName(() => operation.OperatingValveSeries));
             }
 
-            if (operation.Model.FluidType == FluidType.Gas)
+            if (operation.Model.FluidType == FluidMode.Gas)
             {
                 validationProperties.Add(
                     Expressions.GetPropertyName(() => operation.GasSpecificGravity));
@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (operation.CanUseTranferGradient)
             {
-                if (operation.TransferGradientType == TransferGradientType.SurfaceOffsetGradient)
+                if (operation.TransferGradientType == TransferGradientType.SurfaceOffset)
                 {
                     validationProperties.Add(Expressions.GetPropertyName(() => operation.SurfaceOffset));
                 }
@@ -350,7 +350,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             if (operation.CanUseTranferFactor)
             {
-                if (operation.TransferFactorType == TransferFactorType.ProdInjFactors)
+                if (operation.TransferFactorType == TransferFactorType.PinjPprod)
                 {
                     validationProperties.Add(Expressions.GetPropertyName(() => operation.TransferFactorpProdpInj));
                 }

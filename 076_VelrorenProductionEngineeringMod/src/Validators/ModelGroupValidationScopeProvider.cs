@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 validationItemList.AddRange(validationItems1);
             else
                 itemsOutOfScope.AddRange(validationItems1);
-            if (model.CorrosionModel == CorrosionModel.deWaard1995)
+            if (model.CorrosionModel == CorrosionModel.Default)
                 validationItemList.AddRange(validationItems2);
             else
                 itemsOutOfScope.AddRange(validationItems2);

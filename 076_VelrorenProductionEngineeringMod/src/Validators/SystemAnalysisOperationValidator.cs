@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
 		private static void AddDefaultCalculatedVariableRule(SystemAnalysisOperation defaultCalcVariable, List<string> propertyList)
 		{
-			if (defaultCalcVariable.CalculationVariableType != CalcVariableType.calcCustom)
+			if (defaultCalcVariable.CalculationVariableType != CalcVariableType.calcSystem)
 			{
 				propertyList.Add(CoreResourceStrings.Validation_PT_CalculatedVar_Delp);
 			}

@@ -2013,7 +2013,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             var pressure = (wellhead.DiagnosticsType == GLDiagnosticType.FixedInjection ? CoreStrings.TargetInjectionPressure_ValidationName : CoreStrings.SurfaceGasInjectionPressure_ValidationName);
             ValidationExtensions.ValidateProperty(wellhead, issues, rules, path, rootItem, "ProductionBubbleIntercept", pressure);
-            if (wellhead.DiagnosticsType == GLDiagnosticType.FixedPressure)
+            if (wellhead.DiagnosticsType == GLDiagnosticType.Production)
             {
                 yield return nameof(WellHead.MinimumInjectionRate);
                 yield return nameof(WellHead.MaximumInjectionRate);

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.WellCalibration
 				switch (this.PropertyKeyConstant)
 				{
 				case nameof(CoreStrings.WellCalibrationParameter_GasLift_SurfaceInjectionRate):
-					if (this.WellHead.IsMultiPointing && this.WellHead.DiagnosticsType == GLDiagnosticType.FixedPressure)
+					if (this.WellHead.IsMultiPointing && this.WellHead.DiagnosticsType == GLDiagnosticType.OptimizeInjectionFlowrate)
 					{
 						return CoreStrings.TargetInjectionRate;
 					}
