@@ -271,11 +271,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember]
         [Description("System")]
-        calcSystem = 4,
+        calcSystem = 5,
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember]
         [Description("None")]
-        none = 5
+        none = 6
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -671,7 +671,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember]
         [Description("NotUsed")]
-        NotUsed = 4
+        NotUsed = 6
     }
 
     public enum DeviationSurveyType

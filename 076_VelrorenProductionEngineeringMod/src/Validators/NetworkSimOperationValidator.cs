@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 }
                 else if (!FeatureAccessManager.FeatureAvailable(Features.NETWORK_MODELING_ACCESS_FEATURE_NAME))
                 {
-                    var wellSimData = new WellSimData(advancedWell, operation);
+                    var wellSimData = new WellHeadEquipmentHelper(advancedWell, operation);
                     var wellStrings = advancedWell.DefaultBorehole.WellStrings;
                     var idWellStringDict = wellSimData.FindConnectedEquipments();
 
