@@ -690,7 +690,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
             if (importedCompositionalFluid != null)
             {
                 var fluidDescription = new CompositionalFluidDescription(importedCompositionalFluid.Model);
-                importedPVTToolboxFluid = fluidDescription.GetPVTToolboxCompositionalFluid(importedCompositionalFluid, false);
+                importedPVTToolboxFluid = FluidModelExtensions.GetPVTToolboxCompositionalFluid(fluidDescription, importedCompositionalFluid, false);
             }
 
             var currentcompositionalFluid = currentAssociatedFluids.FirstOrDefault() as CompositionalFluid;
@@ -710,7 +710,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 }
 
                 var fluidDescription = new CompositionalFluidDescription(currentcompositionalFluid.Model);
-                currentPVTToolboxFluid = fluidDescription.GetPVTToolboxCompositionalFluid(currentcompositionalFluid, false);
+                currentPVTToolboxFluid = FluidModelExtensions.GetPVTToolboxCompositionalFluid(fluidDescription, currentcompositionalFluid, false);
 
                 // restore original fractions
                 int count = 0;
@@ -735,7 +735,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Export
                 }
 
                 var fluidDescription = new CompositionalFluidDescription(currentcompositionalFluid.Model);
-                currentPVTToolboxFluid = fluidDescription.GetPVTToolboxCompositionalFluid(currentcompositionalFluid, false);
+                currentPVTToolboxFluid = FluidModelExtensions.GetPVTToolboxCompositionalFluid(fluidDescription, currentcompositionalFluid, false);
 
                 // dont necessary restore fractions since fluid will be delete in next block
                 TransactionHelper.InsideTransaction(currentcompositionalFluid, tn => { FacadeAccessor.Delete(currentcompositionalFluid); });
