@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <returns>returns an absolute path</returns>
 		internal override string GetValidationPath()
 		{
-			return FlowlineGroupValidationScopeProvider.GetValidationPath(this);
+			return FlowlineGroupValidationScopeProvider.GetFlowlineName(this);
 		}
 
 		/// <summary>

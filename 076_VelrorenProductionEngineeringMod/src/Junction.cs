@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public override IList<IOverrideFluidSource> GetIOverrideFluidSources() =>
             TreatAsSource && SimpleSource != null ? [SimpleSource] : [.. Enumerable.Empty<IOverrideFluidSource>()];
-        internal override string GetValidationPath() => Validators.JunctionGroupValidationScopeProvider.GetValidationPath(this);
+        internal override string GetValidationPath() => Validators.JunctionGroupValidationScopeProvider.GetDefaultPath(this);
 
         /// <summary>
         /// Get the maximum number of incoming connections for this equipment's type when connected in a network.

@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override string GetValidationPath()
         {
-            return MFLFluidGroupValidationScopeProvider.CreateValidationPath(this);
+            return MFLFluidGroupValidationScopeProvider.GetFluidValidationPath(this);
         }
 
         #endregion Validation

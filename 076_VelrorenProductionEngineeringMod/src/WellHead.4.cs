@@ -235,7 +235,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override string GetValidationPath()
         {
-            return WellHeadGroupValidationScopeProvider.GetScopePath(this);
+            return WellHeadGroupValidationScopeProvider.GetPathToTarget(this);
         }
 
         /// <summary>

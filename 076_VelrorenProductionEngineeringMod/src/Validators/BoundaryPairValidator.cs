@@ -410,6 +410,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             ValidationExtensions.ValidatePropertyList(boundaryPair, issues, rules, path, rootItem, validationProperties);
         }
 
+        /// <summary>
+        /// Validates an active boundary condition of a single-branch operation: its pressure unless the
+        /// operation solves for it, then its temperature and, where ratios may be overridden, its phase
+        /// ratios as for nodal analysis.
+        /// </summary>
+        internal static void ValidateImpl(BoundaryPair boundaryPair,
+            ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
+            Dictionary<ValidationRuleKey, ValidationRule> rules, string path,
+            ModelItem rootItem, bool allowOverrideWithPhaseRatio, bool validatePressure)
+        {
+            if (validatePressure && rootItem != null && boundaryPair.IsActive)
+            {
+                ValidationExtensions.ValidatePropertyList(boundaryPair, issues, rules, path, rootItem,
+                    new List<string> { CoreResourceStrings.BC_PressureValidation });
+            }
+
+            ValidateTemperatureForNodalAnalysis(boundaryPair, issues, rules, path, rootItem, allowOverrideWithPhaseRatio, false);
+        }
+
         internal static void ValidateTemperatureForNodalAnalysis(BoundaryPair boundaryPair,
             ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues,
             Dictionary<ValidationRuleKey, ValidationRule> rules, string path,

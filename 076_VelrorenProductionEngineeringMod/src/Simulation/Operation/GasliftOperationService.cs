@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("[OUTLET_PRESSURE]");
-            var pLine = EngineHelper.Format(Constants.P, operation.OutletPressureUnit, operation.OutletPressure);
+            var pLine = EngineHelper.Format(Constants.P, BasicTemplates.EngineQuantityPressure, operation.OutletPressure);
             sb.AppendLine(pLine);
             sb.AppendLine("[PRESSURE_GRADIENT]");
             sb.AppendLine("[END]");
