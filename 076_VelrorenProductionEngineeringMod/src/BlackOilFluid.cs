@@ -325,7 +325,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal override string GetValidationPath()
 		{
-			return Velroren.Production.Engineering.Model.StandardDomain.Validators.BlackOilFluidGroupValidationScopeProvider.GetValidationScopeForFluidGroupValidation(this);
+			return Velroren.Production.Engineering.Model.StandardDomain.Validators.BlackOilFluidGroupValidationScopeProvider.CreatePath(this);
 		}
 
 		#endregion

@@ -699,7 +699,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         internal override string GetValidationPath() {
-            return CompositionalFluidGroupValidationScopeProvider.rgocygy5dxa3e3iwq(this);
+            return CompositionalFluidGroupValidationScopeProvider.GetPath(this);
         }
 
         protected override void GetAttributeValue(IDictionary<string, OdtDictionaryBase.Getter> dict) {

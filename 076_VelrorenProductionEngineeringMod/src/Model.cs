@@ -454,7 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
          var wells = GetDefaultNetworkWellHeads();
          var wellsTemp = wells.Select(m => Path.Combine(wellExportPath, m.Name) + ".pwi");
-         WellheadExporter.ExportMultipleWells(wells, wellsTemp, new Status.TestingImplementation());
+         WellheadExporter.ExportMultipleWells(wells, wellsTemp, new Velroren.Production.Common.Diagnostics.Status.TestingImplementation());
          return wellExportPath;
       }
 
