@@ -43,6 +43,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         private CacheReference<IImplNamedItem> boundaryNodeCache = new CacheReference<IImplNamedItem>();
+        // The object that the relationship SPOOLID primes: the node this boundary pair bounds.
+        internal IImplNamedItem GetImplSpoolId()
+        {
+            return BoundaryNode;
+        }
+
         [Cached]
         public IImplNamedItem BoundaryNode
         {
@@ -385,12 +391,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     }
                     if ((OperationSeabedImpl) old != null)
                     {
-                        ((OperationSeabedImpl) old).InvalidateBoundaryPairCollection(false);
+                        ((OperationSeabedImpl) old).UncacheBoundaryConditions(false);
                         ((AbstractDOGObject) (OperationSeabedImpl) old).RaiseCollectionChanged(Configuration.BoundaryPairs);
                     }
                     if ((OperationSeabedImpl) value != null)
                     {
-                        ((OperationSeabedImpl) value).InvalidateBoundaryPairCollection(false);
+                        ((OperationSeabedImpl) value).UncacheBoundaryConditions(false);
                         ((AbstractDOGObject) (OperationSeabedImpl) value).RaiseCollectionChanged(Configuration.BoundaryPairs);
                     }
 
@@ -591,7 +597,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal override bool CanDelete(DomainObjectCollection<AbstractDOGObject> relationshipsCollection)
         {
-            if (!((BoundaryPairSeabedImplAccessor) GetImplAccessor<IImplBoundaryPair>(DataSource)).HasNoReferrers(this))
+            if (!((BoundaryPairSeabedImplAccessor) GetImplAccessor<IImplBoundaryPair>(DataSource)).OnRemove(this))
             {
                 return false;
             }
