@@ -22,6 +22,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Distributed,
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember(Value = "Surface"), Description("Surface")]
-        Surface
+        Surface = 2,
+        /// <summary>
+        /// NoMovement: no fluid enters the well at the perforation (the writers skip its entry point).
+        /// </summary>
+        [EnumMember(Value = "NoMovement"), Description("No Movement")]
+        NoMovement = 3
     }
 }

@@ -27,9 +27,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "OGR")]
         [Description("Oil-Gas ratio (OGR)")]
         OGR,
-        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
-        [EnumMember(Value = "DoNotUse")]
-        [Description("Do not use")]
-        DoNotUse
+        [EnumMember] NoGOR
     }
 }

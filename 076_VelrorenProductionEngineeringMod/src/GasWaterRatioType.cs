@@ -21,8 +21,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         [EnumMember(Value = "WGR")]
         WGR,
-        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
-        [EnumMember(Value = "DoNotUse")]
-        DoNotUse
+        [EnumMember] NoGWR
     }
 }

@@ -54,6 +54,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember]
         [Description("NoControl")]
-        NoControl = 7
+        NoControl = 7,
+        [EnumMember] InstalledHorsepower = 8,
+        [EnumMember] SurfacePressure = 9,
+        [EnumMember] None = 10,
+        [EnumMember] WellHead = 11
     }
 }

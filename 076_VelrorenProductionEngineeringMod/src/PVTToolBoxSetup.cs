@@ -38,6 +38,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       }
     }
 
+    /// <summary>Makes the toolbox ready before a fluid is made: the static constructor picks the package validator.</summary>
+    public static void Initialize()
+    {
+    }
+
     /// <summary>
     /// This method activates a license for a specific fluid package
     /// </summary>
@@ -107,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       }
       catch (OptionUnavailableException e)
       {
-        NuLogger.Error(string.Format(failureReason, e.Message), LogCategories.User);
+        NuLogger.Error(string.Format(failureReason, e.Message), LogCategories.Error);
       }
     }
 
@@ -144,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       }
       catch (OptionUnavailableException e)
       {
-        NuLogger.Write("ActivateMultiphaseFlashPackage failed due to:" + e.Message, LogCategories.User, TraceEventType.Error);
+        NuLogger.Write("ActivateMultiphaseFlashPackage failed due to:" + e.Message, LogCategories.Error, TraceEventType.Error);
         return false;
       }
     }

@@ -207,10 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "melteToWetGasCompressor")]
         [Description("MelteTo Wet Gas Compressor")]
         melteToWetGasCompressor,
-        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
-        [EnumMember(Value = "Pump")]
-        [Description("Pump")]
-        Pump
+        [EnumMember] Pump
     }
 
     [DataContract(Name = "BoreholeFluidType")]
@@ -250,7 +247,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionPressure, // Boundary pressure specified
         [EnumMember] conditionFlowrate, // Boundary flowrate specified
         [EnumMember] conditionPressureFlowrate, // Boundary pressure and flowrate specified
-        [EnumMember] conditionCurve // Curve reference specified
+        [EnumMember] conditionCurve, // Curve reference specified
+        [EnumMember] conditionMassRates,
+        [EnumMember] conditionMassRatesThenPressure
     }
 
     [DataContract(Name = "CalcVariableType")]
@@ -268,14 +267,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Custom")]
         calcCustom = 3,
+        [EnumMember] Python = 4,
+        [EnumMember] none = 5,
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember]
         [Description("System")]
-        calcSystem = 5,
-        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
-        [EnumMember]
-        [Description("None")]
-        none = 6
+        calcSystem = 6
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -445,10 +442,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Isochronal")]
         Isochronal = 1,
-        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
-        [EnumMember]
-        [Description("Transient")]
-        Transient = 2
+        CalculatePws = 2,
+        Flowing = 3,
+        Transient = 4
     }
 
     public enum ComponentType
@@ -474,7 +470,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Hybrid = 2,
         [EnumMember]
         [Description("Rigorous")]
-        Rigorous = 3
+        Rigorous = 3,
+        [EnumMember] PP1 = 4
     }
 
     [DataContract(Name = "CompositionSingleComponent")]
@@ -508,7 +505,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Hybrid = 2,
         [EnumMember]
         [Description("Rigorous")]
-        Rigorous = 3
+        Rigorous = 3,
+        [EnumMember] Default = 4
     }
 
     public enum ConstraintItemEnumType
@@ -633,6 +631,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TemperatureVsTotal_Distance = 4,
         [Description("Measured distance Vs Pressure")]
         MeasuredDistanceVsPressure = 5,
+        [EnumMember] Unknown = 6,
+        [EnumMember] Pressure = 7,
+        [EnumMember] Temperature = 8
     }
 
     [DataContract(Name = "DesignMethodType")]
@@ -647,10 +648,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("PpoDesign")]
         PpoDesign = 2,
-        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
-        [EnumMember]
-        [Description("PoMinIpoMax")]
-        PoMinIpoMax = 3
+        [EnumMember] PoMinIpoMax = 3
     }
 
     [DataContract(Name = "DesignSpacingType")]
@@ -668,10 +666,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("ValvePortDepth")]
         ValvePortDepth = 3,
-        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
-        [EnumMember]
-        [Description("NotUsed")]
-        NotUsed = 6
+        [EnumMember] None = 4,
+        [EnumMember] NotSet = 5,
+        [EnumMember] NotUsed = 6
     }
 
     public enum DeviationSurveyType
@@ -688,7 +685,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TwoDimensional = 1,
         [EnumMember]
         [Description("Three Dimensional")]
-        ThreeDimensional = 2
+        ThreeDimensional = 2,
+        None = 3,
+        Nil = None,
+        Tabular = 4
     }
 
     [DataContract(Name = "DistanceType")]
@@ -716,7 +716,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         VerticalPI = 2,
         [EnumMember]
-        HorizontalPI = 3
+        HorizontalPI = 3,
+        [EnumMember] SSBabuOdeh = 4
     }
 
     public enum DrawdownPressureOption

@@ -11,5 +11,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     FlowCorrelation = 1,
     UserEquipment = 2,
     UserProfile = 3,
+    KernelExecutable = 4,
+    Builtin = 5,
   }
 }

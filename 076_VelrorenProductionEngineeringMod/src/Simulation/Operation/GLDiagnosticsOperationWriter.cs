@@ -236,7 +236,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             foreach (var s in operation.SensitivityList)
             {
-                if (s.BaseObject == null || string.IsNullOrWhiteSpace(s.PropertyName) || s.VariableType == SensitivityVariableType.None || !s.ValuesList.Any(v => v.Value.IsNotNaN()))
+                if (s.BaseObject == null || string.IsNullOrWhiteSpace(s.PropertyName) || s.VariableType == SensitivityVariableType.varNone || !s.ValuesList.Any(v => v.Value.IsNotNaN()))
                 {
                     continue;
                 }
@@ -330,7 +330,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             if (wellHead != null)
             {
                 BlackOilFluid blackOilFluid = wellHead.GetAssociatedFluid(operation.Model) as BlackOilFluid;
-                if (operation.Model.FluidType == FluidModelType.BlackOil)
+                if (operation.Model.FluidType == FluidMode.fluidBlackOil)
                 {
                     double gasGravity = gasSpecificGravity;
                     if (wellHead.GasLiftInputOption == GasLiftInputOption.AssociateExistingFluid)
@@ -411,7 +411,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         private static string GetSubCodeFromVariableNameForMultiCaseKeyword(SensitivityVariable sen)
         {
             if (sen == null || sen.BaseObject == null || string.IsNullOrWhiteSpace(sen.DisplayName) ||
-                sen.VariableType == SensitivityVariableType.None)
+                sen.VariableType == SensitivityVariableType.varNone)
             {
                 return string.Empty;
             }

@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 });
 
                 this.executors.TryAdd(taskExecution.DurableId, executor);
-                executor.AddTask(() => { this.LoadingSystemPerformanceResults(taskExecution, executor); });
+                executor.AddTask(() => { this.LoadingSystemPerformanceResults(taskExecution, executor); }, nameof(this.LoadingSystemPerformanceResults));
             });
         }
 
@@ -407,7 +407,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
                 this.LoadingResultsFinished(taskExecution, resultManager, token, statusHandler, allCases);
 
-            });
+            }, nameof(this.LoadingResultsFinished));
         }
 
         private void LoadResultsFromBackupManager(TaskExecution taskExecution, ITaskCancellation token, ISystemPerformanceResultManager sysPerfResultManager, bool isOutputSummaryResultsReadFlagON)
@@ -485,7 +485,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
             ManualResetEvent manualEvent = new ManualResetEvent(false);
             IEnumerable<Result> results = new List<Result>();
-            using (new StopWatchDebugLogger(nameof(this.GetMetaDataResults)))
+            using (new StopWatchDebugLogger(nameof(this.GetMetaDataResults), DebugLogger.LogInfoType.OperationService))
             {
                 ResultAccessor.QueryCriteria resultHasNameCriteria = new ResultAccessor.QueryCriteria
                 {
@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                 {
                     results = this.ResultService.EndQuery(ar);
                     manualEvent.Set();
-                }));
+                }, null, null));
 
                 if (token.IsCancellationRequested)
                 {
@@ -546,7 +546,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 results = this.ResultService.EndQuery(ar).ToList();
                 manualEvent.Set();
-            }));
+            }, null, null));
 
             if (token.IsCancellationRequested)
             {
@@ -582,7 +582,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 results = this.ResultService.EndQuery(ar).ToList();
                 manualEvent.Set();
-            }));
+            }, null, null));
 
             if (token.IsCancellationRequested)
             {
@@ -605,7 +605,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             ITaskCancellation token)
         {
             IEnumerable<Result> results;
-            using (new StopWatchDebugLogger(nameof(this.GetAllCases)))
+            using (new StopWatchDebugLogger(nameof(this.GetAllCases), DebugLogger.LogInfoType.OperationService))
             {
                 results = this.ResultService.GetResults(rTaskExecution, "CaseDescription").ToList();
             }
