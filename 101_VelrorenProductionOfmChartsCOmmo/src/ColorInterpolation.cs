@@ -6,6 +6,13 @@ namespace Velroren.Production.Ofm.Charts.Common
     public enum ColorInterpolation
     {
         RGB,
-        HSV
+        HSV,
+
+        // The map's colour scales (105) store these kinds of interpolation.
+        Linear,
+        Band,
+        Flat,
+        Hsl,
+        LOG
     }
 }

@@ -88,7 +88,17 @@ namespace Velroren.Production.Ofm.Charts.Mapping
         /// <summary>
         /// The stacked line.
         /// </summary>
-        StackedLine = 7
+        StackedLine = 7,
+
+        /// <summary>
+        /// No chart type chosen.
+        /// </summary>
+        None = 8,
+
+        /// <summary>
+        /// Concentric bubbles, one ring per variable.
+        /// </summary>
+        Concentric = 9
     }
 
     /// <summary>
@@ -156,7 +166,17 @@ namespace Velroren.Production.Ofm.Charts.Mapping
         /// <summary>
         /// The kriging.
         /// </summary>
-        Kriging = 3
+        Kriging = 3,
+
+        /// <summary>
+        /// No interpolated grid (the grid and contour layers' panels test for it).
+        /// </summary>
+        Off = -1,
+
+        /// <summary>
+        /// The grid of plain cells, not interpolated.
+        /// </summary>
+        Classic = -2
     }
 
     /// <summary>

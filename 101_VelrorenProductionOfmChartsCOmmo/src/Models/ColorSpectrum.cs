@@ -16,6 +16,11 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
         GreenBlue,
         Blue,
         BlueRed,
-        Grey
+        Grey,
+
+        // The spectra the map's layers (105) start with.
+        Hot,
+        Discrete,
+        ColorWheelFullRangeWithWhiteInMiddle
     }
 }

@@ -20,6 +20,10 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         ReportHeaderCombined,
 
         // The decline curve analysis's name of the full (combined) name.
-        Complete = ReportHeaderCombined
+        Complete = ReportHeaderCombined,
+
+        // The map's (105) mnemonic and description names.
+        MnemonicName,
+        VariableDescription
     }
 }

@@ -6,7 +6,6 @@ using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.Mapping.Drawing;
-using Velroren.Production.Ofm.Charts.Mapping.Extensions;
 using Velroren.Production.Ofm.Charts.Mapping.Interface;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.Shape;
@@ -28,9 +27,12 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
     public class CursorToolTipBehavior : CursorToolTipBehaviorBase
     {
         public TooltipInfo TooltipInfo;
+
+        /// <summary>The rows the map's tooltip shows (the popup's content once a point is met).</summary>
+        public new GeoSeriesInfo SeriesInfo { get; set; } = new GeoSeriesInfo();
         private const string VirtualEntityTitle = "Click location in map to add virtual entity or click button in setup to turm off";
 
-        protected override void OnAttachCore(XamGeographicMap chart)
+        protected override void OnAttachCore(SeriesViewer chart)
         {
             chart.MouseMove += ChartOnMouseMove;
             chart.MouseLeave += ChartOnMouseLeave;
@@ -109,7 +111,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
             ClearSeriesInfo(true);
         }
 
-        protected override void OnDetachCore(XamGeographicMap chart)
+        protected override void OnDetachCore(SeriesViewer chart)
         {
             chart.MouseMove -= ChartOnMouseMove;
             chart.MouseLeave -= ChartOnMouseLeave;
@@ -849,7 +851,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
         {
             // Each point's own shape is used unless shaping is off (None); then the series default
             // applies. A null series also uses the point's shape.
-            return bubbleSeries == null || bubbleSeries.PointShapeAction != GeoPointShapeOption.None ? item.Shape.ToString() : bubbleSeries.DefaultShape.ToString();
+            return bubbleSeries == null || bubbleSeries.PointShapeAction != GeoPointAction.Global ? item.Shape.ToString() : bubbleSeries.DefaultShape.ToString();
         }
 
         /// <summary>

@@ -231,7 +231,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Builder
             var point = new Point(x, y);
 
             // only deviated wells need to be checked, else use the original lat-long/x-y coordinates.
-            if (completion.Wellbore != null && symbolLocation != WellSymbolLocation.WellHead && completion.Wellbore.Deviation != null && completion.Wellbore.Deviation.Entries.Any())
+            if (completion.Wellbore != null && symbolLocation != WellSymbolLocation.Surface && completion.Wellbore.Deviation != null && completion.Wellbore.Deviation.Entries.Any())
             {
                 if (symbolLocation == WellSymbolLocation.SurveysEnd)
                 {
@@ -286,8 +286,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Builder
                         // Deltas are scaled by 0.3048, the feet-to-metres factor, only when the
                         // workspace unit system is Other. The distance below is then the
                         // straight-line length of the horizontal offset.
-                        var deltaX = unitSystem == UnitSystem.Other ? entry.Xdelt * 0.3048 : entry.Xdelt;
-                        var deltaY = unitSystem == UnitSystem.Other ? entry.Ydelt * 0.3048 : entry.Ydelt;
+                        var deltaX = unitSystem == UnitSystem.English ? entry.Xdelt * 0.3048 : entry.Xdelt;
+                        var deltaY = unitSystem == UnitSystem.English ? entry.Ydelt * 0.3048 : entry.Ydelt;
 
                         var startGeo = new GeoCoordinate(completion.Latitude, completion.Longitude);
                         var distance = Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
@@ -617,7 +617,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Builder
         /// Returns the cached results of the container variable for the entity.
         /// </summary>
         /// <param name="containerVariableViewModel">Container variable of interest.</param>
-        public List<VariableResult> GetVariableResults(ContainerVariableViewModel containerVariableViewModel, Entity entity, Entity parentEntity)
+        public List<VariableResult> GetVariableResults(ContainerVariableViewModel containerVariableViewModel, Entity entity, Entity parentEntity = null)
         {
             var variableResults = new List<VariableResult>();
             // An empty list is returned here, but a missing or empty result below returns null, so

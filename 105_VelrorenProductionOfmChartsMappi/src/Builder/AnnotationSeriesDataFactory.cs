@@ -1,6 +1,5 @@
 using System;
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Charts.Common.BuilderFactories;
 using Velroren.Production.Ofm.Charts.Mapping.GeoSeries;
 using Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeFile;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Charts.Common.BuilderFactories;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;

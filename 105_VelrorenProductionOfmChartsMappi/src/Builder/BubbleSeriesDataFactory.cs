@@ -8,7 +8,6 @@ using Velroren.Production.Ofm.Charts.Common;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
-using Velroren.Production.Ofm.Charts.Common.Properties;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.Utility;

@@ -250,7 +250,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Builder
                 // With a category other than filter items, the wellbore is colored by its first
                 // related entity of that category. If there is none, it is colored by the wellbore
                 // itself.
-                if (viewModel.DimensionsViewModel.ColorByCategory != null && viewModel.DimensionsViewModel.ColorByCategory.CategoryType != CategoryType.FilterByItems)
+                if (viewModel.DimensionsViewModel.ColorByCategory != null && viewModel.DimensionsViewModel.ColorByCategory.CategoryType != CategoryType.FilterArchive)
                 {
                     // get the ancestor of the selected one
                     var ancestor = WorkspaceService.GetRelatedEntities(entity, viewModel.DimensionsViewModel.ColorByCategory.CategoryType, viewModel.DimensionsViewModel.ColorByCategory.CategoryValueName).FirstOrDefault();

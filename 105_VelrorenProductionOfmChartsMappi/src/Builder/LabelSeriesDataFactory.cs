@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Charts.Common.BuilderFactories;
 using Velroren.Production.Ofm.Charts.Common.Model;
 
 using System;

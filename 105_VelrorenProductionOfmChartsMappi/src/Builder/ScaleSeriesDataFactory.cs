@@ -85,7 +85,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Builder
                 geoPolyLine.LabelPoint.Add(new Point(canvasLabelXLat / scale, currentLatitude));
                 geoPolyLines.Add(geoPolyLine);
             }
-            viewModel.ScaleLabel.Font.FontColor.DefaultColor = GetGridColor(viewModel.MappingViewModel).ToOfmColor();
+            viewModel.ScaleLabel.Font.Color = GetGridColor(viewModel.MappingViewModel).ToOfmColor();
             viewModel.LineColor.DefaultColor = GetGridColor(viewModel.MappingViewModel);
             viewModel.GeoGrid = geoPolyLines;
 

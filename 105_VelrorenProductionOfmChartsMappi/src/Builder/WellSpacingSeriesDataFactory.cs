@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Charts.Common.BuilderFactories;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.Mapping.Model;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Velroren.Production.Ofm.Api;
-using Velroren.Production.Ofm.Charts.Common.BuilderFactories;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Model;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;

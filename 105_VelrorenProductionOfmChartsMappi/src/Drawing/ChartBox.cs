@@ -8,7 +8,6 @@ using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Series;
 using Velroren.Production.Ofm.Charts.Mapping.Utility;
 using Velroren.Production.Ofm.Charts.Mapping.Behaviors;
-using Velroren.Production.Ofm.Charts.ViewPort.Item;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 {

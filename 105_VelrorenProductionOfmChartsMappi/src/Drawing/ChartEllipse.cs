@@ -347,7 +347,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
         private List<Point> OfmPointsToEllipsePoints()
         {
             var points = new List<Point>();
-            foreach (Common.Models.OfmPoint p1 in this.Figure.OfmPoints.ToList())
+            foreach (Velroren.Production.Ofm.Common.Models.OfmPoint p1 in this.Figure.OfmPoints.ToList())
             {
                 var p2 = this.MapToMousePoint(new Point(p1.X, p1.Y));
                 if (p2.HasValue)
@@ -374,7 +374,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                 var p2 = this.MouseToMapPoint(p1);
                 if (p2.HasValue)
                 {
-                    points.Add(new Common.Models.OfmPoint { X = p2.Value.X, Y = p2.Value.Y });
+                    points.Add(new Velroren.Production.Ofm.Common.Models.OfmPoint { X = p2.Value.X, Y = p2.Value.Y });
                 }
             }
             this.Figure.OfmPoints = points;
@@ -427,10 +427,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
             // Same construction as the Point overload but in map coordinates, so a figure can get
             // its outline without a canvas. For a box from (0,0) to (200,100) it gives a = 100, b
             // = 50 and a centre of (100,50).
-            double a = (editPoints[1].X - editPoints[0].X) / 2;
-            double b = (editPoints[2].Y - editPoints[1].Y) / 2;
-            double widthInner = a + editPoints[0].X;
-            double heightInner = b + editPoints[1].Y;
+            double a = (((OfmPoint)editPoints[1]).X - ((OfmPoint)editPoints[0]).X) / 2;
+            double b = (((OfmPoint)editPoints[2]).Y - ((OfmPoint)editPoints[1]).Y) / 2;
+            double widthInner = a + ((OfmPoint)editPoints[0]).X;
+            double heightInner = b + ((OfmPoint)editPoints[1]).Y;
             for (int i = 0; i < 360; i = i + 6)
             {
                 double x = widthInner + a * Math.Cos(i * Math.PI / 180);

@@ -2,8 +2,6 @@ using Infragistics.Controls.Maps;
 using Microsoft.SqlServer.Types;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Mapping.Behaviors;
-using Velroren.Production.Ofm.Charts.Mapping.Figures;
-using Velroren.Production.Ofm.Charts.Mapping.Map;
 using Velroren.Production.Ofm.Charts.Mapping.Utility;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Utilities;
@@ -50,7 +48,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
         #region Event Handlers
         public override void DrawingMouseDown(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.None:
                     break;
@@ -67,7 +65,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     e.Handled = true;
                     break;
                 case FigureState.Created:
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
                     RenderChartDrawing();
                     e.Handled = true;
                     break;
@@ -79,7 +77,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     // A hit on a vertex handle gives a non-negative index and starts resizing. Any
                     // other hit gives a negative index and starts moving the whole figure.
                     dragRectIndex = GetRectIndex(e);
-                    Figure.State = dragRectIndex >= 0 ? FigureState.Sizing : FigureState.Moving;
+                    Figure.State = (dragRectIndex >= 0 ? FigureState.Sizing : FigureState.Moving).ToString();
                     RenderChartDrawing();
                     e.Handled = true;
                     break;
@@ -110,7 +108,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
             SetPolylineCursor();
             if (DragStarted)
             {
-                switch (Figure.State)
+                switch (Figure.State.ParseEnum(FigureState.None))
                 {
                     case FigureState.None:
                         break;
@@ -160,7 +158,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 
         public override void DrawingMouseUp(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.None:
                     break;
@@ -185,7 +183,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     DragStarted = false;
                     CleanUpAndConnectMousePolygonPoints();
                     UpdateFigureFromDrawing();
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
                     RenderChartDrawing();
                     e.Handled = true;
                     break;
@@ -194,7 +192,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     DragStarted = false;
                     CleanUpAndConnectMousePolygonPoints();
                     UpdateFigureFromDrawing();
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
                     RenderChartDrawing();
                     e.Handled = true;
                     break;
@@ -205,7 +203,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 
         public override void DrawingMouseDoubleClick(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.None:
                     break;
@@ -224,7 +222,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                         RenderChartDrawing();
                     }
                     DragStarted = false;
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
                     RenderChartDrawing();
                     e.Handled = true;
                     break;

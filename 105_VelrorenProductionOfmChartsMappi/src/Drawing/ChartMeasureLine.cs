@@ -1,8 +1,6 @@
 using Infragistics.Controls.Maps;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Mapping.Behaviors;
-using Velroren.Production.Ofm.Charts.Mapping.Figures;
-using Velroren.Production.Ofm.Charts.Mapping.Map;
 using Velroren.Production.Ofm.Charts.Mapping.Utility;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +35,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
         #region Event Handlers
         public override void DrawingMouseDown(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.None:
                     break;
@@ -53,7 +51,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     e.Handled = true;
                     break;
                 case FigureState.Created:
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
                     RenderChartDrawing();
                     e.Handled = true;
                     break;
@@ -66,7 +64,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     dragRectIndex = GetRectIndex(e);
                     // A hit on a handle index means resizing one endpoint. Anything else means
                     // moving the whole line.
-                    Figure.State = dragRectIndex >= 0 ? FigureState.Sizing : FigureState.Moving;
+                    Figure.State = (dragRectIndex >= 0 ? FigureState.Sizing : FigureState.Moving).ToString();
                     RenderChartDrawing();
                     e.Handled = true;
                     break;
@@ -96,7 +94,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
             SetPolylineCursor();
             if (DragStarted)
             {
-                switch (Figure.State)
+                switch (Figure.State.ParseEnum(FigureState.None))
                 {
                     case FigureState.None:
                         break;
@@ -140,7 +138,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 
         public override void DrawingMouseUp(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.None:
                     break;
@@ -153,8 +151,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     // Goes through Created before it lands in Editing. Any logic attached to the
                     // Created state still runs, and the finished line then stays selected for
                     // editing.
-                    Figure.State = FigureState.Created;
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Created.ToString();
+                    Figure.State = FigureState.Editing.ToString();
                     RenderChartDrawing();
 
                     DragStarted = false;
@@ -168,7 +166,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     DragStarted = false;
                     CleanUpLinePoints();
                     UpdateFigureFromDrawing();
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
                     RenderChartDrawing();
 
                     e.Handled = true;
@@ -178,7 +176,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     DragStarted = false;
                     CleanUpLinePoints();
                     UpdateFigureFromDrawing();
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
 
                     RenderChartDrawing();
 
@@ -191,7 +189,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 
         public override void DrawingMouseDoubleClick(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.None:
                     break;

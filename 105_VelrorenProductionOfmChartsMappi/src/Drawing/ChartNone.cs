@@ -4,11 +4,8 @@ using System.Windows.Media;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common;
 using Velroren.Production.Ofm.Charts.Mapping.Behaviors;
-using Velroren.Production.Ofm.Charts.Mapping.ViewModels;
-using Velroren.Production.Ofm.Charts.Mapping.Adorners;
 using Brush = System.Windows.Media.Brush;
 using Color = System.Windows.Media.Color;
-using Velroren.Production.Ofm.Charts.Mapping.EventArguments;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 {

@@ -12,7 +12,6 @@ using Infragistics.Controls.Maps;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.PlugIn;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
-using Velroren.Production.Ofm.Charts.Common.Metadata;
 using Velroren.Production.Ofm.Charts.Mapping.Behaviors;
 using Velroren.Production.Ofm.Charts.Mapping.Interface;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
@@ -21,9 +20,7 @@ using Velroren.Production.Ofm.Charts.Mapping.ViewModel;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Models;
-using Velroren.Production.Ofm.Common.Types;
 using Velroren.Production.Ofm.Common.Utilities;
-using Velroren.Production.Ofm.PlugIn.Mapping.Interface;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 {
@@ -43,7 +40,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
         /// </summary>
         public override void DrawingMouseDown(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.None:
                     break;
@@ -76,7 +73,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                 {
                     // The first press after creation only switches to Editing; the drag itself
                     // starts on the next press.
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
                     RenderChartDrawing();
                     e.Handled = true;
                     break;
@@ -95,7 +92,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 
                     // A press on a resize handle starts sizing; anywhere else moves the whole
                     // shape.
-                    Figure.State = dragRectIndex >= 0 ? FigureState.Sizing : FigureState.Moving;
+                    Figure.State = (dragRectIndex >= 0 ? FigureState.Sizing : FigureState.Moving).ToString();
 
                     RenderChartDrawing();
 
@@ -148,7 +145,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 
             if (DragStarted)
             {
-                switch (Figure.State)
+                switch (Figure.State.ParseEnum(FigureState.None))
                 {
                     case FigureState.Creating:
                     {
@@ -216,7 +213,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
         /// </summary>
         public override void DrawingMouseUp(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.None:
                     break;
@@ -261,7 +258,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     UpdateFigureFromDrawing();
 
                     // keep the Editing State
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
 
                     RenderChartDrawing();
 
@@ -278,7 +275,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     UpdateFigureFromDrawing();
 
                     // keep the Editing State
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
 
                     RenderChartDrawing();
 
@@ -293,7 +290,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
         /// </summary>
         public override void DrawingMouseDoubleClick(MouseButtonEventArgs e, Point mousePoint)
         {
-            switch (Figure.State)
+            switch (Figure.State.ParseEnum(FigureState.None))
             {
                 case FigureState.Created:
                 case FigureState.Sizing:
@@ -323,7 +320,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 
                     ZoomAndSelect();
 
-                    Figure.State = FigureState.Editing;
+                    Figure.State = FigureState.Editing.ToString();
 
                     RenderChartDrawing();
 
@@ -389,7 +386,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                     ViewModel.DrawMode.DragStarted = false;
                 }
 
-                Figure.State = FigureState.None;
+                Figure.State = FigureState.None.ToString();
             }
 
             // Clearing the points and removing the polyline makes the zoom filter a one-shot

@@ -52,7 +52,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
             LineColor = Colors.Red.ToOfmColor();
             ShapeColor = Colors.Red.ToOfmColor();
             LineThickness = 2;
-            LineType = OfmLineType.Line.ToString();
+            LineType = OfmLineType.Solid.ToString();
         }
 
         /// <summary>

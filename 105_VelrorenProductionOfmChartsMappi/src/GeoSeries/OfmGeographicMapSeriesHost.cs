@@ -4,6 +4,7 @@ using Infragistics.Controls;
 using Infragistics.Controls.Charts;
 using Infragistics.Controls.Charts.VisualData;
 using Infragistics;
+using Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmGridSeries;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries
 {

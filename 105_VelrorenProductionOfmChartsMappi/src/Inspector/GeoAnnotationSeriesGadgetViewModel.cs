@@ -16,6 +16,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
     using Velroren.Production.Ofm.Common.Models;
     using Common.Extensions;
     using Api.PlugIn;
+    using Velroren.Production.Ofm.Common.Extensions;
 
 
     /// <summary>
@@ -249,7 +250,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             // from it as the drawn outline. Both must be set together so that the corners shown in
             // the inspector match the shape on the map.
             figure.EditPoints = ofmPoints;
-            figure.OfmPoints = Drawing.ChartEllipse.GetEllipsePoints(ofmPoints);
+            figure.OfmPoints = ChartEllipse.GetEllipsePoints(ofmPoints);
             viewModel.UpdateShapeSeries();
         }
 
@@ -275,7 +276,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             var ofmPoints = new OfmList<OfmPoint>();
             // Arc points come back as WPF Points and are copied into OfmPoints. The arc is then
             // refreshed as a polyline series, not a shape series.
-            foreach(Point point in Drawing.ChartArc.GetArcPoints(figure))
+            foreach(Point point in ChartArc.GetArcPoints(figure))
             {
                 ofmPoints.Add(new OfmPoint { X = point.X, Y = point.Y });
             }
@@ -346,7 +347,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             // the gadget.
             if (figure.Type != FigureType.Arc.ToString() && figure.Type != FigureType.Ellipse.ToString())
             {
-                AllLineTypeValueItem lineTypeItem = new AllLineTypeValueItem("Line Type", figure.LineType.Parse()) { Save = lineType => {
+                AllLineTypeValueItem lineTypeItem = new AllLineTypeValueItem("Line Type", OfmLineTypeExtensions.Parse(figure.LineType)) { Save = lineType => {
                                                                                                                     figure.LineType = lineType.ToString();
                                                                                                                     figure.ReDrawFigure();
                                                                                                                     } };

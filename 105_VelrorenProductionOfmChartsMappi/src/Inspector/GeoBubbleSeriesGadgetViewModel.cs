@@ -223,7 +223,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             styleGroup.Properties.Add(restoreDefaultBubbleLocation);
 
             // Hollow bubbles are offered only for concentric charts.
-            if (viewModel.ChartType == MapChartType.Concentric)
+            if (viewModel.ChartType == GeoChartType.Concentric)
             {
                 var showHollowBubbles = PropertyHelper.CreateYesNoList("Show Hollow Bubbles",
                     viewModel.ShowHollowPoints,

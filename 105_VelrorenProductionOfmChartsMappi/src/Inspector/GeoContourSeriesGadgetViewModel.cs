@@ -50,7 +50,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             allItems.Add(CreateVariableRangeGroup(viewModel));
             // The style group is left out entirely when there is no grid; a GridType change
             // triggers Update so the group appears or disappears.
-            if (viewModel.GridType != GridTypes.None)
+            if (viewModel.GridType != GeoGridType.Off)
                 allItems.Add(CreateStyleGroup(viewModel));
            
             allItems.Add(viewModel.CreateLocationGroup());
@@ -131,7 +131,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
 
             // Repeats the caller's check so RecreateStyleGroup, which calls this directly, also
             // shows grid fields only when a grid exists.
-            if (viewModel.GridType != GridTypes.None)
+            if (viewModel.GridType != GeoGridType.Off)
             {
                 var borderPercentProperty = new ValueItemWithRange<int>("Grid Border Percent", viewModel.PercentBuffer, 0, 50, true)
                 {

@@ -100,7 +100,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             allItems.Add(CreateVariableRangeGroup(viewModel));
             // The grid style group is only offered for non-Classic grids; a GridType change
             // triggers a full Update so this choice is re-evaluated.
-            if (viewModel.GridType != MappingGeoGridSeriesType.Classic)
+            if (viewModel.GridType != GeoGridType.Classic)
             {
                 allItems.Add(CreateStyleGroup(viewModel));
             }
@@ -209,7 +209,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
             var styleGroup = new GroupItem("Grid", "GeoGridGrid") { IsOpen = true };
             // Repeats the caller's Classic check because RecreateStyleGroup calls this directly;
             // for a Classic grid it returns an empty group.
-            if (viewModel.GridType != MappingGeoGridSeriesType.Classic)
+            if (viewModel.GridType != GeoGridType.Classic)
             {
                 // Border percent is limited to 0..50.
                 var gridBorderPercent = new ValueItemWithRange<int>("Grid Border Percent", (int)viewModel.PercentBuffer, 0, 50)
@@ -220,8 +220,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
 
                 // These compound items take no Save delegate here, so edits are not written back
                 // through this method.
-                styleGroup.Properties.Add(new CompoundValueItem<int>("Grid Size", (int)viewModel.MaxGridSize));
-                styleGroup.Properties.Add(new CompoundValueItem<int>("Neighbors", (int)viewModel.Neighbors));
+                styleGroup.Properties.Add(new CompoundValueItem<int>("Grid Size", viewModel.MaxGridSize));
+                styleGroup.Properties.Add(new CompoundValueItem<int>("Neighbors", viewModel.Neighbors));
                 styleGroup.Properties.Add(new CompoundValueItem<double>("Radius x1000", viewModel.Radius));
 
                 // Extent rows need the owning map's XYFactor, so they are left out when the series

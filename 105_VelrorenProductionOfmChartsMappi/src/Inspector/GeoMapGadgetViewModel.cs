@@ -54,21 +54,21 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
         {
             if (e.PropertyName == nameof(MappingViewModel.LabelDisplay))
             {
-                SpectorService.RefreshActiveGadget();
+                Velroren.Production.Ofm.Common.OfmServices.SpectorService.RefreshActiveGadget();
             }
 
             if (e.PropertyName == nameof(MappingViewModel.UseGeoMap))
             {
-                SpectorService.RefreshActiveGadget();
+                Velroren.Production.Ofm.Common.OfmServices.SpectorService.RefreshActiveGadget();
             }
 
             if (e.PropertyName == nameof(MappingViewModel.IsLegendVisible))
             {
-                SpectorService.RefreshActiveGadget();
+                Velroren.Production.Ofm.Common.OfmServices.SpectorService.RefreshActiveGadget();
             }
             if (e.PropertyName == nameof(MappingViewModel.IsVisible))
             {
-                SpectorService.RefreshActiveGadget();
+                Velroren.Production.Ofm.Common.OfmServices.SpectorService.RefreshActiveGadget();
             }
         }
         #endregion

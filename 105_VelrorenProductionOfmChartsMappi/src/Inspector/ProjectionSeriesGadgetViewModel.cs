@@ -210,7 +210,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
                 labelGroup.Properties.Add(displayedItem);
             }
 
-            labelGroup.Properties.Add(new CompoundColorValueItem("Font Color", viewModel.ScaleLabel.FontColor));
+            labelGroup.Properties.Add(new ColorValueItem("Font Color", viewModel.ScaleLabel.Font.Color.ToColor()) { Save = c => viewModel.ScaleLabel.Font.Color = c.ToOfmColor() });
             return labelGroup;
         }
 

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Ofm.Charts.Mapping.Model
 {
     using Charts.Common.Models;
-    using Charts.Common.Models.Ranges;
     using Charts.Common.Styles;
     using Charts.Common.ViewModels;
     using Velroren.Production.Ofm.Common.Interfaces;

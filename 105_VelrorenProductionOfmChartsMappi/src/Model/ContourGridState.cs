@@ -160,7 +160,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Model
             this.ColorScale_VariableColor = viewModel.DimensionsViewModel.ColorScale.VariableColor.ToColor();
 
             this.VirtualPoints = new List<VirtualGeoPoint>();
-            foreach (var item in viewModel.VirtualPoints)
+            foreach (VirtualGeoPoint item in viewModel.VirtualPoints)
             {
                 this.VirtualPoints.Add(item);
             }

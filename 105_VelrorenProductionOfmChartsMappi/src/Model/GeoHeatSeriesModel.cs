@@ -4,7 +4,6 @@ using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Mapping.Shape;
 using Velroren.Production.Ofm.Common.Extensions;
 using Infragistics.Controls.Maps;
-using Velroren.Production.Ofm.Charts.Mapping.Utils;
 using System.Windows.Media;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Model

@@ -64,8 +64,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Model
             ChartByResult = new Dictionary<string, AnalysisResult>();
         }
 
-        public GeoPoint(string name, double x, double y, DateTime date, string entityName, Entity entity,
-            string categoryValueName)
+        public GeoPoint(string name, double x, double y, DateTime date, string entityName, Entity entity = null,
+            string categoryValueName = null)
         {
             Name = name;
             Y = y;

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using Velroren.Production.Ofm.Charts.Mapping.Interface;
 using Velroren.Production.Ofm.Charts.Mapping.ViewModel;
 using Velroren.Production.Ofm.Common.Annotations;
-using Velroren.Production.Ofm.Common.Model.WellBore.HideData;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.Model
 {
@@ -112,7 +111,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Model
                 GeoBubbleSeriesViewModel bubbleModel = this.GeoViewModel as GeoBubbleSeriesViewModel;
                 if (bubbleModel != null)
                 {
-                    r = bubbleModel.ChartType == ChartType.Bubble ? this.GeoPoint.Radius : bubbleModel.EditRadius;
+                    r = bubbleModel.ChartType == GeoChartType.Point ? this.GeoPoint.Radius : bubbleModel.EditRadius;
                 }
                 return new TranslateTransform()
                 {

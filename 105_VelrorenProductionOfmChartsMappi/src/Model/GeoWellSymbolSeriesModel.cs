@@ -1,5 +1,4 @@
 using Velroren.Production.Ofm.Api.PlugIn;
-using Velroren.Production.Ofm.Charts.Common.DockableWindow;
 using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Mapping.Shape;
 

@@ -506,12 +506,12 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
         {
             switch (index)
             {
-                case 1: return OfmLineType.solid.ToString();
-                case 2: return OfmLineType.densedash.ToString();
-                case 3: return OfmLineType.looseddash.ToString();
-                case 4: return OfmLineType.longdash.ToString();
-                case 5: return OfmLineType.densedash.ToString();
-                default: return OfmLineType.solid.ToString();
+                case 1: return OfmLineType.Solid.ToString();
+                case 2: return OfmLineType.Dash.ToString();
+                case 3: return OfmLineType.Dot.ToString();
+                case 4: return OfmLineType.DashDot.ToString();
+                case 5: return OfmLineType.Dash.ToString();
+                default: return OfmLineType.Solid.ToString();
             }
         }
 

@@ -16,11 +16,9 @@ using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.Extensions;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.Models;
-using Velroren.Production.Ofm.Charts.Common.Services;
 using Velroren.Production.Ofm.Charts.Common.Styles;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.Mapping.Builder;
-using Velroren.Production.Ofm.Charts.Mapping.Commands;
 using Velroren.Production.Ofm.Charts.Mapping.Interface;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.ShapeFile;
@@ -30,7 +28,6 @@ using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Velroren.Production.Ofm.Common.Legend;
-using Velroren.Production.Ofm.Common.Legend.Legend;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;
 using Velroren.Production.Ofm.DockLegend.Controls;
@@ -151,7 +148,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             BoundedModel = model as GeoBoundedSeriesModel;
             SeriesDataFactory = new BoundedSeriesDataFactory();
             if (BoundedModel != null)
-                AreaContainers = new OfmListViewModel(this.MappingAnalysis.ViewModelFactory, BoundedModel.AreaContainers);
+                AreaContainers = new OfmListViewModel(MappingAnalysis.ViewModelFactory, BoundedModel.AreaContainers);
             DataPropertyNames = new List<string> { "IsSetupVisible", "IsVisible" };
             PrepareCommands();
             PointList = new List<GeoPoint>();

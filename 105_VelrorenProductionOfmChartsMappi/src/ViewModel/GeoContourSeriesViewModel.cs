@@ -143,13 +143,13 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             DimensionsViewModel.ColorByVariable = SelectedVariable();
             DimensionsViewModel.ColorByValueRange = new RangeDouble { MinValue = ColorByMin, MaxValue = ColorByMax };
             LegendSubTitle layerLegendSubtitle = new LegendSubTitle("Contour", $"Contour|{Model.Id}");
-            VariableNameType variableNameType = MappingViewModel?.LegendViewModel?.VariableTitleType ?? VariableNameType.Display;
+            VariableNameType variableNameType = MappingViewModel?.LegendViewModel?.VariableTitleType ?? VariableNameType.DisplayName;
             ColorByVariableModel variableModel = new ColorByVariableModel(DimensionsViewModel, MappingViewModel?.AssociatedAnalysis, SelectedVariable().LegendName(variableNameType));
             layerLegendSubtitle.AddItem(variableModel);
             seriesLegend.AddItem(layerLegendSubtitle);
             // Grid statistics are added only when a grid category is chosen and a grid result
             // exists.
-            if (GridType != GeoGridCategoryType.Off && GridResult != null)
+            if (GridType != GeoGridType.Off && GridResult != null)
             {
                 seriesLegend.AddItem(BuidlGridStatisticsLegend());
             }

@@ -18,7 +18,6 @@ using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Common.Styles;
 using Velroren.Production.Ofm.Charts.Mapping.Builder;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
-using Velroren.Production.Ofm.Charts.Mapping.Resources;
 using Velroren.Production.Ofm.Charts.Mapping.ShapeFile;
 using Velroren.Production.Ofm.Common.Extensions;
 using Velroren.Production.Ofm.Common.Legend;

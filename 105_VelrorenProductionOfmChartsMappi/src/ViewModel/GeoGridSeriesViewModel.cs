@@ -146,12 +146,12 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             DimensionsViewModel.ColorByVariable = GetSerializedContainerVariableViewModel(SelectedVariable());
             DimensionsViewModel.ColorByValueRange = new RangeDouble { MinValue = ColorByMin, MaxValue = ColorByMax };
             LegendSubTitle layerLegendSubtitle = new LegendSubTitle("Grid", $"Grid|{Model.Id}");
-            VariableNameType variableNameType = MappingViewModel?.LegendViewModel?.VariableTitleType ?? VariableNameType.Display;
+            VariableNameType variableNameType = MappingViewModel?.LegendViewModel?.VariableTitleType ?? VariableNameType.DisplayName;
             ColorByVariableModel variableModel = new ColorByVariableModel(DimensionsViewModel, MappingViewModel?.AssociatedAnalysis, SelectedVariable().LegendName(variableNameType));
             layerLegendSubtitle.AddItem(variableModel);
             seriesLegend.AddItem(layerLegendSubtitle);
             // Grid statistics appear only when a grid category is on and a grid result exists.
-            if (GridType != GeoGridCategoryType.Off && GridResult != null)
+            if (GridType != GeoGridType.Off && GridResult != null)
             {
                 seriesLegend.AddItem(BuidlGridStatisticsLegend());
             }

@@ -314,7 +314,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
                 // Only labels of the same LabelType are compared. Title labels match on type
                 // alone, variable labels also need the same VariableName; when several match, the
                 // last one found is removed, and only one item is removed per call.
-                foreach (var labelItem in LabelItems)
+                foreach (GeoLabelModel labelItem in LabelItems)
                 {
                     if (colorVariable.LabelType != labelItem.LabelType)
                     {
@@ -496,7 +496,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             {
                 CleanupUniqueVariableDictionary();
 
-                foreach (var geoLabelModel in LabelItems)
+                foreach (GeoLabelModel geoLabelModel in LabelItems)
                 {
                     // Labels with no variable name, such as entity name or alias titles, add no
                     // variable.

@@ -15,7 +15,6 @@ using Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmTileSource;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.View;
 using Velroren.Production.Ofm.Charts.Mapping.Wms;
-using Velroren.Production.Ofm.Common.Common;
 using Velroren.Production.Ofm.Common.Legend;
 using Velroren.Production.Ofm.Common.Models;
 using static Velroren.Production.Ofm.Common.OfmServices;
@@ -514,7 +513,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             if (selectedServer.IsArcGisServer)
             {
                 AddLayerImageryToMap();
-            }else if (selectedServer.CapabilitiesLoadedStatus == CapabilitiesResponse.NotLoaded)
+            }else if (selectedServer.CapabilitiesLoadedStatus == MapServer.Unloaded)
             {
                 selectedServer.InitializeWmsServer();
             }

@@ -16,7 +16,6 @@ using Velroren.Production.Ofm.Charts.Mapping.Builder;
 using Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmBubbleSeries;
 using Velroren.Production.Ofm.Charts.Mapping.Interface;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
-using Velroren.Production.Ofm.Charts.Mapping.Service;
 using Velroren.Production.Ofm.Common.Legend;
 using Velroren.Production.Ofm.Common.Utilities;
 using Velroren.Production.Ofm.Common.ViewModels;

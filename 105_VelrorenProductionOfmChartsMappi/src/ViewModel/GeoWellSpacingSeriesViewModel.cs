@@ -9,7 +9,6 @@ using Velroren.Production.Ofm.Charts.Common.Styles;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.Mapping.Builder;
 using Velroren.Production.Ofm.Charts.Mapping.Drawing;
-using Velroren.Production.Ofm.Charts.Mapping.Enums;
 using Velroren.Production.Ofm.Charts.Mapping.Interface;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.Shape;

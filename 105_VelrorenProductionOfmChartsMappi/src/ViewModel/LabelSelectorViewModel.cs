@@ -2,7 +2,6 @@ using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Charts.Common;
 using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.Common.Interfaces;
-using Velroren.Production.Ofm.Charts.Mapping.Helper;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.Controls.ViewModels;
@@ -156,7 +155,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
 
                 // Variables of other types are not listed under Input or Calculated, but they are
                 // still reachable through their dictionary facets.
-                if (variable.VariableType == VariableType.InputValue)
+                if (variable.VariableType == VariableType.Input)
                 {
                     inputVariableViewModels.Add(new SelectableItemViewModel<GeoLabelModel>(labelModel, variable.Name, false, AddOrRemoveFromSelectedItemsCommand));
                 }
@@ -230,7 +229,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             };
 
             // adhoc variables
-            foreach (var avar in AdHocVariables.AdHocVariableList)
+            foreach (SelectableItemViewModel<EquationVariable> avar in AdHocVariables.AdHocVariableList)
             {
                 var avarvm = new SelectableItemViewModel<EquationVariable>(avar.Model, avar.DisplayName, false, AddOrRemoveFromSelectedItemsCommand);
                 ungroupedVariableViewModels.Add(avarvm);

@@ -124,7 +124,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         public static BindingList<MapServer> ToBindingList(this OfmList<MapServer> list)
         {
             var bindingList = new BindingList<MapServer>();
-            foreach (var item in list) {
+            foreach (MapServer item in list) {
                 bindingList.Add(item);
             }
             return bindingList;

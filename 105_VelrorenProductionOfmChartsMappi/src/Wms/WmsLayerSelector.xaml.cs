@@ -2,7 +2,6 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
 {
     using System.Windows;
     using System.Windows.Controls;
-    using Velroren.Production.Ofm.Common.Model;
 
     /// <summary>
     /// Interaction logic for WmsLayerSelector.xaml

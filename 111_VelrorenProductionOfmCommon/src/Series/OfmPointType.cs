@@ -36,6 +36,21 @@ namespace Velroren.Production.Ofm.Common.Series
 
         // A hollow circle, and the smooth-line choice of a line's point list (no marker).
         EmptyCircle = 18,
-        Smooth = 19
+        Smooth = 19,
+
+        // The map's (105) marks: its fixed symbol shapes, a small chart and a bar chart.
+        Shape0 = 20,
+        Shape1 = 21,
+        Shape2 = 22,
+        Shape3 = 23,
+        Shape4 = 24,
+        Shape5 = 25,
+        Shape6 = 26,
+        Shape7 = 27,
+        Shape8 = 28,
+        Shape9 = 29,
+        Shape10 = 30,
+        GeoChart = 31,
+        ChartBar = 32
     }
 }

@@ -26,6 +26,18 @@ namespace Velroren.Production.Ofm.Common.Utilities
             return !IsEqual(value1, value2);
         }
 
+        /// <summary>value1 is larger than value2 by more than the tolerance.</summary>
+        public static bool IsMore(this double value1, double value2)
+        {
+            return value1 > value2 && IsNotEqual(value1, value2);
+        }
+
+        /// <summary>value1 is smaller than value2 by more than the tolerance.</summary>
+        public static bool IsLess(this double value1, double value2)
+        {
+            return value1 < value2 && IsNotEqual(value1, value2);
+        }
+
         /// <summary>
         /// True when value1 is above value2 or equal to it (as IsEqual).
         /// </summary>

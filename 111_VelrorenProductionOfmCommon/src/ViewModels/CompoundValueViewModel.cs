@@ -51,6 +51,9 @@ namespace Velroren.Production.Ofm.Common.ViewModels
             }
         }
 
+        /// <summary>While set, changes of the model are not raised (the map sets several values at once).</summary>
+        public bool TurnOffPropertyChange { get; set; }
+
         /// <summary>
         /// Edits another model from now on.
         /// </summary>
@@ -68,6 +71,11 @@ namespace Velroren.Production.Ofm.Common.ViewModels
 
         private void ModelOnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (TurnOffPropertyChange)
+            {
+                return;
+            }
+
             OnPropertyChanged(e.PropertyName);
             OnPropertyChanged(nameof(Value));
         }

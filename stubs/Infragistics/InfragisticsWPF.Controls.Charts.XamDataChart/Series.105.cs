@@ -1,7 +1,8 @@
 // Stand-in for Infragistics WPF (InfragisticsWPF.Controls.Charts.XamDataChart): what 105's map
 // series build on. A series gets its view from CreateView when it is made, reads its items through
 // a fast items source (one column a member path), and hands hosted series, visual data and alternate
-// views on as the chart asks. Nothing is drawn.
+// views on as the chart asks; axes scale lists of values in place and pools list their elements
+// in use. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -71,9 +72,16 @@ namespace Infragistics.Controls.Charts
 
         protected virtual bool UseDeferredMouseEnterAndLeave => false;
 
-        public Brush ActualBrush => Brush;
+        public static readonly DependencyProperty ActualBrushProperty = DependencyProperty.Register(
+            nameof(ActualBrush), typeof(Brush), typeof(Series));
 
-        public Brush ActualOutline => Outline;
+        public static readonly DependencyProperty ActualOutlineProperty = DependencyProperty.Register(
+            nameof(ActualOutline), typeof(Brush), typeof(Series));
+
+        /// <summary>The brush the series is drawn with: the one set (or bound) here, else Brush.</summary>
+        public Brush ActualBrush => (Brush)GetValue(ActualBrushProperty) ?? Brush;
+
+        public Brush ActualOutline => (Brush)GetValue(ActualOutlineProperty) ?? Outline;
 
         /// <summary>The views of the series in other surfaces (prints, thumbnails), by name.</summary>
         public Dictionary<string, SeriesView> AlternateViews { get; } = new Dictionary<string, SeriesView>();
@@ -219,6 +227,48 @@ namespace Infragistics.Controls.Charts
             FastItemsSource = itemsSource == null ? null : new FastItemsSource(itemsSource);
             DataUpdatedOverride(FastItemsSourceEventAction.Reset, 0, FastItemsSource?.Count ?? 0, null);
         }
+    }
+
+    /// <summary>A control that shows a geometry (a shape of a shape series), styled as controls are.</summary>
+    public partial class ShapeControl : System.Windows.Controls.Control
+    {
+        public static readonly DependencyProperty DataProperty = DependencyProperty.Register(
+            nameof(Data), typeof(Geometry), typeof(ShapeControl));
+
+        public Geometry Data
+        {
+            get { return (Geometry)GetValue(DataProperty); }
+            set { SetValue(DataProperty, value); }
+        }
+    }
+
+    public partial class ScalerParams
+    {
+        /// <summary>The part of the viewport the series really uses (the whole viewport when not set).</summary>
+        public Rect EffectiveViewportRect { get; set; }
+    }
+
+    public abstract partial class Axis
+    {
+        /// <summary>Scales the values from start to start + count in place.</summary>
+        public void GetScaledValueList(IList<double> values, int start, int count, ScalerParams scalerParams)
+        {
+            for (var i = start; i < start + count && i < values.Count; i++)
+            {
+                values[i] = GetScaledValue(values[i], scalerParams);
+            }
+        }
+
+        /// <summary>Draws the axis again (here: nothing to draw).</summary>
+        public void RenderAxis()
+        {
+        }
+    }
+
+    public partial class Pool<T>
+    {
+        /// <summary>The elements now in use.</summary>
+        public IEnumerable<T> Active => active;
     }
 
     public abstract partial class MarkerSeries

@@ -37,6 +37,11 @@ namespace Infragistics.Controls.Charts
         {
         }
 
+        /// <summary>Called when the series' control template has been applied.</summary>
+        protected virtual void OnTemplateProvided()
+        {
+        }
+
         public void GetViewInfo(out Rect viewportRect, out Rect windowRect)
         {
             viewportRect = Viewport;

@@ -55,3 +55,16 @@ namespace Infragistics.Controls.Maps
         public ValueBrushScale FillScale { get; set; }
     }
 }
+
+namespace Infragistics.Controls.Maps
+{
+    /// <summary>A triangle of a triangulation: the indexes of its three points.</summary>
+    public partial class Triangle
+    {
+        public int V1 { get; set; }
+
+        public int V2 { get; set; }
+
+        public int V3 { get; set; }
+    }
+}

@@ -9,9 +9,6 @@ using Velroren.Production.Ofm.Charts.Common.Models;
 using Velroren.Production.Ofm.Charts.Mapping.Interface;
 using Velroren.Production.Ofm.Charts.Mapping.Model;
 using Velroren.Production.Ofm.Charts.Mapping.Shape;
-using Velroren.Production.Ofm.Charts.Mapping.Types;
-using Velroren.Production.Ofm.Charts.Mapping.Utils;
-using Velroren.Production.Ofm.Common.Utils;
 using Velroren.Production.Ofm.Common;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmBubbleSeries

@@ -1,6 +1,7 @@
 using Infragistics.Controls.Charts;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Data;
+using Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmGridSeries;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmBubbleSeries
 {

@@ -5,6 +5,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmGridSeries
     using System.Windows.Data;
 
     using Infragistics.Controls.Charts;
+    using Velroren.Production.Ofm.Charts.Mapping.GeoSeries;
 
     /// <summary>
     /// Represents the view of a series that hosts another series to display a geographic grid.
@@ -21,6 +22,13 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmGridSeries
             this.HostModel = model;
         }
 
+        /// <summary>The view of a map series host (the other host kind).</summary>
+        public OfmHostSeriesView(OfmGeographicMapSeriesHost<T> model)
+            : base(model)
+        {
+            this.HostModel = model;
+        }
+
         #endregion
 
         #region Properties
@@ -28,7 +36,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmGridSeries
         /// <summary>
         /// Gets the model that this view renders data for.
         /// </summary>
-        protected OfmGeographicMapGridHost<T> HostModel { get; }
+        protected Series HostModel { get; }
+
+        /// <summary>The series the host drives, of either host kind.</summary>
+        private T HostedSeries => (this.HostModel as OfmGeographicMapGridHost<T>)?.HostedSeries ?? (this.HostModel as OfmGeographicMapSeriesHost<T>)?.HostedSeries;
 
         #endregion
 
@@ -40,7 +51,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmGridSeries
             base.AttachUI(rootCanvas);
             // The hosted series draws onto the same root canvas as the host. HostedSeries and its
             // View must already exist when the UI is attached.
-            this.HostModel.HostedSeries.View.AttachUI(rootCanvas);
+            this.HostedSeries.View.AttachUI(rootCanvas);
         }
 
         #endregion
@@ -56,25 +67,25 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmGridSeries
             // All bindings use the host itself as their source, so the host's values always flow
             // to the hosted series. Opacity and SyncLink are not bound here.
             var itemsSource = new Binding("ItemsSource") { Source = this.HostModel };
-            this.HostModel.HostedSeries.SetBinding(Series.ItemsSourceProperty, itemsSource);
+            this.HostedSeries.SetBinding(Series.ItemsSourceProperty, itemsSource);
 
             var index = new Binding("Index") { Source = this.HostModel };
-            this.HostModel.HostedSeries.SetBinding(Series.IndexProperty, index);
+            this.HostedSeries.SetBinding(Series.IndexProperty, index);
 
             var brandBind = new Binding("Brush") { Source = this.HostModel };
-            this.HostModel.HostedSeries.SetBinding(Series.BrushProperty, brandBind);
+            this.HostedSeries.SetBinding(Series.BrushProperty, brandBind);
 
             var outlineBrush = new Binding("Outline") { Source = this.HostModel };
-            this.HostModel.HostedSeries.SetBinding(Series.OutlineProperty, outlineBrush);
+            this.HostedSeries.SetBinding(Series.OutlineProperty, outlineBrush);
 
             var transitionDuration = new Binding("TransitionDuration") { Source = this.HostModel };
-            this.HostModel.HostedSeries.SetBinding(Series.TransitionDurationProperty, transitionDuration);
+            this.HostedSeries.SetBinding(Series.TransitionDurationProperty, transitionDuration);
 
             var transitionEasingFunction = new Binding("TransitionEasingFunction") { Source = this.HostModel };
-            this.HostModel.HostedSeries.SetBinding(Series.TransitionEasingFunctionProperty, transitionEasingFunction);
+            this.HostedSeries.SetBinding(Series.TransitionEasingFunctionProperty, transitionEasingFunction);
 
             var resolution = new Binding("Resolution") { Source = this.HostModel };
-            this.HostModel.HostedSeries.SetBinding(Series.ResolutionProperty, resolution);
+            this.HostedSeries.SetBinding(Series.ResolutionProperty, resolution);
         }
 
         /// <summary>

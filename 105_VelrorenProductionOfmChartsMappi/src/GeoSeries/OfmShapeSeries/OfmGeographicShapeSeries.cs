@@ -1,5 +1,6 @@
 using Infragistics.Controls.Charts;
 using Infragistics.Controls.Charts.VisualData;
+using Infragistics;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;

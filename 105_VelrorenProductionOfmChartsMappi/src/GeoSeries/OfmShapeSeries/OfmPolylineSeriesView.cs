@@ -37,8 +37,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
         protected override void ClearValues(FrameworkElement element)
         {
             base.ClearValues(element);
-            element.ClearValue(Shape.FillProperty);
-            element.ClearValue(Shape.StrokeProperty);
+            element.ClearValue(System.Windows.Shapes.Shape.FillProperty);
+            element.ClearValue(System.Windows.Shapes.Shape.StrokeProperty);
         }
 
         /// <summary>

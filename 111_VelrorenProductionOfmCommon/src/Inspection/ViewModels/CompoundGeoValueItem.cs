@@ -21,7 +21,7 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
         private readonly bool isGeoMap;
         private readonly bool isLongitude;
 
-        public CompoundGeoValueItem(double geoScaleFactor, string propertyName, CompoundValueViewModel<double> viewModel, bool useGeoMap, bool useLongitude)
+        public CompoundGeoValueItem(double geoScaleFactor, string propertyName, CompoundValueViewModel<double> viewModel, bool useGeoMap, bool useLongitude = true)
             : base(propertyName)
         {
             xyFactor = geoScaleFactor;

@@ -33,7 +33,14 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
         ReadonlyText,
         // A drop-down list, and a text field with a drop-down of suggestions (the CDF chart's).
         ComboDropDown,
-        TextFieldWithDropDowm
+        TextFieldWithDropDowm,
+        // The map's (105) names: items of the inspector and of a category, a row, a drop-down
+        // list and a text box with a drop-down.
+        Inspector = Default,
+        Category = Default,
+        Row = HorizontalAlignment,
+        Dropdown = ComboDropDown,
+        TextBoxDropDown = TextFieldWithDropDowm
     }
     /// <summary>
     /// Represents the string format type values.
