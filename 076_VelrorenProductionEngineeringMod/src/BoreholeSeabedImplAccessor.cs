@@ -18,6 +18,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	[Description(@"<b>BoreholeSeabedImplAccessor</b> is the implementation accessor for IImplBorehole mapped to the Seabed data store.")]
 	[ExcludeFromCodeCoverage]
 	public class BoreholeSeabedImplAccessor: ImplAccessor<IImplBorehole>, IAbstractEntityImplAccessor<IImplNamedItem>, IAbstractEntityImplAccessor<IImplModelItem> {
+        // A removal that a subscriber of ImplRemoving refuses is vetoed.
+        internal bool teh5l2knli5o_(IImplBorehole impl)
+        {
+            return OnImplRemoving(impl);
+        }
+
 		private BoreholeSeabedImplAccessor (OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) : base (dataSource, host, associationService) {
 			ImplRemoving += this.OnImplDeletingEvent;
 			return;
@@ -502,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				} else if (!Equals(criteria.ProductionFluidMeasuredTemperature.Operator, PredicateOperator.BETWEEN) && !Equals(criteria.ProductionFluidMeasuredTemperature.Operator, PredicateOperator.NOT_BETWEEN)) {
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(borehole.QueryEntity.GetAttribute(@"14505"), borehole), criteria.ProductionFluidMeasuredTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"0depTbn"));
 					if (criteria.ProductionFluidMeasuredTemperature.SetConstraintValues != null){
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ProductionFluidMeasuredTemperature.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ProductionFluidMeasuredTemperature.SetConstraintValues.Cast<double>().ToArray())));
 					}
  else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ProductionFluidMeasuredTemperature.SingletonConstraintValue)));
@@ -523,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				} else if (!Equals(criteria.ProductionInjectionTime.Operator, PredicateOperator.BETWEEN) && !Equals(criteria.ProductionInjectionTime.Operator, PredicateOperator.NOT_BETWEEN)) {
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(borehole.QueryEntity.GetAttribute(@"ratiorLus"), borehole), criteria.ProductionInjectionTime.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"0depTbn"));
 					if (criteria.ProductionInjectionTime.SetConstraintValues != null){
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ProductionInjectionTime.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ProductionInjectionTime.SetConstraintValues.Cast<double>().ToArray())));
 					}
  else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ProductionInjectionTime.SingletonConstraintValue)));
@@ -544,7 +550,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				} else if (!Equals(criteria.ShortTubingProductionFluidMeasuredTemperature.Operator, PredicateOperator.BETWEEN) && !Equals(criteria.ShortTubingProductionFluidMeasuredTemperature.Operator, PredicateOperator.NOT_BETWEEN)) {
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(borehole.QueryEntity.GetAttribute(@"5243"), borehole), criteria.ShortTubingProductionFluidMeasuredTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"0depTbn"));
 					if (criteria.ShortTubingProductionFluidMeasuredTemperature.SetConstraintValues != null){
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.ShortTubingProductionFluidMeasuredTemperature.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ShortTubingProductionFluidMeasuredTemperature.SetConstraintValues.Cast<double>().ToArray())));
 					}
  else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.ShortTubingProductionFluidMeasuredTemperature.SingletonConstraintValue)));
@@ -653,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				} else if (!Equals(criteria.UCoeff.Operator, PredicateOperator.BETWEEN) && !Equals(criteria.UCoeff.Operator, PredicateOperator.NOT_BETWEEN)) {
 					conditional = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(borehole.QueryEntity.GetAttribute(@"40"), borehole), criteria.UCoeff.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, @"0depTbn"));
 					if (criteria.UCoeff.SetConstraintValues != null){
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.UCoeff.SetConstraintValues)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UCoeff.SetConstraintValues.Cast<double>().ToArray())));
 					}
  else {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UCoeff.SingletonConstraintValue)));

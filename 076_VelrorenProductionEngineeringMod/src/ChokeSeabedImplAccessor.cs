@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
   using System;
+  using System.Linq;
   using System.Collections.Generic;
   using System.ComponentModel;
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -315,7 +316,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.AdjustSubcriticalCorrelation.Operator == PredicateOperator.IS_NULL) ||
             (criteria.AdjustSubcriticalCorrelation.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("AdjustSubcriticalCorrelation"), targetEntity), criteria.AdjustSubcriticalCorrelation.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("AdjustSubcriticalCorrelation"), targetEntity), criteria.AdjustSubcriticalCorrelation.Operator);
         }
         else if ((criteria.AdjustSubcriticalCorrelation.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.AdjustSubcriticalCorrelation.Operator != PredicateOperator.NOT_BETWEEN))
@@ -346,7 +347,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.BeanSize.Operator == PredicateOperator.IS_NULL) ||
             (criteria.BeanSize.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BeanSize"), targetEntity), criteria.BeanSize.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BeanSize"), targetEntity), criteria.BeanSize.Operator);
         }
         else if ((criteria.BeanSize.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.BeanSize.Operator != PredicateOperator.NOT_BETWEEN))
@@ -354,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BeanSize"), targetEntity), criteria.BeanSize.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "BeanSize Constant"));
           if(criteria.BeanSize.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BeanSize.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BeanSize.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -371,7 +372,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.BothPhasesFlowCoefficient.Operator == PredicateOperator.IS_NULL) ||
             (criteria.BothPhasesFlowCoefficient.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BothPhasesFlowCoefficient"), targetEntity), criteria.BothPhasesFlowCoefficient.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BothPhasesFlowCoefficient"), targetEntity), criteria.BothPhasesFlowCoefficient.Operator);
         }
         else if ((criteria.BothPhasesFlowCoefficient.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.BothPhasesFlowCoefficient.Operator != PredicateOperator.NOT_BETWEEN))
@@ -379,7 +380,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("BothPhasesFlowCoefficient"), targetEntity), criteria.BothPhasesFlowCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "BothPhasesFlowCoefficient Constant"));
           if(criteria.BothPhasesFlowCoefficient.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.BothPhasesFlowCoefficient.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.BothPhasesFlowCoefficient.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -396,7 +397,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.CalculateCriticalPressureRatio.Operator == PredicateOperator.IS_NULL) ||
             (criteria.CalculateCriticalPressureRatio.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CalculateCriticalPressureRatio"), targetEntity), criteria.CalculateCriticalPressureRatio.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CalculateCriticalPressureRatio"), targetEntity), criteria.CalculateCriticalPressureRatio.Operator);
         }
         else if ((criteria.CalculateCriticalPressureRatio.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.CalculateCriticalPressureRatio.Operator != PredicateOperator.NOT_BETWEEN))
@@ -427,7 +428,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.CriticalCorrelation.Operator == PredicateOperator.IS_NULL) ||
             (criteria.CriticalCorrelation.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalCorrelation"), targetEntity), criteria.CriticalCorrelation.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalCorrelation"), targetEntity), criteria.CriticalCorrelation.Operator);
         }
         else if ((criteria.CriticalCorrelation.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.CriticalCorrelation.Operator != PredicateOperator.NOT_BETWEEN))
@@ -458,7 +459,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.CriticalPressureRatio.Operator == PredicateOperator.IS_NULL) ||
             (criteria.CriticalPressureRatio.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalPressureRatio"), targetEntity), criteria.CriticalPressureRatio.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalPressureRatio"), targetEntity), criteria.CriticalPressureRatio.Operator);
         }
         else if ((criteria.CriticalPressureRatio.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.CriticalPressureRatio.Operator != PredicateOperator.NOT_BETWEEN))
@@ -466,7 +467,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("CriticalPressureRatio"), targetEntity), criteria.CriticalPressureRatio.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "CriticalPressureRatio Constant"));
           if(criteria.CriticalPressureRatio.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CriticalPressureRatio.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CriticalPressureRatio.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -483,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.DischargeCoefficient.Operator == PredicateOperator.IS_NULL) ||
             (criteria.DischargeCoefficient.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("DischargeCoefficient"), targetEntity), criteria.DischargeCoefficient.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("DischargeCoefficient"), targetEntity), criteria.DischargeCoefficient.Operator);
         }
         else if ((criteria.DischargeCoefficient.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.DischargeCoefficient.Operator != PredicateOperator.NOT_BETWEEN))
@@ -491,7 +492,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("DischargeCoefficient"), targetEntity), criteria.DischargeCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "DischargeCoefficient Constant"));
           if(criteria.DischargeCoefficient.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.DischargeCoefficient.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.DischargeCoefficient.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -508,7 +509,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.FlowRateLimitType.Operator == PredicateOperator.IS_NULL) ||
             (criteria.FlowRateLimitType.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("FlowRateLimitType"), targetEntity), criteria.FlowRateLimitType.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("FlowRateLimitType"), targetEntity), criteria.FlowRateLimitType.Operator);
         }
         else if ((criteria.FlowRateLimitType.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.FlowRateLimitType.Operator != PredicateOperator.NOT_BETWEEN))
@@ -539,7 +540,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.GasExpansionFactor.Operator == PredicateOperator.IS_NULL) ||
             (criteria.GasExpansionFactor.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasExpansionFactor"), targetEntity), criteria.GasExpansionFactor.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasExpansionFactor"), targetEntity), criteria.GasExpansionFactor.Operator);
         }
         else if ((criteria.GasExpansionFactor.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.GasExpansionFactor.Operator != PredicateOperator.NOT_BETWEEN))
@@ -547,7 +548,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasExpansionFactor"), targetEntity), criteria.GasExpansionFactor.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GasExpansionFactor Constant"));
           if(criteria.GasExpansionFactor.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasExpansionFactor.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasExpansionFactor.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -564,7 +565,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.GasFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.GasFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasFlowRateLimit"), targetEntity), criteria.GasFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasFlowRateLimit"), targetEntity), criteria.GasFlowRateLimit.Operator);
         }
         else if ((criteria.GasFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.GasFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -572,7 +573,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasFlowRateLimit"), targetEntity), criteria.GasFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GasFlowRateLimit Constant"));
           if(criteria.GasFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasFlowRateLimit.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -589,7 +590,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.GasPhaseFlowCoefficient.Operator == PredicateOperator.IS_NULL) ||
             (criteria.GasPhaseFlowCoefficient.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasPhaseFlowCoefficient"), targetEntity), criteria.GasPhaseFlowCoefficient.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasPhaseFlowCoefficient"), targetEntity), criteria.GasPhaseFlowCoefficient.Operator);
         }
         else if ((criteria.GasPhaseFlowCoefficient.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.GasPhaseFlowCoefficient.Operator != PredicateOperator.NOT_BETWEEN))
@@ -597,7 +598,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("GasPhaseFlowCoefficient"), targetEntity), criteria.GasPhaseFlowCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "GasPhaseFlowCoefficient Constant"));
           if(criteria.GasPhaseFlowCoefficient.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GasPhaseFlowCoefficient.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GasPhaseFlowCoefficient.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -614,7 +615,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.HeatCapacityRatio.Operator == PredicateOperator.IS_NULL) ||
             (criteria.HeatCapacityRatio.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("HeatCapacityRatio"), targetEntity), criteria.HeatCapacityRatio.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("HeatCapacityRatio"), targetEntity), criteria.HeatCapacityRatio.Operator);
         }
         else if ((criteria.HeatCapacityRatio.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.HeatCapacityRatio.Operator != PredicateOperator.NOT_BETWEEN))
@@ -622,7 +623,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("HeatCapacityRatio"), targetEntity), criteria.HeatCapacityRatio.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "HeatCapacityRatio Constant"));
           if(criteria.HeatCapacityRatio.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.HeatCapacityRatio.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.HeatCapacityRatio.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -639,7 +640,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.LiquidFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.LiquidFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidFlowRateLimit"), targetEntity), criteria.LiquidFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidFlowRateLimit"), targetEntity), criteria.LiquidFlowRateLimit.Operator);
         }
         else if ((criteria.LiquidFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.LiquidFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -647,7 +648,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidFlowRateLimit"), targetEntity), criteria.LiquidFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "LiquidFlowRateLimit Constant"));
           if(criteria.LiquidFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LiquidFlowRateLimit.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -664,7 +665,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.LiquidPhaseFlowCoefficient.Operator == PredicateOperator.IS_NULL) ||
             (criteria.LiquidPhaseFlowCoefficient.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidPhaseFlowCoefficient"), targetEntity), criteria.LiquidPhaseFlowCoefficient.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidPhaseFlowCoefficient"), targetEntity), criteria.LiquidPhaseFlowCoefficient.Operator);
         }
         else if ((criteria.LiquidPhaseFlowCoefficient.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.LiquidPhaseFlowCoefficient.Operator != PredicateOperator.NOT_BETWEEN))
@@ -672,7 +673,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("LiquidPhaseFlowCoefficient"), targetEntity), criteria.LiquidPhaseFlowCoefficient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "LiquidPhaseFlowCoefficient Constant"));
           if(criteria.LiquidPhaseFlowCoefficient.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LiquidPhaseFlowCoefficient.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidPhaseFlowCoefficient.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -689,7 +690,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.MassFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.MassFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("MassFlowRateLimit"), targetEntity), criteria.MassFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("MassFlowRateLimit"), targetEntity), criteria.MassFlowRateLimit.Operator);
         }
         else if ((criteria.MassFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.MassFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -697,7 +698,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("MassFlowRateLimit"), targetEntity), criteria.MassFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "MassFlowRateLimit Constant"));
           if(criteria.MassFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.MassFlowRateLimit.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.MassFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -714,7 +715,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.OilFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.OilFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("OilFlowRateLimit"), targetEntity), criteria.OilFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("OilFlowRateLimit"), targetEntity), criteria.OilFlowRateLimit.Operator);
         }
         else if ((criteria.OilFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.OilFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -722,7 +723,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("OilFlowRateLimit"), targetEntity), criteria.OilFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "OilFlowRateLimit Constant"));
           if(criteria.OilFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.OilFlowRateLimit.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.OilFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -739,7 +740,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.PrintDetailedCalculations.Operator == PredicateOperator.IS_NULL) ||
             (criteria.PrintDetailedCalculations.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("PrintDetailedCalculations"), targetEntity), criteria.PrintDetailedCalculations.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("PrintDetailedCalculations"), targetEntity), criteria.PrintDetailedCalculations.Operator);
         }
         else if ((criteria.PrintDetailedCalculations.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.PrintDetailedCalculations.Operator != PredicateOperator.NOT_BETWEEN))
@@ -770,7 +771,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.SubCriticalCorrelation.Operator == PredicateOperator.IS_NULL) ||
             (criteria.SubCriticalCorrelation.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("SubCriticalCorrelation"), targetEntity), criteria.SubCriticalCorrelation.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("SubCriticalCorrelation"), targetEntity), criteria.SubCriticalCorrelation.Operator);
         }
         else if ((criteria.SubCriticalCorrelation.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.SubCriticalCorrelation.Operator != PredicateOperator.NOT_BETWEEN))
@@ -801,7 +802,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.Tolerance.Operator == PredicateOperator.IS_NULL) ||
             (criteria.Tolerance.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("Tolerance"), targetEntity), criteria.Tolerance.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("Tolerance"), targetEntity), criteria.Tolerance.Operator);
         }
         else if ((criteria.Tolerance.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.Tolerance.Operator != PredicateOperator.NOT_BETWEEN))
@@ -809,7 +810,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("Tolerance"), targetEntity), criteria.Tolerance.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "Tolerance Constant"));
           if(criteria.Tolerance.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Tolerance.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Tolerance.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -826,7 +827,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UpstreamPipeID.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UpstreamPipeID.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UpstreamPipeID"), targetEntity), criteria.UpstreamPipeID.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UpstreamPipeID"), targetEntity), criteria.UpstreamPipeID.Operator);
         }
         else if ((criteria.UpstreamPipeID.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UpstreamPipeID.Operator != PredicateOperator.NOT_BETWEEN))
@@ -834,7 +835,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UpstreamPipeID"), targetEntity), criteria.UpstreamPipeID.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "UpstreamPipeID Constant"));
           if(criteria.UpstreamPipeID.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.UpstreamPipeID.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.UpstreamPipeID.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {
@@ -851,7 +852,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UseFlowrateForCriticalFlow.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UseFlowrateForCriticalFlow.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseFlowrateForCriticalFlow"), targetEntity), criteria.UseFlowrateForCriticalFlow.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseFlowrateForCriticalFlow"), targetEntity), criteria.UseFlowrateForCriticalFlow.Operator);
         }
         else if ((criteria.UseFlowrateForCriticalFlow.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UseFlowrateForCriticalFlow.Operator != PredicateOperator.NOT_BETWEEN))
@@ -882,7 +883,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UsePressureRatioForCriticalFlow.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UsePressureRatioForCriticalFlow.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UsePressureRatioForCriticalFlow"), targetEntity), criteria.UsePressureRatioForCriticalFlow.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UsePressureRatioForCriticalFlow"), targetEntity), criteria.UsePressureRatioForCriticalFlow.Operator);
         }
         else if ((criteria.UsePressureRatioForCriticalFlow.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UsePressureRatioForCriticalFlow.Operator != PredicateOperator.NOT_BETWEEN))
@@ -913,7 +914,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseSonicDownstreamVelocityForCriticalFlow"), targetEntity), criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseSonicDownstreamVelocityForCriticalFlow"), targetEntity), criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator);
         }
         else if ((criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UseSonicDownstreamVelocityForCriticalFlow.Operator != PredicateOperator.NOT_BETWEEN))
@@ -944,7 +945,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator == PredicateOperator.IS_NULL) ||
             (criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseSonicUpstreamVelocityForCriticalFlow"), targetEntity), criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("UseSonicUpstreamVelocityForCriticalFlow"), targetEntity), criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator);
         }
         else if ((criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.UseSonicUpstreamVelocityForCriticalFlow.Operator != PredicateOperator.NOT_BETWEEN))
@@ -975,7 +976,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if ((criteria.WaterFlowRateLimit.Operator == PredicateOperator.IS_NULL) ||
             (criteria.WaterFlowRateLimit.Operator == PredicateOperator.IS_NOT_NULL))
         {
-          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("WaterFlowRateLimit"), targetEntity), criteria.WaterFlowRateLimit.Operator, null);
+          result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("WaterFlowRateLimit"), targetEntity), criteria.WaterFlowRateLimit.Operator);
         }
         else if ((criteria.WaterFlowRateLimit.Operator != PredicateOperator.BETWEEN) &&
                  (criteria.WaterFlowRateLimit.Operator != PredicateOperator.NOT_BETWEEN))
@@ -983,7 +984,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.QueryEntity.GetAttribute("WaterFlowRateLimit"), targetEntity), criteria.WaterFlowRateLimit.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "WaterFlowRateLimit Constant"));
           if(criteria.WaterFlowRateLimit.SetConstraintValues!=null)
           {
-            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.WaterFlowRateLimit.SetConstraintValues)));
+            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WaterFlowRateLimit.SetConstraintValues.Cast<double>().ToArray())));
           }
           else
           {

@@ -1,6 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -20,6 +21,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     [System.ComponentModel.Description("<b>CompletionConingPointSeabedImplAccessor</b> is the implementation accessor for IImplCompletionConingPoint mapped to the Seabed data store.")]
     public class CompletionConingPointSeabedImplAccessor : ImplAccessor<IImplCompletionConingPoint>, IAbstractEntityImplAccessor<IImplModelItem>
     {
+        // A removal that a subscriber of ImplRemoving refuses is vetoed.
+        internal bool CanDeleteItem(IImplCompletionConingPoint impl)
+        {
+            return OnImplRemoving(impl);
+        }
+
         #region Construction/Destruction
 
         private static StringDataModelType cls_AccessorModelType = new StringDataModelType("CompletionConingPoint");
@@ -401,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.GOR.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.GOR.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.GOR.SetConstraintValues.Cast<double>().ToArray())));
                         }
                         else
                         {
@@ -442,7 +449,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.LiquidFlowRate.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.LiquidFlowRate.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.LiquidFlowRate.SetConstraintValues.Cast<double>().ToArray())));
                         }
                         else
                         {
@@ -483,7 +490,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                         if (null != criteria.WaterCut.SetConstraintValues)
                         {
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.WaterCut.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WaterCut.SetConstraintValues.Cast<double>().ToArray())));
                         }
                         else
                         {

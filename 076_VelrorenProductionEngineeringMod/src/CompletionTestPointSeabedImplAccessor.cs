@@ -27,6 +27,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplCompletionTestPoint>,
 				Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.IAbstractEntityImplAccessor<Velroren.Production.Engineering.Model.StandardDomain.IImplModelItem>
 	{
+        // A removal that a subscriber of ImplRemoving refuses is vetoed.
+        internal bool CanDelete(IImplCompletionTestPoint impl)
+        {
+            return OnImplRemoving(impl);
+        }
+
 		/// <summary>
 		/// Hides the constructor to prevent direct instantiation of a concrete accessor.
 		/// </summary>
@@ -318,7 +324,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									(double[])criteria.BottomHoleFlowingPressure.SetConstraintValues)));
+									criteria.BottomHoleFlowingPressure.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -655,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									(double[])criteria.GasFlowRate.SetConstraintValues)));
+									criteria.GasFlowRate.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -735,7 +741,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									(double[])criteria.LiquidFlowRate.SetConstraintValues)));
+									criteria.LiquidFlowRate.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{
@@ -815,7 +821,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(
 							Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 								Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(
-									(double[])criteria.StaticReservoirPressure.SetConstraintValues)));
+									criteria.StaticReservoirPressure.SetConstraintValues.Cast<double>().ToArray())));
 					}
 					else
 					{

@@ -97,6 +97,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get { return typeof(IImplDataMatchingOperation); }
         }
+        /// <summary>
+        /// Whether the operation writes its documentation; the flow correlation matching operation
+        /// that Model creates turns it off.
+        /// </summary>
+        public bool DoDocumentation { get; set; }
+
         #region Attributes
 
         /// <summary>
@@ -113,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.HorizontalFrictionFactor = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.HorizontalFrictionFactor = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
 
@@ -131,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.HorizontalHoldupFactor = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.HorizontalHoldupFactor = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
 
@@ -250,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.UValue = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.UValue = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
 
@@ -268,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.VerticalFrictionFactor = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.VerticalFrictionFactor = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
 
@@ -286,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             set
             {
                 Util.WriteAccess(this);
-                this.Impl.VerticalHoldupFactor = this.FacadeAccessor.Host.Admin.ToImpl(value);
+                this.Impl.VerticalHoldupFactor = this.FacadeAccessor.Host.Admin.ToImpl<IImplCalculationVariable>(value);
             }
         }
         #endregion

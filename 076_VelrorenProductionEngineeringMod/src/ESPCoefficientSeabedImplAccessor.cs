@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -20,6 +21,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       #region Private/Internal
 
       #region Fields
+
+      // Some names are given with ids past int's range; they too hand back their text.
+      private static string Nx(string text, uint id) => text;
 
       private static readonly StringDataModelType DataModelTypeF = new StringDataModelType(Nx("E20B2E90707A4E27B9CFF6BC1BA7079E", 906791470)  // ESPCoefficient
                                                                                           );
@@ -498,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                                                         );
                if (criteria.CoefficientValue.SetConstraintValues != null)
                {
-                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.CoefficientValue.SetConstraintValues)));
+                  parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.CoefficientValue.SetConstraintValues.Cast<double>().ToArray())));
                }
 
                else

@@ -37,6 +37,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [EnumMember(Value = "ConstantRate")]
     [Description(@"Constant rate")]
     ConstantRate,
+
+    /// <summary>Value: "FORECAST"</summary>
+    [EnumMember(Value = "FORECAST")]
+    [Description(@"FORECAST")]
+    FORECAST,
   }
 
   #endregion
@@ -205,6 +210,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
     /// <summary>Value: "Network"</summary>
     Network,
+
+    /// <summary>Value: "Production": the engine settings of a production (well) model.</summary>
+    Production,
   }
 
   #endregion

@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         conditions = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("Name"), structuredView), criteria.Name.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "NVARCHAR"));
                         if (criteria.Name.SetConstraintValues != null)
-                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((string[])criteria.Name.SetConstraintValues)));
+                            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Name.SetConstraintValues.Cast<string>().ToArray())));
                         else
                             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Name.SingletonConstraintValue)));
                     }
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     conditions = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("X"), structuredView), criteria.X.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "FLOAT"));
                     if (criteria.X.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.X.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.X.SetConstraintValues.Cast<double>().ToArray())));
                     else
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.X.SingletonConstraintValue)));
                     return conditions;
@@ -539,7 +539,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     conditions = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("Y"), structuredView), criteria.Y.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "FLOAT"));
                     if (criteria.Y.SetConstraintValues != null)
-                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.Y.SetConstraintValues)));
+                        parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Y.SetConstraintValues.Cast<double>().ToArray())));
                     else
                         parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.Y.SingletonConstraintValue)));
                     return conditions;
@@ -577,8 +577,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, GetIsExpanded(criteria, parameterBindings));
                     }
-                    var structuredView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
-                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("expanded"), structuredView), criteria.IsExpanded.Ordering, criteria.IsExpanded.OrderRank);
+                    var orderView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
+                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderView.QueryEntity.GetAttribute("expanded"), orderView), criteria.IsExpanded.Ordering, criteria.IsExpanded.OrderRank);
                 }
 
                 if (criteria.Name != null)
@@ -587,8 +587,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, GetName(criteria, parameterBindings));
                     }
-                    var structuredView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
-                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("Name"), structuredView), criteria.Name.Ordering, criteria.Name.OrderRank);
+                    var orderView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
+                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderView.QueryEntity.GetAttribute("Name"), orderView), criteria.Name.Ordering, criteria.Name.OrderRank);
                 }
 
                 if (criteria.X != null)
@@ -597,8 +597,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, GetX(criteria, parameterBindings));
                     }
-                    var structuredView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
-                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("X"), structuredView), criteria.X.Ordering, criteria.X.OrderRank);
+                    var orderView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
+                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderView.QueryEntity.GetAttribute("X"), orderView), criteria.X.Ordering, criteria.X.OrderRank);
                 }
 
                 if (criteria.Y != null)
@@ -607,8 +607,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         AddIfNonNull(conditions, GetY(criteria, parameterBindings));
                     }
-                    var structuredView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
-                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(structuredView.QueryEntity.GetAttribute("Y"), structuredView), criteria.Y.Ordering, criteria.Y.OrderRank);
+                    var orderView = GetSimpleTableReference("structured_view", Model.GetEntity("FolderView"));
+                    AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(orderView.QueryEntity.GetAttribute("Y"), orderView), criteria.Y.Ordering, criteria.Y.OrderRank);
                 }
 
                 if (criteria.NetworkView != null)

@@ -206,7 +206,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         melteToBooster,
         [EnumMember(Value = "melteToWetGasCompressor")]
         [Description("MelteTo Wet Gas Compressor")]
-        melteToWetGasCompressor
+        melteToWetGasCompressor,
+        [EnumMember] Pump
     }
 
     [DataContract(Name = "BoreholeFluidType")]
@@ -246,7 +247,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionPressure, // Boundary pressure specified
         [EnumMember] conditionFlowrate, // Boundary flowrate specified
         [EnumMember] conditionPressureFlowrate, // Boundary pressure and flowrate specified
-        [EnumMember] conditionCurve // Curve reference specified
+        [EnumMember] conditionCurve, // Curve reference specified
+        [EnumMember] conditionMassRates,
+        [EnumMember] conditionMassRatesThenPressure
     }
 
     [DataContract(Name = "CalcVariableType")]
@@ -263,7 +266,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         calcFlowrate = 2,
         [EnumMember]
         [Description("Custom")]
-        calcCustom = 3
+        calcCustom = 3,
+        [EnumMember] Python = 4,
+        [EnumMember] none = 5
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -432,7 +437,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Multipoint = 0,
         [EnumMember]
         [Description("Isochronal")]
-        Isochronal = 1
+        Isochronal = 1,
+        CalculatePws = 2,
+        Flowing = 3,
+        Transient = 4
     }
 
     public enum ComponentType
@@ -458,7 +466,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Hybrid = 2,
         [EnumMember]
         [Description("Rigorous")]
-        Rigorous = 3
+        Rigorous = 3,
+        [EnumMember] PP1 = 4
     }
 
     [DataContract(Name = "CompositionSingleComponent")]
@@ -492,7 +501,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Hybrid = 2,
         [EnumMember]
         [Description("Rigorous")]
-        Rigorous = 3
+        Rigorous = 3,
+        [EnumMember] Default = 4
     }
 
     public enum ConstraintItemEnumType
@@ -613,6 +623,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TemperatureVsTotal_Distance = 4,
         [Description("Measured distance Vs Pressure")]
         MeasuredDistanceVsPressure = 5,
+        [EnumMember] Unknown = 6,
+        [EnumMember] Pressure = 7,
+        [EnumMember] Temperature = 8
     }
 
     [DataContract(Name = "DesignMethodType")]
@@ -626,7 +639,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         IpoPtMinMax = 1,
         [EnumMember]
         [Description("PpoDesign")]
-        PpoDesign = 2
+        PpoDesign = 2,
+        [EnumMember] PoMinIpoMax = 3
     }
 
     [DataContract(Name = "DesignSpacingType")]
@@ -643,7 +657,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OptimumDepth = 2,
         [EnumMember]
         [Description("ValvePortDepth")]
-        ValvePortDepth = 3
+        ValvePortDepth = 3,
+        [EnumMember] None = 4,
+        [EnumMember] NotSet = 5,
+        [EnumMember] NotUsed = 6
     }
 
     public enum DeviationSurveyType
@@ -660,7 +677,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TwoDimensional = 1,
         [EnumMember]
         [Description("Three Dimensional")]
-        ThreeDimensional = 2
+        ThreeDimensional = 2,
+        None = 3,
+        Nil = None,
+        Tabular = 4
     }
 
     [DataContract(Name = "DistanceType")]
@@ -688,7 +708,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         VerticalPI = 2,
         [EnumMember]
-        HorizontalPI = 3
+        HorizontalPI = 3,
+        [EnumMember] SSBabuOdeh = 4
     }
 
     public enum DrawdownPressureOption

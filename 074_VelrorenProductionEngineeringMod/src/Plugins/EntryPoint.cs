@@ -61,6 +61,39 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
         public Type ViewType { get; set; }
 
         public Type ViewModelType { get; set; }
+
+        /// <summary>The licence feature the correlation needs; empty when it needs none.</summary>
+        [DataMember]
+        public string RequiredLicenseFeature { get; set; }
+
+        /// <summary>The name the model stores for the correlation, as <see cref="Plugins.Plugin.StorageName"/> does for its plug-in.</summary>
+        public string StorageName
+        {
+            get { return this.Name; }
+        }
+
+        public string GetPluginFileName()
+        {
+            return this.Plugin.FileName;
+        }
+
+        /// <summary>The engine's entry point type: the name of the type, as the user profile entry point writes its own.</summary>
+        public string GetEntryPointType()
+        {
+            return EntryPointType.ToString();
+        }
+
+        /// <summary>
+        /// The UserDll line of the correlation in the form the user equipment and user profile entry
+        /// points write theirs; <paramref name="name"/> is the plug-in and entry point name (spaces made
+        /// underscores) that the correlation lines name it by.
+        /// </summary>
+        public string GenerateInputLines(FlowCorrelationEntryPointType usedAsType, out string name)
+        {
+            name = (this.Plugin.Name + "_" + Name).Replace(' ', '_');
+            return string.Format("UserDll filename = '{0}' psname = '{1}' epname = '{2}' linktype = {3} eptype = {4} title = '{5}' ",
+                GetPluginFileName(), name, FunctionName, (int)LinkageInfo, usedAsType, DisplayName);
+        }
     }
 
     /// <summary>One choice of an <see cref="OptionParameter"/>.</summary>

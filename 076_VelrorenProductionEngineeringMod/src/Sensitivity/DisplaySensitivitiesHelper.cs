@@ -443,7 +443,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
 
             list.Sort(CompareByDisplayName);
 
-            if (model != null && model.FluidType != FluidType.Blackoil)
+            if (model != null && model.FluidType != FluidMode.fluidBlackOil)
             {
                 list.RemoveAll(x => SensitivityVariable.FilteredCompositionalFluidProperties.Contains(x.PropertyName));
             }
@@ -533,7 +533,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
 
             var display = new List<SensitivityVariableDisplay>();
 
-            if (owner.IsNullObject())
+            if (DataHelper.IsNullObject(owner))
                 return display;
 
             var type1 = owner.GetType();
@@ -651,7 +651,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
                         continue;
                     }
 
-                    if (propertyValue.IsNullObject())
+                    if (DataHelper.IsNullObject(propertyValue))
                         continue;
 
                     if (!visitedMap.ContainsKey(propertyValue) || !visitedMap[propertyValue])
@@ -672,9 +672,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
             if (owner is NamedItem)
                 display = new List<SensitivityVariableDisplay>(((NamedItem)owner).ValidateDisplaySensitivities(parent, type, display, model, excludeFluidProperties, operation));
             else if (owner is CompletionModel)
-                display = new List<SensitivityVariableDisplay>(((CompletionModel)owner).ValidateDisplaySensitivities(display));
+                display = new List<SensitivityVariableDisplay>(CompletionExtension.ValidateDisplaySensitivities((CompletionModel)owner, display));
             else if (owner is PipeHeatTransfer)
-                display = new List<SensitivityVariableDisplay>(((PipeHeatTransfer)owner).ValidateDisplaySensitivities(display, parent, model));
+                display = new List<SensitivityVariableDisplay>(PipeHeatTransferExtension.ValidateDisplaySensitivities((PipeHeatTransfer)owner, display, parent, model));
 
             else if (owner is ESPCatalogData)
             {
@@ -836,7 +836,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
 
         public static List<NamedItem> FindActiveBranchEquipmentsIfNotNull(this Network network, Equipment producer, Equipment terminator)
         {
-            return network.IsNullObject() ? new List<NamedItem>() : network.FindActiveBranchEquipments(producer, terminator);
+            return DataHelper.IsNullObject(network) ? new List<NamedItem>() : network.FindActiveBranchEquipments(producer, terminator);
         }
 
         public static List<NamedItem> GenerateTerminatedEquipmentList(Network network, Equipment producer, NamedItem terminator)

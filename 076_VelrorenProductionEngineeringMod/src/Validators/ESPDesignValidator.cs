@@ -215,7 +215,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 issues.TryAdd(validationIssue.GetKey(this), validationIssue);
             }
 
-            operation.ValidateWellVpc(issues);
+            ValidationExtensions.ValidateWellVpc(operation, issues);
 
             if (!operation.Producer.IsActive)
             {
@@ -289,7 +289,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                             issues.TryAdd(boundaryIssue.GetKey(this), boundaryIssue);
                         }
 
-                        if (boundaryPair.UseWaterRatio != WaterCutType.WaterCut)
+                        if (boundaryPair.UseWaterRatio != GasWaterRatioType.WaterCut)
                         {
                             var boundaryIssue = new ValidationIssue(fieldValidationPath, operation, ResourceStrings.Validation_BoundaryCondition, operation, null, ValidationMessageType.Others, string.Format(CoreResourceStrings.Validation_UnSupportedGasWaterRatioType, boundaryPair.UseWaterRatio, boundaryPair.Name));
                             issues.TryAdd(boundaryIssue.GetKey(this), boundaryIssue);
@@ -299,7 +299,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
                         var newValidationPath = fieldValidationPath + CoreResourceStrings.Validation_PathSeparator;
 
-                        BoundaryPairValidator.ValidateBoundaryPair(boundaryPair, issues, rules, newValidationPath, operation, hasGasFields, true);
+                        BoundaryPairValidator.ValidateAndAddIssuesForDownholeBCs(boundaryPair, issues, rules, newValidationPath, operation, hasGasFields, true);
                     }
                 }
             }

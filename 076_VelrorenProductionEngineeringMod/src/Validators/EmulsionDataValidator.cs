@@ -21,20 +21,20 @@ public static class EmulsionDataValidator
             return;
         }
 
-        var emulsionWatercutPath = GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_Watercut);
+        var emulsionWatercutPath = ValidationPathHelper.GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_Watercut);
         emulsionPoints.First().HasValidationRule(nameof(EmulsionPoint.Watercut), rules, out var emulsionWatercutRule);
         var updatedEmulsionWatercutRule = new ValidationRule(emulsionWatercutRule);
 
-        if (!issues.Any(kvp => kvp.Value.Property.Equals(nameof(GasCutSlippage.UserWatercutCutOff))))
+        if (!issues.Any(kvp => kvp.Value.Property.Equals("UserWatercutCutOff")))
         {
             updatedEmulsionWatercutRule.LessThanOrEqualTo = fluid.UserWatercutCutOff;
         }
 
-        (fluid as Fluid).ValidateColumn(issues, rules, emulsionPoints, nameof(EmulsionPoint.Watercut),
+        ValidationExtensions.ValidateColumn((fluid as Fluid), issues, rules, emulsionPoints, nameof(EmulsionPoint.Watercut),
             emulsionWatercutPath, updatedEmulsionWatercutRule);
 
-        var emulsionWatercutRatioPath = GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_ViscosityRatio);
-        (fluid as Fluid).ValidateColumn(issues, rules, emulsionPoints, nameof(EmulsionPoint.ViscosityRatio), emulsionWatercutRatioPath);
+        var emulsionWatercutRatioPath = ValidationPathHelper.GetPath(pathPrefix, CoreResourceStrings.Validation_EmulsionData_EmulsionTable_ViscosityRatio);
+        ValidationExtensions.ValidateColumn((fluid as Fluid), issues, rules, emulsionPoints, nameof(EmulsionPoint.ViscosityRatio), emulsionWatercutRatioPath);
     }
 
     public static void ValidationEmulsionDataTable(IFluidViscosityProperties fluid,

@@ -1,6 +1,8 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using Velroren.Production.Engineering.Model.Infrastructure;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Toolkit = Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
@@ -30,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 						var pipe = item.TargetObject as Pipe;
 
 						// RootObject is null if the root node is not applicable for validation (checked by callers)
-						Validate(pipe, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, item.RootObject);
+						Validate(pipe, legacyCruft.Issues, legacyCruft.Rules, item.PathToTargetObject, (ModelItem)item.RootObject);
 					}
 				}
 			}

@@ -52,10 +52,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
             List<string> properties = new List<string>
             {
-                CurrentProperty.Name<SlidingSleeve>(s => s.RemainingWidth)
+                "RemainingWidth"
             };
 
-            slidingSleeve.ValidatePropertyList(issues, rules, path, rootItem, properties);
+            ValidationExtensions.ValidatePropertyList(slidingSleeve, issues, rules, path, rootItem, properties);
         }
     }
 }

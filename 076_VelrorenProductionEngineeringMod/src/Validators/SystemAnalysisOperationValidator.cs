@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 			ValidateProducer(systemAnalysisOperation, issues, rootItem, operationPath);
 			OperationTpaValidator.ValidateTpaAndFlowCorrelation(systemAnalysisOperation, issues);
 
-			int minNumberOfSensitivityVariables = systemAnalysisOperation.SensitivityMethod == SensitivityType.CrossVariablesSensitivity ? 4 : 10;
+			int minNumberOfSensitivityVariables = systemAnalysisOperation.SensitivityMethod == SystemSensitivityMethod.Permuted ? 4 : 10;
 			string calculatedVarPath = GetPath(operationPath, CoreResourceStrings.Validation_PT_CalculatedVariable);
 
 			// Calculated variable
@@ -72,8 +72,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					rootItem,
 					CoreResourceStrings.Validation_Operation_NoProducer,
 					systemAnalysisOperation,
-					ValidationMessageType: ValidationMessageType.Others,
-					DetailedMessage: CoreResourceStrings.Validation_Operation_NoProducer);
+					rule: null,
+					messageType: ValidationMessageType.Others,
+					message: CoreResourceStrings.Validation_Operation_NoProducer);
 
 				validationIssue.AddNewIssue(issues);
 				return;
@@ -85,8 +86,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					rootItem,
 					CoreResourceStrings.Validation_Operation_ProducerInactive,
 					systemAnalysisOperation,
-					ValidationMessageType: ValidationMessageType.Others,
-					DetailedMessage: CoreResourceStrings.Validation_Operation_ProducerInactive);
+					rule: null,
+					messageType: ValidationMessageType.Others,
+					message: CoreResourceStrings.Validation_Operation_ProducerInactive);
 
 				validationIssue.AddNewIssue(issues);
 			}
@@ -106,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 					rule,
 					validationPath,
 					rootItem,
-					isOptional: false);
+					ignoreRequired: false);
 
 				if (validationIssue != null)
 				{
@@ -118,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
 
 		private static void AddDefaultCalculatedVariableRule(SystemAnalysisOperation defaultCalcVariable, List<string> propertyList)
 		{
-			if (defaultCalcVariable.CalculationVariableType != CalcVariableType.calcSystem)
+			if (defaultCalcVariable.CalculationVariableType != CalcVariableType.calcCustom)
 			{
 				propertyList.Add(CoreResourceStrings.Validation_PT_CalculatedVar_Delp);
 			}

@@ -228,3 +228,45 @@ global using OperationDataTransfer = Velroren.Production.Engineering.Model.Stand
 global using LimitsMaxRate = Velroren.Production.Engineering.Model.StandardDomain.Helpers.Internals.NodalAnalysisLimitsHelper;
 // The logger's namespace, named by its last part (Logger.LogCategories).
 global using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logger;
+// The single advanced well's profile, branch and boundary lines (new(dataProvider, uidGenerator), GetProfileLines, GetBranchLines, GetBoundaryLines).
+global using PAT = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.ProfileCreator;
+// The well's type (WellType), under the name the operation input writer gives it.
+global using WellHepWellType = Velroren.Production.Engineering.Model.StandardDomain.WellType;
+// The well optimizer's network writers: its fluid section (new(operation, workingDirectory, ignoreInactive), GenerateInputLines, RefrencedFiles),
+// its network lines (new(operation, outputVariables, boundaries, ignoreInactive), GenerateNetworkSimulationInputLines, WellProfileLines)
+// and the lines that name the model in its head (Append(model, sb, level)).
+global using NetworkSimWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.FluidWriter;
+global using NetworkOutputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.NetworkSimulationInputWriter;
+global using UnitsWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ModelCommentWriter;
+// The single branch input writer under the names the operation services give it (new(operation, [mainCodeItems,] outputVariables, ignoreInactive), GenerateSingleBranchInputLines(lines, includeEngineKeywords)).
+global using QLRequestDataWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using SingleBranchOperationWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using RockFlowPowerWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using WellCurvesOperationInputWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+global using PipesimWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+// The well calibration keyword writer (new(resultProvider, optKeywordProvider), ToKeywords, KeyCounter) and the operation lines (GenerateOperationLines(operation, out mainCodeItems, sensitivities)).
+global using WellCalibrationWriterVisitor = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration.WellCalibrationKeywordWriter;
+global using EngineInputInternalHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.OperationLinesGenerator;
+// The model calibration operations' start (Initialize(operation): the flowline survey data of the calibration) and their single branch writer.
+global using OperationValidator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.GlobalSensitivitySurveyDataProvider;
+global using DataComparisonWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.r4lycfs_boabnjrwnc;
+// The ESP design sub-operations: their result readers (the profile results of a pressure/temperature run; the operating point, inflow and outflow of a nodal run),
+// their operation lines (GenerateOperationLinesFor...), the ESP node at pump depth (new(wellHead, espDescription, md)) and the nodal point at the pump (CreateNodalPointAtPump...).
+global using IntakeRateESPDesignSubResultReader = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.ESPDesignProfileResultCollector;
+global using ESPDesignPumpPerformancePointsReader = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.ESPDesignSystemResultCollector;
+global using OperationLineGenerator = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.ESPDesignSubOperationInputWriter;
+global using FlowingBottomholePressureNode = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.ESPFlowPathNode;
+global using NodalPointFlowPathNode = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.PumpNodalPointFlowPathNode;
+// The ESP design operation helper (CreateESPDescription..., SetupESPDesignOperationContext, InitializeEngineInstance): ESPDesignInitializer.
+global using ESPDesignOperationHelper = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignInitializer;
+global using ESPDesignOperationEventArgsFactory = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.ESPDesignOperationEventArgs;
+// The engine instance handed out for a run (lease.Engine, MarkAvailable): EngineInstanceItem.
+global using EngineLease = Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine.EngineInstanceItem;
+// The engine instance that runs an ESP design sub-operation, as the sender of its output and finish events (Operation, Results).
+global using ESPDesignOperationOutputData = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.OperationEngine;
+// The tracker of the variables that a system performance run's results hold (ProcessProfile, ProcessScalarVariable, ProfileVariables, NodeVariables).
+global using ResultVariableTracker = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance.SystemPerformanceRunCallback;
+// The well curves operation service, as the builder of the optimizer's well curve keywords (SetOutputVars, GetKeywordsForOptimizer).
+global using WellCurveKeywordsBuilder = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCurvesOperationService;
+// The collector of the network input's branch, boundary and profile lines, branch by branch (new(allBranchLineWriters, hasAdvancedWells, processor, branches), Populate): BranchLineWriterHelper.
+global using NetworkInputLineWriterDelegate = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.BranchLineWriterHelper;
