@@ -20,6 +20,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "Distributed"), Description("Distributed")]
         Distributed,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "Surface"), Description("Surface")]
+        Surface = 2,
         /// <summary>
         /// NoMovement: no fluid enters the well at the perforation (the writers skip its entry point).
         /// </summary>

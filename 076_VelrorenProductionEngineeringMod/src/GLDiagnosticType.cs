@@ -20,6 +20,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "FixedBoth"), Description("FixedBoth")]
         FixedBoth,
-        [EnumMember] FixedRate
+        [EnumMember] FixedRate,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "OptimizeInjectionFlowrate"), Description("OptimizeInjectionFlowrate")]
+        OptimizeInjectionFlowrate,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "Production"), Description("Production")]
+        Production
     }
 }

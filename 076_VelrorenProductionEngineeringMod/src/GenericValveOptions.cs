@@ -17,6 +17,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         EquivalentChokeArea,
         [EnumMember(Value = "PortDiameter"), Description("PortDiameter")]
         PortDiameter,
-        [EnumMember] PressureRatioBelowWhichGasFlowRateIsCapped
+        [EnumMember] PressureRatioBelowWhichGasFlowRateIsCapped,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "None"), Description("None")]
+        None
     }
 }

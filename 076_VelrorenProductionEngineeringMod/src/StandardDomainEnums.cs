@@ -268,7 +268,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("Custom")]
         calcCustom = 3,
         [EnumMember] Python = 4,
-        [EnumMember] none = 5
+        [EnumMember] none = 5,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember]
+        [Description("System")]
+        calcSystem = 6
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -553,7 +557,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Tpa = 1,
         [EnumMember(Value = "NONE")]
         [Description("None")]
-        None = 2
+        None = 2,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        [EnumMember(Value = "DEFAULT")]
+        [Description("Default")]
+        Default = 3
     }
 
     public enum CritPropMethod
