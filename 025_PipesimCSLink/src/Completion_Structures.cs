@@ -147,6 +147,9 @@ namespace PipesimCSLink
         public bool ifp_swap_transient_to_pss;
         [MarshalAs(UnmanagedType.Bool)]
         public bool wcut_correct;
+        // The productivity index and the two coefficients of the Jones and Forchheimer inflow
+        // equations (124's PI, Jones and Forchheimer completions); names and place are guesses.
+        public double ifppi, ifp_a, ifp_b;
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace PipesimCSLink
     /// Base for classes that bind to the native engine; holds one process-wide module handle shared
     /// by every subclass.
     /// </summary>
-    public class NativeDllWrapper
+    public partial class NativeDllWrapper
     {
         private const string Dll = "PipesimCLink.dll";
 
@@ -21,6 +21,7 @@ namespace PipesimCSLink
             set => _isDllLoaded = value;
         }
 
+#if !ENGINE_STAND_IN
         [DllImport("kernel32.dll", SetLastError = true)]
         private static extern IntPtr LoadLibrary(string dllname);
 
@@ -41,6 +42,9 @@ namespace PipesimCSLink
 
         [DllImport("kernel32.dll", SetLastError = true)]
         private static extern bool SetDllDirectory(string pathName);
+
+        private static Delegate GetDelegateForFunctionPointer(IntPtr ptr, Type t) => Marshal.GetDelegateForFunctionPointer(ptr, t);
+#endif
 
         /// <summary>
         /// Returns true without reloading when a handle is already held. Success is judged by
@@ -98,7 +102,7 @@ namespace PipesimCSLink
             where T : class
         {
             var ptr = GetProcAddress(_clink, entryPoint);
-            var result = ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer(ptr, typeof(T)) as T;
+            var result = ptr == IntPtr.Zero ? null : GetDelegateForFunctionPointer(ptr, typeof(T)) as T;
             if (result == null)
                 throw new NotSupportedException("Cannot find entry point: " + entryPoint);
             return result;

@@ -14,7 +14,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
-    public static class DataHelper
+    public static partial class DataHelper
     {
         public const int NumOfToleranceDigits = 5;
         public const int AlmostZeroToleranceDigits = 15;

@@ -63,6 +63,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// None: no emulsion viscosity method; the engine input writes no emulsion parameters for it.
         /// </summary>
         [EnumMember(Value = "None"), Description("None")]
-        None
+        None,
+
+        // The methods 124's black-oil wrapper gives engine codes to, with meanings of their own.
+        Default,
+        Vanwingen,
+        Taylor,
+        Selth,
+        Vaz_WCUT_q,
+        Vaz_WCUT_PIPD,
+        Vaz_PIPD_q,
+        Oilfield_q,
+        Oilfield_API_q,
+        Oilfield_API_WCUT_q
     }
 }

@@ -19,5 +19,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember]
         KarakasTariq = 1,
+
+        /// <summary>
+        /// A perforation skin given as a value (124's Darcy completion sends the engine no method).
+        /// </summary>
+        Value = 2,
     }
 }

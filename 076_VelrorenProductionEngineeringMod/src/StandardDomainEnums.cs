@@ -294,7 +294,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Oil = 0,
         [EnumMember]
         [Description("Gas")]
-        Gas = 1
+        Gas = 1,
+
+        // A dead oil (124's black-oil calibration plots).
+        Dead = 2
     }
 
     [DataContract(Name = "CalibrationMode")]

@@ -396,7 +396,7 @@ namespace Velroren.Production.Simulation.Components
         private BlackOilThermalData _thermalData;
         #endregion
         #region public methods
-        public static string BlobFromBlackOil(BlackOilFluid bo, IOverrideFluidSource overrideBo)
+        public static string BlobFromBlackOil(BlackOilFluid bo, IOverrideFluidSource overrideBo = null)
         {
             using (BlackOilPSFluid tempBo = GenerateEngineBlackOil(bo, overrideBo))
             {
@@ -582,7 +582,7 @@ namespace Velroren.Production.Simulation.Components
 
             // The user viscosity table is sent only when the User correlation is chosen; the
             // DeadOilViscosityCorr setter does not pass User or Default to the engine.
-            if (DeadOilViscosityCorr == DeadOilViscosityCorrelation.User)
+            if (DeadOilViscosityCorr == DeadOilViscosityCorrelation.UserTable)
                 DeadOilViscosityUserTableData = bo.ViscosityData;
 
             UnderSaturatedOilViscosityCorr = bo.UndersaturatedOilViscosityCorr;
@@ -594,7 +594,7 @@ namespace Velroren.Production.Simulation.Components
             }
 
             EmulsionViscosityMethod = bo.LiquidViscosityCalc;
-            if (EmulsionViscosityMethod == EmulsionViscosityMethod.User)
+            if (EmulsionViscosityMethod == EmulsionViscosityMethod.UserTable)
                 EmulsionViscosityUserTableData = bo.EmulsionData;
 
             SetOilProperty(Properties.YCO2, bo.CO2Fraction);
@@ -667,7 +667,7 @@ namespace Velroren.Production.Simulation.Components
         {
             switch (bo.UseGasRatio)
             {
-                case GasOilRatioType.GasLiquidRatio:
+                case GasOilRatioType.GLR:
 
                     // An infinite GLR is sent as LGR = 0, the equivalent finite form; the other
                     // ratio pairs below follow the same rule.
@@ -677,7 +677,7 @@ namespace Velroren.Production.Simulation.Components
                     GLR = bo.GLR;
 
                     break;
-                case GasOilRatioType.GasOilRatio:
+                case GasOilRatioType.GOR:
 
                     if (Double.IsPositiveInfinity(bo.GOR))
                         OGR = 0;
@@ -685,7 +685,7 @@ namespace Velroren.Production.Simulation.Components
                     GOR = bo.GOR;
 
                     break;
-                case GasOilRatioType.LiquidGasRatio:
+                case GasOilRatioType.LGR:
 
                     if (Double.IsPositiveInfinity(bo.LGR))
                         GLR = 0;
@@ -693,7 +693,7 @@ namespace Velroren.Production.Simulation.Components
                     LGR = bo.LGR;
 
                     break;
-                case GasOilRatioType.OilGasRatio:
+                case GasOilRatioType.OGR:
 
                     if (Double.IsPositiveInfinity(bo.OGR))
                         GOR = 0;
@@ -705,18 +705,18 @@ namespace Velroren.Production.Simulation.Components
 
             switch (bo.UseWaterRatio)
             {
-                case GasWaterRatioType.GasWaterRatio:
+                case GasWaterRatioType.GWR:
 
                     if (Double.IsPositiveInfinity(bo.GWR))
                         WGR = 0;
                     else
                     GWR = bo.GWR;
                     break;
-                case GasWaterRatioType.WatercutPercentage:
+                case GasWaterRatioType.WaterCut:
 
                     WCUT = bo.WaterCut;
                     break;
-                case GasWaterRatioType.WaterGasRatio:
+                case GasWaterRatioType.WGR:
 
                     if (Double.IsPositiveInfinity(bo.WGR))
                         GWR = 0;
@@ -1499,7 +1499,7 @@ namespace Velroren.Production.Simulation.Components
             {
                 _deadOilViscosityCorr = value;
                 // Default and User are stored locally only and produce no engine correlation code.
-                if(value != DeadOilViscosityCorrelation.Default && value != DeadOilViscosityCorrelation.User)
+                if(value != DeadOilViscosityCorrelation.User2Point && value != DeadOilViscosityCorrelation.UserTable)
                 {
                     var corr = EngineCorrelationConverter.DeadOil(value);
                     bo_set_string("DOVCORR", corr);
@@ -1577,7 +1577,7 @@ namespace Velroren.Production.Simulation.Components
                     case EmulsionViscosityMethod.Default:
                         corr = 7;
                         break;
-                    case EmulsionViscosityMethod.Woelflin:
+                    case EmulsionViscosityMethod.OriginalWoelflin:
                         corr = 1;
                         break;
                     case EmulsionViscosityMethod.Vanwingen:
@@ -1592,7 +1592,7 @@ namespace Velroren.Production.Simulation.Components
                     case EmulsionViscosityMethod.Selth:
                         corr = 12;
                         break;
-                    case EmulsionViscosityMethod.User:
+                    case EmulsionViscosityMethod.UserTable:
                         corr = 40;
                         break;
                     case EmulsionViscosityMethod.Vaz_WCUT_q:
@@ -1847,7 +1847,7 @@ namespace Velroren.Production.Simulation.Components
 
             // For Default and User correlations the stored viscosities are returned unchanged and
             // no engine call is made.
-            if (blackOil.DeadOilViscosityCorr == DeadOilViscosityCorrelation.Default || blackOil.DeadOilViscosityCorr == DeadOilViscosityCorrelation.User)
+            if (blackOil.DeadOilViscosityCorr == DeadOilViscosityCorrelation.User2Point || blackOil.DeadOilViscosityCorr == DeadOilViscosityCorrelation.UserTable)
             {
                 viscval1 = blackOil.DeadOilViscosity1;
                 viscval2 = blackOil.DeadOilViscosity2;

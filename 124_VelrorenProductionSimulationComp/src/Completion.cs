@@ -155,7 +155,7 @@ namespace Velroren.Production.Simulation.Components
                 if (value == null) return;
                 // Compositional fluids stop here. They are exported to text at each calculation
                 // instead of being wrapped once.
-                if (_fluidInformation.Item1.FluidModelType != FluidMode.BlackOil) return;
+                if (_fluidInformation.Item1.FluidModelType != FluidMode.fluidBlackOil) return;
 
                 var fluid = _fluidInformation.Item1 as BlackOilFluid;
 
@@ -346,7 +346,7 @@ namespace Velroren.Production.Simulation.Components
             {
                 // The engine lock is released in finally, even when the call throws.
                 PSEngineInterop.LockEngine(this, contextCallback);
-                if(this.FluidInformation.Item1.FluidModelType == FluidMode.BlackOil )
+                if(this.FluidInformation.Item1.FluidModelType == FluidMode.fluidBlackOil )
                 {
                     string fluidBlob = this.OilWrapper.Blob;
 
@@ -362,7 +362,7 @@ namespace Velroren.Production.Simulation.Components
 
                     foreach (string errorMessage in errorMessages)
                     {
-                        NuLogger.Write($"{fluidModel.Name}: {errorMessage}", LogCategories.Unknown, System.Diagnostics.TraceEventType.Error);
+                        NuLogger.Write($"{fluidModel.Name}: {errorMessage}", LogCategories.None, System.Diagnostics.TraceEventType.Error);
                     }
 
                     // Export errors throw, and that exception is logged by the generic handler
@@ -387,17 +387,17 @@ namespace Velroren.Production.Simulation.Components
             }
             catch (PSException psException)
             {
-                NuLogger.Error(context, exception: psException);
+                NuLogger.Error(context, psException);
             }
             catch (AccessViolationException ex)
             {
-                NuLogger.Error(context, exception: ex);
+                NuLogger.Error(context, ex);
             }
             catch (Exception ex)
             {
                 if (ex.InnerException is PSException innerException)
                 {
-                    NuLogger.Error(context, exception: innerException);
+                    NuLogger.Error(context, innerException);
                 }
                 else
                 {
@@ -505,17 +505,17 @@ namespace Velroren.Production.Simulation.Components
             }
             catch (PSException psException)
             {
-                NuLogger.Error(context, exception: psException);
+                NuLogger.Error(context, psException);
             }
             catch (AccessViolationException ex)
             {
-                NuLogger.Error(context, exception: ex);
+                NuLogger.Error(context, ex);
             }
             catch (Exception ex)
             {
                 if (ex.InnerException is PSException innerException)
                 {
-                    NuLogger.Error(context, exception: innerException);
+                    NuLogger.Error(context, innerException);
                 }
                 else
                 {
@@ -567,17 +567,17 @@ namespace Velroren.Production.Simulation.Components
             }
             catch (PSException psException)
             {
-                NuLogger.Error(context, exception: psException);
+                NuLogger.Error(context, psException);
             }
             catch (AccessViolationException ex)
             {
-                NuLogger.Error(context, exception: ex);
+                NuLogger.Error(context, ex);
             }
             catch (Exception ex)
             {
                 if (ex.InnerException is PSException innerException)
                 {
-                    NuLogger.Error(context, exception: innerException);
+                    NuLogger.Error(context, innerException);
                 }
                 else
                 {
@@ -614,7 +614,7 @@ namespace Velroren.Production.Simulation.Components
             try
             {
                 PSEngine.LockEngine(this);
-                if (fluidMode == FluidMode.BlackOil)
+                if (fluidMode == FluidMode.fluidBlackOil)
                 {
                     string fluidBlob = OilWrapper.Blob;
 
@@ -637,7 +637,7 @@ namespace Velroren.Production.Simulation.Components
 
                     foreach (string error in errorMessage)
                     {
-                        NuLogger.Write(fluidModel.Name + ": " + error, LogCategories.Unknown, System.Diagnostics.TraceEventType.Error);
+                        NuLogger.Write(fluidModel.Name + ": " + error, LogCategories.None, System.Diagnostics.TraceEventType.Error);
                     }
 
                     // Unlike the skin and IPR paths, an empty export also throws here.
@@ -776,7 +776,7 @@ namespace Velroren.Production.Simulation.Components
                     retQ[i] = Double.NaN;
                 }
 
-                if (fluidMode == FluidMode.BlackOil)
+                if (fluidMode == FluidMode.fluidBlackOil)
                 {
                     var fluidBlob = OilWrapper.Blob;
 
@@ -808,7 +808,7 @@ namespace Velroren.Production.Simulation.Components
 
                     foreach (string errorMessage in errorMessages)
                     {
-                        NuLogger.Write(String.Format("{0}: {1}", fluidModel.Name, errorMessage), LogCategories.Unknown, System.Diagnostics.TraceEventType.Error);
+                        NuLogger.Write(String.Format("{0}: {1}", fluidModel.Name, errorMessage), LogCategories.None, System.Diagnostics.TraceEventType.Error);
                     }
 
                     // Export errors throw out of this method and are not caught by the engine-call

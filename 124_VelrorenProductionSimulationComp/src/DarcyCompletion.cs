@@ -1007,19 +1007,19 @@ internal class DarcyCompletion : Completion
         default:
           value2 = "UNUSED";
           break;
-        case PointCompletionType.Open:
+        case PointCompletionType.OpenHole:
           value2 = "OPENHO";
           break;
-        case PointCompletionType.OpenGravel:
+        case PointCompletionType.OpenHoleGravelPack:
           value2 = "OPENGRAVEL";
           break;
-        case PointCompletionType.Gravel:
+        case PointCompletionType.GravelPackedAndPerforated:
           value2 = "GRAVEL";
           break;
-        case PointCompletionType.Perforation:
+        case PointCompletionType.Perforated:
           value2 = "PERFOR";
           break;
-        case PointCompletionType.FracPac:
+        case PointCompletionType.FracPack:
           value2 = "FRACPACK";
           break;
       }
@@ -1055,12 +1055,12 @@ internal class DarcyCompletion : Completion
     CalculateMechanicalSkin = completion.CalculateMechanicalSkin;
     CalculateRateDependentSkin = completion.CalculateRateDependentSkin;
     ChokeLength = completion.ChokeLength;
-    CompactedZoneDiameter = completion.CompactedZoneDiameter;
+    CompactedZoneDiameter = completion.ObsoleteCompactedZoneDiameter;
     CompactedZonePermeability = DarcyCompletionRatioConverter.AbsolutePermValue(completion, completion.CompactedZonePermeability, completion.CompactedZonePermRatio);
     CompletionDeviation = completion.CompletionDeviation;
     // Only one of the two interval inputs reaches the engine. The percent form is converted to a
     // measured-depth interval, and the other form passes the ratio through unchanged.
-    if (completion.RatioType == CompletionRatioType.Percent)
+    if (completion.RatioType == CompletionRatioType.Ratio)
     {
       CompletionIntervalMd = DarcyCompletionRatioConverter.CompletionIntervalMD(completion);
     }
@@ -1073,7 +1073,7 @@ internal class DarcyCompletion : Completion
     CalculateIntervalTVD = true;
     CompletionVerticalPermeability = DarcyCompletionRatioConverter.AbsolutePermValue(completion, completion.CompletionVerticalPermeability, completion.CompletionVerticalPermRatio);
     DamageDepth = completion.DamageDepth;
-    DamagedZoneDiameter = completion.DamagedZoneDiameter;
+    DamagedZoneDiameter = completion.ObsoleteDamagedZoneDiameter;
     DamagedZonePermeability = DarcyCompletionRatioConverter.AbsolutePermValue(completion, completion.DamagedZonePermeability, completion.DamagedZonePermRatio);
     WellCompletionType = completion.WellCompletionType;
     WellboreDiameter = ((CompletionModel)completion).WellboreDiameter;

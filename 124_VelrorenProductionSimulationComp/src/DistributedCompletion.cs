@@ -46,7 +46,7 @@ namespace Velroren.Production.Simulation.Components
 			PsUtilities.StringToCharArray("DISTRIB", EngineData.completion_type);
 
 			// Convert and initialize
-			this.CompactedZoneDiameter = completion.CompactedZoneDiameter;
+			this.CompactedZoneDiameter = completion.ObsoleteCompactedZoneDiameter;
 			// Compacted zone, damaged zone and vertical permeability go through AbsolutePermValue
 			// with their ratio inputs, while the X, Y and gravel pack permeabilities are assigned
 			// as given.
@@ -57,7 +57,7 @@ namespace Velroren.Production.Simulation.Components
 			// This assignment writes the inflow type code, which replaces the "DISTRIB" completion
 			// type only for the front types; other types leave the inflow type code unchanged.
 			this.DistributedCompletionType = completion.CompletionModelType;
-			this.DamagedZoneDiameter = completion.DamagedZoneDiameter;
+			this.DamagedZoneDiameter = completion.ObsoleteDamagedZoneDiameter;
 			this.DamagedZonePermeability = DistributedCompletionRatioConverter.AbsolutePermValue(completion, completion.DamagedZonePermeability, completion.DamagedZonePermRatio);
 			this.GravelPackPermeability = completion.GravelPackPermeability;
 			this.GravelPackTunnelLength = completion.GravelPackTunnel;
@@ -119,18 +119,18 @@ namespace Velroren.Production.Simulation.Components
 				string completionTypeValue = null;
 				switch (value)
 				{
-					case DistributedCompletionType.FrontSandface:
+					case DistributedCompletionType.SSJoshi:
 						// A gas basis selects the gas code; every other basis, oil included,
 						// selects the oil code.
 						completionTypeValue = CompletionBasis == CompletionType.Gas ? "SSGAS" : "SSOIL";
 						break;
-					case DistributedCompletionType.FrontPerforations:
+					case DistributedCompletionType.PSSBabuOdeh:
 						completionTypeValue = CompletionBasis == CompletionType.Gas ? "PSSGAS" : "PSSOIL";
 						break;
-					// Horizontal, NonFrontSandface and any unlisted value fall through with no
+					// HorizontalPI, VerticalPI and any unlisted value fall through with no
 					// code, and the null check below then skips the write.
-					case DistributedCompletionType.Horizontal:
-					case DistributedCompletionType.NonFrontSandface:
+					case DistributedCompletionType.HorizontalPI:
+					case DistributedCompletionType.VerticalPI:
 
 					default:
 						break;

@@ -55,7 +55,7 @@ namespace Velroren.Production.Simulation.Components {
         {
             // Lazily resolved from the service directory the first time it is used, then cached
             // for this instance.
-            get { return _psBlackOilFluidService ?? (_psBlackOilFluidService = Basics.ServiceDirectory.GetService<IPsBlackOilFluidService>()); }
+            get { return _psBlackOilFluidService ?? (_psBlackOilFluidService = Engineering.Model.Infrastructure.Basics.ServiceDirectory.GetService<IPsBlackOilFluidService>()); }
         }
         /// <summary>
         /// Gets the collection of test data points generated using flash calculations.
@@ -118,7 +118,7 @@ namespace Velroren.Production.Simulation.Components {
                 {
                     IPsFluidStreamSimpleResult simpleResult = psFluid.FlashToSimpleResult(
                         ToEnginePressure(pressure), ToEngineTemperature(testTemperature),
-                        DataHelper.NoValueDouble, 0, FlowrateTypes.FR_FLOWING_MASS_RATE, false);
+                        DataHelper.NoValueDouble, 0, FlowrateTypes.Mass, false);
                     this.CreateNewTestDataPoint(pressure, simpleResult);
                 }
 
@@ -160,7 +160,7 @@ namespace Velroren.Production.Simulation.Components {
         private double CalculateBubblePointPressure(IPsFluid psBlackOilFluid, double testTemperature)
         {
             IPsFluidStreamSimpleResult simpleResult = psBlackOilFluid.FlashToSimpleResult(
-                14.7, testTemperature, DataHelper.NoValueDouble, 0, FlowrateTypes.FR_FLOWING_MASS_RATE, true);
+                14.7, testTemperature, DataHelper.NoValueDouble, 0, FlowrateTypes.Mass, true);
             var bubblePointPressure = ModelUnitConverterFactory.ToSIConverter("Pressure")(simpleResult.FlowingBubblePointPressure);
 
             return bubblePointPressure;

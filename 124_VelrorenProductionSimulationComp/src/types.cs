@@ -21,6 +21,7 @@ namespace Velroren.Production.Simulation.Components
 		/// Completion consisting of an oil based fluid. e.g Reservoir
 		/// </summary>
 		Oil = 0,
+		Liquid = Oil,
 		/// <summary>
 		/// Completion consisting of a non oil based fluid. e.g PVT
 		/// </summary>

@@ -85,7 +85,7 @@ namespace Velroren.Production.Simulation.Components.BlackOilCalibration
       }
 
       // Series with no plot type are dropped from the result.
-      return data.Where(p => p.PlotType != PsTuningPlotType.None);
+      return data.Where(p => p.PlotType != TuningPlotType.Unset);
     }
 
     public IEnumerable<double> GetTemperatures(double testDataTemperature)
@@ -145,7 +145,7 @@ namespace Velroren.Production.Simulation.Components.BlackOilCalibration
           case CalibrationPlotTuningType.Tuned:
             {
               List<IPsPlotData> tunedData = ptsBlackOil.GetTuningPlotData(usedTuningPoints,
-                TuningLineType.CalibratedTest, allTemperatures.ToList(), isDead);
+                TuningLineType.AfterTuning, allTemperatures.ToList(), isDead);
               if (tunedData == null || tunedData.Count < 1 || !tunedData.Any(p=>p.Lines.Count>0))
                 NuLogger.Error("Was not able to get a valid plot series from tuned fluid");
               return tunedData;
@@ -153,7 +153,7 @@ namespace Velroren.Production.Simulation.Components.BlackOilCalibration
           case CalibrationPlotTuningType.TestData:
             {
               var plotData = ptsBlackOil.GetTuningInputPlotData(usedTuningPoints,
-                TuningLineType.Measured, isDead, isBubblePointNeeded);
+                TuningLineType.Experimental, isDead, isBubblePointNeeded);
               SetTuningTemperature(testTemperature, plotData);
               return plotData;
             }
@@ -165,7 +165,7 @@ namespace Velroren.Production.Simulation.Components.BlackOilCalibration
                 allTemperatures : new[] { allTemperatures[2] };
 
               var untunedData = ptsBlackOil.GetTuningPlotData(usedTuningPoints,
-                TuningLineType.NotTuned, calibrationTemperatures.ToList(), isDead);
+                TuningLineType.BeforeTuning, calibrationTemperatures.ToList(), isDead);
               return untunedData;
             }
           default:
