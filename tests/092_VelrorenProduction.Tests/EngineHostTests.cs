@@ -13,10 +13,10 @@ using Xunit;
 
 namespace Velroren.Production.EngineHost.Tests
 {
-    // The native engine (pnet.dll over PipesimCLink.dll) can't be had, and under Mono the WCF host
-    // stops where it asks each operation for its DataContractSerializerOperationBehavior (Mono's
-    // contract description has none), so the pipe never opens: what runs before and beside the
-    // engine is tested.
+    // The network engine pnet.dll can't be had (025's PipesimCLink.dll is the engine stand-in's),
+    // and under Mono the WCF host stops where it asks each operation for its
+    // DataContractSerializerOperationBehavior (Mono's contract description has none), so the pipe
+    // never opens: the operations are called as a WCF call reaches them, behind the transport.
     public class EngineHostTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
@@ -65,11 +65,42 @@ namespace Velroren.Production.EngineHost.Tests
         }
 
         [Fact]
-        public void Initialize_RefusesWithAnEngineFaultWhenTheEngineCannotBeLoaded()
+        public void Host_StartedBesideItsParent_StopsWhereMonoLacksTheNamedPipeBinding()
         {
-            var fault = Assert.Throws<FaultException<EngineFault>>(() => new EngineService().Initialize(0));
+            var host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Velroren.Production.EngineHost.exe");
+            var arguments = "\"" + host + "\" engine" + Guid.NewGuid().ToString("N") + " " + Process.GetCurrentProcess().Id + " \"" + Path.GetTempPath() + "\"";
+            using (var process = Process.Start(new ProcessStartInfo("mono", arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
 
-            Assert.StartsWith("Simulation engine - fatal initialize error (", fault.Detail.Message);
+                Assert.Equal(255, process.ExitCode);
+                Assert.Contains("Service starting", output);
+                Assert.Contains("Fatal error when starting engine host", output);
+                Assert.DoesNotContain("Service listening", output);
+            }
+        }
+
+        [Fact]
+        public void NetworkSimulation_ReportsTheAbsentEngineAsEngineFaults()
+        {
+            // The engine path the host was started with (its third argument): 025's link loads
+            // from the engine stand-in, the network engine pnet.dll is not there.
+            var enginePath = Path.Combine(Path.GetTempPath(), "engine" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(enginePath);
+            typeof(EngineService).GetField("EnginePath", Private).SetValue(null, enginePath);
+            var service = new EngineService();
+
+            var open = Assert.Throws<FaultException<EngineFault>>(() => service.Initialize(0));
+            Assert.True(PsLink.IsLoaded);
+            Assert.Equal("Simulation engine - fatal initialize error (EngineException: dll cannot be found: " + Path.Combine(enginePath, "pnet.dll") + ")", open.Detail.Message);
+
+            var load = Assert.Throws<FaultException<EngineFault>>(() => service.LoadModel(Path.Combine(enginePath, "network.pips")));
+            Assert.StartsWith("Simulation engine - fatal load error (", load.Detail.Message);
+            var run = Assert.Throws<FaultException<EngineFault>>(() => service.Run());
+            Assert.StartsWith("Simulation engine - fatal run error (", run.Detail.Message);
+            // Results are read straight from the engine, which is not there.
+            Assert.ThrowsAny<Exception>(() => service.GetBranchNames());
         }
 
         [Fact]
