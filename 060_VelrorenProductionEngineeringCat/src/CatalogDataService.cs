@@ -34,6 +34,7 @@ namespace Velroren.Production.Engineering.Catalogs
             typeof(Compressor),
             typeof (ESPCurve),
             typeof (ESPPump),
+            typeof (ESPStage),
             
             typeof (PCPCurve), 
             typeof (PCPPump), 

@@ -57,12 +57,13 @@ namespace Velroren.Production.Engineering.Catalogs
 
             try
             {
-                using (connection = _dbService.NewConnection(connectionString))
-                {
-                    connection.Open();
-                    v = GetVersion(connection, _dbService);
-                    connection.Close();
-                }
+                // The catch below closes and disposes the connection, so it must not be disposed
+                // before it runs (a disposed SQLite connection refuses even its State).
+                connection = _dbService.NewConnection(connectionString);
+                connection.Open();
+                v = GetVersion(connection, _dbService);
+                connection.Close();
+                connection.Dispose();
             }
             catch (Exception ex)
             {
@@ -795,7 +796,7 @@ namespace Velroren.Production.Engineering.Catalogs
         public const String CopyNameSuffix = "c";
         public const int UndefinedEntityId = -1;
         public const int UserDefined = 1;
-        public static ICatalogEntity CopyEntity<TCatalogEntity>(ICatalogEntity catalogEntity)
+        public static ICatalogEntity CopyEntity<TCatalogEntity>(TCatalogEntity catalogEntity)
             where TCatalogEntity : class, ICatalogEntity
         {
             // Clone must return an ICatalogEntity. If it does not, the caller gets null instead of

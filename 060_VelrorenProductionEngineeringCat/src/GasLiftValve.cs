@@ -75,11 +75,11 @@ namespace Velroren.Production.Engineering.Catalogs
         /// pressure to fully open.
         /// </summary>
         public bool BellowAreaRequired =>
-            ValveType != EnumHelper.EnumMemberValue(GasLiftValveType.InjectionPressureOperatedValve) &&
+            ValveType != EnumHelper.EnumMemberValue(GasLiftValveType.IPO) &&
             ValveType != EnumHelper.EnumMemberValue(GasLiftValveType.ThrottlingValve);
 
         public bool DischargeToFullyOpenRequired =>
-            ValveType != EnumHelper.EnumMemberValue(GasLiftValveType.InjectionPressureOperatedValve) &&
+            ValveType != EnumHelper.EnumMemberValue(GasLiftValveType.IPO) &&
             ValveType != EnumHelper.EnumMemberValue(GasLiftValveType.ThrottlingValve);
 
         public bool DischargeCoefficientRequired =>

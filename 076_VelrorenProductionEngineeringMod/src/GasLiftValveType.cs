@@ -22,5 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Dummy,
         [EnumMember(Value = "Orifice"), Description("Orifice")]
         Orifice,
+        [EnumMember(Value = "Throttling"), Description("Throttling")]
+        ThrottlingValve,
     }
 }

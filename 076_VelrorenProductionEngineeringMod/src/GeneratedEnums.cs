@@ -573,7 +573,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Pilot,
         [EnumMember(Value = "Other")]
         [Description("Other")]
-        Other
+        Other,
+        // The valve types of the VPC database rows (VpcValve.ValveType, 060).
+        [Description("Scalable")]
+        ScalableType,
+        [Description("WTR")]
+        WTRType,
+        [Description("Combination WTR")]
+        CombinationWTR,
+        [Description("Dual injection WTR")]
+        DualInjectionWTR,
+        [Description("PPO7")]
+        PPO7
     }
     #endregion
 

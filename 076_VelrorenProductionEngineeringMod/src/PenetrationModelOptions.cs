@@ -29,6 +29,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Rock or concrete")]
         RockOrConcrete = 5,
-        [EnumMember] Get3DPenetration = 6
+        [EnumMember] Get3DPenetration = 6,
+        [EnumMember]
+        [Description("API")]
+        API
     }
 }

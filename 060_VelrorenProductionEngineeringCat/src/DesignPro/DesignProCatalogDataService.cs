@@ -5,8 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Security;
 using System.Text;
-using Velroren.Production.Engineering.CommonInterfaces._802086842E96F7CAB8C9F0ADC822A2E8;
-using Velroren.Production.Engineering.CommonInterfaces.DomainRepository;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.CommonInterfaces.CurvedDataTable;
 
 namespace Velroren.Production.Engineering.Catalogs.DesignPro
 {

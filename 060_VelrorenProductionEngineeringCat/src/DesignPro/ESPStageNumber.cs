@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.CommonInterfaces._802086842E96F7CAB8C9F0ADC822A2E8;
 
 namespace Velroren.Production.Engineering.Catalogs.DesignPro
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.CommonInterfaces._802086842E96F7CAB8C9F0ADC822A2E8;
-using Velroren.Production.Engineering.CommonInterfaces._A532A7C99DDDCEB8BA509E7514F9529C;
-using Velroren.Production.Engineering.CommonInterfaces.DomainRepository;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;

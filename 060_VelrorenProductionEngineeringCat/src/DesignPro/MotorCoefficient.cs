@@ -1,5 +1,4 @@
 using System;
-using Velroren.Production.Engineering.CommonInterfaces._A532A7C99DDDCEB8BA509E7514F9529C;
 
 namespace Velroren.Production.Engineering.Catalogs.DesignPro
 {

@@ -59,8 +59,8 @@ namespace Velroren.Production.Engineering.Catalogs.SPAN
         static string ConvertRPEnumDescriptionString(int? apiRPEdition)
         {
             // Any stored integer is cast straight to the enum without range checking.
-            var enumValue = apiRPEdition != null ? (APITestEdition)apiRPEdition : APITestEdition.RP19B; //Default RP19B
-            var enumTypeName = enumValue.GetAttribute<DescriptionAttribute>(); return enumTypeName == null ? enumValue.ToString() : enumTypeName.Description;
+            var enumValue = apiRPEdition != null ? (APITestEdition)apiRPEdition : APITestEdition.A19B_1stEd; //Default RP19B
+            var enumTypeName = EnumHelper.GetAttribute<DescriptionAttribute>(enumValue); return enumTypeName == null ? enumValue.ToString() : enumTypeName.Description;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Catalogs.SPAN
         static string PenetrationModelOptionsModelTypeString(int? model)
         {
             var enumValue = model != null ? (PenetrationModelOptions)model : PenetrationModelOptions.API;
-            var enumTypeName = enumValue.GetAttribute<DescriptionAttribute>(); return enumTypeName == null ? enumValue.ToString() : enumTypeName.Description;
+            var enumTypeName = EnumHelper.GetAttribute<DescriptionAttribute>(enumValue); return enumTypeName == null ? enumValue.ToString() : enumTypeName.Description;
         }
     }
 }

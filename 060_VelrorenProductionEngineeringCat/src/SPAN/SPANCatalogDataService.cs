@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using Velroren.Production.Engineering.Catalogs.DesignPro;
-using Velroren.Production.Engineering.CommonInterfaces._802086842E96F7CAB8C9F0ADC822A2E8;
 
 namespace Velroren.Production.Engineering.Catalogs.SPAN
 {

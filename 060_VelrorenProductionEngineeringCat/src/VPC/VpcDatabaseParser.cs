@@ -7,6 +7,7 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logger;
 
 namespace Velroren.Production.Engineering.Catalogs.VPC
 {

@@ -57,7 +57,7 @@ namespace Velroren.Production.Engineering.Catalogs.VPC
                 {
                     case 0: return VpcGasLiftValveType.ScalableType;
                     case 1: return VpcGasLiftValveType.WTRType;
-                    case 2: return VpcGasLiftValveType.OrificeType;
+                    case 2: return VpcGasLiftValveType.Orifice;
                     case 3: return VpcGasLiftValveType.CombinationWTR;
                     case 4: return VpcGasLiftValveType.DualInjectionWTR;
                     case 5: return VpcGasLiftValveType.PPO7;
@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Catalogs.VPC
 
         public string ValveTypeName
         {
-            get { var enumTypeName = ValveType.GetAttribute<DescriptionAttribute>(); return enumTypeName == null ? ValveType.ToString() : enumTypeName.Description; }
+            get { var enumTypeName = EnumHelper.GetAttribute<DescriptionAttribute>(ValveType); return enumTypeName == null ? ValveType.ToString() : enumTypeName.Description; }
         }
 
         public double PortSize { get; }
@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Catalogs.VPC
                             return 0.65;
                         return 0.76;
                     case VpcGasLiftValveType.WTRType: return 0.65;
-                    case VpcGasLiftValveType.OrificeType:
+                    case VpcGasLiftValveType.Orifice:
                         if (ValveSize.AlmostEqual(ModelUnitConverterFactory.UnitConverter.InsideDiameterToSI(1)))
                             return 0.75;
                         return 0.86;
@@ -134,7 +134,7 @@ namespace Velroren.Production.Engineering.Catalogs.VPC
             }
         }
 
-        public bool IsOrifice => ValveType.Equals(VpcGasLiftValveType.OrificeType);
+        public bool IsOrifice => ValveType.Equals(VpcGasLiftValveType.Orifice);
 
         #endregion
         public string Name { get; set; }

@@ -49,6 +49,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         Error,
         All,
         Application,
+        UIMessageCenter,
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>
