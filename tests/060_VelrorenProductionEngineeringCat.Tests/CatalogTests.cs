@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.DatabaseManager;
+using Velroren.Production.Engineering.Catalogs.SPAN;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Xunit;
 
@@ -170,6 +172,37 @@ namespace Velroren.Production.Engineering.Catalogs.Tests
             Assert.NotEmpty(message);
         }
 
+        [Fact]
+        public void ImportsANewerGunCatalogAndListsItsGunSystems()
+        {
+            var current = MakeCatalogFrom("spancatalog.sql", "span.db",
+                "INSERT INTO VersionInfo(VersionMajor, VersionMinor, VersionBuild, VersionRevision) VALUES (2, 0, 0, 0)",
+                "INSERT INTO Carriers(CarrierShortName, GunOD) VALUES ('Old', 2)",
+                "INSERT INTO GunSystems(SPANIndex, CarrierId) VALUES (1, 1)");
+            MakeCatalogFrom("spancatalog.sql", "span-new.db",
+                "INSERT INTO VersionInfo(VersionMajor, VersionMinor, VersionBuild, VersionRevision) VALUES (2, 1, 0, 0)",
+                "INSERT INTO Carriers(CarrierShortName, GunOD) VALUES ('HSD 4.5', 4.5)",
+                "INSERT INTO Charges(ChargeShortName, ChargeDiameter, ExplosiveMass) VALUES ('Deep', 40, 25)",
+                "INSERT INTO API(LongName, EntranceHole, DepthOfPerforation) VALUES ('API 19B', 0.4, 36)",
+                "INSERT INTO GunSystems(SPANIndex, CarrierId, ChargeId, APIId) VALUES (7, 1, 1, 1), (8, 1, NULL, NULL)");
+            var upgrade = new CatalogUpgradeService();
+            var log = new LogEntryItem();
+            string currentPath = Path.Combine(_folder, "span.db"), newPath = Path.Combine(_folder, "span-new.db");
+
+            // As the desktop's gun catalog import does: a newer catalog replaces the current one.
+            Assert.False(upgrade.IsSpanCatalogUpgradeRequired(currentPath, newPath, log));
+            Assert.True(upgrade.IsSpanCatalogUpgradeRequired(newPath, currentPath, log));
+            upgrade.CopyEntireTables(newPath, currentPath);
+
+            Assert.Equal(new Version(2, 1, 0, 0), upgrade.GetVersion(currentPath));
+            var guns = new SPANCatalogDataService("SPAN Catalog", current).Get<GunSystem>(true, true).OrderBy(g => g.SPANIndex).ToList();
+            Assert.Equal(new int?[] { 7, 8 }, guns.Select(g => g.SPANIndex));
+            Assert.Equal(4.5 * 0.0254, guns[0].GunOD_SI.Value, 9);
+            Assert.Equal(0.025, guns[0].ChargeExplosiveMass_SI.Value, 9);
+            Assert.Equal("API 19B", guns[0].API.LongName);
+            Assert.Null(guns[1].Charge);
+        }
+
         /// <summary>
         /// Registers the catalog as the desktop does, behind the catalog proxy.
         /// </summary>
@@ -183,11 +216,16 @@ namespace Velroren.Production.Engineering.Catalogs.Tests
 
         private string MakeCatalog(string name, params string[] rows)
         {
+            return MakeCatalogFrom("catalog.sql", name, rows);
+        }
+
+        private string MakeCatalogFrom(string schemaFile, string name, params string[] rows)
+        {
             var connectionString = string.Format(CoreResourceStrings.CatalogConnectionStringStub, Path.Combine(_folder, name));
             using (var connection = _dbService.NewConnection(connectionString))
             {
                 connection.Open();
-                var schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.sql"));
+                var schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schemaFile));
                 foreach (var sql in new[] { schema }.Concat(rows))
                 {
                     using (var command = connection.CreateCommand())
