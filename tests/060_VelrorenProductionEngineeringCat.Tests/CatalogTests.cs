@@ -15,7 +15,8 @@ namespace Velroren.Production.Engineering.Catalogs.Tests
     /// <summary>
     /// The tests act as the desktop's start-up (063 AppBootstrapper): the SQLite database service
     /// is started and the catalog service is registered as ICatalogDataService. Catalogs are SQLite
-    /// files of the current version that the tests make from catalog.sql.
+    /// files of the current version that the tests make from catalog.sql (gun catalogs from
+    /// spancatalog.sql).
     /// </summary>
     public class CatalogTests : IDisposable
     {
