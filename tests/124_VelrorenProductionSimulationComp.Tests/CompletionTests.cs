@@ -59,12 +59,16 @@ namespace Velroren.Production.Simulation.Components.Tests
         public void DarcySkin_IsAskedOfTheEngineOnlyForAValidReservoirPressure()
         {
             var darcy = _domain.Create<DarcyCompletionModel>(("RatioType", CompletionRatioType.Absolute), ("ReservoirPermeability", 1e-13), ("ReservoirThickness", 30.0), ("WellboreDiameter", 0.2));
-            Perforation(darcy, double.NaN, Fluid());
+            // 50 Pa is 0.007 psia, below the engine's minimum of 0.01.
+            foreach (var badPressure in new[] { double.NaN, 50.0 })
+            {
+                Perforation(darcy, badPressure, Fluid());
 
-            var refused = new CompletionUtils().CalculateDarcySkin(darcy, FluidMode.fluidBlackOil, OnEngineMessage);
+                var refused = new CompletionUtils().CalculateDarcySkin(darcy, FluidMode.fluidBlackOil, OnEngineMessage);
 
-            Assert.False(refused.CalculationValid);
-            Assert.Empty(_engineMessages);
+                Assert.False(refused.CalculationValid);
+                Assert.Empty(_engineMessages);
+            }
 
             _domain.Set(darcy.FluidLink, "ReservoirPressure", 2.0e7);
             var skin = new CompletionUtils().CalculateDarcySkin(darcy, FluidMode.fluidBlackOil, OnEngineMessage);

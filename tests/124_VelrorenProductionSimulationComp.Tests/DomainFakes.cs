@@ -15,7 +15,7 @@ namespace Velroren.Production.Simulation.Components.Tests
     // What the model's data source hands the domain objects, which can't start here (076's
     // metamodel is not built): implementations that hold the values a test gives them, a host that
     // makes the domain model's own facades over them, and the program's unit converter, here SI
-    // to SI.
+    // but for pressures, which the engine takes in psia.
     internal sealed class DomainFakes : IInterceptor
     {
         private static readonly ProxyGenerator Generator = new ProxyGenerator();
@@ -81,7 +81,8 @@ namespace Velroren.Production.Simulation.Components.Tests
             var target = invocation.Proxy;
             if (method.DeclaringType == typeof(IModelUnitConverter))
             {
-                invocation.ReturnValue = invocation.Arguments[0];
+                var value = (double)invocation.Arguments[0];
+                invocation.ReturnValue = method.Name == "PressureToEngine" ? value / 6894.757 : method.Name == "PressureToSI" ? value * 6894.757 : value;
             }
             else if (method.Name == "get_Host" || method.Name == "get_Admin")
             {
