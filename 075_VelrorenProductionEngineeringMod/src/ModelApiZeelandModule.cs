@@ -8,12 +8,11 @@ using Velroren.Ocean.Coordinates;
 using Velroren.Ocean.Coordinates.EsriDotNetEngine;
 using Velroren.Ocean.Units;
 using Velroren.Ocean.Units.Extensible;
-using Velroren.Ocean.Units.ImplM;
-using Velroren.Production.Engineering.Core.ImplM.Units;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
-using UnitSettings = Velroren.Production.Engineering.Model.Infrastructure.Units.Units.UnitSettings;
+using UnitSettings = Velroren.Production.Engineering.Model.Infrastructure.OceanServices.UnitSettings;
+using Module = Velroren.Ocean.Coordinates.Module;
 using ModelApiInternalModule = Velroren.Production.Engineering.Model.StandardDomain.Initialization.ModelApiInternalModule;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.OceanServices

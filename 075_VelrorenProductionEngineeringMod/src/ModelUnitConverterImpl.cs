@@ -1,7 +1,5 @@
 using Velroren.Ocean.Core;
 using Velroren.Ocean.Units;
-using Velroren.Production.Engineering.Core.Mathematics;
-using Velroren.Production.Engineering.Core.ModelUnits;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using System;
 using System.Text;

@@ -297,13 +297,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.OceanServices
 				unitCatalog = unitService.CreateExtensibleUnitCatalog(UNIT_CATALOG_NAME, "PIPESIM Units", "OSDD");
 			}
 
-			var pipesimUnitsM = new Core.ImplM.PipesimUnitsM();
+			var pipesimUnitsM = new Velroren.Production.Core.ImplM.PipesimUnitsM();
 
 			pipesimUnitsM.SetupPipesimUnits(UNIT_CATALOG_NAME);
 			pipesimUnitsM.InitializeDefaultPreferredUnits();
 			NuSystem.Services.AddService(typeof(IPipesimUnitsM), pipesimUnitsM);
 
-			var engineeringSystem = unitCatalog.GetSystem(Core.ImplM.PipesimUnitsM.PipesimEngineString);
+			var engineeringSystem = unitCatalog.GetSystem(Velroren.Production.Core.ImplM.PipesimUnitsM.PipesimEngineString);
 			var internationalSystem = unitCatalog.GetSystem("Canonical");
 
 			var productionUnitsService = NuSystem.GetService<IProductionUnitsService>();

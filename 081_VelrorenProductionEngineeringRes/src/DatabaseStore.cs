@@ -14,7 +14,7 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.ImplBase;
 using Velroren.Production.Engineering.ResultsDatabase.Helpers;
 using Velroren.Production.Engineering.ResultsDatabase.TableDefinitions;
-using Velroren.Production.Engineering.ResultsDatabase.TableDefinitions.ResultsTable;
+using static Velroren.Production.Engineering.ResultsDatabase.TableDefinitions.ResultsTable;
 using Newtonsoft.Json;
 
 namespace Velroren.Production.Engineering.ResultsDatabase

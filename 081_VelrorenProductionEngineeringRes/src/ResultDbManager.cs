@@ -13,9 +13,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
     using Velroren.Production.Engineering.ResultsDatabase.Helpers;
     using Velroren.Production.Engineering.ResultsDatabase.TableDefinitions;
     using Model.Infrastructure.Basics;
-    using Model.Infrastructure.ClassExtensions;
     using Model.Infrastructure.Query;
-    using Model.Infrastructure.Utils;
 
     /// <summary>
     /// DB manager for the Results database. This is a direct connection to the SQLite database

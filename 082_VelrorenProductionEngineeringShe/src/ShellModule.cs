@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Shell
         /// <summary>
         /// The state service registered by this module.
         /// </summary>
-        private StateService m_stateService;
+        private AppContextService m_stateService;
 
         /// <summary>
         /// This is the initialization part of the module, which registers the services of the shell.
@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Shell
         public void Initialize()
         {
             ServiceDirectory.AddService(typeof(ISettingsService), new SettingsService());
-            this.m_stateService = new StateService();
+            this.m_stateService = new AppContextService();
             ServiceDirectory.AddService(typeof(IStateService), this.m_stateService);
             ServiceDirectory.AddService(typeof(IAdvancedWellCopyPasteService), new AdvancedWellCopyPasteService());
             ServiceDirectory.AddService(typeof(Common.Services.IStudyService), new StudyService());

@@ -14,5 +14,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
         public TraceEventType Severity { get; set; }
 
         public IDictionary<string, object> ExtendedProperties { get; set; }
+
+        public ICollection<string> Categories { get; set; } = new List<string>();
     }
 }

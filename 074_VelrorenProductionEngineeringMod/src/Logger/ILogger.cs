@@ -49,6 +49,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         Error,
         All,
         Application,
+        General,
+        MessageCenter,
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>

@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
 using Newtonsoft.Json;
-using Velroren.Production.Engineering.Model.Contracts.PluginHost;
-using Velroren.Production.Engineering.Model.Contracts.PluginHost.SecurityModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Entity;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.Helpers
     /// Packs involved entities into one text field and reads them back, reusing entities already
     /// held by a cached result where the ids match.
     /// </summary>
-    internal class InvolveEntityEncoder
+    internal partial class InvolveEntityEncoder
     {
         private IDomainObjectHost Doh { get; }
         private IImplAccessor involvedEntityAccessor;

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.Helpers
 {
     using System.Linq;
 
-    internal static class InvolveEntityEncoder
+    internal partial class InvolveEntityEncoder
     {
         /// <summary>
         /// Null or empty input gives "". For two entities, the result is "T1/id1/T2/id2", with the
@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.Helpers
         {
             string result = input?.Aggregate(
                 string.Empty,
-                (current, value) => $"{current}/{value.DomainType.AssemblyQualifiedName}/{value.DurableId.Instance}")
+                (current, value) => $"{current}/{value.GetType().AssemblyQualifiedName}/{value.DurableId.Instance}")
                 ?? string.Empty;
             return result.Trim('/');
         }

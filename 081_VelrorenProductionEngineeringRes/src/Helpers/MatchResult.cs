@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.ImplBase;
-using Velroren.Production.Engineering.ResultsDatabase.TableDefinitions.ResultsTable;
+using static Velroren.Production.Engineering.ResultsDatabase.TableDefinitions.ResultsTable;
 
 namespace Velroren.Production.Engineering.ResultsDatabase.Helpers
 {

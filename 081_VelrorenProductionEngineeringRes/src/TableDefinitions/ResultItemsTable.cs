@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.TableDefinitions
             {
                 // Tabular items are always typed as table, whatever their value type; otherwise
                 // only a Byte value type is read as a blob, and every other type as a scalar.
-                dataItemValues.DataType = valueType == TypeCode.Byte ? DataItemType.Blob : DataItemType.Scalar;
+                dataItemValues.DataType = valueType == TypeCode.Byte ? DataItemType.Binary : DataItemType.Scalar;
             }
 
             return dataItemValues;

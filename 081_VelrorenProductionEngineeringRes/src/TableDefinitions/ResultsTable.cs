@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.CommonInterfaces.QueryInterfaces;
-using Velroren.Production.Engineering.Model.Contracts.PluginHost;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Query;

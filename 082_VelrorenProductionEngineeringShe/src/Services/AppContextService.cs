@@ -11,11 +11,6 @@ namespace Velroren.Production.Engineering.Shell.Services
     using System.Windows;
     using System.Windows.Input;
     using Velroren.Production.Engineering.Common;
-    using Velroren.Production.Engineering.Common.ExceptionHandling;
-    using Velroren.Production.Engineering.Common.Extensions;
-    using Velroren.Production.Engineering.Common.Prism.Events;
-    using Velroren.Production.Engineering.Common.Primitives;
-    using Velroren.Production.Engineering.Common.Windows.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -153,11 +148,11 @@ namespace Velroren.Production.Engineering.Shell.Services
             add
             {
                 EventHandler<NotifyCollectionChangedEventArgs> current = this.asynchronousProgressChanged;
-                EventHandler<NotifyCollectionChangedEventArgs> action;
+                EventHandler<NotifyCollectionChangedEventArgs> action, compare;
 
                 do
                 {
-                    EventHandler<NotifyCollectionChangedEventArgs> compare = current;
+                    compare = current;
 
                     action = (EventHandler<NotifyCollectionChangedEventArgs>)Delegate.Combine(compare, value);
 
@@ -171,11 +166,11 @@ namespace Velroren.Production.Engineering.Shell.Services
             remove
             {
                 EventHandler<NotifyCollectionChangedEventArgs> current = this.asynchronousProgressChanged;
-                EventHandler<NotifyCollectionChangedEventArgs> action;
+                EventHandler<NotifyCollectionChangedEventArgs> action, compare;
 
                 do
                 {
-                    EventHandler<NotifyCollectionChangedEventArgs> compare = current;
+                    compare = current;
 
                     action = (EventHandler<NotifyCollectionChangedEventArgs>)Delegate.Remove(compare, value);
 
@@ -619,7 +614,7 @@ namespace Velroren.Production.Engineering.Shell.Services
                 this.SourceFacadeAccessorChanged,
                 true);
 
-            var type = WorkspaceType.BOS;
+            var type = WorkspaceType.Unknown;
 
             var wr = ws.DefaultWorkspaceRoot;
             if (wr != null && wr.IsGood)
@@ -660,7 +655,7 @@ namespace Velroren.Production.Engineering.Shell.Services
         {
             if (e.PropertyNames.Contains("WorkspaceType"))
             {
-                var workspaceType = WorkspaceType.BOS;
+                var workspaceType = WorkspaceType.Unknown;
                 var wsr = sender as WorkspaceDataRoot;
                 if (wsr != null && wsr.IsGood)
                 {

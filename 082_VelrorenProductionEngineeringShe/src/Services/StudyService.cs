@@ -8,10 +8,8 @@ namespace Velroren.Production.Engineering.Shell.Services
     using System.Linq;
 
     using Velroren.Production.Engineering.Common;
-    using Velroren.Production.Engineering.Common.Collections;
     using Velroren.Production.Engineering.Common.Events;
     using Velroren.Production.Engineering.Common.Services;
-    using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
     using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
@@ -242,7 +240,7 @@ namespace Velroren.Production.Engineering.Shell.Services
                 itemList.Add(CoreStrings.Study);
             }
 
-            var name = Utilities.GetUniqueName(CoreStrings.Study, itemList, false);
+            var name = DataHelper.GetUniqueName(CoreStrings.Study, itemList, false);
 
             Study retVal = null;
 
