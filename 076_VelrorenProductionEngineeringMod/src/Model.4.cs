@@ -547,11 +547,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     ////Add main application directory.
                     //Load PVT Toolbox Wrapper
                     var pvtToolBoxFolderName = ConfigurationManager.AppSettings["PVTToolBoxFolderName"] ?? "";
-                    AddDllDirectory(applicationDir);
-                    SetDllDirectory(applicationDir);
+                    try
+                    {
+                        AddDllDirectory(applicationDir);
+                        SetDllDirectory(applicationDir);
 
-                    string PVTDirectory = Path.Combine(applicationDir, pvtToolBoxFolderName);
-                    AddDllDirectory(PVTDirectory);
+                        string PVTDirectory = Path.Combine(applicationDir, pvtToolBoxFolderName);
+                        AddDllDirectory(PVTDirectory);
+                    }
+                    catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+                    {
+                        // kernel32's search-path calls exist only on Windows; elsewhere (Mono) the
+                        // runtime's own library search applies.
+                    }
                 }
             }
         }

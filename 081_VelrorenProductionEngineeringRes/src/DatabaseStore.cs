@@ -50,6 +50,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
 
         public void DeleteResults(IImplTaskExecution task)
         {
+            _taskResultsMap.Remove(task.Id);
             Manager.DeleteResults(task);
         }
 
@@ -69,7 +70,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
             // First read all the results in the database for given task.
             if (!_taskResultsMap.TryGetValue(task.Id, out var readResultsMap))
             {
-                // Rows are read once per task and kept until the next write or Dispose. Later
+                // Rows are read once per task and kept until the next write, delete or Dispose. Later
                 // reads for the same task reuse them, with only the query filter and the implCache
                 // lookup applied again.
                 readResultsMap = Manager.ReadResultsForTask(task, progressData);

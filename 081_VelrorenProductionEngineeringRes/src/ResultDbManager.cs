@@ -180,7 +180,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
                 using (var command = NewCommand())
                 {
                     command.CommandText = "SELECT COUNT(*) FROM " + ResultsTable.GetTableName(task.Id) + " ";
-                    IDataReader reader = ExecuteReader(command);
+                    using IDataReader reader = ExecuteReader(command);
                     while (reader.Read())
                     {
                         // COUNT(*) yields a single row, so the loop keeps that one value.
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
                 string sqlCommand = "SELECT * FROM " + ResultsTable.GetTableName(task.Id) + " ";
 
                 command.CommandText = sqlCommand;
-                IDataReader reader = ExecuteReader(command);
+                using IDataReader reader = ExecuteReader(command);
 
                 while (reader.Read())
                 {
@@ -244,7 +244,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
             using (var command = NewCommand())
             {
                 command.CommandText = sqlCommandString;
-                IDataReader reader = ExecuteReader(command);
+                using IDataReader reader = ExecuteReader(command);
 
                 while (reader.Read())
                 {
@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
 
                 command.CommandText = sqlCommandString;
                 
-                IDataReader reader = ExecuteReader(command);
+                using IDataReader reader = ExecuteReader(command);
 
                 while (reader.Read())
                 {

@@ -50,12 +50,25 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Zeeland
             }
         }
 
-        /// <summary>The service for the source type, its nearest base type, or <see cref="object"/>.</summary>
+        /// <summary>
+        /// The service for the source type, its nearest base type, an interface it implements (the
+        /// domain objects' accessors are registered by interface and asked for by class), or
+        /// <see cref="object"/>.
+        /// </summary>
         public object Lookup(Type sourceType, Type serviceType)
         {
             for (Type type = sourceType ?? typeof(object); type != null; type = type.BaseType)
             {
                 object service = LookupExact(type, serviceType);
+                if (service != null)
+                {
+                    return service;
+                }
+            }
+
+            foreach (Type implemented in sourceType?.GetInterfaces() ?? Type.EmptyTypes)
+            {
+                object service = LookupExact(implemented, serviceType);
                 if (service != null)
                 {
                     return service;

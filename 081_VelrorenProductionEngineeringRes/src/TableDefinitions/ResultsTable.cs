@@ -327,7 +327,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.TableDefinitions
                 idParam.Value = res.DurableId.Instance;
                 cmd.Parameters.Add(idParam);
 
-                IDataReader reader = QueryExecuteHelper.ExecuteReader(cmd);
+                using IDataReader reader = QueryExecuteHelper.ExecuteReader(cmd);
                 // Returns true when at least one row matches. Only the first row is read.
                 return reader.Read();
             }

@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.TableDefinitions
                 using (IDbCommand readVersionCmd = connection.CreateCommand())
                 {
                     readVersionCmd.CommandText = statement;
-                    IDataReader reader = readVersionCmd.ExecuteReader();
+                    using IDataReader reader = readVersionCmd.ExecuteReader();
                     bool foundEntry = reader.Read();
                     if (foundEntry)
                     {
