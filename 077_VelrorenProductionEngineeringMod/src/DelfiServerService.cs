@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi
             IsValid = pipsFileService.StartupType == StartupTypes.Cloud;
             if (!IsValid)
             {
-                _errorMessages.Add(new PtsError(ErrorTypes.Fatal, "Commandline is not a cloud project"));
+                _errorMessages.Add(new PtsError(ErrorTypes.General, "Commandline is not a cloud project"));
                 return;
             }
 
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi
 
         private string EntityId { get; } = string.Empty;
 
-        public WorkspaceType ModelType { get; private set; } = WorkspaceType.WellNetwork;
+        public WorkspaceType ModelType { get; private set; } = WorkspaceType.Well;
 
         public string PublishedModelId { get; private set; } = string.Empty;
 
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi
 
             // WellNetwork is the default model type and is handled as a single well; only
             // "pipesim-network" switches to the network path.
-            if (ModelType == WorkspaceType.WellNetwork)
+            if (ModelType == WorkspaceType.Well)
             {
                 UpdateSingleWellProperties(updateJson);
             }
@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi
                 // Exceptions are turned into a fatal error entry and a false result, never
                 // rethrown.
                 var errorMessage = "Publish " + TempPipsPath + " failed";
-                _errorMessages.Add(new PtsError(ErrorTypes.Fatal, errorMessage));
+                _errorMessages.Add(new PtsError(ErrorTypes.General, errorMessage));
                 NuLogger.Error(errorMessage, e);
             }
 
@@ -343,7 +343,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi
 
         private void SetModelType(IPipesimFileService pipsFileService)
         {
-            ModelType = WorkspaceType.WellNetwork;
+            ModelType = WorkspaceType.Well;
             // The comparison ignores case, so "PIPESIM-NETWORK" also selects Network.
             if (!string.IsNullOrEmpty(pipsFileService.ModelType) && string.Equals(pipsFileService.ModelType, "pipesim-network", StringComparison.InvariantCultureIgnoreCase))
             {

@@ -9,5 +9,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.ProductionData
     Missing = 1,
     SameValue = 2,
     Failed = 3,
+    OutOfRange = 4,
+    CannotCommit = 5,
   }
 }

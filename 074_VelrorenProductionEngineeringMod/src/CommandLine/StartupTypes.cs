@@ -27,6 +27,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.CommandLine
 		/// <summary>
 		/// Indicates there is no valid parameter specified, which means we should start from an emtpy model context.
 		/// </summary>
-		Empty = 3
+		Empty = 3,
+
+		/// <summary>
+		/// A model downloaded from the cloud service and published back to it.
+		/// </summary>
+		Cloud = 4
 	}
 }

@@ -51,6 +51,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         Application,
         General,
         MessageCenter,
+        Cloud,
+        Common,
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>

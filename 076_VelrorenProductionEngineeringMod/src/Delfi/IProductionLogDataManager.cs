@@ -30,6 +30,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Delfi
         Updated,
         Missing,
         SameValue,
-        Failed
+        Failed,
+        OutOfRange,
+        CannotCommit
     }
 }

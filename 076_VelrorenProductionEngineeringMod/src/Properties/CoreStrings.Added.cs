@@ -318,5 +318,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         public static string _Space_ => ResourceManager.GetString("_Space_", t2u3g5nvnox_t0j);
 
         public static string coreImplM_progressStatus_extractingModelFile => ResourceManager.GetString("coreImplM_progressStatus_extractingModelFile", t2u3g5nvnox_t0j);
+
+        public static string Temperature => ResourceManager.GetString("Temperature", t2u3g5nvnox_t0j);
     }
 }

@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
         private void GenerateNotUpdatedMsg(ModelItem item, string property, string name, object oldValue, object newValue, ProductionDataPropertyResponse response)
         {
             GenerateContextInfo($"Skipped to update {GetPath(item, property, name)}. Old value: {oldValue} and new value: {newValue}.");
-            response.UpdatedStatus = UpdateStatusTypes.Skipped;
+            response.UpdatedStatus = UpdateStatusTypes.SameValue;
         }
 
         private void GenerateFailedUpdateMsg(ModelItem item, string property, string name, ProductionDataPropertyResponse response)

@@ -12,8 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain.Delfi;
 using Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.ProductionData.DomainObjects;
 using Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.ProductionData.UpdateStatus;
-using Velroren.Production.Engineering.Model.StandardDomain.PipeSim;
-using Velroren.VELROREN.Production.Engineering.CommonInterfaces.DataMining;
 using System.Collections.Generic;
 using System;
 using System.IO;
@@ -116,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
             NuLogger.RegisterLogger(status);
             using (new DisposableToken(() => NuLogger.UnregisterLogger(status)))
             {
-                if (type == WorkspaceType.PipesimWellNetwork)
+                if (type == WorkspaceType.Well)
                 {
                     var criteria = new WellHeadAccessor.QueryCriteria() { IsTemplate = false };
                     var wells = WorkspaceDataRoot.Current.Model.DataSource.Query<WellHead>(criteria).ToList();
@@ -142,11 +140,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
 
         private static WorkspaceType GetModelType(string modelType)
         {
-            var result = WorkspaceType.PipesimWellNetwork;
+            var result = WorkspaceType.Well;
             if (!string.IsNullOrEmpty(modelType))
             {
                 if (string.Equals(modelType, "pipesim-network", StringComparison.InvariantCultureIgnoreCase))
-                    result = WorkspaceType.PipesimNetwork1P;
+                    result = WorkspaceType.Network;
             }
             return result;
         }
@@ -338,8 +336,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
                     return ProductionDataPropertyUpdateStatusTypes.OutOfRange;
                 case UpdateStatusTypes.CannotCommit:
                     return ProductionDataPropertyUpdateStatusTypes.CannotCommit;
-                case UpdateStatusTypes.Success:
-                    return ProductionDataPropertyUpdateStatusTypes.Success;
+                case UpdateStatusTypes.Updated:
+                    return ProductionDataPropertyUpdateStatusTypes.Updated;
                 // Anything not listed, Missing included, is reported as Missing.
                 default :
                     return ProductionDataPropertyUpdateStatusTypes.Missing;

@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
             if (item.Network == null)
                 return null;
 
-            if (item.Network.Model.FluidType != FluidMode.BlackOil)
+            if (item.Network.Model.FluidType != FluidMode.fluidBlackOil)
                 return null;
 
             if (item.AssociatedBlackOilFluid == null)
