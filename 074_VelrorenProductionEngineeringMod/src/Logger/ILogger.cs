@@ -50,9 +50,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         All,
         Application,
         General,
-        MessageCenter,
         Cloud,
         Common,
+        UIMessageCenter,
+        /// <summary>
+        /// The message centre's messages, under the name the Ocean services' logger gives them.
+        /// </summary>
+        MessageCenter = UIMessageCenter,
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>
