@@ -59,25 +59,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// <summary>
 		/// The valid Nexus workspace
 		/// </summary>
-		public static ProductionWorkspace CurrentWorkspace
-		{
-			get { return s_currentWorkspace; }
-			private set
-			{
-				s_currentWorkspace = value;
-				// The state service tells its subscribers (the study service) which workspace is current.
-				ServiceDirectory.GetService<IStateService>()?.FireStateChangedEvent(new ActionEventArgs<string, object, object>(value == null ? DeleteCurrentWorkspaceStateKey : CurrentWorkspaceStateKey, null, value));
-			}
-		}
-
-		private static ProductionWorkspace s_currentWorkspace;
+		public static ProductionWorkspace CurrentWorkspace { get; private set; }
 
 		/// <summary>
-		/// The keys of the state events that announce the current workspace (the event's source) and
-		/// its removal.
+		/// The keys of the state events that announce the current workspace (the event's source),
+		/// once it is ready, and its removal: the shell's state service fires them as the
+		/// workspace is ready and closed.
 		/// </summary>
-		public const string CurrentWorkspaceStateKey = "CurrentWorkspace";
-		public const string DeleteCurrentWorkspaceStateKey = "DeleteCurrentWorkspace";
+		public const string CurrentWorkspaceStateKey = Properties.CoreConstants.WorkspaceReady;
+		public const string DeleteCurrentWorkspaceStateKey = Properties.CoreConstants.WorkspaceClosed;
 
 		/// <summary>
 		/// Create a Nexus Workspace connected to the given database.
