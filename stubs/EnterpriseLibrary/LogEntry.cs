@@ -1,5 +1,5 @@
 // Stand-in for the Enterprise Library 5.0 logging block, which can't be had here: the entry that
-// a logger fills in. It only holds its values; nothing is written anywhere.
+// a logger fills in; Logger.Write hands it on.
 using System.Collections.Generic;
 using System.Diagnostics;
 
