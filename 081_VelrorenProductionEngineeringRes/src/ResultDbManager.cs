@@ -13,9 +13,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
     using Velroren.Production.Engineering.ResultsDatabase.Helpers;
     using Velroren.Production.Engineering.ResultsDatabase.TableDefinitions;
     using Model.Infrastructure.Basics;
-    using Model.Infrastructure.ClassExtensions;
     using Model.Infrastructure.Query;
-    using Model.Infrastructure.Utils;
 
     /// <summary>
     /// DB manager for the Results database. This is a direct connection to the SQLite database
@@ -182,7 +180,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
                 using (var command = NewCommand())
                 {
                     command.CommandText = "SELECT COUNT(*) FROM " + ResultsTable.GetTableName(task.Id) + " ";
-                    IDataReader reader = ExecuteReader(command);
+                    using IDataReader reader = ExecuteReader(command);
                     while (reader.Read())
                     {
                         // COUNT(*) yields a single row, so the loop keeps that one value.
@@ -200,7 +198,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
                 string sqlCommand = "SELECT * FROM " + ResultsTable.GetTableName(task.Id) + " ";
 
                 command.CommandText = sqlCommand;
-                IDataReader reader = ExecuteReader(command);
+                using IDataReader reader = ExecuteReader(command);
 
                 while (reader.Read())
                 {
@@ -246,7 +244,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
             using (var command = NewCommand())
             {
                 command.CommandText = sqlCommandString;
-                IDataReader reader = ExecuteReader(command);
+                using IDataReader reader = ExecuteReader(command);
 
                 while (reader.Read())
                 {
@@ -337,7 +335,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
 
                 command.CommandText = sqlCommandString;
                 
-                IDataReader reader = ExecuteReader(command);
+                using IDataReader reader = ExecuteReader(command);
 
                 while (reader.Read())
                 {
