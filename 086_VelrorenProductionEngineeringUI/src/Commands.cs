@@ -8,15 +8,12 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Common.Extension;
-using Velroren.Production.Engineering.Common.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Repository;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardSupport;
 using Velroren.Production.Engineering.CommonInterfaces.Enums;
 
 namespace Velroren.Production.Engineering.UI

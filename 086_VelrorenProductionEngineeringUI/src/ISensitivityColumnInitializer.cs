@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.UI.Grid.Sensitivity;
 
 namespace Velroren.Production.Engineering.UI
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
-using Velroren.Production.Engineering.Model.Infrastructure.Synchronization;
 using Velroren.Production.Engineering.Model.Infrastructure.Workspace;
 using Velroren.Production.Engineering.UI.Grid;
 

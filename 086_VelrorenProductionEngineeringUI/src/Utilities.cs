@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.UI
         /// Starts from the parent, so the visual itself is never returned, even if it is a T.
         /// Returns null when no ancestor matches.
         /// </summary>
-        public static T FindAncestor<T>(Visual visual) where T : class
+        public static T FindAncestor<T>(this Visual visual) where T : class
         {
             DependencyObject d = visual;
             do
@@ -271,7 +271,7 @@ namespace Velroren.Production.Engineering.UI
             return string.Empty;
         }
 
-		public static object GetValueFromBinding(object container, BindingBase bindingBase)
+		public static object GetValueFromBinding(this object container, BindingBase bindingBase)
 		{
 			Binding binding = bindingBase as Binding;
 			if (binding != null)

@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI.Chart;
-using Velroren.Production.Engineering.UI.Controls;
 using Velroren.Production.Engineering.UI.Grid;
 using Velroren.Production.Engineering.Model.Infrastructure;
 

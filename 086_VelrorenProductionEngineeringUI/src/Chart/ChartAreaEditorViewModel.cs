@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.UI.Chart
                     {
                         // Bottom-aligned axes are listed only when some series uses them; axes
                         // with any other alignment are always listed.
-                        if(axis.Alignment!=AxisAlignment.Bottom || axis.AssociatedSeries.Any())
+                        if(axis.Alignment!=AxisPosition.Bottom || axis.AssociatedSeries.Any())
                         {
                             items.Add(axis);
                         }

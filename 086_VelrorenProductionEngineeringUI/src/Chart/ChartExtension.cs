@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.UI.Chart
     /// ignore their argument and read the new value from the active definition, so the definition
     /// must already hold it when the setter runs.
     /// </summary>
-    public class ChartExtension : DependencyObject
+    public static class ChartExtension
     {
         #region Public Attached Properties
         /// <summary>
@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(IsVisibleProperty);
         }
-        public static void SetIsVisible(DependencyObject obj, bool value)
+        public static void SetIsVisible(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// switched off first and only switched back on when the active element reports IsSelected.
         /// Clearing the selection therefore leaves the tool inactive with Part None.
         /// </summary>
-        public static void SetIsSelected(DependencyObject obj, bool value)
+        public static void SetIsSelected(this DependencyObject obj, bool value)
         {
             if (obj is TChart)
             {
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// trimmed, and a series title is copied unchanged. All of them read the definition's
         /// Title, not the argument.
         /// </summary>
-        public static void SetTitle(DependencyObject obj, string value)
+        public static void SetTitle(this DependencyObject obj, string value)
         {
             TChart area;
             ElementDefinition element;
@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// Reads Position from the definition. Header and footer only align horizontally: Left and
         /// Right set text alignment, while Top and every other value centre it.
         /// </summary>
-        public static void SetPosition(DependencyObject obj, AxisPosition value)
+        public static void SetPosition(this DependencyObject obj, AxisPosition value)
         {
             TChart area;
             ElementDefinition element;
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// Font setters pass only a property name. The new value comes from the active element's
         /// font view model, as chosen in ElementDefinitionFontUpdate.
         /// </summary>
-        public static void SetFontIsBold(DependencyObject obj, bool value)
+        public static void SetFontIsBold(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsBold");
         }
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.UI.Chart
             return (bool)obj.GetValue(FontIsItalicProperty);
         }
 
-        public static void SetFontIsItalic(DependencyObject obj, bool value)
+        public static void SetFontIsItalic(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsItalic");
         }
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(FontIsUnderlinedProperty);
         }
-        public static void SetFontIsUnderlined(DependencyObject obj, bool value)
+        public static void SetFontIsUnderlined(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsUnderlined");
         }
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (System.Windows.Media.Color)obj.GetValue(FontColorProperty);
         }
-        public static void SetFontColor(DependencyObject obj, System.Windows.Media.Color value)
+        public static void SetFontColor(this DependencyObject obj, System.Windows.Media.Color value)
         {
             ElementDefinitionFontUpdate(obj, "Color");
         }
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (double)obj.GetValue(FontSizeProperty);
         }
-        public static void SetFontSize(DependencyObject obj, double value)
+        public static void SetFontSize(this DependencyObject obj, double value)
         {
             ElementDefinitionFontUpdate(obj, "Size");
         }
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (System.Drawing.FontFamily)obj.GetValue(FontFamilyProperty);
         }
-        public static void SetFontFamily(DependencyObject obj, System.Drawing.FontFamily value)
+        public static void SetFontFamily(this DependencyObject obj, System.Drawing.FontFamily value)
         {
             ElementDefinitionFontUpdate(obj, "Family");
         }
@@ -362,7 +362,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// Acts on the first tool of exactly type ColorBand whatever the active element is. Nothing
         /// happens when there is none.
         /// </summary>
-        public static void SetColorBandVisible(DependencyObject obj, bool value)
+        public static void SetColorBandVisible(this DependencyObject obj, bool value)
         {
             if (obj is TChart)
             {
@@ -383,7 +383,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// definition. It does so only when the chart area itself is the active element and the
         /// chart has a ColorBand tool.
         /// </summary>
-        public static void SetColorBandStartValue(DependencyObject obj, double value)
+        public static void SetColorBandStartValue(this DependencyObject obj, double value)
         {
             if (obj is TChart)
             {
@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// Same rule as SetColorBandStartValue, for the band's end.
         /// </summary>
-        public static void SetColorBandEndValue(DependencyObject obj, double value)
+        public static void SetColorBandEndValue(this DependencyObject obj, double value)
         {
             if (obj is TChart)
             {
@@ -431,7 +431,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// The argument is not used; the axis definition's GridLinesVisible decides.
         /// </summary>
-        public static void SetGridLinesVisible(DependencyObject obj, bool value)
+        public static void SetGridLinesVisible(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -459,7 +459,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// legend height; other axes use the width plus left and right margins. Example: height
         /// 400, legend 40, RelativePosition 25 and custom 5 give 360 × 0.25 + 5 = 95.
         /// </summary>
-        public static void SetRelativePosition(DependencyObject obj, double value)
+        public static void SetRelativePosition(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -490,7 +490,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// pattern. The matching axis receives the definition's value, and nothing changes when the
         /// active element is not an axis or has no axis on the chart.
         /// </summary>
-        public static void SetStartPosition(DependencyObject obj, double value)
+        public static void SetStartPosition(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -509,7 +509,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (double)obj.GetValue(EndPositionProperty);
         }
-        public static void SetEndPosition(DependencyObject obj, double value)
+        public static void SetEndPosition(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -528,7 +528,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(IsInvertedProperty);
         }
-        public static void SetIsInverted(DependencyObject obj, bool value)
+        public static void SetIsInverted(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -547,7 +547,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(IsLogarithmicProperty);
         }
-        public static void SetIsLogarithmic(DependencyObject obj, bool value)
+        public static void SetIsLogarithmic(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -570,7 +570,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// Right and Custom axes get 180 added, so their title reads the other way round. The sum
         /// is not wrapped: 270 on a right axis becomes 450.
         /// </summary>
-        public static void SetTitleAngle(DependencyObject obj, double value)
+        public static void SetTitleAngle(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -594,7 +594,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(IsAutomaticMinMaxProperty);
         }
-        public static void SetIsAutomaticMinMax(DependencyObject obj, bool value)
+        public static void SetIsAutomaticMinMax(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -613,7 +613,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(IsAutomaticMinProperty);
         }
-        public static void SetIsAutomaticMin(DependencyObject obj, bool value)
+        public static void SetIsAutomaticMin(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -632,7 +632,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(IsAutomaticMaxProperty);
         }
-        public static void SetIsAutomaticMax(DependencyObject obj, bool value)
+        public static void SetIsAutomaticMax(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -655,7 +655,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// The axis minimum is the definition's Min passed through ConvertToParameterUnit with
         /// false; the argument only triggers the update.
         /// </summary>
-        public static void SetMin(DependencyObject obj, double value)
+        public static void SetMin(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -677,7 +677,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// Same as SetMin, for the maximum.
         /// </summary>
-        public static void SetMax(DependencyObject obj, double value)
+        public static void SetMax(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -696,7 +696,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (double)obj.GetValue(MinimumOffsetProperty);
         }
-        public static void SetMinimumOffset(DependencyObject obj, double value)
+        public static void SetMinimumOffset(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -715,7 +715,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (double)obj.GetValue(MaximumOffsetProperty);
         }
-        public static void SetMaximumOffset(DependencyObject obj, double value)
+        public static void SetMaximumOffset(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -738,7 +738,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// A zero or negative argument returns before anything changes. The increment actually
         /// applied still comes from the definition.
         /// </summary>
-        public static void SetIncrement(DependencyObject obj, double value)
+        public static void SetIncrement(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -763,7 +763,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// Maps the local enum to TeeChart's enum by name. Any value without a case leaves Auto.
         /// </summary>
-        public static void SetLabelStyle(DependencyObject obj, AxisLabelStyle value)
+        public static void SetLabelStyle(this DependencyObject obj, AxisLabelStyle value)
         {
             TChart area;
             ElementDefinition element;
@@ -806,7 +806,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (string)obj.GetValue(LabelValueFormatProperty);
         }
-        public static void SetLabelValueFormat(DependencyObject obj, string value)
+        public static void SetLabelValueFormat(this DependencyObject obj, string value)
         {
             TChart area;
             ElementDefinition element;
@@ -826,7 +826,7 @@ namespace Velroren.Production.Engineering.UI.Chart
             return (bool)obj.GetValue(LabelFontIsBoldProperty);
         }
 
-        public static void SetLabelFontIsBold(DependencyObject obj, bool value)
+        public static void SetLabelFontIsBold(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsBold");
         }
@@ -836,7 +836,7 @@ namespace Velroren.Production.Engineering.UI.Chart
             return (bool)obj.GetValue(LabelFontIsItalicProperty);
         }
 
-        public static void SetLabelFontIsItalic(DependencyObject obj, bool value)
+        public static void SetLabelFontIsItalic(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsItalic");
         }
@@ -846,7 +846,7 @@ namespace Velroren.Production.Engineering.UI.Chart
             return (bool)obj.GetValue(LabelFontIsUnderlinedProperty);
         }
 
-        public static void SetLabelFontIsUnderlined(DependencyObject obj, bool value)
+        public static void SetLabelFontIsUnderlined(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsUnderlined");
         }
@@ -855,7 +855,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (System.Windows.Media.Color)obj.GetValue(LabelFontColorProperty);
         }
-        public static void SetLabelFontColor(DependencyObject obj, System.Windows.Media.Color value)
+        public static void SetLabelFontColor(this DependencyObject obj, System.Windows.Media.Color value)
         {
             ElementDefinitionFontUpdate(obj, "Color");
         }
@@ -864,7 +864,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (double)obj.GetValue(LabelFontSizeProperty);
         }
-        public static void SetLabelFontSize(DependencyObject obj, double value)
+        public static void SetLabelFontSize(this DependencyObject obj, double value)
         {
             ElementDefinitionFontUpdate(obj, "Size");
         }
@@ -873,7 +873,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (System.Drawing.FontFamily)obj.GetValue(LabelFontFamilyProperty);
         }
-        public static void SetLabelFontFamily(DependencyObject obj, System.Drawing.FontFamily value)
+        public static void SetLabelFontFamily(this DependencyObject obj, System.Drawing.FontFamily value)
         {
             ElementDefinitionFontUpdate(obj, "Family");
         }
@@ -883,7 +883,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// it, and the replacement only happens for an active series definition with a matching
         /// series.
         /// </summary>
-        public static void SetPointLabels(DependencyObject obj, IEnumerable<string> value)
+        public static void SetPointLabels(this DependencyObject obj, IEnumerable<string> value)
         {
             TChart area;
             ElementDefinition element;
@@ -921,7 +921,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// Stairs exist only on Line series; other series types are skipped.
         /// </summary>
-        public static void SetIsLineStairs(DependencyObject obj, bool value)
+        public static void SetIsLineStairs(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -945,7 +945,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// Same rule as SetIsLineStairs, for inverted stairs.
         /// </summary>
-        public static void SetIsLineInverted(DependencyObject obj, bool value)
+        public static void SetIsLineInverted(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -972,7 +972,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// gradient from transparent at the centre to the point colour at the edge, outlined in
         /// that same colour.
         /// </summary>
-        public static void SetLineColor(DependencyObject obj, System.Windows.Media.Color value)
+        public static void SetLineColor(this DependencyObject obj, System.Windows.Media.Color value)
         {
             TChart area;
             ElementDefinition element;
@@ -1027,7 +1027,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// The argument becomes the pen width. A non-series active element yields a null seriesDef,
         /// which FindSeries turns into a null series, so nothing changes.
         /// </summary>
-        public static void SetLineThickness(DependencyObject obj, double value)
+        public static void SetLineThickness(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -1049,7 +1049,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// The null check on series also covers a non-series active element, because FindSeries
         /// returns null for a null definition.
         /// </summary>
-        public static void SetPointsVisible(DependencyObject obj, bool value)
+        public static void SetPointsVisible(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -1074,7 +1074,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// The argument sets both sizes, so pointers stay as wide as they are tall.
         /// </summary>
-        public static void SetPointSize(DependencyObject obj, double value)
+        public static void SetPointSize(this DependencyObject obj, double value)
         {
             TChart area;
             ElementDefinition element;
@@ -1098,7 +1098,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// Each hollow variant uses the same shape as its solid counterpart plus the hollow
         /// treatment below. None is also treated as hollow, with no shape drawn.
         /// </summary>
-        public static void SetPointStyle(DependencyObject obj, SeriesPointStyle value)
+        public static void SetPointStyle(this DependencyObject obj, SeriesPointStyle value)
         {
             TChart area;
             ElementDefinition element;
@@ -1178,7 +1178,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// The definition's MarksVisible decides, not the argument.
         /// </summary>
-        public static void SetMarksVisible(DependencyObject obj, bool value)
+        public static void SetMarksVisible(this DependencyObject obj, bool value)
         {
             TChart area;
             ElementDefinition element;
@@ -1198,7 +1198,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// Applies the definition's HideInLegend and MarkStyle; the argument is not used.
         /// </summary>
-        public static void SetMarkStyle(DependencyObject obj, SeriesMarkStyle value)
+        public static void SetMarkStyle(this DependencyObject obj, SeriesMarkStyle value)
         {
             TChart area;
             ElementDefinition element;
@@ -1279,7 +1279,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// <summary>
         /// The definition's MarkValueFormat becomes the series ValueFormat.
         /// </summary>
-        public static void SetMarkValueFormat(DependencyObject obj, string value)
+        public static void SetMarkValueFormat(this DependencyObject obj, string value)
         {
             TChart area;
             ElementDefinition element;
@@ -1296,7 +1296,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(MarkFontIsBoldProperty);
         }
-        public static void SetMarkFontIsBold(DependencyObject obj, bool value)
+        public static void SetMarkFontIsBold(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsBold");
         }
@@ -1305,7 +1305,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(MarkFontIsItalicProperty);
         }
-        public static void SetMarkFontIsItalic(DependencyObject obj, bool value)
+        public static void SetMarkFontIsItalic(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsItalic");
         }
@@ -1314,7 +1314,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (bool)obj.GetValue(MarkFontIsUnderlinedProperty);
         }
-        public static void SetMarkFontIsUnderlined(DependencyObject obj, bool value)
+        public static void SetMarkFontIsUnderlined(this DependencyObject obj, bool value)
         {
             ElementDefinitionFontUpdate(obj, "IsUnderlined");
         }
@@ -1323,7 +1323,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (System.Windows.Media.Color)obj.GetValue(MarkFontColorProperty);
         }
-        public static void SetMarkFontColor(DependencyObject obj, System.Windows.Media.Color value)
+        public static void SetMarkFontColor(this DependencyObject obj, System.Windows.Media.Color value)
         {
             ElementDefinitionFontUpdate(obj, "Color");
         }
@@ -1332,7 +1332,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (double)obj.GetValue(MarkFontSizeProperty);
         }
-        public static void SetMarkFontSize(DependencyObject obj, double value)
+        public static void SetMarkFontSize(this DependencyObject obj, double value)
         {
             ElementDefinitionFontUpdate(obj, "Size");
         }
@@ -1341,7 +1341,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             return (System.Drawing.FontFamily)obj.GetValue(MarkFontFamilyProperty);
         }
-        public static void SetMarkFontFamily(DependencyObject obj, System.Drawing.FontFamily value)
+        public static void SetMarkFontFamily(this DependencyObject obj, System.Drawing.FontFamily value)
         {
             ElementDefinitionFontUpdate(obj, "Family");
         }
@@ -1354,7 +1354,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// AxisDefinition are skipped and the first match wins. Null means the definition has no
         /// axis on this chart, and callers then leave the chart untouched.
         /// </summary>
-        public static Steema.TeeChart.WPF.Axis FindAxis(TChart area, AxisDefinition axisDef)
+        public static Steema.TeeChart.WPF.Axis FindAxis(this TChart area, AxisDefinition axisDef)
         {
             Steema.TeeChart.WPF.Axes axes = area.Axes;
             for (int i = 0; i < axes.Count; i++)
@@ -1375,7 +1375,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// SeriesDefinition" without their own null check therefore change nothing when the active
         /// element is not a series.
         /// </summary>
-        public static Steema.TeeChart.WPF.Styles.Series FindSeries(TChart area, SeriesDefinition seriesDef)
+        public static Steema.TeeChart.WPF.Styles.Series FindSeries(this TChart area, SeriesDefinition seriesDef)
         {
             foreach (Steema.TeeChart.WPF.Styles.Series ser in area.Series)
             {
@@ -1390,7 +1390,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         /// Only the exact runtime type matches, so a subclass of the requested tool is not found.
         /// Returns the first match, or null when the chart has no tools.
         /// </summary>
-        public static Steema.TeeChart.WPF.Tools.Tool FindTool(TChart area, Type type)
+        public static Steema.TeeChart.WPF.Tools.Tool FindTool(this TChart area, Type type)
         {
             if (area == null || area.Tools == null || area.Tools.Count < 1) return null;
             foreach (Steema.TeeChart.WPF.Tools.Tool tool in area.Tools)

@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             // Acts only in series-colouring mode. One valid series or none unchecks the legend,
             // and more than one checks it. In other modes IsChecked is left as it is.
-            if(IsVisibleBasedOnSeriesCount && _area.SeriesColorBy == SeriesColorByOptions.Series)
+            if(IsVisibleBasedOnSeriesCount && _area.SeriesColorBy == SeriesColorBy.SeriesData)
             {
                 IsChecked = _area.Series.Count(item => item.IsValid) > 1;
             }
@@ -134,7 +134,7 @@ namespace Velroren.Production.Engineering.UI.Chart
                     UpdateVisibilityBasedOnSeriesCount();
                     break;
                 case "SeriesColorBy":
-                    if (_area.SeriesColorBy == SeriesColorByOptions.Series)
+                    if (_area.SeriesColorBy == SeriesColorBy.SeriesData)
                     {
                         UpdateVisibilityBasedOnSeriesCount();
                     }

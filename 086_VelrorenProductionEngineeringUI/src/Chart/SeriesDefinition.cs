@@ -9,12 +9,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Workspace;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI.Chart.Shapes;
-using Velroren.Production.Engineering.UI.Controls;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Units;
-using Velroren.Production.Engineering.Model.Infrastructure.Subscription.SpecialSubscriptions;
-using Velroren.Production.Engineering.UI.Controls.Editors;
 using System.Collections.Generic;
 using Steema.TeeChart.WPF;
 using Steema.TeeChart.WPF.Drawing;
@@ -646,7 +643,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             switch(e.PropertyName)
             {
-                case nameof(ChartLegendDefinition.ShowAxisParameterIfNeeded):
+                case nameof(LegendDefinition.ShowAxisParameterIfNeeded):
                     UpdateTitleWithParameterIfNecessary();
                     break;
             }

@@ -14,7 +14,7 @@ namespace Velroren.Production.Engineering.UI.Grid
         /// Null counts as invalid, as does the new-item placeholder, which is recognised by the
         /// text its ToString returns.
         /// </summary>
-        internal static bool IsInvalidItem(object item)
+        internal static bool IsInvalidItem(this object item)
         {
             return item == null || item.ToString() == "{NewItemPlaceholder}" || item.ToString() == "{DataGrid.NewItemPlaceholder}";
         }

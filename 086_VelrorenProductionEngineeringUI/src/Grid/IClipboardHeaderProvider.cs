@@ -1,15 +1,8 @@
 using System.Reactive.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Automation;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.Subscription.SpecialSubscriptions;
-using Velroren.Production.Engineering.UI.Behaviors;
-using Velroren.Production.Engineering.UI.Controls;
-using Velroren.Production.Engineering.UI.Controls.Localization;
-using Velroren.Production.Engineering.UI.Grid.Columns;
 using ListBox = System.Windows.Controls.ListBox;
-using Region = Velroren.Production.Engineering.UI.Controls.Region;
 using ScrollBar = System.Windows.Controls.Primitives.ScrollBar;
 using TextBox = System.Windows.Controls.TextBox;
 

@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.UI.Grid
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Data;
-    using Velroren.Production.Engineering.Common.Data.Filtering;
 
     /// <summary>
     /// Tests a row item against the entered filter text under one of this column's

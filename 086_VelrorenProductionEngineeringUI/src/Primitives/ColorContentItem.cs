@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Media;
-using Velroren.Production.Engineering.Common.ColorManagement;
 
 namespace Velroren.Production.Engineering.UI.Primitives
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Input;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Extensions;
-using Velroren.Production.Engineering.Common.Helpers;
-using Velroren.Production.Engineering.CommonInterfaces.ContextMenu;
 
 namespace Velroren.Production.Engineering.UI.Ribbon
 {

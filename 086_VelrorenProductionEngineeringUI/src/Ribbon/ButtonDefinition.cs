@@ -4,10 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Events;
-using Velroren.Production.Engineering.Common.Extensions;
-using Velroren.Production.Engineering.Common.Helpers;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.ContextMenu;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 
 namespace Velroren.Production.Engineering.UI.Ribbon

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Input;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.CommonInterfaces.ContextMenu;
 
 namespace Velroren.Production.Engineering.UI.Ribbon
 {

@@ -3,10 +3,7 @@ using System.Linq;
 using System.Windows.Input;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Events;
-using Velroren.Production.Engineering.Common.Extensions;
-using Velroren.Production.Engineering.Common.Helpers;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.Reporting;
 using System.Windows;
 
 namespace Velroren.Production.Engineering.UI.Ribbon

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using ActiproSoftware.Windows.Controls.Ribbon;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives;
-using Velroren.Production.Engineering.UI.Common;
 
 namespace Velroren.Production.Engineering.UI.Ribbon
 {

@@ -31,6 +31,7 @@ using TextBox = ActiproSoftware.Windows.Controls.Ribbon.Controls.TextBox;
 
 namespace Velroren.Production.Engineering.UI.Ribbon
 {
+    using Tab = ActiproSoftware.Windows.Controls.Ribbon.Controls.Tab;
     public class RibbonService : IRibbonService, IDisposable
     {
         /// <summary>

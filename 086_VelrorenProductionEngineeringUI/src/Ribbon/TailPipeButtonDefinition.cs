@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using Velroren.Production.Engineering.Common.Events;
-using Velroren.Production.Engineering.UI.ViewModelManagement;
 
 namespace Velroren.Production.Engineering.UI.Ribbon
 {

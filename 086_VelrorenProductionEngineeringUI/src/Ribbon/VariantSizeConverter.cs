@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows.Data;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using Velroren.Production.Engineering.Common.Events;
-using Velroren.Production.Engineering.UI.ViewModelManagement;
 
 namespace Velroren.Production.Engineering.UI.Ribbon
 {

@@ -12,6 +12,7 @@ using System.Windows.Markup;
 
 namespace Velroren.Production.Engineering.UI.Tab
 {
+    using Grid = System.Windows.Controls.Grid;
    /// <summary>
    /// A TabControl that keeps one content presenter per visited tab inside PART_ItemsHolder and
    /// only toggles their visibility. Each tab's visual tree and state therefore survive switching

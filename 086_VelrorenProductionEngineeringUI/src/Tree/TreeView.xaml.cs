@@ -1,6 +1,5 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Collections;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.UI.CommandSystem.Categories;
 using System;
 using System.Data;
 using System.Linq;

@@ -1,0 +1,26 @@
+using System;
+
+namespace Velroren.Production.Engineering.Common.Events
+{
+    /// <summary>Event data that carries one value.</summary>
+    public class DataEventArgs<T> : EventArgs
+    {
+        public DataEventArgs(T data)
+        {
+            Data = data;
+        }
+
+        public T Data { get; }
+    }
+
+    /// <summary>Event data that carries one value.</summary>
+    public class EventArgs<T> : EventArgs
+    {
+        public EventArgs(T value)
+        {
+            Value = value;
+        }
+
+        public T Value { get; }
+    }
+}

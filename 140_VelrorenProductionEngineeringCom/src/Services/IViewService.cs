@@ -1,0 +1,59 @@
+using System;
+using System.Windows;
+using Velroren.Production.Engineering.CommonInterfaces.Enums;
+
+namespace Velroren.Production.Engineering.Common.Services
+{
+    /// <summary>Where a view of a model item is shown.</summary>
+    public enum ViewTarget
+    {
+        Main,
+        EditDialog,
+    }
+
+    /// <summary>
+    /// The desktop's view service: creates the views and view models of model items, shows them
+    /// as the active view or in dialogs, asks the user to confirm, and picks files and folders.
+    /// </summary>
+    public interface IViewService
+    {
+        /// <summary>Raised when another view becomes the active one.</summary>
+        event EventHandler<ViewServiceEventArgs> ActiveViewChanged;
+
+        Type GetViewType(object item, ViewTarget target);
+
+        ViewModel CreateViewModel(object item, ViewTarget target);
+
+        FrameworkElement CreateView(object item, ViewTarget target);
+
+        /// <summary>Shows the item's view as the active context view and returns its view model.</summary>
+        ViewModel ShowActiveContextView(object item, object context);
+
+        /// <summary>Shows a new view of the given type over the view model; true when the user accepted.</summary>
+        bool ShowDialog<TView>(object viewModel, DialogMode mode) where TView : FrameworkElement, new();
+
+        bool ShowDialog(FrameworkElement view, string title, DialogMode mode, SizeToContent sizeToContent);
+
+        /// <summary>Asks the user to confirm; true on yes.</summary>
+        bool Warn(string caption, string message);
+
+        void Find(IFindService findService);
+
+        void OpenFile(string filter, string initialPath, Action<object> fileSelected);
+
+        void OpenDirectory(string description, Action<object> directorySelected);
+
+        void Save(string filter, string fileName, Action<object> fileSelected);
+    }
+
+    public class ViewServiceEventArgs : EventArgs
+    {
+        public ViewServiceEventArgs(Type viewType)
+        {
+            ViewType = viewType;
+        }
+
+        /// <summary>The type of the active view, or null when none is active.</summary>
+        public Type ViewType { get; }
+    }
+}

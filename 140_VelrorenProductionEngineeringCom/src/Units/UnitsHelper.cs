@@ -1,0 +1,32 @@
+using Velroren.Ocean.Units;
+using Velroren.Production.Engineering.CommonInterfaces;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+
+namespace Velroren.Production.Engineering.Common.Units
+{
+    public static class UnitsHelper
+    {
+        /// <summary>The number format of decimal values in charts.</summary>
+        public const string DecimalFormat = "#,##0.###";
+
+        /// <summary>The symbol of the current UI unit system's unit of a measurement; empty when there is none.</summary>
+        public static string GetCurrentOrDefaultUISystemActiveSymbol(string measurementName)
+        {
+            var settings = ServiceDirectory.GetService<IUnitServiceSettings>();
+            var measurement = settings?.CurrentCatalog?.GetUnitMeasurement(measurementName);
+            return measurement == null ? string.Empty : settings.CurrentUISystem?.GetUnit(measurement)?.Symbol ?? string.Empty;
+        }
+
+        /// <summary>A back pressure constant C (q = C (p1² - p2²)^n) from SI to field units.</summary>
+        public static double ConvertBackPressureConstantFromSiToField(double constantC, double slopeN)
+        {
+            return ServiceDirectory.GetService<IBackPressureConversionService>().ConvertBackPressureConstantToFieldUnit(constantC, slopeN);
+        }
+
+        /// <summary>A back pressure constant C from field to SI units.</summary>
+        public static double ConvertBackPressureConstantFromFieldToSI(double constantC, double slopeN)
+        {
+            return ServiceDirectory.GetService<IBackPressureConversionService>().ConvertBackPressureConstantToSI(constantC, slopeN);
+        }
+    }
+}
