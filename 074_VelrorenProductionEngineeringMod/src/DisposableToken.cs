@@ -9,6 +9,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
     public sealed class DisposableToken : IDisposable
     {
         private Action m_OnDispose;
+        private Action m_OnCreate;
 
         public DisposableToken(Action onDispose)
         {
@@ -23,10 +24,28 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
             {
                 onCreate();
             }
+            else
+            {
+                m_OnCreate = onCreate;
+            }
+        }
+
+        /// <summary>
+        /// Runs a create action that was not run at construction, once; until then, disposing
+        /// runs nothing either.
+        /// </summary>
+        public void Activate()
+        {
+            Interlocked.Exchange(ref m_OnCreate, null)?.Invoke();
         }
 
         public void Dispose()
         {
+            if (m_OnCreate != null)
+            {
+                return;
+            }
+
             Interlocked.Exchange(ref m_OnDispose, null)?.Invoke();
         }
     }

@@ -486,7 +486,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     public enum ViewType
     {
         LogicalView,
-        GeographicView
+        GeographicView,
+        Unknown
     }
     #endregion
 

@@ -18,6 +18,7 @@ using Velroren.Production.Engineering.CommonInterfaces.Enums;
 
 namespace Velroren.Production.Engineering.UI
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     /// <summary>
     /// Command objects shared by the shell. Edit and delete accept an explicit DurableId array as
     /// the parameter, while copy, cut and clone always act on the current selection.

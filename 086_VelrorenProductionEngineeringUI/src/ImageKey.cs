@@ -5184,7 +5184,7 @@ namespace Velroren.Production.Engineering.UI
             // state, or when no IResourceService is registered. Callers must cope with a null
             // cursor. The state check comes before the service lookup, so the service directory is
             // not queried while loading is still going on.
-            if ((this != Empty) && (NuSystem.State == NuSystemState.Loaded))
+            if ((this != Empty) && (NuSystem.State == NuSystemState.Running))
             {
                // The service is looked up on every call rather than kept, so a service registered
                // after an earlier call returned null is still found.
@@ -5239,7 +5239,7 @@ namespace Velroren.Production.Engineering.UI
         {
             // Same guard as ToCursor. The result is null for Empty, before the system has loaded,
             // or without a resource service.
-            if ((this != Empty) && (NuSystem.State == NuSystemState.Loaded))
+            if ((this != Empty) && (NuSystem.State == NuSystemState.Running))
             {
                IResourceService service = ServiceDirectory.GetService<IResourceService>();
                 if (service != null)
@@ -5296,7 +5296,7 @@ namespace Velroren.Production.Engineering.UI
         {
             // Same guard as ToCursor and ToBitmap. The result is null for Empty, before loading,
             // or without a resource service.
-            if ((this != Empty) && (NuSystem.State == NuSystemState.Loaded))
+            if ((this != Empty) && (NuSystem.State == NuSystemState.Running))
             {
                IResourceService service = ServiceDirectory.GetService<IResourceService>();
                 if (service != null)

@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.UI
         /// </summary>
         /// <param name="container">The container.</param>
         /// <param name="expression">The expression.</param>
-        public static object Eval(object container, string expression)
+        public static object Eval(this object container, string expression)
         {
             // Paths containing '.' or '[' are resolved through a WPF binding so nested and indexer
             // paths work, e.g. "Owner.Name" or "Items[0]".
@@ -443,6 +443,35 @@ namespace Velroren.Production.Engineering.UI
             }
 
             return value >= min && value <= max;
+        }
+
+        /// <summary>
+        /// The integers from one bound to the other, both included, in the bounds' order, e.g.
+        /// 3.Sequence(1) gives 3, 2, 1.
+        /// </summary>
+        public static IEnumerable<int> Sequence(this int from, int to)
+        {
+            int step = from <= to ? 1 : -1;
+            for (int i = from; i != to + step; i += step)
+            {
+                yield return i;
+            }
+        }
+
+        /// <summary>
+        /// The nearest ancestor of type T in the visual tree (the logical tree where the visual
+        /// one ends), or null when there is none.
+        /// </summary>
+        public static T TryFindParent<T>(this DependencyObject child) where T : DependencyObject
+        {
+            DependencyObject parent = child is Visual ? VisualTreeHelper.GetParent(child) : null;
+            parent = parent ?? (child is FrameworkElement element ? element.Parent : null);
+            if (parent == null)
+            {
+                return null;
+            }
+
+            return parent as T ?? TryFindParent<T>(parent);
         }
     }
 }

@@ -34,6 +34,9 @@ namespace Velroren.Production.Engineering.Common
 
         public virtual ImageSource Image => null;
 
+        /// <summary>The validation errors of the view model as a whole, shown by its dialog.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<string> Errors { get; } = new System.Collections.ObjectModel.ObservableCollection<string>();
+
         public bool IsDisposed { get; private set; }
 
         /// <summary>What tells this view model apart from others of its type (for example its object's id).</summary>
@@ -101,7 +104,7 @@ namespace Velroren.Production.Engineering.Common
         }
 
         /// <summary>Disposes a content kept by <see cref="RegisterContent{T}"/> and forgets it.</summary>
-        protected void UnregisterContent(object content)
+        protected void UnregisterContent<T>(T content)
         {
             if (content is IDisposable disposable && _contents.Remove(disposable))
                 disposable.Dispose();

@@ -27,15 +27,15 @@ namespace Steema.TeeChart.WPF
 
     public enum LegendStyles { Auto, Series, Values, LastValues, Palette }
 
-    public enum StringAlignment { Near, Center, Far }
-
     public enum PositionUnits { Percent, Pixels }
 
-    public enum ChartClickedPartStyle { None, Legend, Axis, Series, Header, Footer, ChartRect, SeriesMarks, SeriesPointer, SubHeader, SubFooter, Axes, ChartArea, ChartFooter, ChartHeader, ChartLegend, ChartTitle }
+    public enum ChartClickedPartStyle { None, Foot, Legend, Axis, Series, Header, Footer, ChartRect, SeriesMarks, SeriesPointer, SubHeader, SubFooter, Axes, ChartArea, ChartFooter, ChartHeader, ChartLegend, ChartTitle }
 
     /// <summary>The base of the chart's objects.</summary>
     public class TeeBase
     {
+        public object Tag { get; set; }
+
         public TeeBase()
         {
         }
@@ -46,6 +46,14 @@ namespace Steema.TeeChart.WPF
         }
 
         public Chart Chart { get; set; }
+    }
+
+    /// <summary>A part of the chart: what a click hit or what the selector shows.</summary>
+    public class ChartClickedPart
+    {
+        public ChartClickedPartStyle Part { get; set; }
+        public Axis AAxis { get; set; }
+        public Series ASeries { get; set; }
     }
 
     /// <summary>The chart control.</summary>
@@ -96,7 +104,7 @@ namespace Steema.TeeChart.WPF
         public Zoom Zoom { get; } = new Zoom();
         public Aspect Aspect { get; } = new Aspect();
         public Export Export { get; } = new Export();
-        public List<Color> ColorPalette { get; set; } = new List<Color>();
+        public Color[] ColorPalette { get; set; } = new Color[0];
         public Rect ChartRect { get; set; }
         public double Width => Parent.ActualWidth;
         public double Height => Parent.ActualHeight;
@@ -106,12 +114,14 @@ namespace Steema.TeeChart.WPF
     {
         public Axes(Chart chart)
         {
+            Chart = chart;
             Left = new Axis(chart) { Horizontal = false };
             Right = new Axis(chart) { Horizontal = false, OtherSide = true };
             Top = new Axis(chart) { Horizontal = true, OtherSide = true };
             Bottom = new Axis(chart) { Horizontal = true };
         }
 
+        public Chart Chart { get; }
         public Axis Left { get; }
         public Axis Right { get; }
         public Axis Top { get; }
@@ -150,6 +160,7 @@ namespace Steema.TeeChart.WPF
         public ChartPen Grid { get; } = new ChartPen();
         public ChartPen AxisPen { get; } = new ChartPen();
         public TicksPen Ticks { get; } = new TicksPen();
+        public TicksPen MinorTicks { get; } = new TicksPen();
         public double Minimum { get; set; }
         public double Maximum { get; set; }
         public bool Automatic { get; set; } = true;
@@ -162,12 +173,29 @@ namespace Steema.TeeChart.WPF
         public double EndPosition { get; set; } = 100;
         public double RelativePosition { get; set; }
         public PositionUnits PositionUnits { get; set; }
-        public int MinimumOffset { get; set; }
-        public int MaximumOffset { get; set; }
+        public double MinimumOffset { get; set; }
+        public double MaximumOffset { get; set; }
         public int IStartPos { get; set; }
         public int IEndPos { get; set; }
         public int MaxLabelsWidth() => 0;
-        public object Tag { get; set; }
+
+        /// <summary>The pixel of a value: its place between the axis ends (vertical axes count upwards).</summary>
+        public double CalcPosValue(double value)
+        {
+            double fraction = Maximum == Minimum ? 0 : (value - Minimum) / (Maximum - Minimum);
+            if (Inverted != !Horizontal)
+                fraction = 1 - fraction;
+            return IStartPos + fraction * (IEndPos - IStartPos);
+        }
+
+        /// <summary>The value at a pixel; the inverse of <see cref="CalcPosValue"/>.</summary>
+        public double CalcPosPoint(double position)
+        {
+            double fraction = IEndPos == IStartPos ? 0 : (position - IStartPos) / (IEndPos - IStartPos);
+            if (Inverted != !Horizontal)
+                fraction = 1 - fraction;
+            return Minimum + fraction * (Maximum - Minimum);
+        }
 
         public void SetMinMax(double min, double max)
         {
@@ -197,6 +225,7 @@ namespace Steema.TeeChart.WPF
 
     public class AxisTitle : Title
     {
+        public string Caption { get => Text; set => Text = value; }
         public int Angle { get; set; }
     }
 
@@ -205,6 +234,7 @@ namespace Steema.TeeChart.WPF
         public ChartFont Font { get; } = new ChartFont();
         public string ValueFormat { get; set; }
         public AxisLabelStyle Style { get; set; }
+        public double Angle { get; set; }
     }
 
     public enum AxisLabelStyle { Auto, None, Value, Mark, Text, PointValue }
@@ -219,7 +249,7 @@ namespace Steema.TeeChart.WPF
         public string Text { get; set; }
         public bool Visible { get; set; } = true;
         public ChartFont Font { get; } = new ChartFont();
-        public StringAlignment TextAlign { get; set; }
+        public TextAlignment TextAlign { get; set; }
         public object Tag { get; set; }
         public double Height { get; set; }
     }
@@ -236,7 +266,7 @@ namespace Steema.TeeChart.WPF
         public ChartPen Pen { get; } = new ChartPen();
         public ChartPen DividingLines { get; } = new ChartPen();
         public Shadow Shadow { get; } = new Shadow();
-        public Gradient Gradient { get; } = new Gradient();
+        public Gradient Gradient { get; set; } = new Gradient();
         public LegendSymbol Symbol { get; } = new LegendSymbol();
     }
 
@@ -244,11 +274,15 @@ namespace Steema.TeeChart.WPF
     {
         public bool Visible { get; set; } = true;
         public int Width { get; set; }
+        public bool DefaultPen { get; set; }
+        public ChartPen Pen { get; } = new ChartPen();
     }
 
     public class Shadow
     {
         public bool Visible { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
     }
 
     public class Gradient
@@ -256,6 +290,8 @@ namespace Steema.TeeChart.WPF
         public bool Visible { get; set; }
         public Color StartColor { get; set; }
         public Color EndColor { get; set; }
+        public GradientDirection Direction { get; set; }
+        public Point RadialCenter { get; set; }
     }
 
     public class Panel
@@ -314,9 +350,17 @@ namespace Steema.TeeChart.WPF
         public BitmapFormat Bitmap { get; } = new BitmapFormat();
     }
 
-    /// <summary>Bitmap export; nothing is drawn here, so nothing is written.</summary>
+    /// <summary>Bitmap export. Nothing is drawn here, so the picture written is blank.</summary>
     public class BitmapFormat
     {
+        public double Width { get; set; } = 400;
+        public double Height { get; set; } = 300;
+
+        public void Save(string fileName)
+        {
+            using (var bitmap = new System.Drawing.Bitmap(Math.Max(1, (int)Width), Math.Max(1, (int)Height)))
+                bitmap.Save(fileName, System.Drawing.Imaging.ImageFormat.Bmp);
+        }
     }
 
     public class SeriesCollection : Collection<Series>
@@ -360,12 +404,35 @@ namespace Steema.TeeChart.WPF
 
 namespace Steema.TeeChart.WPF.Drawing
 {
+    public enum GradientDirection { Vertical, Horizontal, ForwardDiagonal, BackwardDiagonal, Radial }
+
+    /// <summary>The canvas of a chart's drawing events; nothing is drawn here.</summary>
     public class Graphics3D
     {
+        public ChartBrush Brush { get; set; }
+        public ChartPen Pen { get; set; }
+
+        public void Rectangle(double left, double top, double right, double bottom)
+        {
+        }
+
+        public void Polygon(Point[] points)
+        {
+        }
     }
 
     public class ChartPen
     {
+        public ChartPen()
+        {
+        }
+
+        public ChartPen(Chart chart, Color color)
+        {
+            Color = color;
+        }
+
+        public DashStyle Style { get; set; }
         public Color Color { get; set; }
         public double Width { get; set; } = 1;
         public bool Visible { get; set; } = true;
@@ -381,6 +448,13 @@ namespace Steema.TeeChart.WPF.Drawing
         public ChartBrush(Chart chart)
         {
         }
+
+        public ChartBrush(Chart chart, Color color)
+        {
+            Color = color;
+        }
+
+        public Gradient Gradient { get; } = new Gradient();
 
         public Color Color { get; set; }
         public bool Visible { get; set; } = true;
@@ -401,13 +475,21 @@ namespace Steema.TeeChart.WPF.Drawing
 
 namespace Steema.TeeChart.WPF.Styles
 {
-    public enum MarksStyles { Value, Percent, Label, LabelPercent, LabelValue, Legend, PercentTotal, LabelPercentTotal, XValue, XY }
+    public enum MarksStyles { Value, Percent, Label, LabelPercent, LabelValue, Legend, PercentTotal, LabelPercentTotal, XValue, XY, PercentRelative, PointIndex, SeriesTitle }
 
-    public enum PointerStyles { Rectangle, Circle, Triangle, DownTriangle, Cross, DiagCross, Star, Diamond, SmallDot, Nothing }
+    public enum PointerStyles { Rectangle, Circle, Triangle, DownTriangle, Cross, DiagCross, Star, Diamond, SmallDot, Nothing, Hexagon, Sphere }
+
+    public enum ValueListOrder { None, Ascending, Descending }
+
+    public enum TreatNullsStyle { Ignore, Skip, DoNotPaint }
 
     public class ValueList : List<double>
     {
         public string DateTime { get; set; }
+        public ValueListOrder Order { get; set; } = ValueListOrder.Ascending;
+
+        /// <summary>The values as an array.</summary>
+        public double[] Value => ToArray();
         public double Minimum => Count == 0 ? 0 : System.Linq.Enumerable.Min(this);
         public double Maximum => Count == 0 ? 0 : System.Linq.Enumerable.Max(this);
     }
@@ -422,8 +504,10 @@ namespace Steema.TeeChart.WPF.Styles
         public string Title { get; set; }
         public Color Color { get; set; }
         public bool Active { get; set; } = true;
+        public bool Visible { get => Active; set => Active = value; }
         public bool ShowInLegend { get; set; } = true;
-        public object Tag { get; set; }
+        public string ValueFormat { get; set; }
+        public List<string> Labels { get; } = new List<string>();
         public ValueList XValues { get; } = new ValueList();
         public ValueList YValues { get; } = new ValueList();
         public SeriesMarks Marks { get; } = new SeriesMarks();
@@ -443,10 +527,11 @@ namespace Steema.TeeChart.WPF.Styles
             return XValues.Count - 1;
         }
 
-        public void Add(double[] xs, double[] ys)
+        /// <summary>Adds the points of two arrays of numbers, paired by index.</summary>
+        public void Add(Array xs, Array ys)
         {
             for (int i = 0; i < Math.Min(xs.Length, ys.Length); i++)
-                Add(xs[i], ys[i]);
+                Add(Convert.ToDouble(xs.GetValue(i)), Convert.ToDouble(ys.GetValue(i)));
         }
 
         public void Clear()
@@ -455,6 +540,9 @@ namespace Steema.TeeChart.WPF.Styles
             YValues.Clear();
         }
 
+        public event EventHandler MouseEnter;
+        public event EventHandler MouseLeave;
+
         /// <summary>Nothing is drawn, so no screen point maps to a value.</summary>
         public Point ScreenPointToValuePoint(double x, double y) => new Point(double.NaN, double.NaN);
     }
@@ -462,16 +550,40 @@ namespace Steema.TeeChart.WPF.Styles
     public class SeriesMarks
     {
         public bool Visible { get; set; }
+        public bool OnTop { get; set; }
+        public MarksCallout Callout { get; } = new MarksCallout();
+        public MarkItems Items { get; } = new MarkItems();
         public MarksStyles Style { get; set; }
         public ChartFont Font { get; } = new ChartFont();
     }
 
+    public class MarksCallout
+    {
+        public int Length { get; set; }
+    }
+
+    /// <summary>The marks of single points, by point index.</summary>
+    public class MarkItems
+    {
+        private readonly Dictionary<int, MarkItem> _items = new Dictionary<int, MarkItem>();
+
+        public MarkItem this[int index] => _items.TryGetValue(index, out var item) ? item : _items[index] = new MarkItem();
+    }
+
+    public class MarkItem
+    {
+        public ChartFont Font { get; } = new ChartFont();
+        public bool Transparent { get; set; }
+    }
+
     public class SeriesPointer
     {
+        public Color Color { get; set; }
+        public Gradient Gradient { get; } = new Gradient();
         public bool Visible { get; set; }
         public PointerStyles Style { get; set; }
-        public int HorizSize { get; set; } = 4;
-        public int VertSize { get; set; } = 4;
+        public double HorizSize { get; set; } = 4;
+        public double VertSize { get; set; } = 4;
         public ChartBrush Brush { get; } = new ChartBrush();
         public ChartPen Pen { get; } = new ChartPen();
     }
@@ -490,6 +602,8 @@ namespace Steema.TeeChart.WPF.Styles
         public SeriesPointer Pointer { get; } = new SeriesPointer();
         public bool Stairs { get; set; }
         public bool InvertedStairs { get; set; }
+        public bool TreatNaNAsNull { get; set; }
+        public TreatNullsStyle TreatNulls { get; set; }
     }
 }
 
@@ -512,6 +626,7 @@ namespace Steema.TeeChart.WPF.Tools
         }
 
         public Axis Axis { get; set; }
+        public ChartPen Pen { get; } = new ChartPen();
         public double Start { get; set; }
         public double End { get; set; }
         public Color Color { get; set; }
@@ -526,12 +641,25 @@ namespace Steema.TeeChart.WPF.Tools
         }
 
         public object Selection { get; set; }
+        public ChartBrush Brush { get; set; }
+        public ChartPen Pen { get; } = new ChartPen();
+        public bool AllowDrag { get; set; } = true;
+        public object[] SelectableParts { get; set; }
+        public ChartClickedPart Part { get; set; }
+
+        public void Invalidate()
+        {
+        }
     }
+
+    public enum ScrollBarDrawStyle { Always, WhenNeeded }
 
     public class LegendScrollBar : Tool
     {
         public LegendScrollBar(Chart chart) : base(chart)
         {
         }
+
+        public ScrollBarDrawStyle DrawStyle { get; set; }
     }
 }

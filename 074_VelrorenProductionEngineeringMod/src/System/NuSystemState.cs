@@ -29,6 +29,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.System
     /// Disintegrating
     /// </summary>
     Disintegrating,
+    /// <summary>
+    /// Synchronizing (a synchronous operation runs; dialogs wait for it)
+    /// </summary>
+    Synchronizing,
 
     // Other names that callers give these values.
     Closed = None,

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Velroren.Ocean.Units;
+using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Common.Subscription;
 using Velroren.Production.Engineering.Common.Units;
@@ -873,7 +874,7 @@ namespace Velroren.Production.Engineering.UI.Chart
                 }
             }
 
-            if (NuSystem.State == NuSystemState.Open && this.PrimaryParameter != Parameter.NONE)
+            if (NuSystem.State == NuSystemState.Running && this.PrimaryParameter != Parameter.NONE)
             {
                 if (!string.IsNullOrWhiteSpace(PrimaryParameter.UnitMeasurement))
                 {

@@ -108,7 +108,7 @@ namespace Velroren.Production.Engineering.UI.Chart
       if (this.IsReadOnly)
       {
         this.SeriesColorBy = SeriesColorBy.YAxesData;
-        this.Header.IsChecked = new bool?(false);
+        this.Header.IsChecked = false;
       }
       this.IsSpreadSheetModeCommand = (ICommand) new RelayCommand((Action<object>) (o =>
       {
@@ -610,7 +610,7 @@ namespace Velroren.Production.Engineering.UI.Chart
       SeriesDefinition seriesDefinition = this.Series.FirstOrDefault<SeriesDefinition>((Func<SeriesDefinition, bool>) (item => item.IsTitleMatch(label)));
       if (seriesDefinition == null)
         return false;
-      seriesDefinition.IsChecked = new bool?(visible);
+      seriesDefinition.IsChecked = visible;
       return true;
     }
 
@@ -945,7 +945,7 @@ namespace Velroren.Production.Engineering.UI.Chart
       // A series added to an unchecked Y axis that has a parameter starts hidden, matching the
       // visibility of its axis.
       if (!axisY.IsChecked && axisY.PrimaryParameter != Parameter.NONE)
-        seriesDefinition.IsChecked = new bool?(false);
+        seriesDefinition.IsChecked = false;
       this._series.Add(seriesDefinition);
       // With NotifyChanged false, neither colours nor SeriesChanged are applied here, so the
       // caller must notify.

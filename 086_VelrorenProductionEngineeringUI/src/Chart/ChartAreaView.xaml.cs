@@ -15,7 +15,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using ActiproSoftware.Windows.Extensions;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.CommonInterfaces.Enums;
@@ -738,7 +737,7 @@ namespace Velroren.Production.Engineering.UI.Chart
                     line.XValues.Order = ValueListOrder.None;
                     break;
             }
-            line.SetMarkStyle(seriesDef.HideInLegend, seriesDef.MarkStyle);
+            ChartExtension.SetMarkStyle(line, seriesDef.HideInLegend, seriesDef.MarkStyle);
         }
 
         /// <summary>
@@ -754,7 +753,7 @@ namespace Velroren.Production.Engineering.UI.Chart
             }
 
             var hasSameValue = true;
-            IList<double> filteredValues = new List<double>();
+            List<double> filteredValues = new List<double>();
             foreach (var seriesDef in axisDef.AssociatedSeries.Where(series=>series.IsChecked))
             {
                 Array values;

@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             // Used by NumericParameterData(Parameter), which passes the engine key as the key and
             // asks for a public parameter.
-            this.Parameter = new Parameter(parameterKey, unitMeasurement, parameterName, createPublicParameter: true);
+            this.Parameter = new Parameter(parameterKey, unitMeasurement, parameterName, isExplicitName: true);
         }
 
         #region properties

@@ -34,12 +34,14 @@ namespace Velroren.Production.Engineering.UI.Converters
         }
     }
 
-    /// <summary>True when any of the bound values is true.</summary>
+    /// <summary>True when any of the bound values is true (negated when Reverse is set).</summary>
     public class MultiOrBoolConverter : IMultiValueConverter
     {
+        public bool Reverse { get; set; }
+
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            return values != null && values.OfType<bool>().Any(value => value);
+            return (values != null && values.OfType<bool>().Any(value => value)) != Reverse;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)

@@ -24,8 +24,8 @@ namespace Velroren.Production.Engineering.UI.Converters
             {
                 if (Value == null)
                     return string.Empty;
-                var field = Value.GetType().GetField(Value.ToString());
-                var description = field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
+                var member = Value.GetType().GetField(Value.ToString());
+                var description = member == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(member, typeof(DescriptionAttribute));
                 return description?.Description ?? Value.ToString();
             }
         }

@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.UI.Grid
         /// <summary>
         /// Constructor CustomDataGridSensitivityRangeViewModel 
         /// </summary>
-        public CustomDataGridSensitivityRangeViewModel(CustomDataGridSensitivityVariableColumn column, int maxNumber, double start, double end, double step)
+        public CustomDataGridSensitivityRangeViewModel(CustomDataGridSensitivityVariableColumn column, int maxNumber, double start = double.NaN, double end = double.NaN, double step = double.NaN)
         {
             _column = column;
             _maxNumber = maxNumber;

@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.UI.Grid
                     UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged
                 };
 
-            CustomDataGridTextColumn.ApplyBinding(enabledBinding, cell, IsEnabledProperty);
+            CustomDataGridTextColumn.ApplyBinding(enabledBinding, cell, UIElement.IsEnabledProperty);
         }
 
         private void AddValueListRowsIfNecessary(int desiredItemsCount)
@@ -465,7 +465,7 @@ namespace Velroren.Production.Engineering.UI.Grid
                     {
                         transaction.Lock(TargetOperationVariable);
                         // Range values are always stored as absolute values.
-                        TargetOperationVariable.ValuesType = SensValuesType.AbsoluteValue;
+                        TargetOperationVariable.ValuesType = SensValuesType.sensList;
                         transaction.Commit();
                     }
 
@@ -580,7 +580,7 @@ namespace Velroren.Production.Engineering.UI.Grid
             if (TargetOperationVariable.ValuesList.Any())
             {
                 TargetOperationVariable.InsideTransaction((transaction) =>
-                    this.TargetOperationVariable.ValuesList.DeleteAll()
+                    FacadeAccessor.DeleteAll(this.TargetOperationVariable.ValuesList)
                 );
             }
 
@@ -727,7 +727,7 @@ namespace Velroren.Production.Engineering.UI.Grid
                         TargetOperationVariable.PropertyName = propertyName;
                         TargetOperationVariable.PropertyOwner = ActiveVariable?.PropertyOwner;
                         TargetOperationVariable.UnitMeasurementName = unitMeasurement;
-                        TargetOperationVariable.ValuesType = SensValuesType.AbsoluteValue;
+                        TargetOperationVariable.ValuesType = SensValuesType.sensList;
                         transaction.Commit();
                     }
 
@@ -797,7 +797,7 @@ namespace Velroren.Production.Engineering.UI.Grid
                         // object and its chosen variable is the custom variable itself, the object
                         // selection is cleared. The return also stops processing of any later
                         // columns.
-                        if (CalculatedVariableType == CalcVariableType.Custom &&
+                        if (CalculatedVariableType == CalcVariableType.calcCustom &&
                             CustomSensitivityVariable != null &&
                             CustomSensitivityVariable.BaseObject != null &&
                             CustomSensitivityVariable.BaseObject.Name == activeObject.Name)
@@ -892,7 +892,7 @@ namespace Velroren.Production.Engineering.UI.Grid
         {
             var validVariables = DisplaySensitivitiesHelper.GenerateDisplaySensitivityList(
                 sensVarCol.ActiveObject as NamedItem,
-                SensitivityVariableType.INPUT,
+                SensitivityVariableType.varSensitivity,
                 op.Model,
                 op,
                 false,
@@ -1310,7 +1310,7 @@ namespace Velroren.Production.Engineering.UI.Grid
                 TargetOperationVariable.DisplayName = null;
                 TargetOperationVariable.PropertyName = null;
                 TargetOperationVariable.UnitMeasurementName = null;
-                TargetOperationVariable.ValuesType = SensValuesType.AbsoluteValue;
+                TargetOperationVariable.ValuesType = SensValuesType.sensList;
                 TargetOperationVariable.BaseObject = newObject;
                 TargetOperationVariable.PropertyOwner = newObject;
 
@@ -1388,7 +1388,7 @@ namespace Velroren.Production.Engineering.UI.Grid
             var variables =
                 DisplaySensitivitiesHelper.GenerateDisplaySensitivityList(
                     ActiveObject as NamedItem,
-                    SensitivityVariableType.INPUT,
+                    SensitivityVariableType.varSensitivity,
                     model,
                     operation,
                     false,
@@ -1398,7 +1398,7 @@ namespace Velroren.Production.Engineering.UI.Grid
             {
                 // In custom mode only the custom variable itself is taken out of the list.
                 // Otherwise the operation's own rule filters the list.
-                if (CalculatedVariableType == CalcVariableType.Custom)
+                if (CalculatedVariableType == CalcVariableType.calcCustom)
                 {
                     if (CustomSensitivityVariable != null)
                     {

@@ -12,7 +12,8 @@ namespace Velroren.Production.Engineering.UI.Grid
             DependencyProperty.Register("UnitMeasurement", typeof(string), typeof(CustomDataGridUnitColumn));
 
         public static readonly DependencyProperty ActiveSymbolProperty =
-            DependencyProperty.Register("ActiveSymbol", typeof(string), typeof(CustomDataGridUnitColumn));
+            DependencyProperty.Register("ActiveSymbol", typeof(string), typeof(CustomDataGridUnitColumn),
+                new PropertyMetadata(null, (d, e) => ((CustomDataGridUnitColumn)d).ActiveSymbolChanged?.Invoke(d, e)));
 
         public static readonly DependencyProperty SubHeaderProperty =
             DependencyProperty.Register("SubHeader", typeof(string), typeof(CustomDataGridUnitColumn));
@@ -36,6 +37,12 @@ namespace Velroren.Production.Engineering.UI.Grid
             get { return (string)GetValue(SubHeaderProperty); }
             set { SetValue(SubHeaderProperty, value); }
         }
+
+        /// <summary>Raised when the symbol the values are shown in changes.</summary>
+        public event DependencyPropertyChangedEventHandler ActiveSymbolChanged;
+
+        /// <summary>The height of the header's label row, or null for the header's own.</summary>
+        public double? HeaderLabelHeight { get; set; }
 
         /// <summary>What the column stands for (for example a chart axis).</summary>
         public object Tag { get; set; }

@@ -23,5 +23,11 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
             if (expression != null && expression.IsDirty)
                 expression.UpdateSource();
         }
+
+        /// <summary>Writes the text to the binding source.</summary>
+        public void ForceUpdate()
+        {
+            GetBindingExpression(TextProperty)?.UpdateSource();
+        }
     }
 }

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using System.Diagnostics.CodeAnalysis;
 using ActiproSoftware.Text.Searching;
 using System.IO;
-using ActiproSoftware.Windows.Controls.SyntaxEditor.Implementation;
 
 namespace Velroren.Production.Engineering.UI.Infrastructure
 {

@@ -306,7 +306,7 @@ namespace Velroren.Production.Engineering.UI.Primitives
                     DialogType targetDialogType = (DialogType)e.NewValue;
                     // Only the two file dialog types get the browse behaviour. Other values change
                     // nothing here.
-                    if (targetDialogType == DialogType.FileOpenDialog || targetDialogType == DialogType.FileSaveDialog)
+                    if (targetDialogType == DialogType.OpenFile || targetDialogType == DialogType.Save)
                     {
                         // An explicit Command wins. If it is set before this, the browse command
                         // is not created. If it is set after, it replaces the browse command.

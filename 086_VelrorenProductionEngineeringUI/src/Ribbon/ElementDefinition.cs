@@ -36,19 +36,24 @@ namespace Velroren.Production.Engineering.UI.Ribbon
 
         static ElementDefinition()
         {
-            // WorkspaceType.All is left out, so this array lists only the concrete workspace
+            // WorkspaceType.Unknown is left out, so this array lists only the concrete workspace
             // types. It serves as the default support list and as the reference set for
             // SupportsAllWorkspaceTypes.
             AVAILABLEWORKSPACETYPES =
                 Enum.GetValues(typeof(WorkspaceType))
                     .Cast<WorkspaceType>()
-                    .Where(type => type != WorkspaceType.All)
+                    .Where(type => type != WorkspaceType.Unknown)
                     .ToArray();
         }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ElementDefinition"/> class.
         /// </summary>
+        protected ElementDefinition(string label)
+            : this(label, null, null, null, null, null)
+        {
+        }
+
         protected ElementDefinition(string label, ICommand command, object commandParameter, ImageSource smallIcon, ImageSource largeIcon, string toolTip)
         {
             this.Label = label;
@@ -272,8 +277,8 @@ namespace Velroren.Production.Engineering.UI.Ribbon
                 }
 
                 // This is true only when every concrete type is listed; duplicates and extra
-                // entries do not matter. An array holding only WorkspaceType.All gives false,
-                // because All is not among the concrete types.
+                // entries do not matter. An array holding only WorkspaceType.Unknown gives false,
+                // because Unknown is not among the concrete types.
                 return !AVAILABLEWORKSPACETYPES
                     .Except(SupportedWorkspaceTypes)
                     .Any();

@@ -44,14 +44,14 @@ namespace Velroren.Production.Engineering.UI.Ribbon
       {
         LargeIcon = LogoutIcon;
         SmallIcon = LogoutIcon;
-        ToolTip = CoreStrings.LogoutFromDelfi_Tooltip;
+        ToolTip = CoreStrings.LogOutOfDelfi;
         SetLabel(CoreStrings.Logout);
       }
       else
       {
         LargeIcon = LoginIcon;
         SmallIcon = LoginIcon;
-        ToolTip = CoreStrings.LoginToDelfi_Tooltip;
+        ToolTip = CoreStrings.LoginToDelfi;
         SetLabel(CoreStrings.Login);
       }
 

@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
         private void InitializeLogout()
         {
             Label = CoreStrings.Logout;
-            ScreenTipDescription = CoreStrings.LogoutFromDelfi_Tooltip;
+            ScreenTipDescription = CoreStrings.LogOutOfDelfi;
             ImageSourceSmall = LogoutIcon;
             ImageSourceLarge = LogoutIcon;
             ScreenTipImageSource = LogoutIcon;
@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
         private void InitializeLogin()
         {
             Label = CoreStrings.Login;
-            ScreenTipDescription = CoreStrings.LoginToDelfi_Tooltip;
+            ScreenTipDescription = CoreStrings.LoginToDelfi;
             ImageSourceSmall = LoginIcon;
             ImageSourceLarge = LoginIcon;
             ScreenTipImageSource = LoginIcon;

@@ -11,7 +11,6 @@ using System.Windows.Data;
 using System.Windows.Media;
 using ActiproSoftware.Windows;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls;
-using ActiproSoftware.Windows.KeyboardNavigation;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
@@ -32,6 +31,7 @@ using TextBox = ActiproSoftware.Windows.Controls.Ribbon.Controls.TextBox;
 namespace Velroren.Production.Engineering.UI.Ribbon
 {
     using Tab = ActiproSoftware.Windows.Controls.Ribbon.Controls.Tab;
+    using Grid = System.Windows.Controls.Grid;
     public class RibbonService : IRibbonService, IDisposable
     {
         /// <summary>
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
             _pluginService = pluginService;
             _pluginService.PluginsCollectionChanged += Pluginservice_PluginsCollectionChanged;
             GetElement(WellKnownGallery.UserEquipment).InstallSource(_userEquipment);
-            AddPluginsToUserEquipmentGallery(_pluginService.GetPlugins(PluginType.SurfaceEquipment));
+            AddPluginsToUserEquipmentGallery(_pluginService.GetPlugins(PluginType.UserEquipment));
             _wellKnownElementCacheTab = new WellKnownElementCacheTab(_wellKnownElementCacheTabGroup);
         }
         /// <summary>
@@ -1366,7 +1366,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
                 toolTipSb.AppendLine(CoreStrings.Provider + ": " + item.ProviderName);
                 toolTipSb.AppendLine(CoreStrings.Plugin + ": " + pluginName);
 
-                var entryPoints = item.EntryPoints.Cast<UserEquipmentEntryPoint>().Where(ep => ep.EntryPointType == UserEquipmentEntryPointType.SurfaceEquipment);
+                var entryPoints = item.EntryPoints.Cast<UserEquipmentEntryPoint>().Where(ep => ep.EntryPointType == UserEquipmentEntryPointType.Surface);
 
                 foreach (UserEquipmentEntryPoint equipmentEntryPoint in entryPoints)
                 {
@@ -1479,7 +1479,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
             {
                 case NotifyCollectionChangedAction.Add:
                     if (e.NewItems != null)
-                        AddPluginsToUserEquipmentGallery(e.NewItems.Cast<object>().Where(item => item is Plugin).Cast<Plugin>().Where(item => item.PluginType == PluginType.SurfaceEquipment));
+                        AddPluginsToUserEquipmentGallery(e.NewItems.Cast<object>().Where(item => item is Plugin).Cast<Plugin>().Where(item => item.PluginType == PluginType.UserEquipment));
                     break;
 
                 case NotifyCollectionChangedAction.Remove:
@@ -1489,8 +1489,8 @@ namespace Velroren.Production.Engineering.UI.Ribbon
                             UserEquipmentEntryPoint entryPoint in
                                 e.OldItems.Cast<object>()
                                     .Where(item => item is Plugin).Cast<Plugin>()
-                                    .Where(item => item.PluginType == PluginType.SurfaceEquipment)
-                                    .SelectMany(plugin => plugin.EntryPoints.Cast<UserEquipmentEntryPoint>().Where(ep => ep.EntryPointType == UserEquipmentEntryPointType.SurfaceEquipment)))
+                                    .Where(item => item.PluginType == PluginType.UserEquipment)
+                                    .SelectMany(plugin => plugin.EntryPoints.Cast<UserEquipmentEntryPoint>().Where(ep => ep.EntryPointType == UserEquipmentEntryPointType.Surface)))
                         {
                             SynchronizedGalleryItem item;
                             if (_userEquipmentLookup.TryGetValue(entryPoint, out item))
@@ -1586,11 +1586,11 @@ namespace Velroren.Production.Engineering.UI.Ribbon
             else if (e.Key == "topic://WorkspaceRootReady")
             {
                 SetTabEnablement((ProductionWorkspace)e.Source);
-                UpdateWorkspaceDependentDefinitions(e.Data is WorkspaceType ? (WorkspaceType)e.Data : WorkspaceType.PipelineAndEquipment);
+                UpdateWorkspaceDependentDefinitions(e.Data is WorkspaceType ? (WorkspaceType)e.Data : WorkspaceType.Network);
             }
             else if (e.Key == "topic://WorkspaceTypeChanged")
             {
-                UpdateWorkspaceDependentDefinitions(e.Data is WorkspaceType ? (WorkspaceType)e.Data : WorkspaceType.PipelineAndEquipment);
+                UpdateWorkspaceDependentDefinitions(e.Data is WorkspaceType ? (WorkspaceType)e.Data : WorkspaceType.Network);
             }
             else if (e.Key == "topic://WorkspaceOpening")
             {
@@ -1615,7 +1615,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
                     }
                 }
 
-                UpdateWorkspaceDependentDefinitions(e.Data is WorkspaceType ? (WorkspaceType)e.Data : WorkspaceType.PipelineAndEquipment);
+                UpdateWorkspaceDependentDefinitions(e.Data is WorkspaceType ? (WorkspaceType)e.Data : WorkspaceType.Network);
             }
         }
         /// <summary>
@@ -1656,7 +1656,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
                         {
                             foreach (var item in panel.Children.OfType<DependencyObject>())
                             {
-                                var control = item.FindChildren<LabledUnitTextControl>();
+                                var control = Utilities.GetVisualChildren<LabledUnitTextControl>(item);
                                 control.Where(x => x.DisplaySymbol != null).ToList().ForEach(x => { x.DisplaySymbol = null; });
                             }
                         }

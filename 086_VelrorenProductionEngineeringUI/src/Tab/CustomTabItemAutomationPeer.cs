@@ -9,6 +9,7 @@ using System.Windows.Documents;
 
 namespace Velroren.Production.Engineering.UI.Tab
 {
+    using Grid = System.Windows.Controls.Grid;
     /// <summary>
     /// Tab item peer that adds the children of its tab's cached presenter to the base children.
     /// </summary>

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.UI.Tree
 	/// Expands the ancestors of the last selected node and scrolls its TreeViewItem into view,
 	/// realizing containers that virtualization has not created yet.
 	/// </summary>
-	public class NavigatorNodeAutoScrollBehavior : Behavior<TreeView>
+	public class NavigatorNodeAutoScrollBehavior : Behavior<System.Windows.Controls.TreeView>
 	{
 		public static readonly DependencyProperty SelectedNodesProperty = DependencyProperty.Register(
 			"SelectedNodes",

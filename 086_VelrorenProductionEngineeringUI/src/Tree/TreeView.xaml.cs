@@ -1,4 +1,3 @@
-using ActiproSoftware.Windows.Controls.Ribbon.Collections;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using System;
 using System.Data;

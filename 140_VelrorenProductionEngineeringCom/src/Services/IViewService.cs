@@ -32,10 +32,17 @@ namespace Velroren.Production.Engineering.Common.Services
         /// <summary>Shows a new view of the given type over the view model; true when the user accepted.</summary>
         bool ShowDialog<TView>(object viewModel, DialogMode mode) where TView : FrameworkElement, new();
 
-        bool ShowDialog(FrameworkElement view, string title, DialogMode mode, SizeToContent sizeToContent);
+        bool ShowDialog(FrameworkElement view, string title, DialogMode mode = DialogMode.Modal, SizeToContent sizeToContent = SizeToContent.WidthAndHeight);
+
+        /// <summary>Closes the modal dialog that shows a view model of the given type, with its result.</summary>
+        void CloseModalDialog(bool result, Type viewModelType);
 
         /// <summary>Asks the user to confirm; true on yes.</summary>
         bool Warn(string caption, string message);
+
+        void Info(string caption, string message);
+
+        void Error(string caption, string message, Exception exception = null);
 
         void Find(IFindService findService);
 

@@ -9,6 +9,8 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 {
     public enum VariantSize { Large, Medium, Small, Collapsed, Size0 = 10, Size1, Size2, Size3 }
 
+    public enum StackPanelRowAlignment { Top, Centered, Bottom }
+
     public enum StackPanelItemVariantBehavior { All, AlwaysLarge, AlwaysMedium, AlwaysSmall, LargeThenSmallWhenMedium, MediumThenSmallWhenSmall }
 
     public class Button : System.Windows.Controls.Button
@@ -22,11 +24,19 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
         public ImageSource ScreenTipImageSource { get; set; }
         public string KeyTipAccessText { get; set; }
         public VariantSize VariantSize { get; set; }
+        public bool StaysOpenOnClick { get; set; }
     }
 
-    public class Tab : ItemsControl
+    public class Tab : Control
     {
         public string Label { get; set; }
+        public string KeyTipAccessText { get; set; }
+
+        /// <summary>The groups of the tab.</summary>
+        public ObservableCollection<Group> Items { get; } = new ObservableCollection<Group>();
+
+        /// <summary>True when the tab belongs to a contextual tab group.</summary>
+        public bool IsContextualTab => ItemsControl.ItemsControlFromItemContainer(this) is ContextualTabGroup;
         public bool IsSelected { get; set; }
         public override string ToString() => Label;
     }
@@ -34,6 +44,9 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
     public class Group : ItemsControl
     {
         public string Label { get; set; }
+        public string KeyTipAccessText { get; set; }
+        public ImageSource ImageSourceSmall { get; set; }
+        public ImageSource ImageSourceLarge { get; set; }
         public Collection<GroupVariant> Variants { get; } = new Collection<GroupVariant>();
         public void InvalidateVariants() { }
     }
@@ -53,6 +66,7 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
     public class ContextualTabGroup : ItemsControl
     {
         public string Label { get; set; }
+        public string KeyTipAccessText { get; set; }
         public bool IsActive { get; set; }
     }
 
@@ -62,11 +76,13 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 
     public class BackstageTab : TabItem
     {
+        public string KeyTipAccessText { get; set; }
     }
 
     public class StackPanel : System.Windows.Controls.StackPanel
     {
         public StackPanelItemVariantBehavior ItemVariantBehavior { get; set; }
+        public StackPanelRowAlignment RowAlignment { get; set; }
     }
 
     public class TextBox : System.Windows.Controls.TextBox

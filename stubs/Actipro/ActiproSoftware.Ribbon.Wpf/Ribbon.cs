@@ -18,8 +18,9 @@ namespace ActiproSoftware.Windows.Controls.Ribbon
         private Tab _selectedTab;
         private bool _isApplicationMenuOpen;
 
-        public ObservableCollection<Tab> Tabs { get; } = new ObservableCollection<Tab>();
-        public ObservableCollection<ContextualTabGroup> ContextualTabGroups { get; } = new ObservableCollection<ContextualTabGroup>();
+        public DeferrableObservableCollection<Tab> Tabs { get; } = new DeferrableObservableCollection<Tab>();
+        public DeferrableObservableCollection<ContextualTabGroup> ContextualTabGroups { get; } = new DeferrableObservableCollection<ContextualTabGroup>();
+        public string ApplicationButtonLabel { get; set; }
         public ObservableCollection<object> QuickAccessToolBarItems { get; } = new ObservableCollection<object>();
         public ObservableCollection<object> QuickAccessToolBarCommonItems { get; } = new ObservableCollection<object>();
         public Control ApplicationMenu { get; set; }
@@ -67,6 +68,32 @@ namespace ActiproSoftware.Windows.Controls.Ribbon
 
         public event EventHandler<TabPropertyChangedRoutedEventArgs> SelectedTabChanged;
         public event EventHandler<BooleanPropertyChangedRoutedEventArgs> IsApplicationMenuOpenChanged;
+    }
+
+    /// <summary>A collection whose change notifications can be held back during a batch of updates.</summary>
+    public class DeferrableObservableCollection<T> : ObservableCollection<T>
+    {
+        private int _updateCount;
+        private bool _changed;
+
+        public void BeginUpdate() => _updateCount++;
+
+        /// <summary>Ends a batch; the last one announces a reset when anything changed.</summary>
+        public void EndUpdate()
+        {
+            if (--_updateCount > 0 || !_changed)
+                return;
+            _changed = false;
+            OnCollectionChanged(new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+        }
+
+        protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            if (_updateCount > 0)
+                _changed = true;
+            else
+                base.OnCollectionChanged(e);
+        }
     }
 
     public class RibbonWindow : Window

@@ -1,1 +1,0 @@
-namespace ActiproSoftware.Windows { internal class TmpNs {} } namespace ActiproSoftware.Windows.Data { internal class TmpNs {} } namespace ActiproSoftware.Windows.Extensions { internal class TmpNs {} } namespace ActiproSoftware.Windows.Themes { internal class TmpNs {} } namespace ActiproSoftware.Windows.KeyboardNavigation { internal class TmpNs {} }
