@@ -11,6 +11,7 @@ namespace Velroren.Production.Engineering.Shell.Services
     using System.Windows;
     using System.Windows.Input;
     using Velroren.Production.Engineering.Common;
+    using Velroren.Production.Engineering.Common.Primitives;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
