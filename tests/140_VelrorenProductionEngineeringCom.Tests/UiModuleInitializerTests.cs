@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+
+namespace Velroren.Production.Engineering.Common.Tests
+{
+    /// <summary>A module that writes each lifecycle call into <see cref="Calls"/>.</summary>
+    public class RecordingModule : IPipesimModule, IDisposable
+    {
+        public static readonly List<string> Calls = new List<string>();
+
+        protected virtual string Name => "A";
+
+        public virtual void Initialize() => Calls.Add(Name + ".Initialize");
+
+        public void Integrate() => Calls.Add(Name + ".Integrate");
+
+        public void IntegratePresentation() => Calls.Add(Name + ".IntegratePresentation");
+
+        public void Disintegrate() => Calls.Add(Name + ".Disintegrate");
+
+        public void Dispose() => Calls.Add(Name + ".Dispose");
+    }
+
+    public class SecondModule : RecordingModule
+    {
+        protected override string Name => "B";
+    }
+
+    public class FailingModule : RecordingModule
+    {
+        protected override string Name => "F";
+
+        public override void Initialize()
+        {
+            base.Initialize();
+            throw new InvalidOperationException("no catalog");
+        }
+    }
+
+    /// <summary>
+    /// Starts modules by their "Type, Assembly" names as the model converter (020) does: it sets
+    /// the module names, then Startup after the base system and ShutDown before its teardown.
+    /// </summary>
+    public class UiModuleInitializerTests : IDisposable
+    {
+        private static string NameOf<T>() => typeof(T).FullName + ", " + typeof(T).Assembly.GetName().Name;
+
+        public UiModuleInitializerTests()
+        {
+            RecordingModule.Calls.Clear();
+        }
+
+        public void Dispose()
+        {
+            UiModuleInitializer.Instance.ShutDown();
+            UiModuleInitializer.GetModuleNamesFunc = null;
+        }
+
+        [Fact]
+        public void StartupTakesEachModuleThroughItsPhasesAndShutDownDisintegratesThemLastFirst()
+        {
+            UiModuleInitializer.GetModuleNamesFunc = () => new[] { NameOf<RecordingModule>(), NameOf<SecondModule>() };
+
+            UiModuleInitializer.Instance.Startup(false);
+            Assert.Equal(new[]
+            {
+                "A.Initialize", "B.Initialize", "A.Integrate", "B.Integrate",
+                "A.IntegratePresentation", "B.IntegratePresentation",
+            }, RecordingModule.Calls);
+
+            RecordingModule.Calls.Clear();
+            UiModuleInitializer.Instance.ShutDown();
+            Assert.Equal(new[] { "B.Disintegrate", "B.Dispose", "A.Disintegrate", "A.Dispose" }, RecordingModule.Calls);
+
+            // The delayed list is empty unless a host sets it.
+            RecordingModule.Calls.Clear();
+            UiModuleInitializer.Instance.Startup(true);
+            Assert.Empty(RecordingModule.Calls);
+        }
+
+        [Fact]
+        public void AFailingModuleStopsTheStartAndIsStillDisintegrated()
+        {
+            UiModuleInitializer.GetModuleNamesFunc = () => new[] { NameOf<RecordingModule>(), NameOf<FailingModule>(), NameOf<SecondModule>() };
+
+            Assert.Equal("no catalog", Assert.Throws<InvalidOperationException>(() => UiModuleInitializer.Instance.Startup(false)).Message);
+            Assert.Equal(new[] { "A.Initialize", "F.Initialize" }, RecordingModule.Calls);
+
+            RecordingModule.Calls.Clear();
+            UiModuleInitializer.Instance.ShutDown();
+            Assert.Equal(new[] { "F.Disintegrate", "F.Dispose", "A.Disintegrate", "A.Dispose" }, RecordingModule.Calls);
+
+            UiModuleInitializer.GetModuleNamesFunc = () => new[] { "Velroren.NoSuchModule, Velroren.NoSuchAssembly" };
+            // A missing assembly: FileNotFoundException on .NET, TypeLoadException under Mono.
+            Assert.ThrowsAny<SystemException>(() => UiModuleInitializer.Instance.Startup(false));
+        }
+    }
+}
