@@ -114,16 +114,16 @@ namespace Velroren.Production.Common.Diagnostics
             /// <summary>True if this node or a child node has an error.</summary>
             public virtual bool HasErrors
             {
-                // Isolated regions (Region) are skipped, as the status writers skip them, so their
-                // errors stay inside. This is evaluated again on every read, walking the whole
+                // Children whose kind is EndRegion are skipped, so errors below a closing marker
+                // are not counted. This is evaluated again on every read, walking the whole
                 // subtree.
-                get { return Kind == StatusEntryKind.Error || (Children != null && Children.Any(child => child.Kind != StatusEntryKind.Region && child.HasErrors)); }
+                get { return Kind == StatusEntryKind.Error || (Children != null && Children.Any(child => child.Kind != StatusEntryKind.EndRegion && child.HasErrors)); }
             }
 
             /// <summary>True if this node or a child node has a warning.</summary>
             public virtual bool HasWarnings
             {
-                get { return Kind == StatusEntryKind.Warning || (Children != null && Children.Any(child => child.Kind != StatusEntryKind.Region && child.HasWarnings)); }
+                get { return Kind == StatusEntryKind.Warning || (Children != null && Children.Any(child => child.Kind != StatusEntryKind.EndRegion && child.HasWarnings)); }
             }
 
             /// <summary>True if this object (or one of its ancestors) has been disposed.</summary>
