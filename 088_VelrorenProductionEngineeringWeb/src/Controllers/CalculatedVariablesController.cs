@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
-using Velroren.Production.Common.Diagnostics.Impl;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.WebApi.Stingray.Units;
 

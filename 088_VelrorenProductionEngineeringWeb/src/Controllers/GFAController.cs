@@ -1,10 +1,8 @@
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.WebApi.Acting;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Helper;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using System.Net;

@@ -4,7 +4,6 @@ using System.Web.Http;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.WebApi.Acting;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;

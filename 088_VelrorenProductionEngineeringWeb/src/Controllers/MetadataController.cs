@@ -15,9 +15,7 @@ using Velroren.Production.Engineering.WebApi.Json;
 using Velroren.Production.Engineering.WebApi.Metadata;
 using Velroren.Production.Engineering.WebApi.Metadata.Core;
 using Velroren.Production.Engineering.WebApi.Properties;
-using Velroren.Production.Engineering.WebApi.Query;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
-using Velroren.Production.Engineering.WebApi.Stingray.Metadata;
 using Velroren.Production.Engineering.WebApi.Stingray.Units;
 using StringResources = Velroren.Production.Engineering.WebApi.Properties.StringResources;
 

@@ -6,16 +6,7 @@ using System.Net.Http;
 using System.Web;
 using System.Web.Http;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Factory;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Model.Cloud.Schema;
-using Velroren.Production.Engineering.Model.Cloud.Schema.MetadataTypes;
-using Velroren.Production.Engineering.Model.Cloud.Schema.Request;
-using Velroren.Production.Engineering.Model.Cloud.Services;
-using Velroren.Production.Engineering.Model.Cloud.Services.DomainTypes;
-using Velroren.Production.Engineering.Model.Cloud.Services.Request;
-using Velroren.Production.Engineering.Model.Cloud.Services.Response;
-using Velroren.Production.Engineering.Model.InOut;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
@@ -24,8 +15,6 @@ using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
 using Velroren.Production.Engineering.WebApi.Metadata;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
-using Velroren.Production.Engineering.WebApi.Model;
-using Velroren.Production.Engineering.WebApi.Model.Operation;
 using Velroren.Production.Engineering.WebApi.Properties;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using Velroren.Production.Common.Radix;
@@ -81,7 +70,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (fromTo.Value.From.Type != _provider.GetDomainObject(typeof(Junction).FullName).ClassMetaName)
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     StringResources.FromNodeNotAJunction,
@@ -94,7 +83,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (source == null || source.IsNone)
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     StringResources.DomainObjectError,
@@ -108,7 +97,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (junction == null)
             {
                 status.AddStatusEntry(
-                   (StatusEntryKind)StatusMessageLevel.error,
+                   StatusEntryKind.Error,
                    DateTime.UtcNow,
                    Guid.Empty,
                    StringResources.FromNodeNotAJunction,
@@ -125,7 +114,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (connections == null || connections.ToList().Count > 1)
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     StringResources.JunctionConnectionsCountGreaterThanOne,
@@ -148,7 +137,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
                 var message = StringResources.ConversionBetweenA + " " + junction.Name + " " +
                               fromTo.Value.ToType + " " + StringResources.NotAllowed;
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     message,
@@ -163,7 +152,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
                 var message = StringResources.ConversionError + " " + junction.Name + " " + StringResources.To + " " +
                               fromTo.Value.ToType;
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     message,
@@ -201,7 +190,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (string.IsNullOrEmpty(toType))
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     StringResources.FromNodeNotAJunction,
@@ -218,7 +207,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             // Reached only when toType is non-empty and not one of the convertible types.
             var message = StringResources.ConversionTo + " " + toType + " " + StringResources.NotAllowed;
             status.AddStatusEntry(
-                (StatusEntryKind)StatusMessageLevel.error,
+                StatusEntryKind.Error,
                 DateTime.UtcNow,
                 Guid.Empty,
                 message,

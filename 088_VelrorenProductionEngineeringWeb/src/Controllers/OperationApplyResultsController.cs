@@ -5,8 +5,6 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
-using Velroren.Production.Engineering.WebApi.Model;
-using Velroren.Production.Engineering.WebApi.Model.Operation;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using Velroren.Production.Engineering.Model.StandardDomain;
 

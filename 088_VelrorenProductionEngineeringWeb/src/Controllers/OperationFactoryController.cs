@@ -6,22 +6,15 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Factory;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
-using Velroren.Production.Engineering.WebApi.Model.Operation;
 using Velroren.Production.Engineering.WebApi.Stingray;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using System.Net.Http.Headers;
-using Velroren.Production.Engineering.Model.Cloud.Schema;
-using Velroren.Production.Engineering.Model.Cloud.Schema.Request;
-using Velroren.Production.Engineering.Model.Cloud.Services;
-using Velroren.Production.Engineering.Model.Cloud.Services.Request;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
-using Velroren.Production.Engineering.WebApi.Model;
 using Velroren.Production.Engineering.WebApiCommon;
 using Newtonsoft.Json.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -74,7 +67,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (Request.Content == null)
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     StringResources.RequestContecntNull,
@@ -91,7 +84,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (requestJsonInformation == null)
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     StringResources.InvalidRequestContent,

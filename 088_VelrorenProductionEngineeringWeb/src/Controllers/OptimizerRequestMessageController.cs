@@ -8,11 +8,8 @@ using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Model;
-using Velroren.Production.Engineering.WebApi.Model.Operation;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
-using Velroren.Production.Engineering.WebApi.Encoding.Linked;
 using Velroren.Production.Engineering.WebApi.Metadata;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
@@ -64,7 +61,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (requestBody == null)
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     "Request body error",

@@ -12,15 +12,12 @@ namespace Velroren.Production.Engineering.WebApi.Encoding
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Production.Common.Radix;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.Infrastructure.AbstractTasks;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
-    using Velroren.Production.Engineering.WebApi.Controllers.Interfaces.WellCalibration;
-    using Velroren.Production.Engineering.WebApi.Metadata.Processing;
     using Velroren.Production.Engineering.WebApi.Metadata.Resources;
     using Velroren.Production.Engineering.WebApi.Metadata.Resources.Links;
     using Velroren.Production.Engineering.WebApi.Metadata.Resources.WellCalibration;

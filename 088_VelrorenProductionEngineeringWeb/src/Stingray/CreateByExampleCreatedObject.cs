@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.WebApi.Stingray.Extensions;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using System.IO;
-using Velroren.Production.Engineering.Model.StandardDomain.Ext;
 
 // ReSharper disable once CheckNamespace
 namespace Velroren.Production.Engineering.WebApi.Stingray

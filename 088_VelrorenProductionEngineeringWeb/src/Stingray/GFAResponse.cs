@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using System.Net;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
-using Velroren.Production.Engineering.WebApi.Stingray.Extensions;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 
 // ReSharper disable once CheckNamespace

@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
-using Velroren.Production.Engineering.WebApi.Stingray.Extensions;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using System.Collections.Generic;
 using System.Linq;

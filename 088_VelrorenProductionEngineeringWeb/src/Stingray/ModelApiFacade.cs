@@ -3,8 +3,6 @@ using Velroren.Ocean.Core;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.BomArea;
-using Velroren.Production.Engineering.Model.Infrastructure.Csharp.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Security;
@@ -14,12 +12,10 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.MetaModel;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-using Velroren.Production.Engineering.WebApi.Controllers.Api;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
-using Velroren.Production.Engineering.WebApi.Extensions;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using System;
 using System.Collections;
@@ -32,10 +28,12 @@ using System.Net.Http;
 using System.Web;
 using System.Web.Http;
 using System.Threading.Tasks;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
+
     public class ModelApiFacade : IModelApiFacade
     {
         #region Fields

@@ -17,6 +17,8 @@ using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
+
     /// <summary>
     /// Walks the network from one item, gathering encoded nodes into the related-node set kept by
     /// the base facade. Connections are collected while walking and added only after the walk ends,

@@ -5,7 +5,6 @@ using System.Management.Instrumentation;
 using System.Net;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Metadata.Domain;
 using Velroren.Production.Engineering.Model.Cloud;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

@@ -12,9 +12,8 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
     using Controllers.Helpers;
     using Controllers.Interfaces;
     using Encoding;
-    using Common.Diagnostics;
-    using Common.Diagnostics.Impl;
-    using Common.Radix;
+    using Velroren.Production.Common.Diagnostics;
+    using Velroren.Production.Common.Radix;
     using Velroren.Ocean.Units;
     using Interfaces;
     using Model.Infrastructure;
@@ -26,7 +25,6 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
     using Model.Infrastructure.Toolkit.Common;
     using Model.Infrastructure.Transaction;
     using Model.StandardDomain;
-    using Model.StandardDomain.Ext;
     using Model.StandardDomain.Simulation.Operation;
     using Model.StandardDomain.Simulation.Operation.WellCalibration;
     using Newtonsoft.Json;
@@ -180,7 +178,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             // pre-increment.
             if (operation.GetSimulationMessagesCount() == 0)
             {
-                operation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Information, DateTime.UtcNow, "Beginning simulation...", 0));
+                operation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Info, DateTime.UtcNow, "Beginning simulation...", 0));
             }
             operation.AddSimulationMessages(new SimulationMessageInfo(e.Message.Type, e.Message.DateTime, e.Message.Message, ++operation.SequenceNumber));
 
@@ -291,7 +289,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 int count = operation.GetSimulationMessagesCount();
                 // The closing message reuses the current message count as its sequence number and
                 // does not advance SequenceNumber.
-                operation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Information, DateTime.UtcNow, "Finished simulation", count));
+                operation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Info, DateTime.UtcNow, "Finished simulation", count));
                 operation.ResultSource = e.Status.Result;
                 operation.Success = e.Status.Status;
                 operation.OperationInput = ProcessOperationInput(e.Status.OperationInput, operation.OperationId.ToString());
@@ -377,7 +375,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 Console.WriteLine(msgLine);
                 Trace.WriteLine(msgLine);
 
-                runOperation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Verbose, DateTime.Now, msgLine, ++runOperation.SequenceNumber));
+                runOperation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Console, DateTime.Now, msgLine, ++runOperation.SequenceNumber));
                 if (consoleMessageRegion == null)
                 {
                     consoleMessageRegion = operationHandlerStatus.EnterNestedRegion("Console Messages");

@@ -1,7 +1,6 @@
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
-using Velroren.Production.Engineering.WebApi.Controllers.Metadata.Retrieval;
 using Velroren.Production.Engineering.WebApi.Encoding;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

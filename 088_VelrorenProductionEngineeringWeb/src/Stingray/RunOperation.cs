@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.ExternalInterfaces.OperationToolkit;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Calculation.Helpers;
-using Velroren.Production.Engineering.Calculation.TemporalNetwork;
-using Velroren.Production.Engineering.JsonSchema;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;

@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using System.Web.Http;
-using Velroren.Production.Engineering.WebApi.Error;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.WebApi.Properties;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;

@@ -1,5 +1,4 @@
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.WebApi.Error;
 using Velroren.Production.Engineering.WebApi.Properties;
 using System;
 using System.IO;

@@ -19,7 +19,7 @@ using Velroren.Production.Common.Radix;
 using StingrayLinq = Velroren.Production.Engineering.Model.Infrastructure.Expressions;
 using System.Net;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Status;
+using static Velroren.Production.Common.Diagnostics.Status;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray
 {

@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.WebApi.Encoding;
 using Newtonsoft.Json.Linq;
-using Velroren.Production.Engineering.WebApi.SaeImport.Exceptions;
 
 namespace Velroren.Production.Engineering.WebApi.Controllers.Interfaces
 {
@@ -30,9 +29,9 @@ namespace Velroren.Production.Engineering.WebApi.Controllers.Interfaces
         /// Runs the implementation with a fresh status so that errors become an HTTP response
         /// instead of an unhandled exception.
         /// </summary>
-        HttpResponseMessage Try(
+        HttpResponseMessage Try<T>(
             PipesimController controller,
-            Func<IStatus, HttpResponseMessage> implementation);
+            Func<IStatus, T> implementation) where T : HttpResponseMessage;
 
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 // is returned without parameters.
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "Gets ESP pump catalog metadata", SupportedOperationMetadata.OperationType.Get, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(ClassName, "Gets ESP pump catalog metadata", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
                 };
 
                 // The class name passed here is the literal "EspPumps", which must stay equal to
@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "Get ESP pump metadata", SupportedOperationMetadata.OperationType.Get, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(ClassName, "Get ESP pump metadata", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(EspPumpResource).FullName, supportedOperations) {Description="Get ESP pump."};
@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "Get ESP pump curve points metadata", SupportedOperationMetadata.OperationType.Get, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(ClassName, "Get ESP pump curve points metadata", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(EspCurvePointResource).FullName, supportedOperations) { Description = "Get ESP pump curve points." };

@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "Gets the simulation status", SupportedOperationMetadata.OperationType.Get, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(ClassName, "Gets the simulation status", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
                 };
 
                 // No constructor exists on this type, so it serves only to describe the Nodes
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "Gets the simulation status", SupportedOperationMetadata.OperationType.Get, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(ClassName, "Gets the simulation status", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
                 };
 
                 // Building this metadata also builds NodeBaseClassResource metadata through the

@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 // only through the fluid query string.
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "Gets the GFA for a CompositionalFluid", SupportedOperationMetadata.OperationType.Eval, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(ClassName, "Gets the GFA for a CompositionalFluid", SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
                     {
                         // EmptyRequestResource marks that the Eval needs a body of no fields,
                         // while the node id still travels in the URI.

@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "value and index", SupportedOperationMetadata.OperationType.Get, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(ClassName, "value and index", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(IprPointSingleResource).FullName, supportedOperations) {Description = "Payload for a value and index(used in arrays)."};

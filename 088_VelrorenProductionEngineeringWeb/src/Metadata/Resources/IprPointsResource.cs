@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         ClassName,
                         "Gets ipr points of the perforation",
-                        SupportedOperationMetadata.OperationType.Read,
+                        SupportedOperationMetadata.OperationType.GET,
                         BuildClassName(ClassName, Version),
                         GetUri(ClassName, QueryString))
                 };

@@ -7,7 +7,6 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
     using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
-    using Velroren.Production.Engineering.Model.Schema.StandardDomain.Networks;
     using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
 
     /// <summary>
@@ -105,13 +104,13 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         ClassName,
                         "Gets the network simulation keywords",
-                        SupportedOperationMetadata.OperationType.Read,
+                        SupportedOperationMetadata.OperationType.GET,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName, QueryString)),
                     new SupportedOperationMetadata(
                         ClassName,
                         "Gets the network simulation keywords(optionally recalculates the flowpath for each well)",
-                        SupportedOperationMetadata.OperationType.Action,
+                        SupportedOperationMetadata.OperationType.POST,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName, QueryString))
                     {

@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         ClassName,
                         "Set ESP/FCV node values based on catalog entries",
-                        SupportedOperationMetadata.OperationType.Action,
+                        SupportedOperationMetadata.OperationType.POST,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName, QueryString)) { InputType = EmptyRequestResource.MetaData.ClassMetaName }
                 };

@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                         new SupportedOperationMetadata(
                         ClassName,
                         "Gets the unit lookup table",
-                        SupportedOperationMetadata.OperationType.Read,
+                        SupportedOperationMetadata.OperationType.GET,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName)) 
                     };

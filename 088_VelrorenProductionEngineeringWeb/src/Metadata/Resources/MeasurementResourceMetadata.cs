@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                         new SupportedOperationMetadata(
                         ClassName,
                         "Gets the measurements",
-                        SupportedOperationMetadata.OperationType.Read,
+                        SupportedOperationMetadata.OperationType.GET,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName, QueryString)) 
                     };

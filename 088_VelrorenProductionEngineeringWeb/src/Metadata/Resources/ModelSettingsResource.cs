@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
     using System;
 
     using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
-    using Velroren.Production.Engineering.Model.Schema.StandardDomain;
     using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
 
     /// <summary>
@@ -138,13 +137,13 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         ClassName,
                         "Gets the simulation settings",
-                        SupportedOperationMetadata.OperationType.Read,
+                        SupportedOperationMetadata.OperationType.GET,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName)),
                     new SupportedOperationMetadata(
                         ClassName,
                         "Modify the simulation settings",
-                        SupportedOperationMetadata.OperationType.Update,
+                        SupportedOperationMetadata.OperationType.PATCH,
                         null,
                         GetUri(ClassName)) { InputType = PatchRequestResource.MetaData.ClassMetaName }
                 };

@@ -64,8 +64,8 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 // body with a list of points.
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "Gets the captured elevation point", SupportedOperationMetadata.OperationType.Get, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString)),
-                    new SupportedOperationMetadata(ClassName, "Gets the captured elevation points for a given list of latitude and longitude", SupportedOperationMetadata.OperationType.Eval, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, null))
+                    new SupportedOperationMetadata(ClassName, "Gets the captured elevation point", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString)),
+                    new SupportedOperationMetadata(ClassName, "Gets the captured elevation points for a given list of latitude and longitude", SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, null))
                     {
                         InputType = ElevationRequestResource.MetaData.ClassMetaName
                     }
@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 // value.
                 var supportedOperations = new[]
                 {
-                    new SupportedOperationMetadata(ClassName, "Elevation value", SupportedOperationMetadata.OperationType.Get, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(ClassName, "Elevation value", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(ElevationValueResource).FullName, supportedOperations)

@@ -1,13 +1,9 @@
 using System;
-using Velroren.Production.Engineering.Model.Cloud.Notification;
 using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Delfi;
-using Velroren.Production.Engineering.Model.StandardDomain.Ext.Notification;
-using Velroren.Production.Engineering.Model.StandardDomain.Ext.SystemOfUnits;
-using Velroren.Production.Engineering.WebApi.Impl;
 
 namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 {
@@ -70,7 +66,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 {
                     new SupportedOperationMetadata(ClassName,
                         "ReturnMessage operations",
-                        SupportedOperationMetadata.OperationType.Get,
+                        SupportedOperationMetadata.OperationType.GET,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName, QueryString))
                 };

@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 {
                     new SupportedOperationMetadata(ClassName,
                         "Updates the model with latest production dta",
-                        SupportedOperationMetadata.OperationType.Create,
+                        SupportedOperationMetadata.OperationType.POST,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName, QueryString))
                 };

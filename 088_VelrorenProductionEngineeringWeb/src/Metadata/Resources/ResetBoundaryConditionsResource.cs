@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 {
                     new SupportedOperationMetadata(ClassName,
                         "Resets the boundary conditions",
-                        SupportedOperationMetadata.OperationType.Create,
+                        SupportedOperationMetadata.OperationType.POST,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName, QueryString))
                     {

@@ -19,6 +19,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
         public const string Warnings = "Warnings";
 
         /// <summary>
+        /// Prefix of the link relations that name an action on a resource, e.g. "$Keywords".
+        /// </summary>
+        public const string RootRelation = "$";
+
+        /// <summary>
         /// The check is by exact, case-sensitive name match over the metadata's properties.
         /// </summary>
         public static bool HasWarningsProperty(string fullObjectName, Model.StandardDomain.IDomainObjectMetadataProvider provider)
@@ -36,7 +41,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
         /// A null query string yields just the path, for example "/api/Foo"; an empty string still
         /// appends "?".
         /// </summary>
-        public static string GetUri(string className, string queryString)
+        public static string GetUri(string className, string queryString = null)
         {
             var result = "/api/" + className;
             if (queryString != null)

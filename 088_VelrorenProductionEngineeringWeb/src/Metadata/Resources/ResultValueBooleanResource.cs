@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Velroren.Production.Engineering.WebApi.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 {    public class ResultValueBooleanResource : ResultValueResource
@@ -43,7 +42,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 // A single Get operation is advertised, at the class address with the "id={id}"
                 // template appended.
                 var supportedOps = new[] {
-                    new SupportedOperationMetadata(ClassName, "Results", SupportedOperationMetadata.OperationType.Get,
+                    new SupportedOperationMetadata(ClassName, "Results", SupportedOperationMetadata.OperationType.GET,
                         DomainObjectMetadata.BuildClassName(ClassName), ResourceBase.GetUri(ClassName, QueryString))
                 };
                 _myMetaData = new DomainObjectMetadata(ClassName, typeof(ResultValueBooleanResource).FullName, supportedOps)

@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         ClassName,
                         "Gets the simulation status",
-                        SupportedOperationMetadata.OperationType.Transition, // POST method
+                        SupportedOperationMetadata.OperationType.POST, // POST method
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName))
                     {

@@ -71,13 +71,13 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                                          new SupportedOperationMetadata(
                                              ClassName,
                                              "Get all nodes.",
-                                             SupportedOperationMetadata.OperationType.query,
+                                             SupportedOperationMetadata.OperationType.GET,
                                              DomainObjectMetadata.BuildClassName(ClassName),
                                              GetUri(ClassName)),
                                          new SupportedOperationMetadata(
                                              ClassName,
                                              "Get a list of nodes matching the criteria.",
-                                             SupportedOperationMetadata.OperationType.action,
+                                             SupportedOperationMetadata.OperationType.POST,
                                              DomainObjectMetadata.BuildClassName(ClassName),
                                              GetUri(ClassName))
                                              {

@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         Variables,
                         "Gets the sensitivity variables",
-                        SupportedOperationMetadata.OperationType.action,
+                        SupportedOperationMetadata.OperationType.POST,
                         DomainObjectMetadata.BuildClassName(Variables),
                         GetUri(Variables, QueryString))
                         { InputType = EmptyRequestResource.MetaData.ClassMetaName, }

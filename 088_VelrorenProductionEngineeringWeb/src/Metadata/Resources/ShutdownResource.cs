@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         ClassName,
                         "Shuts down the service",
-                        SupportedOperationMetadata.OperationType.action,
+                        SupportedOperationMetadata.OperationType.POST,
                         DomainObjectMetadata.BuildClassName(ClassName),
                         GetUri(ClassName)) { InputType =  EmptyRequestResource.MetaData.ClassMetaName }
                 };

@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         ClassName,
                         "Gets the simulation status",
-                        SupportedOperationMetadata.OperationType.action,
+                        SupportedOperationMetadata.OperationType.POST,
                         DomainObjectMetadata.BuildClassName(ClassName), 
                         GetUri(ClassName, QueryString)) { InputType = SimulateRequestResource.MetaData.ClassMetaName } 
                 };

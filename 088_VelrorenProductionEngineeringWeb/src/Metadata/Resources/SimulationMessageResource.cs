@@ -92,7 +92,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                                          new SupportedOperationMetadata(
                                              ClassName,
                                              "ReturnMessage operations",
-                                             SupportedOperationMetadata.OperationType.query,
+                                             SupportedOperationMetadata.OperationType.GET,
                                              DomainObjectMetadata.BuildClassName(ClassName),
                                              GetUri(ClassName, QueryString))
                                      };

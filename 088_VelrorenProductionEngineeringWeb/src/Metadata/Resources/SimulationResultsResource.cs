@@ -140,13 +140,13 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                                          new SupportedOperationMetadata(
                                              ClassName,
                                              "Gets the results",
-                                             SupportedOperationMetadata.OperationType.query,
+                                             SupportedOperationMetadata.OperationType.GET,
                                              DomainObjectMetadata.BuildClassName(ClassName),
                                              GetUri(ClassName, QueryString)),
                                          new SupportedOperationMetadata(
                                              ClassName,
                                              "Deletes the results",
-                                             SupportedOperationMetadata.OperationType.delete,
+                                             SupportedOperationMetadata.OperationType.DELETE,
                                              null,
                                              GetUri(ClassName, QueryString))
                                      };

@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 					new SupportedOperationMetadata(
 						className: ClassName,
 						description: "Creates a template",
-						operation: SupportedOperationMetadata.OperationType.Post,
+						operation: SupportedOperationMetadata.OperationType.POST,
 						className1: null,
 						uri: GetUri(ClassName))
 					{

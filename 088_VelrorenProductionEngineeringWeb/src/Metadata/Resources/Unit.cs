@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 								     new SupportedOperationMetadata(
 									     className: ClassName,
 									     description: "Gets the simulation status",
-									     operation: SupportedOperationMetadata.OperationType.Get,
+									     operation: SupportedOperationMetadata.OperationType.GET,
 									     className1: DomainObjectMetadata.BuildClassName(ClassName),
 									     uri: GetUri(ClassName))
 							     };
@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 								     new SupportedOperationMetadata(
 									     className: ClassName,
 									     description: "Gets the unit",
-									     operation: SupportedOperationMetadata.OperationType.Get,
+									     operation: SupportedOperationMetadata.OperationType.GET,
 									     className1: DomainObjectMetadata.BuildClassName(ClassName),
 									     uri: GetUri(ClassName, QueryString))
 							     };
@@ -290,7 +290,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 								     new SupportedOperationMetadata(
 									     className: ClassName,
 									     description: "Gets the unit systems",
-									     operation: SupportedOperationMetadata.OperationType.Get,
+									     operation: SupportedOperationMetadata.OperationType.GET,
 									     className1: DomainObjectMetadata.BuildClassName(ClassName),
 									     uri: GetUri(ClassName))
 							     };

@@ -50,13 +50,13 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 					new SupportedOperationMetadata(
 						className: ClassName,
 						description: "Gets validation issues of the project",
-						operation: SupportedOperationMetadata.OperationType.Get,
+						operation: SupportedOperationMetadata.OperationType.GET,
 						className1: BuildClassName(ClassName, Version),
 						uri: GetUri(ClassName)),
 					new SupportedOperationMetadata(
 						className: ClassName,
 						description: "Gets the validation issues for specified domain objects",
-						operation: SupportedOperationMetadata.OperationType.Post,
+						operation: SupportedOperationMetadata.OperationType.POST,
 						className1: BuildClassName(ClassName, Version),
 						uri: GetUri(ClassName))
 					{

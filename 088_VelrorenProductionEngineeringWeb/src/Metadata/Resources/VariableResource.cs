@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 				{
 					return _metaData;
 				}
-				var operation = new SupportedOperationMetadata(ClassName, "Get variable metadata", SupportedOperationMetadata.OperationType.Query, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString));
+				var operation = new SupportedOperationMetadata(ClassName, "Get variable metadata", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, QueryString));
 				_metaData = new DomainObjectMetadata(ClassName, typeof(VariableResource).FullName, new[] {operation}) {Description = "Get variable."};
 				_metaData.AddProperty(new DomainObjectMetadataProperty {Name = ShortName, Type = DomainObjectPropertyType.String, Description = "The short name of the variable.", ParentName = ClassName});
 				// VariableType is declared right after ShortName, so it appears in that position

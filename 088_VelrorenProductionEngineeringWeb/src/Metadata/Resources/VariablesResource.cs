@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     new SupportedOperationMetadata(
                         className: ClassName,
                         description: "Gets variables catalog metadata",
-                        operation: SupportedOperationMetadata.OperationType.Get,
+                        operation: SupportedOperationMetadata.OperationType.GET,
                         className1: DomainObjectMetadata.BuildClassName(ClassName),
                         uri: GetUri(ClassName))
                 };

@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 				}
 				// The command's input schema is the export request metadata, so reading this
 				// property also builds that request type's metadata.
-				var operation = new SupportedOperationMetadata(ClassName, "Exports a well", SupportedOperationMetadata.OperationType.Command, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, null))
+				var operation = new SupportedOperationMetadata(ClassName, "Exports a well", SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, null))
 				{
 					InputType = WellExportRequestResource.MetaData.ClassMetaName
 				};

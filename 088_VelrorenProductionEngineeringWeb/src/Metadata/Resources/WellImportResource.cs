@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 				}
 				// Reading this property builds the import request metadata as well, because it
 				// supplies the command's input type.
-				var operation = new SupportedOperationMetadata(ClassName, "Import a well", SupportedOperationMetadata.OperationType.Command, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, null)) { InputType = WellImportRequestResource.MetaData.ClassMetaName };
+				var operation = new SupportedOperationMetadata(ClassName, "Import a well", SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, null)) { InputType = WellImportRequestResource.MetaData.ClassMetaName };
 				_metaData = new DomainObjectMetadata(ClassName, typeof(WellImportResource).FullName, new[] { operation }) { Description = "Import the well." };
 				_metaData.AddProperty(new DomainObjectMetadataProperty { Name = Wellhead, Type = DomainObjectPropertyType.Object, Description = "Wellhead", Target = "ModelItem", ParentName = _metaData.Name });
 				return _metaData;

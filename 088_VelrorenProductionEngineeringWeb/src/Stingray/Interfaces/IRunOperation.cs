@@ -2,7 +2,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Interfaces
 {
     using System;
     using System.Collections.Generic;
-    using Common.Radix;
+    using Velroren.Production.Common.Radix;
     using Model.Infrastructure.Data;
     using Model.StandardDomain;
     using Model.StandardDomain.Simulation.Operation;

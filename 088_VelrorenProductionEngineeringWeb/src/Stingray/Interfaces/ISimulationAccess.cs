@@ -1,8 +1,8 @@
 namespace Velroren.Production.Engineering.WebApi.Stingray.Interfaces
 {
     using System.Collections.Generic;
-    using Common.Diagnostics;
-    using Common.Radix;
+    using Velroren.Production.Common.Diagnostics;
+    using Velroren.Production.Common.Radix;
     using Controllers.Interfaces;
     using JetBrains.Annotations;
     using Metadata.Resources;

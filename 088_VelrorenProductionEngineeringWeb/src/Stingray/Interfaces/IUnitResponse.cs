@@ -1,7 +1,7 @@
 namespace Velroren.Production.Engineering.WebApi.Stingray.Interfaces
 {
     using System.Collections.Generic;
-    using Common.Radix;
+    using Velroren.Production.Common.Radix;
     using Metadata.Resources;
     using Stingray.Units;
 

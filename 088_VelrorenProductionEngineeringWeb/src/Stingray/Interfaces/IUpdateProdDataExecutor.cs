@@ -1,7 +1,7 @@
 namespace Velroren.Production.Engineering.WebApi.Stingray.Interfaces
 {
-    using Common.Diagnostics;
-    using Common.Radix;
+    using Velroren.Production.Common.Diagnostics;
+    using Velroren.Production.Common.Radix;
     using Controllers.Helpers;
     using Metadata.Resources;
 

@@ -2,7 +2,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Interfaces
 {
     using System.Collections.Generic;
     using System.Threading.Tasks;
-    using Common.Radix;
+    using Velroren.Production.Common.Radix;
     using Model.Infrastructure.OceanServices;
     using Ocean.Units;
     using Stingray.Variables;

@@ -6,11 +6,9 @@ using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.Vectors;
 using Velroren.Production.Engineering.Model.StandardDomain.Units;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using Velroren.Production.Engineering.WebApi.Stingray.Variables;
-using Velroren.Production.Engineering.Model.StandardDomain.ProductionNetwork;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation {
   /// <summary>

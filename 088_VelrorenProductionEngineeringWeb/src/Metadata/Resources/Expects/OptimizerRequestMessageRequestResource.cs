@@ -5,7 +5,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects
     using JetBrains.Annotations;
 
     using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
-    using Velroren.Production.Engineering.Model.StandardDomain.WellOptimizerOperation;
+    using static Velroren.Production.Engineering.Model.StandardDomain.WellOptimizerOperation;
     using Velroren.Production.Engineering.WebApi.Stingray;
 
     /// <summary>

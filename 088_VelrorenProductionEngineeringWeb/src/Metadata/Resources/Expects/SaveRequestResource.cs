@@ -4,7 +4,6 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects
 
     using JetBrains.Annotations;
 
-    using Velroren.Production.Common.Diagnostics.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
     using Velroren.Production.Engineering.WebApi.Stingray;
 

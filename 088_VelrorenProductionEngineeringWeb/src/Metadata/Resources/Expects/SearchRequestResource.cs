@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects
 {
     using System.Linq;
 
-    using Velroren.Production.Common.Diagnostics.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 
     /// <summary>

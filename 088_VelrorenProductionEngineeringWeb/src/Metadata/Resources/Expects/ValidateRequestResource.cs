@@ -2,10 +2,8 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects
 {
     using System.Linq;
 
-    using Velroren.Production.Common.Diagnostics.Impl;
     using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
     using Velroren.Production.Engineering.Model.StandardDomain;
-    using Velroren.Production.Engineering.WebApi.Resource;
 
     /// <summary>
     /// Body of validate requests

@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                     {
                         new SupportedOperationMetadata(
                             ClassName, "Post",
-                            SupportedOperationMetadata.OperationType.Post,
+                            SupportedOperationMetadata.OperationType.POST,
                             DomainObjectMetadata.BuildClassName(BoundaryPairFactoryResource.MetaData.Name), GetUri(ClassName, null))
                     };
 

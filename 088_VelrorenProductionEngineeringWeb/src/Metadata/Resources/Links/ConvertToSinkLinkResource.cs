@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                     {
                         new SupportedOperationMetadata(
                             ClassName, "Post",
-                            SupportedOperationMetadata.OperationType.Post,
+                            SupportedOperationMetadata.OperationType.POST,
                             DomainObjectMetadata.BuildClassName(NodeConverterResource.MetaData.Name), GetUri(ClassName, QueryString))
                     };                    
                     // It has no explicit properties because its only a link

@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                     {
                         new SupportedOperationMetadata(
                             ClassName, "Post",
-                            SupportedOperationMetadata.OperationType.Post,
+                            SupportedOperationMetadata.OperationType.POST,
                             BuildClassName(DualStringResource.MetaData.Name, Version), GetUri(ClassName, null))
                         {
                             // The POST body must match the dual string request shape, unlike links

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                     {
                         new SupportedOperationMetadata(
                             ClassName, "Post",
-                            SupportedOperationMetadata.OperationType.Post,
+                            SupportedOperationMetadata.OperationType.POST,
                             DomainObjectMetadata.BuildClassName(GFAResource.MetaData.Name), GetUri(ClassName, null))
                         {
                             // An empty request body is declared as input, so clients post no

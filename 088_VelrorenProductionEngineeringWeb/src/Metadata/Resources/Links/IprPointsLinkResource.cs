@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                     var operations = new[]
                     {
                         new SupportedOperationMetadata(
-                            ClassName, "Get",SupportedOperationMetadata.OperationType.Get,
+                            ClassName, "Get",SupportedOperationMetadata.OperationType.GET,
                             DomainObjectMetadata.BuildClassName(IprPointsResource.MetaData.Name),
                             GetUri(ClassName, null))
                     };

@@ -28,12 +28,12 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                new SupportedOperationMetadata(KeywordsLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.Read, DomainObjectMetadata.BuildClassName(Velroren.Production.Engineering.WebApi.Metadata.Resources.KeywordsResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString)) ,
-                new SupportedOperationMetadata(KeywordsLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName(Velroren.Production.Engineering.WebApi.Metadata.Resources.KeywordsResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString)) {InputType = KeywordsRequestResource.MetaData.ClassMetaName}
+                new SupportedOperationMetadata(KeywordsLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(Velroren.Production.Engineering.WebApi.Metadata.Resources.KeywordsResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString)) ,
+                new SupportedOperationMetadata(KeywordsLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(Velroren.Production.Engineering.WebApi.Metadata.Resources.KeywordsResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString)) {InputType = KeywordsRequestResource.MetaData.ClassMetaName}
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(KeywordsLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
-using Velroren.Production.Engineering.WebApi.Metadata.Resources.LoadFromCatalog;
 
 namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
 {
@@ -27,11 +26,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(LoadFromCatalogLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName(Metadata.Resources.LoadFromCatalog.LoadFromCatalogResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(LoadFromCatalogLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(Metadata.Resources.LoadFromCatalog.LoadFromCatalogResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(LoadFromCatalogLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

@@ -21,11 +21,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(NetworkBranchNamesLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName(Velroren.Production.Engineering.WebApi.Metadata.Resources.NetworkBranchNamesResource.MetaData.Name), ResourceBase.GetUri(ClassName, null))
+                    new SupportedOperationMetadata(NetworkBranchNamesLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(Velroren.Production.Engineering.WebApi.Metadata.Resources.NetworkBranchNamesResource.MetaData.Name), ResourceBase.GetUri(ClassName, null))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(NetworkBranchNamesLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

@@ -26,11 +26,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(OperationApplyResultsLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, ResourceBase.BuildClassName(Metadata.Resources.OperationApplyResultsResource.MetaData.Name, Version), ResourceBase.GetUri(ClassName)) { InputType = DualStringRequestResource.MetaData.ClassMetaName}
+                    new SupportedOperationMetadata(OperationApplyResultsLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, ResourceBase.BuildClassName(Metadata.Resources.OperationApplyResultsResource.MetaData.Name, Version), ResourceBase.GetUri(ClassName)) { InputType = DualStringRequestResource.MetaData.ClassMetaName}
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(OperationApplyResultsLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
                 // Example: ApiId becomes "OperationApplyResultsLink_2019.2".

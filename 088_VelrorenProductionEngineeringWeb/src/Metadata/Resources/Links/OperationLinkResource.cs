@@ -20,11 +20,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links {
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(OperationLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.Read, DomainObjectMetadata.BuildClassName( ClassName ), ResourceBase.GetUri(ClassName, QueryString)) 
+                    new SupportedOperationMetadata(OperationLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName( ClassName ), ResourceBase.GetUri(ClassName, QueryString)) 
                 }; 
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(OperationLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
-using Velroren.Production.Engineering.WebApi.Metadata.Resources.OptimizerRequestMessage;
 
 namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
 {
@@ -29,12 +28,12 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(OptimizerRequestMessageLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, ResourceBase.BuildClassName(Metadata.Resources.OptimizerRequestMessage.OptimizerRequestMessageResource.MetaData.Name, Version), ResourceBase.GetUri(ClassName, QueryString)) 
+                    new SupportedOperationMetadata(OptimizerRequestMessageLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, ResourceBase.BuildClassName(Metadata.Resources.OptimizerRequestMessage.OptimizerRequestMessageResource.MetaData.Name, Version), ResourceBase.GetUri(ClassName, QueryString)) 
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(OptimizerRequestMessageLinkResource).FullName, supportedOperations)
                 {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

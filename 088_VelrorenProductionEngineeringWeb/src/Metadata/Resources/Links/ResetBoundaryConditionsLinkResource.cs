@@ -20,11 +20,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(ResetBoundaryConditionsLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName(Velroren.Production.Engineering.WebApi.Metadata.Resources.ResetBoundaryConditionsResource.MetaData.Name), ResourceBase.GetUri(ClassName, null))
+                    new SupportedOperationMetadata(ResetBoundaryConditionsLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(Velroren.Production.Engineering.WebApi.Metadata.Resources.ResetBoundaryConditionsResource.MetaData.Name), ResourceBase.GetUri(ClassName, null))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(ResetBoundaryConditionsLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

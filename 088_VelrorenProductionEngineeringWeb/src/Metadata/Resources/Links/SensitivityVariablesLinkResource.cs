@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
-using Velroren.Production.Engineering.WebApi.Metadata.Resources.StandardEngineering;
 
 namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
 {
@@ -21,11 +20,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(SensitivityVariablesLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName(Metadata.Resources.SensitivityVariablesResource.MetaData.Name), ResourceBase.GetUri(ClassName, null))
+                    new SupportedOperationMetadata(SensitivityVariablesLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(Metadata.Resources.SensitivityVariablesResource.MetaData.Name), ResourceBase.GetUri(ClassName, null))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(SensitivityVariablesLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

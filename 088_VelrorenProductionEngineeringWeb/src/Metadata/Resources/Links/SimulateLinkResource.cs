@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
-using Velroren.Production.Engineering.WebApi.Metadata.Resources.Simulate;
 
 namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
 {
@@ -22,11 +21,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(SimulateLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName(SimulateResponseResource.MetaData.Name), ResourceBase.GetUri(ClassName, null)) { InputType = SimulateRequestResource.MetaData.ClassMetaName}
+                    new SupportedOperationMetadata(SimulateLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(SimulateResponseResource.MetaData.Name), ResourceBase.GetUri(ClassName, null)) { InputType = SimulateRequestResource.MetaData.ClassMetaName}
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(SimulateLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
-using Velroren.Production.Engineering.WebApi.Metadata.Resources.Simulate;
 
 namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
 {
@@ -23,12 +22,12 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(SimulationResultsLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.Read,DomainObjectMetadata.BuildClassName(SimulationResultsResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString)),
-                    new SupportedOperationMetadata(SimulationResultsLinkResource.ClassName, SupportedOperationMetadata.Delete, SupportedOperationMetadata.OperationType.Delete, DomainObjectMetadata.BuildClassName(SimulationResultsResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(SimulationResultsLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.GET,DomainObjectMetadata.BuildClassName(SimulationResultsResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString)),
+                    new SupportedOperationMetadata(SimulationResultsLinkResource.ClassName, SupportedOperationMetadata.Delete, SupportedOperationMetadata.OperationType.DELETE, DomainObjectMetadata.BuildClassName(SimulationResultsResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(SimulationResultsLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
                 // Example: ApiId becomes "SimulationResultsLink_2019.2".

@@ -29,13 +29,13 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(ValidateLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.Read, DomainObjectMetadata.BuildClassName( ValidateResource.MetaData.Name), ResourceBase.GetUri(ClassName)),
-                    new SupportedOperationMetadata(ValidateLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName( ValidateResource.MetaData.Name), ResourceBase.GetUri(ClassName)) { InputType = ValidateRequestResource.MetaData.ClassMetaName}
+                    new SupportedOperationMetadata(ValidateLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName( ValidateResource.MetaData.Name), ResourceBase.GetUri(ClassName)),
+                    new SupportedOperationMetadata(ValidateLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName( ValidateResource.MetaData.Name), ResourceBase.GetUri(ClassName)) { InputType = ValidateRequestResource.MetaData.ClassMetaName}
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(ValidateLinkResource).FullName, supportedOperations)
                 {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
                 // Example: ApiId becomes "ValidateLink_2019.3".

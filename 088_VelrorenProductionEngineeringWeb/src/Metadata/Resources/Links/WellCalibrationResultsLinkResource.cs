@@ -23,11 +23,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
                 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(WellCalibrationResultsLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.Read, DomainObjectMetadata.BuildClassName( WellCalibrationResultsResource.MetaData.Name), ResourceBase.GetUri(ClassName))
+                    new SupportedOperationMetadata(WellCalibrationResultsLinkResource.ClassName, SupportedOperationMetadata.Get, SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName( WellCalibrationResultsResource.MetaData.Name), ResourceBase.GetUri(ClassName))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(WellCalibrationResultsLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
                 // Example: ApiId becomes "WellCalibrationResultsLink_2017.1".

@@ -18,11 +18,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links {
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(WellExportLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName(Metadata.Resources.WellExportResource.MetaData.Name), ResourceBase.GetUri(ClassName)) { InputType = WellExportRequestResource.MetaData.ClassMetaName}
+                    new SupportedOperationMetadata(WellExportLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(Metadata.Resources.WellExportResource.MetaData.Name), ResourceBase.GetUri(ClassName)) { InputType = WellExportRequestResource.MetaData.ClassMetaName}
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(WellExportLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

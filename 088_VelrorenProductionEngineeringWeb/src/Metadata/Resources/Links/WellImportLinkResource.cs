@@ -18,11 +18,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links {
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(WellImportLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.Insert, DomainObjectMetadata.BuildClassName(Metadata.Resources.WellImportResource.MetaData.Name), ResourceBase.GetUri(ClassName)) { InputType = WellImportRequestResource.MetaData.ClassMetaName}
+                    new SupportedOperationMetadata(WellImportLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(Metadata.Resources.WellImportResource.MetaData.Name), ResourceBase.GetUri(ClassName)) { InputType = WellImportRequestResource.MetaData.ClassMetaName}
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(WellImportLinkResource).FullName, supportedOperations) {
-                    ReturnType = ExternalMetadataHelper.HydraLink,
+                    ReturnType = Hydra.HydraTypes.HydraLink,
                     Parent = MetaDataBase,
                 };
 

@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.WellCalibrat
 				{
 					return _metaData;
 				}
-				var operation = new SupportedOperationMetadata(ClassName, "Gets the applicable test parameters for a WellCalibration operation", SupportedOperationMetadata.OperationType.Query, DomainObjectMetadata.BuildClassName(ClassName), ResourceBase.GetUri(ClassName, QueryString));
+				var operation = new SupportedOperationMetadata(ClassName, "Gets the applicable test parameters for a WellCalibration operation", SupportedOperationMetadata.OperationType.GET, DomainObjectMetadata.BuildClassName(ClassName), ResourceBase.GetUri(ClassName, QueryString));
 				// The query takes an empty request body as its declared input.
 				operation.InputType = EmptyRequestResource.MetaData.ClassMetaName;
 				_metaData = new DomainObjectMetadata(ClassName, typeof(WellCalibrationParametersResource).FullName, new[] { operation }) { Description = "WellCalibration test parameters" };

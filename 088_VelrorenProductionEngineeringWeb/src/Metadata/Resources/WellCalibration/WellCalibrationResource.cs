@@ -52,14 +52,14 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.WellCalibrat
                     {
                         new SupportedOperationMetadata(
                             ClassName, "Gets well calibration data",
-                            SupportedOperationMetadata.OperationType.Post,
+                            SupportedOperationMetadata.OperationType.POST,
                             DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, "operation=Node?id={id}&type="))
                         {
                             InputType = EmptyRequestResource.MetaData.ClassMetaName
                         },
                          new SupportedOperationMetadata(
                             ClassName, "Gets well calibration results after simulation",
-                            SupportedOperationMetadata.OperationType.Get,
+                            SupportedOperationMetadata.OperationType.GET,
                             DomainObjectMetadata.BuildClassName(ClassName), GetUri(ClassName, "operation=Node?id={id}&type="))
                         {
                             InputType = EmptyRequestResource.MetaData.ClassMetaName

@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.WellCalibrat
                     {
                         new SupportedOperationMetadata(
                         ClassName, "Gets well calibration results",
-                        SupportedOperationMetadata.OperationType.Get,
+                        SupportedOperationMetadata.OperationType.GET,
                         BuildClassName(ClassName, Version), GetUri(ClassName, "operation=Node?id={id}&type=")
                         )
                         {InputType = EmptyRequestResource.MetaData.ClassMetaName}

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Service.WebApi;
 using System.Web;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Links;
 

@@ -1,0 +1,43 @@
+using System.Net.Http;
+using Velroren.Production.Common.Diagnostics;
+using Velroren.Production.Common.Radix;
+using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
+using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
+using Velroren.Production.Engineering.WebApi.Encoding;
+using Velroren.Production.Engineering.WebApi.Metadata.Resources;
+
+namespace Velroren.Production.Engineering.WebApi.Controllers
+{
+    /// <summary>
+    /// Base of the controllers that return the variables of an operation: the operation named by
+    /// the request, and the JSON-LD response for a variables resource.
+    /// </summary>
+    public abstract class VariablesControllerBase : PipesimController
+    {
+        protected readonly IBasicResourceEncoder _resourceEncoder;
+        protected readonly IDomainObjectMetadataProvider _provider;
+        protected readonly IContextController _contextController;
+        protected readonly IControllerExtensions _controllerExtensions;
+
+        protected VariablesControllerBase(IBasicResourceEncoder resourceEncoder, IDomainObjectMetadataProvider provider, IContextController contextController, IControllerExtensions controllerExtensions)
+        {
+            _resourceEncoder = resourceEncoder;
+            _provider = provider;
+            _contextController = contextController;
+            _controllerExtensions = controllerExtensions;
+        }
+
+        protected IdTypePair GetIdTypePair(IStatus status)
+        {
+            var operation = Utility.ExtractOperationFromHttpRequest(status, Request);
+            operation.ThrowIfFailed();
+            return operation.Value;
+        }
+
+        protected HttpResponseMessage GetResponse(ResourceBase resource, IStatus status)
+        {
+            return _controllerExtensions.EncodeMessage(this, FallibleOption.Some(resource), status, _provider, _resourceEncoder, _contextController);
+        }
+    }
+}
