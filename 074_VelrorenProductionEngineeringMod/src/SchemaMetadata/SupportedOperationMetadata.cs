@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.SchemaMetadata
         /// <summary>
         /// The HTTP methods as the web API (088) names them in its operations' descriptions.
         /// </summary>
-        public const string Get = "GET", Post = "POST";
+        public const string Get = "GET", Post = "POST", Delete = "DELETE";
 
         /// <summary>
         /// The fourth argument is stored as ReturnType; DomainObjectMetadata passes its operation

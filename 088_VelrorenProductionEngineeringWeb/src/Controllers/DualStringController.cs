@@ -2,7 +2,9 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
 using Velroren.Production.Common.Diagnostics;
+using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
@@ -46,6 +48,29 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
         /// null body, a missing member, or a value of any other type such as the string "true" all
         /// give false.
         /// </summary>
+        /// <summary>
+        /// The wells the body lists under the key (links {"@id": ..., "@type": ...}); None when the
+        /// body has no such array. A link that names no item stops the request with 400.
+        /// </summary>
+        private IStrictOption<List<IdTypePair>> GetListOfIdTypes(string key, IStatus status)
+        {
+            var wells = JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status)?[key] as JArray;
+            if (wells == null)
+            {
+                return StrictOption.None<List<IdTypePair>>();
+            }
+
+            var idTypePairs = new List<IdTypePair>();
+            foreach (var well in wells)
+            {
+                var idTypePair = Utility.ExtractTypeAndIdFromLink(status, well as JObject);
+                idTypePair.ThrowIfFailed();
+                idTypePairs.Add(idTypePair.Value);
+            }
+
+            return StrictOption.Some(idTypePairs);
+        }
+
         internal static bool GetResetAllFromBody(JObject jsonBody)
         {            
             bool resetAll = false;

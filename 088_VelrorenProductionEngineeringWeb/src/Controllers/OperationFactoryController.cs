@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
             // Blocks on the async read; the request body is read here once and is not read again.
             Task<string> stringJson = Request.Content.ReadAsStringAsync();
-            var requestJsonInformation = Requests.JsonOperationFactoryRequest.Deserialize(stringJson.Result);
+            var requestJsonInformation = WebApiCommon.Requests.JsonOperationFactoryRequest.Deserialize(stringJson.Result);
 
             status.SignalMessage("Extracting json from the content");
             //Validating that the request json is correct
@@ -140,11 +140,11 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
                 }
 
                 WellNodalPointPosition nodalPoint;
-                // A missing nodal point defaults to Middle. A value that fails to parse only
+                // A missing nodal point defaults to WellHead (the client's default). A value that fails to parse only
                 // records an error here; it is rejected later, once a throw-if-errors check runs.
                 if (nodalPointPosition == null)
                 {
-                    nodalPoint = WellNodalPointPosition.Middle;
+                    nodalPoint = WellNodalPointPosition.WellHead;
                 }
                 else if(!Enum.TryParse(nodalPointPosition.ToString(), out nodalPoint))
                 {

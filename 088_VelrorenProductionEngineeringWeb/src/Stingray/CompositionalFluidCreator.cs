@@ -13,6 +13,8 @@ using System.Web.Http;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
+
     /// <summary>
     /// Builds compositional fluids from JSON-like object maps. It first creates temporary domain
     /// objects, including a Model, then hands each CompositionalFluid to ICompositionalFluidCreator

@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             // Only gas-lift constraints whose boundary node is a WellHead are included.
             // PairStrings casts BoundaryNode to WellHead, so the type filter is required.
-            var gasLiftConstraints = well2TerOp.LocalConstraints.Where(c => c.ConstraintType == OptimizerConstraintTypes.GasLiftType &&
+            var gasLiftConstraints = well2TerOp.LocalConstraints.Where(c => c.ConstraintType == OptimizerConstraintTypes.Gaslift &&
                                                                             c.BoundaryNode is WellHead);
             // Despite the message, this check only requires at least one matching constraint.
             // Wells that lack their own constraint are caught later, inside PairStrings.

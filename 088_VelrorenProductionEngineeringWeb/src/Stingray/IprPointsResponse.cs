@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                     FallibleOption.Some(new IprPointsResource(Enumerable.Empty<double>(), Enumerable.Empty<double>(),
                         false, new List<string> { noIprMessage }));
             }
-            var completionProvider = ServiceDirectory.GetService<IEngineCompletionCalculationProvider>();
+            var completionProvider = Model.Infrastructure.Basics.ServiceDirectory.GetService<IEngineCompletionCalculationProvider>();
             var engineMessageReporter = new EngineMessageReporter("WebApi");
 
             var model = Velroren.Production.Engineering.Model.StandardDomain.Model.GetCurrentModel();

@@ -22,6 +22,8 @@ using Newtonsoft.Json.Linq;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
+
     /// <summary>
     /// Web API entry point for finding, creating and deleting model items. Create and Delete run
     /// inside their own transaction and commit only on success.
@@ -155,14 +157,14 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             var canDeleteResult = modelItemHandler.CanDelete(domainObject, status);
             // CanDelete is checked before a transaction is opened. Any code other than OK becomes
             // 403, including codes the switch has no message for.
-            if (canDeleteResult != CanDeleteErrorCode.OK)
+            if (canDeleteResult != CanDeleteErrorCode.Success)
             {
                 switch (canDeleteResult)
                 {
-                    case CanDeleteErrorCode.NotAllowed:
+                    case CanDeleteErrorCode.CannotDeleteType:
                         status.SignalError("Delete not allowed for this node type.");
                         break;
-                    case CanDeleteErrorCode.MustNotBe:
+                    case CanDeleteErrorCode.CannotDeleteInstance:
                         status.SignalError("Cannot delete this node.");
                         break;
                 }

@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 {
                     return FallibleOption.Failed<OperationFactoryResource>(new System.Web.Http.HttpResponseException(HttpStatusCode.Conflict));
                 }                
-                if (collisionPolicy == CollisionPolicyEnum.Overwrite)
+                if (collisionPolicy == CollisionPolicyEnum.Replace)
                 {
                     // Passing true makes the helper delete the old operation and create the new
                     // one inside a single transaction, so both changes commit together. The
@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
         {
             // The operation is passed as the concrete Operation class, which the encoder needs to
             // build the resource.
-            var operationResource = encoder.Encode(controller, ptOperation as Operation, new UrlHelperImpl(url), provider, status, extensions);
+            var operationResource = encoder.Encode(controller, ptOperation as Operation, new Controllers.Helpers.UrlHelperImpl(url), provider, status, extensions);
             // A failed encoding throws here instead of returning an empty id.
             operationResource.ThrowIfFailed();
             var id = operationResource.Value["@id"];
@@ -477,7 +477,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                         // of the PQ-curve's valid range. If the Apply button is clicked once, the UsePQCurve property will be set to true
                         // and the pressure will then be linked to the value on the PQ-curve. We need to 'unlink' this value and use the 
                         // user-supplied value.
-                        if (operation.CalculationVariableType != CalcVariableType.InletPressure
+                        if (operation.CalculationVariableType != CalcVariableType.calcInletPressure
                             && (operation.Producer as Junction).SimpleSource.UsePQCurve)
                         {
                             // One last check to see if the pressures on the PQ-curve and in the UI are the same. In such a scenario, we'll 
@@ -883,7 +883,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                         // of the PQ-curve's valid range. If the Apply button is clicked once, the UsePQCurve property will be set to true
                         // and the pressure will then be linked to the value on the PQ-curve. We need to 'unlink' this value and use the 
                         // user-supplied value.
-                        if (ptOperation.CalculationVariableType != CalcVariableType.InletPressure
+                        if (ptOperation.CalculationVariableType != CalcVariableType.calcInletPressure
                             && (ptOperation.Producer as Junction).SimpleSource.UsePQCurve)
                         {
                             // One last check to see if the pressures on the PQ-curve and in the UI are the same. In such a scenario, we'll 

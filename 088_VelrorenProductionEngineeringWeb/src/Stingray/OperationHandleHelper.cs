@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
     /// </summary>
     internal static class OperationHandleHelper
     {
-        public static IFallibleOption<IOperationExtension> GetOperation(IdTypePair idTypePair,
+        public static IFallibleOption<IOperationExtension> GetOperation(this IdTypePair idTypePair,
             IDomainObjectMetadataProvider provider, IStatus status)
         {
             var domainObject = provider.GetModelDomainObject(idTypePair.Type, idTypePair.Id);

@@ -32,6 +32,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
     using Stingray.Units;
     using Stingray.Variables;
     using WebApiCommon;
+    using VariableType = Stingray.Variables.VariableType;
 
     /// <summary>
     /// This class implements the IOperationHandler.
@@ -433,7 +434,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                     variables.Add(v);
                 }
             }
-            if (operation.CalculationVariableType == CalcVariableType.Variable)
+            if (operation.CalculationVariableType == CalcVariableType.calcCustom)
             {
                 CalculatedVariablesResponse calcVarsResponse = new CalculatedVariablesResponse();
                 var calcVariables = calcVarsResponse.GetPipesimCalcVarsForOperation(operation, opid,
@@ -690,7 +691,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             // GetResults orders newest first, so items[0] is the most recently updated execution
             // for this operation.
-            var items = GetResults(op as Model.StandardDomain.Operation, op.Study);
+            var items = GetResults(op as global::Velroren.Production.Engineering.Model.StandardDomain.Operation, op.Study);
 
             if (items == null || items.Length == 0)
             {

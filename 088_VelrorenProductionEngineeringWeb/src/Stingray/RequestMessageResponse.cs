@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             engineSettings.WorkingDirectory = requestBody.Path;
             OperationInput requestMessage;
             operationFileService.WriteOperationFile(optimizerOperation, engineSettings, out string openServerCode, out requestMessage, variablesToVary, boundaryPairs, status);
-            if (requestBody.ExportOptionType == WellOptimizerOperation.ExportOptionsTypes.RequestMessageOutput)
+            if (requestBody.ExportOptionType == WellOptimizerOperation.ExportOptionsTypes.None)
             {
                 DeleteFiles(requestBody.Path, new string[] { ".json", ".binary" });
             }

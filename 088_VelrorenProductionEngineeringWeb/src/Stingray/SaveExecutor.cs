@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 {
                     if (provider != null && provider.Model != null)
                     {
-                        var workspaceType = viewType == ViewTypeEnum.Schematic ? WorkspaceType.NodalView : WorkspaceType.TraditionalView;
+                        var workspaceType = viewType == ViewTypeEnum.Well ? WorkspaceType.Well : WorkspaceType.Network;
                         provider.Model.SetBoolOption("ModelSavedInStingray", false);
                         TransactionHelper.InsideTransaction(WorkspaceDataRoot.Current, 
                             t => WorkspaceDataRoot.Current.WorkspaceType = workspaceType);

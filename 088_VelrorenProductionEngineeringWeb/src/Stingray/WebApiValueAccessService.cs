@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 if (wellCalibrationOperation != null && value is bool)
                 {
                     var useOilFluidValue = (bool)value;
-                    wellCalibrationOperation.FluidType = useOilFluidValue ? CalibrationFluidType.Oil : CalibrationFluidType.Water;
+                    wellCalibrationOperation.FluidType = useOilFluidValue ? CalibrationFluidType.Oil : CalibrationFluidType.Gas;
                     return;
                 }
             }

@@ -1,3 +1,9 @@
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+using Velroren.Production.Common.Diagnostics;
+using Velroren.Production.Common.Radix;
+using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
+
 namespace Velroren.Production.Engineering.WebApi.Controllers.Interfaces
 {
     /// <summary>
@@ -6,6 +12,30 @@ namespace Velroren.Production.Engineering.WebApi.Controllers.Interfaces
     /// </summary>
     public class IdTypePair
     {
+        public IdTypePair()
+        {
+        }
+
+        /// <summary>
+        /// The pair that the "@id" link of an encoded item names; empty when the item could not
+        /// be encoded or its link read.
+        /// </summary>
+        public IdTypePair(IStrictOption<Dictionary<string, object>> encodedItem, IStatus status)
+        {
+            if (encodedItem.IsNone)
+            {
+                return;
+            }
+
+            var link = Utility.ExtractTypeAndIdFromLink(status, JObject.FromObject(encodedItem.Value));
+            if (link.IsSome)
+            {
+                Id = link.Value.Id;
+                Type = link.Value.Type;
+                QueryId = link.Value.QueryId;
+            }
+        }
+
         public string Id { get; set; }
 
         public string Type { get; set; }

@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                             Name = Messages,
                             ParentName = ClassName,
                             Type = DomainObjectPropertyType.Array,
-                            CustomType = XmlSchemaTypeString,
+                            CustomType = Core.PrimitiveTypes.String,
                             Description = "ipr calculation messages."
                         });
 

@@ -179,7 +179,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                         {
                             Name = Warnings,
                             Type = DomainObjectPropertyType.Array,
-                            CustomType = XmlSchemaTypeString,
+                            CustomType = Core.PrimitiveTypes.String,
                             Description = "Network simulation warnings.",
                             ParentName = _metaData.Name
                         });

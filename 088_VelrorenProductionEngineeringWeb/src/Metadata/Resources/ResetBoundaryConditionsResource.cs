@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 {
                     Name = Warnings,
                     Type = DomainObjectPropertyType.Object,
-                    CustomType = XsdMetadata.String,
+                    CustomType = Core.PrimitiveTypes.String,
                     Description = "Sensitivity variables warnings.",
                     ParentName = _metaData.Name
                 });

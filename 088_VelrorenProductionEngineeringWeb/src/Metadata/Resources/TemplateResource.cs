@@ -60,11 +60,11 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 				var opMetadata = new[]
 				{
 					new SupportedOperationMetadata(
-						className: ClassName,
+						parentName: ClassName,
 						description: "Creates a template",
-						operation: SupportedOperationMetadata.OperationType.POST,
-						className1: null,
-						uri: GetUri(ClassName))
+						method: SupportedOperationMetadata.OperationType.POST,
+						returnType: null,
+						webServiceUri: GetUri(ClassName))
 					{
 						// The POST body is described by the request resource's metadata, so
 						// renaming that class changes the advertised input type.
@@ -74,7 +74,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
 				_metaData = new DomainObjectMetadata(
 					name: ClassName,
-					type: typeof(TemplateResource).FullName,
+					fullName: typeof(TemplateResource).FullName,
 					operations: opMetadata)
 				{
 					Description = "Description of the template."
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
                 _metaData = new DomainObjectMetadata(
                     name: ClassName,
-                    type: typeof(TemplateCreatedNodeResource).FullName,
+                    fullName: typeof(TemplateCreatedNodeResource).FullName,
                     operations: Enumerable.Empty<SupportedOperationMetadata>())
                 {
                     Description = "Description of the TemplateCreateNode."

@@ -59,16 +59,16 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 				var opMetadata = new[]
 							     {
 								     new SupportedOperationMetadata(
-									     className: ClassName,
+									     parentName: ClassName,
 									     description: "Gets the simulation status",
-									     operation: SupportedOperationMetadata.OperationType.GET,
-									     className1: DomainObjectMetadata.BuildClassName(ClassName),
-									     uri: GetUri(ClassName))
+									     method: SupportedOperationMetadata.OperationType.GET,
+									     returnType: DomainObjectMetadata.BuildClassName(ClassName),
+									     webServiceUri: GetUri(ClassName))
 							     };
 
 				_metaData = new DomainObjectMetadata(
                     name: ClassName,
-                    type: typeof(UnitCollectionResource).FullName,
+                    fullName: typeof(UnitCollectionResource).FullName,
 					operations: opMetadata)
 							{
 								Description = "Payload for returning units and related metadata."
@@ -174,16 +174,16 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 				var opMetadata = new[]
 							     {
 								     new SupportedOperationMetadata(
-									     className: ClassName,
+									     parentName: ClassName,
 									     description: "Gets the unit",
-									     operation: SupportedOperationMetadata.OperationType.GET,
-									     className1: DomainObjectMetadata.BuildClassName(ClassName),
-									     uri: GetUri(ClassName, QueryString))
+									     method: SupportedOperationMetadata.OperationType.GET,
+									     returnType: DomainObjectMetadata.BuildClassName(ClassName),
+									     webServiceUri: GetUri(ClassName, QueryString))
 							     };
 
                 _metaData = new DomainObjectMetadata(
                     name: ClassName,
-                    type: typeof(UnitResource).FullName,
+                    fullName: typeof(UnitResource).FullName,
                     operations: opMetadata)
                 {
                     Description = "Get unit."
@@ -288,15 +288,15 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 				var opMetadata = new[]
 							     {
 								     new SupportedOperationMetadata(
-									     className: ClassName,
+									     parentName: ClassName,
 									     description: "Gets the unit systems",
-									     operation: SupportedOperationMetadata.OperationType.GET,
-									     className1: DomainObjectMetadata.BuildClassName(ClassName),
-									     uri: GetUri(ClassName))
+									     method: SupportedOperationMetadata.OperationType.GET,
+									     returnType: DomainObjectMetadata.BuildClassName(ClassName),
+									     webServiceUri: GetUri(ClassName))
 							     };
                 _metaData = new DomainObjectMetadata(
                     name: ClassName,
-                    type: typeof(UnitSystemResource).FullName,
+                    fullName: typeof(UnitSystemResource).FullName,
                     operations: opMetadata)
                 {
                     Description = "Get unit system."

@@ -48,17 +48,17 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 				var opMetadata = new[]
 				{
 					new SupportedOperationMetadata(
-						className: ClassName,
+						parentName: ClassName,
 						description: "Gets validation issues of the project",
-						operation: SupportedOperationMetadata.OperationType.GET,
-						className1: BuildClassName(ClassName, Version),
-						uri: GetUri(ClassName)),
+						method: SupportedOperationMetadata.OperationType.GET,
+						returnType: BuildClassName(ClassName, Version),
+						webServiceUri: GetUri(ClassName)),
 					new SupportedOperationMetadata(
-						className: ClassName,
+						parentName: ClassName,
 						description: "Gets the validation issues for specified domain objects",
-						operation: SupportedOperationMetadata.OperationType.POST,
-						className1: BuildClassName(ClassName, Version),
-						uri: GetUri(ClassName))
+						method: SupportedOperationMetadata.OperationType.POST,
+						returnType: BuildClassName(ClassName, Version),
+						webServiceUri: GetUri(ClassName))
 					{
 						InputType = ValidateRequestResource.MetaData.ClassMetaName
 					}
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
 				_metaData = new DomainObjectMetadata(
 					name: ClassName,
-					type: typeof(ValidateResource).FullName,
+					fullName: typeof(ValidateResource).FullName,
 					operations: opMetadata)
 				{
 					Description = "Payload for returning validation issues."
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
 
 	            _metaData = new DomainObjectMetadata(
 	                name: ClassName,
-	                type: typeof(ValidationIssueResource).FullName,
+	                fullName: typeof(ValidationIssueResource).FullName,
 	                operations: Enumerable.Empty<SupportedOperationMetadata>())
 	            {
 	                Description = "Describes the properties of a validation issue."

@@ -50,16 +50,16 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 var opMetadata = new[]
                 {
                     new SupportedOperationMetadata(
-                        className: ClassName,
+                        parentName: ClassName,
                         description: "Gets variables catalog metadata",
-                        operation: SupportedOperationMetadata.OperationType.GET,
-                        className1: DomainObjectMetadata.BuildClassName(ClassName),
-                        uri: GetUri(ClassName))
+                        method: SupportedOperationMetadata.OperationType.GET,
+                        returnType: DomainObjectMetadata.BuildClassName(ClassName),
+                        webServiceUri: GetUri(ClassName))
                 };
 
                 _metaData = new DomainObjectMetadata(
                     name: ClassName,
-                    type: typeof(VariablesResource).FullName,
+                    fullName: typeof(VariablesResource).FullName,
                     operations: opMetadata)
                 {
                     Description = "Payload for returning variables resource metadata."

@@ -25,6 +25,7 @@ using System.Threading;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using System.Diagnostics;
+using VariableType = Velroren.Production.Engineering.WebApi.Stingray.Variables.VariableType;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation {
   public class PopulateResults : IPopulateResults {
@@ -197,7 +198,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation {
         return new NetworkSimulationResultSync(taskExecution, 
           ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>(), 3);
       }
-      return new SystemAnalysisResultSync(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>(), 3, DefaultProfilePlot.P77, unchecked((ESPSubOperationType)(-1)));
+      return new SystemAnalysisResultSync(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>(), 3, DefaultProfilePlot.Default, unchecked((ESPSubOperationType)(-1)));
     }
 
     /// <summary>
@@ -994,7 +995,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation {
           rowModel.Update(caseResult);
         }
         else {
-          var isCalibratedResult = caseResult.Status == ModelCalibrationResultStatus.Calibrated && caseResult.ModelCalibrationDataRow.HasMeassuredData;
+          var isCalibratedResult = caseResult.Status == ModelCalibrationResultStatus.Converged && caseResult.ModelCalibrationDataRow.HasMeassuredData;
           rowModel = new ModelCalibrationResultRowModel(caseResult, isCalibratedResult);
           caseDictionary[key] = rowModel;
         }

@@ -14,6 +14,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using VariableType = Velroren.Production.Engineering.WebApi.Stingray.Variables.VariableType;
+using OutputVariable = Velroren.Production.Engineering.WebApi.Stingray.Variables.OutputVariable;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
 {
@@ -153,7 +155,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
             foreach (var code in enginesCodes)
             {
                 //Do not populate Phase Fraction for Single Point/Inlet spot report 
-                if (PhaseFractionCode.PhaseFractionCodes.Contains(code) && reportObject.SpotReportType == SpotReportType.System)
+                if (PhaseFractionCode.PhaseFractionCodes.Contains(code) && reportObject.SpotReportType == SpotReportType.CompositionDetails)
                     continue;
 
                 var (variableInfo, value) = GetVariableInfoAndValue(code, reportObject, resultProfile);
@@ -163,7 +165,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
                 AddSimulationResult(simulationResult);
             }
 
-            if (reportObject.SpotReportType == SpotReportType.System)
+            if (reportObject.SpotReportType == SpotReportType.CompositionDetails)
             {
                 PopulateComponentResults(reportObject, involvedEntity, caseEntity, resultProfile);
                 PopulatePhaseFractions(reportObject, involvedEntity, caseEntity, resultProfile);

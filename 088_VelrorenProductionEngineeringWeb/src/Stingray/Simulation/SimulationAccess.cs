@@ -14,6 +14,7 @@ using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using Velroren.Production.Engineering.WebApi.Stingray.Variables;
 using NuLogger = Velroren.Production.Engineering.Model.Infrastructure.System.NuLogger;
+using VariableType = Velroren.Production.Engineering.WebApi.Stingray.Variables.VariableType;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
 {
@@ -83,11 +84,11 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
           }
       }
 
-      var accessSimulationResource = new AccessSimulationResource(url: url,
+      var accessSimulationResource = new AccessSimulationResource(id: url,
                                                                   message: message,
-                                                                  resultsAreReady: operationResult.Value.RunOperationStatus == RunOperationStatus.Finished,
+                                                                  needsHeader: operationResult.Value.RunOperationStatus == RunOperationStatus.Finished,
                                                                   urlHelper: urlHelper,
-                                                                  messages: _simulationResourceMessagesProvider.GetSimulationMessages(operationResult.Value.GetSimulationMessagesList()));
+                                                                  simulationMessages: _simulationResourceMessagesProvider.GetSimulationMessages(operationResult.Value.GetSimulationMessagesList()));
 
       return accessSimulationResource.Some();
     }
@@ -150,7 +151,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
         // Only these operation types look up equipment indexes by branch name in BuildBranch. All
         // other types use the first entry of the map.
         var isNetworkSimulation = 
-          results.Value.OperationType == OperationTypeEnum.PipelineOperation ||
+          results.Value.OperationType == OperationTypeEnum.NetworkSimOperation ||
           results.Value.OperationType == OperationTypeEnum.NetworkOptimizerOperation ||
           results.Value.OperationType == OperationTypeEnum.SystemPerformance;
         var branchList = BuildBranch(results.Value, isNetworkSimulation, status);
@@ -408,7 +409,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
         throw new HttpResponseException(HttpStatusCode.NotFound);
       }
 
-      return new SimulationResultsResource(success: allWentWell, branchResources: Enumerable.Empty<BranchResource>(), resultValueResources: Enumerable.Empty<ResultValueResource>(), caseResources: Enumerable.Empty<CaseResource>(), messages: Enumerable.Empty<SimulationMessageResource>(), plotResultValueResources: null, plotCaseResources: null).Some();
+      return new SimulationResultsResource(run: allWentWell, branches: Enumerable.Empty<BranchResource>(), resultValue: Enumerable.Empty<ResultValueResource>(), cases: Enumerable.Empty<CaseResource>(), simulationMessages: Enumerable.Empty<SimulationMessageResource>(), plotResultValue: null, plotCases: null).Some();
     }
   }
 }

@@ -30,12 +30,12 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.WellImportExport
             // from that parameter comes from this instance.
             var exportStatus = WellheadExporter.Export(wellHead, filePath, this);
             CheckStatus(exportStatus, status);
-            return exportStatus == ExportStatus.Ok;
+            return exportStatus == ExportStatus.Success;
         }
 
         private void CheckStatus(ExportStatus exportStatus, IStatus status)
         {
-            if (exportStatus != ExportStatus.Ok)
+            if (exportStatus != ExportStatus.Success)
             {
                 // Statuses missing from the message map still produce an error, using a generic
                 // message.

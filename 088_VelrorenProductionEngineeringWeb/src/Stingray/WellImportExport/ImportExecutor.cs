@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.WellImportExport
             }
 
             var importStatus = ImportWell(filePath, wellHead, notify);
-            if (importStatus.ImportStatus != ImportStatus.Ok)
+            if (importStatus.ImportStatus != ImportStatus.Success)
             {
                 CheckStatus(importStatus, status);
                 return FallibleOption.Failed<WellImportResource>(new HttpResponseException(HttpStatusCode.BadRequest));
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.WellImportExport
 
         private void CheckStatus(WellImporter.Status importStatus, IStatus status)
         {
-            if (importStatus.ImportStatus != ImportStatus.Ok)
+            if (importStatus.ImportStatus != ImportStatus.Success)
             {
                 if (!WellImporter.WellImportErrorMessageMap.TryGetValue(importStatus.ImportStatus, out string message))
                 {

@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(LoadFromCatalogLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(Metadata.Resources.LoadFromCatalog.LoadFromCatalogResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString))
+                    new SupportedOperationMetadata(LoadFromCatalogLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, DomainObjectMetadata.BuildClassName(LoadFromCatalogResource.MetaData.Name), ResourceBase.GetUri(ClassName, QueryString))
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(LoadFromCatalogLinkResource).FullName, supportedOperations) {

@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources.Links
                 }
 
                 SupportedOperationMetadata[] supportedOperations = {
-                    new SupportedOperationMetadata(OptimizerRequestMessageLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, ResourceBase.BuildClassName(Metadata.Resources.OptimizerRequestMessage.OptimizerRequestMessageResource.MetaData.Name, Version), ResourceBase.GetUri(ClassName, QueryString)) 
+                    new SupportedOperationMetadata(OptimizerRequestMessageLinkResource.ClassName, SupportedOperationMetadata.Post, SupportedOperationMetadata.OperationType.POST, ResourceBase.BuildClassName(OptimizerRequestMessageResource.MetaData.Name, Version), ResourceBase.GetUri(ClassName, QueryString)) 
                 };
 
                 _metaData = new DomainObjectMetadata(ClassName, typeof(OptimizerRequestMessageLinkResource).FullName, supportedOperations)
