@@ -476,7 +476,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                         .Select(provider.GetFullNameFromMetaName)
                         .Where(name => name != null).ToList();
                     flag = true;
-                    if ((fullClassNames.Count == 1) && DomainObjectHostAccessor.Instance != null)
+                    if ((fullClassNames.Count == 1) && global::Velroren.Production.Engineering.Model.Infrastructure.Basics.ServiceDirectory.GetService<IDomainObjectHost>() != null)
                     {
                         var className = fullClassNames.First();
                         var databaseName =
@@ -745,7 +745,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             var domainObject = item as IDomainObject;
             nodeOperation.UrlHelper = url;
             nodeOperation.SetEncodedDomainObjects(encodedObjects);
-            nodeOperation.FindRelatedNode(domainObject);
+            nodeOperation.FindRelatedNode(domainObject, null);
             lock (_relatedNodes)
             {
                 foreach (Dictionary<string, object> node in _relatedNodes.Values)

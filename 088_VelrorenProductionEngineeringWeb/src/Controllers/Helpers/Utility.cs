@@ -590,7 +590,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers.Helpers
                 throw new ArgumentNullException("reader");
             }
 
-            var flattenWarnings = StatusReaderExtensions.FlattenReaderWhere(reader, (w => StatusReaderExtensions.HasWarnings(w)));
+            var flattenWarnings = StatusReaderExtensions.FlattenWhere(reader, (w => w.HasWarnings));
             return flattenWarnings.Select(r => r.Message).ToList();
         }
 

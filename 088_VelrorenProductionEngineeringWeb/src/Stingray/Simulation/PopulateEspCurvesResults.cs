@@ -264,7 +264,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
                 var dictionaryObj = maybeEntity.Value;
                 // Min and max flow from the pump inputs bound the speed curves built from the
                 // parsed plot.
-                var speedCurve = EspCurvesHelper.EspSpeedCurves(p1, Frequency[esp], MinFlow[esp], MaxFlow[esp]);
+                var speedCurve = EspCurvesHelper.EspSpeedCurves(p1, Frequency[esp], MinFlow[esp], MaxFlow[esp], null);
                 var performanceCurve = EspCurvesHelper.EspPerformanceCurves(p1, Frequency[esp]);
 
                 // This can be null when the file description has no case number or the number

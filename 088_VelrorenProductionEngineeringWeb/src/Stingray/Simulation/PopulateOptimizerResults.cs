@@ -213,9 +213,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
             var involvedEntity = GetInvolvedEntity(item);
             foreach (var results in _totalVarInfoToResourceStringMap)
             {
-                // aggregate: true requests the field-wide value for the name rather than the value
+                // descriptionAndNameTheSame: true requests the field-wide value for the name rather than the value
                 // of a single item.
-                var val = result.GetDoubleValue(results.Key, item, aggregate: true);
+                var val = result.GetDoubleValue(results.Key, item, descriptionAndNameTheSame: true);
                 var varInfo = _variableInfoMap[results.Value];
                 var simResults = new SimulationResult(new object[] {val.Item1}, true, involvedEntity, null, varInfo)
                 {

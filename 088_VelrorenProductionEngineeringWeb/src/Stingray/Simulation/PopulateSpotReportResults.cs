@@ -183,8 +183,8 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
             var pressure = GetVariableInfoAndValue("D", reportObject, resultProfile).Item2;
             var temperature = GetVariableInfoAndValue("E", reportObject, resultProfile).Item2;
             var phase = new PhaseAvailability();
-            var gfaComponents = reportObject.GfaMap
-                .GetComponentsFromGfa(Convert.ToDouble(pressure), Convert.ToDouble(temperature), phase).ToList();
+            var gfaComponents = GetComponentsFromGfa(reportObject.GfaMap,
+                Convert.ToDouble(pressure), Convert.ToDouble(temperature), phase).ToList();
 
             // No components means no component result at all, not an empty one.
             if (!gfaComponents.Any())
@@ -240,12 +240,12 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
                 case "F8":
                     // The explicit int cast throws if the stored value is not a boxed int.
                     var flowRegimeNumberGl = (int)value;
-                    valObj = flowRegimeNumberGl.ConvertFlowRegimeNumberGLToString();
+                    valObj = DataHelperExtension.ConvertFlowRegimeNumberGLToString(flowRegimeNumberGl);
                     dataType = "http://www.w3.org/2001/XMLSchema#string";
                     break;
                 case "M24":
                     var flowRegimeNumberOw = (int)value;
-                    valObj = flowRegimeNumberOw.ConvertFlowRegimeNumberOWToString();
+                    valObj = DataHelperExtension.ConvertFlowRegimeNumberOWToString(flowRegimeNumberOw);
                     dataType = "http://www.w3.org/2001/XMLSchema#string";
                     break;
                 default:

@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Variables
             foreach (var var in variableInfos)
             {
                 // The engine name is used for both short name and name.
-                var outVar = new OutputVariable( var.Code,
+                var outVar = new Model.StandardDomain.OutputVariable( var.Code,
                     var.EngineName, // ShortName
                     var.EngineName, // Name
                     _typeMap[var.VariableType] );

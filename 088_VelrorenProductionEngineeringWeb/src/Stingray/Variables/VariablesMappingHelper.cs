@@ -45,9 +45,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Variables
             var info = new VariableInfo
             {
                 Id = id,
-                ShortName = resultVariableInfo.ShortName,
+                ShortName = resultVariableInfo.Name,
                 DataType = PrimitiveTypes.GetPrimitiveType(type),
-                LongName = resultVariableInfo.DisplayName,
+                LongName = resultVariableInfo.Description,
                 Unit = unitInfo,
                 Measurement = measurementInfo,
                 EngineName = engineName,
