@@ -527,14 +527,14 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                         // and the differences stay null, because there is no single baseline
                         // across cases.
                         var row = new WellCalibrationTuningParameterRowResource(
-                            name: testParamPropertyName,
-                            units: unitInfo,
+                            parameterName: testParamPropertyName,
+                            unit: unitInfo,
                             initial: null,
                             optimized: normalizedValue,
-                            optimizedDifference: null,
+                            optimizedDiff: null,
                             normalized: normalizedValue,
-                            normalizedDifference: null,
-                            variableInfo: correctedVariableInfo);
+                            normalizedDiff: null,
+                            variable: correctedVariableInfo);
                         rows.Add(row);
                     }
                 }
@@ -604,14 +604,14 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                     var variableInfo = GetCorrectedVariableInfo(testParamPropertyName, measurement);
                     
                     var row = new WellCalibrationTuningParameterRowResource(
-                        name: testParamPropertyName,
-                        units: unitInfo,
+                        parameterName: testParamPropertyName,
+                        unit: unitInfo,
                         initial: null,
                         optimized: kvp.Value,
-                        optimizedDifference: null,
+                        optimizedDiff: null,
                         normalized: kvp.Value,
-                        normalizedDifference: null,
-                        variableInfo: variableInfo);
+                        normalizedDiff: null,
+                        variable: variableInfo);
                     rows.Add(row);
                 }
             }
@@ -738,12 +738,12 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 unitInfo,
                 measured: data.Measured,
                 originalModel: data.OriginalModel,
-                originalModelDifference: data.OriginalModelDiff,
-                calibratedModel: data.Calibrated,
-                calibratedModelDifference: data.CalibratedDiff,
-                normalizedModel: data.Normalized,
-                normalizedModelDifference: data.NormalizedDiff,
-                variableInfo: variableInfo
+                originalModelDiff: data.OriginalModelDiff,
+                calibrated: data.Calibrated,
+                calibratedDiff: data.CalibratedDiff,
+                normalized: data.Normalized,
+                normalizedDiff: data.NormalizedDiff,
+                variable: variableInfo
             );
         }
 
@@ -778,10 +778,10 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 unitInfo,
                 initial: data.Initial,
                 optimized: data.Optimized,
-                optimizedDifference: data.OptimizedDiff,
+                optimizedDiff: data.OptimizedDiff,
                 normalized: data.Normalized,
-                normalizedDifference: data.NormalizedDiff,
-                variableInfo: variableInfo
+                normalizedDiff: data.NormalizedDiff,
+                variable: variableInfo
             );
         }
 

@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
             // Case ids are compared as strings. For example, a "@id" stored as a number and a case
             // Id "7" still match after ToString.
             var currentCaseId = branchSimRes.Case["@id"].ToString();
-            if (!caseSimulationResults.TryGetValue(currentCaseId, out var branchSimResultList))
+            if (!caseSimulationResults.TryGetValue(currentCaseId, out List<ISimulationResult> branchSimResultList))
             {
               branchSimResultList = new List<ISimulationResult>();
               caseSimulationResults[currentCaseId] = branchSimResultList;
@@ -288,7 +288,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
           continue;
         }
         var currentCaseId = simRes.Case["@id"].ToString();
-        if (!caseSimulationResults.TryGetValue(currentCaseId, out var simResultList))
+        if (!caseSimulationResults.TryGetValue(currentCaseId, out List<ISimulationResult> simResultList))
         {
           simResultList = new List<ISimulationResult>();
           caseSimulationResults[currentCaseId] = simResultList;
