@@ -1,6 +1,13 @@
-// The texts of the calibrated flow-correlation results, as the web API's variables (088) name them.
+// The texts of the calibrated flow-correlation results, as the web API's variables (088) name
+// them, and of the decimal symbol warning of the web API host (091).
 namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
     public partial class CoreStrings {
+
+        public static string DecimalSymbolMessage {
+            get {
+                return ResourceManager.GetString("DecimalSymbolMessage", resourceCulture);
+            }
+        }
 
         public static string CalibratedVerticalFrictionFactor {
             get {

@@ -172,7 +172,7 @@ namespace Velroren.Production.Engineering.WebApiHost.ModelApi
     /// <summary>
     /// Encapsulates opening of models in the Stingray "engine"
     /// </summary>
-    internal static class ModelHosting
+    internal static class ModelApiHost
     {
         public const string FailedToOpenGuidString = "2171793A-9D5B-4526-97AE-0CD58AD12F30";
 
@@ -190,7 +190,7 @@ namespace Velroren.Production.Engineering.WebApiHost.ModelApi
                     service.WorkspaceReady(ProductionWorkspace.CurrentWorkspace);
                 }
 
-                var dataRoot = WorkspaceDataRoot.Open(baseModelPath, WorkspaceType.Base, null, s => { }, status, null);
+                var dataRoot = WorkspaceDataRoot.Open(baseModelPath, WorkspaceType.Network, null, s => { }, status, null);
                 if (dataRoot == null)
                 {
                     throw new Exception(DatabaseConvertToSqLiteException.CannotOpenWorkspaceMessage);
