@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Catalog
                 foreach (var curveToDelete in curvesToDelete)
                 {
                     transaction.Lock(curveToDelete);
-                    curveToDelete.Delete();
+                    FacadeAccessor.Delete(curveToDelete);
                 }
 
                 transaction.Lock(catalogData);
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Catalog
                 // OperatingSpeed and BaseSpeed both take the catalog speed, so a refresh also
                 // overwrites any operating speed set by hand.
                 catalogData.OperatingSpeed = selectedPump.Speed ?? double.NaN;
-                catalogData.NumberStages = selectedPump.NumberStages ?? 0;
+                catalogData.NumberStages = selectedPump.BaseStages ?? 0;
                 catalogData.BaseSpeed = selectedPump.Speed ?? double.NaN;
                 catalogData.BaseStages = selectedPump.BaseStages ?? 0;
 
@@ -192,16 +192,16 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Catalog
                     foreach (var perfCurveItem in curveData.PerformanceCurve.ToList())
                     {
                         transaction.Lock(perfCurveItem);
-                        perfCurveItem.Delete();
+                        FacadeAccessor.Delete(perfCurveItem);
                     }
                     transaction.Lock(curveData);
-                    curveData.Delete();
+                    FacadeAccessor.Delete(curveData);
                 }
     
                 foreach (var curveData in catalogData.PerformanceCurves)
                 {
                     transaction.Lock(curveData);
-                    curveData.Delete();
+                    FacadeAccessor.Delete(curveData);
                 }
                 // Each catalog collection becomes one curve at its discharge pressure. Each of its
                 // points carries suction pressure, flow, power and efficiency.
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Catalog
                 foreach (var curveToDelete in curvesToDelete)
                 {
                     transaction.Lock(curveToDelete);
-                    curveToDelete.Delete();
+                    FacadeAccessor.Delete(curveToDelete);
                 }
 
                 transaction.Lock(catalogData);
