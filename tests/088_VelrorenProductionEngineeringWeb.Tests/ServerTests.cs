@@ -91,8 +91,22 @@ namespace Velroren.Production.Engineering.WebApi.Tests
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Equal("application/ld+json", response.Content.Headers.ContentType.MediaType);
             var context = JObject.Parse(response.Content.ReadAsStringAsync().Result)["@context"];
-            Assert.EndsWith("/api/Metadata#", (string)context["stingray"]);
-            Assert.Contains(response.Headers.GetValues("Link"), link => link.Contains("/api/Metadata>") && link.Contains("apiDocumentation"));
+            Assert.EndsWith("/api/metadata#", (string)context["stingray"]);
+            Assert.Contains(response.Headers.GetValues("Link"), link => link.Contains("/api/metadata>") && link.Contains("apiDocumentation"));
+        }
+
+        [Fact]
+        public void TheEntryPointLinksEachResourceUnderTheClientsIds()
+        {
+            var response = Get("");
+
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            var root = JObject.Parse(response.Content.ReadAsStringAsync().Result);
+            Assert.Equal(_address, (string)root["@id"]);
+            Assert.Equal("/api/Units", (string)root["Units"]);
+            var context = root["@context"];
+            Assert.Equal("stingray:Units_2017.1", (string)context["Units"]["@id"]);
+            Assert.Equal(new Uri(new Uri(_address), "metadata#Units_2017.1"), new Uri(new Uri(_address), (string)context["stingray"] + "Units_2017.1"));
         }
 
         [Fact]

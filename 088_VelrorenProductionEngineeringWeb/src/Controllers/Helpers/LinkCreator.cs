@@ -5,7 +5,8 @@ namespace Velroren.Production.Engineering.WebApi.Controllers.Helpers
     /// <summary>
     /// Links between the resources, from the server's routes: the entry point ("Root",
     /// "{base}/api") and one resource per controller ("Default API", "{base}/api/{controller}/{id}").
-    /// The API documentation is the Metadata resource; its address followed by "#" is the
+    /// The API documentation is the Metadata resource, at "metadata" beside the entry point as the
+    /// client expects it (its ids are "metadata#Root_2017.1", ...); that address followed by "#" is the
     /// "stingray" prefix of the class names.
     /// </summary>
     public static class LinkCreator
@@ -13,9 +14,13 @@ namespace Velroren.Production.Engineering.WebApi.Controllers.Helpers
         public const string RootRoute = "Root";
         public const string DefaultRoute = "Default API";
 
+        /// <summary>
+        /// The entry point's address as the server announces it, with its closing "/" (the base of
+        /// the relative ids).
+        /// </summary>
         public static string LinkToRootResource(UrlHelper urlHelper)
         {
-            return urlHelper.Link(RootRoute, null);
+            return urlHelper.Link(RootRoute, null) + "/";
         }
 
         /// <summary>
@@ -29,12 +34,12 @@ namespace Velroren.Production.Engineering.WebApi.Controllers.Helpers
 
         public static string GetAbsoluteDocumentationLink(UrlHelper urlHelper)
         {
-            return ToAbsoluteLinkCreator(urlHelper, "Metadata") + "#";
+            return ToAbsoluteLinkCreator(urlHelper, "metadata") + "#";
         }
 
         public static string GetDocumentationLink(UrlHelper urlHelper)
         {
-            return ToRelativeLink(urlHelper, "Metadata") + "#";
+            return ToRelativeLink(urlHelper, "metadata") + "#";
         }
 
         public static string GetBaseUri(UrlHelper urlHelper)
