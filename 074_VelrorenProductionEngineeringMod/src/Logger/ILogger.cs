@@ -49,7 +49,14 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         Error,
         All,
         Application,
+        General,
+        Cloud,
+        Common,
         UIMessageCenter,
+        /// <summary>
+        /// The message centre's messages, under the name the Ocean services' logger gives them.
+        /// </summary>
+        MessageCenter = UIMessageCenter,
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>
