@@ -114,6 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
             NuLogger.RegisterLogger(status);
             using (new DisposableToken(() => NuLogger.UnregisterLogger(status)))
             {
+                var logsBefore = new HashSet<ProductionLogData>(WorkspaceDataRoot.Current.Model.ProductionDataLogs?.Logs ?? Enumerable.Empty<ProductionLogData>());
                 if (type == WorkspaceType.Well)
                 {
                     var criteria = new WellHeadAccessor.QueryCriteria() { IsTemplate = false };
@@ -134,6 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
                 {
                     UpdateNetwork(dataPartition, token, appKey, modelUpdateUrl, studyName, status);
                 }
+                status.Logs.AddRange(WorkspaceDataRoot.Current.Model.ProductionDataLogs?.Logs.Where(log => !logsBefore.Contains(log)) ?? Enumerable.Empty<ProductionLogData>());
                 return status;
             }
         } 

@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             // The status passed in is not forwarded here, so problems from the update surface only
             // through the report, not through the caller's status.
             var updateStatusReport = ProductionDataManager.Update(requestBody.ModelTypeValue, requestBody.ProductionStudyNameValue,
-                requestBody.ModelUpdateUrlValue, requestBody.PartitionValue, requestBody.TokenValue, requestBody.AppKeyValue, status: null);
+                requestBody.ModelUpdateUrlValue, requestBody.PartitionValue, requestBody.TokenValue, requestBody.AppKeyValue);
 
             List<ProductionDataUpdateMessageResource> messages = new List<ProductionDataUpdateMessageResource>();
             foreach (var message in updateStatusReport.Messages)
@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             List<ProductionDataUpdateLogResource> logs = new List<ProductionDataUpdateLogResource>();
             foreach (var log in updateStatusReport.Logs)
             {
-                logs.Add(new ProductionDataUpdateLogResource(log.PropertyPath, log.DisplayValue));
+                logs.Add(new ProductionDataUpdateLogResource(log.PropertyPath, log.DisplayValue()));
             }
 
             List<ProductionDataUpdatePropertyResource> properties = new List<ProductionDataUpdatePropertyResource>();
@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                     return requestBody.CanReportErrors;
                 case ProductionDataMessageTypes.Warning:
                     return requestBody.CanReportWarnings;
-                case ProductionDataMessageTypes.Info:
+                case ProductionDataMessageTypes.Information:
                     return requestBody.CanReportInfo;
                 default:
                     // Any message kind beyond error, warning and info throws, which aborts the

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
     /// <summary>
     /// Written for the build: the report of one production data update, as the web API hands it
     /// back. It is registered as a model logger while the update runs, so every message logged
-    /// meanwhile is kept with its kind; the update fills in the study, the requested properties
+    /// meanwhile is kept with its kind; the update fills in the study, the log entries it wrote, the requested properties
     /// with their outcome, the response entries no request used, and whether it succeeded.
     /// </summary>
     public class UpdateProductionDataStatusReport : ILogger
@@ -23,6 +23,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
         public List<ProductionDataProperty> Properties { get; } = new List<ProductionDataProperty>();
 
         public List<ProductionDataPropertyResponse> UnusedResponseProperties { get; } = new List<ProductionDataPropertyResponse>();
+
+        /// <summary>The production log entries this update wrote.</summary>
+        public List<ProductionLogData> Logs { get; } = new List<ProductionLogData>();
 
         public void Write(LogEntryItem logEntryItem)
         {
