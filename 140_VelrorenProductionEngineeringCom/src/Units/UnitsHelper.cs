@@ -1,6 +1,7 @@
 using Velroren.Ocean.Units;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 
 namespace Velroren.Production.Engineering.Common.Units
 {
@@ -17,16 +18,16 @@ namespace Velroren.Production.Engineering.Common.Units
             return measurement == null ? string.Empty : settings.CurrentUISystem?.GetUnit(measurement)?.Symbol ?? string.Empty;
         }
 
-        /// <summary>A back pressure constant C (q = C (p1² - p2²)^n) from SI to field units.</summary>
-        public static double ConvertBackPressureConstantFromSiToField(double constantC, double slopeN)
+        /// <summary>A back pressure constant C (q = C (p1² - p2²)^n) from SI to field units (gas rate and pressure in engine units).</summary>
+        public static double ConvertBackPressureConstantFromSiToField(this double constantC, double slopeN)
         {
-            return ServiceDirectory.GetService<IBackPressureConversionService>().ConvertBackPressureConstantToFieldUnit(constantC, slopeN);
+            return EngineHelper.GetBackPressureConstant(constantC, slopeN, true);
         }
 
         /// <summary>A back pressure constant C from field to SI units.</summary>
-        public static double ConvertBackPressureConstantFromFieldToSI(double constantC, double slopeN)
+        public static double ConvertBackPressureConstantFromFieldToSI(this double constantC, double slopeN)
         {
-            return ServiceDirectory.GetService<IBackPressureConversionService>().ConvertBackPressureConstantToSI(constantC, slopeN);
+            return constantC / EngineHelper.GetBackPressureConstant(1, slopeN, true);
         }
     }
 }

@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.ImplBase;
 using Velroren.Production.Engineering.DatabaseManager;
-using Velroren.Production.Engineering.DatabaseManager.Types;
 
 namespace Velroren.Production.Engineering.WebApiHost.ModelApi
 {

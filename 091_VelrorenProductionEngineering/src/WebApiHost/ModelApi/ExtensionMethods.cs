@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Catalogs.Impl;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Common.Units;
@@ -13,35 +12,20 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
-using Velroren.Production.Engineering.Model.Infrastructure.Presentation;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Workspace;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.ImplBase;
-using Velroren.Production.Engineering.Presentation.Services;
 using Velroren.Production.Engineering.ResultsDatabase;
 using Velroren.Production.Engineering.WebApi.Stingray;
-using Velroren.Production.Engineering.WebApi.SchemaDatabase;
 using Velroren.Production.Engineering.WebApi.WebServer;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl.Upgrade;
 using System.Collections.Generic;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Common.NativeApi;
-using Velroren.Production.Common.Diagnostics.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.OceanServices.Events;
 using Velroren.Production.Engineering.Model.StandardDomain.Delfi;
 using Velroren.Production.Engineering.Model.StandardDomain.Impl;
-using Velroren.Production.Engineering.Model.StandardDomain.Upgrade;
-using Velroren.Production.Engineering.WebApi.WebServer.Unity;
-using Velroren.Production.Engineering.Model.Infrastructure.DomainResults.SnapshotImpl;
-using Velroren.Production.Engineering.Model.Infrastructure.Domain.EquipmentProperties;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Selection;
-using Velroren.Production.Engineering.Model.StandardDomain.Analysis;
-using Velroren.Production.Engineering.Results;
-using Velroren.Production.Engineering.Simulation.Components.SimulationConfig;
 
-using LoggerData = Velroren.Production.Common.Diagnostics.Impl.LoggerData;
 
 namespace Velroren.Production.Engineering.WebApiHost.ModelApi
 {
