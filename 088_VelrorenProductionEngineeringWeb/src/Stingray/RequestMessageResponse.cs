@@ -3,11 +3,8 @@ using System.Linq;
 using System.Net;
 using System.Web;
 using System.Web.Http;
-using Velroren.ExternalInterfaces.OperationToolkit;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.JsonSchema;
-using Velroren.Production.Engineering.Model.Common.SystemPerformance;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
@@ -45,7 +42,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             engineSettings.WorkingDirectory = requestBody.Path;
             OperationInput requestMessage;
             operationFileService.WriteOperationFile(optimizerOperation, engineSettings, out string openServerCode, out requestMessage, variablesToVary, boundaryPairs, status);
-            if (requestBody.ExportOptionType == WellOptimizerOperation.ExportOptionsTypes.RequestMessageOutput)
+            if (requestBody.ExportOptionType == WellOptimizerOperation.ExportOptionsTypes.None)
             {
                 DeleteFiles(requestBody.Path, new string[] { ".json", ".binary" });
             }

@@ -19,7 +19,7 @@ using Velroren.Production.Common.Radix;
 using StingrayLinq = Velroren.Production.Engineering.Model.Infrastructure.Expressions;
 using System.Net;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Status;
+using static Velroren.Production.Common.Diagnostics.Status;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray
 {
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 if (wellCalibrationOperation != null && value is bool)
                 {
                     var useOilFluidValue = (bool)value;
-                    wellCalibrationOperation.FluidType = useOilFluidValue ? CalibrationFluidType.Oil : CalibrationFluidType.Water;
+                    wellCalibrationOperation.FluidType = useOilFluidValue ? CalibrationFluidType.Oil : CalibrationFluidType.Gas;
                     return;
                 }
             }
