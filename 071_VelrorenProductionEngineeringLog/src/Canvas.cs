@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
             // Scale changes restart this 500 ms idle timer, so a burst of wheel zoom steps leads
             // to a single recomputation of the resize factor, which shows a wait cursor, rather
             // than one per step.
-            _dynamicResizeRefreshTimer = new SlidingIdleTimer(interval: 500, RefreshDynamicResizeFactor);
+            _dynamicResizeRefreshTimer = new SlidingIdleTimer(idleMilliseconds: 500, RefreshDynamicResizeFactor);
             // This call runs once before any zoom so that _dynamicResizeFactor is non-zero. Until
             // it runs, ComputeDynamicResizeValue would return 0 for every size.
             RefreshDynamicResizeFactor();
@@ -548,7 +548,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
             return _presentationService.Disconnect(fromItemId, toItemId);
         }
 
-        internal void Delete(DurableId[] itemIds)
+        internal void Delete(params DurableId[] itemIds)
         {
             _presentationService.Delete(itemIds, true);
         }
@@ -1612,7 +1612,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
             {
                 // A failure is logged and null is returned, so callers have to treat null as "no
                 // thumbnail".
-                NuLogger.Error(e.Message, LogCategories.General, e);
+                NuLogger.Error(e.Message, LogCategories.Application, e);
                 return null;
             }
             finally

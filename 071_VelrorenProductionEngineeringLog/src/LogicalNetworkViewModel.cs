@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
             _viewService = ServiceDirectory.GetService<IViewService>();
             RegisterSubscription(new LayoutChangedSubscription(_layoutService, LayoutService_LayoutChanged));
 
-            var host = network.FacadeAccessor.Host;
+            var host = ((IDomainObject)network).FacadeAccessor.Host;
             // Equipment create and delete events keep the surface equipment and flowline sets
             // current outside presentation events.
             RegisterContent(new AccessorCreatedSubscription(EquipmentAccessor.GetFacadeAccessor(host) as AbstractOdtFacadeAccessor, OnEquipmentCreated));
@@ -536,7 +536,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                     if (loweredOrderList.Count == 0)
                     {
                         // An empty selection clears the input context.
-                        this._stateService.SetInputContext(null, this);
+                        this._stateService.SetInputContext((IEnumerable<DurableId>)null, this);
                         return;
                     }
 
@@ -590,7 +590,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
         }
 
         /// <summary>
-        /// Reversing swaps Uphill and Downhill, and any other direction becomes None. Without
+        /// Reversing swaps forward and backward, and any other direction becomes unknown. Without
         /// reversing, the direction is returned unchanged.
         /// </summary>
         internal static FlowDirection AdjustDirection(bool reverse, FlowDirection direction)
@@ -599,12 +599,12 @@ namespace Velroren.Production.Engineering.LogicalNetwork
             {
                 switch (direction)
                 {
-                    case FlowDirection.Downhill:
-                        return FlowDirection.Uphill;
-                    case FlowDirection.Uphill:
-                        return FlowDirection.Downhill;
+                    case FlowDirection.forward:
+                        return FlowDirection.backward;
+                    case FlowDirection.backward:
+                        return FlowDirection.forward;
                     default:
-                        return FlowDirection.None;
+                        return FlowDirection.unknown;
                 }
             }
 

@@ -21,7 +21,6 @@ namespace Velroren.Production.Engineering.LogicalNetwork
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
     using Velroren.Production.Engineering.UI;
     using Velroren.Production.Engineering.UI.Converters;
-    using Velroren.Production.Engineering.UI.Controls.ValueSelector;
     using Velroren.Production.Engineering.UI.Infrastructure;
     using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
     using Velroren.Production.Engineering.UI.Ribbon;
@@ -149,7 +148,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                         SupportedWorkspaceTypes = new WorkspaceType[1]
                     };
 
-                    this._ribbonService.GetElement(WellKnownTabGroup.ModelItemLaunch).Elements.Add(launchButton);
+                    this._ribbonService.GetElement(WellKnownTabGroup.ViewersAndResults).Elements.Add(launchButton);
                 }
 
                 // =========
@@ -164,19 +163,19 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 
                 // =========
                 // HOME Tab
-                var homeTab = new TabDefinition(this._ribbonService.GetElement(WellKnownTab.GlobalHome), null) { KeyTipAccessText = "NI" };
+                var homeTab = new TabDefinition(this._ribbonService.GetElement(WellKnownTab.Home), null) { KeyTipAccessText = "NI" };
                 {
-                    homeTab.Groups.Add(new TabGroupDefinition(this._ribbonService.GetElement(WellKnownTabGroup.Insert)));
+                    homeTab.Groups.Add(new TabGroupDefinition(this._ribbonService.GetElement(WellKnownTabGroup.Others)));
                 }
 
                 contextTabDefinition.Tabs.Add(homeTab);
 
                 // =========
                 // CONTROLS Tab
-                var controlTab = new TabDefinition(this._ribbonService.GetElement(WellKnownTab.GlobalControls), null) { KeyTipAccessText = "NF" };
+                var controlTab = new TabDefinition(this._ribbonService.GetElement(WellKnownTab.Format), null) { KeyTipAccessText = "NF" };
                 {
                     // Zoom
-                    var zoomGroup = new TabGroupDefinition(this._ribbonService.GetElement(WellKnownTabGroup.ZoomTools));
+                    var zoomGroup = new TabGroupDefinition(this._ribbonService.GetElement(WellKnownTabGroup.Zoom));
                     controlTab.Groups.Add(zoomGroup);
 
                     // The group comes from a shared element, so existing entries are cleared
@@ -184,11 +183,11 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                     zoomGroup.Elements.Clear();
                     zoomGroup.Elements.Add(new ButtonDefinition(CoreStrings.ZoomIn, command, WellKnownCommandParameter.ZoomIn, ImageKey.ZoomIn, CoreStrings.ZoomIn_Tooltip, true, ButtonSize.Large) { KeyTipAccessText = "ZI" });
                     zoomGroup.Elements.Add(new ButtonDefinition(CoreStrings.ZoomOut, command, WellKnownCommandParameter.ZoomOut, ImageKey.ZoomOut, CoreStrings.ZoomOut_Tooltip, true, ButtonSize.Large) { KeyTipAccessText = "ZO" });
-                    zoomGroup.Elements.Add(new ButtonDefinition(CoreStrings.ZoomArea, command, WellKnownCommandParameter.RectangularZoomMode, ImageKey.ZoomArea, CoreStrings.ZoomArea_Tooltip, true, ButtonSize.Large) { KeyTipAccessText = "ZA" });
-                    zoomGroup.Elements.Add(new ButtonDefinition(CoreStrings.ZoomToFit, command, WellKnownCommandParameter.ZoomToFit, ImageKey.ZoomToFit, CoreStrings.ZoomToFit_Tooltip, true, ButtonSize.MediumToSmall) { KeyTipAccessText = "ZF" });
+                    zoomGroup.Elements.Add(new ButtonDefinition(CoreStrings.ZoomArea, command, WellKnownCommandParameter.ZoomArea, ImageKey.ZoomArea, CoreStrings.ZoomArea_Tooltip, true, ButtonSize.Large) { KeyTipAccessText = "ZA" });
+                    zoomGroup.Elements.Add(new ButtonDefinition(CoreStrings.ZoomToFit, command, WellKnownCommandParameter.ZoomToFit, ImageKey.ZoomToFit, CoreStrings.ZoomToFit_Tooltip, true, ButtonSize.Medium) { KeyTipAccessText = "ZF" });
 
                     // Icon Adjustments
-                    var iconSizeGroup = new TabGroupDefinition(this._ribbonService.GetElement(WellKnownTabGroup.DisplayTools));
+                    var iconSizeGroup = new TabGroupDefinition(this._ribbonService.GetElement(WellKnownTabGroup.Style));
                     controlTab.Groups.Add(iconSizeGroup);
 
                     iconSizeGroup.Elements.Add(new ButtonDefinition(CoreStrings.IconSizeDecrease, command, LogicalNetworkParameter.IconSizeDecrease, ImageKey.SizeDecrease, CoreStrings.IconSizeDecrease_Tooltip, ButtonSize.Large) { KeyTipAccessText = "D" });
@@ -199,23 +198,23 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                     // The grid size values are passed as the command parameter and are also what
                     // LoadSettings compares against the saved grid size, so changing a value here
                     // changes which item is reselected.
-                    _gridSize.AddItem(new ButtonDefinition(CoreStrings.GridSize_Small, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridSize, 10), null, null, CoreStrings.GridSize_Small, ButtonSize.MediumToSmall));
-                    _gridSize.AddItem(new ButtonDefinition(CoreStrings.GridSize_Default, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridSize, 25), null, null, CoreStrings.GridSize_Default, ButtonSize.MediumToSmall));
-                    _gridSize.AddItem(new ButtonDefinition(CoreStrings.GridSize_Large, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridSize, 50), null, null, CoreStrings.GridSize_Large, ButtonSize.MediumToSmall));
+                    _gridSize.AddItem(new ButtonDefinition(CoreStrings.GridSize_Small, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridSize, 10), null, null, CoreStrings.GridSize_Small, ButtonSize.Medium));
+                    _gridSize.AddItem(new ButtonDefinition(CoreStrings.GridSize_Default, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridSize, 25), null, null, CoreStrings.GridSize_Default, ButtonSize.Medium));
+                    _gridSize.AddItem(new ButtonDefinition(CoreStrings.GridSize_Large, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridSize, 50), null, null, CoreStrings.GridSize_Large, ButtonSize.Medium));
                     iconSizeGroup.Elements.Add(_gridSize);
 
                     _gridStyle = new GalleryDefinition(CoreStrings.GridStyle, command, null, null, null, ImageKey.Style, string.Empty, true, "Label", ButtonSize.Large) { KeyTipAccessText = "GT" };
                     // The grid style numbers are matched against the view model's saved grid style
                     // in LoadSettings; None uses 0 and is listed last.
-                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_Cross, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 2), null, null, ButtonSize.MediumToSmall));
-                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_Lines, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 3), null, null, ButtonSize.MediumToSmall));
-                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_HorizontalLines, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 4), null, null, ButtonSize.MediumToSmall));
-                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_VerticalLines, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 5), null, null, ButtonSize.MediumToSmall));
-                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_None, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 0), null, null, ButtonSize.MediumToSmall));
+                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_Cross, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 2), null, null, ButtonSize.Medium));
+                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_Lines, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 3), null, null, ButtonSize.Medium));
+                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_HorizontalLines, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 4), null, null, ButtonSize.Medium));
+                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_VerticalLines, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 5), null, null, ButtonSize.Medium));
+                    _gridStyle.AddItem(new ButtonDefinition(CoreStrings.GridStyle_None, command, new KeyValuePair<LogicalNetworkParameter, object>(LogicalNetworkParameter.GridStyle, 0), null, null, ButtonSize.Medium));
                     iconSizeGroup.Elements.Add(_gridStyle);
 
                     // Labelling
-                    var labelGroup = new TabGroupDefinition(this._ribbonService.GetElement(WellKnownTabGroup.Labelling));
+                    var labelGroup = new TabGroupDefinition(this._ribbonService.GetElement(WellKnownTabGroup.ShowHide));
                     controlTab.Groups.Add(labelGroup);
 
                     _nodeLabels = new CheckboxDefinition(CoreStrings.NodeLabels, command, LogicalNetworkParameter.ShowNodeLabels, CoreStrings.NodeLabelsTooltip) { KeyTipAccessText = "N2" };
@@ -352,7 +351,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                     // iteration, so each command uses its own factory and type.
                     presentationService.RegisterCommand(
                         new EnumResource(localItem.ModelItemType).DisplayValue,
-                        new RelayCommand(o => OnConvertTo((Junction)o, localItem.Factory), o => OnCanConvertTo((Junction)o, localItem.ModelItemType)),
+                        new RelayCommand(o => OnConvertTo((Junction)o, localItem.CreateNetworkItem), o => OnCanConvertTo((Junction)o, localItem.ModelItemType)),
                         GetImageKeyForConvertableEquipment(localItem.ModelItemType).ToImageSource(ImageSizes.Size16),
                         CoreStrings.ConvertToEquipment,
                         ConvertFromSupportedTypes.ToArray(),
@@ -360,7 +359,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                 }
 
                 // Register for User Equipment entry points
-                RegisterUserEquipmentPluginCommands(this._pluginService.GetPlugins(PluginType.User));
+                RegisterUserEquipmentPluginCommands(this._pluginService.GetPlugins(PluginType.UserEquipment));
             }
         }
 
@@ -591,7 +590,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                 if (e.Action == NotifyCollectionChangedAction.Add && e.NewItems != null)
                 {
                     foreach (var plugin in from item in e.NewItems.Cast<object>().OfType<Plugin>()
-                                           where item.PluginType == PluginType.User
+                                           where item.PluginType == PluginType.UserEquipment
                                            select item)
                     {
                         // Each plug-in is registered on its own as it arrives, so commands appear
@@ -607,7 +606,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                 else if (e.Action == NotifyCollectionChangedAction.Remove && e.OldItems != null)
                 {
                     foreach (var plugin in from item in e.OldItems.Cast<object>().OfType<Plugin>()
-                                           where item.PluginType == PluginType.User
+                                           where item.PluginType == PluginType.UserEquipment
                                            select item)
                     {
                         // Commands are removed by display name under the convert-to-equipment
@@ -647,7 +646,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
                     // the cast in the query assumes every entry point of a user plug-in is a user
                     // equipment entry point.
                     foreach (var localUserEquipmentEntryPoint in from UserEquipmentEntryPoint ep in plugin.EntryPoints
-                                                                 where ep.EntryPointType == UserEquipmentEntryPointType.SurfaceConverter
+                                                                 where ep.EntryPointType == UserEquipmentEntryPointType.Surface
                                                                  select ep)
                     {
                         presentationService.RegisterCommand(

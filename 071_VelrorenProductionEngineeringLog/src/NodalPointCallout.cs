@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
             GoImage image = new GoImage();
             // The Image setter also records this image's size as BaseSize, which Paint later
             // scales by zoom.
-            image.Image = (Image)ImageKey.NodalAnalysisPoint.ToBitmap(ImageSizes.Normal);
+            image.Image = (Image)ImageKey.NodalAnalysisPoint.ToBitmap(ImageSizes.Large);
             image.Selectable = false;
             this.Image = image;
             // The image must be a child of the group before Label.Size reads m_image, otherwise it

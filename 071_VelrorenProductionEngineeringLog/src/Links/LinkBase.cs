@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Links
         private static readonly Font Font = new Font("Segoe UI", 1);
         private readonly Canvas _canvas;
 
-        private FlowDirection _flowDirection = FlowDirection.NotCalculatedInThisCase;
+        private FlowDirection _flowDirection = FlowDirection.unknown;
 
         /// <summary>
         /// Keys and values are the same object; the dictionary acts as a set of attached result
@@ -565,11 +565,11 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Links
                 if (obj is RotatedImage)
                 {
                     var img = obj as RotatedImage;
-                    // An uncalculated direction hides the arrow. FromFromTo points it from start
+                    // An unknown direction hides the arrow. Forward points it from start
                     // to end; any other calculated value reverses it.
-                    if (this._flowDirection != FlowDirection.NotCalculatedInThisCase)
+                    if (this._flowDirection != FlowDirection.unknown)
                     {
-                        img.AbsoluteAngle = this._flowDirection == FlowDirection.FromFromTo
+                        img.AbsoluteAngle = this._flowDirection == FlowDirection.forward
                             ? LogicalNetworkUtilities.AngleInDegreesFromEndpoints(this.LinkStart, this.LinkEnd)
                             : LogicalNetworkUtilities.AngleInDegreesFromEndpoints(this.LinkEnd, this.LinkStart);
                         img.Visible = true;

@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Nodes
 
             if (!well.IsAdvancedType())
             {
-                return well.WellType == WellType.OilProducer ? ModelItemPort.Bottom : ModelItemPort.Annulus;
+                return well.WellType == WellType.Production ? ModelItemPort.Bottom : ModelItemPort.Annulus;
             }
 
             switch (numericPort)
