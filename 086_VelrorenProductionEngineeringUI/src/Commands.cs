@@ -8,19 +8,17 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Common.Extension;
-using Velroren.Production.Engineering.Common.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Data.Repository;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.StandardSupport;
 using Velroren.Production.Engineering.CommonInterfaces.Enums;
 
 namespace Velroren.Production.Engineering.UI
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     /// <summary>
     /// Command objects shared by the shell. Edit and delete accept an explicit DurableId array as
     /// the parameter, while copy, cut and clone always act on the current selection.

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.CommonInterfaces.QueryInterfaces;
-using Velroren.Production.Engineering.Model.Contracts.PluginHost;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Query;
@@ -328,7 +327,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.TableDefinitions
                 idParam.Value = res.DurableId.Instance;
                 cmd.Parameters.Add(idParam);
 
-                IDataReader reader = QueryExecuteHelper.ExecuteReader(cmd);
+                using IDataReader reader = QueryExecuteHelper.ExecuteReader(cmd);
                 // Returns true when at least one row matches. Only the first row is read.
                 return reader.Read();
             }

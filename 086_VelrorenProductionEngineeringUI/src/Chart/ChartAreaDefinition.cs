@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Interfaces;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI.Chart.Shapes;
 using Velroren.Production.Engineering.UI.Tree;
@@ -109,7 +108,7 @@ namespace Velroren.Production.Engineering.UI.Chart
       if (this.IsReadOnly)
       {
         this.SeriesColorBy = SeriesColorBy.YAxesData;
-        this.Header.IsChecked = new bool?(false);
+        this.Header.IsChecked = false;
       }
       this.IsSpreadSheetModeCommand = (ICommand) new RelayCommand((Action<object>) (o =>
       {
@@ -611,7 +610,7 @@ namespace Velroren.Production.Engineering.UI.Chart
       SeriesDefinition seriesDefinition = this.Series.FirstOrDefault<SeriesDefinition>((Func<SeriesDefinition, bool>) (item => item.IsTitleMatch(label)));
       if (seriesDefinition == null)
         return false;
-      seriesDefinition.IsChecked = new bool?(visible);
+      seriesDefinition.IsChecked = visible;
       return true;
     }
 
@@ -946,7 +945,7 @@ namespace Velroren.Production.Engineering.UI.Chart
       // A series added to an unchecked Y axis that has a parameter starts hidden, matching the
       // visibility of its axis.
       if (!axisY.IsChecked && axisY.PrimaryParameter != Parameter.NONE)
-        seriesDefinition.IsChecked = new bool?(false);
+        seriesDefinition.IsChecked = false;
       this._series.Add(seriesDefinition);
       // With NotifyChanged false, neither colours nor SeriesChanged are applied here, so the
       // caller must notify.
