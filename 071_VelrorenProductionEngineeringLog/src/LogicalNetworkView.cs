@@ -337,7 +337,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
         {
             var layoutService = _viewModel.LayoutService;
             Canvas.Document.StartTransaction();
-            foreach (var presentation in e.Value.Select(i => i.Presentation))
+            foreach (var presentation in e.Data.Select(i => i.Presentation))
             {
                 if (NodeCache.ContainsKey(presentation.DurableId))
                     continue;
@@ -355,7 +355,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 
         private void OnNodesUpdated(object sender, EventArgs<IEnumerable<PresentationItemEventInfo>> e)
         {
-            foreach (var presentation in e.Value.Select(i => i.Presentation))
+            foreach (var presentation in e.Data.Select(i => i.Presentation))
             {
                 if (NodeCache.TryGetValue(presentation.DurableId, out var node))
                 {
@@ -367,7 +367,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 
         private void OnNodesRemoved(object sender, EventArgs<IEnumerable<DurableId>> e)
         {
-            foreach (var id in e.Value)
+            foreach (var id in e.Data)
             {
                 if (NodeCache.TryRemove(id, out var node))
                 {
@@ -383,7 +383,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
         private void OnLinksAdded(object sender, EventArgs<IEnumerable<PresentationItemEventInfo>> e)
         {
             var layoutService = _viewModel.LayoutService;
-            foreach (var presentation in e.Value.Select(i => i.Presentation))
+            foreach (var presentation in e.Data.Select(i => i.Presentation))
             {
                 if (LinkCache.ContainsKey(presentation.DurableId))
                     continue;
@@ -398,7 +398,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 
         private void OnLinksUpdated(object sender, EventArgs<IEnumerable<PresentationItemEventInfo>> e)
         {
-            foreach (var presentation in e.Value.Select(i => i.Presentation))
+            foreach (var presentation in e.Data.Select(i => i.Presentation))
             {
                 if (LinkCache.TryGetValue(presentation.DurableId, out var link))
                     Canvas.UpdateLinkLocationFromModel(_viewModel.LayoutService, link, NodeCache);
@@ -407,7 +407,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 
         private void OnLinksRemoved(object sender, EventArgs<IEnumerable<DurableId>> e)
         {
-            foreach (var id in e.Value)
+            foreach (var id in e.Data)
             {
                 _linksWithFlowArrow.Remove(id);
                 if (LinkCache.TryRemove(id, out var link))
@@ -422,7 +422,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
         private void OnPositionChanged(object sender, EventArgs<IEnumerable<DurableId>> e)
         {
             var layoutService = _viewModel.LayoutService;
-            var changed = NeedToUpdateNodeLocations ? NodeCache.Keys.ToList() : e.Value.ToList();
+            var changed = NeedToUpdateNodeLocations ? NodeCache.Keys.ToList() : e.Data.ToList();
             NeedToUpdateNodeLocations = false;
             foreach (var id in changed)
             {

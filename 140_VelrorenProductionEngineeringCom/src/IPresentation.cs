@@ -35,6 +35,13 @@ namespace Velroren.Production.Engineering.Common
 
         IEnumerable<ModelItemConnection> GetConnections();
 
+        bool IsWellOutlet { get; }
+
+        /// <summary>The outlet port of the well that this link leaves, as a number.</summary>
+        int WellOutletPort { get; }
+
+        System.Windows.Media.ImageSource GetLargeImageSource(bool includeSelectedState, bool includeValidationState);
+
         /// <summary>The item's name followed by the port's, as status messages show it.</summary>
         string NameWithPort(ModelItemPort port);
     }
@@ -43,8 +50,8 @@ namespace Velroren.Production.Engineering.Common
     public class ModelItemConnection
     {
         public ModelItemConnection(
-            DurableId connectionDroid,
-            ModelItemType connectionType,
+            DurableId linkItemDroid,
+            ModelItemType linkItemType,
             DurableId startItemDroid,
             ModelItemType startItemType,
             ModelItemPort startItemPort,
@@ -52,8 +59,8 @@ namespace Velroren.Production.Engineering.Common
             ModelItemType endItemType,
             ModelItemPort endItemPort)
         {
-            ConnectionDroid = connectionDroid;
-            ConnectionType = connectionType;
+            LinkItemDroid = linkItemDroid;
+            LinkItemType = linkItemType;
             StartItemDroid = startItemDroid;
             StartItemType = startItemType;
             StartItemPort = startItemPort;
@@ -62,9 +69,9 @@ namespace Velroren.Production.Engineering.Common
             EndItemPort = endItemPort;
         }
 
-        public DurableId ConnectionDroid { get; }
+        public DurableId LinkItemDroid { get; }
 
-        public ModelItemType ConnectionType { get; }
+        public ModelItemType LinkItemType { get; }
 
         public DurableId StartItemDroid { get; }
 

@@ -16,11 +16,15 @@ namespace Velroren.Production.Engineering.Common.Primitives
             ModelItemType.ThreePhaseSeparator, ModelItemType.UserSurfaceEquipment, ModelItemType.UserEquipment,
             ModelItemType.EngineKeywordsSurface, ModelItemType.Keyword, ModelItemType.Connector, ModelItemType.FlowLine,
             ModelItemType.Flowline, ModelItemType.Riser, ModelItemType.Link, ModelItemType.DummyLink,
+            // as the GIS network view (069) names them
+            ModelItemType.Separator, ModelItemType.SeparatorTwoPhase, ModelItemType.SeparatorThreePhase,
+            ModelItemType.DevelopmentWell, ModelItemType.Comment, ModelItemType.Annotation, ModelItemType.Connection,
+            ModelItemType.RiserPipe,
         };
 
         /// <summary>The surface items that stand at a place of their own, and so have an elevation (connections and nodal points have none).</summary>
         public static readonly ModelItemType[] SurfaceElevationEquipmentTypes =
-            SurfaceEquipmentTypes.Where(t => !t.IsLink() && t != ModelItemType.NodalPoint && t != ModelItemType.DummyLink).ToArray();
+            SurfaceEquipmentTypes.Where(t => !t.IsLink() && t != ModelItemType.NodalPoint && t != ModelItemType.DummyLink && t != ModelItemType.Annotation).ToArray();
 
         /// <summary>True for the types drawn as links between two items.</summary>
         public static bool IsLink(this ModelItemType type)
@@ -32,6 +36,7 @@ namespace Velroren.Production.Engineering.Common.Primitives
                 case ModelItemType.Flowline:
                 case ModelItemType.Riser:
                 case ModelItemType.Link:
+                case ModelItemType.Connection:
                     return true;
                 default:
                     return false;

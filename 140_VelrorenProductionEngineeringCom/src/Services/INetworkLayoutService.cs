@@ -26,6 +26,9 @@ namespace Velroren.Production.Engineering.Common.Services
     /// </summary>
     public interface INetworkLayoutService : IDisposable
     {
+        /// <summary>The rectangle that the network's schematic layout covers.</summary>
+        LayoutExtent GetExtent();
+
         event EventHandler<LayoutChangedEventArgs> LayoutChanged;
 
         Point GetNodeLocation(DurableId itemId, PositionType positionType = PositionType.Sketch, bool usingInputValue = true);
@@ -78,17 +81,29 @@ namespace Velroren.Production.Engineering.Common.Services
             Maxy = maxy;
         }
 
-        public double Minx { get; }
+        public double Minx { get; private set; }
 
-        public double Miny { get; }
+        public double Miny { get; private set; }
 
-        public double Maxx { get; }
+        public double Maxx { get; private set; }
 
-        public double Maxy { get; }
+        public double Maxy { get; private set; }
 
-        public Point TopLeft => new Point(Minx, Miny);
+        public Point TopLeft
+        {
+            get => new Point(Minx, Miny);
+            set { Minx = value.X; Miny = value.Y; }
+        }
 
-        public Point BottomRight => new Point(Maxx, Maxy);
+        public Point BottomRight
+        {
+            get => new Point(Maxx, Maxy);
+            set { Maxx = value.X; Maxy = value.Y; }
+        }
+
+        public double Width() => Math.Abs(Maxx - Minx);
+
+        public double Height() => Math.Abs(Maxy - Miny);
     }
 
     public class LayoutChangedSubscription : StandardEventSubscription<INetworkLayoutService, LayoutChangedEventArgs>

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Velroren.Production.Engineering.Common.Events;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
-using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Common.Services
@@ -16,61 +16,9 @@ namespace Velroren.Production.Engineering.Common.Services
     public interface IPresentationEventService
     {
         event EventHandler<PresentationEventArgs> PresentationChanged;
-    }
 
-    /// <summary>One presentation that an event is about.</summary>
-    public class PresentationItemEventInfo
-    {
-        public PresentationItemEventInfo(IPresentation presentation)
-        {
-            Presentation = presentation;
-        }
-
-        public IPresentation Presentation { get; }
-    }
-
-    /// <summary>The presentations added, changed and removed together, and the transactions that completed.</summary>
-    public class PresentationEventArgs : EventArgs
-    {
-        public PresentationEventArgs(IEnumerable<PresentationItemEventInfo> newItems)
-            : this(newItems, null, null, null)
-        {
-        }
-
-        public PresentationEventArgs(
-            IEnumerable<PresentationItemEventInfo> newItems,
-            IEnumerable<PresentationItemEventInfo> changedItems,
-            IEnumerable<PresentationItemEventInfo> oldItems,
-            IEnumerable<INuTransaction> completedTransactions)
-        {
-            NewItems = Listed(newItems);
-            ChangedItems = Listed(changedItems);
-            OldItems = Listed(oldItems);
-            CompletedTransactions = completedTransactions?.ToList() ?? new List<INuTransaction>();
-        }
-
-        /// <summary>The added presentations, or null when none was added (likewise the other two lists).</summary>
-        public IList<PresentationItemEventInfo> NewItems { get; }
-
-        public IList<PresentationItemEventInfo> ChangedItems { get; }
-
-        public IList<PresentationItemEventInfo> OldItems { get; }
-
-        public IList<INuTransaction> CompletedTransactions { get; }
-
-        private static IList<PresentationItemEventInfo> Listed(IEnumerable<PresentationItemEventInfo> items)
-        {
-            var list = items?.ToList();
-            return list != null && list.Count > 0 ? list : null;
-        }
-
-        /// <summary>The same event with only the presentations that pass the filter; null when none does.</summary>
-        public PresentationEventArgs Where(Func<IPresentation, bool> filter)
-        {
-            IEnumerable<PresentationItemEventInfo> Pick(IEnumerable<PresentationItemEventInfo> items) => items?.Where(i => filter(i.Presentation));
-            var args = new PresentationEventArgs(Pick(NewItems), Pick(ChangedItems), Pick(OldItems), CompletedTransactions);
-            return args.NewItems == null && args.ChangedItems == null && args.OldItems == null && args.CompletedTransactions.Count == 0 ? null : args;
-        }
+        /// <summary>Whether no notification is queued or running.</summary>
+        bool IsIdle { get; }
     }
 
     /// <summary>
@@ -136,5 +84,23 @@ namespace Velroren.Production.Engineering.Common.Services
                     del(sender, args);
             };
         }
+    }
+
+    /// <summary>
+    /// Shows a message in the shell's status bar: the message of the state service's synchronous
+    /// progress, where the desktop's own commands put theirs.
+    /// </summary>
+    public static class StateMessageDisplayHelper
+    {
+        public static void DisplayStateMessage(string format, params object[] args)
+        {
+            var progress = Model.Infrastructure.Basics.ServiceDirectory.GetService<Model.StandardDomain.IStateService>()?.SynchronousProgress;
+            if (progress != null)
+                progress.Message = args == null || args.Length == 0 ? format : string.Format(format, args);
+        }
+
+        public static void SetToReadyMessage() => DisplayStateMessage(Model.StandardDomain.Properties.CoreStrings.Ready);
+
+        public static void SetToWorkspaceReadyMessage() => DisplayStateMessage(Model.StandardDomain.Properties.CoreStrings.Message_WorkspaceReady);
     }
 }

@@ -10,7 +10,7 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 namespace Velroren.Production.Engineering.Common.Services
 {
     /// <summary>The network editing service of the desktop: copy, cut, paste and delete of model items.</summary>
-    public interface IPresentationService
+    public partial interface IPresentationService
     {
         /// <summary>Pastes copies of the items and returns the new items' ids.</summary>
         DurableId[] CopyAndPaste(PasteArgs pasteArgs);
