@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
-using Velroren.Production.Engineering.WebApi.Stingray.Extensions;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,7 +52,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                     FallibleOption.Some(new IprPointsResource(Enumerable.Empty<double>(), Enumerable.Empty<double>(),
                         false, new List<string> { noIprMessage }));
             }
-            var completionProvider = ServiceDirectory.GetService<IEngineCompletionCalculationProvider>();
+            var completionProvider = Model.Infrastructure.Basics.ServiceDirectory.GetService<IEngineCompletionCalculationProvider>();
             var engineMessageReporter = new EngineMessageReporter("WebApi");
 
             var model = Velroren.Production.Engineering.Model.StandardDomain.Model.GetCurrentModel();
