@@ -279,13 +279,13 @@ namespace Velroren.Production.Engineering.Desktop
             var pipesimCommands = ServiceDirectory.GetService<IPipesimCommandsService>();
             switch (startupType)
             {
-                case StartupTypes.OpenAsSaveAs:
+                case StartupTypes.Local:
                     pipesimCommands.OpenWorkspace.Execute(commandLine.StartupFilePath);
                     break;
-                case StartupTypes.WithOpenFromCloud:
+                case StartupTypes.ModelManagement:
                     OpenFromCloud(commandLine);
                     break;
-                case StartupTypes.WithIntegratedServer:
+                case StartupTypes.Server:
                     if (delfiService != null)
                     {
                         if (!delfiService.IsValid) break;
@@ -326,7 +326,7 @@ namespace Velroren.Production.Engineering.Desktop
         private static DelfiServerService FindTheServer(CommandLineService commandLine,
             ref StartupTypes startupType, ref string versionMismatch)
         {
-            bool isServerWorkspace = (commandLine.StartupType == StartupTypes.WithIntegratedServer);
+            bool isServerWorkspace = (commandLine.StartupType == StartupTypes.Server);
             if (!isServerWorkspace) return null;
             var delfiService = new DelfiServerService(commandLine);
 

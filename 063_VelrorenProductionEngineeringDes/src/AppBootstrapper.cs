@@ -278,7 +278,7 @@ namespace Velroren.Production.Engineering.Desktop
             {
                 ServiceDirectory.RemoveService(typeof(IApplicationInfoService));
             }
-            ServiceDirectory.AddService(typeof(IApplicationInfoService), _pipesimFileService.StartupType == StartupTypes.Client_Server ? new ApplicationInfoService(_pipesimFileService.ServerVersion) : new ApplicationInfoService());
+            ServiceDirectory.AddService(typeof(IApplicationInfoService), _pipesimFileService.StartupType == StartupTypes.Server ? new ApplicationInfoService(_pipesimFileService.ServerVersion) : new ApplicationInfoService());
 
             ServiceDirectory.AddService(typeof(ICatalogDataService), new CatalogDataServiceProxy(ServiceDirectory.GetService<ICatalogService>().ConnectionString,
                 ServiceDirectory.GetService<ICatalogService>().DesignProConnectionFormatString, ServiceDirectory.GetService<ICatalogService>().SPANConnectionString));

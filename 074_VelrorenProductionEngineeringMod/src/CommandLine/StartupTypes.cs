@@ -32,6 +32,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.CommandLine
 		/// <summary>
 		/// A model downloaded from the cloud service and published back to it.
 		/// </summary>
-		Cloud = 4
+		Cloud = 4,
+
+		/// <summary>
+		/// The server's model could not be opened: the desktop starts on its startup page.
+		/// </summary>
+		VersionRestore = 5
 	}
 }
