@@ -56,7 +56,7 @@ public class PositionServiceFactory : IPositionServiceFactory
         {
             if (!_equipmentLocationServiceCollection.TryGetValue(network.DurableId, out var service))
             {
-                service = new EquipmentLocationService(network, CreateNetworkLayoutService(network.DefaultView), initializeCompletedCallBack, true);
+                service = new NetworkEquipmentLocationService(network, CreateNetworkLayoutService(network.DefaultView), initializeCompletedCallBack, true);
                 _equipmentLocationServiceCollection[network.DurableId] = service;
             }
             else

@@ -16,7 +16,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Common.Events;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.EventQueue;
 using Velroren.Production.Engineering.Desktop.Services.Presentation;
 using Velroren.Production.Engineering.Desktop.Services.Presentation.EventSource;
 using Velroren.Production.Engineering.Desktop.Services.Presentation.RefreshStrategy;

@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.Common.Services
     /// The schematic layout of a network: where its nodes, links and result annotations are drawn,
     /// and the region of it that the diagram last showed.
     /// </summary>
-    public interface INetworkLayoutService : IDisposable
+    public partial interface INetworkLayoutService : IPositionService, IDisposable
     {
         /// <summary>The rectangle that the network's schematic layout covers.</summary>
         LayoutExtent GetExtent();
@@ -57,6 +57,9 @@ namespace Velroren.Production.Engineering.Common.Services
     public interface IPositionServiceFactory
     {
         INetworkLayoutService CreateNetworkLayoutService(NetworkView layout);
+
+        /// <summary>Starts the network's layout afresh, dropping its equipment location services.</summary>
+        void Create(Network network);
     }
 
     /// <summary>The items whose layout changed.</summary>

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         DomainEventSource<CheckValve>
     {
         public CheckValveEventSource(
-            EventQueue eventSink,
+            IPresentationQueue eventSink,
             IEnumerable<CheckValve> items) :
             base(eventSink, items, null)
         {

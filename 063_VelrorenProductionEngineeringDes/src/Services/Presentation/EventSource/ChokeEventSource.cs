@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         DomainEventSource<Choke>
     {
         public ChokeEventSource(
-            EventQueue eventSink,
+            IPresentationQueue eventSink,
             IEnumerable<Choke> items) :
             base(
             eventSink,

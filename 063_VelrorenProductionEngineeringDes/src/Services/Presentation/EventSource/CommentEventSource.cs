@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         DomainEventSource<Comment>
     {
         public CommentEventSource(
-            EventQueue eventSink,
+            IPresentationQueue eventSink,
             IEnumerable<Comment> items) :
             base(eventSink, items, null)
         {

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         // Constructor(s).
         //
 
-        public ConnectedSourceEventSource(EventQueue eventSink, IEnumerable<Source> items) : 
+        public ConnectedSourceEventSource(IPresentationQueue eventSink, IEnumerable<Source> items) : 
             base(eventSink, items, x => x.Network != null)
         {
         }

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         // Constructor(s).
         //
 
-        public ConnectedSpotReportEventSource(EventQueue eventSink, IEnumerable<SpotReport> items) : 
+        public ConnectedSpotReportEventSource(IPresentationQueue eventSink, IEnumerable<SpotReport> items) : 
             base(eventSink, items, x => x.Network != null)
         {
         }

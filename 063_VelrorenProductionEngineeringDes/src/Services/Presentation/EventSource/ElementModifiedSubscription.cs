@@ -16,16 +16,16 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
 {
    internal class ElementModifiedSubscription : IDisposable
    {
-      protected readonly EventQueue EventSink;
+      protected readonly IPresentationQueue EventSink;
       protected readonly ICollection<IDisposable> Subscriptions;
 
-      public ElementModifiedSubscription(EventQueue eventSink)
+      public ElementModifiedSubscription(IPresentationQueue eventSink)
          : this(eventSink, ServiceDirectory.GetService<IValidationService>()) {}
 
       private HashSet<DurableId> _badItems = new HashSet<DurableId>();
 
 
-      public ElementModifiedSubscription(EventQueue eventSink, IValidationService validationService)
+      public ElementModifiedSubscription(IPresentationQueue eventSink, IValidationService validationService)
       {
          EventSink = eventSink;
          Subscriptions = new List<IDisposable>();

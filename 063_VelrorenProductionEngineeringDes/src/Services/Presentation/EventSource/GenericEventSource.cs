@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
     /// </summary>
     internal class GenericEventSource<T> : IDisposable where T : ModelItem
     {
-        protected readonly EventQueue EventSink;
+        protected readonly IPresentationQueue EventSink;
         protected readonly Func<T, bool> Filter;
 
         protected readonly ICollection<IDisposable> Subscriptions;
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         // Constructor(s).
         //
 
-        public GenericEventSource(EventQueue eventSink, IEnumerable<T> items, Func<T, bool> filter = null)
+        public GenericEventSource(IPresentationQueue eventSink, IEnumerable<T> items, Func<T, bool> filter = null)
         {
             EventSink = eventSink;
             Filter = filter;

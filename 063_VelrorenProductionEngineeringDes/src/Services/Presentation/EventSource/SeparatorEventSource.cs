@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         // Constructor(s).
         //
 
-        public SeparatorEventSource(EventQueue eventSink, IEnumerable<T> items) : base(eventSink, items)
+        public SeparatorEventSource(IPresentationQueue eventSink, IEnumerable<T> items) : base(eventSink, items)
         {
             Type t = typeof(T);
             if ((t != typeof(TwoPhaseSeparator)) && (t != typeof(ThreePhaseSeparator)))

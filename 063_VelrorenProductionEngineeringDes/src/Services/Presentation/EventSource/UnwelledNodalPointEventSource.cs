@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         // Constructor(s).
         //
 
-        public UnwelledNodalPointEventSource(EventQueue eventSink, IEnumerable<NodalMeasurementPoint> items) : 
+        public UnwelledNodalPointEventSource(IPresentationQueue eventSink, IEnumerable<NodalMeasurementPoint> items) : 
             base(eventSink, items, x => x.WellString == null)
         {
         }

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
         // Constructor(s).
         //
 
-        public UserEquipmentEventSource(EventQueue eventSink, IEnumerable<UserEquipment> items) : 
+        public UserEquipmentEventSource(IPresentationQueue eventSink, IEnumerable<UserEquipment> items) : 
             base(eventSink, items, x => x.Network != null)
         {
         }
