@@ -2,22 +2,18 @@ using ActiproSoftware.Windows.Themes;
 
 using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 using Microsoft.Practices.Prism;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Velroren.Ocean.Avocet.Licensing;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.AppMetricsCommon;
 using Velroren.Production.Engineering.Catalogs;
-using Velroren.Production.Engineering.Catalogs.Services;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Desktop.Services;
 using Velroren.Production.Engineering.Desktop.Utility;
 using Velroren.Production.Engineering.DatabaseManager;
-using Velroren.Production.Engineering.GISNetwork.Interfaces;
-using Velroren.Production.Engineering.Licensing;
-using Velroren.Production.Engineering.LogicalNetwork.Interfaces;
 using Velroren.Production.Engineering.Model.Cloud;
 using Velroren.Production.Engineering.Model.Cloud.Authorization;
 using Velroren.Production.Engineering.Model.Cloud.ModelManagement;
@@ -26,7 +22,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.CommandLine;
 using Velroren.Production.Engineering.Model.Infrastructure.Interfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Localization;
 using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
@@ -219,7 +214,7 @@ namespace Velroren.Production.Engineering.Desktop
             string versionMismatch = "";
             var delfiService = FindTheServer(commandLine, ref startupType, ref versionMismatch);
 
-            var bootstrapper = new AppBootstrapper(Licensing.LicenseProvider, Licensing.LicenseManagerTask,
+            var bootstrapper = new AppBootstrapper(Licensing.LicensedFeaturesTask, Licensing.LicenseManagerTask,
                 (feature, token) => Licensing.IsLicenseValid(feature.LicenseCode),
                 startupType == StartupTypes.VersionRestore, commandLine);
             bootstrapper.Run();

@@ -2,11 +2,8 @@ using System;
 using System.Linq;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Views.Fluid.Commands;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Simulation.Commands;
 using Velroren.Production.Engineering.Simulation.Settings.Views;
-using Velroren.Production.Model.ResourceManagement;
 using CoreResourceStrings = Velroren.Production.Engineering.Model.StandardDomain.CoreResourceStrings;
 using IViewService = Velroren.Production.Engineering.Common.Services.IViewService;
 

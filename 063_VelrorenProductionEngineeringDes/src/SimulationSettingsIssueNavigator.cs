@@ -3,7 +3,6 @@ using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Simulation.Commands;
 using Velroren.Production.Engineering.Simulation.Settings.ViewModels;
 using Velroren.Production.Engineering.Simulation.Settings.Views;
 

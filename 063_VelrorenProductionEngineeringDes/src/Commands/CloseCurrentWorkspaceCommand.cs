@@ -120,9 +120,9 @@ namespace Velroren.Production.Engineering.Desktop.Commands
 
                     ServiceDirectory.GetService<IArchiveService>().Close();
 
-                    App.LicenseGuard.RemoveFeature(Velroren.Production.Engineering.Common.LicenseHelper.PipesimSingleBranchModelingLicenseFeature);
-                    App.LicenseGuard.RemoveFeature(Velroren.Production.Engineering.Common.LicenseHelper.PipesimNetworkModelingLicenseFeature);
-                    App.LicenseGuard.RemoveFeature(Velroren.Production.Engineering.Views.Well.AdvancedWellLicenseChecker.FeatureName);
+                    App.Licensing.Checkin(Velroren.Production.Engineering.Common.LicenseHelper.PipesimSingleBranchModelingLicenseFeature);
+                    App.Licensing.Checkin(Velroren.Production.Engineering.Common.LicenseHelper.PipesimNetworkModelingLicenseFeature);
+                    App.Licensing.Checkin(Velroren.Production.Engineering.Views.Well.AdvancedWellLicenseChecker.FeatureName);
                 }
                 catch (Exception ex)
                 {

@@ -9,14 +9,10 @@ namespace Velroren.Production.Engineering.Desktop.Commands
     using Velroren.Production.Engineering.CommonInterfaces;
     using Velroren.Production.Engineering.CommonInterfaces.Enums;
     using Velroren.Production.Engineering.Model.Cloud.ModelManagement;
-    using Velroren.Production.Engineering.Model.Cloud.ModelManagement.Dtos;
     using Velroren.Production.Engineering.Model.Cloud.Utils.Services;
-    using Velroren.Production.Engineering.Model.Cloud.Utils.Utils;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.StandardDomain;
-    using Velroren.Production.Engineering.UI.Dialogs;
-    using Velroren.Production.Engineering.Views.Shell.ModelManagement;
 
     using HttpStatusCode = System.Net.HttpStatusCode;
     using UiUtilities = Velroren.Production.Engineering.UI.Utilities;

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Common.Commands;
 using Velroren.Production.Engineering.Common.Primitives;
 using System;
 using System.Windows.Input;

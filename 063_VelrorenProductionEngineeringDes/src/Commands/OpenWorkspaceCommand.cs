@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Status;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Common.Utility;

@@ -9,7 +9,6 @@ namespace Velroren.Production.Engineering.Desktop.Commands
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Common.Services;
     using Velroren.Production.Engineering.Desktop;
-    using Velroren.Production.Engineering.Desktop.Project;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.System;

@@ -2,10 +2,8 @@ using System.Resources;
 using System.Windows;
 using System.Windows.Controls;
 
-using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
@@ -14,12 +12,9 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
-using Velroren.Production.Engineering.Model.Infrastructure.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.ConfigurationSettings;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.UI.Core;
 
 namespace Velroren.Production.Engineering.Desktop.Services
 {

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.Model.StandardDomain.Connectivity;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.StandardDomain.ObsoleteGIS;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;

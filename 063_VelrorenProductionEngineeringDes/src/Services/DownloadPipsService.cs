@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.Platform;
 using Velroren.Production.Engineering.Model.Cloud.ModelManagement;
 using Velroren.Production.Engineering.Model.Cloud.ModelManagement.Download;
 using Velroren.Production.Engineering.Model.Cloud.Model;

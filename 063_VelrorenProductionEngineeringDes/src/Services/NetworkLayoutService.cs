@@ -11,7 +11,6 @@ using System.Windows;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.Common.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

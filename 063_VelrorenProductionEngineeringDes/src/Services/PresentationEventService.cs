@@ -10,8 +10,6 @@ using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Properties;
-using Velroren.Production.Engineering.Model.Infrastructure.PropertyPublisher;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
@@ -19,7 +17,6 @@ using Velroren.Production.Engineering.Common.Events;
 using Velroren.Production.Engineering.Desktop.Services.Presentation;
 using Velroren.Production.Engineering.Desktop.Services.Presentation.EventSource;
 using Velroren.Production.Engineering.Desktop.Services.Presentation.RefreshStrategy;
-using Velroren.Production.Engineering.Model.Infrastructure.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 // ReSharper disable CheckNamespace

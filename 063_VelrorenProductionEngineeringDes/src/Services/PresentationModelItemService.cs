@@ -3,8 +3,6 @@ using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.UI.Controls.Well;
-using Velroren.Production.Engineering.UI.PropertySheets.PagedSheets.Equipments;
 using Velroren.Production.Engineering.Views.Well;
 using System;
 using System.Collections;

@@ -9,14 +9,11 @@ namespace Velroren.Production.Engineering.Desktop.Services
     using System.Windows.Input;
     using System.Windows.Media;
     using Velroren.Ocean.Units;
-    using Velroren.Production.Common.Diagnostics.Impl;
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Common.Primitives;
     using Velroren.Production.Engineering.Common.Services;
     using Velroren.Production.Engineering.Common.Units;
     using Velroren.Production.Engineering.Desktop.Commands;
-    using Velroren.Production.Engineering.Desktop.Resources;
-    using Velroren.Production.Engineering.GISNetwork.Common;
     using Velroren.Production.Engineering.GISNetwork.Extensions;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -25,8 +22,6 @@ namespace Velroren.Production.Engineering.Desktop.Services
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-    using Velroren.Production.Engineering.Simulation.ResultsFramework;
-    using Velroren.Production.Engineering.Simulation.ResultsFramework.Extensions;
 
     /// <summary>
     /// Contains implementation of IPresentationService.

@@ -3,7 +3,6 @@
 using System;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 

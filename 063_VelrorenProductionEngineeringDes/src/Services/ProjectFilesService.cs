@@ -7,8 +7,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Desktop.Commands;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Impl;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 
 namespace Velroren.Production.Engineering.Desktop.Services
 {

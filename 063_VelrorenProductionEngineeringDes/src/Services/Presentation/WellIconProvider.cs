@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
-using Velroren.Production.Engineering.Common.Utilities.Extensions;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
 

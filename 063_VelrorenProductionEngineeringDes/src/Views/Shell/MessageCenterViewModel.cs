@@ -23,7 +23,6 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
     using Velroren.Production.Engineering.Model.StandardDomain.PublicInterfaces;
-    using Velroren.Production.Simulation.Components.Views;
     #endregion
 
     public class MessageCenterViewModel : ViewModel

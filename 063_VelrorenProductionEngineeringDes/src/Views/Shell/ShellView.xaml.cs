@@ -7,8 +7,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using ActiproSoftware.Windows.Controls.Docking;
 using ActiproSoftware.Windows.Controls.Docking.Serialization;
-using ActiproSoftware.Windows.Media.Animation;
-using ActiproSoftware.Windows.Serialization;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure;

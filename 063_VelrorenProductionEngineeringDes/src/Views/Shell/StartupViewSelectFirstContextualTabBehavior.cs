@@ -1,5 +1,4 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Controls;
-using ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives;
 using Microsoft.Xaml.Behaviors;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Utility;

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Desktop.ViewModels.Home.UnitSettings;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 

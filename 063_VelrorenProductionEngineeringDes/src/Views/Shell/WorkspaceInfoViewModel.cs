@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
 {
     using System.Windows.Media;
     using Velroren.Production.Engineering.Common;
-    using Velroren.Production.Engineering.Common.Desktop;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
     using Velroren.Production.Engineering.Model.Infrastructure.Subscription;

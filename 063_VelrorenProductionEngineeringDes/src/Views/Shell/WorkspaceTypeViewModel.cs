@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
     using System.Windows.Input;
     using System.Windows.Media;
     using Velroren.Production.Engineering.Common;
-    using Velroren.Production.Engineering.Common.Desktop;
     using Velroren.Production.Engineering.Common.Services;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.StandardDomain;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Desktop.Services.Presentation.Implementation.ModelItemOperation;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

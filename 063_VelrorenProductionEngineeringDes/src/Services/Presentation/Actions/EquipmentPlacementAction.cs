@@ -5,7 +5,6 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
     using System.Linq;
     using System.Windows;
     using Velroren.Production.Engineering.Common.Primitives;
-    using Velroren.Production.Engineering.GISNetwork.Configuration;
     using Velroren.Production.Engineering.GISNetwork.Services;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;

@@ -3,7 +3,6 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Desktop.Services.Presentation.Rules;
-using Velroren.Production.Engineering.GISNetwork.Service;
 using Velroren.Production.Engineering.GISNetwork.Utilities;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

@@ -5,14 +5,12 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
     using System.Windows;
     using Velroren.Production.Engineering.Common.Primitives;
     using Velroren.Production.Engineering.Common.Services;
-    using Velroren.Production.Engineering.GISNetwork.Configuration;
     using Velroren.Production.Engineering.GISNetwork.Services;
     using Velroren.Production.Engineering.GISNetwork.Shape;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
     using Velroren.Production.Engineering.Model.StandardDomain;
-    using Velroren.Production.Engineering.Simulation.FlowSimulation;
     using Desktop.Services.Presentation.Rules;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Extensions;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Desktop.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;

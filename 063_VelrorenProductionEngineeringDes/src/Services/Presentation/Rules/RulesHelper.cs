@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Rules
     using System.Collections.Generic;
     using System.Linq;
     using Velroren.Production.Engineering.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.IModels;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
     using Velroren.Production.Engineering.Model.StandardDomain;
