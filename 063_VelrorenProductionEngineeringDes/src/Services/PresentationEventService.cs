@@ -463,24 +463,24 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
             // Subscribe Source/Sink d-h-t events.
             _subscriptions.Add(new ConnectedSourceEventSource(this, equipList.OfType<Source>()));
-            _subscriptions.Add(new EquipmentEventSource<Sink>(this, equipList.OfType<Sink>(), null));
-            _subscriptions.Add(new EquipmentEventSource<Junction>(this, equipList.OfType<Junction>(), null));
-            _subscriptions.Add(new EquipmentEventSource<Compressor>(this, equipList.OfType<Compressor>(), null));
+            _subscriptions.Add(new GenericEventSource<Sink>(this, equipList.OfType<Sink>(), null));
+            _subscriptions.Add(new GenericEventSource<Junction>(this, equipList.OfType<Junction>(), null));
+            _subscriptions.Add(new GenericEventSource<Compressor>(this, equipList.OfType<Compressor>(), null));
             _subscriptions.Add(new SeparatorEventSource<TwoPhaseSeparator>(this, equipList.OfType<TwoPhaseSeparator>()));
             _subscriptions.Add(new SeparatorEventSource<ThreePhaseSeparator>(this, equipList.OfType<ThreePhaseSeparator>()));
             _subscriptions.Add(new ChokeEventSource(this, equipList.OfType<Choke>()));
-            _subscriptions.Add(new EquipmentEventSource<Expander>(this, equipList.OfType<Expander>(), null));
-            _subscriptions.Add(new EquipmentEventSource<HeatExchanger>(this, equipList.OfType<HeatExchanger>(), null));
-            _subscriptions.Add(new EquipmentEventSource<GenericPump>(this, equipList.OfType<GenericPump>(), null));
+            _subscriptions.Add(new GenericEventSource<Expander>(this, equipList.OfType<Expander>(), null));
+            _subscriptions.Add(new GenericEventSource<HeatExchanger>(this, equipList.OfType<HeatExchanger>(), null));
+            _subscriptions.Add(new GenericEventSource<GenericPump>(this, equipList.OfType<GenericPump>(), null));
             _subscriptions.Add(new CheckValveEventSource(this, equipList.OfType<CheckValve>()));
             _subscriptions.Add(new InjectorEventSource(this, equipList.OfType<Injector>()));
-            _subscriptions.Add(new EquipmentEventSource<GenericEquipment>(this, equipList.OfType<GenericEquipment>(), null));
+            _subscriptions.Add(new GenericEventSource<GenericEquipment>(this, equipList.OfType<GenericEquipment>(), null));
             _subscriptions.Add(new UserEquipmentEventSource(this, equipList.OfType<UserEquipment>()));
             _subscriptions.Add(new EngineKeywordsEventSource(this, equipList.OfType<EngineKeywords>()));
             _subscriptions.Add(new ConnectedSpotReportEventSource(this, equipList.OfType<SpotReport>()));
-            _subscriptions.Add(new EquipmentEventSource<MultiphaseBooster>(this, equipList.OfType<MultiphaseBooster>(), null));            
-            _subscriptions.Add(new EquipmentEventSource<MultiplierAdder>(this, equipList.OfType<MultiplierAdder>(), null));
-            _subscriptions.Add(new EquipmentEventSource<Flowline>(this, equipList.OfType<Flowline>(), null));            
+            _subscriptions.Add(new GenericEventSource<MultiphaseBooster>(this, equipList.OfType<MultiphaseBooster>(), null));            
+            _subscriptions.Add(new GenericEventSource<MultiplierAdder>(this, equipList.OfType<MultiplierAdder>(), null));
+            _subscriptions.Add(new GenericEventSource<Flowline>(this, equipList.OfType<Flowline>(), null));            
             var query = new GasLiftInjectionAccessor.QueryCriteria();
             var glii = network.DataSource.Query<GasLiftInjection>(query);
             _subscriptions.Add(new GasLiftInjectionEventSource(this, glii));

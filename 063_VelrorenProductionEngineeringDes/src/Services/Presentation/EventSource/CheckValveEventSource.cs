@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
     using Velroren.Production.Engineering.Desktop.Services.Presentation.RefreshStrategy;
 
     internal class CheckValveEventSource :
-        DomainEventSource<CheckValve>
+        GenericEventSource<CheckValve>
     {
         public CheckValveEventSource(
             IPresentationQueue eventSink,

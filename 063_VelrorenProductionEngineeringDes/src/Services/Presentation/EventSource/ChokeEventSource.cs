@@ -5,7 +5,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
     using Velroren.Production.Engineering.Desktop.Services.Presentation.RefreshStrategy;
 
     internal class ChokeEventSource :
-        DomainEventSource<Choke>
+        GenericEventSource<Choke>
     {
         public ChokeEventSource(
             IPresentationQueue eventSink,

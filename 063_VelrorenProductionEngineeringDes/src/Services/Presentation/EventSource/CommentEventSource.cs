@@ -6,7 +6,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
     using Velroren.Production.Engineering.Desktop.Services.Presentation.RefreshStrategy;
 
     internal class CommentEventSource :
-        DomainEventSource<Comment>
+        GenericEventSource<Comment>
     {
         public CommentEventSource(
             IPresentationQueue eventSink,

@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
 
-    internal class WellHeadChangeSource : ObjectEventSource<WellHead>
+    internal class WellHeadChangeSource : GenericEventSource<WellHead>
     {
         private readonly Velroren.Production.Engineering.Model.StandardDomain.Model currentModel;
 
