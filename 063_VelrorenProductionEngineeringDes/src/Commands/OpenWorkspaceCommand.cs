@@ -14,6 +14,7 @@ using Velroren.Production.Engineering.Desktop.Properties;
 using Velroren.Production.Engineering.Desktop.Upgrade;
 using Velroren.Production.Engineering.Desktop.Utility;
 using Velroren.Production.Engineering.Model.Cloud.ModelManagement;
+using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;

@@ -224,13 +224,13 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 {   Name = "AddTemplateMenu",  
                     ToolTip = string.Format(CoreStrings.MenuItem_Template_Tooltip, modelItemName), Header = CoreStrings.MenuItem_Template_Header, Icon = image, Command = FluidCommands.SaveAsTemplate, CommandParameter = modelItem });
             }
-            var commandTypeName = commandDescriptors.Where(info => info.SupportedType == GetType(modelItem) && info.Section != CommandInfo.CommandSection.None).ToArray();
+            var commandTypeName = commandDescriptors.Where(info => info.SupportedType == GetType(modelItem) && info.Section != PresentationCommand.CommandSection.None).ToArray();
             AddMenuItems(modelItem, commands, commandTypeName, !toggleAdded, commandSpecification);
 
             return commands;
         }
 
-        private static void AddMenuItems(ModelItem modelItem, List<object> commands, IList<CommandInfo> commandTypeName, bool toggleSimcri, PresentationCommandSpecification commandSpecification)
+        private static void AddMenuItems(ModelItem modelItem, List<object> commands, IList<PresentationCommand> commandTypeName, bool toggleSimcri, PresentationCommandSpecification commandSpecification)
         {
             if (commandTypeName != null && commandTypeName.Any())
             {
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             }
         }
 
-        private static bool IsResultsCommand(CommandInfo info)
+        private static bool IsResultsCommand(PresentationCommand info)
         {
             if (info.Name.Equals(CoreStrings.Results))
             {

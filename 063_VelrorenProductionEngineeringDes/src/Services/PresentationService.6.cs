@@ -113,9 +113,9 @@ namespace Velroren.Production.Engineering.Desktop.Services
                             CommandParameter = obj
                         });
                     }
-                    IList<CommandDescriptor> items = (from info in this.commandDescriptors
+                    IList<PresentationCommand> items = (from info in this.commandDescriptors
                     where info.SupportedType == GetType(obj) && info.Section == 0
-                    select info).ToArray<CommandDescriptor>();
+                    select info).ToArray<PresentationCommand>();
                     this.AddMenuItems(obj, list, items, false, specification);
                 }
                 bool flag7 = list.Count > 0;

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
         private readonly IPresentationLayoutService presentationLayoutService;
 
-        private readonly List<PresentationCommand> commands = new List<PresentationCommand>();
+        private readonly List<PresentationCommand> commandDescriptors = new List<PresentationCommand>();
 
         /// <summary>
         /// Without an item service, a new PresentationModelItemService is used.
