@@ -271,7 +271,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         /// </summary>
         /// <param name="model">Current model</param>
         /// <returns>The selected result table</returns>
-        public Dictionary<ModelItemType, List<string>> GetVisibleResultsTable(Model model)
+        public Dictionary<ModelItemType, List<string>> GetVisibleResultsTable(Model.StandardDomain.Model model)
         {
             if (!(model.GetBoolOption(XamlGeneratedNamespace.XorTextHelper.XorChars("", 38267)) ?? false))
             {
