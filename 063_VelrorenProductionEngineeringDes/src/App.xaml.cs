@@ -248,8 +248,8 @@ namespace Velroren.Production.Engineering.Desktop
             if (settings != null && settings
                 .GetValueOrDefault<LicenseCheckoutOption>(CoreSessionSettingsProvider
                 .LicenseCheckoutOptionKey,
-                LicenseCheckoutOption.Automatic) ==
-                LicenseCheckoutOption.Manual)
+                LicenseCheckoutOption.AsNeeded) ==
+                LicenseCheckoutOption.AtStartup)
             {
                 LicenseHelper.CheckoutEngineLicensesAsync();
             }

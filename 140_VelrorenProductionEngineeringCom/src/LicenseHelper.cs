@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Common
 
         private static readonly string[] EngineFeatures = { PipesimSingleBranchModelingLicenseFeature, PipesimNetworkModelingLicenseFeature };
 
-        /// <summary>Checks the engine's features out in the background (the manual check-out setting asks for them at start).</summary>
+        /// <summary>Checks the engine's features out in the background (the start does when the settings ask for a check-out at start).</summary>
         public static Task CheckoutEngineLicensesAsync()
         {
             return Task.Run(() =>
