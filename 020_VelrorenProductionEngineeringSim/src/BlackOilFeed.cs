@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Simulation.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Simulation.Olga

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Ema.Infrastructure.Messaging;
-using EmaDbEnums;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.ProcessDiagram.Diagram;
-using Velroren.Production.Engineering.PipeSim.SimFlo.Service;
 using ALDEREL.Olga.PipeDiscretization;
 
 namespace Velroren.Production.Engineering.Simulation.Olga
@@ -223,17 +219,17 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             // Generate a dud path and pressure for separator if any port is missing
             if (!separator.GetConnections(separator.TopOutletPort).Any())
             {
-                GenerateExtraConnection(flowComponent, separator, SeparatorOutletType.Gas);
+                GenerateExtraConnection(flowComponent, separator, SeparatorOutletType.top);
             }
 
             if (!separator.GetConnections(separator.MiddleOutletPort).Any())
             {
-                GenerateExtraConnection(flowComponent, separator, SeparatorOutletType.Oil);
+                GenerateExtraConnection(flowComponent, separator, SeparatorOutletType.middle);
             }
 
             if (!separator.GetConnections(separator.BottomOutletPort).Any())
             {
-                GenerateExtraConnection(flowComponent, separator, SeparatorOutletType.Water);
+                GenerateExtraConnection(flowComponent, separator, SeparatorOutletType.bottom);
             }
 
             Parameters.Diameter.DefaultUnit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Length).ToString();

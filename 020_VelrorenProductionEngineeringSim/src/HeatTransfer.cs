@@ -307,7 +307,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             UValue.Unit = uManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Heat_Transfer_Coefficient).ToString();
             // Any heat-transfer method other than a constant overall coefficient falls back to the
             // per-survey U values.
-            if (borehole.HeatTransferMethod == HeatTransferOption.ConstantOverallCoefficient)
+            if (borehole.HeatTransferMethod == HeatTransferOption.InputSingleUValue)
             {
                 UValue.Values.Add(
                     uManager.OlgaUnits.ConvertTo(UnitsType.ParameterType.Heat_Transfer_Coefficient, borehole.UCoeff)

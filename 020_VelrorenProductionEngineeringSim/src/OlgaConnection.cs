@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Simulation.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Simulation.Olga
@@ -46,7 +45,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 // list.
                 if (eqList.SingleOrDefault(x => x == flowline) != null)
                 {
-                    return SeparatorOutletType.Gas;
+                    return SeparatorOutletType.top;
                 }
             }
 
@@ -55,10 +54,10 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 separator.FindOuterBranch(separator.BottomOutlet, out eqList, out conList);
                 if (eqList.SingleOrDefault(x => x == flowline) != null)
                 {
-                    return SeparatorOutletType.Liquid;
+                    return SeparatorOutletType.bottom;
                 }
             }
-            return SeparatorOutletType.Unknown;
+            return SeparatorOutletType.none;
         }
 
         /// <summary>
@@ -75,7 +74,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 separator.FindOuterBranch(separator.TopOutlet, out eqList, out conList);
                 if (eqList.SingleOrDefault(x => x == flowline) != null)
                 {
-                    return SeparatorOutletType.Gas;
+                    return SeparatorOutletType.top;
                 }
             }
 
@@ -84,7 +83,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 separator.FindOuterBranch(separator.MiddleOutlet, out eqList, out conList);
                 if (eqList.SingleOrDefault(x => x == flowline) != null)
                 {
-                    return SeparatorOutletType.Oil;
+                    return SeparatorOutletType.middle;
                 }
             }
 
@@ -93,10 +92,10 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 separator.FindOuterBranch(separator.BottomOutlet, out eqList, out conList);
                 if (eqList.SingleOrDefault(x => x == flowline) != null)
                 {
-                    return SeparatorOutletType.Liquid;
+                    return SeparatorOutletType.bottom;
                 }
             }
-            return SeparatorOutletType.Unknown;
+            return SeparatorOutletType.none;
         }
         /// <summary>
         /// Builds the non-flowpath end of a flowline connection. A separator at the end side always
@@ -156,13 +155,13 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             olgaTerminal.NCTag = "SEPARATOR_" + ConversionHelper.ConvertToOlga(Convert.ToString(separator.Name).TrimEnd(' '));
             switch (outletType)
             {
-                case SeparatorOutletType.Gas:
+                case SeparatorOutletType.top:
                     olgaTerminal.Name = "GAS_1";
                     break;
-                case SeparatorOutletType.Oil:
+                case SeparatorOutletType.middle:
                     olgaTerminal.Name = "OIL_1";
                     break;
-                case SeparatorOutletType.Liquid:
+                case SeparatorOutletType.bottom:
                     olgaTerminal.Name = "WATER_1";
                     break;
                 default:
@@ -184,13 +183,13 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             olgaTerminal.NCTag = "SEPARATOR_" + ConversionHelper.ConvertToOlga(Convert.ToString(separator.Name).TrimEnd(' '));
 
             SeparatorFluidType t;
-            if (outletType == SeparatorOutletType.Gas)
+            if (outletType == SeparatorOutletType.top)
             {
-                t = (separator.GetProductOutletType() == SeparatorOutletType.Gas) ? separator.ProductFluid : separator.SeparatedFluid;
+                t = (separator.GetProductOutletType() == SeparatorOutletType.top) ? separator.ProductFluid : separator.SeparatedFluid;
             }
-            else if (outletType == SeparatorOutletType.Liquid)
+            else if (outletType == SeparatorOutletType.bottom)
             {
-                t = (separator.GetProductOutletType() == SeparatorOutletType.Liquid) ? separator.ProductFluid : separator.SeparatedFluid;
+                t = (separator.GetProductOutletType() == SeparatorOutletType.bottom) ? separator.ProductFluid : separator.SeparatedFluid;
             }
             else
             {
@@ -199,24 +198,24 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             
             switch (t)
             {
-                case SeparatorFluidType.Oil:
+                case SeparatorFluidType.oil:
                     olgaTerminal.Name = "OIL_1";
                     break;
-                case SeparatorFluidType.Gas:
+                case SeparatorFluidType.gas:
                     olgaTerminal.Name = "GAS_1";
                     break;
-                case SeparatorFluidType.Water:
+                case SeparatorFluidType.water:
                     olgaTerminal.Name = "WATER_1";
                     break;
                 // Multiphase and Gas1G both go to the oil terminal and Gas2G to the water
                 // terminal. The mapping in GenerateDudPath must stay the same as this one.
-                case SeparatorFluidType.Multiphase:
+                case SeparatorFluidType.liquid:
                     olgaTerminal.Name = "OIL_1";
                     break;
-                case SeparatorFluidType.Gas1G:
+                case SeparatorFluidType.gasOil:
                     olgaTerminal.Name = "OIL_1";
                     break;
-                case SeparatorFluidType.Gas2G:
+                case SeparatorFluidType.gasWater:
                     olgaTerminal.Name = "WATER_1";
                     break;
                 default:
@@ -311,22 +310,22 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 
             switch (sep.SeparatedFluid)
             {
-                case SeparatorFluidType.Oil:
+                case SeparatorFluidType.oil:
                     Terminal1.Name = "OIL_1";
                     break;
-                case SeparatorFluidType.Gas:
+                case SeparatorFluidType.gas:
                     Terminal1.Name = "GAS_1";
                     break;
-                case SeparatorFluidType.Water:
+                case SeparatorFluidType.water:
                     Terminal1.Name = "WATER_1";
                     break;
-                case SeparatorFluidType.Multiphase:
+                case SeparatorFluidType.liquid:
                     Terminal1.Name = "OIL_1";
                     break;
-                case SeparatorFluidType.Gas1G:
+                case SeparatorFluidType.gasOil:
                     Terminal1.Name = "OIL_1";
                     break;
-                case SeparatorFluidType.Gas2G:
+                case SeparatorFluidType.gasWater:
                     Terminal1.Name = "WATER_1";
                     break;
                 default:
@@ -351,13 +350,13 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 
             switch (outletPort)
             {
-                case SeparatorOutletType.Gas:
+                case SeparatorOutletType.top:
                     Terminal1.Name = "GAS_1";
                     break;
-                case SeparatorOutletType.Oil:
+                case SeparatorOutletType.middle:
                     Terminal1.Name = "OIL_1";
                     break;
-                case SeparatorOutletType.Liquid:
+                case SeparatorOutletType.bottom:
                     Terminal1.Name = "WATER_1";
                     break;
                 default:

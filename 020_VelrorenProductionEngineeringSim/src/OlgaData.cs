@@ -1,7 +1,22 @@
+using Velroren.Production.Engineering.Model.StandardDomain;
 using System.Collections.Generic;
 
 namespace Velroren.Production.Engineering.Simulation.Olga
 {
+    /// <summary>
+    /// Data shared by one conversion: the variables of each keyword that the user may fill
+    /// (Pipesim2Olga.Convert hands them out, AddData takes them back), and the heat capacity
+    /// (J/kg-K) and density (kg/m3) of the ground around pipes.
+    /// </summary>
+    public static class OlgaData
+    {
+        public static Dictionary<OlgaKeyword, OlgaVariable[]> ExtraData { get; } = new Dictionary<OlgaKeyword, OlgaVariable[]>();
+
+        public const string DefaultMatCapacity = "1000";
+
+        public const string DefaultMatDensity = "2000";
+    }
+
     /// <summary>
     /// One row of extra keyword data supplied by the user. Equipment is matched against the
     /// equipment tag with its type prefix removed. Variable must be the upper-cased keyword

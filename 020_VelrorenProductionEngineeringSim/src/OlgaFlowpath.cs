@@ -303,8 +303,8 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 WellTrajectory wellTrajectory = borehole.Trajectory;
                 switch (wellTrajectory.SurveyType)
                 {
-                    case DeviationSurveyType.MDTVD:
-                    case DeviationSurveyType.DXTZ:
+                    case DeviationSurveyType.TwoDimensional:
+                    case DeviationSurveyType.ThreeDimensional:
                         // Build the well profile from the well trajectory.
                         List<TrajectoryMeasurement> wellProfileNodes = wellTrajectory.GetMeasurements();
 
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 
                         break;
 
-                    case DeviationSurveyType.None:
+                    case DeviationSurveyType.VerticalDeviation:
                         if (!wellFP.Any())
                             break;
 

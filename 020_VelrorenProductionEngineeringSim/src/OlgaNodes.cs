@@ -314,7 +314,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
             // Any other rate type falls through with no flow and no phase written.
             switch (source.SelectedRateType)
             {
-                case FlowRateType.Gas:
+                case FlowRateType.GasFlowRate:
 
                     Parameters.Phase.Values.Add(OlgaBoundaries.PhaseType.GAS.ToString());
 
@@ -325,7 +325,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
                     break;
 
-                case FlowRateType.Liquid:
+                case FlowRateType.LiquidFlowRate:
 
                     Parameters.Phase.Values.Add(OlgaBoundaries.PhaseType.LIQUID.ToString());
 
@@ -337,7 +337,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
                     break;
 
                 // The mass case sets no phase, unlike the gas and liquid cases.
-                case FlowRateType.Mass:
+                case FlowRateType.MassFlowRate:
 
                     mass.DefaultUnit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Mass_Flowrate).ToString();
                     mass.Unit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Mass_Flowrate).ToString();

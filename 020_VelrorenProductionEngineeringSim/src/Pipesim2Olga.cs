@@ -11,6 +11,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
 using Velroren.Production.Engineering.Model.Infrastructure.Workspace;
 
 namespace Velroren.Production.Engineering.Simulation.Olga
@@ -67,7 +68,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 
             // SetupBase reports failures as a sequence instead of throwing. Only the first one is
             // rethrown, and any others are dropped.
-            var result = NuSystem.SetupBase(new ConverterSystemFactory(), new PipesimSystemFactory(), out var workspaceManager);
+            var result = NuSystem.SetupBase(new ZeelandSystemFactory(), new PipesimSystemFactory(), out var workspaceManager);
             if ((exception = result.FirstOrDefault()) != null)
             {
                 throw exception;
@@ -145,7 +146,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 
                 // Only the first data root is opened. If the file has none, the method returns
                 // null, and the caller passes that null straight to the converter.
-                var root = s.DefaultSource.GetAll<WorkspaceDataRoot>().FirstOrDefault();
+                var root = FacadeAccessor.GetAll<WorkspaceDataRoot>(s.DefaultSource).FirstOrDefault();
                 if (root != null)
                 {
                     s.OpenWorkspaceRoot(root, null);
@@ -163,7 +164,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         {
             // This guard lets teardown run from the finally block in Convert even when startup
             // failed before the system was running.
-            if (NuSystem.State != NuSystemState.NotStarted)
+            if (NuSystem.State != NuSystemState.None)
             {
                 Exception exception;
                 ServiceDirectory.GetService<IResultService>()?.Stop();

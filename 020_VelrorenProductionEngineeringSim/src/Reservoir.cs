@@ -586,7 +586,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             // "1".
             Time.Values.Add(netManager.OlgaUnits.ConvertTo(Production.Engineering.Model.StandardDomain.UnitsType.ParameterType.Time, 1d).ToString(System.Globalization.CultureInfo.InvariantCulture));
             // Label.Values[0] exists because the label was added above.
-            Logger.Write("Converted " + Label.Values[0], Production.Engineering.Common.Interfaces.MessageType.mtInfo);
+            Logger.Write("Converted " + Label.Values[0], MessageType.mtInfo);
 		}
 
 
@@ -615,7 +615,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             Time.Unit = netManager.OlgaUnits.GetUnit(Production.Engineering.Model.StandardDomain.UnitsType.ParameterType.Time).ToString();
 
             Time.Values.Add(netManager.OlgaUnits.ConvertTo(Production.Engineering.Model.StandardDomain.UnitsType.ParameterType.Time, 1d).ToString(System.Globalization.CultureInfo.InvariantCulture));
-            Logger.Write("Converted " + Label.Values[0], Production.Engineering.Common.Interfaces.MessageType.mtInfo);
+            Logger.Write("Converted " + Label.Values[0], MessageType.mtInfo);
         }
 
     }
@@ -640,11 +640,11 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 		/// collection is returned each time. The FlowlinesConverted counter is raised once per
 		/// call, not once per flowline.
 		/// </summary>
-		public OlgaNetworkCollection  GenerateFrom(Production.Engineering.Model.StandardDomain.Model stingray, List<Production.Engineering.Model.StandardDomain.OuterBranch> allBranches)
+		public OlgaNetworkCollection  GenerateFrom(Production.Engineering.Model.StandardDomain.Model stingray, List<OuterBranch> allBranches)
 		{
 			ConversionHelper.FlowlinesConverted += 1;
             OlgaNetworkCollection networkCollection = new OlgaNetworkCollection ();
-			foreach (Production.Engineering.Model.StandardDomain.OuterBranch branch in allBranches)
+			foreach (OuterBranch branch in allBranches)
 			{
                 // the flowlines of a branch are converted into one flowpath
                 var flowlines = branch.Nodes.Where(x => x is Production.Engineering.Model.StandardDomain.Flowline).ToList();
@@ -683,7 +683,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                         {
                             generateFlowpath = false;
                             Logger.Write("Cannot convert flowline \"" + flp.Name.TrimEnd(' ') + "\" to OLGA flowpath. " +
-                                "Flowline profile data missing.", Velroren.Production.Engineering.Common.Interfaces.MessageType.mtWarning);
+                                "Flowline profile data missing.", MessageType.mtWarning);
                         }
                     }
 
@@ -736,7 +736,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                         else
                         {
                             Logger.Write("Cannot create OLGA flowpath " + olgaFlowpath.Label.Values[0] + ". No pipes were created in flowpath",
-                                Velroren.Production.Engineering.Common.Interfaces.MessageType.mtWarning);
+                                MessageType.mtWarning);
                         }
                     }
                 }
@@ -755,7 +755,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         /// <param name="item">the items whose neighbours are to be found</param>
         /// <param name="previousItem">the previous item in peat that should be connected to the first survey point of the line</param>
         /// <param name="nextItem">the next item in peat that should be connected to the last survey point of the line</param>
-        private void FindAttachedItems(Production.Engineering.Model.StandardDomain.OuterBranch branch, 
+        private void FindAttachedItems(OuterBranch branch, 
                                        Production.Engineering.Model.StandardDomain.NamedItem item,
                                        out Production.Engineering.Model.StandardDomain.NamedItem previousItem, 
                                        out Production.Engineering.Model.StandardDomain.NamedItem nextItem)
