@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using Unity;
+using Velroren.Production.Common.Diagnostics;
 using Xunit;
 
 namespace Velroren.Production.Engineering.WebApiHost.Tests
@@ -55,6 +58,20 @@ namespace Velroren.Production.Engineering.WebApiHost.Tests
             Assert.Contains("No licence could be checked out for the feature PIPESIM_Python_Toolkit.", status);
             Assert.Contains("System.EntryPointNotFoundException: SetDllDirectory", status);
             Assert.Equal(7, code);
+        }
+
+        [Fact]
+        public void PastTheDllSearchPathItsContainerStopsAtTheDomainObjectsMetadata()
+        {
+            // The container the server is started with: the domain objects' metadata is read from
+            // a resource of 076 whose name is a hidden string, and which is not in the repo.
+            var program = Assembly.Load("Velroren.Production.Engineering.WebApiHost").GetType("Velroren.Production.Engineering.WebApiHost.Program");
+            var configure = program.GetMethod("ConfigureContainer", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var e = Assert.Throws<TargetInvocationException>(() => configure.Invoke(null, new object[] { new UnityContainer(), null, false, Status.AnyReadable("host") }));
+
+            Assert.IsType<ArgumentNullException>(e.InnerException);
+            Assert.Contains("DomainObjectMetadataProvider.LoadSourceXml", e.InnerException.StackTrace);
         }
     }
 }
