@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Unity;
 using Velroren.Production.Common.Diagnostics;
+using Velroren.Production.Common.Diagnostics.Serialization;
 using Xunit;
 
 namespace Velroren.Production.Engineering.WebApiHost.Tests
@@ -58,6 +60,21 @@ namespace Velroren.Production.Engineering.WebApiHost.Tests
             Assert.Contains("No licence could be checked out for the feature PIPESIM_Python_Toolkit.", status);
             Assert.Contains("System.EntryPointNotFoundException: SetDllDirectory", status);
             Assert.Equal(7, code);
+        }
+
+        [Fact]
+        public void ItsClientTakesItForItsHostStartsItAndReportsThatItStoppedBeforeItsServer()
+        {
+            // 089's client checks the host's file name, starts it with the model (Mono runs the
+            // managed executable) and waits for the address entry, which this host never reaches.
+            var host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Velroren.Production.Engineering.WebApiHost.exe");
+            var status = Status.AnyReadable("client");
+
+            var service = WebApiClient.PipesimWebApiClient.OpenLocalPipesimModel(host, Path.GetTempFileName(), status);
+
+            Assert.True(service.IsNone);
+            var entry = Assert.Single(StatusReader.Realize(status).Flatten(), e => e.Kind == StatusEntryKind.Error);
+            Assert.Equal("Failed to start PIPESIM Web API Host for model.", entry.Message);
         }
 
         [Fact]
