@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         /// <summary>
         /// Finds which outlet of the separator feeds the flowline by searching the branch behind
         /// each connected port. Top is checked before bottom, so a flowline reachable from both
-        /// reports Gas. Unknown means neither branch contains it.
+        /// reports top. none means neither branch contains it.
         /// </summary>
         private SeparatorOutletType OutletType(TwoPhaseSeparator separator, Flowline flowline)
         {
@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 
         /// <summary>
         /// Same search as the two-phase version, with the middle outlet checked between top and
-        /// bottom and mapped to Oil.
+        /// bottom.
         /// </summary>
         private SeparatorOutletType OutletType(ThreePhaseSeparator separator, Flowline flowline)
         {
@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         }
 
         /// <summary>
-        /// An outlet type of Unknown falls to the default and maps to GAS_1.
+        /// An outlet type of none falls to the default and maps to GAS_1.
         /// </summary>
         private OlgaTerminal FlowlineSeparatorTerminal(ThreePhaseSeparator separator, SeparatorOutletType outletType)
         {
@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         /// <summary>
         /// A two-phase separator labels its outlets by fluid, not by position. The outlet whose
         /// type equals the product outlet carries ProductFluid, and the other outlet carries
-        /// SeparatedFluid. Any outlet type other than Gas or Liquid returns a terminal with no
+        /// SeparatedFluid. Any outlet type other than top or bottom returns a terminal with no
         /// Name.
         /// </summary>
         private OlgaTerminal FlowlineSeparatorTerminal(TwoPhaseSeparator separator, SeparatorOutletType outletType)
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         }
 
         /// <summary>
-        /// The three-phase form takes the outlet position from the caller. The bottom (Liquid)
+        /// The three-phase form takes the outlet position from the caller. The bottom
         /// outlet is named WATER_1, as in FlowlineSeparatorTerminal.
         /// </summary>
         internal void GenerateDudPath(ThreePhaseSeparator sep, NetworkEquipment equip2, SeparatorOutletType outletPort)
