@@ -1,18 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 
 namespace Velroren.Production.Engineering.Common
 {
     /// <summary>
     /// Starts the desktop's modules (<see cref="IPipesimModule"/>) from their "Type, Assembly"
-    /// names once the model's base system is set up: each module is created and initialized, then
-    /// all are integrated, then their presentation is integrated. <see cref="ShutDown"/>
-    /// disintegrates them in the reverse order before the system is torn down.
+    /// names once the model's base system is set up, after the model's Ocean services
+    /// (<see cref="ModelApiZeelandModule"/>: units, and coordinates unless
+    /// <see cref="NoEsriNeeded"/>): each module is created and initialized, then all are
+    /// integrated, then their presentation is integrated. <see cref="ShutDown"/> disintegrates
+    /// them in the reverse order before the system is torn down.
     /// </summary>
     public sealed class UiModuleInitializer
     {
         private readonly List<IPipesimModule> modules = new List<IPipesimModule>();
+        private bool oceanStarted;
 
         private UiModuleInitializer()
         {
@@ -37,6 +41,20 @@ namespace Velroren.Production.Engineering.Common
         /// </summary>
         public void Startup(bool delayed)
         {
+            var ocean = delayed ? null : ModelApiZeelandModule.Instance;
+            if (ocean != null)
+            {
+                if (!NoEsriNeeded)
+                {
+                    ModelApiZeelandModule.AddEsriModuleAndCoordinates();
+                }
+
+                ocean.Initialize();
+                ocean.Integrate();
+                ocean.IntegratePresentation();
+                oceanStarted = true;
+            }
+
             var names = (delayed ? GetDelayedModuleNamesFunc : GetModuleNamesFunc)?.Invoke() ?? Enumerable.Empty<string>();
             var started = new List<IPipesimModule>();
             foreach (var name in names)
@@ -68,6 +86,12 @@ namespace Velroren.Production.Engineering.Common
             }
 
             modules.Clear();
+            if (oceanStarted)
+            {
+                ModelApiZeelandModule.Instance.Disintegrate();
+                ModelApiZeelandModule.Instance.Dispose();
+                oceanStarted = false;
+            }
         }
 
         private static IEnumerable<string> GetDesktopModuleNames()

@@ -22,11 +22,12 @@ namespace Velroren.Production.Engineering.Simulation.Olga.Tests
             try
             {
                 // InitializeOcean sets up the model's system and the database service, then the
-                // module loader starts the shell module (082), whose catalog service asks for the
-                // directory service; no module of this start registers one (the model's own
-                // module registers it, and nothing here starts it).
-                var stop = Assert.Throws<NullReferenceException>(() => new Pipesim2Olga().Convert(null, Path.Combine(Path.GetTempPath(), "absent.pips")));
+                // module loader starts the model's Ocean services (075) and the shell module (082),
+                // whose catalog service combines the catalog folder with the SPAN catalog's file
+                // name, a hidden string that stands as null.
+                var stop = Assert.Throws<ArgumentNullException>(() => new Pipesim2Olga().Convert(null, Path.Combine(Path.GetTempPath(), "absent.pips")));
                 Assert.Contains("CatalogService..ctor", stop.StackTrace);
+                Assert.Contains("UiModuleInitializer.Startup", stop.StackTrace);
                 Assert.Contains("ShellModule.Initialize", stop.StackTrace);
                 Assert.Contains("Pipesim2Olga.InitializeOcean", stop.StackTrace);
             }
