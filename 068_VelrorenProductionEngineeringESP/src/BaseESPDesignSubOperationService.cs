@@ -4,13 +4,11 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResi
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Simulation;
 using Velroren.Production.Engineering.UI.Chart;
-using Velroren.Production.Engineering.UI.Table;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows.Media;
-using ESPCommon = Velroren.Production.Engineering.Model.Infrastructure.Basics.ModelCommon.ESP;
 
 namespace Velroren.Production.Engineering.ESPDesign
 {

@@ -3,12 +3,8 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Analysis;
-using Velroren.Production.Engineering.Model.StandardDomain.Geometry;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
-using Velroren.Production.Engineering.Model.StandardDomain.Well.PelriTec;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Common;
 

@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Operation;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;

@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.ESPDesign
 {
     using Velroren.Production.Engineering.UI.Chart;
 
-    using varDefinition = Velroren.Production.Engineering.Model.StandardDomain.ESPConstant;
     using vess = Velroren.Production.Engineering.Model.StandardDomain;
 
     /// <summary>

@@ -1,12 +1,8 @@
 namespace Velroren.Production.Engineering.ESPDesign
 {
-    using Common.Commands;
     using Model.StandardDomain;
-    using Model.StandardDomain.Simulation.Constraints;
     using Model.StandardDomain.Simulation.MemoryResidentEngine;
-    using Model.StandardDomain.Simulation.Payload;
     using Model.StandardDomain.Validators;
-    using Properties;
 
     /// <summary>
     /// Sub-operation run before the ESP design; validation only asks whether a pump can be

@@ -5,9 +5,7 @@ namespace Velroren.Production.Engineering.ESPDesign
     using System.Linq;
     using System.Threading;
     using Common;
-    using Common.ComponentModel;
     using Common.Primitives;
-    using Common.Unit;
     using Model.Infrastructure;
     using Model.Infrastructure.Data;
     using Model.Infrastructure.Transaction;
@@ -16,7 +14,6 @@ namespace Velroren.Production.Engineering.ESPDesign
     using Model.StandardDomain.Properties;
     using Model.StandardDomain.Simulation.MemoryResidentEngine;
     using Model.StandardDomain.Units;
-    using Properties;
     using UI.Chart;
     using Views;
 

@@ -1,10 +1,8 @@
 namespace Velroren.Production.Engineering.ESPDesign
 {
     using System.Collections.Generic;
-    using Common.Resources;
     using Model.StandardDomain;
     using Model.StandardDomain.Simulation.MemoryResidentEngine;
-    using Properties;
 
     /// <summary>
     /// Pump description with a fixed stage count, one by default, running at base speed, so a

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using SOUT = Velroren.Ocean.Units.Types;
 using SM = Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.PerforationAnalysis

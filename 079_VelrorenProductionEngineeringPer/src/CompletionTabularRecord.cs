@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using SOUT = Velroren.Ocean.Units.Types;
 
 namespace Velroren.Production.Engineering.PerforationAnalysis
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SOUT = Velroren.Ocean.Units.Types;
 
 namespace Velroren.Production.Engineering.PerforationAnalysis
 {

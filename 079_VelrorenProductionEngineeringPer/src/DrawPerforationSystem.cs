@@ -279,7 +279,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                     drawingContext.DrawRectangle(brush, _solidPen, new Rect(xEndposition, currentYPosition, width, height));
                     FormattedText text =
                         TextWrapper.CreateFormattedText(tubularRecord.AnnulusMaterialType, System.Globalization.CultureInfo.CurrentCulture,
-                            FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
+                            System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
                     drawingContext.DrawText(text, new Point(offsetPosition, currentYPosition));
                     // Legend entries stack upward 17 pixels apart, starting at y 170.
                     currentYPosition -= 17;
@@ -293,7 +293,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                     drawingContext.DrawRectangle(fluidBrush, _solidPen, new Rect(xEndposition, currentYPosition, width, height));
                     FormattedText text =
                         TextWrapper.CreateFormattedText(BoreholeFluid, System.Globalization.CultureInfo.CurrentCulture,
-                            FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
+                            System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
                     drawingContext.DrawText(text, new Point(offsetPosition, currentYPosition));
                     currentYPosition -= 17;
                 }
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             drawingContext.DrawRectangle(Brushes.SaddleBrown, _solidPen, new Rect(xEndposition, currentYPosition, width, height));
             FormattedText borehoeText =
                 TextWrapper.CreateFormattedText("Borehole", System.Globalization.CultureInfo.CurrentCulture,
-                    FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
+                    System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
             drawingContext.DrawText(borehoeText, new Point(offsetPosition, currentYPosition));
             currentYPosition -= 17;
             if (_colourInfo.TryGetValue("formation", out var formationBrush))
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             }
             FormattedText text2 =
                 TextWrapper.CreateFormattedText("Undamaged formation", System.Globalization.CultureInfo.CurrentCulture,
-                    FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
+                    System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
             drawingContext.DrawText(text2, new Point(offsetPosition, currentYPosition));
             currentYPosition -= 17;
             if (_colourInfo.TryGetValue("damage", out var damageBrush))
@@ -319,13 +319,13 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             }
             FormattedText text3 =
                 TextWrapper.CreateFormattedText("Damaged zone", System.Globalization.CultureInfo.CurrentCulture,
-                    FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
+                    System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
             drawingContext.DrawText(text3, new Point(offsetPosition, currentYPosition));
             currentYPosition -= 17;
             drawingContext.DrawRectangle(Brushes.Red, _solidPen, new Rect(xEndposition, currentYPosition, width, height));
             FormattedText text4 =
                 TextWrapper.CreateFormattedText("Perforation", System.Globalization.CultureInfo.CurrentCulture,
-                    FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
+                    System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
             drawingContext.DrawText(text4, new Point(offsetPosition, currentYPosition));
         }
         #endregion
@@ -734,7 +734,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                     var str = "0 deg   " + entry.Key;
                     FormattedText text =
                         TextWrapper.CreateFormattedText(str, System.Globalization.CultureInfo.CurrentCulture,
-                            FlowDirection.LeftToRight, new Typeface("Arial Narrow"), 10, Brushes.Black);
+                            System.Windows.FlowDirection.LeftToRight, new Typeface("Arial Narrow"), 10, Brushes.Black);
                     text.TextAlignment = TextAlignment.Left;
                     var tPoint = entry.Value;
                     // Each label is drawn twice, once above and once below the centre, 6 pixels
@@ -745,7 +745,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
 
                     FormattedText text2 =
                         TextWrapper.CreateFormattedText(entry.Key, System.Globalization.CultureInfo.CurrentCulture,
-                            FlowDirection.LeftToRight, new Typeface("Arial Narrow"), 10, Brushes.Black);
+                            System.Windows.FlowDirection.LeftToRight, new Typeface("Arial Narrow"), 10, Brushes.Black);
                     text2.TextAlignment = TextAlignment.Left;
                     tPoint = entry.Value;
                     tPoint.Y = tPoint.Y - 6;
@@ -755,7 +755,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                 {
                     FormattedText text =
                         TextWrapper.CreateFormattedText(entry.Key, System.Globalization.CultureInfo.CurrentCulture,
-                            FlowDirection.LeftToRight, new Typeface("Arial Narrow"), 10, Brushes.Black);
+                            System.Windows.FlowDirection.LeftToRight, new Typeface("Arial Narrow"), 10, Brushes.Black);
                     text.TextAlignment = TextAlignment.Left;
                     var tPoint = entry.Value;
                     tPoint.Y = (tPoint.Y + 6) * -1;

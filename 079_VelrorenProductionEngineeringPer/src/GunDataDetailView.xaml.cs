@@ -2,12 +2,7 @@ using Velroren.Production.Engineering.UI;
 using System.Linq.Expressions;
 using System.Windows.Controls;
 using System.Windows;
-using Velroren.Production.Engineering.Model.StandardDomain.Model;
-using Velroren.Production.Engineering.Model.StandardDomain.ModelExtensions;
 using AppUI = Velroren.Production.Engineering.UI;
-using ShowDetailButton = Velroren.Production.Engineering.UI.Primitives.ShowDetailButton;
-using Velroren.Production.Engineering.Model.Base;
-using Velroren.Production.Engineering.CommonHelper;
 
 namespace Velroren.Production.Engineering.PerforationAnalysis
 {

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.Model.Infrastructure.DomainFacadeSession.Notification;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;

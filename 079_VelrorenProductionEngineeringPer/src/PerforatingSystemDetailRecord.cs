@@ -3,8 +3,6 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
     using System;
     using System.Collections.Generic;
     using Model.StandardDomain.Simulation.Results;
-    using Resources.Localization;
-    using UI.MeasuredValues;
 
     /// <summary>
     /// Performation analysis detail table record - is target for Generic table binding for this perforation table

@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.EngineService.Client.Managed;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.SPAN;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
