@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.ESPDesign
         /// <value>The large image.</value>
         public override ImageSource LargeImage
         {
-            get { return ImageKey.TaskESPDesign.ToImageSource(ImageSizes.Size32x32); }
+            get { return ImageKey.TaskESPDesign.ToImageSource(ImageSizes.Large); }
         }
 
         /// <summary>

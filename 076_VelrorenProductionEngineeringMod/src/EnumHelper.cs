@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <typeparam name="T">The type of the attribute you want to retrieve (e.g. DescriptionAttribute)</typeparam>
         /// <param name="enumValue">The enumeration value</param>
         /// <returns>The attribute of type T that exists on the enum value</returns>
-        public static T GetAttribute<T>(Enum enumValue)
+        public static T GetAttribute<T>(this Enum enumValue)
             where T : Attribute
         {
             var member = enumValue.GetType().GetMember(enumValue.ToString()).FirstOrDefault();

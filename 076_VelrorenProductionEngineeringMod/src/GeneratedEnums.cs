@@ -253,7 +253,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         FlushJoint,
         [EnumMember(Value = "NotPositioned")]
         [Description("Not Positioned")]
-        NotPositioned
+        NotPositioned,
+        Eccentralized,
+        StandOff,
+        Collar
     }
     #endregion TubingSectionPositionType
 

@@ -32,6 +32,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] Get3DPenetration = 6,
         [EnumMember]
         [Description("API")]
-        API
+        API,
+        Ayres,
+        Both
     }
 }

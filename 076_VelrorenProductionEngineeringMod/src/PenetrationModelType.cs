@@ -22,6 +22,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Concrete based (API Sect 1)")]
         Concrete = 3,
-        [EnumMember] API_RP43_3rd_edition = 4
+        [EnumMember] API_RP43_3rd_edition = 4,
+        ApiRP19B,
+        ApiRP19BAyresLib,
+        ModifiedAPI2
     }
 }

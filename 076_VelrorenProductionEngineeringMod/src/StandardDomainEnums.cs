@@ -84,7 +84,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         [EnumMember]
         [Description("Custom Values")]
-        Custom_Values = 8
+        Custom_Values = 8,
+        ApiRP19Bedition2,
+        ApiRP19Bedition2RestressingAllowed,
+        ApiRP19Bedition2Section4,
+        ApiRP19Bedition2Section4RestressingAllowed
     }
 
     [DataContract(Name = "AmbientFluidType")]

@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             SetPenModels();
 
             RegisterSubscription(new DomainObjectChangedSubscription(perforationGun, DataSource_Changed));
-            RegisterSubscription(new ValidationCompletedSubscription(validationService, ValidationService_ValidationCompleted));
+            RegisterSubscription(new ValidationCompletedSubscription(Model.Infrastructure.Basics.ServiceDirectory.GetService<IValidationService>(), ValidationService_ValidationCompleted));
 
             // Sets the initial visibility; later changes arrive through DataSource_Changed.
             ShowAPIBR43();

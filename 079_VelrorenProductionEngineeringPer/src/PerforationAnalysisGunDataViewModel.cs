@@ -60,10 +60,10 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             SelectedGuns = new ObservableCollection<ViewModelGridItem<PerforationGun>>();
             // The selection is watched so that the detail pane and the active item follow the last
             // selected row.
-            RegisterSubscription(new CollectionChangedSubscription(SelectedGuns, SelectedGunsChanged, ignoreExternalChanges: false));
+            RegisterSubscription(new CollectionChangedSubscription(SelectedGuns, SelectedGunsChanged));
             // The subscription is kept so InitializeEquipment can suspend it while it creates a
             // gun for a row the grid has already added.
-            _gunSensitivitiesChangedSubscription = RegisterSubscription(new CollectionChangedSubscription(_perforationOperation.Guns, GunCollectionChanged, ignoreExternalChanges: false));
+            _gunSensitivitiesChangedSubscription = RegisterSubscription(new CollectionChangedSubscription(_perforationOperation.Guns, GunCollectionChanged));
             DeleteSelectedItemsCommand = new RelayCommand(DeleteSelectedItems, CanDeleteSelectedItems);
             GunCatalogCommand = new RelayCommand(LaunchGunCatalog);
             AddGunData();
@@ -126,8 +126,8 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             var selectedGun = SelectedGuns.LastOrDefault();
             if (selectedGun != null)
             {
-                SelectedGunDetailViewModel = ((PerforationGunViewModel)selectedGun.AssociatedData).DetailViewModel;
-                _activeItemNotifier.ActiveItem = selectedGun.Data;
+                SelectedGunDetailViewModel = ((PerforationGunViewModel)selectedGun.ViewModel).DetailViewModel;
+                _activeItemNotifier.ActiveItem = selectedGun.DataSource;
             }
             else
             {
@@ -296,9 +296,9 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             {
                 // The dialog is given the row's gun and opens in edit mode; no result from it is
                 // read here.
-                var selectedEquipment = item.Data;
+                var selectedEquipment = item.DataSource;
                 var vm = new GunCatalogSelectorViewModel(selectedEquipment);
-                _viewService.ShowDialog<GunCatalogSelectorView>(vm, CommonInterfaces.Enums.DialogMode.Edit);
+                _viewService.ShowDialog<GunCatalogSelectorView>(vm, CommonInterfaces.Enums.DialogMode.OkCancel);
             }
         }
 
@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             {
                 // All deletions share one transaction. Rows with no gun are skipped, and the grid
                 // rows are removed by GunCollectionChanged.
-                foreach (var gunSensitivity in gunSensitivities.Select(x => x.Data).Where(x => x != null))
+                foreach (var gunSensitivity in gunSensitivities.Select(x => x.DataSource).Where(x => x != null))
                 {
                     transaction.Lock(gunSensitivity);
                     PerforationGunAccessor.GetFacadeAccessor(_domainObjectHost).Delete(gunSensitivity);

@@ -686,13 +686,13 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                 status = new OperationStatus(true, 0, string.Empty,
                     taskExecution, perfOperation, opId);
                 AddPerforationAnalysisDataIntoResultService(taskExecution, operation, resultService, allResults, allInputs);
-                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.Completed);
+                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusSucceeded);
             }
             else
             {
                 status = new OperationStatus(false, -1, "test Error",
                     taskExecution, perfOperation, opId);
-                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.Failed);
+                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusFailed);
             }
 
                 // Throws NullReferenceException when there is no subscriber.
@@ -738,15 +738,15 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                     transaction.Lock(previousTaskResult);
                     // Deleting and creating in one transaction means nothing changes unless Commit
                     // runs.
-                    previousTaskResult.Delete();
+                    FacadeAccessor.Delete(previousTaskResult);
                 }
 
                 //create new result
-                TaskExecution result = study.CreateTaskExecution(operation.Name, type, operation.Description, operation.Context);
+                TaskExecution result = study.CreateTaskExecution(operation.Name, type, operation.Description, new INuIdentifiable[] { operation.Context });
                 result.ConfigurationReference = result_reference;
                 // Insert and update dates start equal.
                 result.InsertDate = result.UpdateDate = DateTime.Now;
-                result.Status = ResultStatus.InProgress.ToString();
+                result.Status = ResultStatus.statusRunning.ToString();
                 transaction.Commit();
                 return result;
             }

@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             // HasResult and CanDraw, because they read fields that were never set.
             if (perforationAnalysisResultsProvider == null) return;
 
-            var unitSettingsChangedSubscription = new UnitSettingsChangedSubscription(ServiceDirectory.GetService<IUnitServiceSettings>(), UnitSettingsChanged, false);
+            var unitSettingsChangedSubscription = new UnitSettingsChangedSubscription(ServiceDirectory.GetService<IUnitServiceSettings>(), UnitSettingsChanged);
             RegisterSubscription(unitSettingsChangedSubscription);
 
             _perforationAnalysisResult = PerforationAnalysisResultsProvider.RetrieveResults(taskExecution);

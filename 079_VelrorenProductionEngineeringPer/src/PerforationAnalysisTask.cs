@@ -115,8 +115,8 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             ValidateActiveContext(_stateService, ref errorMsg, ref isValid);
             if (isValid)
             {
-                ModelItem seletedItem = _stateService.ActiveContext.TryResolveAs<ModelItem>();
-                WorkspaceDataRoot workspaceDataRoot = GetWorkspaceDataRoot();
+                NamedItem seletedItem = _stateService.ActiveContext.TryResolveAs<NamedItem>();
+                WorkspaceDataRoot workspaceDataRoot = WorkspaceDataRoot.Current;
                 Study currentStudy = workspaceDataRoot == null ? null : workspaceDataRoot.OpenStudy;
                 PerforationAnalysisOperation operation = null;
 
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             
             bool taskState = GetTaskContextState(context);
 
-            return (!taskState) ? GuidedTaskVisualState.Normal
+            return (!taskState) ? GuidedTaskVisualState.Enabled
                                   : GuidedTaskVisualState.Disabled;
         }
 
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
 
         public override ImageSource LargeImage
         {
-            get { return ImageKey.TaskPerfAnalysis.ToImageSource(ImageSizes.Size32); }
+            get { return ImageKey.TaskPerfAnalysis.ToImageSource(ImageSizes.Large); }
         }
     }
 }

@@ -5,5 +5,7 @@ namespace Velroren.Production.Engineering.Common.Services
     /// </summary>
     public interface IUnitSystemService
     {
+        /// <summary>The unit system the open workspace shows its values in.</summary>
+        Velroren.Ocean.Units.IUnitSystem CurrentWorkspaceUnitSystem { get; }
     }
 }

@@ -35,8 +35,11 @@ namespace Velroren.Production.Engineering.Common.Services
             where TViewModel : ViewModel
             where TView : FrameworkElement, new();
 
-        /// <summary>Shows the registered main view of the context, or brings its open view forward.</summary>
-        void AddOrActivateView<TContext, TViewModel>(TContext context) where TViewModel : ViewModel;
+        /// <summary>Shows the registered main view of the context, or brings its open view forward; true when a view shows it.</summary>
+        bool AddOrActivateView<TContext, TViewModel>(TContext context) where TViewModel : ViewModel;
+
+        /// <summary>Brings forward an open view of the given type whose view model matches; false when none is open.</summary>
+        bool ActivateView<TView, TViewModel>(Func<TViewModel, bool> viewModelMatches) where TView : FrameworkElement where TViewModel : ViewModel;
 
         Type GetViewType(object item, ViewTarget target);
 
