@@ -72,6 +72,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "p120_p40"), Description("120/40")]
         p120_p40 = 22,
-        [EnumMember] Random = 23
+        [EnumMember] Random = 23,
+        Top90,
+        Phase20,
+        MultipleShotSuperposed180,
+        MultipleShotSuperposed350,
+        MultipleShotSuperposed340,
+        MultipleShotSuperposed315,
+        MultipleShotSuperposed270,
+        MultipleShotSuperposed300,
+        MultipleShotSuperposed240,
+        MultipleShotSuperposed270Alt,
+        MultipleShotShiftedPhasing225,
+        MultipleShotShiftedPhasing200,
+        MultipleShotShiftedPhasing180,
+        MultipleShotShiftedPhasing160
     }
 }

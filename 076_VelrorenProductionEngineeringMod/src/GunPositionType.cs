@@ -16,6 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "Centered"), Description("Centered")]
         Centered = 2,
         [EnumMember(Value = "Eccentered"), Description("Eccentered")]
-        Eccentered = 3
+        Eccentered = 3,
+        Top
     }
 }

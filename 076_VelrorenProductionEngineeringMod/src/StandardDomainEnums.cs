@@ -142,7 +142,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Diesel = 6,
         [EnumMember]
         [Description("Acid")]
-        Acid = 7
+        Acid = 7,
+        Fracfluid
     }
 
     public enum AcentricPropMethod
@@ -237,7 +238,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Diesel = 5,
         [EnumMember]
         [Description("Acid")]
-        Acid = 6
+        Acid = 6,
+        Fracfluid
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
         public PerforationAnalysisViewModel(PerforationAnalysisOperation operation)
             : base(operation)
         {
-            GunData = new PerforationAnalysisGunDataViewModel(operation, this);
+            PerforationAnalysisGunDataViewModel = new PerforationAnalysisGunDataViewModel(operation, this);
         }
 
         public event EventHandler ActiveItemChanged;
@@ -27,7 +27,9 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             get { return DataSource.Name; }
         }
 
-        public PerforationAnalysisGunDataViewModel GunData { get; }
+        public PerforationAnalysisOperation PerforationOperation => DataSource;
+
+        public PerforationAnalysisGunDataViewModel PerforationAnalysisGunDataViewModel { get; }
 
         public ValidationIssue SelectedValidationIssue { get; private set; }
 
@@ -53,7 +55,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
         {
             if (disposing)
             {
-                GunData.Dispose();
+                PerforationAnalysisGunDataViewModel.Dispose();
             }
 
             base.Dispose(disposing);

@@ -67,14 +67,14 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
         /// </summary>
         private readonly Dictionary<GunPhaseAngleType, double[]> phaseMap = new Dictionary<GunPhaseAngleType, double[]>
         {
-            { GunPhaseAngleType.Phase0, new double[]{ 0 } },
-            { GunPhaseAngleType.Phase45, Enumerable.Range(0, 8).Select(i => i * 45.0).ToArray() },
-            { GunPhaseAngleType.Phase60, Enumerable.Range(0, 6).Select(i => i * 60.0).ToArray() },
-            { GunPhaseAngleType.Phase72, Enumerable.Range(0, 5).Select(i => i * 72.0).ToArray() },
-            { GunPhaseAngleType.Phase90, Enumerable.Range(0, 4).Select(i => i * 90.0).ToArray() },
-            { GunPhaseAngleType.Phase99, Enumerable.Range(0, 4).Select(i => i * 99.0).ToArray() },
-            { GunPhaseAngleType.Phase120, Enumerable.Range(0, 3).Select(i => i * 120.0).ToArray() },
-            { GunPhaseAngleType.Phase180, Enumerable.Range(0, 6).Select(i => i * 60.0).ToArray() },
+            { GunPhaseAngleType.zero, new double[]{ 0 } },
+            { GunPhaseAngleType.p45, Enumerable.Range(0, 8).Select(i => i * 45.0).ToArray() },
+            { GunPhaseAngleType.p60, Enumerable.Range(0, 6).Select(i => i * 60.0).ToArray() },
+            { GunPhaseAngleType.p72, Enumerable.Range(0, 5).Select(i => i * 72.0).ToArray() },
+            { GunPhaseAngleType.p90, Enumerable.Range(0, 4).Select(i => i * 90.0).ToArray() },
+            { GunPhaseAngleType.p99, Enumerable.Range(0, 4).Select(i => i * 99.0).ToArray() },
+            { GunPhaseAngleType.p120, Enumerable.Range(0, 3).Select(i => i * 120.0).ToArray() },
+            { GunPhaseAngleType.p180, Enumerable.Range(0, 6).Select(i => i * 60.0).ToArray() },
             { GunPhaseAngleType.Top90, Enumerable.Range(0, 8).Select(i => i * 45.0).ToArray() },
             { GunPhaseAngleType.Phase20, Enumerable.Range(0, 18).Select(i => i * 20.0).ToArray() },
             { GunPhaseAngleType.MultipleShotSuperposed180, new double[]{ 0, 180 } },
@@ -558,7 +558,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             // black 0.0075-wide rim.
             var innerDiameter = gunDetail.Diameter * 0.85;
 
-            if (gunDetail.PositionType == GunPositionType.Centralized)
+            if (gunDetail.PositionType == GunPositionType.Centered)
             {
                 blackEllipseGeometry.Center = this._centerPoint;
             }
@@ -597,7 +597,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
 
             ////Set white circle
             EllipseGeometry whiteEllipseGeometry = new EllipseGeometry();
-            whiteEllipseGeometry.Center = gunDetail.PositionType == GunPositionType.Centralized ? this._centerPoint : this._tempCenterPoint;
+            whiteEllipseGeometry.Center = gunDetail.PositionType == GunPositionType.Centered ? this._centerPoint : this._tempCenterPoint;
             whiteEllipseGeometry.RadiusX = innerDiameter * this._halfScale;
             whiteEllipseGeometry.RadiusY = innerDiameter * this._halfScale;
 
