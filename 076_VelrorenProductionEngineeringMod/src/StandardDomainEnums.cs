@@ -84,7 +84,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         [EnumMember]
         [Description("Custom Values")]
-        Custom_Values = 8
+        Custom_Values = 8,
+        ApiRP19Bedition2,
+        ApiRP19Bedition2RestressingAllowed,
+        ApiRP19Bedition2Section4,
+        ApiRP19Bedition2Section4RestressingAllowed
     }
 
     [DataContract(Name = "AmbientFluidType")]
@@ -138,7 +142,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Diesel = 6,
         [EnumMember]
         [Description("Acid")]
-        Acid = 7
+        Acid = 7,
+        Fracfluid
     }
 
     public enum AcentricPropMethod
@@ -233,7 +238,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Diesel = 5,
         [EnumMember]
         [Description("Acid")]
-        Acid = 6
+        Acid = 6,
+        Fracfluid
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.Model.Infrastructure.DomainFacadeSession.Notification;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
@@ -67,7 +66,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             SetPenModels();
 
             RegisterSubscription(new DomainObjectChangedSubscription(perforationGun, DataSource_Changed));
-            RegisterSubscription(new ValidationCompletedSubscription(validationService, ValidationService_ValidationCompleted));
+            RegisterSubscription(new ValidationCompletedSubscription(Model.Infrastructure.Basics.ServiceDirectory.GetService<IValidationService>(), ValidationService_ValidationCompleted));
 
             // Sets the initial visibility; later changes arrive through DataSource_Changed.
             ShowAPIBR43();
