@@ -3,12 +3,12 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 namespace Velroren.Production.Engineering.Common.Services
 {
     /// <summary>
-    /// Opens the editor of a validation issue's item and shows the input the issue is about; one
-    /// is registered in the service directory per kind of item.
+    /// Registered per model item type (ServiceDirectory.AddService(itemType, typeof(IValidationIssueNavigator), ...));
+    /// opens the view where a validation issue of that item can be fixed.
     /// </summary>
     public interface IValidationIssueNavigator
     {
-        /// <summary>Shows the issue's input; false when this navigator can't show it.</summary>
+        /// <summary>True when a view for the issue was shown.</summary>
         bool Navigate(ValidationIssue issue);
     }
 }
