@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using Velroren.Production.Engineering.DatabaseManager;
+using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
+using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
 using Xunit;
 
 namespace Velroren.Production.Engineering.Common.Tests
@@ -40,8 +44,10 @@ namespace Velroren.Production.Engineering.Common.Tests
 
     /// <summary>
     /// Starts modules by their "Type, Assembly" names as the model converter (020) does: it sets
-    /// the module names, then Startup after the base system and ShutDown before its teardown.
+    /// the module names, sets up the base system and the database service, then Startup (after
+    /// the Ocean services), and ShutDown before the system's teardown.
     /// </summary>
+    [Collection("NuSystem")]
     public class UiModuleInitializerTests : IDisposable
     {
         private static string NameOf<T>() => typeof(T).FullName + ", " + typeof(T).Assembly.GetName().Name;
@@ -49,12 +55,16 @@ namespace Velroren.Production.Engineering.Common.Tests
         public UiModuleInitializerTests()
         {
             RecordingModule.Calls.Clear();
+            UiModuleInitializer.NoEsriNeeded = true;
+            Assert.Empty(NuSystem.SetupBase(new ZeelandSystemFactory(), new PipesimSystemFactory(), out _));
+            DatabaseSelector.StartDatabaseService();
         }
 
         public void Dispose()
         {
             UiModuleInitializer.Instance.ShutDown();
             UiModuleInitializer.GetModuleNamesFunc = null;
+            NuSystem.Teardown();
         }
 
         [Fact]
