@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
             }
         }
 
-        public System.Windows.Media.Color BaseColor
+        public System.Drawing.Color BaseColor
         {
             get
             {
