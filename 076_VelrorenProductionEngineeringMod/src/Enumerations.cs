@@ -71,6 +71,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [EnumMember(Value = "Error")]
     [Description(@"Error")]
     Error,
+
+    /// <summary>Value: "Notable" (a message of another version that the message center shows with the information icon)</summary>
+    [EnumMember(Value = "Notable")]
+    [Description(@"Notable")]
+    Notable,
   }
 
   #endregion

@@ -13,5 +13,6 @@ namespace Velroren.Production.Engineering.UI
         Small,
         ExtraSmall,
         None,
+        OneHundred,
     }
 }

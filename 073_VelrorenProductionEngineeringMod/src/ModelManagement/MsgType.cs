@@ -22,6 +22,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement
     Confirmed,
     ModelInfo,
     JobInfo,
-    NetworkWithConnectedWells
+    NetworkWithConnectedWells,
+    ModelFilesFromDesktop
   }
 }
