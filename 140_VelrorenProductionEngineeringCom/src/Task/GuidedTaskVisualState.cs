@@ -1,0 +1,9 @@
+namespace Velroren.Production.Engineering.Common
+{
+    /// <summary>How a task shows for the current selection.</summary>
+    public enum GuidedTaskVisualState
+    {
+        Enabled,
+        Disabled
+    }
+}

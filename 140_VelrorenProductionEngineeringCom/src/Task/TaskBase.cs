@@ -1,0 +1,41 @@
+using System.Windows.Media;
+
+namespace Velroren.Production.Engineering.Common
+{
+    /// <summary>The common part of the tasks: the name they are registered under and the defaults they override.</summary>
+    public abstract class TaskBase : ITask
+    {
+        protected TaskBase(string taskName)
+        {
+            Name = taskName;
+        }
+
+        public string Name { get; }
+
+        public virtual string DisplayName => Name;
+
+        public virtual string Description => Name;
+
+        public virtual string KeyTipAccessText => null;
+
+        public virtual string Group => null;
+
+        public virtual string GroupTooltip => null;
+
+        public virtual bool IsGroupDefault => false;
+
+        public virtual TaskCategory TaskCategory => TaskCategory.Simulation;
+
+        public abstract bool IsRunning { get; }
+
+        public abstract ImageSource SmallImage { get; }
+
+        public abstract ImageSource LargeImage { get; }
+
+        public virtual GuidedTaskVisualState GetVisualState(object obj) => GuidedTaskVisualState.Enabled;
+
+        public virtual bool CanLaunch() => !IsRunning;
+
+        public abstract bool Launch(out string error);
+    }
+}
