@@ -18,6 +18,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "Gas"), Description("Gas")]
         GasFlowRate,
         [EnumMember(Value = "Mass"), Description("Mass")]
-        MassFlowRate
+        MassFlowRate,
+        Liquid = LiquidFlowRate,
+        StockTankLiquidRate = LiquidFlowRate,
+        StockTankGasRate = GasFlowRate,
+        MassRate = MassFlowRate,
     }
 }

@@ -30,6 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         NoMovement = 3,
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember(Value = "Mechanical"), Description("Mechanical")]
-        Mechanical = 4
+        Mechanical = 4,
+        Horizontal,
     }
 }

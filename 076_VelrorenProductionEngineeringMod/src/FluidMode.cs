@@ -47,6 +47,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember(Value = "Gas"), Description("Gas")]
-        Gas
+        Gas,
+        BlackoilWithThermal,
+        Blackoil = fluidBlackOil,
     }
 }

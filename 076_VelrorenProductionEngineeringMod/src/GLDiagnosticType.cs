@@ -26,6 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OptimizeInjectionFlowrate,
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember(Value = "Production"), Description("Production")]
-        Production
+        Production,
+        OperatingPointCalculation,
     }
 }

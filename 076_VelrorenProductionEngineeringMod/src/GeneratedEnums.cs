@@ -69,7 +69,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         MultiPhaseFlowValues,
         PhaseEnvelope,
         PiggingValues,
-        SluggingValues
+        SluggingValues,
+        Compositional_ProfileDistance,
+        FlowMap_Outlet,
+        FlowingTemperature_ProfileDistance,
+        PhaseEnvelop_Temperature,
+        SpotReportPump,
+        FlowPattern = FlowMap,
+        Properties = FlowingFluid,
     }
 
     #endregion
@@ -657,7 +664,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         InjectionPoint,
         GasLiftValve,
         GasLiftInjection,
-        AdvanceGasLiftInjection
+        AdvanceGasLiftInjection,
+        GasLiftDynamic,
+        GasLiftStatic,
+        AutomaticChemicalsInjection,
+        Diluent,
     }
 
     #endregion WellInjectionType
@@ -707,7 +718,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Network,
         Well,
         Fluid,
-        Unknown
+        Unknown,
+        Simulation,
     }
     #endregion
 

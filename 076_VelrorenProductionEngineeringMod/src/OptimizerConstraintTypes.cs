@@ -58,6 +58,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] InstalledHorsepower = 8,
         [EnumMember] SurfacePressure = 9,
         [EnumMember] None = 10,
-        [EnumMember] WellHead = 11
+        [EnumMember] WellHead = 11,
+        Other,
+        Others,
+        PipePlugging,
+        RodPump,
+        WaterSink,
+        WellIsInactive,
+        ESP = Esp,
+        PCP = Pcp,
+        GasLiftRate = Gaslift,
     }
 }

@@ -62,6 +62,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember]
         [Description("MinPower")]
-        MinPower = 8
+        MinPower = 8,
+        NetworkPowerConsumption,
+        Export,
+        ExportNodeGasFlow,
+        ExportNodeLiquidFlow,
+        ExportNodeOilFlow,
+        ExportNodeProducedGasFlow,
+        GasLikelihoodFactor,
+        GasLikelihoodRatio,
+        Revenue,
+        TotalProduction,
+        TotalOil = MaxOilRate,
+        TotalLiquid = MaxLiquidRate,
+        TotalProducedGas = MaxProducedGasRate,
+        TotalGas = MaxTotalGasRate,
+        Power = MinPower,
     }
 }

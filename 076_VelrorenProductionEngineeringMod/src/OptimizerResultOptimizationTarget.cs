@@ -17,6 +17,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         /// keeping current rate(liquid,oil or gas) constraints
         /// </summary>
-        Fixed
+        Fixed,
+        GasFlow,
+        ValueOfError,
+        Power = MaximizePower,
     }
 }

@@ -6,6 +6,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary />
         Performance = 0,
         /// <summary />
-        VariableSpeed = 1
+        VariableSpeed = 1,
+        PumpCurve,
+        PerElementCurve,
+        PumpCurves = Performance,
+        VariableSpeedChart = VariableSpeed,
     }
 }

@@ -27,6 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("MoRes")]
         TableMoRes = 4,
-        [EnumMember] TableREEF3T = 5
+        [EnumMember] TableREEF3T = 5,
+        BottomHole,
     }
 }

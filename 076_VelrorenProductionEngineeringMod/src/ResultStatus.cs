@@ -21,6 +21,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] statusSucceeded = 4,
         [EnumMember] statusFailed = 5,
         [EnumMember] statusRejected = 6,
-        statusSuccess = statusSucceeded
+        statusSuccess = statusSucceeded,
+        Running = statusRunning,
+        Converged = statusConverged,
+        Unconverged = statusUnconverged,
     }
 }

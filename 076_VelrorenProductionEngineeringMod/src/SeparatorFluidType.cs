@@ -35,6 +35,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary />
         [EnumMember]
         [Description("Gas & Water")]
-        gasWater = 5
+        gasWater = 5,
+        OilAndWater,
+        Gas = gas,
+        Oil = oil,
+        Water = water,
+        OilAndGas = gasOil,
+        WaterAndGas = gasWater,
+        LiquidsOnly = liquid,
     }
 }

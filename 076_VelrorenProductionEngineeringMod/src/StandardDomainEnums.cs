@@ -207,7 +207,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "melteToWetGasCompressor")]
         [Description("MelteTo Wet Gas Compressor")]
         melteToWetGasCompressor,
-        [EnumMember] Pump
+        [EnumMember] Pump,
+        MultiphaseBoosterUp,
+        MultiphasePumpUp,
+        NetworkBooster,
+        NetworkSeperatorBooster,
+        TwoSubseaMultiphasePumps,
+        WgcBooster,
+        MelteToMultiphasePump = melteToBooster,
+        MelteToWetGasCompressor = melteToWetGasCompressor,
     }
 
     [DataContract(Name = "BoreholeFluidType")]
@@ -636,7 +644,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         MeasuredDistanceVsPressure = 5,
         [EnumMember] Unknown = 6,
         [EnumMember] Pressure = 7,
-        [EnumMember] Temperature = 8
+        [EnumMember] Temperature = 8,
+        NotApplicable,
+        Back,
+        Front,
+        FrontPressure,
+        FrontTemperature,
+        FrontTemperatureMeasuredDepth,
+        ElevationAboveSea,
+        MeasuredDepth,
+        MeasuredDepthPressure,
+        Response,
+        Sensitivity,
+        TotalMeasuredDepth,
+        WellHeadDepth,
     }
 
     [DataContract(Name = "DesignMethodType")]
@@ -651,7 +672,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("PpoDesign")]
         PpoDesign = 2,
-        [EnumMember] PoMinIpoMax = 3
+        [EnumMember] PoMinIpoMax = 3,
+        OptimizeInjection,
     }
 
     [DataContract(Name = "DesignSpacingType")]

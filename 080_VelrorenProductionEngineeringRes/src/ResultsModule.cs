@@ -9,40 +9,27 @@ using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Results;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Migration;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Results.ModelCalibration;
 using Velroren.Production.Engineering.Results.ModelCalibration.WellCalibration;
 using Velroren.Production.Engineering.Results.NetworkSimulation;
-using Velroren.Production.Engineering.Results.NetworkSimulation.Views;
 using Velroren.Production.Engineering.Results.NodalAnalysis;
-using Velroren.Production.Engineering.Results.NodalAnalysis.Views;
 using Velroren.Production.Engineering.Results.PTProfile;
-using Velroren.Production.Engineering.Results.PTProfile.Views;
 using Velroren.Production.Engineering.Results.ResultsViewer;
 using Velroren.Production.Engineering.Results.SystemAnalysis;
-using Velroren.Production.Engineering.Results.SystemAnalysis.View;
 using Velroren.Production.Engineering.Results.SystemPerformance;
-using Velroren.Production.Engineering.Results.SystemPerformance.View;
-using Velroren.Production.Engineering.Results.ViewModel;
 using Velroren.Production.Engineering.Results.VFPTable;
-using Velroren.Production.Engineering.Results.VFPTable.View;
 using Velroren.Production.Engineering.Results.WellCurves;
-using Velroren.Production.Engineering.Results.WellCurves.Views;
 using Velroren.Production.Engineering.Results.WellOptimizer;
-using Velroren.Production.Engineering.Results.WellOptimizer.View;
 using Velroren.Production.Engineering.Results.Gaslift;
-using Velroren.Production.Engineering.Results.Gaslift.Views;
 
 
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Converters;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
-using Velroren.Production.Engineering.UI.Properties;
 using Velroren.Production.Engineering.UI.Ribbon;
 
 

@@ -13,5 +13,7 @@ namespace Velroren.Production.Engineering.UI
         Small,
         ExtraSmall,
         None,
+        Narrow,
+        VeryLarge,
     }
 }

@@ -9,5 +9,6 @@ namespace Velroren.Production.Engineering.Common
         Size16x16 = 16,
         Medium = 24,
         Large = 32,
+        Medium16X16 = Size16,
     }
 }

@@ -12,6 +12,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile
         /// <summary>
         /// An area chart.
         /// </summary>
-        Area = 1
+        Area = 1,
+        XY,
+        Margin,
     }
 }

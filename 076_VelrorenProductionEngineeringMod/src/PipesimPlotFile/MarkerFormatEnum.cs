@@ -20,6 +20,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile
         /// <summary>
         /// A label is placed at the end of the curve.
         /// </summary>
-        LabelN = 3
+        LabelN = 3,
+        NoneWithLabel,
+        LineWithLabel,
+        Both,
+        DecreasingPressureDirection,
+        IncreasingPressureDirection,
+        Markers = Mark,
     }
 }

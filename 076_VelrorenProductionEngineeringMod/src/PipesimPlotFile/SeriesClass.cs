@@ -48,7 +48,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile
             /// <summary> 
             /// Отсутствует
             /// </summary>
-            Absent
+            Absent,
+            Custom,
+            Point,
+            Spline,
+            ThickerLine,
+            Dashed = Dash,
+            Dotted = Dot,
+            Line = Cont,
+            Solid = Cont,
+            None = Absent,
+            ThickLine = Thick,
+            VeryThickLine = Vthick,
         };
 
         public enum SymbolFormatEnum
@@ -76,7 +87,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile
             /// <summary> 
             /// Отсутствуют
             /// </summary>
-            None
+            None,
+            Ball,
+            Clear,
+            Cross,
+            GreaterThan,
+            Plus,
+            X,
         };
 
         /// <summary>

@@ -240,5 +240,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation
         /// The gas separator of an ESP design.
         /// </summary>
         GasSeparator = 38,
+        MultiphaseBoosterUp,
+        MultiphasePumpUp,
+        NetworkBooster,
+        NetworkSeparatorBooster,
+        PipeSegmentLine,
+        PipeZoneLine,
+        General = All,
+        Unknown = Undefined,
+        None = NotSet,
+        EspSingleSpeed = ESP,
     }
 }

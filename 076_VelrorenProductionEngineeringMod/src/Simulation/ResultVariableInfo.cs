@@ -40,6 +40,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation
 
         public string EquipmentTypeName { get; set; }
 
+        /// <summary>The column header of the variable in the results grids (080).</summary>
+        public string DisplayName => Description ?? Name;
+
+        /// <summary>The header abbreviation, where the variable has one.</summary>
+        public string ShortName { get; set; }
+
+        /// <summary>Whether the results grids show the variable's column before the user picks columns.</summary>
+        public bool ShowAsDefault => DoAutoPlot;
+
         /// <summary>The engine's value (engine field units) in SI units of this variable's measurement.</summary>
         public double ConvertEngineValueToSI(double engineValue)
         {

@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile;
 using Velroren.Production.Engineering.UI.Chart;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.ChartTemplates;
 using System.Windows.Media;
 
 namespace Velroren.Production.Engineering.Results.AuxiliaryResults

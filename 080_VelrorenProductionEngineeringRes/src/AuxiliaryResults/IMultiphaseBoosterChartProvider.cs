@@ -1,18 +1,12 @@
 using System.Collections.Generic;
-using ActiproSoftware.Windows.Media;
 using Velroren.Production.Engineering.UI.Chart;
-using Velroren.Production.Engineering.Common.Util;
 using Velroren.Production.Engineering.UI.Chart.Shapes;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Auxiliary;
 using Velroren.Ocean.Units;
-using Velroren.Production.Engineering.Model.StandardDomain.CalculationFiles.MultiPhaseBoosterDefinition;
-using Velroren.Production.Engineering.Model.StandardDomain.Parameter;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Unit;
 using Velroren.Production.Engineering.UI.Tree;
 using Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile;
-using Velroren.Ocean.Units.Utility;
 
 namespace Velroren.Production.Engineering.Results.AuxiliaryResults
 {

@@ -7,6 +7,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
     {
         UseGlobalValueFormat,
         UseScientificNotationWhenNecessary,
-        NoDecimal
+        NoDecimal,
+        UseNumber,
     }
 }

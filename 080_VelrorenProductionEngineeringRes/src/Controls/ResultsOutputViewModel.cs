@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Util;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using System.Linq;
 using Velroren.Production.Engineering.Common;

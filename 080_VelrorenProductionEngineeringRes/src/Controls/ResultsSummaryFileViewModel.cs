@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.StandardDomain.Util;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Common;

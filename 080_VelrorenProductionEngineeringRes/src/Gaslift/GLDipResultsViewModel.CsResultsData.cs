@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.Results.Gaslift
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.StandardDomain;
-    using Velroren.Production.Engineering.Model.StandardDomain.Enums;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
     using Velroren.Production.Engineering.Results.ResultsViewer;
     using Velroren.Production.Engineering.UI.Chart;

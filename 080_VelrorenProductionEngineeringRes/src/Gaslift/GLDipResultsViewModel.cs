@@ -2,10 +2,7 @@ namespace Velroren.Production.Engineering.Results.Gaslift
 {
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
-    using Velroren.Production.Engineering.Model.StandardDomain.Enums;
-    using Velroren.Production.Engineering.Model.StandardDomain.ResultModel.Data;
     using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-    using Velroren.Production.Engineering.Results.ChartDefinitions;
     using Velroren.Production.Engineering.Results.ResultsViewer;
     using Velroren.Production.Engineering.UI.Chart;
     using Velroren.Production.Engineering.UI.Primitives;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Ocean.Units;
-using Velroren.Production.Engineering.Model.Infrastructure.EventSourcing.Events;
-using Velroren.Production.Engineering.Model.StandardDomain.ModelCalibration;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 namespace Velroren.Production.Engineering.Results.ModelCalibration

@@ -12,7 +12,6 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
     using Results.AuxiliaryResults;
     using Results.Controls;
     using Results.ResultsViewer;
-    using ResultsViewer.Models;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

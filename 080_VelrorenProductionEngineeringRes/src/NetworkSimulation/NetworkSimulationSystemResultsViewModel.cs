@@ -10,7 +10,6 @@ using System.Windows.Data;
 
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Extension;
-using Velroren.Production.Engineering.Common.Monitor;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
@@ -19,7 +18,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.PdfReport;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Converters;
 using Velroren.Production.Engineering.UI.Grid;
@@ -44,7 +42,7 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
 
         protected static readonly string ResultsMapSeparatorChar = ((Char)0xa).ToString(CultureInfo.InvariantCulture);
 
-        private List<Simulation.EquipmentDataType> _equipmentFilters;
+        private List<EquipmentDataType> _equipmentFilters;
 
         protected readonly Dictionary<DataGridColumn, DependencyPropertyDescriptor>
             visibilityChangedNodeColumnCache = new Dictionary<DataGridColumn, DependencyPropertyDescriptor>();
@@ -69,13 +67,13 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
 
         protected ICollection<Result> branchResults;
 
-        protected Simulation.EquipmentDataType selectedFilter;
+        protected EquipmentDataType selectedFilter;
 
         protected ICollection<Result> nodeResults = new List<Result>();
 
         private bool _isInitializingResults = false;
 
-        protected Simulation.EquipmentDataType selectedBranchesFilter;
+        protected EquipmentDataType selectedBranchesFilter;
 
         private bool isNodeMode = true;
 
@@ -619,7 +617,7 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
 
         protected static void GenerateNodeDetailForAdvancedBranch(NamedItem namedItem, GridDataRow newRow, Result nodeResult, bool addDetail = true)
         {
-            Simulation.EquipmentDataType equipmentDataType = namedItem.GetEquipmentDataType();
+            EquipmentDataType equipmentDataType = namedItem.GetEquipmentDataType();
 
             // Tubing sections keep the type already written into the row. Every other item has its
             // Type cell overwritten with the display value of its equipment data type, but only
@@ -1120,9 +1118,9 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
         /// <summary>
         /// Computed once, from the first NodeResults load, and never refreshed.
         /// </summary>
-        public List<Simulation.EquipmentDataType> EquipmentFilters => _equipmentFilters ?? (_equipmentFilters = TaskExecutionHelper.GetInvolvedEquipmentDataTypes(NodeResults, false));
+        public List<EquipmentDataType> EquipmentFilters => _equipmentFilters ?? (_equipmentFilters = TaskExecutionHelper.GetInvolvedEquipmentDataTypes(NodeResults, false));
 
-        public static System.Collections.ObjectModel.ObservableCollection<Simulation.EquipmentDataType> BranchesFilter { get; private set; }
+        public static System.Collections.ObjectModel.ObservableCollection<EquipmentDataType> BranchesFilter { get; private set; }
 
         public override string Title => CoreStrings.Header_TaskNodeBranchResults;
 
@@ -1219,7 +1217,7 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
         /// <summary>
         /// Every assignment refills the node table, even when the value is unchanged.
         /// </summary>
-        public Simulation.EquipmentDataType SelectedFilter
+        public EquipmentDataType SelectedFilter
         {
             get => selectedFilter;
             set
@@ -1246,7 +1244,7 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
         /// Every assignment rebuilds the branch rows. The filter value is not used when those rows
         /// are built.
         /// </summary>
-        public Simulation.EquipmentDataType SelectedBranchesFilter
+        public EquipmentDataType SelectedBranchesFilter
         {
             get => selectedBranchesFilter;
             set

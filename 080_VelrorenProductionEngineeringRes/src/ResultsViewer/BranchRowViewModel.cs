@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Toolkit;
 
 namespace Velroren.Production.Engineering.Results.ResultsViewer
 {

@@ -2,11 +2,7 @@ using System.Linq.Expressions;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Toolkit;
-using Velroren.Production.Engineering.Results.DomainExtensions;
 using Velroren.Production.Engineering.UI.Converters;
-using Velroren.Production.Engineering.UI.Controls;
-using Velroren.Production.Engineering.UI.LocalResource;
 
 namespace Velroren.Production.Engineering.Results.ResultsViewer
 {

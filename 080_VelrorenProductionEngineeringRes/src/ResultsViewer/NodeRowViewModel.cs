@@ -9,14 +9,11 @@ using System.Threading.Tasks;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Results.Extensions;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Converters;
-using Velroren.Production.Engineering.UI.Controls;
-using Velroren.Production.Engineering.UI.LocalResource;
 using Velroren.Production.Engineering.UI.Primitives;
 
 namespace Velroren.Production.Engineering.Results.ResultsViewer

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Systems;
 using Velroren.Production.Engineering.Results.Extensions;
 using Velroren.Production.Engineering.UI.Converters;
 using Velroren.Production.Engineering.UI.Primitives;

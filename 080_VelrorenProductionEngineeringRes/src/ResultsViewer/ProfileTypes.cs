@@ -4,6 +4,7 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer {
     /// </summary>
     public enum ProfileTypes {
         Branch,
-        Case
+        Case,
+        BranchProfile = Branch,
     }
 }

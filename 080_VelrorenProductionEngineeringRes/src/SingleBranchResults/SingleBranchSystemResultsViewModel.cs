@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Data;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
-using Velroren.Production.Engineering.Common.ViewModel;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

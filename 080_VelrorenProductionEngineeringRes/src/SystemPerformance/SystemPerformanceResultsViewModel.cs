@@ -10,7 +10,6 @@ using System.Windows.Data;
 using System.Windows.Threading;
 using Velroren.Production.Engineering.Common.Extension;
 using Velroren.Production.Engineering.Common.Primitives;
-using Velroren.Production.Engineering.Common.ViewModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;

@@ -12,7 +12,6 @@ namespace Velroren.Production.Engineering.Results.SystemPerformance
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.UI;
     using Velroren.Production.Engineering.UI.Grid;
-    using Velroren.Production.Engineering.UI.Results;
 
     /// <summary>
     /// Interaction logic for SystemPerformanceSensitivityResultsView.xaml

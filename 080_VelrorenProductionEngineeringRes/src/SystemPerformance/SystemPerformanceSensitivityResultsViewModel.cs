@@ -15,7 +15,6 @@ namespace Velroren.Production.Engineering.Results.SystemPerformance
 
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.StandardDomain;
-    using Velroren.Production.Engineering.Model.StandardDomain.Projects;
     using Velroren.Production.Engineering.Results.SystemPerformance;
     using Velroren.Production.Engineering.UI;
 

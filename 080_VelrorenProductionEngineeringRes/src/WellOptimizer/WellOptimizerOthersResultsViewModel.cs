@@ -1,6 +1,5 @@
 using System.Reactive;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.UI.Command;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Optimizer;
 
 namespace Velroren.Production.Engineering.Results.WellOptimizer

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Media;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.ViewModelInterfaces;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Optimizer;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;

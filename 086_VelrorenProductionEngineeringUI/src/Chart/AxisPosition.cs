@@ -12,5 +12,6 @@ namespace Velroren.Production.Engineering.UI.Chart
         Right,
         Custom,
         UnSpecified,
+        None,
     }
 }

@@ -42,6 +42,24 @@ namespace Velroren.Production.Engineering.UI.Chart
         Circle,
         Point,
         Dash,
+        Default,
+        Dot,
+        LineAndPoints,
+        LineGraph,
+        LineMarker,
+        Lines,
+        Marker,
+        Markers,
+        None,
+        Scatter,
+        ScatterWithLines,
+        Smooth,
+        SmoothDashed,
+        Spline,
+        StepLine,
+        XYPlot,
+        XYScatter,
+        XYScatterPolyline,
     }
 
     public enum SeriesSortOrder
@@ -51,6 +69,9 @@ namespace Velroren.Production.Engineering.UI.Chart
         XDescending,
         YAscending,
         YDescending,
+        ParameterXAscending,
+        X,
+        SortByX = XAscending,
     }
 
     /// <summary>
@@ -684,7 +705,11 @@ namespace Velroren.Production.Engineering.UI.Chart
     {
         SeriesData,
         XAxesData,
-        YAxesData
+        YAxesData,
+        ColorDefinition,
+        LineColor,
+        SeriesDefinition,
+        SeriesIndex,
     }
 
     public enum SeriesPointStyle
@@ -704,7 +729,14 @@ namespace Velroren.Production.Engineering.UI.Chart
         HollowTriangle = 9,
         Circle = 10,
         HollowCircle = 11,
-        None = 12
+        None = 12,
+        Cross,
+        Diamond,
+        Ellipse,
+        Filled_Triangle_Left,
+        Plus,
+        Scatter,
+        X,
     }
 
     public enum SeriesMarkStyle
@@ -721,7 +753,10 @@ namespace Velroren.Production.Engineering.UI.Chart
         XY,
         SeriesTitle,
         PointIndex,
-        PercentRelative
+        PercentRelative,
+        PolyLines,
+        SolidCircle,
+        Star,
     }
 }
 

@@ -29,6 +29,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
 
         Utilities,
 
-        Print
+        Print,
+        Results,
     }
 }

@@ -8,5 +8,6 @@ namespace Velroren.Production.Engineering.CommonInterfaces.Enums
 
         /// <summary>Modal; OK commits the view model, Cancel drops the edits.</summary>
         OkCancel,
+        Modeless,
     }
 }

@@ -23,5 +23,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
         /// Tracked apart from AllResultsLoaded, so profile loading can finish at a different time.
         /// </summary>
         AllProfileResultsLoaded = 10,
+        Log,
+        OutputComplete,
+        ResultsOutput,
+        BranchResults = BranchResult,
+        NodeResults = NodeResult,
+        ProfileResults = ProfileResult,
+        ResultsSummary = OutputSummary,
+        CompleteResults = AllResultsLoaded,
     }
 }

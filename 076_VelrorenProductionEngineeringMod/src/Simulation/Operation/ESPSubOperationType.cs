@@ -15,5 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         CalculateNumberOfStages = 3,
         NodalOperationAtPumpIntake = 4,
         CalculatePumpPerformanceCurve = 5,
+        NotApplicable,
+        Unknown,
     }
 }

@@ -94,7 +94,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             DesignBias,
             ValveTemperatureCorrection,
             ValveSelectionFilter,
-            ReportHeader
+            ReportHeader,
+            InjectionDesignParameters,
+            TemperatureCorrection,
+            ValveSelectionfilter = ValveSelectionFilter,
         }
 
         private static readonly Dictionary<InputCategory, string> CATEGORY_MAP = 

@@ -2,8 +2,6 @@ using System.Linq;
 using Velroren.Ocean.Units;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Subscription;
-using Velroren.Production.Engineering.Common.Util;
-using Velroren.Production.Engineering.Model.Infrastructure.Basics.DataContracts;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Auxiliary;

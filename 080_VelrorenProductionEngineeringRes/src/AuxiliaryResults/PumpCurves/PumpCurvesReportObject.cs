@@ -7,8 +7,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile;
 using System.Linq;
 using System;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.StandardDomain.Note;
-using Velroren.Production.Engineering.Model.StandardDomain.Unit;
 
 namespace Velroren.Production.Engineering.Results.AuxiliaryResults.PumpCurves
 {

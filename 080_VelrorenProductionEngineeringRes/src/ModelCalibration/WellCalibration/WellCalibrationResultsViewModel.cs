@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using ActiproSoftware.Windows.Extensions;
 using System.Windows.Data;
 using System.Windows.Threading;
 using Velroren.Production.Engineering.Common;
@@ -23,6 +22,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.WellCalibration;
 using Velroren.Production.Engineering.Results.ModelCalibration.WellCalibration.Normalized;
 using Velroren.Production.Engineering.Results.ModelCalibration.WellCalibration.ParameterData;
 using Velroren.Production.Engineering.Results.ModelCalibration.WellCalibration.TestData;
+using Velroren.Production.Engineering.Simulation.ModelCalibration.WellCalibration;
 
 namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibration
 {

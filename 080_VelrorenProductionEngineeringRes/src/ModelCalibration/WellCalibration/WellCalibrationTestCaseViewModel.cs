@@ -7,6 +7,7 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.WellCalibration;
 using Velroren.Production.Engineering.UI;
+using Velroren.Production.Engineering.Simulation.ModelCalibration.WellCalibration;
 
 namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibration
 {

@@ -9,24 +9,14 @@ using Velroren.Production.Engineering.Common.Results;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.QueryExpressions;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataPersistence;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Analysis;
-using Velroren.Production.Engineering.Model.StandardDomain.Analysis.Analyzer;
-using Velroren.Production.Engineering.Model.StandardDomain.NodalAnalysis.Analyzer.Result;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.SiteModel;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.ViewModel.Commands;
-using Velroren.Production.Engineering.ViewModel.ResourceManagement;
-using Velroren.Production.Engineering.ViewModel.ResultsViewModels.Interactions;
-using Velroren.Production.Engineering.ViewModel.ViewModelUtilities;
 
 namespace Velroren.Production.Engineering.Results.SystemPerformance.SensitivitiesTab
 {

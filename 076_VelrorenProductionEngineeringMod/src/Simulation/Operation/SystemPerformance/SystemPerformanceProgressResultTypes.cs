@@ -18,6 +18,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// <summary>
         /// Branch Results
         /// </summary>
-        BranchResult
+        BranchResult,
+        Unknown,
+        NodeResultAvailable = NodeResult,
+        BranchResultAvailable = BranchResult,
     }
 }

@@ -171,6 +171,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 		/// <summary>
 		/// The calibration is optimized and successfull
 		/// </summary>
-		Converged
+		Converged,
+		Complete,
+		Failed,
 	}
 }

@@ -14,6 +14,12 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
 
         public string ResultTestName { get; }
 
+        public string TestName => ResultTestName;
+
+        public bool HasNormalizedResultError => false;
+
+        public string NormalizedErrorMessage => null;
+
         public WellCalibrationTestName(string resultTestName)
         {
             ResultTestName = resultTestName;

@@ -1,12 +1,8 @@
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Implementation.Model;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Units;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Model;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine.Units;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Configuration;
 
 
 namespace Velroren.Production.Engineering.Common.Results
