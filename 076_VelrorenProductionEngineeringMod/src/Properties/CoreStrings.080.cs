@@ -3,16 +3,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
     // Texts the results viewers (080) read that this class lacked; their keys are in the .resx.
     public partial class CoreStrings
     {
-        public static string CalibratedHorizontalFrictionFactor => ResourceManager.GetString("CalibratedHorizontalFrictionFactor", t2u3g5nvnox_t0j);
-
-        public static string CalibratedHorizontalHoldupFactor => ResourceManager.GetString("CalibratedHorizontalHoldupFactor", t2u3g5nvnox_t0j);
-
-        public static string CalibratedUValueMultiplier => ResourceManager.GetString("CalibratedUValueMultiplier", t2u3g5nvnox_t0j);
-
-        public static string CalibratedVerticalFrictionFactor => ResourceManager.GetString("CalibratedVerticalFrictionFactor", t2u3g5nvnox_t0j);
-
-        public static string CalibratedVerticalHoldupFactor => ResourceManager.GetString("CalibratedVerticalHoldupFactor", t2u3g5nvnox_t0j);
-
         public static string Case => ResourceManager.GetString("Case", t2u3g5nvnox_t0j);
 
         public static string DataMatchingIllConditionedToolTip => ResourceManager.GetString("DataMatchingIllConditionedToolTip", t2u3g5nvnox_t0j);
