@@ -30,6 +30,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
             }
         }
 
+        /// <summary>Runs <paramref name="onCreate"/> now (unless <paramref name="runNow"/> is off) and <paramref name="onDispose"/> on disposing when <paramref name="executeOnDisposing"/> is set.</summary>
+        public DisposableToken(Action onCreate, Action onDispose, bool runNow = true, bool executeOnDisposing = true)
+            : this(onCreate, executeOnDisposing ? onDispose : null, runNow)
+        {
+        }
+
         /// <summary>
         /// Runs a create action that was not run at construction, once; until then, disposing
         /// runs nothing either.

@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Results
                 // that position instead.
                 presentationService.RegisterCommand(
                     CoreStrings.Results, null,
-                    ImageKey.Results.ToImageSource(),
+                    ImageKey.Results.ToImageSource(ImageSizes.Size16),
                     null, ResultsViewersSupportedTypes.ToArray());
             }
 

@@ -745,7 +745,7 @@ namespace Velroren.Production.Engineering.Results
             return items;
         }
 
-        public static NamedItem GetNamedItemFromResult(Result equipmentResult)
+        public static NamedItem GetNamedItemFromResult(this Result equipmentResult)
         {
             NamedItem namedItem = null;
             // SingleOrDefault throws if a result lists more than one involved entity. With none,
@@ -758,7 +758,7 @@ namespace Velroren.Production.Engineering.Results
             return namedItem;
         }
 
-        public static NamedItem GetModelItem(InvolvedEntity entity)
+        public static NamedItem GetModelItem(this InvolvedEntity entity)
         {
             NamedItem namedItem = null;
             var model = DataHelper.GetCurrentWorkspaceModel();

@@ -314,6 +314,19 @@ namespace Velroren.Production.Engineering.UI
 			Mouse.OverrideCursor = busy ? Cursors.Wait : null;
 		}
 
+		/// <summary>The text a stored result file (engine output, summary, VFP table) holds, read from its start.</summary>
+		public static string DeserializeTextStream(this System.IO.Stream stream)
+		{
+			if (stream == null)
+				return string.Empty;
+			if (stream.CanSeek)
+				stream.Position = 0;
+			using (var reader = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8, true, 4096, true))
+			{
+				return reader.ReadToEnd();
+			}
+		}
+
 		public static IDisposable NewWaitCursorScope()
 		{
 			Mouse.OverrideCursor = Cursors.Wait;

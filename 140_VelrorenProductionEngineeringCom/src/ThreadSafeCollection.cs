@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -14,6 +15,12 @@ namespace Velroren.Production.Engineering.Common
         private readonly Dispatcher _dispatcher;
 
         public ThreadSafeCollection(Dispatcher dispatcher)
+        {
+            _dispatcher = dispatcher;
+        }
+
+        public ThreadSafeCollection(Dispatcher dispatcher, IEnumerable<T> items)
+            : base(items)
         {
             _dispatcher = dispatcher;
         }

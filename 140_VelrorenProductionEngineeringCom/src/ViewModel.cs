@@ -103,6 +103,21 @@ namespace Velroren.Production.Engineering.Common
             return content;
         }
 
+        /// <summary>Keeps each content of a collection (see <see cref="RegisterContent{T}"/>) and hands the collection back.</summary>
+        protected IEnumerable<T> RegisterContentCollection<T>(IEnumerable<T> contents)
+        {
+            var list = contents.ToList();
+            foreach (var content in list)
+                RegisterContent(content);
+            return list;
+        }
+
+        /// <summary>Runs work off the UI thread; the view model keeps the task, which its loading state reads.</summary>
+        protected Task RegisterNewTask(Action action)
+        {
+            return Task.Run(action);
+        }
+
         /// <summary>Disposes a content kept by <see cref="RegisterContent{T}"/> and forgets it.</summary>
         protected void UnregisterContent<T>(T content)
         {

@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
             return default(TFacade);
         }
 
-        public static string ConvertFlowRegimeNumberGLToString(int number)
+        public static string ConvertFlowRegimeNumberGLToString(this int number)
         {
             // The regime names are a comma-separated resource string, and the number is a
             // zero-based index into it. For example, with three names, 0 to 2 map to names and 3
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Helpers
             return regimesArray[number];
         }
 
-        public static string ConvertFlowRegimeNumberOWToString(int number)
+        public static string ConvertFlowRegimeNumberOWToString(this int number)
         {
             // Same mapping as the GL version but over the OW name list.
             string regimes = CoreStrings.FlowRegimes_OW;

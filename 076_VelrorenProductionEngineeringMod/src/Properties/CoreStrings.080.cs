@@ -5,6 +5,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
     {
         public static string Case => ResourceManager.GetString("Case", t2u3g5nvnox_t0j);
 
+        public static string DataMatchingIllConditionedMessage => ResourceManager.GetString("DataMatchingIllConditionedMessage", t2u3g5nvnox_t0j);
+
         public static string DataMatchingIllConditionedToolTip => ResourceManager.GetString("DataMatchingIllConditionedToolTip", t2u3g5nvnox_t0j);
 
         public static string DeltaP_Abbreviation => ResourceManager.GetString("DeltaP_Abbreviation", t2u3g5nvnox_t0j);

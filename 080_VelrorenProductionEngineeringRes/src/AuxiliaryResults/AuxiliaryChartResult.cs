@@ -92,6 +92,11 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
             return styles;
         }
 
+        /// <summary>One curve: its X series and its Y series.</summary>
+        public AuxiliaryChartResult(SeriesClass xSeries, SeriesClass ySeries) : this(new[] { xSeries, ySeries })
+        {
+        }
+
         public AuxiliaryChartResult(IEnumerable<SeriesClass> seriesList) : base(seriesList)
         {
             // The sequence is materialised once so that the X series search does not enumerate it

@@ -1,4 +1,5 @@
 using Velroren.Ocean.Units;
+using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Units;
 using Velroren.Production.Engineering.CommonInterfaces;
@@ -468,7 +469,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
         /// </summary>
         protected PlotParser GetPlotStream(ResultProfile profile, IAuxiliaryReportObject resultObject)
         {
-            SpotReport spotReport = resultObject.Equipment as SpotReport;
+            Model.StandardDomain.SpotReport spotReport = resultObject.Equipment as Model.StandardDomain.SpotReport;
             SpotReportObject specificIAoSpotReport = resultObject as SpotReportObject;
             // Single-branch spot reports are matched by profile id, not by description. Among that
             // profile's parsers that are not null, the first one the report object accepts is
@@ -481,7 +482,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
                 var fromProfile = plotParsers.Where(x => x.Key.Id == profile.Id);
                 foreach (var entry in fromProfile.Where(k => k.Value != null))
                 {
-                    if (resultObject.IsValidForPlotFile(entry.Key, profile))
+                    if (resultObject.IsValidForPlotFile(entry.Key, profile, IsSingleBranch()))
                     {
                         return entry.Value;
                     }
@@ -512,7 +513,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
                                                 ResultProfile profile,
                                                 IAuxiliaryReportObject resultObject)
         {
-            return resultObject.IsValidForPlotFile(description, profile);
+            return resultObject.IsValidForPlotFile(description, profile, IsSingleBranch());
         }
 
         protected virtual void AddAuxiliaryReportObject(ResultNode resultNode)

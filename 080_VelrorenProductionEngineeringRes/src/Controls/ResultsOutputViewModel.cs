@@ -3,6 +3,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using System.Linq;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Velroren.Production.Engineering.UI;
 
 namespace Velroren.Production.Engineering.Results.Controls
 {

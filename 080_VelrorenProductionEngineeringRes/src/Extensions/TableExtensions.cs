@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Results.Extensions
         /// Fill the table element for result type equipment in spreadsheet viewer
         /// </summary>
         public static void GenerateEquipmentData(
-            Result equipmentResult, GridDataRow row, string caseOrBranchName, NamedItem equipment)
+            this Result equipmentResult, GridDataRow row, string caseOrBranchName, NamedItem equipment)
         {
             // With no row there is nothing to fill, so neither the type cell nor the equipment
             // details are written.
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Results.Extensions
         /// TaskExecutionHelper.SetDetails fill the row from it; a null result leaves the row
         /// untouched.
         /// </summary>
-        public static void AddEquipmentDetail(Result equipmentResult, GridDataRow row, string caseOrBranchName, NamedItem equipment)
+        public static void AddEquipmentDetail(this Result equipmentResult, GridDataRow row, string caseOrBranchName, NamedItem equipment)
         {
             var resultTypeEquipment = NewEquipDetailedResult(equipment);
 
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Results.Extensions
         /// details template name through the out parameters.
         /// </summary>
         public static void GenerateEquipmentData(
-                ICollection<ScalarDataItem> equipmentResults, string caseOrBranchName,
+                this ICollection<ScalarDataItem> equipmentResults, string caseOrBranchName,
                 NamedItem equipment, out object tagObject, out string detailsTemplate)
         {
 
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Results.Extensions
                 else
                     resultTypeEquipment = new CompletionResult();
             }
-            else if (equipment is Compressor || equipment is Expander)
+            else if (equipment is Compressor || equipment is Model.StandardDomain.Expander)
             {
                 // Only a reciprocating Compressor gets RecipResult; an Expander, and a
                 // non-reciprocating Compressor, get FMDResult.
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Results.Extensions
             return textColumn;
         }
 
-        public static DataColumn CreateNewTextDataColumn(string columnName, string columnCaption, bool isReadOnly)
+        public static DataColumn CreateNewTextDataColumn(string columnName, string columnCaption, bool isReadOnly = true)
         {
             var column = new DataColumn(columnName, typeof(string));
             column.ReadOnly = isReadOnly;

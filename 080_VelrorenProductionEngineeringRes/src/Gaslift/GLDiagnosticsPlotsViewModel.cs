@@ -363,11 +363,11 @@ namespace Velroren.Production.Engineering.Results.Gaslift
         {
             string keyToUse = profileType == ProfileTypes.BranchProfile ? CoreStrings.Branch : CoreStrings.Case;
             ResultVariableInfo nameInfo =
-                new ResultVariableInfo("Name", "Name", keyToUse, keyToUse, string.Empty, isEditable: true, primaryColumn: "BranchOrCaseNames");
+                new ResultVariableInfo("Name", "Name", keyToUse, keyToUse, string.Empty, true);
             List<GridColumnViewModel> columnsToShow = new List<GridColumnViewModel>();
             if (ProfileVariableMap.TryAdd(nameInfo.VariableResourceKey, nameInfo))
             {
-                columnsToShow.Add(new GridColumnViewModel(nameInfo, primarySortColumn: true));
+                columnsToShow.Add(new GridColumnViewModel(nameInfo, true));
             }
             LoadProfileVariables(columnsToShow, e);
             ProfileDetailColumns = columnsToShow;

@@ -1,4 +1,5 @@
-using System;using System.Collections.Generic;using System.Linq;using System.Windows.Media;using Velroren.Production.Engineering.Common;using Velroren.Production.Engineering.UI.Chart;using Velroren.Production.Engineering.UI.Primitives;
+using System;using System.Collections.Generic;using System.Linq;using System.Windows.Media;using Velroren.Production.Engineering.Common;
+using Velroren.Production.Engineering.Common.Subscription;using Velroren.Production.Engineering.UI.Chart;using Velroren.Production.Engineering.UI.Primitives;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Threading;

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration
 				yield break;
 			}
 			// The same analysis object is passed twice to the auxiliary view model.
-			SystemAnalysisResult systemAnalysis = new SystemAnalysisResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>());
+			SystemAnalysisResult systemAnalysis = new SystemAnalysisResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>(), 2);
 			yield return new AuxiliaryResults.AuxiliaryResultsViewModel(taskExecution, systemAnalysis, systemAnalysis, CoreStrings.PTProfile, ResultsViewer.ProfileTypes.Case);
 		}
 	}

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration
                 taskExecution,
                 ServiceDirectory.GetService<IResultService>(),
                 ServiceDirectory.GetService<IOutputVariableCatalogService>(),
-                showSimulationOutput ? ResultSourceFilterFlags.FilterWells : ResultSourceFilterFlags.FilterWellTests,
+                2,
                 operation.DefaultProfilePlotOption);
             var viewModels = new Collection<ViewModel>();
             // Calibration views come first so that the optional file views always follow them in

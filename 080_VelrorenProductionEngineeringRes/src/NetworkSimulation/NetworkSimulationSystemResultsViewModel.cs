@@ -799,7 +799,7 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
                         // names, so the equivalent name is read instead when the mapper provides
                         // one.
                         if (mightNeedToCheckName &&
-                            Simulation.Operation.Writers.SystemPerformance.SysPerformanceDistributedOutputVariableMapper.HasEquivalentNodeVariable(variableName, out var equivalentVariableName))
+                            Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.SysPerformanceDistributedOutputVariableMapper.HasEquivalentNodeVariable(variableName, out var equivalentVariableName))
                         {
                             variableName = equivalentVariableName;
                         }
@@ -1000,7 +1000,7 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
 
                 var colName = info.Name;
 
-                if (mightNeedToCheckName && Simulation.Operation.Writers.SystemPerformance.SysPerformanceDistributedOutputVariableMapper.HasEquivalentNodeVariable(colName, out var newName))
+                if (mightNeedToCheckName && Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.SysPerformanceDistributedOutputVariableMapper.HasEquivalentNodeVariable(colName, out var newName))
                 {
                     colName = newName;
                 }
@@ -1143,7 +1143,7 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
                         itemCriteria.Name = new Model.Infrastructure.Toolkit.Common.QueryConstraint<string>(branchVariableNames);
                     }
 
-                    branchResults = resultService.Query(DataSource, BranchResultCriteria, itemCriteria);
+                    branchResults = resultService.Query(DataSource, BranchResultCriteria, itemCriteria, null, null);
                 }
 
                 return branchResults;
@@ -1164,7 +1164,7 @@ namespace Velroren.Production.Engineering.Results.NetworkSimulation
 
                     var itemCriteria = new Model.StandardDomain.UnstructureDataItemAccessor.QueryCriteria();
 
-                    nodeResults = resultService.Query(DataSource, NodeResultCriteria, itemCriteria);
+                    nodeResults = resultService.Query(DataSource, NodeResultCriteria, itemCriteria, null, null);
                 }
                 return nodeResults;
             }

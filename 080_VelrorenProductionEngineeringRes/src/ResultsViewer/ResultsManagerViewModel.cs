@@ -7,6 +7,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.CommonInterfaces.Enums;
@@ -339,7 +340,7 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer
             var shouldAdd = true;
             if(taskExecution.ConfigurationReference != null)
             {
-               var operation = taskExecution.ConfigurationReference.Resolve<Operation>();
+               var operation = FacadeAccessor.Resolve<Operation>(new DurableId(taskExecution.ConfigurationReference));
                // Task executions whose configuration resolves to a SystemPerformanceOperation
                // never appear in the list.
                if(operation is SystemPerformanceOperation)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
@@ -208,7 +209,7 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer
                             DurableId durableId = new DurableId(entity.DurableId.Source, entity.EntityId);
                             if (DataSource.DataSource.CanResolve(durableId))
                             {
-                                string name = DataSource.DataSource.Resolve(durableId).GetString("Name");
+                                string name = (DataSource.DataSource.Resolve(durableId) as IDictionaryObjectEx)?.GetString("Name");
                                 if (!string.IsNullOrWhiteSpace(name))
                                 {
                                     // Each name is followed by a space, so the result ends with a

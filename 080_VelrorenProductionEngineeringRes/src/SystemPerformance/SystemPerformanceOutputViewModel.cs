@@ -9,6 +9,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Results.Controls;
+using Velroren.Production.Engineering.UI;
 
 using Res = Velroren.Production.Engineering.Model.StandardDomain.Properties.CoreStrings;
 

@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Results.SystemPerformance
         /// The placeholder keeps YParameter non-null until the first chart refresh records the real
         /// axis parameter.
         /// </summary>
-        private static readonly Parameter EmptyParameter = new Parameter(name: "NotSet", unit: string.Empty);
+        private static readonly Parameter EmptyParameter = new Parameter(name: "NotSet", unitmeasurement: string.Empty);
 
         private Parameter YParameter = EmptyParameter;
         private bool _chartHasRefreshed;
@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Results.SystemPerformance
         /// Initializes a new instance of the <see cref="SystemPerformanceProfileResultsViewModel"/> class.
         /// </summary>
         public SystemPerformanceProfileResultsViewModel(TaskExecution task, IProfileResultSource resultSource)
-            : base(task, resultSource, Res.SystemPerformance, Res.Header_TaskProfileResults, ProfileTypes.Case, displayProfiles: true)
+            : base(task, resultSource, Res.SystemPerformance, Res.Header_TaskProfileResults, ProfileTypes.Case, selectAllProfiles: true)
         {
             ShowPlotBar = true;
             ChartLegendHasCheckBoxes = true;

@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Results.SystemPerformance
                 if (file.ItemType == "summaryFileType")
                 {
                     var resultFile = new ResultFile(file);
-                    string outPut = Common.Utilities.DeserializeTextStream(resultFile.Data);
+                    string outPut = UI.Utilities.DeserializeTextStream(resultFile.Data);
                     stringBuilder.AppendLine(outPut);
                 }
             }

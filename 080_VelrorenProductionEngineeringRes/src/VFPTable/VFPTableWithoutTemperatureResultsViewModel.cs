@@ -2,6 +2,7 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
+using Velroren.Production.Engineering.UI;
 
 namespace Velroren.Production.Engineering.Results.VFPTable
 {

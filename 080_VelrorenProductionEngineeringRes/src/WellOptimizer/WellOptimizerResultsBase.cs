@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Results.WellOptimizer
             // speed. It must run after both are read.
             if (ConstraintType == OptimizerConstraintTypes.ESP && double.IsNaN(Speed) && !double.IsNaN(Frequency))
             {
-                Speed = Helper.GetCurrentWorkspaceModel().ConvertToSpeed(Frequency, 2);
+                Speed = DataHelper.GetCurrentWorkspaceModel().ConvertToSpeed(Frequency, 2);
             }
             Power = GetDoubleValue("Pumping power", item).Item1;
             Efficiency = GetDoubleValue("Efficiency", item).Item1;

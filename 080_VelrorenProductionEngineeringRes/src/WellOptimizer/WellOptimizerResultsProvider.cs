@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Results.WellOptimizer
         public System.Collections.Generic.ICollection<Common.ViewModel> GetResultViewModels(TaskExecution taskExecution, object extraInfo = null)
         {
             // Built on each call. It is not used below.
-            var systemAnalysisResult = new SystemAnalysisResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>());
+            var systemAnalysisResult = new SystemAnalysisResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>(), 0);
             // First throws if the workspace has no WellOptimizerOperation for this study.
             var operation = WorkspaceDataRoot.Current.Model.Operations.OfType<WellOptimizerOperation>().First(o => o.Study == taskExecution.Study);
             var _viewModels = new Collection<Common.ViewModel> { new WellOptimizerResultsViewModel(taskExecution, operation) };

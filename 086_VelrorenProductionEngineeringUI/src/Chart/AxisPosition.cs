@@ -13,5 +13,9 @@ namespace Velroren.Production.Engineering.UI.Chart
         Custom,
         UnSpecified,
         None,
+        SecondRightAxis,
+        BottomAxis = Bottom,
+        LeftAxis = Left,
+        RightAxis = Right,
     }
 }

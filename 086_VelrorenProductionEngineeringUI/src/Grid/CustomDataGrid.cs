@@ -262,6 +262,14 @@ namespace Velroren.Production.Engineering.UI.Grid
         }
 
         /// <summary>Commits a pending cell or row edit and returns the grid's view of its items.</summary>
+        /// <summary>Filters the rows again by every column's filter (after the columns or their filters changed).</summary>
+        public void ApplyFilters()
+        {
+            var view = CommitAnyEdit();
+            if (view != null && view.CanFilter)
+                view.Filter = IsMatch;
+        }
+
         public ICollectionView CommitAnyEdit()
         {
             CommitEdit(DataGridEditingUnit.Row, true);

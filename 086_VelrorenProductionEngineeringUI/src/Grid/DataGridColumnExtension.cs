@@ -11,5 +11,16 @@ namespace Velroren.Production.Engineering.UI.Grid
         public static string GetFilterText(DependencyObject column) => (string)column.GetValue(FilterTextProperty);
 
         public static void SetFilterText(DependencyObject column, string value) => column.SetValue(FilterTextProperty, value);
+
+        /// <summary>The short form of the column's header, shown where the header is narrowed.</summary>
+        public static readonly DependencyProperty HeaderAbbreviationProperty =
+            DependencyProperty.RegisterAttached("HeaderAbbreviation", typeof(string), typeof(DataGridColumnExtension), new PropertyMetadata(null));
+
+        public static string GetHeaderAbbreviation(DependencyObject column) => (string)column.GetValue(HeaderAbbreviationProperty);
+
+        public static void SetHeaderAbbreviation(this DependencyObject column, string value) => column.SetValue(HeaderAbbreviationProperty, value);
+
+        /// <summary>The width class of the column (as <see cref="DataGridExtension.SetInputSize"/> sets it).</summary>
+        public static void SetInputSize(this DependencyObject column, SizeDimension value) => DataGridExtension.SetInputSize(column, value);
     }
 }

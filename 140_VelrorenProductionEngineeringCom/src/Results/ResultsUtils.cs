@@ -8,6 +8,12 @@ namespace Velroren.Production.Engineering.Common.Results
     /// <summary>Reads values out of stored simulation results for the network views.</summary>
     public static class ResultsUtils
     {
+        /// <summary>The data root of the open workspace; null when none is open.</summary>
+        public static WorkspaceDataRoot GetWorkspaceDataRoot()
+        {
+            return WorkspaceDataRoot.Current;
+        }
+
         /// <summary>
         /// The calculated flow direction of each branch item of a network simulation's branch-set
         /// profile results. Not written: how those results store a branch's flow direction (the

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Velroren.Production.Engineering.Model.StandardDomain;
+
 namespace Velroren.Production.Engineering.Common.Services
 {
     /// <summary>
@@ -5,6 +8,8 @@ namespace Velroren.Production.Engineering.Common.Services
     /// </summary>
     public interface IResultViewProvider
     {
+        /// <summary>The view models that show a task execution's results (extraInfo: what the caller hands on, such as the results manager).</summary>
+        ICollection<ViewModel> GetResultViewModels(TaskExecution taskExecution, object extraInfo = null);
     }
 
     /// <summary>

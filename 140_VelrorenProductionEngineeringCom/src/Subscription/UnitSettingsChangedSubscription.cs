@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Common.Subscription
     /// <summary>A subscription to the changes of the unit settings (unit system or catalog).</summary>
     public class UnitSettingsChangedSubscription : EventSubscription<IUnitServiceSettings, EventHandler<UnitSettingsEventArgs>>
     {
-        public UnitSettingsChangedSubscription(IUnitServiceSettings settings, EventHandler<UnitSettingsEventArgs> handler)
+        public UnitSettingsChangedSubscription(IUnitServiceSettings settings, EventHandler<UnitSettingsEventArgs> handler, bool useWeakDelegate = false)
             : base(settings, handler, (x, y) => x.SettingsChanged -= y)
         {
             if (settings != null)

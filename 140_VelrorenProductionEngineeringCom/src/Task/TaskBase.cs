@@ -1,4 +1,5 @@
 using System.Windows.Media;
+using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Common
 {
@@ -37,5 +38,11 @@ namespace Velroren.Production.Engineering.Common
         public virtual bool CanLaunch() => !IsRunning;
 
         public abstract bool Launch(out string error);
+
+        /// <summary>The data root of the open workspace; null when none is open.</summary>
+        public static WorkspaceDataRoot GetWorkspaceDataRoot()
+        {
+            return WorkspaceDataRoot.Current;
+        }
     }
 }

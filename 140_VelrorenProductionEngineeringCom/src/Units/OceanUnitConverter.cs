@@ -23,6 +23,11 @@ namespace Velroren.Production.Engineering.Common.Units
         {
         }
 
+        /// <summary>A converter that shows at most <paramref name="decimals"/> decimals.</summary>
+        public OceanUnitConverter(string measurementName, int decimals) : this(measurementName, "0." + new string('#', decimals))
+        {
+        }
+
         public OceanUnitConverter(string measurementName, string format)
         {
             MeasurementName = measurementName;

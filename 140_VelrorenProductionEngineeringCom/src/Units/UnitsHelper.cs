@@ -18,6 +18,25 @@ namespace Velroren.Production.Engineering.Common.Units
             return measurement == null ? string.Empty : settings.CurrentUISystem?.GetUnit(measurement)?.Symbol ?? string.Empty;
         }
 
+        /// <summary>An SI value of a measurement in the current UI unit system's unit (unchanged where the measurement or unit is unknown).</summary>
+        public static double ConvertToDisplayValue(IUnitServiceSettings settings, string measurementName, double value)
+        {
+            var catalog = settings?.CurrentCatalog;
+            var measurement = catalog?.GetUnitMeasurement(measurementName);
+            var from = measurement == null ? null : settings.InvariantSystem?.GetUnit(measurement);
+            var to = measurement == null ? null : settings.CurrentUISystem?.GetUnit(measurement);
+            if (from == null || to == null || !catalog.CanConvert(from, to))
+                return value;
+            return catalog.GetConverter(measurement, from, to).Convert(value);
+        }
+
+        /// <summary>The symbol of the current UI unit system's unit of a measurement; empty when there is none.</summary>
+        public static string ConvertToDisplayUnit(IUnitServiceSettings settings, string measurementName)
+        {
+            var measurement = settings?.CurrentCatalog?.GetUnitMeasurement(measurementName);
+            return measurement == null ? string.Empty : settings.CurrentUISystem?.GetUnit(measurement)?.Symbol ?? string.Empty;
+        }
+
         /// <summary>A back pressure constant C (q = C (p1² - p2²)^n) from SI to field units (gas rate and pressure in engine units).</summary>
         public static double ConvertBackPressureConstantFromSiToField(this double constantC, double slopeN)
         {

@@ -3,6 +3,7 @@ using Velroren.Ocean.Units;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Subscription;
 using Velroren.Production.Engineering.Common.Units;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure;
 
 namespace Velroren.Production.Engineering.Simulation.ModelCalibration.WellCalibration

@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
             views.AddRange(GetWellCalibrationViewModels(extraInfo as IWellCalibrationResultManager));
             if (showWellCalibrationStreamResults)
             {
-                var wcResult = new WellCalibrationResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>());
+                var wcResult = new WellCalibrationResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>(), 2);
                 views.Add(new WellCalibrationResultsSummaryFileViewModel(wcResult));
                 views.Add(new WellCalibrationResultsOutputFileViewModel(wcResult));
             }

@@ -2,6 +2,7 @@ using System.Text;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Results.Controls;
+using Velroren.Production.Engineering.UI;
 
 namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibration
 {

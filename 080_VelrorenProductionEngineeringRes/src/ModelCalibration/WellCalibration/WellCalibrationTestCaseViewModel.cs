@@ -16,6 +16,8 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
     /// </summary>
     public interface IWellCalibrationCaseLabelProvider
     {
+        string TestName { get; }
+
         string CaseTitle { get; }
 
         bool IsConverged { get; }

@@ -374,7 +374,7 @@ namespace Velroren.Production.Engineering.Results.SystemPerformance.Sensitivitie
                 return;
             }
 
-            CasesViewModel = RegisterContent(new SystemPerformanceSensitivityResultsViewModel(this, IsCombineResults: true));
+            CasesViewModel = RegisterContent(new SystemPerformanceSensitivityResultsViewModel(this));
             OnPropertyChanged("CasesViewModel");
         }
 

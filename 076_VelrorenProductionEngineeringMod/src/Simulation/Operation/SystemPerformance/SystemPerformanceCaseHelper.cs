@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         /// </summary>
         /// <param name="result">The result.</param>
         /// <returns>SystemPerformanceCase.</returns>
-        public static SystemPerformanceCase GetCaseFromResult(Result result)
+        public static SystemPerformanceCase GetCaseFromResult(this Result result)
         {
             return GetCaseFromDescription(result.Description);
         }
