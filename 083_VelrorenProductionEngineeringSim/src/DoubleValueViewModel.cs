@@ -7,7 +7,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.Views;
-using Velroren.Production.Engineering.Views.ViewModels;
 using Velroren.Production.Engineering.Views.Well;
 
 #nullable disable

@@ -15,5 +15,6 @@ namespace Velroren.Production.Engineering.UI
         None,
         Narrow,
         VeryLarge,
+        Width,
     }
 }

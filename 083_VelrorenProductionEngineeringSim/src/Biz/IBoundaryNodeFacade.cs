@@ -1,8 +1,6 @@
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.Catalogs.ObjectTemplates;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Persistence;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Simulation.Biz

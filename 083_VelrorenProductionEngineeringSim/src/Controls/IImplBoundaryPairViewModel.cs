@@ -1,5 +1,6 @@
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.UI;
+using Velroren.Production.Engineering.UI.Infrastructure;
 
 namespace Velroren.Production.Engineering.Simulation.Controls
 {

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Simulation.Controls;
 /// Checks the inflow sensitivity of a PT profile against the value-count limit for the whole
 /// binding group.
 /// </summary>
-public class PTProfileSensitivityValidation : ValidationRule
+public class PTProfileSensitivityValidation : System.Windows.Controls.ValidationRule
 {
     public override ValidationResult Validate(object value, CultureInfo cultureInfo)
     {

@@ -3,6 +3,7 @@ using System.Linq;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
+using Velroren.Production.Engineering.UI.Infrastructure;
 
 namespace Velroren.Production.Engineering.Simulation.Controls
 {

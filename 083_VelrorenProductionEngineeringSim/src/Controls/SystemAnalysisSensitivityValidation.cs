@@ -14,7 +14,7 @@ namespace Velroren.Production.Engineering.Simulation.Controls;
 /// Checks a system analysis operation for duplicate sensitivities, then every sensitivity's value
 /// count against the operation's limit.
 /// </summary>
-public class SystemAnalysisSensitivityValidation : ValidationRule
+public class SystemAnalysisSensitivityValidation : System.Windows.Controls.ValidationRule
 {
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {

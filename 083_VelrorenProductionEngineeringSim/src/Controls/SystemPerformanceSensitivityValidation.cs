@@ -10,7 +10,7 @@ using System.Windows.Data;
 namespace Velroren.Production.Engineering.Simulation.Controls
 {
     /// <seealso cref="System.Windows.Controls.ValidationRule" />
-    public class SystemPerformanceSensitivityValidation : ValidationRule
+    public class SystemPerformanceSensitivityValidation : System.Windows.Controls.ValidationRule
     {
         /// <summary>
         /// When overridden in a derived class, performs validation checks on a value.

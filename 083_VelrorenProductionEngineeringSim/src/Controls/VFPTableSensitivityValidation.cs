@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Simulation.Controls
     /// pressures are required, and each active sensitivity stays within the view model's value
     /// limit.
     /// </summary>
-    public class VFPTableSensitivityValidation : ValidationRule
+    public class VFPTableSensitivityValidation : System.Windows.Controls.ValidationRule
     {
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {

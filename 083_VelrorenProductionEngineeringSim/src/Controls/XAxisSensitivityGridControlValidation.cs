@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Simulation.Controls
     /// Checks that the x-axis sensitivity of a system-analysis run holds no more values than the
     /// operation allows.
     /// </summary>
-    public class XAxisSensitivityGridControlValidation : ValidationRule
+    public class XAxisSensitivityGridControlValidation : System.Windows.Controls.ValidationRule
     {
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {

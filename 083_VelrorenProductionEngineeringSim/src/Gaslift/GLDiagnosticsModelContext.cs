@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Interface;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Equipment;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 
 namespace Velroren.Production.Engineering.Simulation.Gaslift

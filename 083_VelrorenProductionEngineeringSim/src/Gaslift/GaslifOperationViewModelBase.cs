@@ -13,7 +13,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Simulation.Controls;
-using Velroren.Production.Engineering.Simulation.Utility;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 

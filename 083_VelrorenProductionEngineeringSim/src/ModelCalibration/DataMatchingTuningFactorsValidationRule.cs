@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Simulation.ModelCalibration
     /// Binding-group rule that fails when the data matching view model has no tuning factor
     /// selected.
     /// </summary>
-    internal class DataMatchingTuningFactorsValidationRule : ValidationRule
+    internal class DataMatchingTuningFactorsValidationRule : System.Windows.Controls.ValidationRule
     {
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {

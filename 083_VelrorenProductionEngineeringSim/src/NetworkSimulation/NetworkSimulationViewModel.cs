@@ -9,27 +9,16 @@ using System.Windows.Input;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Results;
-using Velroren.Production.Engineering.Common.Toolkit.IFX;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Model.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.IFX;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Task;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.ErrorHandling;
-using Velroren.Production.Engineering.Model.StandardDomain.ErrorHandling.Domain;
-using Velroren.Production.Engineering.Model.StandardDomain.IFX;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 using Velroren.Production.Engineering.Simulation.Controls;
-using Velroren.Production.Engineering.Simulation.PressureTraverse;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.UI.IO;
-using Velroren.Production.Engineering.UI.Toolkit.Common;
-using Velroren.Production.Engineering.UI.Toolkit.Units;
 
 namespace Velroren.Production.Engineering.Simulation.NetworkSimulation
 {

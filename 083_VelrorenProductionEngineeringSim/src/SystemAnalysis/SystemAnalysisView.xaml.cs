@@ -1,15 +1,12 @@
 namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
 {
     using System.Diagnostics.CodeAnalysis;
-    using Velroren.Production.Engineering.UI.Tables;
     using System.Windows;
     using System.Windows.Controls;
     using Velroren.Production.Engineering.CommonInterfaces;
-    using Velroren.Production.Engineering.UI.Dialogs;
     using Velroren.Production.Common;
     using Velroren.Production.Common.Diagnostics;
     using Velroren.Ocean.Units;
-    using Velroren.Production.Engineering.UI.Infrastructure.Windows;
 
     /// <summary>
     /// Interaction logic for SystemAnalysisView.xaml

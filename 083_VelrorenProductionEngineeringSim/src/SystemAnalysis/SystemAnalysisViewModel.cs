@@ -21,7 +21,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.UI.Infrastructure.Routing;
 using Velroren.Production.Engineering.Simulation.Controls;
 
 #endregion

@@ -5,12 +5,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemPerformance
     using System.Windows.Controls;
 
     using Velroren.Production.Engineering.Common;
-    using Velroren.Production.Engineering.Common.Utilities;
     using Velroren.Production.Engineering.Model.Infrastructure;
-    using Velroren.Production.Engineering.Model.StandardDomain.NodalDomain;
-    using Velroren.Production.Engineering.Model.StandardDomain.NodalDomain.BoundaryConditions;
-    using Velroren.Production.Engineering.Model.StandardDomain.NodalDomain.Fluids;
-    using Velroren.Production.Engineering.Model.StandardDomain.NodalDomain.RateTypes;
 
     [ExcludeFromCodeCoverage]
     public partial class SystemPerformanceBoundaryConditionsView : UserControl

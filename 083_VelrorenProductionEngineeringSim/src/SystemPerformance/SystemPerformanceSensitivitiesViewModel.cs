@@ -2,28 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Velroren.Production.Common.Diagnostics.Logging;
-using Velroren.Production.Engineering.CommonInterfaces.NuObjectModelInterfaces;
-using Velroren.Production.Engineering.CommonInterfaces.NuObjectModelInterfaces.Generated;
-using Velroren.Production.Engineering.Model.Infrastructure.Applications;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Catalog;
-using Velroren.Production.Engineering.Model.StandardDomain.Cost;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.SystemPerformance;
 using Velroren.Production.Engineering.Simulation.Controls;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Model.StandardDomain.Network.Equipment;
-using Velroren.Production.Engineering.Simulation.ContentViewModel;
-using Velroren.Production.Engineering.UI.Dialog;
 
 namespace Velroren.Production.Engineering.Simulation.SystemPerformance
 {

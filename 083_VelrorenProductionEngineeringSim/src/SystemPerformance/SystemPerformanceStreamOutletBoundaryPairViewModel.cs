@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.CommonInterfaces.NuObjectModelInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Network.Equipment;
-using Velroren.Production.Engineering.Model.StandardDomain.Network.Equipment.RateAllocation;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Simulation.Controls;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;

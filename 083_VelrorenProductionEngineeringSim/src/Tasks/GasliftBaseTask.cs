@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
 using Velroren.Production.Engineering.UI;
-using Velroren.Production.Engineering.UI.Controls.Windows;
 
 namespace Velroren.Production.Engineering.Simulation.Tasks
 {

@@ -12,6 +12,7 @@ using Velroren.Production.Engineering.Simulation.Gaslift.Design;
 using Velroren.Production.Engineering.Simulation.Gaslift.Design.ValveDesign;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
+using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 
 namespace Velroren.Production.Engineering.Simulation.Tasks
 {

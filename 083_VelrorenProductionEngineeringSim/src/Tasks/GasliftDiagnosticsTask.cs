@@ -11,6 +11,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Simulation.Gaslift;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
+using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 
 namespace Velroren.Production.Engineering.Simulation.Tasks
 {

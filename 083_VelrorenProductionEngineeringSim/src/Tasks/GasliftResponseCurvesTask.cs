@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Common.Extension;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Simulation.Gaslift.Design;
-using Velroren.Production.Engineering.Model.Infrastructure.Base;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.UI;
@@ -15,7 +14,6 @@ using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain.Contracts;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Simulation.Gaslift.Design.ValveDesign;
 
@@ -113,7 +111,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         /// Builds and commits a new response operation inside one transaction, so a failure part
         /// way leaves no half-initialised operation behind.
         /// </summary>
-        private static GLResponseOperation CreateOperation(Model model, ModelItem resolvedActiveContext, WorkspaceDataRoot root)
+        private static GLResponseOperation CreateOperation(Model.StandardDomain.Model model, ModelItem resolvedActiveContext, WorkspaceDataRoot root)
         {
             GLResponseOperation operation;
             using (INuTransaction transaction = NuDataManager.NewTransaction())
@@ -143,7 +141,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         /// </summary>
         /// <param name="model">The model.</param>
         /// <param name="currentStudy">The current study.</param>
-        private GLResponseOperation GetOperation(Model model, Study currentStudy)
+        private GLResponseOperation GetOperation(Model.StandardDomain.Model model, Study currentStudy)
         {
             // The study check runs inside the filter, so a null study matches nothing rather than
             // matching operations that have no study.

@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
             return op;
         }
 
-        protected abstract T CreateModelCalibrationOperation(Model model);
+        protected abstract T CreateModelCalibrationOperation(Model.StandardDomain.Model model);
 
         protected abstract void LaunchView(T operation);
 

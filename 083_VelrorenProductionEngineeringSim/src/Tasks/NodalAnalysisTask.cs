@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         /// <param name="model">Model</param>
         /// <param name="errorMsg"></param>
         /// <param name="isvalid"></param>
-        private static void ValidateActiveContext(IStateService stateService, Model model, ref string errorMsg, ref bool isvalid)
+        private static void ValidateActiveContext(IStateService stateService, Model.StandardDomain.Model model, ref string errorMsg, ref bool isvalid)
         {
             // Without a state service or a selection there is nothing to analyse, so the check
             // stops here.

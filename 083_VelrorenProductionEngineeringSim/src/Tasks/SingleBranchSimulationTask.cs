@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Extension;
-using Velroren.Production.Engineering.Common.Operation;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.Common.Task;
-using Velroren.Production.Engineering.Common.ViewModel;
-using Velroren.Production.Engineering.Catalogs.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Enum;
-using Velroren.Production.Engineering.Model.Infrastructure.Properties;
-using Velroren.Production.Engineering.Model.Infrastructure.Extension;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
@@ -22,14 +15,8 @@ using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
-using Velroren.Production.Engineering.Simulation.ViewModels;
-using Velroren.Production.Engineering.Simulation.Views;
 using Velroren.Production.Engineering.Simulation.PTProfile.ViewModels;
-using Velroren.Production.Engineering.Common.PropertyGrid;
-using Velroren.Production.Engineering.Common.PropertyGrid.Services;
-using Velroren.Production.Engineering.Common.PropertyGrid.ViewModels;
 using Velroren.Production.Engineering.UI.Primitives;
-using Velroren.Production.Engineering.Model.StandardDomain.Tools;
 
 namespace Velroren.Production.Engineering.Simulation.Tasks
 {
@@ -101,7 +88,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         /// rejection: a lone junction, a junction not treated as a source, or another kind of
         /// equipment.
         /// </summary>
-        internal static void ValidateSelectedEquipment(Model model, out string errorMsg, ref bool isvalid, ModelItem resolvedActiveContext)
+        internal static void ValidateSelectedEquipment(Model.StandardDomain.Model model, out string errorMsg, ref bool isvalid, ModelItem resolvedActiveContext)
         {
             if (resolvedActiveContext is Junction && (resolvedActiveContext as Junction).TreatAsSource == false)
             {

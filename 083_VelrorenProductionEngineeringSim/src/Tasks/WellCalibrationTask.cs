@@ -14,13 +14,10 @@ using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Common.Extension;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Protocols;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Entitlement;
 using Velroren.Production.Engineering.Views;
 using System.Windows;
 using Velroren.Production.Engineering.Common.Units;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Common.Diagnostics;
 
 namespace Velroren.Production.Engineering.Simulation.Tasks

@@ -9,9 +9,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
 	using Velroren.Production.Engineering.Common.Primitives;
 	using Velroren.Production.Engineering.Common.Services;
 	using Velroren.Production.Engineering.Common.Units;
-	using Velroren.Production.Engineering.Entitlement;
 	using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-	using Velroren.Production.Engineering.Model.Infrastructure.Common;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 	using Velroren.Production.Engineering.Model.StandardDomain;
@@ -20,7 +18,6 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
 	using Velroren.Production.Engineering.UI;
 	using Velroren.Production.Engineering.UI.Infrastructure;
 	using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
-	using Velroren.Production.Engineering.UI.Infrastructure.ViewModels;
 	using System.Collections.Generic;
 
 	using Velroren.Ocean.Units;

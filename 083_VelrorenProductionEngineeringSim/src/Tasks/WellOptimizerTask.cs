@@ -5,10 +5,8 @@ using System.Windows;
 using System.Windows.Media;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
-using Velroren.Production.Engineering.Common.ViewModel.Modules;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Spatial;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
@@ -16,12 +14,9 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Simulation.NetworkSimulation;
 using Velroren.Production.Engineering.Simulation.WellOptimizer;
-using Velroren.Production.Engineering.Simulation.WellOptimizer.Models;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.UI.Infrastructure.Controls;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
-using Velroren.Production.Engineering.UI.WorkspaceBrowser;
 using Velroren.Production.Engineering.Views;
 
 namespace Velroren.Production.Engineering.Simulation.Tasks

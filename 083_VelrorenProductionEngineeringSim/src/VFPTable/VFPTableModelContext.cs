@@ -2,7 +2,6 @@ namespace Velroren.Production.Engineering.Simulation.VFPTable
 {
   using System;
   using System.Runtime.Serialization;
-  using Velroren.Production.Engineering.Common.Mvvm;
   using Velroren.Production.Engineering.Model.StandardDomain;
   using UI.Infrastructure.ViewModelContexts;
 

@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Common.Interfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;

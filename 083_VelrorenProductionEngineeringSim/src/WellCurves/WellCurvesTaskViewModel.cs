@@ -10,7 +10,6 @@ namespace Velroren.Production.Engineering.Simulation.WellCurves
   using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
   using Velroren.Production.Engineering.Simulation.Controls;
   using Velroren.Production.Engineering.UI;
-  using Velroren.Production.Engineering.UI.Controls;
   using Velroren.Production.Engineering.UI.Infrastructure;
 
   /// <summary>
@@ -381,7 +380,7 @@ namespace Velroren.Production.Engineering.Simulation.WellCurves
     /// </summary>
     /// <param name="sender">The root sender</param>
     /// <param name="e">The event arguments</param>
-    private void SensitivityChanged(object sender, Model.Infrastructure.Hosting.DomainObjectChangeEventArgs e)
+    private void SensitivityChanged(object sender, Velroren.Production.Engineering.Model.Infrastructure.Hosting.DomainObjectChangeEventArgs e)
     {
       // Only the fact that the value changes matters, not the number itself. Bindings that watch
       // this property treat any change as a signal to recalculate.

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
     /// Validates the whole control-variable group at once, so the run stays blocked until at least
     /// one control variable is chosen.
     /// </summary>
-    internal class ControlVariablesValidationRule : ValidationRule
+    internal class ControlVariablesValidationRule : System.Windows.Controls.ValidationRule
     {
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {

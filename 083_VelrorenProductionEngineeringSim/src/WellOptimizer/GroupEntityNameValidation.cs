@@ -6,7 +6,7 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
     using Model.StandardDomain;
     using Model.StandardDomain.Properties;
 
-    public class GroupEntityNameValidation : ValidationRule
+    public class GroupEntityNameValidation : System.Windows.Controls.ValidationRule
     {
         /// <summary>
         /// This fails on a missing or empty binding group but passes when the first item is some

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using System.Windows.Threading;
 
-using ActiproSoftware.Windows.Extensions;
 
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Simulation.Gaslift.Design
     /// Group-level WPF rule: reads the count flag the view model already computed and only maps it
     /// to an error message.
     /// </summary>
-    public class GLRGasRateSensitivityValidation : ValidationRule
+    public class GLRGasRateSensitivityValidation : System.Windows.Controls.ValidationRule
     {
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Simulation.Gaslift.Design
     /// Checks two counts on the same view model and reports only the first failure, valve pressure
     /// drop before pressure.
     /// </summary>
-    public class GLRPressureDPSensitivityValidation : ValidationRule
+    public class GLRPressureDPSensitivityValidation : System.Windows.Controls.ValidationRule
     {
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {

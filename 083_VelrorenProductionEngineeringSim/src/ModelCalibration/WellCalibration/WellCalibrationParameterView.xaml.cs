@@ -1,4 +1,3 @@
-using ActiproSoftware.Windows.Extensions;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI.Converters;
 using Velroren.Production.Engineering.UI.Grid;

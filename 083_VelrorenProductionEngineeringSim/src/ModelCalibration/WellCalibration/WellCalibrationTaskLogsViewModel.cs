@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Engineering.ModelCalibration.Model;
-using Velroren.Production.Engineering.Simulation.Utility;
 
 #endregion
 

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
-using ActiproSoftware.Windows.Extensions;
 
 namespace Velroren.Production.Engineering.Simulation.ModelCalibration.WellCalibration
 {

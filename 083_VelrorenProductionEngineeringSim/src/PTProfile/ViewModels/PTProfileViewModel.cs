@@ -19,7 +19,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 
 using Velroren.Production.Engineering.Results.PTProfile;
 using Velroren.Production.Engineering.Results.ResultsViewer;
-using Velroren.Production.Engineering.Results.UnitMappingModel;
 
 using Velroren.Production.Engineering.Simulation.Controls;
 

@@ -1,6 +1,4 @@
 using Velroren.Production.Engineering.Simulation.PTProfile.ViewModels;
-using Velroren.Production.Engineering.UI.ViewModels;
-using Velroren.Production.Engineering.UI.Views;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;

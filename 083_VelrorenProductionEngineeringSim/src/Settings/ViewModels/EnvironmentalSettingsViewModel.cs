@@ -13,8 +13,6 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.Common.UI;
-using Velroren.Production.Engineering.Common.Utilities;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.SystemExtensions;
 
 namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
 {

@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.UI.Validation;
 using System.ComponentModel;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using System.Linq;

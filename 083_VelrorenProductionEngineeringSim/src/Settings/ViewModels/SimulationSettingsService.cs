@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         /// <summary>
         /// This is the current model.
         /// </summary>
-        protected readonly Model _model;
+        protected readonly Model.StandardDomain.Model _model;
 
         /// <summary>
         /// The list order sets the order of the choices shown to the user, with Specify first.
@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         /// <summary>
         /// The class constructor.
         /// </summary>
-        public MAOPRowViewModel(T item, Model model) : base(item)
+        public MAOPRowViewModel(T item, Model.StandardDomain.Model model) : base(item)
         {
             _model = model;
             // For the default row (null item) the model itself supplies the MAOP data. Otherwise
@@ -477,7 +477,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         /// <summary>
         /// Creates a new MAOPViewModel
         /// </summary>
-        public MAOPRowViewModel<NamedItem> NewViewModel(NamedItem namedItem, Model model)
+        public MAOPRowViewModel<NamedItem> NewViewModel(NamedItem namedItem, Model.StandardDomain.Model model)
         {
             // The factory always uses NamedItem as the type argument, whatever the runtime type of
             // the item is.
