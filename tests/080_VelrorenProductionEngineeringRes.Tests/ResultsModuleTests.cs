@@ -11,19 +11,30 @@ namespace Velroren.Production.Engineering.Results.Tests
         private const string ModuleName = "Velroren.Production.Engineering.Results.ResultsModule, Velroren.Production.Engineering.Results";
 
         /// <summary>
-        /// The loader creates the module by its name and takes it through its lifecycle. Initialize
-        /// registers the results manager's view (a WPF UserControl) and IntegratePresentation builds
-        /// the results ribbon (WPF ribbon definitions and images) before it registers the fifteen
-        /// result view providers: both need WPF, which Mono does not have, so under Mono they stop
-        /// there; Integrate, Disintegrate and Dispose run.
+        /// The desktop's module loader creates the module by its name and starts it: Initialize
+        /// registers the results manager's view (a WPF UserControl), and IntegratePresentation
+        /// builds the results ribbon (WPF ribbon definitions and images) before it registers the
+        /// fifteen result view providers. Both need WPF, which Mono does not have, so under Mono
+        /// the start stops at Initialize; the loader's shut down then disintegrates and disposes
+        /// the module. Taken through the other steps by hand, Integrate runs and
+        /// IntegratePresentation stops at WPF too.
         /// </summary>
         [Fact]
-        public void The_module_loader_creates_the_module_by_name_and_takes_it_through_its_lifecycle()
+        public void The_module_loader_starts_the_module_by_name_and_shuts_it_down()
         {
-            var type = Type.GetType(ModuleName, throwOnError: true);
-            var module = Assert.IsAssignableFrom<IPipesimModule>(Activator.CreateInstance(type));
+            var names = UiModuleInitializer.GetModuleNamesFunc;
+            UiModuleInitializer.GetModuleNamesFunc = () => new[] { ModuleName };
+            try
+            {
+                AssertStopsForWpf(Record.Exception(() => UiModuleInitializer.Instance.Startup(false)));
+                UiModuleInitializer.Instance.ShutDown();
+            }
+            finally
+            {
+                UiModuleInitializer.GetModuleNamesFunc = names;
+            }
 
-            AssertStopsForWpf(Record.Exception(() => module.Initialize()));
+            var module = (IPipesimModule)Activator.CreateInstance(Type.GetType(ModuleName, throwOnError: true));
             module.Integrate();
             AssertStopsForWpf(Record.Exception(() => module.IntegratePresentation()));
             module.Disintegrate();
