@@ -69,7 +69,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         MultiPhaseFlowValues,
         PhaseEnvelope,
         PiggingValues,
-        SluggingValues
+        SluggingValues,
+        Compositional_ProfileDistance,
+        FlowMap_Outlet,
+        FlowingTemperature_ProfileDistance,
+        PhaseEnvelop_Temperature,
+        SpotReportPump,
+        FlowPattern = FlowMap,
+        Properties = FlowingFluid,
     }
 
     #endregion
@@ -660,7 +667,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         InjectionPoint,
         GasLiftValve,
         GasLiftInjection,
-        AdvanceGasLiftInjection
+        AdvanceGasLiftInjection,
+        GasLiftDynamic,
+        GasLiftStatic,
+        AutomaticChemicalsInjection,
+        Diluent,
     }
 
     #endregion WellInjectionType
@@ -710,7 +721,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Network,
         Well,
         Fluid,
-        Unknown
+        Unknown,
+        Simulation,
     }
     #endregion
 

@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Common
         public bool IsDisposed { get; private set; }
 
         /// <summary>What tells this view model apart from others of its type (for example its object's id).</summary>
-        public virtual object Id => null;
+        public virtual string Id => null;
 
         /// <summary>True when the view model validates.</summary>
         public bool IsValid => OnValidate();
@@ -101,6 +101,21 @@ namespace Velroren.Production.Engineering.Common
             if (content is IDisposable disposable)
                 _contents.Add(disposable);
             return content;
+        }
+
+        /// <summary>Keeps each content of a collection (see <see cref="RegisterContent{T}"/>) and hands the collection back.</summary>
+        protected IEnumerable<T> RegisterContentCollection<T>(IEnumerable<T> contents)
+        {
+            var list = contents.ToList();
+            foreach (var content in list)
+                RegisterContent(content);
+            return list;
+        }
+
+        /// <summary>Runs work off the UI thread; the view model keeps the task, which its loading state reads.</summary>
+        protected Task RegisterNewTask(Action action)
+        {
+            return Task.Run(action);
         }
 
         /// <summary>Disposes a content kept by <see cref="RegisterContent{T}"/> and forgets it.</summary>
