@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using Velroren.Production.Engineering.Common;
+using Velroren.Production.Engineering.DatabaseManager;
+using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
+using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
 using Xunit;
 
 namespace Velroren.Production.Engineering.Results.Tests
@@ -11,7 +15,8 @@ namespace Velroren.Production.Engineering.Results.Tests
         private const string ModuleName = "Velroren.Production.Engineering.Results.ResultsModule, Velroren.Production.Engineering.Results";
 
         /// <summary>
-        /// The desktop's module loader creates the module by its name and starts it: Initialize
+        /// The desktop's module loader, started once the model's system and database service are
+        /// set up, creates the module by its name and starts it: Initialize
         /// registers the results manager's view (a WPF UserControl), and IntegratePresentation
         /// builds the results ribbon (WPF ribbon definitions and images) before it registers the
         /// fifteen result view providers. Both need WPF, which Mono does not have, so under Mono
@@ -26,12 +31,15 @@ namespace Velroren.Production.Engineering.Results.Tests
             UiModuleInitializer.GetModuleNamesFunc = () => new[] { ModuleName };
             try
             {
+                Assert.Empty(NuSystem.SetupBase(new ZeelandSystemFactory(), new PipesimSystemFactory(), out _));
+                DatabaseSelector.StartDatabaseService();
                 AssertStopsForWpf(Record.Exception(() => UiModuleInitializer.Instance.Startup(false)));
                 UiModuleInitializer.Instance.ShutDown();
             }
             finally
             {
                 UiModuleInitializer.GetModuleNamesFunc = names;
+                NuSystem.Teardown();
             }
 
             var module = (IPipesimModule)Activator.CreateInstance(Type.GetType(ModuleName, throwOnError: true));
