@@ -13,6 +13,9 @@ namespace Velroren.Production.Engineering.UI
         Small,
         ExtraSmall,
         None,
+        Narrow,
+        VeryLarge,
+        Width,
         OneHundred,
     }
 }

@@ -1,9 +1,9 @@
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.Util;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using System.Linq;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Velroren.Production.Engineering.UI;
 
 namespace Velroren.Production.Engineering.Results.Controls
 {
