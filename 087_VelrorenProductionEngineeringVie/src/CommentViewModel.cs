@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Media;
 
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Messaging.PubSub;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;

@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.Views.Catalog;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Common.Primitives;
-using Velroren.Production.Engineering.Common.Messaging.PubSub;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 
 namespace Velroren.Production.Engineering.Views

@@ -5,8 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Types;
-using Velroren.Production.Engineering.Views.Factory;
 using System.Windows.Media;
 
 namespace Velroren.Production.Engineering.Views

@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
-using Velroren.Production.Engineering.Views.Factory;
 
 namespace Velroren.Production.Engineering.Views
 {

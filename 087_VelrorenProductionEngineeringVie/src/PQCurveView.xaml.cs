@@ -1,22 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using Velroren.Production.Engineering.UI.Primitives;
-using Velroren.Production.Engineering.ApplicationEntryPoints.AssetTree;
-using Velroren.Production.Common.Radix.XDocument;
-using Velroren.Production.Engineering.Components.Aspects;
 using Velroren.Production.Engineering.CommonInterfaces;
-using Velroren.Production.Engineering.Def.Reporting;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Perennial;
-using Velroren.Production.Engineering.ViewManagement;
-using Velroren.Production.Engineering.PipesimCSLinkRadix;
-using Velroren.Production.Engineering.Model.Infrastructure.CommandManager;
-using Velroren.Production.Engineering.Components.Login;
-using Velroren.Production.Engineering.Def.Common;
-using Velroren.Production.Engineering.Common.Perennial.StandardDomain;
-using Velroren.Production.Engineering.Model.Infrastructure.ServiceFramework;
-using Velroren.Production.Engineering.OldDeclarativeMVVM;
 
 namespace Velroren.Production.Engineering.Views
 {

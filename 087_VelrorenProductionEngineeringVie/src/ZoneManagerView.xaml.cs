@@ -3,34 +3,13 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Xaml.Behaviors;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Collections;
-using Velroren.Production.Engineering.Common.Csv;
-using Velroren.Production.Engineering.Common.Feedback;
-using Velroren.Production.Engineering.Common.Notification;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.UiOperation;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Results;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Grid;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.UI.Infrastructure.Bindings;
-using Velroren.Production.Engineering.UI.Infrastructure.Howto;
-using Velroren.Production.Engineering.UI.Infrastructure.Mvvm;
-using Velroren.Production.Engineering.UI.Infrastructure.Selection.CustomSelection;
-using Velroren.Production.Engineering.UI.Infrastructure.Selection.ObjectSelection;
-using Velroren.Production.Engineering.UI.Infrastructure.ViewModelCollections;
-using Velroren.Production.Engineering.UI.Infrastructure.ViewModelCollections.Module;
-using Velroren.Production.Engineering.UI.Infrastructure.ViewModelCollections.Module.Zone;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
-using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts.Settings;
-using Velroren.Production.Engineering.UI.Properties;
-using Velroren.Production.Engineering.UI.Scripting;
-using Velroren.Production.Engineering.UI.UserActions.Commands;
-using Velroren.Production.Engineering.Views.ViewModelTables;
-using Velroren.Production.Engineering.Views.ViewModelTables.Stream;
-using Velroren.Production.Engineering.Views.ViewModelTables.Well;
-using Velroren.Production.Engineering.Views.ViewModelTables.WellZone;
 
 namespace Velroren.Production.Engineering.Views
 {

@@ -15,7 +15,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.Common.Primitives;
-using Velroren.Production.Engineering.UI.Widgets;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Common.Services;

@@ -9,7 +9,6 @@ namespace Velroren.Production.Engineering.Views.Catalog
     using System.Windows.Media;
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Common.Primitives;
-    using Velroren.Production.Engineering.Core;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

@@ -1,7 +1,6 @@
 namespace Velroren.Production.Engineering.Views.Catalog
 {
     using Velroren.Production.Engineering.Catalogs;
-    using Velroren.Production.Engineering.Common.GroupTransaction;
     using Velroren.Production.Engineering.Common.Services;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;

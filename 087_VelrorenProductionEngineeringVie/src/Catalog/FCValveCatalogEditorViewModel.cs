@@ -12,9 +12,7 @@ using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Views.Properties;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

@@ -2,8 +2,6 @@ using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Infrastructure;
-using Velroren.Production.Engineering.Views.Properties;
 using System.Linq;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;

@@ -5,7 +5,6 @@ using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Views.Properties;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

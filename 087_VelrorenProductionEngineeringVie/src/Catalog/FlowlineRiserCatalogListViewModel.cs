@@ -8,7 +8,6 @@ using Velroren.Ocean.Units;
 using System.Collections.Generic;
 using System.Linq;
 
-using Velroren.Production.EditorHelper;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

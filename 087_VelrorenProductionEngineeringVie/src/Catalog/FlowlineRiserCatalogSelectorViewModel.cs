@@ -15,7 +15,6 @@ using System.Linq;
 using System.Windows.Input;
 using JetBrains.Annotations;
 using Velroren.Production.Core.ImplM;
-using Velroren.Production.EditorHelper;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Catalogs;
-using Velroren.Production.Engineering.Catalogs.Services;
-using Velroren.Production.Engineering.Catalogs.Validation;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Shared;
 
 
 namespace Velroren.Production.Engineering.Views.Catalog

@@ -1,7 +1,5 @@
 using Velroren.Production.Engineering.Catalogs;
-using Velroren.Production.Engineering.Shared;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Catalogs.Services;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Views.Catalog

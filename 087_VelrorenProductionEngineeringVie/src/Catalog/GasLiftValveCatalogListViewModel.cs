@@ -1,11 +1,9 @@
-using Velroren.Production.Engineering.Shared;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Catalogs;
 using System.Linq;
-using Velroren.Production.Engineering.Catalogs.Services;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Utilities;
 using System.Windows;
 using System.Windows.Controls;
-using Velroren.Production.Engineering.UI.Controls;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using System.Windows.Controls;
-using Velroren.Production.Engineering.UI.Controls;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

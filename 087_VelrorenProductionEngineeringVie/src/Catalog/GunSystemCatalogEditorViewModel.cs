@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Catalogs.SPAN;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Helpers;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 
 using API = Velroren.Production.Engineering.Catalogs.SPAN.API;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Helpers;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 

@@ -4,13 +4,11 @@ using Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.UI.Controls.Catalog.Importer;
 using Velroren.Production.Engineering.Views.Catalog.SurveyDataImport;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Common.Diagnostics;
 
 /// <summary>
 /// The catalog SurveyData presenter.

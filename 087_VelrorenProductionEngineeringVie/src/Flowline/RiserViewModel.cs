@@ -19,8 +19,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Chart;
-using Velroren.Production.Engineering.Views.Controls;
-using Velroren.Production.Engineering.Views.Resources;
 
 namespace Velroren.Production.Engineering.Views.Flowline
 {

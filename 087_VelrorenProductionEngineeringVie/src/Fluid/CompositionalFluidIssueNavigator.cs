@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
-using Velroren.Production.Engineering.Views.Properties;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {

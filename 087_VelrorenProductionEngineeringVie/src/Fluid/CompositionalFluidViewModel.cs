@@ -1,17 +1,13 @@
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Extension;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Collections;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Rules;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Basics.NumericalAlgos;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.UI.Infrastructure.Services;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 using System;
 using System.Linq;

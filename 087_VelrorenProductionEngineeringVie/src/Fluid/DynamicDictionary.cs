@@ -1,12 +1,10 @@
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.UI.Infrastructure.Services;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {

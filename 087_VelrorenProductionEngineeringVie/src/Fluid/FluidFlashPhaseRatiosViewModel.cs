@@ -1,4 +1,3 @@
-using Velroren.Production.Engineering.Model.Infrastructure.Helpers;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;

@@ -19,7 +19,6 @@ namespace Velroren.Production.Engineering.Views.Fluid
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
     using Velroren.Production.Engineering.UI;
     using Velroren.Production.Engineering.UI.Infrastructure;
-    using Velroren.Production.Engineering.Views.Hooks.DomainEditing;
 
     /// <summary>
     /// view model for fluid manager dialog

@@ -11,9 +11,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper.Fluid;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.Views.Results.Models;
 using System;
 using System.Linq;
 

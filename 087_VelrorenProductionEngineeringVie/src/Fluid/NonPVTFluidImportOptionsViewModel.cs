@@ -1,6 +1,4 @@
 using System;
-using Velroren.Production.Engineering.Model.Catalog;
-using Velroren.Production.Engineering.Model.Infrastructure.UnitSystem;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Common;

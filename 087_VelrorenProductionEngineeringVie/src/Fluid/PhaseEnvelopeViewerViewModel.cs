@@ -21,10 +21,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.UI.Infrastructure.View;
-using Velroren.Production.Engineering.UI.Services;
-using Velroren.Production.Engineering.UI.ViewModels;
-using Velroren.Production.Engineering.Views.ResultView;
 using Velroren.Production.PVTServicesWrapper;
 
 namespace Velroren.Production.Engineering.Views.Fluid

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Velroren.Production.Engineering.UI.Components;
 using Velroren.Production.Engineering.UI.Grid;
-using Velroren.Production.Engineering.Views.Misc;
 
 namespace Velroren.Production.Engineering.Views.Well
 {

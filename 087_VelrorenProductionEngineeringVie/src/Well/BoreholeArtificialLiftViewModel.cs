@@ -24,7 +24,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Views.Well.Primitives;
 
 namespace Velroren.Production.Engineering.Views.Well
 {

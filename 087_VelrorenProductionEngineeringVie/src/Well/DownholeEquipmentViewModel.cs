@@ -18,7 +18,6 @@ namespace Velroren.Production.Engineering.Views.Well
     using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
     using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-    using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Facade;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Views.Well.Tubulars;
 

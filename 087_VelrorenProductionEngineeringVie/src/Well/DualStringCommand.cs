@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
-using Velroren.Production.Engineering.Model.Infrastructure.Translation;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Views.Well

@@ -13,7 +13,6 @@ namespace Velroren.Production.Engineering.Views.Well
 
 	using Velroren.Production.Engineering.Catalogs;
 	using Velroren.Production.Engineering.CommonInterfaces.Enums;
-	using Velroren.Production.Engineering.Core.ImplM;
 	using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 	using Velroren.Production.Engineering.Model.Infrastructure.Data;
 	using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -23,7 +22,6 @@ namespace Velroren.Production.Engineering.Views.Well
 	using Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPathNodes;
 	using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 	using Velroren.Production.Engineering.Model.StandardDomain.Simulation.MemoryResidentEngine;
-	using Velroren.Production.Engineering.Model.StandardDomain.ValidationClient;
 	using Velroren.Production.Engineering.Common;
 	using Velroren.Production.Engineering.Common.Primitives;
 	using Velroren.Production.Engineering.Common.Services;

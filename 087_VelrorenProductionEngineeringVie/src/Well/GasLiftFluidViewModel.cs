@@ -1,11 +1,8 @@
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Localization;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Resultant;
 using Velroren.Production.Engineering.Views.Fluid;
-using Velroren.Production.Engineering.Views.InputSummaryAndDesignResults;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Localization;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;

@@ -1,9 +1,5 @@
-using Velroren.Production.Engineering.Common.ExceptionHandling;
-using Velroren.Production.Engineering.Common.ExtensionMethods;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Entity;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.UI.ViewModels;
 
 namespace Velroren.Production.Engineering.Views.Well
 {

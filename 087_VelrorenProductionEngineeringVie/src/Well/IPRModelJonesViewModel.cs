@@ -2,7 +2,6 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Views.Well.Properties;
 
 namespace Velroren.Production.Engineering.Views.Well
 {

@@ -7,7 +7,6 @@ using System.Windows.Threading;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Views.Well.Properties;
 
 namespace Velroren.Production.Engineering.Views.Well
 {

@@ -3,14 +3,11 @@ using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Messaging;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI.Chart;
-using Velroren.Production.Engineering.UI.Extensions;
-using Velroren.Production.Engineering.Views.Well.Properties;
 
 namespace Velroren.Production.Engineering.Views.Well
 {

@@ -15,7 +15,6 @@ namespace Velroren.Production.Engineering.Views.Well
     using Velroren.Production.Engineering.CommonInterfaces.Enums;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-    using Velroren.Production.Engineering.Model.Infrastructure.Resources;
     using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;

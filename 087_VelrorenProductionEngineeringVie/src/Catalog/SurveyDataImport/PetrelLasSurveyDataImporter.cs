@@ -7,7 +7,6 @@ using Velroren.Petrel.Log.IO.Basics;
 using Velroren.Petrel.Log.IO.Las;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Views.SceneManagement;
 
 namespace Velroren.Production.Engineering.Views.Catalog.SurveyDataImport
 {

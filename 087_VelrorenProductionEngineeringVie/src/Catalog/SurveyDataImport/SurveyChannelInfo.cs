@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Velroren.Production.Engineering.Views.SceneManagement;
 
 namespace Velroren.Production.Engineering.Views.Catalog.SurveyDataImport
 {

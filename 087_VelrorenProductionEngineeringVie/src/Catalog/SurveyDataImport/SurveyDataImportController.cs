@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Catalogs;
-using Velroren.Production.Engineering.Views.Transport.WellboreGeometry;
 
 namespace Velroren.Production.Engineering.Views.Catalog.SurveyDataImport
 {

@@ -5,7 +5,6 @@ using System.Windows.Data;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Collections;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;

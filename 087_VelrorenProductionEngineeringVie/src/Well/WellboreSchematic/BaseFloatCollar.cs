@@ -1,7 +1,6 @@
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Views.Well.WellboreSchematic;
 using Velroren.Ocean.UI.WellboreSchematic;
-using Velroren.Ocean.UI.WellboreSchematic.WellboreInterfaces;
 using System.Windows.Media;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -13,7 +12,6 @@ using Velroren.Production.Engineering.Common;
 using System.Windows;
 using System;
 using System.Linq;
-using Velroren.Production.Engineering.UI.IG.Editors.Table;
 using System.Windows.Media.Media3D;
 using WellHead = Velroren.Production.Engineering.Model.StandardDomain.WellHead;
 

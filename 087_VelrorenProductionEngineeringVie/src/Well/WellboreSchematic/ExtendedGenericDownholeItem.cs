@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using Velroren.Ocean.UI.WellboreSchematic;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.PipesimLink;
 
 namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic;
 

@@ -5,7 +5,6 @@ using Velroren.Ocean.UI.WellboreSchematic;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.PipesimLink;
 
 namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic;
 
