@@ -1,10 +1,16 @@
+using System;
+using System.Collections;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media;
+using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Common.Services
 {
     /// <summary>The network editing service of the desktop: copy, cut, paste and delete of model items.</summary>
-    public interface IPresentationService
+    public partial interface IPresentationService
     {
         /// <summary>Pastes copies of the items and returns the new items' ids.</summary>
         DurableId[] CopyAndPaste(PasteArgs pasteArgs);
@@ -13,5 +19,53 @@ namespace Velroren.Production.Engineering.Common.Services
         void CutAndPaste(PasteArgs pasteArgs);
 
         void Delete(DurableId[] itemIds, bool deleteLinkedConnectors = true);
+
+        /// <summary>The presentation of a model item, or null when it has none.</summary>
+        IPresentation GetPresentation(DurableId id);
+
+        /// <summary>Creates a network item through the factory; null when none was created.</summary>
+        DurableId Create(Network network, ICreateNetworkItem networkItemFactory, bool promptForTemplate = false);
+
+        /// <summary>Creates a well for the selected junction and returns its id, or null.</summary>
+        DurableId CreateWellForJunction();
+
+        /// <summary>Replaces the junction by the item the factory creates.</summary>
+        void ConvertTo(Junction junction, Func<Network, ModelItem> modelItem);
+
+        bool CanStartConnection(DurableId itemDroid, ModelItemPort itemPort, bool networkCanvas);
+
+        bool CanCompleteConnection(DurableId fromItem, ModelItemPort fromPort, DurableId toItem, ModelItemPort toPort, bool networkCanvas);
+
+        bool Connect(ModelItemType connectionType, DurableId fromId, ModelItemPort fromPort, DurableId toId, ModelItemPort toPort, bool networkCanvas, out DurableId link);
+
+        bool Disconnect(DurableId item1Droid, DurableId item2Droid);
+
+        /// <summary>Joins a nodal point to the model item it was placed on.</summary>
+        bool ConnectNodalPoint(DurableId modelItemDroid, DurableId nodalPointDroid);
+
+        /// <summary>Adds a command to the context menus of the given model item types.</summary>
+        void RegisterCommand(string name, ICommand command, ImageSource image, string subMenu, ModelItemType[] types, int section = -1);
+
+        /// <summary>Adds a command that makes an item of modelItemType to the context menus of the given types.</summary>
+        void RegisterCommand(string name, ICommand command, ImageSource image, string subMenu, ModelItemType[] types, ModelItemType modelItemType);
+
+        void UnRegisterCommand(string name, string submenu, ModelItemType type);
+
+        /// <summary>The context menu items for the selected items.</summary>
+        ICollection GetCommands(DurableId[] equipmentList, PresentationCommandSpecification commandSpecification);
+
+        void GetGeographicNonClusterWithoutInternalNodesExtent(Network network, out Point minExtent, out Point maxExtent);
+
+        /// <summary>Places the network's items in the schematic view port from their geographic locations inside the given extent.</summary>
+        void GeographicToLogical(Network network, double minx, double miny, double maxx, double maxy, LayoutExtent schematicViewPort);
+
+        /// <summary>The latest valid network simulation run; false when there is none.</summary>
+        bool GetLatestValidExecution(out TaskExecution taskExecution, out NetworkSimOperation currentOperation);
+    }
+
+    /// <summary>Which commands a context menu offers.</summary>
+    public class PresentationCommandSpecification
+    {
+        public static readonly PresentationCommandSpecification Default = new PresentationCommandSpecification();
     }
 }
