@@ -9,6 +9,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Views.Catalog;
+using ValidationRule = System.Windows.Controls.ValidationRule;
 
 namespace Velroren.Production.Engineering.Views
 {

@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.Views.Fluid;
 
 namespace Velroren.Production.Engineering.Views
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     /// <summary>
     /// Fluid picker for one piece of equipment. It flags equipment that has no associated fluid.
     /// </summary>

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Globalization;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using ValidationRule = System.Windows.Controls.ValidationRule;
 
 namespace Velroren.Production.Engineering.Views
 {

@@ -16,6 +16,7 @@ using Velroren.Production.Simulation;
 
 namespace Velroren.Production.Engineering.Views
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     /// <summary>
     /// View model for a user-defined equipment item: icon by equipment type, location, fluid source
     /// and the parameters declared by its plug-in entry point.

@@ -4,6 +4,7 @@ using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 
 namespace Velroren.Production.Engineering.Views
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     [System.Serializable]
     public class ZoneManagerModelContext : ModelContext
     {

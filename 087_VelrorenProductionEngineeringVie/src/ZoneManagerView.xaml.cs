@@ -14,7 +14,7 @@ using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 namespace Velroren.Production.Engineering.Views
 {
     [ExcludeFromCodeCoverage]
-    [ViewBehavior(FloatSize = SizeDimension.XX_Large)]
+    [ViewBehavior(FloatSize = SizeDimension.ExtraLarge)]
     public partial class ZoneManagerView
     {
         /// <summary>

@@ -7,7 +7,7 @@ using Velroren.Production.Engineering.UI.Infrastructure;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {
-    [ViewBehavior(FloatSize = SizeDimension.Six)]
+    [ViewBehavior(FloatSize = SizeDimension.Large)]
     [ExcludeFromCodeCoverage]
     public partial class CentrifugalCompressorCatalogEditor : UserControl
     {

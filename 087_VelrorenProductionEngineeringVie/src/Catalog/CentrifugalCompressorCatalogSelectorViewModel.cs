@@ -12,6 +12,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
   using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
   using Velroren.Production.Engineering.Model.StandardDomain;
   using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+  using Compressor = Velroren.Production.Engineering.Catalogs.Compressor;
 
   /// <summary>
   /// Reperesents the view model for the Centrifugal Compressor Catalog Selector dialog.

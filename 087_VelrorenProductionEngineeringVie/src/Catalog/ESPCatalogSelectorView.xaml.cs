@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
    /// <summary>
    /// Interaction logic for ESPCatalogSelectorView.xaml
    /// </summary>
-   [ViewBehavior(FloatSize = SizeDimension.Wide)]
+   [ViewBehavior(FloatSize = SizeDimension.Large)]
    [ExcludeFromCodeCoverage]
    public partial class ESPCatalogSelectorView : UserControl
    {

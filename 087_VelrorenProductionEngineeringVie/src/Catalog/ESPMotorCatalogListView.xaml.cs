@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
   /// <summary>
   /// Logique d'interaction pour EspMotorCatalogView.xaml
   /// </summary>
-  [ViewBehavior(FloatSize = SizeDimension.QuarterLarge)]
+  [ViewBehavior(FloatSize = UI.SizeDimension.MediumSmall)]
   [ExcludeFromCodeCoverage]
   public partial class ESPMotorCatalogListView : UserControl
   {

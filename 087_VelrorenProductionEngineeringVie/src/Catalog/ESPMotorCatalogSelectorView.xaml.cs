@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
     /// <summary>
     /// Interaction logic for ESPMotorCatalogSelectorView.xaml
     /// </summary>
-    [ViewBehavior(FloatSize = SizeDimension.Kilo)]
+    [ViewBehavior(FloatSize = SizeDimension.Large)]
     [ExcludeFromCodeCoverage]
     public partial class ESPMotorCatalogSelectorView : UserControl
     {

@@ -6,6 +6,7 @@ using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+using ESPMotorCoefficient = Velroren.Production.Engineering.Catalogs.ESPMotorCoefficient;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
   /// <summary>
   /// Logique d'interaction pour EspMotorSelectorView.xaml
   /// </summary>
-  [ViewBehavior(FloatSize = SizeDimension.Half)]
+  [ViewBehavior(FloatSize = UI.SizeDimension.Medium)]
   [ExcludeFromCodeCoverage]
   public partial class EspMotorSelectorView : UserControl
   {

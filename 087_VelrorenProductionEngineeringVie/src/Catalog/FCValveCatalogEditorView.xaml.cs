@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
   /// <summary>
   /// Logique d'interaction pour FCValveCatalogEditorView.xaml
   /// </summary>
-  [ViewBehavior(FloatSize = SizeDimension.QuarterLarge)]
+  [ViewBehavior(FloatSize = UI.SizeDimension.MediumSmall)]
   [ExcludeFromCodeCoverage]
   public partial class FCValveCatalogEditorView : UserControl
   {

@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI;
-using Velroren.Production.Engineering.UI.Utilities;
+using static Velroren.Production.Engineering.UI.Utilities;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
     /// Interaction logic for GenericPumpCatalogListView.xaml
     /// </summary>
     [ExcludeFromCodeCoverage]
-    [ViewBehavior(FloatSize = SizeDimension.Percent80)]
+    [ViewBehavior(FloatSize = SizeDimension.Large)]
     public partial class GenericPumpCatalogListView : UserControl
     {
         public GenericPumpCatalogListView()

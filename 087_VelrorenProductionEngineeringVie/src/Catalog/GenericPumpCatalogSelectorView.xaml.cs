@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
     /// Interaction logic for GenericPumpCatalogSelectorView.xaml
     /// </summary>
     [ExcludeFromCodeCoverage]
-    [ViewBehavior(FloatSize = SizeDimension.Percent80)]
+    [ViewBehavior(FloatSize = UI.SizeDimension.Large)]
     public partial class GenericPumpCatalogSelectorView : UserControl
     {
         public GenericPumpCatalogSelectorView()

@@ -1,6 +1,7 @@
 using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Pump = Velroren.Production.Engineering.Catalogs.Pump;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

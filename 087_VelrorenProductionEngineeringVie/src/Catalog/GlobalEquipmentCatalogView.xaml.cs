@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
     /// Interaction logic for GlobalEquipmentCatalogView.xaml
     /// </summary>
     [ExcludeFromCodeCoverage]
-    [ViewBehavior(FloatSize = SizeDimension.FullScreen)]
+    [ViewBehavior(FloatSize = SizeDimension.ExtraLarge)]
     public partial class GlobalEquipmentCatalogView : UserControl
     {
         public GlobalEquipmentCatalogView()

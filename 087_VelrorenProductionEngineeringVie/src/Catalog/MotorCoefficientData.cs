@@ -6,6 +6,7 @@ using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using ValidationRule = System.Windows.Controls.ValidationRule;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
     /// Interaction logic for PCPCatalogSelectorView.xaml
     /// </summary>
     [ExcludeFromCodeCoverage]
-    [ViewBehavior(FloatSize = SizeDimension.Tiny)]
+    [ViewBehavior(FloatSize = SizeDimension.Small)]
     public partial class PCPCatalogSelectorView: UserControl
     {
         public PCPCatalogSelectorView()

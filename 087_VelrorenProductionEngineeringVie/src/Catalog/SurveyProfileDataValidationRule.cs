@@ -7,6 +7,7 @@ using System.Windows.Data;
 using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Resources = Model.StandardDomain.Properties.CoreStrings;
+using ValidationRule = System.Windows.Controls.ValidationRule;
 
 class SurveyProfileDataValidationRule
    : ValidationRule

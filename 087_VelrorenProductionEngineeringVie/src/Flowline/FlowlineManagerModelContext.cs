@@ -8,6 +8,7 @@ using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 
 namespace Velroren.Production.Engineering.Views.Flowline
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     /// <summary>
     /// The model context for the flowline manager.
     /// </summary>

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
     /// Represents view for the flowline manager
     /// </summary>
     [ExcludeFromCodeCoverage]
-    [ViewBehavior(FloatSize = UI.SizeDimension.Half)]
+    [ViewBehavior(FloatSize = UI.SizeDimension.Medium)]
     public partial class FlowlineManagerView : UserControl
     {
         /// <summary>

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Globalization;
 using System.Text;
 using System.Windows.Controls;
+using ValidationRule = System.Windows.Controls.ValidationRule;
 
 
 namespace Velroren.Production.Engineering.Views.Flowline

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Data;
+using ValidationRule = System.Windows.Controls.ValidationRule;
 
 
 namespace Velroren.Production.Engineering.Views.Flowline

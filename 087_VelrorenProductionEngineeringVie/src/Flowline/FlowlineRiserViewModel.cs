@@ -27,6 +27,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
     using System.Reflection;
     using System.Windows.Input;
     using System.Windows.Media;
+    using InputMethod = Velroren.Production.Engineering.Common.Primitives.InputMethod;
 
     public abstract class FlowlineRiserViewModel : DomainObjectPropertyBagViewModel<Flowline>
     {

@@ -5,6 +5,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
     using System.Linq;
     using System.Windows.Controls; 
     using Velroren.Production.Engineering.Model.StandardDomain;
+    using ValidationRule = System.Windows.Controls.ValidationRule;
 
     /// <summary>
     /// This class represents a component data grid validation rule.

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.UI.Infrastructure;
 namespace Velroren.Production.Engineering.Views.Fluid
 {
     [ExcludeFromCodeCoverage]
-    [ViewBehavior(FloatSize = UI.SizeDimension.Fourth)]
+    [ViewBehavior(FloatSize = UI.SizeDimension.MediumSmall)]
     public partial class FluidManagerView : UserControl
     {
         public FluidManagerView()

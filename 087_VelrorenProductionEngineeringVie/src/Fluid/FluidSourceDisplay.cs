@@ -18,6 +18,8 @@ using System.Linq;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+    using Fluid = Velroren.Production.Engineering.Model.StandardDomain.Fluid;
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     // <Class FluidSourceDisplay='VM corresponding to 'FluidSourceDisplay'
     public class FluidSourceDisplay : ViewModel
     {

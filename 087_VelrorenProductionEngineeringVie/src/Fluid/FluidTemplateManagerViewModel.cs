@@ -17,6 +17,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     /// <summary>
     /// FluidTemplateManagerViewModel
     /// </summary>

@@ -6,6 +6,7 @@ using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+	using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
 	[Serializable]
 	public class FluidsModelContext : ModelContext
 	{

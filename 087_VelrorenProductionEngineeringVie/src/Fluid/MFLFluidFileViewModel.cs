@@ -17,6 +17,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Input;
+using CompositionalFluid = Velroren.Production.PVTServicesWrapper.CompositionalFluid;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {

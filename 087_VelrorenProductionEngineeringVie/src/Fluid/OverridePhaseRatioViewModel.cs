@@ -9,9 +9,10 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
-using Velroren.Production.Engineering.Model.StandardDomain.Range;
+using static Velroren.Production.Engineering.Model.StandardDomain.Range;
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+	using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
 	/// <summary>
 	/// Panel model that edits the override phase ratios of one fluid source. Each write runs in its
 	/// own transaction. Changes made elsewhere come back as property-change notifications.

@@ -1,5 +1,6 @@
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.PVTServicesWrapper;
+using CompositionalFluid = Velroren.Production.PVTServicesWrapper.CompositionalFluid;
 namespace Velroren.Production.Engineering.Views.Fluid
 {
 	/// <summary>

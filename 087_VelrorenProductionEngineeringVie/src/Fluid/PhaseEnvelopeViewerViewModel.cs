@@ -22,9 +22,12 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.PVTServicesWrapper;
+using CompositionalFluid = Velroren.Production.Engineering.Model.StandardDomain.CompositionalFluid;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+    using Fluid = Velroren.Production.Engineering.Model.StandardDomain.Fluid;
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     public class PhaseEnvelopeViewerViewModel : ViewModel, IContextRestorer
     {
         private readonly Model _model;

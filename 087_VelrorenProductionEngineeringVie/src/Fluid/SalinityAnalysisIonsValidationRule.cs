@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
+using ValidationRule = System.Windows.Controls.ValidationRule;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {

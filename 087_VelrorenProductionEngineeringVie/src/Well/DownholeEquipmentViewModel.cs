@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Views.Well
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using Velroren.Production.Engineering.Model.Infrastructure.Expressions;
+    using static Velroren.Production.Engineering.Model.Infrastructure.Expressions;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
     using Velroren.Production.Engineering.Model.Infrastructure.Subscription;

@@ -293,7 +293,7 @@ namespace Velroren.Production.Engineering.Views.Well
         }
 
 
-        private void DataSourceChanged(object sender, Model.Infrastructure.Hosting.DomainObjectChangeEventArgs e)
+        private void DataSourceChanged(object sender, Engineering.Model.Infrastructure.Hosting.DomainObjectChangeEventArgs e)
         {
             // Returns early, so a change set that holds both HasGasSeparator and the name does not
             // refresh ItemName in the same event.
@@ -312,7 +312,7 @@ namespace Velroren.Production.Engineering.Views.Well
             }
         }
 
-        void DownholeLocationChanged(object sender, Model.Infrastructure.Hosting.DomainObjectChangeEventArgs e)
+        void DownholeLocationChanged(object sender, Engineering.Model.Infrastructure.Hosting.DomainObjectChangeEventArgs e)
         {
             if (e.PropertyNames.Contains(DownholeLocation.TopMeasuredDepthPropertyName))
             {

@@ -13,7 +13,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Export.WellImporter;
+using static Velroren.Production.Engineering.Model.StandardDomain.Export.WellImporter;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
@@ -25,7 +25,7 @@ using Velroren.Production.Engineering.Views.Well.Tubulars;
 
 namespace Velroren.Production.Engineering.Views.Well
 {
-    [ViewBehavior(FloatSize = SizeDimension.Width)]
+    [ViewBehavior(FloatSize = SizeDimension.Medium)]
     [ExcludeFromCodeCoverage]
     public partial class WellHeadView : UserControl
     {

@@ -8,6 +8,7 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+using ValidationRule = System.Windows.Controls.ValidationRule;
 
 namespace Velroren.Production.Engineering.Views.Fluid.BlackOil
 {

@@ -23,6 +23,7 @@ using Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration;
 
 namespace Velroren.Production.Engineering.Views.Fluid.BlackOil
 {
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     /// <summary>
     /// Defines the Black Oil black oil's editor view model.
     /// </summary>

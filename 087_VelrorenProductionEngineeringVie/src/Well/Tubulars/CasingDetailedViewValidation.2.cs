@@ -9,6 +9,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
     using Velroren.Production.Engineering.Model.StandardDomain.Validators;
+    using ValidationRule = System.Windows.Controls.ValidationRule;
 
     /// <summary>
     /// Base rule for the tubulars grids: it validates the whole well and reports only issues tagged

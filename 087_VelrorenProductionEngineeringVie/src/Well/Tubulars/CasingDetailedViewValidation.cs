@@ -9,6 +9,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
     using Velroren.Production.Engineering.Model.StandardDomain.Validators;
+    using ValidationRule = System.Windows.Controls.ValidationRule;
 
     /// <summary>
     /// Class for Validation of Tubing Detailed View.

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using Velroren.Ocean.UI.WellboreSchematic;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using WellHead = Velroren.Production.Engineering.Model.StandardDomain.WellHead;
 
 namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic;
 

@@ -5,6 +5,7 @@ using Velroren.Ocean.UI.WellboreSchematic;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using WellHead = Velroren.Production.Engineering.Model.StandardDomain.WellHead;
 
 namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic;
 
