@@ -6,7 +6,7 @@ using System.Windows.Media.Animation;
 
 namespace Microsoft.Xaml.Behaviors
 {
-    public abstract class Behavior<T> : Animatable where T : DependencyObject
+    public abstract class Behavior<T> : Animatable, IAttachedObject where T : DependencyObject
     {
         protected T AssociatedObject { get; private set; }
 

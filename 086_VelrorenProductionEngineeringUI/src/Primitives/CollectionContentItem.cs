@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.UI.Primitives
     /// A collection of values
     /// </summary>
     [SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable", Justification = "The assumption is that a CollectionContentItem will always have a short life span. It will be removed when the corresponding property is removed."), SuppressMessage( "Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
-    public class CollectionContentItem : ValueContentItem, IDisposable
+    public partial class CollectionContentItem : ValueContentItem, IDisposable
     {
         /// <summary>
         /// Backing list behind ModifiedCollection; filled only through UpdateItems.
