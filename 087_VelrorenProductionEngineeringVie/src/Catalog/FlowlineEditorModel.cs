@@ -1,6 +1,5 @@
 using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Stringer = Velroren.Production.Engineering.UI.Stringer;
 using System;
 using System.Linq;
 

@@ -22,7 +22,6 @@ using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 using Velroren.Production.Engineering.Views.CompositionalOilAndGas.FluidLibrary;
 using Velroren.Production.Engineering.UI.Grid;
 using NamedItem = Velroren.Production.Engineering.Model.StandardDomain.NamedItem;
-using Stream = Velroren.Production.Engineering.Model.StandardDomain.Stream;
 using WorkspaceDataRoot = Velroren.Production.Engineering.Model.StandardDomain.WorkspaceDataRoot;
 
 namespace Velroren.Production.Engineering.Views.Fluid

@@ -11,6 +11,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.PVTServicesWrapper;
 using Velroren.Production.Engineering.UI.Chart;
 using Velroren.Production.Engineering.UI.Converters;
+using Velroren.Production.Engineering.Views.CompositionalOilAndGas.FluidLibrary;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {

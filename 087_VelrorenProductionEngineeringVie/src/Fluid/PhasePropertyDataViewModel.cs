@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
+using Velroren.Production.Engineering.UI.Infrastructure;
 
 
 namespace Velroren.Production.Engineering.Views.Fluid

@@ -19,7 +19,6 @@ namespace Velroren.Production.Engineering.Views.Well
 	using Velroren.Production.Engineering.Model.StandardDomain;
 	using Velroren.Production.Engineering.UI;
 
-	using Assert = Velroren.Production.Engineering.Common.Primitives.Assert;
 
 public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Borehole>, IPelriTecNavigateFromValidation
 	{

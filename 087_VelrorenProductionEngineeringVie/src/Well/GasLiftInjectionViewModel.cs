@@ -6,6 +6,7 @@ using System.Windows.Threading;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
+using Velroren.Production.Engineering.UI.Infrastructure;
 
 namespace Velroren.Production.Engineering.Views.Well
 {

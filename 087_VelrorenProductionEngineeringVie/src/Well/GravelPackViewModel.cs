@@ -5,6 +5,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
+using Velroren.Production.Engineering.Common;
 
 namespace Velroren.Production.Engineering.Views.Well
 {

@@ -1,0 +1,14 @@
+using Velroren.Production.Engineering.Model.StandardDomain;
+
+namespace Velroren.Production.Engineering.Views.Well
+{
+    /// <summary>The view model of a completion's IPR model, as the fluid link and completion editors see it.</summary>
+    public interface IIPRModelViewModel
+    {
+        /// <summary>The IPR model shown.</summary>
+        CompletionModel Model { get; }
+
+        /// <summary>Whether the model's inputs validate.</summary>
+        bool IsValid { get; }
+    }
+}
