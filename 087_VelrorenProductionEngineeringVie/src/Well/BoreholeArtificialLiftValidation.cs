@@ -5,10 +5,10 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Data;
-using ValidationRule = System.Windows.Controls.ValidationRule;
 
 namespace Velroren.Production.Engineering.Views.Well
 {
+    using ValidationRule = System.Windows.Controls.ValidationRule;
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
