@@ -12,8 +12,6 @@ namespace Velroren.Production.Engineering.Common
 
         public T DataSource { get; }
 
-        public override object Id => DataSource;
-
         /// <summary>Ends a subscription made through RegisterSubscription before this view model is disposed.</summary>
         protected void UnregisterSubscription(ISubscription subscription)
         {

@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Common
         public bool IsDisposed { get; private set; }
 
         /// <summary>What tells this view model apart from others of its type (for example its object's id).</summary>
-        public virtual object Id => null;
+        public virtual string Id => null;
 
         /// <summary>True when the view model validates.</summary>
         public bool IsValid => OnValidate();
