@@ -216,7 +216,7 @@ namespace Velroren.Production.Engineering.Views
 
             // ToList snapshots the matches first; removing from Sources while enumerating it
             // directly would throw.
-            foreach (var listItem in this.Sources.Where(x => deletedDroids.Contains(x.DataSource.DurableId)).ToList())
+            foreach (var listItem in this.Sources.Where(x => deletedDroids.Contains(x.Data.DurableId)).ToList())
             {
                 this.Sources.Remove(listItem);
             }

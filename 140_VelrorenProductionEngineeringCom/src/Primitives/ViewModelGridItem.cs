@@ -11,5 +11,8 @@ namespace Velroren.Production.Engineering.Common.Primitives
         public DomainObjectPropertyBagViewModel<T> ViewModel { get; set; }
 
         public T DataSource => ViewModel?.DataSource;
+
+        /// <summary>The row's object under the name the editors give it: the <see cref="DataSource"/>.</summary>
+        public T Data => DataSource;
     }
 }
