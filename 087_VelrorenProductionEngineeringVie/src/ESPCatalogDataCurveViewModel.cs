@@ -141,13 +141,13 @@ namespace Velroren.Production.Engineering.Views
                 // is disposed.
                 using (IAddSeries addSeries = PerformanceCurveViewModel.AddSeriesHandler)
                 {
-                    SeriesDefinition series = addSeries.AddSeries(flowrateData, headData, SeriesStyleType.LineAndPoint, SeriesSortOrder.SortAscending);
+                    SeriesDefinition series = addSeries.AddSeries(flowrateData, headData, SeriesStyleType.Circle, SeriesSortOrder.XAscending);
                     series.PointsVisible = false;
                     series.YAxis.MaximumOffset = 5;
-                    series = addSeries.AddSeries(flowrateData, efficiencyData, SeriesStyleType.LineAndPoint, SeriesSortOrder.SortAscending);
+                    series = addSeries.AddSeries(flowrateData, efficiencyData, SeriesStyleType.Circle, SeriesSortOrder.XAscending);
                     series.PointsVisible = false;
                     series.YAxis.MaximumOffset = 5;
-                    series = addSeries.AddSeries(flowrateData, powerData, SeriesStyleType.LineAndPoint, SeriesSortOrder.SortAscending);
+                    series = addSeries.AddSeries(flowrateData, powerData, SeriesStyleType.Circle, SeriesSortOrder.XAscending);
                     series.PointsVisible = false;
                     series.YAxis.MaximumOffset = 5;
 
@@ -285,13 +285,13 @@ namespace Velroren.Production.Engineering.Views
                     // The leading spaces in the name are kept on purpose for legend layout.
                     string curSeriesName = string.Format("            @{0} Hz", curHertz);
 
-                    SeriesDefinition headSeries = VariableSpeedCurveViewModel.AddSeries(curSeriesName, flowrateDatas[id], headDatas[id], SeriesStyleType.LineAndPoint, SeriesSortOrder.SortAscending, AxisPosition.Auto, AxisPosition.Auto, true, true);
+                    SeriesDefinition headSeries = VariableSpeedCurveViewModel.AddSeries(curSeriesName, flowrateDatas[id], headDatas[id], SeriesStyleType.Circle, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                     // The curve within 0.05 Hz of the operating frequency is highlighted so it
                     // stands out from the grey family.
                     headSeries.LineColor = Math.Abs(_pumpDescription.OperatingFrequency - curHertz) < 0.05 ? SelHeadColor : HeadColor;
                     headSeries.PointsVisible = false;
 
-                    SeriesDefinition effPoint = VariableSpeedCurveViewModel.AddSeries(curSeriesName, eqFlowrateDatas[id], eqHeadDatas[id], SeriesStyleType.LineAndPoint, SeriesSortOrder.None, AxisPosition.Auto, AxisPosition.Auto, true, true);
+                    SeriesDefinition effPoint = VariableSpeedCurveViewModel.AddSeries(curSeriesName, eqFlowrateDatas[id], eqHeadDatas[id], SeriesStyleType.Circle, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                     effPoint.PointsVisible = false;
                     effPoint.MarkStyle = SeriesMarkStyle.Diamond;
                     effPoint.MarksVisible = true;
@@ -301,13 +301,13 @@ namespace Velroren.Production.Engineering.Views
                 }
                 // One point per frequency traces the min-flow, max-flow and best-efficiency lines
                 // across the curve family.
-                SeriesDefinition minFlowSeries = VariableSpeedCurveViewModel.AddSeries(" " + CoreStrings.MinFlowrate, minFlowData, minHeadData, SeriesStyleType.LineAndPoint, SeriesSortOrder.None, AxisPosition.Auto, AxisPosition.Auto, true, true);
+                SeriesDefinition minFlowSeries = VariableSpeedCurveViewModel.AddSeries(" " + CoreStrings.MinFlowrate, minFlowData, minHeadData, SeriesStyleType.Circle, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 minFlowSeries.LineColor = EffColor;
                 minFlowSeries.PointsVisible = false;
-                SeriesDefinition maxFlowSeries = VariableSpeedCurveViewModel.AddSeries(" " + CoreStrings.MaxFlowrate, maxFlowData, maxHeadData, SeriesStyleType.LineAndPoint, SeriesSortOrder.None, AxisPosition.Auto, AxisPosition.Auto, true, true);
+                SeriesDefinition maxFlowSeries = VariableSpeedCurveViewModel.AddSeries(" " + CoreStrings.MaxFlowrate, maxFlowData, maxHeadData, SeriesStyleType.Circle, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 maxFlowSeries.LineColor = EffColor;
                 maxFlowSeries.PointsVisible = false;
-                SeriesDefinition optPoint = VariableSpeedCurveViewModel.AddSeries(" " + CoreStrings.MaxEfficiency, effFlowData, optHeadData, SeriesStyleType.LineAndPoint, SeriesSortOrder.None, AxisPosition.Auto, AxisPosition.Auto, true, true);
+                SeriesDefinition optPoint = VariableSpeedCurveViewModel.AddSeries(" " + CoreStrings.MaxEfficiency, effFlowData, optHeadData, SeriesStyleType.Circle, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 optPoint.LineColor = EffColor;
                 optPoint.PointsVisible = false;
                 optPoint.YAxis.MaximumOffset = 15; //for the legend for MinFlow and MaxFlow

@@ -402,9 +402,9 @@ namespace Velroren.Production.Engineering.Views
                 efficiency.Add(curve.Efficiency);
             }
 
-            var series = ChartViewModel.AddSeries(head.Parameter.Name, flowrate, head, SeriesStyleType.Line, SeriesSortOrder.XAxis, AxisPosition.LeftTop, AxisPosition.LeftTop, true);
+            var series = ChartViewModel.AddSeries(head.Parameter.Name, flowrate, head, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true);
             series.PointsVisible = false;
-            series = ChartViewModel.AddSeries(efficiency.Parameter.Name, flowrate, efficiency, SeriesStyleType.Line, SeriesSortOrder.XAxis, AxisPosition.LeftTop, AxisPosition.LeftTop, true);
+            series = ChartViewModel.AddSeries(efficiency.Parameter.Name, flowrate, efficiency, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true);
             series.PointsVisible = false;
             // The colour band shows the operating range; NaN ends pass through unchanged.
             this.ChartViewModel.ColorBandStartValue = this.MinimumFlowRate;

@@ -181,7 +181,7 @@ namespace Velroren.Production.Engineering.Views
                 ChartViewModel.ClearAllSeries();
                 // The series is sorted by ascending flow, so the line runs left to right whatever
                 // order the points were entered in.
-                ChartViewModel.AddSeries(CoreStrings.PQCurve, flowrateData, pressureData, SeriesStyleType.Line, SeriesSortOrder.ByXAsc, AxisPosition.Primary, AxisPosition.Secondary, true, true);
+                ChartViewModel.AddSeries(CoreStrings.PQCurve, flowrateData, pressureData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.Bottom, AxisPosition.Right, true, true);
                 this.OnPropertyChanged("ChartViewModel");
             }
         }

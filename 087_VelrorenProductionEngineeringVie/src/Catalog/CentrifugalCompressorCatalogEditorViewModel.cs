@@ -504,10 +504,10 @@ namespace Velroren.Production.Engineering.Views.Catalog
         efficiencyPar.Add(p.Efficiency);
       }
 
-      var headSeriesDef = this.ChartViewModel.AddSeries(headPar.Parameter.Name, flowratePar, headPar, SeriesStyleType.Lines, SeriesSortOrder.XValueAscending, AxisPosition.Left, AxisPosition.Left, true, true);
+      var headSeriesDef = this.ChartViewModel.AddSeries(headPar.Parameter.Name, flowratePar, headPar, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.Left, AxisPosition.Left, true, true);
       headSeriesDef.PointsVisible = false;
 
-      var efficiencySeriesDef = this.ChartViewModel.AddSeries(efficiencyPar.Parameter.Name, flowratePar, efficiencyPar, SeriesStyleType.Lines, SeriesSortOrder.XValueAscending, AxisPosition.Left, AxisPosition.Left, true, true);
+      var efficiencySeriesDef = this.ChartViewModel.AddSeries(efficiencyPar.Parameter.Name, flowratePar, efficiencyPar, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.Left, AxisPosition.Left, true, true);
       efficiencySeriesDef.PointsVisible = false;
 
       if (DataHelper.IsNotNaN(this.MinimumFlowRate) &&

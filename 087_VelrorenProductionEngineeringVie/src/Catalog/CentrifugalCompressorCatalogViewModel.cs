@@ -198,9 +198,9 @@ namespace Velroren.Production.Engineering.Views.Catalog
                 efficiency.Add(curveData.OperationEfficiency);
             }
 
-            var seriesDefinitionPumpHead = ChartViewModel.AddSeries(head.Parameter.Name, flowrateToPlot, head, SeriesStyleType.Line, SeriesSortOrder.Unsorted, AxisPosition.Default, AxisPosition.Default, true, true);
+            var seriesDefinitionPumpHead = ChartViewModel.AddSeries(head.Parameter.Name, flowrateToPlot, head, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             seriesDefinitionPumpHead.PointsVisible = false;
-            var seriesDefinitionPumpEfficiency = ChartViewModel.AddSeries(efficiency.Parameter.Name, flowrateToPlot, efficiency, SeriesStyleType.Line, SeriesSortOrder.Unsorted, AxisPosition.Default, AxisPosition.Default, true, true);
+            var seriesDefinitionPumpEfficiency = ChartViewModel.AddSeries(efficiency.Parameter.Name, flowrateToPlot, efficiency, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             seriesDefinitionPumpEfficiency.PointsVisible = false;
 
             // The shaded band spans the catalog's minimum to maximum flowrate.

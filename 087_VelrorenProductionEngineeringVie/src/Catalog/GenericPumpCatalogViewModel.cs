@@ -324,9 +324,9 @@ namespace Velroren.Production.Engineering.Views.Catalog
 				yEfficiencyData.Add(curve.Efficiency);
 			}
 
-			var headSeries = ChartViewModel.AddSeries(yHeadData.Parameter.Name, xData, yHeadData, SeriesStyleType.Line, SeriesSortOrder.ByXValues);
+			var headSeries = ChartViewModel.AddSeries(yHeadData.Parameter.Name, xData, yHeadData, SeriesStyleType.Line, SeriesSortOrder.XAscending);
 			headSeries.PointsVisible = false;
-			var efficiencySeries = ChartViewModel.AddSeries(yEfficiencyData.Parameter.Name, xData, yEfficiencyData, SeriesStyleType.Line, SeriesSortOrder.ByXValues, rightVerticalAxisPosition: AxisPosition.Off);
+			var efficiencySeries = ChartViewModel.AddSeries(yEfficiencyData.Parameter.Name, xData, yEfficiencyData, SeriesStyleType.Line, SeriesSortOrder.XAscending, rightVerticalAxisPosition: AxisPosition.UnSpecified);
 			efficiencySeries.PointsVisible = false;
 
 			ChartViewModel.ColorBandStartValue = DataSource.MinFlowRate;

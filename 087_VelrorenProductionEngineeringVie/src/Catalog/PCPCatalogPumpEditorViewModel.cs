@@ -413,13 +413,13 @@ namespace Velroren.Production.Engineering.Views.Catalog
         curveTorque.Add(curve.Torque);
       }
 
-      var headCurve = this.ChartViewModel.AddSeries(curvePressure, flowrate, SeriesStyleType.Line, SeriesSortOrder.SortX);
+      var headCurve = this.ChartViewModel.AddSeries(curvePressure, flowrate, SeriesStyleType.Line, SeriesSortOrder.XAscending);
       headCurve.PointsVisible = false;
 
-      var powerCurve = this.ChartViewModel.AddSeries(curvePressure, curvePower, SeriesStyleType.Line, SeriesSortOrder.SortX);
+      var powerCurve = this.ChartViewModel.AddSeries(curvePressure, curvePower, SeriesStyleType.Line, SeriesSortOrder.XAscending);
       powerCurve.PointsVisible = false;
 
-      var torqueCurve = this.ChartViewModel.AddSeries(curvePressure, curveTorque, SeriesStyleType.Line, SeriesSortOrder.SortX);
+      var torqueCurve = this.ChartViewModel.AddSeries(curvePressure, curveTorque, SeriesStyleType.Line, SeriesSortOrder.XAscending);
       torqueCurve.PointsVisible = false;
 
       // Example: Manufacturer "A", Name "B" and base speed 10 in SI units give "A B" and, on a

@@ -450,9 +450,9 @@ namespace Velroren.Production.Engineering.Views.Catalog
             }
 
             ChartViewModel.Invalidate();
-            var series = (ShowPower ?? 0) == 1 ? ChartViewModel.AddSeries(power.Parameter.Name, suctionPressure, power, SeriesStyleType.Scatter) : ChartViewModel.AddSeries(efficiency.Parameter.Name, suctionPressure, efficiency, SeriesStyleType.Scatter);
+            var series = (ShowPower ?? 0) == 1 ? ChartViewModel.AddSeries(power.Parameter.Name, suctionPressure, power, SeriesStyleType.Point) : ChartViewModel.AddSeries(efficiency.Parameter.Name, suctionPressure, efficiency, SeriesStyleType.Point);
             series.PointsVisible = false;
-            series = ChartViewModel.AddSeries(flowrate.Parameter.Name, suctionPressure, flowrate, SeriesStyleType.Scatter);
+            series = ChartViewModel.AddSeries(flowrate.Parameter.Name, suctionPressure, flowrate, SeriesStyleType.Point);
             series.PointsVisible = false;
             // Speed is held in SI units and converted for display only. The title uses a format
             // with at most one decimal place.

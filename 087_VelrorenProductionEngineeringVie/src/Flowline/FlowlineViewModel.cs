@@ -526,7 +526,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     flowPath.Add($"{subPhi}");
                 }
 
-                SeriesDefinition subseaDeviationSeries = ChartViewModel.AddSeries(distance.Parameter.Name, distance, depth, SeriesStyleType.ShowAsLine, SeriesSortOrder.None, AxisPosition.Default, AxisPosition.Default, true, true);
+                SeriesDefinition subseaDeviationSeries = ChartViewModel.AddSeries(distance.Parameter.Name, distance, depth, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 subseaDeviationSeries.PointLabels = flowPath;
             }
             else
@@ -556,7 +556,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     }
                 }
 
-                ChartViewModel.AddSeries(elevation.Parameter.Name, distance, elevation, SeriesStyleType.ShowAsLine, SeriesSortOrder.None, AxisPosition.Default, AxisPosition.Default, true, true);
+                ChartViewModel.AddSeries(elevation.Parameter.Name, distance, elevation, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             }
 
             var geothermalSurveys = DataSource.GetGeoSurveys(true);
@@ -591,13 +591,13 @@ namespace Velroren.Production.Engineering.Views.Flowline
                 // For subsea lines the parameters are swapped, so temperature runs along X and
                 // depth along Y. The secondary axis is inverted so that depth increases downward,
                 // to match the depth series.
-                ChartViewModel.AddSeries(temperature.Parameter.Name, temperature, calculatedAngle, SeriesStyleType.ShowAsLine, SeriesSortOrder.None, AxisPosition.Default, AxisPosition.Default, true, true);
+                ChartViewModel.AddSeries(temperature.Parameter.Name, temperature, calculatedAngle, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 ChartViewModel.SecondaryAxis.IsInverted = true;
                 ChartViewModel.SeriesColorBy = SeriesColorBy.Index;
             }
             else
             {
-                ChartViewModel.AddSeries(temperature.Parameter.Name, calculatedAngle, temperature, SeriesStyleType.ShowAsLine, SeriesSortOrder.None, AxisPosition.Default, AxisPosition.Default, true, true);
+                ChartViewModel.AddSeries(temperature.Parameter.Name, calculatedAngle, temperature, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 ChartViewModel.SecondaryAxis.IsInverted = false;
                 ChartViewModel.SeriesColorBy = SeriesColorBy.Series;
             }

@@ -345,7 +345,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     axis,
                     depth,
                     SeriesStyleType.Line,
-                    SeriesSortOrder.Unsorted,
+                    SeriesSortOrder.None,
                     AxisPosition.Left,
                     AxisPosition.Left);
             }
@@ -356,7 +356,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     axis,
                     depth,
                     SeriesStyleType.Line,
-                    SeriesSortOrder.XAxisAscending,
+                    SeriesSortOrder.XAscending,
                     AxisPosition.Left,
                     AxisPosition.Left);
             }
@@ -457,7 +457,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                 axisTemperature,
                 axisWaterDepth,
                 SeriesStyleType.Line,
-                SeriesSortOrder.XAxisAscending,
+                SeriesSortOrder.XAscending,
                 AxisPosition.Left,
                 AxisPosition.Left);
 
@@ -482,8 +482,8 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     CoreStrings.StartingPoint,
                     axisTemp,
                     axisWaterD,
-                    SeriesStyleType.Arrows,
-                    SeriesSortOrder.Unsorted,
+                    SeriesStyleType.Line,
+                    SeriesSortOrder.None,
                     AxisPosition.Left,
                     AxisPosition.Left);
             }

@@ -457,7 +457,7 @@ namespace Velroren.Production.Engineering.Views.Well
                             }
                         }
 
-                        var testData = ChartAreaViewModel.AddSeries("Test " + pwfs.Parameter.Name, qrates, pwfs, Velroren.Production.Engineering.UI.Chart.SeriesStyleType.Scatter, Velroren.Production.Engineering.UI.Chart.SeriesSortOrder.None, Velroren.Production.Engineering.UI.Chart.AxisPosition.BottomLeft, Velroren.Production.Engineering.UI.Chart.AxisPosition.BottomLeft, true, true);
+                        var testData = ChartAreaViewModel.AddSeries("Test " + pwfs.Parameter.Name, qrates, pwfs, Velroren.Production.Engineering.UI.Chart.SeriesStyleType.Point, Velroren.Production.Engineering.UI.Chart.SeriesSortOrder.None, Velroren.Production.Engineering.UI.Chart.AxisPosition.UnSpecified, Velroren.Production.Engineering.UI.Chart.AxisPosition.UnSpecified, true, true);
                         if (testData != null)
                             testData.PointSize = 5;
                     }
@@ -603,7 +603,7 @@ namespace Velroren.Production.Engineering.Views.Well
             pwfs.AddRange(pwf);
 
             var series = ChartAreaViewModel.AddSeries(pwfs.Parameter.Name, qrates, pwfs,
-                Velroren.Production.Engineering.UI.Chart.SeriesStyleType.Spline, Velroren.Production.Engineering.UI.Chart.SeriesSortOrder.None, Velroren.Production.Engineering.UI.Chart.AxisPosition.BottomLeft, Velroren.Production.Engineering.UI.Chart.AxisPosition.BottomLeft, true, true);
+                Velroren.Production.Engineering.UI.Chart.SeriesStyleType.Line, Velroren.Production.Engineering.UI.Chart.SeriesSortOrder.None, Velroren.Production.Engineering.UI.Chart.AxisPosition.UnSpecified, Velroren.Production.Engineering.UI.Chart.AxisPosition.UnSpecified, true, true);
             series.PointsVisible = false;
         }
 

@@ -570,21 +570,21 @@ namespace Velroren.Production.Engineering.Views.Well
             this.CalcuatePerformanceCurversData(headFactor, flowrateFactor, powerFactor, slipFactor, out headData, out flowrateData, out powerData, out torqueData);
             // Corrected curves are dashed and catalogue curves solid, and each quantity keeps one
             // fixed colour. The line style is the only thing telling the two sets apart.
-            var series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_flowrate, headData, flowrateData, SeriesStyleType.DashLine, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            var series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_flowrate, headData, flowrateData, SeriesStyleType.Dash, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, FlowrateColor);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_power, headData, powerData, SeriesStyleType.DashLine, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_power, headData, powerData, SeriesStyleType.Dash, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, PowerColor);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_torque, headData, torqueData, SeriesStyleType.DashLine, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_torque, headData, torqueData, SeriesStyleType.Dash, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, TorqueColor);
             // The catalogue curves are computed with all factors set to 1. They are still
             // speed-scaled, so they stay comparable to the corrected curves at the same operating
             // speed.
             this.CalcuatePerformanceCurversData(1.0, 1.0, 1.0, 1.0, out headData, out flowrateData, out powerData, out torqueData);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_flowrate, headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_flowrate, headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, FlowrateColor);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_power, headData, powerData, SeriesStyleType.Line, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_power, headData, powerData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, PowerColor);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_torque, headData, torqueData, SeriesStyleType.Line, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_torque, headData, torqueData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, TorqueColor);
         }
 
@@ -595,11 +595,11 @@ namespace Velroren.Production.Engineering.Views.Well
             this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesGroup;
             NumericParameterData headData, flowrateData, powerData, torqueData;
             this.CalcuatePerformanceCurversData(1.0, 1.0, 1.0, 1.0, out headData, out flowrateData, out powerData, out torqueData);
-            var series = this.PerformanceCurveViewModel.AddSeries(headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.Horizontal);
+            var series = this.PerformanceCurveViewModel.AddSeries(headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.XAscending);
             series.PointsVisible = false;
-            series = this.PerformanceCurveViewModel.AddSeries(headData, powerData, SeriesStyleType.Line, SeriesSortOrder.Horizontal);
+            series = this.PerformanceCurveViewModel.AddSeries(headData, powerData, SeriesStyleType.Line, SeriesSortOrder.XAscending);
             series.PointsVisible = false;
-            series = this.PerformanceCurveViewModel.AddSeries(headData, torqueData, SeriesStyleType.Line, SeriesSortOrder.Horizontal);
+            series = this.PerformanceCurveViewModel.AddSeries(headData, torqueData, SeriesStyleType.Line, SeriesSortOrder.XAscending);
             series.PointsVisible = false;
         }
 
@@ -650,7 +650,7 @@ namespace Velroren.Production.Engineering.Views.Well
                     var flowrateData = new NumericParameterData(CoreStrings.TableHeader_Flowrate, "Flowing_Liquid_Flowrate") { flowrateOrNaN };
                     // The marker series reuses the curve's title so the two appear together in the
                     // legend.
-                    series = this.VariableSpeedCurveViewModel.AddSeries(series.Title, headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.Ascending, AxisPosition.Default, AxisPosition.Default, true, true);
+                    series = this.VariableSpeedCurveViewModel.AddSeries(series.Title, headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                     series.PointsVisible = true;
                     series.PointSize = 0;
                     series.MarkStyle = SeriesMarkStyle.Star4;
@@ -700,7 +700,7 @@ namespace Velroren.Production.Engineering.Views.Well
             // The leading spaces in the title are part of how the legend lays out the speed label.
             // The speed is shown in the user's motor speed unit.
             var title = string.Format("                       @{0} {1}", SIToUserMotorSpeed.Convert(speed, null, null, null), SIToUserMotorSpeed.DisplaySymbol);
-            var series = this.VariableSpeedCurveViewModel.AddSeries(title, head, flowrate, SeriesStyleType.Line, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            var series = this.VariableSpeedCurveViewModel.AddSeries(title, head, flowrate, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             series.LineColor = color;
             series.PointsVisible = false;
             return series;

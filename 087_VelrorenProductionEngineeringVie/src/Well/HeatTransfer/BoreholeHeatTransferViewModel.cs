@@ -417,7 +417,7 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 				data.Reverse();
 				data2.Reverse();
 			}
-			SeriesDefinition seriesDefinition = ChartViewModel.AddSeries(data.Parameter.Name, data, data2, SeriesStyleType.Line, SeriesSortOrder.ByXValue, AxisPosition.MinValueMinPosition, AxisPosition.MinValueMinPosition, isXAxisVisible: true, isYAxisVisible: true);
+			SeriesDefinition seriesDefinition = ChartViewModel.AddSeries(data.Parameter.Name, data, data2, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, isXAxisVisible: true, isYAxisVisible: true);
 			// Depth runs downward on the vertical axis, so the Y axis is inverted.
 			seriesDefinition.YAxis.IsInverted = true;
 			if (lineStairs)

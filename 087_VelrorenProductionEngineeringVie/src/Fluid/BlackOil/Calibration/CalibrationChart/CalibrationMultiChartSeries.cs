@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
             {
                 case TuningLineType.TuningPoints:
                     PointStyle = SeriesPointStyle.Square;
-                    StyleType = SeriesStyleType.Dots;
+                    StyleType = SeriesStyleType.Point;
                     PointsVisible = true;
                     PointColor = Colors.Red;
                     LineColor = Colors.Red;
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                     break;
                 case TuningLineType.CalibratedTuning:
                 case TuningLineType.UserEditedCalibrationTuning:
-                    StyleType = SeriesStyleType.Auto;
+                    StyleType = SeriesStyleType.Line;
                     PointsVisible = false;
                     if (MultiChartHelper.IsTemperatureBased(PlotType))
                     {
@@ -226,7 +226,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                     break;
 
                 case TuningLineType.Uncalibrated:
-                    StyleType = SeriesStyleType.Auto;
+                    StyleType = SeriesStyleType.Line;
                     PointsVisible = true;
                     if (MultiChartHelper.IsTemperatureBased(PlotType))
                     {
