@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Views.Catalog.SurveyDataImport
             var surveyData = new SurveyData();
             surveyData.Name = surveyDataInfo.WellName;
             surveyData.DateAndTime = surveyDataInfo.DateTime;
-            surveyData.Type = SurveyObjectTypeOptions.Measured.ToString();
+            surveyData.Type = SurveyObjectTypeOptions.Well.ToString();
             surveyData.FluidPhase = surveyDataInfo.FluidPhase;
 
             var depthValues = surveyDataInfo.DepthChannelInfo.ConverterToSiValues();

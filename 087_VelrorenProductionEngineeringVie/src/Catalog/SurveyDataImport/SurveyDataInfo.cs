@@ -99,8 +99,8 @@ namespace Velroren.Production.Engineering.Views.Catalog.SurveyDataImport
         /// holdup at all, gives two-phase.
         /// </summary>
         public SurveyFluidPhaseOptions FluidPhase => IsThreePhase()
-            ? SurveyFluidPhaseOptions.Three
-            : SurveyFluidPhaseOptions.Two;
+            ? SurveyFluidPhaseOptions.ThreePhase
+            : SurveyFluidPhaseOptions.TwoPhase;
 
         public SurveyChannelInfo GasHoldupChannelInfo => gasHoldupChannelInfo;
 
