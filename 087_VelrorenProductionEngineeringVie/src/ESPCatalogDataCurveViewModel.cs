@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Views
             VariableSpeedCurveViewModel = RegisterContent(new ChartAreaDefinition());
             PerformanceCurveViewModel.ColorBandVisible = true;
             VariableSpeedCurveViewModel.Legend.IsVisibleBasedOnSeriesCount = false;
-            VariableSpeedCurveViewModel.SeriesColorBy = SeriesColorBy.Part;
+            VariableSpeedCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
         }
 
         public ChartAreaDefinition PerformanceCurveViewModel

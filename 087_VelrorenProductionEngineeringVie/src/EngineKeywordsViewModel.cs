@@ -24,6 +24,6 @@ namespace Velroren.Production.Engineering.Views
 
         public DownholeEquipmentLocationViewModel LocationViewModel { get; private set; }
 
-        public override ImageSource Image => ImageKey.EngineKeywordsSurface.ToImageSource(ImageSizes.Tiny);
+        public override ImageSource Image => ImageKey.EngineKeywordsSurface.ToImageSource(ImageSizes.Size16);
     }
 }

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Views
 
         public override System.Windows.Media.ImageSource Image
         {
-            get { return ImageKey.Expander.ToImageSource(ImageSizes.ImageSize_16x16); }
+            get { return ImageKey.Expander.ToImageSource(ImageSizes.Size16); }
         }
     }
 }

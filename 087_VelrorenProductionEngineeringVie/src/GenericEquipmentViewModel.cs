@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Views
 
         public override System.Windows.Media.ImageSource Image
         {
-            get { return ImageKey.Equipment.ToImageSource(ImageSizes.ImageSize_16x16); }
+            get { return ImageKey.Equipment.ToImageSource(ImageSizes.Size16); }
         }
 
         public override Dictionary<Object, string> PropNamesMapCollection

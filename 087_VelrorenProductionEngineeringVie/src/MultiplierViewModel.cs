@@ -66,9 +66,9 @@ namespace Velroren.Production.Engineering.Views
                 {
                     // Add All the Property Names Map to collection
                     _propNamesMapCollection = new Dictionary<object, string>();
-                    _propNamesMapCollection.Add(FlowRateType.Gas, nameof(MultiplierAdder.AddedGas));
-                    _propNamesMapCollection.Add(FlowRateType.Mass, nameof(MultiplierAdder.AddedMass));
-                    _propNamesMapCollection.Add(FlowRateType.Liquid, nameof(MultiplierAdder.AddedLiquid));
+                    _propNamesMapCollection.Add(FlowRateType.GasFlowRate, nameof(MultiplierAdder.AddedGas));
+                    _propNamesMapCollection.Add(FlowRateType.MassFlowRate, nameof(MultiplierAdder.AddedMass));
+                    _propNamesMapCollection.Add(FlowRateType.LiquidFlowRate, nameof(MultiplierAdder.AddedLiquid));
                 }
                 return _propNamesMapCollection;
             }

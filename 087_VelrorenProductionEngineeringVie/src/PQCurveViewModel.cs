@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Views
                 }
 
                 // Liquid is only the value shown when there is no curve; it is never written back.
-                return FlowRateType.Liquid;
+                return FlowRateType.LiquidFlowRate;
             }
             set
             {
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Views
 
                 switch (this.DataSource.FlowRateType)
                 {
-                    case FlowRateType.Gas:
+                    case FlowRateType.GasFlowRate:
                         flowrateData = new NumericParameterData(CoreStrings.GasFlowrate, "Gas_Flowrate");
 
                         foreach (PQData pqData in this.DataSource.PQList)
@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Views
                             pressureData.Add(pqData.Pressure);
                         }
                         break;
-                    case FlowRateType.Mass:
+                    case FlowRateType.MassFlowRate:
                         flowrateData = new NumericParameterData(CoreStrings.MassFlowrate, "Mass_Flowrate");
 
                         foreach (PQData pqData in this.DataSource.PQList)
@@ -163,7 +163,7 @@ namespace Velroren.Production.Engineering.Views
                             pressureData.Add(pqData.Pressure);
                         }
                         break;
-                    case FlowRateType.Liquid:
+                    case FlowRateType.LiquidFlowRate:
                         flowrateData = new NumericParameterData(CoreStrings.LiquidFlowrate, "Liquid_Flowrate");
 
                         foreach (PQData pqData in this.DataSource.PQList)

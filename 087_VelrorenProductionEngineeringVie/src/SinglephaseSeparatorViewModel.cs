@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Views
         {
             get
             {
-                return ImageKey.Separator.ToImageSource(ImageSizes.SixteenPixel);
+                return ImageKey.Separator.ToImageSource(ImageSizes.Size16);
             }
         }
 

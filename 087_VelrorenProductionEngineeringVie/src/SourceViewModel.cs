@@ -184,9 +184,9 @@ namespace Velroren.Production.Engineering.Views
             {
                 // A fixed rate allows only volumetric gas; otherwise liquid, gas and mass are
                 // offered. A new collection is built on every read.
-                return FixedFlowrate ? new ObservableCollection<FlowRateType> { Velroren.Production.Engineering.Model.StandardDomain.FlowRateType.VolumetricGas } : new ObservableCollection<FlowRateType>
+                return FixedFlowrate ? new ObservableCollection<FlowRateType> { Velroren.Production.Engineering.Model.StandardDomain.FlowRateType.GasFlowRate } : new ObservableCollection<FlowRateType>
                 {
-                    FlowRateType.VolumetricLiquid, FlowRateType.VolumetricGas, FlowRateType.MassRate
+                    FlowRateType.LiquidFlowRate, FlowRateType.GasFlowRate, FlowRateType.MassFlowRate
                 };
             }
         }

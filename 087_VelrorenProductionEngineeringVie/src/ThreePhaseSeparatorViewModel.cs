@@ -82,31 +82,31 @@ namespace Velroren.Production.Engineering.Views
 
                 switch (this.DataSource.ProductFluid)
                 {
-                    case SeparatorFluidType.Gas:
-                        if (this._currentOutletType != SeparatorOutletType.Top)
+                    case SeparatorFluidType.gas:
+                        if (this._currentOutletType != SeparatorOutletType.top)
                         {
                             typeChanged = true;
                         }
                         // Previous is overwritten even when the outlet is unchanged, so after two
                         // calls with the same fluid, previous equals current.
                         _previousOutletType = _currentOutletType;
-                        _currentOutletType = SeparatorOutletType.Top;
+                        _currentOutletType = SeparatorOutletType.top;
                         break;
-                    case SeparatorFluidType.Oil:
-                        if (this._currentOutletType != SeparatorOutletType.Middle)
+                    case SeparatorFluidType.oil:
+                        if (this._currentOutletType != SeparatorOutletType.middle)
                         {
                             typeChanged = true;
                         }
                         _previousOutletType = _currentOutletType;
-                        _currentOutletType = SeparatorOutletType.Middle;
+                        _currentOutletType = SeparatorOutletType.middle;
                         break;
-                    case SeparatorFluidType.Water:
-                        if (this._currentOutletType != SeparatorOutletType.Bottom)
+                    case SeparatorFluidType.water:
+                        if (this._currentOutletType != SeparatorOutletType.bottom)
                         {
                             typeChanged = true;
                         }
                         _previousOutletType = _currentOutletType;
-                        _currentOutletType = SeparatorOutletType.Bottom;
+                        _currentOutletType = SeparatorOutletType.bottom;
                         break;
                 }
             }
@@ -121,15 +121,15 @@ namespace Velroren.Production.Engineering.Views
         {
             switch (separatorOutletType)
             {
-                case SeparatorOutletType.Top:
+                case SeparatorOutletType.top:
                     separatorOutletPort = DataSource.TopOutletPort;
                     return this.DataSource.GetConnections(DataSource.TopOutletPort).FirstOrDefault();
 
-                case SeparatorOutletType.Middle:
+                case SeparatorOutletType.middle:
                     separatorOutletPort = DataSource.MiddleOutletPort;
                     return this.DataSource.GetConnections(DataSource.MiddleOutletPort).FirstOrDefault();
 
-                case SeparatorOutletType.Bottom:
+                case SeparatorOutletType.bottom:
                     separatorOutletPort = DataSource.BottomOutletPort;
                     return this.DataSource.GetConnections(DataSource.BottomOutletPort).FirstOrDefault();
 
@@ -166,9 +166,9 @@ namespace Velroren.Production.Engineering.Views
         private static void GetFluidTypes()
         {
             FluidTypes = new ObservableCollection<SeparatorFluidType>();
-            FluidTypes.Add(SeparatorFluidType.Gas);
-            FluidTypes.Add(SeparatorFluidType.Oil);
-            FluidTypes.Add(SeparatorFluidType.Water);
+            FluidTypes.Add(SeparatorFluidType.gas);
+            FluidTypes.Add(SeparatorFluidType.oil);
+            FluidTypes.Add(SeparatorFluidType.water);
         }
         
         #endregion

@@ -43,10 +43,10 @@ namespace Velroren.Production.Engineering.Views
             // Water and Liquid are listed here; ProductFluidTypes and SeparatedFluidTypes below
             // are filtered from this list.
             FluidTypes = new ObservableCollection<SeparatorFluidType>();
-            FluidTypes.Add(SeparatorFluidType.Gas);
+            FluidTypes.Add(SeparatorFluidType.gas);
             FluidTypes.Add(SeparatorFluidType.InSituEmulsion);
-            FluidTypes.Add(SeparatorFluidType.Water);
-            FluidTypes.Add(SeparatorFluidType.Liquid);
+            FluidTypes.Add(SeparatorFluidType.water);
+            FluidTypes.Add(SeparatorFluidType.liquid);
         }
 
         #endregion
@@ -92,24 +92,24 @@ namespace Velroren.Production.Engineering.Views
 
 			switch (this.ProductFluidType)
 			{
-                case SeparatorFluidType.Gas:
+                case SeparatorFluidType.gas:
                 case SeparatorFluidType.InSituEmulsion:
                     // The field starts at the enum default, so the first call from the constructor
                     // can report a change that nothing acts on.
-                    if (this._currentOutletType == SeparatorOutletType.Bottom)
+                    if (this._currentOutletType == SeparatorOutletType.bottom)
                     {
                         typeChanged = true;
                     }
-                    _currentOutletType = SeparatorOutletType.Top;
+                    _currentOutletType = SeparatorOutletType.top;
 
                     break;
 
-                case SeparatorFluidType.Liquid:
-                    if (this._currentOutletType == SeparatorOutletType.Top)
+                case SeparatorFluidType.liquid:
+                    if (this._currentOutletType == SeparatorOutletType.top)
                     {
                         typeChanged = true;
                     }
-                    _currentOutletType = SeparatorOutletType.Bottom;
+                    _currentOutletType = SeparatorOutletType.bottom;
 
                     break;
             }
@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Views
 		public static ObservableCollection<SeparatorFluidType> ProductFluidTypes
 		{
 			// A new collection is built on every read, so a binding to it sees no later edits.
-			get { return new ObservableCollection<SeparatorFluidType>(FluidTypes.Where(fl => fl.Equals(SeparatorFluidType.Water) == false)); }
+			get { return new ObservableCollection<SeparatorFluidType>(FluidTypes.Where(fl => fl.Equals(SeparatorFluidType.water) == false)); }
 		}
 
 		/// <summary>
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Views
                     return this.DataSource.ProductFluid;
                 }
 
-                return SeparatorFluidType.Gas;
+                return SeparatorFluidType.gas;
             }
             set
             {
@@ -165,14 +165,14 @@ namespace Velroren.Production.Engineering.Views
                         // with Water. Any other fluid keeps the current separated fluid.
                         switch (this.ProductFluidType)
                         {
-                            case SeparatorFluidType.Liquid:
-                                sft = SeparatorFluidType.Gas;
+                            case SeparatorFluidType.liquid:
+                                sft = SeparatorFluidType.gas;
                                 break;
-                            case SeparatorFluidType.Gas:
-                                sft = SeparatorFluidType.Liquid;
+                            case SeparatorFluidType.gas:
+                                sft = SeparatorFluidType.liquid;
                                 break;
                             case SeparatorFluidType.InSituEmulsion:
-                                sft = SeparatorFluidType.Water;
+                                sft = SeparatorFluidType.water;
                                 break;
                             default:
                                 sft = this.DataSource.SeparatedFluid;
@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Views
                     return this.DataSource.SeparatedFluid;
                 }
 
-                return SeparatorFluidType.Gas;
+                return SeparatorFluidType.gas;
             }
             set
             {
@@ -220,13 +220,13 @@ namespace Velroren.Production.Engineering.Views
                         // default returns the separated fluid itself, not the product fluid.
                         switch (this.SeparatedFluidType)
                         {
-                            case SeparatorFluidType.Liquid:
-                                pft = SeparatorFluidType.Gas;
+                            case SeparatorFluidType.liquid:
+                                pft = SeparatorFluidType.gas;
                                 break;
-                            case SeparatorFluidType.Gas:
-                                pft = SeparatorFluidType.Liquid;
+                            case SeparatorFluidType.gas:
+                                pft = SeparatorFluidType.liquid;
                                 break;
-                            case SeparatorFluidType.Water:
+                            case SeparatorFluidType.water:
                                 pft = SeparatorFluidType.InSituEmulsion;
                                 break;
                             default:
@@ -267,14 +267,14 @@ namespace Velroren.Production.Engineering.Views
             {
                 // A top link goes to the bottom outlet only when the product is not a top fluid
                 // (Gas or InSituEmulsion).
-                if (topConnect != null && this.ProductFluidType != SeparatorFluidType.Gas && this.ProductFluidType != SeparatorFluidType.InSituEmulsion)
+                if (topConnect != null && this.ProductFluidType != SeparatorFluidType.gas && this.ProductFluidType != SeparatorFluidType.InSituEmulsion)
                 {
                     trx.Lock(topConnect);
                     topConnect.ReconnectToSeparatorOutlet(DataSource, DataSource.BottomOutletPort);
                 }
                 // A bottom link goes to the top outlet only when the product is not a bottom fluid
                 // (Liquid or Water).
-                if (bottomConnect != null && this.ProductFluidType != SeparatorFluidType.Liquid && this.ProductFluidType != SeparatorFluidType.Water)
+                if (bottomConnect != null && this.ProductFluidType != SeparatorFluidType.liquid && this.ProductFluidType != SeparatorFluidType.water)
                 {
                     trx.Lock(bottomConnect);
                     bottomConnect.ReconnectToSeparatorOutlet(DataSource, DataSource.TopOutletPort);

@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
     private void ShowEditorView(CatalogEditorViewModelBase editorViewModel)
     {
       // Blocks until the dialog closes; the selection changes only when the dialog returns true.
-      if (_viewService.ShowDialog<TCatalogEditorView>(editorViewModel, DialogMode.Synchronous))
+      if (_viewService.ShowDialog<TCatalogEditorView>(editorViewModel, DialogMode.Modal))
       {
         SetSelectedEntities(new List<int> { editorViewModel.EntityId });
       }

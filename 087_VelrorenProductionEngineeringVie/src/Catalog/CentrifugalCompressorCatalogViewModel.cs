@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
         /// </summary>
         public override ImageSource Image
         {
-            get { return ImageKey.Pump.ToImageSource(ImageSizes.Image16x16); }
+            get { return ImageKey.Pump.ToImageSource(ImageSizes.Size16); }
         }
 
         public ChartAreaDefinition ChartViewModel { get; private set; }

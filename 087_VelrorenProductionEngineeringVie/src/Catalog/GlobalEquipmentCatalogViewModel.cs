@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
 
         public override ImageSource Image
         {
-            get { return ImageKey.Catalogs.ToImageSource(ImageSizes.SizeInPixels16); }
+            get { return ImageKey.Catalogs.ToImageSource(ImageSizes.Size16); }
         }
 
         public IEnumerable<CatalogItem> Catalogs

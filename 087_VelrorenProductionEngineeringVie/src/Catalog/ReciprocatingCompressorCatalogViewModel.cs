@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
 		{
 			get
 			{
-				return ImageKey.Pump.ToImageSource(ImageSizes.Pico);
+				return ImageKey.Pump.ToImageSource(ImageSizes.Size16);
 			}
 		}
 

@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
             FlowTypes = new ObservableCollection<FlowType> { FlowType.Pipe, FlowType.Annulus };
             DesignModes = new ObservableCollection<DesignMode> { DesignMode.Simple, DesignMode.Detailed };
             GlobalDataUsages = new ObservableCollection<GlobalDataUsage> { GlobalDataUsage.Override, GlobalDataUsage.UseGlobal };
-            DistanceVsLength = new ObservableCollection<DistanceType> { DistanceType.Horizontal, DistanceType.Measured };
+            DistanceVsLength = new ObservableCollection<DistanceType> { DistanceType.horizontalDistance, DistanceType.measuredDistance };
             HorizontalOrMeasuredDistanceTypes = new ObservableCollection<HorizontalOrMeasuredDistanceType>() { HorizontalOrMeasuredDistanceType.Horizontal, HorizontalOrMeasuredDistanceType.Measured };
             InputMethods = new ObservableCollection<InputMethod>() { InputMethod.Undefined, InputMethod.Calculated };
             var properties = typeof(Flowline).GetProperties().Concat(typeof(Pipe).GetProperties()).Concat(typeof(NamedItem).GetProperties());
@@ -137,8 +137,8 @@ namespace Velroren.Production.Engineering.Views.Flowline
             // for all of them.
             _propNamesMapCollection = new Dictionary<object, string>()
             {
-                { DistanceType.Horizontal, "HorizontalDistance" },
-                { DistanceType.Measured, "MeasuredDistance" },
+                { DistanceType.horizontalDistance, "HorizontalDistance" },
+                { DistanceType.measuredDistance, "MeasuredDistance" },
             };
             FlipGeometry = new RelayCommand(param => RunFlipGeometryOperation(), param => CanRun());
             DeviationSurveyAccessor = BasicDeviationSurveyAccessor.GetFacadeAccessor(domainObjectHost);
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
         {
             get
             {
-                return DataSource != null && DataSource.DeviationSurveyCalc == DistanceType.Measured
+                return DataSource != null && DataSource.DeviationSurveyCalc == DistanceType.measuredDistance
                            ? HorizontalOrMeasuredDistanceType.Measured
                            : HorizontalOrMeasuredDistanceType.Horizontal;
             }
@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
             {
                 if (DataSource != null && value != HorizontalOrMeasuredDistanceType)
                 {
-                    SetValue("DeviationSurveyCalc", value == HorizontalOrMeasuredDistanceType.Horizontal ? DistanceType.Horizontal : DistanceType.Measured);
+                    SetValue("DeviationSurveyCalc", value == HorizontalOrMeasuredDistanceType.Horizontal ? DistanceType.horizontalDistance : DistanceType.measuredDistance);
                     OnPropertyChanged("HorizontalOrMeasuredDistanceType");
                 }
             }
@@ -339,12 +339,12 @@ namespace Velroren.Production.Engineering.Views.Flowline
 
         public DistanceType SelectedSimpleDescriptionDistanceType
         {
-            get { return DataSource == null || !DataSource.EnterSurveyLength ? DistanceType.Horizontal : DistanceType.Measured; }
+            get { return DataSource == null || !DataSource.EnterSurveyLength ? DistanceType.horizontalDistance : DistanceType.measuredDistance; }
             set
             {
                 if (DataSource != null)
                 {
-                    SetValue("EnterSurveyLength", value == DistanceType.Measured);
+                    SetValue("EnterSurveyLength", value == DistanceType.measuredDistance);
                     OnPropertyChanged("SelectedSimpleDescriptionDistanceType");
                 }
             }
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
             get
             {
                 ImageKey imageKey = DataSource != null && DataSource.ShowAsRiser ? ImageKey.Riser : ImageKey.Flowline;
-                return imageKey.ToImageSource(ImageSizes.Size16X16);
+                return imageKey.ToImageSource(ImageSizes.Size16);
             }
         }
 
@@ -761,11 +761,11 @@ namespace Velroren.Production.Engineering.Views.Flowline
             var validNodes = new List<DeviationSurvey>();
             if (!DataSource.UseGISData)
             {
-                if (DataSource.DeviationSurveyCalc == DistanceType.Measured)
+                if (DataSource.DeviationSurveyCalc == DistanceType.measuredDistance)
                 {
                     validNodes.AddRange(DeviationTable.Where(x => !double.IsNaN(x.Data.Elevation) && !double.IsNaN(x.Data.HorizontalDistance)).Select(x => x.Data));
                 }
-                else if (DataSource.DeviationSurveyCalc == DistanceType.Horizontal)
+                else if (DataSource.DeviationSurveyCalc == DistanceType.horizontalDistance)
                 {
                     validNodes.AddRange(DeviationTable.Where(x => !double.IsNaN(x.Data.Elevation) && !double.IsNaN(x.Data.MeasuredDistance)).Select(x => x.Data));
                 }
@@ -938,7 +938,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
             using (Utilities.NewWaitCursorScope())
             {
                 var catalogModelView = RegisterContent(new FlowlineRiserCatalogSelectorViewModel(DataSource.Section));
-                _viewService.ShowDialog<FlowlineRiserCatalogSelectorView>(catalogModelView, DialogMode.Ok);
+                _viewService.ShowDialog<FlowlineRiserCatalogSelectorView>(catalogModelView, DialogMode.OkCancel);
             }
         }
 
@@ -951,7 +951,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
             using (Utilities.NewWaitCursorScope())
             {
                 var catalogModelView = RegisterContent(new FlowlineRiserAnnulusCatalogSelectorViewModel(DataSource.Section));
-                _viewService.ShowDialog<FlowlineRiserCatalogSelectorView>(catalogModelView, DialogMode.Ok);
+                _viewService.ShowDialog<FlowlineRiserCatalogSelectorView>(catalogModelView, DialogMode.OkCancel);
             }
         }
 
@@ -1516,11 +1516,11 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     // In Measured mode the rows come from the grid and need elevation and
                     // horizontal distance. In Horizontal mode they come sorted from the flowline
                     // and need elevation and measured distance.
-                    if (DataSource.DeviationSurveyCalc == DistanceType.Measured)
+                    if (DataSource.DeviationSurveyCalc == DistanceType.measuredDistance)
                     {
                         validSurveys = GetDeviationTableValidNodes();
                     }
-                    else if (DataSource.DeviationSurveyCalc == DistanceType.Horizontal)
+                    else if (DataSource.DeviationSurveyCalc == DistanceType.horizontalDistance)
                     {
                         validSurveys = GetNodesWithValidElevationsAndMeasuredDistances();
                     }
@@ -1597,7 +1597,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     // When horizontal distance is derived and measured distance does not increase
                     // from the previous node, no horizontal step can be formed, so the node's
                     // horizontal distance is set to NaN instead of a computed value.
-                    if (previousSurvey != null && DataSource.DeviationSurveyCalc == DistanceType.Horizontal &&
+                    if (previousSurvey != null && DataSource.DeviationSurveyCalc == DistanceType.horizontalDistance &&
                         DataHelper.AlmostLessThanOrEqualTo(currentSurvey.MeasuredDistance, previousSurvey.MeasuredDistance, 5))
                     {
                         using (INuTransaction tn = NuDataManager.NewTransaction())
@@ -1621,10 +1621,10 @@ namespace Velroren.Production.Engineering.Views.Flowline
             {
                 switch (DataSource.DeviationSurveyCalc)
                 {
-                    case DistanceType.Measured:
+                    case DistanceType.measuredDistance:
                         TryUpdateMeasuredDistance(currentSurvey, previousSurvey);
                         break;
-                    case DistanceType.Horizontal:
+                    case DistanceType.horizontalDistance:
                         TryUpdateHorizontalDistance(currentSurvey, previousSurvey);
                         break;
                 }
@@ -1646,13 +1646,13 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     tn.Lock(firstSurvey);
                     switch (DataSource.DeviationSurveyCalc)
                     {
-                        case DistanceType.Measured:
+                        case DistanceType.measuredDistance:
                             if (!DataHelper.AlmostEqual(firstSurvey.MeasuredDistance, 0))
                             {
                                 firstSurvey.MeasuredDistance = 0;
                             }
                             break;
-                        case DistanceType.Horizontal:
+                        case DistanceType.horizontalDistance:
                             if (!DataHelper.AlmostEqual(firstSurvey.HorizontalDistance, 0))
                             {
                                 firstSurvey.HorizontalDistance = 0;

@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
         public static ObservableCollection<FlowlineType> FlowlineTypes { get; private set; }
         public static ObservableCollection<VerticalDistanceType> VerticalDistanceTypes { get; private set; }
 
-        public override ImageSource Image => ImageKey.Flowline.ToImageSource(Common.ImageSizes._16);
+        public override ImageSource Image => ImageKey.Flowline.ToImageSource(Common.ImageSizes.Size16);
 
         public FlowlineType FlowlineType
         {
@@ -187,11 +187,11 @@ namespace Velroren.Production.Engineering.Views.Flowline
             {
                 if (this.DataSource != null)
                 {
-                    if ((DistanceType)this.GetValue("GeothermalSurveyIndex") == DistanceType.HorizontalDistance)
+                    if ((DistanceType)this.GetValue("GeothermalSurveyIndex") == DistanceType.horizontalDistance)
                     {
                         return;
                     }
-                    this.SetValue("GeothermalSurveyIndex", DistanceType.HorizontalDistance);
+                    this.SetValue("GeothermalSurveyIndex", DistanceType.horizontalDistance);
 
                     InitializeGeothermalTable();
                     OnPropertyChanged("SelectedGeothermalSurveyParameter");
@@ -593,13 +593,13 @@ namespace Velroren.Production.Engineering.Views.Flowline
                 // to match the depth series.
                 ChartViewModel.AddSeries(temperature.Parameter.Name, temperature, calculatedAngle, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 ChartViewModel.SecondaryAxis.IsInverted = true;
-                ChartViewModel.SeriesColorBy = SeriesColorBy.Index;
+                ChartViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             }
             else
             {
                 ChartViewModel.AddSeries(temperature.Parameter.Name, calculatedAngle, temperature, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 ChartViewModel.SecondaryAxis.IsInverted = false;
-                ChartViewModel.SeriesColorBy = SeriesColorBy.Series;
+                ChartViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             }
             
             OnPropertyChanged("ChartViewModel");

@@ -28,17 +28,17 @@ namespace Velroren.Production.Engineering.Views.Flowline
             // are shared by every instance.
             AirUTypeOptions = new ObservableCollection<PipeSurrounding>
             {
-                PipeSurrounding.Air, 
+                PipeSurrounding.BareInAir, 
                 PipeSurrounding.OnSeafloor, 
                 PipeSurrounding.Buried, 
-                PipeSurrounding.UserSpecified
+                PipeSurrounding.UserSupplied
             };
             WaterUTypeOptions = new ObservableCollection<PipeSurrounding>
             {
-                PipeSurrounding.Water, 
+                PipeSurrounding.BareInWater, 
                 PipeSurrounding.OnSeafloor, 
                 PipeSurrounding.Buried, 
-                PipeSurrounding.UserSpecified
+                PipeSurrounding.UserSupplied
             };
         }
 
@@ -275,7 +275,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     case "UCoeffActual":
                         // A U-coefficient is checked only when its surrounding type is
                         // UserSpecified; otherwise it is computed and never flagged.
-                        if (model.UType == PipeSurrounding.UserSpecified)
+                        if (model.UType == PipeSurrounding.UserSupplied)
                         {
                             valueToValidate = model.UCoeffUser;
                             // NaN means the user left the value blank, which is reported before
@@ -294,7 +294,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
 
                         break;
                     case "UCoeffAirActual":
-                        if (model.UTypeAir == PipeSurrounding.UserSpecified)
+                        if (model.UTypeAir == PipeSurrounding.UserSupplied)
                         {
                             valueToValidate = model.UCoeffUserAir;
                             if (double.IsNaN(valueToValidate))
@@ -311,7 +311,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
 
                         break;
                     case "UCoeffWaterActual":
-                        if (model.UTypeWater == PipeSurrounding.UserSpecified)
+                        if (model.UTypeWater == PipeSurrounding.UserSupplied)
                         {
                             valueToValidate = model.UCoeffUserWater;
                             if (double.IsNaN(valueToValidate))

@@ -490,7 +490,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
 
             // The secondary axis is inverted so that depth grows downward on the chart.
             ChartViewModel.SecondaryAxis.IsInverted = true;
-            ChartViewModel.SeriesColorBy = SeriesColorBy.SeriesId;
+            ChartViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             OnPropertyChanged("ChartViewModel");
             OnPropertyChanged("TotalLength");
         }

@@ -212,7 +212,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 // When the fluid mode matches none of the branches, viewModel stays null; the
                 // dialog result is still asked for, and the null check after it keeps the cast
                 // from running.
-                if(viewService.ShowDialog<CreateFluidView>(viewModel, DialogMode.NewDataScope) && null != viewModel)
+                if(viewService.ShowDialog<CreateFluidView>(viewModel, DialogMode.OkCancel) && null != viewModel)
                 {
                     newFluid = (viewModel as ICreateFluid).NewFluid;
                 }

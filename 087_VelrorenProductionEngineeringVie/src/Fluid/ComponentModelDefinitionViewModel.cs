@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             var validationService1 = validationService ?? throw new ArgumentNullException(nameof(validationService));
             _domainObjectHost = domainObjectHost ?? throw new ArgumentNullException(nameof(domainObjectHost));
 
-            PVTPackageList = new List<FluidPackageType>() { FluidPackageType.Compositional, FluidPackageType.E300, FluidPackageType.GERG2008, FluidPackageType.Multiflash };
+            PVTPackageList = new List<FluidPackageType>() { FluidPackageType.Compositional, FluidPackageType.E300, FluidPackageType.GERG, FluidPackageType.MULTIFLASH };
             SelectedComponents = new ObservableCollection<ComponentDataViewModel>();
             RegisterSubscription(new CollectionChangedSubscription(SelectedComponents, delegate
             {
@@ -109,12 +109,12 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     Model.EoS = EoS.PengRobinSon3ParameterCorrected;
                     ContextCoreLogger.Info(string.Format(CoreStrings.Deprecated_EOS, CoreStrings.EoS_PengRobinson2ParameterCorrected, CoreStrings.EoS_PengRobinson3ParameterCorrected), Title);
                 }
-                else if (Model.EoS == EoS.PengRobinson2Parameter && Model.FluidPackage == FluidPackageType.Multiflash)
+                else if (Model.EoS == EoS.PengRobinson2Parameter && Model.FluidPackage == FluidPackageType.MULTIFLASH)
                 {
                     Model.EoS = EoS.PengRobinSon3Parameter;
                     ContextCoreLogger.Info(string.Format(CoreStrings.Deprecated_EOS, CoreStrings.EoS_PengRobinson2Parameter, CoreStrings.EoS_PengRobinson3Parameter), Title);
                 }
-                else if (Model.EoS == EoS.PengRobinson2ParameterCorrected && Model.FluidPackage == FluidPackageType.Multiflash)
+                else if (Model.EoS == EoS.PengRobinson2ParameterCorrected && Model.FluidPackage == FluidPackageType.MULTIFLASH)
                 {
                     Model.EoS = EoS.PengRobinSon3Parameter;
                     ContextCoreLogger.Info(string.Format(CoreStrings.Deprecated_EOS, CoreStrings.EoS_PengRobinson2ParameterCorrected, CoreStrings.EoS_PengRobinson3Parameter), Title);
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             {
                 // GERG2008 has no binary interaction grid, so the grid shows only for other
                 // packages when user BICs are on.
-                return this.SelectedPVTPackage != FluidPackageType.GERG2008 && (this.UseUserBICs);
+                return this.SelectedPVTPackage != FluidPackageType.GERG && (this.UseUserBICs);
             }
         }
 
@@ -341,7 +341,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     transaction.Lock(this.Model);
                     FluidPackageType oldModelFluidPackage = this.Model.FluidPackage;
                     this.Model.SetFluidPackage(value);
-                    if (oldModelFluidPackage == FluidPackageType.Compositional && this.Model.FluidPackage == FluidPackageType.Multiflash)
+                    if (oldModelFluidPackage == FluidPackageType.Compositional && this.Model.FluidPackage == FluidPackageType.MULTIFLASH)
                     {
                         // Multiflash needs a salinity model, so an active salt component carried
                         // over from Compositional switches salinity to FixedSalinity.
@@ -771,7 +771,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         {
             try
             {
-                if (this.Model.FluidPackage == FluidPackageType.GERG2008 || this.Model.FluidPackage == FluidPackageType.MixOfComponentLibrarys)
+                if (this.Model.FluidPackage == FluidPackageType.GERG || this.Model.FluidPackage == FluidPackageType.MixOfComponentLibrarys)
                     return;
 
                 if (BICCollection != null && BICCollection.Any())
@@ -892,7 +892,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 StringBuilder componentList = new StringBuilder();
                 notConvertedComponents.ForEach(x => componentList.Append("'" + x.Name + "', "));
                 // Also remove the user defined if any for GERG.
-                if (newPackageValue == FluidPackageType.GERG2008)
+                if (newPackageValue == FluidPackageType.GERG)
                 {
                     userDefinedComponents.ForEach(x => componentList.Append("'" + x.Name + "', "));
                 }
@@ -903,7 +903,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     // becomes "'A', 'B'".
                     componentList = componentList.Remove(componentList.Length - COMMA_SPACE_LENGTH, COMMA_SPACE_LENGTH);
                     bool doSwitch = false;
-                    if (newPackageValue == FluidPackageType.Multiflash)
+                    if (newPackageValue == FluidPackageType.MULTIFLASH)
                     {
                         doSwitch = _viewService.Warn(CoreStrings.PVTPackage, string.Format(CoreStrings.PVTPackageToMultiflash_WarningMessage, componentList));
                     }
@@ -911,7 +911,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     {
                         doSwitch = _viewService.Warn(CoreStrings.PVTPackage, string.Format(CoreStrings.PVTPackageToE300_WarningMessage, componentList));
                     }
-                    else if (newPackageValue == FluidPackageType.GERG2008)
+                    else if (newPackageValue == FluidPackageType.GERG)
                     {
                         doSwitch = _viewService.Warn(CoreStrings.PVTPackage, string.Format(CoreStrings.PVTPackageToGERG_WarningMessage, newPackageValue, componentList));
                     }

@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         /// The salinity tab shows only when salt components are available and the fluid package is
         /// DBR.
         /// </summary>
-        public bool IsSalinityAnalysisVisible { get { return _model.IsSaltComponentAvailable && _model.FluidPackage == FluidPackageType.DBR; } }
+        public bool IsSalinityAnalysisVisible { get { return _model.IsSaltComponentAvailable && _model.FluidPackage == FluidPackageType.DBR_2PHASE; } }
         public int ContextIndex { get { return _contextIndex; } }
         #endregion ViewModel
 

@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             if (parameter is Model.StandardDomain.Model)
             {
                 Model.StandardDomain.Model model = (Model.StandardDomain.Model) parameter;
-                return model.FluidPackage != FluidPackageType.LiveFluid && model.FluidPackage != FluidPackageType.BlackOil;
+                return model.FluidPackage != FluidPackageType.LiveFluid && model.FluidPackage != FluidPackageType.BLACKOIL;
             }
             return false;
         }
@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             var component = new ComponentDataViewModel(new ComponentData());
             // Flags are set only when the dialog is confirmed; a cancelled dialog leaves the new
             // component unmarked.
-            bool result = viewService.ShowDialog<FluidComponentEditor>(component, DialogMode.Ok);
+            bool result = viewService.ShowDialog<FluidComponentEditor>(component, DialogMode.OkCancel);
             if (result)
             {
                 component.IsUserDefined = true;
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 }
 
                 ComponentDataViewModel masterComponentData = new ComponentDataViewModel(componentDataInput);
-                viewService.ShowDialog<FluidComponentEditor>(masterComponentData, DialogMode.Ok);
+                viewService.ShowDialog<FluidComponentEditor>(masterComponentData, DialogMode.OkCancel);
             }
         }
 

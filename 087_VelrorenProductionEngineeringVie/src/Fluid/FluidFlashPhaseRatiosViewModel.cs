@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             this._flashResultProvider = flashResultProvider;
 
             // The gas ratio selector starts on GasOilRatio, so GasOilRatio initially returns _gor.
-            this.UseGasRatioType = RegisterContent(viewModelFactory.Create(GasOilRatioType.GasOilRatio));
+            this.UseGasRatioType = RegisterContent(viewModelFactory.Create(GasOilRatioType.GOR));
             // Every ratio starts as NaN until flash results supply a value.
             this._glr = RegisterContent(viewModelFactory.Create("Gas_To_Liquid_Ratio", double.NaN, true));
             this._gor = RegisterContent(viewModelFactory.Create("Gas_To_Liquid_Ratio", double.NaN, true));
@@ -70,13 +70,13 @@ namespace Velroren.Production.Engineering.Views.Fluid
             {
                 switch ((GasOilRatioType)this.UseGasRatioType.Value)
                 {
-                    case GasOilRatioType.GasToLiquidRatio:
+                    case GasOilRatioType.GLR:
                         return this._glr;
-                    case GasOilRatioType.GasOilRatio:
+                    case GasOilRatioType.GOR:
                         return this._gor;
-                    case GasOilRatioType.LiquidOilRatio:
+                    case GasOilRatioType.LGR:
                         return this._lgr;
-                    case GasOilRatioType.OilToGasRatio:
+                    case GasOilRatioType.OGR:
                         return this._ogr;
                 }
                 // A selector value outside the handled cases yields null, so a bound control gets
@@ -97,9 +97,9 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 {
                     case GasWaterRatioType.WaterCut:
                         return this._waterCut;
-                    case GasWaterRatioType.GasWaterRatio:
+                    case GasWaterRatioType.GWR:
                         return this._gwr;
-                    case GasWaterRatioType.WaterGasRatio:
+                    case GasWaterRatioType.WGR:
                         return this._wgr;
                 }
                 // A selector value outside the handled cases yields null.

@@ -56,18 +56,18 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 {
                     switch (((IFluidRatios)DataSource).UseGasRatio)
                     {
-                        case GasOilRatioType.Glr:
+                        case GasOilRatioType.GLR:
                             // The keys must match the IFluidRatios property names exactly, because
                             // the indexer resolves them by name.
                             return this["GLR"];
 
-                        case GasOilRatioType.Gor:
+                        case GasOilRatioType.GOR:
                             return this["GOR"];
 
-                        case GasOilRatioType.Lgr:
+                        case GasOilRatioType.LGR:
                             return this["LGR"];
 
-                        case GasOilRatioType.Ogr:
+                        case GasOilRatioType.OGR:
                             return this["OGR"];
                     }
                 }
@@ -93,10 +93,10 @@ namespace Velroren.Production.Engineering.Views.Fluid
                         case GasWaterRatioType.WaterCut:
                             return this["WaterCut"];
 
-                        case GasWaterRatioType.Gwr:
+                        case GasWaterRatioType.GWR:
                             return this["GWR"];
 
-                        case GasWaterRatioType.Wgr:
+                        case GasWaterRatioType.WGR:
                             return this["WGR"];
                     }
                 }

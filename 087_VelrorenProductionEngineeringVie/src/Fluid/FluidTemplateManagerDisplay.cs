@@ -159,8 +159,8 @@ namespace Velroren.Production.Engineering.Views.Fluid
             get
             {
                 return IsUserDefined
-                    ? ImageKey.FluidTemplateUser.ToImageSource(ImageSizes.Size48x48)
-                    : ImageKey.FluidTemplateSystem.ToImageSource(ImageSizes.Size48x48);
+                    ? ImageKey.FluidTemplateUser.ToImageSource(ImageSizes.Large)
+                    : ImageKey.FluidTemplateSystem.ToImageSource(ImageSizes.Large);
             }
         }
 

@@ -267,7 +267,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     case FluidPackageType.MFL:
                         selectedPackageString = LicenseHelper.PVTToolboxBaseLicenseFeature;
                         break;
-                    case FluidPackageType.Multiflash:
+                    case FluidPackageType.MULTIFLASH:
                         selectedPackageString = LicenseHelper.MultiflashBaseLicenseFeature;
                         break;
                 }

@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 				{
 					return _dataSource.UseWaterRatio;
 				}
-				return GasWaterRatioType.WaterGasRatio;
+				return GasWaterRatioType.WGR;
 			}
 			set
 			{
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 				{
 					return _dataSource.UseGasRatio;
 				}
-				return GasOilRatioType.Gas_Liquid_Ratio;
+				return GasOilRatioType.GLR;
 			}
 			set
 			{

@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Views.Well
             // Only applies when some string uses the ConcentricAnnulusAnnulus tubing type. A
             // selected pump or user device on that string is then dropped after the tubing
             // configuration changes.
-            var wellString = _borehole.WellStrings.FirstOrDefault(x => x.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus);
+            var wellString = _borehole.WellStrings.FirstOrDefault(x => x.TubingSectionsType == TubingSectionsType.SecondTubing);
             if (wellString == null || SelectedEquipmentViewModel == null || SelectedEquipmentViewModel is GasLiftInjectionViewModel)
             {
                 return false;
@@ -192,13 +192,13 @@ namespace Velroren.Production.Engineering.Views.Well
             switch (SelectedEquipmentViewModel)
             {
                 case PCPViewModel vm:
-                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus;
+                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.SecondTubing;
                 case ESPViewModel vm:
-                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus;
+                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.SecondTubing;
                 case RodPumpViewModel vm:
-                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus;
+                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.SecondTubing;
                 case UserEquipmentViewModel vm:
-                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus;
+                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.SecondTubing;
                 default:
                     return false;
             }

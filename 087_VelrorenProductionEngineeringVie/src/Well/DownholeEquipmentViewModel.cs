@@ -275,7 +275,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 case EquipmentString.Main:
                 case EquipmentString.MainPlusTailPipe:
                     return Borehole.MainTubularHeaderName;
-                case EquipmentString.InnerTubing:
+                case EquipmentString.Inner:
                 case EquipmentString.Inner_Tubing_Plus_TailPipe:
                     return Borehole.SecondaryTubularHeaderName;
                 default:

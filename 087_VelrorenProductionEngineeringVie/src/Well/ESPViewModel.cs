@@ -185,7 +185,7 @@ namespace Velroren.Production.Engineering.Views.Well
 		{
 			get
 			{
-				return this._image ?? (this._image = ImageKey.ESP.ToImageSource(ImageSizes.s32));
+				return this._image ?? (this._image = ImageKey.ESP.ToImageSource(ImageSizes.Medium));
 			}
 		}
 

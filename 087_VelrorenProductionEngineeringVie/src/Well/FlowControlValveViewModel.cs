@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Views.Well
 		{
 			get
 			{
-				return ImageKey.FCV.ToImageSource(ImageSizes.Small16);
+				return ImageKey.FCV.ToImageSource(ImageSizes.Size16);
 			}
 		}
 		public static ObservableCollection<FlowControlValveInputMethod> InputMethods { get; set; }

@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 }
                 // In the other fluid modes the fluid picker shows only when the Fluid input option
                 // is chosen.
-                return DataSource.GasLiftInputOption == GasLiftInputOption.Fluid;
+                return DataSource.GasLiftInputOption == GasLiftInputOption.AssociateExistingFluid;
             }
         }
         private void OnStateChanged(ActionEventArgs<string, object, object> e)
@@ -99,14 +99,14 @@ namespace Velroren.Production.Engineering.Views.Well
             // The three gas-only modes allow only the Fluid option, so the stored option is
             // switched inside a locked transaction and the model agrees with what IsFluidVisible
             // reports.
-            if (DataSource.GasLiftInputOption != GasLiftInputOption.Fluid)
+            if (DataSource.GasLiftInputOption != GasLiftInputOption.AssociateExistingFluid)
             {
                 if (_model.FluidType == FluidMode.WetGas || _model.FluidType == FluidMode.Dry || _model.FluidType == FluidMode.Stock_Tank)
                 {
                     using (var transaction = NuDataManager.NewTransaction())
                     {
                         transaction.Lock(DataSource);
-                        DataSource.GasLiftInputOption = GasLiftInputOption.Fluid;
+                        DataSource.GasLiftInputOption = GasLiftInputOption.AssociateExistingFluid;
                         transaction.Commit();
                     }
                 }

@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Views.Well
 
             // Variable-speed curves keep their explicitly set colours, and the legend is shown
             // regardless of the series count.
-            this.VariableSpeedCurveViewModel.SeriesColorBy = SeriesColorBy.Default;
+            this.VariableSpeedCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             this.VariableSpeedCurveViewModel.Legend.IsVisibleBasedOnSeriesCount = false;
 
             // Subscriptions and charts are built only after all content and subscriptions are
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Views.Well
             // the modal dialog closes, and is not reset if ShowDialog throws.
             Utilities.SetCursor(true);
             var viewModel = new PCPCatalogSelectorViewModel(this.DataSource);
-            this._viewService.ShowDialog<PCPCatalogSelectorView>(viewModel, DialogMode.Edit);
+            this._viewService.ShowDialog<PCPCatalogSelectorView>(viewModel, DialogMode.OkCancel);
             Utilities.SetCursor(false);
         }
 
@@ -563,7 +563,7 @@ namespace Velroren.Production.Engineering.Views.Well
 
         private void AddCorrectedAndCatalogCurves(double headFactor, double flowrateFactor, double powerFactor, double slipFactor)
         {
-            this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.Default;
+            this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             this.PerformanceCurveViewModel.Legend.IsVisible = true;
 
             NumericParameterData headData, flowrateData, powerData, torqueData;
@@ -592,7 +592,7 @@ namespace Velroren.Production.Engineering.Views.Well
         {
             // Without corrections, colours come from series groups rather than the fixed quantity
             // colours.
-            this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesGroup;
+            this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             NumericParameterData headData, flowrateData, powerData, torqueData;
             this.CalcuatePerformanceCurversData(1.0, 1.0, 1.0, 1.0, out headData, out flowrateData, out powerData, out torqueData);
             var series = this.PerformanceCurveViewModel.AddSeries(headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.XAscending);

@@ -45,16 +45,16 @@ namespace Velroren.Production.Engineering.Views.Well
                     case PointCompletionType.OpenHole:
                         list.Add(SkinComponentType.DamagedZone);
                         break;
-                    case PointCompletionType.OpenHoleWithGravelPack:
+                    case PointCompletionType.OpenHoleGravelPack:
                         list.Add(SkinComponentType.DamagedZone);
                         list.Add(SkinComponentType.GravelPack);
                         break;
-                    case PointCompletionType.TubingDependentPerforated:
+                    case PointCompletionType.Perforated:
                         list.Add(SkinComponentType.DamagedZone);
                         list.Add(SkinComponentType.Perforation);
                         list.Add(SkinComponentType.CompactedZone);
                         break;
-                    case PointCompletionType.TubingDependentPerforatedWithGravelPack:
+                    case PointCompletionType.GravelPackedAndPerforated:
                         list.Add(SkinComponentType.DamagedZone);
                         list.Add(SkinComponentType.GravelPack);
                         list.Add(SkinComponentType.Perforation);
@@ -66,11 +66,11 @@ namespace Velroren.Production.Engineering.Views.Well
             _fluidLinkTypeMappings = new Dictionary<FluidLinkType, List<PointCompletionType>>();
             List<PointCompletionType> list2 = new List<PointCompletionType>();
             list2.Add(PointCompletionType.OpenHole);
-            list2.Add(PointCompletionType.OpenHoleWithGravelPack);
+            list2.Add(PointCompletionType.OpenHoleGravelPack);
             _fluidLinkTypeMappings.Add(FluidLinkType.OpenHole, list2);
             List<PointCompletionType> list3 = new List<PointCompletionType>();
-            list3.Add(PointCompletionType.TubingDependentPerforated);
-            list3.Add(PointCompletionType.TubingDependentPerforatedWithGravelPack);
+            list3.Add(PointCompletionType.Perforated);
+            list3.Add(PointCompletionType.GravelPackedAndPerforated);
             _fluidLinkTypeMappings.Add(FluidLinkType.Perforation, list3);
         }
 
@@ -173,7 +173,7 @@ namespace Velroren.Production.Engineering.Views.Well
         {
             get
             {
-                return (DataSource.WellCompletionType == PointCompletionType.OpenHole) || (DataSource.WellCompletionType == PointCompletionType.OpenHoleWithGravelPack);
+                return (DataSource.WellCompletionType == PointCompletionType.OpenHole) || (DataSource.WellCompletionType == PointCompletionType.OpenHoleGravelPack);
             }
 
         }

@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Views.Well
         #region Methods
         public bool CanExecute(object parameter)
 		{
-            var canExecute = _wellHead.WellType == WellType.Injector && _wellHead.DefaultBorehole.CanAddTailPipe(true);
+            var canExecute = _wellHead.WellType == WellType.Injection && _wellHead.DefaultBorehole.CanAddTailPipe(true);
             // CanExecuteChanged is raised only when the result flips. Otherwise each handler's
             // re-query would raise it again.
             if (canExecute == _previousCanExecute)

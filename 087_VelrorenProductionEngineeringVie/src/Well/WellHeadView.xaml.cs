@@ -128,7 +128,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 BoreholeDeviationSurveysView.DataContext = vm;
                 DeviationViewInitialized = true;
-                DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, "Deviation tab Initialized");
+                DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "Deviation tab Initialized");
             });
             progress.Report(tabManager);
         }
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 BoreholeHeatTransferView.DataContext = vm;
                 HeatTransferViewInitialized = true;
-                DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, "HeatTransfer tab Initialized");
+                DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "HeatTransfer tab Initialized");
             });
             progress.Report(tabManager);
         }
@@ -152,7 +152,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 BoreholeTubingView.DataContext = vm;
                 TubingViewInitialized = true;
-                DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, "TubingView tab Initialized");
+                DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "TubingView tab Initialized");
             });
             progress.Report(tabManager);
         }
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 BoreholeDownholeEquipmentView.DataContext = vm;
                 DownholeEquipmentViewInitialized = true;
-                DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, "DownholeEquipment tab Initialized");
+                DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "DownholeEquipment tab Initialized");
             });
             progress.Report(tabManager);
         }
@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 BoreholeArtificialLiftView.DataContext = vm;
                 ArtificialLiftInitialized = true;
-                DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, "ArtificialLift tab Initialized");
+                DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "ArtificialLift tab Initialized");
             });
             progress.Report(tabManager);
         }
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 BoreholeCompletionsView.DataContext = vm;
                 CompletionViewInitialized = true;
-                DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, "Completion tab Initialized");
+                DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "Completion tab Initialized");
             });
             progress.Report(tabManager);
         }
@@ -328,7 +328,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 return;
             }
 
-            DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, tabHeader + " activated");
+            DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, tabHeader + " activated");
             if (tabHeader == CoreStrings.Header_General)
             {
                 return;
@@ -345,7 +345,7 @@ namespace Velroren.Production.Engineering.Views.Well
             // constructor throws KeyNotFoundException here. Every new tab needs an entry there.
             if (!_TabActivatedAction[tabHeader]() && DataContext != null)
             {
-                DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, tabHeader + " is not initialized yet. Calling initialization");
+                DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, tabHeader + " is not initialized yet. Calling initialization");
                 var invokeMethodService = ServiceDirectory.GetService<IInvokeMethodService>();
                 if (invokeMethodService is not null)
                 {
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Views.Well
             }
             else
             {
-                DebugLogger.Info(DebugLogger.LogInfoType.TimeAndState, tabHeader + " is already initialized. Calling validation");
+                DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, tabHeader + " is already initialized. Calling validation");
                 ValidateActiveTab(selectedTab);
             }
         }

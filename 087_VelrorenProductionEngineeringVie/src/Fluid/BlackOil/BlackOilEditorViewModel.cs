@@ -501,16 +501,16 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil
            OnPropertyChanged("UseGasRatio");
            switch (DataSource.UseGasRatio)
             {
-                case GasOilRatioType.Glr:
+                case GasOilRatioType.GLR:
                      OnPropertyChanged("GLR");
                     break;
-                case GasOilRatioType.Gor:
+                case GasOilRatioType.GOR:
                      OnPropertyChanged("GOR");
                     break;
-                case GasOilRatioType.Lgr:
+                case GasOilRatioType.LGR:
                      OnPropertyChanged("LGR");
                     break;
-                case GasOilRatioType.Ogr:
+                case GasOilRatioType.OGR:
                      OnPropertyChanged("OGR");
                     break;
 
@@ -525,10 +525,10 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil
            OnPropertyChanged("UseWaterRatio");
            switch (DataSource.UseWaterRatio)
             {
-                case GasWaterRatioType.Gwr:
+                case GasWaterRatioType.GWR:
                      OnPropertyChanged("GWR");
                     break;
-                case GasWaterRatioType.Wgr:
+                case GasWaterRatioType.WGR:
                      OnPropertyChanged("WGR");
                     break;
                 case GasWaterRatioType.WaterCut:

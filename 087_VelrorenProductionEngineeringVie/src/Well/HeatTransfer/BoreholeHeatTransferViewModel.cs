@@ -51,20 +51,20 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 
 		private static ObservableCollection<HeatTransferOption> uValueInputMethods = new ObservableCollection<HeatTransferOption>
 		{
-			HeatTransferOption.SINGLE_VALUE,
-			HeatTransferOption.MULTIPLE_VALUES
+			HeatTransferOption.InputSingleUValue,
+			HeatTransferOption.InputMultipleUValues
 		};
 
 		private static ObservableCollection<CalculateSpecifyTypes> calcSpecifyMethods = new ObservableCollection<CalculateSpecifyTypes>
 		{
-			CalculateSpecifyTypes.SPECIFY,
-			CalculateSpecifyTypes.CALCULATE
+			CalculateSpecifyTypes.Specify,
+			CalculateSpecifyTypes.Calculate
 		};
 
 		private static ObservableCollection<AmbientTemperatureOptions> temperatureInputMethods = new ObservableCollection<AmbientTemperatureOptions>
 		{
-			AmbientTemperatureOptions.Temperature,
-			AmbientTemperatureOptions.GeothermalSurvey
+			AmbientTemperatureOptions.InputSingleValue,
+			AmbientTemperatureOptions.InputMultipleValues
 		};
 
 		private static ObservableCollection<TrajectoryDependantParameter> depthOptions = new ObservableCollection<TrajectoryDependantParameter>
@@ -85,9 +85,9 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 
 		public ChartAreaDefinition ChartViewModel { get; private set; }
 
-		public bool HeatCoefficientSingleValueVisible => SelectedHeatTransferMethod == HeatTransferOption.SINGLE_VALUE && UValueInputVisible;
+		public bool HeatCoefficientSingleValueVisible => SelectedHeatTransferMethod == HeatTransferOption.InputSingleUValue && UValueInputVisible;
 
-		public bool UValueInputVisible => base.DataSource.HeatTransferCoefficientStatus == CalculateSpecifyTypes.SPECIFY;
+		public bool UValueInputVisible => base.DataSource.HeatTransferCoefficientStatus == CalculateSpecifyTypes.Specify;
 
 		public bool TubingHeadFluidTemperatureVisible => base.DataSource.WellHead.ProductionFluidMeasuredTemperatureIsMandatory;
 
@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 
 		public string TubingHeadFluidTemperatureCaption => base.DataSource.WellHead.TubingHeadFluidTemperatureDisplayName;
 
-		public bool GroundColumnsVisible => base.DataSource.HeatTransferCoefficientStatus == CalculateSpecifyTypes.CALCULATE;
+		public bool GroundColumnsVisible => base.DataSource.HeatTransferCoefficientStatus == CalculateSpecifyTypes.Calculate;
 
 		public bool IsAdvancedWellType => base.DataSource.WellHead.IsAdvancedType();
 
@@ -105,9 +105,9 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 			{
 				if (DataHelper.IsNullObject(base.DataSource))
 				{
-					return AmbientTemperatureOptions.Temperature;
+					return AmbientTemperatureOptions.InputSingleValue;
 				}
-				return (!base.DataSource.UseWellHeadAmbientTemperature) ? AmbientTemperatureOptions.GeothermalSurvey : AmbientTemperatureOptions.Temperature;
+				return (!base.DataSource.UseWellHeadAmbientTemperature) ? AmbientTemperatureOptions.InputMultipleValues : AmbientTemperatureOptions.InputSingleValue;
 			}
 			set
 			{
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 				// GeothermalSurvey means false.
 				if (!DataHelper.IsNullObject(base.DataSource) && value != SelectedTempOption)
 				{
-					SetValue("UseWellHeadAmbientTemperature", value == AmbientTemperatureOptions.Temperature);
+					SetValue("UseWellHeadAmbientTemperature", value == AmbientTemperatureOptions.InputSingleValue);
 					OnPropertyChanged("SelectedTempOption");
 					OnPropertyChanged("UseGeo");
 					OnPropertyChanged("PlotVisible");
@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 			{
 				if (DataHelper.IsNullObject(base.DataSource))
 				{
-					return HeatTransferOption.SINGLE_VALUE;
+					return HeatTransferOption.InputSingleUValue;
 				}
 				return base.DataSource.HeatTransferMethod;
 			}
@@ -206,11 +206,11 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 		{
 			get
 			{
-				if (SelectedTempOption == AmbientTemperatureOptions.GeothermalSurvey)
+				if (SelectedTempOption == AmbientTemperatureOptions.InputMultipleValues)
 				{
 					return true;
 				}
-				if (base.DataSource.HeatTransferCoefficientStatus != CalculateSpecifyTypes.SPECIFY || base.DataSource.HeatTransferMethod == HeatTransferOption.MULTIPLE_VALUES)
+				if (base.DataSource.HeatTransferCoefficientStatus != CalculateSpecifyTypes.Specify || base.DataSource.HeatTransferMethod == HeatTransferOption.InputMultipleUValues)
 				{
 					return true;
 				}
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 			get
 			{
 				// The plot is shown in the same cases that UseGeo covers.
-				if (base.DataSource.HeatTransferCoefficientStatus != CalculateSpecifyTypes.SPECIFY || SelectedTempOption == AmbientTemperatureOptions.GeothermalSurvey || base.DataSource.HeatTransferMethod == HeatTransferOption.MULTIPLE_VALUES)
+				if (base.DataSource.HeatTransferCoefficientStatus != CalculateSpecifyTypes.Specify || SelectedTempOption == AmbientTemperatureOptions.InputMultipleValues || base.DataSource.HeatTransferMethod == HeatTransferOption.InputMultipleUValues)
 				{
 					return true;
 				}
@@ -325,15 +325,15 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 		private void PrepareChart()
 		{
 			List<Parameter> list = new List<Parameter>();
-			if (SelectedTempOption == AmbientTemperatureOptions.GeothermalSurvey)
+			if (SelectedTempOption == AmbientTemperatureOptions.InputMultipleValues)
 			{
 				list.Add(new Parameter(CoreStrings.AmbientTemperature, "Temperature"));
 			}
-			if (base.DataSource.HeatTransferCoefficientStatus == CalculateSpecifyTypes.SPECIFY && base.DataSource.HeatTransferMethod == HeatTransferOption.MULTIPLE_VALUES)
+			if (base.DataSource.HeatTransferCoefficientStatus == CalculateSpecifyTypes.Specify && base.DataSource.HeatTransferMethod == HeatTransferOption.InputMultipleUValues)
 			{
 				list.Add(new Parameter(CoreStrings.UValue, "Heat_Transfer_Coefficient"));
 			}
-			if (base.DataSource.HeatTransferCoefficientStatus == CalculateSpecifyTypes.CALCULATE)
+			if (base.DataSource.HeatTransferCoefficientStatus == CalculateSpecifyTypes.Calculate)
 			{
 				list.Add(new Parameter(CoreStrings.GroundDensity, "Density"));
 				list.Add(new Parameter(CoreStrings.GroundThermal_Abbreviation, "Thermal_Conductivity"));
@@ -360,13 +360,13 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 		/// </summary>
 		public Parameter DefaultParameter()
 		{
-			if (SelectedTempOption == AmbientTemperatureOptions.GeothermalSurvey)
+			if (SelectedTempOption == AmbientTemperatureOptions.InputMultipleValues)
 			{
 				return new Parameter(CoreStrings.AmbientTemperature, "Temperature");
 			}
 			// Any status other than SPECIFY is treated as calculated, and heat capacity is one of
 			// the ground parameters offered.
-			if (base.DataSource.HeatTransferCoefficientStatus != CalculateSpecifyTypes.SPECIFY)
+			if (base.DataSource.HeatTransferCoefficientStatus != CalculateSpecifyTypes.Specify)
 			{
 				return new Parameter(CoreStrings.GroundHeatCapacity_Abbreviation, "Heat_Capacity");
 			}
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 			selected_parameter = parameter;
 			GetData(parameter, getValue, out NumericParameterData data, out NumericParameterData data2);
 			ChartViewModel.Invalidate();
-			ChartViewModel.SeriesColorBy = SeriesColorBy.ParameterName;
+			ChartViewModel.SeriesColorBy = SeriesColorBy.YAxesData;
 			// For injection wells the stair-step series run in reverse order, so values and depths
 			// are both reversed to keep each value paired with its depth.
 			if (lineStairs && base.DataSource.WellHead.IsInjection)

@@ -60,7 +60,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
 
             if (newGridItemCollection != null)
             {
-                var tubingSectionsType = TubingSectionsType.Primary;
+                var tubingSectionsType = TubingSectionsType.Tubing;
                 if (newGridItemCollection.Any())
                 {
                     // The first row decides the type for the whole list, and its WellString must
@@ -74,13 +74,13 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
                     // exactly "SecondaryTubingSections" counts as secondary; anything else falls
                     // back to primary.
                     var simpleViewModelGridItemCollection = newGridItemCollection as BoreholeTubingViewModel.TubingSectionsGridView;
-                    tubingSectionsType = simpleViewModelGridItemCollection?.Name == "SecondaryTubingSections" ? TubingSectionsType.Secondary : TubingSectionsType.Primary;
+                    tubingSectionsType = simpleViewModelGridItemCollection?.Name == "SecondaryTubingSections" ? TubingSectionsType.SecondTubing : TubingSectionsType.Tubing;
                 }
 
                 // Types other than Primary and Secondary keep whatever rules were set before.
                 switch (tubingSectionsType)
                 {
-                    case TubingSectionsType.Primary:
+                    case TubingSectionsType.Tubing:
                         {
                             // Clearing first keeps exactly one rule set active, so switching from
                             // a primary to a secondary list never validates against both.
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
                             view.DataGridBindingGroup.ValidationRules.Add(new TubingDetailedViewValidation());
                             break;
                         }
-                    case TubingSectionsType.Secondary:
+                    case TubingSectionsType.SecondTubing:
                         {
                             view.DataGridBindingGroup.ValidationRules.Clear();
                             view.DataGridBindingGroup.ValidationRules.Add(new SecondaryTubingDetailedViewValidation());

@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
         {
             get
             {
-                return new Tuple<EquipmentString, bool>(EquipmentString.Other, false);
+                return new Tuple<EquipmentString, bool>(EquipmentString.None, false);
             }
         }
 

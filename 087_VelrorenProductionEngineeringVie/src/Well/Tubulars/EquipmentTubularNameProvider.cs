@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
         public static Tuple<EquipmentString, bool> Empty
         {
             // A new tuple each time; Other with false is the "no tubular found" result.
-            get { return new Tuple<EquipmentString, bool>(EquipmentString.Other, false); }
+            get { return new Tuple<EquipmentString, bool>(EquipmentString.None, false); }
         }
 
         protected double EquipmentDepth

@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
             if (IsDepthWithinTailPipe)
                 return new Tuple<EquipmentString, bool>(EquipmentString.TailPipe, false);
             if (IsDepthWithinBothTubing)
-                return new Tuple<EquipmentString, bool>(EquipmentString.Common, false);
+                return new Tuple<EquipmentString, bool>(EquipmentString.Both, false);
             if (LengthHelper.InvalidTubingLengths)
                 return Empty;
             if (IsDepthWithinLongTubing)

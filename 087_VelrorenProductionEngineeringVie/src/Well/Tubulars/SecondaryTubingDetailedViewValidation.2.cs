@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
                 return false;
             }
 
-            return wellString.TubingSectionsType == TubingSectionsType.TwoStrings;
+            return wellString.TubingSectionsType == TubingSectionsType.SecondTubing;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
 
             var wellString = validationIssue.PropertyOwner as WellString;
             // Only issues raised on a well string of the second string are kept.
-            return wellString != null && wellString.TubingSectionsType == TubingSectionsType.TwoStrings;
+            return wellString != null && wellString.TubingSectionsType == TubingSectionsType.SecondTubing;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
                 return false;
             }
 
-            return wellString.TubingSectionsType == TubingSectionsType.Main;
+            return wellString.TubingSectionsType == TubingSectionsType.Tubing;
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
             var wellString = validationIssue.PropertyOwner as WellString;
             // Keeps only issues raised on the main tubing string, so secondary string issues are
             // left for their own grid.
-            return wellString != null && wellString.TubingSectionsType == TubingSectionsType.Main;
+            return wellString != null && wellString.TubingSectionsType == TubingSectionsType.Tubing;
         }
     }
 }

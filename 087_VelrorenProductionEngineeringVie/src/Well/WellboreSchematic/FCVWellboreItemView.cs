@@ -178,7 +178,7 @@ public class FCVWellboreItemView : ExtendedGenericDownholeItem
         if (wellString.IsDualString)
         {
             WellStringLengthHelper wellStringLengthHelper = new(wellString.Borehole);
-            return wellString.TubingSectionsType == TubingSectionsType.Dual &&
+            return wellString.TubingSectionsType == TubingSectionsType.SecondTubing &&
                 (wellStringLengthHelper.IsDepthWithinLongTubing(TopDepth) ||
                 wellStringLengthHelper.IsDepthWithinTailPipe(TopDepth));
         }

@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 		public bool CanCreateItem(WellString wellString)
 		{
 			// Only strings with Normal tubing sections accept a packer.
-			if (wellString == null || wellString.Borehole == null || wellString.TubingSectionsType != TubingSectionsType.Normal)
+			if (wellString == null || wellString.Borehole == null || wellString.TubingSectionsType != TubingSectionsType.Tubing)
 				return false;
 
 			var gap = wellString.Borehole.GetTubingBottomGap();

@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                 {
                     continue;
                 }
-                if (s.LineType == TuningLineType.TuningPoints && !s.IsFluidCalibrated)
+                if (s.LineType == TuningLineType.Experimental && !s.IsFluidCalibrated)
                 {
                     continue;
                 }

@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         }
 
         private IEnumerable<CalibrationMultiChartSeries> ExperimentalSeries =>
-            _series.Where(s => s.LineType == TuningLineType.TuningPoints);
+            _series.Where(s => s.LineType == TuningLineType.Experimental);
 
         /// <summary>
         /// Curve series are always accepted; test-point series are accepted only once per plot
@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         /// </summary>
         protected bool CanAddSeries(CalibrationMultiChartSeries series)
         {
-            if (series.LineType != TuningLineType.TuningPoints)
+            if (series.LineType != TuningLineType.Experimental)
                 return true;
             return ExperimentalSeries.All(e => e.PlotType != series.PlotType);
         }

@@ -79,11 +79,11 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
 
             // Test points have no temperature of their own and are placed at the default, so they
             // always count as at the default temperature.
-            Temperature = LineType == TuningLineType.TuningPoints ? DefaultTemperature : lineData.TuningTemperature;
+            Temperature = LineType == TuningLineType.Experimental ? DefaultTemperature : lineData.TuningTemperature;
 
             // Bubble-point curves take the selected key's temperature instead of the line's tuning
             // temperature.
-            if (LineType != TuningLineType.TuningPoints  && PlotType ==TuningPlotType.BubblePoint)
+            if (LineType != TuningLineType.Experimental  && PlotType ==TuningPlotType.BubblePoint)
             {
                 Temperature = selectedUpperKey.Temperature;
             }
@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
 
         private void UpdateLegendTitleBubblePoint()
         {
-            if (LineType == TuningLineType.TuningPoints)
+            if (LineType == TuningLineType.Experimental)
             {
                 LegendDisplayName = CoreStrings.CalibrationTestData_Label;
             }
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                 {
                     // The format string adds a space before a suffix that already starts with one,
                     // so the legend shows two spaces before the bracket.
-                    LegendDisplayName = LineType == TuningLineType.Uncalibrated ? $"{MultiChartHelper.Title(PlotType)} {UnTunedPostfix}" : $"{MultiChartHelper.Title(PlotType)} {TunedPostfix}";
+                    LegendDisplayName = LineType == TuningLineType.BeforeTuning ? $"{MultiChartHelper.Title(PlotType)} {UnTunedPostfix}" : $"{MultiChartHelper.Title(PlotType)} {TunedPostfix}";
                 }
                 else
                 {
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
 
         private void UpdateLegendTitleDeadOilViscosity()
         {
-            if (LineType == TuningLineType.TuningPoints)
+            if (LineType == TuningLineType.Experimental)
             {
                 LegendDisplayName = CoreStrings.CalibrationTestData_Label;
             }
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
             {
                 if (IsFluidCalibrated)
                 {
-                    LegendDisplayName = LineType == TuningLineType.Uncalibrated ? $"{MultiChartHelper.Title(PlotType)} {UnTunedPostfix}" : $"{MultiChartHelper.Title(PlotType)} {TunedPostfix}";
+                    LegendDisplayName = LineType == TuningLineType.BeforeTuning ? $"{MultiChartHelper.Title(PlotType)} {UnTunedPostfix}" : $"{MultiChartHelper.Title(PlotType)} {TunedPostfix}";
                 }
                 else
                 {
@@ -158,11 +158,11 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                     var legendTitle = Temperature.ToString(CultureInfo.InvariantCulture);
                     switch (LineType)
                     {
-                        case TuningLineType.TuningPoints:
+                        case TuningLineType.Experimental:
                             legendTitle = CoreStrings.CalibrationTestData_Label;
                             break;
-                        case TuningLineType.CalibratedTuning:
-                        case TuningLineType.UserEditedCalibrationTuning:
+                        case TuningLineType.AfterTuning:
+                        case TuningLineType.AfterTuningAtUserInputTemperature:
                             if (MeasurementValueConverterService != null)
                             {
                                 var temperatureAndUnit = MeasurementValueConverterService.ConvertToString(Temperature, "Temperature");
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                                 legendTitle = $"{temperatureAndUnit.valueStr} {temperatureAndUnit.measurementUnitStr}{postfix}";
                             }
                             break;
-                        case TuningLineType.Uncalibrated:
+                        case TuningLineType.BeforeTuning:
                             if (MeasurementValueConverterService != null)
                             {
                                 var postfix = NeedsLegendTitlePostFix ? UnTunedPostfix : string.Empty;
@@ -200,7 +200,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         {
             switch (LineType)
             {
-                case TuningLineType.TuningPoints:
+                case TuningLineType.Experimental:
                     PointStyle = SeriesPointStyle.Square;
                     StyleType = SeriesStyleType.Point;
                     PointsVisible = true;
@@ -208,8 +208,8 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                     LineColor = Colors.Red;
                     PointSize = 3;
                     break;
-                case TuningLineType.CalibratedTuning:
-                case TuningLineType.UserEditedCalibrationTuning:
+                case TuningLineType.AfterTuning:
+                case TuningLineType.AfterTuningAtUserInputTemperature:
                     StyleType = SeriesStyleType.Line;
                     PointsVisible = false;
                     if (MultiChartHelper.IsTemperatureBased(PlotType))
@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                     }
                     break;
 
-                case TuningLineType.Uncalibrated:
+                case TuningLineType.BeforeTuning:
                     StyleType = SeriesStyleType.Line;
                     PointsVisible = true;
                     if (MultiChartHelper.IsTemperatureBased(PlotType))

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
             {
                 // Test lines are never drawn on this chart, and only the first series of each line
                 // type is kept, so series from later temperatures are dropped.
-                if (CanAddSeries(s) && s.LineType != TuningLineType.Test)
+                if (CanAddSeries(s) && s.LineType != TuningLineType.Experimental)
                 {
                     var hasSameLineType = _series.Any(e=>e.LineType == s.LineType);
 

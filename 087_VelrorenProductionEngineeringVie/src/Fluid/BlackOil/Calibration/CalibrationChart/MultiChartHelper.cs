@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         private static readonly Dictionary<TuningPlotType, int> _tuningPlotTypesOrderMap = new Dictionary<TuningPlotType, int>
         {
             {TuningPlotType.BubblePoint,    0},
-            {TuningPlotType.GOR,            1},
+            {TuningPlotType.SolutionGOR,            1},
             {TuningPlotType.OilFVF,         2},
             {TuningPlotType.OilDensity,     3},
             {TuningPlotType.OilViscosity,   4},
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
             {TuningPlotType.BubblePoint, CoreResourceStrings.Temperature},
             {TuningPlotType.DeadOilViscosity, CoreResourceStrings.Temperature},
             //Pressure
-            {TuningPlotType.GOR, CoreResourceStrings.Pressure},
+            {TuningPlotType.SolutionGOR, CoreResourceStrings.Pressure},
             {TuningPlotType.GasDensity, CoreResourceStrings.Pressure},
             {TuningPlotType.GasViscosity, CoreResourceStrings.Pressure},
             {TuningPlotType.GasZFactor, CoreResourceStrings.Pressure},
@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         {
             {TuningPlotType.BubblePoint, CoreStrings.Pressure},
             {TuningPlotType.DeadOilViscosity, CoreStrings.Viscosity},
-            {TuningPlotType.GOR, CoreStrings.GOR},
+            {TuningPlotType.SolutionGOR, CoreStrings.GOR},
             {TuningPlotType.GasDensity, CoreStrings.Density},
             {TuningPlotType.GasViscosity, CoreStrings.Viscosity},
             {TuningPlotType.GasZFactor, CoreStrings.GasZFactor},
@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         {
             {TuningPlotType.BubblePoint, CoreStrings.TuningPlotType_BubblePoint},
             {TuningPlotType.DeadOilViscosity, CoreStrings.TuningPlotType_DeadOilViscosity},
-            {TuningPlotType.GOR, CoreStrings.TuningPlotType_SolutionGOR},
+            {TuningPlotType.SolutionGOR, CoreStrings.TuningPlotType_SolutionGOR},
             {TuningPlotType.GasDensity, CoreStrings.TuningPlotType_GasDensity},
             {TuningPlotType.GasViscosity, CoreStrings.TuningPlotType_GasViscosity},
             {TuningPlotType.GasZFactor, CoreStrings.TuningPlotType_GasZFactor},
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         private static readonly Dictionary<TuningPlotType, String> _measurementMap = new Dictionary<TuningPlotType, String>
         {
             {TuningPlotType.BubblePoint, "Pressure"},
-            {TuningPlotType.GOR, "Gas_To_Liquid_Ratio"},
+            {TuningPlotType.SolutionGOR, "Gas_To_Liquid_Ratio"},
             {TuningPlotType.OilFVF, "Dimensionless"},
             {TuningPlotType.GasZFactor, "Dimensionless"},
             {TuningPlotType.GasDensity, "Density"},
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                 case TuningPlotType.BubblePoint:
                     return ("Temperature", _measurementMap[PlotType]);
 
-                case TuningPlotType.GOR:
+                case TuningPlotType.SolutionGOR:
                     return ("Pressure", _measurementMap[PlotType]);
 
                 case TuningPlotType.OilFVF:
@@ -170,14 +170,14 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
             {
                 // Measured and not-measured tuned lines both map to Tuned, so the chart draws them
                 // the same way.
-                case TuningLineType.TunedMeasured:
-                case TuningLineType.TunedNotMeasured:
+                case TuningLineType.AfterTuning:
+                case TuningLineType.AfterTuningAtUserInputTemperature:
                     return CalibrationTuningType.Tuned;
 
-                case TuningLineType.Test:
+                case TuningLineType.Experimental:
                     return CalibrationTuningType.Test;
 
-                case TuningLineType.UnTuned:
+                case TuningLineType.BeforeTuning:
                     return CalibrationTuningType.UnTuned;
 
                 default:
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         public static bool IsLineDataValid(this IPsLineData lineData)
         {
             // A line counts only with a non-empty type and at least one point.
-            return lineData.LineType != TuningLineType.Empty && lineData.Points.Count > 0;
+            return lineData.LineType != TuningLineType.Unset && lineData.Points.Count > 0;
         }
 
         public static bool IsTemperatureBased(this TuningPlotType plotType)
@@ -223,17 +223,17 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
         {
             // True for a plot with no lines, because All is true on an empty sequence; the same
             // holds for the before and after tuning checks.
-            return psPlotData.Lines.All(psLineData => psLineData.LineType == TuningLineType.Test);
+            return psPlotData.Lines.All(psLineData => psLineData.LineType == TuningLineType.Experimental);
         }
 
         public static Boolean IsBeforeTuning(this IPsPlotData psPlotData)
         {
-            return psPlotData.Lines.All(psLineData => psLineData.LineType == TuningLineType.UnTuned);
+            return psPlotData.Lines.All(psLineData => psLineData.LineType == TuningLineType.BeforeTuning);
         }
 
         public static Boolean IsAfterTuning(this IPsPlotData psPlotData)
         {
-            return psPlotData.Lines.All(psLineData => psLineData.LineType == TuningLineType.TunedNotMeasured || psLineData.LineType == TuningLineType.TunedMeasured);
+            return psPlotData.Lines.All(psLineData => psLineData.LineType == TuningLineType.AfterTuningAtUserInputTemperature || psLineData.LineType == TuningLineType.AfterTuning);
         }
     }
 }
