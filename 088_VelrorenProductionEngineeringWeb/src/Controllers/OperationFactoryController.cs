@@ -6,22 +6,15 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Factory;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
-using Velroren.Production.Engineering.WebApi.Model.Operation;
 using Velroren.Production.Engineering.WebApi.Stingray;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using System.Net.Http.Headers;
-using Velroren.Production.Engineering.Model.Cloud.Schema;
-using Velroren.Production.Engineering.Model.Cloud.Schema.Request;
-using Velroren.Production.Engineering.Model.Cloud.Services;
-using Velroren.Production.Engineering.Model.Cloud.Services.Request;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
-using Velroren.Production.Engineering.WebApi.Model;
 using Velroren.Production.Engineering.WebApiCommon;
 using Newtonsoft.Json.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -74,7 +67,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             if (Request.Content == null)
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     StringResources.RequestContecntNull,
@@ -84,14 +77,14 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
             // Blocks on the async read; the request body is read here once and is not read again.
             Task<string> stringJson = Request.Content.ReadAsStringAsync();
-            var requestJsonInformation = Requests.JsonOperationFactoryRequest.Deserialize(stringJson.Result);
+            var requestJsonInformation = WebApiCommon.Requests.JsonOperationFactoryRequest.Deserialize(stringJson.Result);
 
             status.SignalMessage("Extracting json from the content");
             //Validating that the request json is correct
             if (requestJsonInformation == null)
             {
                 status.AddStatusEntry(
-                    (StatusEntryKind)StatusMessageLevel.error,
+                    StatusEntryKind.Error,
                     DateTime.UtcNow,
                     Guid.Empty,
                     StringResources.InvalidRequestContent,
@@ -147,11 +140,11 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
                 }
 
                 WellNodalPointPosition nodalPoint;
-                // A missing nodal point defaults to Middle. A value that fails to parse only
+                // A missing nodal point defaults to WellHead (the client's default). A value that fails to parse only
                 // records an error here; it is rejected later, once a throw-if-errors check runs.
                 if (nodalPointPosition == null)
                 {
-                    nodalPoint = WellNodalPointPosition.Middle;
+                    nodalPoint = WellNodalPointPosition.WellHead;
                 }
                 else if(!Enum.TryParse(nodalPointPosition.ToString(), out nodalPoint))
                 {

@@ -6,13 +6,10 @@ using System.Net.Http;
 using System.Web.Http;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
-using Velroren.Production.Engineering.Common.Structures;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.EntityFramework;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain.Ext.CompositeDataSchema;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
@@ -56,7 +53,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             // Only gas-lift constraints whose boundary node is a WellHead are included.
             // PairStrings casts BoundaryNode to WellHead, so the type filter is required.
-            var gasLiftConstraints = well2TerOp.LocalConstraints.Where(c => c.ConstraintType == OptimizerConstraintTypes.GasLiftType &&
+            var gasLiftConstraints = well2TerOp.LocalConstraints.Where(c => c.ConstraintType == OptimizerConstraintTypes.Gaslift &&
                                                                             c.BoundaryNode is WellHead);
             // Despite the message, this check only requires at least one matching constraint.
             // Wells that lack their own constraint are caught later, inside PairStrings.

@@ -12,9 +12,8 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
     using Controllers.Helpers;
     using Controllers.Interfaces;
     using Encoding;
-    using Common.Diagnostics;
-    using Common.Diagnostics.Impl;
-    using Common.Radix;
+    using Velroren.Production.Common.Diagnostics;
+    using Velroren.Production.Common.Radix;
     using Velroren.Ocean.Units;
     using Interfaces;
     using Model.Infrastructure;
@@ -26,7 +25,6 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
     using Model.Infrastructure.Toolkit.Common;
     using Model.Infrastructure.Transaction;
     using Model.StandardDomain;
-    using Model.StandardDomain.Ext;
     using Model.StandardDomain.Simulation.Operation;
     using Model.StandardDomain.Simulation.Operation.WellCalibration;
     using Newtonsoft.Json;
@@ -34,6 +32,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
     using Stingray.Units;
     using Stingray.Variables;
     using WebApiCommon;
+    using VariableType = Stingray.Variables.VariableType;
 
     /// <summary>
     /// This class implements the IOperationHandler.
@@ -180,7 +179,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             // pre-increment.
             if (operation.GetSimulationMessagesCount() == 0)
             {
-                operation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Information, DateTime.UtcNow, "Beginning simulation...", 0));
+                operation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Info, DateTime.UtcNow, "Beginning simulation...", 0));
             }
             operation.AddSimulationMessages(new SimulationMessageInfo(e.Message.Type, e.Message.DateTime, e.Message.Message, ++operation.SequenceNumber));
 
@@ -291,7 +290,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 int count = operation.GetSimulationMessagesCount();
                 // The closing message reuses the current message count as its sequence number and
                 // does not advance SequenceNumber.
-                operation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Information, DateTime.UtcNow, "Finished simulation", count));
+                operation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Info, DateTime.UtcNow, "Finished simulation", count));
                 operation.ResultSource = e.Status.Result;
                 operation.Success = e.Status.Status;
                 operation.OperationInput = ProcessOperationInput(e.Status.OperationInput, operation.OperationId.ToString());
@@ -377,7 +376,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 Console.WriteLine(msgLine);
                 Trace.WriteLine(msgLine);
 
-                runOperation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Verbose, DateTime.Now, msgLine, ++runOperation.SequenceNumber));
+                runOperation.AddSimulationMessages(new SimulationMessageInfo(OperationMessage.MessageType.Console, DateTime.Now, msgLine, ++runOperation.SequenceNumber));
                 if (consoleMessageRegion == null)
                 {
                     consoleMessageRegion = operationHandlerStatus.EnterNestedRegion("Console Messages");
@@ -435,7 +434,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                     variables.Add(v);
                 }
             }
-            if (operation.CalculationVariableType == CalcVariableType.Variable)
+            if (operation.CalculationVariableType == CalcVariableType.calcCustom)
             {
                 CalculatedVariablesResponse calcVarsResponse = new CalculatedVariablesResponse();
                 var calcVariables = calcVarsResponse.GetPipesimCalcVarsForOperation(operation, opid,
@@ -692,7 +691,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             // GetResults orders newest first, so items[0] is the most recently updated execution
             // for this operation.
-            var items = GetResults(op as Model.StandardDomain.Operation, op.Study);
+            var items = GetResults(op as global::Velroren.Production.Engineering.Model.StandardDomain.Operation, op.Study);
 
             if (items == null || items.Length == 0)
             {
