@@ -13,7 +13,6 @@ namespace Velroren.Production.Engineering.Views.Well
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
-    using static Velroren.Production.Engineering.Model.Infrastructure.Expressions;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
     using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
     using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
@@ -64,9 +63,9 @@ namespace Velroren.Production.Engineering.Views.Well
         // List of properties available in this composite view model
         private readonly List<string> _displayedProperties = new List<string>
         {
-            ExpressionHelper.GetPropertyName<NamedItem, string>(item => item.Name),
-            ExpressionHelper.GetPropertyName<DownholeLocation, double>(item => item.TopMeasuredDepth),
-            ExpressionHelper.GetPropertyName<DownholeLocation, double>(item => item.BottomMeasuredDepth)
+            Expressions.GetPropertyName<NamedItem, string>(item => item.Name),
+            Expressions.GetPropertyName<DownholeLocation, double>(item => item.TopMeasuredDepth),
+            Expressions.GetPropertyName<DownholeLocation, double>(item => item.BottomMeasuredDepth)
         };
 
         private readonly Collection<ISubscription> _sectionSubscriptions = new Collection<ISubscription>();
