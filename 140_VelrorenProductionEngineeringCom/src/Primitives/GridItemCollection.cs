@@ -21,6 +21,9 @@ namespace Velroren.Production.Engineering.Common.Primitives
             _deinitializeItem = deinitializeItem;
         }
 
+        /// <summary>While true, rows that join the collection are dropped (the owner fills it again afterwards).</summary>
+        public bool SuspendInsertItem { get; set; }
+
         public void AddRange(IEnumerable<T> items)
         {
             foreach (var item in items)
@@ -29,6 +32,8 @@ namespace Velroren.Production.Engineering.Common.Primitives
 
         protected override void InsertItem(int index, T item)
         {
+            if (SuspendInsertItem)
+                return;
             base.InsertItem(index, item);
             _initializeItem?.Invoke(item);
         }

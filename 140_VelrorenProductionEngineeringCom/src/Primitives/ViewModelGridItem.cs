@@ -1,7 +1,7 @@
 namespace Velroren.Production.Engineering.Common.Primitives
 {
     /// <summary>A grid row that holds the view model of one domain object.</summary>
-    public class ViewModelGridItem<T> where T : class
+    public class ViewModelGridItem<T> : INewItem, System.IDisposable where T : class
     {
         public ViewModelGridItem(DomainObjectPropertyBagViewModel<T> viewModel)
         {
@@ -14,5 +14,17 @@ namespace Velroren.Production.Engineering.Common.Primitives
 
         /// <summary>The row's object under the name the editors give it: the <see cref="DataSource"/>.</summary>
         public T Data => DataSource;
+
+        /// <summary>A row made from an existing object is not a new one.</summary>
+        public bool IsNewInstance => false;
+
+        /// <summary>The data the row stands for: its view model.</summary>
+        public object AssociatedData => ViewModel;
+
+        /// <summary>Disposes the row's view model.</summary>
+        public void Dispose()
+        {
+            ViewModel?.Dispose();
+        }
     }
 }
