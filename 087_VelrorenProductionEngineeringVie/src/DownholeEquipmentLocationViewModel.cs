@@ -8,6 +8,7 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
+using Validators = Velroren.Production.Engineering.Model.StandardDomain.Validators;
 
 namespace Velroren.Production.Engineering.Views
 {

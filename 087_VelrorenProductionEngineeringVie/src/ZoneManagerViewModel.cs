@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Views
                 // for this zone, skips it instead of adding a second grid row; this method returns
                 // the row's view model itself.
                 nuTransaction.Lock(_model.DataSource);
-                var name = Velroren.Production.Engineering.Common.Utilities.GetUniqueName(CoreStrings.Zone, _model.DefaultNetwork.Zones.Select(item => item.Name), false);
+                var name = DataHelper.GetUniqueName(CoreStrings.Zone, _model.DefaultNetwork.Zones.Select(item => item.Name), false);
                 var zone = _model.DefaultNetwork.CreateZone(name);
                 _pendingCreates.Add(zone);
                 nuTransaction.Commit();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 
@@ -15,6 +16,9 @@ namespace Velroren.Production.Engineering.Common
     {
         /// <summary>The view model's own errors by property name, reported by its property errors.</summary>
         protected readonly Dictionary<string, string> propertyErrors = new Dictionary<string, string>();
+
+        /// <summary>Cancels the view model's background work (for example a calculation that a newer input replaces).</summary>
+        protected CancellationTokenSource CancellationTokenSource { get; set; } = new CancellationTokenSource();
 
         /// <summary>Ends a subscription made through RegisterSubscription before this view model is disposed.</summary>
         protected void UnregisterSubscription(ISubscription subscription)

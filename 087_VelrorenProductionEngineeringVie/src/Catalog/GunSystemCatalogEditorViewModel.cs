@@ -11,6 +11,7 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 
 using API = Velroren.Production.Engineering.Catalogs.SPAN.API;
+using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logger;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

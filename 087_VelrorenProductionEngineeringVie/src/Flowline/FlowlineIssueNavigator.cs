@@ -6,6 +6,7 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using IModelContext = Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts.IModelContext;
+using Velroren.Production.Engineering.Common;
 
 namespace Velroren.Production.Engineering.Views.Flowline
 {

@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Text;
 using System.Windows.Controls;
 using ValidationRule = System.Windows.Controls.ValidationRule;
+using Properties = Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 
 namespace Velroren.Production.Engineering.Views.Flowline

@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Data;
 using ValidationRule = System.Windows.Controls.ValidationRule;
+using Properties = Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 
 namespace Velroren.Production.Engineering.Views.Flowline

@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 transaction.Lock(model);
                 // Passes the names of the active fluids so the default name differs from all of
                 // them.
-                string compFluidDefaultName = Common.Utilities.GetUniqueName(
+                string compFluidDefaultName = DataHelper.GetUniqueName(
                     CoreStrings.CompositionalFluid_ABR, model.GetActiveFluids().Select(item => item.Name), false);
                 result = model.CreateCompositionalFluid(compFluidDefaultName);
                 transaction.Commit();

@@ -928,7 +928,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         // Passed as delegate to the component list conversion.
         private string GenerateUniqueName(string rootName, IEnumerable<string> listComponents)
         {
-            return Utilities.GetUniqueName(rootName, listComponents, true);
+            return DataHelper.GetUniqueName(rootName, listComponents, true);
         }
 
         #endregion Packages

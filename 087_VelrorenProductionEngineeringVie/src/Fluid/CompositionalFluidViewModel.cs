@@ -101,7 +101,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         /// </summary>
         public byte[] GetContextStream()
         {
-            return UI.Infrastructure.StreamSerializer.Serialize(new CompositionalFluidModelContext(_fluid, _contextIndex));
+            return Common.StreamSerializer.Serialize(new CompositionalFluidModelContext(_fluid, _contextIndex));
         }
     }
 }

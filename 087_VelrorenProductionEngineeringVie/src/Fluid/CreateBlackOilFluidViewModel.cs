@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 {
                     // The name is made unique among the active fluids only. For example, an
                     // existing name gets a variant that is not already in use.
-                    newFluid.Name = Utilities.GetUniqueName(fluidName, _model.GetActiveFluids().Select(item => item.Name), false);
+                    newFluid.Name = DataHelper.GetUniqueName(fluidName, _model.GetActiveFluids().Select(item => item.Name), false);
                     newFluid.IsTemplate = false;
                     newFluid.IsBuiltinTemplate = false;
                     transaction.Commit();

@@ -11,6 +11,7 @@ using System.IO;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+using Velroren.Production.Engineering.Common;
 
 #endregion
 

@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
             using (var transaction = NuDataManager.NewTransaction())
             {
                 var sectionName =
-                    Common.Utilities.GetUniqueName(CoreStrings.SectionType_Casing,
+                    DataHelper.GetUniqueName(CoreStrings.SectionType_Casing,
                         wellString.Borehole.GetExistingCasingSectionNames(), false);
 
                 section = wellString.CreateCasingSection(sectionName, TopDepth);

@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
             using (var transaction = NuDataManager.NewTransaction())
             {
                 // The name gets a unique suffix so it does not clash with existing section names.
-                var name = Common.Utilities.GetUniqueName(CoreStrings.Tubing_TailPipeName, ws.GetSections().Select(x => x.Name), false);
+                var name = Velroren.Production.Engineering.Model.StandardDomain.DataHelper.GetUniqueName(CoreStrings.Tubing_TailPipeName, ws.GetSections().Select(x => x.Name), false);
                 var section = ws.CreateTubingSection(name, TopDepth, true);
                 section.InitializeTubularSection(ws);
                 designItem = section;
