@@ -5260,7 +5260,7 @@ namespace Velroren.Production.Engineering.UI
         /// Gets the image key as an image source.
         /// </summary>
         /// <returns>The image source.</returns>
-        public ImageSource ToImageSource(ImageSizes size)
+        public ImageSource ToImageSource(ImageSizes size = ImageSizes.Small)
         {
           // Converts the enum to its numeric value, as ToBitmap does.
           return this.ToImageSource((int)size);

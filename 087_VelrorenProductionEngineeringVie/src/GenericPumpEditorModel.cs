@@ -14,6 +14,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Pump = Velroren.Production.Engineering.Catalogs.Pump;
 
 namespace Velroren.Production.Engineering.Views
 {

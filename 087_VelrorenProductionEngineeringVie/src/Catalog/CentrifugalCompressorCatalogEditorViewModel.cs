@@ -1,6 +1,7 @@
 using Velroren.Production.Engineering.UI;
 namespace Velroren.Production.Engineering.Views.Catalog
 {
+  using Compressor = Velroren.Production.Engineering.Catalogs.Compressor;
   using System;
   using System.Collections.Generic;
   using System.Diagnostics.CodeAnalysis;

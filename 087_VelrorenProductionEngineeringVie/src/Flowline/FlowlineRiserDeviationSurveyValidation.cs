@@ -12,6 +12,7 @@ using Properties = Velroren.Production.Engineering.Model.StandardDomain.Properti
 
 namespace Velroren.Production.Engineering.Views.Flowline
 {
+    using Flowline = Velroren.Production.Engineering.Model.StandardDomain.Flowline;
     /// <summary>
     /// Verify the view model can have a potential warning or error for the deviation survey
     /// </summary>

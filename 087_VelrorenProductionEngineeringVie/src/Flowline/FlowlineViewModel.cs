@@ -19,6 +19,7 @@ using System.Windows.Media;
 
 namespace Velroren.Production.Engineering.Views.Flowline
 {
+    using InputMethod = Velroren.Production.Engineering.Common.Primitives.InputMethod;
     public class FlowlineViewModel : FlowlineRiserViewModel
     {
         private readonly FlowlineGeothermalSurveyAccessor _geothermalSurveyAccessor;

@@ -26,6 +26,7 @@ using WorkspaceDataRoot = Velroren.Production.Engineering.Model.StandardDomain.W
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+    using Fluid = Velroren.Production.Engineering.Model.StandardDomain.Fluid;
     /// <summary>
     /// A class which contains global commands.
     /// </summary>
