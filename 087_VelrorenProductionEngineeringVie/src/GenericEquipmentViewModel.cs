@@ -41,12 +41,12 @@ namespace Velroren.Production.Engineering.Views
                 if (_propNamesMapCollection == null)
                 {
                     _propNamesMapCollection = new Dictionary<Object, string>();
-                    _propNamesMapCollection.Add(EquipmentPressureSpec.DischargePressure, "DischargePressure");
-                    _propNamesMapCollection.Add(EquipmentPressureSpec.PressureDrop, "PressureDrop");
-                    _propNamesMapCollection.Add(EquipmentPressureSpec.PressureRatio, "PressureRatio");
-                    _propNamesMapCollection.Add(EquipmentTemperatureSpec.TemperatureDifferential, "TemperatureDifferential");
-                    _propNamesMapCollection.Add(EquipmentTemperatureSpec.DischargeTemperature, "DischargeTemperature");
-                    _propNamesMapCollection.Add(EquipmentTemperatureSpec.Duty, "Duty");
+                    _propNamesMapCollection.Add(EquipmentPressureSpec.dischargePressure, "DischargePressure");
+                    _propNamesMapCollection.Add(EquipmentPressureSpec.deltaPressure, "PressureDrop");
+                    _propNamesMapCollection.Add(EquipmentPressureSpec.pressureRatio, "PressureRatio");
+                    _propNamesMapCollection.Add(EquipmentTemperatureSpec.deltaTemperature, "TemperatureDifferential");
+                    _propNamesMapCollection.Add(EquipmentTemperatureSpec.dischargeTemperature, "DischargeTemperature");
+                    _propNamesMapCollection.Add(EquipmentTemperatureSpec.duty, "Duty");
                 }
 
                 return _propNamesMapCollection;

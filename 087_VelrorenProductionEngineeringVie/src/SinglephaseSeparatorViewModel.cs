@@ -53,8 +53,8 @@ namespace Velroren.Production.Engineering.Views
                 this.FluidTypes = new System.Collections.ObjectModel.ObservableCollection<FluidType>();
             }
             this.FluidTypes.Clear();
-            this.FluidTypes.Add(FluidType.Gas);
-            this.FluidTypes.Add(FluidType.Liquid);
+            this.FluidTypes.Add(FluidType.gas);
+            this.FluidTypes.Add(FluidType.liquid);
             this.FluidTypes.Add(FluidType.Mix);
         }
 

@@ -314,9 +314,9 @@ namespace Velroren.Production.Engineering.Views.Catalog
             // give 18 entries.
             for (var i = 0; i < 6; i++)
             {
-                motorCoefficients.Add(new MotorCoefficientData(i, MotorCoefficientType.PowerLoss));
-                motorCoefficients.Add(new MotorCoefficientData(i, MotorCoefficientType.Temperature));
-                motorCoefficients.Add(new MotorCoefficientData(i, MotorCoefficientType.Amperage));
+                motorCoefficients.Add(new MotorCoefficientData(i, MotorCoefficientType.PF));
+                motorCoefficients.Add(new MotorCoefficientData(i, MotorCoefficientType.EFF));
+                motorCoefficients.Add(new MotorCoefficientData(i, MotorCoefficientType.AMPS));
             }
 
             return motorCoefficients;

@@ -174,10 +174,10 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     // add nothing.
                     switch (this._compositionalFluid.SaltWaterDensityType)
                     {
-                        case SaltWaterDensityType.SaltWaterDensity:
+                        case SaltWaterDensityType.Density:
                             messages.Add(this.GetValidationMessage("SaltWaterDensity"));
                             break;
-                        case SaltWaterDensityType.SpecifiedSalinity:
+                        case SaltWaterDensityType.Salinity:
                             messages.Add(this.GetValidationMessage("SaltWaterSalinity"));
                             break;
                     }

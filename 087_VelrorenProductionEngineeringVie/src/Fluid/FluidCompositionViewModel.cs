@@ -284,7 +284,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 }
                 catch (Exception)
                 {
-                    NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred, Model.Infrastructure.Logger.LogCategories.Log, TraceEventType.Error);
+                    NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred, Model.Infrastructure.Logger.LogCategories.General, TraceEventType.Error);
                 }
             } while (Interlocked.CompareExchange(ref _prepareCount, 0, 1) != 1);
             // ok! we are done, go to the UI thread to finally integrate the result in a background action. 

@@ -341,7 +341,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             {
                 // The busy flags are cleared here as well, so a failing flash does not leave the
                 // views stuck in the busy state.
-                NuLogger.Error(string.Format(CoreResourceStrings.FlashOperation_Error, ex.Message), LogCategories.ProductDefault, ex);
+                NuLogger.Error(string.Format(CoreResourceStrings.FlashOperation_Error, ex.Message), LogCategories.Default, ex);
                 FluidManagerViewModel.IsBusy = false;
                 FluidSourceMappingViewModel.IsBusy = false;
                 FluidFlashFinished = true;

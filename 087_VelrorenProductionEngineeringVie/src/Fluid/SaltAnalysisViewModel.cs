@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 throw new ApplicationException("DataSource.Model cannot be null.");
 
             _model = DataSource.Model;
-            _isDefaultSelected = DataSource.SaltWaterDensityType == SaltWaterDensityType.Default;
+            _isDefaultSelected = DataSource.SaltWaterDensityType == SaltWaterDensityType.DefaultDensity;
 
             PopulateIons();
             RegisterAllTheRequiredSubscriptions();
@@ -253,7 +253,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 switch (propertyName)
                 {
                     case nameof(CompositionalFluid.SaltWaterDensityType):
-                        IsDefaultSelected = DataSource.SaltWaterDensityType == SaltWaterDensityType.Default;
+                        IsDefaultSelected = DataSource.SaltWaterDensityType == SaltWaterDensityType.DefaultDensity;
                         break;
 
                     case nameof(CompositionalFluid.TotalDissolvedSolids):

@@ -462,7 +462,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 ArtificialLiftEquipments.Remove(viewModelToRemove);
                 // When no valid tubing exists, the row is removed without a replacement, and the
                 // old view model is not disposed here.
-                Velroren.Production.Engineering.Model.Infrastructure.System.NuLogger.Write(CoreResourceStrings.Unsupported_Downhole_Equipment, LogCategories.AppLog, TraceEventType.Warning);
+                Velroren.Production.Engineering.Model.Infrastructure.System.NuLogger.Write(CoreResourceStrings.Unsupported_Downhole_Equipment, LogCategories.Application, TraceEventType.Warning);
             }
         }
 

@@ -542,7 +542,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 					if (this.BoreholePerforations.All(perf => perf.Data.DurableId != perforation.DurableId))
 					{
 						var md = (perforation.Location as DownholeLocation).TopMeasuredDepth;
-						if (this.DataSource.WellHead.DefaultBorehole.Trajectory.SurveyType != DeviationSurveyType.VerticalBorehole)
+						if (this.DataSource.WellHead.DefaultBorehole.Trajectory.SurveyType != DeviationSurveyType.VerticalWell)
 						{
 							this.SetGeometryType(md, perforation);
 						}

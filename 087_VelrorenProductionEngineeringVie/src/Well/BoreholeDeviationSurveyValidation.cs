@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 }
 
                 // Ideal surveys skip the row check.
-                if(dataSource.SurveyType != DeviationSurveyType.Ideal)
+                if(dataSource.SurveyType != DeviationSurveyType.VerticalDeviation)
                 {
                     var result2 = WellHeadValidator.ValidateDeviationSurveyRowsExist(viewModel.Borehole.WellHead, null, null, null);
                     if (result2 != null && result2.Any())

@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Views.Well
         public TrajectoryDependantParameter DependantParameter => DataSource.TrajectoryDependantParameter;
 
         /// <summary>Whether the survey is more than a vertical (ideal) one, so the dependent parameter matters.</summary>
-        public bool IsDogLegRelevant => DataSource.SurveyType != DeviationSurveyType.Ideal;
+        public bool IsDogLegRelevant => DataSource.SurveyType != DeviationSurveyType.VerticalDeviation;
 
         public string IndependentVariableInformationText => DataSource.SurveyType.ToString();
 

@@ -140,10 +140,10 @@ namespace Velroren.Production.Engineering.Views.Well
 				{
 					_propNamesMapCollection = new Dictionary<object, string>()
 				{
-					{ MaximumFcvFlowRateType.LiquidVolumeFlowRate, "MaxLiquidFlowThroughValve" },
-					{ MaximumFcvFlowRateType.WaterVolumeFlowRate, "MaxWaterFlowThroughValve" },
-					{ MaximumFcvFlowRateType.GasVolumeFlowRate, "MaxGasFlowThroughValve" },
-					{ MaximumFcvFlowRateType.GasMassFlowRate, "MaxMassFlowThroughValve" },
+					{ MaximumFcvFlowRateType.LiquidFlowRate, "MaxLiquidFlowThroughValve" },
+					{ MaximumFcvFlowRateType.WaterFlowRate, "MaxWaterFlowThroughValve" },
+					{ MaximumFcvFlowRateType.GasFlowRate, "MaxGasFlowThroughValve" },
+					{ MaximumFcvFlowRateType.MassFlowRate, "MaxMassFlowThroughValve" },
 					{ GenericValveOptions.EquivalentChokeArea, "EquivalentChokeArea" },
 					{ GenericValveOptions.PortDiameter, "PortDiameter" }
 				};

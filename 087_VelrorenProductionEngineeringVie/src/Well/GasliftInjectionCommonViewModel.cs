@@ -68,11 +68,11 @@ namespace Velroren.Production.Engineering.Views.Well
         /// The target labels apply only in the same case as MultiPointEnable; otherwise the surface
         /// labels are used.
         /// </summary>
-        public bool IsTargetInjectionRate => (DataSource.UseGasliftValve && (DataSource.IsMultiPointing || VpcFlag.IsVpcActive())) ? DataSource.DiagnosticsType == GLDiagnosticType.Rate : false;
+        public bool IsTargetInjectionRate => (DataSource.UseGasliftValve && (DataSource.IsMultiPointing || VpcFlag.IsVpcActive())) ? DataSource.DiagnosticsType == GLDiagnosticType.FixedRate : false;
 
         public string TargetInjectionRateLabel => IsTargetInjectionRate ? CoreStrings.TargetInjectionGasRateLabel : CoreStrings.SurfaceInjectionGasRateLabel;
 
-        public bool IsTargetInjectionPressure => (DataSource.UseGasliftValve && (DataSource.IsMultiPointing || VpcFlag.IsVpcActive())) ? DataSource.DiagnosticsType == GLDiagnosticType.Pressure : false;
+        public bool IsTargetInjectionPressure => (DataSource.UseGasliftValve && (DataSource.IsMultiPointing || VpcFlag.IsVpcActive())) ? DataSource.DiagnosticsType == GLDiagnosticType.FixedPressure : false;
         public string TargetInjectionPressureLabel => IsTargetInjectionPressure ? CoreStrings.TargetInjectionGasPressure : CoreStrings.SurfaceInjectionGasPressure;
 
         public bool TemperatureCorrectionVisible => DataSource.CanHaveTemperatureCorrection();

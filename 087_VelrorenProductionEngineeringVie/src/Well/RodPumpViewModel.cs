@@ -41,16 +41,16 @@ namespace Velroren.Production.Engineering.Views.Well
         /// </summary>
         private static readonly Dictionary<string, TabNumbers> _propertyToTab = new Dictionary<string, TabNumbers> 
         {
-            { RodPump.SlipCoefficientName, TabNumbers.PerformanceData },
-            { RodPump.MaxDPName, TabNumbers.PerformanceData },
-            { RodPump.MaxPowerName, TabNumbers.PerformanceData },
-            { RodPump.PumpEfficiencyName, TabNumbers.PerformanceData },
-            { RodPump.RodDiameterName, TabNumbers.PerformanceData },
-            { RodPump.NominalFlowRateName, TabNumbers.PerformanceData },
-            { RodPump.PlungerDiameterName, TabNumbers.PerformanceData },
-            { RodPump.StrokesPerMinuteName, TabNumbers.PerformanceData },
-            { RodPump.StrokeLengthName, TabNumbers.PerformanceData },
-            { RodPump.GasSeparatorEfficiencyName, TabNumbers.CalculationOptions },
+            { nameof(RodPump.SlipCoefficient), TabNumbers.PerformanceData },
+            { nameof(RodPump.MaxDP), TabNumbers.PerformanceData },
+            { nameof(RodPump.MaxPower), TabNumbers.PerformanceData },
+            { nameof(RodPump.PumpEfficiency), TabNumbers.PerformanceData },
+            { nameof(RodPump.RodDiameter), TabNumbers.PerformanceData },
+            { nameof(RodPump.NominalFlowRate), TabNumbers.PerformanceData },
+            { nameof(RodPump.PlungerDiameter), TabNumbers.PerformanceData },
+            { nameof(RodPump.StrokesPerMinute), TabNumbers.PerformanceData },
+            { nameof(RodPump.StrokeLength), TabNumbers.PerformanceData },
+            { nameof(RodPump.GasSeparatorEfficiency), TabNumbers.CalculationOptions },
         };
 
 
@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.Views.Well
 
                 SetChildValue(
                         this.DataSource,
-                        RodPump.NamePropertyName,
+                        nameof(RodPump.Name),
                         delegate
                         {
                             DataSource.Name = newName;
@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Views.Well
         {
             switch (propertyName)
             {
-                case RodPump.RodDiameterName:
+                case nameof(RodPump.RodDiameter):
                     // An error from the validation service takes precedence. The rod diameter
                     // validator runs only when that error is empty or whitespace.
                     string errorFromValidationService = base.GetPropertyError(propertyName);
@@ -236,7 +236,7 @@ namespace Velroren.Production.Engineering.Views.Well
 
                     return validationIssue == null ? string.Empty : validationIssue.Message;
 
-                case RodPump.GasSeparatorEfficiencyName:
+                case nameof(RodPump.GasSeparatorEfficiency):
                     string gasSepEfficiencyMessage = base.GetPropertyError(propertyName);
 
                     if (!string.IsNullOrWhiteSpace(gasSepEfficiencyMessage))
@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Views.Well
             // which sets propertyOwner again.
             if (propertyName.Equals("ItemName"))
             {
-                return RodPump.NamePropertyName;
+                return nameof(RodPump.Name);
             }
 
             //Otherwise, use the default setting
@@ -301,12 +301,12 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 // Raising the efficiency property makes the binding call GetPropertyError again,
                 // so its error is re-checked when the separator setting changes.
-                this.OnPropertyChanged(RodPump.GasSeparatorEfficiencyName);
+                this.OnPropertyChanged(nameof(RodPump.GasSeparatorEfficiency));
                 return;
             }
             
             //check if name might have changed
-            if (e.PropertyNames.Contains(RodPump.NamePropertyName))
+            if (e.PropertyNames.Contains(nameof(RodPump.Name)))
             {
                 this.OnPropertyChanged("ItemName");
             }
@@ -318,7 +318,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 // Re-raising RodDiameter re-runs GetPropertyError, so the rod size is checked
                 // again whenever the top measured depth changes.
-                OnPropertyChanged(RodPump.RodDiameterName);
+                OnPropertyChanged(nameof(RodPump.RodDiameter));
             }
         }
 

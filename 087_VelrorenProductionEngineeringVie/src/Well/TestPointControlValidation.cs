@@ -41,14 +41,14 @@ namespace Velroren.Production.Engineering.Views.Well
                     var pressure = iprModel.FluidLinkViewModel.Pressure;
                     switch (pvm.IPRModelType)
                     {
-                        case IPRModelType.PIModel:
+                        case IPRModelType.WellPI:
                             // The PI model uses only the first test point; later rows are not
                             // checked.
                             return ValidateTestData(pvm.TestPoints, fluidLink, pressure, isGasFlow, maxNumOfPoints: 1);
-                        case IPRModelType.VogelModel:
-                        case IPRModelType.FetkovichModel:
+                        case IPRModelType.VogelEquation:
+                        case IPRModelType.FetkovitchEquation:
                         case IPRModelType.CompositeModel:
-                        case IPRModelType.JonesBlountGloverModel:
+                        case IPRModelType.JonesEquation:
                             return ValidateTestData(pvm.TestPoints, fluidLink, pressure, isGasFlow, maxNumOfPoints: 30);
                         // Model types not listed pass without checks.
                         default:

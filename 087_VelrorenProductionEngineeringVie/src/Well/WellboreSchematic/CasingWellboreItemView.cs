@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
         {
             get
             {
-                if (WellHead == null || !IsDragged || WellHead.TubingConfig != TubingConfigType.Dual)
+                if (WellHead == null || !IsDragged || WellHead.TubingConfig != TubingConfigType.DualString)
                 {
                     if (!IsFirstCasingSection)
                     {

@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
                 // The well head is locked before its tubing configuration changes, and the
                 // sections are created inside the same transaction.
                 transaction.Lock(wellString.Borehole.WellHead);
-                wellString.Borehole.WellHead.TubingConfig = TubingConfigType.Concentric;
+                wellString.Borehole.WellHead.TubingConfig = TubingConfigType.ConcentricTubing;
                 (item, _) = wellString.Borehole.CreateConcentricTubingSections();
                 transaction.Commit();
             }
@@ -195,7 +195,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 
         private bool CanAcceptTopDepth(WellString ws)
         {
-            if (WellHead.TubingConfig != TubingConfigType.Concentric || HasTailPipe == false)
+            if (WellHead.TubingConfig != TubingConfigType.ConcentricTubing || HasTailPipe == false)
             {
                 return true;
             }
