@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             {
                 Model.StandardDomain.Model model = currentRoot.Model;
                 if (null != model
-                    && FluidMode.PVT == model.FluidType)
+                    && FluidMode.fluidPVT == model.FluidType)
                 {
                     // In PVT mode a model may hold only one active fluid, so creation is refused
                     // once one exists; in every other mode, or with no workspace or model,
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             }
 
             Fluid newFluid = null;
-            if (model.FluidType == FluidMode.CompOilAndGas)
+            if (model.FluidType == FluidMode.fluidCompositional)
             {
                 // Compositional fluids are created directly without a dialog, inside a transaction
                 // that gives them a unique default name.
@@ -197,11 +197,11 @@ namespace Velroren.Production.Engineering.Views.Fluid
             else
             {
                 ViewModel viewModel = null;
-                if (model.FluidType == FluidMode.BlackOil)
+                if (model.FluidType == FluidMode.fluidBlackOil)
                 {
                     viewModel = new CreateBlackOilFluidViewModel(model);
                 }
-                else if (model.FluidType == FluidMode.PVT)
+                else if (model.FluidType == FluidMode.fluidPVT)
                 {
                     viewModel = new CreatePVTFluidViewModel(model);
                 }
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             }
 
             // The phase envelope is offered only in compositional and MFL black-oil fluid modes.
-            if (model.FluidType != FluidMode.CompOilAndGas && model.FluidType != FluidMode.MFLBlackOil)
+            if (model.FluidType != FluidMode.fluidCompositional && model.FluidType != FluidMode.MFLBlackOil)
             {
                 return false;
             }
@@ -296,7 +296,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                             sourceList = theNamedItem.GetIOverrideFluidSources();
                         }
 
-                        if (model.FluidType == FluidMode.CompOilAndGas)
+                        if (model.FluidType == FluidMode.fluidCompositional)
                         {
                             return sourceList.Any(x => x.AssociatedCompositionalFluid != null);
                         }

@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             {
                 // PVT fluids must be created by selecting the correct PVT file 
                 // row is therefore added by Accessor
-                if (this._model.FluidType == FluidMode.Pvt)
+                if (this._model.FluidType == FluidMode.fluidPVT)
                     return !this.Sources.Any(x => x.Data is PVTFluid);
 
                 return true;
@@ -261,15 +261,15 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 // Black oil is the fallback for any fluid mode not listed below.
                 Type fluidType = typeof(BlackOilFluid);
 
-                if ( this._model.FluidType == FluidMode.Compositional )
+                if ( this._model.FluidType == FluidMode.fluidCompositional )
                 {
                     fluidType = typeof(CompositionalFluid);
                 }
-                else if ( this._model.FluidType == FluidMode.Pvt )
+                else if ( this._model.FluidType == FluidMode.fluidPVT )
                 {
                     fluidType = typeof(PVTFluid);
                 }
-                else if ( this._model.FluidType == FluidMode.Mpm )
+                else if ( this._model.FluidType == FluidMode.fluidMFL )
                 {
                     fluidType = typeof(MFLFluid);
                 }

@@ -217,7 +217,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             get
             {
                 // Compositional fluids and zone-supplied fluids cannot be edited on this screen.
-                if (_model.FluidType == FluidMode.CompositionalFluid || UseZone) return true;
+                if (_model.FluidType == FluidMode.fluidCompositional || UseZone) return true;
                 return false;
             }
         }
@@ -611,7 +611,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 {
                     return GlobalFluid as IFluidRatios;
                 }
-                else if (_model.FluidType == FluidMode.BlackOilFluid || _model.FluidType == FluidMode.MFLFluid)
+                else if (_model.FluidType == FluidMode.fluidBlackOil || _model.FluidType == FluidMode.fluidMFL)
                 {
                     return _flashResultProvider.GetFlashResults(((OdtDomainObjectBase)GlobalFluid).DurableId);
                 }

@@ -316,7 +316,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 case FluidMode.Global:
                     itemTypes = new[] { ModelItemType.BlackOilFluid };
                     break;
-                case FluidMode.MFL:
+                case FluidMode.fluidMFL:
                     itemTypes = new[] { ModelItemType.MFLFluid };
                     break;
             }

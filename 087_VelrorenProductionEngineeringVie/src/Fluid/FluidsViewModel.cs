@@ -151,13 +151,13 @@ namespace Velroren.Production.Engineering.Views.Fluid
             {
                 switch (_model.FluidType)
                 {
-                    case FluidMode.BlackOil:
+                    case FluidMode.fluidBlackOil:
                         return ImageKey.FluidBlackOil.ToImageSource(ImageSizes.Size16);
-                    case FluidMode.Compositional:
+                    case FluidMode.fluidCompositional:
                         return ImageKey.FluidCompositional.ToImageSource(ImageSizes.Size16);
                     case FluidMode.File:
                         return ImageKey.FluidFile.ToImageSource(ImageSizes.Size16);
-                    case FluidMode.MFL:
+                    case FluidMode.fluidMFL:
                         return ImageKey.FluidMFL.ToImageSource(ImageSizes.Size16);
                     default:
                         return ImageKey.Empty.ToImageSource(ImageSizes.Size16);
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         /// This is false when there is no model, so it is safe to bind before construction
         /// finishes.
         /// </summary>
-        public bool IsCompositionalMode => _model != null && _model.FluidType == FluidMode.Compositional;
+        public bool IsCompositionalMode => _model != null && _model.FluidType == FluidMode.fluidCompositional;
 
         public int SelectedTab
         {
@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
         private void CheckLicense()
         {
-            if (_model.FluidType == FluidMode.Compositional)
+            if (_model.FluidType == FluidMode.fluidCompositional)
             {
                 var selectedPackageString = string.Empty;
                 switch (_model.FluidPackage)
@@ -472,7 +472,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                         // A change to any key property other than FluidType recalculates every
                         // active fluid. A FluidType change does so only when switching to
                         // compositional with no results yet.
-                        if (!eventArg.PropertyNames.Contains(nameof(Model.FluidType)) || (model.FluidType == FluidMode.Compositional && !flashResultsList.Any()))
+                        if (!eventArg.PropertyNames.Contains(nameof(Model.FluidType)) || (model.FluidType == FluidMode.fluidCompositional && !flashResultsList.Any()))
                         {
                             //All compositional fluids in library need to be recalculated
                             model.GetActiveFluids().ToList().ForEach(x =>

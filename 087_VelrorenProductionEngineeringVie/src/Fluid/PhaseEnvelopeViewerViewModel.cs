@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         {
             UnRegisterFluidRelatedChangesSubcriptions();
 
-            if (_model.FluidType == FluidMode.Compositional)
+            if (_model.FluidType == FluidMode.fluidCompositional)
             {
                 foreach (CompositionalFluid fluid in GetFluidInfo(_items).Select(x => x.Item3).OfType<CompositionalFluid>())
                 {
@@ -271,7 +271,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     _modelChangedSubscription = RegisterSubscription(subscription);
                 }
             }
-            else if (_model.FluidType == FluidMode.MFLFluid)
+            else if (_model.FluidType == FluidMode.fluidMFL)
             {
                 foreach (var fluidInfo in GetFluidInfo(_items))
                 {
@@ -492,11 +492,11 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
                 if (fluidInfos.Any())
                 {
-                    if (_model.FluidType == FluidMode.Compositional)
+                    if (_model.FluidType == FluidMode.fluidCompositional)
                     {
                         results = RefreshPhaseEnvelopeResultsTaskMainForCompositionalFluids(fluidInfos);
                     }
-                    else if (_model.FluidType == FluidMode.MFLFluid)
+                    else if (_model.FluidType == FluidMode.fluidMFL)
                     {
                         results = RefreshPhaseEnvelopeResultsTaskMainForMFLFluids(fluidInfos);
                     }
