@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Views
             get
             {
                 // Both MelteTo types report power per unit; every other type shows total power.
-                if (DataSource.BoosterType != BoosterType.MelteTo && DataSource.BoosterType != BoosterType.MelteToCompressor)
+                if (DataSource.BoosterType != BoosterType.melteToBooster && DataSource.BoosterType != BoosterType.melteToWetGasCompressor)
                 {
                     return CoreStrings.Power;
                 }
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Views
             string error = string.Empty;
             // Only the Generic type needs one of the four values; other types go straight to the
             // base validation.
-            if (BoosterType == BoosterType.Generic)
+            if (BoosterType == BoosterType.generic)
             {
                 error = GetGenericBoosterValidationError(propertyName);
             }
@@ -126,18 +126,18 @@ namespace Velroren.Production.Engineering.Views
             // Types not listed here leave BoosterViewModel as it was.
             switch (BoosterType)
             {
-                case BoosterType.Generic:
+                case BoosterType.generic:
                     BoosterViewModel =
                         RegisterContent(
                             new GenericMultiphaseBoosterViewModel(DataSource.GetSelectedParameterBag<GenericBoosterParameterBag>()));
                     break;
-                case BoosterType.MelteTo:
+                case BoosterType.melteToBooster:
                     BoosterViewModel =
                         RegisterContent(
                             new MelteToMultiphaseBoosterViewModel(DataSource
                                 .GetSelectedParameterBag<MelteToBoosterParameterBag>()));
                     break;
-                case BoosterType.MelteToCompressor:
+                case BoosterType.melteToWetGasCompressor:
                     BoosterViewModel =
                         RegisterContent(
                             new MelteToWetGasCompressorViewModel(DataSource

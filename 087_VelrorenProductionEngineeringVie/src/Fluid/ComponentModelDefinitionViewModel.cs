@@ -101,22 +101,22 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 transaction.Lock(Model);
                 if (Model.EoS == EoS.PengRobinson2Parameter && Model.FluidPackage == FluidPackageType.E300)
                 {
-                    Model.EoS = EoS.PengRobinSon3ParameterCorrected;
+                    Model.EoS = EoS.PengRobinson3ParameterCorrected;
                     ContextCoreLogger.Info(string.Format(CoreStrings.Deprecated_EOS, CoreStrings.EoS_PengRobinson2Parameter, CoreStrings.EoS_PengRobinson3ParameterCorrected), Title);
                 }
                 else if (Model.EoS == EoS.PengRobinson2ParameterCorrected && Model.FluidPackage == FluidPackageType.E300)
                 {
-                    Model.EoS = EoS.PengRobinSon3ParameterCorrected;
+                    Model.EoS = EoS.PengRobinson3ParameterCorrected;
                     ContextCoreLogger.Info(string.Format(CoreStrings.Deprecated_EOS, CoreStrings.EoS_PengRobinson2ParameterCorrected, CoreStrings.EoS_PengRobinson3ParameterCorrected), Title);
                 }
                 else if (Model.EoS == EoS.PengRobinson2Parameter && Model.FluidPackage == FluidPackageType.MULTIFLASH)
                 {
-                    Model.EoS = EoS.PengRobinSon3Parameter;
+                    Model.EoS = EoS.PengRobinson3Parameter;
                     ContextCoreLogger.Info(string.Format(CoreStrings.Deprecated_EOS, CoreStrings.EoS_PengRobinson2Parameter, CoreStrings.EoS_PengRobinson3Parameter), Title);
                 }
                 else if (Model.EoS == EoS.PengRobinson2ParameterCorrected && Model.FluidPackage == FluidPackageType.MULTIFLASH)
                 {
-                    Model.EoS = EoS.PengRobinSon3Parameter;
+                    Model.EoS = EoS.PengRobinson3Parameter;
                     ContextCoreLogger.Info(string.Format(CoreStrings.Deprecated_EOS, CoreStrings.EoS_PengRobinson2ParameterCorrected, CoreStrings.EoS_PengRobinson3Parameter), Title);
                 }
                 else if (Model.EoS == EoS.SoaveRedlichKwong_Original)

@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
                     switch (this._compositionalFluid.Model.SalinityModelType)
                     {
-                        case SalinityModelType.SaltAnalysis:
+                        case SalinityModelType.IonAnalysis:
                             // validate the salt components.
                             messages.Add(CompositionalFluidValidator.ValidateCations(this._compositionalFluid, true));
                             messages.Add(CompositionalFluidValidator.ValidateAnions(this._compositionalFluid, true));
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
                             break;
 
-                        case SalinityModelType.TotalDissolvedSolids:
+                        case SalinityModelType.TDS:
                             // validate the TDS.
                             messages.Add(this.GetValidationMessage("TotalDissolvedSolids"));
                             break;

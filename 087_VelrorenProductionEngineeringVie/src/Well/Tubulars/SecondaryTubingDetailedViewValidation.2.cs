@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
         {
             get
             {
-                return SectionType.TubingAtTubing;
+                return SectionType.Tubing;
             }
         }
 

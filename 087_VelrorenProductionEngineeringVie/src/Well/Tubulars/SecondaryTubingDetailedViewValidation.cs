@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
             {
                 // Shares TubingAtTubing with the main tubing rule; the string type check below
                 // splits them.
-                return SectionType.TubingAtTubing;
+                return SectionType.Tubing;
             }
         }
 

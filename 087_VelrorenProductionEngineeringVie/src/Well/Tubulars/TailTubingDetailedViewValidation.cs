@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
             {
                 // Tail pipe issues are tagged TubingAtLiner; no further filtering by string is
                 // applied.
-                return SectionType.TubingAtLiner;
+                return SectionType.TailPipe;
             }
         }
     }

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
         {
             get
             {
-                return SectionType.TubingAtTubing;
+                return SectionType.Tubing;
             }
         }
 
