@@ -163,7 +163,7 @@ namespace Velroren.Production.Engineering.UI
         /// Depth-first: each child's subtree is searched before the next sibling, so the first T in
         /// tree order is returned, or null.
         /// </summary>
-        public static T GetVisualChild<T>(DependencyObject dependencyObject) where T : Visual
+        public static T GetVisualChild<T>(this DependencyObject dependencyObject) where T : Visual
         {
             T child = null;
             int children = System.Windows.Media.VisualTreeHelper.GetChildrenCount(dependencyObject);
