@@ -14,6 +14,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Pump = Velroren.Production.Engineering.Catalogs.Pump;
 
 namespace Velroren.Production.Engineering.Views
 {
@@ -402,9 +403,9 @@ namespace Velroren.Production.Engineering.Views
                 efficiency.Add(curve.Efficiency);
             }
 
-            var series = ChartViewModel.AddSeries(head.Parameter.Name, flowrate, head, SeriesStyleType.Line, SeriesSortOrder.XAxis, AxisPosition.LeftTop, AxisPosition.LeftTop, true);
+            var series = ChartViewModel.AddSeries(head.Parameter.Name, flowrate, head, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true);
             series.PointsVisible = false;
-            series = ChartViewModel.AddSeries(efficiency.Parameter.Name, flowrate, efficiency, SeriesStyleType.Line, SeriesSortOrder.XAxis, AxisPosition.LeftTop, AxisPosition.LeftTop, true);
+            series = ChartViewModel.AddSeries(efficiency.Parameter.Name, flowrate, efficiency, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true);
             series.PointsVisible = false;
             // The colour band shows the operating range; NaN ends pass through unchanged.
             this.ChartViewModel.ColorBandStartValue = this.MinimumFlowRate;

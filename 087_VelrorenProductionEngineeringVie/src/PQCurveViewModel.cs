@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Views
                 }
 
                 // Liquid is only the value shown when there is no curve; it is never written back.
-                return FlowRateType.Liquid;
+                return FlowRateType.LiquidFlowRate;
             }
             set
             {
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Views
 
                 switch (this.DataSource.FlowRateType)
                 {
-                    case FlowRateType.Gas:
+                    case FlowRateType.GasFlowRate:
                         flowrateData = new NumericParameterData(CoreStrings.GasFlowrate, "Gas_Flowrate");
 
                         foreach (PQData pqData in this.DataSource.PQList)
@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Views
                             pressureData.Add(pqData.Pressure);
                         }
                         break;
-                    case FlowRateType.Mass:
+                    case FlowRateType.MassFlowRate:
                         flowrateData = new NumericParameterData(CoreStrings.MassFlowrate, "Mass_Flowrate");
 
                         foreach (PQData pqData in this.DataSource.PQList)
@@ -163,7 +163,7 @@ namespace Velroren.Production.Engineering.Views
                             pressureData.Add(pqData.Pressure);
                         }
                         break;
-                    case FlowRateType.Liquid:
+                    case FlowRateType.LiquidFlowRate:
                         flowrateData = new NumericParameterData(CoreStrings.LiquidFlowrate, "Liquid_Flowrate");
 
                         foreach (PQData pqData in this.DataSource.PQList)
@@ -181,7 +181,7 @@ namespace Velroren.Production.Engineering.Views
                 ChartViewModel.ClearAllSeries();
                 // The series is sorted by ascending flow, so the line runs left to right whatever
                 // order the points were entered in.
-                ChartViewModel.AddSeries(CoreStrings.PQCurve, flowrateData, pressureData, SeriesStyleType.Line, SeriesSortOrder.ByXAsc, AxisPosition.Primary, AxisPosition.Secondary, true, true);
+                ChartViewModel.AddSeries(CoreStrings.PQCurve, flowrateData, pressureData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.Bottom, AxisPosition.Right, true, true);
                 this.OnPropertyChanged("ChartViewModel");
             }
         }

@@ -15,7 +15,6 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.Common.Primitives;
-using Velroren.Production.Engineering.UI.Widgets;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Common.Services;
@@ -82,7 +81,7 @@ namespace Velroren.Production.Engineering.Views
                 // for this zone, skips it instead of adding a second grid row; this method returns
                 // the row's view model itself.
                 nuTransaction.Lock(_model.DataSource);
-                var name = Velroren.Production.Engineering.Common.Utilities.GetUniqueName(CoreStrings.Zone, _model.DefaultNetwork.Zones.Select(item => item.Name), false);
+                var name = DataHelper.GetUniqueName(CoreStrings.Zone, _model.DefaultNetwork.Zones.Select(item => item.Name), false);
                 var zone = _model.DefaultNetwork.CreateZone(name);
                 _pendingCreates.Add(zone);
                 nuTransaction.Commit();

@@ -9,7 +9,6 @@ namespace Velroren.Production.Engineering.Views.Catalog
     using System.Windows.Media;
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Common.Primitives;
-    using Velroren.Production.Engineering.Core;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -92,7 +91,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
         /// </summary>
         public override ImageSource Image
         {
-            get { return ImageKey.Pump.ToImageSource(ImageSizes.Image16x16); }
+            get { return ImageKey.Pump.ToImageSource(ImageSizes.Size16); }
         }
 
         public ChartAreaDefinition ChartViewModel { get; private set; }
@@ -199,9 +198,9 @@ namespace Velroren.Production.Engineering.Views.Catalog
                 efficiency.Add(curveData.OperationEfficiency);
             }
 
-            var seriesDefinitionPumpHead = ChartViewModel.AddSeries(head.Parameter.Name, flowrateToPlot, head, SeriesStyleType.Line, SeriesSortOrder.Unsorted, AxisPosition.Default, AxisPosition.Default, true, true);
+            var seriesDefinitionPumpHead = ChartViewModel.AddSeries(head.Parameter.Name, flowrateToPlot, head, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             seriesDefinitionPumpHead.PointsVisible = false;
-            var seriesDefinitionPumpEfficiency = ChartViewModel.AddSeries(efficiency.Parameter.Name, flowrateToPlot, efficiency, SeriesStyleType.Line, SeriesSortOrder.Unsorted, AxisPosition.Default, AxisPosition.Default, true, true);
+            var seriesDefinitionPumpEfficiency = ChartViewModel.AddSeries(efficiency.Parameter.Name, flowrateToPlot, efficiency, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             seriesDefinitionPumpEfficiency.PointsVisible = false;
 
             // The shaded band spans the catalog's minimum to maximum flowrate.

@@ -12,13 +12,11 @@ using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Processes;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Common;
 using CommonStrings = Velroren.Production.Engineering.Model.StandardDomain.Properties.CoreStrings;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Model.StandardDomain.Reports;
 using ElementDefinition = Velroren.Production.Engineering.UI.Chart.ElementDefinition;
 using ChartAreaDefinition = Velroren.Production.Engineering.UI.Chart.ChartAreaDefinition;
 using SeriesDefinition = Velroren.Production.Engineering.UI.Chart.SeriesDefinition;
@@ -102,7 +100,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
 		{
 			get
 			{
-				return ImageKey.Pump.ToImageSource(ImageSizes.Pico);
+				return ImageKey.Pump.ToImageSource(ImageSizes.Size16);
 			}
 		}
 

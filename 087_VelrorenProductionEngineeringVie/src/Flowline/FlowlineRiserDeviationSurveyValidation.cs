@@ -6,10 +6,13 @@ using System.Linq;
 using System.Globalization;
 using System.Text;
 using System.Windows.Controls;
+using ValidationRule = System.Windows.Controls.ValidationRule;
+using Properties = Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 
 namespace Velroren.Production.Engineering.Views.Flowline
 {
+    using Flowline = Velroren.Production.Engineering.Model.StandardDomain.Flowline;
     /// <summary>
     /// Verify the view model can have a potential warning or error for the deviation survey
     /// </summary>

@@ -7,6 +7,8 @@ using System.Linq;
 using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Data;
+using ValidationRule = System.Windows.Controls.ValidationRule;
+using Properties = Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
 
 namespace Velroren.Production.Engineering.Views.Flowline

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -20,6 +19,7 @@ using System.Windows.Media;
 
 namespace Velroren.Production.Engineering.Views.Flowline
 {
+    using InputMethod = Velroren.Production.Engineering.Common.Primitives.InputMethod;
     public class FlowlineViewModel : FlowlineRiserViewModel
     {
         private readonly FlowlineGeothermalSurveyAccessor _geothermalSurveyAccessor;
@@ -74,7 +74,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
         public static ObservableCollection<FlowlineType> FlowlineTypes { get; private set; }
         public static ObservableCollection<VerticalDistanceType> VerticalDistanceTypes { get; private set; }
 
-        public override ImageSource Image => ImageKey.Flowline.ToImageSource(Common.ImageSizes._16);
+        public override ImageSource Image => ImageKey.Flowline.ToImageSource(Common.ImageSizes.Size16);
 
         public FlowlineType FlowlineType
         {
@@ -188,11 +188,11 @@ namespace Velroren.Production.Engineering.Views.Flowline
             {
                 if (this.DataSource != null)
                 {
-                    if ((DistanceType)this.GetValue("GeothermalSurveyIndex") == DistanceType.HorizontalDistance)
+                    if ((DistanceType)this.GetValue("GeothermalSurveyIndex") == DistanceType.horizontalDistance)
                     {
                         return;
                     }
-                    this.SetValue("GeothermalSurveyIndex", DistanceType.HorizontalDistance);
+                    this.SetValue("GeothermalSurveyIndex", DistanceType.horizontalDistance);
 
                     InitializeGeothermalTable();
                     OnPropertyChanged("SelectedGeothermalSurveyParameter");
@@ -527,7 +527,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     flowPath.Add($"{subPhi}");
                 }
 
-                SeriesDefinition subseaDeviationSeries = ChartViewModel.AddSeries(distance.Parameter.Name, distance, depth, SeriesStyleType.ShowAsLine, SeriesSortOrder.None, AxisPosition.Default, AxisPosition.Default, true, true);
+                SeriesDefinition subseaDeviationSeries = ChartViewModel.AddSeries(distance.Parameter.Name, distance, depth, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 subseaDeviationSeries.PointLabels = flowPath;
             }
             else
@@ -557,7 +557,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     }
                 }
 
-                ChartViewModel.AddSeries(elevation.Parameter.Name, distance, elevation, SeriesStyleType.ShowAsLine, SeriesSortOrder.None, AxisPosition.Default, AxisPosition.Default, true, true);
+                ChartViewModel.AddSeries(elevation.Parameter.Name, distance, elevation, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             }
 
             var geothermalSurveys = DataSource.GetGeoSurveys(true);
@@ -592,15 +592,15 @@ namespace Velroren.Production.Engineering.Views.Flowline
                 // For subsea lines the parameters are swapped, so temperature runs along X and
                 // depth along Y. The secondary axis is inverted so that depth increases downward,
                 // to match the depth series.
-                ChartViewModel.AddSeries(temperature.Parameter.Name, temperature, calculatedAngle, SeriesStyleType.ShowAsLine, SeriesSortOrder.None, AxisPosition.Default, AxisPosition.Default, true, true);
+                ChartViewModel.AddSeries(temperature.Parameter.Name, temperature, calculatedAngle, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 ChartViewModel.SecondaryAxis.IsInverted = true;
-                ChartViewModel.SeriesColorBy = SeriesColorBy.Index;
+                ChartViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             }
             else
             {
-                ChartViewModel.AddSeries(temperature.Parameter.Name, calculatedAngle, temperature, SeriesStyleType.ShowAsLine, SeriesSortOrder.None, AxisPosition.Default, AxisPosition.Default, true, true);
+                ChartViewModel.AddSeries(temperature.Parameter.Name, calculatedAngle, temperature, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                 ChartViewModel.SecondaryAxis.IsInverted = false;
-                ChartViewModel.SeriesColorBy = SeriesColorBy.Series;
+                ChartViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             }
             
             OnPropertyChanged("ChartViewModel");

@@ -1,17 +1,13 @@
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Extension;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Collections;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Rules;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Basics.NumericalAlgos;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.UI.Infrastructure.Services;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 using System;
 using System.Linq;
@@ -75,7 +71,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         /// The salinity tab shows only when salt components are available and the fluid package is
         /// DBR.
         /// </summary>
-        public bool IsSalinityAnalysisVisible { get { return _model.IsSaltComponentAvailable && _model.FluidPackage == FluidPackageType.DBR; } }
+        public bool IsSalinityAnalysisVisible { get { return _model.IsSaltComponentAvailable && _model.FluidPackage == FluidPackageType.DBR_2PHASE; } }
         public int ContextIndex { get { return _contextIndex; } }
         #endregion ViewModel
 
@@ -105,7 +101,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         /// </summary>
         public byte[] GetContextStream()
         {
-            return UI.Infrastructure.StreamSerializer.Serialize(new CompositionalFluidModelContext(_fluid, _contextIndex));
+            return Common.StreamSerializer.Serialize(new CompositionalFluidModelContext(_fluid, _contextIndex));
         }
     }
 }

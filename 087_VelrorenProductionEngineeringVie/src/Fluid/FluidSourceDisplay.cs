@@ -11,15 +11,15 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.Simulation.PVTToolboxWrapper.Fluid;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.Views.Results.Models;
 using System;
 using System.Linq;
 
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+    using Fluid = Velroren.Production.Engineering.Model.StandardDomain.Fluid;
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     // <Class FluidSourceDisplay='VM corresponding to 'FluidSourceDisplay'
     public class FluidSourceDisplay : ViewModel
     {
@@ -217,7 +217,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             get
             {
                 // Compositional fluids and zone-supplied fluids cannot be edited on this screen.
-                if (_model.FluidType == FluidMode.CompositionalFluid || UseZone) return true;
+                if (_model.FluidType == FluidMode.fluidCompositional || UseZone) return true;
                 return false;
             }
         }
@@ -611,7 +611,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 {
                     return GlobalFluid as IFluidRatios;
                 }
-                else if (_model.FluidType == FluidMode.BlackOilFluid || _model.FluidType == FluidMode.MFLFluid)
+                else if (_model.FluidType == FluidMode.fluidBlackOil || _model.FluidType == FluidMode.fluidMFL)
                 {
                     return _flashResultProvider.GetFlashResults(((OdtDomainObjectBase)GlobalFluid).DurableId);
                 }

@@ -21,14 +21,13 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
-using Velroren.Production.Engineering.UI.Infrastructure.View;
-using Velroren.Production.Engineering.UI.Services;
-using Velroren.Production.Engineering.UI.ViewModels;
-using Velroren.Production.Engineering.Views.ResultView;
 using Velroren.Production.PVTServicesWrapper;
+using CompositionalFluid = Velroren.Production.Engineering.Model.StandardDomain.CompositionalFluid;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+    using Fluid = Velroren.Production.Engineering.Model.StandardDomain.Fluid;
+    using Model = Velroren.Production.Engineering.Model.StandardDomain.Model;
     public class PhaseEnvelopeViewerViewModel : ViewModel, IContextRestorer
     {
         private readonly Model _model;
@@ -233,7 +232,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
         {
             UnRegisterFluidRelatedChangesSubcriptions();
 
-            if (_model.FluidType == FluidMode.Compositional)
+            if (_model.FluidType == FluidMode.fluidCompositional)
             {
                 foreach (CompositionalFluid fluid in GetFluidInfo(_items).Select(x => x.Item3).OfType<CompositionalFluid>())
                 {
@@ -272,7 +271,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     _modelChangedSubscription = RegisterSubscription(subscription);
                 }
             }
-            else if (_model.FluidType == FluidMode.MFLFluid)
+            else if (_model.FluidType == FluidMode.fluidMFL)
             {
                 foreach (var fluidInfo in GetFluidInfo(_items))
                 {
@@ -493,11 +492,11 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
                 if (fluidInfos.Any())
                 {
-                    if (_model.FluidType == FluidMode.Compositional)
+                    if (_model.FluidType == FluidMode.fluidCompositional)
                     {
                         results = RefreshPhaseEnvelopeResultsTaskMainForCompositionalFluids(fluidInfos);
                     }
-                    else if (_model.FluidType == FluidMode.MFLFluid)
+                    else if (_model.FluidType == FluidMode.fluidMFL)
                     {
                         results = RefreshPhaseEnvelopeResultsTaskMainForMFLFluids(fluidInfos);
                     }

@@ -24,7 +24,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Views.Well.Primitives;
 
 namespace Velroren.Production.Engineering.Views.Well
 {
@@ -184,7 +183,7 @@ namespace Velroren.Production.Engineering.Views.Well
             // Only applies when some string uses the ConcentricAnnulusAnnulus tubing type. A
             // selected pump or user device on that string is then dropped after the tubing
             // configuration changes.
-            var wellString = _borehole.WellStrings.FirstOrDefault(x => x.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus);
+            var wellString = _borehole.WellStrings.FirstOrDefault(x => x.TubingSectionsType == TubingSectionsType.SecondTubing);
             if (wellString == null || SelectedEquipmentViewModel == null || SelectedEquipmentViewModel is GasLiftInjectionViewModel)
             {
                 return false;
@@ -193,13 +192,13 @@ namespace Velroren.Production.Engineering.Views.Well
             switch (SelectedEquipmentViewModel)
             {
                 case PCPViewModel vm:
-                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus;
+                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.SecondTubing;
                 case ESPViewModel vm:
-                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus;
+                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.SecondTubing;
                 case RodPumpViewModel vm:
-                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus;
+                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.SecondTubing;
                 case UserEquipmentViewModel vm:
-                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.ConcentricAnnulusAnnulus;
+                    return vm.DataSource.WellString.TubingSectionsType == TubingSectionsType.SecondTubing;
                 default:
                     return false;
             }
@@ -463,7 +462,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 ArtificialLiftEquipments.Remove(viewModelToRemove);
                 // When no valid tubing exists, the row is removed without a replacement, and the
                 // old view model is not disposed here.
-                Velroren.Production.Engineering.Model.Infrastructure.System.NuLogger.Write(CoreResourceStrings.Unsupported_Downhole_Equipment, LogCategories.AppLog, TraceEventType.Warning);
+                Velroren.Production.Engineering.Model.Infrastructure.System.NuLogger.Write(CoreResourceStrings.Unsupported_Downhole_Equipment, LogCategories.Application, TraceEventType.Warning);
             }
         }
 

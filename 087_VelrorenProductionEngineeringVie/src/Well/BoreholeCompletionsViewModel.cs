@@ -19,7 +19,6 @@ namespace Velroren.Production.Engineering.Views.Well
 	using Velroren.Production.Engineering.Model.StandardDomain;
 	using Velroren.Production.Engineering.UI;
 
-	using Assert = Velroren.Production.Engineering.Common.Primitives.Assert;
 
 public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Borehole>, IPelriTecNavigateFromValidation
 	{
@@ -543,7 +542,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 					if (this.BoreholePerforations.All(perf => perf.Data.DurableId != perforation.DurableId))
 					{
 						var md = (perforation.Location as DownholeLocation).TopMeasuredDepth;
-						if (this.DataSource.WellHead.DefaultBorehole.Trajectory.SurveyType != DeviationSurveyType.VerticalBorehole)
+						if (this.DataSource.WellHead.DefaultBorehole.Trajectory.SurveyType != DeviationSurveyType.VerticalWell)
 						{
 							this.SetGeometryType(md, perforation);
 						}

@@ -15,7 +15,6 @@ namespace Velroren.Production.Engineering.Views.Well
     using Velroren.Production.Engineering.CommonInterfaces.Enums;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-    using Velroren.Production.Engineering.Model.Infrastructure.Resources;
     using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
@@ -176,7 +175,7 @@ namespace Velroren.Production.Engineering.Views.Well
 
             // Variable-speed curves keep their explicitly set colours, and the legend is shown
             // regardless of the series count.
-            this.VariableSpeedCurveViewModel.SeriesColorBy = SeriesColorBy.Default;
+            this.VariableSpeedCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             this.VariableSpeedCurveViewModel.Legend.IsVisibleBasedOnSeriesCount = false;
 
             // Subscriptions and charts are built only after all content and subscriptions are
@@ -431,7 +430,7 @@ namespace Velroren.Production.Engineering.Views.Well
             // the modal dialog closes, and is not reset if ShowDialog throws.
             Utilities.SetCursor(true);
             var viewModel = new PCPCatalogSelectorViewModel(this.DataSource);
-            this._viewService.ShowDialog<PCPCatalogSelectorView>(viewModel, DialogMode.Edit);
+            this._viewService.ShowDialog<PCPCatalogSelectorView>(viewModel, DialogMode.OkCancel);
             Utilities.SetCursor(false);
         }
 
@@ -564,28 +563,28 @@ namespace Velroren.Production.Engineering.Views.Well
 
         private void AddCorrectedAndCatalogCurves(double headFactor, double flowrateFactor, double powerFactor, double slipFactor)
         {
-            this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.Default;
+            this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             this.PerformanceCurveViewModel.Legend.IsVisible = true;
 
             NumericParameterData headData, flowrateData, powerData, torqueData;
             this.CalcuatePerformanceCurversData(headFactor, flowrateFactor, powerFactor, slipFactor, out headData, out flowrateData, out powerData, out torqueData);
             // Corrected curves are dashed and catalogue curves solid, and each quantity keeps one
             // fixed colour. The line style is the only thing telling the two sets apart.
-            var series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_flowrate, headData, flowrateData, SeriesStyleType.DashLine, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            var series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_flowrate, headData, flowrateData, SeriesStyleType.Dash, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, FlowrateColor);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_power, headData, powerData, SeriesStyleType.DashLine, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_power, headData, powerData, SeriesStyleType.Dash, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, PowerColor);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_torque, headData, torqueData, SeriesStyleType.DashLine, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Corrected_torque, headData, torqueData, SeriesStyleType.Dash, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, TorqueColor);
             // The catalogue curves are computed with all factors set to 1. They are still
             // speed-scaled, so they stay comparable to the corrected curves at the same operating
             // speed.
             this.CalcuatePerformanceCurversData(1.0, 1.0, 1.0, 1.0, out headData, out flowrateData, out powerData, out torqueData);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_flowrate, headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_flowrate, headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, FlowrateColor);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_power, headData, powerData, SeriesStyleType.Line, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_power, headData, powerData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, PowerColor);
-            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_torque, headData, torqueData, SeriesStyleType.Line, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            series = this.PerformanceCurveViewModel.AddSeries(CoreStrings.Catalog_torque, headData, torqueData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             FormatCorrectedSeries(series, TorqueColor);
         }
 
@@ -593,14 +592,14 @@ namespace Velroren.Production.Engineering.Views.Well
         {
             // Without corrections, colours come from series groups rather than the fixed quantity
             // colours.
-            this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesGroup;
+            this.PerformanceCurveViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             NumericParameterData headData, flowrateData, powerData, torqueData;
             this.CalcuatePerformanceCurversData(1.0, 1.0, 1.0, 1.0, out headData, out flowrateData, out powerData, out torqueData);
-            var series = this.PerformanceCurveViewModel.AddSeries(headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.Horizontal);
+            var series = this.PerformanceCurveViewModel.AddSeries(headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.XAscending);
             series.PointsVisible = false;
-            series = this.PerformanceCurveViewModel.AddSeries(headData, powerData, SeriesStyleType.Line, SeriesSortOrder.Horizontal);
+            series = this.PerformanceCurveViewModel.AddSeries(headData, powerData, SeriesStyleType.Line, SeriesSortOrder.XAscending);
             series.PointsVisible = false;
-            series = this.PerformanceCurveViewModel.AddSeries(headData, torqueData, SeriesStyleType.Line, SeriesSortOrder.Horizontal);
+            series = this.PerformanceCurveViewModel.AddSeries(headData, torqueData, SeriesStyleType.Line, SeriesSortOrder.XAscending);
             series.PointsVisible = false;
         }
 
@@ -651,7 +650,7 @@ namespace Velroren.Production.Engineering.Views.Well
                     var flowrateData = new NumericParameterData(CoreStrings.TableHeader_Flowrate, "Flowing_Liquid_Flowrate") { flowrateOrNaN };
                     // The marker series reuses the curve's title so the two appear together in the
                     // legend.
-                    series = this.VariableSpeedCurveViewModel.AddSeries(series.Title, headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.Ascending, AxisPosition.Default, AxisPosition.Default, true, true);
+                    series = this.VariableSpeedCurveViewModel.AddSeries(series.Title, headData, flowrateData, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
                     series.PointsVisible = true;
                     series.PointSize = 0;
                     series.MarkStyle = SeriesMarkStyle.Star4;
@@ -701,7 +700,7 @@ namespace Velroren.Production.Engineering.Views.Well
             // The leading spaces in the title are part of how the legend lays out the speed label.
             // The speed is shown in the user's motor speed unit.
             var title = string.Format("                       @{0} {1}", SIToUserMotorSpeed.Convert(speed, null, null, null), SIToUserMotorSpeed.DisplaySymbol);
-            var series = this.VariableSpeedCurveViewModel.AddSeries(title, head, flowrate, SeriesStyleType.Line, SeriesSortOrder.Horizontal, AxisPosition.Default, AxisPosition.Default, true, true);
+            var series = this.VariableSpeedCurveViewModel.AddSeries(title, head, flowrate, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
             series.LineColor = color;
             series.PointsVisible = false;
             return series;
