@@ -16,7 +16,6 @@ namespace Velroren.Production.Engineering.Desktop
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.OdtTools;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Delfi;
-    using Velroren.Production.Engineering.Model.StandardDomain.Drawing;
 
     /// <summary>
     /// This class holds the information regarding the current Production Workspace.

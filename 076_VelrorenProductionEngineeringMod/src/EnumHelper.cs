@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <typeparam name="T"></typeparam>
         /// <param name="stringValue">The string value.</param>
         /// <returns>Enum value.</returns>
-        public static T FromString<T>(string stringValue)
+        public static T FromString<T>(this string stringValue)
         {
             try
             {

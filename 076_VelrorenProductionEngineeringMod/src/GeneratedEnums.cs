@@ -707,7 +707,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Network,
         Well,
         Fluid,
-        Unknown
+        Unknown,
+        // The workspace (template) types the desktop and the model converter name.
+        NotDefined = Unknown,
+        PipesimProdCalc,
+        SpecificationTemplate,
+        Default,
+        Model2,
+        SimulationStudy
     }
     #endregion
 

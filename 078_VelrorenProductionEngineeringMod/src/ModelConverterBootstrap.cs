@@ -1,5 +1,4 @@
 using Velroren.Production.Common.Diagnostics;
-using Velroren.Production.Common.Diagnostics.Impl;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.DatabaseManager;
@@ -12,7 +11,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Workspace;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Presentation.Services;
 using Velroren.Production.Engineering.Shell.Services;
 using System;
 using System.Configuration;
@@ -95,9 +93,17 @@ namespace Velroren.Production.Engineering.ModelConverter
 
             // SetDllDirectory puts binDir in the legacy search order; AddDllDirectory only affects
             // loads that request user directories, so both are called.
-            SetDllDirectory(binDir);
-            AddDllDirectory(binDir);
-            AddDllDirectory(pvtDir);
+            try
+            {
+                SetDllDirectory(binDir);
+                AddDllDirectory(binDir);
+                AddDllDirectory(pvtDir);
+            }
+            catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+            {
+                // kernel32's search-path calls exist only on Windows; elsewhere (Mono) the
+                // runtime's own library search applies.
+            }
         }
 
         private static string GetBinDir()

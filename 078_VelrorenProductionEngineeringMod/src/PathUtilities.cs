@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.ModelConverter
             return false;
         }
 
-        internal static bool DirectoryCanBeWrittenTo(string directory)
+        internal static bool IsDirectoryWritable(string directory)
         {
             try
             {

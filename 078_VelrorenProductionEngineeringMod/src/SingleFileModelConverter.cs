@@ -1,4 +1,4 @@
-using Velroren.Production.Common.Diagnostics.Status;
+using static Velroren.Production.Common.Diagnostics.Status;
 using Velroren.Production.Engineering.Desktop;
 using Velroren.Production.Engineering.Desktop.Upgrade;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;

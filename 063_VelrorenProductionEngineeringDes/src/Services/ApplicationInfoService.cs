@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.Licensing;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Common.Diagnostics;
 using System.Reflection;
