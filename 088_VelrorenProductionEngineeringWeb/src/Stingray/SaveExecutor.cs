@@ -12,7 +12,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using System.Web.Http;
-using Velroren.Production.Engineering.WebApi.Error;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.WebApi.Properties;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
@@ -101,7 +100,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 {
                     if (provider != null && provider.Model != null)
                     {
-                        var workspaceType = viewType == ViewTypeEnum.Schematic ? WorkspaceType.NodalView : WorkspaceType.TraditionalView;
+                        var workspaceType = viewType == ViewTypeEnum.Well ? WorkspaceType.Well : WorkspaceType.Network;
                         provider.Model.SetBoolOption("ModelSavedInStingray", false);
                         TransactionHelper.InsideTransaction(WorkspaceDataRoot.Current, 
                             t => WorkspaceDataRoot.Current.WorkspaceType = workspaceType);

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Common.Services
@@ -8,6 +10,9 @@ namespace Velroren.Production.Engineering.Common.Services
     /// </summary>
     public interface IStudyService
     {
+        /// <summary>Raised when another study becomes the open one.</summary>
+        event EventHandler<EventArgs> CurrentStudyChanged;
+
         Study CurrentStudy { get; }
 
         IEnumerable<object> Studies { get; }
@@ -21,5 +26,13 @@ namespace Velroren.Production.Engineering.Common.Services
         Study GetOrCreateOpenStudy();
 
         void RefreshStudies();
+    }
+
+    public class CurrentStudyChangedSubscription : StandardEventSubscription<IStudyService, EventArgs>
+    {
+        public CurrentStudyChangedSubscription(IStudyService eventPublisher, EventHandler<EventArgs> del, bool useWeakDelegate = false)
+            : base(eventPublisher, del, (x, y) => x.CurrentStudyChanged += y, (x, y) => x.CurrentStudyChanged -= y, useWeakDelegate)
+        {
+        }
     }
 }

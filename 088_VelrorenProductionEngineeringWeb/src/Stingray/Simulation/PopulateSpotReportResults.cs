@@ -2,29 +2,20 @@ using Newtonsoft.Json.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Abstract.Presentation.Routes;
 using Velroren.Production.Engineering.Model.StandardDomain.Auxiliary;
-using Velroren.Production.Engineering.Model.StandardDomain.ComponentLibraryFluidExtension;
+using static Velroren.Production.Engineering.Model.StandardDomain.ComponentLibraryFluidExtension;
 using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
-using Velroren.Production.Engineering.Model.StandardDomain.Networks;
-using Velroren.Production.Engineering.Model.StandardDomain.Pipes.Policies;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
-using Velroren.Production.Engineering.Model.StandardDomain.UnitsAndMeasurements;
-using Velroren.Production.Engineering.WebApi.Routes.Results;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
-using Velroren.Production.Engineering.WebApi.Stingray.Jobs;
-using Velroren.Production.Engineering.WebApi.Stingray.Model;
 using Velroren.Production.Engineering.WebApi.Stingray.Variables;
 using Velroren.Production.Engineering.WebApiCommon;
-using Velroren.Production.Engineering.WebApiCommon.Helpers;
-using Velroren.Production.Engineering.WebApiCommon.Mappers.Network;
-using Velroren.Production.Engineering.WebApiCommon.Mappers.System_Network;
-using Velroren.Production.Engineering.WebApiCommon.Mappers.WellPlatformTarget;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using VariableType = Velroren.Production.Engineering.WebApi.Stingray.Variables.VariableType;
+using OutputVariable = Velroren.Production.Engineering.WebApi.Stingray.Variables.OutputVariable;
 
 namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
 {
@@ -164,7 +155,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
             foreach (var code in enginesCodes)
             {
                 //Do not populate Phase Fraction for Single Point/Inlet spot report 
-                if (PhaseFractionCode.PhaseFractionCodes.Contains(code) && reportObject.SpotReportType == SpotReportType.System)
+                if (PhaseFractionCode.PhaseFractionCodes.Contains(code) && reportObject.SpotReportType == SpotReportType.CompositionDetails)
                     continue;
 
                 var (variableInfo, value) = GetVariableInfoAndValue(code, reportObject, resultProfile);
@@ -174,7 +165,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
                 AddSimulationResult(simulationResult);
             }
 
-            if (reportObject.SpotReportType == SpotReportType.System)
+            if (reportObject.SpotReportType == SpotReportType.CompositionDetails)
             {
                 PopulateComponentResults(reportObject, involvedEntity, caseEntity, resultProfile);
                 PopulatePhaseFractions(reportObject, involvedEntity, caseEntity, resultProfile);
@@ -192,8 +183,8 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
             var pressure = GetVariableInfoAndValue("D", reportObject, resultProfile).Item2;
             var temperature = GetVariableInfoAndValue("E", reportObject, resultProfile).Item2;
             var phase = new PhaseAvailability();
-            var gfaComponents = reportObject.GfaMap
-                .GetComponentsFromGfa(Convert.ToDouble(pressure), Convert.ToDouble(temperature), phase).ToList();
+            var gfaComponents = GetComponentsFromGfa(reportObject.GfaMap,
+                Convert.ToDouble(pressure), Convert.ToDouble(temperature), phase).ToList();
 
             // No components means no component result at all, not an empty one.
             if (!gfaComponents.Any())
@@ -249,12 +240,12 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
                 case "F8":
                     // The explicit int cast throws if the stored value is not a boxed int.
                     var flowRegimeNumberGl = (int)value;
-                    valObj = flowRegimeNumberGl.ConvertFlowRegimeNumberGLToString();
+                    valObj = DataHelperExtension.ConvertFlowRegimeNumberGLToString(flowRegimeNumberGl);
                     dataType = "http://www.w3.org/2001/XMLSchema#string";
                     break;
                 case "M24":
                     var flowRegimeNumberOw = (int)value;
-                    valObj = flowRegimeNumberOw.ConvertFlowRegimeNumberOWToString();
+                    valObj = DataHelperExtension.ConvertFlowRegimeNumberOWToString(flowRegimeNumberOw);
                     dataType = "http://www.w3.org/2001/XMLSchema#string";
                     break;
                 default:
