@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.CommonInterfaces;
+using Velroren.Production.Engineering.Model.StandardDomain;
 using Xunit;
 
 namespace Velroren.Production.Engineering.ModelConverter.Tests
@@ -121,6 +122,10 @@ namespace Velroren.Production.Engineering.ModelConverter.Tests
             Directory.CreateDirectory(folder);
             var stop = Assert.Throws<ArgumentNullException>(() => ModelConverterBootstrap.Startup());
             Assert.Equal("path3", stop.ParamName);
+            // Registered by then: the database service and converter, and the converter's own
+            // result store, which keeps no results.
+            Assert.NotNull(ServiceDirectory.GetService<IDatabaseService>());
+            Assert.False(Assert.IsType<InMemoryImplResultStoreFactory>(ServiceDirectory.GetService<IImplResultStoreFactory>()).IsPersisted);
             Console.SetOut(output);
         }
 
@@ -134,7 +139,6 @@ namespace Velroren.Production.Engineering.ModelConverter.Tests
         [Fact]
         public void AnSdfDatabaseIsCopiedAndTheConverterReportsThatItsEngineIsAbsent()
         {
-            Assert.NotNull(ServiceDirectory.GetService<IDatabaseService>());
             string sdf = Path.Combine(folder, "catalog.sdf");
             File.WriteAllText(sdf, "SQL Server Compact database");
 
