@@ -69,7 +69,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         MultiPhaseFlowValues,
         PhaseEnvelope,
         PiggingValues,
-        SluggingValues
+        SluggingValues,
+        Compositional_ProfileDistance,
+        FlowMap_Outlet,
+        FlowingTemperature_ProfileDistance,
+        PhaseEnvelop_Temperature,
+        SpotReportPump,
+        FlowPattern = FlowMap,
+        Properties = FlowingFluid,
     }
 
     #endregion
@@ -660,7 +667,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         InjectionPoint,
         GasLiftValve,
         GasLiftInjection,
-        AdvanceGasLiftInjection
+        AdvanceGasLiftInjection,
+        GasLiftDynamic,
+        GasLiftStatic,
+        AutomaticChemicalsInjection,
+        Diluent,
     }
 
     #endregion WellInjectionType
@@ -711,13 +722,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Well,
         Fluid,
         Unknown,
+        Simulation,
         // The workspace (template) types the desktop and the model converter name.
-        NotDefined = Unknown,
         PipesimProdCalc,
         SpecificationTemplate,
         Default,
         Model2,
-        SimulationStudy
+        SimulationStudy,
+        NotDefined = Unknown
     }
     #endregion
 

@@ -3,23 +3,17 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows;
-using Velroren.Production.Engineering.Catalogs.Common;
 using Velroren.Production.Engineering.Common.Results;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting.Bridge;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.EquipmentAccessor;
-using Velroren.Production.Engineering.Model.StandardDomain.MeasurementPointAccessor;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine;
-using Velroren.Production.Engineering.Model.StandardDomain.SpecialAccessor.NormalHydraulic;
-using Velroren.Production.Engineering.Model.StandardDomain.UnitValidatedMemberAccessor;
 using Velroren.Production.Engineering.UI.Converters;
 using Velroren.Production.Engineering.UI.Primitives;
 
@@ -751,7 +745,7 @@ namespace Velroren.Production.Engineering.Results
             return items;
         }
 
-        public static NamedItem GetNamedItemFromResult(Result equipmentResult)
+        public static NamedItem GetNamedItemFromResult(this Result equipmentResult)
         {
             NamedItem namedItem = null;
             // SingleOrDefault throws if a result lists more than one involved entity. With none,
@@ -764,7 +758,7 @@ namespace Velroren.Production.Engineering.Results
             return namedItem;
         }
 
-        public static NamedItem GetModelItem(InvolvedEntity entity)
+        public static NamedItem GetModelItem(this InvolvedEntity entity)
         {
             NamedItem namedItem = null;
             var model = DataHelper.GetCurrentWorkspaceModel();

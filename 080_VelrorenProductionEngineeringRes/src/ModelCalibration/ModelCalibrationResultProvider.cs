@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using ActiproSoftware.Windows.Extensions;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure;
@@ -39,7 +38,7 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration
                 taskExecution,
                 ServiceDirectory.GetService<IResultService>(),
                 ServiceDirectory.GetService<IOutputVariableCatalogService>(),
-                showSimulationOutput ? ResultSourceFilterFlags.FilterWells : ResultSourceFilterFlags.FilterWellTests,
+                2,
                 operation.DefaultProfilePlotOption);
             var viewModels = new Collection<ViewModel>();
             // Calibration views come first so that the optional file views always follow them in

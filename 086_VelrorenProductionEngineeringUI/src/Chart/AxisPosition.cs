@@ -12,5 +12,10 @@ namespace Velroren.Production.Engineering.UI.Chart
         Right,
         Custom,
         UnSpecified,
+        None,
+        SecondRightAxis,
+        BottomAxis = Bottom,
+        LeftAxis = Left,
+        RightAxis = Right,
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using ActiproSoftware.Windows.Extensions;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.StandardDomain;
@@ -44,7 +43,7 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
             views.AddRange(GetWellCalibrationViewModels(extraInfo as IWellCalibrationResultManager));
             if (showWellCalibrationStreamResults)
             {
-                var wcResult = new WellCalibrationResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>());
+                var wcResult = new WellCalibrationResult(taskExecution, ServiceDirectory.GetService<IResultService>(), ServiceDirectory.GetService<IOutputVariableCatalogService>(), 2);
                 views.Add(new WellCalibrationResultsSummaryFileViewModel(wcResult));
                 views.Add(new WellCalibrationResultsOutputFileViewModel(wcResult));
             }
