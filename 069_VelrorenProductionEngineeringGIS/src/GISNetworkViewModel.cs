@@ -342,7 +342,7 @@ namespace Velroren.Production.Engineering.GISNetwork
                       viewService,
                       this.networkFeatureManager,
                       new LayerFactory(),
-                      new CWSData(WorkspaceDataRoot.Current.Model),
+                      new GISLayerCandidateFinder(WorkspaceDataRoot.Current.Model),
                       imageLayerManager,
                       tileLayerManager,
                       polygonLayerManager

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.GISNetwork
         /// Read item only when this returns true; C# requires item to be assigned even when the
         /// lookup fails.
         /// </summary>
-        bool TryGetGISPresentationItem(DurableId durableId, out IGISPresentationItem item);
+        bool TryGetGISPresentationItem(DurableId durableId, out Services.IGeographicPresentation item);
     }
 
 

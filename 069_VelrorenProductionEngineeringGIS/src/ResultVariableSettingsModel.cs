@@ -9,7 +9,7 @@ using Velroren.Production.Engineering.GISNetwork.ViewModels;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
-using Velroren.Production.Engineering.Model.StandardDomain.OutputVariables;
+using static Velroren.Production.Engineering.Model.StandardDomain.OutputVariables;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 
 namespace Velroren.Production.Engineering.GISNetwork;

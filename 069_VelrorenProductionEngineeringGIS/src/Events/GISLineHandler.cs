@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.Linq;
 using Velroren.Production.Common.Visualization.Model;
 using Velroren.Production.Common.Visualization.Primitives;
@@ -31,6 +33,49 @@ namespace Velroren.Production.Engineering.GISNetwork.Events
         public GISLineHandler(IVisualCheckoutFactory<IConnection> visualCheckoutFactory)
         {
             this.visualCheckoutFactory = visualCheckoutFactory;
+        }
+
+        /// <summary>
+        /// Adds or updates the visual connection of each changed line (its label, state, end
+        /// points, route and elevation profile) and removes those of the deleted lines.
+        /// </summary>
+        public void Execute(IEnumerable<IGeographicPresentation> changeEvents, IEnumerable<IGeographicPresentation> deleteEvents, IVisualTransaction visualTransaction)
+        {
+            foreach (var line in changeEvents.OfType<IGeographicLine>())
+            {
+                var visualLine = visualTransaction.AddOrCheckout(line.Key, this.visualCheckoutFactory, out bool _);
+                if (line.HasPresentation)
+                {
+                    visualLine.Label = line.Presentation.Text;
+                    visualLine.IsValid = line.Presentation.IsValid;
+                    visualLine.EndPointMarkerPosition = TransformWellOutlet(line);
+                    visualLine.FluidMarker = FirstFluidMarker(line);
+                    var connection = line.Presentation.GetConnections().FirstOrDefault();
+                    if (connection != null)
+                    {
+                        visualLine.Start = new NodeEndpoint(visualTransaction.GetOrDefault(connection.StartItemDroid),
+                            new Port { Position = TransformToPortPosition(connection.StartItemPort), Parameter = connection.StartItemPort });
+                        visualLine.End = new NodeEndpoint(visualTransaction.GetOrDefault(connection.EndItemDroid),
+                            new Port { Position = TransformToPortPosition(connection.EndItemPort), Parameter = connection.EndItemPort });
+                    }
+                }
+
+                if (line.HasVertexes)
+                {
+                    visualLine.Points = line.Vertexes.Select(TransformCoordinates).ToImmutableList();
+                }
+
+                if (line.HasElevationPoints)
+                {
+                    visualLine.ElevationPoints = line.ElevationPoints.Select(TransformCoordinates).ToImmutableList();
+                    visualLine.AreElevationPointsValid = line.ElevationPoints.All(IsValidCoordinate);
+                }
+            }
+
+            foreach (var line in deleteEvents.OfType<IGeographicLine>())
+            {
+                visualTransaction.Remove(line.Key, this.visualCheckoutFactory);
+            }
         }
 
         private IFluidMarker FirstFluidMarker(IGeographicLine line)

@@ -1,9 +1,6 @@
 using Velroren.Production.Common.Visualization.Integration;
-using Velroren.Production.Common.Visualization.Logic;
 using Velroren.Production.Common.Visualization.Primitives;
-using Velroren.Production.Engineering.Common.Library;
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.Mapping.Interactions;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 
 namespace Velroren.Production.Engineering.GISNetwork.Interactions

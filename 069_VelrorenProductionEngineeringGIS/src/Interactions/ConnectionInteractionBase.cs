@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Presentation.Library.Common;
 
 namespace Velroren.Production.Engineering.GISNetwork.Interactions
 {

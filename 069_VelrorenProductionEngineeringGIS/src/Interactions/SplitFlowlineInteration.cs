@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Immutable;
 using Velroren.Ocean.Geometry;
 using Velroren.Ocean.Units;
-using Velroren.Ocean.Units.Common;
 using Velroren.Production.Common.Visualization.Drawing;
 using Velroren.Production.Common.Visualization.Integration;
 using Velroren.Production.Common.Visualization.Model;

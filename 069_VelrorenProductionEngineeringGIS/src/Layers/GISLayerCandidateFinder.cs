@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Layers
     /// <summary>
     /// Find the gis layer candidate from service/shapefiles based on gis layer property.
     /// </summary>
-    internal class GISLayerCandidateFinder : IGISLayerPropertyFactory
+    internal class GISLayerCandidateFinder : IGISLayerPropertyManager
     {
         private readonly Velroren.Production.Engineering.Model.StandardDomain.Model _model;
 
@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Layers
             _model = model;
         }
 
-        #region IGISLayerPropertyFactory implementation
+        #region IGISLayerPropertyManager implementation
 
         /// <summary>
         /// Create GIS layer property.

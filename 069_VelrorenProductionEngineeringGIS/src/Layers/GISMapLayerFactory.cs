@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Layers
         /// <returns></returns>
         private static LayerResult create_(IImageLayerManager layerManager, ITileLayerManager tiledLayerManager, BaseLayerViewModel layer, IWebClientFactory webClientFactory)
         {
-            if (layer.LayerType != MapLayerType.GIS)
+            if (layer.LayerType != LayerTypes.MapService)
             {
                 return CreateUnsuccessResult();
             }

@@ -18,7 +18,6 @@ using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Common.Subscription;
 using Velroren.Production.Engineering.GISNetwork.Extensions;
 using Velroren.Production.Engineering.GISNetwork.FeatureManagers;
-using Velroren.Production.Engineering.GISNetwork.Services.Visualization;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;

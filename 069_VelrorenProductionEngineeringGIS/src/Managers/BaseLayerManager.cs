@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
             IViewService viewService,
             INetworkFeatureManager networkFeatureManager,
             IMapLayerFactory mapServiceFactory,
-            GISLayerPropertyManager gisLayerPropertyManager,
+            IGISLayerPropertyManager gisLayerPropertyManager,
             IImageLayerManager imageLayerManager,
             ITileLayerManager tiledLayerManager,
             IPolygonLayerManager polygonLayerManager)
@@ -51,7 +51,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
             IViewService viewService,
             INetworkFeatureManager networkFeatureManager,
             IMapLayerFactory mapServiceFactory,
-            GISLayerPropertyManager gisLayerPropertyManager,
+            IGISLayerPropertyManager gisLayerPropertyManager,
             IImageLayerManager imageLayerManager,
             ITileLayerManager tiledLayerManager,
             IPolygonLayerManager polygonLayerManager,
@@ -209,7 +209,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
         {
             // Service layers get both an id and a tiled flag from the factory. Every other type is
             // handled as a shapefile.
-            if (layer.LayerType == LayerTypes.ServiceLayer)
+            if (layer.LayerType == LayerTypes.MapService)
             {
                 LayerResult data = mapServiceFactory.Create(imageLayerManager, tilesLayerManager, layer, webClientFactory);
                 layer.VizLayerId = data.Id;
@@ -398,7 +398,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
         private readonly List<BaseLayerViewModel> layerMaps = new List<BaseLayerViewModel>();
         
         private readonly GalleryDefinition layersGalleryDefinition;
-        private readonly GISLayerPropertyManager gisLayerPropertyManager;
+        private readonly IGISLayerPropertyManager gisLayerPropertyManager;
         private readonly IImageLayerManager imageLayerManager;
         private readonly IMapLayerFactory mapServiceFactory;
         private readonly INetworkFeatureManager networkFeatureManager;

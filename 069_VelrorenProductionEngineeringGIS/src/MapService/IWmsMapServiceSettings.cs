@@ -30,3 +30,13 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
         string User { get; set; }
     }
 }
+
+namespace Velroren.Production.Engineering.GISNetwork.MapService
+{
+    /// <summary>
+    /// Settings of a KML service: the shared settings only.
+    /// </summary>
+    internal interface IKmlServiceSettings : IMapServiceSettings, ICloneable
+    {
+    }
+}

@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
     /// <summary>
     /// Parses Xml representation of a KML map service into an object
     /// </summary>
-    internal class KmlServiceXmlParser : ServiceSettingsParserBase<IKmlServiceSettings>
+    internal class KmlServiceXmlParser : MapServiceSettingsParserBase<IKmlServiceSettings>
     {
         public KmlServiceXmlParser(string xmlKey, XmlNode node) : base(node, new KmlServiceSettings(xmlKey)) { }
 

@@ -6,7 +6,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
     /// <summary>
     /// Serializes MapService setting for a KML service.
     /// </summary>
-    internal class KmlServiceXmlWriter : ServiceSettingsSerializerBase<KmlServiceSettings>
+    internal class KmlServiceXmlWriter : MapServiceSettingsWriterBase<KmlServiceSettings>
     {
         public KmlServiceXmlWriter(KmlServiceSettings mapServiceSettings) : base(mapServiceSettings) { }
 

@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
         {
             {MapServiceClass.WMS, CoreStrings.MapServiceClass_WMS},
             {MapServiceClass.SERVER, CoreStrings.MapServiceClass_SERVER},
-            {MapServiceClass.KML, Views.OperationLogView_Info_BasemapFileToLargeFmtStr }
+            {MapServiceClass.KML, Resources.OperationLogView_Info_BasemapFileToLargeFmtStr }
         };
 
         #region Constructors

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
     /// <summary>
     /// Provides implementation for map service settings Xml parser
     /// </summary>
-    internal class MapServiceSettingsParser : BaseMapServiceSettingsParser<IWmsMapServiceSettings>
+    internal class MapServiceSettingsParser : MapServiceSettingsParserBase<IWmsMapServiceSettings>
     {
         public MapServiceSettingsParser(string xmlKey, XmlNode node)
             : base(node, new WmsMapServiceSettings(xmlKey))

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
     /// <summary>
     /// Parses the server-side settings of a map server to be imported back into an <see cref="IMapServiceSettings"/> object from xml.
     /// </summary>
-    internal class RestMapServiceXmlParser : ServiceSettingsParserBase<ICredentialMapServiceSettings>
+    internal class RestMapServiceXmlParser : MapServiceSettingsParserBase<ICredentialMapServiceSettings>
     {
         public RestMapServiceXmlParser(string xmlKey, System.Xml.XmlNode node) : base(node, new ServerSettings(xmlKey))
         {
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
         }
     }
 
-    internal class RestMapServiceXmlWriter : ServiceSettingsSerializerBase<ServerSettings>
+    internal class RestMapServiceXmlWriter : MapServiceSettingsWriterBase<ServerSettings>
     {
         public RestMapServiceXmlWriter(ServerSettings mapServiceSettings) : base(mapServiceSettings) { }
 

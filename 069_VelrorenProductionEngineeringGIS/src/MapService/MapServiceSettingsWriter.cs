@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.GeographicalNetwork.Views;
 
 namespace Velroren.Production.Engineering.GISNetwork.MapService
 {
-    internal class MapServiceSettingsWriter : MapServiceSettingsSerializer<WmsMapServiceSettings>
+    internal class MapServiceSettingsWriter : MapServiceSettingsWriterBase<WmsMapServiceSettings>
     {
         public MapServiceSettingsWriter(WmsMapServiceSettings mapServiceSettings)
             : base(mapServiceSettings)

@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
         {
             if (string.IsNullOrWhiteSpace(_serviceSettings.Url))
             {
-                throw new Exception(Strings.Text21);
+                throw new Exception(Resources.Text21);
             }
 
             var tokenGeneration = new TokenGenerator(_serviceSettings.Url, _serviceSettings.User,
@@ -55,7 +55,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
                 var serviceCatalog = catalogRetriever.Fetch(tokenResponse);
                 if (serviceCatalog == null)
                 {
-                    throw new Exception(Strings.Text21);
+                    throw new Exception(Resources.Text21);
                 }
 
                 serviceCatalog.Error?.ThrowOnError();
@@ -70,13 +70,13 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
                 }
                 else
                 {
-                    throw new Exception(Strings.Text21);
+                    throw new Exception(Resources.Text21);
                 }
             }
             catch (SerializationException)
             {
                 // The layerdetails url does not support Json.
-                throw new Exception(Strings.Text21);
+                throw new Exception(Resources.Text21);
             }
         }
 
@@ -102,9 +102,9 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
             if (wkidList.Count > 2)
             {
                 var firstPart = string.Join(TokenConstants.SEPARATOR_COMMA, wkidList.Take(wkidList.Count - 1));
-                return $"{firstPart}{Strings.Text23}{wkidList.Last()}";
+                return $"{firstPart}{Resources.Text23}{wkidList.Last()}";
             }
-            return string.Join(Strings.Text23, wkidList);
+            return string.Join(Resources.Text23, wkidList);
         }
 
         /// <summary>
@@ -127,15 +127,15 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
             if (ServiceInfoExtensions.IsTiled(esriServiceCatalog) && !_serverSupportedTiledMapServiceWkids.Contains(esriServiceCatalog.SpatialReference.Wkid))
             {
                 var wkidsAsString = ToDisplayString(_serverSupportedTiledMapServiceWkids);
-                var validProjectionIds = string.Format(Strings.Text20, wkidsAsString);
-                throw new Exception(string.Format(Views.OperationLogView_Info_BasemapFileToLargeFmtStr, reason, validProjectionIds));
+                var validProjectionIds = string.Format(Resources.Text20, wkidsAsString);
+                throw new Exception(string.Format(Resources.OperationLogView_Info_BasemapFileToLargeFmtStr, reason, validProjectionIds));
             }
 
             if (!_serverSupportedWkids.Contains(esriServiceCatalog.SpatialReference.Wkid))
             {
                 var wkidsAsString = ToDisplayString(_serverSupportedWkids);
-                var validProjectionIds = string.Format(Strings.Text19, wkidsAsString);
-                throw new Exception(string.Format(Views.OperationLogView_Info_BasemapFileToLargeFmtStr, reason, validProjectionIds));
+                var validProjectionIds = string.Format(Resources.Text19, wkidsAsString);
+                throw new Exception(string.Format(Resources.OperationLogView_Info_BasemapFileToLargeFmtStr, reason, validProjectionIds));
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using Velroren.Production.Engineering.Model.StandardDomain.GIS;
-using Velroren.Production.Engineering.Model.Infrastructure.MapService;
 
 namespace Velroren.Production.Engineering.GISNetwork.MapService
 {

@@ -372,5 +372,14 @@ namespace Velroren.Production.Engineering.GISNetwork.Properties
                 return ResourceManager.GetString(global::Velroren.Production.Engineering.GeographicalNetwork.Views.XorTextHelper.ApplyXor("L1kNuJJUdaoKcxo9xbcFIer3iUteoafGwNs67wn6knH5Vnnzzh1Kv6cod_JdjLqJwiBENr2ast", 2045), resourceCulture);
             }
         }
+
+        // The strings below are read under plain names (no hidden key).
+        internal static string ImportShapeFileNetworkIsNull => ResourceManager.GetString("ImportShapeFileNetworkIsNull", resourceCulture);
+
+        internal static string ImportShapeFileNetworkUnsupportedShapeFileType => ResourceManager.GetString("ImportShapeFileNetworkUnsupportedShapeFileType", resourceCulture);
+
+        internal static string LayerAlreadyExists => ResourceManager.GetString("LayerAlreadyExists", resourceCulture);
+
+        internal static string OperationLogView_Info_BasemapFileToLargeFmtStr => ResourceManager.GetString("OperationLogView_Info_BasemapFileToLargeFmtStr", resourceCulture);
     }
 }

@@ -8,3 +8,13 @@ namespace Velroren.Production.Engineering.GISNetwork.Services
         string Name { get; }
     }
 }
+
+namespace Velroren.Production.Engineering.GISNetwork.Services
+{
+    /// <summary>
+    /// A property of a geographic entity whose values are of type T.
+    /// </summary>
+    public interface IGeographicProperty<T> : IGeographicProperty
+    {
+    }
+}

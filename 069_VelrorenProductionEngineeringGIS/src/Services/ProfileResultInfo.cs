@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Services
     private bool GetIsProfileResultReverse(DurableId durableId)
     {
       var flowDirection = this.resultFlowDirectionsCache.GetFlowDirection(durableId);
-      return flowDirection == FlowDirection.Reverse;     
+      return flowDirection == Model.StandardDomain.FlowDirection.backward;    
     }
 
     #endregion

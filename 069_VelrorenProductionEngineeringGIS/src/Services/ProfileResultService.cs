@@ -9,15 +9,12 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Common.Visualization.Model;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Diagnostics.Metrics;
 using Velroren.Ocean.Units;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Results;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Infrastructure;
 
 namespace Velroren.Production.Engineering.GISNetwork.Services
 {

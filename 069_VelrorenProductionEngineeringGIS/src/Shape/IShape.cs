@@ -14,3 +14,11 @@ namespace Velroren.Production.Engineering.GISNetwork.Shape
         bool IsValid();
     }
 }
+
+namespace Velroren.Production.Engineering.GISNetwork.Shape
+{
+    /// <summary>A shape with an identity.</summary>
+    public interface IIdentifiedShape : IShape, IIdentifier
+    {
+    }
+}

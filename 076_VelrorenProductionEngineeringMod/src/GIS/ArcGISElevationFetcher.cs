@@ -62,7 +62,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.GIS
     // Written for the build: the error object of the service's JSON replies.
     [DataContract]
     [Serializable]
-    internal class EsriServiceErrorJson
+    public partial class EsriServiceErrorJson
     {
         [DataMember(Name = "code")] public int Code { get; set; }
 

@@ -1,0 +1,63 @@
+using System;
+using System.Windows;
+
+namespace Velroren.Production.Engineering.Common
+{
+    /// <summary>
+    /// A rectangle in a coordinate reference system (null where none is named).
+    /// </summary>
+    public class GeographicExtent
+    {
+        public GeographicExtent(string crsId, double minx, double miny, double maxx, double maxy)
+        {
+            CrsId = crsId;
+            Minx = minx;
+            Miny = miny;
+            Maxx = maxx;
+            Maxy = maxy;
+        }
+
+        public string CrsId { get; set; }
+
+        public double Minx { get; set; }
+
+        public double Miny { get; set; }
+
+        public double Maxx { get; set; }
+
+        public double Maxy { get; set; }
+
+        public bool HasInfinityOrNaN()
+        {
+            return IsBad(Minx) || IsBad(Miny) || IsBad(Maxx) || IsBad(Maxy);
+        }
+
+        private static bool IsBad(double value) => double.IsNaN(value) || double.IsInfinity(value);
+    }
+
+    /// <summary>
+    /// A rectangle of the schematic (logical) network layout, in layout units; Y grows downwards.
+    /// </summary>
+    public class LayoutExtent
+    {
+        public LayoutExtent(double left, double top, double right, double bottom)
+        {
+            TopLeft = new Point(left, top);
+            BottomRight = new Point(right, bottom);
+        }
+
+        public LayoutExtent(Point topLeft, Point bottomRight)
+        {
+            TopLeft = topLeft;
+            BottomRight = bottomRight;
+        }
+
+        public Point TopLeft { get; set; }
+
+        public Point BottomRight { get; set; }
+
+        public double Width() => Math.Abs(BottomRight.X - TopLeft.X);
+
+        public double Height() => Math.Abs(BottomRight.Y - TopLeft.Y);
+    }
+}
