@@ -891,7 +891,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             this.RegisterContent(this.geographicEventStream.Connect());
         }
 
-        private void CheckoutConnections(IList<DurableId> durableIds, IVisualCheckoutFactory<IConnection> factory)
+        private void CheckoutConnections(IList<DurableId> durableIds, IVisualCheckoutFactory<Velroren.Production.Common.Visualization.Model.IConnection> factory)
         {
             if (!durableIds.Any())
                 return;
@@ -924,7 +924,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             }
         }
 
-        private void CheckoutComments(IEnumerable<Comment> comments, IVisualCheckoutFactory<IComment> factory)
+        private void CheckoutComments(IEnumerable<Model.StandardDomain.Comment> comments, IVisualCheckoutFactory<Velroren.Production.Common.Visualization.Model.IComment> factory)
         {
             if (!comments.Any())
                 return;

@@ -108,7 +108,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 		{
 		}
 
-		public void StyleConnection(IConnection connection)
+		public void StyleConnection(Velroren.Production.Common.Visualization.Model.IConnection connection)
 		{
 			connection.Color = PresentationHelper.GetBaseColor(this._modelItemType, true, false, false);
 		}

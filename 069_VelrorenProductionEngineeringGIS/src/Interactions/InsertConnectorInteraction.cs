@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
             stateService.SetInputContext(resultDurableId, this);
         }
 
-        public void StyleConnection(IConnection connection)
+        public void StyleConnection(Velroren.Production.Common.Visualization.Model.IConnection connection)
         {
             connection.IsDashed = true;
         }

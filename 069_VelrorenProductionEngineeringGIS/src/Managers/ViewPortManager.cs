@@ -15,7 +15,6 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
     using Velroren.Production.Engineering.Common.Services;
     using Velroren.Production.Engineering.GISNetwork.Shape;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-    using Velroren.Production.Engineering.Model.Infrastructure.Constants;
     using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 

@@ -94,7 +94,7 @@ namespace Velroren.Production.Engineering.GISNetwork.MapService
                 return false;
             }
             return esriServiceCatalog.Capabilities.Split(',').Any(
-                x => string.Equals(x, EEsriCapabilities.Map, StringComparison.InvariantCultureIgnoreCase));
+                x => string.Equals(x, MapCapability, StringComparison.InvariantCultureIgnoreCase));
         }
 
         private string ToDisplayString(List<Int32> wkidList)

@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.GISNetwork.StateTransitions
     {
         private readonly global::Velroren.Production.Common.Visualization.Drawing.ICanvas _canvas;
 
-        private readonly global::Velroren.Production.Engineering.GISNetwork.StateTransitions.ISettingsModel _settingsModel;
+        private readonly global::Velroren.Production.Engineering.GISNetwork.ISettingsModel _settingsModel;
 
         private readonly global::Velroren.Production.Engineering.Model.StandardDomain.IGeographicClusterEngine<global::Velroren.Production.Engineering.Model.StandardDomain.Equipment> _clusterEngine;
         
@@ -110,7 +110,7 @@ namespace Velroren.Production.Engineering.GISNetwork.StateTransitions
 
         private readonly global::Velroren.Production.Engineering.Model.Infrastructure.Data.DurableId _networkDurableId;
 
-        private readonly global::Velroren.Production.Engineering.GISNetwork.StateTransitions.IVisualDictionary _visualDictionary;
+        private readonly global::Velroren.Production.Engineering.GISNetwork.IVisualDictionary _visualDictionary;
 
         private readonly global::Velroren.Production.Engineering.Common.Services.IPresentationService _presentationService;
 
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.GISNetwork.StateTransitions
 
         private global::Velroren.Production.Engineering.GISNetwork.StateTransitions.IVisualizationStrategyProvider _strategyProvider;
 
-        public DefaultStateTransitionHandler(global::Velroren.Production.Common.Visualization.Model.IModel model, global::Velroren.Production.Common.Visualization.Drawing.ICanvas canvas, global::Velroren.Production.Engineering.GISNetwork.StateTransitions.ISettingsModel settingsModel, global::Velroren.Production.Engineering.Model.StandardDomain.IGeographicClusterEngine<global::Velroren.Production.Engineering.Model.StandardDomain.Equipment> clusterEngine, global::Velroren.Production.Engineering.GISNetwork.StateTransitions.IVisualizationStrategyProvider clusteringStrategy, global::Velroren.Production.Engineering.Common.Services.IPresentationService presentationService, global::Velroren.Production.Engineering.Model.StandardDomain.IStateService stateService, global::Velroren.Production.Engineering.Common.Services.IResourceService resourceService, global::Velroren.Production.Common.Visualization.Integration.IZoomToFitStrategy zoomToFitStrategy, global::Velroren.Production.Engineering.GISNetwork.StateTransitions.IVisualDictionary visualDictionary, global::Velroren.Production.Engineering.Model.Infrastructure.Data.DurableId networkDurableId)
+        public DefaultStateTransitionHandler(global::Velroren.Production.Common.Visualization.Model.IModel model, global::Velroren.Production.Common.Visualization.Drawing.ICanvas canvas, global::Velroren.Production.Engineering.GISNetwork.ISettingsModel settingsModel, global::Velroren.Production.Engineering.Model.StandardDomain.IGeographicClusterEngine<global::Velroren.Production.Engineering.Model.StandardDomain.Equipment> clusterEngine, global::Velroren.Production.Engineering.GISNetwork.StateTransitions.IVisualizationStrategyProvider clusteringStrategy, global::Velroren.Production.Engineering.Common.Services.IPresentationService presentationService, global::Velroren.Production.Engineering.Model.StandardDomain.IStateService stateService, global::Velroren.Production.Engineering.Common.Services.IResourceService resourceService, global::Velroren.Production.Common.Visualization.Integration.IZoomToFitStrategy zoomToFitStrategy, global::Velroren.Production.Engineering.GISNetwork.IVisualDictionary visualDictionary, global::Velroren.Production.Engineering.Model.Infrastructure.Data.DurableId networkDurableId)
         {
             _model = model;
             _canvas = canvas;

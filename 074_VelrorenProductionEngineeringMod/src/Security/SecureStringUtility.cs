@@ -6,6 +6,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Security
 {
     public static class SecureStringUtility
     {
+        /// <summary>The key category under which map service addresses (KML and others) are encrypted.</summary>
+        public const string category_kml = "kml";
+
         public static SecureString ConvertToSecureString(string value)
         {
             SecureString secureString = new SecureString();
