@@ -62,6 +62,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		public static ProductionWorkspace CurrentWorkspace { get; private set; }
 
 		/// <summary>
+		/// The keys of the state events that announce the current workspace (the event's source),
+		/// once it is ready, and its removal: the shell's state service fires them as the
+		/// workspace is ready and closed.
+		/// </summary>
+		public const string CurrentWorkspaceStateKey = Properties.CoreConstants.WorkspaceReady;
+		public const string DeleteCurrentWorkspaceStateKey = Properties.CoreConstants.WorkspaceClosed;
+
+		/// <summary>
 		/// Create a Nexus Workspace connected to the given database.
 		/// </summary>
 		/// <param name="connectionString">Connection string of the workspace database.</param>

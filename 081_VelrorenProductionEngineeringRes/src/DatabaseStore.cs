@@ -14,7 +14,7 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.ImplBase;
 using Velroren.Production.Engineering.ResultsDatabase.Helpers;
 using Velroren.Production.Engineering.ResultsDatabase.TableDefinitions;
-using Velroren.Production.Engineering.ResultsDatabase.TableDefinitions.ResultsTable;
+using static Velroren.Production.Engineering.ResultsDatabase.TableDefinitions.ResultsTable;
 using Newtonsoft.Json;
 
 namespace Velroren.Production.Engineering.ResultsDatabase
@@ -50,6 +50,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
 
         public void DeleteResults(IImplTaskExecution task)
         {
+            _taskResultsMap.Remove(task.Id);
             Manager.DeleteResults(task);
         }
 
@@ -69,7 +70,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase
             // First read all the results in the database for given task.
             if (!_taskResultsMap.TryGetValue(task.Id, out var readResultsMap))
             {
-                // Rows are read once per task and kept until the next write or Dispose. Later
+                // Rows are read once per task and kept until the next write, delete or Dispose. Later
                 // reads for the same task reuse them, with only the query filter and the implCache
                 // lookup applied again.
                 readResultsMap = Manager.ReadResultsForTask(task, progressData);

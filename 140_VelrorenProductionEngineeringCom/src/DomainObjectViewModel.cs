@@ -1,6 +1,8 @@
+using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
+
 namespace Velroren.Production.Engineering.Common
 {
-    /// <summary>Base of the view models of one domain object (a network, a task execution, ...).</summary>
+    /// <summary>A view model of one domain object, its data source.</summary>
     public abstract class DomainObjectViewModel<T> : ViewModel where T : class
     {
         protected DomainObjectViewModel(T dataSource)
@@ -8,7 +10,14 @@ namespace Velroren.Production.Engineering.Common
             DataSource = dataSource;
         }
 
-        /// <summary>The domain object the view shows.</summary>
         public T DataSource { get; }
+
+        public override object Id => DataSource;
+
+        /// <summary>Ends a subscription made through RegisterSubscription before this view model is disposed.</summary>
+        protected void UnregisterSubscription(ISubscription subscription)
+        {
+            subscription?.Dispose();
+        }
     }
 }

@@ -5,7 +5,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
 namespace Velroren.Production.Engineering.Common.Events
 {
-    /// <summary>One presentation reported by a presentation event.</summary>
+    /// <summary>One presentation that an event is about.</summary>
     public class PresentationItemEventInfo
     {
         public PresentationItemEventInfo(IPresentation presentation)
@@ -23,17 +23,17 @@ namespace Velroren.Production.Engineering.Common.Events
     public class PresentationEventArgs : EventArgs
     {
         public PresentationEventArgs(IEnumerable<PresentationItemEventInfo> newItems)
-            : this(newItems, Enumerable.Empty<PresentationItemEventInfo>(), Enumerable.Empty<PresentationItemEventInfo>(), Enumerable.Empty<INuTransaction>())
+            : this(newItems, null, null, null)
         {
         }
 
         public PresentationEventArgs(IEnumerable<PresentationItemEventInfo> newItems, IEnumerable<PresentationItemEventInfo> changedItems,
             IEnumerable<PresentationItemEventInfo> oldItems, IEnumerable<INuTransaction> associatedTransactions)
         {
-            NewItems = newItems.ToList();
-            ChangedItems = changedItems.ToList();
-            OldItems = oldItems.ToList();
-            AssociatedTransactions = associatedTransactions.ToList();
+            NewItems = Listed(newItems);
+            ChangedItems = Listed(changedItems);
+            OldItems = Listed(oldItems);
+            AssociatedTransactions = associatedTransactions?.ToList() ?? new List<INuTransaction>();
         }
 
         public IReadOnlyList<PresentationItemEventInfo> NewItems { get; }
@@ -43,5 +43,18 @@ namespace Velroren.Production.Engineering.Common.Events
         public IReadOnlyList<PresentationItemEventInfo> OldItems { get; }
 
         public IReadOnlyList<INuTransaction> AssociatedTransactions { get; }
+
+        private static IReadOnlyList<PresentationItemEventInfo> Listed(IEnumerable<PresentationItemEventInfo> items)
+        {
+            return items?.ToList() ?? new List<PresentationItemEventInfo>();
+        }
+
+        /// <summary>The same event with only the presentations that pass the filter; null when nothing is left.</summary>
+        public PresentationEventArgs Where(Func<IPresentation, bool> filter)
+        {
+            IEnumerable<PresentationItemEventInfo> Pick(IEnumerable<PresentationItemEventInfo> items) => items.Where(i => filter(i.Presentation));
+            var args = new PresentationEventArgs(Pick(NewItems), Pick(ChangedItems), Pick(OldItems), AssociatedTransactions);
+            return args.NewItems.Count == 0 && args.ChangedItems.Count == 0 && args.OldItems.Count == 0 && args.AssociatedTransactions.Count == 0 ? null : args;
+        }
     }
 }

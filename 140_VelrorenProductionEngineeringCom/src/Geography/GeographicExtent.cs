@@ -1,6 +1,3 @@
-using System;
-using System.Windows;
-
 namespace Velroren.Production.Engineering.Common
 {
     /// <summary>
@@ -33,31 +30,5 @@ namespace Velroren.Production.Engineering.Common
         }
 
         private static bool IsBad(double value) => double.IsNaN(value) || double.IsInfinity(value);
-    }
-
-    /// <summary>
-    /// A rectangle of the schematic (logical) network layout, in layout units; Y grows downwards.
-    /// </summary>
-    public class LayoutExtent
-    {
-        public LayoutExtent(double left, double top, double right, double bottom)
-        {
-            TopLeft = new Point(left, top);
-            BottomRight = new Point(right, bottom);
-        }
-
-        public LayoutExtent(Point topLeft, Point bottomRight)
-        {
-            TopLeft = topLeft;
-            BottomRight = bottomRight;
-        }
-
-        public Point TopLeft { get; set; }
-
-        public Point BottomRight { get; set; }
-
-        public double Width() => Math.Abs(BottomRight.X - TopLeft.X);
-
-        public double Height() => Math.Abs(BottomRight.Y - TopLeft.Y);
     }
 }

@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.Common.Primitives
 {
-    /// <summary>The types of network items the desktop shows.</summary>
+    /// <summary>The types of network items the desktop creates.</summary>
     public enum ModelItemType
     {
         Source,
@@ -26,10 +26,22 @@ namespace Velroren.Production.Engineering.Common.Primitives
         ThreePhaseSeparator,
         UserSurfaceEquipment,
         EngineKeywordsSurface,
+
+        // The names the network diagram (071) gives items and connections.
+        Unknown,
+        None,
+        Well,
+        Pump,
+        Equipment,
+        Flowline,
+        Link,
+        DummyLink,
+        Keyword,
+        UserEquipment,
+        InjectionPoint,
+
         // The names the GIS network view (069) gives.
         Undefined,
-        Flowline,
-        Well,
         Wellhead,
         DevelopmentWell,
         Separator,
@@ -42,11 +54,9 @@ namespace Velroren.Production.Engineering.Common.Primitives
         Text,
         Pipe,
         Port,
-        Pump,
         Multiplier,
         Adder,
         MeasurementPoint,
-        InjectionPoint,
         GasLiftInjectionPoint,
         GasLine,
         WaterLine,
@@ -56,7 +66,6 @@ namespace Velroren.Production.Engineering.Common.Primitives
         WellO10L,
         Cellar,
         Completion,
-        UserEquipment,
         User_Above_Grade,
         RFSensor,
         RFController,
@@ -66,6 +75,6 @@ namespace Velroren.Production.Engineering.Common.Primitives
         FluidCompositional,
         FluidBlackOil,
         EngineKeywords,
-        Engine_Keywords_Surface
+        Engine_Keywords_Surface,
     }
 }

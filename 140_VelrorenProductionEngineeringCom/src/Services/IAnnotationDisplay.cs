@@ -1,6 +1,6 @@
 namespace Velroren.Production.Engineering.Common.Services
 {
-    /// <summary>One result shown in a network item's annotation.</summary>
+    /// <summary>One result value shown in a diagram's annotation box.</summary>
     public interface IAnnotationDisplay
     {
         string Name { get; }
@@ -9,6 +9,7 @@ namespace Velroren.Production.Engineering.Common.Services
 
         string Value { get; }
 
+        /// <summary>True when the value was entered by the user rather than calculated.</summary>
         bool IsUserSpecified { get; }
     }
 }

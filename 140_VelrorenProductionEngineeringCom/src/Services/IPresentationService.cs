@@ -1,93 +1,71 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
-using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 
 namespace Velroren.Production.Engineering.Common.Services
 {
-    /// <summary>
-    /// The desktop's presentation service (its implementation is the shell's PresentationService):
-    /// creates, connects, moves and deletes the network items that the views show. Only the
-    /// members its callers use.
-    /// </summary>
-    public interface IPresentationService
+    /// <summary>The network editing service of the desktop: copy, cut, paste and delete of model items.</summary>
+    public partial interface IPresentationService
     {
-        IPresentation GetPresentation(DurableId id);
+        /// <summary>Pastes copies of the items and returns the new items' ids.</summary>
+        DurableId[] CopyAndPaste(PasteArgs pasteArgs);
 
-        DurableId Create(Network network, ModelItemType type, GeographicPoint geographicPoint, bool promptForTemplate = false);
-
-        DurableId Create(Network network, ICreateNetworkItem networkItemFactory, GeographicPoint geographicPoint, bool promptForTemplate = false);
+        /// <summary>Moves the cut items to the paste target.</summary>
+        void CutAndPaste(PasteArgs pasteArgs);
 
         void Delete(DurableId[] itemIds, bool deleteLinkedConnectors = true);
+
+        /// <summary>The presentation of a model item, or null when it has none.</summary>
+        IPresentation GetPresentation(DurableId id);
+
+        /// <summary>Creates a network item through the factory; null when none was created.</summary>
+        DurableId Create(Network network, ICreateNetworkItem networkItemFactory, bool promptForTemplate = false);
+
+        /// <summary>Creates a well for the selected junction and returns its id, or null.</summary>
+        DurableId CreateWellForJunction();
+
+        /// <summary>Replaces the junction by the item the factory creates.</summary>
+        void ConvertTo(Junction junction, Func<Network, ModelItem> modelItem);
 
         bool CanStartConnection(DurableId itemDroid, ModelItemPort itemPort, bool networkCanvas);
 
         bool CanCompleteConnection(DurableId fromItem, ModelItemPort fromPort, DurableId toItem, ModelItemPort toPort, bool networkCanvas);
 
-        bool Connect(ModelItemType connectionType, DurableId fromId, ModelItemPort fromPort, DurableId toId, ModelItemPort toPort, bool networkCanvas, IDisposable finishedMarker, out DurableId link);
+        bool Connect(ModelItemType connectionType, DurableId fromId, ModelItemPort fromPort, DurableId toId, ModelItemPort toPort, bool networkCanvas, out DurableId link);
 
         bool Disconnect(DurableId item1Droid, DurableId item2Droid);
 
-        IEnumerable<DurableId> GetAllFlowlineDurableIds();
+        /// <summary>Joins a nodal point to the model item it was placed on.</summary>
+        bool ConnectNodalPoint(DurableId modelItemDroid, DurableId nodalPointDroid);
 
-        IEnumerable GetAll(ModelItemType type);
+        /// <summary>Adds a command to the context menus of the given model item types.</summary>
+        void RegisterCommand(string name, ICommand command, ImageSource image, string subMenu, ModelItemType[] types, int section = -1);
 
+        /// <summary>Adds a command that makes an item of modelItemType to the context menus of the given types.</summary>
+        void RegisterCommand(string name, ICommand command, ImageSource image, string subMenu, ModelItemType[] types, ModelItemType modelItemType);
+
+        void UnRegisterCommand(string name, string submenu, ModelItemType type);
+
+        /// <summary>The context menu items for the selected items.</summary>
+        ICollection GetCommands(DurableId[] equipmentList, PresentationCommandSpecification commandSpecification);
+
+        void GetGeographicNonClusterWithoutInternalNodesExtent(Network network, out Point minExtent, out Point maxExtent);
+
+        /// <summary>Places the network's items in the schematic view port from their geographic locations inside the given extent.</summary>
+        void GeographicToLogical(Network network, double minx, double miny, double maxx, double maxy, LayoutExtent schematicViewPort);
+
+        /// <summary>The latest valid network simulation run; false when there is none.</summary>
         bool GetLatestValidExecution(out TaskExecution taskExecution, out NetworkSimOperation currentOperation);
-
-        Dictionary<ModelItemType, List<string>> GetVisibleResultsTable(Model.StandardDomain.Model model);
-
-        Dictionary<DurableId, List<IAnnotationDisplay>> ParseResultsForVisibleAnnotations(ICollection<Result> results, NetworkSimOperation currentOperation, Dictionary<ModelItemType, List<string>> visibleResultTypesByEquipType);
-
-        IEnumerable<GISItemView> GetGISItemViews();
-
-        GISItemView AddOrUpdateGISItemView(DurableId associatedDurableId,
-            double xOffet = double.PositiveInfinity, double yOffset = double.PositiveInfinity,
-            double xOffetIncreamental = double.PositiveInfinity, double yOffetIncreamental = double.PositiveInfinity,
-            bool? isCollapsed = null);
-
-        DurableId CreateFlowline(Network network, DurableId fromItemDurableId, ModelItemPort fromPort,
-            DurableId toItemDurableId, ModelItemPort toPort, GeographicPoint[] geographicPoints, IDisposable marker);
-
-        DurableId CreateRiser(Network network, DurableId fromItemDurableId, ModelItemPort fromPort,
-            DurableId toItemDurableId, ModelItemPort toPort, GeographicPoint[] geographicPoints, IDisposable marker);
-
-        void SetSchematicNodeLocation(DurableId item, GeographicPoint schematicPoint, IDisposable marker);
-
-        void SetPhysicalNodeLocation(DurableId item, GeographicPoint physicalPoint, IDisposable marker);
-
-        void SetFlowlinePoints(DurableId flowlineDurableId, GeographicPoint[] geographicPoints, IDisposable marker);
-
-        void SplitFlowline(DurableId flowlineDurableId, GeographicPoint[] points1, GeographicPoint[] points2, IDisposable marker = null);
-
-        void UpdateConnectionEndPointLocation(DurableId connectionId, GeographicPoint[] points, ConnectionEndPointType endPointType, IDisposable marker);
-
-        void UpdateConnection(DurableId connectionId, DurableId newNodeId, ModelItemPort newNodePort, ConnectionEndPointType endPointType, IDisposable marker);
-
-        void RefreshElevationPoints(Flowline[] flowlines);
-
-        void RelocateNetwork(Network network, double minx, double miny, double maxx, double maxy);
-
-        void LogicalToGeographic(Network network, double minx, double miny, double maxx, double maxy);
-
-        void GetGeographicExtent(Network network, bool clustered, out Point minExtent, out Point maxExtent);
-
-        void GetGeographicNonClusterExtent(IEnumerable<DurableId> itemIds, out Point minExtent, out Point maxExtent);
     }
 
-    public static class PresentationServiceExtensions
+    /// <summary>Which commands a context menu offers.</summary>
+    public class PresentationCommandSpecification
     {
-        /// <summary>
-        /// The items of every surface equipment type the presentation service holds.
-        /// </summary>
-        public static IEnumerable<ModelItem> GetSurfaceModelItems(this IPresentationService presentationService)
-        {
-            return ModelItemTypeExtensions.SurfaceEquipmentTypes.SelectMany(t => presentationService.GetAll(t).OfType<ModelItem>()).Distinct();
-        }
+        public static readonly PresentationCommandSpecification Default = new PresentationCommandSpecification();
     }
 }
