@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.GISNetwork
     /// <summary>
     /// GISNetworkView UI
     /// </summary>
-    [ViewBehavior(AllowFloating = false, SupportedWorkspaceTypes = new[] { WorkspaceType.Graphical })]
+    [ViewBehavior(AllowFloating = false, SupportedWorkspaceTypes = new[] { WorkspaceType.Network })]
     [ExcludeFromCodeCoverage]
     public partial class GISNetworkView : UserControl
     {
