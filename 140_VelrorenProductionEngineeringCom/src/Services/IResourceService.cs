@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 
 namespace Velroren.Production.Engineering.Common.Services
 {
@@ -8,6 +9,9 @@ namespace Velroren.Production.Engineering.Common.Services
     public interface IResourceService
     {
         Bitmap GetBitmap(string key, string[] overlayKeys, int size);
+
+        /// <summary>The image as a Windows Forms bitmap, as the diagrams' context menus show it.</summary>
+        Bitmap GetBitmap(BitmapSource source);
 
         ImageSource GetBitmapSource(string key, string[] overlayKeys, int size);
 

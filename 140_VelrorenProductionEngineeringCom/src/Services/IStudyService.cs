@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using Velroren.Production.Engineering.Common.Events;
+using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Common.Services
@@ -8,6 +11,9 @@ namespace Velroren.Production.Engineering.Common.Services
     /// </summary>
     public interface IStudyService
     {
+        /// <summary>Raised when another study becomes the open one.</summary>
+        event EventHandler<DataEventArgs<Study>> CurrentStudyChanged;
+
         Study CurrentStudy { get; }
 
         IEnumerable<object> Studies { get; }
@@ -21,5 +27,13 @@ namespace Velroren.Production.Engineering.Common.Services
         Study GetOrCreateOpenStudy();
 
         void RefreshStudies();
+    }
+
+    public class CurrentStudyChangedSubscription : StandardEventSubscription<IStudyService, DataEventArgs<Study>>
+    {
+        public CurrentStudyChangedSubscription(IStudyService eventPublisher, EventHandler<DataEventArgs<Study>> del, bool useWeakDelegate = false)
+            : base(eventPublisher, del, (x, y) => x.CurrentStudyChanged += y, (x, y) => x.CurrentStudyChanged -= y, useWeakDelegate)
+        {
+        }
     }
 }

@@ -20,6 +20,24 @@ namespace Velroren.Production.Engineering.Common.Services
         /// <summary>Raised when another view becomes the active one.</summary>
         event EventHandler<ViewServiceEventArgs> ActiveViewChanged;
 
+        /// <summary>Raised when a workspace opens and its default view is to be shown.</summary>
+        event EventHandler<ViewLauncherEventArgs> DefaultViewLaunched;
+
+        /// <summary>
+        /// Registers a main (document) view: the view model factory for a context, how a saved
+        /// context is read back, which view model shows a context, and whether the view is single.
+        /// </summary>
+        void RegisterMainView<TContext, TViewModel, TView>(
+            Func<TContext, TViewModel> viewModelFactory,
+            Func<byte[], TContext> contextDeserializer,
+            Func<TContext, TViewModel, bool> viewModelMatches,
+            bool isSinglton)
+            where TViewModel : ViewModel
+            where TView : FrameworkElement, new();
+
+        /// <summary>Shows the registered main view of the context, or brings its open view forward.</summary>
+        void AddOrActivateView<TContext, TViewModel>(TContext context) where TViewModel : ViewModel;
+
         Type GetViewType(object item, ViewTarget target);
 
         ViewModel CreateViewModel(object item, ViewTarget target);
@@ -51,6 +69,17 @@ namespace Velroren.Production.Engineering.Common.Services
         void OpenDirectory(string description, Action<object> directorySelected);
 
         void Save(string filter, string fileName, Action<object> fileSelected);
+    }
+
+    /// <summary>The workspace whose default view is launched.</summary>
+    public class ViewLauncherEventArgs : EventArgs
+    {
+        public ViewLauncherEventArgs(Velroren.Production.Engineering.Model.StandardDomain.WorkspaceType workspaceType)
+        {
+            WorkspaceType = workspaceType;
+        }
+
+        public Velroren.Production.Engineering.Model.StandardDomain.WorkspaceType WorkspaceType { get; }
     }
 
     public class ViewServiceEventArgs : EventArgs

@@ -1,0 +1,24 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+
+namespace Velroren.Production.Engineering.Common
+{
+    /// <summary>Saves a view's serializable context to bytes and reads it back, as open views are restored.</summary>
+    public static class StreamSerializer
+    {
+        public static byte[] Serialize(object graph)
+        {
+            using (var stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, graph);
+                return stream.ToArray();
+            }
+        }
+
+        public static T Deserialize<T>(byte[] data)
+        {
+            using (var stream = new MemoryStream(data))
+                return (T)new BinaryFormatter().Deserialize(stream);
+        }
+    }
+}
