@@ -18,6 +18,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Subscription
             }
             subscribeAction(this.EventPublisher, this.SubscriptionDelegate.Handler);
         }
+
+        /// <summary>A subscription whose actions add and remove the handler themselves.</summary>
+        public StandardEventSubscription(PublisherType eventPublisher, EventHandler<ArgsType> del, Action<PublisherType> subscribeAction, Action<PublisherType> disposeAction)
+            : this(eventPublisher, del, (publisher, handler) => subscribeAction(publisher), (publisher, handler) => disposeAction(publisher))
+        {
+        }
         
         #region ISubscription<ArgsType> Members
 
