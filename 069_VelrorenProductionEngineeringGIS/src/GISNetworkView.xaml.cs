@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.GISNetwork
         private void OnCutCommand(object sender, ExecutedRoutedEventArgs e)
         {
             CancelCanvasCursorStack();
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 CutSelectedToClipboard.Execute(e.Parameter);
                 ResetLastMouseUpLocation();
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             if (viewModel == null)
                 return;
 
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 var coord = viewModel.GetLastMouseUpLocation();
                 var p = new[] { (Object)ViewType.Graphical, coord == null ? null : (Object)new System.Windows.Point(coord.X, coord.Y) };
@@ -195,7 +195,7 @@ namespace Velroren.Production.Engineering.GISNetwork
         {
             CancelCanvasCursorStack();
 
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 CopySelectedToClipboard.Execute(e.Parameter);
                 ResetLastMouseUpLocation();
@@ -233,7 +233,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             if (viewModel == null)
                 return;
 
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 viewModel.ApplyInputContext();
             }

@@ -60,3 +60,17 @@ namespace OIV.Inventor.Misc
     {
     }
 }
+
+namespace OIV.Inventor.Lock
+{
+    /// <summary>The licence lock of the library; the stand-in keeps the unlock string it is given and checks nothing.</summary>
+    public static class SoLockManager
+    {
+        public static void SetUnlockString(string unlockString)
+        {
+            UnlockString = unlockString;
+        }
+
+        public static string UnlockString { get; private set; }
+    }
+}

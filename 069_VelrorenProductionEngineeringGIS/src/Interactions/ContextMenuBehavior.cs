@@ -18,6 +18,7 @@ using Velroren.Production.Engineering.GISNetwork.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.UI.ContextMenu;
 using Color = System.Drawing.Color;
 using Control = System.Windows.Forms.Control;
 using Image = System.Windows.Controls.Image;
