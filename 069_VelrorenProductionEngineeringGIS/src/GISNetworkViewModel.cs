@@ -49,6 +49,11 @@ using Velroren.Production.Engineering.GISNetwork.Events;
 using Velroren.Production.Common.Visualization.Primitives;
 using Velroren.Production.Common.Visualization.Model.Impl;
 using Cursor = System.Windows.Forms.Cursor;
+using Comment = Velroren.Production.Engineering.Model.StandardDomain.Comment;
+using IConnection = Velroren.Production.Common.Visualization.Model.IConnection;
+using IComment = Velroren.Production.Common.Visualization.Model.IComment;
+using Point = System.Windows.Point;
+using CoordinateSystem = Velroren.Production.Engineering.GISNetwork.Data.CoordinateSystem;
 
 
 

@@ -8,6 +8,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Connection = Velroren.Production.Engineering.Model.StandardDomain.Connection;
 
 
 namespace Velroren.Production.Engineering.GISNetwork.Interactions

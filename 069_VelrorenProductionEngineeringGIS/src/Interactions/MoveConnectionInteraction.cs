@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Connection = Velroren.Production.Engineering.Model.StandardDomain.Connection;
 
 namespace Velroren.Production.Engineering.GISNetwork.Interactions
 {

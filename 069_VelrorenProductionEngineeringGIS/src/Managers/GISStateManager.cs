@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.GISNetwork.StateTransitions;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using MoveNodeInteraction = Velroren.Production.Engineering.GISNetwork.Interactions.MoveNodeInteraction;
 
 namespace Velroren.Production.Engineering.GISNetwork.Managers
 {
@@ -254,7 +255,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
         private static IManagedStateTransition CreateManagedStateTransition(params Func<IBehavior>[] behaviors)
         {
             var transition = new ManagedStateTransition();
-            behaviors.ForEach(transition.Register);
+            EnumerableExtensions.ForEach(behaviors, transition.Register);
             return transition;
         }
 

@@ -14,6 +14,7 @@ namespace Velroren.Production.Engineering.GISNetwork.ShapeFiles {
 	using Velroren.Production.Engineering.GISNetwork.Properties;
 	using Velroren.Production.Engineering.Model.Infrastructure.System;
 	using Velroren.Production.Engineering.Model.StandardDomain;
+	using CoordinateSystem = Velroren.Production.Engineering.GISNetwork.Data.CoordinateSystem;
 
 	internal sealed class ShapeFileLayerService {
 		private static readonly ShapeFileType[] PointShapeTypes = new[] { ShapeFileType.Point, ShapeFileType.PointM, ShapeFileType.PointZ };
