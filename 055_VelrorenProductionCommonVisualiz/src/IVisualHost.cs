@@ -35,7 +35,12 @@ namespace Velroren.Production.Common.Visualization.Model
     {
         GradientColor,
         SingleColor,
-        DiscreteColor
+        DiscreteColor,
+
+        // The names the GIS network view (069) gives.
+        Rainbow = GradientColor,
+        Static = SingleColor,
+        Discrete = DiscreteColor
     }
 
     /// <summary>
@@ -45,7 +50,12 @@ namespace Velroren.Production.Common.Visualization.Model
     {
         None,
         CanRotate,
-        CanFlip
+        CanFlip,
+
+        // The names the GIS network view (069) gives; the feeds neither rotate nor flip RLL and LRL nodes.
+        RLL,
+        LRL,
+        Default = None
     }
 
     /// <summary>
@@ -55,7 +65,12 @@ namespace Velroren.Production.Common.Visualization.Model
     {
         Points,
         Lines,
-        Shape
+        Shape,
+
+        // The names the GIS network view (069) gives.
+        FromPoints = Points,
+        FromLines = Lines,
+        FromPolygons = Shape
     }
 
     /// <summary>
@@ -71,6 +86,14 @@ namespace Velroren.Production.Common.Visualization.Model
         MiddleRight,
         BottomLeft,
         BottomRight,
-        Any
+        Any,
+
+        // The names the GIS network view (069) gives.
+        Top,
+        Bottom,
+        NotDefined = Undefined,
+        Center = Middle,
+        Left = MiddleLeft,
+        Right = MiddleRight
     }
 }

@@ -73,6 +73,7 @@ namespace Velroren.Production.Common.Visualization.Model
     Undefined,
     Start,
     End,
+    NotDefined = Undefined, // as the GIS network view (069) names it
   }
 
   /// <summary>

@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.GISNetwork
                 null, ImageKey.Map, CoreStrings.Map_Tooltip)
             {
                 KeyTipAccessText = ",<",
-                SupportedWorkspaceTypes = new WorkspaceType[] { WorkspaceType.PROJECT }
+                SupportedWorkspaceTypes = new WorkspaceType[] { WorkspaceType.Network }
             };
             ribbon.GetElement(WellKnownTabGroup.WindowFormatDm0).Elements.Add(mapViewer);
             var lineNodeGroup = CreateLineGroup(ribbon.GetElement(WellKnownTabGroup.LineGroupDm0));

@@ -71,6 +71,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [EnumMember(Value = "Error")]
     [Description(@"Error")]
     Error,
+
+    Info = Information, // as the GIS network view (069) names it
   }
 
   #endregion
@@ -144,6 +146,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
     /// <summary>Value: "JPEG"</summary>
     JPEG,
+
+    ImagePng = PNG, // as the GIS network view (069) names it
   }
 
   #endregion

@@ -487,7 +487,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         LogicalView,
         GeographicView,
-        Unknown
+        Unknown,
+
+        // The names the GIS network view (069) gives.
+        LabelsView,
+        Graphical = GeographicView
     }
     #endregion
 

@@ -755,11 +755,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ErrorFree,
         OutOfRange,
         UnderWater,
-        Other
+        Other,
+
+        // The names the GIS network view (069) gives.
+        DataNotFound,
+        NoError = ErrorFree,
+        RasterAreaNotCovered = OutOfRange
     }
     /// <summary>
     /// Values are implicit starting at 0 with srtm3.
     /// </summary>
-    public enum ElevationSourceType { srtm3, astergdem, Esri };
+    public enum ElevationSourceType { srtm3, astergdem, Esri, SimpleClippedRaster };
     #endregion
 }

@@ -60,6 +60,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>
-        Default = User
+        Default = User,
+
+        // The categories the GIS network view (069) logs under.
+        Exception,
+        Project
     }
 }
