@@ -17,6 +17,12 @@ namespace Velroren.Production.Engineering.GISNetwork.Shape
             Maxy = maxy;
         }
 
+        /// <summary>An extent in no named coordinate system.</summary>
+        public Extent(double minx, double miny, double maxx, double maxy)
+            : this(null, minx, miny, maxx, maxy)
+        {
+        }
+
         public ICoordinateSystem Crs { get; set; }
 
         public ShapeType ShapeType => ShapeType.EXTENT;
