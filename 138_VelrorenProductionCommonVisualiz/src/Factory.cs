@@ -18,6 +18,21 @@ namespace Velroren.Production.Common.Visualization.Primitives
         TResult CreateInstance(TArgument argument);
     }
 
+    public sealed class Factory<T> : IFactory<T>
+    {
+        private readonly Func<T> _create;
+
+        public Factory(Func<T> create)
+        {
+            _create = create;
+        }
+
+        public T CreateInstance()
+        {
+            return _create();
+        }
+    }
+
     public sealed class Factory<TArgument, TResult> : IFactory<TArgument, TResult>
     {
         private readonly Func<TArgument, TResult> _create;

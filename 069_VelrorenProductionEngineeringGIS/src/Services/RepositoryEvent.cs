@@ -20,10 +20,10 @@ namespace Velroren.Production.Engineering.GISNetwork.Services
     #endregion
 
     public static IRepositoryEvent<ElementType, IGeographicMarker> ToRepositoryUpdatedEvent<ElementType>(
-      this ElementType updatedItem)
+      this ElementType node)
     {
       return new RepositoryEvent<ElementType, IGeographicMarker>(Enumerable.Empty<ElementType>(),
-        Enumerable.Repeat(updatedItem, 1), Enumerable.Empty<ElementType>());
+        Enumerable.Repeat(node, 1), Enumerable.Empty<ElementType>());
     }
   }
 

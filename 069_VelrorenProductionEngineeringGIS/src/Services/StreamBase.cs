@@ -7,7 +7,7 @@ using System.Threading;
 
 namespace Velroren.Production.Engineering.GISNetwork.Services
 {
-  public abstract class StreamBase<OutputType> : IActiveStream<OutputType>
+  public abstract class StreamBase<OutputType> : IActiveStream<OutputType>, IDisposable
   {
     #region Properties and Indexers
 

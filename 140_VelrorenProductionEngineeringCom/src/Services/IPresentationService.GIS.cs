@@ -55,6 +55,9 @@ namespace Velroren.Production.Engineering.Common.Services
 
         void RefreshElevationPoints(Flowline[] flowlines);
 
+        /// <summary>Refreshes the elevation points of every flowline.</summary>
+        void RefreshElevationPoints();
+
         void RelocateNetwork(Network network, double minx, double miny, double maxx, double maxy);
 
         void LogicalToGeographic(Network network, double minx, double miny, double maxx, double maxy);
