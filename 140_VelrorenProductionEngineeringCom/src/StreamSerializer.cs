@@ -6,7 +6,7 @@ namespace Velroren.Production.Engineering.Common
     /// <summary>Saves a view's serializable context to bytes and reads it back, as open views are restored.</summary>
     public static class StreamSerializer
     {
-        public static byte[] Serialize(object graph)
+        public static byte[] Serialize<T>(T graph)
         {
             using (var stream = new MemoryStream())
             {

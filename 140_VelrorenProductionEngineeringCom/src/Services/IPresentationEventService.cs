@@ -86,26 +86,21 @@ namespace Velroren.Production.Engineering.Common.Services
         }
     }
 
-    /// <summary>Shows a message in the shell's status bar through the state service.</summary>
+    /// <summary>
+    /// Shows a message in the shell's status bar: the message of the state service's synchronous
+    /// progress, where the desktop's own commands put theirs.
+    /// </summary>
     public static class StateMessageDisplayHelper
     {
-        /// <summary>The state-changed key under which the message is published.</summary>
-        public const string StateMessageKey = "StateMessage";
-
-        public static void DisplayStateMessage(string message)
+        public static void DisplayStateMessage(string format, params object[] args)
         {
-            var stateService = Model.Infrastructure.Basics.ServiceDirectory.GetService<Model.StandardDomain.IStateService>();
-            stateService?.FireStateChangedEvent(new Model.StandardDomain.ActionEventArgs<string, object, object>(StateMessageKey, message, null));
+            var progress = Model.Infrastructure.Basics.ServiceDirectory.GetService<Model.StandardDomain.IStateService>()?.SynchronousProgress;
+            if (progress != null)
+                progress.Message = args == null || args.Length == 0 ? format : string.Format(format, args);
         }
 
-        public static void SetToReadyMessage()
-        {
-            DisplayStateMessage(Model.StandardDomain.Properties.CoreStrings.Ready);
-        }
+        public static void SetToReadyMessage() => DisplayStateMessage(Model.StandardDomain.Properties.CoreStrings.Ready);
 
-        public static void SetToWorkspaceReadyMessage()
-        {
-            SetToReadyMessage();
-        }
+        public static void SetToWorkspaceReadyMessage() => DisplayStateMessage(Model.StandardDomain.Properties.CoreStrings.Message_WorkspaceReady);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Velroren.Production.Engineering.Common.Events;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
@@ -12,7 +11,7 @@ namespace Velroren.Production.Engineering.Common.Services
     public interface IStudyService
     {
         /// <summary>Raised when another study becomes the open one.</summary>
-        event EventHandler<DataEventArgs<Study>> CurrentStudyChanged;
+        event EventHandler<EventArgs> CurrentStudyChanged;
 
         Study CurrentStudy { get; }
 
@@ -29,9 +28,9 @@ namespace Velroren.Production.Engineering.Common.Services
         void RefreshStudies();
     }
 
-    public class CurrentStudyChangedSubscription : StandardEventSubscription<IStudyService, DataEventArgs<Study>>
+    public class CurrentStudyChangedSubscription : StandardEventSubscription<IStudyService, EventArgs>
     {
-        public CurrentStudyChangedSubscription(IStudyService eventPublisher, EventHandler<DataEventArgs<Study>> del, bool useWeakDelegate = false)
+        public CurrentStudyChangedSubscription(IStudyService eventPublisher, EventHandler<EventArgs> del, bool useWeakDelegate = false)
             : base(eventPublisher, del, (x, y) => x.CurrentStudyChanged += y, (x, y) => x.CurrentStudyChanged -= y, useWeakDelegate)
         {
         }
