@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.EngineService.Client.Managed;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.SPAN;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Model.Infrastructure.Exceptions;
 using Velroren.Production.Engineering.Model.Infrastructure.Logger;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -687,13 +686,13 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                 status = new OperationStatus(true, 0, string.Empty,
                     taskExecution, perfOperation, opId);
                 AddPerforationAnalysisDataIntoResultService(taskExecution, operation, resultService, allResults, allInputs);
-                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.Completed);
+                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusSucceeded);
             }
             else
             {
                 status = new OperationStatus(false, -1, "test Error",
                     taskExecution, perfOperation, opId);
-                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.Failed);
+                TaskExecution.ChangeTaskExecutionStatus(taskExecution, ResultStatus.statusFailed);
             }
 
                 // Throws NullReferenceException when there is no subscriber.
@@ -739,15 +738,15 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                     transaction.Lock(previousTaskResult);
                     // Deleting and creating in one transaction means nothing changes unless Commit
                     // runs.
-                    previousTaskResult.Delete();
+                    FacadeAccessor.Delete(previousTaskResult);
                 }
 
                 //create new result
-                TaskExecution result = study.CreateTaskExecution(operation.Name, type, operation.Description, operation.Context);
+                TaskExecution result = study.CreateTaskExecution(operation.Name, type, operation.Description, new INuIdentifiable[] { operation.Context });
                 result.ConfigurationReference = result_reference;
                 // Insert and update dates start equal.
                 result.InsertDate = result.UpdateDate = DateTime.Now;
-                result.Status = ResultStatus.InProgress.ToString();
+                result.Status = ResultStatus.statusRunning.ToString();
                 transaction.Commit();
                 return result;
             }
