@@ -4,7 +4,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 using Velroren.Production.Engineering.UI.Ribbon;
-using Velroren.Production.Engineering.Views.WorkspaceTabs;
 
 namespace Velroren.Production.Engineering.GISNetwork
 {
