@@ -69,7 +69,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         MultiPhaseFlowValues,
         PhaseEnvelope,
         PiggingValues,
-        SluggingValues
+        SluggingValues,
+        Compositional_ProfileDistance,
+        FlowMap_Outlet,
+        FlowingTemperature_ProfileDistance,
+        PhaseEnvelop_Temperature,
+        SpotReportPump,
+        FlowPattern = FlowMap,
+        Properties = FlowingFluid,
     }
 
     #endregion
@@ -664,7 +671,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         InjectionPoint,
         GasLiftValve,
         GasLiftInjection,
-        AdvanceGasLiftInjection
+        AdvanceGasLiftInjection,
+        GasLiftDynamic,
+        GasLiftStatic,
+        AutomaticChemicalsInjection,
+        Diluent,
     }
 
     #endregion WellInjectionType
@@ -714,7 +725,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Network,
         Well,
         Fluid,
-        Unknown
+        Unknown,
+        Simulation,
     }
     #endregion
 

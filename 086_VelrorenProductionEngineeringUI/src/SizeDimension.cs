@@ -13,5 +13,8 @@ namespace Velroren.Production.Engineering.UI
         Small,
         ExtraSmall,
         None,
+        Narrow,
+        VeryLarge,
+        Width,
     }
 }

@@ -53,6 +53,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         Cloud,
         Common,
         UIMessageCenter,
+
+        // The categories the GIS network view (069) logs under.
+        Exception,
+        Project,
+
         /// <summary>
         /// The message centre's messages, under the name the Ocean services' logger gives them.
         /// </summary>
@@ -60,10 +65,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>
-        Default = User,
-
-        // The categories the GIS network view (069) logs under.
-        Exception,
-        Project
+        Default = User
     }
 }

@@ -1,10 +1,9 @@
 using Velroren.Ocean.Units;
+using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Units;
-using Velroren.Production.Engineering.Common.ViewModel;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Model.Infrastructure;
-using Velroren.Production.Engineering.Model.Infrastructure.AssemblyBootstrap;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -13,17 +12,12 @@ using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Auxiliary;
-using Velroren.Production.Engineering.Model.StandardDomain.CritairaResolvers;
-using Velroren.Production.Engineering.Model.StandardDomain.Factories;
 using Velroren.Production.Engineering.Model.StandardDomain.PipesimPlotFile;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.Results.AuxiliaryResults.PumpCurves;
-using Velroren.Production.Engineering.Results.ResultsSelectionPanel;
 using Velroren.Production.Engineering.Results.ResultsViewer;
-using Velroren.Production.Engineering.Shared;
-using Velroren.Production.Engineering.Shared.Performance;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Chart;
 using System;
@@ -475,7 +469,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
         /// </summary>
         protected PlotParser GetPlotStream(ResultProfile profile, IAuxiliaryReportObject resultObject)
         {
-            SpotReport spotReport = resultObject.Equipment as SpotReport;
+            Model.StandardDomain.SpotReport spotReport = resultObject.Equipment as Model.StandardDomain.SpotReport;
             SpotReportObject specificIAoSpotReport = resultObject as SpotReportObject;
             // Single-branch spot reports are matched by profile id, not by description. Among that
             // profile's parsers that are not null, the first one the report object accepts is
@@ -488,7 +482,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
                 var fromProfile = plotParsers.Where(x => x.Key.Id == profile.Id);
                 foreach (var entry in fromProfile.Where(k => k.Value != null))
                 {
-                    if (resultObject.IsValidForPlotFile(entry.Key, profile))
+                    if (resultObject.IsValidForPlotFile(entry.Key, profile, IsSingleBranch()))
                     {
                         return entry.Value;
                     }
@@ -519,7 +513,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
                                                 ResultProfile profile,
                                                 IAuxiliaryReportObject resultObject)
         {
-            return resultObject.IsValidForPlotFile(description, profile);
+            return resultObject.IsValidForPlotFile(description, profile, IsSingleBranch());
         }
 
         protected virtual void AddAuxiliaryReportObject(ResultNode resultNode)
