@@ -2,22 +2,18 @@ using ActiproSoftware.Windows.Themes;
 
 using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 using Microsoft.Practices.Prism;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Velroren.Ocean.Avocet.Licensing;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.AppMetricsCommon;
 using Velroren.Production.Engineering.Catalogs;
-using Velroren.Production.Engineering.Catalogs.Services;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Desktop.Services;
 using Velroren.Production.Engineering.Desktop.Utility;
 using Velroren.Production.Engineering.DatabaseManager;
-using Velroren.Production.Engineering.GISNetwork.Interfaces;
-using Velroren.Production.Engineering.Licensing;
-using Velroren.Production.Engineering.LogicalNetwork.Interfaces;
 using Velroren.Production.Engineering.Model.Cloud;
 using Velroren.Production.Engineering.Model.Cloud.Authorization;
 using Velroren.Production.Engineering.Model.Cloud.ModelManagement;
@@ -26,7 +22,6 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.CommandLine;
 using Velroren.Production.Engineering.Model.Infrastructure.Interfaces;
-using Velroren.Production.Engineering.Model.Infrastructure.Localization;
 using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
@@ -219,7 +214,7 @@ namespace Velroren.Production.Engineering.Desktop
             string versionMismatch = "";
             var delfiService = FindTheServer(commandLine, ref startupType, ref versionMismatch);
 
-            var bootstrapper = new AppBootstrapper(Licensing.LicenseProvider, Licensing.LicenseManagerTask,
+            var bootstrapper = new AppBootstrapper(Licensing.LicensedFeaturesTask, Licensing.LicenseManagerTask,
                 (feature, token) => Licensing.IsLicenseValid(feature.LicenseCode),
                 startupType == StartupTypes.VersionRestore, commandLine);
             bootstrapper.Run();
@@ -253,8 +248,8 @@ namespace Velroren.Production.Engineering.Desktop
             if (settings != null && settings
                 .GetValueOrDefault<LicenseCheckoutOption>(CoreSessionSettingsProvider
                 .LicenseCheckoutOptionKey,
-                LicenseCheckoutOption.Automatic) ==
-                LicenseCheckoutOption.Manual)
+                LicenseCheckoutOption.AsNeeded) ==
+                LicenseCheckoutOption.AtStartup)
             {
                 LicenseHelper.CheckoutEngineLicensesAsync();
             }
@@ -279,13 +274,13 @@ namespace Velroren.Production.Engineering.Desktop
             var pipesimCommands = ServiceDirectory.GetService<IPipesimCommandsService>();
             switch (startupType)
             {
-                case StartupTypes.OpenAsSaveAs:
+                case StartupTypes.Local:
                     pipesimCommands.OpenWorkspace.Execute(commandLine.StartupFilePath);
                     break;
-                case StartupTypes.WithOpenFromCloud:
+                case StartupTypes.ModelManagement:
                     OpenFromCloud(commandLine);
                     break;
-                case StartupTypes.WithIntegratedServer:
+                case StartupTypes.Server:
                     if (delfiService != null)
                     {
                         if (!delfiService.IsValid) break;
@@ -326,7 +321,7 @@ namespace Velroren.Production.Engineering.Desktop
         private static DelfiServerService FindTheServer(CommandLineService commandLine,
             ref StartupTypes startupType, ref string versionMismatch)
         {
-            bool isServerWorkspace = (commandLine.StartupType == StartupTypes.WithIntegratedServer);
+            bool isServerWorkspace = (commandLine.StartupType == StartupTypes.Server);
             if (!isServerWorkspace) return null;
             var delfiService = new DelfiServerService(commandLine);
 

@@ -1,5 +1,4 @@
 using Microsoft.Practices.Prism.Logging;
-using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.UnityExtensions;
 using Velroren.Ocean.Avocet.Licensing;
@@ -9,14 +8,12 @@ using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.Desktop.Services;
 using Velroren.Production.Engineering.Desktop.Views.Shell;
 using Velroren.Production.Engineering.GISNetwork;
-using Velroren.Production.Engineering.Licensing;
 using Velroren.Production.Engineering.Model.Cloud;
 using Velroren.Production.Engineering.Model.Cloud.ModelManagement;
 using Velroren.Production.Engineering.Model.Cloud.Utils.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.License;
 using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
-using Velroren.Production.Engineering.Presentation.Services;
 using Velroren.Production.Engineering.Simulation;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Engine;
@@ -278,7 +275,7 @@ namespace Velroren.Production.Engineering.Desktop
             {
                 ServiceDirectory.RemoveService(typeof(IApplicationInfoService));
             }
-            ServiceDirectory.AddService(typeof(IApplicationInfoService), _pipesimFileService.StartupType == StartupTypes.Client_Server ? new ApplicationInfoService(_pipesimFileService.ServerVersion) : new ApplicationInfoService());
+            ServiceDirectory.AddService(typeof(IApplicationInfoService), _pipesimFileService.StartupType == StartupTypes.Server ? new ApplicationInfoService(_pipesimFileService.ServerVersion) : new ApplicationInfoService());
 
             ServiceDirectory.AddService(typeof(ICatalogDataService), new CatalogDataServiceProxy(ServiceDirectory.GetService<ICatalogService>().ConnectionString,
                 ServiceDirectory.GetService<ICatalogService>().DesignProConnectionFormatString, ServiceDirectory.GetService<ICatalogService>().SPANConnectionString));

@@ -72,6 +72,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [Description(@"Error")]
     Error,
 
+    /// <summary>Value: "Notable" (a message of another version that the message center shows with the information icon)</summary>
+    [EnumMember(Value = "Notable")]
+    [Description(@"Notable")]
+    Notable,
+
     Info = Information, // as the GIS network view (069) names it
   }
 

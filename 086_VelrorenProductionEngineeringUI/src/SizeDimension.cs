@@ -16,5 +16,6 @@ namespace Velroren.Production.Engineering.UI
         Narrow,
         VeryLarge,
         Width,
+        OneHundred,
     }
 }

@@ -1,6 +1,4 @@
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Extensions;
-using Velroren.Production.Engineering.Common.Infrastructure;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Results;
 using Velroren.Production.Engineering.Common.Services;
@@ -8,14 +6,10 @@ using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Desktop.Common;
-using Velroren.Production.Engineering.Desktop.Common.Infrastructure;
 using Velroren.Production.Engineering.Desktop.Services.Presentation;
 using Velroren.Production.Engineering.Desktop.Services.Presentation.Actions;
-using Velroren.Production.Engineering.Desktop.ViewModels;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -277,7 +271,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         /// </summary>
         /// <param name="model">Current model</param>
         /// <returns>The selected result table</returns>
-        public Dictionary<ModelItemType, List<string>> GetVisibleResultsTable(Model model)
+        public Dictionary<ModelItemType, List<string>> GetVisibleResultsTable(Model.StandardDomain.Model model)
         {
             if (!(model.GetBoolOption(XamlGeneratedNamespace.XorTextHelper.XorChars("", 38267)) ?? false))
             {

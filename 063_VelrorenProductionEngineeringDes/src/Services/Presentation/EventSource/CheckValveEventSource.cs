@@ -10,10 +10,10 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
     using Velroren.Production.Engineering.Desktop.Services.Presentation.RefreshStrategy;
 
     internal class CheckValveEventSource :
-        DomainEventSource<CheckValve>
+        GenericEventSource<CheckValve>
     {
         public CheckValveEventSource(
-            EventQueue eventSink,
+            IPresentationQueue eventSink,
             IEnumerable<CheckValve> items) :
             base(eventSink, items, null)
         {

@@ -5,10 +5,10 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
     using Velroren.Production.Engineering.Desktop.Services.Presentation.RefreshStrategy;
 
     internal class ChokeEventSource :
-        DomainEventSource<Choke>
+        GenericEventSource<Choke>
     {
         public ChokeEventSource(
-            EventQueue eventSink,
+            IPresentationQueue eventSink,
             IEnumerable<Choke> items) :
             base(
             eventSink,

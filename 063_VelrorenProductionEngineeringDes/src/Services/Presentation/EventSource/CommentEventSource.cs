@@ -6,10 +6,10 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
     using Velroren.Production.Engineering.Desktop.Services.Presentation.RefreshStrategy;
 
     internal class CommentEventSource :
-        DomainEventSource<Comment>
+        GenericEventSource<Comment>
     {
         public CommentEventSource(
-            EventQueue eventSink,
+            IPresentationQueue eventSink,
             IEnumerable<Comment> items) :
             base(eventSink, items, null)
         {
