@@ -6,21 +6,17 @@ using Velroren.Production.Engineering.GISNetwork.Layers;
 using Velroren.Production.Engineering.GISNetwork.Map;
 using Velroren.Production.Engineering.GISNetwork.MapObject;
 using Velroren.Production.Engineering.GISNetwork.Properties;
-using Velroren.Production.Engineering.GISNetwork.Rendering;
 using Velroren.Production.Engineering.GISNetwork.Upgrade;
 using Velroren.Production.Engineering.GISNetwork.ViewModels;
 using Velroren.Production.Engineering.GISNetwork.Views;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
-using Velroren.Production.Engineering.Model.Infrastructure.Session;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
-using Velroren.Production.Engineering.Model.StandardDomain.Workspace;
-using Velroren.Production.Engineering.Model.StandardDomain.WorkspaceData;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
@@ -103,7 +99,7 @@ namespace Velroren.Production.Engineering.GISNetwork
                 null, ImageKey.Map, CoreStrings.Map_Tooltip)
             {
                 KeyTipAccessText = ",<",
-                SupportedWorkspaceTypes = new WorkspaceType[] { WorkspaceType.PROJECT }
+                SupportedWorkspaceTypes = new WorkspaceType[] { WorkspaceType.Network }
             };
             ribbon.GetElement(WellKnownTabGroup.WindowFormatDm0).Elements.Add(mapViewer);
             var lineNodeGroup = CreateLineGroup(ribbon.GetElement(WellKnownTabGroup.LineGroupDm0));

@@ -11,7 +11,6 @@ using Velroren.Production.Engineering.GISNetwork.Managers;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI;
-using Velroren.Production.Engineering.UI.Commands;
 using System.Diagnostics.CodeAnalysis;
 using Canvas = Velroren.Production.Common.Visualization.Drawing.Impl.Canvas;
 namespace Velroren.Production.Engineering.GISNetwork
@@ -19,7 +18,7 @@ namespace Velroren.Production.Engineering.GISNetwork
     /// <summary>
     /// GISNetworkView UI
     /// </summary>
-    [ViewBehavior(AllowFloating = false, SupportedWorkspaceTypes = new[] { WorkspaceType.Graphical })]
+    [ViewBehavior(AllowFloating = false, SupportedWorkspaceTypes = new[] { WorkspaceType.Network })]
     [ExcludeFromCodeCoverage]
     public partial class GISNetworkView : UserControl
     {
@@ -140,7 +139,7 @@ namespace Velroren.Production.Engineering.GISNetwork
         private void OnCutCommand(object sender, ExecutedRoutedEventArgs e)
         {
             CancelCanvasCursorStack();
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 CutSelectedToClipboard.Execute(e.Parameter);
                 ResetLastMouseUpLocation();
@@ -158,7 +157,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             if (viewModel == null)
                 return;
 
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 var coord = viewModel.GetLastMouseUpLocation();
                 var p = new[] { (Object)ViewType.Graphical, coord == null ? null : (Object)new System.Windows.Point(coord.X, coord.Y) };
@@ -196,7 +195,7 @@ namespace Velroren.Production.Engineering.GISNetwork
         {
             CancelCanvasCursorStack();
 
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 CopySelectedToClipboard.Execute(e.Parameter);
                 ResetLastMouseUpLocation();
@@ -234,7 +233,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             if (viewModel == null)
                 return;
 
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 viewModel.ApplyInputContext();
             }

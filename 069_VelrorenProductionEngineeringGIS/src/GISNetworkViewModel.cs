@@ -49,6 +49,11 @@ using Velroren.Production.Engineering.GISNetwork.Events;
 using Velroren.Production.Common.Visualization.Primitives;
 using Velroren.Production.Common.Visualization.Model.Impl;
 using Cursor = System.Windows.Forms.Cursor;
+using Comment = Velroren.Production.Engineering.Model.StandardDomain.Comment;
+using IConnection = Velroren.Production.Common.Visualization.Model.IConnection;
+using IComment = Velroren.Production.Common.Visualization.Model.IComment;
+using Point = System.Windows.Point;
+using CoordinateSystem = Velroren.Production.Engineering.GISNetwork.Data.CoordinateSystem;
 
 
 
@@ -342,7 +347,7 @@ namespace Velroren.Production.Engineering.GISNetwork
                       viewService,
                       this.networkFeatureManager,
                       new LayerFactory(),
-                      new CWSData(WorkspaceDataRoot.Current.Model),
+                      new GISLayerCandidateFinder(WorkspaceDataRoot.Current.Model),
                       imageLayerManager,
                       tileLayerManager,
                       polygonLayerManager
@@ -891,7 +896,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             this.RegisterContent(this.geographicEventStream.Connect());
         }
 
-        private void CheckoutConnections(IList<DurableId> durableIds, IVisualCheckoutFactory<IConnection> factory)
+        private void CheckoutConnections(IList<DurableId> durableIds, IVisualCheckoutFactory<Velroren.Production.Common.Visualization.Model.IConnection> factory)
         {
             if (!durableIds.Any())
                 return;
@@ -924,7 +929,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             }
         }
 
-        private void CheckoutComments(IEnumerable<Comment> comments, IVisualCheckoutFactory<IComment> factory)
+        private void CheckoutComments(IEnumerable<Model.StandardDomain.Comment> comments, IVisualCheckoutFactory<Velroren.Production.Common.Visualization.Model.IComment> factory)
         {
             if (!comments.Any())
                 return;

@@ -76,6 +76,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     [EnumMember(Value = "Notable")]
     [Description(@"Notable")]
     Notable,
+
+    Info = Information, // as the GIS network view (069) names it
   }
 
   #endregion
@@ -149,6 +151,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
     /// <summary>Value: "JPEG"</summary>
     JPEG,
+
+    ImagePng = PNG, // as the GIS network view (069) names it
   }
 
   #endregion

@@ -53,6 +53,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         Cloud,
         Common,
         UIMessageCenter,
+
+        // The categories the GIS network view (069) logs under.
+        Exception,
+        Project,
+
         /// <summary>
         /// The message centre's messages, under the name the Ocean services' logger gives them.
         /// </summary>
