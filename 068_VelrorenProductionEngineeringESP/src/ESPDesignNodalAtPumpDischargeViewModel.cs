@@ -1,6 +1,7 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
+using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.UI.Chart;
 using System;

@@ -78,7 +78,7 @@ namespace Velroren.Production.Engineering.ESPDesign
         {
             // Restored contexts are deserialized as ESPDesignModelContext; a view only opens when
             // ViewModelFactory can resolve the operation from that context.
-            this._viewService.RegisterMainView<IModelContext, ESPDesignViewModel, TaskView>(this.ViewModelFactory, StreamSerializer.Deserialize<ESPDesignModelContext>, ViewModelEqualityComparer, false);
+            this._viewService.RegisterMainView<IModelContext, ESPDesignViewModel, TaskView>(ViewModelFactory, StreamSerializer.Deserialize<ESPDesignModelContext>, ViewModelEqualityComparer, false);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ namespace Velroren.Production.Engineering.Common
     public enum GuidedTaskVisualState
     {
         Enabled,
-        Disabled
+        Disabled,
+        Hidden
     }
 }
