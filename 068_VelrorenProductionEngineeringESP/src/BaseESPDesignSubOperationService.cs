@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                 rateData.Add(rate2);
                 pressureData.Add(0);
                 pressureData.Add(maxValue);
-                var x = chart.AddSeries(rateData, pressureData, SeriesStyleType.Line, SeriesSortOrder.MajorAxis);
+                var x = chart.AddSeries(rateData, pressureData, SeriesStyleType.Line, SeriesSortOrder.SortByX);
                 x.LineColor = Brushes.Green.Color;
                 x.PointsVisible = false;
                 x.Title = seriesName;

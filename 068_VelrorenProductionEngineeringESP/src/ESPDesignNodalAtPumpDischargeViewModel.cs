@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                 };
             // Do not show  legend for this chart
             ChartDefinition.Legend.IsVisibleBasedOnSeriesCount = false;
-            ChartDefinition.SeriesColorBy = SeriesColorBy.YValues;
+            ChartDefinition.SeriesColorBy = SeriesColorBy.YAxesData;
             // The axis is created from the gas fraction parameter as it is when the chart starts.
             // If OnParameterAdded has not run yet, this is Parameter.NONE.
             _gvfYaxis = ChartDefinition.AddAxis(CoreStrings.GasVolumeFraction, _pumpSuctionGasVolumeFractionParameter, AxisPosition.Right);
@@ -213,7 +213,7 @@ namespace Velroren.Production.Engineering.ESPDesign
         {
             ChartDefinition.Legend.IsVisibleBasedOnSeriesCount = false;
             ChartDefinition.Legend.IsEnabled = false;
-            ChartDefinition.SeriesColorBy = SeriesColorBy.YValues;
+            ChartDefinition.SeriesColorBy = SeriesColorBy.YAxesData;
 
             //color hash map same keys are assigned same colors
             Dictionary<double, string> uniqueLegends = new Dictionary<double, string>();
@@ -411,8 +411,8 @@ namespace Velroren.Production.Engineering.ESPDesign
                 // The same series name is added twice, once with the rate data and once with the
                 // gas fraction data. This order is how the chart gets its X then Y values for one
                 // series.
-                ChartDefinition.AddSeries(_pumpSuctionGasVolumeFractionParameter.Name, rateData, false, default(SeriesStyleType), SeriesSortOrder.MajorAxis, false);
-                ChartDefinition.AddSeries(_pumpSuctionGasVolumeFractionParameter.Name, gvfData, false, default(SeriesStyleType), SeriesSortOrder.MajorAxis, false);
+                ChartDefinition.AddSeries(_pumpSuctionGasVolumeFractionParameter.Name, rateData, false, default(SeriesStyleType), SeriesSortOrder.SortByX, false);
+                ChartDefinition.AddSeries(_pumpSuctionGasVolumeFractionParameter.Name, gvfData, false, default(SeriesStyleType), SeriesSortOrder.SortByX, false);
             }
 
             UpdateSeriesColor();

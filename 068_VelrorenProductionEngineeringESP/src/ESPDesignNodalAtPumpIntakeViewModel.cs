@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                         }
                         // This runs once per curve named as the inflow series, so two such curves
                         // would add the special series twice.
-                        AddSpecialSeries(SeriesTypes.BubblePoint, CoreStrings.BubblePoint, rates, pressures, true, SeriesSortOrder.BeforeNormal);
+                        AddSpecialSeries(SeriesTypes.BubblePoint, CoreStrings.BubblePoint, rates, pressures, true, SeriesSortOrder.None);
                     }
                 }
             }
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.ESPDesign
             // The legend is turned off, so colour alone tells the curves apart.
             ChartDefinition.Legend.IsVisibleBasedOnSeriesCount = false;
             ChartDefinition.Legend.IsEnabled = false;
-            ChartDefinition.SeriesColorBy = SeriesColorBy.Component;
+            ChartDefinition.SeriesColorBy = SeriesColorBy.LineColor;
 
             foreach (var series in ChartDefinition.Series)
             {

@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.ESPDesign
         
         protected override void InitializeChart()
         {
-            ChartDefinition.SeriesColorBy = SeriesColorBy.Curve;
+            ChartDefinition.SeriesColorBy = SeriesColorBy.SeriesIndex;
         }
         /// <summary>
         /// Adds temperature against elevation for the first active profile only; nothing is added
@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                    
                     // Temperature goes on the bottom axis and elevation on the left, so the curve
                     // reads as a depth profile.
-                    ChartDefinition.AddSeries(CoreStrings.Temperature, targetData, sourceData, SeriesStyleType.Line, SeriesSortOrder.Initial, AxisPosition.Bottom, AxisPosition.Left, true, true);
+                    ChartDefinition.AddSeries(CoreStrings.Temperature, targetData, sourceData, SeriesStyleType.Line, SeriesSortOrder.None, AxisPosition.Bottom, AxisPosition.Left, true, true);
                 }
             }
         }

@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.ESPDesign
             // models depend on these values as given.
             _nodalAtIntakeResult =
                 new NodalAnalysisResult(execution, ServiceDirectory.GetService<IResultService>(),
-                    ServiceDirectory.GetService<IOutputVariableCatalogService>(), 3, DefaultProfilePlot.Nodal, ESPSubOperationType.PI);
+                    ServiceDirectory.GetService<IOutputVariableCatalogService>(), 3, DefaultProfilePlot.Default, ESPSubOperationType.NodalOperationAtPumpIntake);
 
             NodalChartViewModel = RegisterContent(new ESPDesignNodalAtPumpIntakeViewModel(execution, _nodalAtIntakeResult, OutputVariables.StocktankLiquidatNApoint.VariableKey));
 
@@ -158,7 +158,7 @@ namespace Velroren.Production.Engineering.ESPDesign
         private void StreamProfileResults(NodalAnalysisResult result, TaskExecution execution)
         {
             PTResultsViewModel = RegisterContent(new ESPDesignPressureTemperatureChartViewModel(execution, result, CoreStrings.ESPDesign, CoreStrings.Header_TaskProfileResults,
-                ProfileTypes.DrawdownPressureProfile));
+                ProfileTypes.Branch));
             if (result != null)
             {
                 // Handlers are attached inside the using block, and the stream is also registered
@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.ESPDesign
         private void StreamBranchResults(TaskExecution execution)
         {
             _systemResults = new SystemAnalysisResult(execution, ServiceDirectory.GetService<IResultService>(),
-                ServiceDirectory.GetService<IOutputVariableCatalogService>(), 1, DefaultProfilePlot.Recommended, ESPSubOperationType.PI);
+                ServiceDirectory.GetService<IOutputVariableCatalogService>(), 1, DefaultProfilePlot.Default, ESPSubOperationType.NodalOperationAtPumpIntake);
 
             // All three handlers are attached before the stream is disposed, and the stream is
             // registered as content alongside them.
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.ESPDesign
 
             _nodalAtDischargeResult =
                 new NodalAnalysisResult(taskExecution, ServiceDirectory.GetService<IResultService>(),
-                    ServiceDirectory.GetService<IOutputVariableCatalogService>(), 1, DefaultProfilePlot.Nodal, ESPSubOperationType.PD);
+                    ServiceDirectory.GetService<IOutputVariableCatalogService>(), 1, DefaultProfilePlot.Default, ESPSubOperationType.CalculatePumpPerformanceCurve);
             
             WellPerformanceChartViewModel = RegisterContent(new ESPDesignNodalAtPumpDischargeViewModel(taskExecution,_espDesignOperation,_nodalAtDischargeResult, OutputVariables.StocktankLiquidatNApoint.VariableKey));
             

@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                     // Each ESP is locked before Delete; the transaction requires a lock on any
                     // object it modifies.
                     txn.Lock(esp);
-                    esp.Delete();
+                    ESPAccessor.GetFacadeAccessor(ServiceDirectory.GetService<IDomainObjectHost>()).Delete(esp);
                 }
 
                 txn.Commit();
@@ -181,14 +181,14 @@ namespace Velroren.Production.Engineering.ESPDesign
                 Trace.TraceInformation(ex.Message);
                 Trace.TraceInformation(ex.StackTrace);
                 ContextCoreLogger.Info(string.Format(CoreResourceStrings.Info_PumpInstallationFailed, _espDesignOperation.PumpReference),
-                        CoreResourceStrings.Validation_ESPDesignOperation, LogCategories.Validation);
+                        CoreResourceStrings.Validation_ESPDesignOperation, LogCategories.User);
                 // Returning skips the success message, so exactly one of the two messages is
                 // logged per insert attempt.
                 return;
             }
 
             ContextCoreLogger.Info(string.Format(CoreResourceStrings.Info_PumpInstallationSuccessfull, _espDesignOperation.PumpReference),
-                    CoreResourceStrings.Validation_ESPDesignOperation, LogCategories.Validation);
+                    CoreResourceStrings.Validation_ESPDesignOperation, LogCategories.User);
         }
     
 

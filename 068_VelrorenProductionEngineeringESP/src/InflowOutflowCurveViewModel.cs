@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                     area.RemoveSeries(curve.Name);
                 }
 
-                area.AddSeries(curve.Name, rates, values, SeriesStyleType.Line, SeriesSortOrder.MajorAxis);
+                area.AddSeries(curve.Name, rates, values, SeriesStyleType.Line, SeriesSortOrder.SortByX);
             };
         }
 

@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.ESPDesign
             }
             ChartAreaDefinition chartAreaDefinition = new ChartAreaDefinition
             {
-                SeriesColorBy = SeriesColorBy.Series,
+                SeriesColorBy = SeriesColorBy.SeriesIndex,
                 Legend =
                     {
                         IsVisible = false

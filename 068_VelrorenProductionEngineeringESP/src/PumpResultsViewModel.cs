@@ -606,7 +606,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                             row.Power,
                             double.NaN,
                             double.NaN,
-                            PumpCurveDataCalculationMode.NotUsed
+                            PumpCurveDataCalculationMode.None
                         )
                     );
                 }

@@ -18,8 +18,8 @@ namespace Velroren.Production.Engineering.ESPDesign
             var redaCorrFactorViewModel = new ViscosityCorrectionFactorViewModel()
             {
                 Id = 1,
-                Factor = ViscosityCorrectionFactors.RedaCorrection.ToString(),
-                CorrectionFactorType = ViscosityCorrectionFactors.RedaCorrection
+                Factor = ViscosityCorrectionFactors.Reda.ToString(),
+                CorrectionFactorType = ViscosityCorrectionFactors.Reda
             };
 
             // Id values follow list position for Reda (Centrilift 0, Reda 1, Turzo 2) but not for
@@ -27,15 +27,15 @@ namespace Velroren.Production.Engineering.ESPDesign
             var manCentrilift = new ViscosityCorrectionFactorViewModel()
             {
                 Id = 0,
-                Factor = ViscosityCorrectionFactors.CentriliftCorrection.ToString(),
-                CorrectionFactorType = ViscosityCorrectionFactors.CentriliftCorrection
+                Factor = ViscosityCorrectionFactors.Centrilift.ToString(),
+                CorrectionFactorType = ViscosityCorrectionFactors.Centrilift
             };
 
             var turzoCorrFactorViewModel = new ViscosityCorrectionFactorViewModel()
             {
                 Id = 2,
-                Factor = ViscosityCorrectionFactors.TurzoCorrection.ToString(),
-                CorrectionFactorType = ViscosityCorrectionFactors.TurzoCorrection
+                Factor = ViscosityCorrectionFactors.Turzo.ToString(),
+                CorrectionFactorType = ViscosityCorrectionFactors.Turzo
             };
 
             // Checked after the view models are built, so the empty case still constructs all

@@ -49,6 +49,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "Gas"), Description("Gas")]
         Gas,
         BlackoilWithThermal,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        Oil,
+        /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
+        Condensate,
         Blackoil = fluidBlackOil,
     }
 }
