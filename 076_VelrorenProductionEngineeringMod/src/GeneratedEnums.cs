@@ -723,6 +723,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Fluid,
         Unknown,
         Simulation,
+        // The workspace (template) types the desktop and the model converter name.
+        PipesimProdCalc,
+        SpecificationTemplate,
+        Default,
+        Model2,
+        SimulationStudy,
+        NotDefined = Unknown
     }
     #endregion
 

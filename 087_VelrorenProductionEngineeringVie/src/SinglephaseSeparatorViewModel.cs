@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Views
         {
             get
             {
-                return ImageKey.Separator.ToImageSource(ImageSizes.SixteenPixel);
+                return ImageKey.Separator.ToImageSource(ImageSizes.Size16);
             }
         }
 
@@ -53,8 +53,8 @@ namespace Velroren.Production.Engineering.Views
                 this.FluidTypes = new System.Collections.ObjectModel.ObservableCollection<FluidType>();
             }
             this.FluidTypes.Clear();
-            this.FluidTypes.Add(FluidType.Gas);
-            this.FluidTypes.Add(FluidType.Liquid);
+            this.FluidTypes.Add(FluidType.gas);
+            this.FluidTypes.Add(FluidType.liquid);
             this.FluidTypes.Add(FluidType.Mix);
         }
 

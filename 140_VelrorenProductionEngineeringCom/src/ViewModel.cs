@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Common
     /// validation and commit of a dialog, contents that are disposed with it, and work queued to
     /// the UI thread.
     /// </summary>
-    public abstract class ViewModel : INotifyPropertyChanged, IDataErrorInfo, IDisposable
+    public abstract partial class ViewModel : INotifyPropertyChanged, IDataErrorInfo, IDisposable
     {
         private readonly List<IDisposable> _contents = new List<IDisposable>();
         private readonly List<ISubscription> _subscriptions = new List<ISubscription>();
@@ -110,12 +110,6 @@ namespace Velroren.Production.Engineering.Common
             foreach (var content in list)
                 RegisterContent(content);
             return list;
-        }
-
-        /// <summary>Runs work off the UI thread; the view model keeps the task, which its loading state reads.</summary>
-        protected Task RegisterNewTask(Action action)
-        {
-            return Task.Run(action);
         }
 
         /// <summary>Disposes a content kept by <see cref="RegisterContent{T}"/> and forgets it.</summary>

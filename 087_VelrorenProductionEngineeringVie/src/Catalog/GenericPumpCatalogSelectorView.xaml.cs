@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using System.Windows.Controls;
-using Velroren.Production.Engineering.UI.Controls;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {
@@ -9,7 +8,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
     /// Interaction logic for GenericPumpCatalogSelectorView.xaml
     /// </summary>
     [ExcludeFromCodeCoverage]
-    [ViewBehavior(FloatSize = SizeDimension.Percent80)]
+    [ViewBehavior(FloatSize = UI.SizeDimension.Large)]
     public partial class GenericPumpCatalogSelectorView : UserControl
     {
         public GenericPumpCatalogSelectorView()

@@ -8,10 +8,10 @@ using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Catalogs;
 using Velroren.Production.Engineering.Catalogs.SPAN;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Common.Helpers;
 using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 
 using API = Velroren.Production.Engineering.Catalogs.SPAN.API;
+using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logger;
 
 namespace Velroren.Production.Engineering.Views.Catalog
 {

@@ -19,8 +19,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Chart;
-using Velroren.Production.Engineering.Views.Controls;
-using Velroren.Production.Engineering.Views.Resources;
 
 namespace Velroren.Production.Engineering.Views.Flowline
 {
@@ -347,7 +345,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     axis,
                     depth,
                     SeriesStyleType.Line,
-                    SeriesSortOrder.Unsorted,
+                    SeriesSortOrder.None,
                     AxisPosition.Left,
                     AxisPosition.Left);
             }
@@ -358,7 +356,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     axis,
                     depth,
                     SeriesStyleType.Line,
-                    SeriesSortOrder.XAxisAscending,
+                    SeriesSortOrder.XAscending,
                     AxisPosition.Left,
                     AxisPosition.Left);
             }
@@ -459,7 +457,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                 axisTemperature,
                 axisWaterDepth,
                 SeriesStyleType.Line,
-                SeriesSortOrder.XAxisAscending,
+                SeriesSortOrder.XAscending,
                 AxisPosition.Left,
                 AxisPosition.Left);
 
@@ -484,15 +482,15 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     CoreStrings.StartingPoint,
                     axisTemp,
                     axisWaterD,
-                    SeriesStyleType.Arrows,
-                    SeriesSortOrder.Unsorted,
+                    SeriesStyleType.Line,
+                    SeriesSortOrder.None,
                     AxisPosition.Left,
                     AxisPosition.Left);
             }
 
             // The secondary axis is inverted so that depth grows downward on the chart.
             ChartViewModel.SecondaryAxis.IsInverted = true;
-            ChartViewModel.SeriesColorBy = SeriesColorBy.SeriesId;
+            ChartViewModel.SeriesColorBy = SeriesColorBy.SeriesData;
             OnPropertyChanged("ChartViewModel");
             OnPropertyChanged("TotalLength");
         }

@@ -22,11 +22,11 @@ using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 using Velroren.Production.Engineering.Views.CompositionalOilAndGas.FluidLibrary;
 using Velroren.Production.Engineering.UI.Grid;
 using NamedItem = Velroren.Production.Engineering.Model.StandardDomain.NamedItem;
-using Stream = Velroren.Production.Engineering.Model.StandardDomain.Stream;
 using WorkspaceDataRoot = Velroren.Production.Engineering.Model.StandardDomain.WorkspaceDataRoot;
 
 namespace Velroren.Production.Engineering.Views.Fluid
 {
+    using Fluid = Velroren.Production.Engineering.Model.StandardDomain.Fluid;
     /// <summary>
     /// A class which contains global commands.
     /// </summary>
@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             {
                 Model.StandardDomain.Model model = currentRoot.Model;
                 if (null != model
-                    && FluidMode.PVT == model.FluidType)
+                    && FluidMode.fluidPVT == model.FluidType)
                 {
                     // In PVT mode a model may hold only one active fluid, so creation is refused
                     // once one exists; in every other mode, or with no workspace or model,
@@ -188,7 +188,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             }
 
             Fluid newFluid = null;
-            if (model.FluidType == FluidMode.CompOilAndGas)
+            if (model.FluidType == FluidMode.fluidCompositional)
             {
                 // Compositional fluids are created directly without a dialog, inside a transaction
                 // that gives them a unique default name.
@@ -197,11 +197,11 @@ namespace Velroren.Production.Engineering.Views.Fluid
             else
             {
                 ViewModel viewModel = null;
-                if (model.FluidType == FluidMode.BlackOil)
+                if (model.FluidType == FluidMode.fluidBlackOil)
                 {
                     viewModel = new CreateBlackOilFluidViewModel(model);
                 }
-                else if (model.FluidType == FluidMode.PVT)
+                else if (model.FluidType == FluidMode.fluidPVT)
                 {
                     viewModel = new CreatePVTFluidViewModel(model);
                 }
@@ -213,7 +213,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 // When the fluid mode matches none of the branches, viewModel stays null; the
                 // dialog result is still asked for, and the null check after it keeps the cast
                 // from running.
-                if(viewService.ShowDialog<CreateFluidView>(viewModel, DialogMode.NewDataScope) && null != viewModel)
+                if(viewService.ShowDialog<CreateFluidView>(viewModel, DialogMode.OkCancel) && null != viewModel)
                 {
                     newFluid = (viewModel as ICreateFluid).NewFluid;
                 }
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             }
 
             // The phase envelope is offered only in compositional and MFL black-oil fluid modes.
-            if (model.FluidType != FluidMode.CompOilAndGas && model.FluidType != FluidMode.MFLBlackOil)
+            if (model.FluidType != FluidMode.fluidCompositional && model.FluidType != FluidMode.MFLBlackOil)
             {
                 return false;
             }
@@ -296,7 +296,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                             sourceList = theNamedItem.GetIOverrideFluidSources();
                         }
 
-                        if (model.FluidType == FluidMode.CompOilAndGas)
+                        if (model.FluidType == FluidMode.fluidCompositional)
                         {
                             return sourceList.Any(x => x.AssociatedCompositionalFluid != null);
                         }
@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 transaction.Lock(model);
                 // Passes the names of the active fluids so the default name differs from all of
                 // them.
-                string compFluidDefaultName = Common.Utilities.GetUniqueName(
+                string compFluidDefaultName = DataHelper.GetUniqueName(
                     CoreStrings.CompositionalFluid_ABR, model.GetActiveFluids().Select(item => item.Name), false);
                 result = model.CreateCompositionalFluid(compFluidDefaultName);
                 transaction.Commit();

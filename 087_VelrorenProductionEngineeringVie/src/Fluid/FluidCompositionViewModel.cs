@@ -2,14 +2,11 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Selection;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.UI.NetworkDataServices;
-using Velroren.Production.Engineering.Views.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -287,7 +284,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 }
                 catch (Exception)
                 {
-                    NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred, Model.Infrastructure.Logger.LogCategories.Log, TraceEventType.Error);
+                    NuLogger.Write(CoreResourceStrings.PhaseEnvelope_ErrorOccurred, Model.Infrastructure.Logger.LogCategories.General, TraceEventType.Error);
                 }
             } while (Interlocked.CompareExchange(ref _prepareCount, 0, 1) != 1);
             // ok! we are done, go to the UI thread to finally integrate the result in a background action. 

@@ -8,6 +8,7 @@ using System.Windows.Data;
 
 namespace Velroren.Production.Engineering.Views.Well
 {
+    using ValidationRule = System.Windows.Controls.ValidationRule;
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Model.StandardDomain;
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
         {
             get
             {
-                return SectionType.TubingAtTubing;
+                return SectionType.Tubing;
             }
         }
 
@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Views.Well.Tubulars
                 return false;
             }
 
-            return wellString.TubingSectionsType == TubingSectionsType.Main;
+            return wellString.TubingSectionsType == TubingSectionsType.Tubing;
         }
     }
 }

@@ -5,6 +5,8 @@ using Velroren.Ocean.UI.WellboreSchematic;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using WellHead = Velroren.Production.Engineering.Model.StandardDomain.WellHead;
+using Packer = Velroren.Ocean.UI.WellboreSchematic.Packer;
 
 namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 {
@@ -241,7 +243,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 		public bool CanCreateItem(WellString wellString)
 		{
 			// Only strings with Normal tubing sections accept a packer.
-			if (wellString == null || wellString.Borehole == null || wellString.TubingSectionsType != TubingSectionsType.Normal)
+			if (wellString == null || wellString.Borehole == null || wellString.TubingSectionsType != TubingSectionsType.Tubing)
 				return false;
 
 			var gap = wellString.Borehole.GetTubingBottomGap();
