@@ -1,6 +1,7 @@
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation;
+using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
 using Velroren.Production.Engineering.UI.Chart;
 using System;
@@ -128,7 +129,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                 };
             // Do not show  legend for this chart
             ChartDefinition.Legend.IsVisibleBasedOnSeriesCount = false;
-            ChartDefinition.SeriesColorBy = SeriesColorBy.YValues;
+            ChartDefinition.SeriesColorBy = SeriesColorBy.YAxesData;
             // The axis is created from the gas fraction parameter as it is when the chart starts.
             // If OnParameterAdded has not run yet, this is Parameter.NONE.
             _gvfYaxis = ChartDefinition.AddAxis(CoreStrings.GasVolumeFraction, _pumpSuctionGasVolumeFractionParameter, AxisPosition.Right);
@@ -212,7 +213,7 @@ namespace Velroren.Production.Engineering.ESPDesign
         {
             ChartDefinition.Legend.IsVisibleBasedOnSeriesCount = false;
             ChartDefinition.Legend.IsEnabled = false;
-            ChartDefinition.SeriesColorBy = SeriesColorBy.YValues;
+            ChartDefinition.SeriesColorBy = SeriesColorBy.YAxesData;
 
             //color hash map same keys are assigned same colors
             Dictionary<double, string> uniqueLegends = new Dictionary<double, string>();
@@ -410,8 +411,8 @@ namespace Velroren.Production.Engineering.ESPDesign
                 // The same series name is added twice, once with the rate data and once with the
                 // gas fraction data. This order is how the chart gets its X then Y values for one
                 // series.
-                ChartDefinition.AddSeries(_pumpSuctionGasVolumeFractionParameter.Name, rateData, false, default(SeriesStyleType), SeriesSortOrder.MajorAxis, false);
-                ChartDefinition.AddSeries(_pumpSuctionGasVolumeFractionParameter.Name, gvfData, false, default(SeriesStyleType), SeriesSortOrder.MajorAxis, false);
+                ChartDefinition.AddSeries(_pumpSuctionGasVolumeFractionParameter.Name, rateData, false, default(SeriesStyleType), SeriesSortOrder.SortByX, false);
+                ChartDefinition.AddSeries(_pumpSuctionGasVolumeFractionParameter.Name, gvfData, false, default(SeriesStyleType), SeriesSortOrder.SortByX, false);
             }
 
             UpdateSeriesColor();
