@@ -7,7 +7,7 @@ namespace Velroren.Production.Engineering.Common
     /// The view model of one domain object whose properties are read and written by name (a
     /// grid row or an editor bound to the object's properties).
     /// </summary>
-    public class DomainObjectPropertyBagViewModel<T> : ViewModel where T : class
+    public partial class DomainObjectPropertyBagViewModel<T> : ViewModel where T : class
     {
         public DomainObjectPropertyBagViewModel(T dataSource)
         {

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Common
     /// validation and commit of a dialog, contents that are disposed with it, and work queued to
     /// the UI thread.
     /// </summary>
-    public abstract class ViewModel : INotifyPropertyChanged, IDataErrorInfo, IDisposable
+    public abstract partial class ViewModel : INotifyPropertyChanged, IDataErrorInfo, IDisposable
     {
         private readonly List<IDisposable> _contents = new List<IDisposable>();
         private readonly List<ISubscription> _subscriptions = new List<ISubscription>();

@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
     /// View model for one single-phase flow correlation, exposing a single factor whose backing
     /// property depends on which correlation is chosen.
     /// </summary>
-    public class SinglePhaseFlowCorrelationViewModel<T> : DomainObjectViewModel<SinglePhaseFlowCorrelation>
+    public class SinglePhaseFlowCorrelationViewModel<T> : DomainObjectPropertyBagViewModel<SinglePhaseFlowCorrelation>
         where T : NamedItem
     {
         /// <summary>
