@@ -6,8 +6,6 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 using Velroren.Production.Engineering.UI;
-using Velroren.Production.Engineering.Views;
-using Velroren.Production.Engineering.Views.Well;
 
 #nullable disable
 

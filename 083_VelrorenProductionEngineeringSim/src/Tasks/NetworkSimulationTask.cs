@@ -3,7 +3,6 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
     using System;
     using System.Linq;
     using System.Windows.Media;
-    using Properties;
     using Velroren.Production.Engineering.Common;
     using Velroren.Production.Engineering.Common.Primitives;
     using Velroren.Production.Engineering.Common.Services;

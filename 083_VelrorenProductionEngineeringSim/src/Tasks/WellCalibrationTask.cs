@@ -15,7 +15,6 @@ using Velroren.Production.Engineering.Common.Extension;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
-using Velroren.Production.Engineering.Views;
 using System.Windows;
 using Velroren.Production.Engineering.Common.Units;
 using Velroren.Production.Common.Diagnostics;

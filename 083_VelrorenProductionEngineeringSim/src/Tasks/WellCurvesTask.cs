@@ -24,8 +24,6 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
 	using Velroren.Production.Engineering.Common.Extension;
 	using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 	using Velroren.Production.Engineering.Model.StandardDomain.Sensitivity;
-	using Velroren.Production.Engineering.Views;
-	using UnitType = Velroren.Production.Engineering.Common.Units.UnitType;
 
 	/// <summary>
 	/// Ribbon task that validates the selected well, source or source-like junction, finds or

@@ -17,7 +17,6 @@ using Velroren.Production.Engineering.Simulation.WellOptimizer;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
-using Velroren.Production.Engineering.Views;
 
 namespace Velroren.Production.Engineering.Simulation.Tasks
 {
