@@ -72,14 +72,19 @@ namespace Velroren.Production.Engineering.Simulation
             target.InsideTransaction(transaction => target.UpdateModelFromBoundaryConditions());
         }
 
+        /// <summary>Builds the view model of one boundary pair.</summary>
+        protected virtual RateRatioViewModel CreateViewModel(BoundaryPair pair)
+        {
+            return _createViewModel(BoundaryConditionEquipmentEnumType.BoundaryConditionEquipmentPerforation, pair,
+                ServiceDirectory.GetService<IPropertyViewModelFactory>(), _operation.Model, ServiceDirectory.GetService<IDomainObjectHost>());
+        }
+
         private void Populate()
         {
             UnregisterContentCollection(BoundaryConditionViewModels);
             BoundaryConditionViewModels.Clear();
-            var factory = ServiceDirectory.GetService<IPropertyViewModelFactory>();
-            var host = ServiceDirectory.GetService<IDomainObjectHost>();
             foreach (var pair in _operation.BoundaryConditions)
-                BoundaryConditionViewModels.Add(RegisterContent(_createViewModel(BoundaryConditionEquipmentEnumType.BoundaryConditionEquipmentPerforation, pair, factory, _operation.Model, host)));
+                BoundaryConditionViewModels.Add(RegisterContent(CreateViewModel(pair)));
         }
     }
 }

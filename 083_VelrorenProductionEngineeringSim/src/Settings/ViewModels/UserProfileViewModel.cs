@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Views;
 
 namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
 {
