@@ -41,9 +41,9 @@ namespace Velroren.Production.Engineering.Common
         /// </summary>
         public void Startup(bool delayed)
         {
-            var ocean = delayed ? null : ModelApiZeelandModule.Instance;
-            if (ocean != null)
+            if (!delayed)
             {
+                var ocean = ModelApiZeelandModule.Instance;
                 if (!NoEsriNeeded)
                 {
                     ModelApiZeelandModule.AddEsriModuleAndCoordinates();
