@@ -6,6 +6,7 @@ namespace Velroren.Production.Engineering.Catalogs
     public enum SurveyFluidPhaseOptions
     {
         TwoPhase,
-        ThreePhase
+        ThreePhase,
+        MultiPhase
     }
 }

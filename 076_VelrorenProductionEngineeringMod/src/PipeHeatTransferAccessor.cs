@@ -4,6 +4,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Diagnostics.CodeAnalysis;
     using Velroren.Production.Engineering.Model.Infrastructure.Data;
     using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
@@ -25,6 +26,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public new static PipeHeatTransferAccessor GetFacadeAccessor(IDomainObjectHost host)
         {
             return (PipeHeatTransferAccessor)Accessor<PipeHeatTransfer, IImplPipeHeatTransfer>.GetFacadeAccessor(host);
+        }
+
+        /// <summary>
+        /// Gets strongly typed values for property 'CoatingProperties'.
+        /// </summary>
+        public static IEnumerable<CoatingHeatTransfer> PrimeCoatingProperties(IEnumerable<PipeHeatTransfer> objects, params string[] propertyNames)
+        {
+            return GetFacadeAccessor(Velroren.Production.Engineering.Model.Infrastructure.System.NuSystem.GetService<IDomainObjectHost>()).PrimeRelationship(objects, "CoatingProperties", propertyNames).Cast<CoatingHeatTransfer>();
         }
 
         protected override IList<Type> ImmediateSubtypes

@@ -63,9 +63,9 @@ namespace Velroren.Production.Engineering.Views
             }
             else
             {
-                // Loaded without tracking, so edits here never reach the store until OnCommit
-                // saves a new Pump object.
-                var pump = _catalogDataService.Get<Pump>(i => i.ID == pumpID, asNoTracking: true).FirstOrDefault();
+                // Loaded with its curves and stages; edits here never reach the store until
+                // OnCommit saves a new Pump object.
+                var pump = _catalogDataService.Get<Pump>(i => i.ID == pumpID, true).FirstOrDefault();
 
                 if (pump == null)
                     throw new NullReferenceException(string.Format("Pump with ID of {0} could not be found.", pumpID));

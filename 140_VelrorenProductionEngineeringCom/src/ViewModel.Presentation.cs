@@ -14,6 +14,9 @@ namespace Velroren.Production.Engineering.Common
         /// <summary>The width of the view model's dialog, or null for the shell's default.</summary>
         public virtual int? DefaultWidth => null;
 
+        /// <summary>Whether the view model's dialog shows its optional help button.</summary>
+        public bool IsOptionalHelpEnabled { get; set; } = true;
+
         /// <summary>Shows the part of the view that holds a validation issue the user picked.</summary>
         public virtual void OnValidationIssueSelected(ValidationIssue issue)
         {

@@ -757,6 +757,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         PolyLines,
         SolidCircle,
         Star,
+        Diamond,
     }
 }
 

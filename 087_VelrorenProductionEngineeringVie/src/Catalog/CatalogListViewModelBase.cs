@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
   /// <typeparam name="TCatalogEditorView">The catalog editor view.</typeparam>
   /// <typeparam name="TCatalogEntity">The type of catalog entity being listed.</typeparam>
   internal abstract class CatalogListViewModelBase<TCatalogEditorView, TCatalogEntity> : ViewModel
-    where TCatalogEditorView : UserControl
+    where TCatalogEditorView : UserControl, new()
     where TCatalogEntity : class, ICatalogEntity
   {
     /// <summary>

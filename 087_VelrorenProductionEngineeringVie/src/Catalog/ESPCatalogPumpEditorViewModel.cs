@@ -371,7 +371,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
         {
             // The curve table is checked as a whole here, and each row is also checked through
             // IsValid. Both must pass together with the field errors.
-            var validationResult = CurvesControlValidation.ValidatePumpCurves(Curves);
+            var validationResult = CurvesControlValidation.ValidatePumpCurves(Curves, 4);
 
             return base.OnValidate()
                     && _propertyErrors.Count == 0

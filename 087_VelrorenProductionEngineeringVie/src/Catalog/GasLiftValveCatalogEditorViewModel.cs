@@ -424,7 +424,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
                 default:
                     {
                         // Use the validation service to perform the majority of validation:
-                        var issue = _validationService.ValidateProperty(GetType(), propertyName, GetPropertyValue(propertyName), isVirtualTable: false, unitSystemId: 15);
+                        var issue = _validationService.ValidateProperty(GetType(), propertyName, GetPropertyValue(propertyName), false, 15);
                         if (issue != null)
                         {
                             // The message is formatted in place on the issue before it is read.

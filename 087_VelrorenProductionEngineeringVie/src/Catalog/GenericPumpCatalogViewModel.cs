@@ -326,7 +326,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
 
 			var headSeries = ChartViewModel.AddSeries(yHeadData.Parameter.Name, xData, yHeadData, SeriesStyleType.Line, SeriesSortOrder.XAscending);
 			headSeries.PointsVisible = false;
-			var efficiencySeries = ChartViewModel.AddSeries(yEfficiencyData.Parameter.Name, xData, yEfficiencyData, SeriesStyleType.Line, SeriesSortOrder.XAscending, rightVerticalAxisPosition: AxisPosition.UnSpecified);
+			var efficiencySeries = ChartViewModel.AddSeries(yEfficiencyData.Parameter.Name, xData, yEfficiencyData, SeriesStyleType.Line, SeriesSortOrder.XAscending, axisPositionY: AxisPosition.UnSpecified);
 			efficiencySeries.PointsVisible = false;
 
 			ChartViewModel.ColorBandStartValue = DataSource.MinFlowRate;

@@ -420,7 +420,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
         {
             // ToList forces every curve set to be validated, not just the first one that fails.
             var validationResults = Collections.Select(compressorCollectionData => 
-                                                    CurvesControlValidation.ValidatePumpCurves(compressorCollectionData.Curve)).ToList();
+                                                    CurvesControlValidation.ValidatePumpCurves(compressorCollectionData.Curve, 2)).ToList();
 
             return base.OnValidate() && _propertyErrors.Count == 0 &&
                 validationResults.All(x => x.IsValid);

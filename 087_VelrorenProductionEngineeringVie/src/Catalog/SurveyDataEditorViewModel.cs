@@ -296,7 +296,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
 
             // Required-field checks are switched off here; properties not listed in
             // GetPropertyValue are validated with NaN.
-            ValidationIssue issue = _validationService.ValidateProperty(GetType(), propertyName, GetPropertyValue(propertyName), validateRequired: false);
+            ValidationIssue issue = _validationService.ValidateProperty(GetType(), propertyName, GetPropertyValue(propertyName), ignoreRequired: true);
             if (issue != null)
             {
                 // The message is formatted before it replaces any error from the base class.

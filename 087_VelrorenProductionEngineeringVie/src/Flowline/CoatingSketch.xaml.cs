@@ -559,7 +559,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
 
                 if (isElevationProperty || isDepthProperty)
                 {
-                    var survey = this.DataSource as DeviationSurvey;
+                    var survey = this.DataSource as BasicDeviationSurvey;
                     if (survey != null)
                     {
                         var flowline = survey.Flowline;

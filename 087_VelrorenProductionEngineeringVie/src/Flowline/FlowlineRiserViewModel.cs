@@ -632,7 +632,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
             using (_deviationTableSubscription.Suspend())
             {
                 ClearDeviationTable();
-                List<DeviationSurvey> flowLogicalNodes = new List<DeviationSurvey>(DataSource.GetDeviationSurvey(includeRemoved: false, fetchImmediatly: false));
+                List<DeviationSurvey> flowLogicalNodes = new List<DeviationSurvey>(DataSource.GetDeviationSurvey(false, false));
                 foreach (BasicDeviationSurvey deviationSurvey in flowLogicalNodes)
                 {
                     DeviationSurveyViewModel deviationSurveyViewModel = new DeviationSurveyViewModel(deviationSurvey);
@@ -642,7 +642,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     DeviationTableEntryAggregateSubscription.AddDomainObjectChanged(deviationSurvey);
                     // Each pass recalculates the whole sorted chain, so the values end up the same
                     // however many rows were added before it.
-                    CalculateDeviationTableValues(null, DataSource.GetSortedDeviationSurvey(includeRemoved: false));
+                    CalculateDeviationTableValues(null, DataSource.GetSortedDeviationSurvey(false));
                 }
             }
         }
@@ -1480,7 +1480,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
         {
             if (e.ChangedItems.Any())
             {
-                OnPropertyChanged(GetPropertyName<Flowline, string>(f => f.StartItemName));
+                OnPropertyChanged(Expressions.GetPropertyName<Flowline, string>(f => f.StartItemName));
             }
         }
 

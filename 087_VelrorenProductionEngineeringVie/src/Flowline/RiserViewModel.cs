@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
             ChartViewModel.ClearAllSeries();
             ChartViewModel.Invalidate();
 
-            IList<DeviationSurvey> deviations = DataSource.GetDeviationSurvey();
+            IList<DeviationSurvey> deviations = DataSource.GetDeviationSurvey(false);
 
             List<double> axisValues = new List<double>();
             List<double> depthValues = new List<double>();

@@ -12,8 +12,12 @@ namespace Velroren.Production.Engineering.Common.Primitives
 
         public T DataSource => ViewModel?.DataSource;
 
-        /// <summary>The row's object under the name the editors give it: the <see cref="DataSource"/>.</summary>
-        public T Data => DataSource;
+        /// <summary>The row's object under the name the editors give it: the <see cref="DataSource"/>; a new row that is given its object shows it in a plain view model.</summary>
+        public T Data
+        {
+            get => DataSource;
+            set => ViewModel = new DomainObjectPropertyBagViewModel<T>(value);
+        }
 
         /// <summary>A row made from an existing object is not a new one.</summary>
         public bool IsNewInstance => false;

@@ -1,0 +1,19 @@
+using System.Diagnostics.CodeAnalysis;
+using Velroren.Production.Engineering.UI.Infrastructure;
+using System.Windows.Controls;
+
+namespace Velroren.Production.Engineering.Views.Catalog
+{
+    /// <summary>
+    /// Interaction logic for CentrifugalCompressorCatalogSelectorView.xaml
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    [ViewBehavior(FloatSize = UI.SizeDimension.Large)]
+    public partial class CentrifugalCompressorCatalogSelectorView : UserControl
+    {
+        public CentrifugalCompressorCatalogSelectorView()
+        {
+            InitializeComponent();
+        }
+    }
+}
