@@ -6,6 +6,8 @@ namespace Velroren.Production.Engineering.Catalogs
     public enum SurveyFluidPhaseOptions
     {
         TwoPhase,
-        ThreePhase
+        ThreePhase,
+        // Named by callers of another version; no value of this model sets them.
+        MultiPhase,
     }
 }

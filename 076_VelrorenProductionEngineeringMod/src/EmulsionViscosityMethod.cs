@@ -75,6 +75,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Vaz_PIPD_q,
         Oilfield_q,
         Oilfield_API_q,
-        Oilfield_API_WCUT_q
+        Oilfield_API_WCUT_q,
+        // Named by callers of another version; no value of this model sets them.
+        AtSolid,
+        NewTemplate,
+        NonNewtonDominant,
+        PVTengine,
+        Select,
+        User,
     }
 }

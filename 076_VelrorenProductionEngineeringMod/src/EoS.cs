@@ -26,6 +26,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         VMGAdvancedPengRobinson,
         VMGAdvancedPengRobinsonforNaturalGas2,
         VMGPengRobinson,
-        VMGSoaveRedlichKwong
+        VMGSoaveRedlichKwong,
+        // Named by callers of another version; no value of this model sets them.
+        PRSVAlan,
+        PRSVGC,
+        PengRobinSon1976PedersenCorrected,
+        PengRobinSon1978PedersenCorrected,
+        SoaveRedlichKwong,
+        SoaveRedlichKwong_Original,
     }
 }

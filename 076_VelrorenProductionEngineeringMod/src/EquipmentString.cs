@@ -47,5 +47,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "None"), Description("None")]
         None,
+        // Named by callers of another version; no value of this model sets them.
+        Inner_Tubing_Plus_TailPipe,
+        Main,
+        MainPlusTailPipe,
+        Primary,
+        Std,
     }
 }

@@ -32,5 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "Mechanical"), Description("Mechanical")]
         Mechanical = 4,
         Horizontal,
+        // Named by callers of another version; no value of this model sets them.
+        Oriented,
     }
 }

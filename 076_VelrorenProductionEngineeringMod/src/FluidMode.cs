@@ -53,6 +53,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Oil,
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         Condensate,
+        // Named by callers of another version; no value of this model sets them.
+        CompositionalNL,
+        CompositionalPT,
+        Dry,
+        File,
+        Global,
+        LiveOilBeggsRobinson,
+        MultiFluid,
+        OilGasWaterFluid,
+        StepMode,
+        Stock_Tank,
+        Template,
+        Undefined,
+        VariableMode,
+        WetGas,
         Blackoil = fluidBlackOil,
+        MFLBlackOil = fluidMFL,
     }
 }

@@ -15,6 +15,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         GERG,
         MULTIFLASH,
         BLACKOIL,
-        None
+        None,
+        // Named by callers of another version; no value of this model sets them.
+        Compositional,
+        LiveFluid,
+        MFL,
+        MixOfComponentLibrarys,
+        NON_IDEAL_GAS_PR,
+        PTSI,
+        PVTToolbox,
+        SaltAnalysis,
     };
 }

@@ -22,6 +22,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// water counts as its own type, separate from liquid.
         /// </summary>
         [EnumMember(Value = "water"), Description("Water")]
-        water
+        water,
+        // Named by callers of another version; no value of this model sets them.
+        Mix,
     }
 }

@@ -13,5 +13,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         AssociateExistingFluid,
         GasLiftValveLiquid,
         IpoPt,
+        // Named by callers of another version; no value of this model sets them.
+        Mapping,
+        NotDefined,
     }
 }

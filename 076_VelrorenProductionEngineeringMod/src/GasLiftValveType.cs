@@ -24,5 +24,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Orifice,
         [EnumMember(Value = "Throttling"), Description("Throttling")]
         ThrottlingValve,
+        // Named by callers of another version; no value of this model sets them.
+        None,
+        OnOffValve,
+        Permanent_Millhead,
     }
 }

@@ -240,7 +240,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ConcentricTubing,
         [EnumMember(Value = "DualString")]
         [Description("DualString")]
-        DualString
+        DualString,
+        // Named by callers of another version; no value of this model sets them.
+        SecondTubingAdvanced,
     }
     #endregion TubingConfigType
 
@@ -393,7 +395,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ArtificialLift,
         [EnumMember(Value = "Downhole")]
         [Description("Downhole user equipment")]
-        Downhole
+        Downhole,
+        // Named by callers of another version; no value of this model sets them.
+        ChokeOrturator,
+        EspProxy,
+        HydraulicPump,
+        UserDevice,
+        UserEquipment,
     }
     #endregion
 
@@ -545,7 +553,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ExpandedFluid,
         Lohrenz,
         PedersenVMG,
-        PedersenHeavyOil
+        PedersenHeavyOil,
+        // Named by callers of another version; no value of this model sets them.
+        FrictionTheory,
+        PedersenLGC1977,
+        PedersenOIL1772,
 
     }
 
@@ -714,7 +726,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember(Value = "enDirectHydraulicsPipelineWell")]
         [Description("enDirectHydraulicsPipelineWell")]
-        enDirectHydraulicsPipelineWell
+        enDirectHydraulicsPipelineWell,
+        // Named by callers of another version; no value of this model sets them.
+        ConcentricGasLift,
+        DualString,
+        SubSea,
+        Unassigned,
     }
     #endregion WellType
 
@@ -733,6 +750,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Default,
         Model2,
         SimulationStudy,
+        // Named by callers of another version; no value of this model sets them.
+        GasWell,
+        OfflineSQLite,
+        Service,
         NotDefined = Unknown
     }
     #endregion

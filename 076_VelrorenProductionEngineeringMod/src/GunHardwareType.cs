@@ -38,7 +38,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "Mystery"), Description("Unknown")]
         Mystery = Obsolete | NonStandard | PURE,
-        [EnumMember] None = 0
+        [EnumMember] None = 0,
+        // Named by callers of another version; no value of this model sets them.
+        NoData = 16,
     }
     
 }

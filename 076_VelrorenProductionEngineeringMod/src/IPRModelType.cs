@@ -66,5 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumElement(DataSourceReference = InterRefType.IPR, AllowUserChange = false, CalibratableAllocationRequired = false)]
         None = 14,
+        // Named by callers of another version; no value of this model sets them.
+        CompositeModel,
     }
 }

@@ -34,6 +34,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("API")]
         API,
         Ayres,
-        Both
+        Both,
+        // Named by callers of another version; no value of this model sets them.
+        ModelCD,
+        Other,
     }
 }

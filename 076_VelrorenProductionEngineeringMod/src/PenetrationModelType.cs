@@ -25,6 +25,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] API_RP43_3rd_edition = 4,
         ApiRP19B,
         ApiRP19BAyresLib,
-        ModifiedAPI2
+        ModifiedAPI2,
+        // Named by callers of another version; no value of this model sets them.
+        Charge,
+        Penetration,
     }
 }

@@ -43,5 +43,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("User supplied")]
         [EnumMember(Value = "UserSupplied")]
         UserSupplied = 4,
+        // Named by callers of another version; no value of this model sets them.
+        Buried,
+        OnSeafloor,
     }
 }

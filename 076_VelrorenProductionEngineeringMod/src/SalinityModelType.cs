@@ -8,6 +8,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary />
         IonAnalysis = 1,
         /// <summary />
-        TDS = 2
+        TDS = 2,
+        // Named by callers of another version; no value of this model sets them.
+        FixedSalinity,
     }
 }

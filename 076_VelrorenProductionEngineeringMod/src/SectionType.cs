@@ -32,6 +32,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary />
         [EnumMember]
         [Description("TailPipe")]
-        TailPipe = 16
+        TailPipe = 16,
+        // Named by callers of another version; no value of this model sets them.
+        Concentric = 32,
     }
 }

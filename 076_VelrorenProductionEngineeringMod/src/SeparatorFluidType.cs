@@ -37,6 +37,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("Gas & Water")]
         gasWater = 5,
         OilAndWater,
+        // Named by callers of another version; no value of this model sets them.
+        InSituEmulsion,
         Gas = gas,
         Oil = oil,
         Water = water,

@@ -88,7 +88,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ApiRP19Bedition2,
         ApiRP19Bedition2RestressingAllowed,
         ApiRP19Bedition2Section4,
-        ApiRP19Bedition2Section4RestressingAllowed
+        ApiRP19Bedition2Section4RestressingAllowed,
+        // Named by callers of another version; no value of this model sets them.
+        None,
     }
 
     [DataContract(Name = "AmbientFluidType")]
@@ -100,6 +102,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Water")]
         Water = 1,
+        // Named by callers of another version; no value of this model sets them.
+        GroundProperties,
+        SeaWater,
     }
 
     [DataContract(Name = "AmbientTemperatureOptions")]
@@ -164,6 +169,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OilAndGas3 = 3,
         OilAndGas4 = 4,
         Symmetry2021 = 5,
+        // Named by callers of another version; no value of this model sets them.
+        CoatsSmithBozzano,
+        RedlichKwong,
+        RedlichKwongVoljak,
     }
 
     [DataContract(Name = "BoosterDriveType")]
@@ -324,7 +333,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "Single Point")]
         SinglePoint = 0,
         [EnumMember(Value = "Multi Point")]
-        MultiPoint = 1
+        MultiPoint = 1,
+        // Named by callers of another version; no value of this model sets them.
+        UseCalibrationFactor,
     }
 
     [DataContract(Name = "CalibrationPointDataType")]
@@ -361,7 +372,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         Density = 0,
         [EnumMember]
-        OFVF = 1
+        OFVF = 1,
+        // Named by callers of another version; no value of this model sets them.
+        Multi,
+        Single,
     }
     /// <summary>
     /// Members have no explicit values, so Success is 2 and a zero value means CannotDeleteType,

@@ -13,5 +13,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     UserProfile = 3,
     KernelExecutable = 4,
     Builtin = 5,
+    // Named by callers of another version; no value of this model sets them.
+    EquipmentExtension,
   }
 }

@@ -9,5 +9,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     Surface = 4,
     ArtificialLift = 5,
     Downhole = 6,
+    // Named by callers of another version; no value of this model sets them.
+    Equipment,
+    NodalAnalysis,
   }
 }

@@ -737,6 +737,8 @@ namespace Velroren.Production.Engineering.UI.Chart
         Plus,
         Scatter,
         X,
+        // Named by callers of another version; no value of this model sets them.
+        Square,
     }
 
     public enum SeriesMarkStyle
@@ -757,6 +759,9 @@ namespace Velroren.Production.Engineering.UI.Chart
         PolyLines,
         SolidCircle,
         Star,
+        // Named by callers of another version; no value of this model sets them.
+        Diamond,
+        Star4,
     }
 }
 

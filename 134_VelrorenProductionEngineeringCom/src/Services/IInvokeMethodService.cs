@@ -20,5 +20,7 @@ namespace Velroren.Production.Engineering.CommonInterfaces
         Loaded = 6,
         Normal = 9,
         Send = 10,
+        // Named by callers of another version; no value of this model sets them.
+        Render = 7,
     }
 }

@@ -92,5 +92,11 @@ namespace Velroren.Production.Engineering.Common.Primitives
         TubularItem,
         WellBranch,
         WellConnection,
+        BlackOilFluid,
+        CompositionalNLFluid,
+        CompositionalPTFluid,
+        MFLFluid,
+        PCP,
+        PerforationDisk,
     }
 }

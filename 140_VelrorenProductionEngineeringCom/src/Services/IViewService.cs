@@ -9,6 +9,7 @@ namespace Velroren.Production.Engineering.Common.Services
     {
         Main,
         EditDialog,
+        MainDockingContainer,
     }
 
     /// <summary>
