@@ -7,6 +7,7 @@ namespace Velroren.Production.Engineering.Catalogs
     {
         TwoPhase,
         ThreePhase,
-        MultiPhase
+        // Named by callers of another version; no value of this model sets them.
+        MultiPhase,
     }
 }
