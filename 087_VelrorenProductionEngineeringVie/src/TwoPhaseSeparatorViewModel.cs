@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Views
             {
 				// Compares against the property name taken from an expression, so a rename on the
 				// model still matches.
-				if (propertyName == ViewModel.GetPropertyName((TwoPhaseSeparator x) => x.ProductFluid))
+				if (propertyName == nameof(TwoPhaseSeparator.ProductFluid))
 				 {
                     if (SetSeparatorOutletType())
                     {
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Views
                     this.OnPropertyChanged(ViewModel.GetPropertyName(() => this.ProductFluidType));
                 }
 
-				if (propertyName == ViewModel.GetPropertyName((TwoPhaseSeparator x) => x.SeparatedFluid))
+				if (propertyName == nameof(TwoPhaseSeparator.SeparatedFluid))
 				{
 					// Notify that the calculated property "SeparatedFluidType" has changed
 					this.OnPropertyChanged(ViewModel.GetPropertyName(() => this.SeparatedFluidType));

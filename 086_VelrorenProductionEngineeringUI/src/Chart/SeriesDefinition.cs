@@ -737,6 +737,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         Plus,
         Scatter,
         X,
+        Square,
     }
 
     public enum SeriesMarkStyle

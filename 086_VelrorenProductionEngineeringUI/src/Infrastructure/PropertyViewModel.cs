@@ -42,8 +42,19 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
         /// <summary>The measurement of the value, or null when it has no unit.</summary>
         public string UnitMeasurement { get; }
 
-        /// <summary>The symbol of the current UI unit of the measurement; empty when the value has no unit.</summary>
-        public string Unit => string.IsNullOrWhiteSpace(UnitMeasurement) ? string.Empty : UnitsHelper.GetCurrentOrDefaultUISystemActiveSymbol(UnitMeasurement);
+        private string _unit;
+
+        /// <summary>The symbol of the unit the value is shown in: the one set, else the current UI unit of the measurement; empty when the value has no unit.</summary>
+        public string Unit
+        {
+            get { return _unit ?? (string.IsNullOrWhiteSpace(UnitMeasurement) ? string.Empty : UnitsHelper.GetCurrentOrDefaultUISystemActiveSymbol(UnitMeasurement)); }
+            set
+            {
+                _unit = value;
+                OnPropertyChanged(nameof(Unit));
+                OnPropertyChanged(nameof(Value));
+            }
+        }
 
         /// <summary>The value as shown.</summary>
         public object Value

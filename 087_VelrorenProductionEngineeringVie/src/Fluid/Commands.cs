@@ -232,12 +232,12 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     {
                         ViewModel fluidVM = viewService.CreateViewModel(
                             newFluid, ViewTarget.MainDockingContainer);
-                        UserControl fluidView = viewService.CreateView(
+                        FrameworkElement fluidView = viewService.CreateView(
                             newFluid, ViewTarget.MainDockingContainer);
                         if (null != fluidView)
                         {
                             fluidView.DataContext = fluidVM;
-                            viewService.ShowDialog(fluidView);
+                            viewService.ShowDialog(fluidView, null);
                             // The fluid is linked to the source only after its editor dialog
                             // closes, and only if a view could be created for it.
                             fluidSource.SetAssociatedFluid(model, newFluid);

@@ -518,7 +518,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                                                     .OrderBy(e => componentNames.IndexOf(e.Data.Name));
             // A new collection replaces the old one, so the subscription moves with it. Otherwise
             // the new list would not be watched, and the old one would still be.
-            UnregisterSubscriptions<CollectionChangedSubscription>(this.ComponentDataList);
+            UnregisterSubscriptions(this.ComponentDataList);
             _componentDataList = new ObservableCollection<FluidCompositionComponentFractionViewModel>(sortedData);
             RegisterSubscription(new CollectionChangedSubscription(ComponentDataList, ComponentDataList_CollectionChanged, false));
             OnPropertyChanged("ComponentDataList");

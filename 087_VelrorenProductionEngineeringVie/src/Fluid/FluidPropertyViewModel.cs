@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
@@ -30,6 +31,23 @@ namespace Velroren.Production.Engineering.Views.Fluid
 		}
 
 		private bool hasWatercutError;
+
+		/// <summary>
+		/// The viscosity editor of a compositional fluid: offers every emulsion method, shows the
+		/// emulsion table the fluid has, and makes one when the method that needs it is chosen.
+		/// </summary>
+		public FluidPropertyViewModel(StandardDomain.CompositionalFluid fluid)
+			: base(fluid)
+		{
+			emulsionCollectionAccessor = EmulsionCollectionAccessor.GetFacadeAccessor(ServiceDirectory.GetService<IDomainObjectHost>());
+			AvailableViscosityMethods = System.Enum.GetValues(typeof(StandardDomain.EmulsionViscosityMethod)).Cast<StandardDomain.EmulsionViscosityMethod>().ToList();
+			if (!StandardDomain.DataHelper.IsNullObject(DataSource.EmulsionData))
+			{
+				EmulsionDataViewModel = this.RegisterContent(new EmulsionDataEditorViewModel(DataSource, DataSource.EmulsionData));
+			}
+
+			dataSourceChangedSubscription = this.RegisterSubscription(new DomainObjectChangedSubscription(DataSource, DataSource_Changed));
+		}
 
 		public StandardDomain.EmulsionViscosityMethod SelectedViscosityMethod
 		{

@@ -386,6 +386,20 @@ namespace Velroren.Production.Engineering.Views.Fluid
 			OnPropertyChanged("Fluids");
 		}
 
+		/// <summary>
+		/// Makes the fluid source rows of the primed wells and of the rest of the default network's
+		/// equipment through the handler that adds the rows of new items, and watches the network's
+		/// equipment for items added or removed later.
+		/// </summary>
+		private void PopulateSources(ICollection<WellHead> wellheads)
+		{
+			FluidSources = new ThreadSafeCollection<FluidSourceDisplay>(ViewModel.CurrentDispatcher);
+			var equipment = _model.DefaultNetwork.Equipment;
+			var items = wellheads.Cast<object>().Concat(equipment.Where(item => !(item is WellHead))).ToList();
+			SourceCollection_DataChanged(equipment, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, items));
+			RegisterSubscription(new CollectionChangedSubscription(equipment, SourceCollection_DataChanged));
+		}
+
 		private void SynchToActiveContext()
 		{
 			List<DurableId> listDroids;

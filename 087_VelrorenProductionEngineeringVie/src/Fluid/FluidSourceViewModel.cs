@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
             EditFluidCommand = new RelayCommand(param => EditFluid(), param => CanEditFluid());
 
-            RegisterSubscription(new DomainObjectChangedSubscription(_fluidSource, FluidSource_Changed));
+            RegisterSubscription(new DomainObjectChangedSubscription((ModelItem)_fluidSource, FluidSource_Changed));
             RegisterSubscription(new StateChangedSubscription<ActionEventArgs<string, object, object>>(stateService, OnStateChanged));
 
             // The fluid list starts empty: it is built only when the first presentation event for
@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 return CoreResourceStrings.Validation_NoAssociatedFluid;
             }
 
-            var issue = _validationService.ValidateProperty(_fluidSource, propertyName);
+            var issue = _validationService.ValidateProperty((ModelItem)_fluidSource, propertyName);
             if (issue != null)
             {
                 // Formats the issue message before it is returned.
@@ -273,7 +273,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             if (GlobalFluid != null &&
                 GlobalFluid.DataSource is Fluid)
             {
-                Commands.QuickEdit.Execute(GlobalFluid.DataSource);
+                UI.Commands.QuickEdit.Execute(GlobalFluid.DataSource);
             }
         }
 

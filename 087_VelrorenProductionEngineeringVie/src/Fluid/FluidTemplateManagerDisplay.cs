@@ -495,7 +495,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 {
                     Header = IsUserDefined ? CoreStrings.EditWithEllipses : CoreStrings.View,
                     Icon = new Image { Source = ImageKey.Edit.ToImageSource(ImageSizes.Size16x16) },
-                    Command = Commands.Edit,
+                    Command = UI.Commands.Edit,
                     CommandParameter = FluidViewModel.DataSource
                 };
                 menuItems.Add(editMenuItem);

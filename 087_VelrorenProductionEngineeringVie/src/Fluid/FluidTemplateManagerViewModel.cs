@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                         // The model and the fluid are both locked because deleting the fluid also
                         // changes the model's fluid collection.
                         tx.Lock(_model, this.SelectedItem.FluidViewModel.DataSource);
-                        this.SelectedItem.FluidViewModel.DataSource.Delete();
+                        FacadeAccessor.Delete(this.SelectedItem.FluidViewModel.DataSource);
                         tx.Commit();
                     }
 

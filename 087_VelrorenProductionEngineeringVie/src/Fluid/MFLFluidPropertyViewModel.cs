@@ -17,6 +17,23 @@ namespace Velroren.Production.Engineering.Views.Fluid
         public EmulsionDataEditorViewModel EmulsionDataViewModel { get; private set; }
         private bool hasWatercutError;
 
+        /// <summary>
+        /// The viscosity editor of an MFL fluid: offers every emulsion method, shows the emulsion
+        /// table the fluid has, and makes one when the User method is chosen.
+        /// </summary>
+        public MFLFluidPropertyViewModel(MFLFluid fluid)
+            : base(fluid)
+        {
+            emulsionCollectionAccessor = EmulsionCollectionAccessor.GetFacadeAccessor(Model.Infrastructure.Basics.ServiceDirectory.GetService<Model.Infrastructure.Hosting.IDomainObjectHost>());
+            AvailableViscosityMethods = System.Enum.GetValues(typeof(EmulsionViscosityMethod)).Cast<EmulsionViscosityMethod>().ToList();
+            if (!DataHelper.IsNullObject(DataSource.EmulsionData))
+            {
+                EmulsionDataViewModel = RegisterContent(new EmulsionDataEditorViewModel(DataSource, DataSource.EmulsionData));
+            }
+
+            dataSourceChangedSubscription = RegisterSubscription(new Model.Infrastructure.Subscription.DomainObjectChangedSubscription(DataSource, DataSource_Changed));
+        }
+
         public override string Title
         {
             get { return string.Empty; }

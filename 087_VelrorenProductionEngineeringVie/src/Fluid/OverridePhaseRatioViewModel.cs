@@ -325,7 +325,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 		{
 			// A change event can carry several names. Only names this panel exposes are forwarded,
 			// and each is forwarded once per occurrence.
-			string[] propertyNames = e.PropertyNames;
+			var propertyNames = e.PropertyNames;
 			foreach (string text in propertyNames)
 			{
 				switch (text)

@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 				// Rewinds so the whole stored table is read, whatever position the stream was left
 				// at.
 				fluidDataStream.Seek(0, SeekOrigin.Begin);
-				this.PVTFileText = Utilities.DeserializeTextStream(fluidDataStream);
+				this.PVTFileText = UI.Utilities.DeserializeTextStream(fluidDataStream);
 			}
 		}
 

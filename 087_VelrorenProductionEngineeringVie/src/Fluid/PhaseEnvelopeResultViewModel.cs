@@ -49,8 +49,8 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
         public IOverrideFluidSource FluidSource { get; }
 
-        /// <summary>The durable id of the fluid source, or null when the envelope has no source.</summary>
-        public DurableId FluidSourceDriodId => (FluidSource as ModelItem)?.DurableId;
+        /// <summary>The durable id instance of the fluid source (of the fluid when the envelope has no source): the key of its flash conditions.</summary>
+        public string FluidSourceDriodId => ((FluidSource as ModelItem) ?? (FlashFluid as ModelItem))?.DurableId.Instance;
 
         public IFlashFluid FlashFluid { get; }
 

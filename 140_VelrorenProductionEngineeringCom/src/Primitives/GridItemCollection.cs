@@ -35,14 +35,21 @@ namespace Velroren.Production.Engineering.Common.Primitives
             if (SuspendInsertItem)
                 return;
             base.InsertItem(index, item);
-            _initializeItem?.Invoke(item);
+            InitializeItem(item);
         }
 
         protected override void SetItem(int index, T item)
         {
             _deinitializeItem?.Invoke(this[index]);
             base.SetItem(index, item);
-            _initializeItem?.Invoke(item);
+            InitializeItem(item);
+        }
+
+        /// <summary>A row that stands for an object already there (the owner's own fill) is not initialized as a new one.</summary>
+        private void InitializeItem(T item)
+        {
+            if (!(item is INewItem row) || row.IsNewInstance)
+                _initializeItem?.Invoke(item);
         }
 
         protected override void RemoveItem(int index)

@@ -12,11 +12,21 @@ namespace Velroren.Production.Engineering.Common.Primitives
 
         public T DataSource => ViewModel?.DataSource;
 
-        /// <summary>The row's object under the name the editors give it: the <see cref="DataSource"/>.</summary>
-        public T Data => DataSource;
+        /// <summary>The row's object under the name the editors give it: the <see cref="DataSource"/>; a new row is given its object here.</summary>
+        public T Data
+        {
+            get { return DataSource; }
+            set { ViewModel = new DomainObjectPropertyBagViewModel<T>(value); }
+        }
 
-        /// <summary>A row made from an existing object is not a new one.</summary>
-        public bool IsNewInstance => false;
+        /// <summary>Gives the row the view model of its object (a new row, once its object is made).</summary>
+        public void SetData(DomainObjectPropertyBagViewModel<T> viewModel)
+        {
+            ViewModel = viewModel;
+        }
+
+        /// <summary>A row made from an existing object is not a new one; a row with no object yet is.</summary>
+        public bool IsNewInstance => DataSource == null;
 
         /// <summary>The data the row stands for: its view model.</summary>
         public object AssociatedData => ViewModel;

@@ -9,6 +9,7 @@ namespace Velroren.Production.Engineering.Common.Services
     {
         Main,
         EditDialog,
+        MainDockingContainer,
     }
 
     /// <summary>
@@ -48,12 +49,15 @@ namespace Velroren.Production.Engineering.Common.Services
         FrameworkElement CreateView(object item, ViewTarget target);
 
         /// <summary>Shows the item's view as the active context view and returns its view model.</summary>
-        ViewModel ShowActiveContextView(object item, object context);
+        ViewModel ShowActiveContextView(object item, object context = null);
 
         /// <summary>Shows a new view of the given type over the view model; true when the user accepted.</summary>
         bool ShowDialog<TView>(object viewModel, DialogMode mode) where TView : FrameworkElement, new();
 
         bool ShowDialog(FrameworkElement view, string title, DialogMode mode = DialogMode.Modal, SizeToContent sizeToContent = SizeToContent.WidthAndHeight);
+
+        /// <summary>Sizes the floating dialog that shows the view model (NaN for a size to content).</summary>
+        void SetFloatingDialogSize(object viewModel, Size size);
 
         /// <summary>Closes the modal dialog that shows a view model of the given type, with its result.</summary>
         void CloseModalDialog(bool result, Type viewModelType);

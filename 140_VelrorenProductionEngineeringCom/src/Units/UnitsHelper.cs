@@ -10,6 +10,24 @@ namespace Velroren.Production.Engineering.Common.Units
         /// <summary>The number format of decimal values in charts.</summary>
         public const string DecimalFormat = "#,##0.###";
 
+        /// <summary>A value through a unit converter; unchanged without one.</summary>
+        public static double Convert(IUnitConverter converter, double value)
+        {
+            return converter == null ? value : converter.Convert(value);
+        }
+
+        /// <summary>A value as the labels show it (see <see cref="DecimalFormat"/>).</summary>
+        public static string ToString(double value)
+        {
+            return value.ToString(DecimalFormat, System.Globalization.CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>A unit's symbol as it is shown to the user: the symbol itself (as a unit's display symbol is).</summary>
+        public static string GetDisplaySymbol(string symbol)
+        {
+            return symbol;
+        }
+
         /// <summary>The symbol of the current UI unit system's unit of a measurement; empty when there is none.</summary>
         public static string GetCurrentOrDefaultUISystemActiveSymbol(string measurementName)
         {

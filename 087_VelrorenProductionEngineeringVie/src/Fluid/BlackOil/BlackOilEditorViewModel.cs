@@ -67,6 +67,49 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil
         {
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="BlackOilEditorViewModel"/> class for the specified domain object,
+        /// with the services of the desktop that shows it.
+        /// </summary>
+        /// <param name="dataSource">The <see cref="BlackOilFluid"/> domain object.</param>
+        /// <param name="viewService">The view service.</param>
+        /// <param name="stateService">The state service.</param>
+        /// <param name="tabIndex">The index of the tab getting selected.</param>
+        public BlackOilEditorViewModel(BlackOilFluid dataSource, IViewService viewService, IStateService stateService, int tabIndex)
+            : base(dataSource)
+        {
+            _model = dataSource.Model;
+            IDomainObjectHost host = ServiceDirectory.GetService<IDomainObjectHost>();
+            _emulsionCollectionAccessor = EmulsionCollectionAccessor.GetFacadeAccessor(host);
+            _viscosityPointAccessor = ViscosityPointAccessor.GetFacadeAccessor(host);
+            _calibrationData = dataSource.CalibrationData as SinglePointCalibration;
+
+            AvailableViscosityMethods = Enum.GetValues(typeof(EmulsionViscosityMethod)).Cast<EmulsionViscosityMethod>().ToList();
+            _waterCutCutOffMethod = dataSource.UseBraunerUllmanEquation ? WaterCutCutOffMethodEnum.BraunerUllmanMethod : WaterCutCutOffMethodEnum.UserSpecified;
+            _useApi = dataSource.UseDeadOilDensity ? APIandDODEnum.DeadOilDensity : APIandDODEnum.API;
+            DeleteSelectedItemsCommand = new RelayCommand(DeleteSelectedItems, CanDeleteSelectedItems);
+
+            // Rows the grid adds get a new viscosity point of this fluid.
+            _viscosityPoints = RegisterContent(new GridItemCollection<DomainObjectGridItem<ViscosityPoint>>(CurrentDispatcher, InitializeViscosityPoint));
+            InitializeViscosityPoints();
+
+            if (!DataSource.EmulsionData.IsNullObject())
+            {
+                EmulsionDataViewModel = RegisterContent(new EmulsionDataEditorViewModel(DataSource, DataSource.EmulsionData));
+            }
+
+            if (_calibrationData != null)
+            {
+                CalibrationDataViewModel = RegisterContent(new BlackOilSinglePointCalibrationViewModel(_calibrationData, DataSource));
+                CalibrationMultiPointViewModel = RegisterContent(new BlackOilMultiPointCalibrationViewModel(_calibrationData, DataSource));
+                RegisterSubscription(new DomainObjectChangedSubscription(_calibrationData, OnCalibrationDataChanged));
+            }
+
+            ThermalDataViewModel = RegisterContent(new DomainObjectPropertyBagViewModel<BlackOilThermalData>(DataSource.ThermalData));
+            _dataSourceChangedSubscription = RegisterSubscription(new DomainObjectChangedSubscription(DataSource, DataSource_Changed));
+            SelectedTabIndex = tabIndex;
+        }
+
         #endregion Constructors
 
         #region Public Properties

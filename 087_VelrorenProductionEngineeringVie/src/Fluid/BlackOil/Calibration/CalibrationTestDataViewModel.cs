@@ -17,6 +17,12 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration
         {
         }
 
+        /// <summary>Shows every value of the test again (after the calibration changed them).</summary>
+        public void Refresh()
+        {
+            OnPropertyChanged(string.Empty);
+        }
+
         [UnitMeasurement(nameof(Units.UnitMeasurementEnum.Pressure))]
         public double Pressure
         {

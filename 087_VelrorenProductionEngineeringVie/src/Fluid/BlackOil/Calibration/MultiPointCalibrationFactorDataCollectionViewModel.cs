@@ -1,4 +1,5 @@
 using Velroren.Production.Engineering.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
@@ -142,6 +143,47 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration
     where T : Enum
         {
           MultiPointCalibrationViewModels.Add(RegisterContent(new MultiPointCalibrationCorrelationFactorViewModel<T>(data, CalibrationData,correlationGetter,SetPropertyCorrelation)));
+        }
+
+        /// <summary>
+        /// Stores a correlation picked in an entry on the object that owns it, the counterpart of
+        /// the getters above: the fluid holds the undersaturated oil viscosity correlation, the
+        /// calibration all the others.
+        /// </summary>
+        private void SetPropertyCorrelation<T>(T correlation)
+    where T : Enum
+        {
+            var calibration = (BlackOilCalibration)CalibrationData;
+            if (correlation is UndersaturatedOilViscosityCorrelation undersaturated)
+            {
+                _fluid.InsideTransaction(transaction => _fluid.UndersaturatedOilViscosityCorr = undersaturated);
+                return;
+            }
+
+            CalibrationData.InsideTransaction(transaction =>
+            {
+                switch (correlation)
+                {
+                    case SolutionGasCorrelation solutionGas:
+                        calibration.SolutionGas = solutionGas;
+                        break;
+                    case OilDensityAboveBubblePointCorrelation oilFvfAbove:
+                        CalibrationData.OilFVFAboveBpCorrelation = oilFvfAbove;
+                        break;
+                    case OilDensityCorrelation oilFvf:
+                        calibration.OilFVFCorrelation = oilFvf;
+                        break;
+                    case LiveOilViscosityCorrelation liveOilViscosity:
+                        calibration.LiveOilViscCorrelation = liveOilViscosity;
+                        break;
+                    case GasZCorrelation gasZ:
+                        calibration.GasCompressCorrelation = gasZ;
+                        break;
+                    case GasViscosityCorrelation gasViscosity:
+                        calibration.GasViscCorrelation = gasViscosity;
+                        break;
+                }
+            });
         }
     }
 }

@@ -74,8 +74,8 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
             XTitle = MultiChartHelper.XAxisTitle(plotType);
             YTitle = MultiChartHelper.YAxisTitle(plotType);
             var measurements = MultiChartHelper.GetMeasurements(plotType);
-            XMeasurement = measurements.xMeasurement;
-            YMeasurement = measurements.yMeasurement;
+            XMeasurement = measurements.XMeasurement;
+            YMeasurement = measurements.YMeasurement;
 
             // Test points have no temperature of their own and are placed at the default, so they
             // always count as at the default temperature.
