@@ -17,33 +17,9 @@ using Velroren.Production.Engineering.UI.Tab;
 namespace Velroren.Production.Engineering.Views.Fluid.BlackOil
 {
 	[ExcludeFromCodeCoverage]
-	public class BlackOilFluidEditorView : UserControl, IComponentConnector
+	public partial class BlackOilFluidEditorView : UserControl
 	{
 		public static readonly DependencyProperty NeedsToChangeSizeProperty = DependencyProperty.Register("NeedsToChangeSize", typeof(bool), typeof(BlackOilFluidEditorView), new PropertyMetadata(false, NeedsToChangeSizeChanged));
-
-		internal CustomTabControl tabHost;
-
-		internal TabItem propertiesTab;
-
-		internal TabItem viscosityTab;
-
-		internal CollectionContentItem UndersaturatedOilViscosityCombo;
-
-		internal CollectionContentItem LiveOilViscosityCorrelationCombo;
-
-		internal CollectionContentItem DeadOilCorrCombo;
-
-		internal CustomDataGrid deadOilViscosityGridView;
-
-		internal BindingGroup deadOilViscosityBindingGroup;
-
-		internal TabItem calibrationTab1;
-
-		internal TabItem thermalTab;
-
-		internal CollectionContentItem comboEnthalpy;
-
-		private bool _contentLoaded;
 
 		public bool NeedsToChangeSize
 		{
@@ -85,71 +61,6 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil
 			if (d is BlackOilFluidEditorView blackOilFluidEditorView)
 			{
 				blackOilFluidEditorView.ChangeSizeBehavior();
-			}
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (!_contentLoaded)
-			{
-				_contentLoaded = true;
-				Uri resourceLocator = new Uri("/Velroren.Production.Engineering.Views;component/fluid/blackoil/blackoilfluideditorview.xaml", UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		internal Delegate _CreateDelegate(Type delegateType, string handler)
-		{
-			return Delegate.CreateDelegate(delegateType, this, handler);
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				tabHost = (CustomTabControl)target;
-				break;
-			case 2:
-				propertiesTab = (TabItem)target;
-				break;
-			case 3:
-				viscosityTab = (TabItem)target;
-				break;
-			case 4:
-				UndersaturatedOilViscosityCombo = (CollectionContentItem)target;
-				break;
-			case 5:
-				LiveOilViscosityCorrelationCombo = (CollectionContentItem)target;
-				break;
-			case 6:
-				DeadOilCorrCombo = (CollectionContentItem)target;
-				break;
-			case 7:
-				deadOilViscosityGridView = (CustomDataGrid)target;
-				break;
-			case 8:
-				deadOilViscosityBindingGroup = (BindingGroup)target;
-				break;
-			case 9:
-				calibrationTab1 = (TabItem)target;
-				break;
-			case 10:
-				thermalTab = (TabItem)target;
-				break;
-			case 11:
-				comboEnthalpy = (CollectionContentItem)target;
-				break;
-			default:
-				_contentLoaded = true;
-				break;
 			}
 		}
 	}
