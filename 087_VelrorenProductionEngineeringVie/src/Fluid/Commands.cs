@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                         if (null != fluidView)
                         {
                             fluidView.DataContext = fluidVM;
-                            viewService.ShowDialog(fluidView, null);
+                            viewService.ShowDialog(fluidView);
                             // The fluid is linked to the source only after its editor dialog
                             // closes, and only if a view could be created for it.
                             fluidSource.SetAssociatedFluid(model, newFluid);

@@ -10,7 +10,7 @@ namespace Velroren.Production.Engineering.CommonInterfaces
         /// <summary>Shows an error from any thread.</summary>
         void ErrorThreadSafe(string caption, string message, Exception exception = null);
 
-        /// <summary>Shows an error and waits until it is closed.</summary>
+        /// <summary>Shows an error on the calling thread and waits until it is closed.</summary>
         void Error(string caption, string message, Exception exception = null);
     }
 }

@@ -12,17 +12,11 @@ namespace Velroren.Production.Engineering.Common.Primitives
 
         public T DataSource => ViewModel?.DataSource;
 
-        /// <summary>The row's object under the name the editors give it: the <see cref="DataSource"/>; a new row is given its object here.</summary>
+        /// <summary>The row's object under the name the editors give it: the <see cref="DataSource"/>; a new row that is given its object shows it in a plain view model.</summary>
         public T Data
         {
-            get { return DataSource; }
-            set { ViewModel = new DomainObjectPropertyBagViewModel<T>(value); }
-        }
-
-        /// <summary>Gives the row the view model of its object (a new row, once its object is made).</summary>
-        public void SetData(DomainObjectPropertyBagViewModel<T> viewModel)
-        {
-            ViewModel = viewModel;
+            get => DataSource;
+            set => ViewModel = new DomainObjectPropertyBagViewModel<T>(value);
         }
 
         /// <summary>A row made from an existing object is not a new one; a row with no object yet is.</summary>
@@ -35,6 +29,12 @@ namespace Velroren.Production.Engineering.Common.Primitives
         public void Dispose()
         {
             ViewModel?.Dispose();
+        }
+
+        /// <summary>Gives the row the view model of its object (a new row, once its object is made).</summary>
+        public void SetData(DomainObjectPropertyBagViewModel<T> viewModel)
+        {
+            ViewModel = viewModel;
         }
     }
 }

@@ -52,12 +52,9 @@ namespace Velroren.Production.Engineering.Common.Services
         ViewModel ShowActiveContextView(object item, object context = null);
 
         /// <summary>Shows a new view of the given type over the view model; true when the user accepted.</summary>
-        bool ShowDialog<TView>(object viewModel, DialogMode mode) where TView : FrameworkElement, new();
+        bool ShowDialog<TView>(object viewModel, DialogMode mode = DialogMode.Modal) where TView : FrameworkElement, new();
 
-        bool ShowDialog(FrameworkElement view, string title, DialogMode mode = DialogMode.Modal, SizeToContent sizeToContent = SizeToContent.WidthAndHeight);
-
-        /// <summary>Sizes the floating dialog that shows the view model (NaN for a size to content).</summary>
-        void SetFloatingDialogSize(object viewModel, Size size);
+        bool ShowDialog(FrameworkElement view, string title = null, DialogMode mode = DialogMode.Modal, SizeToContent sizeToContent = SizeToContent.WidthAndHeight);
 
         /// <summary>Closes the modal dialog that shows a view model of the given type, with its result.</summary>
         void CloseModalDialog(bool result, Type viewModelType);
@@ -76,6 +73,9 @@ namespace Velroren.Production.Engineering.Common.Services
         void OpenDirectory(string description, Action<object> directorySelected);
 
         void Save(string filter, string fileName, Action<object> fileSelected);
+
+        /// <summary>Sizes the floating dialog that shows the view model to the given size.</summary>
+        void SetFloatingDialogSize(object viewModel, Size size);
     }
 
     /// <summary>The workspace whose default view is launched.</summary>
