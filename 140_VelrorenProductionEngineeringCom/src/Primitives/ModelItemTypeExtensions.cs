@@ -45,5 +45,24 @@ namespace Velroren.Production.Engineering.Common.Primitives
 
         public static bool IsFlowlineOrRiser(this ModelItemType type) =>
             type == ModelItemType.FlowLine || type == ModelItemType.Flowline || type == ModelItemType.Riser;
+
+        /// <summary>True for the types of the model's fluids, of every kind.</summary>
+        public static bool IsFluid(this ModelItemType type)
+        {
+            switch (type)
+            {
+                case ModelItemType.FluidPVT:
+                case ModelItemType.FluidMFL:
+                case ModelItemType.FluidCompositional:
+                case ModelItemType.FluidBlackOil:
+                case ModelItemType.BlackOilFluid:
+                case ModelItemType.CompositionalNLFluid:
+                case ModelItemType.CompositionalPTFluid:
+                case ModelItemType.MFLFluid:
+                    return true;
+                default:
+                    return false;
+            }
+        }
     }
 }
