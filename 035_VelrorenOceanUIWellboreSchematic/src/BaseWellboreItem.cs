@@ -47,6 +47,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         private static readonly Pen selectedPen = CreateFrozenPen(Brushes.Blue, 1);
         private static readonly Brush selectedBrush = CreateFrozenBrush(Color.FromArgb(0x40, 0x33, 0x99, 0xFF));
         private static readonly Pen dynamicConnectionPen = CreateFrozenPen(Brushes.Gray, BorderThickness, true);
+        private static readonly Brush dynamicBrush = CreateFrozenBrush(Color.FromArgb(0x80, 0xC0, 0xC0, 0xC0));
 
         /// <summary>WPF elements belong to one thread, so each thread shares its own menu.</summary>
         [ThreadStatic]
@@ -63,6 +64,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         private double id;
         private double aspectRatio = 1;
         private bool isSelected;
+        private bool isDragged;
         private bool isDraggable = true;
         private bool isLabelVisible = true;
         private bool isExcludeFromDepthMapping;
@@ -90,6 +92,13 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
         /// <summary>Raised when Bounds changes.</summary>
         public event EventHandler BoundsChanged;
+
+        /// <summary>Raised when a property of the item changes (the wellbore's PropertyChanged routed event).</summary>
+        public event EventHandler<PropertyChangedEventArgs> PropertyChanged
+        {
+            add { AddHandler(Wellbore.PropertyChangedEvent, value); }
+            remove { RemoveHandler(Wellbore.PropertyChangedEvent, value); }
+        }
 
         #region Placement
         public Wellbore Wellbore
@@ -479,6 +488,27 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             get { return dynamicConnectionPen; }
         }
 
+        /// <summary>Brush of the item's own drawn parts once it is docked: its background.</summary>
+        public Brush DockedBrush
+        {
+            get { return Background; }
+        }
+
+        /// <summary>Pen of the item's own drawn parts once it is docked: its border pen.</summary>
+        public Pen DockedBorderPen
+        {
+            get { return BorderPen; }
+        }
+
+        /// <summary>Brush of the item's own drawn parts while it is dragged and not docked.</summary>
+        public Brush DynamicBrush { get; set; } = dynamicBrush;
+
+        /// <summary>Pen of the item's own drawn parts while it is dragged and not docked.</summary>
+        public Pen DynamicBorderPen
+        {
+            get { return dynamicConnectionPen; }
+        }
+
         public virtual Geometry SelectionGeometry
         {
             get { return new RectangleGeometry(Bounds); }
@@ -745,7 +775,20 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         #endregion
 
         #region Drag and drop
-        public bool IsDragged { get; set; }
+        public bool IsDragged
+        {
+            get { return isDragged; }
+            set
+            {
+                if (isDragged == value)
+                {
+                    return;
+                }
+
+                isDragged = value;
+                OnPropertyChanged("IsDragged");
+            }
+        }
 
         /// <summary>True while an item already in the wellbore is moved.</summary>
         internal bool IsDragItemExistingWBItem { get; set; }

@@ -14,6 +14,16 @@ namespace Velroren.Ocean.UI.WellboreSchematic
     [ContentProperty("Drawing")]
     public class Shape
     {
+        public Shape()
+        {
+        }
+
+        /// <summary>A shape of its own drawing, for an item that draws its icon in code.</summary>
+        public Shape(Drawing drawing)
+        {
+            Drawing = drawing;
+        }
+
         public static readonly DependencyProperty TitleProperty = DependencyProperty.RegisterAttached(
             "Title", typeof(string), typeof(Shape), new PropertyMetadata(null));
 
@@ -46,6 +56,12 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         public static void SetTitle(DependencyObject element, string value)
         {
             element.SetValue(TitleProperty, value);
+        }
+
+        /// <summary>The bounds of the drawing, or an empty rectangle without one.</summary>
+        public Rect GetGeometryBounds()
+        {
+            return Drawing == null ? Rect.Empty : Drawing.Bounds;
         }
 
         /// <summary>The bounds less the offsets: the area the drawing fills.</summary>

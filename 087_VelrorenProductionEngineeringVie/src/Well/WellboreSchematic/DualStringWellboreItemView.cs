@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 
         /// <summary>
         /// Only when the item sits at or below the first tail pipe's top does the token carry
-        /// actions that switch tubing strings. Otherwise both actions are empty and executeOnOff is
+        /// actions that switch tubing strings. Otherwise both actions are empty and runNow is
         /// false.
         /// </summary>
         private DisposableToken DisableItems()
@@ -76,14 +76,14 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
             if ( HasTailPipe && DataHelper.AlmostGreaterThanOrEqualTo(TopDepth, WellHead.DefaultBorehole.TubingWellString.FirstTailPipe.TopMeasuredDepth) )
             {
                 return new DisposableToken(
-                    onDispose: () => EnableDisableTubingStrings(false),
-                    undo: () => EnableDisableTubingStrings(true), 
-                    executeOnOff: true);
+                    onCreate: () => EnableDisableTubingStrings(false),
+                    onDispose: () => EnableDisableTubingStrings(true), 
+                    runNow: true);
             }
             return new DisposableToken(
+                onCreate: () => { }, 
                 onDispose: () => { }, 
-                undo: () => { }, 
-                executeOnOff: false);
+                runNow: false);
         }
 
         protected override void TryDocking()

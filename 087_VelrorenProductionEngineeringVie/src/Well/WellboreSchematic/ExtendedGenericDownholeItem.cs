@@ -143,6 +143,10 @@ public abstract class ExtendedGenericDownholeItem : PipesimExtendedGenericDownho
     /// </summary>
     public virtual double ItemWidth => 7;
 
+    /// <summary>Width and height of the icons that items draw in code (a frame of two icon widths by one).</summary>
+    protected const double WellboreItemImageWidth = 14;
+    protected const double WellboreItemImageHeight = 7;
+
     public abstract ModelItem CreateWellStringItem(WellString wellString);
     public abstract bool CanCreateItem(WellString wellString);
 }

@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
                 this.Background as SolidColorBrush,
                 rodSha.MainColor);
 
-            BorderThickness = 0;
+            BorderPen = null;
 
             this.DockVolumeType = DockVolumeType.Annular;
             this.DockTubularType = TubularType.CasingString;

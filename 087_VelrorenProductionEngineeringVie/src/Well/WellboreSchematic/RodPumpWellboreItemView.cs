@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
                 this.Background as SolidColorBrush,
                 rodSha.MainColor);
 
-            BorderThickness = 0;
+            BorderPen = null;
 
             this.VerticalAlignment = VerticalAlignment.Top;
 

@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
         public override ModelItem CreateWellStringItem(WellString wellString)
         {
             ModelItem designItem;
-            using (var transaction = Model.Infrastructure.Data.NuDataManager.NewTransaction())
+            using (var transaction = Velroren.Production.Engineering.Model.Infrastructure.Data.NuDataManager.NewTransaction())
             {
                 designItem = wellString.CreateSpotReport(TopDepth);
                 transaction.Commit();

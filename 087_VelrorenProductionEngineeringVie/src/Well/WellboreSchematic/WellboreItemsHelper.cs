@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
             LocationPropertyInfo = typeof(BaseWellboreItem).GetProperty("Location", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         }
 
-        public static void SetTubularString(this BaseWellboreItem item, TubularString tubularString)
+        public static void SetTubularString(this BaseWellboreItem item, TubularString tubularString = null)
         {
             if (TubularStringPropertyInfo == null)
                 return;
