@@ -13,5 +13,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     UserProfile = 3,
     KernelExecutable = 4,
     Builtin = 5,
+    EquipmentExtension = 6,
   }
 }

@@ -751,6 +751,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         LabelPercentTotal,
         XValue,
         XY,
+        Star4,
         SeriesTitle,
         PointIndex,
         PercentRelative,

@@ -16,6 +16,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Model.StandardDomain.Validators;
 using Velroren.Production.Engineering.Views.Well.Tubulars;
 using Velroren.Production.Simulation.Components;
@@ -54,6 +55,51 @@ namespace Velroren.Production.Engineering.Views.Well
                 pelriTecNavigationService)
         {
         }
+
+        /// <summary>
+        /// The pump types offered are ESP, PCP, rod pump and the nodal analysis entry points of the
+        /// equipment extension plugins; the one matching the equipment is preselected.
+        /// </summary>
+        public BoreholeArtificialLiftEquipmentViewModel(Equipment equipment,
+            IPluginService pluginService,
+            IStateService stateService,
+            IArtificialLiftItemChanged artificialLiftItemChangedActions,
+            IPelriTecNavigationService pelriTecNavigationService)
+            : base(equipment)
+        {
+            _pluginService = pluginService ?? throw new ArgumentNullException(nameof(pluginService));
+            _stateService = stateService;
+            _artificialLiftItemChangedActions = artificialLiftItemChangedActions;
+            _pelriTecNavigationService = pelriTecNavigationService;
+            _displayName = equipment.Name;
+            Borehole = equipment.WellString.Borehole;
+
+            EquipmentFactories = new ObservableCollection<WellStringItemFactory>();
+            AddDownHoleItemFactory(equipment, typeof(ESP), new WellStringItemFactory(CoreStrings.ESP, (wellString, topDepth) => wellString.CreateESP(topDepth)));
+            AddDownHoleItemFactory(equipment, typeof(PCP), new WellStringItemFactory(CoreStrings.PCP, (wellString, topDepth) => wellString.CreatePCP(topDepth)));
+            AddDownHoleItemFactory(equipment, typeof(RodPump), new WellStringItemFactory(CoreStrings.RodPump, (wellString, topDepth) => wellString.CreateRodPump(topDepth)));
+            PluginService_PluginsCollectionChanged(_pluginService, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, _pluginService.GetPlugins(PluginType.EquipmentExtension).ToList()));
+            _pluginService.PluginsCollectionChanged += PluginService_PluginsCollectionChanged;
+
+            SetActualViewModel();
+
+            RegisterSubscription(new DomainObjectChangedSubscription(DataSource, DataSource_Changed));
+            RegisterSubscription(new DomainObjectChangedSubscription(DataSource.Location, Location_Changed));
+            RegisterSubscription(new DomainObjectChangedSubscription(Borehole.WellHead, OnWellHeadDataSourceChanged));
+            foreach (var wellString in Borehole.WellStrings)
+            {
+                RegisterSubscription(new CollectionChangedSubscription(wellString.Sections, WellStringTubingSectionCollection_ModelCollectionChanged));
+                foreach (var section in wellString.GetSections().OfType<TubingSection>())
+                {
+                    _sectionSubscriptions.Add(RegisterSubscription(new DomainObjectChangedSubscription(section, WellString_Section_Changed, false)));
+                }
+            }
+
+            InitializeTubularName();
+        }
+
+        /// <summary>The equipment's location, or null while the equipment is being replaced.</summary>
+        public EquipmentLocation Location => DataSource?.Location;
 
         private void OnWellHeadDataSourceChanged(object sender, DomainObjectChangeEventArgs e)
         {
@@ -529,7 +575,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 if (DataSource.IsActive)
                 {
-                    var issue = DownholeEquipmentValidator.ValidateDownholeLocationMD(DataSource);
+                    var issue = DownholeEquipmentValidator.ValidateDownholeLocationMD(DataSource, true);
                     if (issue != null)
                     { 
                         // The message is formatted in place before it is returned.

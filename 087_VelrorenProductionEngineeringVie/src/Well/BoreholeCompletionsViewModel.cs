@@ -252,7 +252,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 		private void LoadExistingPerforationsData()
 		{
 			this.BoreholePerforations.Clear();
-			foreach (var perforation in this.DataSource.GetInflows())
+			foreach (var perforation in this.DataSource.GetInflows().OfType<Perforation>())
 			{
 				this.BoreholePerforations.Add(new ViewModelGridItem<Perforation>(new PerforationViewModel(perforation, this._model)));
 			}
@@ -290,7 +290,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 				// item gets its view model only afterwards. The handler is attached again once the
 				// item is filled.
 				this.UnregisterSubscriptions(innerMostCasing.DownholeEquipment);
-				var durableId = this._presentationService.CreateDownholeItem(innerMostCasing, ModelItemType.PerforationDisk);
+				var durableId = this._presentationService.CreateDownholeItem(innerMostCasing, ModelItemType.Perforation);
 				var perforation = FacadeAccessor.Resolve<Perforation>(durableId);
 				item.ViewModel = new PerforationViewModel(perforation, (this.DataSource.WellHead.Network != null) ? this.DataSource.WellHead.Network.Model : this.DataSource.WellHead.Model);
 				this.RegisterSubscription(new CollectionChangedSubscription(innerMostCasing.DownholeEquipment, this.DownholeEquipment_CollectionChanged));
@@ -306,7 +306,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 				using (var transaction = NuDataManager.NewTransaction())
 				{
 					transaction.Lock(obj.Data);
-					obj.Data.Delete();
+					FacadeAccessor.Delete(obj.Data);
 					// Setting the pending id after Delete and clearing it only after Commit lets
 					// DownholeEquipment_CollectionChanged skip the removal notice for this
 					// perforation while the commit runs. The grid is already removing this row
@@ -370,7 +370,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 				foreach (var target in selectedItems.Select(x => x.Data).Where(x => x != null))
 				{
 					transaction.Lock(target);
-					target.Delete();
+					FacadeAccessor.Delete(target);
 				}
 
 				transaction.Commit();
@@ -576,7 +576,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 		private void SetGeometryType(double topDepth, Perforation perforation)
 		{
 			var measurements = 
-				this.DataSource.WellHead.DefaultBorehole.Trajectory.GetSortedTrajectoryMeasurements().ToList();
+				WellTrajectory.GetSortedTrajectoryMeasurements(this.DataSource.WellHead.DefaultBorehole.Trajectory).ToList();
 
 			var angle = GetDeviationAngleFromMd(measurements, this.DataSource.WellHead.DefaultBorehole.Trajectory.SurveyType, topDepth);
 			angle = angle * 180 / Math.PI;

@@ -288,7 +288,7 @@ namespace Velroren.Production.Engineering.Views.Well
 
         public override string Title => string.Empty;
 
-        public bool IsTubularNameVisible => DataSource.WellHead.IsAdvancedType() && DataSource.TubingConfig != TubingConfiguration.WellConfigSingleTubing;
+        public bool IsTubularNameVisible => DataSource.WellHead.IsAdvancedType() && DataSource.TubingConfig != TubingConfigType.SingleString;
 
         public GridItemCollection<ViewModelGridItem<NamedItem>> DownholeEquipments { get; private set; }
 
@@ -421,12 +421,12 @@ namespace Velroren.Production.Engineering.Views.Well
 
                         if (equipment is IOperationContext operationContext)
                         {
-                            operationContext.DeleteOperationContextData();
+                            operationContext.DeleteOperationContextData(operationContext.GetOperationContextInfo());
                         }
 
                         if (equipment is Equipment equip)
                         {
-                            equip.Delete();
+                            FacadeAccessor.Delete(equip);
                         }
                         else
                         {
@@ -437,7 +437,7 @@ namespace Velroren.Production.Engineering.Views.Well
                                 continue;
                             }
 
-                            measurement.Delete();
+                            FacadeAccessor.Delete(measurement);
                         }
 
                         deletedItems.Add(equipment);

@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 return new ValidationResult(true, string.Empty);
             }
-            if (wellHead.DefaultBorehole.TemperatureSurveys == null)
+            if (wellHead.DefaultBorehole.GeoSurveys == null)
             {
                 return new ValidationResult(true, string.Empty);
             }

@@ -746,7 +746,7 @@ namespace Velroren.Production.Engineering.Views.Well
 				return;
 			}
 
-			var espPumpMatch = this._catalogDataService.Get<IImplESPPump>(includeUdcd: false, include3rdParty: true)
+			var espPumpMatch = this._catalogDataService.Get<IImplESPPump>(false, true)
 				.FirstOrDefault(i => i.ManufacturerName == this.DataSource.Manufacturer && i.Name == this.DataSource.Model);
 			if (espPumpMatch != null)
 			{

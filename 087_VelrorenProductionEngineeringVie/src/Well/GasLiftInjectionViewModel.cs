@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Threading;
 using Velroren.Production.Engineering.Common;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
@@ -45,6 +46,29 @@ namespace Velroren.Production.Engineering.Views.Well
             }
 
             _viewModelProperties = typeof(GasLiftInjectionViewModel).GetProperties().Select(p => p.Name).ToList();
+        }
+
+        /// <summary>
+        /// The injection quantity is shown through one property view model per gas lift type: the
+        /// gas rate, the GLR or the GLR increase.
+        /// </summary>
+        public GasLiftInjectionViewModel(GasLiftInjection injection, Func<GasliftInjectionCommonViewModel> commonProperties)
+            : base(injection)
+        {
+            _commonPropsFunc = commonProperties;
+            _propertyErrors = new Dictionary<string, string>();
+            _propertyErrorsCopy = new Dictionary<string, string>();
+            _topMeasureDepth = nameof(DownholeLocation.TopMeasuredDepth);
+
+            var factory = ServiceDirectory.GetService<IPropertyViewModelFactory>();
+            _gasliftTypesViewModels = new Dictionary<GasLiftType, PropertyViewModel>
+            {
+                { GasLiftType.InjectionGasRate, RegisterContent(factory.Create(injection, GetPropertyError, true, nameof(GasLiftInjection.GasRate))) },
+                { GasLiftType.GLR, RegisterContent(factory.Create(injection, GetPropertyError, true, nameof(GasLiftInjection.GLR))) },
+                { GasLiftType.GLRIncrease, RegisterContent(factory.Create(injection, GetPropertyError, true, nameof(GasLiftInjection.GLRIncrease))) }
+            };
+
+            RegisterSubscription(new ValidationCompletedSubscription(validationService, ValidationService_ValidationCompleted, false));
         }
 
         public PropertyViewModel InjectionQuantity

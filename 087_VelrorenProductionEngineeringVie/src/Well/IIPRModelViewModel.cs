@@ -10,5 +10,11 @@ namespace Velroren.Production.Engineering.Views.Well
 
         /// <summary>Whether the model's inputs validate.</summary>
         bool IsValid { get; }
+
+        /// <summary>Whether the model's inflow is calculated on gas or on liquid.</summary>
+        IPRCalculationBasis IPRCalculationBasis { get; }
+
+        /// <summary>The fluid link whose inflow the model describes.</summary>
+        IFluidLinkViewModel FluidLinkViewModel { get; }
     }
 }

@@ -149,59 +149,59 @@ namespace Velroren.Production.Engineering.Views.Well
         {
             // Paired properties are re-notified together because each one's validity depends on
             // the other.
-            if (e.PropertyName.Equals(nameof(LocationXPos)) || e.PropertyName.Equals(nameof(ReservoirXDim)))
+            if (e.PropertyName.Equals(nameof(DataSource.LocationXPos)) || e.PropertyName.Equals(nameof(DataSource.ReservoirXDim)))
             {
                 // Suspending the subscription stops these notifications from re-entering this
                 // handler and looping.
                 using (notifyPropertyChangedSubscription.Suspend())
                 {
-                    OnPropertyChanged(nameof(LocationXPos));
-                    OnPropertyChanged(nameof(ReservoirXDim));
+                    OnPropertyChanged(nameof(DataSource.LocationXPos));
+                    OnPropertyChanged(nameof(DataSource.ReservoirXDim));
                 }
             }
-            else if (e.PropertyName.Equals(nameof(LocationYPos)) || e.PropertyName.Equals(nameof(ReservoirYDim)))
+            else if (e.PropertyName.Equals(nameof(DataSource.LocationYPos)) || e.PropertyName.Equals(nameof(DataSource.ReservoirYDim)))
             {
                 using (notifyPropertyChangedSubscription.Suspend())
                 {
-                    OnPropertyChanged(nameof(LocationYPos));
-                    OnPropertyChanged(nameof(ReservoirYDim));
+                    OnPropertyChanged(nameof(DataSource.LocationYPos));
+                    OnPropertyChanged(nameof(DataSource.ReservoirYDim));
                 }
             }
-            else if (e.PropertyName.Equals(nameof(LocationZPos)) || e.PropertyName.Equals(nameof(ReservoirThickness)))
+            else if (e.PropertyName.Equals(nameof(DataSource.LocationZPos)) || e.PropertyName.Equals(nameof(DataSource.ReservoirThickness)))
             {
                 using (notifyPropertyChangedSubscription.Suspend())
                 {
-                    OnPropertyChanged(nameof(LocationZPos));
-                    OnPropertyChanged(nameof(ReservoirThickness));
+                    OnPropertyChanged(nameof(DataSource.LocationZPos));
+                    OnPropertyChanged(nameof(DataSource.ReservoirThickness));
                 }
             }
 
             // Separate if blocks because ReservoirYDim, LocationYPos and WellLength each belong to
             // two pairs.
-            if (e.PropertyName.Equals(nameof(WellLength)) || e.PropertyName.Equals(nameof(ReservoirYDim)))
+            if (e.PropertyName.Equals(nameof(DataSource.WellLength)) || e.PropertyName.Equals(nameof(DataSource.ReservoirYDim)))
             {
                 using (notifyPropertyChangedSubscription.Suspend())
                 {
-                    OnPropertyChanged(nameof(WellLength));
-                    OnPropertyChanged(nameof(ReservoirYDim));
+                    OnPropertyChanged(nameof(DataSource.WellLength));
+                    OnPropertyChanged(nameof(DataSource.ReservoirYDim));
                 }
             }
 
-            if (e.PropertyName.Equals(nameof(LocationYPos)) || e.PropertyName.Equals(nameof(WellLength)))
+            if (e.PropertyName.Equals(nameof(DataSource.LocationYPos)) || e.PropertyName.Equals(nameof(DataSource.WellLength)))
             {
                 using (notifyPropertyChangedSubscription.Suspend())
                 {
-                    OnPropertyChanged(nameof(LocationYPos));
-                    OnPropertyChanged(nameof(WellLength));
+                    OnPropertyChanged(nameof(DataSource.LocationYPos));
+                    OnPropertyChanged(nameof(DataSource.WellLength));
                 }
             }
 
-            if (e.PropertyName.Equals(nameof(LiquidPI)))
+            if (e.PropertyName.Equals(nameof(DataSource.LiquidPI)))
             {
                 OnPropertyChanged(nameof(LiquidPICalculated));
             }
 
-            if (e.PropertyName.Equals(nameof(GasPI)))
+            if (e.PropertyName.Equals(nameof(DataSource.GasPI)))
             {
                 OnPropertyChanged(nameof(GasPICalculated));
             }

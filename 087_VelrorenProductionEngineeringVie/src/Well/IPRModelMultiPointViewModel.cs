@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 // The point itself is locked as well because it is being deleted.
                 trans.Lock(this.DataSource, this.DataSource.InflowData, point);
-                Model.Infrastructure.Toolkit.Common.FacadeAccessor.Delete(point);
+                FacadeAccessor.Delete(point);
                 trans.Commit();
             }
         }

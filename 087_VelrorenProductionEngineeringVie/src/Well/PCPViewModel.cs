@@ -645,7 +645,7 @@ namespace Velroren.Production.Engineering.Views.Well
                     var headOrNaN = series.XValues.Min ?? double.NaN;
                     // IndexOf finds the first X equal to the minimum. If several points share that
                     // head, the flowrate is taken from the first of them.
-                    var flowrateOrNaN = double.IsNaN(headOrNaN) ? double.NaN : series.YValues[series.XValues.IndexOf(headOrNaN)];
+                    var flowrateOrNaN = double.IsNaN(headOrNaN) ? double.NaN : (double)series.YValues[series.XValues.IndexOf(headOrNaN)];
                     var headData = new NumericParameterData(CoreStrings.TableHeader_Head, "Length") { headOrNaN };
                     var flowrateData = new NumericParameterData(CoreStrings.TableHeader_Flowrate, "Flowing_Liquid_Flowrate") { flowrateOrNaN };
                     // The marker series reuses the curve's title so the two appear together in the

@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.Views.Well
         {
             // Returns early, so a change set that holds both HasGasSeparator and the name does not
             // refresh ItemName in the same event.
-            if (e.PropertyNames.Contains(DownholeCompressor.HasGasSeparatorPropertyName))
+            if (e.PropertyNames.Contains(nameof(RodPump.HasGasSeparator)))
             {
                 // Raising the efficiency property makes the binding call GetPropertyError again,
                 // so its error is re-checked when the separator setting changes.
@@ -314,7 +314,7 @@ namespace Velroren.Production.Engineering.Views.Well
 
         void DownholeLocationChanged(object sender, Engineering.Model.Infrastructure.Hosting.DomainObjectChangeEventArgs e)
         {
-            if (e.PropertyNames.Contains(DownholeLocation.TopMeasuredDepthPropertyName))
+            if (e.PropertyNames.Contains(nameof(DownholeLocation.TopMeasuredDepth)))
             {
                 // Re-raising RodDiameter re-runs GetPropertyError, so the rod size is checked
                 // again whenever the top measured depth changes.

@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 var compTypes = _fluidLinkTypeMappings[FluidLinkViewModel.Type];
                 if (compTypes != null && compTypes.Count > 0)
                 {
-                    SetValue(() => this.DataSource.WellCompletionType, compTypes[0]);
+                    SetValue(nameof(this.DataSource.WellCompletionType), compTypes[0]);
                 }
             }
         }

@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Views.Well
             }
             set
             {
-                this.SetValue(() => this.DataSource.IsOpen, value);
+                this.SetValue(nameof(this.DataSource.IsOpen), value);
                 // Notifies under the model's name as well, for bindings made to IsOpen.
                 this.OnPropertyChanged("IsOpen");
             }

@@ -18,6 +18,7 @@ namespace Velroren.Production.Engineering.CommonInterfaces
         ContextIdle = 3,
         Background = 4,
         Loaded = 6,
+        Render = 7,
         Normal = 9,
         Send = 10,
     }

@@ -27,6 +27,10 @@ namespace Velroren.Production.Engineering.Common.Primitives
         UserSurfaceEquipment,
         EngineKeywordsSurface,
 
+        // The downhole items the well editors (087) create.
+        Perforation,
+        PCP,
+
         // The names the network diagram (071) gives items and connections.
         Unknown,
         None,

@@ -417,7 +417,7 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 				data.Reverse();
 				data2.Reverse();
 			}
-			SeriesDefinition seriesDefinition = ChartViewModel.AddSeries(data.Parameter.Name, data, data2, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, isXAxisVisible: true, isYAxisVisible: true);
+			SeriesDefinition seriesDefinition = ChartViewModel.AddSeries(data.Parameter.Name, data, data2, SeriesStyleType.Line, SeriesSortOrder.XAscending, AxisPosition.UnSpecified, AxisPosition.UnSpecified, true, true);
 			// Depth runs downward on the vertical axis, so the Y axis is inverted.
 			seriesDefinition.YAxis.IsInverted = true;
 			if (lineStairs)
@@ -528,9 +528,9 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
 		protected virtual void OnPresentationChanged(object sender, PresentationEventArgs e)
 		{
 			IEnumerable<PresentationItemEventInfo> source = e.ChangedItems.Concat(e.NewItems).Concat(e.OldItems);
-			// Only presentation changes of type "HeatExchange" affect the tubing head temperature
+			// Only presentation changes of heat exchangers affect the tubing head temperature
 			// fields; null entries are skipped.
-			if (source.Any((PresentationItemEventInfo p) => p?.Presentation != null && p.Presentation.Type == "HeatExchange"))
+			if (source.Any((PresentationItemEventInfo p) => p?.Presentation != null && p.Presentation.Type == ModelItemType.HeatExchanger))
 			{
 				RefreshTubingHeadFluidTemperature();
 			}
