@@ -737,6 +737,8 @@ namespace Velroren.Production.Engineering.UI.Chart
         Plus,
         Scatter,
         X,
+        // Named by callers of another version; no value of this model sets them.
+        Square,
     }
 
     public enum SeriesMarkStyle
@@ -751,13 +753,15 @@ namespace Velroren.Production.Engineering.UI.Chart
         LabelPercentTotal,
         XValue,
         XY,
-        Star4,
         SeriesTitle,
         PointIndex,
         PercentRelative,
         PolyLines,
         SolidCircle,
         Star,
+        // Named by callers of another version; no value of this model sets them.
+        Diamond,
+        Star4,
     }
 }
 

@@ -18,8 +18,9 @@ namespace Velroren.Production.Engineering.CommonInterfaces
         ContextIdle = 3,
         Background = 4,
         Loaded = 6,
-        Render = 7,
         Normal = 9,
         Send = 10,
+        // Named by callers of another version; no value of this model sets them.
+        Render = 7,
     }
 }

@@ -29,7 +29,6 @@ namespace Velroren.Production.Engineering.Common.Primitives
 
         // The downhole items the well editors (087) create.
         Perforation,
-        PCP,
 
         // The names the network diagram (071) gives items and connections.
         Unknown,
@@ -96,5 +95,11 @@ namespace Velroren.Production.Engineering.Common.Primitives
         TubularItem,
         WellBranch,
         WellConnection,
+        BlackOilFluid,
+        CompositionalNLFluid,
+        CompositionalPTFluid,
+        MFLFluid,
+        PCP,
+        PerforationDisk,
     }
 }
