@@ -78,7 +78,19 @@ namespace Velroren.Production.Engineering.Views.Well
             AddDownHoleItemFactory(equipment, typeof(ESP), new WellStringItemFactory(CoreStrings.ESP, (wellString, topDepth) => wellString.CreateESP(topDepth)));
             AddDownHoleItemFactory(equipment, typeof(PCP), new WellStringItemFactory(CoreStrings.PCP, (wellString, topDepth) => wellString.CreatePCP(topDepth)));
             AddDownHoleItemFactory(equipment, typeof(RodPump), new WellStringItemFactory(CoreStrings.RodPump, (wellString, topDepth) => wellString.CreateRodPump(topDepth)));
-            PluginService_PluginsCollectionChanged(_pluginService, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, _pluginService.GetPlugins(PluginType.EquipmentExtension).ToList()));
+            var userEquipment = equipment as UserEquipment;
+            foreach (var plugin in _pluginService.GetPlugins(PluginType.EquipmentExtension))
+            {
+                foreach (var entryPoint in plugin.EntryPoints.Cast<UserEquipmentEntryPoint>().Where(ep => ep.EntryPointType == UserEquipmentEntryPointType.NodalAnalysis))
+                {
+                    var factory = new WellStringItemFactory(entryPoint.DisplayName, (wellString, topDepth) => wellString.CreateUserEquipment(entryPoint, UserEquipmentType.HydraulicPump, topDepth));
+                    // A user equipment item selects the factory of its own plugin and entry point.
+                    if (userEquipment != null && userEquipment.UserEquipmentSource == plugin.DisplayName && userEquipment.UserEquipmentEntryPoint == entryPoint.DisplayName)
+                        _itemFactory = factory;
+                    EquipmentFactories.Add(factory);
+                }
+            }
+
             _pluginService.PluginsCollectionChanged += PluginService_PluginsCollectionChanged;
 
             SetActualViewModel();
