@@ -1,7 +1,5 @@
 using System.Windows.Media;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
 
@@ -10,40 +8,18 @@ namespace Velroren.Production.Engineering.Views.Well
     /// <summary>
     /// Screen model for a downhole injection point and its downhole location.
     /// </summary>
-    public class InjectionPointViewModel : DomainObjectPropertyBagViewModel<Injector>
+    public class InjectionPointViewModel : DownholeItemViewModel<Injector>
     {
         public InjectionPointViewModel(Injector injector)
             : base(injector)
         {
-            // LocationViewModel stays null when the item has no DownholeLocation.
-            var downholeLocation = injector.Location as DownholeLocation;
-            if (downholeLocation != null)
-            {
-                this.LocationViewModel = this.RegisterContent(new DownholeEquipmentLocationViewModel(downholeLocation, injector));
-            }
-
-            this.RegisterSubscription(new DomainObjectChangedSubscription(injector, this.DataSource_Changed));
         }
-
-        public DownholeEquipmentLocationViewModel LocationViewModel { get; private set; }
 
         public override ImageSource Image
         {
             get
             {
                 return ImageKey.Injector.ToImageSource(ImageSizes.Image16);
-            }
-        }
-
-        /// <summary>
-        /// Forwards each changed model property name, so view properties that share model names
-        /// refresh.
-        /// </summary>
-        private void DataSource_Changed(object sender, DomainObjectChangeEventArgs e)
-        {
-            foreach (string item in e.PropertyNames)
-            {
-                this.OnPropertyChanged(item);
             }
         }
     }

@@ -1,7 +1,5 @@
 using System.Windows.Media;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
-using Velroren.Production.Engineering.Model.Infrastructure.Subscription;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
 
@@ -10,40 +8,18 @@ namespace Velroren.Production.Engineering.Views.Well
     /// <summary>
     /// Screen model for a packer and its downhole location.
     /// </summary>
-    public class PackerViewModel : DomainObjectPropertyBagViewModel<Packer>
+    public class PackerViewModel : DownholeItemViewModel<Packer>
     {
         public PackerViewModel(Packer packer)
             : base(packer)
         {
-            // LocationViewModel stays null when the item has no DownholeLocation.
-            var downholeLocation = packer.Location as DownholeLocation;
-            if (downholeLocation != null)
-            {
-                this.LocationViewModel = this.RegisterContent(new DownholeEquipmentLocationViewModel(downholeLocation, packer));
-            }
-
-            this.RegisterSubscription(new DomainObjectChangedSubscription(packer, this.DataSource_Changed));
         }
-
-        public DownholeEquipmentLocationViewModel LocationViewModel { get; private set; }
 
         public override ImageSource Image
         {
             get
             {
                 return ImageKey.Packer.ToImageSource(ImageSizes.Image16);
-            }
-        }
-
-        /// <summary>
-        /// Forwards each changed model property name, so view properties that share model names
-        /// refresh.
-        /// </summary>
-        private void DataSource_Changed(object sender, DomainObjectChangeEventArgs e)
-        {
-            foreach (string item in e.PropertyNames)
-            {
-                this.OnPropertyChanged(item);
             }
         }
     }
