@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Views.Well
     /// loaded, a view registers with the well editor that holds it, which asks it to validate its
     /// controls when its tab is shown; its grid's rules are validated again when its data change.
     /// </summary>
-    public abstract class WellEditorValidationUpdate : UserControl, IWellEditorValidationUpdate
+    public class WellEditorValidationUpdate : UserControl, IWellEditorValidationUpdate
     {
         /// <summary>The view's grid, whose binding group holds its validation rules.</summary>
         protected DataGrid _grid;
