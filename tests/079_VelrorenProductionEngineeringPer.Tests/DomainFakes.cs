@@ -37,6 +37,9 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
             ModelUnitConverterFactory.SetupUnitConverterDictionary(unitConverter);
         }
 
+        /// <summary>The objects the model checked, in order, before it wrote to them.</summary>
+        public List<IDomainObject> WriteChecks { get; } = new List<IDomainObject>();
+
         /// <summary>The domain object T over an implementation holding these values.</summary>
         public T Create<T>(params (string Name, object Value)[] values) where T : class, IDomainObject
         {
@@ -72,6 +75,11 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
             else if (method.Name == "get_Host" || method.Name == "get_Admin")
             {
                 invocation.ReturnValue = _accessor;
+            }
+            else if (method.Name == "HasFacade")
+            {
+                WriteChecks.Add((IDomainObject)invocation.Arguments[0]);
+                invocation.ReturnValue = _facades.ContainsValue((IDomainObject)invocation.Arguments[0]);
             }
             else if (method.Name == "ToFacade")
             {

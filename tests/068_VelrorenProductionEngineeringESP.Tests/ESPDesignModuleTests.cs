@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using Velroren.Production.Engineering.Common;
+using Velroren.Production.Engineering.Common.Services;
+using Velroren.Production.Engineering.DatabaseManager;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
+using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
+using Xunit;
+
+namespace Velroren.Production.Engineering.ESPDesign.Tests
+{
+    [Collection("NuSystem")]
+    public class ESPDesignModuleTests
+    {
+        /// <summary>The name the desktop's module loader starts the ESP design module by.</summary>
+        private const string ModuleName = "Velroren.Production.Engineering.ESPDesign.ESPDesignModule, Velroren.Production.Engineering.ESPDesign";
+
+        /// <summary>
+        /// The desktop's module loader, started once the model's system and database service are
+        /// set up, creates the module by its name and starts it. Initialize first asks whether a WPF
+        /// application hosts the module (to merge its data templates), which needs WPF: under Mono
+        /// it stops there, before it registers the ESP design validation navigator; the loader's
+        /// shut down then disintegrates the module. Taken through the other steps by hand, Integrate
+        /// runs and IntegratePresentation stops at the ESP design task it registers, a WPF task.
+        /// </summary>
+        [Fact]
+        public void The_module_loader_starts_the_module_by_name_and_shuts_it_down()
+        {
+            var names = UiModuleInitializer.GetModuleNamesFunc;
+            UiModuleInitializer.GetModuleNamesFunc = () => new[] { ModuleName };
+            try
+            {
+                Assert.Empty(NuSystem.SetupBase(new ZeelandSystemFactory(), new PipesimSystemFactory(), out _));
+                DatabaseSelector.StartDatabaseService();
+                AssertStopsForWpf(Record.Exception(() => UiModuleInitializer.Instance.Startup(false)));
+                Assert.Null(ServiceDirectory.GetService<IValidationIssueNavigator>(typeof(ESPDesignOperation)));
+                UiModuleInitializer.Instance.ShutDown();
+            }
+            finally
+            {
+                UiModuleInitializer.GetModuleNamesFunc = names;
+                NuSystem.Teardown();
+            }
+
+            var module = (IPipesimModule)Activator.CreateInstance(Type.GetType(ModuleName, throwOnError: true));
+            module.Integrate();
+            AssertStopsForWpf(Record.Exception(() => module.IntegratePresentation()));
+            module.Disintegrate();
+        }
+
+        private static void AssertStopsForWpf(Exception exception)
+        {
+            Assert.True(exception is TypeLoadException || exception is FileNotFoundException, exception?.ToString() ?? "no exception");
+            Assert.Contains("Presentation", exception.ToString());
+        }
+    }
+}
