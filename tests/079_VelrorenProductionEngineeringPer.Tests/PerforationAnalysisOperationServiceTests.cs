@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Castle.DynamicProxy;
 using Velroren.Production.Engineering.EngineService.Client.Managed;
+using Velroren.Production.Engineering.EngineService.Client.Managed.Tests;
 using Velroren.Production.Engineering.EngineService.Client.Managed.Process_management.SPAN;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -13,13 +14,15 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Velroren.Production.EngineService.SPAN;
 using Xunit;
+using static Velroren.Production.EngineService.Tests.AvroRecords;
 using static Velroren.Production.Engineering.PerforationAnalysis.Tests.DomainFakes;
 
 namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
 {
     // The perforation analysis job as the desktop runs it: the operation service that 079's module
     // registers gets a perforation analysis operation, sends one SPAN request per gun to the engine
-    // service (played here by the test, behind the engine service client the program registers)
+    // service (played here by the test on the message connection, behind the engine service client
+    // the program registers)
     // and writes the requests and the engine's answers to the operation's log.
     public class PerforationAnalysisOperationServiceTests
     {
@@ -43,13 +46,22 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
 
         private PerforationGun Gun(string instance, double diameterInches, int chargeNo) =>
             _fakes.Create<PerforationGun>(("DurableId", new DurableId("PerforationGun", instance)), ("Diameter", diameterInches * Inch), ("ChargeNo", chargeNo),
-                ("PositionType", GunPositionType.Eccentered), ("StandOff", 0.5 * Inch), ("ChargeExplosiveMass", 0.025), ("ShotDensity", 12 / Foot),
+                ("PositionType", GunPositionType.Eccentered), ("ChargeLiner", "DP"), ("StandOff", 0.5 * Inch), ("ChargeExplosiveMass", 0.025), ("ShotDensity", 12 / Foot),
                 ("PenetrationModelType", PenetrationModelType.Rock), ("API19BToRP43", 0.07), ("OffsetAngle", Math.PI / 2));
 
         [Fact]
         public async Task RunAsync_SendsOneRequestPerGunInEngineUnitsAndLogsTheAnswers()
         {
-            var engine = new SpanEngine(request => new SpanAnswer { GunAngles = { 0, 90 }, TotalPenetration = { 10.5, 11.5 }, AverageTotalPenetration = request.Gun.ChargeNumber + 0.25 });
+            var engine = new SpanEngine(request =>
+            {
+                var answer = New<SPANResponseMessage>();
+                answer.GunAngles.Add(0);
+                answer.GunAngles.Add(90);
+                answer.TotalPenetration.Add(10.5);
+                answer.TotalPenetration.Add(11.5);
+                answer.AverageTotalPenetration = request.Gun.ChargeNumber + 0.25;
+                return answer;
+            });
             var log = Run(new PerforationAnalysisOperationService(() => new[] { new Catalogs.SPAN.Coefficient { CoefficientId = 7, PenA = 1.5 } }),
                 Operation(Gun("2", 4.5, 507), Gun("1", 3.375, 9)), engine, expectedLines: 1 + 2 * 101);
 
@@ -97,7 +109,12 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
         [Fact]
         public void RunAsync_LogsOnlyTheEngineErrorsOfAGunTheEngineRefuses()
         {
-            var engine = new SpanEngine(request => new SpanAnswer { ErrorMessage = { items = new List<SpanErrorMessageItem> { new SpanErrorMessageItem { code = 12, message = "Casing data missing" } } } });
+            var engine = new SpanEngine(request =>
+            {
+                var answer = New<SPANResponseMessage>();
+                answer.EngineErrorMessages.items.Add(new SpanErrorMessageItem { code = 12, message = "Casing data missing" });
+                return answer;
+            });
             var log = Run(new PerforationAnalysisOperationService(() => new Catalogs.SPAN.Coefficient[0]), Operation(Gun("1", 3.375, 9)), engine, expectedLines: 5);
 
             Assert.Contains("SPAN Calculation Error - [12] - Casing data missing", log);
@@ -117,14 +134,23 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
             return log;
         }
 
-        /// <summary>The engine service with its SPAN engine: records each request and answers it.</summary>
-        private class SpanEngine : IEngineServiceClient, ISPANService, IInterceptor
+        /// <summary>
+        /// The engine service whose SPAN service sends each request on the message connection to
+        /// the test's engine, which reads the request and answers it (065's tests play the engine
+        /// the same way, with the service actor reduced to its capability).
+        /// </summary>
+        private class SpanEngine : IEngineServiceClient, ISPANServiceActor, IInterceptor
         {
-            private readonly Func<SPANRequestMessage, ISPANResult> _answer;
+            private readonly SPANCapability _capability;
 
-            public SpanEngine(Func<SPANRequestMessage, ISPANResult> answer)
+            public SpanEngine(Func<SPANRequestMessage, SPANResponseMessage> answer)
             {
-                _answer = answer;
+                _capability = new SPANCapability(new Engine((queue, body) =>
+                {
+                    Assert.Equal("span", queue);
+                    Requests.Add(Engine.Read<SPANRequestMessage>(body));
+                    return answer(Requests.Last());
+                }));
             }
 
             public List<SPANRequestMessage> Requests { get; } = new List<SPANRequestMessage>();
@@ -134,41 +160,14 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
 
             public void Intercept(IInvocation invocation)
             {
-                invocation.ReturnValue = invocation.Method.Name == nameof(IEngineService.GetSPANService) ? Task.FromResult((ISPANService)this) : null;
+                invocation.ReturnValue = invocation.Method.Name == nameof(IEngineService.GetSPANService) ? Task.FromResult((ISPANService)new SPANServiceImpl(this)) : null;
             }
 
-            public Task<ISPANResult> Calculate(SPANRequestMessage requestMessage)
-            {
-                Requests.Add(requestMessage);
-                return Task.FromResult(_answer(requestMessage));
-            }
+            public Task Initialize() => Task.FromResult(0);
+
+            public Task<ISPANResult> Calculate(SPANRequestMessage requestMessage) => Task.Run(() => _capability.SPAN(requestMessage, CancellationToken.None));
 
             public Task Terminate() => Task.FromResult(0);
-        }
-
-        private class SpanAnswer : ISPANResult
-        {
-            public IList<string> CasingNames { get; } = new List<string>();
-            public IList<double> FormationDiameter { get; } = new List<double>();
-            public IList<double> FormationPenetration { get; } = new List<double>();
-            public IList<double> TotalPenetration { get; } = new List<double>();
-            public IList<double> CasingEntranceHoleDiameter { get; } = new List<double>();
-            public IList<double> ChargeClearance { get; } = new List<double>();
-            public IList<double> TotalJetLength { get; } = new List<double>();
-            public IList<double> AreaOpenToFlow { get; } = new List<double>();
-            public double AverageFormationPenetration { get; set; }
-            public double AverageChargeClearance { get; set; }
-            public double AverageTotalPenetration { get; set; }
-            public double AverageFormationDiameter { get; set; }
-            public IList<double> AverageCasingEntranceHoleDiameter { get; } = new List<double>();
-            public IList<double> RemainingCasingStrength { get; } = new List<double>();
-            public IList<double> FormationTunnelArea { get; } = new List<double>();
-            public IList<double> FormationTunnelVolume { get; } = new List<double>();
-            public double AverageFormationTunnelArea { get; set; }
-            public double AverageFormationTunnelVolume { get; set; }
-            public IList<double> GunAngles { get; } = new List<double>();
-            public IList<double> Coefficients { get; } = new List<double>();
-            public SpanErrorMessage ErrorMessage { get; } = new SpanErrorMessage { items = new List<SpanErrorMessageItem>() };
         }
     }
 }
