@@ -1,38 +1,63 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
+using Velroren.Production.Engineering.DatabaseManager;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
+using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
 using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation;
 using Xunit;
 
 namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
 {
-    // The module as the desktop's module loader takes it through its life: created by its
-    // "Type, Assembly" name, initialized, integrated, its presentation integrated, disintegrated.
+    [Collection("NuSystem")]
     public class PerforationAnalysisModuleTests
     {
+        /// <summary>The name the desktop's module loader starts the perforation analysis module by.</summary>
+        private const string ModuleName = "Velroren.Production.Engineering.PerforationAnalysis.PerforationAnalysisModule, Velroren.Production.Engineering.PerforationAnalysis";
+
         /// <summary>
-        /// Initialize first asks whether a WPF application hosts the module (to merge its data
-        /// templates), which needs WPF: under Mono it stops there, before registering the operation
-        /// service and the validation navigator. IntegratePresentation stops at the task it
-        /// registers, whose images are WPF's; Integrate and Disintegrate run.
+        /// The desktop's module loader, started once the model's system and database service are
+        /// set up, creates the module by its name and starts it. Initialize first asks whether a WPF
+        /// application hosts the module (to merge its data templates), which needs WPF: under Mono
+        /// it stops there, before it registers the operation service and the validation navigator;
+        /// the loader's shut down then disintegrates and disposes the module. Taken through the
+        /// other steps by hand, Integrate runs and IntegratePresentation stops at the task it
+        /// registers, whose images are WPF's.
         /// </summary>
         [Fact]
-        public void Lifecycle_StopsWhereTheModuleNeedsWpf()
+        public void The_module_loader_starts_the_module_by_name_and_shuts_it_down()
         {
-            var module = (IPipesimModule)Activator.CreateInstance(Type.GetType(
-                "Velroren.Production.Engineering.PerforationAnalysis.PerforationAnalysisModule, Velroren.Production.Engineering.PerforationAnalysis", true));
+            var names = UiModuleInitializer.GetModuleNamesFunc;
+            UiModuleInitializer.GetModuleNamesFunc = () => new[] { ModuleName };
+            try
+            {
+                Assert.Empty(NuSystem.SetupBase(new ZeelandSystemFactory(), new PipesimSystemFactory(), out _));
+                DatabaseSelector.StartDatabaseService();
+                AssertStopsForWpf(Record.Exception(() => UiModuleInitializer.Instance.Startup(false)));
+                Assert.Null(ServiceDirectory.GetService<IOperationService>(typeof(PerforationAnalysisOperation)));
+                UiModuleInitializer.Instance.ShutDown();
+            }
+            finally
+            {
+                UiModuleInitializer.GetModuleNamesFunc = names;
+                NuSystem.Teardown();
+            }
 
-            var stop = Record.Exception(() => module.Initialize());
-            Assert.True(stop is FileNotFoundException, stop?.ToString() ?? "no exception");
-            Assert.Contains("PresentationFramework", stop.Message);
-            Assert.Null(ServiceDirectory.GetService<IOperationService>(typeof(PerforationAnalysisOperation)));
+            var module = (IPipesimModule)Activator.CreateInstance(Type.GetType(ModuleName, throwOnError: true));
             module.Integrate();
-            Assert.IsAssignableFrom<TypeLoadException>(Record.Exception(() => module.IntegratePresentation()));
+            AssertStopsForWpf(Record.Exception(() => module.IntegratePresentation()));
             module.Disintegrate();
+            ((IDisposable)module).Dispose();
+        }
+
+        private static void AssertStopsForWpf(Exception exception)
+        {
+            Assert.True(exception is TypeLoadException || exception is FileNotFoundException, exception?.ToString() ?? "no exception");
+            Assert.Contains("Presentation", exception.ToString());
         }
     }
 }

@@ -24,6 +24,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
     // service (played here by the test on the message connection, behind the engine service client
     // the program registers)
     // and writes the requests and the engine's answers to the operation's log.
+    [Collection("NuSystem")]
     public class PerforationAnalysisOperationServiceTests
     {
         private readonly DomainFakes _fakes = new DomainFakes();
