@@ -1,0 +1,13 @@
+using System.Windows.Controls;
+
+namespace Velroren.Production.Engineering.Views
+{
+    /// <summary>The editor of a generic equipment.</summary>
+    public partial class GenericEquipmentView : UserControl
+    {
+        public GenericEquipmentView()
+        {
+            InitializeComponent();
+        }
+    }
+}
