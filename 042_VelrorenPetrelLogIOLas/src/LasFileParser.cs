@@ -1240,7 +1240,9 @@ namespace Velroren.Petrel.Log.IO.Las
                     MapCounter++;
                 }
             }
-            sink.WaitOne();
+            // With no section queued nothing sets the sink.
+            if (MapCounter > 0)
+                sink.WaitOne();
         }
 
         /// <summary>

@@ -170,6 +170,10 @@ namespace Velroren.Production.Engineering.Views.Tests
 
             Assert.Null(Import(Las(pressureUnit: "xyz"), out error));
             Assert.Equal(string.Format(CoreStrings.LasInvalidChannelUnit, "xyz", CoreStrings.Pressure + " (WPRE)") + Environment.NewLine + CoreStrings.LasRefHelpForUnits, error);
+
+            // A file without sections is no log (the message is a hidden string as well).
+            Assert.Null(Import("not a log\n", out error));
+            Assert.Equal(CoreStrings.NotAValidLasFile ?? string.Empty, error);
         }
 
         [Fact]
