@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.GISNetwork
                 new GISNetworkModelContext(WorkspaceDataRoot.Current.Model.DefaultNetwork));
 
             // Now activate the view's ribbon tab.
-            return this.ribbonService.ActivateTab<GISNetworkView>(WellKnownTab.Data);
+            return this.ribbonService.ActivateTab<GISNetworkView>(WellKnownTab.Format);
         }
     }
 }

@@ -101,16 +101,16 @@ namespace Velroren.Production.Engineering.GISNetwork
                 KeyTipAccessText = ",<",
                 SupportedWorkspaceTypes = new WorkspaceType[] { WorkspaceType.Network }
             };
-            ribbon.GetElement(WellKnownTabGroup.WindowFormatDm0).Elements.Add(mapViewer);
-            var lineNodeGroup = CreateLineGroup(ribbon.GetElement(WellKnownTabGroup.LineGroupDm0));
+            ribbon.GetElement(WellKnownTabGroup.ViewersAndResults).Elements.Add(mapViewer);
+            var lineNodeGroup = CreateLineGroup(ribbon.GetElement(WellKnownTabGroup.Connections));
             var mapContext = new ContextTabDefinition(CoreStrings.Network, typeof(GISNetworkView));
             ribbon.Register(mapContext);
-            var displayTab = new TabDefinition(ribbon.GetElement(WellKnownTab.DisplayDm0), null)
+            var displayTab = new TabDefinition(ribbon.GetElement(WellKnownTab.Home), null)
             {
                 KeyTipAccessText = ".8"
             };
             mapContext.Tabs.Add(displayTab);
-            var mapTab = new TabDefinition(ribbon.GetElement(WellKnownTab.GisNetworkEditingDm0), null)
+            var mapTab = new TabDefinition(ribbon.GetElement(WellKnownTab.Format), null)
             {
                 KeyTipAccessText = "}O"
             };
@@ -132,15 +132,15 @@ namespace Velroren.Production.Engineering.GISNetwork
             var intervalDefinition = new ViewModels.ElevationIntervalViewModel(null);
             var pointDefinition = new ViewModels.ElevationMaxPointsViewModel(null);
             var variableDefinition = new ResultVariableDefinition(_settings.ResultVariables, _chkResultGradient);
-            mapTab.Groups.Add(CreateControlGroup(ribbon.GetElement(WellKnownTabGroup.ControlGroupDm0), _bookmarksGallery));
-            mapTab.Groups.Add(CreatePointGroup(ribbon.GetElement(WellKnownTabGroup.PointGroupDm0)));
-            mapTab.Groups.Add(CreateSettingsGroup(ribbon.GetElement(WellKnownTabGroup.SettingsGroupDm0)));
+            mapTab.Groups.Add(CreateControlGroup(ribbon.GetElement(WellKnownTabGroup.Zoom), _bookmarksGallery));
+            mapTab.Groups.Add(CreatePointGroup(ribbon.GetElement(WellKnownTabGroup.Style)));
+            mapTab.Groups.Add(CreateSettingsGroup(ribbon.GetElement(WellKnownTabGroup.ShowHide)));
             mapTab.Groups.Add(CreateLayersGroup(_layersGallery, _baseMapsGallery));
             mapTab.Groups.Add(CreateElevationGroup(intervalDefinition, pointDefinition));
             mapTab.Groups.Add(CreateResultsGroup(variableDefinition));
                         
             
-            var utilitiesGroup = CreateUtilitiesGroup(ribbon.GetElement(WellKnownTabGroup.UtilitiesDm0));
+            var utilitiesGroup = CreateUtilitiesGroup(ribbon.GetElement(WellKnownTabGroup.Utilities));
             
 
             mapTab.Groups.Add(utilitiesGroup);
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.GISNetwork
             var galleryDefinition = new GalleryDefinition(CoreStrings.Basemaps,
                 GISRibbonVM.SelectBaseMapCommand,
                 null, XamlConstants.StyleLayerPath, typeof(BaseMap), ImageKey.Basemap, CoreStrings.Basemaps_Tooltip,
-                false, null, XamlConstants.LayersGalleryCategoryHeader, layerGalleryPath)
+                false, null, XamlConstants.LayersGalleryCategoryHeader, layerGalleryPath, ButtonSize.Large)
             {
                 KeyTipAccessText = "5C"
             };
@@ -263,7 +263,7 @@ namespace Velroren.Production.Engineering.GISNetwork
                 CoreStrings.Bookmarks_Tooltip, false,
                 GalleryCategoryMetadataConventions.NAPA_WORKSPACE_OBJECT_GALLERY_CATEGORY_PATH,
                 XamlConstants.LayersGalleryCategoryHeader,
-                layerGalleryPath, ButtonSize.SMALL)
+                layerGalleryPath, ButtonSize.Small)
             {
                 KeyTipAccessText = "nP"
             };
@@ -298,7 +298,7 @@ namespace Velroren.Production.Engineering.GISNetwork
         {
             var galleryDefinition = new GalleryDefinition(CoreResourceStrings.MapService_Layers,
                 null, null, XamlConstants.StyleLayerPath, typeof(BaseLayerViewModel), ImageKey.Layers, CoreStrings.Layers_Tooltip,
-                false, GalleryCategoryMetadataConventions.NAPA_WORKSPACE_OBJECT_GALLERY_CATEGORY_PATH, ButtonSize.LARGE)
+                false, GalleryCategoryMetadataConventions.NAPA_WORKSPACE_OBJECT_GALLERY_CATEGORY_PATH, ButtonSize.Large)
             {
                 KeyTipAccessText = "2q"
             };
@@ -324,24 +324,24 @@ namespace Velroren.Production.Engineering.GISNetwork
             var tmpDefinition = new TabGroupDefinition(lineGroup);
             tmpDefinition.Elements.Clear();
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.LineNodeAdd, GISRibbonVM.LineNodeAddCommand,
-                GISNetworkCommandParameter.LineNodeAdd, ImageKey.LineNodeAdd, CoreStrings.LineNodeAdd_Tooltip, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.LineNodeAdd, ImageKey.LineNodeAdd, CoreStrings.LineNodeAdd_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "VG"
             });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.LineNodeDelete, GISRibbonVM.LineNodeDeleteCommand,
-                GISNetworkCommandParameter.LineNodeDelete, ImageKey.LineNodeDelete, CoreStrings.LineNodeDelete_Tooltip, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.LineNodeDelete, ImageKey.LineNodeDelete, CoreStrings.LineNodeDelete_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "KG"
             });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.LineSplit, GISRibbonVM.LineSplitCommand,
-                GISNetworkCommandParameter.LineSplit, ImageKey.LineSplit, CoreStrings.LineSplit_Tooltip, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.LineSplit, ImageKey.LineSplit, CoreStrings.LineSplit_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "<ɋK"
             });
 
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.GISComment,
                     GISRibbonVM.GISCommentCommand, GISNetworkCommandParameter.GISComment,
-                    ImageKey.GISComment, CoreStrings.GISComment_Tooltip, buttonSize: ButtonSize.SMALL) { KeyTipAccessText = "3h" });
+                    ImageKey.GISComment, CoreStrings.GISComment_Tooltip, size: ButtonSize.Small) { KeyTipAccessText = "3h" });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.ImportNetwork,
                     GISRibbonVM.ImportNetworkFromShapeFileCommand, GISNetworkCommandParameter.ImportNetwork,
                     ImageKey.ImportNetwork, CoreStrings.ImportNetwork) { KeyTipAccessText = ",<" });
@@ -353,17 +353,17 @@ namespace Velroren.Production.Engineering.GISNetwork
 
             tmpDefinition.Elements.Clear();
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.IconSizeDecrease, GISRibbonVM.IconSizeDecreaseCommand,
-                GISNetworkCommandParameter.IconSizeDecrease, ImageKey.SizeDecrease, CoreStrings.IconSizeDecrease_Tooltip, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.IconSizeDecrease, ImageKey.SizeDecrease, CoreStrings.IconSizeDecrease_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "@O"
             });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.IconSizeReset, GISRibbonVM.IconSizeResetCommand,
-                GISNetworkCommandParameter.IconSizeReset, ImageKey.SizeReset, CoreStrings.IconSizeReset_Tooltip, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.IconSizeReset, ImageKey.SizeReset, CoreStrings.IconSizeReset_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "\\V"
             });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.IconSizeIncrease, GISRibbonVM.IconSizeIncreaseCommand,
-                GISNetworkCommandParameter.IconSizeIncrease, ImageKey.SizeIncrease, CoreStrings.IconSizeIncrease_Tooltip, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.IconSizeIncrease, ImageKey.SizeIncrease, CoreStrings.IconSizeIncrease_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "8j"
             });
@@ -407,12 +407,12 @@ namespace Velroren.Production.Engineering.GISNetwork
         {
             var tmpDefinition = new TabGroupDefinition(utilitiesGroup);
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.RelocateNetwork, GISRibbonVM.RelocateCommand,
-                GISNetworkCommandParameter.RelocateNetwork, ImageKey.RelocateNetwork, CoreStrings.RelocateNetwork_Tooltip, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.RelocateNetwork, ImageKey.RelocateNetwork, CoreStrings.RelocateNetwork_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "DO"
             });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.EquipmentLocationManager, GISRibbonVM.EquipmentLocationCommand,
-                GISNetworkCommandParameter.EquipmentLocation, ImageKey.EarthLocation, CoreStrings.EquipmentLocationManager_Tooltip, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.EquipmentLocation, ImageKey.EarthLocation, CoreStrings.EquipmentLocationManager_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "B("
             });
@@ -424,22 +424,22 @@ namespace Velroren.Production.Engineering.GISNetwork
             var tmpDefinition = new TabGroupDefinition(controlGroup);
             tmpDefinition.Elements.Clear();
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.ZoomIn, GISRibbonVM.ZoomInCommand,
-                GISNetworkCommandParameter.ZoomIn, ImageKey.ZoomIn, CoreStrings.ZoomIn_Tooltip, isEnabled: true, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.ZoomIn, ImageKey.ZoomIn, CoreStrings.ZoomIn_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "O{"
             });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.ZoomOut, GISRibbonVM.ZoomOutCommand,
-                GISNetworkCommandParameter.ZoomOut, ImageKey.ZoomOut, CoreStrings.ZoomOut_Tooltip, isEnabled: true, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.ZoomOut, ImageKey.ZoomOut, CoreStrings.ZoomOut_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "#U"
             });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.ZoomArea, GISRibbonVM.ZoomAreaCommand,
-                GISNetworkCommandParameter.ZoomArea, ImageKey.ZoomArea, CoreStrings.ZoomArea_Tooltip, isEnabled: true, buttonSize: ButtonSize.SMALL)
+                GISNetworkCommandParameter.ZoomArea, ImageKey.ZoomArea, CoreStrings.ZoomArea_Tooltip, size: ButtonSize.Small)
             {
                 KeyTipAccessText = "c\\"
             });
             tmpDefinition.Elements.Add(new ButtonDefinition(CoreStrings.ZoomToFit, GISRibbonVM.ZoomToFitCommand,
-                GISNetworkCommandParameter.ZoomToFit, ImageKey.ZoomToFit, CoreStrings.ZoomToFit_Tooltip, isEnabled: true)
+                GISNetworkCommandParameter.ZoomToFit, ImageKey.ZoomToFit, CoreStrings.ZoomToFit_Tooltip)
             {
                 KeyTipAccessText = "fn"
             });
@@ -452,7 +452,7 @@ namespace Velroren.Production.Engineering.GISNetwork
                 var viewService = ServiceDirectory.GetService<IViewService>();
                 if (viewService != null && WorkspaceDataRoot.Current != null)
                 {
-                    viewService.AddOrActivateView(new GISNetworkModelContext(WorkspaceDataRoot.Current.Model.DefaultNetwork));
+                    viewService.AddOrActivateView<IModelContext, GISNetworkViewModel>(new GISNetworkModelContext(WorkspaceDataRoot.Current.Model.DefaultNetwork));
                 }
             }
 

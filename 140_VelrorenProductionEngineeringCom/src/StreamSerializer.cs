@@ -20,5 +20,12 @@ namespace Velroren.Production.Engineering.Common
             using (var stream = new MemoryStream(data))
                 return (T)new BinaryFormatter().Deserialize(stream);
         }
+
+        /// <summary>Reads a context back through a binder that maps the names an older version saved.</summary>
+        public static T Deserialize<T>(byte[] data, System.Runtime.Serialization.SerializationBinder binder)
+        {
+            using (var stream = new MemoryStream(data))
+                return (T)new BinaryFormatter { Binder = binder }.Deserialize(stream);
+        }
     }
 }

@@ -35,6 +35,9 @@ namespace Velroren.Production.Engineering.Common.Services
             where TViewModel : ViewModel
             where TView : FrameworkElement, new();
 
+        /// <summary>Registers a page of the options dialog: its view model and the view that shows it.</summary>
+        void RegisterOptionView<TViewModel, TView>() where TViewModel : ViewModel where TView : FrameworkElement, new();
+
         /// <summary>Shows the registered main view of the context, or brings its open view forward; true when a view shows it.</summary>
         bool AddOrActivateView<TContext, TViewModel>(TContext context) where TViewModel : ViewModel;
 
