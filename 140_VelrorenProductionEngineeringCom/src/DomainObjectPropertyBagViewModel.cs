@@ -14,7 +14,14 @@ namespace Velroren.Production.Engineering.Common
             DataSource = dataSource;
         }
 
-        public T DataSource { get; }
+        public T DataSource { get; private set; }
+
+        /// <summary>Points the view model at another object and announces that every property changed.</summary>
+        protected void UpdateDomainObject(T dataSource)
+        {
+            DataSource = dataSource;
+            OnPropertyChanged(string.Empty);
+        }
 
         public object GetValue(string propertyName)
         {

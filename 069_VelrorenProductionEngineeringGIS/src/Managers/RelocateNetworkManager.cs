@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
         private bool RequiresLocating(Network network)
         {
             // Built-in well head templates are not counted as network equipment for this check.
-            var wellHeadTemplateObjects = network.Model.DataSource.GetAll<WellHead>().Where(o => o.IsBuiltinTemplate);
+            var wellHeadTemplateObjects = FacadeAccessor.GetAll<WellHead>(network.Model.DataSource).Where(o => o.IsBuiltinTemplate);
             var list = network.Equipment.Except(wellHeadTemplateObjects).ToList();
             // A network with no other equipment has nothing to place.
             if (!list.Any<Equipment>())

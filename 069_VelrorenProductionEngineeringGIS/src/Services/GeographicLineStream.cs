@@ -6,6 +6,7 @@ using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Events;
 using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.GISNetwork.Services

@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Utilities
 
                 flowline.IsSubseaFlowline = (importSettings.FlowlineType == Common.Primitives.FlowlineType.Subsea);
                 if (flowline.IsSubseaFlowline) {
-                    flowline.AmbientFluidType = Model.StandardDomain.AmbientFluidType.Sea;
+                    flowline.AmbientFluidType = Model.StandardDomain.AmbientFluidType.Water;
                     flowline.UseDepth = true;
                 }
                 else {
@@ -551,7 +551,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Utilities
                 if (importSettings.HeatTransferCoefficientInputMethod == Common.Primitives.InputMethod.Simple)
                 {
                     ht.UTypeAir = importSettings.HeatTransferCoefficientType;
-                    ht.UCoeffAirActual = importSettings.HeatTransferCoefficient;
+                    ht.UCoeffUserAir = importSettings.HeatTransferCoefficient;
                     ht.IncludeInsideFilmCoeff = (importSettings.IFCOption == Common.Primitives.IFCOption.Yes);
                 }
                 else

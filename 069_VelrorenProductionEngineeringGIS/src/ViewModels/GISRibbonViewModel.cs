@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.GISNetwork.ViewModels
             var viewService = ServiceDirectory.GetService<IViewService>();
             if (viewService != null && WorkspaceDataRoot.Current != null)
             {
-                viewService.AddOrActivateView(new EquipmentLocationManagerModelContext(WorkspaceDataRoot.Current.Model.DefaultNetwork));
+                viewService.AddOrActivateView<UI.Infrastructure.ViewModelContexts.IModelContext, ViewModels.EquipmentLocationManagerViewModel>(new EquipmentLocationManagerModelContext(WorkspaceDataRoot.Current.Model.DefaultNetwork));
             }
         }
     }

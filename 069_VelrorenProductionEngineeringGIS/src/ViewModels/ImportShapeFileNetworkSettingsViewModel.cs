@@ -64,10 +64,10 @@ namespace Velroren.Production.Engineering.GISNetwork.ViewModels
 
             this.AirHeatTransferCoefficientTypes = new List<PipeSurrounding>
             {
-                PipeSurrounding.SingleLayerPipeInPlayAir,
-                PipeSurrounding.SingleLayerPipeInSheltered,
-                PipeSurrounding.SingleLayerPipeBuried,
-                PipeSurrounding.SingleLayerPipeWithUserHtc
+                PipeSurrounding.BareInAir,
+                PipeSurrounding.Coated,
+                PipeSurrounding.Insulated,
+                PipeSurrounding.UserSupplied
             };
 
             //As a default, only Gross Flowlines should be available
@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.GISNetwork.ViewModels
         {
             get
             {
-                if (SelectedHeatTransferCoefficientType == PipeSurrounding.SingleLayerPipeWithUserHtc)
+                if (SelectedHeatTransferCoefficientType == PipeSurrounding.UserSupplied)
                 {
                     return _coefficientType4ViewModelOverride;
                 }
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.GISNetwork.ViewModels
 
             set
             {
-                if (SelectedHeatTransferCoefficientType == PipeSurrounding.SingleLayerPipeWithUserHtc)
+                if (SelectedHeatTransferCoefficientType == PipeSurrounding.UserSupplied)
                 {
                     _coefficientType4ViewModelOverride = value;
                     this.OnPropertyChanged(nameof(this.HeatTransferCoefficient));
@@ -221,7 +221,7 @@ namespace Velroren.Production.Engineering.GISNetwork.ViewModels
 
             set
             {
-                if (value == PipeSurrounding.SingleLayerPipeWithUserHtc && double.IsNaN(_coefficientType4ViewModelOverride))
+                if (value == PipeSurrounding.UserSupplied && double.IsNaN(_coefficientType4ViewModelOverride))
                 {
                     this.ResetHtc();
                 }

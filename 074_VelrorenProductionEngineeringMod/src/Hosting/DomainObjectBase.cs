@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
         /// Derived classes reach the host through this accessor; it can be replaced after
         /// construction by SetFacadeAcessor.
         /// </summary>
-        protected IFacadeAccessor FacadeAccessor { get { return m_Accessor; } }
+        public IFacadeAccessor FacadeAccessor { get { return m_Accessor; } }
         public virtual INuDataSource DataSource { get { return Implementation.DataSource; } }
 
         /// <summary>

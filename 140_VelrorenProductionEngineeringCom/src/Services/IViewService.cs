@@ -54,9 +54,15 @@ namespace Velroren.Production.Engineering.Common.Services
         ViewModel ShowActiveContextView(object item, object context);
 
         /// <summary>Shows a new view of the given type over the view model; true when the user accepted.</summary>
-        bool ShowDialog<TView>(object viewModel, DialogMode mode) where TView : FrameworkElement, new();
+        bool ShowDialog<TView>(object viewModel, DialogMode mode = DialogMode.Modal) where TView : FrameworkElement, new();
 
         bool ShowDialog(FrameworkElement view, string title, DialogMode mode = DialogMode.Modal, SizeToContent sizeToContent = SizeToContent.WidthAndHeight);
+
+        /// <summary>Closes the open dialog that shows a view of the given type.</summary>
+        void CloseDialog<TView>() where TView : FrameworkElement;
+
+        /// <summary>The view model type of the active main view, or null when none is active.</summary>
+        Type ActiveViewType { get; }
 
         /// <summary>Closes the modal dialog that shows a view model of the given type, with its result.</summary>
         void CloseModalDialog(bool result, Type viewModelType);
