@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.UI
     /// <summary>
     /// Represents an image key for an image within a resource dictionary.
     /// </summary>
-    public class ImageKey
+    public partial class ImageKey
     {
         #region Fields
         /// <summary>
