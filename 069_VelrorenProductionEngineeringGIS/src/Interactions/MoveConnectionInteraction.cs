@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
                 }
                 // The connection is the source with no port, and the new equipment with the
                 // dropped port is the target. CanUpdateStart reverses these roles.
-                return PresentationService.CanCompleteConnection(connectionDurableId, ModelItemPort.None, endEquipmentDurableId, (ModelItemPort)newEnd.Port.Parameter, suppressNotifications: true);
+                return PresentationService.CanCompleteConnection(connectionDurableId, ModelItemPort.None, endEquipmentDurableId, (ModelItemPort)newEnd.Port.Parameter, networkCanvas: true);
             }
         }
 
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 
                 // The new start equipment is the source with its port, and the connection is the
                 // target with no port.
-                return PresentationService.CanCompleteConnection(startEquipmentDurableId, (ModelItemPort)newEnd.Port.Parameter, connectionDurableId, ModelItemPort.None, suppressNotifications: true);
+                return PresentationService.CanCompleteConnection(startEquipmentDurableId, (ModelItemPort)newEnd.Port.Parameter, connectionDurableId, ModelItemPort.None, networkCanvas: true);
             }
         }
 
@@ -170,7 +170,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
             // notifications, as it would be left unattached.
             if (connectionItem is Connection)
             {
-                PresentationService.Delete(new []{connectionDurableId}, suppressNotifications: true);
+                PresentationService.Delete(new []{connectionDurableId});
             }
         }
     }

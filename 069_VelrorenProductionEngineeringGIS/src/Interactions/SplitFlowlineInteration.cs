@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Interactions
 
         private bool CanSplitFlowline(Flowline flowline)
         {
-            return ((!IsNotDetailed(flowline) && !IsDetailedWithoutGisData(flowline)) || _viewService.Warn(CoreStrings.LineSplit, NetworkStrings.Text40));
+            return ((!IsNotDetailed(flowline) && !IsDetailedWithoutGisData(flowline)) || _viewService.Warn(CoreStrings.LineSplit, Resources.Text40));
         }
 
         private static bool IsNotDetailed(IFlowline flowline) { return !flowline.DetailedModel; }

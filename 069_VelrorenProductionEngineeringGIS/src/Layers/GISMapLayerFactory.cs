@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Layers
 
             if (mapServiceInfo.IsTiled())
             {
-                var queryBuilder = new ArcGisTileMapServiceQueryBuilder(arcGISLayer.URL, token, queryer, null);
+                var queryBuilder = new ArcGisTileServerInfoQuerier(arcGISLayer.URL, token, queryer, null);
                 var tiledLayerId = tiledLayerManager.Create(queryBuilder, layer.IsVisible);
                 return new LayerResult { Id = tiledLayerId, IsTiled = true };
             }

@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
         {
             // Service layers are matched by name, ignoring case and culture.
             BaseLayerViewModel existingLayer =
-                layerMaps.FirstOrDefault(x => x.LayerType == LayerTypes.ServiceLayer &&
+                layerMaps.FirstOrDefault(x => x.LayerType == LayerTypes.MapService &&
                 x.Name.Equals(existingMapServiceSettings.Name, StringComparison.InvariantCultureIgnoreCase));
 
             if (existingLayer == null) return true;

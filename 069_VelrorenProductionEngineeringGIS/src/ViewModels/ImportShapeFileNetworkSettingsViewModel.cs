@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.GISNetwork.ViewModels
                 FlowlineType.GrossFlowline
             };
 
-            _soilConductivities = global::Velroren.Production.Engineering.Common.Utilities.GetDefaultSoilConductivities();
+            _soilConductivities = global::Velroren.Production.Engineering.UI.Utilities.GetDefaultSoilConductivities();
 
             InitializeDefaults();
 
