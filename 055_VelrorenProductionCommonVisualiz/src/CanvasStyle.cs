@@ -20,7 +20,11 @@ namespace Velroren.Production.Common.Visualization.Model
             LabelColor,
             LabelFontName,
             LabelFontSize,
-            CommentBorderColor
+            CommentBorderColor,
+            ArcGisTileServerInfoQuerierUrl,
+            FloorColor,
+            LodPriorityRange,
+            LodPriorityThreshold
         }
         private readonly Dictionary<StyleKey, dynamic> _styles = new Dictionary<StyleKey, dynamic>();
 

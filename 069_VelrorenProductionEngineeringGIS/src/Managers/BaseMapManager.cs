@@ -37,10 +37,10 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
         private readonly Dictionary<CanvasStyle.StyleKey, Func<BaseMap, string>> m_canvasStyleColorSelectors =
             new Dictionary<CanvasStyle.StyleKey, Func<BaseMap, string>>()
             {
-                { CanvasStyle.StyleKey.Label, mapConfig => mapConfig.LabelColor },
-                { CanvasStyle.StyleKey.AnnotationBackgroud, mapConfig => mapConfig.AnnotationBackgroundColor },
-                { CanvasStyle.StyleKey.Background, mapConfig => mapConfig.BackgroundColor },
-                { CanvasStyle.StyleKey.CommentBorder, mapConfig => mapConfig.CommentBorderColor }
+                { CanvasStyle.StyleKey.LabelColor, mapConfig => mapConfig.LabelColor },
+                { CanvasStyle.StyleKey.AnnotationBackgroundColor, mapConfig => mapConfig.AnnotationBackgroundColor },
+                { CanvasStyle.StyleKey.BackgroundColor, mapConfig => mapConfig.BackgroundColor },
+                { CanvasStyle.StyleKey.CommentBorderColor, mapConfig => mapConfig.CommentBorderColor }
             };
 
         internal Id BaseMapId { get; private set; }

@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Services
         return;
       }
       this.openStudyId = this.workspace.OpenStudy.DurableId.Instance;
-      var taskAccessor = new TaskExecutionAccessor.QueryCriteria() { Type = Visualization.ProfileResultTaskName, Study = this.workspace.OpenStudy };
+      var taskAccessor = new TaskExecutionAccessor.QueryCriteria() { Type = ResultConstants.NetworkSimulationTaskName, Study = this.workspace.OpenStudy };
       IList<TaskExecution> execution = this.workspace.DataSource.Query<TaskExecution>(taskAccessor);
       if (execution == null || execution.Count == 0)
       {
