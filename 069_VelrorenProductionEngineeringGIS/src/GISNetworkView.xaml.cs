@@ -11,6 +11,7 @@ using Velroren.Production.Engineering.GISNetwork.Managers;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI;
+using static Velroren.Production.Engineering.UI.Commands;
 using System.Diagnostics.CodeAnalysis;
 using Canvas = Velroren.Production.Common.Visualization.Drawing.Impl.Canvas;
 namespace Velroren.Production.Engineering.GISNetwork

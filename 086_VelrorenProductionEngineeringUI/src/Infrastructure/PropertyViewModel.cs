@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Subscription;
 using Velroren.Production.Engineering.Common.Units;
 using Velroren.Ocean.Units;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 
 namespace Velroren.Production.Engineering.UI.Infrastructure
 {
@@ -15,6 +18,7 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
     public abstract class PropertyViewModel : ViewModel
     {
         private readonly Func<string, string> _getPropertyError;
+        private string _unit;
 
         protected PropertyViewModel(string propertyName, Type type, string unitMeasurement, IUnitServiceSettings unitServiceSettings,
             Func<string, string> getPropertyError, bool subscribeToUnitService)
@@ -43,7 +47,22 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
         public string UnitMeasurement { get; }
 
         /// <summary>The symbol of the current UI unit of the measurement; empty when the value has no unit.</summary>
-        public string Unit => string.IsNullOrWhiteSpace(UnitMeasurement) ? string.Empty : UnitsHelper.GetCurrentOrDefaultUISystemActiveSymbol(UnitMeasurement);
+        /// <summary>The chosen unit's symbol; the current UI system's unit until one is chosen.</summary>
+        public string Unit
+        {
+            get { return _unit ?? (string.IsNullOrWhiteSpace(UnitMeasurement) ? string.Empty : UnitsHelper.GetCurrentOrDefaultUISystemActiveSymbol(UnitMeasurement)); }
+            set
+            {
+                _unit = value;
+                OnPropertyChanged(nameof(Unit));
+            }
+        }
+
+        /// <summary>The symbols of the units of the property's measurement, to choose from.</summary>
+        public IEnumerable<string> UnitSource =>
+            string.IsNullOrWhiteSpace(UnitMeasurement)
+                ? Enumerable.Empty<string>()
+                : (ServiceDirectory.GetService<IUnitServiceSettings>()?.CurrentCatalog?.GetUnitMeasurement(UnitMeasurement)?.Units ?? Enumerable.Empty<IUnit>()).Select(u => u.Symbol);
 
         /// <summary>The value as shown.</summary>
         public object Value
