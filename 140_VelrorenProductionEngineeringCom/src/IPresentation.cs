@@ -37,6 +37,12 @@ namespace Velroren.Production.Engineering.Common
 
         bool IsWellOutlet { get; }
 
+        /// <summary>A well's type (production, injection or advanced), which sets its ports.</summary>
+        Velroren.Production.Engineering.Model.StandardDomain.WellType WellType { get; }
+
+        /// <summary>A well's tubing configuration.</summary>
+        Velroren.Production.Engineering.Model.StandardDomain.TubingConfigType TubingConfigType { get; }
+
         /// <summary>The outlet port of the well that this link leaves, as a number.</summary>
         int WellOutletPort { get; }
 

@@ -92,6 +92,12 @@ namespace Velroren.Production.Engineering.GISNetwork.Events
             }
         }
 
+        private IImmutableList<PortPosition> GetPortMarkerPositions(IGeographicNode geographicNode)
+        {
+            var position = GetWellPortMarkerLocation(geographicNode);
+            return position == PortPosition.NotDefined ? ImmutableList<PortPosition>.Empty : ImmutableList.Create(position);
+        }
+
         private PortPosition GetWellPortMarkerLocation(IGeographicNode geographicNode)
         {
             var geographicNodeOutletPort = geographicNode.Presentation.WellOutletPort;
