@@ -18,7 +18,6 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
     public abstract class PropertyViewModel : ViewModel
     {
         private readonly Func<string, string> _getPropertyError;
-        private string _unit;
 
         protected PropertyViewModel(string propertyName, Type type, string unitMeasurement, IUnitServiceSettings unitServiceSettings,
             Func<string, string> getPropertyError, bool subscribeToUnitService)
@@ -46,8 +45,9 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
         /// <summary>The measurement of the value, or null when it has no unit.</summary>
         public string UnitMeasurement { get; }
 
-        /// <summary>The symbol of the current UI unit of the measurement; empty when the value has no unit.</summary>
-        /// <summary>The chosen unit's symbol; the current UI system's unit until one is chosen.</summary>
+        private string _unit;
+
+        /// <summary>The symbol of the unit the value is shown in: the one set, else the current UI unit of the measurement; empty when the value has no unit.</summary>
         public string Unit
         {
             get { return _unit ?? (string.IsNullOrWhiteSpace(UnitMeasurement) ? string.Empty : UnitsHelper.GetCurrentOrDefaultUISystemActiveSymbol(UnitMeasurement)); }
@@ -55,6 +55,7 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
             {
                 _unit = value;
                 OnPropertyChanged(nameof(Unit));
+                OnPropertyChanged(nameof(Value));
             }
         }
 

@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     {
                         ViewModel fluidVM = viewService.CreateViewModel(
                             newFluid, ViewTarget.MainDockingContainer);
-                        UserControl fluidView = viewService.CreateView(
+                        FrameworkElement fluidView = viewService.CreateView(
                             newFluid, ViewTarget.MainDockingContainer);
                         if (null != fluidView)
                         {
