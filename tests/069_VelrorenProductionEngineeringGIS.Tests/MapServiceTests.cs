@@ -90,6 +90,23 @@ namespace Velroren.Production.Engineering.GISNetwork.Tests
         }
 
         [Fact]
+        public void ATiledLayersExpiredTokenIsRenewedWhenTheTileDriverAsksForTheServer()
+        {
+            using (var server = new ArcGisServer("surveyor", "s3cret"))
+            {
+                var url = server.Url + "arcgis/rest/services/Imagery/MapServer";
+                var generator = new TokenGenerator(url, "surveyor", "s3cret", new WebClientFactory());
+                var expired = new TokenResponse { Token = "old", Expires = 1000 };
+                var valid = new TokenResponse { Token = "current", Expires = 4102444800000 };
+
+                Assert.Equal("current", new Layers.ArcGisTileServerInfoQuerier(url, valid, generator, null).Query().Token);
+                Assert.Empty(server.Paths);
+                var info = new Layers.ArcGisTileServerInfoQuerier(url, expired, generator, null).Query();
+                Assert.Equal(new[] { url, "token-1" }, new[] { info.Url, info.Token });
+            }
+        }
+
+        [Fact]
         public void ATokenRefusedForWrongCredentialsFailsTheConnectionTest()
         {
             using (var server = new ArcGisServer("surveyor", "s3cret"))
