@@ -36,6 +36,9 @@ namespace Velroren.Production.Engineering.Common.Services
             where TViewModel : ViewModel
             where TView : FrameworkElement, new();
 
+        /// <summary>Registers a page of the options dialog: its view model and the view that shows it.</summary>
+        void RegisterOptionView<TViewModel, TView>() where TViewModel : ViewModel where TView : FrameworkElement, new();
+
         /// <summary>Shows the registered main view of the context, or brings its open view forward; true when a view shows it.</summary>
         bool AddOrActivateView<TContext, TViewModel>(TContext context) where TViewModel : ViewModel;
 
@@ -55,6 +58,12 @@ namespace Velroren.Production.Engineering.Common.Services
         bool ShowDialog<TView>(object viewModel, DialogMode mode = DialogMode.Modal) where TView : FrameworkElement, new();
 
         bool ShowDialog(FrameworkElement view, string title = null, DialogMode mode = DialogMode.Modal, SizeToContent sizeToContent = SizeToContent.WidthAndHeight);
+
+        /// <summary>Closes the open dialog that shows a view of the given type.</summary>
+        void CloseDialog<TView>() where TView : FrameworkElement;
+
+        /// <summary>The view model type of the active main view, or null when none is active.</summary>
+        Type ActiveViewType { get; }
 
         /// <summary>Closes the modal dialog that shows a view model of the given type, with its result.</summary>
         void CloseModalDialog(bool result, Type viewModelType);
