@@ -25,7 +25,6 @@ using Velroren.Production.Engineering.Simulation.Controls;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 
-using static Velroren.Production.Engineering.Model.StandardDomain.Accessors.Accessor;
 
 namespace Velroren.Production.Engineering.Simulation.PTProfile.ViewModels
 {
