@@ -45,6 +45,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
             Interlocked.Exchange(ref m_OnCreate, null)?.Invoke();
         }
 
+        /// <summary>True once the token has been disposed after it was activated.</summary>
+        public bool IsDisposed { get; private set; }
+
         public void Dispose()
         {
             if (m_OnCreate != null)
@@ -52,6 +55,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
                 return;
             }
 
+            IsDisposed = true;
             Interlocked.Exchange(ref m_OnDispose, null)?.Invoke();
         }
     }

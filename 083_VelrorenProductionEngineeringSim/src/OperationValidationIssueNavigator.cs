@@ -82,7 +82,7 @@ namespace Velroren.Production.Engineering.Simulation
 
             // An issue redirected to the whole model has no single view to open, so it is left to
             // other navigators.
-            if (issue.RedirectTo is Model)
+            if (issue.RedirectTo is Model.StandardDomain.Model)
                 return false;
 
             var operation = issue.RootItem as Operation;

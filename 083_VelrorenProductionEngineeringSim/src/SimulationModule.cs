@@ -118,7 +118,7 @@ namespace Velroren.Production.Engineering.Simulation
         /// </summary>
         private string GetFlowCorrelationsHeader()
         {
-            Model model = DataHelper.GetCurrentWorkspaceModel();
+            var model = DataHelper.GetCurrentWorkspaceModel();
             string correlationUse = string.Empty;
             if (model != null)
             {

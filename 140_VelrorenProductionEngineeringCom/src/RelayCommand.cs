@@ -24,5 +24,8 @@ namespace Velroren.Production.Engineering.Common
         public bool CanExecute(object parameter) => _canExecute == null || _canExecute(parameter);
 
         public void Execute(object parameter) => _execute(parameter);
+
+        /// <summary>Asks the bound controls to query CanExecute again.</summary>
+        public void RaiseCanExecuteChanged() => CommandManager.InvalidateRequerySuggested();
     }
 }

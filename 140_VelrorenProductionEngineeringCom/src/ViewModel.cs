@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Common
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void OnPropertyChanged(string propertyName)
+        protected virtual void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Common
         protected virtual bool OnCommit() => true;
 
         /// <summary>Queues a method on the UI thread.</summary>
-        protected virtual void BeginInvoke(Action method, DispatcherPriority priority)
+        protected virtual void BeginInvoke(Action method, DispatcherPriority priority = DispatcherPriority.Normal)
         {
             CurrentDispatcher.BeginInvoke(method, priority);
         }

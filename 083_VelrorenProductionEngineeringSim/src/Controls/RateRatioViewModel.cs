@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Engineering.Common;
@@ -47,5 +48,21 @@ namespace Velroren.Production.Engineering.Simulation.Controls
         /// Gets the view model for the current water ratio.
         /// </summary>
         public PropertyViewModel WaterRatio => _gasWaterRatioTypesViewModels[DataSource.UseWaterRatio];
+
+        /// <summary>
+        /// Fills the three maps: for each rate and ratio option, the factory's view model of the
+        /// pair's property that holds that option's value.
+        /// </summary>
+        protected void PopulateCompositeViewModels(IPropertyViewModelFactory propertyViewModelFactory)
+        {
+            PropertyViewModel Create(string propertyName) => RegisterContent(propertyViewModelFactory.Create(DataSource, GetPropertyError, true, propertyName));
+            _flowrateTypesViewModels[FlowRateType.LiquidFlowRate] = Create(nameof(BoundaryPair.LiquidFlowRate));
+            _flowrateTypesViewModels[FlowRateType.GasFlowRate] = Create(nameof(BoundaryPair.GasFlowRate));
+            _flowrateTypesViewModels[FlowRateType.MassFlowRate] = Create(nameof(BoundaryPair.MassFlowRate));
+            foreach (GasOilRatioType type in Enum.GetValues(typeof(GasOilRatioType)))
+                _gasOilRatioTypesViewModels[type] = Create(type.ToString());
+            foreach (GasWaterRatioType type in Enum.GetValues(typeof(GasWaterRatioType)))
+                _gasWaterRatioTypesViewModels[type] = Create(type.ToString());
+        }
     }
 }

@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         {
             IStateService stateService = ServiceDirectory.GetService<IStateService>();
 
-            Model model = DataHelper.GetCurrentWorkspaceModel();
+            var model = DataHelper.GetCurrentWorkspaceModel();
             string errorMsg = error = string.Empty;
             bool isValid = true;
             ValidateActiveContext(stateService, model, ref errorMsg, ref isValid);

@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         public override bool Launch(out string error)
         {
 
-            Model model = DataHelper.GetCurrentWorkspaceModel();
+            var model = DataHelper.GetCurrentWorkspaceModel();
             // error is cleared up front so every return path leaves it set. errorMsg is filled
             // only by ValidateSelectedEquipment.
             string errorMsg = error = string.Empty;

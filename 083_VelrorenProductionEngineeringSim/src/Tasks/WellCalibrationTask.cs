@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
 		/// </summary>
 		protected WellCalibrationOperation GetOperation()
         {
-            Model model = DataHelper.GetCurrentWorkspaceModel();
+            var model = DataHelper.GetCurrentWorkspaceModel();
 
             return model.Operations
                 .OfType<WellCalibrationOperation>()
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
 		private WellCalibrationOperation CreateOperation(NamedItem item)
 		{ 		
 			WorkspaceDataRoot workspace = GetWorkspaceDataRoot();
-			Model model = DataHelper.GetCurrentWorkspaceModel();
+			var model = DataHelper.GetCurrentWorkspaceModel();
 
 			WellCalibrationOperation operation;
 			using (INuTransaction trans = NuDataManager.NewTransaction())

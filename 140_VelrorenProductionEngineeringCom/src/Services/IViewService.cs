@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Common.Services
             Func<TContext, TViewModel> viewModelFactory,
             Func<byte[], TContext> contextDeserializer,
             Func<TContext, TViewModel, bool> viewModelMatches,
-            bool isSinglton)
+            bool isSinglton = false)
             where TViewModel : ViewModel
             where TView : FrameworkElement, new();
 
@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Common.Services
         FrameworkElement CreateView(object item, ViewTarget target);
 
         /// <summary>Shows the item's view as the active context view and returns its view model.</summary>
-        ViewModel ShowActiveContextView(object item, object context);
+        ViewModel ShowActiveContextView(object item, object context = null);
 
         /// <summary>Shows a new view of the given type over the view model; true when the user accepted.</summary>
         bool ShowDialog<TView>(object viewModel, DialogMode mode) where TView : FrameworkElement, new();
@@ -60,6 +60,12 @@ namespace Velroren.Production.Engineering.Common.Services
 
         /// <summary>Asks the user to confirm; true on yes.</summary>
         bool Warn(string caption, string message);
+
+        /// <summary>Asks the user yes or no (and cancel when allowed); null when cancelled or dismissed.</summary>
+        bool? Confirm(string caption, string message, bool allowCancel = false);
+
+        /// <summary>Closes the open views of the view type with the given name.</summary>
+        void RemoveView(string viewName);
 
         void Info(string caption, string message);
 

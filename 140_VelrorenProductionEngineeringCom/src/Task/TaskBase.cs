@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Media;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
@@ -36,6 +37,14 @@ namespace Velroren.Production.Engineering.Common
         public virtual GuidedTaskVisualState GetVisualState(object obj) => GuidedTaskVisualState.Enabled;
 
         public virtual bool CanLaunch() => !IsRunning;
+
+        /// <summary>Whether the registered task of type T can launch now; true when none is registered.</summary>
+        protected static bool CanLaunch<T>() where T : ITask
+        {
+            var taskService = Velroren.Production.Engineering.Model.Infrastructure.Basics.ServiceDirectory.GetService<ITaskService>();
+            var task = taskService == null ? null : taskService.GetAllRegisteredTasks().OfType<T>().Cast<ITask>().FirstOrDefault();
+            return task == null || task.CanLaunch();
+        }
 
         public abstract bool Launch(out string error);
 

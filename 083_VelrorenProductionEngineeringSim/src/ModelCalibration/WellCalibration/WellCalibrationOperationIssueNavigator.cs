@@ -20,7 +20,7 @@ namespace Velroren.Production.Engineering.Simulation.ModelCalibration.WellCalibr
         public bool Navigate(ValidationIssue issue)
         {
             // Issues that redirect to the model or to a well head are left for other navigators.
-            if (issue.RedirectTo is Model)
+            if (issue.RedirectTo is Model.StandardDomain.Model)
             {
                 return false;
             }

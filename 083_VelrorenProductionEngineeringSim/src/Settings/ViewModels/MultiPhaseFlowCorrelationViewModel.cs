@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
 
             // The fluid type is watched only if a workspace model exists when this view model is
             // built.
-            Model model = DataHelper.GetCurrentWorkspaceModel();
+            var model = DataHelper.GetCurrentWorkspaceModel();
             if(model != null)
             {
                 RegisterSubscription(new DomainObjectChangedSubscription(model, Model_PropertyChanged));
@@ -374,7 +374,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
                     return CoreResourceStrings.Validation_MustBeSpecified;
                 }
 
-                Model currentModel = DataHelper.GetCurrentWorkspaceModel();
+                var currentModel = DataHelper.GetCurrentWorkspaceModel();
                 // The CO2 fluid check needs the current model's fluid type. It is skipped when no
                 // workspace model is open.
                 string co2error = currentModel != null ?
