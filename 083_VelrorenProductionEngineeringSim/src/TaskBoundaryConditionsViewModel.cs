@@ -10,6 +10,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Extension;
 using Velroren.Production.Engineering.Simulation.Controls;
 using Velroren.Production.Engineering.UI.Infrastructure;
 
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 namespace Velroren.Production.Engineering.Simulation
 {
     /// <summary>Where a well's boundary conditions are set in a network simulation.</summary>

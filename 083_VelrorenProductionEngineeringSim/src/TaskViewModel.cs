@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Simulation
 
             SetWarningGridColumnWidth();
 
-            RegisterSubscription(new DomainObjectChangedSubscription(Workspace.DefaultWorkspaceRoot, this.Workspace_ChangedEvent));
+            RegisterSubscription(new DomainObjectChangedSubscription(ProductionWorkspace.CurrentWorkspace.DefaultWorkspaceRoot, this.Workspace_ChangedEvent));
 
             // for bugfix #24736
             if (task is SingleBranchOperation)

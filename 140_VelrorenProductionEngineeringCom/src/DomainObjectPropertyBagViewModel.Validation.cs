@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Common
     public partial class DomainObjectPropertyBagViewModel<T>
     {
         /// <summary>The model's validation service, which the editors ask about single properties.</summary>
-        protected readonly IValidationService validationService = ServiceDirectory.GetService<IValidationService>();
+        protected IValidationService validationService = ServiceDirectory.GetService<IValidationService>();
 
         /// <summary>Changes a property of the object through the given setter, inside a transaction, and announces the change.</summary>
         public void SetValue(string propertyName, Action setter)

@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Common
         }
 
         /// <summary>Keeps each content of a collection (see <see cref="RegisterContent{T}"/>) and hands the collection back.</summary>
-        protected IEnumerable<T> RegisterContentCollection<T>(IEnumerable<T> contents)
+        protected ICollection<T> RegisterContentCollection<T>(IEnumerable<T> contents)
         {
             var list = contents.ToList();
             foreach (var content in list)

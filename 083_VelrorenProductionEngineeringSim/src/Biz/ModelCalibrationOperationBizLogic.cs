@@ -18,6 +18,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results.Mo
 using Velroren.Production.Engineering.Simulation.ModelCalibration;
 using Velroren.Production.Engineering.Simulation.Tasks;
 using FlowCorrelation = Velroren.Production.Engineering.Simulation.ModelCalibration.ModelCalibrationFlowCorrelation;
+using Logger = Velroren.Production.Engineering.Model.Infrastructure.Logger;
 
 namespace Velroren.Production.Engineering.Simulation.Biz
 {

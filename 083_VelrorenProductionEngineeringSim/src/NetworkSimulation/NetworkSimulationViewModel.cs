@@ -20,6 +20,7 @@ using Velroren.Production.Engineering.Simulation.Controls;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 
+using Velroren.Production.Engineering.Common.Services;
 namespace Velroren.Production.Engineering.Simulation.NetworkSimulation
 {
 	public class NetworkSimulationViewModel : TaskViewModel, IContextRestorer

@@ -23,6 +23,7 @@ using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.Simulation.Controls;
 
+using Velroren.Production.Engineering.Common.Services;
 #endregion
 
 namespace Velroren.Production.Engineering.Simulation.SystemAnalysis

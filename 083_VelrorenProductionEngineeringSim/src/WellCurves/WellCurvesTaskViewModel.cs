@@ -12,6 +12,7 @@ namespace Velroren.Production.Engineering.Simulation.WellCurves
   using Velroren.Production.Engineering.UI;
   using Velroren.Production.Engineering.UI.Infrastructure;
 
+  using Velroren.Production.Engineering.Common;
   /// <summary>
   /// View model for Well Curves task
   /// </summary>

@@ -24,6 +24,7 @@ using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using System.Reflection;
 
+using Velroren.Production.Engineering.Common.Services;
 namespace Velroren.Production.Engineering.Simulation.WellOptimizer
 {
     /// <summary>

@@ -26,6 +26,7 @@ using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 
 
+using Velroren.Production.Engineering.Common.Services;
 namespace Velroren.Production.Engineering.Simulation.PTProfile.ViewModels
 {
     public class PTProfileViewModel : SingleBranchTaskViewModel, IContextRestorer

@@ -389,7 +389,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
     /// </summary>
     private void SetChildValue(object child, SetMethod set )
     {
-      base.SetChildValue( child, string.Empty, set );
+      base.SetChildValue( child, string.Empty, new Action(set) );
       BeginInvoke( new Action( ValidateModel ), DispatcherPriority.ApplicationIdle );
     }
 

@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         /// The list order sets the order of the choices shown to the user, with Specify first.
         /// </summary>
         private readonly List<CalculateSpecifyTypes> _calculateAndSpecify = new List<CalculateSpecifyTypes>(
-            new[] { CalculateSpecifyTypes.Specify, CalculateSpecifyTypes.Calculate });
+            new[] { Model.StandardDomain.CalculateSpecifyTypes.Specify, Model.StandardDomain.CalculateSpecifyTypes.Calculate });
 
         /// <summary>
         /// These must match the property names exactly; they decide which validation issues the row
@@ -258,12 +258,12 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         {
             get
             {
-                return CalculateRatio ? CalculateSpecifyTypes.Calculate : CalculateSpecifyTypes.Specify;
+                return CalculateRatio ? Model.StandardDomain.CalculateSpecifyTypes.Calculate : Model.StandardDomain.CalculateSpecifyTypes.Specify;
             }
             set
             {
                 // Only Calculate maps to true; any other value, including Specify, stores false.
-                SetChildValue(OriginalMAOPModel, ()  => {  OriginalMAOPModel.CalculateRatio = CalculateSpecifyTypes.Calculate.Equals(value);});
+                SetChildValue(OriginalMAOPModel, ()  => {  OriginalMAOPModel.CalculateRatio = Model.StandardDomain.CalculateSpecifyTypes.Calculate.Equals(value);});
                 OnPropertyChanged("CalculateSpecifyType");
                 OnPropertyChanged("CalculateRatio");
                 OnPropertyChanged("MAOPValue");
@@ -465,7 +465,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
 
         private void SetChildValue(object child, SetMethod set)
         {
-            SetChildValue(child, string.Empty, set);
+            SetChildValue(child, string.Empty, new Action(set));
             // Validation is deferred to ApplicationIdle, so it runs only after the dispatcher has
             // finished handling the edit and the property change notifications.
             BeginInvoke(new Action(ValidateModel), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
