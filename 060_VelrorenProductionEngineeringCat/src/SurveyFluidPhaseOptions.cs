@@ -9,5 +9,7 @@ namespace Velroren.Production.Engineering.Catalogs
         ThreePhase,
         // Named by callers of another version; no value of this model sets them.
         MultiPhase,
+        Liquid,
+        Stratifying,
     }
 }

@@ -7,5 +7,7 @@ namespace Velroren.Production.Engineering.Catalogs
     {
         Well,
         Flowline,
+        WellHead = Well,
+        WellTest = Well,
     }
 }

@@ -50,7 +50,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
         /// <summary>
         /// Output: the template's variables that a simulation reports of its results.
         /// </summary>
-        Output
+        Output,
+        BranchResults,
+        Equipment,
+        NetworkPQ,
     }
 
     /// <summary>

@@ -19,6 +19,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Injection means fluid flowing into the well.
         /// </summary>
         [EnumMember(Value = "Injection"), Description("Injection")]
-        Injection
+        Injection,
+        Producer = Production,
+        Injector = Injection,
+        Forward = Production,
+        Backward = Injection,
     }
 }

@@ -23,5 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         StockTankLiquidRate = LiquidFlowRate,
         StockTankGasRate = GasFlowRate,
         MassRate = MassFlowRate,
+        Gas = GasFlowRate,
+        Mass = MassFlowRate,
     }
 }

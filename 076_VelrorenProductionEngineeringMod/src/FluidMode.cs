@@ -70,5 +70,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         WetGas,
         Blackoil = fluidBlackOil,
         MFLBlackOil = fluidMFL,
+        BlackBox,
+        GasInjection,
+        Live,
+        Local,
+        OilGas,
+        OilWaterGas,
+        OnShore_Q_Gas,
+        SubSea_Q_Gas,
+        WaterInjection,
     }
 }

@@ -28,5 +28,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "Production"), Description("Production")]
         Production,
         OperatingPointCalculation,
+        HagedornBrownSlipLimit,
+        HagedornMultiPhaseLimit,
+        SlipFlatGasfield,
     }
 }

@@ -28,6 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "InjectionPressure")]
         [Description("InjectionPressure")]
         InjectionPressure,
+        Final,
     }
 
     #endregion
@@ -95,8 +96,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("Change in step with variable 1")]
         StepWithVariable1,
         [Description("Change in step with X-Axis")]
-        StepWithXAxis
-
+        StepWithXAxis,
+        SystemLimits,
     }
     #endregion SystemSensitivityMethod
 
@@ -411,7 +412,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         ValidationError,
         ValidationErrorConditional,
-        ValidationWarning
+        ValidationWarning,
+        Error = ValidationError,
+        Warning = ValidationWarning,
+        Conditionnal = ValidationErrorConditional,
+        Info,
+        Information = Info,
     }
     #endregion
 
@@ -704,7 +710,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         WellHead,
         [EnumMember(Value = "BottomHole")]
         [Description("At Bottom Hole")]
-        BottomHole
+        BottomHole,
+        None = Undefined,
+        Upstream,
+        Downstream,
     }
 
     #endregion WellNodalPointPosition
@@ -732,6 +741,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DualString,
         SubSea,
         Unassigned,
+        Injector = Injection,
+        Oil,
+        Gas,
+        Water,
     }
     #endregion WellType
 
@@ -754,7 +767,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         GasWell,
         OfflineSQLite,
         Service,
-        NotDefined = Unknown
+        NotDefined = Unknown,
+        WellCentric = Well,
     }
     #endregion
 

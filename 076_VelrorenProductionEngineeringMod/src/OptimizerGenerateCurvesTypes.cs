@@ -25,6 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember]
         [Description("AsNeeded")]
-        AsNeeded
+        AsNeeded,
+        Regenerate,
     }
 }

@@ -19,6 +19,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember]
         [Description("MaximumInjectionGasrate")]
-        MaximumInjectionGasrate
+        MaximumInjectionGasrate,
+        Fixedrate = FixedInjectionGasrate,
+        Limited = MaximumInjectionGasrate,
     }
 }

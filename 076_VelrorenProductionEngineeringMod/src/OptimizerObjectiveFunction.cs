@@ -78,5 +78,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TotalProducedGas = MaxProducedGasRate,
         TotalGas = MaxTotalGasRate,
         Power = MinPower,
+        CasingHeadGasSplit,
+        CasingHeadSplit,
+        GLR,
+        GOR,
+        GasLift,
+        ISPF,
+        ProducingCasingHead,
     }
 }

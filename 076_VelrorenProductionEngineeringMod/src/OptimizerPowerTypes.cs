@@ -19,6 +19,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember]
         [Description("MaximumPower")]
-        MaximumPower
+        MaximumPower,
+        Fixed = FixedPower,
+        Unlimited,
     }
 }

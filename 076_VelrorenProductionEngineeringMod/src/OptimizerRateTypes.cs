@@ -25,6 +25,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember]
         [Description("FixedOilrate")]
-        FixedOilrate
+        FixedOilrate,
+        TotalFluid = FixedLiquidrate,
+        Oil = FixedOilrate,
+        Gas = FixedGasrate,
     }
 }

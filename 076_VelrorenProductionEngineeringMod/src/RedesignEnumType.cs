@@ -30,6 +30,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// The Find Depth & Find Tag Temp will be false
         /// Depth matching Throw-catcher will be selected
         /// </summary>
-        ValveOnly
+        ValveOnly,
+        none = None,
+        Depth = DepthOnly,
+        Depth_Temperature = DepthAndTemperature,
+        Depth_Temperature_Valve = DepthAndTemperatureAndValve,
+        Depth_Valve = DepthAndValve,
+        Valve = ValveOnly,
     }
 }

@@ -21,6 +21,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary />
         [EnumMember]
         varSensitivity = 4,
-        None = varNone
+        None = varNone,
+        Inflow = varInflow,
+        GasLiftFlow,
+        GasLiftInjectionRate,
+        Operation,
+        OutletPressure,
+        PressureLossOverride,
+        Standard,
+        WHP,
+        WellString,
     }
 }

@@ -230,6 +230,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         WgcBooster,
         MelteToMultiphasePump = melteToBooster,
         MelteToWetGasCompressor = melteToWetGasCompressor,
+        AxialFlowInduction,
     }
 
     [DataContract(Name = "BoreholeFluidType")]
@@ -272,7 +273,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionPressureFlowrate, // Boundary pressure and flowrate specified
         [EnumMember] conditionCurve, // Curve reference specified
         [EnumMember] conditionMassRates,
-        [EnumMember] conditionMassRatesThenPressure
+        [EnumMember] conditionMassRatesThenPressure,
+    Pressure = conditionPressure,
+    PressureTemperature,
     }
 
     [DataContract(Name = "CalcVariableType")]
@@ -295,7 +298,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember]
         [Description("System")]
-        calcSystem = 6
+        calcSystem = 6,
+        InletPressure = calcInletPressure,
+        OutletPressure = calcOutletPressure,
+        FlowRate = calcFlowrate,
+        CustomValue = calcCustom,
+        Property,
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -363,7 +371,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DataMatching = 0,
         [EnumMember]
         [Description("Correlation Comparison")]
-        CorrelationComparison = 1
+        CorrelationComparison = 1,
+        Initialization,
     }
 
     [DataContract(Name = "CalibrationType")]
@@ -571,7 +580,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         YesUnknown = 0,
         [EnumMember]
         [Description("No")]
-        No = 1
+        No = 1,
+        Yes,
     }
 
     [DataContract(Name = "CorrosionModel")]
@@ -592,7 +602,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember(Value = "DEFAULT")]
         [Description("Default")]
-        Default = 3
+        Default = 3,
+        DeWaard = deWaard1995,
+        Custom,
     }
 
     public enum CritPropMethod
@@ -678,6 +690,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Sensitivity,
         TotalMeasuredDepth,
         WellHeadDepth,
+        FlowRate,
+        PhaseFlowRates,
     }
 
     [DataContract(Name = "DesignMethodType")]
@@ -713,7 +727,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ValvePortDepth = 3,
         [EnumMember] None = 4,
         [EnumMember] NotSet = 5,
-        [EnumMember] NotUsed = 6
+        [EnumMember] NotUsed = 6,
+        Design,
     }
 
     public enum DeviationSurveyType
@@ -749,7 +764,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>Named by a caller of another version, which no value of this model sets.</summary>
         [EnumMember]
         [Description("Dependent")]
-        Dependent = 8
+        Dependent = 8,
+        NotSet,
     }
 
     [DataContract(Name = "DistanceType")]

@@ -23,6 +23,9 @@ namespace Velroren.Production.Engineering.Simulation
         /// <summary>
         /// Progress bar that appends "(store)" to the taks name
         /// </summary>
-        ResultStore
+        ResultStore,
+        None,
+        Determinate,
+        Indeterminate,
     }
 }

@@ -10,5 +10,13 @@ namespace Velroren.Production.Engineering.Common
         Medium = 24,
         Large = 32,
         Medium16X16 = Size16,
+        Image16px = 16,
+        Image16x16 = 16,
+        Normal16 = 16,
+        Image32 = 32,
+        Image32px = 32,
+        Image32x32 = 32,
+        Size32 = 32,
+        Size32x32 = 32,
     }
 }

@@ -82,6 +82,13 @@ namespace Velroren.Production.Engineering.Common
             return ((MemberExpression)body).Member.Name;
         }
 
+        /// <summary>The name of the property an expression such as (BoundaryNode b) => b.IsActive reads.</summary>
+        public static string GetPropertyName<TSource, TProperty>(Expression<Func<TSource, TProperty>> property)
+        {
+            var body = property.Body is UnaryExpression unary ? unary.Operand : property.Body;
+            return ((MemberExpression)body).Member.Name;
+        }
+
         /// <summary>The error text of one property, or null when it is valid.</summary>
         protected virtual string GetPropertyError(string propertyName) => null;
 

@@ -65,6 +65,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         /// <summary>
         /// The category of messages that name none: the user's.
         /// </summary>
-        Default = User
+        Default = User,
+        NoUpdates,
     }
 }

@@ -12,5 +12,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
 		Horizontal = HorizontalFlow,
 		VerticalFlowCorrelation = VerticalFlow,
 		HorizontalFlowCorrelation = HorizontalFlow,
+		VerticalCorrelation = Vertical,
+		HorizontalCorrelation = Horizontal,
+		ComputationModelVertical,
+		ComputationModelHorizontal,
+		Pressure,
+		Temperature,
 	}
 }

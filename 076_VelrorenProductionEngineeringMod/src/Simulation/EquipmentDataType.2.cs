@@ -250,5 +250,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation
         Unknown = Undefined,
         None = NotSet,
         EspSingleSpeed = ESP,
+        Default,
+        Pipeline,
+        Wellbore,
     }
 }

@@ -31,5 +31,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
 
         Print,
         Results,
+        Configure,
+        Modeling,
     }
 }

@@ -9,6 +9,7 @@ namespace Velroren.Production.Engineering.CommonInterfaces.Enums
         /// <summary>Modal; OK commits the view model, Cancel drops the edits.</summary>
         OkCancel,
         Modeless,
-        ModelessInstance, // a modeless dialog that is shown once, as the GIS view (069) opens it
+        ModelessInstance, // a modeless dialog that is shown once, as the GIS view (069) opens it,
+        OK,
     }
 }

@@ -98,5 +98,7 @@ namespace Velroren.Production.Engineering.Common.Primitives
         MFLFluid,
         PCP,
         PerforationDisk,
+        WellDownholeEquipmentSection,
+        WellSegment,
     }
 }

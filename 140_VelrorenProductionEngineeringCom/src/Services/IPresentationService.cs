@@ -49,6 +49,9 @@ namespace Velroren.Production.Engineering.Common.Services
         /// <summary>Adds a command that makes an item of modelItemType to the context menus of the given types.</summary>
         void RegisterCommand(string name, ICommand command, ImageSource image, string subMenu, ModelItemType[] types, ModelItemType modelItemType);
 
+        /// <summary>Adds a command whose header is asked for each time the menu is shown.</summary>
+        void RegisterCommand(Func<string> name, ICommand command, ImageSource image, string subMenu, ModelItemType[] types, int section = -1, ModelItemType modelItemType = ModelItemType.Unknown);
+
         void UnRegisterCommand(string name, string submenu, ModelItemType type);
 
         /// <summary>The context menu items for the selected items.</summary>

@@ -5,6 +5,13 @@ namespace Velroren.Production.Engineering.Common
     {
         Enabled,
         Disabled,
-        Hidden
+        Hidden,
+        Inactive = Disabled,
+        Invisible = Hidden,
+        Available = Enabled,
+        Default,
+        Processing,
+        Ready,
+        Runnable,
     }
 }

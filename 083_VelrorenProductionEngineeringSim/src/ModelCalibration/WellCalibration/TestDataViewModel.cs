@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Simulation.ModelCalibration.WellCalibr
 
         public WellCalibrationTestData TestData { get; }
 
-        public string TestName => TestData.Name;
+        public string TestName => TestData.GetTestName();
 
         public bool IsSelected
         {

@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Simulation.ModelCalibration.WellCalibr
             MinValue = new CalibrationValueViewModel(factor, () => factor.MinValue, value => factor.MinValue = value);
             MaxValue = new CalibrationValueViewModel(factor, () => factor.MaxValue, value => factor.MaxValue = value);
             FactorHeaderViewModels = FactorPropertyNamesMaps.Values
-                .Select(factorName => new FactorHeaderViewModel(factor.WellCalibrationTestData.Name, factorName)).ToList();
+                .Select(factorName => new FactorHeaderViewModel(factor.WellCalibrationTestData.GetTestName(), factorName)).ToList();
         }
 
         public CalibrationValueViewModel InitialValue { get; }

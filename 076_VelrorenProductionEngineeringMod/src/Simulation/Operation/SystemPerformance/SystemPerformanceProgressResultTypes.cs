@@ -22,5 +22,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         Unknown,
         NodeResultAvailable = NodeResult,
         BranchResultAvailable = BranchResult,
+        Profiles,
     }
 }
