@@ -51,9 +51,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
         /// Output: the template's variables that a simulation reports of its results.
         /// </summary>
         Output,
-        BranchResults,
-        Equipment,
-        NetworkPQ,
+        BranchResults = 14,
+        Equipment = 15,
+        NetworkPQ = 16,
     }
 
     /// <summary>

@@ -222,7 +222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
     /// <summary>Value: "Production": the engine settings of a production (well) model.</summary>
     Production,
-    Maps,
+    Maps = 3,
   }
 
   #endregion

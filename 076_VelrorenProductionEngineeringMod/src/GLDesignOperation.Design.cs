@@ -12,6 +12,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public partial class GLDesignOperation : Extension.IDipOperation
     {
+        /// <summary>The valve catalog the design draws on, as the dip and response operations hold it; the design task hands it in.</summary>
+        public IGasliftValveProvider GasliftValveProvider { get; set; }
+
         /// <summary>
         /// The injection gas's specific gravity for the design: the operation's gas specific gravity
         /// where the well gives its gas lift gas by specific gravity in a black oil model, as the

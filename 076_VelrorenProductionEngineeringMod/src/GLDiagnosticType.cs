@@ -28,8 +28,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "Production"), Description("Production")]
         Production,
         OperatingPointCalculation,
-        HagedornBrownSlipLimit,
-        HagedornMultiPhaseLimit,
-        SlipFlatGasfield,
+        HagedornBrownSlipLimit = 7,
+        HagedornMultiPhaseLimit = 8,
+        SlipFlatGasfield = 9,
     }
 }

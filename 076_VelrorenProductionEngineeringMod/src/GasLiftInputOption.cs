@@ -16,6 +16,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         // Named by callers of another version; no value of this model sets them.
         Mapping,
         NotDefined,
-        ManualEntry,
+        ManualEntry = 6,
     }
 }

@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "InjectionPressure")]
         [Description("InjectionPressure")]
         InjectionPressure,
-        Final,
+        Final = 4,
     }
 
     #endregion
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         StepWithVariable1,
         [Description("Change in step with X-Axis")]
         StepWithXAxis,
-        SystemLimits,
+        SystemLimits = 3,
     }
     #endregion SystemSensitivityMethod
 
@@ -416,7 +416,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Error = ValidationError,
         Warning = ValidationWarning,
         Conditionnal = ValidationErrorConditional,
-        Info,
+        Info = 3,
         Information = Info,
     }
     #endregion
@@ -712,8 +712,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("At Bottom Hole")]
         BottomHole,
         None = Undefined,
-        Upstream,
-        Downstream,
+        Upstream = 3,
+        Downstream = 4,
     }
 
     #endregion WellNodalPointPosition
@@ -742,9 +742,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         SubSea,
         Unassigned,
         Injector = Injection,
-        Oil,
-        Gas,
-        Water,
+        Oil = 8,
+        Gas = 9,
+        Water = 10,
     }
     #endregion WellType
 

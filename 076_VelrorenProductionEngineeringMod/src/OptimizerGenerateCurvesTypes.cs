@@ -26,6 +26,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("AsNeeded")]
         AsNeeded,
-        Regenerate,
+        Regenerate = 3,
     }
 }

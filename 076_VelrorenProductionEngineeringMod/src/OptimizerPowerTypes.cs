@@ -21,6 +21,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("MaximumPower")]
         MaximumPower,
         Fixed = FixedPower,
-        Unlimited,
+        Unlimited = 2,
     }
 }

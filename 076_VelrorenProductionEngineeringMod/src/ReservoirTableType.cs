@@ -29,6 +29,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TableMoRes = 4,
         [EnumMember] TableREEF3T = 5,
         BottomHole,
-        Standard,
+        Standard = 7,
     }
 }

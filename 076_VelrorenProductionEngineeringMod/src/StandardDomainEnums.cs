@@ -230,7 +230,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         WgcBooster,
         MelteToMultiphasePump = melteToBooster,
         MelteToWetGasCompressor = melteToWetGasCompressor,
-        AxialFlowInduction,
+        AxialFlowInduction = 10,
     }
 
     [DataContract(Name = "BoreholeFluidType")]
@@ -275,7 +275,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionMassRates,
         [EnumMember] conditionMassRatesThenPressure,
     Pressure = conditionPressure,
-    PressureTemperature,
+    PressureTemperature = 7,
     }
 
     [DataContract(Name = "CalcVariableType")]
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OutletPressure = calcOutletPressure,
         FlowRate = calcFlowrate,
         CustomValue = calcCustom,
-        Property,
+        Property = 7,
     }
 
     [DataContract(Name = "CalculateSpecifyTypes")]
@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Correlation Comparison")]
         CorrelationComparison = 1,
-        Initialization,
+        Initialization = 2,
     }
 
     [DataContract(Name = "CalibrationType")]
@@ -581,7 +581,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("No")]
         No = 1,
-        Yes,
+        Yes = 2,
     }
 
     [DataContract(Name = "CorrosionModel")]
@@ -604,7 +604,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("Default")]
         Default = 3,
         DeWaard = deWaard1995,
-        Custom,
+        Custom = 4,
     }
 
     public enum CritPropMethod
@@ -690,8 +690,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Sensitivity,
         TotalMeasuredDepth,
         WellHeadDepth,
-        FlowRate,
-        PhaseFlowRates,
+        FlowRate = 22,
+        PhaseFlowRates = 23,
     }
 
     [DataContract(Name = "DesignMethodType")]
@@ -728,7 +728,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] None = 4,
         [EnumMember] NotSet = 5,
         [EnumMember] NotUsed = 6,
-        Design,
+        Design = 7,
     }
 
     public enum DeviationSurveyType
@@ -765,7 +765,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("Dependent")]
         Dependent = 8,
-        NotSet,
+        NotSet = 9,
     }
 
     [DataContract(Name = "DistanceType")]

@@ -40,7 +40,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             /// <summary>
             /// Issue key of a TPA validation
             /// </summary>
-            TpaValidation
+            TpaValidation,
+
+            /// <summary>Named by a caller of another version: information that only TPA validation gives.</summary>
+            InformationForTPAOnly
         }
 
         /// <summary>

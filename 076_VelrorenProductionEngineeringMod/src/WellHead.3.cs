@@ -472,6 +472,12 @@ public partial class WellHead : Equipment, IOperationContext, IFluidSource, INuI
         return Boreholes[0].WellStrings.Where(x => x.IsValidTubing).SelectMany(ws => ws.DownholeEquipment.Where(eq => (eq is GasLiftInjection || eq is ESP || eq is PCP) && eq.IsActive)).Cast<NamedItem>().ToList();
     }
 
+    /// <summary>The downhole equipment of type T on the well's tubing strings.</summary>
+    public List<T> GetTubingEquipment<T>() where T : NamedItem
+    {
+        return Boreholes.SelectMany(borehole => borehole.WellStrings).Where(ws => ws.IsValidTubing).SelectMany(ws => ws.DownholeEquipment).OfType<T>().ToList();
+    }
+
     #endregion
 
 

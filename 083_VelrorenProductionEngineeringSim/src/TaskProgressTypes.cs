@@ -24,8 +24,8 @@ namespace Velroren.Production.Engineering.Simulation
         /// Progress bar that appends "(store)" to the taks name
         /// </summary>
         ResultStore,
-        None,
-        Determinate,
-        Indeterminate,
+        None = 4,
+        Determinate = 5,
+        Indeterminate = 6,
     }
 }

@@ -2318,7 +2318,7 @@ namespace Velroren.Production.Engineering.Simulation
                             var ws = FacadeAccessor.Query<WellString>(wellhead.DataSource, wellstringAccessor);
                             if (ws.Count > 0)
                             {
-                                FluidLinkAccessor.QueryCriteria crit = new FluidLinkAccessor.QueryCriteria { WellString = { Value = ws } };
+                                FluidLinkAccessor.QueryCriteria crit = new FluidLinkAccessor.QueryCriteria { WellString = new QueryConstraint<WellString>(ws) };
                                 var linkedFluids = FacadeAccessor.Query<FluidLink>(wellhead.DataSource, crit);
                                 if (linkedFluids != null && linkedFluids.Count != 0)
                                 {

@@ -486,5 +486,20 @@ namespace Velroren.Production.Engineering.UI
 
             return parent as T ?? TryFindParent<T>(parent);
         }
+
+        /// <summary>
+        /// Typical thermal conductivities of the soil types, in W/(m.K); a user-defined soil has none.
+        /// </summary>
+        public static Dictionary<SoilType, double> GetDefaultSoilConductivities()
+        {
+            return new Dictionary<SoilType, double>
+            {
+                { SoilType.Deepwater, 1.0 }, { SoilType.PeatDry, 0.17 }, { SoilType.PeatWet, 0.54 }, { SoilType.PeatIcy, 1.89 },
+                { SoilType.Loam, 0.91 }, { SoilType.SandyDry, 0.35 }, { SoilType.SandyMoist, 1.0 }, { SoilType.SandySoaked, 2.6 },
+                { SoilType.ClayDry, 0.35 }, { SoilType.ClayMoist, 1.3 }, { SoilType.ClayWet, 1.45 }, { SoilType.ClayFrozen, 2.5 },
+                { SoilType.Gravel, 0.95 }, { SoilType.GravelSandy, 2.5 }, { SoilType.Limestone, 1.3 }, { SoilType.Sandstone, 1.65 },
+                { SoilType.Ice, 2.22 }, { SoilType.IceN40C, 2.66 }, { SoilType.SnowLoose, 0.08 }, { SoilType.SnowHard, 0.7 },
+            };
+        }
     }
 }

@@ -66,6 +66,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         /// The category of messages that name none: the user's.
         /// </summary>
         Default = User,
-        NoUpdates,
+        NoUpdates = 14,
     }
 }

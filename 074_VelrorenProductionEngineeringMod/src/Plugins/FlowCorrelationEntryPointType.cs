@@ -14,9 +14,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
 		HorizontalFlowCorrelation = HorizontalFlow,
 		VerticalCorrelation = Vertical,
 		HorizontalCorrelation = Horizontal,
-		ComputationModelVertical,
-		ComputationModelHorizontal,
-		Pressure,
-		Temperature,
+		ComputationModelVertical = 4,
+		ComputationModelHorizontal = 5,
+		Pressure = 6,
+		Temperature = 7,
 	}
 }

@@ -32,6 +32,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     UserProfile31 = 1031,
     UserProfile32 = 1032,
     UserProfile33 = 1033,
-    IsAvailable,
+    IsAvailable = 1034,
   }
 }

@@ -15,6 +15,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     Builtin = 5,
     // Named by callers of another version; no value of this model sets them.
     EquipmentExtension,
-    SettingsModule,
+    SettingsModule = 7,
   }
 }

@@ -33,6 +33,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
         [DataMember]
         public bool IsSelected { get; set; }
 
+        /// <summary>Whether the profile's plugin is no longer there; such a profile is shown read-only and not selected.</summary>
+        [DataMember]
+        public bool IsOrphaned { get; set; }
+
         /// <summary>
         /// Same positional mapping as the equipment entry point: a parameter's slot is its index
         /// among same-kind parameters, judged by DefaultValue's type.

@@ -423,7 +423,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
             return fluidlist;
         }
 
-        public static List<SensitivityVariableDisplay> GenerateDisplaySensitivityList(NamedItem obj, SensitivityVariableType type, Model model, Operation operation, bool exlcudeFluidProperties = false, IDictionary<string, IList<string>> excludeSensitivites = null)
+        public static List<SensitivityVariableDisplay> GenerateDisplaySensitivityList(NamedItem obj, SensitivityVariableType type, Model model, Operation operation = null, bool exlcudeFluidProperties = false, IDictionary<string, IList<string>> excludeSensitivites = null)
         {
             var list = new List<SensitivityVariableDisplay>(
                 GetDisplaySensitivities(obj, type, obj, null, model, exlcudeFluidProperties, operation)
@@ -834,7 +834,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
             return measurementPoints;
         }
 
-        public static List<NamedItem> FindActiveBranchEquipmentsIfNotNull(this Network network, Equipment producer, Equipment terminator)
+        public static List<NamedItem> FindActiveBranchEquipmentsIfNotNull(this Network network, Equipment producer, Equipment terminator = null)
         {
             return DataHelper.IsNullObject(network) ? new List<NamedItem>() : network.FindActiveBranchEquipments(producer, terminator);
         }
@@ -1086,7 +1086,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Sensitivity
         /// <param name="checkOnly">Check to determine if operation has input or output from sensitivity</param>
         /// <param name="systemSensitivities">List of system sensitivity domain objects</param>
         /// <returns>list of items in the operation(equipments and/or description of equipments) involved in a single branch sensitivity.</returns>
-        public static List<NamedItem> GenerateTerminatedEquipmentList(Operation operation, Network network, SensitivityVariableType sensType, Equipment producer, NamedItem terminator, bool checkOnly, IEnumerable<SpecialSensObject> systemSensitivities)
+        public static List<NamedItem> GenerateTerminatedEquipmentList(Operation operation, Network network, SensitivityVariableType sensType, Equipment producer, NamedItem terminator, bool checkOnly = false, params SpecialSensObject[] systemSensitivities)
         {
             var fposnodes = new List<NamedItem>();
 

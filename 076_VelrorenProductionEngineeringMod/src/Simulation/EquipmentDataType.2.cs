@@ -250,8 +250,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation
         Unknown = Undefined,
         None = NotSet,
         EspSingleSpeed = ESP,
-        Default,
-        Pipeline,
-        Wellbore,
+        Default = 45,
+        Pipeline = 46,
+        Wellbore = 47,
     }
 }

@@ -406,6 +406,11 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
          }
       }
 
+      /// <summary>The task's flow rate of the selected rate type.</summary>
+      public double SelectedFlowRate =>
+         _selectedFlowRateType == FlowRateType.GasFlowRate ? _task.GasFlowRate
+         : _selectedFlowRateType == FlowRateType.MassFlowRate ? _task.MassFlowRate : _task.LiquidFlowRate;
+
       public FlowRateType SelectedFlowRateType
       {
          get => _selectedFlowRateType;

@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
                 {
                     // A reused operation is refreshed without taking values from model data, so
                     // settings the user already made on it are kept.
-                    operation.InitializeTaskBranchEndAndOutletPressure(initializeFromModelData: false);
+                    operation.InitializeTaskBranchEndAndOutletPressure(false);
                 }
                 else
                 {

@@ -17,6 +17,7 @@ using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.UI.Infrastructure.ViewModelContexts;
 
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 namespace Velroren.Production.Engineering.Simulation.Tasks
 {
     /// <summary>

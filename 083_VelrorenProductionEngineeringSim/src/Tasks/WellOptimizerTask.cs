@@ -306,7 +306,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         /// </summary>
         private void RegisterViews()
         {
-            this._viewService.RegisterMainView<IModelContext, WellOptimizerTaskViewModel, Velroren.Production.Engineering.UI.WorkspaceBrowser.TaskView>(
+            this._viewService.RegisterMainView<IModelContext, WellOptimizerTaskViewModel, TaskView>(
                 ViewModelFactory, 
                 StreamSerializer.Deserialize<WellOptimizerModelContext>, 
                 ViewModelEqualityComparer, 

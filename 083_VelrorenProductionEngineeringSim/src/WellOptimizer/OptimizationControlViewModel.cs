@@ -114,8 +114,8 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
                 if (_propNamesGasInjectionMapCollection != null) return _propNamesGasInjectionMapCollection;
 
                 _propNamesGasInjectionMapCollection = new Dictionary<object, string>();
-                _propNamesGasInjectionMapCollection.Add(OptimizerInjectionGasrateTypes.Fixedrate, nameof(InjectionGasRate));
-                _propNamesGasInjectionMapCollection.Add(OptimizerInjectionGasrateTypes.Limited, nameof(InjectionGasRate));
+                _propNamesGasInjectionMapCollection.Add(OptimizerInjectionGasrateTypes.Fixedrate, nameof(WellOptimizerOperation.InjectionGasRate));
+                _propNamesGasInjectionMapCollection.Add(OptimizerInjectionGasrateTypes.Limited, nameof(WellOptimizerOperation.InjectionGasRate));
                 return _propNamesGasInjectionMapCollection;
             }
         }
@@ -130,9 +130,9 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
                 _propNamesRateMapCollection = new Dictionary<object, string>();
                 // All three rate types point to the same LiquidRate field; only the unit changes,
                 // through LiquidRateMeasurement.
-                _propNamesRateMapCollection.Add(OptimizerRateTypes.TotalFluid, nameof(LiquidRate));
-                _propNamesRateMapCollection.Add(OptimizerRateTypes.Oil, nameof(LiquidRate));
-                _propNamesRateMapCollection.Add(OptimizerRateTypes.Gas, nameof(LiquidRate));
+                _propNamesRateMapCollection.Add(OptimizerRateTypes.TotalFluid, nameof(WellOptimizerOperation.LiquidRate));
+                _propNamesRateMapCollection.Add(OptimizerRateTypes.Oil, nameof(WellOptimizerOperation.LiquidRate));
+                _propNamesRateMapCollection.Add(OptimizerRateTypes.Gas, nameof(WellOptimizerOperation.LiquidRate));
                 return _propNamesRateMapCollection;
             }
         }
@@ -145,8 +145,8 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
                 if (_propNamesPowerMapCollection != null) return _propNamesPowerMapCollection;
 
                 _propNamesPowerMapCollection = new Dictionary<object, string>();
-                _propNamesPowerMapCollection.Add(OptimizerPowerTypes.Unlimited, nameof(Power));
-                _propNamesPowerMapCollection.Add(OptimizerPowerTypes.Fixed, nameof(Power));
+                _propNamesPowerMapCollection.Add(OptimizerPowerTypes.Unlimited, nameof(WellOptimizerOperation.Power));
+                _propNamesPowerMapCollection.Add(OptimizerPowerTypes.Fixed, nameof(WellOptimizerOperation.Power));
                 return _propNamesPowerMapCollection;
             }
         }

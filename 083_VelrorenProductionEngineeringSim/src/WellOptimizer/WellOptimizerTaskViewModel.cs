@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
         }
 
         public override bool IsPopulateFromModelAllowed => SelectedContent != null
-                                                           && SelectedContent.GetType() != typeof(TaskLogsView);
+                                                           && SelectedContent.GetType() != typeof(TaskLogsViewModel);
 
         public override string PopulateFromModelContent => CoreStrings.PopulateFromModelOptimizerInitial_Label;
 
@@ -328,8 +328,8 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
             _tabsMap["MaximumCO2"] = TabNumbers.GlobalConstraint;
             _tabsMap["MaximumH2S"] = TabNumbers.GlobalConstraint;
             _tabsMap["InjectionRate"] = TabNumbers.InitialConditions;
-            _tabsMap[nameof(FlowConditions.ESPOperatingFrequency)] = TabNumbers.InitialConditions;
-            _tabsMap[nameof(FlowConditions.PCPOperatingSpeed)] = TabNumbers.InitialConditions;
+            _tabsMap[nameof(BoundaryPair.ESPOperatingFrequency)] = TabNumbers.InitialConditions;
+            _tabsMap[nameof(BoundaryPair.PCPOperatingSpeed)] = TabNumbers.InitialConditions;
             _tabsMap["BeanSize"] = TabNumbers.InitialConditions;
             // Some keys are display phrases with spaces rather than property names, so they must
             // match the Property text exactly.

@@ -6,12 +6,15 @@ using System.Windows.Data;
 
 namespace Velroren.Production.Engineering.UI.Converters
 {
-    /// <summary>True to Visible, anything else to Collapsed; back, Visible to true.</summary>
+    /// <summary>True to Visible, anything else to Collapsed (Hidden when Hide is set); back, Visible to true.</summary>
     public class BoolToVisibilityConverter : IValueConverter
     {
+        /// <summary>False keeps its place in the layout (Hidden) instead of giving it up (Collapsed).</summary>
+        public bool Hide { get; set; }
+
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is bool flag && flag ? Visibility.Visible : Visibility.Collapsed;
+            return value is bool flag && flag ? Visibility.Visible : Hide ? Visibility.Hidden : Visibility.Collapsed;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
 
         Print,
         Results,
-        Configure,
-        Modeling,
+        Configure = 14,
+        Modeling = 15,
     }
 }

@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Common.Primitives
         MFLFluid,
         PCP,
         PerforationDisk,
-        WellDownholeEquipmentSection,
-        WellSegment,
+        WellDownholeEquipmentSection = 91,
+        WellSegment = 92,
     }
 }

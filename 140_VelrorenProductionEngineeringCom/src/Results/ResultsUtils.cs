@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
@@ -12,6 +13,17 @@ namespace Velroren.Production.Engineering.Common.Results
         public static WorkspaceDataRoot GetWorkspaceDataRoot()
         {
             return WorkspaceDataRoot.Current;
+        }
+
+        /// <summary>The operation's latest run in its study (the last updated task execution that refers to it); null when it has not run.</summary>
+        public static TaskExecution GetCurrentStudyLatestResult(this Operation operation)
+        {
+            var study = operation?.Study;
+            if (study == null)
+                return null;
+            var operationId = operation.DurableId.ToString();
+            return study.TaskExecutions.Where(execution => execution.ConfigurationReference == operationId)
+                .OrderByDescending(execution => execution.UpdateDate).FirstOrDefault();
         }
 
         /// <summary>

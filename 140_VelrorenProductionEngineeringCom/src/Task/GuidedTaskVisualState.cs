@@ -9,9 +9,9 @@ namespace Velroren.Production.Engineering.Common
         Inactive = Disabled,
         Invisible = Hidden,
         Available = Enabled,
-        Default,
-        Processing,
-        Ready,
-        Runnable,
+        Default = 3,
+        Processing = 4,
+        Ready = 5,
+        Runnable = 6,
     }
 }

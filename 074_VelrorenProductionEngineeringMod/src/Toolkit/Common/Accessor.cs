@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// can be stored.
         /// </summary>
         /// <param name="dataSource">The source where the new domain object belongs to.</param>
-        public virtual FacadeType CreateInstance(INuDataSource dataSource, object[] initValuePairs)
+        public virtual FacadeType CreateInstance(INuDataSource dataSource, params object[] initValuePairs)
         {
             // Same order as Create: write access first, then build the impl, then lock the new
             // facade in the transaction.

@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Simulation.ModelCalibration.WellCalibr
         {
             // Only a change to FluidType can alter the CO2 correlation errors, so other model
             // changes are ignored.
-            if (e.PropertyNames.Contains(nameof(Model.FluidType)))
+            if (e.PropertyNames.Contains(nameof(Model.StandardDomain.Model.FluidType)))
             {
                 ForceCorrelationValidationRefresh();
             }

@@ -26,6 +26,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
 {
     using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 
+    using Velroren.Production.Engineering.UI;
     public class EnvironmentalSettingsViewModel : DomainObjectPropertyBagViewModel<Model.StandardDomain.Model>
     {
 

@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         {
             // A fluid type change can change the CO2 error on the correlation, so the value and
             // its tooltip are re-raised.
-            if(e.PropertyNames.Contains(nameof(Model.FluidType)))
+            if(e.PropertyNames.Contains(nameof(Model.StandardDomain.Model.FluidType)))
             {
                 OnPropertyChanged(nameof(Correlation));
                 OnPropertyChanged(nameof(CorrelationTooltip));

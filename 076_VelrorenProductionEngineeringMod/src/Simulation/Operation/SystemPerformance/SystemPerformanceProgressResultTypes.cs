@@ -22,6 +22,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         Unknown,
         NodeResultAvailable = NodeResult,
         BranchResultAvailable = BranchResult,
-        Profiles,
+        Profiles = 4,
     }
 }
