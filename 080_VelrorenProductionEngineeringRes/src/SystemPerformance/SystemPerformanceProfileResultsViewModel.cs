@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Results.SystemPerformance
     /// <summary>
     /// The view model of the System Performance profile results.
     /// </summary>
-    public class SystemPerformanceProfileResultsViewModel : ProfileResultsViewModel
+    public class SystemPerformanceProfileResultsViewModel : ProfileResultsViewModel, ISystemPerformanceProfileResultsViewModel
     {
         /// <summary>
         /// The placeholder keeps YParameter non-null until the first chart refresh records the real

@@ -21,6 +21,8 @@ using Velroren.Production.Engineering.Simulation.NetworkSimulation;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 
+using Velroren.Production.Engineering.Results.SystemPerformance;
+using Velroren.Production.Engineering.Common.Primitives;
 namespace Velroren.Production.Engineering.Simulation.SystemPerformance
 {
   public class SystemPerformanceViewModel : TaskViewModel, IContextRestorer, ISystemPerformanceProgressStatus, IResultsProgressBarData
@@ -94,7 +96,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemPerformance
     {
       IEnumerable<PresentationItemEventInfo> allPresentationArgs = e.ChangedItems.Concat(e.NewItems).Concat(e.OldItems);
 
-      var affectGasliftValve = allPresentationArgs.Any(p => p?.Presentation != null && p.Presentation.Type == PresentationType.WellHead_AllowChokeValve);
+      var affectGasliftValve = allPresentationArgs.Any(p => p?.Presentation != null && p.Presentation.Type == ModelItemType.WellHead_AllowChokeValve);
       if (affectGasliftValve)
       {
         SetWarningGridColumnWidth("GasLiftValveWarningVisible");

@@ -100,5 +100,6 @@ namespace Velroren.Production.Engineering.Common.Primitives
         PerforationDisk,
         WellDownholeEquipmentSection = 91,
         WellSegment = 92,
+        WellHead_AllowChokeValve = 93,
     }
 }
