@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Plugins;
@@ -7,9 +8,12 @@ namespace Velroren.Production.Engineering.Views
     /// <summary>One parameter of a user equipment's entry point, as the equipment editor shows it: its name and value.</summary>
     public abstract class ParameterViewModel : ViewModel
     {
-        protected ParameterViewModel(Parameter parameter)
+        private readonly Action<Parameter> _valueChanged;
+
+        protected ParameterViewModel(Parameter parameter, Action<Parameter> valueChanged = null)
         {
             Parameter = parameter;
+            _valueChanged = valueChanged;
         }
 
         public Parameter Parameter { get; }
@@ -25,6 +29,7 @@ namespace Velroren.Production.Engineering.Views
                     return;
                 Parameter.Value = value;
                 OnPropertyChanged(nameof(Value));
+                _valueChanged?.Invoke(Parameter);
             }
         }
     }
@@ -45,6 +50,12 @@ namespace Velroren.Production.Engineering.Views
     {
         public RangeParameterViewModel(RangeParameter parameter)
             : base(parameter)
+        {
+        }
+
+        /// <summary>A range parameter whose every change is also reported to the caller (to save and revalidate).</summary>
+        public RangeParameterViewModel(RangeParameter parameter, Action<Parameter> valueChanged)
+            : base(parameter, valueChanged)
         {
         }
 

@@ -23,6 +23,8 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
         private readonly OptimizerDualStringManager _dualStringManager;
         private readonly ISubscription _constraintChangedSubscription;
         private readonly WellOptimizerOperation _operation;
+        // Off while the dual string list and its selection refresh together; nothing here reads it.
+        private bool _thowOnException = true;
         private readonly WellHead _well;
         private OptimizerControlTypeViewModel _selectedControlledType;
         private readonly object lockObject = new object();

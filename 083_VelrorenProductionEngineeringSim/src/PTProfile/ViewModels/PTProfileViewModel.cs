@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Simulation.PTProfile.ViewModels
                 {
                     // Equipment with no valid sensitivity variables is left out, so every entry
                     // offers at least one choice.
-                    if (DisplaySensitivitiesHelper.GenerateDisplaySensitivityList(item, SensitivityVariableType.None, _task.Model, null, validInput: true)
+                    if (DisplaySensitivitiesHelper.GenerateDisplaySensitivityList(item, SensitivityVariableType.None, _task.Model, null)
                         .Any())
                     {
                         _customVariableEquipmentList.Add(item);
@@ -172,7 +172,7 @@ namespace Velroren.Production.Engineering.Simulation.PTProfile.ViewModels
                     return _customVariableList;
                 }
 
-                var customVariableList = DisplaySensitivitiesHelper.GenerateDisplaySensitivityList(SelectedCustomVariableEquipment, SensitivityVariableType.None, _task.Model, _task, validInput: true).ToList();
+                var customVariableList = DisplaySensitivitiesHelper.GenerateDisplaySensitivityList(SelectedCustomVariableEquipment, SensitivityVariableType.None, _task.Model, _task).ToList();
 
                 foreach (var item in customVariableList)
                 {
