@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Catalogs
         ThreePhase,
         // Named by callers of another version; no value of this model sets them.
         MultiPhase,
-        Liquid,
-        Stratifying,
+        Liquid = 3,
+        Stratifying = 4,
     }
 }

@@ -10,6 +10,6 @@ namespace Velroren.Production.Engineering.CommonInterfaces.Enums
         OkCancel,
         Modeless,
         ModelessInstance, // a modeless dialog that is shown once, as the GIS view (069) opens it,
-        OK,
+        OK = 4,
     }
 }
