@@ -27,6 +27,9 @@ namespace Velroren.Production.Engineering.Common.Primitives
         UserSurfaceEquipment,
         EngineKeywordsSurface,
 
+        // The downhole items the well editors (087) create.
+        Perforation,
+
         // The names the network diagram (071) gives items and connections.
         Unknown,
         None,
