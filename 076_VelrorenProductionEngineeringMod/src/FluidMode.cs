@@ -70,5 +70,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         WetGas,
         Blackoil = fluidBlackOil,
         MFLBlackOil = fluidMFL,
+        BlackBox = 24,
+        GasInjection = 25,
+        Live = 26,
+        Local = 27,
+        OilGas = 28,
+        OilWaterGas = 29,
+        OnShore_Q_Gas = 30,
+        SubSea_Q_Gas = 31,
+        WaterInjection = 32,
     }
 }

@@ -21,6 +21,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary />
         [EnumMember]
         varSensitivity = 4,
-        None = varNone
+        None = varNone,
+        Inflow = varInflow,
+        GasLiftFlow = 5,
+        GasLiftInjectionRate = 6,
+        Operation = 7,
+        OutletPressure = 8,
+        PressureLossOverride = 9,
+        Standard = 10,
+        WHP = 11,
+        WellString = 12,
     }
 }

@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Common
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void OnPropertyChanged(string propertyName)
+        protected virtual void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
@@ -82,6 +82,13 @@ namespace Velroren.Production.Engineering.Common
             return ((MemberExpression)body).Member.Name;
         }
 
+        /// <summary>The name of the property an expression such as (BoundaryNode b) => b.IsActive reads.</summary>
+        public static string GetPropertyName<TSource, TProperty>(Expression<Func<TSource, TProperty>> property)
+        {
+            var body = property.Body is UnaryExpression unary ? unary.Operand : property.Body;
+            return ((MemberExpression)body).Member.Name;
+        }
+
         /// <summary>The error text of one property, or null when it is valid.</summary>
         protected virtual string GetPropertyError(string propertyName) => null;
 
@@ -90,7 +97,7 @@ namespace Velroren.Production.Engineering.Common
         protected virtual bool OnCommit() => true;
 
         /// <summary>Queues a method on the UI thread.</summary>
-        protected virtual void BeginInvoke(Action method, DispatcherPriority priority)
+        protected virtual void BeginInvoke(Action method, DispatcherPriority priority = DispatcherPriority.Normal)
         {
             CurrentDispatcher.BeginInvoke(method, priority);
         }
@@ -104,7 +111,7 @@ namespace Velroren.Production.Engineering.Common
         }
 
         /// <summary>Keeps each content of a collection (see <see cref="RegisterContent{T}"/>) and hands the collection back.</summary>
-        protected IEnumerable<T> RegisterContentCollection<T>(IEnumerable<T> contents)
+        protected ICollection<T> RegisterContentCollection<T>(IEnumerable<T> contents)
         {
             var list = contents.ToList();
             foreach (var content in list)

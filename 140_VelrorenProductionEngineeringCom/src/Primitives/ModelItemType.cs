@@ -101,5 +101,8 @@ namespace Velroren.Production.Engineering.Common.Primitives
         MFLFluid,
         PCP,
         PerforationDisk,
+        WellDownholeEquipmentSection = 91,
+        WellSegment = 92,
+        WellHead_AllowChokeValve = 93,
     }
 }

@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Common.Services
             Func<TContext, TViewModel> viewModelFactory,
             Func<byte[], TContext> contextDeserializer,
             Func<TContext, TViewModel, bool> viewModelMatches,
-            bool isSinglton)
+            bool isSinglton = false)
             where TViewModel : ViewModel
             where TView : FrameworkElement, new();
 
@@ -70,6 +70,12 @@ namespace Velroren.Production.Engineering.Common.Services
 
         /// <summary>Asks the user to confirm; true on yes.</summary>
         bool Warn(string caption, string message);
+
+        /// <summary>Asks the user yes or no (and cancel when allowed); null when cancelled or dismissed.</summary>
+        bool? Confirm(string caption, string message, bool allowCancel = false);
+
+        /// <summary>Closes the open views of the view type with the given name.</summary>
+        void RemoveView(string viewName);
 
         void Info(string caption, string message);
 

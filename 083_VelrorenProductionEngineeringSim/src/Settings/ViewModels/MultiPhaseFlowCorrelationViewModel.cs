@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
 
             // The fluid type is watched only if a workspace model exists when this view model is
             // built.
-            Model model = DataHelper.GetCurrentWorkspaceModel();
+            var model = DataHelper.GetCurrentWorkspaceModel();
             if(model != null)
             {
                 RegisterSubscription(new DomainObjectChangedSubscription(model, Model_PropertyChanged));
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         {
             // A fluid type change can change the CO2 error on the correlation, so the value and
             // its tooltip are re-raised.
-            if(e.PropertyNames.Contains(nameof(Model.FluidType)))
+            if(e.PropertyNames.Contains(nameof(Model.StandardDomain.Model.FluidType)))
             {
                 OnPropertyChanged(nameof(Correlation));
                 OnPropertyChanged(nameof(CorrelationTooltip));
@@ -374,7 +374,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
                     return CoreResourceStrings.Validation_MustBeSpecified;
                 }
 
-                Model currentModel = DataHelper.GetCurrentWorkspaceModel();
+                var currentModel = DataHelper.GetCurrentWorkspaceModel();
                 // The CO2 fluid check needs the current model's fluid type. It is skipped when no
                 // workspace model is open.
                 string co2error = currentModel != null ?
