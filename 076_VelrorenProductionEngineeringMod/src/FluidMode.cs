@@ -69,7 +69,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         VariableMode,
         WetGas,
         Blackoil = fluidBlackOil,
-        MFLBlackOil = fluidMFL,
         BlackBox = 24,
         GasInjection = 25,
         Live = 26,

@@ -37,6 +37,5 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.System
     // Other names that callers give these values.
     Closed = None,
     Opened = Running,
-    Startup = Running,
   }
 }

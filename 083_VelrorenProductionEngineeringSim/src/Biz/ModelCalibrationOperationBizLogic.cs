@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
             // measured points stay as they were.
             if (survey == SurveyData.Null)
             {
-                if (objectType == SurveyObjectTypeOptions.WellHead)
+                if (objectType == SurveyObjectTypeOptions.Well)
                 {
                     operation.UseWellSurveyData = false;
                     return;
@@ -179,7 +179,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
             {
                 operation.DeleteAllSurveyData(objectType);
             }
-            if (objectType == SurveyObjectTypeOptions.WellHead)
+            if (objectType == SurveyObjectTypeOptions.Well)
             {
                 SaveWellSurveyData(survey);
             }

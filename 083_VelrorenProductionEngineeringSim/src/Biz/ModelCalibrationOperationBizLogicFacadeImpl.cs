@@ -487,7 +487,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
 		public void DeleteAllSurveyData (SurveyObjectTypeOptions objectType)
 		{
 			// Any option other than WellTest selects the flowline points.
-			IEnumerable<MeasuredDataPoint> measuredDataPoints = objectType == SurveyObjectTypeOptions.WellTest ? this.operation.WellLevelMeasuredData : this.operation.FlowlineMeasuredData;
+			IEnumerable<MeasuredDataPoint> measuredDataPoints = objectType == SurveyObjectTypeOptions.Well ? this.operation.WellLevelMeasuredData : this.operation.FlowlineMeasuredData;
 			TransactionHelper.DeleteAll(measuredDataPoints);
 		}
 
@@ -505,7 +505,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
 
 			// Exactly one back-reference is set, which decides whether the point belongs to
 			// WellLevelMeasuredData or FlowlineMeasuredData.
-			if (objectType == SurveyObjectTypeOptions.WellTest)
+			if (objectType == SurveyObjectTypeOptions.Well)
 			{ 
 				profile.WellModelCalibrationOperation = this.operation;
 			}

@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                 {
                     viewModel = new CreatePVTFluidViewModel(model);
                 }
-                else if (model.FluidType == FluidMode.MFLBlackOil)
+                else if (model.FluidType == FluidMode.fluidMFL)
                 {
                     viewModel = new CreateMFLFluidViewModel(model);
                 }
@@ -256,13 +256,13 @@ namespace Velroren.Production.Engineering.Views.Fluid
             }
 
             // The phase envelope is offered only in compositional and MFL black-oil fluid modes.
-            if (model.FluidType != FluidMode.fluidCompositional && model.FluidType != FluidMode.MFLBlackOil)
+            if (model.FluidType != FluidMode.fluidCompositional && model.FluidType != FluidMode.fluidMFL)
             {
                 return false;
             }
 
-            // Outside the Startup state the viewer stays unavailable no matter what is selected.
-            if (NuSystem.State == NuSystemState.Startup)
+            // Outside the Running state the viewer stays unavailable no matter what is selected.
+            if (NuSystem.State == NuSystemState.Running)
             {
                 var stateService = ServiceDirectory.GetService<IStateService>();
                 if (stateService == null)
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                             return sourceList.Any(x => x.AssociatedCompositionalFluid != null);
                         }
 
-                        if (model.FluidType == FluidMode.MFLBlackOil)
+                        if (model.FluidType == FluidMode.fluidMFL)
                         {
                             return sourceList.Any(x => x.AssociatedMFLFluid != null);
                         }
