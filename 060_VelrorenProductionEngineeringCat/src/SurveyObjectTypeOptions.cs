@@ -7,7 +7,5 @@ namespace Velroren.Production.Engineering.Catalogs
     {
         Well,
         Flowline,
-        WellHead = Well,
-        WellTest = Well,
     }
 }

@@ -20,9 +20,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "Injection"), Description("Injection")]
         Injection,
-        Producer = Production,
-        Injector = Injection,
-        Forward = Production,
-        Backward = Injection,
     }
 }

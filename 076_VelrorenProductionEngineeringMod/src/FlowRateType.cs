@@ -23,7 +23,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         StockTankLiquidRate = LiquidFlowRate,
         StockTankGasRate = GasFlowRate,
         MassRate = MassFlowRate,
-        Gas = GasFlowRate,
-        Mass = MassFlowRate,
     }
 }

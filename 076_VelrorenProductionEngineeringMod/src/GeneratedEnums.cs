@@ -413,11 +413,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ValidationError,
         ValidationErrorConditional,
         ValidationWarning,
-        Error = ValidationError,
-        Warning = ValidationWarning,
-        Conditionnal = ValidationErrorConditional,
         Info = 3,
-        Information = Info,
     }
     #endregion
 
@@ -711,7 +707,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "BottomHole")]
         [Description("At Bottom Hole")]
         BottomHole,
-        None = Undefined,
         Upstream = 3,
         Downstream = 4,
     }
@@ -741,7 +736,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DualString,
         SubSea,
         Unassigned,
-        Injector = Injection,
         Oil = 8,
         Gas = 9,
         Water = 10,
@@ -768,7 +762,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OfflineSQLite,
         Service,
         NotDefined = Unknown,
-        WellCentric = Well,
     }
     #endregion
 

@@ -20,7 +20,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("MaximumInjectionGasrate")]
         MaximumInjectionGasrate,
-        Fixedrate = FixedInjectionGasrate,
-        Limited = MaximumInjectionGasrate,
     }
 }

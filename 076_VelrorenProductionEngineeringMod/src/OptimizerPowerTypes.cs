@@ -20,7 +20,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("MaximumPower")]
         MaximumPower,
-        Fixed = FixedPower,
         Unlimited = 2,
     }
 }

@@ -26,8 +26,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("FixedOilrate")]
         FixedOilrate,
-        TotalFluid = FixedLiquidrate,
-        Oil = FixedOilrate,
-        Gas = FixedGasrate,
     }
 }

@@ -31,11 +31,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// Depth matching Throw-catcher will be selected
         /// </summary>
         ValveOnly,
-        none = None,
-        Depth = DepthOnly,
-        Depth_Temperature = DepthAndTemperature,
-        Depth_Temperature_Valve = DepthAndTemperatureAndValve,
-        Depth_Valve = DepthAndValve,
-        Valve = ValveOnly,
     }
 }

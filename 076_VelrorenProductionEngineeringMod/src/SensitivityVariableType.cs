@@ -22,7 +22,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         varSensitivity = 4,
         None = varNone,
-        Inflow = varInflow,
         GasLiftFlow = 5,
         GasLiftInjectionRate = 6,
         Operation = 7,

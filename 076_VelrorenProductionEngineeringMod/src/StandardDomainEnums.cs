@@ -274,7 +274,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionCurve, // Curve reference specified
         [EnumMember] conditionMassRates,
         [EnumMember] conditionMassRatesThenPressure,
-    Pressure = conditionPressure,
     PressureTemperature = 7,
     }
 
@@ -299,10 +298,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("System")]
         calcSystem = 6,
-        InletPressure = calcInletPressure,
-        OutletPressure = calcOutletPressure,
-        FlowRate = calcFlowrate,
-        CustomValue = calcCustom,
         Property = 7,
     }
 
@@ -603,7 +598,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "DEFAULT")]
         [Description("Default")]
         Default = 3,
-        DeWaard = deWaard1995,
         Custom = 4,
     }
 

@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Simulation
                 // Model-level warnings about the VPC property on network operations are
                 // deliberately left unhandled, so the caller sees false and can treat them some
                 // other way.
-                if (operation is INetworkOperation && issue.Level == ValidationIssueLevel.Warning && issue.RedirectTo == operation.Model &&
+                if (operation is INetworkOperation && issue.Level == ValidationIssueLevel.ValidationWarning && issue.RedirectTo == operation.Model &&
                     issue.Property == operation.VpcWarningPropertyName)
                     return false;
 

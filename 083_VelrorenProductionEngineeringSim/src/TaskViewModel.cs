@@ -1553,7 +1553,7 @@ namespace Velroren.Production.Engineering.Simulation
             this.UpdateTpaWarningVisible(issues);
 
             //Detect if there's an issue related to VPC
-            this.VpcWarningVisible = issues.Any(v => v.Level == ValidationIssueLevel.Information && v.RootItem.Equals(this.DataSource) && 
+            this.VpcWarningVisible = issues.Any(v => v.Level == ValidationIssueLevel.Info && v.RootItem.Equals(this.DataSource) && 
                 v.Property == this.DataSource.VpcWarningPropertyName);
 
             SetWarningGridColumnWidth("VpcWarningVisible");
@@ -1572,7 +1572,7 @@ namespace Velroren.Production.Engineering.Simulation
             }
 
             // cases with errors => invalidate and exit
-            if (filteredIssues.Any(x => x.Level == ValidationIssueLevel.Error))
+            if (filteredIssues.Any(x => x.Level == ValidationIssueLevel.ValidationError))
             {
                 // With any Error present, the run is allowed only for a NetworkSimOperation using
                 // surface boundary conditions where every remaining issue is explained by that
@@ -1600,7 +1600,7 @@ namespace Velroren.Production.Engineering.Simulation
         {
             // Only Error and conditional issues are kept; information issues, issues on
             // single-branch operations and on elevation settings never affect a network run.
-            return issues.Where(issue => issue != null && (issue.Level == ValidationIssueLevel.Error || issue.Level == ValidationIssueLevel.Conditionnal) && !(issue.RootItem is SingleBranchOperation) && !(issue.RootItem is GISElevationSettings)).ToList();
+            return issues.Where(issue => issue != null && (issue.Level == ValidationIssueLevel.ValidationError || issue.Level == ValidationIssueLevel.ValidationErrorConditional) && !(issue.RootItem is SingleBranchOperation) && !(issue.RootItem is GISElevationSettings)).ToList();
         }
 
         private bool AnalyseConditionalError(ValidationIssue issue)
@@ -1871,7 +1871,7 @@ namespace Velroren.Production.Engineering.Simulation
             // Errors are excused, except the PQ curve table under the wellstream outlet, which is
             // excused only when boundary pairs are used; within IfUseSurfaceConditions that branch
             // always yields false.
-            if (issue.Level == ValidationIssueLevel.Error)
+            if (issue.Level == ValidationIssueLevel.ValidationError)
             {
                 if (issue.Path.Contains("Wellstream outlet\\PQ curve data table"))
                 {
@@ -1892,7 +1892,7 @@ namespace Velroren.Production.Engineering.Simulation
 
                 return true;
             } 
-            else if (issue.Level == ValidationIssueLevel.Conditionnal)
+            else if (issue.Level == ValidationIssueLevel.ValidationErrorConditional)
             {
                 // exclude name and connections count
                 if (issue.Property.Equals("Name") || issue.Property.Equals("ConnectionsCount"))
@@ -1938,7 +1938,7 @@ namespace Velroren.Production.Engineering.Simulation
         private void UpdateTpaWarningVisible(ICollection<ValidationIssue> issues)
         {
             //Detect if there's an issue related to TPA
-            this.TpaWarningVisible = issues.Any(v => v.Level == ValidationIssueLevel.Information && v.RootItem.Equals(this.DataSource) && 
+            this.TpaWarningVisible = issues.Any(v => v.Level == ValidationIssueLevel.Info && v.RootItem.Equals(this.DataSource) && 
                 v.ExtraInfo != null && v.ExtraInfo.Equals(ValidationIssueKey.IssueKeyTypes.InformationForTPAOnly) && v.RedirectTo.Equals(this.DataSource.Model));
 
             SetWarningGridColumnWidth("TpaWarningVisible");
@@ -1953,8 +1953,8 @@ namespace Velroren.Production.Engineering.Simulation
         {
             // raise tpa, multipointing, & vpc warning visible
             this.UpdateTpaWarningVisible(issues);
-            MultiPointWarningVisible = issues.Any(v => v.Level == ValidationIssueLevel.Information && v.RootItem.Equals(DataSource) && v.Property == "IsMultiPointing");
-            VpcWarningVisible = issues.Any(v => v.Level == ValidationIssueLevel.Information && v.RootItem.Equals(DataSource) && v.Property == DataSource.VpcWarningPropertyName);
+            MultiPointWarningVisible = issues.Any(v => v.Level == ValidationIssueLevel.Info && v.RootItem.Equals(DataSource) && v.Property == "IsMultiPointing");
+            VpcWarningVisible = issues.Any(v => v.Level == ValidationIssueLevel.Info && v.RootItem.Equals(DataSource) && v.Property == DataSource.VpcWarningPropertyName);
 
             //Alert UI of warning status changes
             OnPropertyChanged(() => MultiPointWarningVisible);
@@ -2012,13 +2012,13 @@ namespace Velroren.Production.Engineering.Simulation
             var buildErrors = issues.Where(x => x.IsAffected(item) && x.RootItem.GetType() == DataSource.GetType() && ReferenceEquals(x.RootItem, DataSource)).ToList();
 
             var fullErrors = exactExtraInfoMatches.Concat(buildErrors).ToList();
-            if (fullErrors.Any(x => x.Level == ValidationIssueLevel.Error))
+            if (fullErrors.Any(x => x.Level == ValidationIssueLevel.ValidationError))
             {
                 return false;
             }
 
             // ignore conditional errors that stem from biased solve
-            return AnalyseConditionalError_SingleBranch(item, fullErrors.Where(issue => issue.Level == ValidationIssueLevel.Conditionnal));
+            return AnalyseConditionalError_SingleBranch(item, fullErrors.Where(issue => issue.Level == ValidationIssueLevel.ValidationErrorConditional));
         }
 
         private bool AnalyseConditionalError_SingleBranch(ModelItem item, IEnumerable<ValidationIssue> itemConditionalErrors)

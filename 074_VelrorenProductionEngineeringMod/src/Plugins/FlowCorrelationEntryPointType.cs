@@ -12,8 +12,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
 		Horizontal = HorizontalFlow,
 		VerticalFlowCorrelation = VerticalFlow,
 		HorizontalFlowCorrelation = HorizontalFlow,
-		VerticalCorrelation = Vertical,
-		HorizontalCorrelation = Horizontal,
 		ComputationModelVertical = 4,
 		ComputationModelHorizontal = 5,
 		Pressure = 6,

@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
             // The && pairs bind before ||. For liquid, the oil plus water totals of both surveys
             // are compared; for gas, only the gas rates are. A null rate makes its sum null, so
             // for example oil 100 with no water gives no liquid total.
-            if (selectedFlowRateType == FlowRateType.Liquid && !(selectedWellSurveyData.WaterRate + selectedWellSurveyData.OilRate).AlmostEqual(selectedFlowlineSurveyData.WaterRate + selectedFlowlineSurveyData.OilRate) || selectedFlowRateType == FlowRateType.Gas && !selectedWellSurveyData.GasRate.AlmostEqual(selectedFlowlineSurveyData.GasRate))
+            if (selectedFlowRateType == FlowRateType.Liquid && !(selectedWellSurveyData.WaterRate + selectedWellSurveyData.OilRate).AlmostEqual(selectedFlowlineSurveyData.WaterRate + selectedFlowlineSurveyData.OilRate) || selectedFlowRateType == FlowRateType.GasFlowRate && !selectedWellSurveyData.GasRate.AlmostEqual(selectedFlowlineSurveyData.GasRate))
             {
                 ContextCoreLogger.Warn(CoreStrings.ModelCalibrationSurveyFlowrateDiscrepencyMsg, taskTitle, Logger.LogCategories.NoUpdates);
             }
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
                 case FlowRateType.Liquid:
                     LogUpdatedInfo(liquidFlowRate, surveyData.OilRate + surveyData.WaterRate ?? double.NaN, CoreStrings.LiquidFlowrate, "Liquid_Flowrate", taskTitle);
                     break;
-                case FlowRateType.Gas:
+                case FlowRateType.GasFlowRate:
                     LogUpdatedInfo(gasFlowRate, surveyData.GasRate ?? double.NaN, CoreStrings.GasFlowrate, "Gas_Flowrate", taskTitle);
                     break;
             }
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
             // measured points stay as they were.
             if (survey == SurveyData.Null)
             {
-                if (objectType == SurveyObjectTypeOptions.WellHead)
+                if (objectType == SurveyObjectTypeOptions.Well)
                 {
                     operation.UseWellSurveyData = false;
                     return;
@@ -179,7 +179,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
             {
                 operation.DeleteAllSurveyData(objectType);
             }
-            if (objectType == SurveyObjectTypeOptions.WellHead)
+            if (objectType == SurveyObjectTypeOptions.Well)
             {
                 SaveWellSurveyData(survey);
             }

@@ -487,7 +487,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
 		public void DeleteAllSurveyData (SurveyObjectTypeOptions objectType)
 		{
 			// Any option other than WellTest selects the flowline points.
-			IEnumerable<MeasuredDataPoint> measuredDataPoints = objectType == SurveyObjectTypeOptions.WellTest ? this.operation.WellLevelMeasuredData : this.operation.FlowlineMeasuredData;
+			IEnumerable<MeasuredDataPoint> measuredDataPoints = objectType == SurveyObjectTypeOptions.Well ? this.operation.WellLevelMeasuredData : this.operation.FlowlineMeasuredData;
 			TransactionHelper.DeleteAll(measuredDataPoints);
 		}
 
@@ -505,7 +505,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
 
 			// Exactly one back-reference is set, which decides whether the point belongs to
 			// WellLevelMeasuredData or FlowlineMeasuredData.
-			if (objectType == SurveyObjectTypeOptions.WellTest)
+			if (objectType == SurveyObjectTypeOptions.Well)
 			{ 
 				profile.WellModelCalibrationOperation = this.operation;
 			}
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
 		/// Read from the current workspace on every call, so the same operation can return
 		/// different equipment sets if the workspace type changes.
 		/// </summary>
-		private static bool IsWellCentric { get { return global::Velroren.Production.Engineering.Model.StandardDomain.ProductionWorkspace.CurrentWorkspace.DefaultWorkspaceRoot.WorkspaceType == WorkspaceType.WellCentric; } }
+		private static bool IsWellCentric { get { return global::Velroren.Production.Engineering.Model.StandardDomain.ProductionWorkspace.CurrentWorkspace.DefaultWorkspaceRoot.WorkspaceType == WorkspaceType.Well; } }
 		/// <summary>
 		/// Returns well heads on the model's default network that have no Model of their own;
 		/// flowlines are added only outside well-centric workspaces.

@@ -78,8 +78,8 @@ namespace Velroren.Production.Engineering.Simulation.Controls
 
         protected IEnumerable<FlowDirectionType> possibleDirectionTypes = new[]
         {
-            Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType.Producer,
-            Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType.Injector,
+            Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType.Production,
+            Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType.Injection,
         };
 
         /// <summary>
@@ -416,7 +416,7 @@ namespace Velroren.Production.Engineering.Simulation.Controls
             {
                 if (this.DataSource != null && this.DataSource.BoundaryNode is FluidLink)
                 {
-                    if (this.DataSource.GetBoundaryCondition() == BoundarySpec.Pressure || this.DataSource.GetBoundaryCondition() == BoundarySpec.PressureTemperature)
+                    if (this.DataSource.GetBoundaryCondition() == BoundarySpec.conditionPressure || this.DataSource.GetBoundaryCondition() == BoundarySpec.PressureTemperature)
                     {
                         return (this.AssociatedZone != null);
                     }
@@ -610,9 +610,9 @@ namespace Velroren.Production.Engineering.Simulation.Controls
                     case WellHead wellHead:
                         return wellHead.WellType.ToString();
                     case Sink _:
-                        return Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType.Injector.ToString();
+                        return Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType.Injection.ToString();
                     case Source _:
-                        return Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType.Producer.ToString();
+                        return Velroren.Production.Engineering.Model.StandardDomain.FlowDirectionType.Production.ToString();
                     case Perforation perforation:
                         return perforation.WellString.Borehole.WellHead.WellType.ToString();
                     default:
@@ -698,7 +698,7 @@ namespace Velroren.Production.Engineering.Simulation.Controls
                     return "Temperature";
                 case "BCFlowRateValue":
                     // Any flow rate type other than Gas or Liquid maps to MassFlowRate.
-                    if (this.DataSource.FlowRateType == FlowRateType.Gas)
+                    if (this.DataSource.FlowRateType == FlowRateType.GasFlowRate)
                     {
                         return "GasFlowRate";
                     }

@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Simulation.NetworkSimulation
 			{
 				if (issue != null)
 				{
-					if (issue.Level == ValidationIssueLevel.Error || issue.Level == ValidationIssueLevel.Warning)
+					if (issue.Level == ValidationIssueLevel.ValidationError || issue.Level == ValidationIssueLevel.ValidationWarning)
 					{
 						return !(issue.RootItem is SingleBranchOperation || issue.RootItem is GISElevationSettings || issue.RootItem is WellOptimizerOperation);
 					}

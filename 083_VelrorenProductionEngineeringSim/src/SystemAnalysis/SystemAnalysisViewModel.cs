@@ -282,7 +282,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
 
       public CalcVariableType SelectedCalculatedVariableType
       {
-         get => _task?.CalculationVariableType ?? CalcVariableType.InletPressure;
+         get => _task?.CalculationVariableType ?? CalcVariableType.calcInletPressure;
          set
          {
             if (_task.CalculationVariableType != value)
@@ -294,7 +294,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
 
                   // Leaving custom mode clears every part of the custom target so a stale owner,
                   // property or limit is not kept once another variable is calculated.
-                  if (value != CalcVariableType.CustomValue)
+                  if (value != CalcVariableType.calcCustom)
                   {
                      _task.CalcVariable.MinValue = double.NaN;
                      _task.CalcVariable.MaxValue = double.NaN;
@@ -546,9 +546,9 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
       {
          // The field holding the calculated variable is an output, so it never reports an error
          // while it is the unknown.
-         if ((propertyName.Equals(nameof(_task.InletPressure)) && SelectedCalculatedVariableType == CalcVariableType.InletPressure) ||
-             (propertyName.Equals(nameof(_task.OutletPressure)) && SelectedCalculatedVariableType == CalcVariableType.OutletPressure) ||
-             (propertyName.Contains("FlowRate") && SelectedCalculatedVariableType == CalcVariableType.FlowRate))
+         if ((propertyName.Equals(nameof(_task.InletPressure)) && SelectedCalculatedVariableType == CalcVariableType.calcInletPressure) ||
+             (propertyName.Equals(nameof(_task.OutletPressure)) && SelectedCalculatedVariableType == CalcVariableType.calcOutletPressure) ||
+             (propertyName.Contains("FlowRate") && SelectedCalculatedVariableType == CalcVariableType.calcFlowrate))
          {
             return string.Empty;
          }
@@ -611,7 +611,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
                // only that one is shown; an unlisted type raises nothing for the rate.
                switch (_task.FlowRateType)
                {
-                  case FlowRateType.Gas:
+                  case FlowRateType.GasFlowRate:
                      OnPropertyChanged(nameof(_task.GasFlowRate));
                      break;
 
@@ -619,7 +619,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
                      OnPropertyChanged(nameof(_task.LiquidFlowRate));
                      break;
 
-                  case FlowRateType.Mass:
+                  case FlowRateType.MassFlowRate:
                      OnPropertyChanged(nameof(_task.MassFlowRate));
                      break;
                }
@@ -637,7 +637,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
          {
             if (propertyName == nameof(WellHead.UseGasliftValve) || propertyName == nameof(WellHead.DiagnosticsType) || propertyName == nameof(WellHead.IsMultiPointing))
             {
-               _task.ResetSensitivityIfIsGaslift(SensitivityVariableType.Inflow);
+               _task.ResetSensitivityIfIsGaslift(SensitivityVariableType.varInflow);
             }
          }
       }
@@ -699,11 +699,11 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
                      _task.LiquidFlowRate = producer.WellStreamOutlet.LiquidFlowRate;
                      break;
 
-                  case FlowRateType.Gas:
+                  case FlowRateType.GasFlowRate:
                      _task.GasFlowRate = producer.WellStreamOutlet.GasFlowRate;
                      break;
 
-                  case FlowRateType.Mass:
+                  case FlowRateType.MassFlowRate:
                      _task.MassFlowRate = producer.WellStreamOutlet.MassFlowRate;
                      break;
                }
@@ -782,14 +782,14 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
                         liquidFlowRate = producer.WellStreamOutlet.LiquidFlowRate;
                         break;
 
-                     case FlowRateType.Gas:
-                        _selectedFlowRateType = FlowRateType.Gas;
+                     case FlowRateType.GasFlowRate:
+                        _selectedFlowRateType = FlowRateType.GasFlowRate;
                         flowRateUpdated = true;
                         gasFlowRate = producer.WellStreamOutlet.GasFlowRate;
                         break;
 
-                     case FlowRateType.Mass:
-                        _selectedFlowRateType = FlowRateType.Mass;
+                     case FlowRateType.MassFlowRate:
+                        _selectedFlowRateType = FlowRateType.MassFlowRate;
                         flowRateUpdated = true;
                         massFlowRate = producer.WellStreamOutlet.MassFlowRate;
                         break;
@@ -882,7 +882,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
          // Set after the commit so the enabled state reflects the stored task; the inlet field is
          // disabled only while inlet pressure is the calculated variable.
          IsOutletPressureEnabled = _task.NeedOutletPressure();
-         IsInletPressureEnabled = _task.CalculationVariableType != CalcVariableType.InletPressure;
+         IsInletPressureEnabled = _task.CalculationVariableType != CalcVariableType.calcInletPressure;
       }
 
       #endregion Event Handlers

@@ -116,8 +116,8 @@ namespace Velroren.Production.Engineering.Simulation.SystemPerformance {
 
         public virtual IEnumerable<FlowDirectionType> PossibleDirectionTypes {
             get {
-                yield return FlowDirectionType.Forward;
-                yield return FlowDirectionType.Backward;
+                yield return FlowDirectionType.Production;
+                yield return FlowDirectionType.Injection;
             }
         }
 

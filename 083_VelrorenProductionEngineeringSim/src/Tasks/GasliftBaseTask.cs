@@ -59,12 +59,12 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
             }
 
             if (item == null || !item.IsActive)
-                return GuidedTaskVisualState.Invisible;
+                return GuidedTaskVisualState.Hidden;
 
             // The well check runs on the context object cast to WellHead, which is null for items
             // that are not well heads.
             if (!IsWellValidForSingleBranchTask(item as WellHead))
-                return GuidedTaskVisualState.Invisible;
+                return GuidedTaskVisualState.Hidden;
 
             bool taskRun = GetTaskContextState(item);
 
@@ -73,7 +73,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
             if (!taskRun)
                 return GuidedTaskVisualState.Enabled;
 
-            return GuidedTaskVisualState.Invisible;
+            return GuidedTaskVisualState.Hidden;
         }
 
         protected virtual NamedItem GetContextObject(NamedItem item)

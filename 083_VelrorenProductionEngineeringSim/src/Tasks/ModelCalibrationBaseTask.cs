@@ -47,11 +47,11 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         {
             var selectedItem = _stateService.ActiveContext.TryResolveAs<Equipment>();
             if (!IsWellValidForSingleBranchTask(selectedItem as WellHead))
-                return GuidedTaskVisualState.Inactive;
+                return GuidedTaskVisualState.Disabled;
 
             if (!CanRunTaskWithActiveContext(selectedItem))
             {
-                return GuidedTaskVisualState.Inactive;
+                return GuidedTaskVisualState.Disabled;
             }
             return base.GetVisualState(obj);
         }

@@ -228,7 +228,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
                         var viewModel = new CreateWellHeadNPViewModel();
                         // Cancelling the dialog, or choosing None, ends the task with a null error
                         // so the caller shows no message.
-                        if (_viewService.ShowDialog<CreateWellHeadNPView>(viewModel, DialogMode.OK) && viewModel.SelectedWellHeadNPPosition != WellNodalPointPosition.None)
+                        if (_viewService.ShowDialog<CreateWellHeadNPView>(viewModel, DialogMode.OK) && viewModel.SelectedWellHeadNPPosition != WellNodalPointPosition.Undefined)
                         {
                             using (var t = NuDataManager.NewTransaction())
                             {

@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
             if (well == null)
                 return true;
 
-            return (!well.IsTemplate && (well.WellType != WellType.Injector));
+            return (!well.IsTemplate && (well.WellType != WellType.Injection));
         }
 
         private NamedItem GetContextObject(NamedItem item)

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         /// Set to Processing by progress events and by GetVisualState, and reset to Inactive when
         /// an operation finishes or the workspace closes.
         /// </summary>
-        private GuidedTaskVisualState currentVisualState = GuidedTaskVisualState.Inactive;
+        private GuidedTaskVisualState currentVisualState = GuidedTaskVisualState.Disabled;
 
         /// <summary>
         /// Initializes a new instance of the SystemPerformanceTask class.
@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
             // cached state alone.
             if (e.Key == "topic://WorkspaceClosing")
             {
-                currentVisualState = GuidedTaskVisualState.Inactive;
+                currentVisualState = GuidedTaskVisualState.Disabled;
             }
         }
 
@@ -335,7 +335,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         {
             // Any finished operation from this service resets the state, whichever well it
             // belonged to.
-            currentVisualState = GuidedTaskVisualState.Inactive;
+            currentVisualState = GuidedTaskVisualState.Disabled;
         }
 
         /// <summary>

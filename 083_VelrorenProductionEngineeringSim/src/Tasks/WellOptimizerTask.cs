@@ -60,13 +60,13 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
             }
         }
 
-        private GuidedTaskVisualState currentVisualState = GuidedTaskVisualState.Available;
+        private GuidedTaskVisualState currentVisualState = GuidedTaskVisualState.Enabled;
 
         private void StateService_Changed(ActionEventArgs<string, object, object> e)
         {
             if (e.Key == "topic://WorkspaceClosing")
             {
-                currentVisualState = GuidedTaskVisualState.Available;
+                currentVisualState = GuidedTaskVisualState.Enabled;
             }
         }
 
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
                 {
                     if (FacadeAccessor.Query<Sink>(currentWorkspaceModel.DataSource, queryCriteria4).Any() || FacadeAccessor.Query<Velroren.Production.Engineering.Model.StandardDomain.WellHead>(currentWorkspaceModel.DataSource, queryCriteria1).Any())
                     {
-                        return GuidedTaskVisualState.Available;
+                        return GuidedTaskVisualState.Enabled;
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         /// </summary>
         private void OperationService_OperationFinished(object sender, OperationStatusEventArgs e)
         {
-            currentVisualState = GuidedTaskVisualState.Available;
+            currentVisualState = GuidedTaskVisualState.Enabled;
         }
 
         /// <summary>

@@ -114,8 +114,8 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
                 if (_propNamesGasInjectionMapCollection != null) return _propNamesGasInjectionMapCollection;
 
                 _propNamesGasInjectionMapCollection = new Dictionary<object, string>();
-                _propNamesGasInjectionMapCollection.Add(OptimizerInjectionGasrateTypes.Fixedrate, nameof(WellOptimizerOperation.InjectionGasRate));
-                _propNamesGasInjectionMapCollection.Add(OptimizerInjectionGasrateTypes.Limited, nameof(WellOptimizerOperation.InjectionGasRate));
+                _propNamesGasInjectionMapCollection.Add(OptimizerInjectionGasrateTypes.FixedInjectionGasrate, nameof(WellOptimizerOperation.InjectionGasRate));
+                _propNamesGasInjectionMapCollection.Add(OptimizerInjectionGasrateTypes.MaximumInjectionGasrate, nameof(WellOptimizerOperation.InjectionGasRate));
                 return _propNamesGasInjectionMapCollection;
             }
         }
@@ -130,9 +130,9 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
                 _propNamesRateMapCollection = new Dictionary<object, string>();
                 // All three rate types point to the same LiquidRate field; only the unit changes,
                 // through LiquidRateMeasurement.
-                _propNamesRateMapCollection.Add(OptimizerRateTypes.TotalFluid, nameof(WellOptimizerOperation.LiquidRate));
-                _propNamesRateMapCollection.Add(OptimizerRateTypes.Oil, nameof(WellOptimizerOperation.LiquidRate));
-                _propNamesRateMapCollection.Add(OptimizerRateTypes.Gas, nameof(WellOptimizerOperation.LiquidRate));
+                _propNamesRateMapCollection.Add(OptimizerRateTypes.FixedLiquidrate, nameof(WellOptimizerOperation.LiquidRate));
+                _propNamesRateMapCollection.Add(OptimizerRateTypes.FixedOilrate, nameof(WellOptimizerOperation.LiquidRate));
+                _propNamesRateMapCollection.Add(OptimizerRateTypes.FixedGasrate, nameof(WellOptimizerOperation.LiquidRate));
                 return _propNamesRateMapCollection;
             }
         }
@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
 
                 _propNamesPowerMapCollection = new Dictionary<object, string>();
                 _propNamesPowerMapCollection.Add(OptimizerPowerTypes.Unlimited, nameof(WellOptimizerOperation.Power));
-                _propNamesPowerMapCollection.Add(OptimizerPowerTypes.Fixed, nameof(WellOptimizerOperation.Power));
+                _propNamesPowerMapCollection.Add(OptimizerPowerTypes.FixedPower, nameof(WellOptimizerOperation.Power));
                 return _propNamesPowerMapCollection;
             }
         }
@@ -158,7 +158,7 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
         /// Gas rate type uses the gas flow-rate unit, and every other rate type uses the liquid
         /// one. For example, Oil gives "Liquid_Flowrate".
         /// </summary>
-        public string LiquidRateMeasurement => DataSource.RateType == OptimizerRateTypes.Gas ? "Gas_Flowrate" : "Liquid_Flowrate";
+        public string LiquidRateMeasurement => DataSource.RateType == OptimizerRateTypes.FixedGasrate ? "Gas_Flowrate" : "Liquid_Flowrate";
 
         /// <summary>
         /// The power setting is enabled when ESP frequency or PCP speed is set, and disabled only

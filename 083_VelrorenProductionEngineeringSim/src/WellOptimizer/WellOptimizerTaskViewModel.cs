@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
             return issues.Where(issue =>
                                     {
                                         return issue != null &&
-                                               (issue.Level == ValidationIssueLevel.Error || issue.Level == ValidationIssueLevel.Info) &&
+                                               (issue.Level == ValidationIssueLevel.ValidationError || issue.Level == ValidationIssueLevel.Info) &&
                                                !(issue.RootItem is SingleBranchOperation) &&
                                                !(issue.RootItem is GISElevationSettings) &&
                                                !(issue.RootItem is NetworkSimOperation);

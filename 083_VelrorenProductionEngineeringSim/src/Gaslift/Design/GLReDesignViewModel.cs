@@ -308,31 +308,31 @@ namespace Velroren.Production.Engineering.Simulation.Gaslift.Design
             {
                 // Written to the field, not the property, so one notification is raised at the
                 // end.
-                _RedesignEnumType = RedesignEnumType.none;
+                _RedesignEnumType = RedesignEnumType.None;
                 if (EnableReDesignDepth && EnableReDesignTemperature && EnableReDesignValve)
                 {
-                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.Depth_Temperature_Valve;
+                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.DepthAndTemperatureAndValve;
                 }
                 else if (EnableReDesignDepth && EnableReDesignTemperature)
                 {
-                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.Depth_Temperature;
+                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.DepthAndTemperature;
                 }
                 else if (EnableReDesignDepth && EnableReDesignValve)
                 {
-                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.Depth_Valve;
+                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.DepthAndValve;
                 }
                 else if (EnableReDesignDepth)
                 {
-                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.Depth;
+                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.DepthOnly;
                 }
                 else if (EnableReDesignValve)
                 {
-                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.Valve;
+                    _RedesignEnumType = Model.StandardDomain.RedesignEnumType.ValveOnly;
                 }
 
                 // Any choice that involves depth switches the operation to Design spacing;
                 // valve-only and none leave the spacing unchanged.
-                if (_RedesignEnumType != RedesignEnumType.none && _RedesignEnumType != RedesignEnumType.Valve)
+                if (_RedesignEnumType != RedesignEnumType.None && _RedesignEnumType != RedesignEnumType.ValveOnly)
                 {
                     using (var trns = NuDataManager.NewTransaction())
                     {
@@ -361,7 +361,7 @@ namespace Velroren.Production.Engineering.Simulation.Gaslift.Design
             }
             else
             {
-                if (RedesignType == RedesignEnumType.Valve)
+                if (RedesignType == RedesignEnumType.ValveOnly)
                 {
                     OnPropertyChanged(() => EnableReDesignValve);
                 }

@@ -351,7 +351,7 @@ namespace Velroren.Production.Engineering.Simulation.PTProfile.ViewModels
             {
                 // The null check on _task gives InletPressure as the default type when no
                 // operation was given.
-                return _task?.CalculationVariableType ?? CalcVariableType.InletPressure;
+                return _task?.CalculationVariableType ?? CalcVariableType.calcInletPressure;
             }
 
             set
@@ -366,7 +366,7 @@ namespace Velroren.Production.Engineering.Simulation.PTProfile.ViewModels
                         // Leaving CustomValue wipes every custom variable field, so a later switch
                         // back starts empty. PropertyOwner is given the null object and then set
                         // to null within the same transaction.
-                        if (value != CalcVariableType.CustomValue)
+                        if (value != CalcVariableType.calcCustom)
                         {
                             _task.CalcVariable.MinValue = double.NaN;
                             _task.CalcVariable.MaxValue = double.NaN;
@@ -608,11 +608,11 @@ namespace Velroren.Production.Engineering.Simulation.PTProfile.ViewModels
             // suppressed. Without the parentheses, && binds tighter than ||, so the FlowRate
             // clause applies only when FlowRate is the calculated type.
             if ((propertyName.Equals("InletPressure")
-                && SelectedCalculatedVariableType == CalcVariableType.InletPressure)
+                && SelectedCalculatedVariableType == CalcVariableType.calcInletPressure)
                 || (propertyName.Equals("OutletPressure")
-                && SelectedCalculatedVariableType == CalcVariableType.OutletPressure)
+                && SelectedCalculatedVariableType == CalcVariableType.calcOutletPressure)
                 || propertyName.Contains("FlowRate")
-                && SelectedCalculatedVariableType == CalcVariableType.FlowRate)
+                && SelectedCalculatedVariableType == CalcVariableType.calcFlowrate)
             {
                 return string.Empty;
             }
@@ -879,7 +879,7 @@ namespace Velroren.Production.Engineering.Simulation.PTProfile.ViewModels
 
             // Runs after the commit, so both flags reflect the committed calculation type.
             IsOutletPressureEnabled = _task.NeedOutletPressure();
-            IsInletPressureEnabled = _task.CalculationVariableType != CalcVariableType.InletPressure;
+            IsInletPressureEnabled = _task.CalculationVariableType != CalcVariableType.calcInletPressure;
         }
         #endregion
     }

@@ -168,7 +168,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
       }
     }
 
-    public bool isDeWaard => this._model != null && this._model.CorrosionModel == CorrosionModelKind.DeWaard;
+    public bool isDeWaard => this._model != null && this._model.CorrosionModel == CorrosionModelKind.deWaard1995;
     public bool isTpa=> this._model != null && this._model.CorrosionModel ==  CorrosionModelKind.Tpa;
 
     /// <summary>
@@ -325,7 +325,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         }
         switch (_model.CorrosionModel)
         {
-          case CorrosionModelKind.DeWaard:
+          case CorrosionModelKind.deWaard1995:
             return _deWaardViewProperties;
           case CorrosionModelKind.Tpa:
             return _tpaViewProperties;

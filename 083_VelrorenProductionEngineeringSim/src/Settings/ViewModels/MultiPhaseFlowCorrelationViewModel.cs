@@ -197,8 +197,8 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
                     : FlowCorrelation.VerticalPhaseCorrelationsDisplayName;
 
                 FlowCorrelationEntryPointType excludedType = _isHorizontal
-                    ? FlowCorrelationEntryPointType.VerticalCorrelation
-                    : FlowCorrelationEntryPointType.HorizontalCorrelation;
+                    ? FlowCorrelationEntryPointType.Vertical
+                    : FlowCorrelationEntryPointType.Horizontal;
 
                 return GetCorrelationSourcesDisplayNames(baseNames, excludedType);
             }
@@ -213,8 +213,8 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
                     : DataSource.GetVerticalCorrelations().ToList();
 
                 FlowCorrelationEntryPointType excludedType = _isHorizontal
-                    ? FlowCorrelationEntryPointType.VerticalCorrelation
-                    : FlowCorrelationEntryPointType.HorizontalCorrelation;
+                    ? FlowCorrelationEntryPointType.Vertical
+                    : FlowCorrelationEntryPointType.Horizontal;
 
                 // Plugin correlations are added only when the data source returns no correlations
                 // for the current source. A plugin source therefore never mixes its entry points

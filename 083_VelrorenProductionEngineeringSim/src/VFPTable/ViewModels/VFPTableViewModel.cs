@@ -377,7 +377,7 @@ namespace Velroren.Production.Engineering.Simulation.VFPTable.ViewModels
                         break;
                 }
             }
-            else if (_operation.RateType == FlowRateType.Gas)
+            else if (_operation.RateType == FlowRateType.GasFlowRate)
             {
                 _flowRateSensVar = FlowRateSensVars.FirstOrDefault(x => x.SensitivityVariable == _operation.GasRateCondition);
                 GasOilRatioSensVars = new ObservableCollection<SensitivityVariableDisplay>()
@@ -586,7 +586,7 @@ namespace Velroren.Production.Engineering.Simulation.VFPTable.ViewModels
             }
             else
             {
-                SetValue("RateType", FlowRateType.Gas);
+                SetValue("RateType", FlowRateType.GasFlowRate);
                 SetFlowRateValuesToEmpty(new[]
                 {
                     _operation.LiquidRateCondition,
