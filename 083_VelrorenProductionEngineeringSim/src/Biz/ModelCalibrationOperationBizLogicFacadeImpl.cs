@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Simulation.Biz
 		/// Read from the current workspace on every call, so the same operation can return
 		/// different equipment sets if the workspace type changes.
 		/// </summary>
-		private static bool IsWellCentric { get { return global::Velroren.Production.Engineering.Model.StandardDomain.ProductionWorkspace.CurrentWorkspace.DefaultWorkspaceRoot.WorkspaceType == WorkspaceType.WellCentric; } }
+		private static bool IsWellCentric { get { return global::Velroren.Production.Engineering.Model.StandardDomain.ProductionWorkspace.CurrentWorkspace.DefaultWorkspaceRoot.WorkspaceType == WorkspaceType.Well; } }
 		/// <summary>
 		/// Returns well heads on the model's default network that have no Model of their own;
 		/// flowlines are added only outside well-centric workspaces.
