@@ -1,10 +1,11 @@
 // The rest of PipesimUnitsM. Conversions by unit symbol and the PIPESIM unit systems run over the
-// unit service (Velroren.Ocean.Units). The members that read the native engine's unit-class table
-// (NuPhaseUnits.dat and NuPhaseUnits_Customized.dat, not in the repository) are a plain stand-in:
-// no class number is known, so those conversions throw NotSupportedException and no measurement is
-// customized.
+// unit service (Velroren.Ocean.Units). The engine's unit tables (NuPhaseUnits.dat and
+// NuPhaseUnits_Customized.dat, plain text beside the application) give its measurements, made in
+// the catalog under those of the reference catalog, their engine units and unit class numbers.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Velroren.Ocean.Units;
@@ -24,7 +25,12 @@ namespace Velroren.Production.Core.ImplM
     {
         private const string SiSystemName = "Canonical";
 
+        private const string UnitClassTableFileName = "NuPhaseUnits.dat";
+        private const string CustomizedTableFileName = "NuPhaseUnits_Customized.dat";
+
         private IUnitCatalog _catalog;
+        private readonly Dictionary<int, string> _unitClassMeasurements = new Dictionary<int, string>();
+        private readonly List<string> _customizedMeasurements = new List<string>();
 
         private IUnitCatalog Catalog =>
             _catalog ?? (_catalog = UnitServiceFactory.CreateUnitServiceHandle().UnitService.GetCatalog("OSDD"));
@@ -57,11 +63,46 @@ namespace Velroren.Production.Core.ImplM
                 }
             }
 
+            // Each row of the unit-class table: measurement, the measurement it is made under (blank
+            // where the catalog has it), the engine unit (blank keeps the system's), class numbers.
+            var known = new HashSet<string>(catalog.GetUnitMeasurements().Select(item => item.Name));
+            IExtensibleUnitSystem[] engineSystems = new[] { _pipesimEngineString, _pipesimEngineInternalString }
+                .Select(name => (IExtensibleUnitSystem)catalog.GetSystem(name)).ToArray();
+            foreach (string[] row in ReadTable(UnitClassTableFileName))
+            {
+                IUnitMeasurement measurement = known.Contains(row[0])
+                    ? catalog.GetUnitMeasurement(row[0])
+                    : catalog.CreateCustomChildMeasurement(row[0], row[0], catalog.GetUnitMeasurement(row[1]));
+                if (row[2].Length > 0)
+                {
+                    foreach (IExtensibleUnitSystem system in engineSystems)
+                    {
+                        system.ReplaceCustomMapping(measurement, catalog.GetUnit(row[2]));
+                    }
+                }
+
+                foreach (string classNum in row.Skip(3))
+                {
+                    _unitClassMeasurements[int.Parse(classNum, CultureInfo.InvariantCulture)] = row[0];
+                }
+            }
+
+            _customizedMeasurements.Clear();
+            _customizedMeasurements.AddRange(ReadTable(CustomizedTableFileName).Select(row => row[0]));
             _catalog = catalog;
         }
 
         /// <summary>
-        /// The preferred units come from the engine's unit-class table, which is not here.
+        /// The rows of one of the engine's unit tables, which lie beside the application: comma
+        /// separated fields, lines starting with '#' left out.
+        /// </summary>
+        private static IEnumerable<string[]> ReadTable(string fileName) =>
+            File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName))
+                .Where(line => line.Trim().Length > 0 && !line.StartsWith("#"))
+                .Select(line => line.Split(','));
+
+        /// <summary>
+        /// The engine's units are mapped by SetupPipesimUnits; no other preference is kept.
         /// </summary>
         public void InitializeDefaultPreferredUnits()
         {
@@ -76,16 +117,25 @@ namespace Velroren.Production.Core.ImplM
             }
         }
 
-        public double ConvertEngineFieldUnitToSi(int classNum, double engineValue, params double[] parameters) =>
-            throw new NotSupportedException("Unit class " + classNum);
+        /// <summary>
+        /// Converts from the engine system's unit of the class's measurement to its SI unit.
+        /// </summary>
+        public double ConvertEngineFieldUnitToSi(int classNum, double engineValue, params double[] parameters)
+        {
+            IUnitMeasurement measurement = Catalog.GetUnitMeasurement(GetUnitClassMeasurement(classNum));
+            return Catalog.GetConverter(measurement, Catalog.GetSystem(_pipesimEngineString).GetUnit(measurement),
+                Catalog.GetSystem(SiSystemName).GetUnit(measurement)).Convert(engineValue);
+        }
 
         public IEnumerable<double> ConvertEngineFieldUnitToSi(int classNum, double[] engineValue, params double[] parameters) =>
             engineValue.Select(value => ConvertEngineFieldUnitToSi(classNum, value, parameters)).ToArray();
 
         public string GetUnitClassMeasurement(int classnum) =>
-            throw new NotSupportedException("Unit class " + classnum);
+            _unitClassMeasurements.TryGetValue(classnum, out string measurement)
+                ? measurement
+                : throw new NotSupportedException("Unit class " + classnum);
 
-        public IEnumerable<string> GetCustomizedMeasurements() => new string[0];
+        public IEnumerable<string> GetCustomizedMeasurements() => _customizedMeasurements.ToArray();
 
         public double ConvertUnitToSi(string symbol, double userValue) => ToSystem(symbol, SiSystemName).Convert(userValue);
 

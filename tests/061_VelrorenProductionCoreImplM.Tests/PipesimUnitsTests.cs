@@ -39,6 +39,21 @@ namespace Velroren.Production.Core.ImplM.Tests
         }
 
         [Fact]
+        public void TheEngineUnitClassesConvertFromTheirEngineUnitToSi()
+        {
+            using (PipesimUnitsM units = SetUp(out IExtensibleUnitCatalog catalog))
+            {
+                // Class 12, the engine's distance in feet, is a measurement made under Length.
+                Assert.Equal("Distance", units.GetUnitClassMeasurement(12));
+                Assert.Equal("Length", catalog.GetUnitMeasurement("Distance").BaseMeasurement.Name);
+                Assert.Equal(30.48, units.ConvertEngineFieldUnitToSi(12, 100), 10);
+                Assert.Contains("Measured_Depth", units.GetCustomizedMeasurements());
+                // A class the table lacks is not known.
+                Assert.Throws<System.NotSupportedException>(() => units.ConvertEngineFieldUnitToSi(67, 1));
+            }
+        }
+
+        [Fact]
         public void GaugeUnitsAreReadAgainstTheGivenAtmosphere()
         {
             using (PipesimUnitsM units = SetUp(out _))

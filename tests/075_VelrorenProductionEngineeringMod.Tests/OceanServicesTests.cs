@@ -76,14 +76,18 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.OceanServices.Tes
         }
 
         [Fact]
-        public void AConversionToAMeasurementTheUnitTablesLackStopsAtThatMeasurement()
+        public void TheEngineMeasurementsOfTheUnitTableConvertBetweenSiAndEngineUnits()
         {
-            // The PIPESIM measurements (Latitude, Distance, ...) come from the native engine's unit
-            // tables, which are not in the repository, so the coordinate conversion service, which
-            // converts latitudes, stops at its construction.
-            Assert.Null(ProductionCatalog.GetUnitMeasurement("Latitude"));
-            Assert.Throws<NullReferenceException>(() => new CoordinateConversionService());
-            Assert.Throws<NullReferenceException>(() => ModelUnitConverterFactory.UnitConverter.DistanceToEngine(1.0));
+            // Distance, Latitude, ... are the engine's own measurements (061's unit-class table),
+            // made in the catalog under the reference catalog's Length, Plane_Angle, ...
+            IModelUnitConverter converter = ModelUnitConverterFactory.UnitConverter;
+            Assert.Equal(1.0, converter.DistanceToEngine(0.3048), 12);
+            Assert.Equal(Math.PI, converter.LatitudeToSI(180.0), 12);
+            // A measurement whose dimension the reference catalog lacks is not in the table.
+            Assert.Null(ProductionCatalog.GetUnitMeasurement("Differential_Temperature"));
+            Assert.Throws<NullReferenceException>(() => converter.DifferentialTemperatureToEngine(1.0));
+            // The coordinate service converts through Latitude; Web Mercator (3857) is not held by the projection engine.
+            Assert.StartsWith("Id = CoordinateSystemInstanceNotFound", Assert.Throws<Exception>(() => new CoordinateConversionService().ConvertProjectedYToLatitudeSIUnit(0)).Message);
         }
 
         [Fact]
