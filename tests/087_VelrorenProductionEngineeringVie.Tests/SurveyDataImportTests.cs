@@ -38,9 +38,8 @@ namespace Velroren.Production.Engineering.Views.Tests
 
     /// <summary>
     /// The survey catalog's LAS import (SurveyDataListViewModel.ImportedEntity hands the chosen
-    /// file to SurveyDataImportController), over 042's LAS reader and the unit catalog. The depths
-    /// carry no unit (taken as metres): their measurement, "Distance", is one of the engine's own
-    /// (its unit-class table is absent), so the catalog here refuses every depth unit.
+    /// file to SurveyDataImportController), over 042's LAS reader and the unit catalog. Depths
+    /// without a unit are taken as metres.
     /// </summary>
     [Collection("NuSystem")]
     public class SurveyDataImportTests : IClassFixture<DesktopStart>, IDisposable
@@ -127,6 +126,16 @@ namespace Velroren.Production.Engineering.Views.Tests
             // Channels the file lacks stay empty; GR is no survey channel.
             Assert.All(rows, row => Assert.Null(row.OilHoldup));
             Assert.All(rows, row => Assert.Null(row.GasHoldup));
+        }
+
+        [Fact]
+        public void DepthsInFeetComeOutInMetres()
+        {
+            // The depth's measurement, Distance, is one of the engine's own (061's unit-class table).
+            var survey = Import(Las(startUnit: "ft", curves: Curves.Replace(" DEPT.  ", " DEPT.ft")), out var error);
+
+            Assert.Equal(string.Empty, error);
+            Assert.Equal(new[] { 304.8, 335.28, 365.76 }, survey.SurveyProfileDatas.Select(row => Math.Round(row.Distance, 9)));
         }
 
         [Fact]
