@@ -379,6 +379,8 @@ namespace Velroren.Production.Engineering.Desktop.Services
             }
         }
 
+        public void RefreshElevationPoints() => RefreshElevationPoints(null);
+
         /// <summary>
         /// Each layout conversion runs as its own domain-rule batch with no marker, so it commits
         /// independently of any interactive edit.

@@ -13,6 +13,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Ext;
+using Point = System.Windows.Point;
 
 namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
 {
