@@ -1833,7 +1833,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
 				if (!hasChanged) //Preserve
 				{
-					autoAdjustTrajectory.IAware = polyline.IAware;
+					autoAdjustTrajectory.ZAware = polyline.ZAware;
 				}
 			}
 

@@ -3,18 +3,18 @@ namespace Velroren.Production.Engineering.Common
     /// <summary>
     /// A rectangle in a coordinate reference system (null where none is named).
     /// </summary>
-    public class GeographicExtent
+    public partial class GeographicExtent
     {
         public GeographicExtent(string crsId, double minx, double miny, double maxx, double maxy)
         {
-            CrsId = crsId;
+            Crs = crsId;
             Minx = minx;
             Miny = miny;
             Maxx = maxx;
             Maxy = maxy;
         }
 
-        public string CrsId { get; set; }
+        public string Crs { get; set; }
 
         public double Minx { get; set; }
 

@@ -6,7 +6,7 @@ namespace Velroren.Production.Engineering.Common
     /// <summary>
     /// An ordered line of geographic points, such as the route of a flowline.
     /// </summary>
-    public class GeographicLine
+    public partial class GeographicLine
     {
         public GeographicLine()
         {

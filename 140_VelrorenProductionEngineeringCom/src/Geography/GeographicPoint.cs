@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Common
     /// A point of the geographic network view: X is the longitude (or easting), Y the latitude
     /// (or northing) and Z the elevation, NaN where it is unknown.
     /// </summary>
-    public class GeographicPoint
+    public partial class GeographicPoint
     {
         public GeographicPoint() : this(double.NaN, double.NaN, double.NaN)
         {

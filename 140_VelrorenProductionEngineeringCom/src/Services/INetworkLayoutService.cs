@@ -104,6 +104,13 @@ namespace Velroren.Production.Engineering.Common.Services
             set { Maxx = value.X; Maxy = value.Y; }
         }
 
+        /// <summary>The empty extent a layout's extent grows from: every item's point widens it.</summary>
+        public static LayoutExtent Unknown { get; } = new LayoutExtent(double.PositiveInfinity, double.PositiveInfinity, double.NegativeInfinity, double.NegativeInfinity);
+
+        /// <summary>True when both points lie within the extent or on its border.</summary>
+        public bool Contains(double x, double y, double x1, double y1) =>
+            x >= Minx && x <= Maxx && y >= Miny && y <= Maxy && x1 >= Minx && x1 <= Maxx && y1 >= Miny && y1 <= Maxy;
+
         public double Width() => Math.Abs(Maxx - Minx);
 
         public double Height() => Math.Abs(Maxy - Miny);
