@@ -19,6 +19,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
+using NotFoundException = Velroren.Production.Engineering.Model.Infrastructure.Hosting.NotFoundException;
 
 #endregion
 

@@ -22,6 +22,9 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using NotFoundException = Velroren.Ocean.Units.NotFoundException;
+using Resources = Velroren.Production.Engineering.Desktop.Properties.Resources;
+using Utilities = Velroren.Production.Engineering.Model.StandardDomain.DataHelper;
 
 namespace Velroren.Production.Engineering.Desktop.Services
 {

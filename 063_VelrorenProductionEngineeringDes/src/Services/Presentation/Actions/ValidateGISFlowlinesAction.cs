@@ -11,6 +11,7 @@ using Velroren.Production.Engineering.Desktop.Services.Presentation.Rules;
 using Velroren.Production.Engineering.GISNetwork.Properties;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Ext;
+using Resources = Velroren.Production.Engineering.Desktop.Properties.Resources;
 
 namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
 {
