@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
 
     /// <summary> Represents the view model interacting with <see cref="IFindService"/> object. </summary>
     [Obfuscation(ApplyToMembers = false, Exclude = true, Feature = "renaming", StripAfterObfuscation = true)]
-    internal class FindViewModel : ViewModel
+    public class FindViewModel : ViewModel
     {
 
         /// <summary> The find service. </summary>

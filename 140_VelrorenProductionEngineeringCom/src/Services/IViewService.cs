@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Common.Services
     /// The desktop's view service: creates the views and view models of model items, shows them
     /// as the active view or in dialogs, asks the user to confirm, and picks files and folders.
     /// </summary>
-    public interface IViewService
+    public partial interface IViewService
     {
         /// <summary>Raised when another view becomes the active one.</summary>
         event EventHandler<ViewServiceEventArgs> ActiveViewChanged;
