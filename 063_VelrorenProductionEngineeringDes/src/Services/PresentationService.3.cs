@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 removedShownItemsList.AddRange(nodalMeasurementPoints);
             }
 
-            Model model = DataHelper.GetCurrentWorkspaceModel();
+            Model.StandardDomain.Model model = DataHelper.GetCurrentWorkspaceModel();
             INetworkLayoutService networkLayoutService = ServiceDirectory.GetService<IPositionServiceFactory>().CreateNetworkLayoutService(model.DefaultNetwork.DefaultView);
 
             Equipment[] equipmentsToCutAndPaste = itemsToCutAndPaste.OfType<Equipment>().ToArray();
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                     transaction.Add(new DeleteAction(removedShownItemsList.ToArray(), wxr9irkn9b85m, true));
                 }
 
-                Model currentWorkspaceModel = DataHelper.GetCurrentWorkspaceModel();
+                Model.StandardDomain.Model currentWorkspaceModel = DataHelper.GetCurrentWorkspaceModel();
                 var moveAction = pasteArgs.SourceViewType != ViewType.Logical
                     //For paste location, we could rely on use the targetItem's location, or manually set
                     //the whole tree's local location according to `pasteArgs.TargetLocation` a.k.a current mouse location
@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         /// <returns></returns>
         public bool GetLatestValidExecution(out TaskExecution taskExecution, out NetworkSimOperation currentOperation)
         {
-            Model ambientModel = DataHelper.GetCurrentWorkspaceModel();
+            Model.StandardDomain.Model ambientModel = DataHelper.GetCurrentWorkspaceModel();
             NetworkSimOperationAccessor.QueryCriteria queryCrit = new NetworkSimOperationAccessor.QueryCriteria
             {
                 Model = ambientModel,

@@ -17,11 +17,13 @@ namespace Velroren.Production.Engineering.Desktop.Services
         private static readonly IGeographicClusterEngine<Equipment> ClusterEngine =
             new GeographicClusterEngine<Equipment>(new GISNetwork.Services.EquipmentClusterRules());
 
-        // The cluster engine and the item and connection services, under the names the other parts of this class read them by.
+        // The cluster engine and the item, connection and layout services, under the names the other parts of this class read them by.
         private static IGeographicClusterEngine<Equipment> wxr9irkn9b85m => ClusterEngine;
 
         private IPresentationModelItemService modelItemService => presentationModelItemService;
 
         private IPresentationConnectionService connectionService => presentationConnectionService;
+
+        private IPresentationLayoutService fpj646_jxlhcyz6g5t575nu5te => presentationLayoutService;
     }
 }

@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Rules
             this.flowline = flowline;
             this.host = host;
 
-            Model currentModel = PresentationServiceHelper.GetCurrentNetwork().Model;
+            Model.StandardDomain.Model currentModel = PresentationServiceHelper.GetCurrentNetwork().Model;
             var elevationSettings = currentModel.GISSettings.GISElevationSettings;
             var hasValidationIssues = validationService.ValidateProperties(elevationSettings, GISElevationSettings.GetPropertyNames()).Any();
             if (hasValidationIssues)
