@@ -6,6 +6,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Simulation.Settings.Views;
 using CoreResourceStrings = Velroren.Production.Engineering.Model.StandardDomain.CoreResourceStrings;
 using IViewService = Velroren.Production.Engineering.Common.Services.IViewService;
+using static Velroren.Production.Engineering.Simulation.Commands;
+using static Velroren.Production.Engineering.Views.Fluid.Commands;
 
 namespace Velroren.Production.Engineering.Desktop
 {

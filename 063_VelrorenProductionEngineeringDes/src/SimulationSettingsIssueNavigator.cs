@@ -5,6 +5,7 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Simulation.Settings.ViewModels;
 using Velroren.Production.Engineering.Simulation.Settings.Views;
+using static Velroren.Production.Engineering.Simulation.Commands;
 
 namespace Velroren.Production.Engineering.Desktop
 {
