@@ -68,6 +68,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </summary>
 		public const string CurrentWorkspaceStateKey = Properties.CoreConstants.WorkspaceReady;
 		public const string DeleteCurrentWorkspaceStateKey = Properties.CoreConstants.WorkspaceClosed;
+		// The same keys under the names the desktop's unit system service reads them by.
+		public const string CurrentWorkspaceChangedKey = CurrentWorkspaceStateKey;
+		public const string WorkspaceClosedKey = DeleteCurrentWorkspaceStateKey;
 
 		/// <summary>
 		/// Create a Nexus Workspace connected to the given database.
