@@ -210,6 +210,18 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
         }
 
         /// <summary>
+        /// The measurement of the catalog named by the string, with the symbols of its units.
+        /// </summary>
+        private MeasureViewModel(string measurementString, Ocean.IUnitCatalog catalog)
+        {
+            this.Measurement = measurementString;
+            this.Catalog = catalog;
+            this.Measure = catalog.GetUnitMeasurement(measurementString);
+            this.Units = this.Measure?.Units.Select(unit => unit.Symbol).ToList() ?? new List<string>();
+            this.UnitSystemService = ServiceDirectory.GetService<IUnitSystemService>();
+        }
+
+        /// <summary>
         /// Creates a new instance of MeasureViewModel.
         /// </summary>
         /// <param name="memo">Unit system memo for this measurement.</param>

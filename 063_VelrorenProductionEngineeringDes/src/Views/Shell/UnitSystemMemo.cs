@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
                 // Silent failure after logging the exception as we have just entered the
                 // filename from a FileBrowserDialog, typically if a directory is entered
                 // we don't want to show the exception to the user.
-                ContextCoreLogger.Error(ex.Message, ex, LogCategories.General);
+                ContextCoreLogger.Error(ex.Message, ex, null, LogCategories.General);
             }
         }
 
