@@ -183,7 +183,6 @@ namespace Velroren.Production.Engineering.Common.Primitives
         PVTFluid,
         PackAssembly,
         Packer,
-        Perforation,
         PhysicalProcess,
         PipeLineItem,
         PipeSegment,
