@@ -70,5 +70,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         WetGas,
         Blackoil = fluidBlackOil,
         MFLBlackOil = fluidMFL,
+        // The names the desktop (063) gives these modes.
+        BlackOil = fluidBlackOil,
+        Compositional = fluidCompositional,
+        MFL = fluidMFL,
     }
 }

@@ -243,6 +243,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DualString,
         // Named by callers of another version; no value of this model sets them.
         SecondTubingAdvanced,
+        // The name the desktop (063) gives this configuration.
+        Dual = DualString,
     }
     #endregion TubingConfigType
 
@@ -411,7 +413,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         ValidationError,
         ValidationErrorConditional,
-        ValidationWarning
+        ValidationWarning,
+        // The name the desktop (063) gives this level.
+        Warning = ValidationWarning,
     }
     #endregion
 
@@ -509,7 +513,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         // The names the GIS network view (069) gives.
         LabelsView,
-        Graphical = GeographicView
+        Graphical = GeographicView,
+        // The names the desktop (063) gives these views.
+        Geographic = GeographicView,
+        Logical = LogicalView,
     }
     #endregion
 

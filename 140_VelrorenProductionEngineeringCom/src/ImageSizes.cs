@@ -10,5 +10,8 @@ namespace Velroren.Production.Engineering.Common
         Medium = 24,
         Large = 32,
         Medium16X16 = Size16,
+        // The names the desktop (063) gives these sizes.
+        Size32 = 32,
+        Dpx16 = 16,
     }
 }

@@ -4,6 +4,9 @@ namespace Velroren.Production.Engineering.Common.Primitives
     public enum ConnectionEndPointType
     {
         Start,
-        End
+        End,
+        // The upstream and downstream ends under the names the desktop (063) gives them.
+        Inlet = Start,
+        Outlet = End,
     }
 }
