@@ -3,7 +3,7 @@ using System.Windows.Input;
 namespace Velroren.Production.Engineering.Common
 {
     /// <summary>The desktop's application commands that its controls bind to.</summary>
-    public interface IPipesimCommandsService
+    public partial interface IPipesimCommandsService
     {
         /// <summary>Signs in to, or out of, the cloud.</summary>
         ICommand LoginToCloudCommand { get; }
