@@ -78,5 +78,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TotalProducedGas = MaxProducedGasRate,
         TotalGas = MaxTotalGasRate,
         Power = MinPower,
+        CasingHeadGasSplit = 19,
+        CasingHeadSplit = 20,
+        GLR = 21,
+        GOR = 22,
+        GasLift = 23,
+        ISPF = 24,
+        ProducingCasingHead = 25,
     }
 }

@@ -23,6 +23,7 @@ using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Infrastructure;
 using Velroren.Production.Engineering.Simulation.Controls;
 
+using Velroren.Production.Engineering.Common.Services;
 #endregion
 
 namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
@@ -404,6 +405,11 @@ namespace Velroren.Production.Engineering.Simulation.SystemAnalysis
             OnPropertyChanged(nameof(SelectedCustomVariableEquipment));
          }
       }
+
+      /// <summary>The task's flow rate of the selected rate type.</summary>
+      public double SelectedFlowRate =>
+         _selectedFlowRateType == FlowRateType.GasFlowRate ? _task.GasFlowRate
+         : _selectedFlowRateType == FlowRateType.MassFlowRate ? _task.MassFlowRate : _task.LiquidFlowRate;
 
       public FlowRateType SelectedFlowRateType
       {

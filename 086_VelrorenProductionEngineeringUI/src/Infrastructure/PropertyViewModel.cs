@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Subscription;
 using Velroren.Production.Engineering.Common.Units;
 using Velroren.Ocean.Units;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 
 namespace Velroren.Production.Engineering.UI.Infrastructure
 {
@@ -55,6 +58,12 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
                 OnPropertyChanged(nameof(Value));
             }
         }
+
+        /// <summary>The symbols of the units of the property's measurement, to choose from.</summary>
+        public IEnumerable<string> UnitSource =>
+            string.IsNullOrWhiteSpace(UnitMeasurement)
+                ? Enumerable.Empty<string>()
+                : (ServiceDirectory.GetService<IUnitServiceSettings>()?.CurrentCatalog?.GetUnitMeasurement(UnitMeasurement)?.Units ?? Enumerable.Empty<IUnit>()).Select(u => u.Symbol);
 
         /// <summary>The value as shown.</summary>
         public object Value

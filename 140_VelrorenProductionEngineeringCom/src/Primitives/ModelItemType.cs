@@ -101,6 +101,9 @@ namespace Velroren.Production.Engineering.Common.Primitives
         MFLFluid,
         PCP,
         PerforationDisk,
+        WellDownholeEquipmentSection = 91,
+        WellSegment = 92,
+        WellHead_AllowChokeValve = 93,
 
         // The names the desktop (063) gives.
         AdvancedIPR,

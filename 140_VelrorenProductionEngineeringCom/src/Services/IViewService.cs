@@ -32,9 +32,12 @@ namespace Velroren.Production.Engineering.Common.Services
             Func<TContext, TViewModel> viewModelFactory,
             Func<byte[], TContext> contextDeserializer,
             Func<TContext, TViewModel, bool> viewModelMatches,
-            bool isSinglton)
+            bool isSinglton = false)
             where TViewModel : ViewModel
             where TView : FrameworkElement, new();
+
+        /// <summary>Registers a page of the options dialog: its view model and the view that shows it.</summary>
+        void RegisterOptionView<TViewModel, TView>() where TViewModel : ViewModel where TView : FrameworkElement, new();
 
         /// <summary>Shows the registered main view of the context, or brings its open view forward; true when a view shows it.</summary>
         bool AddOrActivateView<TContext, TViewModel>(TContext context) where TViewModel : ViewModel;
@@ -56,11 +59,23 @@ namespace Velroren.Production.Engineering.Common.Services
 
         bool ShowDialog(FrameworkElement view, string title = null, DialogMode mode = DialogMode.Modal, SizeToContent sizeToContent = SizeToContent.WidthAndHeight);
 
+        /// <summary>Closes the open dialog that shows a view of the given type.</summary>
+        void CloseDialog<TView>() where TView : FrameworkElement;
+
+        /// <summary>The view model type of the active main view, or null when none is active.</summary>
+        Type ActiveViewType { get; }
+
         /// <summary>Closes the modal dialog that shows a view model of the given type, with its result.</summary>
         void CloseModalDialog(bool result, Type viewModelType);
 
         /// <summary>Asks the user to confirm; true on yes.</summary>
         bool Warn(string caption, string message);
+
+        /// <summary>Asks the user yes or no (and cancel when allowed); null when cancelled or dismissed.</summary>
+        bool? Confirm(string caption, string message, bool allowCancel = false);
+
+        /// <summary>Closes the open views of the view type with the given name.</summary>
+        void RemoveView(string viewName);
 
         void Info(string caption, string message);
 
