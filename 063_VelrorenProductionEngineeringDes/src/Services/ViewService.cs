@@ -168,15 +168,22 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 window.Close();
         }
 
+        public void CloseDialog<TView>() where TView : FrameworkElement
+        {
+            _windows.FirstOrDefault(window => window.Content is TView)?.Close();
+        }
+
+        public Type ActiveViewType => _windows.FirstOrDefault(window => window.IsActive)?.DataContext?.GetType();
+
         public void CloseAllDialogs<TView>() where TView : FrameworkElement
         {
             foreach (var window in _windows.Where(window => window.Content is TView).ToList())
                 window.Close();
         }
 
-        public void RemoveView(string name)
+        public void RemoveView(string viewName)
         {
-            foreach (var window in _windows.Where(window => (window.Content as FrameworkElement)?.Name == name).ToList())
+            foreach (var window in _windows.Where(window => (window.Content as FrameworkElement)?.Name == viewName).ToList())
                 window.Close();
         }
 
@@ -196,9 +203,9 @@ namespace Velroren.Production.Engineering.Desktop.Services
             }
         }
 
-        public bool? Confirm(string caption, string message, bool canCancel = false)
+        public bool? Confirm(string caption, string message, bool allowCancel = false)
         {
-            switch (MessageBox.Show(message, caption, canCancel ? MessageBoxButton.YesNoCancel : MessageBoxButton.YesNo, MessageBoxImage.Question))
+            switch (MessageBox.Show(message, caption, allowCancel ? MessageBoxButton.YesNoCancel : MessageBoxButton.YesNo, MessageBoxImage.Question))
             {
                 case MessageBoxResult.Yes:
                     return true;

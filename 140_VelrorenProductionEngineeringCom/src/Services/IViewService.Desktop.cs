@@ -21,17 +21,11 @@ namespace Velroren.Production.Engineering.Common.Services
         /// <summary>Registers the view and view model that show a model item of the given type as the active context.</summary>
         void RegisterContextView<TContext, TViewModel, TView>() where TViewModel : ViewModel where TView : FrameworkElement, new();
 
-        /// <summary>Registers a page of the options dialog.</summary>
-        void RegisterOptionView<TViewModel, TView>() where TViewModel : ViewModel where TView : FrameworkElement, new();
-
         /// <summary>Shows the views of view models of the given type in floating windows only.</summary>
         void RegisterAlwaysFloatingView(Type viewModelType);
 
         /// <summary>A new view model of each registered option page.</summary>
         IEnumerable<ViewModel> GetOptionViewModels();
-
-        /// <summary>Asks the user; true on yes, false on no, null on cancel (offered when <paramref name="canCancel"/>).</summary>
-        bool? Confirm(string caption, string message, bool canCancel = false);
 
         /// <summary>The open view of the given type whose view model is of the given type, or null.</summary>
         TView GetView<TView, TViewModel>() where TView : FrameworkElement where TViewModel : ViewModel;
@@ -43,9 +37,6 @@ namespace Velroren.Production.Engineering.Common.Services
 
         /// <summary>Closes the dialogs whose view models match.</summary>
         void CloseDialogs(Func<ViewModel, bool> viewModelMatches);
-
-        /// <summary>Closes the view registered under the given name.</summary>
-        void RemoveView(string name);
 
         /// <summary>Closes every dialog that shows a view of the given type.</summary>
         void CloseAllDialogs<TView>() where TView : FrameworkElement;
