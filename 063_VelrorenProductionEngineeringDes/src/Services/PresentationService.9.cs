@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
     internal partial class PresentationService : IPresentationService
     {
         private static readonly IGeographicClusterEngine<Equipment> ClusterEngine =
-            new GeographicClusterEngine<Equipment>(new GISNetwork.Services.EquipmentClusterRules());
+            new GeographicClusterEngine<Equipment>(new EquipmentClusterRules());
 
         // The cluster engine and the item, connection and layout services, under the names the other parts of this class read them by.
         private static IGeographicClusterEngine<Equipment> wxr9irkn9b85m => ClusterEngine;

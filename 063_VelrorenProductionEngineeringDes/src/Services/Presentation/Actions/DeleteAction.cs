@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
             {
                 var clusters = m_geographicClusterEngine.GetClusters(
                     connectedEquipments.ToList(),
-                    new GISNetwork.Services.EquipmentConnectionProvider());
+                    new EquipmentConnectionProvider());
                 // Several connected items can share one cluster, so anchors are made distinct to
                 // queue only one location rule per anchor.
                 var uniqueClusterAnchors = clusters
