@@ -420,6 +420,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Conditionnal = ValidationErrorConditional,
         Info = 3,
         Information = Info,
+        // Named by the desktop (063) for "no issue"; no validation sets it.
+        None,
     }
     #endregion
 

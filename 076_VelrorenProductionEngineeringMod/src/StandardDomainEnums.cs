@@ -818,7 +818,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         // The names the GIS network view (069) gives.
         DataNotFound,
         NoError = ErrorFree,
-        RasterAreaNotCovered = OutOfRange
+        RasterAreaNotCovered = OutOfRange,
+
+        // The name the desktop (063) gives.
+        None = ErrorFree
     }
     /// <summary>
     /// Values are implicit starting at 0 with srtm3.

@@ -28,6 +28,8 @@ namespace Velroren.Production.Engineering.Desktop.Properties
 
         internal static string WellStringDepthChanged => ResourceManager.GetString("WellStringDepthChanged");
 
+        internal static string MeasuredDepthPercentComplete => ResourceManager.GetString("MeasuredDepthPercentComplete");
+
         internal static string WellStringOutletEquipmentChangeProperty => ResourceManager.GetString("WellStringOutletEquipmentChangeProperty");
 
         internal static string UnitSystemCatType => ResourceManager.GetString("UnitSystemCatType");

@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 aLngs = new double[maxNumberOfPointsPerPath];
 
                 var percentage = (int)(100d * (i + 1) / entityIndicesPair.Count);
-                UpdateStatusBarMeasureDepth(stateService, string.Format(Velroren.Production.Engineering.GISNetwork.Properties.Resources.MeasuredDepthPercentComplete, percentage));
+                UpdateStatusBarMeasureDepth(stateService, string.Format(Properties.Resources.MeasuredDepthPercentComplete, percentage));
             }
             NuLogger.Info("Finish measured depth population.");
         }

@@ -3,6 +3,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows;
+    using Point = System.Windows.Point;
     using Velroren.Production.Engineering.Common.Primitives;
     using Velroren.Production.Engineering.Common.Services;
     using Velroren.Production.Engineering.GISNetwork.Services;

@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
 
         protected override void OnChanged(object sender, DomainObjectChangeEventArgs e)
         {
-            if (e.PropertyNames.Contains(nameof(ModelItem.Network)))
+            if (e.PropertyNames.Contains(nameof(Equipment.Network)))
             {
                 var checkValve = e.AffectedObject as CheckValve;
                 if (checkValve != null)
