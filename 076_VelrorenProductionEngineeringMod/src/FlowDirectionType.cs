@@ -24,5 +24,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Injector = Injection,
         Forward = Production,
         Backward = Injection,
+        // The name the desktop (063) gives fluid flowing into the well.
+        In = Injection,
     }
 }
