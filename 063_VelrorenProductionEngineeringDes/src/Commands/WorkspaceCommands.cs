@@ -395,8 +395,8 @@ namespace Velroren.Production.Engineering.Desktop.Commands
                 }
 
                 int mapID = 301000;
-                string[] keys = typeNames.ToArray().Reverse().Distinct().ToArray();
-                string[] valueKeys = valueHelpKeys.ToArray().Reverse().Distinct().ToArray();
+                string[] keys = Enumerable.Reverse(typeNames).Distinct().ToArray();
+                string[] valueKeys = Enumerable.Reverse(valueHelpKeys).Distinct().ToArray();
 
                 foreach (string key in keys)
                 {

@@ -174,14 +174,14 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
 
         public string GetLegendLabel(ModelItemPort port = (ModelItemPort)(-1))
         {
-            EnumResource resource = new EnumResource(Type, single: false);
+            EnumResource resource = new EnumResource(Type, false);
             if (port != (ModelItemPort)(-1))
             {
                 bool found;
                 SeparatorFluidType fluid = SeparatorPresentationHelper.GetSeparatorFluidType(DurableId, port, out found);
                 if (found)
                 {
-                    resource = new EnumResource(fluid, single: false);
+                    resource = new EnumResource(fluid, false);
                 }
             }
             return resource.DisplayValue;

@@ -23,10 +23,10 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
             if (ResourceService != null)
             {
                 string NewResourceName = string.Format("PIPESIM-{0}-new.png", type.ToString().ToLower());
-                this.NewImage = ResourceService.GetBitmapSource(NewResourceName, 32);
+                this.NewImage = ResourceService.GetBitmapSource(NewResourceName, null, 32);
 
                 string ExistingResourceName = string.Format("PIPESIM-{0}-existing.png", type.ToString().ToLower());
-                this.ExistingImage = ResourceService.GetBitmapSource(ExistingResourceName, 32);
+                this.ExistingImage = ResourceService.GetBitmapSource(ExistingResourceName, null, 32);
             }
 
             IPipesimCommandsService PipesimCommands = ServiceDirectory.GetService<IPipesimCommandsService>();
