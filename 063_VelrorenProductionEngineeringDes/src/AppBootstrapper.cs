@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Desktop
             viewService.RegisterContextView<Comment, CommentViewModel, CommentView>();
             viewService.RegisterContextView<GenericEquipment, GenericEquipmentViewModel, GenericEquipmentView>();
             viewService.RegisterContextView<TubingPlug, TubingPlugViewModel, TubingPlugView>();
-            viewService.RegisterContextView<Compressor, CompressorViewModel, CompressorView>();
+            viewService.RegisterContextView<Model.StandardDomain.Compressor, CompressorViewModel, CompressorView>();
             viewService.RegisterContextView<Packer, PackerViewModel, PackerView>();
             viewService.RegisterContextView<FlowControlValve, FlowControlValveViewModel, FlowControlValveView>();
             viewService.RegisterContextView<SlidingSleeve, SlidingSleeveViewModel, SlidingSleeveView>();
