@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Desktop
             ServiceDirectory.AddService(typeof(IResetOpenedViews), new ResetOpenedViews());
             ServiceDirectory.AddService(typeof(IPositionServiceFactory), new PositionServiceFactory());
             ServiceDirectory.AddService(typeof(ICoordinateConversionService), new CoordinateConversionService());
-            ServiceDirectory.AddService(typeof(IWepApiProjectFixer), new WepApiProjectFixer());
+            ServiceDirectory.AddService(typeof(IWepApiProjectFixer), new LegacyProjectLayoutFixer());
             ServiceDirectory.AddService(typeof(IGeographicalOptionsService), new GeographicalOptionsService());
             ServiceDirectory.AddService(typeof(IElevationService), new ElevationService());
             ServiceDirectory.AddService(typeof(IFindServiceFactory), new FindServiceFactory());
