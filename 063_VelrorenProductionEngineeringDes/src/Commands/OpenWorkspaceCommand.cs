@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
             try
             {
                 stateService.SynchronousProgress.Message = CoreStrings.ProgressMessage_ValidatingLicense;
-                WorkspaceRuntimeInfo.IsLicenseValid = await Task.Factory.StartNew(() => App.Licensing.CheckoutProductFeature(Common.LicenseHelper.PipesimSingleBranchModelingLicenseFeature));
+                WorkspaceRuntimeInfo.IsLicenseValid = await Task.Factory.StartNew(() => App.Licensing.CheckOutFeature(Common.LicenseHelper.PipesimSingleBranchModelingLicenseFeature));
                 if (!WorkspaceRuntimeInfo.IsLicenseValid)
                 {
                     viewService.Error(CoreStrings.OpenWorkspace, CoreStrings.CouldNotCheckoutLicense, null);
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
 
                     if (result.Model.DefaultNetwork.IsActualNetwork)
                     {
-                        WorkspaceRuntimeInfo.IsLicenseValid = await Task.Factory.StartNew(() => App.Licensing.CheckoutProductFeature(Common.LicenseHelper.PipesimNetworkModelingLicenseFeature));
+                        WorkspaceRuntimeInfo.IsLicenseValid = await Task.Factory.StartNew(() => App.Licensing.CheckOutFeature(Common.LicenseHelper.PipesimNetworkModelingLicenseFeature));
                         if (!WorkspaceRuntimeInfo.IsLicenseValid)
                         {
                             this.SetNotAvailableStatus(viewService, stateService);
