@@ -23,6 +23,12 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement
     ModelInfo,
     JobInfo,
     NetworkWithConnectedWells,
-    ModelFilesFromDesktop
+    ModelFilesFromDesktop,
+    // The kinds the desktop (063) opens the model management pages and publishes with.
+    DelfiRead,
+    DelfiSaveAs,
+    DelfiAuthorizeUrl,
+    PublishNewVersion,
+    UploadInitialCase
   }
 }
