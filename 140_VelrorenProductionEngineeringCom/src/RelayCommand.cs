@@ -6,8 +6,13 @@ namespace Velroren.Production.Engineering.Common
     /// <summary>A command that runs a delegate, with an optional can-execute test.</summary>
     public class RelayCommand : ICommand
     {
-        private readonly Action<object> _execute;
-        private readonly Predicate<object> _canExecute;
+        // A subclass (the desktop's cloud commands) sets them in its own constructor.
+        protected Action<object> _execute;
+        protected Predicate<object> _canExecute;
+
+        protected RelayCommand()
+        {
+        }
 
         public RelayCommand(Action<object> execute, Predicate<object> canExecute = null)
         {

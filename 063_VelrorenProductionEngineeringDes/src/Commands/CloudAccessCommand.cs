@@ -13,6 +13,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;
     using Velroren.Production.Engineering.Model.Infrastructure.System;
     using Velroren.Production.Engineering.Model.StandardDomain;
+    using Velroren.Production.Engineering.Desktop.Views.Shell.ModelManagement;
 
     using HttpStatusCode = System.Net.HttpStatusCode;
     using UiUtilities = Velroren.Production.Engineering.UI.Utilities;
