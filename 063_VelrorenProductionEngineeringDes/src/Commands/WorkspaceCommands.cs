@@ -27,6 +27,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
     using Velroren.Production.Engineering.UI.Primitives;
     using Velroren.Production.Engineering.Views;
     using Velroren.Production.Engineering.Views.Flowline;
+    using static Velroren.Production.Engineering.Views.Fluid.Commands;
     using Velroren.Production.Engineering.CommonInterfaces.Enums;
     using XamlGeneratedNamespace;
 	

@@ -16,5 +16,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
     // Named by callers of another version; no value of this model sets them.
     EquipmentExtension,
     SettingsModule = 7,
+    // The kinds the desktop's (063) plugin list names; no value of this model sets them.
+    Tool,
+    Service,
+    Widget,
   }
 }
