@@ -276,6 +276,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionMassRatesThenPressure,
     Pressure = conditionPressure,
     PressureTemperature = 7,
+    // The names the desktop (063) gives; Undefined and RateAndOilFraction are set by no model.
+    None = conditionNone,
+    Rate = conditionFlowrate,
+    Undefined = 8,
+    RateAndOilFraction = 9,
     }
 
     [DataContract(Name = "CalcVariableType")]
@@ -422,7 +427,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "Both")]
         [Description("Blocked")]
-        Off = 3
+        Off = 3,
+        // The names the desktop (063) gives these settings.
+        BlockNone = None,
+        Forward = BlockForward,
+        Reverse = BlockReverse,
     }
 
     [DataContract(Name = "ChokeCriticalCorrelation")]
