@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Desktop
         private bool TryNavigateToVpcWarningIssue(ValidationIssue issue)
         {
             var networkOperation = issue.RootItem as INetworkOperation;
-            if (networkOperation != null && issue.Level == ValidationIssueLevel.Warning && issue.Property == networkOperation.VpcWarningPropertyName)
+            if (networkOperation != null && issue.Level == ValidationIssueLevel.ValidationWarning && issue.Property == networkOperation.VpcWarningPropertyName)
             {
                 LaunchSimulationSettings.Execute(Model.StandardDomain.CoreResourceStrings.Validation_SimulationSettings_AdvancedOptions);
                 this.viewService.Get().ActivateView<SimulationSettingsView, Simulation.Settings.ViewModels.SimulationSettingsViewModel>(

@@ -69,7 +69,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         VariableMode,
         WetGas,
         Blackoil = fluidBlackOil,
-        MFLBlackOil = fluidMFL,
         BlackBox = 24,
         GasInjection = 25,
         Live = 26,
@@ -79,9 +78,5 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OnShore_Q_Gas = 30,
         SubSea_Q_Gas = 31,
         WaterInjection = 32,
-        // The names the desktop (063) gives these modes.
-        BlackOil = fluidBlackOil,
-        Compositional = fluidCompositional,
-        MFL = fluidMFL,
     }
 }

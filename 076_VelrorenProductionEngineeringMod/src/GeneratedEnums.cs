@@ -244,8 +244,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DualString,
         // Named by callers of another version; no value of this model sets them.
         SecondTubingAdvanced,
-        // The name the desktop (063) gives this configuration.
-        Dual = DualString,
     }
     #endregion TubingConfigType
 
@@ -415,11 +413,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ValidationError,
         ValidationErrorConditional,
         ValidationWarning,
-        Error = ValidationError,
-        Warning = ValidationWarning,
-        Conditionnal = ValidationErrorConditional,
         Info = 3,
-        Information = Info,
         // Named by the desktop (063) for "no issue"; no validation sets it.
         None,
     }
@@ -519,10 +513,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         // The names the GIS network view (069) gives.
         LabelsView,
-        Graphical = GeographicView,
-        // The names the desktop (063) gives these views.
-        Geographic = GeographicView,
-        Logical = LogicalView,
+        Graphical = GeographicView
     }
     #endregion
 
@@ -718,7 +709,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "BottomHole")]
         [Description("At Bottom Hole")]
         BottomHole,
-        None = Undefined,
         Upstream = 3,
         Downstream = 4,
     }
@@ -748,7 +738,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DualString,
         SubSea,
         Unassigned,
-        Injector = Injection,
         Oil = 8,
         Gas = 9,
         Water = 10,
@@ -775,7 +764,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OfflineSQLite,
         Service,
         NotDefined = Unknown,
-        WellCentric = Well,
     }
     #endregion
 

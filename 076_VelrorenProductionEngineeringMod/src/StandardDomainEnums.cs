@@ -274,11 +274,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionCurve, // Curve reference specified
         [EnumMember] conditionMassRates,
         [EnumMember] conditionMassRatesThenPressure,
-    Pressure = conditionPressure,
     PressureTemperature = 7,
-    // The names the desktop (063) gives; Undefined and RateAndOilFraction are set by no model.
-    None = conditionNone,
-    Rate = conditionFlowrate,
+    // Named by the desktop (063); no model sets them.
     Undefined = 8,
     RateAndOilFraction = 9,
     }
@@ -304,10 +301,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember]
         [Description("System")]
         calcSystem = 6,
-        InletPressure = calcInletPressure,
-        OutletPressure = calcOutletPressure,
-        FlowRate = calcFlowrate,
-        CustomValue = calcCustom,
         Property = 7,
     }
 
@@ -427,11 +420,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "Both")]
         [Description("Blocked")]
-        Off = 3,
-        // The names the desktop (063) gives these settings.
-        BlockNone = None,
-        Forward = BlockForward,
-        Reverse = BlockReverse,
+        Off = 3
     }
 
     [DataContract(Name = "ChokeCriticalCorrelation")]
@@ -612,7 +601,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember(Value = "DEFAULT")]
         [Description("Default")]
         Default = 3,
-        DeWaard = deWaard1995,
         Custom = 4,
     }
 
@@ -827,10 +815,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         // The names the GIS network view (069) gives.
         DataNotFound,
         NoError = ErrorFree,
-        RasterAreaNotCovered = OutOfRange,
-
-        // The name the desktop (063) gives.
-        None = ErrorFree
+        RasterAreaNotCovered = OutOfRange
     }
     /// <summary>
     /// Values are implicit starting at 0 with srtm3.

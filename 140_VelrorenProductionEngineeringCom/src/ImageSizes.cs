@@ -18,7 +18,5 @@ namespace Velroren.Production.Engineering.Common
         Image32x32 = 32,
         Size32 = 32,
         Size32x32 = 32,
-        // The names the desktop (063) gives these sizes.
-        Dpx16 = 16,
     }
 }

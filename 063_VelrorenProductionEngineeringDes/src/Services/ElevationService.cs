@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 //Retrieve the values from the array and update the path object.
                 for (var j = lastPathNetCallBackIndex; j <= i; j++)
                 {
-                    if (err == ElevationError.None)
+                    if (err == ElevationError.ErrorFree)
                     {
                         var elevation = elevations[j - lastPathNetCallBackIndex];
 
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         private static List<Tuple<IElevationEntity, int>> UnpackEntities(IEnumerable<IElevationEntity> entities)
         {
             var entityIndicesPair = new List<Tuple<IElevationEntity, int>>();
-            foreach (var entity in entities.Where(entity => entity.ErrorFlag == ElevationError.None))
+            foreach (var entity in entities.Where(entity => entity.ErrorFlag == ElevationError.ErrorFree))
             {
                 for (var i = 0; i < entity.Lat.Length; i++)
                 {

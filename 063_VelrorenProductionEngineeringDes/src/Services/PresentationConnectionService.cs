@@ -605,18 +605,18 @@ namespace Velroren.Production.Engineering.Desktop.Services
                     switch(fromPort)
                     {
                         case ModelItemPort.Tubing:
-                            if(wellHeadData.DefaultBorehole.TubingWellString.FlowDirectionType == FlowDirectionType.In)
+                            if(wellHeadData.DefaultBorehole.TubingWellString.FlowDirectionType == FlowDirectionType.Injection)
                                 return ModelItemPort.In;
                             break;
 
                         case ModelItemPort.SecondaryTubing:
                             if( wellHeadData.TubingConfig != TubingConfigType.OneWay && 
-                                wellHeadData.DefaultBorehole.SecondaryTubingWellString.FlowDirectionType == FlowDirectionType.In)
+                                wellHeadData.DefaultBorehole.SecondaryTubingWellString.FlowDirectionType == FlowDirectionType.Injection)
                                 return ModelItemPort.In;
                             break;
 
                         case ModelItemPort.Casing:
-                            if(wellHeadData.DefaultBorehole.CasingWellString.FlowDirectionType == FlowDirectionType.In)
+                            if(wellHeadData.DefaultBorehole.CasingWellString.FlowDirectionType == FlowDirectionType.Injection)
                                 return ModelItemPort.In;
                             break;
                     }

@@ -116,7 +116,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 }
 
                 Model.StandardDomain.Model currentWorkspaceModel = DataHelper.GetCurrentWorkspaceModel();
-                var moveAction = pasteArgs.SourceViewType != ViewType.Logical
+                var moveAction = pasteArgs.SourceViewType != ViewType.LogicalView
                     //For paste location, we could rely on use the targetItem's location, or manually set
                     //the whole tree's local location according to `pasteArgs.TargetLocation` a.k.a current mouse location
                     ? (IDomainAction)new GeographicMoveAction(itemIds, pasteArgs.TargetLocation, wxr9irkn9b85m) //Use dslGeoCoordinate to move

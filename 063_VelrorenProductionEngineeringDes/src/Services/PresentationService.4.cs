@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                     boundaryPairs.Where(pair => pair.Node.Equals(associatedEquipment.InNode)
                                 && (pair.Solution.Equals(associatedEquipment.InSolution)))
                         .FirstOrDefault();
-                var boundaryCondition = boundaryPair != null ? boundaryPair.GetBoundaryCondition() : BoundarySpec.None;
+                var boundaryCondition = boundaryPair != null ? boundaryPair.GetBoundaryCondition() : BoundarySpec.conditionNone;
                 var hasTemperatureBC = boundaryPair != null && !double.IsNaN(boundaryPair.Temperature);
 
                 List<IAnnotationDisplay> annotationDisplays;

@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             model.wellHead = wellHead;
 
             var checkValveSetting = wellHead.CheckValveSetting;
-            if (checkValveSetting != CheckValveOptions.BlockNone)
+            if (checkValveSetting != CheckValveOptions.None)
             {
                 rv.Add(new MenuItem
                 {

@@ -4,9 +4,6 @@ namespace Velroren.Production.Engineering.Common.Primitives
     public enum ConnectionEndPointType
     {
         Start,
-        End,
-        // The upstream and downstream ends under the names the desktop (063) gives them.
-        Inlet = Start,
-        Outlet = End,
+        End
     }
 }

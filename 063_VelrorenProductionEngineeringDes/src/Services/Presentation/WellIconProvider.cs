@@ -314,7 +314,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
 
             switch (well.TubingConfig)
             {
-                case TubingConfigType.Dual:
+                case TubingConfigType.DualString:
                     lock (DualImageKeys)
                     {
                         flag = DualImageKeys.First(w => w.Key == lookupKey);

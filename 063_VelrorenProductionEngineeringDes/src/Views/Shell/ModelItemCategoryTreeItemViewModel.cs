@@ -253,16 +253,16 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
                     var model = DataHelper.GetCurrentWorkspaceModel();
                     switch (model.FluidType)
                     {
-                        case FluidMode.BlackOil:
+                        case FluidMode.fluidBlackOil:
                             result = ImageKey.FluidBlackOil.ToImageSource(ImageSizes.Size16);
                             break;
-                        case FluidMode.Compositional:
+                        case FluidMode.fluidCompositional:
                             result = ImageKey.FluidCompositional.ToImageSource(ImageSizes.Size16);
                             break;
                         case FluidMode.File:
                             result = ImageKey.FluidFile.ToImageSource(ImageSizes.Size16);
                             break;
-                        case FluidMode.MFL:
+                        case FluidMode.fluidMFL:
                             result = ImageKey.FluidMFL.ToImageSource(ImageSizes.Size16);
                             break;
                     }
@@ -304,16 +304,16 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
                 var model = DataHelper.GetCurrentWorkspaceModel();
                 switch (model.FluidType)
                 {
-                    case FluidMode.BlackOil:
+                    case FluidMode.fluidBlackOil:
                         result = new HashSet<ModelItemType>(new[] { ModelItemType.BlackOilFluid });
                         break;
-                    case FluidMode.Compositional:
+                    case FluidMode.fluidCompositional:
                         result = new HashSet<ModelItemType>(new[] { ModelItemType.CompositionalFluid });
                         break;
                     case FluidMode.File:
                         result = new HashSet<ModelItemType>(new[] { ModelItemType.FileFluid });
                         break;
-                    case FluidMode.MFL:
+                    case FluidMode.fluidMFL:
                         result = new HashSet<ModelItemType>(new[] { ModelItemType.MultistageSeparatorFluid });
                         break;
                 }

@@ -164,17 +164,17 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
             // Connect the original flowline to the new node
             m_PresentationService.UpdateConnection(m_selectedFlowline.DurableId, newClusterNodeDroid,
                                                    ModelItemPort.NotSpecified,
-                                                   ConnectionEndPointType.Inlet, null);
+                                                   ConnectionEndPointType.Start, null);
 
             // It does not matter which one of the two is connected to the target node
             m_PresentationService.UpdateConnection(originExtraFlowline, newClusterNodeDroid,
                                                    ModelItemPort.NotSpecified,
-                                                   ConnectionEndPointType.Outlet, null);
+                                                   ConnectionEndPointType.End, null);
 
             if (m_inletEquipmentDroid != null)
             {
                 m_PresentationService.UpdateConnection(originExtraFlowline, m_inletEquipmentDroid,
-                    m_endPort, ConnectionEndPointType.Inlet, null);
+                    m_endPort, ConnectionEndPointType.Start, null);
             }
         }
 
