@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             ModelItemPort fromOceanPort = (ModelItemPort)fromPort;
             ModelItemPort toOceanPort = (ModelItemPort)toPort;
             ModelItemType oceanExtendedType = isLink ? (ModelItemType)ItemTypeKey.ConnectionLink : (ModelItemType)ItemTypeKey.Invalid;
-            presentationService.Connect(oceanExtendedType, fromItem, fromOceanPort, toItem, toOceanPort, false, null);
+            presentationService.Connect(oceanExtendedType, fromItem, fromOceanPort, toItem, toOceanPort, false, null, out _);
         }
 
         /// <summary>
