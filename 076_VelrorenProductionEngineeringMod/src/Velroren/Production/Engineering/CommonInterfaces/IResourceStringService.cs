@@ -9,5 +9,8 @@ namespace Velroren.Production.Engineering.CommonInterfaces
         string OpenFromCloud { get; }
 
         string OpenProjectFromModelManagementFailed { get; }
+
+        /// <summary>The caption of the dialog that tells of a failed sign-in (the desktop's model download shows it).</summary>
+        string AuthorizationErrorDialogTitle { get; }
     }
 }
