@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Desktop
             ServiceDirectory.AddService(typeof(IResetOpenedViews), new ResetOpenedViews());
             ServiceDirectory.AddService(typeof(IPositionServiceFactory), new PositionServiceFactory());
             ServiceDirectory.AddService(typeof(ICoordinateConversionService), new CoordinateConversionService());
-            ServiceDirectory.AddService(typeof(IWepApiProjectFixer), new WepApiProjectFixer());
+            ServiceDirectory.AddService(typeof(IWepApiProjectFixer), new LegacyProjectLayoutFixer());
             ServiceDirectory.AddService(typeof(IGeographicalOptionsService), new GeographicalOptionsService());
             ServiceDirectory.AddService(typeof(IElevationService), new ElevationService());
             ServiceDirectory.AddService(typeof(IFindServiceFactory), new FindServiceFactory());
@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Desktop
             viewService.RegisterContextView<Comment, CommentViewModel, CommentView>();
             viewService.RegisterContextView<GenericEquipment, GenericEquipmentViewModel, GenericEquipmentView>();
             viewService.RegisterContextView<TubingPlug, TubingPlugViewModel, TubingPlugView>();
-            viewService.RegisterContextView<Compressor, CompressorViewModel, CompressorView>();
+            viewService.RegisterContextView<Model.StandardDomain.Compressor, CompressorViewModel, CompressorView>();
             viewService.RegisterContextView<Packer, PackerViewModel, PackerView>();
             viewService.RegisterContextView<FlowControlValve, FlowControlValveViewModel, FlowControlValveView>();
             viewService.RegisterContextView<SlidingSleeve, SlidingSleeveViewModel, SlidingSleeveView>();

@@ -6,6 +6,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Simulation.Settings.Views;
 using CoreResourceStrings = Velroren.Production.Engineering.Model.StandardDomain.CoreResourceStrings;
 using IViewService = Velroren.Production.Engineering.Common.Services.IViewService;
+using static Velroren.Production.Engineering.Simulation.Commands;
+using static Velroren.Production.Engineering.Views.Fluid.Commands;
 
 namespace Velroren.Production.Engineering.Desktop
 {
@@ -102,7 +104,7 @@ namespace Velroren.Production.Engineering.Desktop
         private bool TryNavigateToVpcWarningIssue(ValidationIssue issue)
         {
             var networkOperation = issue.RootItem as INetworkOperation;
-            if (networkOperation != null && issue.Level == ValidationIssueLevel.Warning && issue.Property == networkOperation.VpcWarningPropertyName)
+            if (networkOperation != null && issue.Level == ValidationIssueLevel.ValidationWarning && issue.Property == networkOperation.VpcWarningPropertyName)
             {
                 LaunchSimulationSettings.Execute(Model.StandardDomain.CoreResourceStrings.Validation_SimulationSettings_AdvancedOptions);
                 this.viewService.Get().ActivateView<SimulationSettingsView, Simulation.Settings.ViewModels.SimulationSettingsViewModel>(

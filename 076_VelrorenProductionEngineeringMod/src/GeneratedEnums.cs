@@ -414,6 +414,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         ValidationErrorConditional,
         ValidationWarning,
         Info = 3,
+        // Named by the desktop (063) for "no issue"; no validation sets it.
+        None,
     }
     #endregion
 

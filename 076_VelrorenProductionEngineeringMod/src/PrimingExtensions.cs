@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 
 namespace Velroren.Production.Engineering.Model.StandardDomain
@@ -16,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public static IEnumerable<NamedItem> PrimeBoundaryNode(this IEnumerable<BoundaryPair> pairs) => Prime<BoundaryPair, NamedItem>(pairs, nameof(BoundaryPair.BoundaryNode));
 
         /// <summary>Loads the items' own properties; the returned scope keeps them loaded until it is disposed.</summary>
-        public static IDisposable PrimeProperties<T>(this IEnumerable<T> items) where T : ModelItem => FacadeAccessor.PrimeProperties(items.ToList());
+        public static IDisposable PrimeProperties<T>(this IEnumerable<T> items) where T : OdtDomainObjectBase, IDomainObject => FacadeAccessor.PrimeProperties(items.ToList());
 
         public static IEnumerable<Source> PrimeWellStreamOutlets(this IEnumerable<WellHead> wellHeads) => Prime<WellHead, Source>(wellHeads, nameof(WellHead.WellStreamOutlet));
 
@@ -41,6 +42,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public static IEnumerable<Fluid> PrimeFluids(this IEnumerable<FluidLink> links) => Prime<FluidLink, Fluid>(links, nameof(FluidLink.Fluids));
 
         public static IEnumerable<Zone> PrimeZones(this IEnumerable<Network> networks) => Prime<Network, Zone>(networks, nameof(Network.Zones));
+
+        // The priming the desktop's presentation event service runs over a network and its model.
+        public static IEnumerable<Equipment> PrimeEquipment(this IEnumerable<Network> networks) => NetworkAccessor.PrimeEquipment(networks);
+
+        public static IEnumerable<Connection> PrimeConnections(this IEnumerable<Network> networks) => NetworkAccessor.PrimeConnections(networks);
+
+        public static IEnumerable<Fluid> PrimeFluids(this IEnumerable<Model> models) => ModelAccessor.PrimeFluids(models);
+
+        public static IEnumerable<MeasurementPoint> PrimeMeasurements(this IEnumerable<Connection> connections) => ConnectionAccessor.PrimeMeasurements(connections);
 
         private static IEnumerable<TRelated> Prime<TItem, TRelated>(IEnumerable<TItem> items, string relationshipName)
         {

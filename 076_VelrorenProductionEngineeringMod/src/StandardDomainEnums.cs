@@ -275,6 +275,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [EnumMember] conditionMassRates,
         [EnumMember] conditionMassRatesThenPressure,
     PressureTemperature = 7,
+    // Named by the desktop (063); no model sets them.
+    Undefined = 8,
+    RateAndOilFraction = 9,
     }
 
     [DataContract(Name = "CalcVariableType")]

@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
             // The well head is locked inside the transaction before its setting changes, then
             // committed.
             transaction.Lock(wellHead);
-            wellHead.CheckValveSetting = CheckValveOptions.BlockNone;
+            wellHead.CheckValveSetting = CheckValveOptions.None;
             transaction.Commit();
           }
         }

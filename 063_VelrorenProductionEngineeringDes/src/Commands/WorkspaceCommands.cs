@@ -27,6 +27,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
     using Velroren.Production.Engineering.UI.Primitives;
     using Velroren.Production.Engineering.Views;
     using Velroren.Production.Engineering.Views.Flowline;
+    using static Velroren.Production.Engineering.Views.Fluid.Commands;
     using Velroren.Production.Engineering.CommonInterfaces.Enums;
     using XamlGeneratedNamespace;
 	
@@ -395,8 +396,8 @@ namespace Velroren.Production.Engineering.Desktop.Commands
                 }
 
                 int mapID = 301000;
-                string[] keys = typeNames.ToArray().Reverse().Distinct().ToArray();
-                string[] valueKeys = valueHelpKeys.ToArray().Reverse().Distinct().ToArray();
+                string[] keys = Enumerable.Reverse(typeNames).Distinct().ToArray();
+                string[] valueKeys = Enumerable.Reverse(valueHelpKeys).Distinct().ToArray();
 
                 foreach (string key in keys)
                 {

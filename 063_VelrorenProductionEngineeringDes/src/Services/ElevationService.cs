@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 //Retrieve the values from the array and update the path object.
                 for (var j = lastPathNetCallBackIndex; j <= i; j++)
                 {
-                    if (err == ElevationError.None)
+                    if (err == ElevationError.ErrorFree)
                     {
                         var elevation = elevations[j - lastPathNetCallBackIndex];
 
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 aLngs = new double[maxNumberOfPointsPerPath];
 
                 var percentage = (int)(100d * (i + 1) / entityIndicesPair.Count);
-                UpdateStatusBarMeasureDepth(stateService, string.Format(Velroren.Production.Engineering.GISNetwork.Properties.Resources.MeasuredDepthPercentComplete, percentage));
+                UpdateStatusBarMeasureDepth(stateService, string.Format(Properties.Resources.MeasuredDepthPercentComplete, percentage));
             }
             NuLogger.Info("Finish measured depth population.");
         }
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         private static List<Tuple<IElevationEntity, int>> UnpackEntities(IEnumerable<IElevationEntity> entities)
         {
             var entityIndicesPair = new List<Tuple<IElevationEntity, int>>();
-            foreach (var entity in entities.Where(entity => entity.ErrorFlag == ElevationError.None))
+            foreach (var entity in entities.Where(entity => entity.ErrorFlag == ElevationError.ErrorFree))
             {
                 for (var i = 0; i < entity.Lat.Length; i++)
                 {

@@ -249,7 +249,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
             Model model = DataHelper.GetCurrentWorkspaceModel();
             IMoveActionFactory moveActionFactory;
-            if (pasteArgs.SourceViewType == ViewType.Geographic)
+            if (pasteArgs.SourceViewType == ViewType.GeographicView)
             {
                 moveActionFactory = new GeographicMoveActionFactory(wxr9irkn9b85m);
             }

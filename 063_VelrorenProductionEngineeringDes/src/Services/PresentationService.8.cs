@@ -83,9 +83,9 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
                     // Rate and Undefined are the only specs that rule out pressure, so
                     // RateAndOilFraction admits both pressure and rate variables.
-                    return boundarySpec != BoundarySpec.Rate && boundarySpec != BoundarySpec.Undefined;
+                    return boundarySpec != BoundarySpec.conditionFlowrate && boundarySpec != BoundarySpec.Undefined;
                 case 'Q':
-                    return boundarySpec == BoundarySpec.Rate || boundarySpec == BoundarySpec.RateAndOilFraction;
+                    return boundarySpec == BoundarySpec.conditionFlowrate || boundarySpec == BoundarySpec.RateAndOilFraction;
                 case 'T':
                     if (excludeWellHeads && equipment is WellHead)
                     {
@@ -130,10 +130,10 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 var model = workspace.DefaultWorkspaceRoot.Model;
                 switch (model.FluidType)
                 {
-                    case FluidMode.BlackOil:
+                    case FluidMode.fluidBlackOil:
                         image = ImageKey.FluidBlackOil.ToImageSource();
                         break;
-                    case FluidMode.Compositional:
+                    case FluidMode.fluidCompositional:
                         image = ImageKey.FluidCompositional.ToImageSource();
                         break;
                     case FluidMode.Eclipse:
@@ -378,6 +378,8 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 batch.Commit();
             }
         }
+
+        public void RefreshElevationPoints() => RefreshElevationPoints(null);
 
         /// <summary>
         /// Each layout conversion runs as its own domain-rule batch with no marker, so it commits

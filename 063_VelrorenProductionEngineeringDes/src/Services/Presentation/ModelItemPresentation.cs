@@ -253,10 +253,10 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
 
                 switch (checkValve.CheckValveSetting)
                 {
-                    case CheckValveOptions.Forward:
+                    case CheckValveOptions.BlockForward:
                     return ImageKey.CheckValveForward;
 
-                    case CheckValveOptions.Reverse:
+                    case CheckValveOptions.BlockReverse:
                     return ImageKey.CheckValveReverse;
 
                     case CheckValveOptions.Off:

@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
         {
             get
             {
-                return ImageKey.Inputs.ToImageSource(ImageSizes.Dpx16);
+                return ImageKey.Inputs.ToImageSource(ImageSizes.Size16);
             }
         }
 

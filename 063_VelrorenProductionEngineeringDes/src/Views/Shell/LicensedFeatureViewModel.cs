@@ -42,9 +42,9 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
             {
                 switch (Status)
                 {
-                    case LicensedFeatureStatus.Available: return ImageKey.LicenseAvailable.ToImageSource(ImageSizes.Dpx16);
-                    case LicensedFeatureStatus.NotAvailable: return ImageKey.LicenseNotAvailable.ToImageSource(ImageSizes.Dpx16);
-                    default: return ImageKey.LicenseUnknown.ToImageSource(ImageSizes.Dpx16);
+                    case LicensedFeatureStatus.Available: return ImageKey.LicenseAvailable.ToImageSource(ImageSizes.Size16);
+                    case LicensedFeatureStatus.NotAvailable: return ImageKey.LicenseNotAvailable.ToImageSource(ImageSizes.Size16);
+                    default: return ImageKey.LicenseUnknown.ToImageSource(ImageSizes.Size16);
                 }
             }
         }
