@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
         private static double GetInnerDouble(XmlNode node)
         {
-            return (node == null ? double.NaN : node.InnerText.ConvertToDouble(CultureInfo.InvariantCulture));
+            return (node == null ? double.NaN : Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture));
         }
 
         private void PopulateData()

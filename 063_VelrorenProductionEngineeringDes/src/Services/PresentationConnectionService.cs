@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         private  bool _shouldDisplayMessageOfSurfaceEquipmentInSingleBranch;
 
         public PresentationConnectionService(Task<LicenseManager> connectToLicenseServerTask)
-          : this(new ModelItemService())
+          : this(new PresentationModelItemService())
         {
             _connectToLicenseServerTask = connectToLicenseServerTask;
             CheckIfLatencyEnabled();
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
         private static void DisplayWarningMsgOfNodeBeingDeleted(Equipment item)
         {
             var connectionsFromEquipment = item.GetConnections();
-            var workspaceModel = ((IProductionWorkspace)ProductionWorkspace.CurrentWorkspace).GetWorkspaceModel();
+            var workspaceModel = DataHelperExtension.GetWorkspaceModel((IProductionWorkspace)ProductionWorkspace.CurrentWorkspace);
             if (workspaceModel == null)
             {
                 return;

@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             var searchTextLower = string.IsNullOrWhiteSpace(searchText) ? string.Empty : searchText.ToLower();
 
             var presentations = _presentationTexts.Where(item => item.Value.Contains(searchTextLower)).ToArray();
-            if (options.Restart || presentations.Count() == _visitedIds.Count || _lastSearchText != searchTextLower)
+            if (options.IsRestart || presentations.Count() == _visitedIds.Count || _lastSearchText != searchTextLower)
                 _visitedIds.Clear();
 
             _lastSearchText = searchTextLower;

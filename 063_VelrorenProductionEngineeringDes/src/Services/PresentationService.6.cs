@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                             Header = string.Format("{0} - {1}", CoreStrings.FluidModelWithEllipses, this.GetFluidDisplayName(obj as Equipment)),
                             Icon = new Image
                             {
-                                Source = this.GetFluidModelIcon()
+                                Source = this.GetFluidImageSource()
                             },
                             Command = Velroren.Production.Engineering.Views.Fluid.Commands.LaunchFluidManagerCommand,
                             CommandParameter = obj
@@ -116,7 +116,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                     IList<PresentationCommand> items = (from info in this.commandDescriptors
                     where info.SupportedType == GetType(obj) && info.Section == 0
                     select info).ToArray<PresentationCommand>();
-                    this.AddMenuItems(obj, list, items, false, specification);
+                    AddMenuItems(obj, list, items, false, specification);
                 }
                 bool flag7 = list.Count > 0;
                 if (flag7)

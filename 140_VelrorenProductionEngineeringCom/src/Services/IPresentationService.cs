@@ -70,5 +70,24 @@ namespace Velroren.Production.Engineering.Common.Services
     public class PresentationCommandSpecification
     {
         public static readonly PresentationCommandSpecification Default = new PresentationCommandSpecification();
+
+        /// <summary>True when the menu leaves out the find command.</summary>
+        public bool ExcludeFind { get; set; }
+
+        public bool AllowEdit { get; set; } = true;
+
+        public bool AllowRename { get; set; } = true;
+
+        /// <summary>True when the menu offers cut, copy and paste.</summary>
+        public bool AllowClipboardOptions { get; set; } = true;
+
+        /// <summary>True when the view showing the menu can take pasted items.</summary>
+        public bool HasPasteContainer { get; set; } = true;
+
+        /// <summary>True when the menu offers a command that creates an item of the given type (Unknown: creates none).</summary>
+        public bool CanAcceptModelItemType(ModelItemType modelItemType)
+        {
+            return modelItemType == ModelItemType.Unknown || AllowEdit;
+        }
     }
 }
