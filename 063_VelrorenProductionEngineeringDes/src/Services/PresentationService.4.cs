@@ -379,7 +379,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                         foreach (var cmd in newCommandSet)
                         {
                             var cmdMenuItem = cmd as MenuItem;
-                            if (cmdMenuItem != null && cmdMenuItem.Tag != null && cmdMenuItem.Tag.ToString().Equals(Ribbon.DeleteEquipment))
+                            if (cmdMenuItem != null && cmdMenuItem.Tag != null && cmdMenuItem.Name == "mCmdDeleteSelected")
                             {
                                 cmdMenuItem.CommandParameter = equipmentList;
                                 commandList.Add(cmd);

@@ -146,7 +146,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             {
                 // Gets the same default well name as a template copy, inside its own committed
                 // transaction.
-                WellHead wellHead = NetworkExtension.CreateWellWithoutTemplate(network, presentationModelItemService.GetDefaultName(ModelItemType.Well, null));
+                WellHead wellHead = network.CreateAndInitializeWell(presentationModelItemService.GetDefaultName(ModelItemType.Well, null), false);
                 transaction.Commit();
                 return wellHead.DurableId;
             }

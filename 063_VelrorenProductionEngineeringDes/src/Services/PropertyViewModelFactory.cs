@@ -369,6 +369,11 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 }
             }
 
+            private static bool ValueDifferent(object oldValue, object newValue)
+            {
+                return !Equals(oldValue, newValue);
+            }
+
             #endregion
 
             #region Events
