@@ -1,23 +1,27 @@
-using System;
-using System.Collections.Generic;
-using System.Windows.Controls;
-using System.Windows.Input;
-using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
-using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Properties;
-using Velroren.Production.Engineering.UI;
-
 namespace Velroren.Production.Engineering.Desktop.Commands
 {
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Controls;
+    using System.Windows.Input;
+
+    using Velroren.Production.Engineering.Model.Infrastructure.Data;
+    using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
+    using Velroren.Production.Engineering.Model.StandardDomain;
+    using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+    using Velroren.Production.Engineering.UI;
+
     /// <summary>
-    /// Sets the check valve setting of Valve to the option passed as the parameter. Its menu items
-    /// offer every setting but the valve's current one.
+    /// Sets the setting of a check valve from the menu option text passed as the parameter, and
+    /// gives the menu items of the settings that the valve does not have.
     /// </summary>
     public class CheckValveSettingCommand : ICommand
     {
         public static CheckValveSettingCommand Instance { get; } = new CheckValveSettingCommand();
 
-        /// <summary>Must be assigned before the menu items are built and the command runs.</summary>
+        /// <summary>
+        /// The valve that the menu items and Execute act on.
+        /// </summary>
         public CheckValve Valve { get; set; }
 
         public event EventHandler CanExecuteChanged
@@ -28,48 +32,50 @@ namespace Velroren.Production.Engineering.Desktop.Commands
 
         public bool CanExecute(object parameter)
         {
-            return Valve != null && parameter is CheckValveOptions;
+            return this.Valve != null;
         }
 
         public void Execute(object parameter)
         {
-            if (Valve == null || !(parameter is CheckValveOptions option))
-            {
+            var selectedOption = parameter as string;
+            CheckValveOptions setting;
+            if (selectedOption == CoreStrings.CheckValveOptions_BlockNone)
+                setting = CheckValveOptions.None;
+            else if (selectedOption == CoreStrings.CheckValveOptions_BlockForward)
+                setting = CheckValveOptions.BlockForward;
+            else if (selectedOption == CoreStrings.CheckValveOptions_BlockReverse)
+                setting = CheckValveOptions.BlockReverse;
+            else
                 return;
-            }
 
             using (INuTransaction transaction = NuDataManager.NewTransaction())
             {
-                transaction.Lock(Valve);
-                Valve.CheckValveSetting = option;
+                transaction.Lock(this.Valve);
+                this.Valve.CheckValveSetting = setting;
                 transaction.Commit();
             }
         }
 
+        /// <summary>
+        /// The menu items that set the valve to each setting it does not have now.
+        /// </summary>
         public IEnumerable<MenuItem> GetMenuItems()
         {
-            if (Valve == null)
-            {
-                yield break;
-            }
-
-            var setting = Valve.CheckValveSetting;
+            var setting = this.Valve?.CheckValveSetting;
             if (setting != CheckValveOptions.None)
-                yield return CreateMenuItem("checkValveBlockNone", CoreStrings.CheckValveOptions_BlockNone, ImageKey.CheckValveNone, CheckValveOptions.None);
+                yield return this.NewMenuItem("checkValveBlockNone", CoreStrings.CheckValveOptions_BlockNone, ImageKey.CheckValveNone);
             if (setting != CheckValveOptions.BlockForward)
-                yield return CreateMenuItem("checkValveBlockForward", CoreStrings.CheckValveOptions_BlockForward, ImageKey.CheckValveForward, CheckValveOptions.BlockForward);
+                yield return this.NewMenuItem("checkValveBlockForward", CoreStrings.CheckValveOptions_BlockForward, ImageKey.CheckValveForward);
             if (setting != CheckValveOptions.BlockReverse)
-                yield return CreateMenuItem("checkValveBlockReverse", CoreStrings.CheckValveOptions_BlockReverse, ImageKey.CheckValveReverse, CheckValveOptions.BlockReverse);
-            if (setting != CheckValveOptions.Off)
-                yield return CreateMenuItem("checkValveOff", CoreStrings.CheckValveOptions_Off, ImageKey.CheckValveOff, CheckValveOptions.Off);
+                yield return this.NewMenuItem("checkValveBlockReverse", CoreStrings.CheckValveOptions_BlockReverse, ImageKey.CheckValveReverse);
         }
 
-        private MenuItem CreateMenuItem(string name, string header, ImageKey image, CheckValveOptions option)
+        private MenuItem NewMenuItem(string name, string option, ImageKey image)
         {
             return new MenuItem
             {
                 Name = name,
-                Header = header,
+                Header = option,
                 Icon = new Image { Source = image.ToImageSource() },
                 Command = this,
                 CommandParameter = option,

@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
             ModelItemPort fromOceanPort = (ModelItemPort)fromPort;
             ModelItemPort toOceanPort = (ModelItemPort)toPort;
-            ModelItemType oceanExtendedType = isLink ? ModelItemType.Link : ModelItemType.Invalid;
+            ModelItemType oceanExtendedType = isLink ? (ModelItemType)ItemTypeKey.ConnectionLink : (ModelItemType)ItemTypeKey.Invalid;
             presentationService.Connect(oceanExtendedType, fromItem, fromOceanPort, toItem, toOceanPort, false, null, out _);
         }
 

@@ -222,6 +222,16 @@ namespace Velroren.Production.Engineering.Desktop.Services
         }
 
         /// <summary>
+        /// The table is keyed by the item's own type or by the category that
+        /// GetModelItemTypeForAnnotationType gives; every equipment is a branch network item.
+        /// </summary>
+        public bool IsAnnotationTypeVisible(Equipment equipment, Dictionary<ModelItemType, List<string>> visibleResultTypesByEquipType, string resultConstant)
+        {
+            return new[] { GetType(equipment), ModelItemType.BranchNetworkItem }
+                .Any(type => visibleResultTypesByEquipType.TryGetValue(type, out var resultConstants) && resultConstants.Contains(resultConstant));
+        }
+
+        /// <summary>
         /// Parse the results for visible annotations.
         /// </summary>
         /// <param name="results">The results.</param>
@@ -253,8 +263,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                 }
 
                 var boundaryPair =
-                    boundaryPairs.Where(pair => pair.Node.Equals(associatedEquipment.InNode)
-                                && (pair.Solution.Equals(associatedEquipment.InSolution)))
+                    boundaryPairs.Where(pair => associatedEquipment.Equals(pair.BoundaryNode))
                         .FirstOrDefault();
                 var boundaryCondition = boundaryPair != null ? boundaryPair.GetBoundaryCondition() : BoundarySpec.conditionNone;
                 var hasTemperatureBC = boundaryPair != null && !double.IsNaN(boundaryPair.Temperature);

@@ -14,6 +14,7 @@ using Velroren.Production.Engineering.Desktop.Services.Presentation;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Model.StandardDomain.Helpers;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.Views.Well;
@@ -195,7 +196,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                     }
                     else
                     {
-                        if (WellCommands.FindWellHead(equipment, out WellHead foundWellhead, out WellString foundWellstring))
+                        if (WellStreamHelper.FindWellHead(equipment, out WellHead foundWellhead, out WellString foundWellstring))
                         {
                             if (foundWellhead != null)
                             {

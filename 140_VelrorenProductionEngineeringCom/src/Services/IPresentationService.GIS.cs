@@ -28,6 +28,9 @@ namespace Velroren.Production.Engineering.Common.Services
 
         Dictionary<DurableId, List<IAnnotationDisplay>> ParseResultsForVisibleAnnotations(ICollection<Result> results, NetworkSimOperation currentOperation, Dictionary<ModelItemType, List<string>> visibleResultTypesByEquipType);
 
+        /// <summary>True when the table of visible results shows the result for the equipment.</summary>
+        bool IsAnnotationTypeVisible(Equipment equipment, Dictionary<ModelItemType, List<string>> visibleResultTypesByEquipType, string resultConstant);
+
         IEnumerable<GISItemView> GetGISItemViews();
 
         GISItemView AddOrUpdateGISItemView(DurableId associatedDurableId,
