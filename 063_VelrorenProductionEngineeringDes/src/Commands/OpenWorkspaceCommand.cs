@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
                 }
                 else if (WorkspaceDataRoot.CanOpen(info.WorkspaceSource))
                 {
-                    var status = new TestingImplementation();
+                    var status = new Status.TestingImplementation();
                     var upgradeActions = new List<Action>();
                     WorkspaceDataRoot WorkspaceDataRootOpener()
                     {

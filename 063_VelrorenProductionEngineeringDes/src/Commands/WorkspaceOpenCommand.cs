@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
             }
             catch (Exception ex)
             {
-                viewService.Error(ex);
+                viewService.Error(CoreStrings.CannotOpenWorkspace, ex.Message, ex);
             }
         }
     }

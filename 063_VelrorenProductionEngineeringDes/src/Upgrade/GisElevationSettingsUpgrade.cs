@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Desktop.Upgrade
 
         private static bool HasPositionedEquipmentInNoElevation(IPresentationService presentationService)
         {
-            return ModelItemTypeExtensions.SurfaceElevationEquipmentTypes.SelectMany(presentationService.GetAll)
+            return ModelItemTypeExtensions.SurfaceElevationEquipmentTypes.SelectMany(type => presentationService.GetAll(type).Cast<object>())
                 .OfType<Equipment>().Any(equipment => SurfaceLocation.IsValidPhysicalLocation(equipment.Location as SurfaceLocation));
         }
 
