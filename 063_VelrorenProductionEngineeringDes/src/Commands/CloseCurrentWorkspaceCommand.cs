@@ -7,6 +7,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Events;
 using Velroren.Production.Engineering.Common.Services;
+using Velroren.Production.Engineering.Common.Units;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.DatabaseManager;
 using Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi;

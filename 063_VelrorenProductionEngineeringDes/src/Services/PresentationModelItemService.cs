@@ -16,6 +16,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.UI;
+using Velroren.Production.Engineering.UI.Ribbon;
 using Utilities = Velroren.Production.Engineering.Model.StandardDomain.DataHelper;
 
 namespace Velroren.Production.Engineering.Desktop.Services

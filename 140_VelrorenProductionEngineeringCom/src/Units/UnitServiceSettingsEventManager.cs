@@ -1,5 +1,6 @@
 using System.Windows;
 using Velroren.Ocean.Units;
+using Velroren.Production.Engineering.Common.Events;
 
 namespace Velroren.Production.Engineering.Common.Units
 {
@@ -7,7 +8,7 @@ namespace Velroren.Production.Engineering.Common.Units
     /// Weak subscriptions to the changes of the unit settings, so that the settings do not keep
     /// their listeners (controls) alive.
     /// </summary>
-    public class UnitServiceSettingsEventManager : WeakEventManager
+    public class UnitServiceSettingsEventManager : WeakEventManagerBase<UnitServiceSettingsEventManager, IUnitServiceSettings>
     {
         public static void AddListener(IUnitServiceSettings source, IWeakEventListener listener)
         {
