@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 			}
 
 			var presentationService = ServiceDirectory.GetService<IPresentationService>();
-			List<ModelItem> surfaceItems = LayoutUtility.GetSurfaceModelItems(presentationService);
+			List<ModelItem> surfaceItems = presentationService.GetSurfaceModelItems().ToList();
 			var connections = surfaceItems.OfType<Connection>();
 			List<ModelItem> items = surfaceItems.Except(connections).ToList();
 			var equipment = items.OfType<Equipment>().ToList();
