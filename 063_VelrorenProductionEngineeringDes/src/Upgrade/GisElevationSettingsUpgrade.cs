@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Desktop.Upgrade
                 elevationSettings.ElevationMaxPoints = oldMapProperties.IntervalMaxItems;
                 if (oldMapProperties.UnitValue != null)
                 {
-                    elevationSettings.ElevationInterval = UnitsHelper.ConvertValueToSISystem(Units.Length, oldMapProperties.UnitValue.Unit.ToString(), oldMapProperties.UnitValue.Value);
+                    elevationSettings.ElevationInterval = UnitsHelper.ConvertValueToSISystem(Model.StandardDomain.Units.Measurements.Length, oldMapProperties.UnitValue.Unit.ToString(), oldMapProperties.UnitValue.Value);
                 }
             });
         }

@@ -55,6 +55,18 @@ namespace Velroren.Production.Engineering.Common.Units
             return measurement == null ? string.Empty : settings.CurrentUISystem?.GetUnit(measurement)?.Symbol ?? string.Empty;
         }
 
+        /// <summary>A value in a unit of the catalog (by symbol, name or alias) as the SI value of a measurement (unchanged where the measurement is unknown).</summary>
+        public static double ConvertValueToSISystem(string measurementName, string unit, double value)
+        {
+            var settings = ServiceDirectory.GetService<IUnitServiceSettings>();
+            var catalog = settings?.CurrentCatalog;
+            var measurement = catalog?.GetUnitMeasurement(measurementName);
+            var to = measurement == null ? null : settings.InvariantSystem?.GetUnit(measurement);
+            if (to == null)
+                return value;
+            return catalog.GetConverter(catalog.GetUnit(unit), to).Convert(value);
+        }
+
         /// <summary>A back pressure constant C (q = C (p1² - p2²)^n) from SI to field units (gas rate and pressure in engine units).</summary>
         public static double ConvertBackPressureConstantFromSiToField(this double constantC, double slopeN)
         {
