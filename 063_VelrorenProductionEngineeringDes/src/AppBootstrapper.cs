@@ -404,7 +404,7 @@ namespace Velroren.Production.Engineering.Desktop
 
         private void System_StateChanged(object sender, NuSystemStateEventArgs e)
         {
-            if (e.State == NuSystemState.Disposed)
+            if (e.State == NuSystemState.Disintegrating)
             {
                 if (_unitSystemService != null)
                 {

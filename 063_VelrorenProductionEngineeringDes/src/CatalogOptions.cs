@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Desktop
                 return false;
             }
             var connectionString = string.Format(CoreResourceStrings.CatalogConnectionStringStub, catalogSource);
-            var mod = new ConnectionStringModifier(connectionString);
+            var mod = new ConnectionStringModifier(connectionString, "");
             connectionString = mod.ConnectionString;
 
             if (!_catalogUpgradeService.IsUpgradeableOrValid(connectionString, out retError))

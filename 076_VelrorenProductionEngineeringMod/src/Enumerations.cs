@@ -78,6 +78,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     Notable,
 
     Info = Information, // as the GIS network view (069) names it
+    // Named by callers of another version; no value of this model sets them.
+    Critical = 5,
   }
 
   #endregion
@@ -376,6 +378,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
     /// <summary>Value: "astergdem"</summary>
     astergdem,
+    // Named by callers of another version; no value of this model sets them.
+    Arcgis3D = 3,
+    ETOPO1 = 4,
   }
 
   #endregion

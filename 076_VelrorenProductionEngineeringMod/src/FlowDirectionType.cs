@@ -20,5 +20,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "Injection"), Description("Injection")]
         Injection,
+        // Named by callers of another version; no value of this model sets them.
+        DownStream = 2,
     }
 }

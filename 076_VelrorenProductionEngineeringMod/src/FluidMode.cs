@@ -78,5 +78,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OnShore_Q_Gas = 30,
         SubSea_Q_Gas = 31,
         WaterInjection = 32,
+        // Named by callers of another version; no value of this model sets them.
+        Eclipse = 33,
+        MultiPhase = 34,
+        SinglePhase = 35,
     }
 }

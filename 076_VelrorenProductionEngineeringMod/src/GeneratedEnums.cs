@@ -244,6 +244,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         DualString,
         // Named by callers of another version; no value of this model sets them.
         SecondTubingAdvanced,
+        // Named by callers of another version; no value of this model sets them.
+        None = 4,
+        OneWay = 5,
+        ChokedConcentric = 6,
     }
     #endregion TubingConfigType
 
@@ -741,6 +745,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Oil = 8,
         Gas = 9,
         Water = 10,
+        // Named by callers of another version; no value of this model sets them.
+        Dumper = 11,
+        NoWell = 12,
+        FormationTesting = 13,
+        AdvancedManifold = 14,
     }
     #endregion WellType
 
@@ -764,6 +773,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         OfflineSQLite,
         Service,
         NotDefined = Unknown,
+        // Named by callers of another version; no value of this model sets them.
+        B = 13,
+        NodalAnalysis = 14,
+        Dynamic = 15,
+        RunSet = 16,
+        Pdm = 17,
+        Engineering = 18,
+        Manipulator = 19,
     }
     #endregion
 

@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       }
 
       /// <summary>Stops the model's own change handling while wells are changed in bulk.</summary>
-      private void UnSubscribeFromChanges()
+      public void UnSubscribeFromChanges()
       {
          OnSuspendModelChanging();
       }

@@ -25,5 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         Running = statusRunning,
         Converged = statusConverged,
         Unconverged = statusUnconverged,
+        // Named by callers of another version; no value of this model sets them.
+        Idle = 7,
     }
 }

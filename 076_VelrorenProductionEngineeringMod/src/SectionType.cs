@@ -35,5 +35,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         TailPipe = 16,
         // Named by callers of another version; no value of this model sets them.
         Concentric = 32,
+        LowerTubingCompletionEquipment = 64,
     }
 }

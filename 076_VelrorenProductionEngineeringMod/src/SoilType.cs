@@ -133,5 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         [EnumMember(Value = "User Defined")]
         UserDefined = 20,
+        // Named by callers of another version; no value of this model sets them.
+        Generic = 21,
     }
 }

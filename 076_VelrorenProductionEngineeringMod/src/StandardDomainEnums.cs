@@ -820,6 +820,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// <summary>
     /// Values are implicit starting at 0 with srtm3.
     /// </summary>
-    public enum ElevationSourceType { srtm3, astergdem, Esri, SimpleClippedRaster };
+    public enum ElevationSourceType { srtm3, astergdem, Esri, SimpleClippedRaster,
+        // Named by callers of another version; no value of this model sets them.
+        GoogleMaps = 4, ETOPO1 = 5 };
     #endregion
 }

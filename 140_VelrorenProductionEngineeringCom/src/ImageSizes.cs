@@ -18,5 +18,7 @@ namespace Velroren.Production.Engineering.Common
         Image32x32 = 32,
         Size32 = 32,
         Size32x32 = 32,
+        // Named by callers of another version; no value of this model sets them.
+        Size64x64 = 64,
     }
 }

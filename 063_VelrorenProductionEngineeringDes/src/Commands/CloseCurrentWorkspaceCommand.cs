@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
             if (checkDirtyWorkspace && !WorkspaceRuntimeInfo.IsWorkspaceDirty)
                 return false;
 
-            if (NuSystem.State != NuSystemState.Ready)
+            if (NuSystem.State != NuSystemState.Running)
                 return false;
 
             ProductionWorkspace ws = ProductionWorkspace.CurrentWorkspace;
@@ -38,7 +38,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
             else if (!ws.IsReady || !ws.DefaultWorkspaceRoot.IsGood)
                 return false;
 
-            if (NuSystem.State != NuSystemState.Ready)
+            if (NuSystem.State != NuSystemState.Running)
                 return true;
 
             ITaskService taskService = ServiceDirectory.GetService<ITaskService>();

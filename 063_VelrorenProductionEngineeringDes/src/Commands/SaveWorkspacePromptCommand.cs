@@ -35,7 +35,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
         /// </summary>
         public bool CanExecute(object parameter)
         {
-            return NuSystem.State == NuSystemState.Ready && ProductionWorkspace.CurrentWorkspace != null;
+            return NuSystem.State == NuSystemState.Running && ProductionWorkspace.CurrentWorkspace != null;
         }
 
         event EventHandler ICommand.CanExecuteChanged

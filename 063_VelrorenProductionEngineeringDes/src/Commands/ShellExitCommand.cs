@@ -158,7 +158,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
         {
             try
             {
-                if (NuSystem.State != NuSystemState.Ready && NuSystem.State != NuSystemState.ShuttingDown)
+                if (NuSystem.State != NuSystemState.Running && NuSystem.State != NuSystemState.Disintegrating)
                 {
                     LicenseHelper.ReleaseEngineLicenses();
                     var resultService = ServiceDirectory.GetService<IResultService>();

@@ -30,12 +30,12 @@ namespace Velroren.Production.Engineering.Desktop.Commands
       // and the reverse.
       var upstreamConns = well.GetConnections().Where(x => x.IsLink);
       switch(_wellTypeToConvertTo) {
-        case WellType.Injector:
+        case WellType.Injection:
           bool hasProducerConnection = upstreamConns.Any(
             x => PresentationService.GetType(x.StartEquipment) == ModelItemType.Producer
             || PresentationService.GetType(x.EndEquipment) == ModelItemType.Producer);
           return !hasProducerConnection;
-        case WellType.Producer:
+        case WellType.Production:
           bool hasInjectorConnection = upstreamConns.Any(
             x => PresentationService.GetType(x.StartEquipment) == ModelItemType.Injector
             || PresentationService.GetType(x.EndEquipment) == ModelItemType.Injector);

@@ -14,11 +14,11 @@ namespace Velroren.Production.Engineering.Desktop.Services
             // yields no view type.
             if (type == typeof(GISNetworkView))
             {
-                return ViewType.GISNetworkDocument;
+                return ViewType.GeographicView;
             }
             if (type == typeof(LogicalNetworkView))
             {
-                return ViewType.NetworkDocument;
+                return ViewType.LogicalView;
             }
             // Null tells callers the view has no matching document kind.
             return null;

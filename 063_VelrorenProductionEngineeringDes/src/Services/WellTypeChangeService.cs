@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 		private static bool CheckIfSwitchingFromAdvanced(WellHead well, WellType wellType)
 		{
 			var isWellHeadTypeAdvanced = well.IsAdvancedType();
-			var isNewTypeStandard = (wellType == WellType.Producer || wellType == WellType.Injector);
+			var isNewTypeStandard = (wellType == WellType.Production || wellType == WellType.Injection);
 			return isWellHeadTypeAdvanced && isNewTypeStandard;
 		}
 

@@ -67,5 +67,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Logger
         /// </summary>
         Default = User,
         NoUpdates = 14,
+        // Named by callers of another version; no value of this model sets them.
+        Client = 15,
+        Notification = 16,
+        Warning = 17,
     }
 }

@@ -37,5 +37,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.System
     // Other names that callers give these values.
     Closed = None,
     Opened = Running,
+    // Named by callers of another version; no value of this model sets them.
+    NetworkPipesimError = 7,
   }
 }

@@ -461,7 +461,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
             if (wellHead.DefaultBorehole.TubingWellString.OutletEquipment == wellHead
             || wellHead.DefaultBorehole.TubingWellString.OutletEquipment == null)
             {
-                if (wellHead.FlowPathOpenClosedType.HasFlag(WellHead.FlowPathOpenTypes.Tubing))
+                if (wellHead.FlowPathOpenClosedType.HasFlag(WellHead.FlowPathOpenTypes.TubingOne))
                 {
                     ports.Add(ModelItemPortPosition.Left);
                 }
@@ -474,7 +474,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
                 if (wellHead.DefaultBorehole.SecondaryTubingWellString.OutletEquipment == wellHead
                 || wellHead.DefaultBorehole.SecondaryTubingWellString.OutletEquipment == null)
                 {
-                    if (wellHead.FlowPathOpenClosedType.HasFlag(WellHead.FlowPathOpenTypes.SecondaryTubing))
+                    if (wellHead.FlowPathOpenClosedType.HasFlag(WellHead.FlowPathOpenTypes.TubingTwo))
                     {
                         ports.Add(ModelItemPortPosition.Middle);
                     }
@@ -486,7 +486,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
             if (wellHead.DefaultBorehole.CasingWellString.OutletEquipment == wellHead
             || wellHead.DefaultBorehole.CasingWellString.OutletEquipment == null)
             {
-                if (wellHead.FlowPathOpenClosedType.HasFlag(WellHead.FlowPathOpenTypes.Casing))
+                if (wellHead.FlowPathOpenClosedType.HasFlag(WellHead.FlowPathOpenTypes.Annulus))
                 {
                     ports.Add(ModelItemPortPosition.Right);
                 }

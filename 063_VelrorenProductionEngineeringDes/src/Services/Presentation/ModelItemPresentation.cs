@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
         {
             var indicators = GetImageKeyIndicators(includeSelectedState, includeValidationState);
             var modelItem = FacadeAccessor.Resolve<ModelItem>(this.DurableId);
-            return GetImageKey(modelItem).ToImageSource(indicators, ImageSizes.Normal);
+            return GetImageKey(modelItem).ToImageSource(indicators, ImageSizes.Large);
         }
 
         public Bitmap GetSmallBitmap(bool includeSelectedState, bool includeValidationState)
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
             var indicators = GetImageKeyIndicators(includeSelectedState, includeValidationState);
             var modelItem = FacadeAccessor.Resolve<ModelItem>(this.DurableId);
 
-            var size = modelItem is Junction && ((Junction)modelItem).TreatAsSource == false ? ImageSizes.Small : ImageSizes.Normal;
+            var size = modelItem is Junction && ((Junction)modelItem).TreatAsSource == false ? ImageSizes.Small : ImageSizes.Large;
             return GetImageKey(modelItem).ToBitmap(indicators, size);
         }
 

@@ -284,7 +284,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
             var annulus = (byte)3;
             var multiLayer = isMultiLayered ? (byte) 4 : (byte) 3;
 
-            if (openType.HasFlag(WellHead.FlowPathOpenTypes.FirstTubingWellString))
+            if (openType.HasFlag(WellHead.FlowPathOpenTypes.TubingOne))
             {
                 firstTubing = well.DefaultBorehole.TubingWellString.FlowDirectionType ==
                            FlowDirectionType.Injection
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
                     : (byte) 1;
             }
 
-            if (openType.HasFlag(WellHead.FlowPathOpenTypes.SecondTubingWellString))
+            if (openType.HasFlag(WellHead.FlowPathOpenTypes.TubingTwo))
             {
                 secondTubing = well.DefaultBorehole.SecondaryTubingWellString.FlowDirectionType ==
                                FlowDirectionType.Injection
@@ -300,7 +300,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
                     : (byte) 1;
             }
 
-            if (openType.HasFlag(WellHead.FlowPathOpenTypes.CasingWellString))
+            if (openType.HasFlag(WellHead.FlowPathOpenTypes.Annulus))
             {
                 annulus = well.DefaultBorehole.CasingWellString.FlowDirectionType ==
                                FlowDirectionType.Injection

@@ -204,7 +204,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
         /// </returns>
         protected override ICollection<object> GetMenuElementsInternal()
         {            
-            return NuSystem.State == NuSystemState.Initialized ? this.presentationService.GetCommands(this.GetInputContext(), new PresentationCommandSpecification(array: false, runOnly: true)).OfType<object>().ToList() : new List<object>();
+            return NuSystem.State == NuSystemState.Running ? this.presentationService.GetCommands(this.GetInputContext(), new PresentationCommandSpecification(array: false, runOnly: true)).OfType<object>().ToList() : new List<object>();
         }
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
         /// </returns>
         private DurableId[] GetInputContext()
         {
-            if (NuSystem.State != NuSystemState.Initialized)
+            if (NuSystem.State != NuSystemState.Running)
             {
                 return null;
             }

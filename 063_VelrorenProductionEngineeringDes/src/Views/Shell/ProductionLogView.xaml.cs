@@ -199,7 +199,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
         /// <value>The image.</value>
         public override ImageSource Image
         {
-            get { return ImageKey.MeasuredDataLogs.ToImageSource(ImageSizes.Image16X16); }
+            get { return ImageKey.MeasuredDataLogs.ToImageSource(ImageSizes.Image16x16); }
         }
 
         /// <summary>

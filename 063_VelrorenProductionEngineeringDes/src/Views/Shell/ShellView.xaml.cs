@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
       {
          if (string.IsNullOrWhiteSpace(key))
             return;
-         if (NuSystem.State == NuSystemState.Loaded)
+         if (NuSystem.State == NuSystemState.Running)
          {
             var service = ServiceDirectory.GetService<ISettingsService>();
             if (service != null)
@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
 
       private T GetState<T>(string key, T defaultValue)
       {
-         if (!string.IsNullOrWhiteSpace(key) && NuSystem.State == NuSystemState.Loaded)
+         if (!string.IsNullOrWhiteSpace(key) && NuSystem.State == NuSystemState.Running)
          {
             var service = ServiceDirectory.GetService<ISettingsService>();
             if (service != null)

@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
 				new ObservableCollection<WorkspaceTypeViewModel>();
 			foreach (var wt in Enum.GetValues(typeof(Model.StandardDomain.WorkspaceType)).Cast<Model.StandardDomain.WorkspaceType>())
 				if (wt != Model.StandardDomain.WorkspaceType.Manipulator &&
-				    wt != Model.StandardDomain.WorkspaceType.Undefined)
+				    wt != Model.StandardDomain.WorkspaceType.Unknown)
 					WorkspaceTypes.Add(RegisterContent(new WorkspaceTypeViewModel(wt)));
 			LicenseViewModel =
 				RegisterContent(new LicenseViewModel(enumLicensedFeaturesTask, checkLicenseFunc));

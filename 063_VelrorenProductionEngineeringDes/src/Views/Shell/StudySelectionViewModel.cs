@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
 				null,
 				ImageKey.New,
 				string.Format(CoreStrings.NewType_Tooltip, CoreStrings.Study.ToLower()),
-				ButtonSize.Middle)));
+				ButtonSize.Medium)));
 		}
 
 		#endregion
