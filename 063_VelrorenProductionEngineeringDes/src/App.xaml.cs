@@ -128,7 +128,7 @@ namespace Velroren.Production.Engineering.Desktop
         {
             Velroren.Production.Engineering.Common.ViewModel.CaptureDispatcher();
             InvokeMethodService.CaptureDispatcher();
-            LicenseManager.CurrentContext = new CustomLicenseContext();
+            System.ComponentModel.LicenseManager.CurrentContext = new CustomLicenseContext();
 
             DispatcherUnhandledException += OnDispatcherUnhandledException;
 
@@ -438,8 +438,8 @@ namespace Velroren.Production.Engineering.Desktop
             var dialogService = ServiceDirectory.GetService<IViewService>();
             if (dialogService != null)
             {
-                e.Handled =
-                    dialogService.Error(e.Exception) != MessageBoxResult.None;
+                dialogService.Error(CoreStrings.Pipesim, e.Exception.Message, e.Exception);
+                e.Handled = true;
             }
         }
 

@@ -22,8 +22,16 @@ namespace Velroren.Production.Engineering.Common
         private readonly List<ISubscription> _subscriptions = new List<ISubscription>();
         private readonly List<Task> _tasks = new List<Task>();
 
-        /// <summary>The UI thread's dispatcher, or the calling thread's when no application runs.</summary>
-        public static Dispatcher CurrentDispatcher => Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+        private static Dispatcher _capturedDispatcher;
+
+        /// <summary>The dispatcher captured at start-up, else the UI thread's, or the calling thread's when no application runs.</summary>
+        public static Dispatcher CurrentDispatcher => _capturedDispatcher ?? Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+
+        /// <summary>Keeps the calling (UI) thread's dispatcher as the one view models invoke on.</summary>
+        public static void CaptureDispatcher()
+        {
+            _capturedDispatcher = Dispatcher.CurrentDispatcher;
+        }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
