@@ -48,6 +48,11 @@ namespace Velroren.Production.Engineering.Common
 
         System.Windows.Media.ImageSource GetLargeImageSource(bool includeSelectedState, bool includeValidationState);
 
+        System.Windows.Media.ImageSource GetSmallImageSource(bool includeSelectedState, bool includeValidationState);
+
+        /// <summary>True for an item the network views don't show, such as a hidden well head.</summary>
+        bool IsHidden { get; }
+
         /// <summary>The item's name followed by the port's, as status messages show it.</summary>
         string NameWithPort(ModelItemPort port);
     }

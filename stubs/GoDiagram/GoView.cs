@@ -399,6 +399,9 @@ namespace Northwoods.Go
         private float _docScale = 1f;
         private PointF _docPosition;
 
+        /// <summary>The library's licence key as the application sets it; this stand-in only holds it.</summary>
+        public static string LicenseKey { get; set; }
+
         public GoView()
         {
             Selection = new GoSelection(this);

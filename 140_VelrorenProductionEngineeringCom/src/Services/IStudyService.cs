@@ -13,6 +13,9 @@ namespace Velroren.Production.Engineering.Common.Services
         /// <summary>Raised when another study becomes the open one.</summary>
         event EventHandler<EventArgs> CurrentStudyChanged;
 
+        /// <summary>Raised when a study is added, removed or renamed.</summary>
+        event EventHandler<EventArgs> StudiesChanged;
+
         Study CurrentStudy { get; }
 
         IEnumerable<object> Studies { get; }

@@ -16,6 +16,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
     using Velroren.Production.Engineering.Common.Services;
     using Velroren.Production.Engineering.UI;
     using Velroren.Production.Engineering.Model.Cloud;
+    using Velroren.Production.Engineering.Desktop.Services;
     using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
     using Velroren.Production.Engineering.Model.Infrastructure;
     using Velroren.Production.Engineering.Model.Infrastructure.Basics;

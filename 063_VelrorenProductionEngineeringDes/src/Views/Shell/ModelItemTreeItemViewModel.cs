@@ -332,7 +332,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
             {
                 this.DisplayName = this.item.Text;
                 this.HasValidationIssue = this.item.IsValid == false;
-                this.image = this.item.GetSmallImageSource(isOld: false, hasValidationIssue: this.HasValidationIssue);
+                this.image = this.item.GetSmallImageSource(false, this.HasValidationIssue);
                 this.updateProperties = false;
             }
         }

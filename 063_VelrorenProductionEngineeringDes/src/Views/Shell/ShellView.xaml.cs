@@ -14,6 +14,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Desktop.Commands;
+using Velroren.Production.Engineering.Desktop.Services;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Ribbon;
 using Northwoods.Go;

@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
             // The points are copied into a new list, so later changes to the caller's array do not
             // alter the stored line.
             var geographicLine = new GeographicLine(new List<GeographicPoint>(_geographicPoints));
-            FlowlineGeographicalHelper.SetFlowlinePosition(t, _flowline, geographicLine);
+            FlowlineGeographicalHelper.SetFlowlinePosition(t, _flowline, geographicLine, null, null);
             // This is yielded only after the position is set, so the rule sees the new route.
             yield return new ConnectedEndPointsSharePhysicalLocationRule(_flowline);
         }

@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
             var nonFlowlines = nclusterEquipment.Except(flowlines).ToList();
             // The source extent is measured over the equipment being moved, so every projection
             // below maps from this area into the target extent.
-            this.presentationService.GetGeographicNonClusterExtent(nonFlowlines, flowlines, out Point topLeft, out Point bottomRight);
+            new PresentationLayoutService().GetGeographicNonClusterExtent(nonFlowlines, flowlines, out Point topLeft, out Point bottomRight);
             var geographicExtent = new Extent(topLeft.X, topLeft.Y, bottomRight.X, bottomRight.Y);
             // The target extent is set in every constructor, so this check never returns early as
             // written.
