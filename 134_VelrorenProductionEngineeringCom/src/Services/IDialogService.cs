@@ -12,5 +12,8 @@ namespace Velroren.Production.Engineering.CommonInterfaces
 
         /// <summary>Shows an error on the calling thread and waits until it is closed.</summary>
         void Error(string caption, string message, Exception exception = null);
+
+        /// <summary>Closes the modal dialog whose view model is of the given type, with the given result.</summary>
+        void CloseDialog(bool result, Type viewModelType);
     }
 }
