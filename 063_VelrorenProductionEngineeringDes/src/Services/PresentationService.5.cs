@@ -83,7 +83,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                     foreach (var port in targetModel.Ports.ToList())
                     {
                         var found = false;
-                        var p = ToModelItemPort(targetModel, port);
+                        var p = Desktop.Services.Presentation.ModelItemPresentation.GetConnectionPort(targetModel, port);
                         // Reconnect both upstream and downstream connections to target equipment
                         foreach (var conn1 in origConnections)
                         {

@@ -641,7 +641,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation
             }
         }
 
-        static ModelItemPort GetConnectionPort(Equipment container, int validport)
+        internal static ModelItemPort GetConnectionPort(Equipment container, int validport)
         {
             if (container is Junction || validport < 0)
             {
