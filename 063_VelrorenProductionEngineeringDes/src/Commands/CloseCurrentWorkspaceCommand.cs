@@ -7,6 +7,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Events;
 using Velroren.Production.Engineering.Common.Services;
+using Velroren.Production.Engineering.Common.Units;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.DatabaseManager;
 using Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi;
@@ -28,7 +29,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
             if (checkDirtyWorkspace && !WorkspaceRuntimeInfo.IsWorkspaceDirty)
                 return false;
 
-            if (NuSystem.State != NuSystemState.Ready)
+            if (NuSystem.State != NuSystemState.Running)
                 return false;
 
             ProductionWorkspace ws = ProductionWorkspace.CurrentWorkspace;
@@ -38,7 +39,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
             else if (!ws.IsReady || !ws.DefaultWorkspaceRoot.IsGood)
                 return false;
 
-            if (NuSystem.State != NuSystemState.Ready)
+            if (NuSystem.State != NuSystemState.Running)
                 return true;
 
             ITaskService taskService = ServiceDirectory.GetService<ITaskService>();

@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Desktop.Upgrade
                 elevationSettings.ElevationMaxPoints = oldMapProperties.IntervalMaxItems;
                 if (oldMapProperties.UnitValue != null)
                 {
-                    elevationSettings.ElevationInterval = UnitsHelper.ConvertValueToSISystem(Units.Length, oldMapProperties.UnitValue.Unit.ToString(), oldMapProperties.UnitValue.Value);
+                    elevationSettings.ElevationInterval = UnitsHelper.ConvertValueToSISystem(Model.StandardDomain.Units.Measurements.Length, oldMapProperties.UnitValue.Unit.ToString(), oldMapProperties.UnitValue.Value);
                 }
             });
         }
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Desktop.Upgrade
 
         private static bool HasPositionedEquipmentInNoElevation(IPresentationService presentationService)
         {
-            return ModelItemTypeExtensions.SurfaceElevationEquipmentTypes.SelectMany(presentationService.GetAll)
+            return ModelItemTypeExtensions.SurfaceElevationEquipmentTypes.SelectMany(type => presentationService.GetAll(type).Cast<object>())
                 .OfType<Equipment>().Any(equipment => SurfaceLocation.IsValidPhysicalLocation(equipment.Location as SurfaceLocation));
         }
 

@@ -14,6 +14,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Desktop.Commands;
+using Velroren.Production.Engineering.Desktop.Services;
 using Velroren.Production.Engineering.UI;
 using Velroren.Production.Engineering.UI.Ribbon;
 using Northwoods.Go;
@@ -104,7 +105,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
       {
          if (string.IsNullOrWhiteSpace(key))
             return;
-         if (NuSystem.State == NuSystemState.Loaded)
+         if (NuSystem.State == NuSystemState.Running)
          {
             var service = ServiceDirectory.GetService<ISettingsService>();
             if (service != null)
@@ -114,7 +115,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
 
       private T GetState<T>(string key, T defaultValue)
       {
-         if (!string.IsNullOrWhiteSpace(key) && NuSystem.State == NuSystemState.Loaded)
+         if (!string.IsNullOrWhiteSpace(key) && NuSystem.State == NuSystemState.Running)
          {
             var service = ServiceDirectory.GetService<ISettingsService>();
             if (service != null)
