@@ -100,7 +100,6 @@ namespace Velroren.Production.Engineering.Common.Primitives
         CompositionalPTFluid,
         MFLFluid,
         PCP,
-        PerforationDisk,
         WellDownholeEquipmentSection = 91,
         WellSegment = 92,
         WellHead_AllowChokeValve = 93,
