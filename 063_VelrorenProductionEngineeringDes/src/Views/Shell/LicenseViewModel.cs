@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
                         {
                             token.ThrowIfCancellationRequested();
                             x.Status = checkLicenseFunc(x.Feature, token) ?
-                                LicensedFeatureStatus.Valid : LicensedFeatureStatus.Invalid;
+                                LicensedFeatureStatus.Available : LicensedFeatureStatus.NotAvailable;
                         }));
         }
 
