@@ -206,7 +206,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
                     IsEnabled = true,
                     Icon = new Image { Source = ImageKey.New.ToImageSource(ImageSizes.Size16) },
                     Command = WellCommands.CreateNewWithTemplateAndLaunch,
-                    CommandParameter = DataItemTypes.Well
+                    CommandParameter = ModelItemType.Well
                 };
 
                 result.Add(menuItem);
