@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Win32;
 using Velroren.Production.Engineering.Common;
@@ -279,15 +280,14 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
         private bool ShowWindow(FrameworkElement view, string title, DialogMode mode, SizeToContent sizeToContent)
         {
-            var window = new Window
-            {
-                Content = view,
-                DataContext = view.DataContext,
-                Title = title ?? string.Empty,
-                SizeToContent = sizeToContent,
-                Owner = Application.Current?.MainWindow,
-                WindowStartupLocation = WindowStartupLocation.CenterOwner,
-            };
+            // A view control is shown in 086's dialog window, over its OK and Cancel buttons.
+            var window = view is UserControl ? new ViewDialog() : new Window { Content = view };
+            (window as ViewDialog)?.SetContent((UserControl)view);
+            window.DataContext = view.DataContext;
+            window.Title = title ?? string.Empty;
+            window.SizeToContent = sizeToContent;
+            window.Owner = Application.Current?.MainWindow;
+            window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             _windows.Add(window);
             window.Closed += (sender, args) => _windows.Remove(window);
             if (mode == DialogMode.Modeless || mode == DialogMode.ModelessInstance)
