@@ -176,6 +176,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         /// <summary>
+        /// Sets <see cref="TreatAsSource"/>; a junction turned into a source gets its own <see cref="SimpleSource"/>
+        /// (the source's configuration) when it has none yet. Turning it back keeps that source for later.
+        /// </summary>
+        public void SetTreatAsSourceWithConfiguration(bool treatAsSource)
+        {
+            TreatAsSource = treatAsSource;
+            if (treatAsSource && SimpleSource == null)
+            {
+                var source = Infrastructure.Toolkit.Common.FacadeAccessor.Create<Source>(DataSource);
+                source.Name = Name + Properties.CoreStrings.SuffixSimpleSource;
+                SimpleSource = source;
+            }
+        }
+
+        /// <summary>
         /// Called to fill a dictionary up with anonymous methods taking no parameter and returning
         /// the value of the property. Can not be used with property that have more complex types
         /// than primitives. There is a standardized member named DurableId that can be used to

@@ -307,7 +307,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
                     }
 
                     var type = resultVariableInfo.ShortName;
-                    bool isBoundary = IsEquipmentResultBoundary(associatedEquipment, type, boundaryCondition, hasTemperatureBC, !currentOperation.UseSurfaceBoundaryConditions);
+                    bool isBoundary = IsBoundaryVariableApplicable(associatedEquipment, type, boundaryCondition, hasTemperatureBC, !currentOperation.UseSurfaceBoundaryConditions);
                     annotationDisplays.Add(new AnnotationDisplay(resultConstant, type, text, isBoundary));
                 }
 

@@ -100,6 +100,13 @@ namespace Velroren.Production.Engineering.Desktop.Services
             }
         }
 
+        /// <summary>
+        /// The network nodes, beside sources, sinks and wells, that can hold a boundary condition: a
+        /// junction treated as a source and an injector.
+        /// </summary>
+        private static bool IsNodePoint(ModelItemType type) =>
+            type == ModelItemType.Junction || type == ModelItemType.Injector;
+
         private static bool IsSinkOrInjector(Equipment equipment)
         {
             if (equipment is Sink)

@@ -71,6 +71,20 @@ namespace Velroren.Production.Engineering.Common.Services
     {
         public static readonly PresentationCommandSpecification Default = new PresentationCommandSpecification();
 
+        public PresentationCommandSpecification()
+        {
+        }
+
+        /// <summary>A menu for a view that is or is not an array of items taking pasted ones, and that may offer only the commands that run on an item.</summary>
+        public PresentationCommandSpecification(bool array, bool runOnly)
+        {
+            HasPasteContainer = array;
+            RunOnly = runOnly;
+        }
+
+        /// <summary>True when the menu offers no command that creates an item of another type (as a junction's conversions do).</summary>
+        public bool RunOnly { get; set; }
+
         /// <summary>True when the menu leaves out the find command.</summary>
         public bool ExcludeFind { get; set; }
 
@@ -87,7 +101,7 @@ namespace Velroren.Production.Engineering.Common.Services
         /// <summary>True when the menu offers a command that creates an item of the given type (Unknown: creates none).</summary>
         public bool CanAcceptModelItemType(ModelItemType modelItemType)
         {
-            return modelItemType == ModelItemType.Unknown || AllowEdit;
+            return modelItemType == ModelItemType.Unknown || (AllowEdit && !RunOnly);
         }
     }
 }

@@ -179,7 +179,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
         private void ExportCatalog(object obj)
         {
             string fileName = string.Format(CoreStrings.CatalogExportFileName, Assembly.GetExecutingAssembly().GetName().Version);
-            using (Utilities.NewWaitCursorScope())
+            using (UI.Utilities.NewWaitCursorScope())
             {
                 viewService.Save(this.CatalogFileFilterSave, fileName, FinishedFileSelection);
             }

@@ -191,7 +191,7 @@ namespace Velroren.Production.Engineering.Desktop.Views.Shell
       private void FindExecute(object sender, ExecutedRoutedEventArgs e)
       {
          var visual = sender as Visual;
-         IFindService service = visual != null ? Utilities.FindAncestor<IFindService>(visual) : null;
+         IFindService service = visual != null ? UI.Utilities.FindAncestor<IFindService>(visual) : null;
          if (service == null)
          {
             var factory = ServiceDirectory.GetService<IFindServiceFactory>();

@@ -27,11 +27,11 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.EventSou
             {
                 switch (propertyName)
                 {
-                    case nameof(ModelItem.CreatedOn):
-                    case nameof(ModelItem.Name):
-                    case nameof(ModelItem.Text):
-                    case nameof(ModelItem.LastModifiedBy):
-                    case nameof(ModelItem.CreatedBy):
+                    case nameof(ModelItem.InsertDate):
+                    case nameof(NamedItem.Name):
+                    case nameof(Comment.Content):
+                    case nameof(ModelItem.UpdateUser):
+                    case nameof(ModelItem.InsertUser):
                         var modelItem = (ModelItem)e.AffectedObject;
                         this.EventSink.QueueChanged(
                             modelItem.DurableId,
