@@ -2,6 +2,7 @@ using System.Windows.Input;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Desktop.Services;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.Data;
 using Velroren.Production.Engineering.Model.StandardDomain;
 
 namespace Velroren.Production.Engineering.Desktop.Views
@@ -25,14 +26,20 @@ namespace Velroren.Production.Engineering.Desktop.Views
 
         private static void AddNodalPoint(Equipment equipment)
         {
-            if (equipment is WellHead wellHead)
+            using (var transaction = NuDataManager.NewTransaction())
             {
-                wellHead.CreateNodalPoint(WellNodalPointPosition.WellHead);
-                return;
-            }
+                transaction.Lock(equipment.Network);
+                if (equipment is WellHead wellHead)
+                {
+                    wellHead.CreateNodalPoint(WellNodalPointPosition.WellHead);
+                }
+                else
+                {
+                    equipment.Network.CreateNodalPoint(equipment);
+                }
 
-            DataHelper.LockForWrite(equipment.Network);
-            equipment.Network.CreateNodalPoint(equipment);
+                transaction.Commit();
+            }
         }
     }
 }
