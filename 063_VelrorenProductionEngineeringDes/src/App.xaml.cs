@@ -182,7 +182,7 @@ namespace Velroren.Production.Engineering.Desktop
 
         protected override void OnStartup(StartupEventArgs e)
         {
-            EngineeringReleaseInfoUpdater.Check(false);
+            MagicRabbit.Check(false);
 
             ServiceDirectory.AddService(typeof(IUpdateProductionDataService),
                 new UpdateProductionDataService());

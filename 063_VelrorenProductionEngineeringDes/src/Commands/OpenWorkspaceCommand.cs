@@ -324,7 +324,7 @@ namespace Velroren.Production.Engineering.Desktop.Commands
                 ProductionWorkspace.CurrentWorkspace.DefaultWorkspaceRoot.IsModelManagementWorkspace = info.IsModelManagementWorkspace;
                 stateService.WorkspaceReady(ProductionWorkspace.CurrentWorkspace);
 
-                AccelerationService.Check(true);
+                MagicRabbit.Check(true);
 
                 foreach (var conversionMessage in conversionMessages)
                 {

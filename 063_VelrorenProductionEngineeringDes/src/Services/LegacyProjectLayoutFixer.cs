@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 				layoutBatch.ExcludeDomainRule<ElevationPointsAreUpToDateRule>();
 				var equipmentAction = new EquipmentAction(equipment);
 				layoutBatch.Add(equipmentAction);
-				layoutBatch.Add(new ConnectionLayoutAction(model.DataSource, model.DefaultNetwork.DefaultView, items, equipmentAction.HasGisLocation));
+				layoutBatch.Add(new ValidateGISFlowlinesAction(items.OfType<Flowline>().ToList(), equipmentAction.HasGisLocation));
 				layoutBatch.Commit();
 			}
 

@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
                     // Clear the survey file, since there is no more GIS information after operation is completed
                     DeleteGISPoints(t, flowline);
 
-                    yield return new FlowlineWasUsedInClusterRule(flowline);
+                    yield return new FlowlineSurveyRule(flowline);
                     yield return new FlowlineEndpointRule(flowline, new Point(0, 0));
                     yield return new ConnectedEndPointsSharePhysicalLocationRule(flowline, null);
                 }
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
                 {
                     NuLogger.Warn(flowline.Name + " " + Resources.GisDeleteRule_ValidateInternal_warning);
 
-                    yield return new FlowlineWasUsedInClusterRule(flowline);
+                    yield return new FlowlineSurveyRule(flowline);
                     yield return new FlowlineEndpointRule(flowline, new Point(0, 0));
                     yield return new ConnectedEndPointsSharePhysicalLocationRule(flowline, null);
                     yield return new ElevationPointsAreUpToDateRule(flowline);
