@@ -281,7 +281,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to New equipment specifications are copied..
+        ///   Looks up a localized string similar to {0} copy {1}.
         /// </summary>
         public static string NetworkEditorCopyEquipement
         {
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Please select an element of the network to copy its specifications into new equipment..
+        ///   Looks up a localized string similar to {0} copy.
         /// </summary>
         public static string NetworkEditorCopyEquipementFirst
         {
@@ -303,7 +303,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to New equipment is created and inserted into the network..
+        ///   Looks up a localized string similar to {0} {1}.
         /// </summary>
         public static string NetworkEditorInsertEquipement
         {
