@@ -185,6 +185,9 @@ namespace Velroren.Production.Engineering.Desktop
 
             RegisterServiceInstances();
             RegisterViews();
+
+            // The modules that add views, ribbon elements and tasks start once those services stand.
+            UiModuleInitializer.Instance.Startup(true);
         }
 
         /// <summary>
@@ -239,7 +242,7 @@ namespace Velroren.Production.Engineering.Desktop
             ServiceDirectory.AddService(typeof(IDialogService), new DialogService());
             ServiceDirectory.AddService(typeof(IRibbonService), new RibbonService());
 
-            IEnumerable<IOperationService> operationServices = LoadOperationServices("Velroren.Production.Engineering.Simulation");
+            IEnumerable<IOperationService> operationServices = LoadOperationServices(typeof(Operation).Assembly.FullName);
             ServiceDirectory.AddService(typeof(ITaskService), new TaskService(operationServices, ViewModel.CurrentDispatcher));
 
             PresentationConnectionService presentationConnectionService;

@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Common
         public static Func<IEnumerable<string>> GetModuleNamesFunc { get; set; } = GetDesktopModuleNames;
 
         /// <summary>The modules started only when <see cref="Startup"/> is asked for the delayed ones.</summary>
-        public static Func<IEnumerable<string>> GetDelayedModuleNamesFunc { get; set; } = () => Enumerable.Empty<string>();
+        public static Func<IEnumerable<string>> GetDelayedModuleNamesFunc { get; set; } = GetDesktopDelayedModuleNames;
 
         /// <summary>
         /// Loads and starts the modules of <see cref="GetModuleNamesFunc"/>, or with
@@ -97,6 +97,14 @@ namespace Velroren.Production.Engineering.Common
         private static IEnumerable<string> GetDesktopModuleNames()
         {
             yield return "Velroren.Production.Engineering.Shell.ShellModule, Velroren.Production.Engineering.Shell";
+        }
+
+        /// <summary>
+        /// The desktop's modules that need the shell's services (views, ribbon, tasks) and its
+        /// thread: its bootstrapper starts them once it has registered those services.
+        /// </summary>
+        private static IEnumerable<string> GetDesktopDelayedModuleNames()
+        {
             yield return "Velroren.Production.Engineering.Simulation.SimulationModule, Velroren.Production.Engineering.Simulation";
             yield return "Velroren.Production.Engineering.Results.ResultsModule, Velroren.Production.Engineering.Results";
             if (!NoEsriNeeded)

@@ -64,6 +64,7 @@ namespace Velroren.Production.Engineering.Common.Tests
         {
             UiModuleInitializer.Instance.ShutDown();
             UiModuleInitializer.GetModuleNamesFunc = null;
+            UiModuleInitializer.GetDelayedModuleNamesFunc = null;
             NuSystem.Teardown();
         }
 
@@ -83,10 +84,11 @@ namespace Velroren.Production.Engineering.Common.Tests
             UiModuleInitializer.Instance.ShutDown();
             Assert.Equal(new[] { "B.Disintegrate", "B.Dispose", "A.Disintegrate", "A.Dispose" }, RecordingModule.Calls);
 
-            // The delayed list is empty unless a host sets it.
+            // The delayed list starts only when asked for, as the desktop's bootstrapper does.
             RecordingModule.Calls.Clear();
+            UiModuleInitializer.GetDelayedModuleNamesFunc = () => new[] { NameOf<SecondModule>() };
             UiModuleInitializer.Instance.Startup(true);
-            Assert.Empty(RecordingModule.Calls);
+            Assert.Equal(new[] { "B.Initialize", "B.Integrate", "B.IntegratePresentation" }, RecordingModule.Calls);
         }
 
         [Fact]
