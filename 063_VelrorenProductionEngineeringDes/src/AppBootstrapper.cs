@@ -325,6 +325,7 @@ namespace Velroren.Production.Engineering.Desktop
                 ServiceManager.AddService(typeof(IAuthManager), new LocalAuthManager());
 
             ServiceDirectory.AddService(typeof(IMeasurementValueConverterService), new MeasurementValueConverterService());
+            ServiceDirectory.AddService(typeof(IOceanUnitsConverterServiceFactory), new WebApi.Stingray.WebApiOceanUnitsConverterServiceFactory());
         }
 
         #region Views (Window, Dialog box & GUI context help window (and Tooltip))
