@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Velroren.Ocean.Avocet.Licensing;
+using Velroren.Production.Engineering.Common;
+using Velroren.Production.Engineering.Common.Primitives;
+using Velroren.Production.Engineering.Common.Services;
+using Velroren.Production.Engineering.DatabaseManager;
+using Velroren.Production.Engineering.Desktop.Services;
+using Velroren.Production.Engineering.Desktop.Services.Presentation;
+using Velroren.Production.Engineering.Desktop.Services.Presentation.Actions;
+using Velroren.Production.Engineering.Desktop.Services.Presentation.Rules;
+using Velroren.Production.Engineering.Model.Infrastructure.Basics;
+using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
+using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Velroren.Production.Engineering.Model.StandardDomain;
+using Xunit;
+
+namespace Velroren.Production.Engineering.Desktop.Tests
+{
+    /// <summary>
+    /// The model's side of the desktop's start (App.SettingsReadyTask): NuSystem.SetupBase with the
+    /// desktop's system factory, the database service, and the module loader's model modules
+    /// (units, coordinates, the model). The desktop's UI modules need WPF, so none is named here.
+    /// </summary>
+    public sealed class DesktopModelStart : IDisposable
+    {
+        private readonly Func<IEnumerable<string>> _moduleNames = UiModuleInitializer.GetModuleNamesFunc;
+
+        public DesktopModelStart()
+        {
+            NuSystem.SetupBase(new OdtSystemFactory(), new PipesimSystemFactory(), out var workspaceManager);
+            DatabaseSelector.StartDatabaseService();
+            UiModuleInitializer.GetModuleNamesFunc = Enumerable.Empty<string>;
+            UiModuleInitializer.Instance.Startup(false);
+            ProductionWorkspace.NuWorkspaceManager = workspaceManager;
+        }
+
+        public void Dispose()
+        {
+            UiModuleInitializer.Instance.ShutDown();
+            UiModuleInitializer.GetModuleNamesFunc = _moduleNames;
+            NuSystem.Teardown();
+        }
+    }
+
+    /// <summary>
+    /// The network editing jobs of the desktop's PresentationService (connect, insert, split, move,
+    /// copy and paste, delete) and the layout jobs, as far as they run here.
+    /// </summary>
+    [Collection("NuSystem")]
+    public class PresentationActionTests : IClassFixture<DesktopModelStart>
+    {
+        [Fact]
+        public void TheEditingServiceAndTheItemPresentationItsActionsReadStopAtTheirWpfTypedMembers()
+        {
+            // Created as AppBootstrapper registers them; the licence stand-in refuses the network
+            // licence the connection service asks for.
+            var licence = new LicenseManager(() => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { });
+            var connections = new PresentationConnectionService(Task.FromResult(licence));
+
+            // IPresentationService.RegisterCommand takes an ImageSource (PresentationCore).
+            Assert.Throws<TypeLoadException>(() => new PresentationService(connections));
+
+            // Connect, disconnect and the moves read each item's ModelItemPresentation, whose
+            // IPresentation hands out ImageSources: even a connect of nothing stops there.
+            var connect = new ConnectAction(ModelItemType.Flowline, null, ModelItemPort.Out, null, ModelItemPort.In, true, connections);
+            using (var batch = new DomainRuleBatch())
+            {
+                batch.Add(connect);
+                Assert.Throws<TypeLoadException>(() => batch.Commit());
+            }
+
+            Assert.False(connect.Connected);
+        }
+
+        [Fact]
+        public void TheLayoutJobsStopBeforeTheyHaveANetworkSinceNoModelCanBeCreatedHere()
+        {
+            // The new-model command: the workspace's temporary file is kernel32's, which Mono lacks.
+            var e = Assert.Throws<EntryPointNotFoundException>(() => WorkspaceDataRoot.Create(WorkspaceType.Network, message => { }));
+            Assert.Contains("GetTempFileName", e.StackTrace.Split('\n')[0]);
+
+            // With no model open, the fixer of older projects' layouts (which the web API calls
+            // once a model is open) has no model to read its option from, and the layout
+            // services, made per network, get none.
+            Assert.Null(DataHelper.GetCurrentWorkspaceModel());
+            Assert.Throws<NullReferenceException>(() => new LegacyProjectLayoutFixer().Fix());
+            Assert.Equal("network", Assert.Throws<ArgumentNullException>(() => new PositionServiceFactory().Create(null)).ParamName);
+        }
+
+        [Fact]
+        public void ANetworkWithoutItemsToPlaceOrFixGetsNoRules()
+        {
+            // The legacy fixer's layout batch over no equipment and no flowlines.
+            var equipment = new EquipmentAction(new List<Equipment>());
+            var flowlines = new ValidateGISFlowlinesAction(new List<Flowline>(), equipment.HasGisLocation);
+            using (var batch = new DomainRuleBatch())
+            {
+                batch.ExcludeDomainRule<ElevationPointsAreUpToDateRule>();
+                batch.Add(equipment);
+                batch.Add(flowlines);
+                batch.Commit();
+            }
+
+            Assert.False(equipment.HasGisLocation);
+            Assert.False(flowlines.HasGISLocation);
+
+            // The layout sync makes one rule per kind of new item, so none for no new item.
+            Assert.Empty(new LogicalLayoutSyncAction(null, null, null, null, new List<Equipment>(), new List<Flowline>()).Execute(null));
+        }
+
+        [Fact]
+        public void AFlowlineRouteIsResampledOnlyWithAnIntervalWhoseDistancesTheCoordinateServiceMeasures()
+        {
+            var route = new List<GeographicPoint> { new GeographicPoint(0, 0), new GeographicPoint(1000, 0) };
+            var points = ElevationIntervalUtility.CreateIntervals(route, 0, 10, out var error);
+            Assert.Equal(route, points.Item2);
+            Assert.Null(error);
+
+            // Registered as the desktop registers it: its Web Mercator is not in the projection
+            // engine here, so measuring a segment stops.
+            ServiceDirectory.AddService(typeof(ICoordinateConversionService), new CoordinateConversionService());
+            try
+            {
+                var e = Assert.Throws<Exception>(() => ElevationIntervalUtility.CreateIntervals(route, 100, 10, out error));
+                Assert.StartsWith("Id = CoordinateSystemInstanceNotFound", e.Message);
+            }
+            finally
+            {
+                ServiceDirectory.RemoveService(typeof(ICoordinateConversionService));
+            }
+        }
+    }
+}
