@@ -112,25 +112,64 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         }
 
         [Fact]
-        public void AFlowlineRouteIsResampledOnlyWithAnIntervalWhoseDistancesTheCoordinateServiceMeasures()
+        public void ResamplingAFlowlineRouteStopsAtTheDesktopsCoordinateService()
         {
-            var route = new List<GeographicPoint> { new GeographicPoint(0, 0), new GeographicPoint(1000, 0) };
-            var points = ElevationIntervalUtility.CreateIntervals(route, 0, 10, out var error);
-            Assert.Equal(route, points.Item2);
-            Assert.Null(error);
-
             // Registered as the desktop registers it: its Web Mercator is not in the projection
-            // engine here, so measuring a segment stops.
+            // engine here, so measuring a stretch of the route stops.
             ServiceDirectory.AddService(typeof(ICoordinateConversionService), new CoordinateConversionService());
             try
             {
-                var e = Assert.Throws<Exception>(() => ElevationIntervalUtility.CreateIntervals(route, 100, 10, out error));
+                var route = new List<GeographicPoint> { new GeographicPoint(0, 0), new GeographicPoint(1000, 0) };
+                var e = Assert.Throws<Exception>(() => ElevationIntervalUtility.CreateIntervals(route, 100, 10, out _));
                 Assert.StartsWith("Id = CoordinateSystemInstanceNotFound", e.Message);
             }
             finally
             {
                 ServiceDirectory.RemoveService(typeof(ICoordinateConversionService));
             }
+        }
+
+        [Fact]
+        public void AFlowlineRouteGetsEvenlySpacedPointsAtMostTheIntervalApartWithinItsLimit()
+        {
+            ServiceDirectory.AddService(typeof(ICoordinateConversionService), new RouteInDegrees());
+            try
+            {
+                // About 1113 m along the equator: twelve stretches of at most 100 m.
+                var route = new List<GeographicPoint> { new GeographicPoint(0, 0), new GeographicPoint(0.01, 0) };
+                var points = ElevationIntervalUtility.CreateIntervals(route, 100, 11, out var error).Item2;
+                Assert.Null(error);
+                Assert.Equal(13, points.Count);
+                Assert.Equal(0.0025, points[3].X, 12);
+                Assert.Equal(GeographicPointType.Linear, points[3].GeographicType);
+                Assert.Same(route[1], points[12]);
+
+                Assert.Equal(route, ElevationIntervalUtility.CreateIntervals(route, 0, 11, out error).Item2);
+
+                // A point given twice adds no stretch and leaves the limit as it is.
+                var twice = new List<GeographicPoint> { route[0], new GeographicPoint(0, 0), route[1] };
+                points = ElevationIntervalUtility.CreateIntervals(twice, 100, 10, out error).Item2;
+                Assert.Equal("Too many intermediate points limit is 10", error);
+                Assert.Equal(twice, points);
+            }
+            finally
+            {
+                ServiceDirectory.RemoveService(typeof(ICoordinateConversionService));
+            }
+        }
+
+        /// <summary>A coordinate service for a route whose points are already longitudes and latitudes.</summary>
+        private sealed class RouteInDegrees : ICoordinateConversionService
+        {
+            public bool IsWgs84Compatible(string wkt) => true;
+            public void ConvertFromProjectedToGeographic(ref double[,] points) { }
+            public void ConvertFromGeographicToProjected(ref double[,] points) { }
+            public void ConvertFromProjectedToSIUnit(double x, double y, out double convertedX, out double convertedY) => throw new NotSupportedException();
+            public void ConvertFromSIUnitToProjected(double x, double y, out double convertedX, out double convertedY) => throw new NotSupportedException();
+            public double ConvertProjectedXToLongitudeSIUnit(double projectValue) => throw new NotSupportedException();
+            public double ConvertProjectedYToLatitudeSIUnit(double projectValue) => throw new NotSupportedException();
+            public double ConvertLongitudeSIUnitToProjectedX(double siValue) => throw new NotSupportedException();
+            public double ConvertLatitudeSIUnitToProjectedY(double siValue) => throw new NotSupportedException();
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Rules
                 var next = controlPoints[i + 1];
                 FlowlineGeographicalHelper.GetDistances(new GeographicLine(new[] { point, next }), out double[] horizontalDistances, out double[] _);
                 var segmentLength = horizontalDistances[horizontalDistances.Length - 1];
-                var count = double.IsNaN(segmentLength) ? 0 : (int)Math.Ceiling(segmentLength / intervalDistanceInMeters) - 1;
+                var count = double.IsNaN(segmentLength) ? 0 : Math.Max(0, (int)Math.Ceiling(segmentLength / intervalDistanceInMeters) - 1);
                 if (added + count > maximumIntervalPoints)
                 {
                     errorMessage = "Too many intermediate points limit is " + maximumIntervalPoints;
