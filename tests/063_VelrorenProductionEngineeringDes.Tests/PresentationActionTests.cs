@@ -14,6 +14,7 @@ using Velroren.Production.Engineering.Desktop.Services.Presentation.Rules;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
+using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Xunit;
 
@@ -112,6 +113,31 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         }
 
         [Fact]
+        public void AnEditRunsTheRulesItsActionsBreakAndTheirFollowUpsOnceARoundLeavingOutExcludedOnesThenCommitsWithItsMarker()
+        {
+            // Every network edit of PresentationService runs through such a batch.
+            var ran = new List<string>();
+            var marker = new object();
+            INuTransaction transaction = null;
+            var committed = false;
+            var edit = new Step("edit", ran, t =>
+            {
+                transaction = t;
+                t.TransactionCommitted += (s, e) => committed = true;
+            }, new Step("rule", ran, null, new Step("follow-up", ran), new LeftOut(ran)), new Step("rule", ran), new LeftOut(ran));
+            using (var batch = new DomainRuleBatch(marker))
+            {
+                batch.ExcludeDomainRule<LeftOut>();
+                batch.Add((IDomainAction)edit);
+                batch.Commit();
+            }
+
+            Assert.Equal(new[] { "edit", "rule", "follow-up" }, ran);
+            Assert.True(committed);
+            Assert.Same(marker, transaction.Tag);
+        }
+
+        [Fact]
         public void ResamplingAFlowlineRouteStopsAtTheDesktopsCoordinateService()
         {
             // Registered as the desktop registers it: its Web Mercator is not in the projection
@@ -155,6 +181,41 @@ namespace Velroren.Production.Engineering.Desktop.Tests
             finally
             {
                 ServiceDirectory.RemoveService(typeof(ICoordinateConversionService));
+            }
+        }
+
+        /// <summary>An edit or a rule: it notes that it ran and returns the rules it breaks; rules of one name are equal.</summary>
+        private class Step : IDomainAction, IDomainRule
+        {
+            private readonly string _name;
+            private readonly List<string> _ran;
+            private readonly Action<INuTransaction> _onRun;
+            private readonly IDomainRule[] _breaks;
+
+            public Step(string name, List<string> ran, Action<INuTransaction> onRun = null, params IDomainRule[] breaks)
+            {
+                _name = name;
+                _ran = ran;
+                _onRun = onRun;
+                _breaks = breaks;
+            }
+
+            public IEnumerable<IDomainRule> Execute(INuTransaction t)
+            {
+                _ran.Add(_name);
+                _onRun?.Invoke(t);
+                return _breaks;
+            }
+
+            public override bool Equals(object obj) => obj is Step other && other._name == _name;
+
+            public override int GetHashCode() => _name.GetHashCode();
+        }
+
+        private sealed class LeftOut : Step
+        {
+            public LeftOut(List<string> ran) : base("left out", ran)
+            {
             }
         }
 
