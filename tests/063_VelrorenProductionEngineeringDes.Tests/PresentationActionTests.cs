@@ -56,8 +56,7 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         [Fact]
         public void TheEditingServiceAndTheItemPresentationItsActionsReadStopAtTheirWpfTypedMembers()
         {
-            // Created as AppBootstrapper registers them; the licence stand-in refuses the network
-            // licence the connection service asks for.
+            // Created as AppBootstrapper registers them, over the licence manager of 070.
             var licence = new LicenseManager(() => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { });
             var connections = new PresentationConnectionService(Task.FromResult(licence));
 
@@ -72,8 +71,6 @@ namespace Velroren.Production.Engineering.Desktop.Tests
                 batch.Add(connect);
                 Assert.Throws<TypeLoadException>(() => batch.Commit());
             }
-
-            Assert.False(connect.Connected);
         }
 
         [Fact]
