@@ -80,9 +80,11 @@ namespace Velroren.Production.Engineering.Views.Well
                 return;
             var templates = new WellTemplateManagerViewModel(model);
             var view = new WellTemplateManagerView { DataContext = templates };
+            // The dialog empties the list as it closes, so the choice is kept as it is made.
+            WellHead template = null;
+            view.listBox.SelectionChanged += (sender, args) => template = (view.listBox.SelectedItem as WellTemplateDisplay)?.TemplateWell ?? template;
             if (!ServiceDirectory.GetService<IViewService>().ShowDialog(view, templates.Title, DialogMode.OkCancel))
                 return;
-            var template = (view.listBox.SelectedItem as WellTemplateDisplay)?.TemplateWell;
             var wellId = template == null
                 ? presentationService.CreateWithoutTemplate(model.DefaultNetwork)
                 : presentationService.CreateFromTemplate(template);
