@@ -98,7 +98,7 @@ namespace Velroren.Production.Engineering.Desktop
             this.Clear();
             if (!String.IsNullOrWhiteSpace(text))
             {
-                var templatePattern = SafeRegex.Create(@"(.+)\(([\w ]+)\)", RegexOptions.None);
+                var templatePattern = SafeRegex.Create(@"(.+)\[Type=([\w ]+)\]", RegexOptions.None);
 
                 string[] fileNames = text.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 foreach (string fileName in fileNames)
