@@ -147,6 +147,20 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         }
 
         [Fact]
+        public void The_environmental_defaults_of_a_new_model_are_read_from_the_file_beside_the_program()
+        {
+            var defaults = new DefaultEnvironmentalDataService();
+
+            Assert.Equal(101325, defaults.AtmosphericPressure);
+            Assert.Equal(288.7055556, defaults.AirTemperature);
+            Assert.Equal(0.02734, defaults.GeothermalGradient);
+            Assert.Equal(288.7055556, defaults.SeawaterSurfaceTemperature);
+            Assert.Equal(0.03048, defaults.WindSpeed);
+            Assert.Equal(SoilType.ClayMoist, defaults.SoilType);
+            Assert.Equal(0.864999975, defaults.SoilConductivity);
+        }
+
+        [Fact]
         public void Updating_production_data_with_nobody_signed_in_logs_an_error_and_fetches_nothing()
         {
             // Outside a cloud deployment the bootstrapper registers the local sign-in, which signs nobody in.
