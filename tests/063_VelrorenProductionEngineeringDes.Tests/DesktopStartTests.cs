@@ -24,6 +24,8 @@ using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Export;
 using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
+using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+using Velroren.Production.Engineering.Desktop.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure.License;
 using Velroren.Production.Engineering.UI.Ribbon;
 using Xunit;
@@ -147,6 +149,47 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         }
 
         [Fact]
+        public void The_start_logs_the_decimal_symbol_message_where_the_decimal_symbol_is_a_point()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+                MagicRabbit.Check(false);
+                MagicRabbit.Check(true);
+                Assert.Equal(new[] { "Warning", "Notification" }, log.Select(entry => entry.Category.ToString()));
+                Assert.All(log, entry => Assert.Equal(CoreStrings.DecimalSymbolMessage, entry.Message));
+
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                MagicRabbit.Check(true);
+                Assert.Equal(2, log.Count);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void A_progress_shows_in_the_state_service_until_it_ends_and_one_started_inside_it_ends_nothing()
+        {
+            var progress = new ProgressService();
+            var state = ServiceDirectory.GetService<IStateService>().SynchronousProgress;
+
+            using (progress.StartProgress(CoreStrings.OpenFromCloud))
+            {
+                Assert.True(state.IsIndeterminate);
+                Assert.Equal(CoreStrings.OpenWorkspace_ProgressMessage, state.Message);
+                progress.StartOpenModel().Dispose();
+                Assert.True(state.IsIndeterminate);
+                progress.DisplayMessage(CoreStrings.Ready);
+            }
+
+            Assert.False(state.IsIndeterminate);
+            Assert.Equal(CoreStrings.Ready, state.Message);
+        }
+
+        [Fact]
         public void The_environmental_defaults_of_a_new_model_are_read_from_the_file_beside_the_program()
         {
             var defaults = new DefaultEnvironmentalDataService();
@@ -255,6 +298,18 @@ namespace Velroren.Production.Engineering.Desktop.Tests
             var read = new RecentWorkspaceList();
             ((ISettingsProvider)read).FromString(((ISettingsProvider)recent).ToString());
             Assert.Equal(files.Skip(1).Take(9).Reverse(), read);
+        }
+    
+        [Fact]
+        public void A_recent_workspaces_template_type_comes_from_its_file()
+        {
+            Assert.Equal(WorkspaceType.Model2, new WorkspaceConnectionInfo(new FileInfo(File("a.jwd"))).TemplateType);
+            Assert.Equal(WorkspaceType.Default, new WorkspaceConnectionInfo(new FileInfo(File("a.swd"))).TemplateType);
+            // A file that is no model database has no type of its own: it shows as the default.
+            var notAModel = new WorkspaceConnectionInfo(new FileInfo(File("a.pips")));
+            Assert.Equal(WorkspaceType.Default, notAModel.TemplateType);
+            notAModel.DefineWorkspaceType();
+            Assert.EndsWith("[Type=NotDefined]", notAModel.ToString());
         }
     }
 }
