@@ -36,13 +36,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi
         private readonly List<PtsError> _errorMessages = new List<PtsError>();
 
         /// <summary>
-        /// When the startup type is not Cloud, construction stops early, so _loader stays null and
+        /// When the startup type is not Server, construction stops early, so _loader stays null and
         /// later Download calls would fail on it.
         /// </summary>
         public DelfiServerService(IPipesimFileService pipsFileService)
         {
             _errorMessages.Clear();
-            IsValid = pipsFileService.StartupType == StartupTypes.Cloud;
+            IsValid = pipsFileService.StartupType == StartupTypes.Server;
             if (!IsValid)
             {
                 _errorMessages.Add(new PtsError(ErrorTypes.General, "Commandline is not a cloud project"));

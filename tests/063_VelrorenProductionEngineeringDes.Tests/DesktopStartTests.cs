@@ -23,6 +23,7 @@ using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.Model.StandardDomain.Export;
+using Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi;
 using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
 using Velroren.Production.Engineering.Model.StandardDomain.Properties;
 using Velroren.Production.Engineering.Desktop.Utility;
@@ -201,6 +202,37 @@ namespace Velroren.Production.Engineering.Desktop.Tests
             Assert.Equal(0.03048, defaults.WindSpeed);
             Assert.Equal(SoilType.ClayMoist, defaults.SoilType);
             Assert.Equal(0.864999975, defaults.SoilConductivity);
+        }
+
+        /// <summary>
+        /// A start with a server's address and model id (App.FindTheServer): the server service
+        /// downloads the model, here from a file address, into its staging folder, which the start
+        /// then opens as a server workspace (through the WPF workspace commands).
+        /// </summary>
+        [Fact]
+        public void A_server_start_downloads_the_model_that_the_start_opens()
+        {
+            var model = File("server.pips");
+            var commandLine = new CommandLineService(new[] { "--url=" + new Uri(model).AbsoluteUri, "--model=m1" });
+            Assert.Equal(StartupTypes.Server, commandLine.StartupType);
+
+            var server = new DelfiServerService(commandLine);
+            Assert.True(server.IsValid, string.Join(" ", server.ErrorMessages));
+            server.Download();
+
+            Assert.True(server.IsValid, string.Join(" ", server.ErrorMessages));
+            Assert.NotEqual(model, server.TempPipsPath);
+            Assert.Equal(System.IO.File.ReadAllText(model), System.IO.File.ReadAllText(server.TempPipsPath));
+            var workspace = new WorkspaceConnectionInfo(server, WorkspaceType.B) { ForceIdentifyWorkspaceType = true };
+            Assert.True(workspace.IsServerWorkspace);
+            Assert.Equal(server.TempPipsPath, workspace.WorkspaceSource);
+
+            // A server file that is gone: the start reports the errors and restores the version.
+            System.IO.File.Delete(model);
+            var gone = new DelfiServerService(commandLine);
+            gone.Download();
+            Assert.False(gone.IsValid);
+            Assert.Equal("File " + new Uri(model).AbsolutePath + " does not exist", Assert.Single(gone.ErrorMessages));
         }
 
         [Fact]

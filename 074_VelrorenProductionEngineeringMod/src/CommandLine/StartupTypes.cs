@@ -30,11 +30,6 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.CommandLine
 		Empty = 3,
 
 		/// <summary>
-		/// A model downloaded from the cloud service and published back to it.
-		/// </summary>
-		Cloud = 4,
-
-		/// <summary>
 		/// The server's model could not be opened: the desktop starts on its startup page.
 		/// </summary>
 		VersionRestore = 5
