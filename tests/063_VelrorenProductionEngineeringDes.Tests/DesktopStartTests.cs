@@ -248,6 +248,16 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         }
 
         [Fact]
+        public void An_engine_black_oil_fluid_is_made_but_stops_at_the_absent_native_engine_when_it_is_set()
+        {
+            var fluids = new PsBlackOilFluidService();
+
+            Assert.NotNull(fluids.GetNewInstance());
+            var stop = Assert.Throws<NullReferenceException>(() => fluids.GetNewInstanceWithAction(fluid => fluid.Gfa = "gfa"));
+            Assert.Contains("PsBlackOil.boc_gfa_put", stop.StackTrace);
+        }
+
+        [Fact]
         public void Updating_production_data_with_nobody_signed_in_logs_an_error_and_fetches_nothing()
         {
             // Outside a cloud deployment the bootstrapper registers the local sign-in, which signs nobody in.
