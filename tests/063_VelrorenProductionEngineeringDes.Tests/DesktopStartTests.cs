@@ -238,6 +238,8 @@ namespace Velroren.Production.Engineering.Desktop.Tests
             var workspace = new WorkspaceConnectionInfo(server, WorkspaceType.B) { ForceIdentifyWorkspaceType = true };
             Assert.True(workspace.IsServerWorkspace);
             Assert.Equal(server.TempPipsPath, workspace.WorkspaceSource);
+            server.DeleteTempFolder();
+            Assert.False(Directory.Exists(Path.GetDirectoryName(server.TempPipsPath)));
 
             // A server file that is gone: the start reports the errors and restores the version.
             System.IO.File.Delete(model);
