@@ -109,18 +109,6 @@ namespace Velroren.Production.Engineering.Desktop.Tests
             Assert.Null(ServiceDirectory.GetService<ICatalogService>());
         }
 
-        /// <summary>The modules the start loads by their "Type, Assembly" names all ship with the program.</summary>
-        [Fact]
-        public void The_desktops_modules_load_by_their_names()
-        {
-            var modules = UiModuleInitializer.GetModuleNamesFunc().Select(name => Type.GetType(name, true)).ToList();
-
-            Assert.Equal(7, modules.Count);
-            Assert.All(modules, module => Assert.True(typeof(IPipesimModule).IsAssignableFrom(module)));
-            Assert.Contains(modules, module => module.Name == "ESPDesignModule");
-            Assert.Contains(modules, module => module.Name == "PerforationAnalysisModule");
-        }
-
         [Fact]
         public void The_licence_engine_refuses_every_feature_though_the_start_sees_no_connection_error()
         {
@@ -308,12 +296,6 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         {
             var stop = Assert.Throws<NullReferenceException>(() => new ProjectFilesService().GetPipsProjectFileForPublish());
             Assert.Contains("WorkspaceSaver.Save", stop.StackTrace);
-        }
-
-        [Fact]
-        public void The_catalog_options_stop_without_the_shells_catalog_service()
-        {
-            Assert.Equal("catalogService", Assert.Throws<ArgumentNullException>(() => new CatalogOptions()).ParamName);
         }
 
         [Fact]

@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
         /// <summary>
         /// The network nodes, beside sources, sinks and wells, that can hold a boundary condition: a
-        /// junction treated as a source and an injector.
+        /// junction (which may be treated as a source) and an injector.
         /// </summary>
         private static bool IsNodePoint(ModelItemType type) =>
             type == ModelItemType.Junction || type == ModelItemType.Injector;

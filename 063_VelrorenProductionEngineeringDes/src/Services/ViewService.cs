@@ -282,6 +282,8 @@ namespace Velroren.Production.Engineering.Desktop.Services
         {
             // A view control is shown in 086's dialog window, over its OK and Cancel buttons.
             var window = view is UserControl ? new ViewDialog() : new Window { Content = view };
+            // Read before the dialog shows: as it closes, 086's dialog detaches the view's view model.
+            var viewModel = view.DataContext as ViewModel;
             (window as ViewDialog)?.SetContent((UserControl)view);
             window.DataContext = view.DataContext;
             window.Title = title ?? string.Empty;
@@ -297,7 +299,7 @@ namespace Velroren.Production.Engineering.Desktop.Services
             }
 
             var accepted = window.ShowDialog() == true;
-            if (mode == DialogMode.OkCancel && accepted && view.DataContext is ViewModel viewModel)
+            if (mode == DialogMode.OkCancel && accepted && viewModel != null)
                 return viewModel.Commit();
             return accepted;
         }
