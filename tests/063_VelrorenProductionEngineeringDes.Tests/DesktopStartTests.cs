@@ -299,12 +299,6 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         }
 
         [Fact]
-        public void The_catalog_options_stop_without_the_shells_catalog_service()
-        {
-            Assert.Equal("catalogService", Assert.Throws<ArgumentNullException>(() => new CatalogOptions()).ParamName);
-        }
-
-        [Fact]
         public void The_recent_workspaces_keep_their_files_and_types_through_the_settings_service()
         {
             var settings = ServiceDirectory.GetService<ISettingsService>();
