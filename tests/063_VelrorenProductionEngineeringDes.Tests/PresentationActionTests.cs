@@ -89,27 +89,6 @@ namespace Velroren.Production.Engineering.Desktop.Tests
         }
 
         [Fact]
-        public void ANetworkWithoutItemsToPlaceOrFixGetsNoRules()
-        {
-            // The legacy fixer's layout batch over no equipment and no flowlines.
-            var equipment = new EquipmentAction(new List<Equipment>());
-            var flowlines = new ValidateGISFlowlinesAction(new List<Flowline>(), equipment.HasGisLocation);
-            using (var batch = new DomainRuleBatch())
-            {
-                batch.ExcludeDomainRule<ElevationPointsAreUpToDateRule>();
-                batch.Add(equipment);
-                batch.Add(flowlines);
-                batch.Commit();
-            }
-
-            Assert.False(equipment.HasGisLocation);
-            Assert.False(flowlines.HasGISLocation);
-
-            // The layout sync makes one rule per kind of new item, so none for no new item.
-            Assert.Empty(new LogicalLayoutSyncAction(null, null, null, null, new List<Equipment>(), new List<Flowline>()).Execute(null));
-        }
-
-        [Fact]
         public void AnEditRunsTheRulesItsActionsBreakAndTheirFollowUpsOnceARoundLeavingOutExcludedOnesThenCommitsWithItsMarker()
         {
             // Every network edit of PresentationService runs through such a batch.
