@@ -19,8 +19,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
         {
             _equipment = equipment;
             // Read before the rules fill missing coordinates in.
-            HasGisLocation = equipment.Select(item => item.Location).OfType<SurfaceLocation>()
-                .Any(location => !location.PhysicalLongitude.IsNaNOrInfinity() && !location.PhysicalLatitude.IsNaNOrInfinity());
+            HasGisLocation = equipment.Any(item => SurfaceLocation.IsValidPhysicalLocation(item.Location as SurfaceLocation));
         }
 
         /// <summary>True when any of the equipment had a physical location before the fix.</summary>
