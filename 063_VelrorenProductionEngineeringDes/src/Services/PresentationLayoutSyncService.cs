@@ -9,6 +9,7 @@ using Velroren.Production.Engineering.Common.Primitives;
 using Velroren.Production.Engineering.Common.Services;
 using Velroren.Production.Engineering.Desktop.Services.Presentation;
 using Velroren.Production.Engineering.Desktop.Services.Presentation.Actions;
+using Velroren.Production.Engineering.Desktop.Utility;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
@@ -88,12 +89,13 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
             // Both extents cover only the items already on the map: the schematic positions they
             // have, and the geographic ones; the new items are mapped from the one onto the other.
-            var placed = equipment.Where(x => !(x is Flowline) && HasGeographicLocation(x))
-                .Select(x => layoutService.GetNodeLocation(x.DurableId, PositionType.Destination))
-                .Where(p => !double.IsNaN(p.X) && !double.IsNaN(p.Y)).ToList();
-            var logicalExtent = placed.Any()
-                ? new GeographicExtent(null, placed.Min(p => p.X), placed.Min(p => p.Y), placed.Max(p => p.X), placed.Max(p => p.Y))
-                : new GeographicExtent(LayoutExtent.Unknown);
+            var logicalExtent = new GeographicExtent(LayoutExtent.Unknown);
+            foreach (var placed in equipment.Where(x => !(x is Flowline) && HasGeographicLocation(x)))
+            {
+                var p = layoutService.GetNodeLocation(placed.DurableId, PositionType.Destination);
+                NetworkLayoutUtility.AdjustLogicalNetworkLayoutExtent(logicalExtent, p.X, p.Y);
+            }
+
             ServiceDirectory.GetService<IPresentationService>().GetGeographicExtent(network, false, out Point min, out Point max);
 
             using (var batch = new DomainRuleBatch())
