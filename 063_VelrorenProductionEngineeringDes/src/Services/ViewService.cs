@@ -229,7 +229,8 @@ namespace Velroren.Production.Engineering.Desktop.Services
 
         public void Error(string caption, string message, Exception exception = null)
         {
-            MessageBox.Show(exception == null ? message : message + Environment.NewLine + exception.Message, caption, MessageBoxButton.OK, MessageBoxImage.Error);
+            // The callers that hand an exception give its message as the message.
+            MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
         public void Find(IFindService findService)
