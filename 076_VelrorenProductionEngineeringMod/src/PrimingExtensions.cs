@@ -12,36 +12,36 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     /// </summary>
     public static class PrimingExtensions
     {
-        public static IEnumerable<BoundaryPair> PrimeBoundaryConditions(this IEnumerable<Operation> operations) => Prime<Operation, BoundaryPair>(operations, nameof(Operation.BoundaryConditions));
+        public static IEnumerable<BoundaryPair> PrimeBoundaryConditions(this IEnumerable<Operation> operations) => OperationAccessor.PrimeBoundaryConditions(operations, null);
 
         public static IEnumerable<NamedItem> PrimeBoundaryNode(this IEnumerable<BoundaryPair> pairs) => Prime<BoundaryPair, NamedItem>(pairs, nameof(BoundaryPair.BoundaryNode));
 
         /// <summary>Loads the items' own properties; the returned scope keeps them loaded until it is disposed.</summary>
         public static IDisposable PrimeProperties<T>(this IEnumerable<T> items) where T : OdtDomainObjectBase, IDomainObject => FacadeAccessor.PrimeProperties(items.ToList());
 
-        public static IEnumerable<Source> PrimeWellStreamOutlets(this IEnumerable<WellHead> wellHeads) => Prime<WellHead, Source>(wellHeads, nameof(WellHead.WellStreamOutlet));
+        public static IEnumerable<Source> PrimeWellStreamOutlets(this IEnumerable<WellHead> wellHeads) => WellHeadAccessor.PrimeWellStreamOutlets(wellHeads);
 
         public static IEnumerable<PQCurve> PrimePQCurve(this IEnumerable<Source> sources) => Prime<Source, PQCurve>(sources, nameof(Source.PQCurve));
 
-        public static IEnumerable<PQData> PrimePQList(this IEnumerable<PQCurve> curves) => Prime<PQCurve, PQData>(curves, nameof(PQCurve.PQList));
+        public static IEnumerable<PQData> PrimePQList(this IEnumerable<PQCurve> curves) => PQCurveAccessor.PrimePQList(curves, null);
 
-        public static IEnumerable<MeasurementPoint> PrimeMeasurements(this IEnumerable<WellString> wellStrings) => Prime<WellString, MeasurementPoint>(wellStrings, nameof(WellString.Measurements));
+        public static IEnumerable<MeasurementPoint> PrimeMeasurements(this IEnumerable<WellString> wellStrings) => WellStringAccessor.PrimeMeasurements(wellStrings, null);
 
         public static IEnumerable<EquipmentLocation> PrimeLocation<T>(this IEnumerable<T> items) where T : ModelItem => Prime<T, EquipmentLocation>(items, nameof(Equipment.Location));
 
-        public static IEnumerable<Borehole> PrimeBoreholes(this IEnumerable<WellHead> wellHeads) => Prime<WellHead, Borehole>(wellHeads, nameof(WellHead.Boreholes));
+        public static IEnumerable<Borehole> PrimeBoreholes(this IEnumerable<WellHead> wellHeads) => WellHeadAccessor.PrimeBoreholes(wellHeads);
 
-        public static IEnumerable<WellString> PrimeWellStrings(this IEnumerable<Borehole> boreholes) => Prime<Borehole, WellString>(boreholes, nameof(Borehole.WellStrings));
+        public static IEnumerable<WellString> PrimeWellStrings(this IEnumerable<Borehole> boreholes) => BoreholeAccessor.PrimeWellStrings(boreholes, null);
 
-        public static IEnumerable<TubingSection> PrimeSections(this IEnumerable<WellString> wellStrings) => Prime<WellString, TubingSection>(wellStrings, nameof(WellString.Sections));
+        public static IEnumerable<TubingSection> PrimeSections(this IEnumerable<WellString> wellStrings) => WellStringAccessor.PrimeSections(wellStrings, null);
 
-        public static IEnumerable<Equipment> PrimeDownholeEquipment(this IEnumerable<WellString> wellStrings) => Prime<WellString, Equipment>(wellStrings, nameof(WellString.DownholeEquipment));
+        public static IEnumerable<Equipment> PrimeDownholeEquipment(this IEnumerable<WellString> wellStrings) => WellStringAccessor.PrimeDownholeEquipment(wellStrings, null);
 
         public static IEnumerable<CompletionModel> PrimeInflowModels(this IEnumerable<FluidLink> links) => Prime<FluidLink, CompletionModel>(links, nameof(FluidLink.InflowModels));
 
         public static IEnumerable<Fluid> PrimeFluids(this IEnumerable<FluidLink> links) => Prime<FluidLink, Fluid>(links, nameof(FluidLink.Fluids));
 
-        public static IEnumerable<Zone> PrimeZones(this IEnumerable<Network> networks) => Prime<Network, Zone>(networks, nameof(Network.Zones));
+        public static IEnumerable<Zone> PrimeZones(this IEnumerable<Network> networks) => NetworkAccessor.PrimeZones(networks, null);
 
         // The priming the desktop's presentation event service runs over a network and its model.
         public static IEnumerable<Equipment> PrimeEquipment(this IEnumerable<Network> networks) => NetworkAccessor.PrimeEquipment(networks);
@@ -52,6 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public static IEnumerable<MeasurementPoint> PrimeMeasurements(this IEnumerable<Connection> connections) => ConnectionAccessor.PrimeMeasurements(connections);
 
+        // For the relationships whose accessor method primes under another name than the facade's property.
         private static IEnumerable<TRelated> Prime<TItem, TRelated>(IEnumerable<TItem> items, string relationshipName)
         {
             var list = items.ToList();
