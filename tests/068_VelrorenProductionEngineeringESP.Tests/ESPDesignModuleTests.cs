@@ -1,14 +1,11 @@
 using System;
-using System.IO;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.DatabaseManager;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
-using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
 using Xunit;
+using Velroren.Production.Engineering.Results.Tests;
+using static Velroren.Production.Engineering.Results.Tests.ModuleLoader;
 
 namespace Velroren.Production.Engineering.ESPDesign.Tests
 {
@@ -29,32 +26,16 @@ namespace Velroren.Production.Engineering.ESPDesign.Tests
         [Fact]
         public void The_module_loader_starts_the_module_by_name_and_shuts_it_down()
         {
-            var names = UiModuleInitializer.GetModuleNamesFunc;
-            UiModuleInitializer.GetModuleNamesFunc = () => new[] { ModuleName };
-            try
+            ModuleLoader.Start(new[] { ModuleName }, stop =>
             {
-                Assert.Empty(NuSystem.SetupBase(new ZeelandSystemFactory(), new PipesimSystemFactory(), out _));
-                DatabaseSelector.StartDatabaseService();
-                AssertStopsForWpf(Record.Exception(() => UiModuleInitializer.Instance.Startup(false)));
+                AssertStopsForWpf(stop);
                 Assert.Null(ServiceDirectory.GetService<IValidationIssueNavigator>(typeof(ESPDesignOperation)));
-                UiModuleInitializer.Instance.ShutDown();
-            }
-            finally
-            {
-                UiModuleInitializer.GetModuleNamesFunc = names;
-                NuSystem.Teardown();
-            }
+            });
 
             var module = (IPipesimModule)Activator.CreateInstance(Type.GetType(ModuleName, throwOnError: true));
             module.Integrate();
             AssertStopsForWpf(Record.Exception(() => module.IntegratePresentation()));
             module.Disintegrate();
-        }
-
-        private static void AssertStopsForWpf(Exception exception)
-        {
-            Assert.True(exception is TypeLoadException || exception is FileNotFoundException, exception?.ToString() ?? "no exception");
-            Assert.Contains("Presentation", exception.ToString());
         }
     }
 }

@@ -1,11 +1,7 @@
 using System;
-using System.IO;
 using Velroren.Production.Engineering.Common;
-using Velroren.Production.Engineering.DatabaseManager;
-using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
-using Velroren.Production.Engineering.Model.Infrastructure.System;
-using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
 using Xunit;
+using static Velroren.Production.Engineering.Results.Tests.ModuleLoader;
 
 namespace Velroren.Production.Engineering.Results.Tests
 {
@@ -27,32 +23,13 @@ namespace Velroren.Production.Engineering.Results.Tests
         [Fact]
         public void The_module_loader_starts_the_module_by_name_and_shuts_it_down()
         {
-            var names = UiModuleInitializer.GetModuleNamesFunc;
-            UiModuleInitializer.GetModuleNamesFunc = () => new[] { ModuleName };
-            try
-            {
-                Assert.Empty(NuSystem.SetupBase(new ZeelandSystemFactory(), new PipesimSystemFactory(), out _));
-                DatabaseSelector.StartDatabaseService();
-                AssertStopsForWpf(Record.Exception(() => UiModuleInitializer.Instance.Startup(false)));
-                UiModuleInitializer.Instance.ShutDown();
-            }
-            finally
-            {
-                UiModuleInitializer.GetModuleNamesFunc = names;
-                NuSystem.Teardown();
-            }
+            ModuleLoader.Start(new[] { ModuleName }, AssertStopsForWpf);
 
             var module = (IPipesimModule)Activator.CreateInstance(Type.GetType(ModuleName, throwOnError: true));
             module.Integrate();
             AssertStopsForWpf(Record.Exception(() => module.IntegratePresentation()));
             module.Disintegrate();
             ((IDisposable)module).Dispose();
-        }
-
-        private static void AssertStopsForWpf(Exception exception)
-        {
-            Assert.True(exception is TypeLoadException || exception is FileNotFoundException, exception?.ToString() ?? "no exception");
-            Assert.Contains("Presentation", exception.ToString());
         }
     }
 }

@@ -4,15 +4,13 @@ using System.Linq;
 using System.Reflection;
 using Velroren.Production.Engineering.Common;
 using Velroren.Production.Engineering.Common.Services;
-using Velroren.Production.Engineering.DatabaseManager;
 using Velroren.Production.Engineering.Model.Infrastructure;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
-using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
-using Velroren.Production.Engineering.Model.Infrastructure.System;
 using Velroren.Production.Engineering.Model.StandardDomain;
-using Velroren.Production.Engineering.Model.StandardDomain.Initialization;
 using Velroren.Production.Engineering.Simulation.Services;
 using Xunit;
+using Velroren.Production.Engineering.Results.Tests;
+using static Velroren.Production.Engineering.Results.Tests.ModuleLoader;
 
 namespace Velroren.Production.Engineering.Simulation.Tests
 {
@@ -35,13 +33,9 @@ namespace Velroren.Production.Engineering.Simulation.Tests
         [Fact]
         public void The_module_loader_starts_the_module_and_it_registers_its_services_until_its_ribbon_needs_wpf()
         {
-            var names = UiModuleInitializer.GetModuleNamesFunc;
-            UiModuleInitializer.GetModuleNamesFunc = () => new[] { ShellModuleName, ModuleName };
-            try
+            ModuleLoader.Start(new[] { ShellModuleName, ModuleName }, startStop =>
             {
-                Assert.Empty(NuSystem.SetupBase(new ZeelandSystemFactory(), new PipesimSystemFactory(), out _));
-                DatabaseSelector.StartDatabaseService();
-                var stop = Assert.Throws<ArgumentNullException>(() => UiModuleInitializer.Instance.Startup(false));
+                var stop = Assert.IsType<ArgumentNullException>(startStop);
                 Assert.Equal("path3", stop.ParamName);
                 Assert.NotNull(ServiceDirectory.GetService<IStateService>());
                 Assert.Null(ServiceDirectory.GetService<IPlotVariableService>());
@@ -59,13 +53,7 @@ namespace Velroren.Production.Engineering.Simulation.Tests
                 AssertStopsForWpf(Record.Exception(() => module.IntegratePresentation()));
                 module.Disintegrate();
                 ((IDisposable)module).Dispose();
-                UiModuleInitializer.Instance.ShutDown();
-            }
-            finally
-            {
-                UiModuleInitializer.GetModuleNamesFunc = names;
-                NuSystem.Teardown();
-            }
+            });
         }
 
         /// <summary>
@@ -86,12 +74,6 @@ namespace Velroren.Production.Engineering.Simulation.Tests
                 var e = Assert.Throws<TypeLoadException>(() => Activator.CreateInstance(task, nonPublic: true));
                 Assert.Contains("TaskBase", e.Message);
             });
-        }
-
-        private static void AssertStopsForWpf(Exception exception)
-        {
-            Assert.True(exception is TypeLoadException || exception is FileNotFoundException, exception?.ToString() ?? "no exception");
-            Assert.Contains("Presentation", exception.ToString());
         }
     }
 }
