@@ -7,26 +7,11 @@ namespace Velroren.Production.Engineering.Common.Events
     /// Weak subscriptions to the changes of a domain object, so that the object does not keep its
     /// listeners (property view models) alive.
     /// </summary>
-    public class DomainObjectEventManager : WeakEventManager
+    public class DomainObjectEventManager : WeakEventManagerBase<DomainObjectEventManager, OdtDomainObjectBase>
     {
         public static void AddListener(OdtDomainObjectBase source, IWeakEventListener listener)
         {
-            CurrentManager.ProtectedAddListener(source, listener);
-        }
-
-        private static DomainObjectEventManager CurrentManager
-        {
-            get
-            {
-                var manager = (DomainObjectEventManager)GetCurrentManager(typeof(DomainObjectEventManager));
-                if (manager == null)
-                {
-                    manager = new DomainObjectEventManager();
-                    SetCurrentManager(typeof(DomainObjectEventManager), manager);
-                }
-
-                return manager;
-            }
+            Current.ProtectedAddListener(source, listener);
         }
 
         protected override void StartListening(object source)
