@@ -3,6 +3,9 @@ using System.IO;
 using Velroren.Production.Engineering.Common;
 using Xunit;
 
+// The module test loads WPF-typed code that Mono can't load; loading assemblies on other threads meanwhile has crashed Mono's test host.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Velroren.Production.Engineering.GISNetwork.Tests
 {
     public class ModuleTests
