@@ -3,6 +3,9 @@ using System.Linq;
 using Velroren.Production.Engineering.Common;
 using Xunit;
 
+// The module tests load WPF-typed code that Mono can't load; loading assemblies on other threads meanwhile can crash Mono's test host.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Velroren.Production.Engineering.Desktop.Tests
 {
     /// <summary>
