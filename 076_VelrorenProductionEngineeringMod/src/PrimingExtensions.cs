@@ -37,9 +37,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public static IEnumerable<Equipment> PrimeDownholeEquipment(this IEnumerable<WellString> wellStrings) => WellStringAccessor.PrimeDownholeEquipment(wellStrings, null);
 
-        public static IEnumerable<CompletionModel> PrimeInflowModels(this IEnumerable<FluidLink> links) => Prime<FluidLink, CompletionModel>(links, nameof(FluidLink.InflowModels));
+        public static IEnumerable<CompletionModel> PrimeInflowModels(this IEnumerable<FluidLink> links) => FluidLinkAccessor.PrimeInflowModels(links);
 
-        public static IEnumerable<Fluid> PrimeFluids(this IEnumerable<FluidLink> links) => Prime<FluidLink, Fluid>(links, nameof(FluidLink.Fluids));
+        public static IEnumerable<Fluid> PrimeFluids(this IEnumerable<FluidLink> links) => FluidLinkAccessor.PrimeFluids(links);
 
         public static IEnumerable<Zone> PrimeZones(this IEnumerable<Network> networks) => NetworkAccessor.PrimeZones(networks, null);
 

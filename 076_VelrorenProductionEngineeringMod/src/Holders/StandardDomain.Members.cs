@@ -242,8 +242,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     partial class FluidLinkAccessor
     {
         private const string AssociatedFluidProperty = "AssociatedFluidProperty";
-        private const string AttachedFluidProperty = "AttachedFluidProperty";
-        private const string InflowModelsProperty = "InflowModelsProperty";
+        private const string AttachedFluidProperty = "Fluid";
+        private const string InflowModelsProperty = "Inflow_Models";
     }
 
     partial class FluidLinkSeabedImplAccessor
