@@ -5,7 +5,7 @@ using System;
 namespace Velroren.Production.Common.Visualization.Basemaps.Impl
 {
     /// <summary>
-    /// Performs one fetch at a time on its own scheduler. Every failure becomes a response instead
+    /// Performs one fetch at a time for the tile service. Every failure becomes a response instead
     /// of an exception.
     /// </summary>
     internal sealed class TileServiceWorker : ActiveObject<TileServiceWorkerInitialization>, ITileServiceWorker
@@ -20,7 +20,10 @@ namespace Velroren.Production.Common.Visualization.Basemaps.Impl
 
         public Task<ITileResponse> Request(TileRequest request)
         {
-            return ScheduleFunction(() => RequestScheduled(request));
+            // The fetch blocks on its web request, so it runs on the thread pool, not on this
+            // object's scheduler: Mono's sockets may go on with a read on the current scheduler,
+            // which never runs it while its one task waits for that read.
+            return ScheduleAsyncFunction(() => Task.Run(() => RequestScheduled(request)));
         }
 
         private ITileResponse RequestScheduled(TileRequest request)
