@@ -52,7 +52,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         public static IEnumerable<MeasurementPoint> PrimeMeasurements(this IEnumerable<Connection> connections) => ConnectionAccessor.PrimeMeasurements(connections);
 
-        // For the relationships whose accessor method primes under another name than the facade's property.
+        // Primes under the facade property's name: for a location of any model item (equipment or
+        // measurement point), and where the accessor's own method asks under a name that its
+        // implementation accessor doesn't know (the boundary node's and the PQ curve's).
         private static IEnumerable<TRelated> Prime<TItem, TRelated>(IEnumerable<TItem> items, string relationshipName)
         {
             var list = items.ToList();

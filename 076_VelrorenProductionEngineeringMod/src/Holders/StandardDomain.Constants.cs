@@ -443,7 +443,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     partial class Equipment
     {
-        internal const string pnLocation = "pnLocation";
+        internal const string pnLocation = "Location";
     }
 
     partial class EquipmentAccessor
