@@ -31,11 +31,12 @@ namespace LasTool
 
             // Read: metadata first, then each section's bulk data, which arrives through
             // BufferFull. Values are kept per section, channel by channel, in reading order.
-            LasConfiguration configuration = new LasConfiguration(input) { EnableTypeConversion = true };
             Dictionary<string, List<KeyValuePair<string, List<object>>>> data = new Dictionary<string, List<KeyValuePair<string, List<object>>>>();
             LasFileInfo info;
             try
             {
+                // The configuration refuses a file that does not exist.
+                LasConfiguration configuration = new LasConfiguration(input) { EnableTypeConversion = true };
                 using (LasReader reader = new LasReader(configuration))
                 {
                     // LAS 1.2 and 2.0 curves carry no type: read them as numbers.
@@ -52,7 +53,7 @@ namespace LasTool
             }
             catch (Exception error)
             {
-                // A file the reader refuses is reported in one line.
+                // A file that is missing or that the reader refuses is reported in one line.
                 Console.Error.WriteLine("Cannot read " + input + ": " + error.Message);
                 return 1;
             }
