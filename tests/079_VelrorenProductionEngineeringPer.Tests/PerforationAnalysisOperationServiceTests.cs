@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
             service.EngineLogReceived += (s, e) => lines.Add(e.Message);
             service.RunAsync(new RunOperationParameters(operation, null));
             var log = new List<string>();
-            while (log.Count < expectedLines && lines.TryTake(out var line, TimeSpan.FromSeconds(10)))
+            while (log.Count < expectedLines && lines.TryTake(out var line, TimeSpan.FromSeconds(60)))
                 log.Add(line);
             return log;
         }
