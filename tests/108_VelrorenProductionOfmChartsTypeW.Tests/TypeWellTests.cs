@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.Internals;
+using Velroren.Production.Ofm.Charts.Common.Algorithm;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
 using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using Velroren.Production.Ofm.Charts.TypeWell.Builders;
@@ -79,6 +80,23 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Tests
             Assert.Equal(new[] { new DateTime(2000, 1, 1), new DateTime(2000, 1, 3) }, aligned.SampleTimes);
             Assert.Equal(new object[] { 2.0, 4.0 }, aligned.ValuesAsObjects);
             Assert.Equal(new[] { 0.0, 2 }, aligned.ElapsedTime);
+        }
+
+        [Fact]
+        public void A_type_curve_gives_the_same_Arps_EUR_with_elapsed_time_in_days_as_in_months()
+        {
+            // Two years of a rate of 1000 a day declining exponentially by 0.05 a month.
+            var inMonths = Enumerable.Range(0, 24).Select(i => new TimeValue(Start.AddMonths(i), 1000 * Math.Exp(-0.05 * i), i)).ToList();
+            var inDays = inMonths.Select(x => new TimeValue(x.Date, x.Value, x.ElapsedTime * DataCacheExtensions.DaysPerMonth)).ToList();
+
+            var monthsFit = TypeWellBuilder.FitArps(new OfmArpsCalculation(), inMonths, false);
+            var daysFit = TypeWellBuilder.FitArps(new OfmArpsCalculation(), inDays, true);
+
+            // By hand: qi (1 - e^(-Di t)) / Di over the 23 months to the last point, times the days of a month.
+            var eur = 1000 * (1 - Math.Exp(-0.05 * 23)) / 0.05 * DataCacheExtensions.DaysPerMonth;
+            Assert.Equal(1, monthsFit.GetValue(ParameterBase.Eur) / eur, 4);
+            Assert.Equal(1, daysFit.GetValue(ParameterBase.Eur) / eur, 4);
+            Assert.Equal(0.05, daysFit.GetValue(ParameterBase.Di), 4);
         }
 
         private static AnalysisResults Results(params AnalysisResult[] wells)

@@ -4,7 +4,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Velroren.Production.Ofm.Charts.Common.Algorithm;
 using Velroren.Production.Ofm.Charts.Common.DataCache;
+using Velroren.Production.Ofm.Charts.TypeWell.Model;
 using Velroren.Production.Ofm.Charts.TypeWell.ViewModel;
 
 namespace Velroren.Production.Ofm.Charts.TypeWell.Builders
@@ -88,5 +90,21 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Builders
             }
             return alignedResults;
         }
+
+        /// <summary>
+        /// The Arps decline fitted through a type-well curve's points, with its EUR (the cumulative
+        /// at the last point). The fit takes the elapsed time in months, so that Di is per month,
+        /// as the calculation's cumulative and the type well's saved Di ("M.n.") take it.
+        /// </summary>
+        internal static ParameterBase FitArps(OfmArpsCalculation arps, IList<TimeValue> points, bool inDays)
+        {
+            arps.LoadDataPoints(points.Select(x => new DataPoint(Months(x.ElapsedTime, inDays), x.Value)));
+            var parameters = arps.GetOptimizeParameters();
+            parameters.SetValue(ParameterBase.Eur, arps.DeclineCalculationCum(Months(points.Last().ElapsedTime, inDays), parameters));
+            return parameters;
+        }
+
+        /// <summary>An elapsed time in months (given in days when inDays).</summary>
+        internal static double Months(double elapsed, bool inDays) => inDays ? elapsed / DataCacheExtensions.DaysPerMonth : elapsed;
     }
 }

@@ -422,13 +422,12 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.ViewModel
                 return null;
             }
 
-            var arps = new OfmArpsCalculation(points.Select(x => new DataPoint(x.ElapsedTime, x.Value)).ToArray());
-            var parameters = arps.GetOptimizeParameters();
-            Func<double, double> months = t => InDays ? t / DataCacheExtensions.DaysPerMonth : t;
-            parameters.SetValue(ParameterBase.Eur, arps.DeclineCalculationCum(months(points.Last().ElapsedTime), parameters));
+            var arps = new OfmArpsCalculation();
+            var parameters = TypeWellBuilder.FitArps(arps, points, InDays);
+            Func<double, double> months = t => TypeWellBuilder.Months(t, InDays);
 
             var fitted = NewCurve(name + "-Arps", name + " Arps", TypeCurveType.Arps);
-            fitted.CurveItems = points.Select(x => Item(x.Date, arps.DeclineCalculationValue(x.ElapsedTime, parameters), x.ElapsedTime, null)).ToList();
+            fitted.CurveItems = points.Select(x => Item(x.Date, arps.DeclineCalculationValue(months(x.ElapsedTime), parameters), x.ElapsedTime, null)).ToList();
             ArpsCurves.Add(fitted);
 
             var cumulative = NewCurve(name + "-Cumulative", name + " Cumulative", TypeCurveType.Cumulative);
