@@ -3,6 +3,7 @@
 // part holds them. A conventional (Arps) forecast is worked by the host's forecast engine through
 // the plug-in manager; an unconventional one by the plug-in itself, from its template and input.
 using System.Collections.Generic;
+using Velroren.Production.Ofm.Api.Dca;
 using Velroren.Production.Ofm.Common;
 using Velroren.Production.Ofm.Common.TemplateModels;
 using Velroren.Production.Ofm.Charts.DeclineCurves.Models;
@@ -35,6 +36,10 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ForecastUpdate
             OfmServices.PluginManagerFacade.FcstUpdateYAxis(identifier, isLog);
         }
 
+        /// <summary>
+        /// Nothing to apply: the plug-in's own fits (101's calculations) take the rates as they
+        /// are, whatever the axis shows, and the update is queued only on the engine's path.
+        /// </summary>
         public void UpdateUnconventionalForecast(ForecastTemplateViewModel template)
         {
         }
@@ -65,7 +70,9 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ForecastUpdate
 
     /// <summary>
     /// A value of the forecast set by the user: the rate limit, the forecast period, or qi, b or
-    /// Di of a segment.
+    /// Di of a segment. In a plan the plug-in fits itself (one schedule, so the index is not
+    /// needed) qi and Di go in as the values to use, the way the template's schedule pins them, so
+    /// the next fit's values do not overwrite them; b is Arps's alone, and no such plan has it.
     /// </summary>
     public class ParameterValueUpdate : IForecastUpdated
     {
@@ -118,6 +125,18 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ForecastUpdate
                     break;
                 case "Forecast Period":
                     plan.ForecastPeriod = value;
+                    break;
+                case "qi" when plan is SepdForecastPlan sepd:
+                    sepd.Qi = value;
+                    sepd.UseQi = true;
+                    break;
+                case "qi" when plan is PowerLawForecastPlan powerLaw:
+                    powerLaw.Qi = value;
+                    powerLaw.UseQi = true;
+                    break;
+                case "Di" when plan is PowerLawForecastPlan powerLaw:
+                    powerLaw.Di = value;
+                    powerLaw.UseDi = true;
                     break;
             }
         }
