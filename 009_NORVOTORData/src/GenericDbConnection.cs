@@ -218,7 +218,11 @@ namespace NORVOTOR.Data
         {
             var command = OpenedConnection.CreateCommand();
             command.CommandText = query;
-            command.CommandTimeout = CommandTimeout;
+            // PSDbConnection's timeout is -1 when none is set: the provider's own then stays (ODBC
+            // refuses a timeout below zero).
+            int timeout = CommandTimeout;
+            if (timeout >= 0)
+                command.CommandTimeout = timeout;
             return command;
         }
 
