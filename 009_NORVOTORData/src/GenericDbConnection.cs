@@ -8,6 +8,7 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Data.SQLite;
 using System.Linq;
+using System.Text.RegularExpressions;
 using NORVOTOR.Utilities;
 
 namespace NORVOTOR.Data
@@ -107,7 +108,10 @@ namespace NORVOTOR.Data
 
         #region Connection
 
-        private DbProviderFactory Factory
+        /// <summary>
+        /// The data provider's factory, which makes the connection, its parameters and adapters.
+        /// </summary>
+        protected virtual DbProviderFactory Factory
         {
             get
             {
@@ -243,11 +247,35 @@ namespace NORVOTOR.Data
         }
 
         /// <summary>
-        /// How SQL text names the parameter: :name for Oracle, @name elsewhere.
+        /// How SQL text names the parameter: ? over ODBC, whose drivers take no names and bind by
+        /// position, :name for Oracle, @name elsewhere.
         /// </summary>
         public string GetParameterValueId(DbParameter parameter)
         {
+            if (ConnectionInfo.IsOdbc)
+                return "?";
             return (DbProvider.Oracle == Provider ? ":" : "@") + parameter.ParameterName;
+        }
+
+        /// <summary>
+        /// A command for the query, where {0}, {1}, ... stand for the values. Each place gets a
+        /// parameter of its own, in the order of the text and marked as GetParameterValueId marks
+        /// it, so that providers that bind by position (ODBC, Jet, Oracle unless told to bind by
+        /// name) get a value for each. Without values the text stays as it is.
+        /// </summary>
+        public DbCommand NewDbCommand(string query, params object[] values)
+        {
+            var command = NewDbCommand(query);
+            if (values.Length > 0)
+                command.CommandText = Regex.Replace(query, @"\{(\d+)\}", m =>
+                {
+                    var parameter = Factory.CreateParameter();
+                    parameter.ParameterName = "p" + command.Parameters.Count;
+                    parameter.Value = values[int.Parse(m.Groups[1].Value)] ?? DBNull.Value;
+                    command.Parameters.Add(parameter);
+                    return GetParameterValueId(parameter);
+                });
+            return command;
         }
 
         public DbDataAdapter NewDbDataAdapter(DbCommand command)
@@ -272,20 +300,13 @@ namespace NORVOTOR.Data
         }
 
         /// <summary>
-        /// The query's data; the values are bound to @p0, @p1, ... in its text.
+        /// The query's data; {0}, {1}, ... in its text stand for the values (see NewDbCommand).
         /// </summary>
         public DataSet Execute(string query, params object[] values)
         {
-            using (var command = NewDbCommand(query))
+            using (var command = NewDbCommand(query, values))
             using (var adapter = NewDbDataAdapter(command))
             {
-                for (int i = 0; i < values.Length; i++)
-                {
-                    var parameter = Factory.CreateParameter();
-                    parameter.ParameterName = "p" + i;
-                    parameter.Value = values[i];
-                    command.Parameters.Add(parameter);
-                }
                 var data = new DataSet();
                 adapter.Fill(data);
                 return data;
@@ -524,11 +545,7 @@ namespace NORVOTOR.Data
         {
             if (DbProvider.SqlServer != Provider)
                 return true;
-            var command = NewDbCommand("SELECT HAS_PERMS_BY_NAME(@securable, @class, @permission)");
-            command.Parameters.Add(NewDbParameter("securable", DbType.String, securable));
-            command.Parameters.Add(NewDbParameter("class", DbType.String, securableClass));
-            command.Parameters.Add(NewDbParameter("permission", DbType.String, permission));
-            using (command)
+            using (var command = NewDbCommand("SELECT HAS_PERMS_BY_NAME({0}, {1}, {2})", securable, securableClass, permission))
                 return ConvertValue<int>(command.ExecuteScalar()) == 1;
         }
 
@@ -567,13 +584,10 @@ namespace NORVOTOR.Data
         public string GetViewDefinition(string viewName)
         {
             string query = DbProvider.SQLite == Provider
-                ? "SELECT sql FROM sqlite_master WHERE type = 'view' AND name = @name"
-                : "SELECT VIEW_DEFINITION FROM INFORMATION_SCHEMA.VIEWS WHERE TABLE_NAME = @name";
-            using (var command = NewDbCommand(query))
-            {
-                command.Parameters.Add(NewDbParameter("name", DbType.String, viewName));
+                ? "SELECT sql FROM sqlite_master WHERE type = 'view' AND name = {0}"
+                : "SELECT VIEW_DEFINITION FROM INFORMATION_SCHEMA.VIEWS WHERE TABLE_NAME = {0}";
+            using (var command = NewDbCommand(query, viewName))
                 return command.ExecuteScalar() as string;
-            }
         }
 
         public virtual List<string> GetColumnNames(string tableName)

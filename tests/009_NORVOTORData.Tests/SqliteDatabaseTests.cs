@@ -62,11 +62,7 @@ namespace NORVOTOR.Data.Tests
             Assert.Equal(before, CheckSum("Cases", "CollectionID", "Name", "SampleDate"));
         }
 
-        [Fact]
-        public void AStoredCollectionIsReadWithItsDataObjectsAndBlob()
-        {
-            _db.ExecuteNonQuery(@"
-CREATE TABLE PetroSIM_Collections (CollectionID INTEGER, ParentCollectionID INTEGER, Name TEXT, Revision INTEGER, CollectionType TEXT,
+        const string StoredCollection = @"CREATE TABLE PetroSIM_Collections (CollectionID INTEGER, ParentCollectionID INTEGER, Name TEXT, Revision INTEGER, CollectionType TEXT,
   Description TEXT, BuildType TEXT, Author TEXT, GenerationDate TEXT, BuildNumber TEXT, SampleDate TEXT, CollectionStatus INTEGER);
 CREATE TABLE PetroSIM_CollectionData (CollectionID INTEGER, Attribute TEXT, AttributeType TEXT, AttributeValue REAL,
   AttributeTextValue TEXT, AttributeUOM TEXT, AttributeStatus TEXT);
@@ -84,7 +80,12 @@ INSERT INTO PetroSIM_Objects VALUES (11, 7, 10, 10, 'Tube', 'Tube', 'Tube', 'Tub
 INSERT INTO PetroSIM_Objects VALUES (20, 7, NULL, 0, 'Data Reconciliation', 'DRU', 'DRU', 'DataReconObject', 1, '', 0);
 INSERT INTO PetroSIM_ObjectData VALUES (7, 10, 'Duty', 'HeatFlow', 3600, NULL, 'kJ/h', 'Calculated', 10, NULL, NULL);
 INSERT INTO PetroSIM_ObjectData VALUES (7, 11, 'Fouling', 'Fouling', 0.0002, NULL, 'C-h-m2/kJ', 'Specified', 10, NULL, NULL);
-INSERT INTO PetroSIM_BLOB VALUES (7, 0, 'Full SimCase', 'Unit1.psm', X'010203');");
+INSERT INTO PetroSIM_BLOB VALUES (7, 0, 'Full SimCase', 'Unit1.psm', X'010203');";
+
+        [Fact]
+        public void AStoredCollectionIsReadWithItsDataObjectsAndBlob()
+        {
+            _db.ExecuteNonQuery(StoredCollection);
 
             var coll = _db.ReadCollection(7);
 
@@ -102,14 +103,68 @@ INSERT INTO PetroSIM_BLOB VALUES (7, 0, 'Full SimCase', 'Unit1.psm', X'010203');
             Assert.Equal(3600, exchanger.Variables.Single().Value);
             Assert.Equal(new byte[] { 1, 2, 3 }, coll.Blob.BinaryData);
 
-            // One object is read with the objects below it only.
-            var tube = new DbObject(_db, 11);
-            Assert.Equal("TubeSide", tube.ObjectType);
-            Assert.Null(tube.Parent);
-            Assert.Equal(0.0002, tube.Variables.Single().Value);
-            Assert.Null(new DbObject(_db, 99).ObjectType);
-
             Assert.Throws<CollectionNotFoundException>(() => _db.ReadCollection(8));
+        }
+
+        /// <summary>
+        /// The marker each provider gives the parameter at the place: ? over ODBC, :pN for Oracle,
+        /// @pN elsewhere.
+        /// </summary>
+        static string Marker(string provider, int place)
+        {
+            return provider == "ODBC" ? "?" : (provider == "Oracle" ? ":p" : "@p") + place;
+        }
+
+        [Theory]
+        [InlineData("SQLite")]
+        [InlineData("ODBC")]
+        [InlineData("Oracle")]
+        public void AnObjectIsReadWithTheObjectsBelowItAndAParameterForEachPlaceOfAValue(string provider)
+        {
+            _db.ExecuteNonQuery(StoredCollection);
+
+            using (var db = ProviderConnection.Open(provider, _file))
+            {
+                // One object is read with the objects below it only; each place of a value in the
+                // text has a parameter of its own, in order, marked as the provider marks it.
+                var tube = new DbObject(db, 11);
+                Assert.Equal("TubeSide", tube.ObjectType);
+                Assert.Null(tube.Parent);
+                Assert.Equal(0.0002, tube.Variables.Single().Value);
+                Func<int, string> p = i => Marker(provider, i);
+                string owned = "CollectionID = " + p(0) + " AND (ObjectID = " + p(1) + " OR OwnerObject = " + p(2) + ")";
+                string ownedInData = "CollectionID = " + p(1) + " AND (ObjectID = " + p(2) + " OR OwnerObject = " + p(3) + ")";
+                Assert.Equal(new[]
+                {
+                    "SELECT * FROM PetroSIM_Objects WHERE ObjectID = " + p(0),
+                    "SELECT * FROM PetroSIM_Objects WHERE " + owned,
+                    "SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = " + p(0) + " AND ObjectID IN (SELECT ObjectID FROM PetroSIM_Objects WHERE " + ownedInData + ")"
+                }, db.Queries.Select(q => q.Item1));
+                Assert.Equal(new[] { new object[] { 11L }, new object[] { 7L, 10L, 10L }, new object[] { 7L, 7L, 10L, 10L } }, db.Queries.Select(q => q.Item2));
+
+                Assert.Null(new DbObject(db, 99).ObjectType);
+            }
+        }
+
+        [Theory]
+        [InlineData("SQLite")]
+        [InlineData("ODBC")]
+        [InlineData("Oracle")]
+        public void TheUnitsOfAUnitSetAreInsertedAsTheDatabaseUnitSet(string provider)
+        {
+            _db.ExecuteNonQuery("CREATE TABLE PetroSIM_Units (UnitSetID INTEGER, VariableType TEXT, UnitString TEXT)");
+            _db.ExecuteNonQuery("INSERT INTO PetroSIM_Units VALUES (1, 'Length', 'm'), (1, 'Pressure', 'kPa'), (2, 'Length', 'ft')");
+
+            // As InstallUnits inserts the chosen unit set's units under the database unit set.
+            var units = _db.Execute("SELECT * FROM PetroSIM_Units WHERE UnitSetID = 1").GetDataTable();
+            foreach (DataRow row in units.Rows)
+                row["UnitSetID"] = 0;
+            using (var db = ProviderConnection.Open(provider, _file))
+            using (var bulkInsert = new DbBulkInsert(db, "PetroSIM_Units"))
+                bulkInsert.Insert(units);
+
+            Assert.Equal(new[] { new object[] { 0L, "Length", "m" }, new object[] { 0L, "Pressure", "kPa" } },
+                _db.Execute("SELECT * FROM PetroSIM_Units WHERE UnitSetID = 0").GetDataTable().AsEnumerable().Select(r => r.ItemArray));
         }
     }
 }

@@ -139,7 +139,7 @@ namespace NORVOTOR.Data.Storage
         /// <exception cref="CollectionNotFoundException">No collection has that ID.</exception>
         public DbCollection(PSDbConnection dbCxn, long collectionID) : this(dbCxn)
         {
-            var row = dbCxn.Execute("SELECT * FROM PetroSIM_Collections WHERE CollectionID = @p0", collectionID).GetDataTable().AsEnumerable().FirstOrDefault();
+            var row = dbCxn.Execute("SELECT * FROM PetroSIM_Collections WHERE CollectionID = {0}", collectionID).GetDataTable().AsEnumerable().FirstOrDefault();
             if (row == null)
                 throw new CollectionNotFoundException(collectionID);
 
@@ -156,7 +156,7 @@ namespace NORVOTOR.Data.Storage
             var sampleDate = row.GetValueOrDefault<string>("SampleDate").TryGetDate(System.Globalization.DateTimeStyles.AssumeUniversal);
             SampleDate = sampleDate.HasValue ? sampleDate.Value.ToLocalTime() : (DateTime?)null;
 
-            foreach (DataRow dataRow in dbCxn.Execute("SELECT * FROM PetroSIM_CollectionData WHERE CollectionID = @p0", collectionID).GetDataTable().Rows)
+            foreach (DataRow dataRow in dbCxn.Execute("SELECT * FROM PetroSIM_CollectionData WHERE CollectionID = {0}", collectionID).GetDataTable().Rows)
             {
                 AttributeStatus status;
                 Enum.TryParse(dataRow.GetValueOrDefault<string>("AttributeStatus"), out status);
@@ -172,11 +172,11 @@ namespace NORVOTOR.Data.Storage
                 });
             }
 
-            Objects = DbObject.Populate(dbCxn, "SELECT * FROM PetroSIM_Objects WHERE CollectionID = @p0",
-                "SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = @p0", new DbObject[0], collectionID)
+            Objects = DbObject.Populate(dbCxn, "SELECT * FROM PetroSIM_Objects WHERE CollectionID = {0}",
+                "SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = {0}", new DbObject[0], collectionID)
                 .OrderBy(o => o.ObjectID).ToList();
 
-            var blobRow = dbCxn.Execute("SELECT * FROM PetroSIM_BLOB WHERE BLOBID = 0 AND CollectionID = @p0", collectionID).GetDataTable().AsEnumerable().FirstOrDefault();
+            var blobRow = dbCxn.Execute("SELECT * FROM PetroSIM_BLOB WHERE BLOBID = 0 AND CollectionID = {0}", collectionID).GetDataTable().AsEnumerable().FirstOrDefault();
             if (blobRow != null)
                 Blob = new DbBlob(blobRow.Field<string>("BLOBName"), blobRow.Field<string>("BLOBType"), blobRow.Field<byte[]>("TheBLOB")) { CollectionID = collectionID, BlobID = 0 };
         }

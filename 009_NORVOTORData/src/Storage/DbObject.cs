@@ -59,16 +59,16 @@ namespace NORVOTOR.Data.Storage
         /// </summary>
         public DbObject(PSDbConnection dbCxn, long objectID) : this()
         {
-            var row = dbCxn.Execute("SELECT * FROM PetroSIM_Objects WHERE ObjectID = @p0", objectID).GetDataTable().AsEnumerable().FirstOrDefault();
+            var row = dbCxn.Execute("SELECT * FROM PetroSIM_Objects WHERE ObjectID = {0}", objectID).GetDataTable().AsEnumerable().FirstOrDefault();
             if (row == null)
                 return;
             Copy(row);
 
             // Every descendant shares this object's owner (an owner object owns itself).
             var ownerID = OwnerObjectID.GetValueOrDefault() > 0 ? OwnerObjectID.Value : ObjectID;
-            const string ownedObjects = "CollectionID = @p0 AND (ObjectID = @p1 OR OwnerObject = @p1)";
+            const string ownedObjects = "CollectionID = {0} AND (ObjectID = {1} OR OwnerObject = {1})";
             Populate(dbCxn, "SELECT * FROM PetroSIM_Objects WHERE " + ownedObjects,
-                "SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = @p0 AND ObjectID IN (SELECT ObjectID FROM PetroSIM_Objects WHERE " + ownedObjects + ")",
+                "SELECT * FROM PetroSIM_ObjectData WHERE CollectionID = {0} AND ObjectID IN (SELECT ObjectID FROM PetroSIM_Objects WHERE " + ownedObjects + ")",
                 new[] { this }, CollectionID, ownerID);
         }
 
