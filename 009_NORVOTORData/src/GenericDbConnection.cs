@@ -559,7 +559,11 @@ namespace NORVOTOR.Data
             try
             {
                 using (var schema = OpenedConnection.GetSchema(collection))
-                    return schema.Rows.Cast<DataRow>().Any(r => string.Equals(r["TABLE_NAME"] as string, name, StringComparison.OrdinalIgnoreCase));
+                {
+                    // Oracle's provider names the column of the views VIEW_NAME, the others TABLE_NAME.
+                    var column = schema.Columns.Contains("VIEW_NAME") ? "VIEW_NAME" : "TABLE_NAME";
+                    return schema.Rows.Cast<DataRow>().Any(r => string.Equals(r[column] as string, name, StringComparison.OrdinalIgnoreCase));
+                }
             }
             catch (Exception ex)
             {

@@ -148,6 +148,21 @@ INSERT INTO PetroSIM_BLOB VALUES (7, 0, 'Full SimCase', 'Unit1.psm', X'010203');
 
         [Theory]
         [InlineData("SQLite")]
+        [InlineData("Oracle")]
+        public void TheViewsAreFoundUnderTheColumnTheProviderNamesThem(string provider)
+        {
+            _db.ExecuteNonQuery("CREATE TABLE PetroSIM_Objects (ObjectID INTEGER); CREATE VIEW PetroSIM_Hierarchy AS SELECT ObjectID FROM PetroSIM_Objects;");
+
+            using (var db = ProviderConnection.Open(provider, _file))
+            {
+                Assert.True(db.ViewsInstalled("PetroSIM_Hierarchy"));
+                Assert.False(db.ViewsInstalled("PetroSIM_Hierarchy", "PetroSIM_ObjectDataDisplay"));
+                Assert.False(db.ViewsInstalled("PetroSIM_Objects"));
+            }
+        }
+
+        [Theory]
+        [InlineData("SQLite")]
         [InlineData("ODBC")]
         [InlineData("Oracle")]
         public void TheUnitsOfAUnitSetAreInsertedAsTheDatabaseUnitSet(string provider)
