@@ -52,16 +52,12 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
           internal HttpResponseMessage PostImpl(IStatus status)
           {
-              // The unit set must be built before the facade call, which maps those units to
-              // measurements by name. The encoder later looks up values by those names.
-              HashSet<Velroren.Ocean.Units.IUnit> unitSet = Catalog.GetUnits(_productionService);
-              IUnitsMeasurements catalogMap = _unitsApiFacade.GetUnits(_productionService, unitSet);
+              // The encoder looks up values by the measurements' names.
+              var measurementsByName = GetMeasurementsByName(_productionService, _unitsApiFacade);
               
               IdTypePair idType = GetIdTypePair(status);
 
-              // The encoder receives the measurement map keyed by name. A variable whose unit is
-              // not in the catalog has no entry in this map.
-              var encoding = _encoder.Encode(idType, _provider, status, catalogMap.MeasurementsByName);
+              var encoding = _encoder.Encode(idType, _provider, status, measurementsByName);
               encoding.ThrowIfFailed();
               
               return GetResponse(encoding.Value, status);

@@ -1,11 +1,15 @@
+using System.Collections.Generic;
 using System.Net.Http;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Radix;
+using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
+using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
+using Velroren.Production.Engineering.WebApi.Stingray.Units;
 
 namespace Velroren.Production.Engineering.WebApi.Controllers
 {
@@ -33,6 +37,17 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             var operation = Utility.ExtractOperationFromHttpRequest(status, Request);
             operation.ThrowIfFailed();
             return operation.Value;
+        }
+
+        /// <summary>
+        /// The measurements of the production unit catalog by name, which the variables are
+        /// encoded with; a variable whose unit is not in the catalog has no entry.
+        /// </summary>
+        protected static Dictionary<string, MeasurementInfo> GetMeasurementsByName(IProductionUnitsService productionService, IUnitsApiFacade unitsApiFacade)
+        {
+            // The unit set must be built before the facade call, which maps those units to
+            // measurements by name.
+            return unitsApiFacade.GetUnits(productionService, Catalog.GetUnits(productionService)).MeasurementsByName;
         }
 
         protected HttpResponseMessage GetResponse(ResourceBase resource, IStatus status)
