@@ -20,6 +20,11 @@ namespace Velroren.Production.Engineering.WebApi.Controllers.Helpers
         public NonPVTFluidImportOptions FluidOption { get; private set; }
 
         /// <summary>
+        /// The file of a single well's import, as the body gives it.
+        /// </summary>
+        public string Url { get; private set; }
+
+        /// <summary>
         /// The wells to import, by name, with the path of each file.
         /// </summary>
         public Dictionary<string, string> GetMembers()
@@ -49,6 +54,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers.Helpers
                 {
                     PvtOption = pvtOption,
                     FluidOption = fluidOption,
+                    Url = (string)json["Url"],
                     _members = json["Members"]?.ToObject<Dictionary<string, string>>()
                         ?.ToDictionary(member => member.Key, member => WellExportRequestBody.ToLocalPath(member.Value))
                 };
