@@ -12,9 +12,17 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Diagnostics.JsonStream;
 using Velroren.Production.Common.Diagnostics.Serialization;
 using Velroren.Production.Common.Radix;
+using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
+using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
+using Velroren.Production.Engineering.WebApi.Encoding;
+using Velroren.Production.Engineering.WebApi.Metadata.Resources;
+using Velroren.Production.Engineering.WebApi.Stingray;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
+using Velroren.Production.Engineering.WebApi.Stingray.Simulation;
+using Velroren.Production.Engineering.WebApi.Stingray.Units;
+using Velroren.Production.Engineering.WebApi.Stingray.Variables;
 using Velroren.Production.Engineering.WebApi.Unity;
 using Velroren.Production.Engineering.WebApi.WebServer;
 using Xunit;
@@ -68,12 +76,73 @@ namespace Velroren.Production.Engineering.WebApi.Tests
             }
         }
 
+        /// <summary>
+        /// The domain objects' metadata as far as it is in the repo: the web API's own resources.
+        /// The domain objects' schema is read from a resource of 076 whose name is a hidden
+        /// string and which is not in the repo, so there are none of its read-only properties to
+        /// mark.
+        /// </summary>
+        private sealed class MetadataWithoutTheSchema : DomainObjectMetadataProvider
+        {
+            public MetadataWithoutTheSchema() : base("<Model/>", ResourceMetadataProvider.DomainObjects)
+            {
+            }
+
+            protected override void SetReadOnlyProperties()
+            {
+            }
+        }
+
+        /// <summary>
+        /// The services the host registers for the model's resources (ConfigureContainer, then
+        /// RegisterModelServices once the model is open), as far as they can be had here: no model
+        /// can be opened, and the model services of the host's start (the units service, the
+        /// model items handler) are not started.
+        /// </summary>
+        private void RegisterTheModelServices()
+        {
+            var provider = new MetadataWithoutTheSchema();
+            _container.RegisterInstance<IDomainObjectMetadataProvider>(provider);
+            _container.RegisterType<IBasicResourceEncoder, BasicResourceEncoder>();
+            _container.RegisterType<ISimulationRunEncoder, SimulationRunEncoder>();
+            _container.RegisterType<ISimulationAccess, SimulationAccess>();
+            _container.RegisterType<ISimulationResourceMessagesProvider, SimulationResourceMessagesProvider>();
+            _container.RegisterType<IModelItemProvider, ModelItemProvider>();
+            _container.RegisterType<IBoundaryConditionsGetter, BoundaryConditionsGetter>();
+            _container.RegisterType<ISensitivityVariableGetter, SensitivityVariableGetter>();
+            _container.RegisterType<ISensitivityVariablesResponse, SensitivityVariablesResponse>();
+            _container.RegisterType<IResetBoundaryConditionsResponse, ResetBoundaryConditionsResponse>();
+            _container.RegisterType<IWellCalibrationResponse, WellCalibrationResponse>();
+            _container.RegisterInstance<ITemplateCreator>(new TemplateCreator());
+            _container.RegisterInstance<IValidateResponse>(new ValidateResponse());
+            _container.RegisterInstance<IModelItemHandler>(null);
+
+            IProductionUnitsService unitsService = null;
+            _container.RegisterInstance(unitsService);
+            var unitsApiFacade = new UnitsApiFacade();
+            _container.RegisterInstance<IUnitsApiFacade>(unitsApiFacade);
+            var variablesApiFacade = new VariablesApiFacade();
+            _container.RegisterInstance<IVariablesApiFacade>(variablesApiFacade);
+            var variablesResponse = new VariablesResponse(unitsService, variablesApiFacade, unitsApiFacade, new UnitResponse(unitsService, unitsApiFacade));
+            _container.RegisterInstance<IVariablesResponse>(variablesResponse);
+            _container.RegisterInstance<IOperationHandler>(new OperationHandler(new OperationProvider(null), provider, variablesResponse));
+        }
+
         private HttpResponseMessage Get(string path, string nonce = Nonce)
         {
-            var request = new HttpRequestMessage(HttpMethod.Get, _address + path);
+            return Send(HttpMethod.Get, path, null, nonce);
+        }
+
+        private HttpResponseMessage Send(HttpMethod method, string path, string body, string nonce = Nonce)
+        {
+            var request = new HttpRequestMessage(method, _address + path);
             if (nonce != null)
             {
                 request.Headers.Add(NonceHandler.NonceHeader, nonce);
+            }
+            if (body != null)
+            {
+                request.Content = new StringContent(body, System.Text.Encoding.UTF8, "application/json");
             }
             return _client.SendAsync(request).Result;
         }
@@ -117,11 +186,58 @@ namespace Velroren.Production.Engineering.WebApi.Tests
         }
 
         [Fact]
+        public void EveryLinkOfTheEntryPointReachesAController()
+        {
+            var root = JObject.Parse(Get("").Content.ReadAsStringAsync().Result);
+            var links = ((JObject)root["@context"]).Properties()
+                .Where(term => term.Value is JObject && (string)term.Value["@type"] == "@id" && !EntriesOfAnotherReply.Contains(term.Name))
+                .Select(term => new Uri(new Uri(_address), (string)root[term.Name]).AbsoluteUri.Substring(_address.Length))
+                .ToList();
+
+            Assert.Contains("Simulate", links);
+            Assert.Contains("Search", links);
+            Assert.All(links, link => Assert.DoesNotContain("No HTTP resource was found", Get(link).Content.ReadAsStringAsync().Result));
+        }
+
+        /// <summary>
+        /// Linked by the entry point, but entries of the reply of another resource, whose
+        /// controller serves them (MultiWellExport, NetworkBranchNames, EspPumps); no caller asks
+        /// for one alone.
+        /// </summary>
+        private static readonly string[] EntriesOfAnotherReply = { "ExportedWellInfo", "NetworkBranchName", "EspPumpResource", "EspCurvePointResource" };
+
+        [Fact]
         public void WithoutALicenceTheModelIsRefused()
         {
+            RegisterTheModelServices();
             _licence.HasLicense = false;
 
             Assert.Equal(HttpStatusCode.Forbidden, Get("Context").StatusCode);
+            Assert.Equal(HttpStatusCode.Forbidden, Send(HttpMethod.Post, "Simulate?operation=Node?id=NetworkSimOperation_2017.1*1A", "{}").StatusCode);
+            Assert.Equal(HttpStatusCode.Forbidden, Get("Variables").StatusCode);
+        }
+
+        /// <summary>
+        /// Each request with the licence: its method, path and body, and where it stops, since no
+        /// model can be opened here (the reply's code, and a text of its status or body).
+        /// </summary>
+        [Theory]
+        [InlineData("POST", "Simulate?operation=Node?id=NetworkSimOperation_2017.1*1A", "{\"Variables\": []}", HttpStatusCode.BadRequest, "The operation is missing")]
+        [InlineData("POST", "ResetBoundaryConditions?operation=Node?id=NetworkSimOperation_2017.1*1A", "{}", HttpStatusCode.BadRequest, "Finding operation")]
+        [InlineData("POST", "SensitivityVariables?operation=Node?id=PressureTempProfileOperation_2017.1*1A", "{}", HttpStatusCode.InternalServerError, "Catalog.GetUnits")]
+        [InlineData("POST", "WellCalibration", "{\"Operation\": \"Node?id=WellCalibrationOperation_2017.1*1A\"}", HttpStatusCode.BadRequest, "WellCalibration operation not found")]
+        [InlineData("POST", "Validate", "{\"Items\": [], \"UnitSystem\": \"PIPESIM_FIELD\"}", HttpStatusCode.InternalServerError, "ValidateResponse.Validate")]
+        [InlineData("POST", "Template", "{\"Template\": [{\"@type\": \"metadata#Source_2017.1\", \"@id\": \"Source1\"}]}", HttpStatusCode.InternalServerError, "TemplateCreator.Create")]
+        [InlineData("GET", "Variables", null, HttpStatusCode.OK, "metadata#Variables_2017.1")]
+        [InlineData("GET", "SimulationResults?id=0c5e1f8a-0000-4000-8000-000000000001", null, HttpStatusCode.NotFound, "No results available")]
+        public void WithTheLicenceARequestReachesItsServiceAndStopsWhereNoModelIsOpen(string method, string path, string body, HttpStatusCode code, string stop)
+        {
+            RegisterTheModelServices();
+
+            var response = Send(new HttpMethod(method), path, body);
+
+            Assert.Equal(code, response.StatusCode);
+            Assert.Contains(stop, response.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]
