@@ -1,5 +1,8 @@
 using System.Net.Http.Headers;
 using System.Web.Http;
+using Newtonsoft.Json.Linq;
+using Velroren.Production.Common.Diagnostics;
+using Velroren.Production.Engineering.WebApi.Json;
 
 namespace Velroren.Production.Engineering.WebApi.Controllers
 {
@@ -38,6 +41,15 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
         public object SyncRoot { get; protected set; } = new object();
 
         public virtual EntityTagHeaderValue ETag { get; protected set; }
+
+        /// <summary>
+        /// The request's body as a JSON object; null when it has none or it is no object, and a
+        /// body that is no JSON at all is refused with 400 Bad Request.
+        /// </summary>
+        protected JObject ReadJsonBody(IStatus status)
+        {
+            return Request.Content == null ? null : JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status);
+        }
 
         protected void SetETagString(string tag)
         {

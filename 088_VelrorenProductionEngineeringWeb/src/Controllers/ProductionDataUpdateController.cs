@@ -6,7 +6,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Json;
 using Velroren.Production.Engineering.WebApi.Stingray;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 
@@ -42,7 +41,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
         internal HttpResponseMessage PostImpl(IStatus status)
         {
-            var body = Request.Content == null ? null : JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status);
+            var body = ReadJsonBody(status);
             if (body == null)
             {
                 status.SignalError("The request body is no JSON object");

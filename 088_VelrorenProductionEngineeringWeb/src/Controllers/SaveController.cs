@@ -6,7 +6,6 @@ using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Json;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
 using Velroren.Production.Engineering.WebApi.Stingray;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
@@ -44,7 +43,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
         internal HttpResponseMessage PostImpl(IStatus status)
         {
-            var body = Request.Content == null ? null : JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status);
+            var body = ReadJsonBody(status);
             var url = (string)body?["Url"];
             if (string.IsNullOrEmpty(url))
             {

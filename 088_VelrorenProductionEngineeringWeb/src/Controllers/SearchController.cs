@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Json;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 
@@ -65,7 +64,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
         internal HttpResponseMessage PostImpl(IStatus status)
         {
-            var body = (Request.Content == null ? null : JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status)) ?? new JObject();
+            var body = ReadJsonBody(status) ?? new JObject();
             var filterMap = ((body[SearchRequestResource.Filter] as JArray)?.OfType<JObject>() ?? Enumerable.Empty<JObject>())
                 .Select(condition => new KeyValuePair<string, IEnumerable<string>>(
                     (string)condition[SearchWhereConditionsResource.Property],

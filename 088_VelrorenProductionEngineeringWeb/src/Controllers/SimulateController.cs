@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Json;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
 using Velroren.Production.Engineering.WebApi.Stingray;
@@ -67,7 +66,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
             var operation = Utility.GetOperation(Request, _provider, status, out var idTypePair);
             operation.ThrowIfFailed();
 
-            var body = Request.Content == null ? null : JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status);
+            var body = ReadJsonBody(status);
             var requested = (body?[SimulateRequestResource.Variables] as JArray)?.Select(variable => new VariableInputResource((string)variable["@id"]))
                             ?? Enumerable.Empty<VariableInputResource>();
             var variables = new VariablesHelper(_variablesResponse).GetSelectedVariables(requested, status, _variablesApiFacade);

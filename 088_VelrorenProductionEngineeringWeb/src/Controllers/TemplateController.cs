@@ -10,7 +10,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Json;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 
@@ -50,7 +49,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
         internal HttpResponseMessage PostImpl(IStatus status)
         {
-            var body = Request.Content == null ? null : JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status);
+            var body = ReadJsonBody(status);
             var template = body?["Template"] as JArray;
             if (template == null)
             {

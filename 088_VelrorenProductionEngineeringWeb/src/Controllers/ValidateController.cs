@@ -8,7 +8,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Json;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 
@@ -48,7 +47,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
         internal HttpResponseMessage PostImpl(IStatus status)
         {
-            var body = Request.Content == null ? null : JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status);
+            var body = ReadJsonBody(status);
             var unitSystem = (string)body?[ValidateRequestResource.UnitSystem];
             var items = (body?[ValidateRequestResource.Items] as JArray)?.OfType<JObject>().ToList();
             var urlHelper = new UrlHelperImpl(Url);

@@ -9,7 +9,6 @@ using Velroren.Production.Engineering.Model.StandardDomain;
 using Velroren.Production.Engineering.WebApi.Controllers.Helpers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
-using Velroren.Production.Engineering.WebApi.Json;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources.Expects;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
 
@@ -50,7 +49,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
         {
             var wellHead = Utility.ExtractWellHeadFromQuery(status, Request, _modelItemProvider, _provider);
 
-            var url = (string)(Request.Content == null ? null : JsonFacade.GetJson(Request.Content.ReadAsStringAsync(), status))?[WellExportRequestResource.Url];
+            var url = (string)ReadJsonBody(status)?[WellExportRequestResource.Url];
             if (url == null)
             {
                 status.AddStatusEntry(StatusEntryKind.Error, DateTime.UtcNow, Guid.Empty, "Request body error", "Request body error");
