@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to [, ].
+        ///   Looks up a localized string similar to {0} [{1}].
         /// </summary>
         internal static string Attributes {
             get {
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to This instance does not have primary key initialization.
+        ///   Looks up a localized string similar to This instance does not have primary key initialization for attribute {0}.
         ///Either set the primary key, or initialize the primary key to ensure this instance has an identity. Null Droid / Primary Key initalized without constraint?.
         /// </summary>
         internal static string CannotInitPrimaryKey {
@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot perform operation {0}. A data source has been specified for the data store, but it is unknown to the data source manager. Please check your configurations..
+        ///   Looks up a localized string similar to Cannot perform operation on {0} ({1}). A data source has been specified for the data store, but it is unknown to the data source manager. Please check your configurations..
         /// </summary>
         internal static string CannotPerformOperation {
             get {
@@ -338,7 +338,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Failed to create a default instance of {0} type: {1}.
+        ///   Looks up a localized string similar to Failed to create a default instance of {0} type..
         /// </summary>
         internal static string CouldNotCreateNullInstance {
             get {
@@ -446,7 +446,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to [DataSource].
+        ///   Looks up a localized string similar to No data source with id {0}..
         /// </summary>
         internal static string DataSourceWithId {
             get {
@@ -698,7 +698,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to IDomainObject.
+        ///   Looks up a localized string similar to {0} is not an IDomainObject interface..
         /// </summary>
         internal static string DomainObjectInterface {
             get {
@@ -716,7 +716,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Too many implementation modules found: please remove one of: {0}.
+        ///   Looks up a localized string similar to Too many implementation modules ({0}) found for {1} on data source {2} ({3}): please remove one of them..
         /// </summary>
         internal static string Error_AmbiguousImplementationModules {
             get {
@@ -752,7 +752,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot commit changes to: {0}. Another agent has updated the object..
+        ///   Looks up a localized string similar to Cannot commit changes to: {1}. Another agent has updated the object. Command: {0}.
         /// </summary>
         internal static string Error_ConcurrencyViolation {
             get {
@@ -761,7 +761,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Data source {0} is already registered which causes a name conflict. Error when trying to register new data source {1}. Please check your configuration settings..
+        ///   Looks up a localized string similar to Data source {0} is already registered which causes a name conflict. Please check your configuration settings..
         /// </summary>
         internal static string Error_DuplicateDataSource {
             get {
@@ -788,7 +788,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No implementation module can be loaded for {0}..
+        ///   Looks up a localized string similar to No implementation module can be loaded for {0} on data source {1}..
         /// </summary>
         internal static string Error_NoImplementationModule {
             get {
@@ -834,7 +834,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         
         /// <summary>
         ///   Looks up a localized string similar to Cannot perform memory query. Entity has not been selected.
-        ///Unable to locate entity {0} in the selected entities..
+        ///Unable to locate entity {0} in the selected entities of query {1}..
         /// </summary>
         internal static string Error_UnselectedEntity {
             get {
@@ -906,7 +906,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to IDomainObjectEvent source.
+        ///   Looks up a localized string similar to {0}: IDomainObject {1}, event source {2}.
         /// </summary>
         internal static string EventDomainObjectEventSource {
             get {
@@ -915,7 +915,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to QueryProcessor is either shared or sharable. QueryProcessor is a general purpose processor for execute queries and is not meant to be directly subclassed or finalized..
+        ///   Looks up a localized string similar to Cannot query the abstract entity type {0}: it needs exactly one concrete subtype..
         /// </summary>
         internal static string Exception_AbstractQueryProcessor {
             get {
@@ -933,7 +933,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to This attribute is ambiguous, use qualified joins..
+        ///   Looks up a localized string similar to Entity {0} is ambiguous, use qualified joins..
         /// </summary>
         internal static string Exception_AmbiguousJoin {
             get {
@@ -942,7 +942,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Attributes {0} and {1} are ambiguous. Consider using alternative join terminology..
+        ///   Looks up a localized string similar to Relationship {0} is ambiguous for the {2} entity {1}. Consider using alternative join terminology..
         /// </summary>
         internal static string Exception_AmbiguousJoin1 {
             get {
@@ -960,7 +960,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot commit changes to the repository. Invalid data exists in one or more objects..
+        ///   Looks up a localized string similar to Cannot commit changes to the repository. Invalid data exists in {0}..
         /// </summary>
         internal static string Exception_CommitNotPossible {
             get {
@@ -987,7 +987,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot perform {0} in a sharable transaction..
+        ///   Looks up a localized string similar to Cannot delete {0} because of {1}..
         /// </summary>
         internal static string Exception_DeleteNotPossible {
             get {
@@ -1041,7 +1041,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Provider {0} was unable to create data object of type {1}..
+        ///   Looks up a localized string similar to Provider {0} was unable to create the data object..
         /// </summary>
         internal static string Exception_FailedToCreateDataObject {
             get {
@@ -1050,7 +1050,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Failed to set the value of attribute {0}..
+        ///   Looks up a localized string similar to Failed to set the value of attribute {0} of {1}..
         /// </summary>
         internal static string Exception_FailedToSetColumn {
             get {
@@ -1059,7 +1059,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Inconsistent values for attribute {0} in class {1} - Attribute and value type mismatch..
+        ///   Looks up a localized string similar to Inconsistent value for attribute {0} - attribute type {1} and value type {2} mismatch..
         /// </summary>
         internal static string Exception_InconsistentAttributeAndValueType {
             get {
@@ -1086,7 +1086,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type {0} implements a bridge interface in an incorrect manner..
+        ///   Looks up a localized string similar to Type {1} implements the bridge interface {0} in an incorrect manner..
         /// </summary>
         internal static string Exception_IncorrectBridgeInterfaceImplementation {
             get {
@@ -1104,7 +1104,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid Puffin CacheApi.
+        ///   Looks up a localized string similar to Invalid Puffin CacheApi {0}.
         ///If you rely on unchanged- it is probably the Strings column.
         ///Strings is ambiguous, it could be: Origins.Label, Origins.Name. .
         /// </summary>
@@ -1142,7 +1142,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid parameter binding for {0}. Value is not of correct type..
+        ///   Looks up a localized string similar to Invalid parameter binding for {0}. Value of type {1} is not of correct type..
         /// </summary>
         internal static string Exception_InvalidEntityParameterBinding {
             get {
@@ -1160,7 +1160,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid join specification; missing join attributes..
+        ///   Looks up a localized string similar to Invalid join specification for relationship {0} from {1} to {2} between {3} and {4}; missing join attributes..
         /// </summary>
         internal static string Exception_InvalidJoin {
             get {
@@ -1196,7 +1196,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid operand(s) for operator {0}..
+        ///   Looks up a localized string similar to Invalid operand {0} of type {1}; {2} expected..
         /// </summary>
         internal static string Exception_InvalidOperandType {
             get {
@@ -1232,7 +1232,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Query  is inconsistent or incompatible with user provided parameters..
+        ///   Looks up a localized string similar to Query is inconsistent or incompatible with user provided parameters: {0} needed, {1} supplied..
         /// </summary>
         internal static string Exception_InvalidQueryParameterValues {
             get {
@@ -1241,7 +1241,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid Singleton.  Only one instance allowed..
+        ///   Looks up a localized string similar to Invalid Singleton {0}.  Only one instance allowed..
         /// </summary>
         internal static string Exception_InvalidSingleton {
             get {
@@ -1268,7 +1268,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid version number provided for Repository..
+        ///   Looks up a localized string similar to Invalid version number {0} provided for Repository; it must be between {1} and {2}..
         /// </summary>
         internal static string Exception_InvalidVersionNumber {
             get {
@@ -1277,7 +1277,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid view found during translation..
+        ///   Looks up a localized string similar to Invalid view found during translation: {0}..
         /// </summary>
         internal static string Exception_InvalidView {
             get {
@@ -1295,7 +1295,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Attribute {0} cannot be left null..
+        ///   Looks up a localized string similar to Attribute {1} of {0} cannot be left null..
         /// </summary>
         internal static string Exception_MandatoryAttribute {
             get {
@@ -1313,7 +1313,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot find one or more required configuration xml sections from machine and/or application configuration files..
+        ///   Looks up a localized string similar to Cannot find the required configuration xml section {0} in the machine and/or application configuration files..
         /// </summary>
         internal static string Exception_MissingConfigurationSection {
             get {
@@ -1331,7 +1331,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Missing or ambiguous relationship between {0} and {1} for operation {2}.
+        ///   Looks up a localized string similar to Missing or ambiguous relationship {0} for {1}.
         ///Consider using explicit joins..
         /// </summary>
         internal static string Exception_MissingOrAmbiguousRelationship {
@@ -1341,7 +1341,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Simple table not specified in query..
+        ///   Looks up a localized string similar to Simple table not specified in query: {0}..
         /// </summary>
         internal static string Exception_MissingSimpleTable {
             get {
@@ -1350,7 +1350,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Failed to load .Net module {0} due to {1}..
+        ///   Looks up a localized string similar to Failed to load .Net module {0}..
         /// </summary>
         internal static string Exception_ModuleLoadFailed {
             get {
@@ -1368,7 +1368,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot create {0} with Interface &apos;{0}&apos;. Suitable impl module not found..
+        ///   Looks up a localized string similar to Cannot create {0} for data source '{1}'. Suitable impl module not found..
         /// </summary>
         internal static string Exception_NoImplAccessor {
             get {
@@ -1386,7 +1386,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The type parameter T must be an enum..
+        ///   Looks up a localized string similar to The type parameter T must be an enum; {0} is not..
         /// </summary>
         internal static string Exception_NotEnum {
             get {
@@ -1422,7 +1422,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Data object cannot be null..
+        ///   Looks up a localized string similar to Data object {0} cannot be null..
         /// </summary>
         internal static string Exception_NullDataObject {
             get {
@@ -1449,7 +1449,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The property {0} is not implemented..
+        ///   Looks up a localized string similar to The property {0} is not implemented by {1}..
         /// </summary>
         internal static string Exception_PropertyNotImplemented {
             get {
@@ -1485,7 +1485,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Undefined attribute {0}..
+        ///   Looks up a localized string similar to Attribute {2} of entity {1} is not defined in model {0}..
         /// </summary>
         internal static string Exception_UndefinedAttribute {
             get {
@@ -1494,7 +1494,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Attribute {0} not defined in model {1}..
+        ///   Looks up a localized string similar to Data model {0} is not defined..
         /// </summary>
         internal static string Exception_UndefinedDataModel {
             get {
@@ -1521,7 +1521,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Entity {0} is not defined..
+        ///   Looks up a localized string similar to Entity {1} is not defined in model {0}..
         /// </summary>
         internal static string Exception_UndefinedEntity {
             get {
@@ -1539,7 +1539,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Unrecognized root model type {0}..
+        ///   Looks up a localized string similar to Unrecognized root model type {0}; expected {1}..
         /// </summary>
         internal static string Exception_UnexpectedRootModelType {
             get {
@@ -1557,7 +1557,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Uninitialized DataSource. Before DataSource can be initialized, some descendent must be initialized..
+        ///   Looks up a localized string similar to Uninitialized DataSource {0}. Before DataSource can be initialized, some descendent must be initialized..
         /// </summary>
         internal static string Exception_UninitializedDataSource {
             get {
@@ -1629,7 +1629,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Expected {0} row(s) but found {1}..
+        ///   Looks up a localized string similar to Expected {2} row(s) of {1} for {0} but found {3}..
         /// </summary>
         internal static string Exception_WrongCardinality {
             get {
@@ -1647,7 +1647,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid operation: current status is {0}..
+        ///   Looks up a localized string similar to Invalid operation {0}: current status is {1}..
         /// </summary>
         internal static string Exception_WrongTransactionState {
             get {
@@ -1656,7 +1656,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Expected query result of type {0}, but found {1}..
+        ///   Looks up a localized string similar to Expected query result of type {1} for {0}, but found {2}..
         /// </summary>
         internal static string Exception_WrongType {
             get {
@@ -1710,7 +1710,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot raise module specific event..
+        ///   Looks up a localized string similar to Cannot raise module specific event {0}..
         /// </summary>
         internal static string ExceptionCannotRaiseEvent {
             get {
@@ -1990,7 +1990,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot register {0} with Facade type: {1}. A facade accessor is already registered for this features..
+        ///   Looks up a localized string similar to Cannot register {0}: a facade accessor is already registered for this type..
         /// </summary>
         internal static string FacadeAccessorAlreadyExists {
             get {
@@ -2127,7 +2127,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cannot build Field Definition. Select Fields Specified in Column List: {0}.
+        ///   Looks up a localized string similar to Cannot build Field Definition for {1}. Select Fields Specified in Column List: {0}.
         /// </summary>
         internal static string Invalid_Field_Definition {
             get {
@@ -2262,8 +2262,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid property.
-        ///Specify a valid Property: {0}.
+        ///   Looks up a localized string similar to Invalid property {0} for {1}.
+        ///Specify a valid Property..
         /// </summary>
         internal static string InvalidProperty {
             get {
@@ -2272,7 +2272,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to You need to specify id field {0} in your column:{1}.
+        ///   Looks up a localized string similar to You need to specify id field {0} in your columns..
         /// </summary>
         internal static string MissingPrimaryKeyColumn {
             get {
@@ -2317,7 +2317,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No null object found. Please detach or unselect the object instead..
+        ///   Looks up a localized string similar to No null object found for {0}. Please detach or unselect the object instead..
         /// </summary>
         internal static string NoNullObjectFound {
             get {
@@ -2398,7 +2398,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The object is not locked. Lock the object inside an active transaction in order to update it..
+        ///   Looks up a localized string similar to The object {0} is not locked. Lock the object inside an active transaction in order to update it..
         /// </summary>
         internal static string ObjectNotLocked {
             get {
@@ -2652,7 +2652,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Component is already associated with a container..
+        ///   Looks up a localized string similar to Component {1} for service {0} is already associated with a container..
         /// </summary>
         internal static string ServiceContainer_InstanceIsAlreadyComponent {
             get {
@@ -2661,7 +2661,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The instance is already a service..
+        ///   Looks up a localized string similar to The instance {0} is already a service..
         /// </summary>
         internal static string ServiceContainer_InstanceIsAlreadyService {
             get {
@@ -2670,7 +2670,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Specified service does not implement the specified service interface..
+        ///   Looks up a localized string similar to Specified service {0} does not implement the specified service interface {1}..
         /// </summary>
         internal static string ServiceContainer_InvalidServiceInstance {
             get {
@@ -2679,7 +2679,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The service already exists..
+        ///   Looks up a localized string similar to The service {0} already exists..
         /// </summary>
         internal static string ServiceContainer_ServiceExists {
             get {
@@ -2733,7 +2733,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The requested service {0} was not found..
+        ///   Looks up a localized string similar to The requested service {0} was not found by {1}..
         /// </summary>
         internal static string ServiceMissingException_Message {
             get {
@@ -2742,7 +2742,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Unable to immaterialize a {0} into an {1} because column {2} is lost..
+        ///   Looks up a localized string similar to source.
         /// </summary>
         internal static string String_Source {
             get {
@@ -2751,7 +2751,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Unable to immaterialize a {0} into an {1} because column {2} of type {3} cannot be assigned to a value of type {4}..
+        ///   Looks up a localized string similar to target.
         /// </summary>
         internal static string String_Target {
             get {
@@ -2778,7 +2778,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Symbol is not supported by the entity model..
+        ///   Looks up a localized string similar to Symbol {0} is not supported by the entity model..
         /// </summary>
         internal static string SymbolNotSupported {
             get {
@@ -2940,7 +2940,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;UnableToMaterializeFacade(S)&gt;.
+        ///   Looks up a localized string similar to Unable to materialize a facade for {0}..
         /// </summary>
         internal static string UnableToMaterializeFacade {
             get {
@@ -3075,7 +3075,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Unsupported operation {0} on an in memory query..
+        ///   Looks up a localized string similar to Unsupported {0} {1} on an in memory query: {2}.
         /// </summary>
         internal static string Warning_UnsupportedInMemoryQuery {
             get {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using Velroren.Production.Engineering.CommonInterfaces;
@@ -121,6 +122,14 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
             Assert.Equal(new[] { DataObjectStates.Created | DataObjectStates.DeletePending }, states.ToArray());
             Assert.Equal(DataObjectStates.Created | DataObjectStates.DataStoreDeleted, well.State);
             Assert.Empty(Rows());
+        }
+
+        [Fact]
+        public void DataSourceOfAnUndefinedDataModelIsRefusedWithTheModelsName()
+        {
+            var connection = new SqlDbConnection("", new ConnectionSpecification("", "Data Source=" + _file, (string)null), _service.GetFactory());
+            var error = Assert.Throws<ConfigurationErrorsException>(() => new SeabedDataSource("Other", connection, "Network"));
+            Assert.Contains("Data model Network is not defined.", error.Message);
         }
 
         [Fact]
