@@ -186,7 +186,7 @@ namespace Velroren.Ocean.Core {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (a transaction was automatically abandoned with no operations because the object reference pointing to it was abandoned by the program).
+        ///   Looks up a localized string similar to Transaction started by {0} (a transaction was automatically abandoned with no operations because the object reference pointing to it was abandoned by the program).
         /// </summary>
         internal static string ErrorAutomaticallyAbandonedTransactionStartedBy {
             get {
@@ -258,7 +258,7 @@ namespace Velroren.Ocean.Core {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Raised events with ballanc:=0 are not permitted..
+        ///   Looks up a localized string similar to Cannot raise event {0}..
         /// </summary>
         internal static string ExceptionCannotRaiseEvent {
             get {
@@ -699,7 +699,7 @@ namespace Velroren.Ocean.Core {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Loading of assembly {0} caused an error: {1}.
+        ///   Looks up a localized string similar to Loading of assembly {0} caused an error..
         /// </summary>
         internal static string WarnAssembly0CannotBeLoaded {
             get {
@@ -717,7 +717,7 @@ namespace Velroren.Ocean.Core {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Duplicated plugin {0}.
+        ///   Looks up a localized string similar to Duplicated plugin {0} (provided by {1}).
         /// </summary>
         internal static string WarnDuplicatePlugin {
             get {

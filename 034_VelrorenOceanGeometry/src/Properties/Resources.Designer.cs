@@ -192,7 +192,7 @@ namespace Velroren.Ocean.Geometry.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 800000 20000.
+        ///   Looks up a localized string similar to {0} of size {1} x {2}{3}.
         /// </summary>
         internal static string SizeX {
             get {
@@ -210,7 +210,7 @@ namespace Velroren.Ocean.Geometry.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ( {0} ).
+        ///   Looks up a localized string similar to  (with annotation).
         /// </summary>
         internal static string WithAnnotation {
             get {

@@ -566,7 +566,7 @@ namespace Velroren.Production.Ofm.UI.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Do you want to delete the variable ?.
+        ///   Looks up a localized string similar to Do you want to delete the variable {0}?.
         /// </summary>
         public static string IDS_DELETE_VARIABLE_YES_NO {
             get {
