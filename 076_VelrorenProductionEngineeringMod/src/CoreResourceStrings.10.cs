@@ -325,7 +325,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		}
 		
 		/// <summary>
-		///   Looks up a localized string similar to Initial value should be within the range of upper bounds and lower bounds..
+		///   Looks up a localized string similar to Initial value of {0} should be within the range of {1} and {2}..
 		/// </summary>
 		public static string ValidationOptimizerInitValueWithinRange {
 			get {
@@ -370,7 +370,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		}
 		
 		/// <summary>
-		///   Looks up a localized string similar to Max Total Gas is not allowed with Fixed Rate. Please uncheck Fixed Rate in Solved Parameters tab..
+		///   Looks up a localized string similar to {0} is not allowed with Fixed Rate. Please uncheck Fixed Rate in Solved Parameters tab..
 		/// </summary>
 		public static string ValidationOptimizerMaxRateAndFixedRateNotAllowed {
 			get {

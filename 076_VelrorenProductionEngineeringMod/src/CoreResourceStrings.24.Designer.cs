@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to The diameter of a perforation gun must be smaller than the pipeline in which it is placed.
+        ///   Looks up a localized string similar to The diameter of perforation gun {0} must be smaller than the pipeline {1} in which it is placed.
         /// </summary>
         public static string Validation_PerforationGun_TooWideToFitInside
         {
@@ -670,7 +670,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Simulated points must be strictly monotonic..
+        ///   Looks up a localized string similar to {0} must be strictly {1} between rows {2} and {3}..
         /// </summary>
         public static string Validation_ShouldBeStrictlyMonotonic
         {
@@ -681,7 +681,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Number of cases exceeds the maximum of 1296. Consider reducing values in Case Names.
+        ///   Looks up a localized string similar to Number of cases exceeds the maximum of {0}. Consider reducing values in Case Names.
         /// </summary>
         public static string Validation_SimulationSensitivity_MaximumNumberOfCases
         {
@@ -703,7 +703,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Calculation Case Names must have a value.
+        ///   Looks up a localized string similar to A sensitivity variable can have at most {0} values..
         /// </summary>
         public static string Validation_SimulationSensitivity_ValuesNumberLimit
         {

@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to MD should be strictly increasing..
+        ///   Looks up a localized string similar to {0} should be strictly increasing between rows {1} and {2}..
         /// </summary>
         public static string Validation_SurveyProfile_MD_ShouldBeStrictlyIncreasing {
             get {
@@ -345,7 +345,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to At least one of the properties Incline, Azimuth, True Vertical Depth&apos;, Offset Magnitude or Offset Azimuth is required for survey profile in three phase production string section..
+        ///   Looks up a localized string similar to At least one of the properties Incline, Azimuth, True Vertical Depth', Offset Magnitude or Offset Azimuth is required for survey profile in three phase production string section (row {0})..
         /// </summary>
         public static string Validation_SurveyProfile_ThreePhase_AtLeastOnePropertyRequired {
             get {
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to At least one of the properties Incline, Azimuth, True Vertical Depth&apos;, Offset Magnitude or Offset Azimuth is required for survey profile in two phase production string section..
+        ///   Looks up a localized string similar to At least one of the properties Incline, Azimuth, True Vertical Depth', Offset Magnitude or Offset Azimuth is required for survey profile in two phase production string section (row {0})..
         /// </summary>
         public static string Validation_SurveyProfile_TwoPhase_AtLeastOnePropertyRequired {
             get {
@@ -471,7 +471,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Must have at least one liner in the production string when liner sections are included..
+        ///   Looks up a localized string similar to Liner {0} lacks its basic details: must have at least one liner in the production string when liner sections are included..
         /// </summary>
         public static string Validation_Tubulars_BasicLinerInfo {
             get {
@@ -516,7 +516,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Tubular selected cannot be inside of outer tubular..
+        ///   Looks up a localized string similar to Tubular {0} cannot be inside of outer tubular {1}..
         /// </summary>
         public static string Validation_Tubulars_CannotBeInsideOf {
             get {
@@ -534,7 +534,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Tubular cannot end at the same depth that it begins..
+        ///   Looks up a localized string similar to Tubulars {0} and {1} cannot end at the same depth..
         /// </summary>
         public static string Validation_Tubulars_CannotEndAtTheSameDepth {
             get {
@@ -543,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Tubular selected cannot overlap its outer diameter to other tubulars next to it..
+        ///   Looks up a localized string similar to Tubular {0} cannot overlap its outer diameter to tubular {1} next to it..
         /// </summary>
         public static string Validation_Tubulars_CannotOverlap {
             get {
@@ -552,7 +552,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Casing ID at start depth not large enough for concentric tubing..
+        ///   Looks up a localized string similar to Casing ID at start depth not large enough for concentric {0} tubing..
         /// </summary>
         public static string Validation_Tubulars_CasingIdNoLargeEnoughForConcentricTubing {
             get {

@@ -288,7 +288,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Pump installation failed. Equipment is invalid or pump settings are incomplete (i.e. related data not available).
+        ///   Looks up a localized string similar to Pump installation of {0} failed. Equipment is invalid or pump settings are incomplete (i.e. related data not available).
         /// </summary>
         public static string Info_PumpInstallationFailed {
             get {
@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Pump installation successful! To validate equipment installation settings, please choose &quot;Include equipment pressure gain&quot; option in Analysis tab and refresh the simulation..
+        ///   Looks up a localized string similar to Pump installation of {0} successful! To validate equipment installation settings, please choose "Include equipment pressure gain" option in Analysis tab and refresh the simulation..
         /// </summary>
         public static string Info_PumpInstallationSuccessfull {
             get {
@@ -459,7 +459,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid connection between boundary nodes.
+        ///   Looks up a localized string similar to Invalid connection between boundary nodes at {0}.
         /// </summary>
         public static string InvalidConnectionBetweenBoundaryNodes {
             get {
@@ -468,7 +468,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid flowline connection.
+        ///   Looks up a localized string similar to Invalid flowline connection from {0} to {1}.
         /// </summary>
         public static string InvalidFlowlineConnection {
             get {

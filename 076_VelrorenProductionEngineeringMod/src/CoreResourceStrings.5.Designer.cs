@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Host not found.
+        ///   Looks up a localized string similar to Host not found: {0}.
         /// </summary>
         public static string MdbImporterrHostNotFound
         {
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Missing Conditions.
+        ///   Looks up a localized string similar to Missing conditions for {0} in {1}.
         /// </summary>
         public static string MissingCondition
         {
@@ -226,7 +226,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The property might have volume fractions as well as concentration set. Hence, on change of the value the volume fraction will be lost..
+        ///   Looks up a localized string similar to The properties {1} of component {0} are lost in the conversion to Multiflash..
         /// </summary>
         public static string MultiflashComponent_DataLoss
         {
@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No Profile.
+        ///   Looks up a localized string similar to No profile for {0}.
         /// </summary>
         public static string NoProfileData
         {
@@ -347,7 +347,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to There are multiple matches for the selected items in the library..
+        ///   Looks up a localized string similar to There are multiple matches for the selected items in the library: the {0} components {1} all map to {3} in {2}..
         /// </summary>
         public static string NoUniqueMapping_Message
         {
@@ -633,7 +633,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Several control variables are selected at different branches of the network. They will be synchronous to each other..
+        ///   Looks up a localized string similar to At least two wells must be controlled by {0}..
         /// </summary>
         public static string OptimizerMinimumTwoControlledWellsMessage
         {

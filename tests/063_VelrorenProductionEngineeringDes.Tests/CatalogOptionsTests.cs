@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Desktop.Tests
             Assert.Equal(CoreStrings.ImportCatalogFileNotFound, options.ImportCatalogUserData(CoreStrings.ImportCatalogNoneFound, true, false));
 
             var builtInOnly = Catalog("Velroren", "2023.1", new ESPPump { Manufacturer = "Acme", Name = "Builtin", UserDefined = 0 });
-            Assert.Equal(CoreStrings.ImportCatalogNotCompatible, options.ImportCatalogUserData(builtInOnly, false, false));
+            Assert.Equal(string.Format(CoreStrings.ImportCatalogNotCompatible, builtInOnly), options.ImportCatalogUserData(builtInOnly, false, false));
 
             var notSqlite = Path.Combine(folder, "old.sdf");
             File.WriteAllText(notSqlite, "an old catalog");

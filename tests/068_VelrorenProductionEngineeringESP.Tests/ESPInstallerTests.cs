@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.ESPDesign.Tests
             Assert.Contains("WellString.CreateESP", stop);
             Assert.Contains("FacadeAccessor.GetFacadeAccessor", stop);
             var failed = _log.Single();
-            Assert.Equal("Pump installation failed. Equipment is invalid or pump settings are incomplete (i.e. related data not available)", failed.Message);
+            Assert.Equal("Pump installation of DN1750 failed. Equipment is invalid or pump settings are incomplete (i.e. related data not available)", failed.Message);
             Assert.Equal(LogCategories.User, failed.Category);
         }
 

@@ -293,7 +293,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to  No fluid is defined in selected component.
+        ///   Looks up a localized string similar to No fluid is defined in selected component {0}.
         /// </summary>
         public static string ErrorMessage_NoFluidDefined {
             get {
@@ -338,7 +338,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to  Unsupported fluid type.
+        ///   Looks up a localized string similar to Unsupported fluid type {0}.
         /// </summary>
         public static string ErrorMessage_UnsupportedFluidType {
             get {

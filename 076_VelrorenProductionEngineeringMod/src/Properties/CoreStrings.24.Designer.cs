@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to A Depth Channel must be defined..
+        ///   Looks up a localized string similar to A Depth Channel ({0}) must be defined..
         /// </summary>
         public static string LasDepthChannelMustBeDefined {
             get {
@@ -35,7 +35,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Depth channel not found in LAS file.
+        ///   Looks up a localized string similar to Depth channel {0} not found in LAS file.
         /// </summary>
         public static string LasDepthChannelNotFound {
             get {
@@ -80,7 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid unit {0} defined for {1} parameter..
+        ///   Looks up a localized string similar to Invalid unit {0} defined for {1} ({2}) parameter..
         /// </summary>
         public static string LasInvalidParameterUnit {
             get {
@@ -134,7 +134,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Unit will be replaced for this curve..
+        ///   Looks up a localized string similar to Unit {0} will be replaced by {1} for this curve..
         /// </summary>
         public static string LasUnitWillBeReplaced {
             get {
@@ -161,7 +161,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Launching task....
+        ///   Looks up a localized string similar to Launching task {0}....
         /// </summary>
         public static string LaunchingTask {
             get {

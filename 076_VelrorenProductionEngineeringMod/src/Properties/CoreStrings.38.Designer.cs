@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         public static string Study_DefaultDescription => ResourceManager.GetString("Study_DefaultDescription", t2u3g5nvnox_t0j);
 
         /// <summary>
-        ///   Looks up a localized string similar to Study Opened.
+        ///   Looks up a localized string similar to Study {0} opened.
         /// </summary>
         public static string Study_Opened => ResourceManager.GetString("Study_Opened", t2u3g5nvnox_t0j);
 
