@@ -1,10 +1,12 @@
 // Stand-in for the native half of the engine's object fetcher (OFMCalcEngine.CPluginObjectFetcher,
 // C++/CLI over the engine's tables, absent; OFMCalcEngine.cs holds the managed half): the members
-// 115 and that half call. It builds the API's items from the tables of CPluginManager.Tables. The
-// engine's other tables (units, multipliers, colours, filter archives, annotations) are not in
-// them, so those collections are empty and changes to them fail.
+// 115 and that half call. It builds the API's items from the tables of CPluginManager.Tables, and
+// adds and changes annotations there. The engine's other tables (units, multipliers, colours,
+// filter archives, annotation types, priorities and statuses) are not in them, so those
+// collections are empty and changes to them fail.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Velroren.Production.Ofm.Api;
 using Velroren.Production.Ofm.Api.Internals;
@@ -153,7 +155,13 @@ namespace OFMCalcEngine
         internal int CreateManagedUnits(IAdd<Unit> target) { return 0; }
         internal int CreateManagedMultipliers(IAdd<Multiplier> target) { return 0; }
         internal int CreateManagedColors(IAdd<Color> target) { return 0; }
-        internal int CreateManagedAnnotations(IAdd<Annotation> target) { return 0; }
+        internal int CreateManagedAnnotations(IAdd<Annotation> target)
+        {
+            foreach (var row in Tables.Annotations)
+                target.Add(NewAnnotation(row));
+            return Tables.Annotations.Count;
+        }
+
         internal int CreateManagedAnnotationTypes(IAdd<AnnotationType> target) { return 0; }
         internal int CreateManagedAnnotationPriorities(IAdd<AnnotationPriority> target) { return 0; }
         internal int CreateManagedAnnotationStatuses(IAdd<AnnotationStatus> target) { return 0; }
@@ -217,10 +225,30 @@ namespace OFMCalcEngine
         }
 
         /// <summary>
-        /// The engine's annotation table is not in the tables, so no annotation is found.
+        /// Adds the annotations of that id (none is -1), else those of the entity name (all for an
+        /// empty one) and category (any for an empty one) that overlap the dates.
         /// </summary>
         private void LoadManagedAnnotations(IList<Annotation> list, string filterName, string category, int annotationId, DateTime startDate, DateTime endDate)
         {
+            foreach (var row in Tables.Annotations.Where(a => annotationId >= 0 ? a.Id == annotationId
+                         : (filterName == "" || a.EntityName == filterName) && (string.IsNullOrEmpty(category) || a.EntityCategory == category)
+                           && a.StartDate <= endDate && a.EndDate >= startDate))
+                list.Add(NewAnnotation(row));
+        }
+
+        /// <summary>
+        /// The API's item of one annotation record, named by its id.
+        /// </summary>
+        private Annotation NewAnnotation(EngineAnnotation row)
+        {
+            return new Annotation(NewId(WorkspaceItemType.Annotation), row.Id.ToString(CultureInfo.InvariantCulture), row.Id, row.EntityName, row.EntityCategory,
+                row.Comments, row.EntityComments, row.BriefDescription, row.UrlName, row.Url, row.Recipient, row.UserName, row.StartDate, row.EndDate,
+                row.CreatedDate, row.ModifiedDate)
+            {
+                AnnotationTypeReference = new WorkspaceItemNameReference<AnnotationType>(_workspaceId, WorkspaceItemType.AnnotationType, row.Type),
+                AnnotationPriorityReference = new WorkspaceItemNameReference<AnnotationPriority>(_workspaceId, WorkspaceItemType.AnnotationPriority, row.Priority),
+                AnnotationStatusReference = new WorkspaceItemNameReference<AnnotationStatus>(_workspaceId, WorkspaceItemType.AnnotationStatus, row.Status)
+            };
         }
 
         public string GetCurrentCategoryName() { return Tables.CurrentCategoryName; }
@@ -239,14 +267,48 @@ namespace OFMCalcEngine
             string annotationPriority, int priorityId, string annotationStatus, int statusId, string comments, string entityComment,
             string briefDescription, string urlName, string url, string recipient, string userName, DateTime startDate, DateTime endDate)
         {
-            return -1;
+            var row = new EngineAnnotation { Id = Tables.Annotations.Select(a => a.Id).DefaultIfEmpty(0).Max() + 1, CreatedDate = DateTime.Now };
+            Tables.Annotations.Add(row);
+            SetAnnotation(row, entityName, entityCategory, annotationType, annotationPriority, annotationStatus, comments, entityComment,
+                briefDescription, urlName, url, recipient, userName, startDate, endDate);
+            target?.Add(NewAnnotation(row));
+            return row.Id;
         }
 
+        /// <summary>
+        /// Changes the annotation's record and answers its id; -1 when it is not in the table.
+        /// </summary>
         public int UpdateAnnotation(Annotation annotation, string entityName, string entityCategory, string annotationType, int typeId,
             string annotationPriority, int priorityId, string annotationStatus, int statusId, string comments, string entityComment,
             string briefDescription, string urlName, string url, string recipient, string userName, DateTime startDate, DateTime endDate)
         {
-            return -1;
+            var row = Tables.Annotations.FirstOrDefault(a => a.Id == annotation.AnnotationId);
+            if (row == null)
+                return -1;
+            SetAnnotation(row, entityName, entityCategory, annotationType, annotationPriority, annotationStatus, comments, entityComment,
+                briefDescription, urlName, url, recipient, userName, startDate, endDate);
+            return row.Id;
+        }
+
+        private static void SetAnnotation(EngineAnnotation row, string entityName, string entityCategory, string annotationType,
+            string annotationPriority, string annotationStatus, string comments, string entityComment, string briefDescription, string urlName,
+            string url, string recipient, string userName, DateTime startDate, DateTime endDate)
+        {
+            row.EntityName = entityName;
+            row.EntityCategory = entityCategory;
+            row.Type = annotationType;
+            row.Priority = annotationPriority;
+            row.Status = annotationStatus;
+            row.Comments = comments;
+            row.EntityComments = entityComment;
+            row.BriefDescription = briefDescription;
+            row.UrlName = urlName;
+            row.Url = url;
+            row.Recipient = recipient;
+            row.UserName = userName;
+            row.StartDate = startDate;
+            row.EndDate = endDate;
+            row.ModifiedDate = DateTime.Now;
         }
 
         internal int AddAnnotationType(IAdd<AnnotationType> target, string name, RgbaColor color) { return -1; }

@@ -1,7 +1,7 @@
 // Stand-in for the native engine's entity and definition tables that the object fetcher reads
 // through the host (the native half of OFMDataAccess, absent), answered from
-// CPluginManager.Tables. The annotation (23) and entity colour (25) definition tables are not in
-// those tables: they count as shared and not modifiable, and their records can't be deleted.
+// CPluginManager.Tables. The annotation definition table (23) is the workspace's own there; the
+// entity colour one (25) is not in those tables: it counts as shared and not modifiable.
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -91,7 +91,7 @@ internal static unsafe partial class Module1
 
     internal static bool IsDefinedTableShared(int table)
     {
-        return true;
+        return table != 23;
     }
 
     internal static bool IsDefinedTableSharedModifiable(int table)
@@ -101,7 +101,7 @@ internal static unsafe partial class Module1
 
     internal static bool DeleteAnnotationRecord(int annotationId)
     {
-        return false;
+        return Tables.Annotations.RemoveAll(a => a.Id == annotationId) > 0;
     }
 
     internal static bool DeleteAnnotationTypePriorityRecord(int table, int id)

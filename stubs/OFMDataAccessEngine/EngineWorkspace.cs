@@ -28,6 +28,11 @@ namespace OFMCalcEngine
         public readonly List<EngineForecast> Forecasts = new List<EngineForecast>();
 
         /// <summary>
+        /// Annotations; their types, priorities and statuses are the names used here.
+        /// </summary>
+        public readonly List<EngineAnnotation> Annotations = new List<EngineAnnotation>();
+
+        /// <summary>
         /// Names of the completions in the current filter; null passes every completion.
         /// </summary>
         public ICollection<string> Filter;
@@ -85,5 +90,15 @@ namespace OFMCalcEngine
         /// </summary>
         public DateTime Start;
         public readonly List<double> Rates = new List<double>();
+    }
+
+    public class EngineAnnotation
+    {
+        /// <summary>
+        /// Id is the record's number in the table, from 1 on.
+        /// </summary>
+        public int Id;
+        public string EntityName, EntityCategory, Type, Priority, Status, Comments, EntityComments, BriefDescription, UrlName, Url, Recipient, UserName;
+        public DateTime StartDate, EndDate, CreatedDate, ModifiedDate;
     }
 }

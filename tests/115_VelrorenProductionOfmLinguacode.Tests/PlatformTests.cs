@@ -133,6 +133,28 @@ namespace Velroren.Production.Ofm.Linguacode.Tests
 
             Assert.Same(before, manager.GetSourcedObject());
         }
+
+        [Fact]
+        public void Annotation_added_is_stored_in_the_engine_table_and_read_back_changed_after_an_update()
+        {
+            var workspace = Host.Open(Host.Tables());
+            var annotations = workspace.AnnotationServices;
+            var start = new DateTime(2020, 3, 1);
+
+            Assert.Empty(workspace.Annotations);
+            Assert.False(annotations.IsAnnotationReadOnly());
+            int id = annotations.AddAnnotation("A1", "Completion", "Workover", "High", "Open", "Pump replaced", "", "Pump", null, null, "", "ofm", start, start.AddDays(2));
+            var added = annotations.GetAnnotation(id);
+            Assert.Equal(new[] { id }, workspace.Annotations.Select(a => a.AnnotationId));
+            Assert.Equal(new object[] { "A1", "Completion", "Pump replaced", start }, new object[] { added.EntityName, added.EntityCategory, added.Comments, added.StartDate });
+
+            Assert.Equal(id, annotations.UpdateAnnotation(added, "A1", "Completion", "Workover", "High", "Closed", "Pump replaced twice", "", "Pump", null, null, "", "ofm", start, start.AddDays(5)));
+            var changed = annotations.GetAnnotation(id);
+            Assert.Equal("Pump replaced twice", changed.Comments);
+            Assert.Equal(start.AddDays(5), changed.EndDate);
+            Assert.Equal(new[] { id }, annotations.GetAnnotations(DateTime.MinValue, DateTime.MaxValue, new[] { "Completion" }).Select(a => a.AnnotationId));
+            Assert.Empty(annotations.GetAnnotations(start.AddDays(6), DateTime.MaxValue, new[] { "Completion" }));
+        }
     }
 
     public class OfmTaskQueueTests
