@@ -11,7 +11,7 @@ using Velroren.Production.Ofm.Api.PlugIn;
 
 namespace OFMCalcEngine
 {
-    public class CPluginManager
+    public partial class CPluginManager
     {
         private static CPluginManager _instance;
         private readonly List<IStatus> _statusStack = new List<IStatus>();

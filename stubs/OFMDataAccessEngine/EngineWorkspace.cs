@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using Velroren.Production.Ofm.Api;
+using Velroren.Production.Ofm.Api.Dca;
 
 namespace OFMCalcEngine
 {
@@ -33,6 +34,18 @@ namespace OFMCalcEngine
         public readonly List<EngineAnnotation> Annotations = new List<EngineAnnotation>();
 
         /// <summary>
+        /// The forecast templates, and each forecast case's default template.
+        /// </summary>
+        public readonly List<ForecastTemplate> Templates = new List<ForecastTemplate>();
+        public readonly List<CaseTemplate> DefaultTemplates = new List<CaseTemplate>();
+
+        /// <summary>
+        /// The type wells' comment lists by comment name, and their display names.
+        /// </summary>
+        public readonly Dictionary<string, List<string>> TypeWellCommentItems = new Dictionary<string, List<string>>();
+        public readonly Dictionary<string, string> TypeWellCommentDisplayNames = new Dictionary<string, string>();
+
+        /// <summary>
         /// Names of the completions in the current filter; null passes every completion.
         /// </summary>
         public ICollection<string> Filter;
@@ -43,6 +56,11 @@ namespace OFMCalcEngine
         public string CurrentEntity;
 
         public string CurrentCategoryName;
+
+        /// <summary>
+        /// Name of the current forecast case.
+        /// </summary>
+        public string CurrentCase;
         public CategoryType CurrentCategoryType = CategoryType.Completion;
     }
 
