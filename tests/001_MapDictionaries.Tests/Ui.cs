@@ -17,14 +17,29 @@ namespace WinFormsTests
         /// <summary>Caption and text of every message box shown, in order.</summary>
         public static readonly List<string> Messages = new List<string>();
         static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
-        static readonly HashSet<Form> answered = new HashSet<Form>();
+        /// <summary>Each answered window, with its answer, when it was given and how often.</summary>
+        static readonly Dictionary<Form, Tuple<Action<Form>, DateTime, int>> answered = new Dictionary<Form, Tuple<Action<Form>, DateTime, int>>();
+        /// <summary>What went wrong on the UI thread (an exception, a window its answer left open).</summary>
+        static readonly List<string> problems = new List<string>();
+        static DateTime lastTick = DateTime.Now;
+        static bool held;
 
         static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
 
         static Ui()
         {
-            // The test settings point HOME at a folder of this test run's own (test.runsettings).
-            System.IO.Directory.CreateDirectory(Environment.GetEnvironmentVariable("HOME"));
+            // The test settings point HOME at a folder of this test project's own (test.runsettings).
+            // Mono's file dialogs open in the folder they showed last (kept there, with the files
+            // opened lately), else in the working folder, and list it. Each run starts with an
+            // empty HOME and works in an empty folder, so what a dialog lists is the same on every
+            // machine.
+            string home = Environment.GetEnvironmentVariable("HOME");
+            if (System.IO.Directory.Exists(home))
+                System.IO.Directory.Delete(home, true);
+            Environment.CurrentDirectory = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(home, "work")).FullName;
+            // Without a handler, Mono shows an exception on the UI thread in a window of its own,
+            // and a dialog whose answer threw would stay open.
+            Application.ThreadException += (s, e) => problems.Add("Thrown on the UI thread: " + e.Exception);
             // Mono's Windows Forms posts every synchronization-context callback to the thread that
             // made its first control, so all tests share one UI thread.
             var thread = new Thread(() =>
@@ -43,7 +58,10 @@ namespace WinFormsTests
         /// </summary>
         public static void Run(Action body)
         {
+            if (held)
+                throw new Exception("The UI thread is still held by an earlier test.");
             Exception error = null;
+            string seen = "";
             var done = new ManualResetEventSlim();
             work.Add(() =>
             {
@@ -52,27 +70,66 @@ namespace WinFormsTests
                 timer.Start();
                 try { body(); }
                 catch (Exception ex) { error = ex; }
-                finally { timer.Dispose(); Messages.Clear(); answers.Clear(); answered.Clear(); done.Set(); }
+                finally
+                {
+                    timer.Dispose();
+                    seen = string.Join(Environment.NewLine, problems);
+                    Messages.Clear(); answers.Clear(); answered.Clear(); problems.Clear(); done.Set();
+                }
             });
-            done.Wait();
+            // A test whose UI thread is held (in a window that nothing closes, or blocked) fails
+            // after two minutes, naming what it saw, instead of holding the test run.
+            if (!done.Wait(TimeSpan.FromMinutes(2)))
+            {
+                held = true;
+                throw new Exception("The UI thread did not end the test within two minutes; its timer last ticked " +
+                    (int)(DateTime.Now - lastTick).TotalSeconds + " s ago. Open windows: " +
+                    string.Join("; ", Application.OpenForms.Cast<Form>().Select(Describe)) + Environment.NewLine +
+                    string.Join(Environment.NewLine, problems.ToArray()));
+            }
             if (error != null)
-                throw new Exception(error.Message, error);
+                throw new Exception(error.Message + (seen.Length > 0 ? Environment.NewLine + seen : ""), error);
+        }
+
+        static string Describe(Form form)
+        {
+            return form.GetType().Name + " '" + form.Text + "' (" + string.Join(", ", All<Control>(form)
+                .Where(c => c is ButtonBase || c is TextBoxBase || c is ComboBox).Select(c => c.Text)) + ")";
         }
 
         static void Answer()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            lastTick = DateTime.Now;
+            List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList();
+            foreach (Form form in open.Where(f => !answered.ContainsKey(f)))
             {
-                if (!form.Modal || !form.Visible || !answered.Add(form))
-                    continue;
                 // Mono's message box keeps its text in this field.
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 if (text != null)
                     Messages.Add(form.Text + ": " + text.GetValue(form));
-                Action<Form> answer = answers.Count > 0 ? answers.Dequeue() : f => f.Close();
-                // Marshalled to the form's own thread, which may be a background worker's.
-                form.BeginInvoke(answer, form);
+                Give(form, answers.Count > 0 ? answers.Dequeue() : f => f.Close(), 1);
             }
+            // The window answered last, if its answer has not closed it in ten seconds (an earlier
+            // window waits on it), is answered once more, and after twenty more closed.
+            Form last = open.OrderBy(f => answered[f].Item2).LastOrDefault();
+            if (last == null || DateTime.Now - answered[last].Item2 < TimeSpan.FromSeconds(answered[last].Item3 * 10))
+                return;
+            problems.Add("Still open after its answer: " + Describe(last));
+            if (answered[last].Item3 == 1)
+                Give(last, answered[last].Item1, 2);
+            else
+                Give(last, f => f.Close(), 3);
+        }
+
+        static void Give(Form form, Action<Form> answer, int tries)
+        {
+            answered[form] = Tuple.Create(answer, DateTime.Now, tries);
+            // Marshalled to the form's own thread, which may be a background worker's.
+            form.BeginInvoke((Action)(() =>
+            {
+                try { answer(form); }
+                catch (Exception ex) { problems.Add("The answer to " + Describe(form) + " threw: " + ex); }
+            }));
         }
 
         /// <summary>
