@@ -48,6 +48,7 @@ namespace WinFormsTests
                     body();
             });
             thread.IsBackground = true;
+            thread.Name = "Ui";
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
         }
@@ -85,10 +86,18 @@ namespace WinFormsTests
                 throw new Exception("The UI thread did not end the test within two minutes; its timer last ticked " +
                     (int)(DateTime.Now - lastTick).TotalSeconds + " s ago. Open windows: " +
                     string.Join("; ", Application.OpenForms.Cast<Form>().Select(Describe)) + Environment.NewLine +
-                    string.Join(Environment.NewLine, problems.ToArray()));
+                    string.Join(Environment.NewLine, problems.ToArray()) + Environment.NewLine + "Threads (name, state, kernel wait): " +
+                    string.Join("; ", System.IO.Directory.GetDirectories("/proc/self/task").Select(Task)));
             }
             if (error != null)
                 throw new Exception(error.Message + (seen.Length > 0 ? Environment.NewLine + seen : ""), error);
+        }
+
+        static string Task(string task)
+        {
+            Func<string, string> read = name => { try { return System.IO.File.ReadAllText(System.IO.Path.Combine(task, name)).Trim(); } catch (Exception) { return "?"; } };
+            string stat = read("stat");
+            return read("comm") + " " + (stat.LastIndexOf(')') > 0 ? stat.Substring(stat.LastIndexOf(')') + 2, 1) : "?") + " " + read("wchan");
         }
 
         static string Describe(Form form)
