@@ -304,8 +304,8 @@ namespace ESRI.ArcGIS.PE.DB.Objedit
                         i = data.vec_data.BinarySearch(obj, new PeDBobjeditCompareCode());
                     if (i < 0)
                     {
-                        // A new record returns 0 here, but the replace branches below fall through
-                        // and return -1 even though the record was stored.
+                        // A new record returns 0 here, as does the replace branch below once the
+                        // record is stored.
                         data.vec_data.Add(obj);
                         data.dirty_data = true;
                         if (objtype == PeFactory.PEFLAG_METADATA)
@@ -324,6 +324,7 @@ namespace ESRI.ArcGIS.PE.DB.Objedit
                         // no re-sort is needed.
                         data.vec_data[i] = obj;
                         data.dirty_data = true;
+                        return 0;
                     }
                 }
                 else if (rectype == PeDatabase.PEDATABASE_RECCHGS)
@@ -342,6 +343,7 @@ namespace ESRI.ArcGIS.PE.DB.Objedit
                     {
                         data.vec_chgs[i] = (PeFactoryObjCodechange)obj;
                         data.dirty_chgs = true;
+                        return 0;
                     }
                 }
                 else if (rectype == PeDatabase.PEDATABASE_RECDEPS)
@@ -360,6 +362,7 @@ namespace ESRI.ArcGIS.PE.DB.Objedit
                     {
                         data.vec_deps[i] = (PeFactoryObjDeprecated)obj;
                         data.dirty_deps = true;
+                        return 0;
                     }
                 }
                 else if (rectype == PeDatabase.PEDATABASE_RECSYNS)
@@ -378,6 +381,7 @@ namespace ESRI.ArcGIS.PE.DB.Objedit
                     {
                         data.vec_syns[i] = (PeFactoryObjSynonym)obj;
                         data.dirty_syns = true;
+                        return 0;
                     }
                 }
             }
