@@ -97,8 +97,8 @@ namespace ESRI.ArcGIS.PE.DB.Objedit
 				sep = "SPHEROID".ToUpper();
 				line = line + sep + ", ";
 			}
-			// The flattening is written exactly as stored, not inverted back.
-			line = line + PeDBobjeditUtils.toMacro(ePeTagSpheroid, spheroid.mHdr.getCode(), opts) + delim + "\"" + spheroid.mHdr.getName() + "\"" + delim + PeConvert.dtoa(spheroid.mAxis) + delim + PeConvert.dtoa(spheroid.mFlattening) + dlim;
+			// The flattening is written as inverse flattening, or 0 for a sphere.
+			line = line + PeDBobjeditUtils.toMacro(ePeTagSpheroid, spheroid.mHdr.getCode(), opts) + delim + "\"" + spheroid.mHdr.getName() + "\"" + delim + PeConvert.dtoa(spheroid.mAxis) + delim + PeConvert.dtoa((spheroid.mFlattening == 0.0) ? 0.0 : (1.0 / spheroid.mFlattening)) + dlim;
 		
 			return line;
 		}
