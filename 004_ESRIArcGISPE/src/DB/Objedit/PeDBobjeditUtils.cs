@@ -139,13 +139,13 @@ namespace ESRI.ArcGIS.PE.DB.Objedit
         //--------------------------------------
         internal static int compareSynS(PeFactoryObjSynonym p1, PeFactoryObjSynonym p2)
         {
-            // Equal synonym names compare equal. Otherwise, if the first entry's authority is the
-            // any-authority marker, the result is 0. In all other cases the order follows the
-            // authority name, with null counted as empty, not the synonym name.
+            // Different synonym names order by synonym name. For equal names, if the first entry's
+            // authority is the any-authority marker, the result is 0. Otherwise the order follows
+            // the authority name, with null counted as empty.
             int d;
             d = p1.syn_name.CompareTo(p2.syn_name);
-            if (d == 0)
-                return 0; // exactly same names
+            if (d != 0)
+                return d; // names differ
             string auth = p1.auth_name;
             if (auth == null)
                 auth = "";
@@ -164,8 +164,8 @@ namespace ESRI.ArcGIS.PE.DB.Objedit
             // Same rule as compareSynS, applied to act_name.
             int d;
             d = p1.act_name.CompareTo(p2.act_name);
-            if (d == 0)
-                return 0; // exactly same act_names
+            if (d != 0)
+                return d; // act_names differ
             string auth = p1.auth_name;
             if (auth == null)
                 auth = "";
