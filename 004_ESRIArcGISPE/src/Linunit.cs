@@ -149,6 +149,7 @@ namespace ESRI.ArcGIS.PE
 			result.mPlural = mPlural;
 			result.mAbbr = mAbbr;
 			result.mFactor = mFactor;
+			result.mRefcode = mRefcode;
 
 			// The header and authority are cloned, so calling Delete on one copy leaves the other
 			// usable.
@@ -214,7 +215,7 @@ namespace ESRI.ArcGIS.PE
 			string str;
 			// The keyword is always UNIT, even when the text was parsed from LINUNIT, e.g.
 			// UNIT["name",factor].
-			str = Peq.PE_TEXT_UNIT.ToUpper() + "[\"" + getName() + "\"," + PeConvert.dtoa(mFactor);
+			str = Peq.PE_TEXT_UNIT.ToUpperInvariant() + "[\"" + getName() + "\"," + PeConvert.dtoa(mFactor);
 			// Display, plural and abbreviation follow in that order, each quoted. A null field
 			// gives an empty pair of quotes.
 			if ((mode & Peq.PE_STR_DA1_0) != 0) {
