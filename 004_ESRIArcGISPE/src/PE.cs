@@ -137,7 +137,7 @@ namespace ESRI.ArcGIS.PE
                     //---------------------------------------------
                     ndig2 = nsigdigits;
                     ndig1 = ndig2+8;
-                    strformat = "{0:" + ndig2 + "g}";
+                    strformat = "{0:g" + ndig2 + "}";
                     str = String.Format(ni,strformat,dnum);
                 } else {
                     strformat = "{0:" + numfmt(ndig1-ndig2,left) + "." + numfmt(ndig2,right) + "}";
@@ -175,7 +175,7 @@ namespace ESRI.ArcGIS.PE
                 ndig2 = nsigdigits-1-expon;
                 if  (ndig2 > -1) {
                     ndig1 = nsigdigits+2;
-                    strformat = "{0:" + numfmt(ndig1-ndig2,left) + "." + numfmt(ndig2,right) + "}";
+                    strformat = "{0:" + numfmt(ndig1-ndig2,left) + (ndig2 > 0 ? "." + numfmt(ndig2,right) : "") + "}";
                     result = String.Format(ni,strformat,dnum);
                     // Makes sure a separator exists before the zero strip. Without one, the loop
                     // would eat integer zeros and turn "100" into "1".
@@ -190,7 +190,7 @@ namespace ESRI.ArcGIS.PE
                 } else  {
                     ndig2 = nsigdigits;
                     ndig1 = ndig2+8;
-                    strformat = "{0:" + ndig2 + "g}";
+                    strformat = "{0:g" + ndig2 + "}";
                     result = String.Format(ni,strformat,dnum);
                 }
             }
@@ -627,7 +627,7 @@ namespace ESRI.ArcGIS.PE
             } 
 
             // Produces, for example, UNIT["IAU73",<factor>], with the factor in en-US form.
-            String result = "unit".ToUpper() + 
+            String result = "unit".ToUpperInvariant() + 
                 "[\"" + getName() + "\"," + PeConvert.dtoa(mFactor);       
 
             // A null display, plural or abbreviation is written as empty quotes.
