@@ -311,7 +311,7 @@ namespace ESRI.ArcGIS.PE {
             {
                 name = name + ":" + getVersion();
             }
-            string str = "authority".ToUpper() + "[\"" + name + "\"," + getCode() + "]";
+            string str = "authority".ToUpperInvariant() + "[\"" + name + "\"," + getCode() + "]";
             return str;
         }
 
