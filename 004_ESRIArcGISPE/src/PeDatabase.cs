@@ -767,9 +767,9 @@ namespace ESRI.ArcGIS.PE
                     allowable = false;
                 }
 
-                // The language filter applies only when id is 0. A positive id selects a database
-                // regardless of language.
-                if (allowable && id == 0 && lang != null && !PeString.equals(lang, db.dbLang))
+                // The language filter applies only when id is 0 or negative. A positive id selects a
+                // database regardless of language.
+                if (allowable && id <= 0 && lang != null && !PeString.equals(lang, db.dbLang))
                 {
                     allowable = false;
                 }
