@@ -81,8 +81,8 @@ namespace ESRI.ArcGIS.PE
         }
 
         /// <summary>
-        /// Unlike the other copiers, this one copies datum, prime meridian, angular unit and
-        /// metadata whenever the record itself was found, even when recurse is false.
+        /// Like the other copiers, this one copies datum, prime meridian, angular unit and
+        /// metadata only when recurse is true and the record itself was found.
         /// </summary>
         private static int copy_geogcs(PeDatabaseInfo dbinp, PeDatabaseInfo dbout, int code, bool recurse)
         {
@@ -91,7 +91,7 @@ namespace ESRI.ArcGIS.PE
 
             ObjPtr p = new ObjPtr();
             int status = copy_generic(p, dbinp, dbout, code, 1);
-            if (0 == status)
+            if (recurse && 0 == status)
                 {
                 PeFactoryObjGeogcs geogcs = (PeFactoryObjGeogcs)(p.obj);
                 // Statuses are OR-ed, so any -1 from a child makes the whole result nonzero, but
