@@ -230,7 +230,7 @@ namespace ESRI.ArcGIS.PE
 				m &= ~3;
 			}
 
-			string tmp = "geoxyzcs".ToUpper() + "[\"" + this.getName() + "\"," + mGeogcs.toString() +  "," + mLinunit.toString();	
+			string tmp = "geoxyzcs".ToUpper() + "[\"" + this.getName() + "\"," + mGeogcs.toString(m) +  "," + mLinunit.toString(m);	
 			// Mode bit 16384 leaves out the metadata.
 			if(mMetadata != null && (m & 16384) == 0)
 				tmp = tmp + "," + mMetadata.toString(m);
