@@ -279,7 +279,7 @@ namespace ESRI.ArcGIS.PE {
      * See the notes for the PeHorznListEntry.
      *
      * Algorithm:
-     *		Copies the projcs and zeroes its central meridian and origin latitude.
+     *		Copies the projcs, zeroes its central meridian and puts its origin at the north pole.
      *		Converts a few points along the southern edge to XY coords in the copy.
      *		Returns the minmax'es of those coords.
      *		
@@ -309,12 +309,12 @@ namespace ESRI.ArcGIS.PE {
         geogUnit = temp_projcs.getGeogcs().getUnit();
         angunit = geogUnit.getUnitFactor();	
 
-        // Create temporary PCS with zero origin.
+        // Create temporary PCS with zero central meridian and a north polar origin.
         max_lat = Math.PI * 0.5/angunit;
         min_lat= max_lat * -1.0;
         PeParameter[] parm = temp_projcs.getParameters();
-        // A missing central meridian or origin latitude is created with value 0, so the copy is
-        // always centred at zero.
+        // A missing central meridian or origin latitude is created, so the copy is always centred
+        // on the north pole at longitude zero.
         if (parm[2] != null) {
           parm[2].setValue(0.0);
         }
@@ -322,10 +322,10 @@ namespace ESRI.ArcGIS.PE {
           parm[2] = PeParameter.fromArgs("", 0.0);
         }
         if (parm[6] != null) {
-          parm[6].setValue(0.0);
+          parm[6].setValue(max_lat);
         }
         else {
-          parm[6] = PeParameter.fromArgs("", 0.0);
+          parm[6] = PeParameter.fromArgs("", max_lat);
         }
         int i=0;
         // Longitudes 0, -90, 90 and 180 in quarter turns of the unit, all at min_lat.
