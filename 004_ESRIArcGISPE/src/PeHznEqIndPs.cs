@@ -387,18 +387,19 @@ namespace ESRI.ArcGIS.PE {
 					// Handle pole case
 					retval = false;
 				} else {
-					// Unlike horizonGCS, the hemisphere choice only compares magnitudes, then the
-					// band is applied with a fixed sign.
+					// As in horizonGCS, the hemisphere is taken from whichever parallel lies nearer
+					// a pole, and the band is applied towards the opposite side.
 					double average = (phi1+phi2) / 2.0;
 					double points  = PeDefinition.PE_PI_BY_2 - degrees_to_radians + 46.0*degrees_to_radians*PeMacros.PE_ABS(average) / PeDefinition.PE_PI_BY_2;
 					if(PeMacros.PE_ABS(phi1) > PeMacros.PE_ABS(phi2)) {
-						conlat = average - points;
+						conlat = average - points * PeMacros.PE_SGN(1.0, phi1);
 					} else {
-						conlat = average + points;
+						conlat = average - points * PeMacros.PE_SGN(1.0, phi2);
 					}
 				}
 
 				if(retval) {
+					conlat /= factor;
 					coords[0,0] = 0.0;  /*Long*/
 					coords[0,1] = conlat; /*Lat*/
 
@@ -618,7 +619,7 @@ namespace ESRI.ArcGIS.PE {
                 if(PeMacros.PE_EQ(stdlat1, -stdlat2))  // Cross-Boundary test
                 {
                     // Opposite parallels skip loadConstants and use ±180°.
-                    total = PeDefinition.PE_PI;
+                    total = PeDefinition.PE_PI / factor;
                 }
                 else
                 {
