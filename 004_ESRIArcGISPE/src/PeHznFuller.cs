@@ -1386,12 +1386,13 @@ namespace ESRI.ArcGIS.PE
             if (horizon == null)
                 return horizon;
 
-            horizon[0] = (PeHorizon)(new PeHorizon());
+            for (i = 0; i < hznx; i++)
+                horizon[i] = (PeHorizon)(new PeHorizon());
 
             hzn = 0;
             for (m = 0; m < hz_loops; m++)
             {
-                regnum = start + m;
+                regnum = vertlist[m];
                 switch (regnum)
                 {
                     case 1:
@@ -1847,7 +1848,7 @@ namespace ESRI.ArcGIS.PE
             /* Get boundaries for all the regions in geographic */
             gcshorizons = horizonGCSraster(sph, parm);
 
-            if (gcshorizons != null)
+            if (gcshorizons == null)
                 return projhorizons;
 
             projhorizons = new PeHorizon[hznx];
@@ -1904,6 +1905,7 @@ namespace ESRI.ArcGIS.PE
                     else
                         size = num_ex_bdry_pts;
 
+                    projhorizons[l] = (PeHorizon)new PeHorizon();
                     projhorizons[l].nump = hznx;
                     projhorizons[l].kind = 1;
                     projhorizons[l].inclusive = 1;
