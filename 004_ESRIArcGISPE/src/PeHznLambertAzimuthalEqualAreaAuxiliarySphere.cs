@@ -262,10 +262,10 @@ namespace ESRI.ArcGIS.PE
 					the_parms[2] = PeParameter.fromArgs ("", 0.0);
 				}
 				if (the_parms[6] != null) {
-					the_parms[6].setValue (0.0);
+					the_parms[6].setValue (SY);
 				}
 				else {
-					the_parms[6] = PeParameter.fromArgs ("", 0.0);
+					the_parms[6] = PeParameter.fromArgs ("", SY);
 				}
 				world_coords[0, 0] = 0.0;
 				world_coords[0, 1] = SX;
