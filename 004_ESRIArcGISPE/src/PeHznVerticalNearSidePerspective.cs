@@ -201,36 +201,36 @@ namespace ESRI.ArcGIS.PE
 			// angle 60 degrees gives h = 30 degrees.
 			h = 90 * Peq.DTOR - angle; // horizon angle
 
-			// Both poles are inside when the centre latitude is within h of the equator.
-			if (PeMacros.PE_ABS(cenlat) < h) { // inside
-				pcsinfo.north_pole_location = Peq.PE_POINT_INSIDE;
+			// Both poles are outside when the centre latitude is within h of the equator.
+			if (PeMacros.PE_ABS(cenlat) < h) { // outside
+				pcsinfo.north_pole_location = Peq.PE_POINT_OUTSIDE;
 				pcsinfo.north_pole_geometry = Peq.PE_POINT_DISTINCT;
-				pcsinfo.south_pole_location = Peq.PE_POINT_INSIDE;
+				pcsinfo.south_pole_location = Peq.PE_POINT_OUTSIDE;
 				pcsinfo.south_pole_geometry = Peq.PE_POINT_DISTINCT;
 			} else if (PeMacros.PE_EQ(PeMacros.PE_ABS(cenlat),h)) { // border
 				// On the border only the pole on the centre's side becomes a single border point.
-				// The far pole stays inside.
+				// The far pole stays outside.
 				if (cenlat > 0) {
 					pcsinfo.north_pole_location = Peq.PE_POINT_ON_BORDER;
 					pcsinfo.north_pole_geometry = Peq.PE_POINT_SINGULAR;
-					pcsinfo.south_pole_location = Peq.PE_POINT_INSIDE;
+					pcsinfo.south_pole_location = Peq.PE_POINT_OUTSIDE;
 					pcsinfo.south_pole_geometry = Peq.PE_POINT_DISTINCT;
 				} else { // CenLat < 0
-					pcsinfo.north_pole_location = Peq.PE_POINT_INSIDE;
+					pcsinfo.north_pole_location = Peq.PE_POINT_OUTSIDE;
 					pcsinfo.north_pole_geometry = Peq.PE_POINT_DISTINCT;
 					pcsinfo.south_pole_location = Peq.PE_POINT_ON_BORDER;
 					pcsinfo.south_pole_geometry = Peq.PE_POINT_SINGULAR;
 				}
-			} else { // outside
+			} else { // near pole inside
 				if (cenlat > 0) {
-					pcsinfo.north_pole_location = Peq.PE_POINT_OUTSIDE;
+					pcsinfo.north_pole_location = Peq.PE_POINT_INSIDE;
 					pcsinfo.north_pole_geometry = Peq.PE_POINT_SINGULAR;
-					pcsinfo.south_pole_location = Peq.PE_POINT_INSIDE;
+					pcsinfo.south_pole_location = Peq.PE_POINT_OUTSIDE;
 					pcsinfo.south_pole_geometry = Peq.PE_POINT_DISTINCT;
 				} else { // CenLat < 0
-					pcsinfo.north_pole_location = Peq.PE_POINT_INSIDE;
+					pcsinfo.north_pole_location = Peq.PE_POINT_OUTSIDE;
 					pcsinfo.north_pole_geometry = Peq.PE_POINT_DISTINCT;
-					pcsinfo.south_pole_location = Peq.PE_POINT_OUTSIDE;
+					pcsinfo.south_pole_location = Peq.PE_POINT_INSIDE;
 					pcsinfo.south_pole_geometry = Peq.PE_POINT_SINGULAR;
 				}
 			}
