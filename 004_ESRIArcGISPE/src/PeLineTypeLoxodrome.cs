@@ -166,7 +166,7 @@ namespace ESRI.ArcGIS.PE
         {
           lat = phi1 + distance * Math.Cos(az12) / a;
           if (PeMacros.PE_ABS(lat) > 1.5707963267948966)
-            lat = 1.5707963267948966;
+            lat = PeMacros.PE_SGN(1.5707963267948966, lat);
           // Reaching a pole on a north or south heading keeps the starting longitude.
           if (PeMacros.PE_EQ(PeMacros.PE_ABS(lat), 1.5707963267948966) && (PeMacros.PE_ZERO(az12) || PeMacros.PE_EQ(PeMacros.PE_ABS(az12), Math.PI)))
           {
