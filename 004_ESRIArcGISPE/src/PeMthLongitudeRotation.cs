@@ -41,7 +41,7 @@ namespace ESRI.ArcGIS.PE
 			double[,] coord,
 			double[] h)
 		{
-            // Forward and inverse both run ccw.
+            // Forward runs ccw; inverse runs ccw with the rotation negated.
             return ccw(parm, n, coord);
 		}
 
@@ -53,7 +53,9 @@ namespace ESRI.ArcGIS.PE
 			double[,] coord,
 			double[] h)
 		{
-            return ccw(parm, n, coord);
+            double[] rparm = (double[])parm.Clone();
+            rparm[PeGeogtran.PARM_ROTATION] = -rparm[PeGeogtran.PARM_ROTATION];
+            return ccw(rparm, n, coord);
 		}
 
 		/// <summary>
