@@ -58,6 +58,7 @@ namespace ESRI.ArcGIS.PE
                 iconst = c.getIvals();
             }
             dc = dconst;
+            double sp = parm[3];
             switch (jc)
             {
                 case 1:
@@ -71,8 +72,8 @@ namespace ESRI.ArcGIS.PE
                     rt = PeMath.auth_r(a, f);
                     /* Convert standard latitude to beta; */
                     parm[3] = PeMath3.phi_to_beta_wconst(f, parm[3], dc);
-                    // From here parm[3] holds the standard parallel as beta, and that change stays
-                    // in the caller's parm array.
+                    // From here parm[3] holds the standard parallel as beta until the spherical
+                    // call returns.
                     doConvert = true;
                     break;
                 // Code 0 and every unlisted code fall back to the semimajor axis.
@@ -101,6 +102,7 @@ namespace ESRI.ArcGIS.PE
             // radius rt.
             cd[1] = 0.0;
             nn = PePrjEquidistantCylindrical.forward(cd, parm, n_in, coord, iconst, dconst);
+            parm[3] = sp;
             /*
             ** Reset latitudes to phi if nothing was transformed.
             */
@@ -164,6 +166,7 @@ namespace ESRI.ArcGIS.PE
                 iconst = c.getIvals();
             }
             dc = dconst;
+            double sp = parm[3];
             switch (jc)
             {
                 case 1:
@@ -189,6 +192,7 @@ namespace ESRI.ArcGIS.PE
             cd[0] = rt;
             cd[1] = 0.0;
             nn = PePrjEquidistantCylindrical.inverse(cd, parm, n_in, coord, iconst, dconst);
+            parm[3] = sp;
             /*
             ** Reset latitudes to phi.
             */
