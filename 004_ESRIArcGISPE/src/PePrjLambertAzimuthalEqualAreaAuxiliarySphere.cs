@@ -54,7 +54,8 @@ namespace ESRI.ArcGIS.PE
 					break;
 				case 3:
 					num5 = PeMath.auth_r(num, num2);
-					// This writes into the caller's parm array.
+					// This writes into a copy of the caller's parm array.
+					parm = (double[])parm.Clone();
 					parm[6] = PeMath3.phi_to_beta_wconst(num2, parm[6], array);
 					flag = true;
 					break;
@@ -133,6 +134,7 @@ namespace ESRI.ArcGIS.PE
 					break;
 				case 3:
 					num5 = PeMath.auth_r(num, num2);
+					parm = (double[])parm.Clone();
 					parm[6] = PeMath3.phi_to_beta_wconst(num2, parm[6], array);
 					flag = true;
 					break;
