@@ -54,7 +54,7 @@ class PePrjNeyModifiedConic
 				double[,] seudop = new double[1,2]; 
 				seudop[0,0] = lam0;
 				seudop[0,1] = phi0;
-				ret2 = PePrjStereographic.forward(sph, parm, 1, seudop, iconst, dconst);
+				ret2 = PePrjStereographic.forward(sph, pc, 1, seudop, iconst, dconst);
 				// Subtracting the y of (lam0, phi0) puts the origin latitude at y = 0; inverse()
 				// adds it back before unprojecting.
 				for (int I1 = 0; I1 < n_in; I1++) {
@@ -167,7 +167,7 @@ class PePrjNeyModifiedConic
 				double[,] seudop = new double[1,2]; 
 				seudop[0,0] = lam0;
 				seudop[0,1] = phi0;
-				ret2 = PePrjStereographic.forward(sph, parm, 1, seudop, iconst, dconst);
+				ret2 = PePrjStereographic.forward(sph, pc, 1, seudop, iconst, dconst);
 				for (int I1 = 0; I1 < n_in; I1++) {
 					coord[I1,1]	+= seudop[0,1];
 				}
