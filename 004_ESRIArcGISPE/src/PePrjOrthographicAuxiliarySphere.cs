@@ -59,8 +59,9 @@ namespace ESRI.ArcGIS.PE
 					break;
 				case 3:
 					radius = PeMath.auth_r(semiMajor, es);
-					// This replaces parm[11] in the caller's array with its authalic value before
-					// the spherical call.
+					// This replaces parm[11] in a copy of the caller's array with its authalic value
+					// before the spherical call.
+					parm = (double[])parm.Clone();
 					parm[11] = PeMath3.phi_to_beta_wconst(es, parm[11], authalicConsts);
 					useAuthalicLat = true;
 					break;
@@ -131,6 +132,7 @@ namespace ESRI.ArcGIS.PE
 					break;
 				case 3:
 					radius = PeMath.auth_r(semiMajor, es);
+					parm = (double[])parm.Clone();
 					parm[11] = PeMath3.phi_to_beta_wconst(es, parm[11], authalicConsts);
 					useAuthalicLat = true;
 					break;
