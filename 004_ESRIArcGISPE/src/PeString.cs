@@ -87,8 +87,8 @@ public partial class PeString
                 i++;
             while (j < len2 && isIgnoreable(s2[j]))
                 j++;
-            char c1 = (i < len1 ? Char.ToLower(s1[i]) : '\0');
-            char c2 = (j < len2 ? Char.ToLower(s2[j]) : '\0');
+            char c1 = (i < len1 ? Char.ToLowerInvariant(s1[i]) : '\0');
+            char c2 = (j < len2 ? Char.ToLowerInvariant(s2[j]) : '\0');
             // Running out of one string is treated as the char '\0'. If both ran out together the
             // strings are equal, and if only one ran out they are not. A real '\0' inside a string
             // also ends the comparison.
@@ -147,7 +147,7 @@ public partial class PeString
         System.Text.StringBuilder t = new System.Text.StringBuilder(str.Length);
         int len = str.Length;
         for (int i = 0; i < len; i++) {
-            char c = Char.ToLower(str[i]);
+            char c = Char.ToLowerInvariant(str[i]);
             if (isIgnoreable(c))
                 continue;
             t.Append(c);
@@ -747,7 +747,7 @@ public partial class PeString
                     case 's':
                         String FinalFormat = "{0" +
                             (FieldLength != Int32.MinValue ? "," + (Left2Right ? "-" : String.Empty) + FieldLength.ToString() : String.Empty) + ":s}";
-                        text = Value.ToString(); // FinalFormat does not work that well
+                        text = (Value == null ? String.Empty : Value.ToString()); // FinalFormat does not work that well
                         if (FieldPrecision >= 0 && FieldPrecision < text.Length)
                             text = text.Substring(0, FieldPrecision);
                         if (FieldLength != Int32.MinValue)
