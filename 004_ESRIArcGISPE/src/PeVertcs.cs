@@ -331,7 +331,7 @@ public class PeVertcs : PeObject
 
 				unit1 = mLinunit.getUnitFactor();
 				unit2 = linunit.getUnitFactor();
-				if (PeMacros.PE_EQ(unit1, unit2)) {
+				if (!PeMacros.PE_EQ(unit1, unit2)) {
 					proceed = true;
 					factor = unit1 / unit2;
 				}
