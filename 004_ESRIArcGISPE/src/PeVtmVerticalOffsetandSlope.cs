@@ -26,9 +26,9 @@ namespace ESRI.ArcGIS.PE
             delta_phi = parm[14];
             lat0 = parm[6];
             lon0 = parm[2];
-            // m_lon0 is computed from lon0 and m_lat0 from lat0, but the loop multiplies delta_lat
+            // m_lon0 and m_lat0 are both computed from lat0; the loop multiplies delta_lat
             // by m_lon0 and delta_lon by m_lat0.
-            m_lon0 = PeMath.m(semi_major, semi_minor, lon0);
+            m_lon0 = PeMath.m(semi_major, semi_minor, lat0);
             m_lat0 = PeMath.m(semi_major, semi_minor, lat0);
 
             for (idx = 0; idx < n; idx++)
@@ -47,7 +47,7 @@ namespace ESRI.ArcGIS.PE
                         count++;
                         break;
                     case 1:
-                        h[idx] = (h[idx] * axis2_direction - offset) * axis1_direction - scale_diff * m_lon0 * delta_lat - delta_phi * m_lat0 * delta_lon * System.Math.Cos(lat);
+                        h[idx] = ((h[idx] - offset) * axis2_direction - scale_diff * m_lon0 * delta_lat - delta_phi * m_lat0 * delta_lon * System.Math.Cos(lat)) * axis1_direction;
                         count++;
                         break;
                 }
