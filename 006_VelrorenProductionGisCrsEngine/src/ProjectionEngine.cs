@@ -442,7 +442,7 @@ namespace Velroren.Production.Gis.CrsEngine
         public int[] GetTransformList(ref int n)
         {
             IntPtr ptr = _pe_factory_geogtran_codelist_delegate(ref n);
-            int[] values = new int[4096];
+            int[] values = new int[n];
             Marshal.Copy(ptr, values, 0, n);
 
             return values;
@@ -458,7 +458,7 @@ namespace Velroren.Production.Gis.CrsEngine
         public int[] GetProjectedList(ref int n)
         {
             IntPtr ptr = _pe_factory_projcs_codelist_delegate(ref n);
-            int[] values = new int[4096];
+            int[] values = new int[n];
             Marshal.Copy(ptr, values, 0, n);
 
             return values;
@@ -474,7 +474,7 @@ namespace Velroren.Production.Gis.CrsEngine
         public int[] GetGeographicList(ref int n)
         {
             IntPtr ptr = _pe_factory_geogcs_codelist_delegate(ref n);
-            int[] values = new int[4096];
+            int[] values = new int[n];
             Marshal.Copy(ptr, values, 0, n);
 
             return values;
@@ -656,7 +656,7 @@ namespace Velroren.Production.Gis.CrsEngine
             {
                 // We assume we already the transform now
                 int nRecordConvert = geographicToGeographic(fromGcsToGcsTransform, forward, coordinates, heights, numberOfCoords);
-                success = (nRecordConvert == numberOfCoords);
+                success &= (nRecordConvert == numberOfCoords);
             }
 
             // Third Step
@@ -664,7 +664,7 @@ namespace Velroren.Production.Gis.CrsEngine
             if (!isToGeographic)
             {
                 int nRecordConvert = toProjected(toCode, coordinates, numberOfCoords);
-                success = (nRecordConvert == numberOfCoords);
+                success &= (nRecordConvert == numberOfCoords);
 
             }
 
