@@ -116,7 +116,7 @@ namespace Velroren.Production.Gis.CrsEngine
             // X from the upper-left and Y from the lower-right; in a target system whose axes flip
             // or curve, the result need not enclose the source extent.
             convertedExtent = new Shape.Extent(convertedUpperLeft.X, convertedLowerRight.Y, convertedLowerRight.X, convertedUpperLeft.Y);
-            convertedExtent.Crs = toCrs;
+            convertedExtent.Crs = (fromCrs.Code >= 0 && toCrs.Code >= 0) ? toCrs : fromCrs;
 
             return convertedExtent;
         }
@@ -144,7 +144,7 @@ namespace Velroren.Production.Gis.CrsEngine
                 convertedPolyline.AddPoint(convertedPoint);
             }
 
-            convertedPolyline.Crs = toCrs;
+            convertedPolyline.Crs = (fromCrs.Code >= 0 && toCrs.Code >= 0) ? toCrs : fromCrs;
 
             return convertedPolyline;
         }
@@ -169,7 +169,7 @@ namespace Velroren.Production.Gis.CrsEngine
                 convertedPoly.AddPoint(convertedPoint);
             }
 
-            convertedPoly.Crs = toCrs;
+            convertedPoly.Crs = (fromCrs.Code >= 0 && toCrs.Code >= 0) ? toCrs : fromCrs;
 
             return convertedPoly;
         }

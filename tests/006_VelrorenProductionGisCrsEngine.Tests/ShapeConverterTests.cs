@@ -44,17 +44,18 @@ namespace Velroren.Production.Gis.CrsEngine.Tests
             List<IShape> converted = Converter().Convert(
                 new List<IShape> { point, polygon, line, extent, new PointLocator() }, unresolved, target);
 
+            // The source system is unresolved, so no point is converted and each shape keeps it.
             Assert.Equal(4, converted.Count);
             Assert.Same(point, converted[0]);
             IPolygon newPolygon = Assert.IsAssignableFrom<IPolygon>(converted[1]);
             Assert.Equal(3, newPolygon.GetPoints().Count);
-            Assert.Same(target, newPolygon.Crs);
+            Assert.Same(unresolved, newPolygon.Crs);
             IPolyLine newLine = Assert.IsAssignableFrom<IPolyLine>(converted[2]);
             Assert.Equal(new[] { 5d, 7d }, new[] { newLine.GetPoints().GetPoint(0).X, newLine.GetPoints().GetPoint(1).X });
-            Assert.Same(target, newLine.Crs);
+            Assert.Same(unresolved, newLine.Crs);
             IExtent newExtent = Assert.IsAssignableFrom<IExtent>(converted[3]);
             Assert.Equal(new[] { -1d, -2d, 3d, 4d }, new[] { newExtent.Minx, newExtent.Miny, newExtent.Maxx, newExtent.Maxy });
-            Assert.Same(target, newExtent.Crs);
+            Assert.Same(unresolved, newExtent.Crs);
         }
     }
 }
