@@ -175,10 +175,9 @@ namespace NORVOTOR.Data
 			};
 
 			Worker.WorkerSupportsCancellation = true;
-            Worker.RunWorkerAsync();
-			// Set after RunWorkerAsync returns, so a Cancel issued from another thread in that gap
-			// is ignored.
+			// Set before RunWorkerAsync, so a worker that completes at once still leaves it false.
 			IsRunning = true;
+            Worker.RunWorkerAsync();
 		}
 
 		[DebuggerHidden]
@@ -285,9 +284,9 @@ namespace NORVOTOR.Data
 
 		public void CancelAndWait()
 		{
-			// Returns at once if a cancel is already pending, so it does not wait for that earlier
-			// cancel to finish.
-			if (IsRunning && !CancelPending)
+			// Waits for the run to finish even if a cancel is already pending; Cancel itself
+			// ignores a repeated request.
+			if (IsRunning)
 			{
 				// The handler is attached before Cancel so a completion raised during cancellation
 				// is not missed.
