@@ -63,7 +63,7 @@ namespace NORVOTOR.Data
             {
                 // The root node lists classes with ParentClass 0 and a null or 0 OwnerClass, in
                 // name order.
-                if (this.Parent == null)
+                if (!(this.Parent is ClassNode))
                 {
                     // Retrieve the names of all the classes thzt are not a flarsheet level
                     var classes = from c in Connection.PSEntities.PetroSIM_Classes
