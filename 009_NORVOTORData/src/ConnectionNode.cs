@@ -291,10 +291,10 @@ namespace NORVOTOR.Data
             {
                 try
                 {
-                    // Grouping is by Name only, so same-named collections of different types share
-                    // a single maximum revision.
+                    // Grouping is by Name and type, so same-named collections of different types
+                    // each keep their own maximum revision.
                     colls = Collections.Where(c => !excludedCollTypes.Contains(c.CollectionType) && c.Name != "DELETE" && c.Name != "Delete")
-                        .GroupBy(c => c.Name)
+                        .GroupBy(c => new { c.Name, c.CollectionType })
                         .Select(grouped => new { grouped, MaxRev = grouped.Max(c => c.Revision) })
                         .SelectMany(a => a.grouped, (a, c2) => new { a, c2 })
                         .Where(a => a.c2.Revision == null || a.c2.Revision == a.a.MaxRev)
