@@ -308,10 +308,13 @@ namespace NORVOTOR.Data
                     if (DbProvider.SQLite == Provider)
                     {
                         // if file path is a network path, prepend with double backslashes
-                        if (((string.Compare(cxnKey, "Data Source", true) == 0) || (string.Compare(cxnKey, "Database", true) == 0))
-                            && Path.IsPathRooted(newCatalog) && (new Uri(newCatalog).IsUnc))
+                        if ((string.Compare(cxnKey, "Data Source", true) == 0) || (string.Compare(cxnKey, "Database", true) == 0))
                         {
-                            cxnValue = "\\\\" + newCatalog;
+                            cxnValue = newCatalog;
+                            if (Path.IsPathRooted(newCatalog) && (new Uri(newCatalog).IsUnc))
+                            {
+                                cxnValue = "\\\\" + newCatalog;
+                            }
                         }
                     }
                     else
