@@ -192,14 +192,17 @@ namespace NORVOTOR.Data
 		}
 
 		/// <summary>
-		/// Failed executions are ignored here; the entry stays tracked and is listed as a possible
-		/// open reader later.
+		/// Failed executions are reported through CommandFailed, which also removes the entry.
 		/// </summary>
 		internal static void CommandExecuted(DbCommand context, Exception ex)
 		{
 			if (null == ex)
 			{
 				CommandExecuted(context);
+			}
+			else
+			{
+				CommandFailed(context, ex);
 			}
 		}
 
