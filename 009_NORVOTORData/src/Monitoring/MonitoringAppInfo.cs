@@ -63,8 +63,7 @@ namespace NORVOTOR.Data.Monitoring
 
         /// <summary>
         /// _queryLock serialises use of the shared Context. Monitor locks are re-entrant, so a
-        /// member holding it may call another that takes it, as TimeBoundaries does through
-        /// TimeSeries.
+        /// member holding it may call another that takes it.
         /// </summary>
         [CLSCompliant(false)]
         protected object _queryLock = new object();
@@ -1971,7 +1970,15 @@ namespace NORVOTOR.Data.Monitoring
                 {
                     if (null == _timeSeries)
                     {
-                        _timeSeries = GetTimeSeriesImpl(_timeSeriesRange, DataSetVisibility);
+                        try
+                        {
+                            _timeSeries = GetTimeSeriesImpl(_timeSeriesRange, DataSetVisibility);
+                        }
+                        catch
+                        {
+                            IsUpdating = false;
+                            throw;
+                        }
                         newData = true;
                     }
                 }
@@ -2128,11 +2135,12 @@ namespace NORVOTOR.Data.Monitoring
 				bool changed = false;
                 if (null != Connection)
                 {
+					var timeSeries = TimeSeries;
 					lock (_queryLock)
 					{
 						if(null == _timeBoundaries)
 						{
-							var ids = TimeSeries.Select(c => c.CollectionID);
+							var ids = timeSeries.Select(c => c.CollectionID);
 							if (ids.Any())
 							{
 								// The id list is wrapped at 100 characters, and continuation lines
@@ -2283,7 +2291,7 @@ namespace NORVOTOR.Data.Monitoring
 				// UTC stamps match by a text prefix of the SampleDate; local stamps parse each
 				// SampleDate and compare through IsDateEquivalentTo.
 				var dateTimeFmt = AllowIntraDayData ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd";
-				var endDate = timeStamp.Date.ToString(dateTimeFmt);
+				var endDate = timeStamp.ToString(dateTimeFmt);
 				endMatch = tSeries.Where(c => c.SampleDate.StartsWith(endDate)).FirstOrDefault();
 			}
 			else
