@@ -175,9 +175,8 @@ namespace NORVOTOR.Data.Monitoring
 		/// <returns></returns>
 		public static ProcessWindow[] CreateFor(PSDbConnection dbCxn, IEnumerable<long> collectionIDs)
 		{
-			// The array has one slot per ID. Windows are packed from index 0 in input order, and
-			// IDs that have no data are skipped rather than given a slot. This leaves trailing
-			// nulls and shifts positions, so an index does not line up with an input ID.
+			// The array has one slot per ID, in input order. IDs that have no data leave their
+			// slot null, so each index lines up with its input ID.
 			// collectionIDs is enumerated more than once here.
 			ProcessWindow[] newWins = new ProcessWindow[collectionIDs.Count()];
 
@@ -226,9 +225,10 @@ namespace NORVOTOR.Data.Monitoring
 						}
 						if (procWin.LabTime == DateTime.MinValue)
 							procWin.LabTime = procWin.ProcessEndTime;
-						// index only advances for IDs that have data.
-						newWins[index++] = procWin;
+						newWins[index] = procWin;
 					}
+					// index advances for every ID, so slots without data stay null.
+					index++;
 				}
 			}
 
