@@ -1449,7 +1449,7 @@ namespace NORVOTOR.Data
                    validRoles = norvotorRoles.ToArray();
                 }
 
-                string filter = validRoles.Select( role => string.Format( "('{0}')", role ) ).Aggregate( ( accum, item ) => accum + "," + item );
+                string filter = validRoles.Select( role => string.Format( "('{0}')", Queries.GetUnquotedSQLParameter( role ) ) ).Aggregate( ( accum, item ) => accum + "," + item );
 
                 if ( Queries.TryGetEmbeddedQuery( "GetRoleMembership", this.Provider, out query, filter ) )
                 {
