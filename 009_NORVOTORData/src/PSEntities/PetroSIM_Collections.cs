@@ -134,9 +134,9 @@ namespace NORVOTOR.Data.PSEntities
                         // We determined that it may have a blob, and found its blob type.
                         _hasBlob = true;
                         _blobType = blobInfo.BLOBType;
-                        // A binary case depends only on the stored blob type here. The collection
-                        // type was already gated by the type restriction above.
-                        _hasBinaryCase = (_blobType == "Full SimCase");
+                        // A binary case needs both the full-case collection type and the full-case
+                        // blob type.
+                        _hasBinaryCase = (FullSimCaseCollectionType == CollectionType && _blobType == "Full SimCase");
                     }
                 }
 
@@ -188,7 +188,7 @@ namespace NORVOTOR.Data.PSEntities
             {
                 coll._hasBlob = true;
                 coll._blobType = blobTypesTable[coll.CollectionID];
-                // Unlike GetBlobInfo, this path also requires the full-case collection type before
+                // Like GetBlobInfo, this path also requires the full-case collection type before
                 // it reports a binary case.
                 coll._hasBinaryCase = (FullSimCaseCollectionType == coll.CollectionType && coll._blobType == "Full SimCase");
             }
