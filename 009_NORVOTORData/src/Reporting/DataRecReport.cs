@@ -172,8 +172,9 @@ namespace NORVOTOR.Data.Reporting
             var streams = drObject.Objects.Where(o => (o.ObjectType == "DataSourcesData") && (meterNames.Contains(o.Name) || meterNames.Contains(o.GetAttachmentName("Source"))));
             var streams_2 = streams.Traverse(o => o.Objects);
         
-            // The dictionary keys are stream names, and ToDictionary throws if two matching
-            // streams share a name or one stream has more than one qualifying mass flow child.
+            // The dictionary keys are meter names (the stream name, or else its Source attachment
+            // name), and ToDictionary throws if two matching streams share a key or one stream has
+            // more than one qualifying mass flow child.
             var inferred = streams.Join(streams_2, stream => stream.ObjectID, propDataObj => propDataObj.ParentObjectID, (stream, propDataObj) => new { stream, propDataObj })
                                   .Join(streams_2, a => a.propDataObj.ObjectID, massFlowObj => massFlowObj.ParentObjectID, (a, massFlowObj) => new { a.stream, a.propDataObj, massFlowObj })
                                   .Select(a => new { a.stream, a.propDataObj, a.massFlowObj, errorBasis = a.massFlowObj.Variables.Where(v => v.Attribute == "TypicalErrorBasis").FirstOrDefault() })
@@ -184,7 +185,7 @@ namespace NORVOTOR.Data.Reporting
                                              && !Object.ReferenceEquals(a.errorBasis,null)
                                              && (a.errorBasis.Value == 3.0)
                                              && (a.inferredValue != null))
-                             .Select(a => new { name = a.stream.Name, value = a.inferredValue.GetPropertyValue() })
+                             .Select(a => new { name = meterNames.Contains(a.stream.Name) ? a.stream.Name : a.stream.GetAttachmentName("Source"), value = a.inferredValue.GetPropertyValue() })
                              .ToDictionary(k => k.name, v => v.value);
 
             var data = new object[massBalanceRept.Columns.Count];
