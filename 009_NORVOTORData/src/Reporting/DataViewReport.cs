@@ -111,8 +111,8 @@ namespace NORVOTOR.Data.Reporting
                 Tuple<int, string> viewInfo;
                 // The view's SortKey picks the grouping: 1 selects Variable, 2 selects ObjectName,
                 // and any other value keeps ObjectType unless the rule below applies.
-                ctx.Database.TryExecuteTuple<int, string>("SELECT SortKey, ViewDescription FROM PetroSIM_Views WHERE ViewID = " + viewId.ToString(), out viewInfo);
-                int sortKey = viewInfo.Item1;
+                bool foundView = ctx.Database.TryExecuteTuple<int, string>("SELECT SortKey, ViewDescription FROM PetroSIM_Views WHERE ViewID = " + viewId.ToString(), out viewInfo) && null != viewInfo;
+                int sortKey = foundView ? viewInfo.Item1 : -1;
                 if (1 == sortKey)
                 {
                     groupBy = GroupBy.Variable;
