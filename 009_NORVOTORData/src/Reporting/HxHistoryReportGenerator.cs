@@ -111,6 +111,11 @@ namespace NORVOTOR.Data.Reporting
 				return string.Compare(row.Field<string>(colName), value, true) == 0;
 			};
 
+			if (_requiredViewData == null)
+			{
+				return;
+			}
+
 			// for each collection ID, extract the same data as for a single collection and pivot based on collection ID
 			long[] viewIds = _requiredViewData.Keys.ToArray();
 			long[] cases = this.CollectionIDs.ToArray();
