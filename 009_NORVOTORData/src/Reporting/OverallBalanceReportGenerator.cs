@@ -30,7 +30,7 @@ namespace NORVOTOR.Data.Reporting
                 string remove = Type == BalanceType.Yield ? " Yield" : " Balance";
 
                 // Remove whitespace-prefixed suffixes: " Balance Mass", for ex.
-                Name = name.RemoveSuffix(remove).RemoveSuffix(Basis.ToString()).Trim();
+                Name = name.RemoveSuffix(remove).RemoveSuffix(Basis.ToString()).Trim().RemoveSuffix(remove).Trim();
             }
         }
 
