@@ -708,7 +708,7 @@ namespace NORVOTOR.Data.Reporting
       {
         // Vars-in-columns tables hold one column per variable, so moved data is put back as a
         // column instead of as rows.
-        if ( ( ReportStyle.Default == Style ) && ( SingleCaseOrientation.VarsInColumns == Section.Orientation ) )
+        if ( ( false == IsMultiCase ) && ( SingleCaseOrientation.VarsInColumns == Section.Orientation ) )
         {
           ReallocateBackByColumns( reallocVar, sectionData );
         }
