@@ -438,17 +438,22 @@ namespace NORVOTOR.Data.Reporting
             double[] values;
             string units;
 
-            // Alternatives are tried only when the primary lookup returns false. Because
-            // throwExceptions is true, a missing primary column or row throws before any
-            // alternative is tried.
-            if (!GetValues(var.Key, var.Name, true, out values, out units))
+            // Alternatives are tried only when the primary lookup returns false. If no name
+            // matches, the primary lookup is repeated so that it throws.
+            if (!GetValues(var.Key, var.Name, false, out values, out units))
             {
+                bool found = false;
                 foreach (string alternativeName in FindAlternativeNames(var))
                 {
-                    if (GetValues(var.Key, alternativeName, true, out values, out units))
+                    if (GetValues(var.Key, alternativeName, false, out values, out units))
                     {
+                        found = true;
                         break;
                     }
+                }
+                if (!found)
+                {
+                    GetValues(var.Key, var.Name, true, out values, out units);
                 }
             }
 
@@ -613,14 +618,20 @@ namespace NORVOTOR.Data.Reporting
         public string GetUnits(IChartVariable var)
         {
             string units;
-            if (!GetUnits(var.Key, var.Name, true, out units))
+            if (!GetUnits(var.Key, var.Name, false, out units))
             {
+                bool found = false;
                 foreach (string alternativeName in FindAlternativeNames(var))
                 {
-                    if (GetUnits(var.Key, alternativeName, true, out units))
+                    if (GetUnits(var.Key, alternativeName, false, out units))
                     {
+                        found = true;
                         break;
                     }
+                }
+                if (!found)
+                {
+                    GetUnits(var.Key, var.Name, true, out units);
                 }
             }
 
@@ -706,14 +717,20 @@ namespace NORVOTOR.Data.Reporting
         public object[] GetRawValues(IChartVariable var)
         {
             object[] values;
-            if (!GetRawValues(var.Key, var.Name, true, out values))
+            if (!GetRawValues(var.Key, var.Name, false, out values))
             {
+                bool found = false;
                 foreach (string alternativeName in FindAlternativeNames(var))
                 {
-                    if (GetRawValues(var.Key, alternativeName, true, out values))
+                    if (GetRawValues(var.Key, alternativeName, false, out values))
                     {
+                        found = true;
                         break;
                     }
+                }
+                if (!found)
+                {
+                    GetRawValues(var.Key, var.Name, true, out values);
                 }
             }
 
