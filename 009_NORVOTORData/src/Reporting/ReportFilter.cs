@@ -85,9 +85,12 @@ namespace NORVOTOR.Data.Reporting
             this.FilledMoniker = filter.FilledMoniker;
             this.StorageLocation = filter.StorageLocation;
             this.CompareType = filter.CompareType;
+            var sourceFilter = filter as ReportFilter;
+            if (null != sourceFilter)
+                _propertyType = sourceFilter._propertyType;
             // A copy of the bound value is taken, so the two filters do not share it. A source
-            // with a null BoundValue is passed straight to this PropertyValue constructor.
-            this.BoundValue = new PropertyValue(filter.BoundValue);
+            // with a null BoundValue leaves the copy's BoundValue null.
+            this.BoundValue = (null != filter.BoundValue) ? new PropertyValue(filter.BoundValue) : null;
         }
 
         public ReportFilter(string name, string objectType, string dbPath, PropertyType propType = null)
