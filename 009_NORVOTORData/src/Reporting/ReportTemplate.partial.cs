@@ -137,8 +137,13 @@ namespace NORVOTOR.Data.Reporting
 					this.SelectAllObjects = section.SelectAllObjects;
 					this.FilterType = section.FilterType;
 
-					// Copy the DB unit set of the section
-					this.RawDbUnitSet = section.DbUnitSetId;
+					// Copy the DB unit set of the section, leaving it unset if the section has none
+					try {
+						this.RawDbUnitSet = section.DbUnitSetId;
+					}
+					catch (InvalidOperationException) {
+						this.RawDbUnitSet = null;
+					}
 
 					// Copy object/variable selection trace query data
 					this.DiagnosticsLevel = section.DiagnosticsLevel;
