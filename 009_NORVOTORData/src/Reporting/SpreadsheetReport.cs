@@ -37,11 +37,11 @@ namespace NORVOTOR.Data.Reporting
                         .Select(od => new CellValue(od.Address, od.Type, od.TextValue, od.NumericValue, od.Units))
                         .ToArray();
 
-            // Max throws on an empty sequence, so a spreadsheet with no CellInfo children fails
-            // here.
-            var maxRow = cells.Max(c => c.Row);
+            // A spreadsheet with no CellInfo children gives zero rows and columns, so only the
+            // Row column is created.
+            var maxRow = cells.Select(c => c.Row).DefaultIfEmpty(0).Max();
 
-            var maxCol = cells.Max(c => c.Column);
+            var maxCol = cells.Select(c => c.Column).DefaultIfEmpty(0).Max();
 
             var table = new DataTable();
             table.BeginLoadData();
