@@ -39,6 +39,8 @@ namespace NORVOTOR.Data
                 dataTable.ImportRow(dr);
             }
 
+            dataTable.EndLoadData();
+
             // ImportRow keeps each row's state. This resets them all to Unchanged.
             dataTable.AcceptChanges();
             return dataTable;
