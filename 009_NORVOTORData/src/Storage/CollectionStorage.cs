@@ -135,7 +135,7 @@ namespace NORVOTOR.Data.Storage
                     // unless it already has a parent. A zero parent counts as unset here as well.
                     if (dbCxn.IsEquivalentTo(dbColl.Connection) && StorageMethod.NewChild == method)
                     {
-                        if (dbColl.ParentCollectionID <= 0)
+                        if (dbColl.ParentCollectionID == null || dbColl.ParentCollectionID <= 0)
                         {
                             dbColl.ParentCollectionID = dbColl.CollectionID;
                         }
