@@ -463,9 +463,9 @@ namespace NORVOTOR.Data.Storage
         internal string GetSQLInsertCommand(PSDbConnection targetCxn)
         {
             SetAuthor();
-            // Values pass through Queries.GetSQLParameter, but the IDs, revision, build number and
-            // sample date are inserted unquoted. An unset build number (-1) or a null SampleDate
-            // produces an empty slot. CollectionStatus is always inserted as -1 and updated after
+            // Values pass through Queries.GetSQLParameter, but the IDs and revision are inserted
+            // unquoted. An unset build number (-1) or a null SampleDate is stored as an empty
+            // string. CollectionStatus is always inserted as -1 and updated after
             // the save.
             return String.Format(insertCmd,
                 CollectionID,
@@ -477,8 +477,8 @@ namespace NORVOTOR.Data.Storage
                 Queries.GetSQLParameter(Origin),
                 Queries.GetSQLParameter(Author),
                 Queries.GetSQLParameter(DateFunctions.GetODBCCanonical(DateTime.UtcNow)),
-                BuildSavedBy != -1 ? BuildSavedBy.ToString() : String.Empty,
-                SampleDate != null ? DateFunctions.GetODBCCanonical(((DateTime)SampleDate).ToUniversalTime()) : String.Empty
+                Queries.GetSQLParameter(BuildSavedBy != -1 ? BuildSavedBy.ToString() : String.Empty),
+                Queries.GetSQLParameter(SampleDate != null ? DateFunctions.GetODBCCanonical(((DateTime)SampleDate).ToUniversalTime()) : String.Empty)
             );
         }
 
@@ -629,7 +629,7 @@ namespace NORVOTOR.Data.Storage
 
         /// <summary>
         /// Returns a header copy of this collection whose objects are those in other that are new
-        /// or changed, compared only at the top level by name. Objects present here but missing
+        /// or changed, compared only at the top level by name and type. Objects present here but missing
         /// from other are not included.
         /// </summary>
         internal DbCollection CollectDifferences(DbCollection other)
@@ -648,22 +648,22 @@ namespace NORVOTOR.Data.Storage
             };
 
             // This is deferred, so Contains re-enumerates this.Objects for each lookup.
-            var origNames = this.Objects.Select(o => o.Name);
+            var origNames = this.Objects.Select(o => Tuple.Create(o.Name, o.ObjectType));
 
             // Add the objects that have modifications
             List<DbObject> objs = new List<DbObject>();
-            // ToDictionary throws if other has two top-level objects with the same name, even when
+            // Objects are matched by name and type, so two top-level objects may share a name when
             // their types differ.
-            var otherNames = other.Objects.Where(o => origNames.Contains(o.Name)).ToDictionary(o => o.Name);
+            var otherNames = other.Objects.Where(o => origNames.Contains(Tuple.Create(o.Name, o.ObjectType))).ToDictionary(o => Tuple.Create(o.Name, o.ObjectType));
             foreach (var obj in this.Objects)
             {
                 DbObject dbObj;
-                if (otherNames.TryGetValue(obj.Name, out dbObj) && !obj.IsEquivalentTo(dbObj))
+                if (otherNames.TryGetValue(Tuple.Create(obj.Name, obj.ObjectType), out dbObj) && !obj.IsEquivalentTo(dbObj))
                     objs.Add(dbObj);
             }
 
             // and the new objects....
-            var newObjs = other.Objects.Where(o => !origNames.Contains(o.Name)).ToArray();
+            var newObjs = other.Objects.Where(o => !origNames.Contains(Tuple.Create(o.Name, o.ObjectType))).ToArray();
             // Union removes duplicates by reference before sorting by name.
             diff.Objects = objs.Union(newObjs).OrderBy(o => o.Name).ToList();
 
