@@ -316,8 +316,8 @@ namespace NORVOTOR.Data.Storage
 			string cmd = String.Empty;
 
 			// Numeric entries are converted into the target connection's unit set, so the stored
-			// value and AttributeUOM follow that set, while the formatted Units argument is still
-			// the original stored units.
+			// value and AttributeUOM follow that set, and the formatted units argument names the
+			// converted units.
 			if (Value != null)
 			{
 				// Get the database units version of the value
@@ -326,7 +326,7 @@ namespace NORVOTOR.Data.Storage
 
 				cmd = String.Format(insertCmd, CollectionID, Queries.GetSQLParameter(Attribute),
 					Queries.GetSQLParameter(AttributeType, false, "Value"), targetCxn.ValidateDatum(values), Queries.GetSQLParameter(TextValue),
-					Queries.GetSQLParameter(Units), Queries.GetSQLParameter(Status.ToString()));
+					Queries.GetSQLParameter(units), Queries.GetSQLParameter(Status.ToString()));
 			}
 			else
 			{
