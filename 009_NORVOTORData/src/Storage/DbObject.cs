@@ -535,12 +535,12 @@ namespace NORVOTOR.Data.Storage
             }
 
             // Dictionary is used below to efficiently look up child objects since we don't know the order they are stored in
-            var otherObjs = other.Objects.ToDictionary(o => o.Name);
+            var otherObjs = other.Objects.ToDictionary(o => Tuple.Create(o.Name, o.ObjectType));
 
             foreach (var thisObj in Objects)
             {
                 DbObject otherObj;
-                if (!otherObjs.TryGetValue(thisObj.Name, out otherObj) ||
+                if (!otherObjs.TryGetValue(Tuple.Create(thisObj.Name, thisObj.ObjectType), out otherObj) ||
                     !thisObj.IsEquivalentTo(otherObj))
                 {
                     return false;
