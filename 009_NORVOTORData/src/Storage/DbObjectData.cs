@@ -344,7 +344,7 @@ VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10})";
                     Queries.GetSQLParameter(TextValue),
                     Queries.GetSQLParameter(units),
                     Queries.GetSQLParameter(this.Status.ToString()),
-                    OwnerObjectID,
+                    OwnerObjectID.HasValue ? OwnerObjectID.Value.ToString() : "NULL",
                     Queries.GetSQLParameter(AttachmentName),
                     Queries.GetSQLParameter(AttachmentType));
             } else {
@@ -359,7 +359,7 @@ VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10})";
                     Queries.GetSQLParameter(TextValue),
                     "NULL",
                     Queries.GetSQLParameter(this.Status.ToString()),
-                    OwnerObjectID,
+                    OwnerObjectID.HasValue ? OwnerObjectID.Value.ToString() : "NULL",
                     Queries.GetSQLParameter(AttachmentName),
                     Queries.GetSQLParameter(AttachmentType));
             }
@@ -395,7 +395,7 @@ WHERE ObjectID={1} AND Attribute={2}";
                     Queries.GetSQLParameter(TextValue),
                     Queries.GetSQLParameter(units),
                     Queries.GetSQLParameter(this.Status.ToString()),
-                    OwnerObjectID,
+                    OwnerObjectID.HasValue ? OwnerObjectID.Value.ToString() : "NULL",
                     Queries.GetSQLParameter(AttachmentName),
                     Queries.GetSQLParameter(AttachmentType));
             } else {
@@ -408,7 +408,7 @@ WHERE ObjectID={1} AND Attribute={2}";
                     Queries.GetSQLParameter(TextValue),
                     "NULL",
                     Queries.GetSQLParameter(this.Status.ToString()),
-                    OwnerObjectID,
+                    OwnerObjectID.HasValue ? OwnerObjectID.Value.ToString() : "NULL",
                     Queries.GetSQLParameter(AttachmentName),
                     Queries.GetSQLParameter(AttachmentType));
             }
