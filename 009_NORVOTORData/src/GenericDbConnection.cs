@@ -343,17 +343,17 @@ namespace NORVOTOR.Data
             return NewDbCommand(query).ExecuteReader(CommandBehavior.Default);
         }
 
-        public int ExecuteNonQuery(string query)
+        public int ExecuteNonQuery(string query, params object[] values)
         {
-            using (var command = NewDbCommand(query))
+            using (var command = NewDbCommand(query, values))
                 return command.ExecuteNonQuery();
         }
 
-        public bool TryExecuteNonQuery(string query)
+        public bool TryExecuteNonQuery(string query, params object[] values)
         {
             try
             {
-                ExecuteNonQuery(query);
+                ExecuteNonQuery(query, values);
                 return true;
             }
             catch (Exception ex)

@@ -17,6 +17,7 @@ namespace NORVOTOR.Data.Storage
     private long _numReservedCollIDs;
     private long _currentObjectID;
     private long _numReservedObjIDs;
+    private string _lockGuid;
 
     public event DiagnosticsEventHandler EmitDiagnostics;
 
@@ -304,7 +305,7 @@ namespace NORVOTOR.Data.Storage
           locker = LockRecord.GetFrom( this.Connection );
           // GUIDs are uppercased in "B" form, and the comparison ignores case.
           if( String.Compare( myLock.LockGuid, locker.LockGuid, true ) == 0 )
-          { locked = true; }
+          { locked = true; _lockGuid = myLock.LockGuid; }
           else
           { if( EmitDiagnostics != null )
           { EmitDiagnostics( this, new DiagnosticsEventArgs( String.Format(
@@ -326,10 +327,10 @@ namespace NORVOTOR.Data.Storage
     private bool UnlockDb()
     {
       // try to remove my own
-      string unlockString = "UPDATE PetroSIM_Lock SET LockTimeKey = '1'";
+      string unlockString = "UPDATE PetroSIM_Lock SET LockTimeKey = '1' WHERE LockGUID = {0}";
 
       // Only the time key is reset; the GUID stays, and the next SaveTo matches on it.
-      this.Connection.TryExecuteNonQuery( unlockString );
+      this.Connection.TryExecuteNonQuery( unlockString, _lockGuid );
               
       return true;
     }
