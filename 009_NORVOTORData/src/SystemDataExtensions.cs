@@ -526,6 +526,8 @@ namespace NORVOTOR.Data
             // This matcher behaves as an outer join of the pk values.
             var rowMatcher = new Func<DataRow, object[], bool>((r, v) =>
             {
+                object mergeValue = null;
+                bool mergeDiffers = false;
                 for (int i = 0; i < v.Length; ++i)
                 {
                     int ordinal = pkResultOrdinals[i];
@@ -547,16 +549,22 @@ namespace NORVOTOR.Data
                         {
                             // Take the row's value for the merge column and remember the row.
                             // Note that merged rows are not only contiguous, so must use a dictionary to look it up later.
-                            r[ordinal] = rowValue;
-                            if (!mergeMap.ContainsKey(v))
-                            {
-                                mergeMap.Add(v, r);
-                            }
+                            mergeValue = rowValue;
+                            mergeDiffers = true;
 
                             continue;
                         }
 
                         return false;
+                    }
+                }
+
+                if (mergeDiffers)
+                {
+                    r[mergeColumnOrdinal] = mergeValue;
+                    if (!mergeMap.ContainsKey(v))
+                    {
+                        mergeMap.Add(v, r);
                     }
                 }
 
@@ -1611,7 +1619,7 @@ namespace NORVOTOR.Data
             }
 
             // Build the insert statement.
-            var colNames = destColNames.Aggregate((seed, item) => seed + "," + item);
+            var colNames = sourceColNames.Aggregate((seed, item) => seed + "," + item);
             var capacity = table.Rows.Count * table.Columns.Count * 10;
             var sb = new StringBuilder(capacity);
 
