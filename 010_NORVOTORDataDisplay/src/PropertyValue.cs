@@ -248,7 +248,7 @@ namespace NORVOTOR.Data.Display
                     return (_preferredUnits);
                 }
 
-                return Type.PreferredUnits;
+                return Type?.PreferredUnits;
 
             }
             set {
@@ -929,10 +929,10 @@ namespace NORVOTOR.Data.Display
                 return new PropertyValue();
             try
             {
-                PropertyType type = values.First().Type;
+                PropertyType type = average.Type;
                 // The spread is computed in the units shared by all the inputs, and in the type's
                 // preferred units when the inputs disagree.
-                string[] vUnits = values.Select(v => v.PreferredUnits).Distinct().ToArray();
+                string[] vUnits = values.Where(v => !IsNullOrEmpty(v)).Select(v => v.PreferredUnits).Distinct().ToArray();
                 string preferredUnits = vUnits.Length == 1 ? vUnits[0] : type.PreferredUnits;
                 double sum_sqr = 0;
                 foreach (PropertyValue p in values)
