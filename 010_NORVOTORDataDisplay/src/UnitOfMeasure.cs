@@ -90,9 +90,9 @@ namespace NORVOTOR.Data.Display
                     ConversionType.Temperature != ConversionType)
                     return false;
 
-                // A Normal unit built with one factor is never treated as internal.
+                // A unit built with one factor is internal when that factor is 1.
                 if (Factors.Length < 2)
-                    return false;
+                    return Factors.Length == 1 && Factors[0] == 1.0;
 
                 if (Factors[0] == 1.0 && Factors[1] == 0.0)
                     return true;
