@@ -52,7 +52,12 @@ namespace NORVOTOR.Utilities
                 throw new InvalidOperationException("You can set a result only once");
 
             // If the event exists, set it
-            if (_asyncWaitHandle != null) _asyncWaitHandle.Set();
+            ManualResetEvent handle = _asyncWaitHandle;
+            if (handle != null)
+            {
+                try { handle.Set(); }
+                catch (ObjectDisposedException) { }
+            }
 
             // If a callback method was set, call it
             if (_asyncCallback != null) _asyncCallback(this);
