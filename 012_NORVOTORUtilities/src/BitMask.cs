@@ -20,7 +20,7 @@ namespace NORVOTOR.Utilities
         //----------------------------------------------------------------------
         public BitMask(E enumVal)
         {
-            // The mask holds 32 bits; enum values are read through ToInt32, so E must fit in 32
+            // The mask holds 32 bits; enum values are read through ToInt32 or ToUInt32, so E must fit in 32
             // bits.
             _mask = ToMask(enumVal);
         }
@@ -230,7 +230,7 @@ namespace NORVOTOR.Utilities
         private static uint ToMask(E enumVal)
         {
             // Negative values wrap: -1 becomes 0xFFFFFFFF, which sets all 32 bits.
-            return (uint)enumVal.ToInt32(null);
+            return enumVal.GetTypeCode() == TypeCode.UInt32 ? enumVal.ToUInt32(null) : (uint)enumVal.ToInt32(null);
         }
         //----------------------------------------------------------------------
         private static uint ToMask(IEnumerable<E> enumVals)
