@@ -260,7 +260,7 @@ namespace NORVOTOR.Utilities
 			else if ('W' == deltaUnit)
 			{
 				double weeks;
-				if (double.TryParse(deltaInner, out weeks))
+				if (double.TryParse(deltaInner, NumberStyles.Float, CultureInfo.InvariantCulture, out weeks))
 				{
 					// Weeks are applied as days, e.g. "+2W" adds 14 days.
 					double days = weeks * 7;
@@ -274,7 +274,7 @@ namespace NORVOTOR.Utilities
 			else if ('D' == deltaUnit || 'd' == deltaUnit)
 			{
 				double days;
-				if (double.TryParse(deltaInner, out days))
+				if (double.TryParse(deltaInner, NumberStyles.Float, CultureInfo.InvariantCulture, out days))
 				{
 					if (isNegative)
 						days = -days;
@@ -286,7 +286,7 @@ namespace NORVOTOR.Utilities
 			else if ('H' == deltaUnit || 'h' == deltaUnit)
 			{
 				double hours;
-				if (double.TryParse(deltaInner, out hours))
+				if (double.TryParse(deltaInner, NumberStyles.Float, CultureInfo.InvariantCulture, out hours))
 				{
 					if (isNegative)
 						hours = -hours;
@@ -298,7 +298,7 @@ namespace NORVOTOR.Utilities
 			else if ('m' == deltaUnit)
 			{
 				double minutes;
-				if (double.TryParse(deltaInner, out minutes))
+				if (double.TryParse(deltaInner, NumberStyles.Float, CultureInfo.InvariantCulture, out minutes))
 				{
 					if (isNegative)
 						minutes = -minutes;
@@ -310,7 +310,7 @@ namespace NORVOTOR.Utilities
 			else if ('S' == deltaUnit || 's' == deltaUnit)
 			{
 				double seconds;
-				if (double.TryParse(deltaInner, out seconds))
+				if (double.TryParse(deltaInner, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 				{
 					if (isNegative)
 						seconds = -seconds;
@@ -320,7 +320,7 @@ namespace NORVOTOR.Utilities
 				}
 			}
 
-			// Reached for an unknown unit or a number that does not parse in the current culture.
+			// Reached for an unknown unit or a number that does not parse.
 			if (!found)
 				throw new ArgumentException("Invalid delta time spec: " + deltaString);
 
