@@ -224,8 +224,9 @@ namespace NORVOTOR.Utilities
             try
             {
                 string random = null;
-                // Loops until an unused name is found; with create set, it also loops until the
-                // file exists, so a temp folder that always rejects creation never ends.
+                var retriedCreate = false;
+                // Loops until an unused name is found; with create set, a failed creation gets
+                // one more attempt under a new name before the name is returned regardless.
                 while (random is null)
                 {
                     // get a random file name
@@ -254,8 +255,9 @@ namespace NORVOTOR.Utilities
                             }
                         }
                         catch { } // It's best effort, so we don't care about any errors.
-                        if (!File.Exists(random))
+                        if (!File.Exists(random) && !retriedCreate)
                         {
+                            retriedCreate = true;
                             random = null; // Not required, but gives us one more chance to change the name
                         }
                     }
