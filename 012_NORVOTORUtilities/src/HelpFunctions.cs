@@ -91,9 +91,8 @@ namespace NORVOTOR.Utilities
                             cmdArg += "::/";
                             cmdArg += helpTopic;
                         }
-                        // Starts hh.exe by name, not by the full path just checked, so the process
-                        // search path decides which one runs.
-                        System.Diagnostics.Process.Start("hh.exe", cmdArg);
+                        // Starts hh.exe by the full path just checked.
+                        System.Diagnostics.Process.Start(strBuffer, cmdArg);
                     }
                     else
                     {
