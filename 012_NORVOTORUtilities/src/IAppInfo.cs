@@ -674,7 +674,17 @@ namespace NORVOTOR.Utilities
                         RegisteredAppInfo.DiagnosticsEmitted(RegisteredAppInfo, eventArgs);
                         if (writeEx != null)
                         {
-                            eventArgs = new DiagnosticsEventArgs("Handled exception when trying to write to '" + GetLogFilePath() + "', will no longer attempt to write to file." + Environment.NewLine + writeEx.ToString(), DiagnosticLevel.Error);
+                            string logPath;
+                            try
+                            {
+                                logPath = GetLogFilePath();
+                            }
+                            catch (Exception)
+                            {
+                                logPath = LogFileName;
+                            }
+
+                            eventArgs = new DiagnosticsEventArgs("Handled exception when trying to write to '" + logPath + "', will no longer attempt to write to file." + Environment.NewLine + writeEx.ToString(), DiagnosticLevel.Error);
                             RegisteredAppInfo.DiagnosticsEmitted(RegisteredAppInfo, eventArgs);
                         }
                     }
