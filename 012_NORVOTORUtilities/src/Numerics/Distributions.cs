@@ -47,7 +47,7 @@ namespace NORVOTOR.Utilities.Numerics
             if (degreeOfFreedom == 1)
             {
                 // Special case when m = 1
-                return 2.0 * sqrt / System.Math.PI;
+                return 1.0 - 2.0 * sqrt / System.Math.PI;
             }
             else if (degreeOfFreedom % 2 == 1)
             {
