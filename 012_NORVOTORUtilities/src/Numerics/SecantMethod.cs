@@ -171,10 +171,14 @@ namespace NORVOTOR.Utilities.Numerics
                 //make sure there's space between
                 double deltaErr = _errorVar[1] - _errorVar[0];
                 // Equal residuals give no slope, so the midpoint of the recorded bounds is used
-                // instead.
+                // instead, or of the last two points while no bracket exists.
                 if (Math.Abs(deltaErr) < 1.0e-30)
                 {
-                    return (_indepBounds[1] + _indepBounds[0]) / 2;
+                    if (ErrorBoundsBracketed())
+                    {
+                        return (_indepBounds[1] + _indepBounds[0]) / 2;
+                    }
+                    return (_indepVar[1] + _indepVar[0]) / 2;
                 }
 
 
