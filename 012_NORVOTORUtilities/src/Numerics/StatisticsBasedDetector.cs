@@ -86,7 +86,7 @@ namespace NORVOTOR.Utilities.Numerics
                 var source = value.HasValue ?
                     AcceptableRangeSource.Specified : AcceptableRangeSource.NotSpecified;
 
-                if (this.SetField<double?>(ref _acceptableRange, value, "AcceptableRange") ||
+                if (this.SetField<double?>(ref _acceptableRange, value, "AcceptableRange") |
                     this.SetField<AcceptableRangeSource>(ref _acceptableRangeSource, source, "AcceptableRangeSource"))
                 {
                     // The cached actual range is derived from these fields, so it must be dropped
