@@ -76,6 +76,10 @@ namespace NORVOTOR.Utilities.Numerics
                     }
                 }
             }
+            else
+            {
+                dx.AddRange(this.SampleData);
+            }
             treatedData = dx.ToArray();
         }
     }
