@@ -142,7 +142,19 @@ namespace NORVOTOR.Utilities
         ///</summary>
         public void Restart()
         {
-            Stop();
+            lock (_threadLock)
+            {
+                if (_isInvoking)
+                {
+                    // A run is in progress; it re-arms the timer itself when it completes.
+                    _cancelSource.Dispose();
+                    _cancelSource = new CancellationTokenSource();
+                    return;
+                }
+
+                // Under the same lock, so a run cannot begin between the check and the stop.
+                Stop();
+            }
 
             //Debug message
             EmitDiagnostics($"Re-starting timer.");
@@ -237,13 +249,14 @@ namespace NORVOTOR.Utilities
                         // measured between the end of one run and the start of the next.
                         _lastInvoked = DateTime.Now;
 
+                        //Restart the timer - either with the newly set value or the old period value,
+                        // unless Stop was called during the run
+                        nextWaitTime = _cancelSource.IsCancellationRequested ? Timeout.Infinite : PeriodMilliseconds;
+
                         //Clean-up
                         _cancelSource.Dispose();
                         _cancelSource = null;
                         _isInvoking = false;
-
-                        //Restart the timer - either with the newly set value or the old period value
-                        nextWaitTime = PeriodMilliseconds;
                     }
                 }
 
