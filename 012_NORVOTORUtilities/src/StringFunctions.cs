@@ -243,10 +243,10 @@ namespace NORVOTOR.Utilities
 					if (sourceString.StartsWith("<span "))
 					{
 						foundTag = true;
-						// If a "<span " has no '>', IndexOf returns -1 and the whole prefix is
-						// kept from index 0, so foundTag stays true and the loop would spin
-						// forever; a span without '>' is not handled.
+						// If a "<span " has no '>', the text is left as is and stripping stops.
 						int spanEnd = sourceString.IndexOf('>');
+						if (spanEnd < 0)
+							break;
 						sourceString = sourceString.Substring(spanEnd + 1);
 					}
 					#endregion
@@ -492,7 +492,7 @@ namespace NORVOTOR.Utilities
 			{
 				char nextChar = sourceString[iter];
 				// Despite the name, bracketOver means the pattern is exhausted; leftover source
-				// characters are then tested against the stale nextPatternChar.
+				// characters then cannot match a pattern literal.
 				bracketOver = strIndex >= pattern.Length;
 
 				if (!bracketOver)
@@ -591,6 +591,7 @@ namespace NORVOTOR.Utilities
 						{
 							// rewind to most recent wildcard, strIndex already incremented
 							strIndex = rewindIndex;
+							iter--;
 						}
 						else
 						{
@@ -602,7 +603,7 @@ namespace NORVOTOR.Utilities
 					// next pattern char already determined
 					caratFound = bracketFound = false;
 				}
-				else if (Char.ToUpper(nextChar) == Char.ToUpper(nextPatternChar))
+				else if (!bracketOver && Char.ToUpper(nextChar) == Char.ToUpper(nextPatternChar))
 				{
 					strIndex++;
 				}
@@ -612,6 +613,7 @@ namespace NORVOTOR.Utilities
 					{
 						// rewind to most recent wildcard, strIndex already incremented
 						strIndex = rewindIndex;
+						iter--;
 					}
 					else
 					{
@@ -858,6 +860,12 @@ namespace NORVOTOR.Utilities
 
 			for (int i = start; i < end; i++)
 			{
+				if (char.IsHighSurrogate(sb[i]) && i + 1 < end && char.IsLowSurrogate(sb[i + 1]))
+				{
+					count += 4;
+					i++;
+					continue;
+				}
 				// A shared one-char buffer avoids allocating for each character, but it makes this
 				// method non-reentrant across threads.
 				_byteCount[0] = sb[i];
