@@ -156,11 +156,11 @@ namespace NORVOTOR.Utilities
          ConstructorInfo ctor = type.FindConstructor(element);
          if (null != ctor)
          {
-            // Attribute values are passed as strings by position in document order, so attribute
-            // order must follow parameter order. With no element, a null array calls the
+            // Attribute values are passed as strings in parameter order, each looked up by the
+            // parameter's name. With no element, a null array calls the
             // parameterless constructor.
             object[] ctorArgs = (null != element) ? 
-               element.Attributes().Select(a => (object)a.Value).ToArray() : 
+               ctor.GetParameters().Select(p => (object)element.Attributes().First(a => a.Name.LocalName == p.Name).Value).ToArray() : 
                null;
 
             return ctor.Invoke(ctorArgs);
