@@ -1941,7 +1941,7 @@ namespace AllaRix
 
                 try
                 {
-                    bool rebootRequired = systemInformation.RebootRequired;
+                    return systemInformation.RebootRequired;
                 }
                 finally
                 {
