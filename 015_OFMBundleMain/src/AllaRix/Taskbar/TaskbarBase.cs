@@ -55,9 +55,9 @@ namespace AllaRix.Taskbar
 
 		private static bool IsSupported()
 		{
-			// Needs a major above 5 and a minor above 0, so 6.1 and 6.2 pass but 6.0 and 10.0
-			// fail.
-			if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major > 5 && Environment.OSVersion.Version.Minor > 0)
+			// Needs version 6.1 or later, so 6.1, 6.2 and 10.0 pass but 6.0
+			// fails.
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(6, 1))
 			{
 				return true;
 			}
