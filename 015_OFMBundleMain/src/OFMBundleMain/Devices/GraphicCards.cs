@@ -25,7 +25,7 @@ public static class GraphicCards
             {
                 foreach (ManagementObject item in items)
                 {
-                    bool nvidia = (item["AdapterCompatibility"] as string).ToUpperInvariant().Contains("NVIDIA");
+                    bool nvidia = ((item["AdapterCompatibility"] as string) ?? string.Empty).ToUpperInvariant().Contains("NVIDIA");
                     
                     string caption = item["Caption"] as string;
 
