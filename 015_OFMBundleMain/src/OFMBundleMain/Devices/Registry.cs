@@ -170,7 +170,7 @@ public static class Registry
 
 			// Type 4 is REG_DWORD.
 			uint type = 4;
-			uint length = 2048;
+			uint length = 4;
 
 			RegQueryValueEx(result, propertyName, 0, ref type, ref resultData, ref length);
 		}
