@@ -53,9 +53,9 @@ namespace ValdeLia.Pages
         public bool CommandButton_Click(object sender, RoutedEventArgs e)
         {
             // The OFM 2015 list has no leading comma while the other two do, so it must come first
-            // to yield a clean comma-separated list. Example: with only sample workspaces checked
-            // the result starts with a comma.
-            String myFeat = OFM2015Features + SampleWorkspacesFeatures + OFMPlusFeatures;
+            // to yield a clean comma-separated list. When the OFM 2015 list is empty, the leading
+            // comma of the next list is trimmed.
+            String myFeat = (OFM2015Features + SampleWorkspacesFeatures + OFMPlusFeatures).TrimStart(',');
             
             // Written only when Next is pressed; changing boxes after going back has no effect
             // until Next is pressed again.
