@@ -29,10 +29,9 @@ namespace ValdeLia.Pages
 
             FileVersionInfo thisFile = File.Exists(strOfmLoc) ? FileVersionInfo.GetVersionInfo(strOfmLoc) : null;
 
-            // Blocks only when the path is not visible and the file is missing or its major
-            // version differs from "ProductYear"; a visible path always proceeds, whatever its
-            // version.
-            if (badPath == false && (thisFile == null || thisFile.FileMajorPart.ToString() != MainWindow.Engine.StringVariables["ProductYear"]))
+            // Blocks when the file's major version differs from "ProductYear", or when the file
+            // cannot be read and the path is not visible.
+            if (thisFile != null ? thisFile.FileMajorPart.ToString() != MainWindow.Engine.StringVariables["ProductYear"] : badPath == false)
             {
                 labelOFMServerEXE.Content = "OFM " + MainWindow.Engine.StringVariables["ProductYear"] + " does not exist at specified location";
             }
