@@ -75,7 +75,7 @@ partial class CatalogInteractions : ICatalogInteractions, IDisposable {
     // A null parameter gives an empty string. Otherwise Tag must be a boxed IntPtr to a FIELD, or
     // the unboxing throws.
     if (parameter != default(IParameter)) {
-      return new string(Title(*(FIELD*)((IntPtr)parameter.Tag).ToInt32()));
+      return new string(Title(*(FIELD*)((IntPtr)parameter.Tag).ToPointer()));
     }
 
     return "";
