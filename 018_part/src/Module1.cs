@@ -2327,7 +2327,7 @@ internal partial class Module1 {
                             // If the normal growth step runs out of memory, this retries with a
                             // much smaller reallocation. End is rebased by its old offset from
                             // begin, so entries already in the list keep their positions.
-                            System.IntPtr newList = System.Runtime.InteropServices.Marshal.ReAllocHGlobal(new System.IntPtr((void*)begin), new System.IntPtr((int)(*__pexit_list_size * 4u + 8u)));
+                            System.IntPtr newList = System.Runtime.InteropServices.Marshal.ReAllocHGlobal(new System.IntPtr((void*)begin), new System.IntPtr((int)(*__pexit_list_size * 4u + 16u)));
                             end = (delegate*<void>*)((nint)newList.ToPointer() - (nint)begin + (nint)end);
                             begin = (delegate*<void>*)newList.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4u;
