@@ -36,7 +36,7 @@ partial class VariablesGridControlEvents : IVariableInteractions, IDisposable {
   public virtual unsafe string NameFromField(IntPtr fieldPtr) {
     // fieldPtr must address a live FIELD because it is dereferenced directly. The name is a new
     // string copied from what Title returns for that FIELD.
-    return new string(Title(*(FIELD*)fieldPtr.ToInt32()));
+    return new string(Title(*(FIELD*)fieldPtr.ToPointer()));
   }
   #endregion
 
