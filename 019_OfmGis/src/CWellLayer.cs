@@ -263,7 +263,7 @@ internal unsafe partial class CWellLayer
             if(0 != ((CMap*)CMap.GetMapPtr())->m_bEnableFastClustringSymbol && ((CMap*)CMap.GetMapPtr())->FastCount >= 0)
                 nMinCount = ((CMap*)CMap.GetMapPtr())->FastCount;
             else
-                nMinCount = ((CMap*)CMap.GetMapPtr())->Entities.Filtered_Completions->nItems_VisibleCount + 1;
+                nMinCount = WellCount + 1;
             m_ClusterRenderer.MinCount = nMinCount;
         }
 
