@@ -818,6 +818,10 @@ internal partial class Module1
 			catch (Exception ex)
 			{
 				string message = ex.Message;
+				Trace.WriteLine(message);
+				*((byte*)pGisView + 856) = 0;
+				Module1.PrintStatusBar(Module1.GetIdleStatusText());
+				((IMap)GetMap(ptr)).UnSetMousePointerWait();
 			}
 		}
 		else
@@ -846,7 +850,7 @@ internal partial class Module1
 		bool flag = layer != null;
 		if (flag)
 		{
-			byte b = (byte)((!bShown) ? 1 : 0);
+			byte b = (byte)((bShown) ? 1 : 0);
 			mapLayers = (IMapLayers)GetMap(ptr);
 			mapLayers.SetLayerVisibility(layer, b != 0);
 		}
