@@ -210,7 +210,7 @@ using System.Globalization;
         /// The keyword string is written exactly as given here, with its case, so changing it
         /// changes the output file.
         /// </summary>
-        private OlgaVariable _aPIGravity = new OlgaVariable("aPIGRAVITY");
+        private OlgaVariable _aPIGravity = new OlgaVariable("APIGRAVITY");
         private OlgaVariable _waterSpecificGravity = new OlgaVariable("WATERSPECIFICGRAVITY");
         private OlgaVariable _h2SMoleFraction = new OlgaVariable("H2SMOLEFRACTION");
         private OlgaVariable _cO2MoleFraction = new OlgaVariable("CO2MOLEFRACTION");
