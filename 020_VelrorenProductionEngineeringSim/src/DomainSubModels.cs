@@ -128,7 +128,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 unitManager.OlgaUnits.ConvertTo(UnitsType.ParameterType.Pressure, separator.Pressure).ToString(CultureInfo.InvariantCulture));
 
             // Check if the pump is above/below the separator
-            if (separator.ConnectionsFrom.First().EndEquipment is Pump)
+            if (separator.ConnectionsFrom.Any() && separator.ConnectionsFrom.First().EndEquipment is Pump)
             {
                 Parameters.Orientation.Values.Add("VERTICAL");
             }
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 unitManager.OlgaUnits.ConvertTo(UnitsType.ParameterType.Pressure, separator.Pressure).ToString(CultureInfo.InvariantCulture));
 
             // Check if the pump is above/below the separator
-            if (separator.ConnectionsFrom.First().EndEquipment is Pump)
+            if (separator.ConnectionsFrom.Any() && separator.ConnectionsFrom.First().EndEquipment is Pump)
             {
                 Parameters.Orientation.Values.Add("VERTICAL");
             }
