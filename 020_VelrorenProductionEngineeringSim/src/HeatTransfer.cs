@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                     // A NaN burial depth is the marker for a depth that is not set.
                     double burialDepth = heatTransfer.PipeBurialDepth;
 
-                    if (!Double.IsNaN(burialDepth))
+                    if (Double.IsNaN(burialDepth))
                     {
                         if (flowline.IsSubseaFlowline)
                         {
@@ -213,8 +213,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                         if (!Double.IsNaN(outDiameter))
                         {
                             double halfDiameter = 0.5 * outDiameter;
-                            if (Math.Round(burialDepth, 4) >= Math.Round(halfDiameter, 4)
-                                || Math.Round(burialDepth, 4) <= Math.Round(halfDiameter, 4))
+                            if (Math.Round(burialDepth, 4) >= Math.Round(halfDiameter, 4))
                             {
                                 if (flowline.IsSubseaFlowline)
                                 {
