@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         {
             // The decimal point is removed from the diameter text. For example, a diameter of 5.38
             // appears as "538" in the pump model name.
-            PumpModel.Values.Add(espPump.Manufacturer + " " + espPump.Diameter.ToString().Replace(".", string.Empty) + " Series " + espPump.Model);
+            PumpModel.Values.Add(espPump.Manufacturer + " " + espPump.Diameter.ToString(System.Globalization.CultureInfo.InvariantCulture).Replace(".", string.Empty) + " Series " + espPump.Model);
         }
 
         internal void GenerateFrom(Model.StandardDomain.ESP espPump,
@@ -127,9 +127,8 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 
             PrefSpeed.DefaultUnit = unitsProvider.OlgaUnits.GetUnit(UnitsType.ParameterType.Rotational_Velocity).ToString();
             PrefSpeed.Unit = unitsProvider.OlgaUnits.GetUnit(UnitsType.ParameterType.Rotational_Velocity).ToString();
-            // The speed is converted as a Length parameter, while its unit is set as
-            // Rotational_Velocity.
-            PrefSpeed.Values.Add(unitsProvider.OlgaUnits.ConvertTo(UnitsType.ParameterType.Length, espPump.OperatingSpeed).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            // The speed is converted as a Rotational_Velocity parameter, matching its unit.
+            PrefSpeed.Values.Add(unitsProvider.OlgaUnits.ConvertTo(UnitsType.ParameterType.Rotational_Velocity, espPump.OperatingSpeed).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -164,7 +163,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
 
             PrefSpeed.DefaultUnit = unitsProvider.OlgaUnits.GetUnit(UnitsType.ParameterType.Rotational_Velocity).ToString();
             PrefSpeed.Unit = unitsProvider.OlgaUnits.GetUnit(UnitsType.ParameterType.Rotational_Velocity).ToString();
-            PrefSpeed.Values.Add(unitsProvider.OlgaUnits.ConvertTo(UnitsType.ParameterType.Length, pcp.OperatingSpeed).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            PrefSpeed.Values.Add(unitsProvider.OlgaUnits.ConvertTo(UnitsType.ParameterType.Rotational_Velocity, pcp.OperatingSpeed).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
     public class OlgaGasLiftInjection : ProcessEquipment
