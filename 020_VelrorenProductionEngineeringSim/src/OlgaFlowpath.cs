@@ -439,9 +439,11 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                         else if (prevNode != null)
                         {
                             olgaPipe = new OlgaPipe();
-                            // This branch creates pipes without generating them from the nodes, so
-                            // it depends on a fresh OlgaPipe's Length holding a first value.
-                            if (olgaPipe.Length.Values[0] != "0")
+                            // Each pipe is generated from the innermost casing between the two
+                            // nodes, the deeper node first as above; pipes without a length or
+                            // with zero length are skipped.
+                            olgaPipe.GenerateFrom(Tag, borehole.GetInnerMostCasingBetweenDepths(prevNode.MeasuredDepth, node.MeasuredDepth), node, prevNode);
+                            if (olgaPipe.Length.Values.Any() && olgaPipe.Length.Values[0] != "0")
                             {
                                 Pipes.Add(olgaPipe);
                                 prevNode = node;
