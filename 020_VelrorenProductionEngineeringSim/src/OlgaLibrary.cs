@@ -405,8 +405,8 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             this.Head.Unit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Length).ToString();
             this.Efficiency.DefaultUnit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Fraction).ToString();
             this.Efficiency.Unit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Fraction).ToString();
-            // The declared unit is the flowing liquid rate, while the values below are converted
-            // as Liquid_Flowrate. The numbers are in whatever unit that conversion yields.
+            // The declared unit is the flowing liquid rate, and the values below are converted
+            // as Flowing_Liquid_Flowrate, so the numbers are in that unit.
             this.VolumeFlow.DefaultUnit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Flowing_Liquid_Flowrate).ToString();
             this.VolumeFlow.Unit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Flowing_Liquid_Flowrate).ToString();
             this.Speed.DefaultUnit = unitManager.OlgaUnits.GetUnit(UnitsType.ParameterType.Rotational_Velocity).ToString();
@@ -419,7 +419,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             {
                 // VolumeFlow, Speed, Head and Efficiency grow together as parallel lists, with
                 // entry n of each describing curve point n.
-                this.VolumeFlow.Values.Add(unitManager.OlgaUnits.ConvertTo(UnitsType.ParameterType.Liquid_Flowrate,
+                this.VolumeFlow.Values.Add(unitManager.OlgaUnits.ConvertTo(UnitsType.ParameterType.Flowing_Liquid_Flowrate,
                                                                             item.Flowrate).ToString(CultureInfo.InvariantCulture));
                 // Every curve point gets the same base speed, so the pump curve covers a single
                 // speed line.
