@@ -45,9 +45,9 @@ namespace Velroren.Production.Engineering.Simulation.Olga
             // and GenerateNew methods add.
             if (NSegment != null && minNSegments > Convert.ToInt32(NSegment.Values[0]))
             {
-                // Rounded up to a whole unit, so the segments can sum to more than the pipe:
-                // length 105 with 4 segments gives 27 each, 108 in total.
-                double sValue = Math.Ceiling(double.Parse(Length.Values[0], CultureInfo.InvariantCulture) / minNSegments);
+                // Each segment gets an equal share of the pipe length:
+                // length 105 with 4 segments gives 26.25 each, 105 in total.
+                double sValue = double.Parse(Length.Values[0], CultureInfo.InvariantCulture) / minNSegments;
                 // A zero or NaN segment length leaves both LSEGMENT and NSEGMENT unchanged.
                 if (sValue > 0 && !DataHelper.IsNaNOrAlmostZero(sValue))
                 {
