@@ -217,10 +217,10 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                     {
                         // This break leaves the loop, so the remaining properties are never
                         // checked. The same applies when the value fails to parse, and in that
-                        // case the old values have already been cleared.
+                        // case the old values are kept.
                         if (!(obj is OlgaVariable variable)) break;
+                        if (!decimal.TryParse(itemValue, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal val)) break;
                         variable.Values.Clear();
-                        if (!decimal.TryParse(itemValue, out decimal val)) break;
                         // The value is written back with the invariant culture. For example,
                         // "2.50" is stored as "2.50", whatever the machine's culture is.
                         variable.Values.Add(val.ToString(System.Globalization.CultureInfo.InvariantCulture));
