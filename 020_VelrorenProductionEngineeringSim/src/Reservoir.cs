@@ -651,8 +651,9 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 // Branches without any flowline produce neither a flowpath nor connections.
                 if (flowlines.Any())
                 {
-                    // Only the first flowline is used as the connection endpoint at both ends,
-                    // even when the branch holds several flowlines.
+                    // The flowpath takes its tag from the first flowline, so that flowline is the
+                    // connection endpoint at both ends; no end connection is made when the branch
+                    // ends on one of its own flowlines.
                     var flowline = flowlines.First();
 					var firstNode = branch.FirstNode;
 					var lastNode = branch.LastNode;
@@ -697,7 +698,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                         {
                             firstConnection.GenerateConnection(firstNode, flowline);
                         }
-                        if (flowline != lastNode)
+                        if (flowlines.Last() != lastNode)
                         {
                             secondConnection.GenerateConnection(flowline, lastNode);
                         }
