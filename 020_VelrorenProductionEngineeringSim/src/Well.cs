@@ -584,9 +584,12 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                         {
                             //create connection
                             OlgaConnection newConnection = new OlgaConnection();
-                            // The node is passed as it stands, including when the walk found none.
-                            newConnection.GenerateNew(node, flowpath);
-                            flowComponent.ConnectionCollection.Connections.Add(newConnection);
+                            // Without a node, only the CLOSED end is connected.
+                            if (node != null)
+                            {
+                                newConnection.GenerateNew(node, flowpath);
+                                flowComponent.ConnectionCollection.Connections.Add(newConnection);
+                            }
 
                             newConnection = new OlgaConnection();
                             newConnection.GenerateNew(flowpath, _cEquipment);
@@ -932,9 +935,12 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 {
                     this.Phase.Values.Add(_cat.IsGasCompletion ? PhaseType.GAS.ToString() : PhaseType.LIQUID.ToString());
 
-                    // AbsoluteOpenFlowPotential is written without unit conversion, and no unit is
-                    // set on QMax on this path.
-                    this.QMax.Values.Add(_cat.AbsoluteOpenFlowPotential.ToString(CultureInfo.InvariantCulture));
+                    // AbsoluteOpenFlowPotential is converted with the gas or liquid flow rate unit
+                    // depending on the completion phase.
+                    UnitsType.ParameterType qType = _cat.IsGasCompletion ? UnitsType.ParameterType.Gas_Flowrate : UnitsType.ParameterType.Liquid_Flowrate;
+                    this.QMax.Unit = unit.OlgaUnits.GetUnit(qType).ToString();
+                    this.QMax.DefaultUnit = unit.OlgaUnits.GetUnit(qType).ToString();
+                    this.QMax.Values.Add(unit.OlgaUnits.ConvertTo(qType, _cat.AbsoluteOpenFlowPotential).ToString(CultureInfo.InvariantCulture));
                 }
 
                 //Add a message.
