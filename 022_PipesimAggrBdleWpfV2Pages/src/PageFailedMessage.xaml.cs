@@ -29,12 +29,12 @@ namespace PipesimAggrBdleWpfV2.Pages {
 
         /// <summary>
         /// Sets the result before releasing the semaphore; the waiting engine thread reads
-        /// BundleResult as soon as it wakes. Restart asks the engine to retry the step.
+        /// BundleResult as soon as it wakes. Retry asks the engine to retry the step.
         /// </summary>
         public bool RetryButton_Click(object sender, RoutedEventArgs e) {
             MainWindow.setActionButtonText("_Cancel");
             MainWindow.setOptionButtonText(string.Empty);
-            MainWindow.BundleResult = Result.Restart;
+            MainWindow.BundleResult = Result.Retry;
             MainWindow.Main.BundleSemaphore.Release();
             return true;
         }
