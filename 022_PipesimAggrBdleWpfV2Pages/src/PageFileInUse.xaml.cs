@@ -40,13 +40,13 @@ namespace PipesimAggrBdleWpfV2.Pages {
         }
 
         /// <summary>
-        /// Restart makes the engine try again after the locking process has been closed.
+        /// Retry makes the engine try again after the locking process has been closed.
         /// </summary>
         public bool RetryButton_Click(object sender, RoutedEventArgs e) {
 
             MainWindow.setOptionButtonText(string.Empty);
             MainWindow.setActionButtonText(string.Empty);
-            MainWindow.BundleResult = Result.Restart;
+            MainWindow.BundleResult = Result.Retry;
             MainWindow.Main.BundleSemaphore.Release();
             return true;
         }
