@@ -107,6 +107,9 @@ namespace PipesimCSLink
 
 			set
 			{
+				if (value == null)
+					return;
+
 				// The stream holds its own copy, so the old one is released before being replaced.
 				if(_fluid != null)
 				{
@@ -114,11 +117,7 @@ namespace PipesimCSLink
 					_fluid = null;
 				}
 
-				if (value == null)
-					return;
-
-				// The stored copy's handle and model type go into the native structure; a null
-				// value leaves the old native handle in place.
+				// The stored copy's handle and model type go into the native structure.
 				_fluid = PsLink.GetPsFluidFactory(value.FluidType).CreatePsFluid(value);
 				
 				PsUtilities.StringToCharArray(EnumHelper.GetDescription(_fluid.FluidType), NativeStructure.imbaltype);
@@ -300,7 +299,10 @@ namespace PipesimCSLink
 				return;
 
 			double calc_bpp;
-			PsLink.CreateFluidManComponent().fmanc_get_bppt(Fluid, Temperature, out calc_bpp);
+			using (var flu = Fluid)
+			{
+				PsLink.CreateFluidManComponent().fmanc_get_bppt(flu, Temperature, out calc_bpp);
+			}
 			// A result of -1e+31 or lower means no bubble point was found, so the stored value is
 			// kept.
 			if (calc_bpp > -9e+30)
