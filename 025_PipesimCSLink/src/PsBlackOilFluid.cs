@@ -486,6 +486,15 @@ namespace PipesimCSLink
             _temporaryExclusiveSession = new PsBlackOilFluidExclusiveSession(_blackOil, this);
         }
 
+        private void CloseTemporarySessionOnFailure()
+        {
+            if (_temporaryExclusiveSession == null) return;
+            IsSaveRequired = false;
+            _temporaryExclusiveSession.Dispose();
+            _temporaryExclusiveSession = null;
+            IsSaveRequired = true;
+        }
+
         private void ContinueOrCloseSession()
         {
             // Only a session opened by GetOrCreateSession is closed here. A caller's exclusive
@@ -532,10 +541,18 @@ namespace PipesimCSLink
             GetOrCreateSession();
             // Passing false skips the per-value session handling, because the session opened above
             // covers all three writes. A failure here throws directly instead of going through
-            // ThrowAndCloseSessionIfNonZero.
-            DoSetRealValue(pkey, value.Pressure, false);
-            DoSetRealValue(tkey, value.Temperature, false);
-            DoSetRealValue(ckey, value.Value, false);
+            // ThrowAndCloseSessionIfNonZero, and the catch closes any temporary session.
+            try
+            {
+                DoSetRealValue(pkey, value.Pressure, false);
+                DoSetRealValue(tkey, value.Temperature, false);
+                DoSetRealValue(ckey, value.Value, false);
+            }
+            catch
+            {
+                CloseTemporarySessionOnFailure();
+                throw;
+            }
             ContinueOrCloseSession();
         }
 
@@ -565,15 +582,23 @@ namespace PipesimCSLink
             GetOrCreateSession();
             // With checkSession false, this goes straight to DoSetRealValue. The cache check is
             // bypassed, which matters when this runs as a replayed cached update.
-            SetRealValue(pkey, value.Pressure, false);
-            SetRealValue(tkey, value.Temperature, false);
+            try
+            {
+                SetRealValue(pkey, value.Pressure, false);
+                SetRealValue(tkey, value.Temperature, false);
 
-            // Only the value matching IsUsingFormationVolumeFactor is written. The other field of
-            // the supplied point is discarded.
-            if (IsUsingFormationVolumeFactor)
-                DoSetRealValue(fvfkey, value.FormationVolumeFactor, false);
-            else
-                DoSetRealValue(dkey, value.Density, false);
+                // Only the value matching IsUsingFormationVolumeFactor is written. The other field of
+                // the supplied point is discarded.
+                if (IsUsingFormationVolumeFactor)
+                    DoSetRealValue(fvfkey, value.FormationVolumeFactor, false);
+                else
+                    DoSetRealValue(dkey, value.Density, false);
+            }
+            catch
+            {
+                CloseTemporarySessionOnFailure();
+                throw;
+            }
             ContinueOrCloseSession();
         }
 
@@ -883,19 +908,27 @@ namespace PipesimCSLink
         private void DoSetCalibrationDensityWithSolutionGas(string pkey, string tkey, string dkey, string fvfkey, string gkey, CalibrationDensityWithSolutionGas value)
         {
             GetOrCreateSession();
-            SetRealValue(pkey, value.Pressure, false);
-            SetRealValue(tkey, value.Temperature, false);
+            try
+            {
+                SetRealValue(pkey, value.Pressure, false);
+                SetRealValue(tkey, value.Temperature, false);
 
-            // A non-positive density or formation volume factor is skipped, so the native value
-            // stays as it was. For example, Density 0 with the flag off writes only pressure and
-            // temperature.
-            var dval = IsUsingFormationVolumeFactor ? value.FormationVolumeFactor : value.Density;
-            if (dval > 0)
-                SetRealValue(IsUsingFormationVolumeFactor ? fvfkey : dkey, dval, false);
-            // Solution gas is written only when it is greater than zero. Zero or negative leaves
-            // the stored value untouched.
-            if (value.SolutionGas > 0)
-                SetRealValue(gkey, value.SolutionGas, false);
+                // A non-positive density or formation volume factor is skipped, so the native value
+                // stays as it was. For example, Density 0 with the flag off writes only pressure and
+                // temperature.
+                var dval = IsUsingFormationVolumeFactor ? value.FormationVolumeFactor : value.Density;
+                if (dval > 0)
+                    SetRealValue(IsUsingFormationVolumeFactor ? fvfkey : dkey, dval, false);
+                // Solution gas is written only when it is greater than zero. Zero or negative leaves
+                // the stored value untouched.
+                if (value.SolutionGas > 0)
+                    SetRealValue(gkey, value.SolutionGas, false);
+            }
+            catch
+            {
+                CloseTemporarySessionOnFailure();
+                throw;
+            }
             ContinueOrCloseSession();
         }
 
@@ -1207,8 +1240,16 @@ namespace PipesimCSLink
             // The callback is attached to the caller's own instance before the values are written,
             // so later edits to that instance route back to this property.
             value.PropertyChangedSetter = propertyChangedSetter;
-            DoSetRealValue(tkey, value.Temperature, false);
-            DoSetRealValue(vkey, value.Viscosity, false);
+            try
+            {
+                DoSetRealValue(tkey, value.Temperature, false);
+                DoSetRealValue(vkey, value.Viscosity, false);
+            }
+            catch
+            {
+                CloseTemporarySessionOnFailure();
+                throw;
+            }
             ContinueOrCloseSession();
         }
 
