@@ -88,8 +88,8 @@ namespace PipesimCSLink
             // handle.
             HandleValue = handle;
 
-            // Calling SetGfa twice on one instance throws on the first repeated key, because the
-            // cache is added to rather than replaced.
+            // Calling SetGfa again on one instance replaces every cached value with the new
+            // definition.
             CacheLocal();
         }
         #endregion End Of Implementation of IPsCompositionalFluid
@@ -460,9 +460,10 @@ namespace PipesimCSLink
         private void CacheLocal()
         {
             // Initialize local cache from the passed in GFA
+            _isDirty = false;
             foreach (var prop in Enum.GetValues(typeof (CompositionalPropertyAttributes)).Cast<CompositionalPropertyAttributes>())
             {
-                _cached.Add(prop, ActualGet(prop));
+                _cached[prop] = ActualGet(prop);
             }
         }
         #endregion End Of Helper Methods
