@@ -469,8 +469,7 @@ namespace PipesimCSLink
             // Zero means already released; returning keeps a second release from double-freeing.
             if (handlePtr == IntPtr.Zero) return;
 
-            FluidHandleLists[fluidType].TryRemove(handlePtr, out _);
-            Marshal.FreeHGlobal(handlePtr);
+            if (FluidHandleLists[fluidType].TryRemove(handlePtr, out _)) Marshal.FreeHGlobal(handlePtr);
             // Cleared through ref so the caller's copy cannot be freed again.
             handlePtr = IntPtr.Zero;
         }
