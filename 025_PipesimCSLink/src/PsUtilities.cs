@@ -45,8 +45,8 @@ namespace PipesimCSLink
                 return string.Empty;
             }
             var i = charArray.Length - 1;
-            // Stops at index 0, so an all-space array returns one space, not an empty string.
-            for (; charArray[i] == ' ' && i > 0; --i)
+            // Walks back past trailing spaces, so an all-space array returns an empty string.
+            for (; i >= 0 && charArray[i] == ' '; --i)
             {
             }
             return new string(charArray, 0, i + 1);

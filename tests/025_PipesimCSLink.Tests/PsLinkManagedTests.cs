@@ -18,8 +18,8 @@ namespace PipesimCSLink.Tests
 
             Assert.Equal("LIQ     ", new string(field));
             Assert.Equal("LIQ", PsUtilities.CharArrayToString(field));
-            // An all-blank field reads as one blank, an empty one as "".
-            Assert.Equal(" ", PsUtilities.CharArrayToString("    ".ToCharArray()));
+            // An all-blank field reads as "", as an empty one does.
+            Assert.Equal(string.Empty, PsUtilities.CharArrayToString("    ".ToCharArray()));
             Assert.Equal(string.Empty, PsUtilities.CharArrayToString(new char[0]));
             Assert.Throws<ArgumentOutOfRangeException>(() => PsUtilities.StringToCharArray("TOO LONG TEXT", field));
         }
