@@ -77,7 +77,7 @@ namespace Velroren.Petrel.Apm
             var type = typeof(T);
 
             // When the caller gives no "Domain", the namespace of T is used. A dictionary that is
-            // passed in is changed in place.
+            // passed in is copied rather than changed in place.
             if (properties == null)
             {
                 properties = new Dictionary<string, string>()
@@ -87,16 +87,16 @@ namespace Velroren.Petrel.Apm
             }
             else if (!properties.ContainsKey("Domain"))
             {
-                properties.Add("Domain", type.Namespace);
+                properties = new Dictionary<string, string>(properties) { { "Domain", type.Namespace } };
             }
    
-            // Unlike the overload above, this stores the caller's dictionary itself, so the
-            // buffered event shares it with the caller.
+            // Like the overload above, the properties are copied so that the buffered event does
+            // not share the caller's dictionary.
             var eventData = new EventData()
             {
                 Time = TelemetryUtils.ToUtcTime(ts),
                 EventType = eventType,
-                Properties = properties,
+                Properties = new Dictionary<string, string>(properties),
                 JsonPayload = obj.Payload
             };
 
