@@ -3,6 +3,7 @@ using Microsoft.ApplicationInsights.Extensibility;
 using Newtonsoft.Json;
 using Velroren.AppEvents.Engine;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Velroren.Petrel.Apm
 {
@@ -106,15 +107,16 @@ namespace Velroren.Petrel.Apm
                 if(metricContext != null && metricContext.Enabled)
                 {
                     // A metric is recorded only when the props hold the key named by MetricType.
-                    // double.Parse throws on a value that is not numeric, and it uses the current
-                    // culture.
-                    if(props != null && props.TryGetValue(metricContext.MetricType, out string? value))
+                    // The value is read with the invariant culture, and a value that is not numeric
+                    // records no metric.
+                    if(props != null && props.TryGetValue(metricContext.MetricType, out string? value)
+                        && double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double sum))
                     {
                         var metric = new MetricTelemetry()
                         {
                             MetricNamespace = metricContext.MetricNamespace + type,
                             Name = metricContext.MetricType,
-                            Sum = double.Parse(value),
+                            Sum = sum,
                             Timestamp = ts
                         };
                         telemetryClient_.TrackMetric(metric);
