@@ -50,8 +50,8 @@ class PipeEventTelemetry : APipeTelemetry<EventTelemetry>
     public PipeEventTelemetry(EventTelemetry e)
     {
         Name = e.Name;
-        // Keeps only the DateTime part of the DateTimeOffset, dropping the offset.
-        Timestamp = e.Timestamp.DateTime;
+        // Stores the DateTimeOffset as a UTC DateTime so the instant survives the round trip.
+        Timestamp = e.Timestamp.UtcDateTime;
         if (e.Properties != null) Properties = e.Properties;
         if (e.Metrics != null) Metrics = e.Metrics;
     }
@@ -105,9 +105,9 @@ public class PipeExceptionDetails
         {
             List<StackFrame> o = new();
 
-            // Throws if StackFrames is null, such as when the parsed JSON had no "parsedStack"
-            // array.
-            foreach (var f in StackFrames)
+            // StackFrames is null when the parsed JSON had no "parsedStack" array; that yields
+            // an empty list.
+            foreach (var f in StackFrames ?? Array.Empty<PipeStackFrame>())
             {
                 var sf = new StackFrame(f.Assembly, f.FileName, f.Level, f.Line, f.Method);
                 o.Add(sf);
