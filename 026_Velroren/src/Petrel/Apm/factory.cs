@@ -91,9 +91,9 @@ public static class TelemetryServiceFactory
                 else
                 {
                     config.Target &= ~TelemetryTarget.File;
-                    // file.State is read even when file is null, so a null broker from the factory
-                    // throws here.
-                    TelemetryLogger.LogWarning($"{TelemetryTarget.File} is disabled ({file.State})");
+                    // file may be null when the factory returns no broker, so its state is read
+                    // conditionally here.
+                    TelemetryLogger.LogWarning($"{TelemetryTarget.File} is disabled ({file?.State})");
                 }
 
                 var ai = TelemetryBrokerFactory.CreateBroker<InsightsTelemetryBroker>(context);
@@ -104,7 +104,7 @@ public static class TelemetryServiceFactory
                 else
                 {
                     config.Target &= ~TelemetryTarget.AppInsights;
-                    TelemetryLogger.LogWarning($"{TelemetryTarget.AppInsights} is disabled ({ai.State})");
+                    TelemetryLogger.LogWarning($"{TelemetryTarget.AppInsights} is disabled ({ai?.State})");
                 }
 
                 service = sundryService;
