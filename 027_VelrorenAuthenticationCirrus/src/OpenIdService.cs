@@ -123,11 +123,12 @@ namespace Velroren.Authentication.Cirrus
         /// <returns>A <see cref="ClaimsPrincipal" /> representing the user if the token is valid, otherwise null.</returns>
         private static ClaimsPrincipal ValidateTokenImpl(string token, OpenIdConnectConfiguration openIdConfiguration)
         {
-            // Only the signature and lifetime are checked; issuer and audience are accepted as
-            // given, and up to five minutes of clock skew is allowed.
+            // The signature, lifetime and issuer are checked; audience is accepted as given, and
+            // up to five minutes of clock skew is allowed.
             var validationParameters = new TokenValidationParameters
             {
-                ValidateIssuer = false,
+                ValidateIssuer = true,
+                ValidIssuer = openIdConfiguration.Issuer,
                 ValidateAudience = false,
                 ClockSkew = TimeSpan.FromMinutes(5),
                 IssuerSigningKeys = openIdConfiguration.SigningKeys
