@@ -354,10 +354,10 @@ namespace Velroren.Ocean.Basics
     public static bool AlmostEqual(float x, float y)
     {
       // The difference is divided by 1 plus the mean magnitude, so near zero the test is absolute
-      // and for large values it is relative. float.Epsilon is the smallest positive float, so only
-      // a scaled difference below it passes. NaN or infinite inputs make the quotient NaN and give
-      // false.
-      return ((Math.Abs(x - y) / (1.0f + (0.5f * (Math.Abs(x) + Math.Abs(y))))) < float.Epsilon);
+      // and for large values it is relative. The tolerance is the float machine epsilon, 2^-23, so
+      // a scaled difference of about one rounding step passes. NaN or infinite inputs make the
+      // quotient NaN and give false.
+      return ((Math.Abs(x - y) / (1.0f + (0.5f * (Math.Abs(x) + Math.Abs(y))))) < 1.1920929E-07f);
     }
 
     /// <summary>Determines if two single floating-point values are almost equal.</summary>
@@ -381,9 +381,9 @@ namespace Velroren.Ocean.Basics
     /// <returns>True if they are almost equal, false otherwise.</returns>
     public static bool AlmostEqual(double x, double y)
     {
-      // This uses the same scaling as the float version, and double.Epsilon is the smallest
-      // positive double.
-      return ((Math.Abs(x - y) / (1.0 + (0.5 * (Math.Abs(x) + Math.Abs(y))))) < double.Epsilon);
+      // This uses the same scaling as the float version, and the tolerance is the double machine
+      // epsilon, 2^-52.
+      return ((Math.Abs(x - y) / (1.0 + (0.5 * (Math.Abs(x) + Math.Abs(y))))) < 2.2204460492503131E-16);
     }
 
     /// <summary>Determines if two double floating-point values are almost equal.</summary>
