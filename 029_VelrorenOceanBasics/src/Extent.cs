@@ -672,7 +672,7 @@ namespace Velroren.Ocean.Basics
           // this.Back (the left extent back) and the intersection back, divided by the stride.
           // The starting part of this extent will be the end of the intersection extent.
           length = (lhs.Back - z.Back) / lhs.Stride;
-          e1 = new Extent(z.Back + z.Stride, length, lhs.Stride);
+          e1 = new Extent(z.Back + lhs.Stride, length, lhs.Stride);
         }
       }
       // The array always has two entries, either of which may be empty, and neither is null.
