@@ -28,9 +28,8 @@ namespace Velroren.Ocean.Coordinates
         }
 
         /// <summary>
-        /// Both identities must be defined, meaning non-empty authority and code. Create can reach
-        /// this with Undefined when an attribute is missing or fails to parse, and then this
-        /// constructor throws.
+        /// Both identities must be defined, meaning non-empty authority and code. Create checks
+        /// both before calling this, and reports an Undefined identity in its returned status.
         /// </summary>
         internal AreaAssociation(AuthorityCode objectIdentity, AuthorityCode areaIdentity)
         {
@@ -95,8 +94,8 @@ namespace Velroren.Ocean.Coordinates
 
         /// <summary>
         /// Returns Error with a null pair when the element is null or its name does not end in
-        /// "AreaAssociation". A parse failure is recorded in the status but construction is still
-        /// attempted.
+        /// "AreaAssociation". A parse failure is recorded in the status, and construction is
+        /// attempted only when both identities are defined.
         /// </summary>
         public static ReturnStatus Create(XmlElement element, out AreaAssociation pair)
         {
@@ -111,8 +110,8 @@ namespace Velroren.Ocean.Coordinates
                 AuthorityCode codeObjectId = AuthorityCode.Undefined;
                 AuthorityCode codeAreaId = AuthorityCode.Undefined;
                 rc = ReturnStatusCode.Ok;
-                // A missing or empty attribute leaves the code Undefined, which the internal
-                // constructor then rejects by throwing.
+                // A missing or empty attribute leaves the code Undefined, which is reported in
+                // the returned status instead of constructing.
                 if (element.Attributes["objectIdentity"] != null)
                 {
                     string v1 = element.Attributes["objectIdentity"].Value;
@@ -138,7 +137,12 @@ namespace Velroren.Ocean.Coordinates
                     }
                 }
 
-                if (element.Name == typeof(AreaAssociation).Name)
+                if (!codeObjectId.IsDefined || !codeAreaId.IsDefined)
+                {
+                    rc = ReturnStatusCode.ErrorParsingAreaFromText;
+                    msg += "undefined objectIdentity or areaIdentity; ";
+                }
+                else if (element.Name == typeof(AreaAssociation).Name)
                 {
                     pair = new AreaAssociation(codeObjectId, codeAreaId);
                 }
@@ -160,12 +164,24 @@ namespace Velroren.Ocean.Coordinates
         }
 
         /// <summary>
-        /// Uses the base object hash, so two associations that compare equal can still hash
-        /// differently.
+        /// Combines the authorities and codes, so two associations that compare equal hash
+        /// the same.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int h = HashOf(ObjectIdentity.Authority);
+                h = h * 31 + HashOf(ObjectIdentity.Code);
+                h = h * 31 + HashOf(AreaIdentity.Authority);
+                h = h * 31 + HashOf(AreaIdentity.Code);
+                return h;
+            }
+        }
+
+        private static int HashOf(object o)
+        {
+            return o == null ? 0 : o.GetHashCode();
         }
 
         public override string ToString()
