@@ -84,9 +84,11 @@ namespace Velroren.Ocean.Coordinates
 
                 // Try to find the key characters inside the well-known text
                 // return a string with white space (comma, quote, etc.) trimmed
-                indexOf = trimmed.IndexOf(':');
                 foreach (char del in delimiters)
-                    trimmed = trimmed.Replace(del, ' ').Trim();
+                    if (del != ':') trimmed = trimmed.Replace(del, ' ').Trim();
+                trimmed = trimmed.Trim(' ', ':');
+                indexOf = trimmed.IndexOf(':');
+                trimmed = trimmed.Replace(':', ' ');
 
                 if (indexOf < 0)
                 {
