@@ -114,7 +114,11 @@ namespace Velroren.Ocean.Coordinates.Internal
 
       public override int GetHashCode()
       {
-         return base.GetHashCode();
+         unchecked
+         {
+            int hash = (Name != null) ? Name.GetHashCode() : 0;
+            return hash * 31 + ((Description != null) ? Description.GetHashCode() : 0);
+         }
       }
 
       #endregion 
