@@ -40,7 +40,7 @@ namespace Velroren.Ocean.Coordinates.Internal
 
 				// The flags are tested bit by bit, so FromSIToSI sets up both the pre and the post
 				// converters.
-				if ((prePost & PrePostUnitConversions.ToSI) > 0)
+				if ((prePost & PrePostUnitConversions.FromSI) > 0)
 				{
 					m_PreConverterXY = catalog.GetConverter(unit, m_Transform.SurfaceUnit);
 					m_PreConverterZ = catalog.GetConverter(unit, m_Transform.VerticalUnit);
@@ -58,7 +58,7 @@ namespace Velroren.Ocean.Coordinates.Internal
 					}
 				}
 
-				if ((prePost & (PrePostUnitConversions.FromSI)) > 0)
+				if ((prePost & (PrePostUnitConversions.ToSI)) > 0)
 				{
 					m_PostConverterXY = catalog.GetConverter(m_Transform.SurfaceUnit, unit);
 					m_PostConverterZ = catalog.GetConverter(m_Transform.VerticalUnit, unit);
