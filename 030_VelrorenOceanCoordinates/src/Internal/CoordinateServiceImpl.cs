@@ -196,6 +196,11 @@ namespace Velroren.Ocean.Coordinates.Internal
                                 this.m_AddOnCatalog.Add(c);
                             }
 
+                            if (this.m_EnterpriseCatalog == null)
+                            {
+                                this.m_EnterpriseCatalog = this.CreateCatalog(WellKnownCatalogNames.EnterpriseCatalog);
+                            }
+
                             this.m_EnterpriseCatalog.Add(this.m_AddOnCatalog);
                         }
                     }
@@ -303,6 +308,9 @@ namespace Velroren.Ocean.Coordinates.Internal
             catch (IOException)
             {
             }
+            catch (FormatException)
+            {
+            }
         }
 
         private void m_EnterpriseFileWatcher_Changed(object sender, FileSystemEventArgs e)
@@ -320,6 +328,9 @@ namespace Velroren.Ocean.Coordinates.Internal
                 }
             }
             catch (IOException)
+            {
+            }
+            catch (FormatException)
             {
             }
         }
@@ -1127,7 +1138,7 @@ namespace Velroren.Ocean.Coordinates.Internal
 
             lock (this.m_ThisLock)
             {
-                ReturnStatus returnStatus = null;
+                ReturnStatus returnStatus = m_ErrorRequestFailed;
 
                 ICoordinateReferenceSystem coordinateReferenceSystem = referenceCrs.ReferenceCoordSys;
                 azimuthalEquidistantCrs = null;
