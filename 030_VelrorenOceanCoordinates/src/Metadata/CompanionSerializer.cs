@@ -188,14 +188,13 @@ namespace Velroren.Ocean.Coordinates.Metadata
                 bool bContinue = false;
                 if (fields.Length > 1)
                 {
-                    // NumberStyles.Number allows a sign, decimals and group separators, but not
-                    // exponent notation. A value that the writer printed as "1E-05" therefore
-                    // fails here.
-                    bContinue = double.TryParse(fields[0], NumberStyles.Number, culture, out x);
-                    bContinue &= double.TryParse(fields[1], NumberStyles.Number, culture,out y);
+                    // NumberStyles.Number allows a sign, decimals and group separators, and exponent
+                    // notation is added so that a value the writer printed as "1E-05" is accepted.
+                    bContinue = double.TryParse(fields[0], NumberStyles.Number | NumberStyles.AllowExponent, culture, out x);
+                    bContinue &= double.TryParse(fields[1], NumberStyles.Number | NumberStyles.AllowExponent, culture,out y);
                     if (fields.Length > 2)
                     {
-                        bContinue &= double.TryParse(fields[2], NumberStyles.Number, culture, out z);
+                        bContinue &= double.TryParse(fields[2], NumberStyles.Number | NumberStyles.AllowExponent, culture, out z);
                     }
                 }
                 if (bContinue)
@@ -591,9 +590,8 @@ namespace Velroren.Ocean.Coordinates.Metadata
                     }
                     {
                         var refShort = new AuthorityCode( WellKnownAuthorities.EPSG, "4326");
-                        // This dereferences ReferenceCoordSys for every CRS type, so a CRS without
-                        // a reference system throws here.
-                        var wgs84 = crs.ReferenceCoordSys.AuthorityCode;
+                        // A CRS without a reference system is compared by its own authority code.
+                        var wgs84 = (crs.ReferenceCoordSys ?? crs).AuthorityCode;
                         if( !wgs84.Equals(refShort))
                         {
                             ICoordinateReferenceSystem gcsWgs84;
