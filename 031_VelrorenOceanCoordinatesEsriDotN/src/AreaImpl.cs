@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using Velroren.Ocean.Units;
@@ -220,12 +221,12 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
           double x0, y0, x1, y1;
           if ((elements != null) && (elements.Length == 4))
           {
-            // Parsing uses the current culture, which must agree with how ToXml formatted the
+            // Parsing uses the invariant culture, which must agree with how ToXml formatted the
             // numbers or a saved box will not reload.
-            if (double.TryParse(elements[0], out x0)
-              && double.TryParse(elements[1], out y0)
-              && double.TryParse(elements[2], out x1)
-              && double.TryParse(elements[3], out y1))
+            if (double.TryParse(elements[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x0)
+              && double.TryParse(elements[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y0)
+              && double.TryParse(elements[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x1)
+              && double.TryParse(elements[3], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y1))
             {
               m_Box = new SphericalBox2(x0, y0, x1, y1);
               status = ReturnStatusCode.Ok;
@@ -293,7 +294,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
         // Bounding Element
         XmlElement bbEle = doc.CreateElement("BoundingBox");
         // Sets the values of the bounding box
-        string bbText = BoundingBox.BottomLeft.X + " " + BoundingBox.BottomLeft.Y + " " + BoundingBox.TopRight.X + " " + BoundingBox.TopRight.Y;
+        string bbText = BoundingBox.BottomLeft.X.ToString(CultureInfo.InvariantCulture) + " " + BoundingBox.BottomLeft.Y.ToString(CultureInfo.InvariantCulture) + " " + BoundingBox.TopRight.X.ToString(CultureInfo.InvariantCulture) + " " + BoundingBox.TopRight.Y.ToString(CultureInfo.InvariantCulture);
         XmlText bbTextNode = doc.CreateTextNode(bbText);
         bbEle.AppendChild(bbTextNode);
         // Append the bounding box to the area element
@@ -394,9 +395,8 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
 
     public override int GetHashCode()
     {
-      // This is reference-based, so two areas that are Equals can hash differently; avoid using
-      // areas as hash keys when equality by value matters.
-      return base.GetHashCode();
+      // Areas that are Equals share their authority code, so they hash the same.
+      return AuthorityCode.GetHashCode();
     }
 
     public override string ToString()
