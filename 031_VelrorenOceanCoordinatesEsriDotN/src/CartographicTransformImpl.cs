@@ -468,7 +468,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
             // So give it an authority if has a numeric code, but no authority
 
             // Based on the authority code we should be able to deduce the authority name
-            if (string.Compare(code, "32768") > 0)
+            if (int.Parse(code) > 32768)
             {
               auth = WellKnownAuthorities.ESRI;
             }
