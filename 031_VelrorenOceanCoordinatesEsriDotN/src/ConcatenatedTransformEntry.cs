@@ -79,9 +79,14 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
                     }
                 }
             }
-            // The count returned is that of the last step only, not the number of points valid
-            // through the whole chain.
-            return converted;
+            // The count returned is no more than the number of points valid through the whole chain.
+            int validCount = 0;
+            for (int J = 0; J < n; ++J)
+            {
+                if (scratchIsValid[J])
+                    ++validCount;
+            }
+            return Math.Min(converted, validCount);
         }
     }
 }
