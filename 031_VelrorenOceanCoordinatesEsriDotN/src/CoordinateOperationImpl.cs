@@ -552,8 +552,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
       m_PostConverterZ = null;
 
       m_Status = ReturnStatusCode.Ok;
-      // Unit setup runs before the transform list so a unit failure status is set first, but
-      // SetupTransformList may then overwrite it.
+      // Unit setup runs before the transform list so a unit failure status is set first.
       SetupUnitConversion();
     }
 
@@ -579,7 +578,8 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
       m_Status = ReturnStatusCode.Ok;
       SetupUnitConversion();
 
-      SetupTransformList(null);
+      if (m_Status == ReturnStatusCode.Ok)
+        SetupTransformList(null);
     }
 
     internal CoordinateOperationImpl(CoordinateReferenceSystemImpl fromImpl, CoordinateReferenceSystemImpl toImpl, 
@@ -604,7 +604,8 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
       m_Status = ReturnStatusCode.Ok;
       SetupUnitConversion();
 
-      SetupTransformList(transformsImpl);
+      if (m_Status == ReturnStatusCode.Ok)
+        SetupTransformList(transformsImpl);
     }
     #endregion
     
