@@ -100,7 +100,11 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            if (IsEcef)
+            {
+                return 1;
+            }
+            return String.IsNullOrEmpty(Name) ? 0 : Name.GetHashCode();
         }
         /// <summary>
         /// Earth-centred systems compare only through EcefSystem, and an Earth-centred system never
