@@ -154,7 +154,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_Code == null ? 0 : m_Code.GetHashCode();
         }
 
         public String ToStringForStorage()
