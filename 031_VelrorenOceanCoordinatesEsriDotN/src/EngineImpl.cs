@@ -2212,7 +2212,7 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
                 // note on following: how does one set a projected system to have only a linear unit?
                 if (crsi.Status != ReturnStatusCode.Ok || (!rehydrateFromCode && crsi.NativeSurfaceUnit == null && crsi.NativeVerticalUnit == null))
                 {
-                    return new ReturnStatus(crsi.Status, @"Failed to make a new 'late bound' coordinate system: " + coordSysWkt);
+                    return new ReturnStatus(crsi.Status != ReturnStatusCode.Ok ? crsi.Status : ReturnStatusCode.BadArguments, @"Failed to make a new 'late bound' coordinate system: " + coordSysWkt);
                 }
             }
 
