@@ -48,11 +48,18 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
                     {
                         // Points at latitude 90 are passed through untransformed.
                         if (XYscratch[J, 1] == 90)
+                        {
+                            if (!scratchIsConverted[J])
+                            {
+                                scratchIsConverted[J] = true;
+                                ++converted;
+                            }
                             continue;
+                        }
 
                         if (!scratchIsConverted[J])
                         {
-                            if (XY[J, 0] != XYscratch[J, 0] || XY[J, 1] != XYscratch[J, 1] || Z[J] != Zscratch[J])
+                            if (!double.IsNaN(XYscratch[J, 0]) && !double.IsNaN(XYscratch[J, 1]) && (XY[J, 0] != XYscratch[J, 0] || XY[J, 1] != XYscratch[J, 1] || Z[J] != Zscratch[J]))
                             {
                                 scratchIsConverted[J] = true;
 
