@@ -109,14 +109,15 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine
             }
           }
           // The entry converts the whole scratch array; only affected rows are read back.
-          m_Entries[iTransform].Convert(aXY, aZ, ref whatHappened);
+          int entryConverted = m_Entries[iTransform].Convert(aXY, aZ, ref whatHappened);
           for (int item = 0; item < pointNo; item++)
           {
             if (affected[item])
             {
-              // A point counts as converted only if the entry changed some coordinate, so an entry
-              // that leaves a point untouched lets a later entry try it.
-              if ((XY[item, 0] != aXY[item, 0] || XY[item, 1] != aXY[item, 1] || Z[item] != aZ[item]))
+              // A point counts as converted only if the entry ran and produced a valid position, so
+              // an entry that fails on a point (writing NaN), or converts nothing, lets a later entry
+              // try it.
+              if (entryConverted > 0 && !double.IsNaN(aXY[item, 0]) && !double.IsNaN(aXY[item, 1]))
               {
                 converted[item] = true;
                 XY[item, 0] = aXY[item, 0];
