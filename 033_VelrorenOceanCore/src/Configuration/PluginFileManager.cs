@@ -162,6 +162,9 @@ namespace Velroren.Ocean.Core.Configuration
 			var newFolders = new List<string>();
 			foreach (var folder in folders)
 			{
+				// Segments made only of dots and spaces (such as "." or "..") are skipped.
+				if (folder.Trim(' ', '.').Length == 0)
+					continue;
 				newFolders.Add(CheckAndFixFolderName(folder));
 			}
 
