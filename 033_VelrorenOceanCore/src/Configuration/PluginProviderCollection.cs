@@ -12,13 +12,13 @@ namespace Velroren.Ocean.Core.Configuration
         }
 
         /// <summary>
-        /// Elements are keyed by Uri, so two providers with the same uri in the config count as a
+        /// Elements are keyed by Name, so two providers with the same name in the config count as a
         /// duplicate key.
         /// </summary>
         protected override Object GetElementKey(ConfigurationElement element)
         {
             if (element == null) throw new ArgumentNullException("element");
-            return ((PluginProviderElement)element).Uri;
+            return ((PluginProviderElement)element).Name;
         }
     }
 }
