@@ -12,6 +12,9 @@ namespace Velroren.Ocean.Core.Configuration
     /// </summary>
     internal class PluginXmlConfigurationReader : XmlConfigurationReader
     {
+        private static XmlSerializer pluginSerializer;
+        private static XmlSerializer pluginsSerializer;
+
         public PluginXmlConfigurationReader(XmlDocument doc)
             : base(doc)
         {
@@ -37,7 +40,7 @@ namespace Velroren.Ocean.Core.Configuration
 
             using (XmlReader reader = new XmlNodeReader(installedPluginsNode))
             {
-                var xmlSerializer = new XmlSerializer(typeof(List<PluginRuntimeInformation>), new XmlRootAttribute("InstalledPlugins"));
+                var xmlSerializer = pluginsSerializer ?? (pluginsSerializer = new XmlSerializer(typeof(List<PluginRuntimeInformation>), new XmlRootAttribute("InstalledPlugins")));
                 var plugins = (List<PluginRuntimeInformation>)xmlSerializer.Deserialize(reader);
                 return plugins;
             }
@@ -171,7 +174,7 @@ namespace Velroren.Ocean.Core.Configuration
                     var pluginsNodes = doc.SelectNodes("//InstalledPlugins/Plugin");
                     foreach (XmlNode node in pluginsNodes)
                     {
-                        var xmlSerializer = new XmlSerializer(typeof(PluginRuntimeInformation), new XmlRootAttribute("Plugin"));
+                        var xmlSerializer = pluginSerializer ?? (pluginSerializer = new XmlSerializer(typeof(PluginRuntimeInformation), new XmlRootAttribute("Plugin")));
                         using (XmlReader reader = new XmlNodeReader(node))
                         {
                             // Each Plugin element is read with its own XmlNodeReader, so the rest
