@@ -25,6 +25,16 @@ namespace Velroren.Ocean.Core
 
         private bool DependenciesExist(ComponentRuntimeInformation plugin, IEnumerable<ComponentRuntimeInformation> plugins)
         {
+            return this.DependenciesExist(plugin, plugins, new HashSet<ComponentRuntimeInformation>());
+        }
+
+        private bool DependenciesExist(ComponentRuntimeInformation plugin, IEnumerable<ComponentRuntimeInformation> plugins, HashSet<ComponentRuntimeInformation> visited)
+        {
+            if (!visited.Add(plugin))
+            {
+                return true;
+            }
+
             if (plugin.Dependencies == null || !plugin.Dependencies.Any())
             {
                 return true;
@@ -36,8 +46,8 @@ namespace Velroren.Ocean.Core
                     plugins.FirstOrDefault(
                         p => p.PluginId == id);
                 // The check recurses through the dependency chain, so a plug-in is dropped when
-                // any dependency further down is missing. A dependency cycle recurses without end.
-                if (dependency == null || !this.DependenciesExist(dependency, plugins))
+                // any dependency further down is missing. A plug-in already visited is not checked again.
+                if (dependency == null || !this.DependenciesExist(dependency, plugins, visited))
                 {
                     return false;
                 }
