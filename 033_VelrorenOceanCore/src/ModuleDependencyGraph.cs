@@ -32,9 +32,13 @@ namespace Velroren.Ocean.Core
         internal static ModuleReferenceCollection CalculateOrder(ModuleGraphNode root)
         {
             Collection<Exception> e = new Collection<Exception>();
-            // Errors gathered here are discarded, so this overload hides population failures from
-            // the caller.
-            return CalculateOrder(root, ref e);
+            // The first error gathered here is thrown to the caller.
+            ModuleReferenceCollection result = CalculateOrder(root, ref e);
+            if (e.Count > 0)
+            {
+                throw e[0];
+            }
+            return result;
         }
 
         /// <summary>
