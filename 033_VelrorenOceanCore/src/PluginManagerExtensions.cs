@@ -440,9 +440,9 @@ namespace Velroren.Ocean.Core
                                                   ConfigurationManager.OpenExeConfiguration(appPath);
 
             var section = configuration.GetSection("oceanConfiguration") as OceanConfigurationSection;
-            // A section that has no plug-in manager settings makes this line throw, whereas
-            // GetPluginProviderSettings returns early in that case.
-            if (section != null && section.PluginManagerSettings.SecurityProvider != null)
+            // A section that has no plug-in manager settings falls back to the default security
+            // provider, as GetPluginProviderSettings returns early in that case.
+            if (section != null && section.PluginManagerSettings != null && section.PluginManagerSettings.SecurityProvider != null)
             {
                 var securityProviderSettings = section.PluginManagerSettings.SecurityProvider;
 
