@@ -124,9 +124,8 @@ namespace Velroren.Ocean.Core
             var type = Type.GetType(assemblyQualifiedName, resolver, null, false);
             if (type != null)
             {
-                // When the type is already loadable, this returns its assembly-qualified name,
-                // which includes the type name, rather than a bare assembly name.
-                return type.AssemblyQualifiedName;
+                // When the type is already loadable, this returns the full name of its assembly.
+                return type.Assembly.FullName;
             }
 
             return assemblyName;
