@@ -36,9 +36,14 @@ namespace Velroren.Ocean.Core
 
                 return securityLevel;
             }
-            // The setter does not set loaded, so a later first read can overwrite the value
+            // The setter loads the settings first, so a later read does not overwrite the value
             // assigned here.
-            set { securityLevel = value; }
+            set
+            {
+                if (!loaded)
+                    Read();
+                securityLevel = value;
+            }
         }
         public IEnumerable<ModuleTrust> TrustedPublishers
         {
@@ -53,6 +58,8 @@ namespace Velroren.Ocean.Core
 
         public void AddTrustedPublisher(ModuleTrust trust)
         {
+            if (!loaded)
+                Read();
             // Keyed by Name: null or empty names and duplicates are ignored without error.
             if (trust != null && !String.IsNullOrEmpty(trust.Name) && !trustsMap.ContainsKey(trust.Name))
             {
@@ -62,6 +69,8 @@ namespace Velroren.Ocean.Core
 
         public void RemoveTrustedPublisher(ModuleTrust trust)
         {
+            if (!loaded)
+                Read();
             if (trust != null && !String.IsNullOrEmpty(trust.Name) && trustsMap.ContainsKey(trust.Name))
             {
                 trustsMap.Remove(trust.Name);
