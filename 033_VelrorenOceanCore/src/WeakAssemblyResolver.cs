@@ -32,9 +32,13 @@ namespace Velroren.Ocean.Core
         {
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
-                // Dictionary.Add throws if two loaded assemblies share a simple name, for example
-                // two versions of one library. Calling Subscribe twice also throws.
-                loadedAssemblies.Add(GetSimpleName(assembly.FullName), assembly);
+                // If two loaded assemblies share a simple name, for example two versions of one
+                // library, the first one recorded is kept.
+                string key = GetSimpleName(assembly.FullName);
+                if (!loadedAssemblies.ContainsKey(key))
+                {
+                    loadedAssemblies.Add(key, assembly);
+                }
             }
 
             AppDomain.CurrentDomain.AssemblyLoad += AssemblyLoad;
@@ -57,9 +61,13 @@ namespace Velroren.Ocean.Core
 
         private void AssemblyLoad(object sender, AssemblyLoadEventArgs args)
         {
-            // Same rule: loading a second assembly with an already-known simple name throws inside
-            // the load event.
-            loadedAssemblies.Add(GetSimpleName(args.LoadedAssembly.FullName), args.LoadedAssembly);
+            // Same rule: loading a second assembly with an already-known simple name keeps the
+            // first one recorded.
+            string key = GetSimpleName(args.LoadedAssembly.FullName);
+            if (!loadedAssemblies.ContainsKey(key))
+            {
+                loadedAssemblies.Add(key, args.LoadedAssembly);
+            }
         }
 
         private Assembly TryLoadedAssemblies(string name)
