@@ -185,6 +185,9 @@ namespace Velroren.Ocean.Core
                         {
                             _workspaces.Remove(newWorkspace);
                             _workspaces.Insert(0, newWorkspace);
+                            WorkspaceInfo primaryInfo = new WorkspaceInfo(newWorkspace, true);
+                            primaryInfo.DataSourceManager = _infos[newWorkspace].DataSourceManager;
+                            _infos[newWorkspace] = primaryInfo;
                         }
                         else
                         {
