@@ -434,9 +434,9 @@ namespace Velroren.Ocean.Geometry
         /// <returns>A hash optimized to quickly identify inequalities. </returns>
         public override int GetHashCode()
         {
-            // The point and direction are combined with XOR, so equal parts always produce equal
-            // hashes.
-            return this.point_.GetHashCode() ^ this.direction_.GetHashCode();
+            // Only the direction is hashed, since equal lines may have different definition
+            // points along the line.
+            return this.direction_.GetHashCode();
         }
 
         /// <summary>
