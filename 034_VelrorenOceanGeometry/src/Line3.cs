@@ -192,7 +192,7 @@ namespace Velroren.Ocean.Geometry
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return point_.GetHashCode() ^ direction_.GetHashCode();
+			return direction_.GetHashCode();
 		}
 
 		/// <summary>
