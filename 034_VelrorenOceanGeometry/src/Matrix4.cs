@@ -112,11 +112,11 @@ namespace Velroren.Ocean.Geometry {
                 return false;
             }
 
-            // A non-null object of another type throws here instead of returning false.
+            // A non-null object of another type is not equal to this matrix.
             Matrix4 mt = obj as Matrix4;
             // Check for null reference.
             if (mt == null) {
-                throw new System.NullReferenceException("Error in Equals");
+                return false;
              }
 
             for(int i=0; i<16; i++) {
@@ -130,9 +130,13 @@ namespace Velroren.Ocean.Geometry {
 
         //--------------------------------------------
         public override int GetHashCode() {
-            // Hashes the array reference, not the values, so two matrices that compare equal
-            // normally give different hash codes.
-            return m_Matrix.GetHashCode();
+            // Hashes the element values, so two matrices that compare equal give the same
+            // hash code.
+            int hash = 17;
+            for (int i = 0; i < 16; i++) {
+                hash = hash * 31 + m_Matrix[i].GetHashCode();
+            }
+            return hash;
         }
 
         //--------------------------------------------
@@ -211,6 +215,9 @@ namespace Velroren.Ocean.Geometry {
             ArgumentValidation.CheckForNullReference(matrix, Resources.SpecifiedArgumentMatrixIsNull);
           
             var tempMatrix = (Matrix4)Clone();
+            if (ReferenceEquals(matrix, this)) {
+                matrix = tempMatrix;
+            }
             for (int i = 0; i < 16; i++) {
                 GetElements()[i] = 0.0;
             }
@@ -276,8 +283,8 @@ namespace Velroren.Ocean.Geometry {
 
             var matrixY = new Matrix4();
             matrixY.m_Matrix[0] =  cosY;
-            matrixY.m_Matrix[2] =  sinY;
-            matrixY.m_Matrix[8] = -sinY;
+            matrixY.m_Matrix[2] = -sinY;
+            matrixY.m_Matrix[8] =  sinY;
             matrixY.m_Matrix[10] = cosY;
 
             var matrixZ = new Matrix4();
