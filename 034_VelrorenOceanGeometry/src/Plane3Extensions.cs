@@ -831,12 +831,11 @@ namespace Velroren.Ocean.Geometry {
                 return ray.Origin;
             }
 
-            // Only a ray starting behind the plane and pointing along the normal, or in front and
-            // pointing against it, is sent to the line intersection. The direction must equal
-            // ±Normal within epsilon, so a ray hitting the plane at any other angle returns Null
-            // here.
-            if ((myPlane.IsBehind(ray.Origin, epsilon) && ray.Direction.Equals(myPlane.Normal, epsilon)) ||
-                (myPlane.IsInFront(ray.Origin, epsilon) && ray.Direction.Equals(-myPlane.Normal, epsilon))) {
+            // Only a ray starting behind the plane and heading towards the normal side, or in front
+            // and heading towards the back side, is sent to the line intersection. Any such ray
+            // crosses the plane, whatever its angle.
+            if ((myPlane.IsBehind(ray.Origin, epsilon) && myPlane.Evaluate(ray.PointAt(2, epsilon)) > myPlane.Evaluate(ray.Origin)) ||
+                (myPlane.IsInFront(ray.Origin, epsilon) && myPlane.Evaluate(ray.PointAt(2, epsilon)) < myPlane.Evaluate(ray.Origin))) {
                 var line = new Line3(ray);
                 var answer = myPlane.Intersect(line, epsilon);
 
@@ -1033,8 +1032,8 @@ namespace Velroren.Ocean.Geometry {
                 else if (ray.IsAlmostDegenerate(epsilon) && myPlane.Contains(ray.Origin, epsilon)) {
                     answer.Add(ray.Origin);
                 }
-                else if ((myPlane.IsBehind(ray.Origin, epsilon) && ray.Direction.Equals(myPlane.Normal, epsilon)) ||
-                    (myPlane.IsInFront(ray.Origin, epsilon) && ray.Direction.Equals(-myPlane.Normal, epsilon))) {
+                else if ((myPlane.IsBehind(ray.Origin, epsilon) && myPlane.Evaluate(ray.PointAt(2, epsilon)) > myPlane.Evaluate(ray.Origin)) ||
+                    (myPlane.IsInFront(ray.Origin, epsilon) && myPlane.Evaluate(ray.PointAt(2, epsilon)) < myPlane.Evaluate(ray.Origin))) {
                     var line = new Line3(ray);
                     answer.Add(myPlane.Intersect(line, epsilon));
                 }
