@@ -19,15 +19,15 @@ namespace Velroren.Ocean.Geometry
         public Point2(PolarPoint input)
         {
             ArgumentValidation.CheckForNullReference(input, "input");
-            // A negative Rho is folded to its magnitude, so the point lies along Theta rather than
-            // opposite it. A Rho of zero yields the origin without reading Theta.
+            // A negative Rho places the point opposite Theta, through the origin. A Rho of zero
+            // yields the origin without reading Theta.
             var abs = System.Math.Abs(input.Rho);
             var x = 0d;
             var y = 0d;
             if (0.0 != abs)
             {
-                x = abs * input.Theta.Cos;
-                y = abs * input.Theta.Sin;
+                x = input.Rho * input.Theta.Cos;
+                y = input.Rho * input.Theta.Sin;
             }
             data_ = new Internal.Xy(x, y);
         }
