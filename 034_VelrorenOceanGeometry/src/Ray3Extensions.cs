@@ -139,13 +139,33 @@ namespace Velroren.Ocean.Geometry
 				throw new ArgumentException("The epsilon argument cannot be NaN.", "epsilon");
 
 			// Rays that cross or overlap collinearly have distance zero. Otherwise the minimum
-			// over the two origin-to-ray distances is returned. In 3D, skew rays whose closest
-			// approach lies inside both rays are not measured by this step.
+			// over the two origin-to-ray distances is returned, unless the closest approach of
+			// the two lines lies inside both rays, in which case that line distance is used.
 			if (Point3.IsNull(myRay.Intersect(ray, epsilon)) == false || myRay.IntersectParallel(ray, epsilon)) 
 				return 0;
 			double d0 = myRay.Distance(ray.Origin, epsilon);
 			double d1 = ray.Distance(myRay.Origin, epsilon);
-			return Math.Min(d0, d1);
+			double d = Math.Min(d0, d1);
+			if (myRay.IsParallel(ray, epsilon) || myRay.IsAlmostDegenerate(epsilon) || ray.IsAlmostDegenerate(epsilon))
+				return d;
+			Line3 line1 = (Line3)ray;
+			Vector3 u = new Vector3(myRay.Direction.Data);
+			double g0 = line1.Distance(myRay.Origin, epsilon);
+			double g1 = line1.Distance(myRay.Origin + 1.0 * u, epsilon);
+			double gm = line1.Distance(myRay.Origin + (-1.0) * u, epsilon);
+			double f0 = g0 * g0, f1 = g1 * g1, fm = gm * gm;
+			double c = (f1 + fm) / 2 - f0;
+			if (c > 0)
+			{
+				double t = (fm - f1) / (4 * c);
+				if (t >= 0)
+				{
+					Point3 q = myRay.Origin + t * u;
+					if (line1.Parameter(q) >= 0)
+						return Math.Min(d, line1.Distance(q, epsilon));
+				}
+			}
+			return d;
 		}
 
 		// Contains
