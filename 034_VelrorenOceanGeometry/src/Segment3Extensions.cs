@@ -219,10 +219,10 @@ namespace Velroren.Ocean.Geometry
 			double sDenominator = sNumerator = denominator;
 			double tNumerator;
 			double tDenominator = tNumerator = denominator;
-			// Near-parallel segments, below a fixed 1E-06 that does not depend on epsilon, fix s
-			// at 0 and solve t alone, because the general solution divides by a value close to
-			// zero.
-			if (denominator < 1E-06)
+			// Near-parallel segments, below 1E-12 relative to the product of the squared lengths
+			// and independent of epsilon, fix s at 0 and solve t alone, because the general
+			// solution divides by a value close to zero.
+			if (denominator < 1E-12 * dot11 * dot22)
 			{
 				sNumerator = 0.0;
 				sDenominator = 1.0;
@@ -284,10 +284,10 @@ namespace Velroren.Ocean.Geometry
 					sDenominator = dot11;
 				}
 			}
-			// Numerators below 1E-06 are snapped to 0, so a near-zero numerator over a small
-			// denominator cannot produce a large parameter.
-			double sParameter = (Math.Abs(sNumerator) < 1E-06) ? 0.0 : (sNumerator / sDenominator);
-			double tParameter = (Math.Abs(tNumerator) < 1E-06) ? 0.0 : (tNumerator / tDenominator);
+			// Numerators below 1E-06 times their denominator are snapped to 0, so a near-zero
+			// parameter is taken as exactly 0.
+			double sParameter = (Math.Abs(sNumerator) < 1E-06 * sDenominator) ? 0.0 : (sNumerator / sDenominator);
+			double tParameter = (Math.Abs(tNumerator) < 1E-06 * tDenominator) ? 0.0 : (tNumerator / tDenominator);
 			// This is the vector between the two closest points; its norm is the distance.
 			Vector3 difference = other + sParameter * vector - tParameter * vector2;
 			return difference.Norm;
