@@ -387,8 +387,8 @@ namespace Velroren.Ocean.Geometry
             if (m_WrapsRightLeft)
             {   
                 // Inside if not within the gap from top right to bottom left, and within the latitude range
-                if ((!Algorithm.GreaterThanOrEquals(point.X, m_TopRight.X, epsilon) ||
-                     !Algorithm.LessThanOrEquals(point.X, m_BottomLeft.X, epsilon)) &&
+                if ((!Algorithm.GreaterThan(point.X, m_TopRight.X, epsilon) ||
+                     !Algorithm.LessThan(point.X, m_BottomLeft.X, epsilon)) &&
                     Algorithm.LessThanOrEquals(m_BottomLeft.Y, point.Y, epsilon) &&
                     Algorithm.GreaterThanOrEquals(m_TopRight.Y, point.Y, epsilon))
                 {
@@ -463,7 +463,9 @@ namespace Velroren.Ocean.Geometry
                             rightBox = other.m_TopRight.X;
                         }
 
-                        if (Algorithm.GreaterThanOrEquals(rightBox, leftBox, epsilon))
+                        if (Algorithm.GreaterThanOrEquals(rightBox, leftBox, epsilon) &&
+                            (Algorithm.LessThanOrEquals(other.m_BottomLeft.X, m_TopRight.X, epsilon) ||
+                             Algorithm.GreaterThanOrEquals(other.m_TopRight.X, m_BottomLeft.X, epsilon)))
                         {
                             intersection = true;
                         }
@@ -483,7 +485,9 @@ namespace Velroren.Ocean.Geometry
                             rightBox = m_TopRight.X;
                         }
 
-                        if (rightBox >= leftBox)
+                        if (rightBox >= leftBox &&
+                            (Algorithm.LessThanOrEquals(m_BottomLeft.X, other.m_TopRight.X, epsilon) ||
+                             Algorithm.GreaterThanOrEquals(m_TopRight.X, other.m_BottomLeft.X, epsilon)))
                         {
                             intersection = true;
                         }
