@@ -153,15 +153,14 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 return;
             }
 
-            Avi32Wrapper.AVIFileRelease(this.aviFileHandler);
-            Avi32Wrapper.AVIFileExit();
-            Avi32Wrapper.AVIStreamRelease(this.uncompressedStream);
-            if (!this.compressMovie)
+            if (this.compressMovie)
             {
-                return;
+                Avi32Wrapper.AVIStreamRelease(this.compressedStream);
             }
 
-            Avi32Wrapper.AVIStreamRelease(this.compressedStream);
+            Avi32Wrapper.AVIStreamRelease(this.uncompressedStream);
+            Avi32Wrapper.AVIFileRelease(this.aviFileHandler);
+            Avi32Wrapper.AVIFileExit();
         }
 
         internal void CompressMovie(string fileName)
@@ -198,10 +197,11 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
             try
             {
-                // Frame 0 is decoded and disposed without being written. The loop below starts at
-                // 1, so the output holds framesCount - 1 frames.
+                // Frame 0 is written first. The loop below continues from 1, so the output holds
+                // framesCount frames.
                 using (Bitmap firstFrame = GetFrameAsBitmap(0))
                 { 
+                    movieOut.AddFrame(firstFrame);
                 }
 
                 for (int i = 1; i < this.framesCount; i++)
