@@ -353,7 +353,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 // to make them absolute.
                 child.X += X;
                 child.Y += Y;
-                Normalize();
+                child.Normalize();
                 TubularString.DownholeItems.Add(child);
             }
             return newItems;
