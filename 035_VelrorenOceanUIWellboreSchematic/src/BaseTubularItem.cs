@@ -288,7 +288,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
         public bool ShouldSerializeTubularType()
         {
-            return TubularString.TubularType != TubularType;
+            return TubularString == null || TubularString.TubularType != TubularType;
         }
 
         [Category("Appearance")]
@@ -1231,7 +1231,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
             var adjustedTopThreadSize = GetAdjustedTopThreadSize(snapTarget);
 
-            UpdateODFromTopThread(snapTarget.TopThreadSize, adjustedTopThreadSize);
+            UpdateODFromTopThread(snapTarget.BottomThreadSize, adjustedTopThreadSize);
         }
 
         /// <summary>
@@ -1285,14 +1285,14 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
         public void SnapToBottomThreadSize(BaseTubularItem snapTarget)
         {
-            if (snapTarget.BottomThreadSize == 0)
+            if (snapTarget.TopThreadSize == 0)
             {
                 return;
             }
 
             var adjustedBottomThreadSize = GetAdjustedBottomThreadSize(snapTarget);
 
-            UpdateODFromBottomThread(snapTarget.BottomThreadSize, adjustedBottomThreadSize);
+            UpdateODFromBottomThread(snapTarget.TopThreadSize, adjustedBottomThreadSize);
         }
 
         public void SnapToBottomThreadSize(double threadSize)
@@ -1658,6 +1658,11 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
             // Create a background fill based on the border colour
             var background = CreateGradientBackgroundBrush();
+            if (BorderPen == null)
+            {
+                return;
+            }
+
             var pen = BorderPen.Clone();
             pen.LineJoin = PenLineJoin.Bevel;
 
@@ -2128,7 +2133,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             }
 
             // If dragged over a repeater icon then change the docking hotspot appearance.
-            if (!IsItemDraggedBetweenRepeaterIcons(item))
+            if (!IsItemDraggedBetweenRepeaterIcons(item) || HotspotRects.Length == 0)
             {
                 return;
             }
