@@ -56,9 +56,9 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             TubularString tubularString = TubularString;
             bool useParent = false;
             double depth = TopDepth + Length / 2;
-            if (ID != 0)
+            if (ID != 0 && tubularString != null)
             {
-                this.TubularString.TubularItems.GetItemAtDepth(depth, out leftTube, out rightTube);
+                tubularString.TubularItems.GetItemAtDepth(depth, out leftTube, out rightTube);
                 if (leftTube != null)
                 {
                     ID = leftTube.OD;
