@@ -25,7 +25,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 if (!doc.HasChildNodes)
                     return;
 
-                root = doc.ChildNodes[0];
+                root = doc.DocumentElement;
             }
             else
             {
