@@ -95,11 +95,12 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 }
 
                 var newPen = geometryDrawing.Pen;
-                if (newPen != null && newPen.Brush is SolidColorBrush && ((SolidColorBrush)newPen.Brush).Color == mainColor)
+                if (newBrush != null && newPen != null && newPen.Brush is SolidColorBrush && ((SolidColorBrush)newPen.Brush).Color == mainColor)
                 {
                     // The pen brush is replaced only on an exact colour match, and the thickness
-                    // is kept.
-                    newPen = new Pen(newBrush, newPen.Thickness);
+                    // and other pen settings are kept.
+                    newPen = newPen.Clone();
+                    newPen.Brush = newBrush;
                 }
 
                 var matrix = transform.Value;
@@ -146,8 +147,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                     var geometry = GetSkeletonGeometry(item);
                     // Each child geometry takes its parent group's transform, so the nesting of
                     // transforms is preserved in the skeleton.
-                    geometry.Transform = transform;
-                    skeletonGeometry.Children.Add(geometry);
+                    skeletonGeometry.Children.Add(new GeometryGroup { Transform = transform, Children = { geometry } });
                 }
             }
             else
