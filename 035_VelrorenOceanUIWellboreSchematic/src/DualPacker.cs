@@ -382,13 +382,12 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
         private void CalculateActiveHotSpot()
         {
-            if (!this.IsHotspotVisible)
+            if (!this.IsHotspotVisible || this.HotspotRects == null || this.HotspotRects.Length == 0)
             {
                 return;
             }
-            // HotspotRects must hold at least one rect here; CreateHotspot always sets
-            // IsHotspotVisible, even when it builds an empty array, in which case this index
-            // throws.
+            // HotspotRects holds at least one rect here; CreateHotspot always sets
+            // IsHotspotVisible, even when it builds an empty array, so that case returns above.
             Rect topRect = this.HotspotRects[0];
             Rect bottomRect = this.HotspotRects[0];
             bool dragItemIsDocking = this.Wellbore.DragItem.SnappedDragedItem.SnappedToItem == this &&
@@ -440,9 +439,9 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 // docked above dual packer so make a hole in the tubing string for insertion
                 itemToDock.ConnectedAbove = null;
                 itemToDock.ConnectedBelow = this.secondaryPacker;
-                // The item is placed one primary-packer length above the secondary packer's top
+                // The item is placed its own length above the secondary packer's top
                 // depth, so its bottom meets the secondary packer.
-                itemToDock.TopDepth = this.secondaryPacker.TopDepth - Length;
+                itemToDock.TopDepth = this.secondaryPacker.TopDepth - itemToDock.Length;
             }
         }
         internal void DockBelowToDualPacker(BaseTubularItem itemToDock)
@@ -456,7 +455,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             // or the other from within this scope
             itemToDock.ConnectedAbove = null;
             itemToDock.ConnectedBelow = this.secondaryPacker;
-            itemToDock.TopDepth = this.secondaryPacker.TopDepth - Length;
+            itemToDock.TopDepth = this.secondaryPacker.TopDepth - itemToDock.Length;
         }
         #endregion
 
@@ -536,10 +535,10 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 }
                 BaseTubularItem belowItem = null;
                 int ourIndex = dpacker.dualString.TubularItems.IndexOf(this);
-                if (ourIndex > 0 && ourIndex < dpacker.dualString.TubularItems.Count)
+                if (ourIndex >= 0 && ourIndex < dpacker.dualString.TubularItems.Count - 1)
                 {
-                    BaseTubularItem potentiallyAbovePipe = dpacker.dualString.TubularItems[ourIndex - 1];
-                    // This looks at the item before this one in the list too, and reports it as
+                    BaseTubularItem potentiallyAbovePipe = dpacker.dualString.TubularItems[ourIndex + 1];
+                    // This looks at the item after this one in the list, and reports it as
                     // below only when its top depth is greater than this packer's.
                     if (this.TopDepth < potentiallyAbovePipe.TopDepth)
                     {
