@@ -167,7 +167,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
         private static double GetInclination(LabelTrack labelTrack, double y)
         {
-            return Math.PI * labelTrack.Wellbore.Trajectory.GetInclinationFromMD(y) / 180;
+            return Math.PI * labelTrack.Wellbore.Trajectory.GetInclinationFromMD(labelTrack.Wellbore.Transform.ToDepth(y)) / 180;
         }
 
         /// <summary>
