@@ -254,6 +254,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             // Unlike the other images, the water texture's viewport is relative to the painted
             // area, so it scales with the shape.
             waterBrush.ViewportUnits = BrushMappingMode.RelativeToBoundingBox;
+            waterBrush.Viewport = new Rect(0, 0, 1, 1);
             water = waterBrush;
 
             land = FromImage("land.jpg");
