@@ -48,7 +48,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 // The min ID is read at tstring's top depth, while the outer string is looked up
                 // at the dual string's top depth.
                 double outerTubularStringID = outerTubularString.GetMinID(tstring.TopDepth);
-                offset = (outerTubularStringID - outerTubularStringID / 2) / 2 -
+                offset = (outerTubularStringID - dualStringItem.OD) / 2 -
                          (outerTubularStringID / 2 - dualStringItem.OD / 2 - 0.1 * dualStringItem.OD / 2);
             }
 
