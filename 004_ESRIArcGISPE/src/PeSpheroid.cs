@@ -160,7 +160,7 @@ namespace ESRI.ArcGIS.PE
 			double inverseFlattening = this.mFlattening.Equals(0.0) ? 0.0 : (1.0 / this.mFlattening);
 			string text2 = string.Concat(new string[]
 			{
-				"spheroid".ToUpper(),
+				"spheroid".ToUpperInvariant(),
 				"[\"",
 				this.getName(),
 				"\",",
