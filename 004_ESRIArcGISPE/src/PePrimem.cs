@@ -161,7 +161,7 @@ namespace ESRI.ArcGIS.PE
 
 			// Example output: PRIMEM["Greenwich",0.0] followed, when present, by an AUTHORITY
 			// item.
-			string result = "primem".ToUpper() + "[\"" + getName() + "\"," + PeConvert.dtoa(mLongitude);
+			string result = "primem".ToUpperInvariant() + "[\"" + getName() + "\"," + PeConvert.dtoa(mLongitude);
 			if (authority != null)
 				result += "," + authority.toString(newmode);
 			result += "]";
