@@ -210,7 +210,7 @@ namespace ESRI.ArcGIS.PE
                 umode &= ~(PeString.PE_PE_STRING_NAMES | PeString.PE_PE_STRING_CODES);
             }
 
-            String lstr = PeString.PE_KW_UNIT.ToUpper() + "[\"" + getName() + "\"," + PeConvert.dtoa(mFactor);
+            String lstr = PeString.PE_KW_UNIT.ToUpperInvariant() + "[\"" + getName() + "\"," + PeConvert.dtoa(mFactor);
 
             // PAIRS is tested on the original mode. Null strings print as empty quotes.
             if ((mode & PeString.PE_PE_STRING_PAIRS) != 0)
