@@ -223,7 +223,7 @@ namespace ESRI.ArcGIS.PE
 				peAuthority = getAuth();
 				authMode &= -4;
 			}
-			string result = "projection".ToUpper() + "[\"" + getName() + "\"";
+			string result = "projection".ToUpperInvariant() + "[\"" + getName() + "\"";
 			if (peAuthority != null)
 			{
 				result = result + "," + peAuthority.toString(authMode);
