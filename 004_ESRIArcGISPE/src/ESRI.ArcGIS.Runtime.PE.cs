@@ -872,7 +872,7 @@ namespace ESRI.ArcGIS.PE {
                 imode &= -0x4;
             }
 
-            string str = (("areaunit".ToUpper() + "[\"") + getName()) + ("\"," + PeConvert.dtoa(mFactor));
+            string str = (("areaunit".ToUpperInvariant() + "[\"") + getName()) + ("\"," + PeConvert.dtoa(mFactor));
             // Bit 0x40 appends display, plural and abbreviation as quoted strings; a null field
             // prints as "".
             if (0x0 != (mode & 0x40)) {
