@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace ESRI.ArcGIS.PE.Tests
@@ -43,6 +45,39 @@ namespace ESRI.ArcGIS.PE.Tests
         }
 
         [Fact]
+        public void ParametersFarFromOneAreWrittenAsNumbers()
+        {
+            PeProjcs sphere = PeProjcs.fromString(SphereTm.Replace("\"False_Easting\",0.0", "\"False_Easting\",1e22")
+                .Replace("\"False_Northing\",0.0", "\"False_Northing\",2.5e-20"));
+            PeProjcs parsed = PeProjcs.fromString(sphere.toString());
+            Assert.NotNull(parsed);
+            Assert.Equal(1e22, parsed.getParameters()[PeDefs.PE_PARM_X0].getValue());
+            Assert.Equal(2.5e-20, parsed.getParameters()[PeDefs.PE_PARM_Y0].getValue());
+        }
+
+        [Fact]
+        public void TextWrittenUnderATurkishCultureHasPlainKeywordsAndReadsBack()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+                PeProjcs utm = PeFactory.projcs(32617);
+                string text = utm.toString(PeString.PE_STR_AUTH_TAB);
+                // No keyword takes the dotted capital I of Turkish.
+                Assert.DoesNotContain("\u0130", text);
+                Assert.Contains("UNIT[\"Meter\",1.0,AUTHORITY[\"EPSG\",9001]]", text);
+                PeProjcs parsed = PeProjcs.fromString(text);
+                Assert.True(parsed.isEqual(utm));
+                Assert.Equal("EPSG", parsed.getAuth().getName());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void TextThatIsNotTheKindAskedForIsRefused()
         {
             string gcs = PeFactory.geogcs(4326).toString();
@@ -72,6 +107,31 @@ namespace ESRI.ArcGIS.PE.Tests
             Assert.Equal(1, PeCSTransformations.projToGeog(sphere, 1, point));
             Assert.Equal(10.0, point[0], 9);
             Assert.Equal(50.0, point[1], 9);
+        }
+
+        [Fact]
+        public void TheInverseLongitudeRotationUndoesTheForward()
+        {
+            string gcs = PeFactory.geogcs(4326).toString();
+            PeGeogtran rotation = PeGeogtran.fromString("GEOGTRAN[\"Rotated\"," + gcs + "," + gcs +
+                ",METHOD[\"Longitude_Rotation\"],PARAMETER[\"Longitude_Offset\",10.0]]");
+            double[,] point = { { 5.0, 50.0 } };
+            Assert.Equal(1, PeGTTransformations.geog1ToGeog2(rotation, 1, point, null));
+            Assert.Equal(15.0, point[0, 0], 9);
+            Assert.Equal(1, PeGTTransformations.geog2ToGeog1(rotation, 1, point, null));
+            Assert.Equal(5.0, point[0, 0], 9);
+            Assert.Equal(50.0, point[0, 1], 9);
+        }
+
+        [Fact]
+        public void AVerticalSystemTakesANewUnitWithItsShiftConverted()
+        {
+            PeParameter[] parameters = new PeParameter[16];
+            parameters[PeDefs.PE_PARM_Z0] = PeParameter.fromArgs("Vertical_Shift", 3.048);
+            PeVertcs depth = PeVertcs.fromArgs("Depth", PeVDatum.fromArgs("Mean_Sea_Level"), parameters, PeLinunit.fromArgs("Meter", 1.0));
+            PeVertcs inFeet = depth.cloneAlterUnit(PeLinunit.fromArgs("Foot", 0.3048));
+            Assert.Equal("Foot", inFeet.getUnit().getName());
+            Assert.Equal(10.0, inFeet.getParameters()[PeDefs.PE_PARM_Z0].getValue(), 9);
         }
 
         [Fact]
