@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using NORVOTOR.Data.Display;
 using NORVOTOR.Data.Reporting;
 using Xunit;
 
@@ -66,6 +67,19 @@ namespace NORVOTOR.Data.Tests
         }
 
         [Fact]
+        public void MergingOnAColumnLeavesRowsThatDifferInAnotherKeyAlone()
+        {
+            var raw = RawRows(
+                new object[] { "FEED", "Temperature", "C", "A", 25.0 },
+                new object[] { "PRODUCT", "Pressure", "kPa", "A", 101.3 });
+
+            var table = raw.Pivot("CaseTime", "Value", mergeColumnName: "Object");
+
+            Assert.Equal(new[] { new object[] { "FEED", "Temperature", "C", 25.0 }, new object[] { "PRODUCT", "Pressure", "kPa", 101.3 } },
+                table.Rows.Cast<DataRow>().Select(r => r.ItemArray));
+        }
+
+        [Fact]
         public void BadInputIsRejected()
         {
             var unnamedCase = RawRows(new object[] { "FEED", "Temperature", "C", "", 25.0 });
@@ -94,6 +108,24 @@ namespace NORVOTOR.Data.Tests
             raw.SortRows("Object", "B", "A", "C");
 
             Assert.Equal(new[] { "B", "A", "C", "X" }, raw.Rows.Cast<DataRow>().Select(r => (string)r["Object"]));
+        }
+
+        [Fact]
+        public void ATemplateTakesSectionsAndFiltersBeforeItsUnitSetIsChosen()
+        {
+            var main = new ReportTemplate(null, "Main");
+            var streams = new ReportTemplate(main, "Streams", "Stream");
+            main.VariableFilters.Add(new ReportFilter("Hot", "Stream", "Temperature", PropertyTypes.Temperature));
+
+            var copy = main.ToTemplate();
+            main.DbUnitSetId = 3;
+
+            // The unit set chosen later reaches the section added before it.
+            Assert.Equal(3, streams.DbUnitSetId);
+            Assert.Equal(new[] { "Streams" }, copy.SubSections.Select(s => s.Name));
+            var filter = (ReportFilter)copy.VariableFilters.Single();
+            Assert.Null(filter.BoundValue);
+            Assert.Same(PropertyTypes.Temperature, filter.PropertyType);
         }
     }
 }

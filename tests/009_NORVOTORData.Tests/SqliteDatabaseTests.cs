@@ -106,6 +106,17 @@ INSERT INTO PetroSIM_BLOB VALUES (7, 0, 'Full SimCase', 'Unit1.psm', X'010203');
             Assert.Throws<CollectionNotFoundException>(() => _db.ReadCollection(8));
         }
 
+        [Fact]
+        public void ObjectsWhosePartsShareANameAcrossTypesAreCompared()
+        {
+            _db.ExecuteNonQuery(StoredCollection + "INSERT INTO PetroSIM_Objects VALUES (13, 7, 10, 10, 'Tube', 'Tube', 'Tube', 'TubeNozzle', 1, '', 0);");
+
+            var exchanger = _db.ReadCollection(7).Objects[0];
+
+            Assert.Equal(new[] { "TubeSide", "ShellSide", "TubeNozzle" }, exchanger.Objects.Select(o => o.ObjectType));
+            Assert.True(exchanger.IsEquivalentTo(_db.ReadCollection(7).Objects[0]));
+        }
+
         /// <summary>
         /// The marker each provider gives the parameter at the place: ? over ODBC, :pN for Oracle,
         /// @pN elsewhere.
@@ -180,6 +191,22 @@ INSERT INTO PetroSIM_BLOB VALUES (7, 0, 'Full SimCase', 'Unit1.psm', X'010203');
 
             Assert.Equal(new[] { new object[] { 0L, "Length", "m" }, new object[] { 0L, "Pressure", "kPa" } },
                 _db.Execute("SELECT * FROM PetroSIM_Units WHERE UnitSetID = 0").GetDataTable().AsEnumerable().Select(r => r.ItemArray));
+        }
+
+        [Fact]
+        public void TheInsertCommandOfATableNamesItsOwnColumns()
+        {
+            _db.ExecuteNonQuery("CREATE TABLE PetroSIM_Units (UnitSetID INTEGER, VariableType TEXT, UnitString TEXT)");
+
+            // As InstallUnits copies a table read in another column order than this database's.
+            var units = new DataTable();
+            units.Columns.Add("UnitString", typeof(string));
+            units.Columns.Add("VariableType", typeof(string));
+            units.Columns.Add("UnitSetID", typeof(long));
+            units.Rows.Add("kPa", "Pressure", 0L);
+            _db.ExecuteNonQuery(units.GetInsertCommand(_db, "PetroSIM_Units"));
+
+            Assert.Equal(new object[] { 0L, "Pressure", "kPa" }, _db.Execute("SELECT * FROM PetroSIM_Units").GetDataTable().Rows[0].ItemArray);
         }
     }
 }
