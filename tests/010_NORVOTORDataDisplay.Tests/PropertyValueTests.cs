@@ -112,6 +112,21 @@ namespace NORVOTOR.Data.Display.Tests
         }
 
         [Fact]
+        public void TheDeviationSkipsTheNullAndEmptyEntriesTheAverageSkips()
+        {
+            var values = new List<PropertyValue> { null, new PropertyValue(PropertyTypes.Temperature), new PropertyValue(50, "F", "Temperature"), new PropertyValue(70, "F", "Temperature") };
+            values[2].PreferredUnits = values[3].PreferredUnits = "F";
+
+            var deviation = PropertyValue.StandardDeviation(values, out var average, out _, out var count);
+
+            Assert.Equal(2, count);
+            Assert.Equal(60, average.PreferredValue, 6);
+            Assert.Same(PropertyTypes.DeltaTemp, deviation.Type);
+            Assert.Equal("F", deviation.PreferredUnits);
+            Assert.Equal(10, deviation.GetValueInUnits("F"), 6);
+        }
+
+        [Fact]
         public void EmptyValuesSortFirstAndGoToTheDatabaseAsNull()
         {
             var empty = new PropertyValue(PropertyTypes.Temperature);
