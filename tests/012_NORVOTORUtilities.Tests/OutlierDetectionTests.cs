@@ -47,11 +47,28 @@ namespace NORVOTOR.Utilities.Tests
         }
 
         [Fact]
+        public void AnAcceptableRangeSetAloneIsUsed()
+        {
+            var tukey = new TukeyTest { SampleData = Sample, AcceptableRange = 100 };
+            Assert.Equal(AcceptableRangeSource.Specified, tukey.AcceptableRangeSource);
+            Assert.True(tukey.IsAcceptableRange());
+        }
+
+        [Fact]
         public void ModifiedZScoreFlagsNothingWhenMostValuesAreEqual()
         {
             // The median absolute deviation is zero, so no score can be formed.
             var test = new ModifiedZScoreTest { SampleData = new double[] { 5, 5, 5, 5, 5, 9 } };
             Assert.DoesNotContain(true, test.IsOutlier);
+        }
+
+        [Fact]
+        public void ASampleWithNoSpreadKeepsEveryValue()
+        {
+            var zScore = new ModifiedZScoreTest { SampleData = new double[] { 5, 5, 5, 5, 5, 9 } };
+            Assert.Equal(new double[] { 5, 5, 5, 5, 5, 9 }, zScore.TreatedData);
+            var sigma = new StdDeviationTest { SampleData = new double[] { 7, 7, 7 } };
+            Assert.Equal(new double[] { 7, 7, 7 }, sigma.TreatedData);
         }
 
         [Fact]
