@@ -34,6 +34,17 @@ namespace Velroren.Ocean.Basics.Tests
         }
 
         [Fact]
+        public void ASingleValueOfAnotherStrideSplitsAnExtentOnItsOwnGrid()
+        {
+            var lhs = new Extent(0, 11, 2);   // 0, 2, ..., 20
+
+            Extent[] parts = Extent.Difference(lhs, new Extent(6, 1, 3));
+
+            Assert.Equal("0:2:4", parts[0].ToString());
+            Assert.Equal("8:2:20", parts[1].ToString());
+        }
+
+        [Fact]
         public void ExtentRejectsIndicesOutsideItAndBadShapes()
         {
             var extent = new Extent(10, 3, -2);   // 10, 8, 6
@@ -71,6 +82,13 @@ namespace Velroren.Ocean.Basics.Tests
             Assert.True(100.0.AlmostEqual(101.0, 0.01));
             Assert.False(0.0.AlmostEqual(1.0, 0.01));
             Assert.True(1.0.AlmostEqual(1.0, 0));
+        }
+
+        [Fact]
+        public void AlmostEqualWithoutAToleranceAcceptsRoundingErrorOnly()
+        {
+            Assert.True(Algorithm.AlmostEqual(0.1 + 0.2, 0.3));
+            Assert.False(Algorithm.AlmostEqual(1.0, 1.000001));
         }
     }
 }
