@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using Velroren.Ocean.Coordinates.EsriDotNetEngine;
+using Velroren.Ocean.Coordinates.Metadata;
 using Velroren.Ocean.Core;
+using Velroren.Ocean.Geometry;
 using Velroren.Ocean.Units;
 using Xunit;
 
@@ -53,6 +57,55 @@ namespace Velroren.Ocean.Coordinates.Tests
             Assert.True(operation.Convert(ref points).IsOk());
             Assert.Equal(15.0, points[0, 0], 9);
             Assert.Equal(0.0, points[0, 1], 9);
+        }
+
+        [Fact]
+        public void ACodeInBracketsOrQuotesFindsItsSystem()
+        {
+            ICoordinateService service = CoreSystem.GetService<ICoordinateService>();
+            ICoordinateReferenceSystem crs;
+
+            Assert.True(service.GetCoordinateReferenceSystem("[EPSG:32631]", out crs).IsOk());
+            Assert.Equal("32631", crs.AuthorityCode.Code);
+            Assert.True(service.GetCoordinateReferenceSystem("\"EPSG:4326\"", out crs).IsOk());
+            Assert.Equal("4326", crs.AuthorityCode.Code);
+        }
+
+        [Fact]
+        public void ALocalTransformToSiGivesMetres()
+        {
+            IUnit foot = CoreSystem.GetService<IUnitService>().GetCatalog("OSDD").GetUnit("ft");
+            var local = new LocalTransform { SurfaceUnit = foot, VerticalUnit = foot };
+
+            Point3 point = new Point3(10.0, 20.0, 30.0);
+            Assert.True(local.ForwardConverter(PrePostUnitConversions.ToSI).Convert(ref point).IsOk());
+            Assert.Equal(3.048, point.X, 9);
+            Assert.Equal(6.096, point.Y, 9);
+            Assert.Equal(9.144, point.Z, 9);
+        }
+
+        [Fact]
+        public void ACompanionFileKeepsItsExamplePoints()
+        {
+            ICoordinateReferenceSystem wgs84;
+            Assert.True(CoreSystem.GetService<ICoordinateService>().GetCoordinateReferenceSystem("EPSG:4326", out wgs84).IsOk());
+
+            // Coordinates this small are written in exponent form, and read back as written.
+            var dataFile = new FileInfo(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".las"));
+            CompanionInfo written = CompanionSpatialUtilities.CreateCompanionInfo(wgs84, new[] { new Point3(0.00001, -0.00002, 0.0) });
+            try
+            {
+                Assert.True(CompanionSpatialUtilities.Write(dataFile, written).IsOk());
+                CompanionInfo read;
+                Assert.True(CompanionSpatialUtilities.Read(dataFile, out read).IsOk());
+                Point3 point = read.CompanionExampleConversions.Single().CompanionPoints.Single().Point;
+                Assert.Equal(0.00001, point.X);
+                Assert.Equal(-0.00002, point.Y);
+            }
+            finally
+            {
+                File.Delete(dataFile.FullName + "." + CompanionSpatialUtilities.CompanionFilenameExtension);
+            }
         }
 
         [Fact]
