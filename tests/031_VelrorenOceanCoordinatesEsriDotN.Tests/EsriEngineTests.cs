@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
+using System.Xml;
 using Velroren.Ocean.Coordinates.Standalone;
 using Velroren.Ocean.Geometry;
 using Velroren.Ocean.Units;
@@ -107,6 +110,30 @@ namespace Velroren.Ocean.Coordinates.EsriDotNetEngine.Tests
             Assert.Equal(6378137.0, points[0, 0], 3);
             Assert.Equal(0.0, points[0, 2], 3);
             Assert.Equal(6356752.314, points[1, 2], 3);
+        }
+
+        [Fact]
+        public void AnAreaWrittenUnderACommaCultureReadsBack()
+        {
+            IEngine engine = handle.EngineService.DefaultEngine;
+            IArea area;
+            Assert.True(service.CreateArea("Dutch sector", "", new AuthorityCode("EPSG", "1630"), new SphericalBox2(2.5, 51.25, 6.75, 55.75), Crs("4326"), out area).IsOk());
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                XmlElement element;
+                Assert.True(engine.ToXml(area, new XmlDocument(), out element).IsOk());
+                IArea again;
+                ReturnStatus status = engine.FromXml(element, out again);
+                Assert.True(status.IsOk(), status.Id.ToString());
+                Assert.Equal(area.BoundingBox, again.BoundingBox);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
