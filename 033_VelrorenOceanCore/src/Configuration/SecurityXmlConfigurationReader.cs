@@ -10,6 +10,8 @@ namespace Velroren.Ocean.Core.Configuration
     /// </summary>
     internal class SecurityXmlConfigurationReader : XmlConfigurationReader
     {
+        private static XmlSerializer publishersSerializer;
+
         public SecurityXmlConfigurationReader(XmlDocument document)
             : base(document)
         {
@@ -59,7 +61,7 @@ namespace Velroren.Ocean.Core.Configuration
 
             using (XmlReader reader = new XmlNodeReader(publishers))
             {
-                var xmlSerializer = new XmlSerializer(typeof(List<PublisherSerializationInfo>), new XmlRootAttribute("trustPublishers"));
+                var xmlSerializer = publishersSerializer ?? (publishersSerializer = new XmlSerializer(typeof(List<PublisherSerializationInfo>), new XmlRootAttribute("trustPublishers")));
                 List<PublisherSerializationInfo> serializedPublishers = (List<PublisherSerializationInfo>)xmlSerializer.Deserialize(reader);
                 // Each entry goes through the implicit conversion to ModuleTrust as it is yielded.
                 foreach (var serializedPublisher in serializedPublishers)
