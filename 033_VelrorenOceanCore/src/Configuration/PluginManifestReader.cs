@@ -27,6 +27,9 @@ namespace Velroren.Ocean.Core.Configuration
     /// </remarks>
     internal class PluginManifestReader
     {
+        private static XmlSerializer filesSerializer;
+        private static XmlSerializer helpFilesSerializer;
+
         /// <summary>
         /// Reads the list of plugin files from the .plugin manifest xml file. 
         /// </summary>
@@ -59,7 +62,7 @@ namespace Velroren.Ocean.Core.Configuration
             {
                 // The root override lets a plain List<PluginFile> map onto a "Files" element
                 // instead of the default list root name.
-                var xmlSerializer = new XmlSerializer(typeof(List<PluginFile>), new XmlRootAttribute("Files"));
+                var xmlSerializer = filesSerializer ?? (filesSerializer = new XmlSerializer(typeof(List<PluginFile>), new XmlRootAttribute("Files")));
 
                 var files = (List<PluginFile>)xmlSerializer.Deserialize(reader);
                 return files;
@@ -104,7 +107,7 @@ namespace Velroren.Ocean.Core.Configuration
         {
             // The serializer expects a "HelpFiles" root, so a reader positioned on any other
             // element makes Deserialize throw InvalidOperationException.
-            var xmlSerializer = new XmlSerializer(typeof(List<PluginFile>), new XmlRootAttribute("HelpFiles"));
+            var xmlSerializer = helpFilesSerializer ?? (helpFilesSerializer = new XmlSerializer(typeof(List<PluginFile>), new XmlRootAttribute("HelpFiles")));
             var help = (List<PluginFile>)xmlSerializer.Deserialize(reader);
             return help;
         }
