@@ -199,12 +199,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Zeeland
                     // Open new workspace
                     if (newWorkspace != null)
                     {
-                        // A workspace already in the list only moves to the front. Its info keeps
-                        // its old primary flag and no Opened event is raised.
+                        // A workspace already in the list moves to the front and becomes primary,
+                        // keeping its data source manager; no Opened event is raised.
                         if (this._workspaces != null && this._workspaces.Contains(newWorkspace) == true)
                         {
                             this._workspaces.Remove(newWorkspace);
                             this._workspaces.Insert(0, newWorkspace);
+                            WorkspaceInfo primaryInfo = new WorkspaceInfo(newWorkspace, true);
+                            primaryInfo.DataSourceManager = this._infos[newWorkspace].DataSourceManager;
+                            this._infos[newWorkspace] = primaryInfo;
                         }
                         else
                         {
