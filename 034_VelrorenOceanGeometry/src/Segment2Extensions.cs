@@ -219,9 +219,12 @@ namespace Velroren.Ocean.Geometry
 			{
 				return mySegment.Distance(segment.Begin, epsilon);
 			}
-			// This takes the smallest of the four endpoint-to-segment distances. It matches the
-			// true distance when the segments do not cross, but crossing segments get a positive
-			// value rather than zero.
+			// Crossing segments are at distance zero. Otherwise this takes the smallest of the
+			// four endpoint-to-segment distances, which is then the true distance.
+			if (!Point2.IsNull(mySegment.Intersect(segment, epsilon)))
+			{
+				return 0;
+			}
 			double toOtherBegin = mySegment.Distance(segment.Begin, epsilon);
 			double toOtherEnd = mySegment.Distance(segment.End, epsilon);
 			double toOther = Math.Min(toOtherBegin, toOtherEnd);
