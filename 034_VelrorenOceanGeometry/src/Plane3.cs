@@ -235,7 +235,9 @@ namespace Velroren.Ocean.Geometry
         /// <returns>A 32-bit signed integer hash code.</returns>
         public override int GetHashCode()
         {
-            return this.DefiningPoint.GetHashCode() ^ this.Normal.GetHashCode();
+            // Only the normal is hashed, since equal planes may have different defining points
+            // on the plane.
+            return this.Normal.GetHashCode();
         }
 
         /// <summary>Converts the value of the current <see cref="Plane3"/> object to its equivalent string representation.</summary>
