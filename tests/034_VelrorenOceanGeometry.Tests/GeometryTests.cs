@@ -41,6 +41,30 @@ namespace Velroren.Ocean.Geometry.Tests
         }
 
         [Fact]
+        public void AMatrixTimesItselfIsItsSquareAndQuarterTurnsFollowTheRightHandRule()
+        {
+            var matrix = new Matrix4();
+            matrix.Translate(1, 2, 3);
+            matrix.Multiply(matrix);
+            var points = new[] { Point3.Zero };
+            matrix.TransformPoints(points);
+            Assert.True(points[0].Equals(new Point3(2, 4, 6), Epsilon));
+
+            // A quarter turn about X takes Y to Z, about Y takes Z to X, about Z takes X to Y.
+            var turns = new[] { new Matrix4(), new Matrix4(), new Matrix4() };
+            turns[0].Rotate(Math.PI / 2, 0, 0);
+            turns[1].Rotate(0, Math.PI / 2, 0);
+            turns[2].Rotate(0, 0, Math.PI / 2);
+            var axes = new[] { new Point3(0, 1, 0), new Point3(0, 0, 1), new Point3(1, 0, 0) };
+            for (int i = 0; i < 3; i++)
+            {
+                var point = new[] { axes[i] };
+                turns[i].TransformPoints(point);
+                Assert.True(point[0].Equals(axes[(i + 1) % 3], Epsilon), "turn " + i + ": " + point[0]);
+            }
+        }
+
+        [Fact]
         public void DistancesBetweenPointsSegmentsAndPlanes()
         {
             Assert.Equal(13, new Point3(1, 2, 3).Distance(new Point3(4, 6, 15)), 12);
@@ -52,6 +76,16 @@ namespace Velroren.Ocean.Geometry.Tests
 
             var floor = new Plane3(new Point3(0, 0, -2), new Direction3(0, 0, 7));
             Assert.Equal(5, floor.AbsoluteDistance(new Point3(1, 1, -7)), 12);
+
+            // Skew rays come closest between (0, 0, 0) and (0, 0, 1), away from both origins.
+            var east = new Ray3(new Point3(-5, 0, 0), new Direction3(1, 0, 0));
+            var north = new Ray3(new Point3(0, -5, 1), new Direction3(0, 1, 0));
+            Assert.Equal(1, east.Distance(north), 12);
+
+            // Segments that cross, however short, are at no distance.
+            var across = new Segment3(new Point3(0, 0, 0), new Point3(0.02, 0, 0));
+            Assert.Equal(0, across.Distance(new Segment3(new Point3(0.01, -0.01, 0), new Point3(0.01, 0.01, 0))), 12);
+            Assert.Equal(0, segment.Distance(new Segment2(new Point2(2, -1), new Point2(2, 1))), 12);
         }
 
         [Fact]
@@ -67,9 +101,17 @@ namespace Velroren.Ocean.Geometry.Tests
             var well = new Line3(new Point3(1, 1, 0), new Point3(2, 2, 1));
             Assert.True(floor.Intersect(well).Equals(new Point3(-1, -1, -2), Epsilon));
             Assert.True(Point3.IsNull(floor.Intersect(new Line3(new Point3(0, 0, 0), new Point3(1, 0, 0)))));
+            // A ray from above, aimed down at a slant, meets the floor too.
+            Assert.True(floor.Intersect(new Ray3(new Point3(0, 0, 0), new Direction3(1, 1, -1))).Equals(new Point3(2, 2, -2), Epsilon));
 
             var box = new Box2(0, 0, 4, 4).Intersect(new Box2(2, 3, 6, 8));
             Assert.True(box.Min.Equals(new Point2(2, 3), Epsilon) && box.Max.Equals(new Point2(4, 4), Epsilon));
+
+            // A box across the 180th meridian does not meet a box around the prime meridian.
+            var pacific = new SphericalBox2(170, -10, -170, 10);
+            var greenwich = new SphericalBox2(-10, -10, 10, 10);
+            Assert.True(SphericalBox2.IsNull(pacific.Intersect(greenwich, 0)));
+            Assert.True(SphericalBox2.IsNull(greenwich.Intersect(pacific, 0)));
         }
 
         [Fact]
