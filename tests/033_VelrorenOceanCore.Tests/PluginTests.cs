@@ -39,6 +39,7 @@ namespace Velroren.Ocean.Core.Tests
       <pluginProviders>
         <add name=""user"" typeName=""Velroren.Ocean.Core.Configuration.PluginXmlProvider, Velroren.Ocean.Core"" uri=""{ApplicationRoot}/plugin.xml"" />
       </pluginProviders>
+      <securityProvider typeName=""Velroren.Ocean.Core.PluginSecurityProvider, Velroren.Ocean.Core"" uri=""{ApplicationRoot}/security.xml"" />
     </pluginManagerSettings>
   </oceanConfiguration>
 </configuration>";
@@ -157,6 +158,40 @@ namespace Velroren.Ocean.Core.Tests
             Assert.Equal(loaded, string.Join(",", runtime.LoadedPlugins.Select(p => p.Name)));
             Assert.Equal(contingent, string.Join(",", runtime.MediumSecurityContingentPlugins.Select(p => p.Name)));
             Assert.All(runtime.LoadedPlugins, p => Assert.Equal(typeof(SamplePlugin), p.PluginType));
+        }
+
+        [Fact]
+        public void PluginsThatDependOnEachOtherBothLoad()
+        {
+            PluginManager manager = OpenPluginManager();
+            IPluginProvider store = manager.PluginProviders.Single();
+            PluginRuntimeInformation first = Manifest("First", "1.0"), second = Manifest("Second", "1.0");
+            first.Dependencies = new[] { second.PluginId };
+            second.Dependencies = new[] { first.PluginId };
+            manager.Install(store, Pip(first));
+            manager.Install(store, Pip(second));
+            store.Write();
+
+            var security = new DefaultSecurityProvider { SecurityLevel = PluginSecurityLevel.Low };
+            var runtime = new PluginRuntimeManager(OpenPluginManager().PluginProviders, security);
+
+            Assert.Equal("First,Second", string.Join(",", runtime.LoadedPlugins.Select(p => p.Name)));
+        }
+
+        [Fact]
+        public void SecuritySettingsChangedBeforeAnyReadAreSaved()
+        {
+            // The settings file as an earlier run left it, with the default level and no publishers.
+            PluginManagerExtensions.GetPluginSecurityProviderSettings(appPath).Write();
+
+            IPluginSecurityProvider security = PluginManagerExtensions.GetPluginSecurityProviderSettings(appPath);
+            security.SecurityLevel = PluginSecurityLevel.High;
+            security.AddTrustedPublisher(new ModuleTrust("Publisher"));
+            security.Write();
+
+            IPluginSecurityProvider reread = PluginManagerExtensions.GetPluginSecurityProviderSettings(appPath);
+            Assert.Equal(PluginSecurityLevel.High, reread.SecurityLevel);
+            Assert.Equal("Publisher", reread.TrustedPublishers.Single().Name);
         }
     }
 }
