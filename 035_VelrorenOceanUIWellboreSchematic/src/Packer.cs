@@ -57,7 +57,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             double packerMidPoint = TopDepth + Length / 2;
 
             // Existing ID has precedence over the nested string
-            if (ID != 0 || currentString.TubularType == TubularType.Tubing)
+            if (currentString != null && (ID != 0 || currentString.TubularType == TubularType.Tubing))
             {
                 TubularString.TubularItems.GetItemAtDepth(packerMidPoint, out tubularItem, out nextTubularItem);
 
