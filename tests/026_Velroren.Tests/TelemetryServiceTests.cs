@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using Microsoft.ApplicationInsights.Channel;
 using Microsoft.ApplicationInsights.DataContracts;
+using Microsoft.ApplicationInsights.Extensibility;
 using Newtonsoft.Json.Linq;
 using Velroren.AppEvents;
 using Velroren.Petrel.Apm;
@@ -59,6 +63,58 @@ namespace Velroren.Petrel.Apm.Tests
         }
 
         [Fact]
+        public void SundryTarget_WhoseInsightsBrokerCannotStart_KeepsTheFileBroker()
+        {
+            // The connection string names the three keys but is not one, so the Insights broker fails.
+            var config = new TelemetryConfig { Target = TelemetryTarget.Sundry, FileName = TempFile(), ConnectionString = "InstrumentationKey;IngestionEndpoint;LiveEndpoint" };
+            using var service = Create(config);
+            Assert.Equal(TelemetryTarget.File, config.Target);
+            Assert.True(service.IsServiceEnabled());
+        }
+
+        class CapturingChannel : ITelemetryChannel
+        {
+            public readonly List<ITelemetry> Items = new List<ITelemetry>();
+            public bool? DeveloperMode { get; set; }
+            public string EndpointAddress { get; set; }
+            public void Send(ITelemetry item) => Items.Add(item);
+            public void Flush() { }
+            public void Dispose() { }
+        }
+
+        /// <summary>
+        /// Payload values are written with the invariant culture (see StopDuration), so the metric
+        /// reads them so too, whatever culture the process runs under.
+        /// </summary>
+        [Fact]
+        public void InsightsTarget_RecordsTheMetricPropertyUnderAnyCulture()
+        {
+            var config = new TelemetryConfig { Target = TelemetryTarget.AppInsights, ConnectionString = "InstrumentationKey=00000000-0000-0000-0000-000000000001;IngestionEndpoint=http://127.0.0.1:9/;LiveEndpoint=http://127.0.0.1:9/" };
+            var metrics = new TelemetryMetricContext { Enabled = true, MetricNamespace = "Tests.", MetricType = "Duration" };
+            var capture = new CapturingChannel();
+            var culture = CultureInfo.CurrentCulture;
+            using var service = TelemetryServiceFactory.Create(new TelemetryServiceContext(config, metrics));
+            var channel = TelemetryConfiguration.Active.TelemetryChannel;
+            TelemetryConfiguration.Active.TelemetryChannel = capture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                var payload = service.CreateAppEventPayload("Tests", "Timed");
+                payload.Add("Duration", "1.5");
+                service.SendEvent(payload);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+                TelemetryConfiguration.Active.TelemetryChannel = channel;
+            }
+
+            var metric = Assert.Single(capture.Items.OfType<MetricTelemetry>());
+            Assert.Equal("Tests.Timed", metric.MetricNamespace);
+            Assert.Equal(1.5, metric.Sum);
+        }
+
+        [Fact]
         public void Manifests_AreRegisteredOnce_AndMustNotHoldTheSeparator()
         {
             using var service = Create(new TelemetryConfig());
@@ -78,6 +134,14 @@ namespace Velroren.Petrel.Apm.Tests
             var details = Assert.Single(restored.ExceptionDetailsInfoList);
             Assert.Equal("boom", details.Message);
             Assert.Equal(typeof(InvalidOperationException).FullName, details.TypeName);
+        }
+
+        [Fact]
+        public void EventTelemetry_KeepsItsInstantInPipeForm()
+        {
+            var telemetry = new EventTelemetry("Known") { Timestamp = new DateTimeOffset(2024, 3, 1, 12, 0, 0, TimeSpan.FromHours(5)) };
+            var restored = ((APipeTelemetry<EventTelemetry>)PipeTelemetry.Cast<EventTelemetry>(telemetry)).Restore;
+            Assert.Equal(telemetry.Timestamp.UtcDateTime, restored.Timestamp.UtcDateTime);
         }
     }
 }
