@@ -468,13 +468,8 @@ namespace PipesimCSLink
         /// </summary>
         private void ThrowAndCloseSessionIfNonZero(int rcode, string msg)
         {
-            if (rcode != 0 && _temporaryExclusiveSession != null)
-            {
-                IsSaveRequired = false;
-                _temporaryExclusiveSession.Dispose();
-                _temporaryExclusiveSession = null;
-                IsSaveRequired = true;
-            }
+            if (rcode != 0)
+                CloseTemporarySessionOnFailure();
             ExceptionHelper.ThrowIfNonZero(rcode, msg);
         }
 
