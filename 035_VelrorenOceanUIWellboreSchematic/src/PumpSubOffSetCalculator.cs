@@ -58,14 +58,14 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         }
 
         /// <summary>
-        /// Snaps the first string item shallower than the pump sub, skipping packers and hangers,
+        /// Snaps the first string item deeper than the pump sub, skipping packers and hangers,
         /// to the sub's bottom thread size. Nothing happens when there is no such item.
         /// </summary>
         private static void SetThreadSizeOfItemBelowPumpSub(PumpSub psub)
         {
             psub.TubularString.TubularItems.Where(titem => titem.TubularItemType != TubularItemType.Packer
                                                                                             && !(titem is TubingHanger) &&
-                                                                                            titem.TopDepth < psub.TopDepth)
+                                                                                            titem.TopDepth > psub.TopDepth)
                                                                         .FirstOrDefault()?
                                                                         .SnapToTopThreadSize(psub.BottomThreadSize);
         }
