@@ -128,6 +128,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             bool rotateButtonWasVisible = IsRotatedEnabled;
 
             visualChildren.Clear();
+            thumbs.Clear();
 
             // Center of rotation Thumb
             centerThumb = CreateThumb(childMode ? (ThumbRendererHandler)RenderChildCenterThumb : RenderCenterThumb);
