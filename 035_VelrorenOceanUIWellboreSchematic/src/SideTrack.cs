@@ -426,6 +426,8 @@ namespace Velroren.Ocean.UI.WellboreSchematic
       // and calculate the intersection points
       // create a clipping geometry based on the lower intersection point.
       maxBendingRadius = KickoffPoint.Y - AnchorPoint.Y;
+      if (sideTrackWellbore == null)
+        return;
       foreach (TubularString tubularString in SideTrackWellbore.TubularStrings)
       {
         // Tubing is never clipped, and strings with no items have no first item to measure, so
