@@ -432,6 +432,10 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                             break;
                         }
                     }
+                    if (adorner == null)
+                    {
+                        icons.IsHitTestVisible = true;
+                    }
                 }
                 else
                 {
@@ -515,6 +519,10 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             dockPanel.Cursor = Cursors.SizeAll;
             Panel.SetZIndex(dockPanel, shape.Index);
             shapePanels.Add(dockPanel);
+            if (IconsLoaded)
+            {
+                AddShapePanelToStencil(dockPanel);
+            }
         }
 
         private TextBox GetLabel(Shape shape, Image icon)
@@ -672,10 +680,10 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             bool found = false;
             // Key check before Initialize, so a lookup that cannot match does not build the tiles.
             // The key match is a plain substring, but the tile match needs an exact name. Only
-            // keys directly in the root dictionary are checked.
+            // keys and current shape names directly in the root dictionary are checked.
             foreach (DictionaryEntry o in shapes)
             {
-                if (o.Key.ToString().Contains(name))
+                if (o.Key.ToString().Contains(name) || (o.Value is Shape ks && ks.Name == name))
                 {
                     found = true;
                     break;
@@ -710,7 +718,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             var found = false;
             foreach (DictionaryEntry o in shapes)
             {
-                if (o.Key.ToString().ToLower().Contains(substring))
+                if (o.Key.ToString().ToLower().Contains(substring) || (o.Value is Shape ks && ks.Name.ToLower().Contains(substring)))
                 {
                     found = true;
                     break;
@@ -775,7 +783,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         ResourceDictionary CreateShapeResourceDictionary(string name)
         {
             var dictionary = new ResourceDictionary();
-            foreach (Shape x in this)
+            foreach (var x in shapePanels.Select(p => (Shape)p.Tag))
             {
                 x.StencilName = name;
                 var key = ParseShapeName(x.Name);
@@ -820,6 +828,11 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             if (fileName == null)
             {
                 return;
+            }
+
+            if (!IsInitialized)
+            {
+                Initialize();
             }
 
             var stream = new StreamWriter(fileName);
