@@ -140,7 +140,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             if (dMD1 == dMD2) return 0.0;
 
             // An acos argument that rounds just above 1 returns NaN.
-            return Math.Acos((Math.Sin(dIncl1) * Math.Sin(dIncl2) * (Math.Sin(dAzim1) * Math.Sin(dAzim2) + Math.Cos(dAzim1) * Math.Cos(dAzim2)) + Math.Cos(dIncl1) * Math.Cos(dIncl2)) / (dMD2 - dMD1));
+            return Math.Acos(Math.Sin(dIncl1) * Math.Sin(dIncl2) * (Math.Sin(dAzim1) * Math.Sin(dAzim2) + Math.Cos(dAzim1) * Math.Cos(dAzim2)) + Math.Cos(dIncl1) * Math.Cos(dIncl2)) / (dMD2 - dMD1);
 
         }
 
@@ -1113,7 +1113,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
             // Horizontal hole has no TVD change, so MD cannot be recovered, and ASL_ABSENT is
             // returned. Callers must check for that value before using the result.
-            if (Math.Cos(dIncl2) == 0)
+            if (IsZero(Math.Cos(dIncl2)))
                 return ASL_ABSENT;
 
             deltaMD = (dTVD2 - dTVD1) / Math.Cos(dIncl2);
