@@ -52,9 +52,9 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 			// with Top equal to Bottom.
 			if( DoubleUtil.AreClose( ts.Top, ts.Bottom ) )
 			{
-				return ts.Top.ToString();
+				return ts.Top.ToString( culture );
 			}
-			return ts.Top.ToString() + numericListSeparator + ts.Bottom.ToString();
+			return ts.Top.ToString( culture ) + numericListSeparator + ts.Bottom.ToString( culture );
 		}
 
 		#endregion
