@@ -126,7 +126,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 		/// <returns>The hash code.</returns>
 		public override int GetHashCode()
 		{
-			return this.is2DSurvey.GetHashCode() * 397 ^ this.stations.GetHashCode();
+			return this.is2DSurvey.GetHashCode() * 397 ^ this.stations.Count.GetHashCode();
 		}
 
 		void stations_CollectionChanged( object sender, NotifyCollectionChangedEventArgs e )
