@@ -33,7 +33,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 			sourceBounds.Width *= ( 1d - ( offsets.Left + offsets.Right ) / 100 );
 			sourceBounds.Height *= ( 1d - ( offsets.Top + offsets.Bottom ) / 100 );
 			transformGroup = new TransformGroup();
-			if( sourceBounds.X != 0 || sourceBounds.Y != 0 || offsets.Left != 0 && offsets.Top != 0 )
+			if( sourceBounds.X != 0 || sourceBounds.Y != 0 || offsets.Left != 0 || offsets.Top != 0 )
 				transformGroup.Children.Add( new TranslateTransform( -sourceBounds.X - offsets.Left / 100 * sw, -sourceBounds.Y - offsets.Top / 100 * sh ) );
 			double scaleX = targetSize.Width / sourceBounds.Width;
 			double scaleY = targetSize.Height / sourceBounds.Height;
@@ -42,11 +42,10 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 				// When the aspect is kept, the smaller factor is used on both axes. A 100x50
 				// target over a 200x50 source gives 0.5.
 				scaleY = scaleX = Math.Min( scaleY, scaleX );
-				transformGroup.Children.Add( new TranslateTransform( -sourceBounds.X - offsets.Left / 100 * sw, -sourceBounds.Y - offsets.Top / 100 * sh ) );
 				transformGroup.Children.Add( new TranslateTransform(
 								   -(
-									   ( sourceBounds.Left + sourceBounds.Right ) / 2 ),
-								   -( ( sourceBounds.Top + sourceBounds.Bottom ) / 2
+									   sourceBounds.Width / 2 ),
+								   -( sourceBounds.Height / 2
 									   ) ) );
 				scaleTransform = new ScaleTransform( scaleX, scaleY );
 				transformGroup.Children.Add( scaleTransform );
