@@ -92,9 +92,9 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 			{
 				BaseTubularItem item = this[i];
 
-				// The check is on prev, unlike the upward walk, so the item directly below a
-				// hanger keeps its depth.
-				if (prev != null && !(prev is TubingHanger) && !item.IsTopFixed && !item.IsBottomFixed)
+				// The check is on item, as in the upward walk, so a hanger keeps its depth and the
+				// item directly below it is placed at the hanger's bottom.
+				if (prev != null && !(item is TubingHanger) && !item.IsTopFixed && !item.IsBottomFixed)
 					item.TopDepth = prev.BottomDepth;
 
 				prev = item;
