@@ -885,18 +885,21 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             // Ensure the end depth of the calculated offset shall be same with the dual string bottom depth.
             else if (DoubleUtil.GreaterThan(offsetsInVC[offsetsInVC.Count - 1].Depth, bottomDepthInVC - topDepthInVC))
             {
-                // Depths are sorted on a copy so the index search sees them in ascending order,
+                // Entries are sorted on a copy so the index search sees them in ascending order,
                 // while offsetsInVC itself stays in insertion order until the final Sort below.
-                var depths = offsetsInVC.OrderBy(o => o.Depth).Select(o => o.Depth).ToList();
+                var sortedOffsets = offsetsInVC.OrderBy(o => o.Depth).ToList();
+                var depths = sortedOffsets.Select(o => o.Depth).ToList();
 
                 var index = FindOffsetIndex(bottomDepthInVC - topDepthInVC, depths);
+                var referenceEntry = sortedOffsets[index];
+                var nextEntry = sortedOffsets[index + 1];
                 // The last entry lies deeper than the string bottom, so a bottom entry is added
-                // whose offset scales between the entry at index and the last entry. With index 0
-                // at offset 0, a last entry at depth 200 with offset 10 and a bottom at 150, the
-                // result is 10 * 150 / 200 + 0 = 7.5.
-                var newOffset = (offsetsInVC[offsetsInVC.Count - 1].Offset - offsetsInVC[index].Offset)
-                    * (bottomDepthInVC - topDepthInVC) / offsetsInVC[offsetsInVC.Count - 1].Depth
-                    + offsetsInVC[index].Offset;
+                // whose offset scales between the sorted entry at index and the next one, the first
+                // that reaches the bottom. With index 0 at depth 0 and offset 0, a next entry at
+                // depth 200 with offset 10 and a bottom at 150, the result is 10 * 150 / 200 + 0 = 7.5.
+                var newOffset = (nextEntry.Offset - referenceEntry.Offset)
+                    * (bottomDepthInVC - topDepthInVC - referenceEntry.Depth) / (nextEntry.Depth - referenceEntry.Depth)
+                    + referenceEntry.Offset;
 
                 offsetsInVC.Add(new OffsetEntry(bottomDepthInVC - topDepthInVC, newOffset));
             }
