@@ -17,12 +17,17 @@ using System.Collections.Generic;
 			if (str1 == str2)
 				return 0;
 
-			// A null or empty string sorts before any other, so two null or empty strings both
-			// report -1.
-			if (str1 == null || str1.TubularItems.Count == 0)
+			// A null or empty string sorts before any other, and two null or empty strings
+			// compare equal.
+			bool empty1 = str1 == null || str1.TubularItems.Count == 0;
+			bool empty2 = str2 == null || str2.TubularItems.Count == 0;
+			if (empty1 && empty2)
+				return 0;
+
+			if (empty1)
 				return -1;
 
-			if (str2 == null || str2.TubularItems.Count == 0)
+			if (empty2)
 				return 1;
 
 			if (str1.AnimationOrderIndex == -1 && str2.AnimationOrderIndex != -1)
