@@ -40,7 +40,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             }
 
             // Delete the current wellhead.
-            if (this.Wellbore.WellHead != null)
+            if (this.Wellbore.WellHead != null && this.Wellbore.WellHead != this)
             {
                 ((BaseWellboreItem)this.Wellbore.WellHead).Delete();
                 this.Wellbore.WellHead = null;
