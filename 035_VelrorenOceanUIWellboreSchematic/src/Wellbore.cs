@@ -187,6 +187,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         internal static readonly DependencyProperty IsGridVisibleProperty = DependencyProperty.RegisterAttached("IsGridVisible", typeof(bool), typeof(Wellbore), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.Inherits | FrameworkPropertyMetadataOptions.AffectsMeasure, OnIsGridVisibleChanged));
 
         private string name;
+        private string description;
         private SideTrack anchor;
         private VisualCollection sideTracks;
 
@@ -297,17 +298,17 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         {
             get
             {
-                return this.name;
+                return this.description;
             }
 
             set
             {
-                if (this.name != null && this.name.Equals(value))
+                if (this.description != null && this.description.Equals(value))
                 {
                     return;
                 }
 
-                this.name = value;
+                this.description = value;
                 this.OnPropertyChanged("Description");
             }
         }
@@ -3003,7 +3004,12 @@ namespace Velroren.Ocean.UI.WellboreSchematic
             InvalidateModel();
             if (e.Item is SideTrack)
             {
-                sideTracks.Remove(e.Item);
+                var sideTrackWellbore = ((SideTrack)e.Item).SideTrackWellbore;
+                if (sideTrackWellbore != null && sideTracks.Contains(sideTrackWellbore))
+                {
+                    sideTracks.Remove(sideTrackWellbore);
+                    RemoveLogicalChild(sideTrackWellbore);
+                }
             }
 
             if (e.Item is IWellHeadDocking)
@@ -4275,9 +4281,10 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 // bounds are local, so the point is shifted to each item's location first.
                 if (hitObj is TubularString)
                 {
+                    var wellborePt = IsTrajectoryView ? ToWellboreFromTrajectoryView(pt) : pt;
                     foreach (var item in ((TubularString)hitObj).TubularItems)
                     {
-                        Point ptForItem = new Point(pt.X - item.Location.X, pt.Y - item.Location.Y);
+                        Point ptForItem = new Point(wellborePt.X - item.Location.X, wellborePt.Y - item.Location.Y);
                         if (item.Bounds.Contains(ptForItem))
                         {
                             return item;
