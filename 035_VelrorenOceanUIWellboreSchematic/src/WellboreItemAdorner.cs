@@ -81,13 +81,14 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 m.Translate(rt.X, rt.Y);
                 var inclination = this.item.Wellbore.Transform.GetInclinationAtYWellbore(this.item.Location.Y);
                 m.RotateAt(-inclination, trajectoryLocation.X, trajectoryLocation.Y);
+                m.Prepend(this.item.GetTubularStringOffsetTransform().Value);
 
                 this.outerTransform.Matrix = m;
             }
             
-            // This assignment overwrites the trajectory matrix set above, so outerTransform always
-            // ends up as the tubular string offset transform.
-            outerTransform.Matrix = this.item.GetTubularStringOffsetTransform().Value;
+            // Outside trajectory view, outerTransform is the tubular string offset transform.
+            if (!this.item.Wellbore.IsTrajectoryView)
+                outerTransform.Matrix = this.item.GetTubularStringOffsetTransform().Value;
             this.Transform.Changed += Transform_Changed;
             this.BoundsTransform.Changed += Transform_Changed;
 
