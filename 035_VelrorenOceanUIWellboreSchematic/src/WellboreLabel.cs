@@ -939,6 +939,8 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         /// </summary>
         internal void Dispose()
         {
+            widthDescriptor.RemoveValueChanged(this, Size_Changed);
+            heightDescriptor.RemoveValueChanged(this, Size_Changed);
             if (LabelTrack == null) return;
 
             LabelTrack.Children.Remove(this);
