@@ -1463,8 +1463,8 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 			}
 			else
 			{
-				lblTopZoom.Visibility = Visibility.Visible;
-				lblBottomZoom.Visibility = Visibility.Visible;
+				lblTopZoom.Visibility = isZoomEnabled ? Visibility.Visible : Visibility.Hidden;
+				lblBottomZoom.Visibility = isZoomEnabled ? Visibility.Visible : Visibility.Hidden;
 			}
 
 			// The top zoom label sits its own height (20) above the view rectangle. The bottom
@@ -3466,7 +3466,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 		#region Hotspot events
 		private void lblTopZoom_MouseDown(object sender, MouseButtonEventArgs e)
 		{
-			if (isReadOnly)
+			if (!IsZoomEnabled || isReadOnly)
 			{
 				return;
 			}
