@@ -15,12 +15,13 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 		private Point position;
 		private FrameworkElement hitItem;
 		private readonly VisualBrush visualBrush = new VisualBrush();
+		private readonly ToolTip ownToolTip = new ToolTip();
 
 		internal WellboreTrajectoryView(Wellbore wb)
 		{
 			this.wellbore = wb;
 
-			this.ToolTip = new ToolTip();
+			this.ToolTip = this.ownToolTip;
 
 			this.visualBrush = new VisualBrush
 			{
@@ -174,11 +175,12 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 			if (this.hitItem.ToolTip is ToolTip)
 			{
 				// A ToolTip instance supplied by the item replaces this element's own; any other
-				// value becomes the content of the current tooltip.
+				// value becomes the content of this element's own tooltip.
 				this.ToolTip = this.hitItem.ToolTip;
 			}
 			else
 			{
+				this.ToolTip = this.ownToolTip;
 				((ToolTip)this.ToolTip).Content = this.hitItem.ToolTip;
 				((UIElement)this.ToolTip).InvalidateMeasure();
 			}
