@@ -105,8 +105,19 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 				}
 			}
 
-			// Only Add is handled above, but every change invalidates arrange, which rebuilds the
-			// scene.
+			if (e.OldItems != null)
+			{
+				foreach (Wellbore b in e.OldItems)
+				{
+					if (children.Contains(b))
+						children.Remove(b);
+				}
+			}
+
+			if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset)
+				children.Clear();
+
+			// Every change invalidates arrange, which rebuilds the scene.
 			InvalidateArrange();
 		}
 
@@ -239,7 +250,11 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 					scale = Math.Max(scale, Math.Abs(traj[i].Z));
 					scale = Math.Max(scale, Math.Abs(traj[i].Y));
 					if (tubeLength > maxDepth)
+					{
+						Array.Resize(ref traj, i + 1);
+						Array.Resize(ref mds, i + 1);
 						break;
+					}
 				}
 				mds_s.Add(mds);
 				trajs.Add(traj);					
