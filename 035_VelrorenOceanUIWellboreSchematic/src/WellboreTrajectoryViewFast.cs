@@ -12,11 +12,12 @@ namespace Velroren.Ocean.UI.WellboreSchematic
   internal class WellboreTrajectoryViewFast : Viewport3D
   {
     /// <summary>
-    /// The view holds no state of its own beyond this brush; the mesh is rebuilt from the
+    /// The view holds no state of its own beyond this brush and its own tooltip; the mesh is rebuilt from the
     /// wellbore's transform on every render.
     /// </summary>
     private readonly Wellbore wellbore;
     private readonly VisualBrush visualBrush = new VisualBrush();
+    private readonly ToolTip viewToolTip = new ToolTip();
 
     /// <summary>
     /// Initializes a new instance of the <see cref="WellboreTrajectoryViewFast"/> class.
@@ -24,7 +25,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
     internal WellboreTrajectoryViewFast(Wellbore wb)
     {
       wellbore = wb;
-      ToolTip = new ToolTip();
+      ToolTip = viewToolTip;
 
       // The vertical view is used as the texture, with absolute viewbox and viewport so texture
       // coordinates are the same view pixels as the untransformed triangle points.
@@ -225,7 +226,10 @@ namespace Velroren.Ocean.UI.WellboreSchematic
           if (itemTip.ToolTip is ToolTip)
             this.ToolTip = itemTip.ToolTip;
           else
-            ((ToolTip)this.ToolTip).Content = itemTip.ToolTip;
+          {
+            this.ToolTip = viewToolTip;
+            viewToolTip.Content = itemTip.ToolTip;
+          }
           ToolTipService.SetInitialShowDelay(this, 1000);
           ToolTipService.SetShowDuration(this, 5000);
           ToolTipService.SetPlacement(this, System.Windows.Controls.Primitives.PlacementMode.Mouse);
