@@ -667,6 +667,8 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         dIndex++;
       }
 
+      noDepthMapping = noDepthMapping || dIndex == depthMapping.Count;
+
       bool finished = false;
       // The loop ends when the next candidate depth stops advancing, meaning stations, mapping and
       // start depth are all used up.
