@@ -62,9 +62,8 @@ namespace Velroren.Ocean.UI.WellboreSchematic
         {
             // Root, formation layers, annotations, brush groups and the selection visual make five
             // fixed children, and each string adds two (its material layer and itself). With 3
-            // strings this gives 3 * 2 + 6 = 12, so the count reports one more than GetVisualChild
-            // lays out.
-            get { return this.tubularStrings.Count * 2 + 6; }
+            // strings this gives 3 * 2 + 5 = 11, matching what GetVisualChild lays out.
+            get { return this.tubularStrings.Count * 2 + 5; }
         }
 
         protected override System.Collections.IEnumerator LogicalChildren
