@@ -311,9 +311,9 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 
             // Center of topBounds
             topBounds.Inflate((this.Wellbore.Transform.ToDeltaXWellbore(this.ODTop) - topBounds.Width) / 2.0d, 0);
-            // Both bounds are inflated relative to the top width, so the bottom ends up ODBottom
+            // Each bound is inflated relative to its own width, so the bottom ends up ODBottom
             // wide around the same centre.
-            bottomBounds.Inflate((this.Wellbore.Transform.ToDeltaXWellbore(this.ODBottom) - topBounds.Width) / 2.0d, 0);
+            bottomBounds.Inflate((this.Wellbore.Transform.ToDeltaXWellbore(this.ODBottom) - bottomBounds.Width) / 2.0d, 0);
             double lineWidth = this.Bounds.Width / 65;
 
             var group = new DrawingGroup();
