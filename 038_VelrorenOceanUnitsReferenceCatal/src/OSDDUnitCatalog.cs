@@ -1273,7 +1273,7 @@ namespace Velroren.Ocean.Units.ReferenceCatalog
             { "Concentration_As_Mass_Per_Volume", "lbm/bbl"},
             { "Conductivity", "mS/m"},
             { "Cylinder_Diameter", "in"},
-            { "Density", "g/m3"},
+            { "Density", "g/cm3"},
             { "Density_Per_Length", "g/(cm3.ft)"},
             { "Differential_Pressure", "psi"},
             { "Diffusivity", "ft2/s"},
