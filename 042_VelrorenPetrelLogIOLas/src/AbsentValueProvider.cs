@@ -51,7 +51,7 @@ namespace Velroren.Petrel.Log.IO.Las
 		{
 			// The comparison uses the stored value's Equals. A boxed 1 (int) never equals 1.0
 			// (double), so the runtime type of the tested value must match ForType.
-			if(m_Value.Equals(value))
+			if(object.Equals(m_Value, value))
 			{
 				return true;
 			}
