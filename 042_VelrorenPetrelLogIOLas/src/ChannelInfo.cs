@@ -429,7 +429,7 @@ namespace Velroren.Petrel.Log.IO.Las
             }
 
             // Primary channels key values by absolute frame position, continuing after the last
-            // stored key across calls; the secondary-index branch keys from 0 on every call.
+            // stored key across calls; the secondary-index branch continues from the stored count.
             if (!this.Code.Contains(SR.SecondaryIndex))
             {
                 long lastKey = 0;
@@ -458,9 +458,9 @@ namespace Velroren.Petrel.Log.IO.Las
             {
                 for (int i = 0; i < arrayValues.Length; i++)
                 {
-                    // Keys restart at 0 here, so a second Append on a secondary-index channel hits
-                    // an existing key and Dictionary.Add throws.
-                    this.m_ArrayValues.Add(i, arrayValues.GetValue(i));
+                    // Keys continue from the number of stored values, so later batches follow the
+                    // earlier ones.
+                    this.m_ArrayValues.Add(this.m_ArrayValues.Count, arrayValues.GetValue(i));
                 }
             }
         }
@@ -932,10 +932,10 @@ namespace Velroren.Petrel.Log.IO.Las
         /// <returns>Gets the default value for a data type.</returns>
         private static object GetDefaultValue(Type type)
         {
-            // float and decimal map to a boxed double 0.0, not to their own types.
+            // Each numeric type maps to a boxed zero of its own type.
             if (type.FullName.Equals(typeof(short).FullName))
             {
-                return 0;
+                return (short)0;
             }
 
             if (type.FullName.Equals(typeof(int).FullName))
@@ -955,12 +955,12 @@ namespace Velroren.Petrel.Log.IO.Las
 
             if (type.FullName.Equals(typeof(float).FullName))
             {
-                return 0.0;
+                return 0.0f;
             }
 
             if (type.FullName.Equals(typeof(decimal).FullName))
             {
-                return 0.0;
+                return 0.0m;
             }
 
             if (type.FullName.Equals(typeof(DateTime).FullName))
@@ -1221,7 +1221,7 @@ namespace Velroren.Petrel.Log.IO.Las
                 {
                     if (this.Rank == 0)
                     {
-                        creationArray = Array.CreateInstance(typeof(string), actualArray.GetLength(0));
+                        creationArray = Array.CreateInstance(actualArray.GetType().GetElementType(), actualArray.GetLength(0));
                     }
                     else
                     {
