@@ -215,36 +215,43 @@ namespace Velroren.Petrel.Log.IO.Las
         {
             LasReader reader = LasReaderHelper.GetService<LasReader>(ServiceProvider);
             reader.IsBusy = true;
-            LasFilter tempfilter = null;
-            LasFileInfo lasFileInfo = LasReaderHelper.GetService<LasFileInfo>(ServiceProvider);
-            if (lasFileInfo == null)
+            try
             {
-                throw new InvalidOperationException(SR.LasFileMetaDataNotLoaded);
-            }
-            if (lasFileInfo.LoadStatus.Equals(LoadStatus.MetadataPending))
-            {
-                throw new InvalidOperationException(SR.LasFileMetaDataNotLoaded);
-            }
-            if (lasFileInfo.ChannelSections.Count <= 0)
-            {
-                throw new InvalidOperationException(SR.NoChannelSections);
-            }
+                LasFilter tempfilter = null;
+                LasFileInfo lasFileInfo = LasReaderHelper.GetService<LasFileInfo>(ServiceProvider);
+                if (lasFileInfo == null)
+                {
+                    throw new InvalidOperationException(SR.LasFileMetaDataNotLoaded);
+                }
+                if (lasFileInfo.LoadStatus.Equals(LoadStatus.MetadataPending))
+                {
+                    throw new InvalidOperationException(SR.LasFileMetaDataNotLoaded);
+                }
+                if (lasFileInfo.ChannelSections.Count <= 0)
+                {
+                    throw new InvalidOperationException(SR.NoChannelSections);
+                }
 
-            LasConfiguration channelLoadOptions = LasReaderHelper.GetService<LasConfiguration>(ServiceProvider);
-            LasReaderHelper.CheckAndUpdateIntervalInfo(channelLoadOptions);
-            // Without a configured filter, a default filter is used.
-            tempfilter = (channelLoadOptions.Filter == null) ? new LasFilter() : channelLoadOptions.Filter;
-            List<IChannel> filteredChannels = new List<IChannel>();
-            LasReaderHelper.FilterInChannels(ref tempfilter, ref filteredChannels, Name, ServiceProvider);
-            if (filteredChannels.Count == 0)
-            {
-                return;
+                LasConfiguration channelLoadOptions = LasReaderHelper.GetService<LasConfiguration>(ServiceProvider);
+                LasReaderHelper.CheckAndUpdateIntervalInfo(channelLoadOptions);
+                // Without a configured filter, a default filter is used.
+                tempfilter = (channelLoadOptions.Filter == null) ? new LasFilter() : channelLoadOptions.Filter;
+                List<IChannel> filteredChannels = new List<IChannel>();
+                LasReaderHelper.FilterInChannels(ref tempfilter, ref filteredChannels, Name, ServiceProvider);
+                if (filteredChannels.Count == 0)
+                {
+                    reader.raiseLoadCompleted(LoadType.Bulk, new Collection<Exception>());
+                    return;
+                }
+                ICollection<Exception> cumulativeLoadErrors = new Collection<Exception>();
+                readBulkDataAndRaiseEvents(filteredChannels, channelLoadOptions.IntervalInfo, cumulativeLoadErrors);
+                // IsBusy is cleared in all cases, including exceptions and an empty filter result.
+                reader.raiseLoadCompleted(LoadType.Bulk, cumulativeLoadErrors);            
             }
-            ICollection<Exception> cumulativeLoadErrors = new Collection<Exception>();
-            readBulkDataAndRaiseEvents(filteredChannels, channelLoadOptions.IntervalInfo, cumulativeLoadErrors);
-            // IsBusy stays true if an exception is thrown or if no channels pass the filter.
-            reader.raiseLoadCompleted(LoadType.Bulk, cumulativeLoadErrors);            
-            reader.IsBusy = false;
+            finally
+            {
+                reader.IsBusy = false;
+            }
         }
 
         /// <summary>
