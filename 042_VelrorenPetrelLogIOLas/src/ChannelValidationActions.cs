@@ -15,8 +15,7 @@ namespace Velroren.Petrel.Log.IO.Las
 
         /// <summary>
         /// Set once the first loop in EvaluateActions finds a section named A, ASCII or LOG_DATA.
-        /// It is never reset, so a later run on the same instance keeps a true value from an
-        /// earlier file.
+        /// It is reset at the start of each run.
         /// </summary>
         bool m_HasAsciiorLogSection;       
         /// <summary>
@@ -53,6 +52,7 @@ namespace Velroren.Petrel.Log.IO.Las
             // A new map on each run, so statuses from an earlier file do not leak into this one
             // and events are raised only for actions this run touched.
             m_ValidationActionStatus = new Dictionary<int, bool>();
+            m_HasAsciiorLogSection = false;
             return EvaluateActions();
         }
         #endregion ValidationAction Overrides
@@ -310,7 +310,7 @@ namespace Velroren.Petrel.Log.IO.Las
                                 // When the index spans two columns and the first line contains a
                                 // colon, the section is skipped without any checks. No
                                 // EndIndexValueRead is called on this path.
-                                if (parser.IsIndexInTwoColumns && firstLine.Contains(SR.Colon))
+                                if (parser.IsIndexInTwoColumns && firstLine != null && firstLine.Contains(SR.Colon))
                                     continue;
 
                                 // Both sentinels are tested. readResult.Equals(NaN) is true for
@@ -361,10 +361,9 @@ namespace Velroren.Petrel.Log.IO.Las
                                         valuesCount++;
                                         
                                         // The step checks run once, on the second read, comparing
-                                        // the first two index values. This runs before the
-                                        // end-of-data test below, so a one-line section is
-                                        // compared against a -1 or NaN second value.
-                                        if (valuesCount == 2)
+                                        // the first two index values. A second read that returns
+                                        // the end-of-data sentinel skips them.
+                                        if (valuesCount == 2 && readResult.Equals(double.NaN) == false && readResult != -1)
                                         {
                                                 EvaluateStepActions(firstIndex, readResult, kvpSectionPosition.Key,
                                                                     startInfo, stepInfo,
@@ -483,9 +482,9 @@ namespace Velroren.Petrel.Log.IO.Las
               foreach (string sectionLine in sectionData)
                 {
                     RawParameter parameter = ValidationHelper.GetParameterInfo(sectionLine);
-                    // Because of the OR, null entries are also added, so the list can hold nulls
-                    // and duplicates. Code that indexes into this list checks each entry for null.
-                    if ( parameter != null ||parameters.Contains(parameter) == false)
+                    // Null entries and duplicates are skipped. Code that indexes into this list
+                    // checks each entry for null.
+                    if ( parameter != null && parameters.Contains(parameter) == false)
                     {
                         parameters.Add(parameter);
                     }
@@ -723,8 +722,8 @@ namespace Velroren.Petrel.Log.IO.Las
                 if (m_ValidationActionStatus.ContainsKey(602) == false)
                     AddValidationAction(602);
 
-                // Repeated calls from later sections still set the status at the end, so a later
-                // section can overwrite an earlier failure with true.
+                // Once a failure is recorded, later calls skip the check and leave the failure in
+                // place.
                 if (m_ValidationActionStatus[602])
                 {
                     if ( sectionName.ToUpper(CultureInfo.InvariantCulture).Equals(SR.ASCII) || 
@@ -805,8 +804,8 @@ namespace Velroren.Petrel.Log.IO.Las
                             }
                         }
                     }
+                    SetValidationActionStatus(602, result);
                 }
-                SetValidationActionStatus(602, result);
             }
 
              return result;
@@ -888,10 +887,9 @@ namespace Velroren.Petrel.Log.IO.Las
                         else if(!(parser.IsTimeBasedlas &&  parser.IsIndexInTwoColumns ))
                         {
                             var startStrtValue = double.NaN;
-                            // The number style allows only a decimal point, so a negative or
-                            // exponent STRT fails to parse. NaN never equals any value, so it is
-                            // reported as a mismatch.
-                            if (!double.TryParse(startInfo.Value,NumberStyles.AllowDecimalPoint,CultureInfo.InvariantCulture,out startStrtValue))
+                            // A STRT that fails to parse stays NaN. NaN never equals any value,
+                            // so it is reported as a mismatch.
+                            if (!double.TryParse(startInfo.Value,NumberStyles.Float,CultureInfo.InvariantCulture,out startStrtValue))
                             {
                                 startStrtValue = double.NaN;
                             }
@@ -978,7 +976,7 @@ namespace Velroren.Petrel.Log.IO.Las
                             var stopStopValue =0d;
                             // The parse result is ignored. A STOP value that cannot be parsed
                             // becomes 0 and is then compared as 0.
-                            double.TryParse(stopInfo.Value,NumberStyles.AllowDecimalPoint,CultureInfo.InvariantCulture,out stopStopValue);
+                            double.TryParse(stopInfo.Value,NumberStyles.Float,CultureInfo.InvariantCulture,out stopStopValue);
                             if (stopIndex.Equals(stopStopValue)==false)
                             {
                                 result = false;
