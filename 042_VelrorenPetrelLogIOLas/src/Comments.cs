@@ -103,12 +103,11 @@ namespace Velroren.Petrel.Log.IO.Las
 		/// </returns>
 		public bool Remove(string item)
 		{
-			// Returns true for any non-null item, whether or not a matching comment was found and
+			// Returns true only when a matching comment was found and
 			// removed.
 			if(item != null)
 			{
-				m_Comments.Remove( item );
-				return true;
+				return m_Comments.Remove( item );
 			}
 			return false;
 		}
