@@ -91,6 +91,8 @@ namespace Velroren.Petrel.Log.IO.Las
 				m_LastOffset = m_Offset;
 				var offset = m_File.BaseStream.Seek(value, SeekOrigin.Begin);
 				m_Offset = offset;
+				m_BufferOffset = offset;
+				m_double_byte_count = 0;
 				// Buffered characters are dropped after the seek. Otherwise the next reload would
 				// return text from the old position.
 				m_File.DiscardBufferedData();
@@ -185,6 +187,7 @@ namespace Velroren.Petrel.Log.IO.Las
 				return false;
 			}
 
+			m_EOFFlag = false;
 			return true;
 		}
 
@@ -300,8 +303,8 @@ namespace Velroren.Petrel.Log.IO.Las
 			// It is observed that offset is wrong in case of Las files having Multibytes. In this case, offset is added with double_byte_count to sync with Notepad++.
 			if (line.StartsWith("~A"))
 			{
-				// The count is never reset, so every character at or above 128 read so far is
-				// added again on each line that starts with ~A.
+				// The count covers every character at or above 128 read since the last seek and is
+				// added on each line that starts with ~A.
 				m_Offset += m_double_byte_count;
 			}
 
