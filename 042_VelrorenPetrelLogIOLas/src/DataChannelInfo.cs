@@ -16,6 +16,7 @@ namespace Velroren.Petrel.Log.IO.Las
         /// </summary>
         public DataChannelInfo()
         {
+            this.m_IndexChannels = new List<IIndexChannel>();
         }
 
         /// <summary>
