@@ -148,9 +148,8 @@ namespace Velroren.Petrel.Log.IO.Las
             {
                 //Check for file size
                 FileInfo info = new FileInfo(filePath);
-                // FileInfo.Length throws FileNotFoundException for a missing file; nothing here
-                // catches it, so a missing file stops the checks that come after this one.
-                if (info.Length <= 0)
+                // A missing file is reported by the existence check, so its size is not read here.
+                if (info.Exists && info.Length <= 0)
                 {
                     status = false;
                     SetErrors(actionId, SR.FileSizeZero, string.Empty);
@@ -208,7 +207,7 @@ namespace Velroren.Petrel.Log.IO.Las
                             status = false;
                         }
                     }
-                    catch (FileLoadException)
+                    catch (IOException)
                     { status = false; }
                     catch (UnauthorizedAccessException)
                     { status = false; }
@@ -229,7 +228,16 @@ namespace Velroren.Petrel.Log.IO.Las
             if (stream == null && File.Exists(filePath))
             {
                 //Get file stream
-                stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                try
+                {
+                    stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                }
+                catch (IOException)
+                { return false; }
+                catch (UnauthorizedAccessException)
+                { return false; }
+                catch (System.Security.SecurityException)
+                { return false; }
                 //Check for file content
                 if (stream == null || stream.Length <= 0)
                 {
