@@ -287,12 +287,15 @@ namespace Velroren.Petrel.Log.IO.Las
                             {
                                 DateTime t = DateTime.MinValue;
                                 if (!DateTime.TryParse(data, out t))
+                                {
+                                    sectionReader.Close();
                                     continue;
+                                }
                                 m_IsIndexInTwoColumns = true;
                             }
                         }
-                        sectionReader.Close();
                     }
+                    sectionReader.Close();
                 }
             }
         }
@@ -321,7 +324,7 @@ namespace Velroren.Petrel.Log.IO.Las
                     reqStop =
                         lineData.Substring(startPos,
                             (lineData.IndexOf(SR.Colon) - (startPos))).Trim();
-                    if (string.IsNullOrEmpty(reqStop) || reqStop.Equals(nullValue.ToString()))
+                    if (string.IsNullOrEmpty(reqStop) || (nullValue != null && reqStop.Equals(nullValue.ToString())))
                         return null;
                     else
                     {
@@ -350,10 +353,9 @@ namespace Velroren.Petrel.Log.IO.Las
                 SectionDataEventArgs args = null;
                 if (ShouldReadTokenData(token, lineData, true, out args, position))
                 {
-                    // An empty section name ends the method before the background worker is
-                    // started.
+                    // A section with an empty name gets no map.
                     if (string.IsNullOrEmpty(args.DefinitionSectionName))
-                        return;
+                        continue;
                     //lets get the index channel name from curves
                     var indexChannelName = GetTokenHeaderName(SR.Tilde, lineData.Trim());
                     int arrayCount = getExactDataColumnCount(args.DefinitionSectionName);
@@ -586,6 +588,8 @@ namespace Velroren.Petrel.Log.IO.Las
                         return indexMapper.TotalFrameCount;
                     }
                 }
+                if (map == null)
+                    return -1;
                 if (indexValue.Equals(SectionProviderHelper.GetData(typeof (double), map.IndexValue.ToString())))
                     return map.FrameNumber;
                 var config = m_ServiceProvider.GetService(typeof (LasConfiguration)) as LasConfiguration;
@@ -1112,19 +1116,28 @@ namespace Velroren.Petrel.Log.IO.Las
             if (isValidatorCall)
             {
                 if (m_ValidatorIndexReader != null)
+                {
+                    m_ValidatorIndexReader.Dispose();
                     m_ValidatorIndexReader = null;
+                }
             }
             else
             {
                 if (m_IndexValueReader != null)
+                {
+                    m_IndexValueReader.Dispose();
                     m_IndexValueReader = null;
+                }
             }
         }
 
         public void EndRealTimeDataRead()
         {
             if (m_MetaDataReader != null)
+            {
+                m_MetaDataReader.Dispose();
                 m_MetaDataReader = null;
+            }
         }
 
         public double GetIndexValueFromIndexMap(string sectionName, bool isStartIndexValue)
@@ -1211,6 +1224,9 @@ namespace Velroren.Petrel.Log.IO.Las
         {
             // MapCounter's setter locks on m_Lock, so it must exist before the first increment.
             m_Lock = new object();
+            // The worker holds one count of its own until every section is queued, so a section
+            // that finishes early cannot release the wait.
+            m_MapCounter = 1;
             var sink = new ManualResetEvent(false);
             var args = e.Argument as object[];
             string token = args[0] as string;
@@ -1236,13 +1252,14 @@ namespace Velroren.Petrel.Log.IO.Las
                     parameters.Add(sectionHeader.DefinitionSectionName);
                     parameters.Add(sectionHeader.ChannelCount);
                     parameters.Add(sink);
+                    Interlocked.Increment(ref m_MapCounter);
                     ThreadPool.QueueUserWorkItem(ThreadRun, parameters);
-                    MapCounter++;
                 }
             }
-            // With no section queued nothing sets the sink.
-            if (MapCounter > 0)
-                sink.WaitOne();
+            // The worker drops its own count; whoever takes the counter to zero sets the sink.
+            if (Interlocked.Decrement(ref m_MapCounter) <= 0)
+                sink.Set();
+            sink.WaitOne();
         }
 
         /// <summary>
@@ -1298,7 +1315,11 @@ namespace Velroren.Petrel.Log.IO.Las
             char delimiter, string definitionSectionName, int channelCount, ManualResetEvent resetEvent)
         {
             if (string.IsNullOrEmpty(definitionSectionName))
+            {
+                if (Interlocked.Decrement(ref m_MapCounter) <= 0)
+                    resetEvent.Set();
                 return;
+            }
             CustomReader sectionReader = null;
             try
             {
@@ -1422,16 +1443,15 @@ namespace Velroren.Petrel.Log.IO.Las
                 }
 
                 indexMapper.LoadCompleted = true;
-                // MapCounter counts sections still being indexed. Only the section finishing last
-                // releases the background worker's wait.
-                MapCounter--;
-                if (MapCounter <= 0)
-                    resetEvent.Set();
             }
             finally
             {
                 if (sectionReader != null)
                     sectionReader.Close();
+                // MapCounter counts sections still being indexed. Only the section finishing last
+                // releases the background worker's wait.
+                if (Interlocked.Decrement(ref m_MapCounter) <= 0)
+                    resetEvent.Set();
             }
         }
 
@@ -1565,9 +1585,13 @@ namespace Velroren.Petrel.Log.IO.Las
                         {
                             lstData.Add(data);
                         }
+                        else if ((data.Length > 1 && data.EndsWith("\"")) || count1 + 1 >= rst.Length)
+                        {
+                            lstData.Add(data.Replace("\"", ""));
+                        }
                         else
                         {
-                            // A field opening with a quote is joined to the next one and the
+                            // A field opening with a quote but not closing it is joined to the next one and the
                             // quotes are removed. "\"a b\"" with a space delimiter gives "ab",
                             // keeping the field count comparable.
                             data = (rst[count1] + rst[count1 + 1]).Replace("\"", "");
@@ -1704,6 +1728,10 @@ namespace Velroren.Petrel.Log.IO.Las
                         if (!data.StartsWith("\""))
                         {
                             lstData.Add(data);
+                        }
+                        else if ((data.Length > 1 && data.EndsWith("\"")) || count1 + 1 >= rst.Length)
+                        {
+                            lstData.Add(data.Replace("\"", ""));
                         }
                         else
                         {
