@@ -130,6 +130,7 @@ namespace Velroren.Petrel.Log.IO.Las
 					}
 					base.OnLoadCompleted(LoadType.RealTimeData, new Collection<Exception>());
 					IsBusy = false;
+					return;
 				}
 			}
 
@@ -826,10 +827,10 @@ namespace Velroren.Petrel.Log.IO.Las
 		{
 			foreach(Dictionary<string, ISectionProvider> items in m_SectionProviders.Values)
 			{
-				// Removal uses the token as given, while registration stored it in upper case.
-				if(items.ContainsKey(sectionProvider.Token))
+				// Removal uses the upper-case token, as registration stored it.
+				if(items.ContainsKey(sectionProvider.Token.ToUpper(CultureInfo.InvariantCulture)))
 				{
-					items.Remove(sectionProvider.Token);
+					items.Remove(sectionProvider.Token.ToUpper(CultureInfo.InvariantCulture));
 				}
 			}
 		}
@@ -841,9 +842,9 @@ namespace Velroren.Petrel.Log.IO.Las
 		/// <param name="lasVersion">The las version to unregister from.</param>
 		public void Unregister(ISectionProvider sectionProvider, string lasVersion)
 		{
-			if(m_SectionProviders.ContainsKey(lasVersion.ToUpper(CultureInfo.InvariantCulture)) && m_SectionProviders[lasVersion.ToUpper(CultureInfo.InvariantCulture)].ContainsKey(sectionProvider.Token))
+			if(m_SectionProviders.ContainsKey(lasVersion.ToUpper(CultureInfo.InvariantCulture)) && m_SectionProviders[lasVersion.ToUpper(CultureInfo.InvariantCulture)].ContainsKey(sectionProvider.Token.ToUpper(CultureInfo.InvariantCulture)))
 			{
-				m_SectionProviders[lasVersion.ToUpper(CultureInfo.InvariantCulture)].Remove(sectionProvider.Token);
+				m_SectionProviders[lasVersion.ToUpper(CultureInfo.InvariantCulture)].Remove(sectionProvider.Token.ToUpper(CultureInfo.InvariantCulture));
 			}
 		}
 
