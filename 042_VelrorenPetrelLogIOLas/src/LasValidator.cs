@@ -188,10 +188,13 @@ namespace Velroren.Petrel.Log.IO.Las
                     {
                         continue;
                     }
-                    // Removing from a group does not remove the same id from the base table, but
-                    // IsActionAvailable then no longer finds it in a group, so ValidateFile will
-                    // evaluate it as a standalone action.
+                    // Removing from a group also removes the same id from the base table, so
+                    // ValidateFile does not evaluate it as a standalone action.
                     group.ValidationActions.Remove(actionId);
+                    if (GetValidationAction(actionId) != null)
+                    {
+                        base.RemoveValidationAction(actionId);
+                    }
                     found = true;
                     break;
                 }
@@ -291,6 +294,7 @@ namespace Velroren.Petrel.Log.IO.Las
         {
             //Create a meta data object
             m_MetaData = new StringBuilder();
+            m_FramePositions.Clear();
 
             if (parser != null)
             {
