@@ -110,7 +110,7 @@ namespace Velroren.Petrel.Log.IO.Las
                     {
                         dataFile.Errors.Add(new UnauthorizedAccessException(SR.FilePathAccessException));
                     }
-                    if (HasErrors(dataFile, fileWriterConfig, fileInfo, null))
+                    if (HasErrors(dataFile, fileWriterConfig, null, null))
                     {
                         return dataFile.Errors;
                     }
@@ -120,7 +120,7 @@ namespace Velroren.Petrel.Log.IO.Las
                     {
                         dataFile.Errors.Add(new InvalidDataException(SR.InvalidExtension));
                     }
-                    if (HasErrors(dataFile, fileWriterConfig, fileInfo, null))
+                    if (HasErrors(dataFile, fileWriterConfig, null, null))
                     {
                         return dataFile.Errors;
                     }
@@ -130,7 +130,7 @@ namespace Velroren.Petrel.Log.IO.Las
                     {
                         dataFile.Errors.Add(new InvalidDataException(SR.FileAlreadyExist));
                     }
-                    if (HasErrors(dataFile, fileWriterConfig, fileInfo, null))
+                    if (HasErrors(dataFile, fileWriterConfig, null, null))
                     {
                         return dataFile.Errors;
                     }
