@@ -370,7 +370,7 @@ namespace Velroren.Petrel.Log.IO.Las
             // A regular time index is stored as OLE automation doubles. It is replaced by a
             // DateTime array so that the "{0:dd/MM/yyyy HH:mm:ss}" format set in
             // SetChannelWidthAndFormat applies to it.
-            if (indexChannel.IsRegular && indexChannel.IsTimeIndex)
+            if (indexChannel != null && indexChannel.IsRegular && indexChannel.IsTimeIndex)
             {
                 Array indexData = channelDatas[0];
                 Array target = Array.CreateInstance(typeof(DateTime), indexData.Length);
@@ -651,11 +651,11 @@ namespace Velroren.Petrel.Log.IO.Las
                         // The index and header values are compared after a round trip through
                         // invariant-culture text. The header Start, Stop and Step values must
                         // parse with a dot as the decimal separator.
-                        double firstIndex = double.Parse(indexChannel.GetValue(0).ToString(), CultureInfo.InvariantCulture);
-                        double lastIndex = double.Parse(indexChannel.GetValue(indexChannel.FrameCount - 1).ToString(), CultureInfo.InvariantCulture);
-                        double start = double.Parse(las.WellSection.Start.Value.ToString(), CultureInfo.InvariantCulture);
-                        double stop = double.Parse(las.WellSection.Stop.Value.ToString(), CultureInfo.InvariantCulture);
-                        double step = double.Parse(las.WellSection.Step.Value.ToString(), CultureInfo.InvariantCulture);
+                        double firstIndex = double.Parse(Convert.ToString(indexChannel.GetValue(0), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        double lastIndex = double.Parse(Convert.ToString(indexChannel.GetValue(indexChannel.FrameCount - 1), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        double start = double.Parse(Convert.ToString(las.WellSection.Start.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        double stop = double.Parse(Convert.ToString(las.WellSection.Stop.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        double step = double.Parse(Convert.ToString(las.WellSection.Step.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 
                         int stepDecimalCount = GetDecimalCount(las.WellSection.Step.Value);
 
@@ -663,7 +663,7 @@ namespace Velroren.Petrel.Log.IO.Las
                         double secondValue = 0;
                         if (indexChannel.FrameCount > 1)
                         {
-                            secondValue = double.Parse(indexChannel.GetValue(1).ToString(), CultureInfo.InvariantCulture);
+                            secondValue = double.Parse(Convert.ToString(indexChannel.GetValue(1), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                             // This counts the decimals in the first step of the data. For example,
                             // with index values 100.0 and 100.25, the first step is 0.25, giving 2
                             // decimals.
@@ -712,10 +712,10 @@ namespace Velroren.Petrel.Log.IO.Las
                     }
                 case "System.DateTime":
                     {
-                        DateTime firstIndex = DateTime.Parse(indexChannel.GetValue(0).ToString(), CultureInfo.InvariantCulture);
-                        DateTime lastIndex = DateTime.Parse(indexChannel.GetValue(indexChannel.FrameCount - 1).ToString(), CultureInfo.InvariantCulture);
-                        DateTime start = DateTime.Parse(las.WellSection.Start.Value.ToString(), CultureInfo.InvariantCulture);
-                        DateTime stop = DateTime.Parse(las.WellSection.Stop.Value.ToString(), CultureInfo.InvariantCulture);
+                        DateTime firstIndex = DateTime.Parse(Convert.ToString(indexChannel.GetValue(0), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        DateTime lastIndex = DateTime.Parse(Convert.ToString(indexChannel.GetValue(indexChannel.FrameCount - 1), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        DateTime start = DateTime.Parse(Convert.ToString(las.WellSection.Start.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        DateTime stop = DateTime.Parse(Convert.ToString(las.WellSection.Stop.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                         string step = las.WellSection.Step.Value.ToString();
 
                         if (!DateTime.Equals(firstIndex, start))
@@ -745,10 +745,10 @@ namespace Velroren.Petrel.Log.IO.Las
 
                 case "OLEDATE":
                     {
-                        DateTime firstIndex = DateTime.FromOADate(double.Parse(indexChannel.GetValue(0).ToString(), CultureInfo.InvariantCulture));
-                        DateTime lastIndex = DateTime.FromOADate(double.Parse(indexChannel.GetValue(indexChannel.FrameCount - 1).ToString(), CultureInfo.InvariantCulture));
-                        DateTime start = DateTime.Parse(las.WellSection.Start.Value.ToString(), CultureInfo.InvariantCulture);
-                        DateTime stop = DateTime.Parse(las.WellSection.Stop.Value.ToString(), CultureInfo.InvariantCulture);
+                        DateTime firstIndex = DateTime.FromOADate(double.Parse(Convert.ToString(indexChannel.GetValue(0), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));
+                        DateTime lastIndex = DateTime.FromOADate(double.Parse(Convert.ToString(indexChannel.GetValue(indexChannel.FrameCount - 1), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));
+                        DateTime start = DateTime.Parse(Convert.ToString(las.WellSection.Start.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        DateTime stop = DateTime.Parse(Convert.ToString(las.WellSection.Stop.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 
                         if (!DateTime.Equals(firstIndex, start))
                         {
@@ -782,7 +782,7 @@ namespace Velroren.Petrel.Log.IO.Las
         {
             // Counts the characters after the first ".". Text with no dot gives IndexOf of -1, so
             // the result is the whole length. For example, "0.125" gives 3 and "5" gives 1.
-            string stepString = value.ToString();
+            string stepString = Convert.ToString(value, CultureInfo.InvariantCulture);
             int count = stepString.Length - stepString.IndexOf(".") - 1;
 
             return count;
