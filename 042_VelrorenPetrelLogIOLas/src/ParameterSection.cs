@@ -456,7 +456,7 @@ namespace Velroren.Petrel.Log.IO.Las
             // only the matching instance moves, and the others keep the old key.
             if (HasParameters(oldKey))//duplicate parameter.
             {
-                currentParametersEnumerator = m_Parameters[oldKey].GetEnumerator();
+                currentParametersEnumerator = m_Parameters[oldKey.ToUpper(CultureInfo.InvariantCulture)].GetEnumerator();
                 while (currentParametersEnumerator.MoveNext())
                 {
                     if (currentParametersEnumerator.Current.Equals(currentInstance))
