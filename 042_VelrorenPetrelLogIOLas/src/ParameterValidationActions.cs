@@ -534,8 +534,8 @@ namespace Velroren.Petrel.Log.IO.Las
                 for (int index = 0; index < sectionInfo.Count; index++)
                 {
                     if (!sectionInfo[index].ToString().Trim().Equals(string.Empty) &&
-                        (sectionInfo[index].ToString().Trim().IndexOf(SR.HASH) != 1) &&
-                        (sectionInfo[index].ToString().Trim().IndexOf(SR.Tilde) != 1))
+                        (sectionInfo[index].ToString().Trim().IndexOf(SR.HASH) != 0) &&
+                        (sectionInfo[index].ToString().Trim().IndexOf(SR.Tilde) != 0))
                     {
                         // A line must not start with '.' or ':', and at least one character must
                         // lie between the first dot and the first colon. "DEPT.M  1 : depth"
