@@ -47,8 +47,8 @@ namespace Velroren.Petrel.Log.IO.Las
 		/// <returns></returns>
 		public bool GetFramePositionByIndexValues(double topIndexValue, double bottomIndexValue, out long frameStartPosition, out long frameEndPosition)
 		{
-			frameStartPosition = default(long);
-			frameEndPosition = default(long);
+			frameStartPosition = -1;
+			frameEndPosition = -1;
 
 			// Matching uses exact double equality, so a value that differs only by rounding is not
 			// found. When a value appears more than once, the last matching frame is kept.
