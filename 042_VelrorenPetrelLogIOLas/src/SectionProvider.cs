@@ -84,7 +84,12 @@ namespace Velroren.Petrel.Log.IO.Las
             }
             else
             {
-                unit = lineInfo.Substring(dotIndex + 1, lineInfo.IndexOf(SR.SPACE, dotIndex) - dotIndex - 1);
+                int unitEndIndex = lineInfo.IndexOfAny(new char[] { ' ', '\t' }, dotIndex);
+                if (unitEndIndex == -1)
+                {
+                    unitEndIndex = dotIndex + 1;
+                }
+                unit = lineInfo.Substring(dotIndex + 1, unitEndIndex - dotIndex - 1);
             }
 
             dotIndex = dotIndex + unit.Length + 1;
@@ -114,14 +119,15 @@ namespace Velroren.Petrel.Log.IO.Las
             string paramValue;
             paramValue = lineInfo.Substring(dotIndex, closingColonIndex - dotIndex - 1).Trim();
             char[] spaceChars = { SR.VerticalBar.ToCharArray()[0], SR.TAB.ToCharArray()[0], SR.OpenBrace.ToCharArray()[0] };
-            int spaceIndex = lineInfo.IndexOfAny(spaceChars, closingColonIndex);
+            int descriptionStart = Math.Min(closingColonIndex, lineInfo.Length);
+            int spaceIndex = lineInfo.IndexOfAny(spaceChars, descriptionStart);
             if (spaceIndex != -1)
             {
-                description = lineInfo.Substring(closingColonIndex, spaceIndex - closingColonIndex).Trim();
+                description = lineInfo.Substring(descriptionStart, spaceIndex - descriptionStart).Trim();
             }
             else
             {
-                description = lineInfo.Substring(closingColonIndex).Trim();
+                description = lineInfo.Substring(descriptionStart).Trim();
             }
 
             return CreateParameterInfo(parameterName, fullName, unit, paramValue, description, dataType, index, lineInfo, ref loadErrors);
@@ -156,7 +162,7 @@ namespace Velroren.Petrel.Log.IO.Las
                         if (upperDataType.StartsWith(SR.F) || upperDataType.StartsWith(SR.AF))
                         {
                             float floatValue = 0;
-                            if (!string.IsNullOrEmpty(strVal) && float.TryParse(strVal, out floatValue))
+                            if (!string.IsNullOrEmpty(strVal) && float.TryParse(strVal, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatValue))
                             {
                                 arr.Add(floatValue);
                             }
@@ -189,7 +195,7 @@ namespace Velroren.Petrel.Log.IO.Las
                             return new ParameterInfo(parameterName, fullName, unit, arr.ToArray(typeof(int)), dataType, description, index);
                         }
                     }
-                    else
+                    else if (upperDataType.StartsWith(SR.F) || upperDataType.StartsWith(SR.AF) || upperDataType.StartsWith(SR.I) || dataType.StartsWith(SR.AI))
                     {
                         var exception = new InvalidDataException(SR.ParameterNotCreated);
                         exception.Data.Add(exception.Data.Count, lineInfo);
@@ -225,7 +231,7 @@ namespace Velroren.Petrel.Log.IO.Las
                     if (upperDataType.StartsWith(SR.F) || upperDataType.StartsWith(SR.AF))
                     {
                         float floatValue = 0;
-                        if (string.IsNullOrEmpty(paramValue) || float.TryParse(paramValue, out floatValue))
+                        if (string.IsNullOrEmpty(paramValue) || float.TryParse(paramValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatValue))
                         {
                             return new ParameterInfo(parameterName, fullName, unit, floatValue, dataType, description, index);
                         }
