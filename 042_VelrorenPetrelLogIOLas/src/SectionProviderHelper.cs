@@ -295,9 +295,14 @@ namespace Velroren.Petrel.Log.IO.Las
                 double doubleValue;
                 if (double.TryParse(value, out doubleValue))
                 {
-                    // Math.Round accepts at most 15 digits for double, so a value with a longer
-                    // fraction throws ArgumentOutOfRangeException.
-                    return Math.Round(doubleValue, decimalLen);
+                    // A value in exponent notation is returned as parsed, without rounding.
+                    if (value.IndexOfAny(new[] { 'E', 'e' }) >= 0)
+                    {
+                        return doubleValue;
+                    }
+
+                    // Math.Round accepts at most 15 digits for double, so the count is capped there.
+                    return Math.Round(doubleValue, Math.Min(decimalLen, 15));
                 }
             }
             else if (type.FullName.Equals(typeof(float).FullName))
@@ -311,8 +316,13 @@ namespace Velroren.Petrel.Log.IO.Las
                 if (float.TryParse(value, out floatValue))
                 {
                     // The float is widened to double before rounding, so a double is returned, not
-                    // a float.
-                    return Math.Round(floatValue, decimalLen);
+                    // a float. A value in exponent notation is not rounded.
+                    if (value.IndexOfAny(new[] { 'E', 'e' }) >= 0)
+                    {
+                        return (double)floatValue;
+                    }
+
+                    return Math.Round(floatValue, Math.Min(decimalLen, 15));
                 }
             }
             else if (type.FullName.Equals(typeof(decimal).FullName))
