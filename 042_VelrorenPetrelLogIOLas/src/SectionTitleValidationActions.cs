@@ -375,7 +375,7 @@ namespace Velroren.Petrel.Log.IO.Las
                 this.SetStatusAndRaiseEvent(403, isValid);
             }
             
-            return true;
+            return isValid;
         }
 
         /// <summary>
