@@ -55,6 +55,7 @@ namespace Velroren.Petrel.Log.IO.Las
                     // matching section, so only that one section's lines come back.
                     if (!forAll && !string.IsNullOrEmpty(sectionName))
                         break;
+                    sectionName = string.Empty;
                     string withoutToken = ValidationHelper.GetTokenHeaderName(token, line.Trim());
                     foreach (string section in sectionNames)
                     {
@@ -64,9 +65,8 @@ namespace Velroren.Petrel.Log.IO.Las
                             // sectionNames must already be upper case to match.
                             if (!withoutToken.ToUpper(CultureInfo.InvariantCulture).Contains(SR._DATA) && withoutToken.Trim().ToUpper(CultureInfo.InvariantCulture).Equals(section))
                             {
-                                // Once set, sectionName is not cleared by a later token line that
-                                // matches nothing. With forAll true, lines under an unmatched
-                                // section are still added to the last matched one.
+                                // sectionName is cleared at every token line, so lines under an
+                                // unmatched section are not added to an earlier matched one.
                                 sectionName = withoutToken;
                                 break;
                             }
@@ -238,7 +238,7 @@ namespace Velroren.Petrel.Log.IO.Las
                         // startClosedBrace - 1, not -1, so the -1 test that follows does not catch
                         // "no space after the dot".
                         int secondSpace = lineInfo.Substring(startClosedBrace + 1).IndexOf(SR.SPACE) + startClosedBrace;
-                        if (secondSpace != -1 && secondSpace > startColon)
+                        if (secondSpace != -1 && secondSpace < startColon)
                         {
                             string tempDesc = lineInfo.Substring(secondSpace + 1, startColon - secondSpace - 1);
                             if (!string.IsNullOrEmpty(tempDesc))
@@ -750,7 +750,7 @@ namespace Velroren.Petrel.Log.IO.Las
                                 //as index is wrong.Insted it  
                                 //should 
                                 // treated as empty space and no index. hencw we will substring the name to before 
-                                return rootName.Substring(0, rootName.IndexOf(SR.SPACE) - 1).Trim();
+                                return rootName.Substring(0, rootName.IndexOf(SR.SPACE)).Trim();
                             }
                             else
                             {
@@ -887,10 +887,10 @@ namespace Velroren.Petrel.Log.IO.Las
                     }
                     if (!string.IsNullOrEmpty(definitionSection))
                     {
-                        // item.Value replaces the derived name here. When the definition was
-                        // derived from an empty association, the stored array gets an empty
-                        // definition entry.
-                        definitionSection = item.Value;
+                        // item.Value replaces the derived name here only when an association
+                        // was given; otherwise the derived name is kept.
+                        if (!string.IsNullOrEmpty(item.Value))
+                            definitionSection = item.Value;
                         parameterSection = item.Key.Replace(SR._DATA, SR._PARAMETER);
                         // The parameter section is only ever derived by name, never read from the
                         // header.
@@ -898,11 +898,11 @@ namespace Velroren.Petrel.Log.IO.Las
                         {
                             // A data section with no definition section is left out of the result
                             // completely.
-                            finalDataSections.Add(item.Key, new string[] { item.Key, item.Value, parameterSection });
+                            finalDataSections.Add(item.Key, new string[] { item.Key, definitionSection, parameterSection });
                         }
                         else
                         {
-                            finalDataSections.Add(item.Key, new string[] { item.Key, item.Value });
+                            finalDataSections.Add(item.Key, new string[] { item.Key, definitionSection });
                         }
                     }
                 }
