@@ -81,8 +81,7 @@ namespace Velroren.Petrel.Log.IO.Las
 			}
 
 			// Stored sequences are assumed to be List<TValue>, since every path that adds a key
-			// stores a list, except Add(key, values) and the indexer setter, which store the
-			// caller's sequence as given.
+			// stores a list.
 			return (enumerable as List<TValue>).Contains(value);
 		}
 
@@ -112,9 +111,9 @@ namespace Velroren.Petrel.Log.IO.Las
 		{
 			if (!this.ContainsKey(key))
 			{
-				// A new key takes the caller's sequence as it is, without copying it and without
-				// checking it for duplicates.
-				this.m_Map.Add(key, values);
+				// A new key takes a copy of the caller's sequence as a list, without checking it
+				// for duplicates.
+				this.m_Map.Add(key, new List<TValue>(values));
 				return;
 			}
 
