@@ -433,7 +433,7 @@ namespace Velroren.Production.Common.ActiveServices
             }
             else
             {
-                return system.WatchActiveObject(system);
+                return ((ActiveObjectBase)system).Deathwatch;
             }
         }
 
