@@ -115,10 +115,13 @@ namespace Velroren.Production.Common.ActiveServices.Awaitables
         public IEnumerator<TItem> GetEnumerator()
         {
             // Enumerates a snapshot, so later changes to the queue do not affect it; the snapshot
-            // itself is taken without the lock.
-            ThrowIfDisposed();
+            // itself is taken under the lock.
+            lock ( syncRoot )
+            {
+                ThrowIfDisposed();
 
-            return queue.ToImmutableList().GetEnumerator();
+                return queue.ToImmutableList().GetEnumerator();
+            }
         }
 
         public TItem Peek()
@@ -145,7 +148,7 @@ namespace Velroren.Production.Common.ActiveServices.Awaitables
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return queue.ToImmutableList().GetEnumerator();
+            return GetEnumerator();
         }
 
         private bool CanOpportunisiticallyDequeue()
