@@ -214,10 +214,17 @@ namespace Velroren.Production.Common.ActiveServices.UntypedActors
         protected override void OnPreRestartScheduled()
         {
             // Shut down the current actor task by requesting cancellation of the pending token
-            this.actorCancellationTokenSource.Cancel();
+            if (this.actorCancellationTokenSource != null)
+            {
+                this.actorCancellationTokenSource.Cancel();
+            }
 
             // Progress notification that the actor has been shut down.
-            this.actor.InternalOnPreRestart();
+            if (this.actor != null)
+            {
+                this.actor.InternalOnPreRestart();
+            }
+
             this.DisposeActor();
         }
 
