@@ -131,13 +131,13 @@ namespace Velroren.Production.Common.ActiveServices.UntypedActors
         }
 
         /// <summary>
-        /// The predicate is negated compared with ActorOf: only names that fail the active object
+        /// The predicate matches ActorOf: only names that pass the active object
         /// rule are accepted here.
         /// </summary>
         bool INavigable.TryNavigateDown(string name, out INavigable destinationNavigable)
         {
             Preconditions.ArgumentNotNull(name, "name");
-            Preconditions.ArgumentPredicate(!ActiveObjectBase.IsValidActiveObjectName(name), "name");
+            Preconditions.ArgumentPredicate(ActiveObjectBase.IsValidActiveObjectName(name), "name");
 
             destinationNavigable = new ActorPath(this, name);
             return true;
