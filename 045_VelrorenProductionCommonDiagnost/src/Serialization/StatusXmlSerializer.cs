@@ -244,6 +244,10 @@ namespace Velroren.Production.Common.Diagnostics.Serialization
                     {
                         status.SignalError("XML is not in status data format");
                     }
+                    else
+                    {
+                        reader.Skip();
+                    }
                     return null;
                 }
 
