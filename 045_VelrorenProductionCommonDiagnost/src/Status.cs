@@ -332,7 +332,7 @@ namespace Velroren.Production.Common.Diagnostics
 					Classification = Classification
 				};
 
-				var readers = _currentEntries.Select (CreateReader).ToList ();
+				var readers = _currentEntries.Where (e => e.Parent == null).Select (CreateReader).ToList ();
 
 				reader.Children = readers;
 
@@ -781,13 +781,13 @@ namespace Velroren.Production.Common.Diagnostics
 				get {
 					// A direct Error child always counts. Nested scopes count unless they are
 					// Regions, which isolate their errors.
-					return _children.Any (reader => reader.Kind == StatusEntryKind.Error || reader.Kind != StatusEntryKind.Region && reader.HasErrors);
+					return _reader.Children.Any (reader => reader.Kind == StatusEntryKind.Error || reader.Kind != StatusEntryKind.Region && reader.HasErrors);
 				}
 			}
 
 			public virtual bool HasWarnings {
 				get {
-					return _children.Any (reader => reader.Kind == StatusEntryKind.Warning || reader.Kind != StatusEntryKind.Region && reader.HasWarnings);
+					return _reader.Children.Any (reader => reader.Kind == StatusEntryKind.Warning || reader.Kind != StatusEntryKind.Region && reader.HasWarnings);
 				}
 			}
 
