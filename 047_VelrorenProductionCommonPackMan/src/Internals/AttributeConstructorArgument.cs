@@ -56,12 +56,12 @@ namespace Velroren.Production.Common.PackMan.Internals
 			else
 			{
 				var namedArguments = attributeData.NamedArguments;
-				// With no matching named argument the default struct is returned and reading its
-				// value throws.
+				// With no matching named argument the default struct is returned and its value is
+				// null, which gives an empty string.
 				var arg = namedArguments.FirstOrDefault(
 					(CustomAttributeNamedArgument arg2) => arg2.MemberInfo.Name == this._argumentName);
 
-				return arg.TypedValue.Value.ToString();
+				return (arg.TypedValue.Value == null) ? String.Empty : arg.TypedValue.Value.ToString();
 			}
 		}
 
