@@ -131,7 +131,9 @@ namespace Velroren.Production.Common.PackMan.Internals {
             try {
                 // A module that has no Initialize method still reaches Initialized, because
                 // MakeDynamicModuleCall returns true when nothing matches.
-                this.MakeDynamicModuleCall("Initialize", applicationObject, status);
+                if (!this.MakeDynamicModuleCall("Initialize", applicationObject, status)) {
+                    status.SignalError("Could not initialize module \"{0}\"", this.ClassName);
+                }
 
                 if (status.HasErrors) {
                     this.IsFailed = true;
@@ -168,7 +170,9 @@ namespace Velroren.Production.Common.PackMan.Internals {
             }
 
             try {
-                this.MakeDynamicModuleCall("Integrate", applicationObject, status);
+                if (!this.MakeDynamicModuleCall("Integrate", applicationObject, status)) {
+                    status.SignalError("Could not integrate module \"{0}\"", this.ClassName);
+                }
 
                 if (status.HasErrors) {
                     this.IsFailed = true;
@@ -206,7 +210,9 @@ namespace Velroren.Production.Common.PackMan.Internals {
             }
 
             try {
-                this.MakeDynamicModuleCall("IntegratePresentation", applicationObject, status);
+                if (!this.MakeDynamicModuleCall("IntegratePresentation", applicationObject, status)) {
+                    status.SignalError("Could not integrate presentation in module \"{0}\"", this.ClassName);
+                }
 
                 if (status.HasErrors) {
                     this.IsFailed = true;
@@ -243,7 +249,9 @@ namespace Velroren.Production.Common.PackMan.Internals {
             }
 
             try {
-                this.MakeDynamicModuleCall("Disintegrate", applicationObject, status);
+                if (!this.MakeDynamicModuleCall("Disintegrate", applicationObject, status)) {
+                    status.SignalError("Could not dis-integrate module \"{0}\"", this.ClassName);
+                }
 
                 if (status.HasErrors) {
                     this.IsFailed = true;
