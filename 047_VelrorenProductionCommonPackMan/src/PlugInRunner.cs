@@ -145,7 +145,7 @@ namespace Velroren.Production.Common.PackMan
                     using (var workerstatus = baseStatus.EnterIsolatedRegion(formatWorker, ""))
                     {
 
-                        foreach (var handler in _enabledAssemblyHandlers)
+                        foreach (var handler in _enabledAssemblyHandlers ?? Enumerable.Empty<AssemblyHandler>())
                         {
                             string innerFormat = (Resources.Resources.PlugInRunner_AdvanceToState_Advancing_to_the_ + advancingState + Resources.Resources.PlugInRunner_AdvanceToState__state);
 
