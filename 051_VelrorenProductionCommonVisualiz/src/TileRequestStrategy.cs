@@ -53,7 +53,7 @@ namespace Velroren.Production.Common.Visualization.Basemaps.Impl
 
       return new VisibleTileRegion(
           intersect,
-          new TileRequest(upperLeftRow, upperLeftColumn, _lowestLevelOfDetail),
+          new TileRequest(upperLeftRow, upperLeftColumn, bestLod.Layer),
           new TileRequest(lowerRightRow, lowerRightColumn, bestLod.Layer)
       );
     }
