@@ -99,7 +99,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             {
                 return false;
             }
-            else if (_bitmap == that._bitmap)
+            else if (_bitmap != null && _bitmap == that._bitmap)
             {
                 return true;
             }
