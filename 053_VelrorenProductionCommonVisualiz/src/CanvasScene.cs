@@ -43,12 +43,11 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
 
       private readonly IViewObject _networkBulkRoot;
       private readonly IViewObject _networkEditRoot;
-      private readonly SoSeparator _sharedObjects = new SoSeparator();
+      private readonly SoSeparator _sharedObjects;
       private readonly IViewObject _rootViewObject;
       private readonly List<IViewObject> _editViewObjects;
 
-      private readonly SoBaseColor _backgroundColorForAutomation =
-         new SoBaseColor(); // See comment setting background color below for more info
+      private readonly SoBaseColor _backgroundColorForAutomation; // See comment setting background color below for more info
 
       private readonly SoScale _fixedScreenScaler;
       private readonly SoScale _dynamicScreenScaler;
@@ -69,6 +68,8 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
       {
          // Must run before any Open Inventor node or viewer is created.
          SoWin.Init();
+         _sharedObjects = new SoSeparator();
+         _backgroundColorForAutomation = new SoBaseColor();
          _hostForm = new Control();
          _fixedScreenScaler = new SoScale();
          _dynamicScreenScaler = new SoScale();
