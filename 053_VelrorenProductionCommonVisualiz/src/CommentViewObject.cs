@@ -63,9 +63,8 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             var theSeparator = (SoSeparator)WrappedViewObject.GetSoSeparator();
             var screenScalar = (SoScale)WrappedViewObject.ScreenScalar;
             var schematicLoc = converter.ConvertFromModelToOiv(_fixedValues.SchematicLocation);
-            // The z level comes from the range once per build; later moves in Update use a
-            // different index of the same range, so the z of a moved note can differ from the
-            // first placement.
+            // The z level comes from the range once per build; later moves in Update reuse it,
+            // so a moved note keeps the z of its first placement.
             _zValue = (float)ZValueRange.GetValue(2, 0);
             _trans.translation.Value = new SbVec3f((float)schematicLoc.X, (float)schematicLoc.Y, _zValue);
             var commentEntry = _fixedValues.CommentEntry;
@@ -161,7 +160,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             if (!_fixedValues.SchematicLocation.Equals(updateEvt.SchematicLocation))
             {
                 var pos = converter.ConvertFromModelToOiv(updateEvt.SchematicLocation);
-                _trans.translation.SetValue((float)pos.X, (float)pos.Y, (float)ZValueRange.GetValue(1, 0));
+                _trans.translation.SetValue((float)pos.X, (float)pos.Y, _zValue);
             }
 
             if (_fixedValues.IsCut != updateEvt.IsCut)
