@@ -803,6 +803,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 if (Math.Abs(profileSegmentRange) < 1e-06)
                 {
                     yield return new LineSegment(profileSegment.Length, gradient.GetColor(profileSegment.StartValue, defaultColor));
+                    continue;
                 }
 
                 foreach (var colorSegment in gradient.GetSegments(profileSegment.StartValue, profileSegment.EndValue, defaultColor))
