@@ -192,7 +192,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             // 24.
             labelTranslation.translation.SetValue(0, _image.Height*0.5f + 4, 0);
 
-            var labelSwitch = GetLabelSwitch(labelTranslation);
+            var labelSwitch = GetLabelSwitch(labelTranslation) ?? new SoSwitch();
             IsLabelVisibleToggle = new ToggledProperty(new[] {labelSwitch});
             nodeSeparator.AddChild(labelSwitch);
             return labelTranslation;
