@@ -27,9 +27,13 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
         public IViewObject CreateLayerRoot(Id id)
         {
             // The depth comes from a running count that is never decremented, so removed layers do
-            // not free their slots. Past DefaultNumOfLayers, the depth goes beyond ImageLayerEnd.
+            // not free their slots. Once DefaultNumOfLayers is reached the count stops, so the
+            // depth stays inside the band; the band's ranges wrap round, so later layers reuse them.
             var layerRoot = _canvas.CreateLayer(heightRange.GetRange().GetValue(LayerZValues.DefaultNumOfLayers, count));
-            count++;
+            if (count < LayerZValues.DefaultNumOfLayers - 1)
+            {
+                count++;
+            }
 
             // Layers created with the default id are not tracked and cannot be found or removed
             // through this manager.
