@@ -47,9 +47,9 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
                 if (Legend != null)
                 {
                     Legend.Remove();
-                    ViewportSubscription.Dispose();
                 }
 
+                ViewportSubscription.Dispose();
                 Legend = null;
             }
 
@@ -62,8 +62,9 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             var legendUpdated = evt as ILegendUpdated;
             if (legendUpdated == null)
             {
-                // This throws if no legend has been created yet.
-                Legend.Remove();
+                // Removes the legend, if any, so that the next update builds a new one.
+                Legend?.Remove();
+                Legend = null;
             }
             else
             {
