@@ -347,7 +347,7 @@ namespace Velroren.Production.Common.Visualization.Drawing.Impl
             var w = ((double) _viewPort.Width)/(double) _viewPort.Height;
 
             double height;
-            if (h > w)
+            if (h*w > 1)
                 height = maxOiv.Y - minOiv.Y;
             else
                 height = (maxOiv.X - minOiv.X)/w;
