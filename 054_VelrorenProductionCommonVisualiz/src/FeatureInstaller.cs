@@ -42,6 +42,8 @@ namespace Velroren.Production.Common.Visualization.Integration
 
 		private void Dispose(bool isDisposing)
 		{
+			if (!isDisposing)
+				return;
 			_disposables.Dispose();
 		}
 
