@@ -1,6 +1,7 @@
 using System;
 using System.Reactive.Disposables;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace Velroren.Production.Common.Visualization.Integration
 {
@@ -12,12 +13,14 @@ namespace Velroren.Production.Common.Visualization.Integration
     public sealed class ManagedStateTransition : IManagedStateTransition
     {
         readonly List<Func<IBehavior>> _behaviorConstructors;
+        readonly ConditionalWeakTable<IManagedModuleState, StrongBox<int>> _registeredCounts;
         /// <summary>
         /// Initializes a new instance of the <see cref="ManagedStateTransition"/> class.
         /// </summary>
         public ManagedStateTransition()
         {
             _behaviorConstructors = new List<Func<IBehavior>>();
+            _registeredCounts = new ConditionalWeakTable<IManagedModuleState, StrongBox<int>>();
         }
 
         /// <summary>
@@ -31,9 +34,13 @@ namespace Velroren.Production.Common.Visualization.Integration
             // is iterated.
             lock (_behaviorConstructors)
             {
-                // Every entry builds a new behavior, and it is added to the state's list each time
-                // the state is entered.
-                _behaviorConstructors.ForEach(b => enteringState.RegisterBehavior(b.Invoke()));
+                // A behavior is built only for constructors not yet used for this state; behaviors
+                // registered on an earlier entry are kept by the state and reused. The table does
+                // not keep a state alive.
+                var registered = _registeredCounts.GetOrCreateValue(enteringState);
+                for (var i = registered.Value; i < _behaviorConstructors.Count; i++)
+                    enteringState.RegisterBehavior(_behaviorConstructors[i].Invoke());
+                registered.Value = _behaviorConstructors.Count;
             }
             // Activation happens outside the lock, after all behaviors have been registered.
             enteringState.Enter();
