@@ -93,7 +93,17 @@ namespace Velroren.Production.Common.Visualization.Model
 
         public override int GetHashCode()
         {
-            return _styles != null ? _styles.GetHashCode() : 0;
+            if (_styles == null) return 0;
+            unchecked
+            {
+                int hash = 0;
+                foreach (var kv in _styles)
+                {
+                    object value = kv.Value;
+                    hash ^= (kv.Key.GetHashCode() * 397) ^ (value != null ? value.GetHashCode() : 0);
+                }
+                return hash;
+            }
         }
     }
 }
