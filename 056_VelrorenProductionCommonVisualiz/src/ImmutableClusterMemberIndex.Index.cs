@@ -103,7 +103,7 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
             {
                 var anchorId = GetAnchorId(currentNode);
                 map = map.AddMapping(anchorId, nodeId);
-                return new ImmutableClusterMemberIndex(map, _garbage);
+                return new ImmutableClusterMemberIndex(map, _garbage.Remove(nodeId));
             }
         }
 
