@@ -91,7 +91,8 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
         {
             // The ids are copied before scheduling so later changes to the caller's sequence
             // cannot reach the scheduled work.
-            return this.ScheduleAction(() => this.UpdateScheduled(modifiedEntityIds.ToImmutableList(), snapshot));
+            var ids = modifiedEntityIds.ToImmutableList();
+            return this.ScheduleAction(() => this.UpdateScheduled(ids, snapshot));
         }
 
         private void UpdateScheduled(IImmutableList<Id> modifiedEntityIds, IImmutablePropertyGraph graph)
