@@ -140,8 +140,8 @@ namespace Velroren.Production.Engineering.Catalogs
         }
 
         /// <summary>
-        /// Only IImplESPPump is remapped here; ICable or IImplEspMotor go straight to Set&lt;T&gt;
-        /// on the context.
+        /// IImplESPPump, ICable and IImplEspMotor are remapped onto their concrete entity sets
+        /// before querying the context.
         /// </summary>
         public override bool Any<T>(Expression<Func<T, bool>> predicate)
         {
@@ -153,6 +153,16 @@ namespace Velroren.Production.Engineering.Catalogs
 
                 var espPumpPredicate = ExpressionModifier.ModifyInputType<T, ESPPump, bool>(predicate);
                 return Any(espPumpPredicate);
+            }
+            if (typeof(T) == typeof(ICable))
+            {
+                var cablePredicate = ExpressionModifier.ModifyInputType<T, Cable, bool>(predicate);
+                return Any(cablePredicate);
+            }
+            if (typeof(T) == typeof(IImplEspMotor))
+            {
+                var espMotorPredicate = ExpressionModifier.ModifyInputType<T, ESPMotor, bool>(predicate);
+                return Any(espMotorPredicate);
             }
 
 
