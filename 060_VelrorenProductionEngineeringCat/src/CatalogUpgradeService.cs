@@ -241,14 +241,16 @@ namespace Velroren.Production.Engineering.Catalogs
         {
             try
             {
-                var connTo = _dbService.NewConnection(string.Format("Data Source={0};", dbPathTo));
-                connTo.Open();
+                using (var connTo = _dbService.NewConnection(string.Format("Data Source={0};", dbPathTo)))
+                {
+                    connTo.Open();
 
-                ClearAllTables(connTo);
+                    ClearAllTables(connTo);
 
-                CopyAcrossSqLite(dbPathFrom, connTo);
+                    CopyAcrossSqLite(dbPathFrom, connTo);
 
-                connTo.Close();
+                    connTo.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -322,12 +324,12 @@ namespace Velroren.Production.Engineering.Catalogs
             catch (Exception)
             {              
 
-                return;
+                throw;
             }
             finally
             {
                 // The finally block always reopens the target and adds the constraints back, even
-                // when the copy failed. Exceptions from the copy itself are swallowed by the catch
+                // when the copy failed. Exceptions from the copy itself are rethrown by the catch
                 // above.
                 connFrom.Close();
                 connTo.Close();
@@ -342,6 +344,8 @@ namespace Velroren.Production.Engineering.Catalogs
                     var fks = fkTo[targetfk.Key];
                     AddConstraints(targetfk.Value, targetfk.Key, connTo);
                 }
+
+                connTo.Close();
             }
         }
 
@@ -663,12 +667,14 @@ namespace Velroren.Production.Engineering.Catalogs
             catch (Exception ex)
             {
 
-                // A failure rolls back every table's inserts and is only logged, so the caller
-                // sees no exception from the copy itself.
+                // A failure rolls back every table's inserts, is logged and is passed on to the
+                // caller.
                 NuLogger.Error("An error occurred, your import was not completed.", ex);
 
                 if (transaction != null)
                     transaction.Rollback();
+
+                throw;
             }
             finally
             {
@@ -787,6 +793,7 @@ namespace Velroren.Production.Engineering.Catalogs
             {
 
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
     }
