@@ -20,13 +20,13 @@ namespace Velroren.Production.Engineering.Catalogs
         }
 
         /// <summary>
-        /// The isVpc argument is not passed on; false is always given, so Valves always reads
+        /// The isVpc argument selects whether Valves reads VpcValve or
         /// GasLiftValve rows.
         /// </summary>
         public GasliftValvesGetter(bool isVpc)
         {
             _catalogDataService = ServiceDirectory.GetService<ICatalogDataService>();
-            AssignValveGetMethod(false);
+            AssignValveGetMethod(isVpc);
         }
 
         public IEnumerable<IValve> Valves
