@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Catalogs.SPAN
             get { return this.API.DepthOfPerforation * INTOFT * FTTOM ?? this.API.DepthOfPerforation; }
         }
         /// <summary>
-        /// Shallow clone: API, Carrier and Charge are shared, and Name is left unset.
+        /// Shallow clone: API, Carrier and Charge are shared, and Name is copied.
         /// </summary>
         internal static object Clone(GunSystem gunSystem)
         {
@@ -75,6 +75,7 @@ namespace Velroren.Production.Engineering.Catalogs.SPAN
                 CarrierId = gunSystem.CarrierId,
                 ChargeId = gunSystem.ChargeId,
                 GUID = gunSystem.GUID,
+                Name = gunSystem.Name,
                 Charge = gunSystem.Charge,
                 GunPosition = gunSystem.GunPosition,
                 Licensee = gunSystem.Licensee,
@@ -90,7 +91,7 @@ namespace Velroren.Production.Engineering.Catalogs.SPAN
             if (newGunSystem == null)
                 return null;
 
-            // Clone does not copy Name, so the unique name is built from a null base.
+            // Clone copies Name, so the unique name is built from the original name.
             newGunSystem.Name = CatalogUtility.GetUniqueCatalogName<GunSystem>(ServiceDirectory.GetService<ICatalogDataService>(), newGunSystem.Name, newGunSystem.NameMaxLength);
             newGunSystem.GUID = Guid.NewGuid().ToString();
 
