@@ -114,16 +114,15 @@ namespace Velroren.Production.Engineering.Catalogs.VPC
             using (var writer = new StreamWriter(formattedVpcDatabasePath))
             {
                 string content = File.ReadAllText(vpcDatabasePath);
-                // Splitting on ';' breaks the file into fields, not whole valves; each non-blank
-                // field is written back on its own line with its ';' restored.
-                var valves = content.Split(';');
+                // A valve starts on a line whose first non-blank character is a letter (its name);
+                // the file is split before each such line and every valve is written back on one line.
+                var valves = System.Text.RegularExpressions.Regex.Split(content, @"[\r\n]+(?=[ \t]*[A-Za-z])");
                 foreach (var valveContent in valves)
                 {
-                    // Skips the empty piece after the trailing ';' and whitespace-only gaps
-                    // between fields.
+                    // Skips empty or whitespace-only pieces.
                     if (string.IsNullOrWhiteSpace(valveContent)) continue;
-                    var formattedValveContent = SafeRegex.Replace(valveContent, @"\n|\r", "", System.Text.RegularExpressions.RegexOptions.None);
-                    writer.WriteLine(formattedValveContent + ";");
+                    var formattedValveContent = SafeRegex.Replace(valveContent, @"\n|\r", "", System.Text.RegularExpressions.RegexOptions.None).TrimEnd();
+                    writer.WriteLine(formattedValveContent);
                 }
             }
 
