@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
             var
                 nonWellheads
                 =
-                this.equipmentList.Except(wellheads);
+                this.equipmentList.Except(wellheads.Take(1));
             var currentP = new Point(
                 this.startPoint.X, this.startPoint.Y);
             var wellhead = wellheads.FirstOrDefault();
