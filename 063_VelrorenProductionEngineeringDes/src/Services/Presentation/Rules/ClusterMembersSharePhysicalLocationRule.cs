@@ -61,9 +61,9 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Rules
             return new
             {
                 id = _equipment.Id.GetHashCode(),
-                x = _location.X.GetHashCode(),
-                y = _location.Y.GetHashCode(),
-                z = _location.Z.GetHashCode()
+                x = _location == null ? 0 : _location.X.GetHashCode(),
+                y = _location == null ? 0 : _location.Y.GetHashCode(),
+                z = _location == null ? 0 : _location.Z.GetHashCode()
             }.GetHashCode();
         }
 
@@ -74,7 +74,10 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Rules
         private bool Equals(ClusterMembersSharePhysicalLocationRule other)
         {
             if (other == null) { return false; }
-            return _equipment.DurableId == other._equipment.DurableId && _location.EqualXYZ(other._location);
+            return _equipment.DurableId == other._equipment.DurableId
+                && (_location == null
+                    ? other._location == null
+                    : other._location != null && _location.EqualXYZ(other._location));
         }
     }
 }
