@@ -154,8 +154,12 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
             messagebody = new byte[message.ContentSize];
             message.GetContent(messagebody);
             receivedMessageId = message.MessageId;
-            // The sender's correlation id is handed back as inResponseTo.
-            inResponseTo = message.CorrelationId;
+            // The in-reply-to property is handed back as inResponseTo; without it, the sender's
+            // correlation id is used.
+            object inReplyTo;
+            inResponseTo = message.Properties.TryGetValue("in-reply-to", out inReplyTo) && inReplyTo != null
+                ? inReplyTo.ToString()
+                : message.CorrelationId;
 
             return true;
         }
