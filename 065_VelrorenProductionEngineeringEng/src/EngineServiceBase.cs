@@ -247,8 +247,10 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
                 throw new ArgumentException(
                     "EngineServiceBase.UnsubscribeSimulationActorScheduled: Could not find simulation actor supervisor");
 
-            // If the creation task faulted, this await rethrows and the entry is not removed.
-            ISimulationActorErrorKernel simulationActorSupervisor = await _simulationActorErrorKernels[identity];
+            // The entry is removed before the await, so it is removed even if the creation task faulted.
+            Task<ISimulationActorErrorKernel> simulationActorSupervisorTask = _simulationActorErrorKernels[identity];
+            _simulationActorErrorKernels.Remove(identity);
+            ISimulationActorErrorKernel simulationActorSupervisor = await simulationActorSupervisorTask;
 
             // Remove from local keeping-track-of-things collection regardless of outcome below.
             // That will make us get new instance when GetSimulationService method gets called.
@@ -257,7 +259,6 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
             // this situation.  When/if that actor gets new instance and invokes GetSimulationService,
             // we will get a new kernel to use and work should be unaffected, but initialization may
             // take awhile.
-            _simulationActorErrorKernels.Remove(identity);
 
 
             // We need to stop the actor before calling ShutdownService(...) as the service
@@ -322,7 +323,8 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
         {
             // Search for existing simulation supervisor with correct model
             Task<ISimulationActorErrorKernel> simulationActorSupervisor;
-            if (_simulationActorErrorKernels.TryGetValue(identity, out simulationActorSupervisor))
+            if (_simulationActorErrorKernels.TryGetValue(identity, out simulationActorSupervisor) &&
+                !simulationActorSupervisor.IsFaulted && !simulationActorSupervisor.IsCanceled)
                 return simulationActorSupervisor;
 
             // Creation is scheduled rather than awaited here, so the task can go into the
@@ -330,7 +332,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
             simulationActorSupervisor =
                 ScheduleFunction(() => CreateSimulationActorSupervisorScheduled(keywordModel, identity)).Unwrap();
 
-            _simulationActorErrorKernels.Add(identity, simulationActorSupervisor);
+            _simulationActorErrorKernels[identity] = simulationActorSupervisor;
             return simulationActorSupervisor;
         }
 
@@ -409,12 +411,11 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
         }
         private void CleanupSimulationActorErrorKernels()
         {
-            // Each kernel is stopped synchronously. The list copy is needed because unsubscribing
-            // removes keys from the dictionary.
-            _simulationActorErrorKernels.Keys.ToList().ForEach(x => UnsubscribeSimulationActorScheduled(x).Wait());
-            // After a restart cleanup the dictionary is null, so any later get or unsubscribe call
-            // would throw until it is reassigned.
-            _simulationActorErrorKernels = null;
+            // Each kernel is stopped without blocking this object's scheduler. The list copy is needed
+            // because unsubscribing removes keys from the dictionary.
+            _simulationActorErrorKernels.Keys.ToList().ForEach(x => UnsubscribeSimulationActorScheduled(x));
+            // After a restart cleanup the dictionary is empty, so later requests create new kernels.
+            _simulationActorErrorKernels = new Dictionary<SimulationJobIdentity, Task<ISimulationActorErrorKernel>>();
         }
 
         private void ShutdownMessageSystem()
