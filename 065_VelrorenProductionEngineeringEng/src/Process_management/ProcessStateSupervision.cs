@@ -24,6 +24,10 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
             }
 
             _disposable = process.SubscribeToProcessExit(this);
+            if (process.HasExited)
+            {
+                _cancellationTokenSource.Cancel();
+            }
         }
 
         public void Dispose()
