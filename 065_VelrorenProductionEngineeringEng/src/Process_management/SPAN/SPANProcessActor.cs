@@ -39,7 +39,10 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
 
         protected override void OnStopScheduled()
         {
+            // The base runs OnPreRestartScheduled, which ends the process; the connection it
+            // terminates through is released after it.
             base.OnStopScheduled();
+            _messageConnection?.Dispose();
         }
 
         protected override void OnPreRestartScheduled()
