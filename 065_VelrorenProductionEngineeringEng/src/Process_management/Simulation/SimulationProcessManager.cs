@@ -67,10 +67,13 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
 
         Task ISimulationProcessManager.StartSimulationProcess(SimulationJobIdentity identity,int numberOfProcesses)
         {
-            // Stored outside the actor queue, so it applies to every process actor created later,
+            // Stored on the actor queue; it applies to every process actor created later,
             // including restarts for other jobs.
-            _numberOfProcesses = numberOfProcesses;
-            return ScheduleAsyncAction(() => StartSimulationProcessScheduled(identity));
+            return ScheduleAsyncAction(() =>
+            {
+                _numberOfProcesses = numberOfProcesses;
+                return StartSimulationProcessScheduled(identity);
+            });
         }
 
         Task ISimulationProcessManager.EndSimulationProcess(SimulationJobIdentity identity)
