@@ -33,8 +33,8 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
             _privateCancellationTokenSource = new CancellationTokenSource();
             var cts = CancellationTokenSource.CreateLinkedTokenSource(_privateCancellationTokenSource.Token, _cancellationToken);
 
-            // StartNew with an async lambda returns a Task wrapping the inner task, so awaiting
-            // _asyncReaderTask waits only until the loop first yields, not until it ends.
+            // StartNew with an async lambda returns a Task wrapping the inner task; Unwrap makes
+            // _asyncReaderTask complete only when the loop ends.
             _asyncReaderTask =  Task.Factory.StartNew(async () =>
             {
                 while (true)
@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
 
                     _subject.OnNext(line);
                 }
-            }, cts.Token);
+            }, cts.Token).Unwrap();
           
         }
 
@@ -69,7 +69,14 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed
 
             // Stop is async void, so the caller gets no signal when it completes and any exception
             // here escapes to the synchronization context.
-            await _asyncReaderTask.ConfigureAwait(false);
+            try
+            {
+                // The loop ends through cancellation, so its fault or cancellation is expected here.
+                await _asyncReaderTask.ConfigureAwait(false);
+            }
+            catch (Exception)
+            {
+            }
             try
             {
                 var output = await _streamReader.ReadToEndAsync().ConfigureAwait(false);
