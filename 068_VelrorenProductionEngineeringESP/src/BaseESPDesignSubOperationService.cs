@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.ESPDesign
             // instead of replacing the old one.
             if (!string.IsNullOrWhiteSpace(seriesName))
             {
-                var series = chart.Series.FirstOrDefault(s => s.Title.Equals(seriesName));
+                var series = chart.Series.FirstOrDefault(s => string.Equals(s.Title, seriesName));
                 if (series != null)
                 {
                     chart.RemoveSeries(series);
