@@ -74,12 +74,16 @@ namespace Velroren.Production.Engineering.ESPDesign
 
                     // Prepare numeric data series
                     var targetData = new NumericParameterData(temperatureParameter);
-                    // OfType drops any non-double entries, so the two ranges can differ in length
-                    // when a profile has gaps.
-                    targetData.AddRange(profile[temperatureKey].OfType<double>());
+                    // Entries are paired by index and a pair is kept only when both values are
+                    // doubles, so the two ranges stay aligned when a profile has gaps.
+                    var pairs = profile[temperatureKey].Cast<object>()
+                        .Zip(profile[elevationKey].Cast<object>(), (t, el) => new { t, el })
+                        .Where(p => p.t is double && p.el is double)
+                        .ToList();
+                    targetData.AddRange(pairs.Select(p => (double)p.t));
 
                     var sourceData = new NumericParameterData(elevationParameter);
-                    sourceData.AddRange(profile[elevationKey].OfType<double>());
+                    sourceData.AddRange(pairs.Select(p => (double)p.el));
                    
                     // Temperature goes on the bottom axis and elevation on the left, so the curve
                     // reads as a depth profile.
