@@ -114,10 +114,10 @@ namespace Velroren.Production.Engineering.ESPDesign
         #endregion
 
         /// <summary>
-        /// Throws if called before all three results exist, for example after FetchResults failed
-        /// part way through.
+        /// A result that was never fetched, for example after FetchResults failed part way
+        /// through, counts as not loading.
         /// </summary>
-        public bool IsLoading => _nodalAtDischargeResult.IsLoading || _nodalAtIntakeResult.IsLoading || _systemResults.IsLoading;
+        public bool IsLoading => _nodalAtDischargeResult?.IsLoading == true || _nodalAtIntakeResult?.IsLoading == true || _systemResults?.IsLoading == true;
 
         protected override void Dispose(bool disposing)
         {
