@@ -110,7 +110,10 @@ namespace Velroren.Production.Engineering.ESPDesign
                                                                                 select i;
             List<double> flowratesInflow = (from rate in orderedEnumerable
                                             select rate.Value).ToList();
-            numericParameterData.AddRange(flowratesInflow);
+            numericParameterData.AddRange(from rate in orderedEnumerable
+                                          let inflowPressure = result.InflowPressureAtNA.FirstOrDefault((ESPDesignResultItem<double> i) => i.CaseIndex == rate.CaseIndex)
+                                          where inflowPressure != null && !double.IsNaN(inflowPressure.Value)
+                                          select rate.Value);
             List<double> pressuresInflow = (from espDesignResultItem in orderedEnumerable
                                             select new
                                             {
@@ -135,7 +138,7 @@ namespace Velroren.Production.Engineering.ESPDesign
                                              }
                                              into x
                                              select x into b
-                                             select b.outflowPressure.Value).ToList();
+                                             select b.outflowPressure != null ? b.outflowPressure.Value : double.NaN).ToList();
             numericParameterData4.AddRange(pressuresOutFlow);
             SeriesDefinition seriesDefinition = chartAreaDefinition.AddSeries(numericParameterData, numericParameterData3, SeriesStyleType.Line);
             seriesDefinition.PointsVisible = false;
@@ -204,14 +207,14 @@ namespace Velroren.Production.Engineering.ESPDesign
             {
                 espDesignResultItem,
                 inflowPressure = result.InflowPressureAtNA.FirstOrDefault(i => i.CaseIndex == espDesignResultItem.CaseIndex)
-            }).Select(espDesignResultItem => espDesignResultItem.inflowPressure.Value).ToList();
+            }).Select(espDesignResultItem => espDesignResultItem.inflowPressure != null ? espDesignResultItem.inflowPressure.Value : double.NaN).ToList();
 
             var outflowResults = result.OutflowStockTankLiquidAtNA.OrderBy(i => i.Value);
             List<double> pressuresOutFlow = outflowResults.Select(espDesignResultItem => new
             {
                 espDesignResultItem,
                 outflowPressure = result.OutflowPressureAtNA.FirstOrDefault(i => i.CaseIndex == espDesignResultItem.CaseIndex)
-            }).Select(espDesignResultItem => espDesignResultItem.outflowPressure.Value).ToList(); ;
+            }).Select(espDesignResultItem => espDesignResultItem.outflowPressure != null ? espDesignResultItem.outflowPressure.Value : double.NaN).ToList(); ;
 
             List<double> flowratesOutflow = outflowResults.Select(rate => rate.Value).ToList();
 
