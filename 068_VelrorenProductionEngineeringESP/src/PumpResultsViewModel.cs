@@ -106,7 +106,15 @@ namespace Velroren.Production.Engineering.ESPDesign
             // calls are dropped, not queued, until the counter is reset to zero.
             if (Interlocked.Increment(ref _pumpResultsCounter) == 1)
             {
-                SetPumpResults(results);
+                try
+                {
+                    SetPumpResults(results);
+                }
+                catch
+                {
+                    Interlocked.Exchange(ref _pumpResultsCounter, 0);
+                    throw;
+                }
             }
         }
 
