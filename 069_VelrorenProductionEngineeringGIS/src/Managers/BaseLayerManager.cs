@@ -121,10 +121,13 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
         private void UpdateGallery(BaseLayerViewModel layer)
         {
             RegisterDisposable(layer);
-            layerMaps.Add(layer);
-
-            // Runs on a worker thread, so the gallery is touched only through the dispatcher.
-            dispatcher.Invoke(() => layersGalleryDefinition.AddItemToBottom(layer));
+            // Runs on a worker thread, so layerMaps and the gallery are touched only through the
+            // dispatcher.
+            dispatcher.Invoke(() =>
+            {
+                layerMaps.Add(layer);
+                layersGalleryDefinition.AddItemToBottom(layer);
+            });
             AddLayer(layer);
         }
         
