@@ -94,7 +94,13 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
 
                 if (this.updateTask != null)
                 {
-                    this.updateTask.Wait();
+                    try
+                    {
+                        this.updateTask.Wait();
+                    }
+                    catch (AggregateException ex) when (ex.InnerExceptions.All(x => x is OperationCanceledException))
+                    {
+                    }
                 }
 
                 this.disposables.Dispose();
@@ -203,7 +209,7 @@ namespace Velroren.Production.Engineering.GISNetwork.Managers
                 // Rethrowing here makes the stored task end as cancelled when its run was
                 // superseded.
                 token.ThrowIfCancellationRequested();
-            }, token);
+            }, token, TaskContinuationOptions.LazyCancellation, TaskScheduler.Current);
         }
     }
 }
