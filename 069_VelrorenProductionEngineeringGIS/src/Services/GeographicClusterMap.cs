@@ -140,12 +140,11 @@ namespace Velroren.Production.Engineering.GISNetwork.Services
             IEnumerable<IGeographicNode> updatedItems, 
             IEnumerable<IGeographicNode> removedItems)
         {
-            // Only keys not yet held are added. A node that is already held keeps its stored copy
-            // with its anchor key and cluster count. Removals run last, so a key both added and
-            // removed is gone.
-            foreach (var value in addedItems.Concat(updatedItems).Where(q => !geographicNodes.ContainsKey(q.Key)))
+            // Added and updated nodes replace any stored copy, so the latest copy is held.
+            // Removals run last, so a key both added and removed is gone.
+            foreach (var value in addedItems.Concat(updatedItems))
             {
-                geographicNodes.Add(value.Key, value);
+                geographicNodes[value.Key] = value;
             }
 
             foreach (var key in removedItems)
