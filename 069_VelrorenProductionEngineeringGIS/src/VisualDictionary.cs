@@ -45,11 +45,11 @@ namespace Velroren.Production.Engineering.GISNetwork
         }
 
         /// <summary>
-        /// Looks only in the equipment map; annotation ids are not searched here.
+        /// Looks in the equipment map first, then in the annotation map.
         /// </summary>
         public bool TryGetAnyDurableId(Id id, out DurableId durableId)
         {
-            return TryGetDurableId(id, out durableId);
+            return TryGetDurableId(id, out durableId) || TryGet(_idToDurableIdAnnotationDictionary, id, out durableId);
         }
 
         public bool TryGetEquipmentDurableIdByAnnotationId(Id id, out DurableId durableId)
