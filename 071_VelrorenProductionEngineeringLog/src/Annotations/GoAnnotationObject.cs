@@ -28,8 +28,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Annotations
         public const int ChangedWasExpanded = 13767;
 
         /// <summary>
-        /// Despite the name, this is an upper bound: the name column is min(longest short name + 1,
-        /// 5) characters wide.
+        /// A lower bound: the name column is max(longest short name + 1, 5) characters wide.
         /// </summary>
         private const int MinVariableNameLength = 5;
 
@@ -359,9 +358,9 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Annotations
                     variableNameMaxLength = annotationDisplay.ShortName.Length;
                 }
             }
-            // Example: a longest short name of 3 gives 4, and one of 10 gives 5. The names are
+            // Example: a longest short name of 3 gives 5, and one of 10 gives 11. The names are
             // padded to this width, and values start right after it.
-            _maximumVariableNameLength = Math.Min(variableNameMaxLength + 1, MinVariableNameLength);
+            _maximumVariableNameLength = Math.Max(variableNameMaxLength + 1, MinVariableNameLength);
 
             // Ensures name fits/row
             var minimumLength = name.Length + 2;
@@ -514,9 +513,10 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Annotations
 
         private void UpdateAnnotationSettings()
         {
-            // The offset is stored from the owner's centre, together with the collapsed flag last
-            // loaded, not the current IsExpanded.
-            _owner.LayoutService.SetAnnotationLocation(_owner.Presentation.DurableId, Location.X - _owner.Center.X, (Location.Y - _owner.Center.Y), _annotationSettings.Collapsed);
+            // The offset is stored from the owner's centre, together with the current collapsed
+            // state. The layout service writes them in its own transaction to the annotation
+            // location that _annotationSettings reads, so Collapse and Expand then store this offset.
+            _owner.LayoutService.SetAnnotationLocation(_owner.Presentation.DurableId, Location.X - _owner.Center.X, (Location.Y - _owner.Center.Y), !IsExpanded);
         }
     }
 }
