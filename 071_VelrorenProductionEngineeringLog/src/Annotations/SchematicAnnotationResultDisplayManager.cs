@@ -78,6 +78,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Annotations
         }
         protected override void Dispose(bool disposing)
         {
+            CancelRunningTask();
             // Clearing happens inside a transaction so the canvas redraws once for the whole
             // batch.
             BeginUpdate();
@@ -158,9 +159,12 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Annotations
                     AnnotationSettings.DefaultCollapsed);
             }
             string name = FacadeAccessor.Resolve<NamedItem>(durableId).Name;
-            GoAnnotationObject goAnnotationObject = new GoAnnotationObject(node, name, equipmentAnnotationDisplays, annotationLocation);
-            _annotationObjectsDictionary[durableId] = goAnnotationObject;
-            _annotationLayer.Add(goAnnotationObject);
+            _dispatcher.Invoke(() =>
+            {
+                GoAnnotationObject goAnnotationObject = new GoAnnotationObject(node, name, equipmentAnnotationDisplays, annotationLocation);
+                _annotationObjectsDictionary[durableId] = goAnnotationObject;
+                _annotationLayer.Add(goAnnotationObject);
+            });
         }
         /// <summary>
         /// Canvas calls are marshalled to the UI thread because updates run on a background task.
@@ -189,18 +193,21 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Annotations
         }
         private void RemoveAnnotationObjects()
         {
-            // Copied to a list so entries can be disposed and removed while iterating.
-            _annotationObjectsDictionary.Values.ToList().ForEach(i =>
+            _dispatcher.Invoke(() =>
             {
-                i.DisposeControl();
-                // A box removed earlier by RemoveAnnotation is no longer on the layer, so it is
-                // only disposed here.
-                if (_annotationLayer.Contains(i))
+                // Copied to a list so entries can be disposed and removed while iterating.
+                _annotationObjectsDictionary.Values.ToList().ForEach(i =>
                 {
-                    _annotationLayer.Remove(i);
-                }
+                    i.DisposeControl();
+                    // A box removed earlier by RemoveAnnotation is no longer on the layer, so it is
+                    // only disposed here.
+                    if (_annotationLayer.Contains(i))
+                    {
+                        _annotationLayer.Remove(i);
+                    }
+                });
+                _annotationObjectsDictionary.Clear();
             });
-            _annotationObjectsDictionary.Clear();
         }
         private void DisplayAnnotations(
             IReadOnlyDictionary<DurableId, List<IAnnotationDisplay>> annotations,
@@ -208,21 +215,29 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Annotations
             CancellationToken? token = null)
         {
             BeginUpdate();
-            RemoveAnnotationObjects();
-            foreach (DurableId durableId in durableIds)
+            try
             {
-                // Cancellation is checked per item so a newer refresh stops a long rebuild between
-                // boxes; the abort then rolls back any boxes already added.
-                if (token != null)
+                RemoveAnnotationObjects();
+                foreach (DurableId durableId in durableIds)
                 {
-                    ThrowIfCancellationRequested(token.Value);
-                }
+                    // Cancellation is checked per item so a newer refresh stops a long rebuild between
+                    // boxes; the abort then rolls back any boxes already added.
+                    if (token != null)
+                    {
+                        ThrowIfCancellationRequested(token.Value);
+                    }
 
-                // Items with an empty display list get no box.
-                if (annotations.ContainsKey(durableId) && annotations[durableId].Any())
-                {
-                    AddOrUpdateAnnotation(durableId, annotations[durableId]);
+                    // Items with an empty display list get no box.
+                    if (annotations.ContainsKey(durableId) && annotations[durableId].Any())
+                    {
+                        AddOrUpdateAnnotation(durableId, annotations[durableId]);
+                    }
                 }
+            }
+            catch (Exception ex) when (!(ex is OperationCanceledException))
+            {
+                AbortUpdate();
+                throw;
             }
             EndUpdate();
         }
