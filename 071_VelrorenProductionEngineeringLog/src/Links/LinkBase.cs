@@ -281,7 +281,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Links
             {
                 // 18 is scaled by zoom and icon size before use; this places the marker that far
                 // along the link from its chosen end.
-                var magicOffSetDistance = (int)this.GetDynamicResizeValue(18);
+                var magicOffSetDistance = 18;
 
                 // Port 0 measures from the start of the link and port 1 from the end, so the two
                 // well streams get markers at opposite ends.
@@ -305,7 +305,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Links
             this.SkipsUndoManager = true;
             var color = selection.Primary == this ? selection.View.PrimarySelectionColor : selection.View.SecondarySelectionColor;
             this.HighlightPen = new Pen(color, this.GetDynamicResizeValue(8));
-            this.SkipsUndoManager = true;
+            this.SkipsUndoManager = false;
         }
 
         public override void OnLostSelection(GoSelection selection)
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Links
             base.OnLostSelection(selection);
             this.SkipsUndoManager = true;
             this.HighlightPen = new Pen(Color.White, 0);
-            this.SkipsUndoManager = true;
+            this.SkipsUndoManager = false;
         }
 
         public override void LayoutChildren(GoObject childchanged)
