@@ -63,8 +63,8 @@ namespace Velroren.Production.Engineering.LogicalNetwork
         public LogicalNetworkViewModel(Network network)
             : this(ServiceDirectory.GetService<IPresentationService>(), ServiceDirectory.GetService<IViewService>(), network, ServiceDirectory.GetService<IStateService>())
         {
-            // The network field is set only by this constructor, so Network and the GIS methods
-            // depend on it.
+            // The network field is also set by the constructor this one chains to, and Network
+            // and the GIS methods depend on it.
             _network = network;
         }
 
@@ -92,6 +92,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 
             _presentationService = presentationService;
             _viewService = viewService;
+            _network = network;
 
             // The layout service is built from the network's default view, and its position
             // changes are forwarded as PositionChangedEvent.
@@ -510,7 +511,6 @@ namespace Velroren.Production.Engineering.LogicalNetwork
             // IgnoreSelected stays set while the input context is pushed. A selection change that
             // re-enters this method during the call returns at once, and the finally block always
             // releases the flag.
-            this.IgnoreSelected = true;
 
             // The primary item is moved to the end of the list and all other selected items keep
             // their order. With no primary item the list stays empty and the input context is set
@@ -530,6 +530,8 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 
             try
             {
+                this.IgnoreSelected = true;
+
                 // In single branch mode the selection is never pushed to the state service.
                 if (!this.IsSingleBranch)
                 {
