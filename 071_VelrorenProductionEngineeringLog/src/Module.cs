@@ -228,9 +228,6 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 
                     _diagramOverview = new CheckboxDefinition(CoreStrings.DiagramOverview, command, LogicalNetworkParameter.ShowOverview, CoreStrings.DiagramOverview_Tooltip) { KeyTipAccessText = "V" };
                     labelGroup.Elements.Add(_diagramOverview);
-                    // The labelling group was already added above, so this adds the same group a
-                    // second time.
-                    controlTab.Groups.Add(labelGroup);
 
                     // Print
                     var printGroup = new TabGroupDefinition(CoreStrings.Print, ImageKey.Print);
