@@ -162,6 +162,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork
             NodalPointCallout c = (NodalPointCallout)newgroup;
             // Points the copy at its own cloned stroke and not at this callout's stroke.
             c.m_objStroke = (GoStroke)env[m_objStroke];
+            c.m_image = (GoImage)env[m_image];
         }
 
         protected override GoObject CreateBackground()
