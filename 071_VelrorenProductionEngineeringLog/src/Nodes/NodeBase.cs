@@ -316,9 +316,8 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Nodes
 
                 if (fromPort != null && fromPort.LinksCount > 0)
                 {
-                    // The other end is looked up on Links.First(), which may not be the link on
-                    // fromPort; GetOtherPort then returns null and nothing flips.
-                    var link = Links.First();
+                    // The other end is looked up on the first link of fromPort.
+                    var link = fromPort.Links.First();
                     if (link != null)
                     {
                         if (link.GetOtherPort(fromPort) is GoPort otherPort)
