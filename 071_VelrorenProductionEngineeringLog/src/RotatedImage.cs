@@ -116,13 +116,13 @@ namespace Velroren.Production.Engineering.LogicalNetwork
 				PointF loc = Location;
 				// Flipping mirrors about the vertical line through the image middle, then the
 				// angle is prepended so rotation happens in the mirrored space.
-				graphics.TranslateTransform(loc.X + Width / 2, loc.Y);
+				graphics.TranslateTransform(loc.X + Width / 2, loc.Y + Height / 2);
                 using (Matrix m = new Matrix(-1, 0, 0, 1, 0, 0))
 				{
 					graphics.MultiplyTransform(m);
 					graphics.RotateTransform(AbsoluteAngle, MatrixOrder.Prepend);
 				}
-				graphics.TranslateTransform(-loc.X  - Width / 2, -loc.Y);
+				graphics.TranslateTransform(-loc.X  - Width / 2, -loc.Y - Height / 2);
 			}
 			else
 			{
