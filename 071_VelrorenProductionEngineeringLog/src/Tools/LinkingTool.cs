@@ -90,6 +90,8 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Tools {
 
     public override void Start() {
       Link = null;
+      _anchorNode = null;
+      _anchorPort = null;
       StartTransaction();
       // Moves from LinkStopped (-1) to 0; each click on another node then adds one.
       LinkSteps++;
@@ -105,6 +107,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Tools {
         var link = Link as LinkBase;
         View.Document.Remove(link);
       }
+      LinkSteps = LinkStopped;
     }
 
     public override void DoMouseDown() {
