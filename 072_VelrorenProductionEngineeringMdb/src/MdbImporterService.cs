@@ -45,10 +45,25 @@ namespace Velroren.Production.Engineering.MdbImporter
             do
             {
                 startIndex++;
-            } while (File.Exists(BuildFullPathFileName("dbf", startIndex, extension)) && (startIndex < 10000));
+            } while (!TryReserveFile(BuildFullPathFileName("dbf", startIndex, extension)) && (startIndex < 10000));
 
             var filePath = BuildFullPathFileName("dbf", startIndex, extension);
             return filePath;
+        }
+
+        private static bool TryReserveFile(string filePath)
+        {
+            try
+            {
+                using (new FileStream(filePath, FileMode.CreateNew))
+                {
+                }
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         private static string BuildFullPathFileName(string preFix, int index, string extension)
