@@ -39,7 +39,14 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement
                 return true;
             }
 
-            if (Process.HasExited)
+            try
+            {
+                if (Process.HasExited)
+                {
+                    return true;
+                }
+            }
+            catch (InvalidOperationException)
             {
                 return true;
             }
@@ -212,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement
             {
                 // Unsubscribing cancels the asynchronous reading; the stream is never redirected
                 // when the flag is off.
-                var endReadingErr = Disposable.Create(process.CancelErrorRead);
+                var endReadingErr = Disposable.Create(() => { try { process.CancelErrorRead(); } catch (InvalidOperationException) { } });
                 return new CompositeDisposable(endReadingErr, receivedStdErr.Subscribe(observer));
             });
         }
@@ -227,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.Cloud.ModelManagement
 
             return Observable.Create<string>(observer =>
             {
-                var endReadingOut = Disposable.Create(process.CancelOutputRead);
+                var endReadingOut = Disposable.Create(() => { try { process.CancelOutputRead(); } catch (InvalidOperationException) { } });
 
                 return new CompositeDisposable(endReadingOut, receivedStdOut.Subscribe(observer));
             });
