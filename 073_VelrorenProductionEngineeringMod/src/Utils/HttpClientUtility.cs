@@ -60,9 +60,9 @@ namespace Velroren.Production.Engineering.Model.Cloud.Utils
 
         public static void AddDefaultContentType(HttpRequestHeaders headers)
         {
-            // Content-Type is a content header, and adding it to request headers makes
-            // HttpRequestHeaders.Add throw on validation.
-            AddHeaderIfNotEmpty(headers, "Content-Type", "application/json");
+            // Content-Type is a content header, so it is tried without validation here; the
+            // request headers may decline it, and the content's own headers carry the type.
+            headers.TryAddWithoutValidation("Content-Type", "application/json");
         }
 
         /// <summary>
