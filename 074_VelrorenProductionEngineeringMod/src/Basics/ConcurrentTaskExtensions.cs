@@ -28,6 +28,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Basics
             using var semaphore = new SemaphoreSlim(maxDegreeOfParallelism);
             var runningTasks = new List<Task>();
 
+            try
+            {
             foreach (var taskFactory in taskFactories)
             {
                 // Throttles before each start: the enumeration pauses until a running task
@@ -49,6 +51,20 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Basics
                 }, cancellationToken);
 
                 runningTasks.Add(task);
+            }
+            }
+            catch
+            {
+                // Lets every started task finish before the semaphore is disposed and the original exception propagates.
+                try
+                {
+                    await Task.WhenAll(runningTasks);
+                }
+                catch
+                {
+                }
+
+                throw;
             }
 
             await Task.WhenAll(runningTasks);
