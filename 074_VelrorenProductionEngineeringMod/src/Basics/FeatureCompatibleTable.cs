@@ -43,14 +43,16 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Basics
 			string sql = $"SELECT {AllColumnNames} FROM {TableName} WHERE {VersionColumnName} > {version}";
 			IDbCommand cmd = provider.Command;
 			cmd.CommandText = sql;
-			IDataReader reader = cmd.ExecuteReader();
-			if (reader.Read())
+			using (IDataReader reader = cmd.ExecuteReader())
 			{
-				var storedRow = new object[reader.FieldCount];
-				reader.GetValues(storedRow);
-				// Index 1 is Message, following the column order in AllColumnNames.
-				var incompatibleMessage = Convert.ToString(storedRow[1]);
-				return (false, incompatibleMessage);
+				if (reader.Read())
+				{
+					var storedRow = new object[reader.FieldCount];
+					reader.GetValues(storedRow);
+					// Index 1 is Message, following the column order in AllColumnNames.
+					var incompatibleMessage = Convert.ToString(storedRow[1]);
+					return (false, incompatibleMessage);
+				}
 			}
 			return okTuple;
 		}
