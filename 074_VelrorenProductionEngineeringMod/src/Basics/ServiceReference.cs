@@ -38,6 +38,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Basics
 		{
 			if (e.State == NuSystemState.Disintegrating)
 			{
+				NuSystem.SystemStateChanged -= CoreSystem_SystemStateChanged;
 				_serviceReleasedAction.Invoke(_instance);
 				_instance = null;
 			}
@@ -75,6 +76,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Basics
 			var instance = Interlocked.Exchange(ref _instance, null);
 			if (disposing && instance != null && _serviceReleasedAction != null)
 			{
+				NuSystem.SystemStateChanged -= CoreSystem_SystemStateChanged;
 				_serviceReleasedAction.Invoke(instance);
 			}
 		}
