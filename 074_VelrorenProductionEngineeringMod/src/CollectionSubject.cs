@@ -65,7 +65,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
 		void Notify(ICollectionEvent<ItemType> collectionEvent)
 		{
 			// Observers are called while the lock is held, in subscription order.
-			foreach (var observer in observerList)
+			foreach (var observer in observerList.ToArray())
 			{
 				observer.OnNext(collectionEvent);
 			}
