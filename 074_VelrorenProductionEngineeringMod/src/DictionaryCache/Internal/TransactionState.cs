@@ -85,8 +85,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.I
         internal object GetFieldValue(IDictionaryObject o, string fieldIndex, ref bool found)
         {
             HybridDictionary d = (HybridDictionary)m_objectValuesUpdated[o];
-            // An object without update values falls back to the values recorded at create.
-            if (d == null)
+            // A field without an update value falls back to the values recorded at create.
+            if (d == null || !d.Contains(fieldIndex))
             {
                 d = (HybridDictionary)m_objectValuesAtCreate[o];
                 if (d == null)
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache.I
                     IDictionaryObject o = (IDictionaryObject)en.Key;
                     // check the objects that were created
                     // only the update statements should be performed
-                    if (!l.Contains(o))
+                    if (!l.Contains(o) && !m_removed.Contains(o))
                     {
                         // this object was not created, so it must be updated.
                         items.Add(new TransactionItem(o, (HybridDictionary)en.Value));
