@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
         /// Filters and sorts <code>input</code> according to <code>filterCriteria</code>, a flat list of triads:
         /// <code>fieldname1, OP1, value1 [, fieldname2, OP2, value2 ...]</code>.
         /// An object is kept when all triads pass. The Or and And operators take a nested criteria array as value,
-        /// and the evaluation of that nested array decides the result for the object.
+        /// and the evaluation of that nested array decides the result of that triad.
         /// SortBy triads give the field to sort on and the direction, and are applied to the result in the given order.
         /// </summary>
         public static object[] Filter(ObjectFilter.FieldAccessor access, object[] input, params object[] filterCriteria)
@@ -197,13 +197,14 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache
 
                 switch (op)
                 {
-                    // The nested array is evaluated with this operator and its result is returned
-                    // at once, so later triads in the same array are not evaluated.
+                    // The nested array is evaluated with this operator and its result is combined
+                    // with outerOp like any other triad.
                     case ObjectFilter.FilterOperator.Or:
                     case ObjectFilter.FilterOperator.And:
                         {
-                            // the nested criteria decide the result
-                            return ObjectFilter.FilterOneObject(access, input, (object[])arg, op);
+                            // the nested criteria decide the result of this triad
+                            filterPasses = ObjectFilter.FilterOneObject(access, input, (object[])arg, op);
+                            break;
                         }
 
                     // A null field value fails Like, and so does a non-string filterValue.
