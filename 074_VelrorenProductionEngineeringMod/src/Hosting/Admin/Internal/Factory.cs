@@ -203,6 +203,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin.Int
             if (impl == null)
                 return m_TypeAdmin.GetNullInstance(domainObjectType);
             IFacadeCache cache = GetCacheInternal(impl);
+            lock (SyncRoot)
             lock (cache.SyncRoot)
             {
                 return toFacade(impl, domainObjectType);
@@ -215,6 +216,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin.Int
                 return null;
 
             IFacadeCache cache = GetCacheInternal(impl);
+            lock (SyncRoot)
             lock (cache.SyncRoot)
             {
                 return toFacade(impl);
@@ -233,7 +235,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin.Int
 
             foreach (IDomainObjectImpl impl in implementations)
             {
+                if (impl == null)
+                {
+                    list.Add(toFacade(impl, domainObjectType));
+                    continue;
+                }
                 IFacadeCache cache = GetCacheInternal(impl);
+                lock (SyncRoot)
                 lock (cache.SyncRoot)
                 {
                     IDomainObject facade = toFacade(impl, domainObjectType);
@@ -261,6 +269,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin.Int
                 else
                 {
                     IFacadeCache cache = GetCacheInternal(impl);
+                    lock (SyncRoot)
                     lock (cache.SyncRoot)
                     {
                         IDomainObject facade = toFacade(impl, domainObjectType);
@@ -290,6 +299,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin.Int
                 else
                 {
                     IFacadeCache cache = GetCacheInternal(impl);
+                    lock (SyncRoot)
                     lock (cache.SyncRoot)
                     {
                         IDomainObject facade = toFacade(impl, typeof(TFacade));
