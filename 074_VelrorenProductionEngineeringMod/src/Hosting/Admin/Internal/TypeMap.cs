@@ -167,6 +167,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Admin.Int
       if (m_Types.Contains(TypeUtilities.TypeToString(domainObjectType)))
         m_Types.Remove(TypeUtilities.TypeToString(domainObjectType));
 
+			Type interfaceType = (Type)m_InterfacesTypes[domainObjectType];
+			if (interfaceType != null && domainObjectType.Equals(m_DomainObjectTypes[interfaceType]))
+				m_DomainObjectTypes.Remove(interfaceType);
+
 			if (m_InterfacesTypes.Contains(domainObjectType))
 				m_InterfacesTypes.Remove(domainObjectType);
     
