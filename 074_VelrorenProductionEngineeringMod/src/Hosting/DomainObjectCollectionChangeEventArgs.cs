@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Velroren.Production.Engineering.Model.Infrastructure.Transaction;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
@@ -110,8 +111,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
 		{
 			bool result = base.EqualTo(other);
 			bool changeType = m_ChangeType.Equals(other.m_ChangeType);
-			bool addedObjects = m_AddedObjects.Equals(other.m_AddedObjects);
-			bool removedObjects = m_RemovedObjects.Equals(other.m_RemovedObjects);
+			bool addedObjects = m_AddedObjects.SequenceEqual(other.m_AddedObjects);
+			bool removedObjects = m_RemovedObjects.SequenceEqual(other.m_RemovedObjects);
 
 			return result && changeType && addedObjects && removedObjects;
 		}
