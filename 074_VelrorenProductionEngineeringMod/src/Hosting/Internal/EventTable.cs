@@ -25,6 +25,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal
             // Shares the same dictionary, not a copy; changes through either table are seen by
             // both.
             m_Events = eventTable.m_Events;
+            m_cnt = eventTable.m_cnt;
         }
 
         #endregion
