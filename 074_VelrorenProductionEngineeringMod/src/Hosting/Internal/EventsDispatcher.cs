@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Velroren.Production.Engineering.Model.Infrastructure.System;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal
@@ -24,6 +25,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal
                 }
                 catch (Exception e)
                 {
+                    if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
                     n++;
                     errs.Add(e);
                     CoreFacade.Debug(e.ToString());
