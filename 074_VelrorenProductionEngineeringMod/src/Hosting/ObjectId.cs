@@ -397,6 +397,16 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
         }
 
         /// <summary>
+        /// URL escapes the key/value and pair separators in a name or value.
+        /// </summary>
+        /// <param name="text">The name or value.</param>
+        /// <returns>The text with '=' and '&amp;' escaped.</returns>
+        private static string escapeSeparators(string text)
+        {
+            return text == null ? null : text.Replace("=", "%3D").Replace("&", "%26");
+        }
+
+        /// <summary>
         /// Private CTOR. Creates an ObjectId from a an even numbers of strings.
         /// </summary>
         /// <param name="nvp">The elements that make up the ObjectId. Must be even number of strings.</param>
@@ -410,7 +420,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting
             }
 
             m_nvp = nvp;
-            m_idString = createObjectIdString(m_nvp);
+            // The pairs are another id's, decoded if it was parsed from text, so any raw '=' or
+            // '&' in them is escaped again for decodeNvp to read the text back.
+            m_idString = createObjectIdString(Array.ConvertAll(nvp, escapeSeparators));
         }
 
         /// <summary>
