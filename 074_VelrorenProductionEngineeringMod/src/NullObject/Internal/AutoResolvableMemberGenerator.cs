@@ -122,7 +122,16 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject.Intern
                 if (parameters[i].IsValueType)
                     generator.Emit(OpCodes.Box, parameters[i]);
                 if (parameters[i].IsByRef)
-                    generator.Emit(OpCodes.Ldind_Ref);
+                {
+                    Type elementType = parameters[i].GetElementType();
+                    if (elementType.IsValueType)
+                    {
+                        generator.Emit(OpCodes.Ldobj, elementType);
+                        generator.Emit(OpCodes.Box, elementType);
+                    }
+                    else
+                        generator.Emit(OpCodes.Ldind_Ref);
+                }
                 generator.Emit(OpCodes.Stelem_Ref);
             }
 
@@ -147,8 +156,17 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject.Intern
                     generator.Emit(OpCodes.Ldloc_1);
                     generator.Emit(OpCodes.Ldc_I4, i);
                     generator.Emit(OpCodes.Ldelem_Ref);
-                    generator.Emit(OpCodes.Castclass, parameters[i].GetElementType());
-                    generator.Emit(OpCodes.Stind_Ref);
+                    Type elementType = parameters[i].GetElementType();
+                    if (elementType.IsValueType)
+                    {
+                        generator.Emit(OpCodes.Unbox_Any, elementType);
+                        generator.Emit(OpCodes.Stobj, elementType);
+                    }
+                    else
+                    {
+                        generator.Emit(OpCodes.Castclass, elementType);
+                        generator.Emit(OpCodes.Stind_Ref);
+                    }
                 }
             }
             // The result is left on the stack for GenerateReturn.
