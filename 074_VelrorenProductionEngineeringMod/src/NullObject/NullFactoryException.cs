@@ -74,7 +74,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.NullObject
             ArgumentValidation.CheckForNullReference(info, "info");
             ArgumentValidation.CheckForNullReference(context, "context");
 
-            info.AddValue("InnerException", m_InnerException);
+            info.AddValue("NullFactoryInnerException", m_InnerException);
 
             base.GetObjectData(info, context);
         }
