@@ -106,9 +106,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Plugins
             {
                 StringBuilder parameterString = new StringBuilder();
                 
-                // Looks up the slot by DisplayName, not Name. A parameter whose DisplayName
-                // matches no Name produces an empty slot name, giving " = value ".
-                string parameterEngineName = this.GetParameterEngineName(parameter.DisplayName); 
+                // Looks up the slot by the parameter's internal Name.
+                string parameterEngineName = this.GetParameterEngineName(parameter.Name); 
                 object parameterValue = parameter.GetActualValue(); 
                     
                 string valueString = GetParameterValueString(this.Plugin, parameter.Measurement, parameterValue);
