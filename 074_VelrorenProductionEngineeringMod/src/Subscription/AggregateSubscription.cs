@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Subscription
 			var eventArgsCollection = RemoveEventArgsCollection();
 			// A list only exists after a notification was added, so the handler never receives an
 			// empty aggregate.
-			if ((myHandler != null) && (eventArgsCollection != null))
+			if ((myHandler != null) && (eventArgsCollection != null) && IsActive)
 			{
 				var aggregatedEventArgs = new AggregateEventArgs(eventArgsCollection);
 				myHandler(this, aggregatedEventArgs);
