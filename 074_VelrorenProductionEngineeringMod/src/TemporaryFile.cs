@@ -53,6 +53,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
                 catch (IOException)
                 {
                 }
+                catch (UnauthorizedAccessException)
+                {
+                }
             }
         }
 
