@@ -272,10 +272,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStrea
                                         encodingColumnType = SqlDbType.Text;
                                     }
 
-                                    // For text types the bytes are decoded with the system default
-                                    // code page, whatever the application type is. NText or Text
-                                    // is chosen by the persistent type.
-                                    command.Parameters.Add( "@Bytes", encodingColumnType ).Value = Encoding.GetEncoding( 0 ).GetString( buffer );
+                                    // For text types the bytes are decoded as UTF-16 for Unicode
+                                    // application data and with the system default code page
+                                    // otherwise. NText or Text is chosen by the persistent type.
+                                    command.Parameters.Add( "@Bytes", encodingColumnType ).Value = ( ApplicationDataType == ApplicationBulkDataType.UNICODE_STRING ? Encoding.Unicode : Encoding.GetEncoding( 0 ) ).GetString( buffer );
                                 }
                                 break;
                             case ApplicationBulkDataType.BINARY:
@@ -378,7 +378,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStrea
                                 {
                                     encodingColumnType = SqlDbType.Text;
                                 }
-                                command.Parameters.Add( "@Bytes", encodingColumnType ).Value = Encoding.GetEncoding( 0 ).GetString( buffer );
+                                command.Parameters.Add( "@Bytes", encodingColumnType ).Value = ( ApplicationDataType == ApplicationBulkDataType.UNICODE_STRING ? Encoding.Unicode : Encoding.GetEncoding( 0 ) ).GetString( buffer );
                             }
                         }
                         // Only the .WRITE statement carries the Update_Date condition. UPDATETEXT
@@ -477,7 +477,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.BulkStrea
                     // GetBytes copies at most retCount bytes into the caller's buffer at offset.
                     bytesRead = (int)reader.GetBytes( 0, 0, buffer, offset, retCount ); // Should always be 1 row because TEXTPTR is unique across the db
                     reader.Dispose();
-                    m_MemStreamOffset += count;
+                    m_MemStreamOffset += bytesRead;
                     return bytesRead;
                 }
             }
