@@ -197,7 +197,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
         {
             Dictionary<object, HashSet<DurableId>> lookup;
 
-            if (m_IndexHash.TryGetValue(attrDef.Name, out lookup))
+            if (dataValue != null && m_IndexHash.TryGetValue(attrDef.Name, out lookup))
             {
                 HashSet<DurableId> indexlist;
 
