@@ -579,8 +579,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
             if (conditions is IBinaryConditional)
             {
                 IBinaryConditional binaryConditional = (IBinaryConditional)conditions;
-                // Under a binary conditional the left branch is tried first, then the right. The
-                // operator is not checked, so an equality inside an OR branch is also picked up.
+                // Under a binary conditional the left branch is tried first, then the right. Only
+                // AND conditionals are searched, because an equality inside an OR branch does not
+                // constrain the whole result.
+                if (binaryConditional.LogicalOperator != LogicalOperator.AND)
+                {
+                    attrOperand = null;
+                    matchingConditional = null;
+                    return null;
+                }
                 IValueOperand val = GetPrimaryKeyValue(tableReference, binaryConditional.Conditional, pmVals, out attrOperand, out matchingConditional) ;
                 if (val == null)
                 {
@@ -666,6 +673,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
             if (conditions is IBinaryConditional)
             {
                 IBinaryConditional binaryConditional = (IBinaryConditional)conditions;
+                if (binaryConditional.LogicalOperator != LogicalOperator.AND)
+                {
+                    attrOperand = null;
+                    matchingConditional = null;
+                    return null;
+                }
                 IValueOperand val = GetConstrainingKeyValue(tableReference, binaryConditional.Conditional, pmVals, out attrOperand, out matchingConditional) ;
                 if (val == null)
                 {
