@@ -290,7 +290,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
                             break;
                     }
                     if (index == 2)
-                        return ((Compare(value, range[0]) > 0) && (Compare(value, range[1]) < 0));
+                        return ((Compare(value, range[0]) >= 0) && (Compare(value, range[1]) <= 0));
                     else
                         throw new DataException(ResourceHelper.Exception_InvalidOperandType(matchValue.ToString(), matchValue.GetType().Name, "Array"));
                 }
@@ -736,9 +736,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
                 }
                 if (index != 2)
                     throw new Exception();
-                // As in Matches, the bounds are exclusive, and here they are also
-                // case-insensitive. With range {"A", "C"}, "b" matches, but "a" and "c" do not.
-                return (((String.Compare(objectStrValue, range[0], opts) > 0) && (String.Compare(objectStrValue, range[1], opts) < 0)));
+                // As in Matches, the bounds are inclusive, and here they are also
+                // case-insensitive. With range {"A", "C"}, "a", "b" and "c" all match.
+                return (((String.Compare(objectStrValue, range[0], opts) >= 0) && (String.Compare(objectStrValue, range[1], opts) <= 0)));
             }
             else if (predicateOperator == PredicateOperator.NOT_BETWEEN)
             {
@@ -845,7 +845,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
 
         public virtual bool TryGetValue(DurableId key, out IDictionaryObjectEx value)
         {
-            return (m_Dictionary.TryGetValue(key, out value));
+            lock (SyncRoot)
+            {
+                return (m_Dictionary.TryGetValue(key, out value));
+            }
         }
 
         public virtual ICollection<IDictionaryObjectEx> Values
@@ -857,11 +860,17 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
         {
             get
             {
-                return (m_Dictionary[key]);
+                lock (SyncRoot)
+                {
+                    return (m_Dictionary[key]);
+                }
             }
             set
             {
-                m_Dictionary[key] = value;
+                lock (SyncRoot)
+                {
+                    m_Dictionary[key] = value;
+                }
             }
         }
         #endregion
@@ -875,9 +884,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Cache.Imp
 
         public virtual void Clear()
         {
-            m_Dictionary.Clear();
-            // Emptied is raised on every Clear, even when the table was already empty.
-            OnEmptied();
+            lock (SyncRoot)
+            {
+                m_Dictionary.Clear();
+                // Emptied is raised on every Clear, even when the table was already empty.
+                OnEmptied();
+            }
         }
 
         public bool Contains(KeyValuePair<DurableId, IDictionaryObjectEx> item)
