@@ -74,6 +74,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 			// Clears every registered source. Dispose repeats this, so UnregisterMonitors runs
 			// again with no sources left.
 			UnregisterImplAccessors();
+			UnsubscribeFromHost();
 		}
 
 		/// <summary>
@@ -124,7 +125,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 			if (!disposing) return;
 
 			UnregisterImplAccessors();
-			// The field is static, so this clears the facade for every implementation instance.
+			// Clears the facade of this implementation instance only. The host handlers stay:
+			// a workspace close disposes the module, and the next WorkspaceOpened uses it again.
+			// Disintegrate detaches them.
 			_facadeModel = null;
 		}
 		#endregion
@@ -177,6 +180,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 						break;
 				}
 			}
+		}
+
+		private void UnsubscribeFromHost()
+		{
+			OdtObjectHostingModule host = NuSystem.GetService<OdtObjectHostingModule>();
+			host.WorkspaceOpened -= DataManager_WorkspaceOpened;
+			host.SourcesCollectionChanged -= DataSourceManager_SourcesCollectionChanged;
 		}
 
 		private void MaybeUnregisterForDataSource(OdtDataSource ds)
@@ -254,10 +264,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 		}
 
 		/// <summary>
-		/// Static, so one value is shared by all instances of every subclass, and the last
-		/// SetFacadeModel call wins.
+		/// Held per instance, so each implementation keeps the facade it was given.
 		/// </summary>
-		private static AbstractDomainModel _facadeModel;
+		private AbstractDomainModel _facadeModel;
 		internal void SetFacadeModel(AbstractDomainModel facadeModel)
 		{
 			_facadeModel = facadeModel;
@@ -265,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
 		/// <summary>
 		/// FacadeModel: An implementation model will only have one facade model,
-		/// so it is kept in a static field.
+		/// so it is kept in a single field.
 		/// </summary>
 		public AbstractDomainModel FacadeModel
 		{
