@@ -634,6 +634,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
                 {
                     foreach (var typeGrouping in facadeObjects.GroupBy(x => x.GetType()))
                     {
+                        if (typeGrouping.Key == typeof(FacadeType))
+                        {
+                            foreach (var sourceGrouping in typeGrouping.GroupBy(x => x.DataSource))
+                            {
+                                ImplAccessor<BridgeInterfaceType> implAccessor = (ImplAccessor<BridgeInterfaceType>)Host.Admin.GetImplAccessor(sourceGrouping.Key, typeof(BridgeInterfaceType));
+                                implAccessor.PrimeProperties(Host.Admin.ToImpls<BridgeInterfaceType>(sourceGrouping), properties);
+                            }
+                            continue;
+                        }
                         FacadeAccessor.ITypelessFacadeAccessor accessor = (FacadeAccessor.ITypelessFacadeAccessor)Host.Admin.GetFacadeAccessor(typeGrouping.Key);
                         accessor.PrimeProperties(typeGrouping, properties);
                     }
