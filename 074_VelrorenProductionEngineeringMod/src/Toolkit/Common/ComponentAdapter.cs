@@ -64,7 +64,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 		{
 			// Equality follows the adapted object, so two adapters over the same object are equal
 			// and share a hash code; neither check looks at disposal.
-			return obj is ComponentAdapter && adapted.Equals(((ComponentAdapter)obj).adapted);
+			return ReferenceEquals(this, obj) ||
+				(obj is ComponentAdapter && adapted != null && adapted.Equals(((ComponentAdapter)obj).adapted));
 		}
 
 		/// <summary>
@@ -76,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 			return GetHashCodeInternal();
 		}
 
-		private int GetHashCodeInternal() { return adapted.GetHashCode(); }
+		private int GetHashCodeInternal() { return adapted != null ? adapted.GetHashCode() : disposedHashCode; }
 
 		/// <summary>
 		/// Returns a <see cref="System.String"/> that represents the current <see cref="object"/>.
@@ -143,6 +144,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
         private bool isDisposed = false;
 
+        private int disposedHashCode = 0;
+
         private ISite site = null;
 
         #endregion
@@ -169,6 +172,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 
             // Clearing the reference means a repeated Dispose does not dispose the adapted object
             // a second time.
+            if (adapted != null) disposedHashCode = adapted.GetHashCode();
             adapted = null;
 
             // From here Site, AdaptedObject and ToString throw ObjectDisposedException; IsDisposed
