@@ -122,6 +122,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
                     // failed check leaves it where it was.
                     ThrowIfComponentIsSelf(component);
                     ThrowIfComponentIsAncestor(component);
+                    if (name != null)
+                    {
+                        ThrowIfNameAlreadyExists(name);
+                    }
                     RemoveFromCurrentContainerIfNotSelf(component);
                     AddInternal(component, name);
                 }
@@ -183,8 +187,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         /// </summary>
         public bool Contains(object item)
         {
-            // Linear scan using the values' equality, not a keyed lookup.
-            return this.items.ContainsValue(item);
+            // Linear scan by reference, not a keyed lookup.
+            return FindKey(item) != null;
         }
 
         /// <summary>
