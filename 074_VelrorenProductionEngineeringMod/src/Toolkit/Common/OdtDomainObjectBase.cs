@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
       // of type B yields ShallowCopy for Owner. A null collection leaves DeepCopy.
       if (deepCopyChasingContextMap != null && deepCopyChasingContextMap.TryGetValue(propertyName, out collection))
       {
-        if (collection != null && !collection.Contains(cloningContext.GetType()))
+        if (collection != null && (cloningContext == null || !collection.Contains(cloningContext.GetType())))
         {
           return ChasingTechnique.ShallowCopy;
         }
