@@ -239,13 +239,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         }
 
         /// <summary>
-        /// Returns null when the module is missing or is not of the requested type, rather than
-        /// throwing.
+        /// Returns null when no type is given, or the module is missing or is not of the requested
+        /// type, rather than throwing.
         /// </summary>
         private TModule GetModule<TModule>(Type t) where TModule : class
         {
             
-            object module = LegacyModules.GetModule(t);
+            object module = t != null ? LegacyModules.GetModule(t) : null;
             return module as TModule;
         }
 
@@ -394,15 +394,14 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
                 // Dictionary.Add throws if the same source appears twice, which the Union
                 // prevents.
                 epSources.Add(source, GetConfiguredDomainModelSection());
-                // The cache is added for the default source on each pass, whatever source the loop
-                // is on.
-                host.Admin.AddFacadeCache(e.Workspace.DefaultSource, new TrackedDomainObjectCache());
+                // The cache is added for the source the loop is on.
+                host.Admin.AddFacadeCache(source, new TrackedDomainObjectCache());
             }
             AbstractDomainModel odtmodel = null;
-            // Throws NullReferenceException if no domain type was registered or its module is not
-            // loaded.
+            // Skipped if no domain type was registered or its module is not loaded.
             odtmodel = GetDomainModel(GetConfiguredDomainModelSection().DomainType);
-            odtmodel.AddImplementationModule(GetConfiguredDomainModelSection().implemenType);
+            if (odtmodel != null)
+                odtmodel.AddImplementationModule(GetConfiguredDomainModelSection().implemenType);
 
             RegisterModules(epSources);
 
