@@ -52,6 +52,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
         public void SetCurrentTransactionDetails(string context, string description)
         {
             var record = GetCurrentTransactionRecord();
+            if (record == null)
+                return;
             record.Context = context;
             record.Description = description;
         }
