@@ -83,6 +83,14 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
                         x.Redo(source);
                     }
                 }
+                foreach (var g in EntityDeletes.GroupBy(x => x.AffectedObjectId.Source))
+                {
+                    var source = NuDataManager.GetSource(g.Key);
+                    foreach (var x in g)
+                    {
+                        x.Redo(source);
+                    }
+                }
                 // All replayed values are committed together; if one throws, the using block ends
                 // the transaction uncommitted and IsApplied is left as it was.
                 transaction.Commit();
@@ -97,6 +105,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
                 // The undo transaction is excluded from history as well, so undoing does not
                 // record a new step.
                 parent.IgnoreCurrentTransaction();
+
+                foreach (var g in EntityDeletes.GroupBy(x => x.AffectedObjectId.Source))
+                {
+                    var source = NuDataManager.GetSource(g.Key);
+                    foreach (var x in g)
+                    {
+                        x.Undo(source);
+                    }
+                }
 
                 foreach (var g in EntityChanges.GroupBy(x => x.AffectedObjectId.Source))
                 {
