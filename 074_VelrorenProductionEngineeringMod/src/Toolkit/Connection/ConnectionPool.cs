@@ -300,10 +300,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
             }
 
             // Return connection to pool
-            Stack<DbTransaction> transactionStack = null;
-            // While the context's transaction is still active, the connection stays with the
-            // transaction and is returned by commit or rollback instead.
-            if (dbTransaction == null || !TryGetTransactionStack(context, out transactionStack))
+            // A connection obtained inside a transaction stays with the transaction and is
+            // returned by commit or rollback instead.
+            if (dbTransaction == null)
             {
                 m_Connections.Push(dbConnection);
             }
