@@ -80,9 +80,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
 
 			// Store the connection string and it's hashcode
 			m_ConnectionString = connectionStringSettings.ConnectionString;
-			// The hash is fixed once here from the base object hash, so it never depends on the
-			// field values that Equals compares.
-			_hashCode = base.GetHashCode();
+			// The hash is fixed once here from the connection string, which Equals also compares.
+			_hashCode = m_ConnectionString != null ? m_ConnectionString.GetHashCode() : 0;
 		}
 
 		/// <summary>
@@ -134,10 +133,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
 
 			// Store the connection string and it's hashcode
 			m_ConnectionString = connectionString;
-			// Reference-based hash: two instances that Equals reports as equal usually hash
-			// differently, so using this type as a dictionary key or set member matches only the
-			// same instance.
-			_hashCode = base.GetHashCode();
+			// Hash from the connection string, so instances that Equals reports as equal hash
+			// the same.
+			_hashCode = m_ConnectionString.GetHashCode();
 		}
 		#endregion | region construction |
 
