@@ -159,11 +159,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
         {
             base.GetSimpleTableReferenceSql(strBuilder, tableReference, schema, pmVals);
 
-            // The hint list always starts with the lock level, so a request with no level bit and
-            // only XLOCK or NOWAIT yields a leading comma, e.g. " WITH (, NOWAIT) ".
+            // The hint list starts with the lock level when one is requested; later hints are
+            // preceded by a comma only when an earlier hint was written, e.g. " WITH (NOWAIT) ".
             if (tableReference.LockRequest != LockTypes.None) // add lock hints with the table name so users can make the referenced table to have the right lock level
             {
                 strBuilder.Append(" WITH (");
+                int hintStart = strBuilder.Length;
                 switch (tableReference.LockRequest & LockTypes.LockLevelMask)
                 {
                     case LockTypes.RowLock:
@@ -185,12 +186,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
                 if ((tableReference.LockRequest & LockTypes.ExclusiveLock) != 0)
                 // if exclusive lock, we either hold an X lock or an IX lock depends on the lock level
                 {
-                    strBuilder.Append(", XLOCK");
+                    strBuilder.Append(strBuilder.Length > hintStart ? ", XLOCK" : "XLOCK");
                 }
 
                 if ((tableReference.LockRequest & LockTypes.NoWait) != 0) // with nowait hint
                 {
-                    strBuilder.Append(", NOWAIT");
+                    strBuilder.Append(strBuilder.Length > hintStart ? ", NOWAIT" : "NOWAIT");
                 }
 
                 strBuilder.Append(") ");
