@@ -67,9 +67,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
             double timeoutMillisecs =
                 lockTimeout != null
                     ? ((TimeSpan)lockTimeout).TotalMilliseconds
-                    : -1;
-            // Both a null timeout and a negative timeout give -1, which SQL Server treats as
-            // waiting indefinitely.
+                    : 0;
+            // A null timeout gives 0, so lock waits fail immediately; a negative timeout gives -1,
+            // which SQL Server treats as waiting indefinitely.
             if (timeoutMillisecs < 0)
             {
 				command.CommandText = "SET LOCK_TIMEOUT -1";
