@@ -328,7 +328,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                             }
                         }
                         // process next group or re-sort directly
-                        typeGraph.RemoveVertex(source);
+                        var remainingGroup = typeGraph.GetVertexAnnotation(source) as GroupedItems<IEntityDefinition, OdtTransactionItem>;
+                        if (remainingGroup == null || remainingGroup.Items.Count <= 0)
+                        {
+                            typeGraph.RemoveVertex(source);
+                        }
                     }
                 }
 
@@ -346,6 +350,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                     {
                         break;
                     }
+                }
+
+                if (cycles.Count > 0) // mandatory cycle found
+                {
+                    sortedDeletedItems = null;
+                    return false;
                 }
             }
 
