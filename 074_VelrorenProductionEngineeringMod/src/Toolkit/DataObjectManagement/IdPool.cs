@@ -161,7 +161,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 		{
 			lock (lockObject)
 			{
-				if (0 == m_AvailableCount)
+				if (m_AvailableCount <= 0)
 					AllocateBlock();
 				m_AvailableCount--;
 
