@@ -1592,9 +1592,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             }
 
             // Returns null both for an unknown transaction and when there is no current one.
-            if (m_TransactionStates.TryGetValue(transaction, out var state))
+            lock (lockObject)
             {
-                return state;
+                if (m_TransactionStates.TryGetValue(transaction, out var state))
+                {
+                    return state;
+                }
             }
 
             return null;
@@ -1604,10 +1607,13 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
         {
             // The state is disposed before it is removed. A missing entry is a no-op, so the
             // completed and committed or aborted paths may both call this.
-            if (m_TransactionStates.TryGetValue(transaction, out var state))
+            lock (lockObject)
             {
-                state.Dispose();
-                m_TransactionStates.Remove(transaction);
+                if (m_TransactionStates.TryGetValue(transaction, out var state))
+                {
+                    state.Dispose();
+                    m_TransactionStates.Remove(transaction);
+                }
             }
         }
 
