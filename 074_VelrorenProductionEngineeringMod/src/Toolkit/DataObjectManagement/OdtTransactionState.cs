@@ -144,6 +144,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                 // does on rollback.
                 value[fieldIndex] = new FileStream(TempRandomFile.GetTempFileName(), FileMode.OpenOrCreate,
                     FileAccess.ReadWrite, FileShare.None, 4096, FileOptions.DeleteOnClose);
+            } else {
+                value[fieldIndex].SetLength(0L);
+                value[fieldIndex].Seek(0L, SeekOrigin.Begin);
             }
             inputStream.Seek(0L, SeekOrigin.Begin);
             // Copies in 10,240-byte chunks. A 25,000-byte stream takes three reads (10,240 +
