@@ -15,6 +15,9 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 			if( str1 == str2 )
 				return 0;
 
+			if( ( str1 == null || str1.TubularItems.Count == 0 ) && ( str2 == null || str2.TubularItems.Count == 0 ) )
+				return 0;
+
 			if( str1 == null || str1.TubularItems.Count == 0 )
 				return -1;
 
