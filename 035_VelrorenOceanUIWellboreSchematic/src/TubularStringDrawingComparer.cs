@@ -19,6 +19,11 @@ namespace Velroren.Ocean.UI.WellboreSchematic
                 return 0;
             }
 
+            if ((str1 == null || str1.TubularItems.Count == 0) && (str2 == null || str2.TubularItems.Count == 0))
+            {
+                return 0;
+            }
+
             if (str1 == null || str1.TubularItems.Count == 0)
             {
                 return -1;
