@@ -47,7 +47,7 @@ namespace Velroren.Ocean.UI.WellboreSchematic
 			if( this.Wellbore == null )
 				return;
 			// Any existing well head is deleted first, so the wellbore keeps a single one.
-			if( this.Wellbore.WellHead != null )
+			if( this.Wellbore.WellHead != null && this.Wellbore.WellHead != this )
 			{
 				((BaseWellboreItem)this.Wellbore.WellHead).Delete();
 				this.Wellbore.WellHead = null;
