@@ -107,6 +107,27 @@ namespace Velroren.Ocean.UI.WellboreSchematic.Tests
         }
 
         [Fact]
+        public void ThreadSizeIsWrittenInTheCultureAskedForNotTheThreadCulture()
+        {
+            var converter = TypeDescriptor.GetConverter(typeof(ThreadSize));
+            var threadCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var text = converter.ConvertTo(null, CultureInfo.InvariantCulture, new ThreadSize(2.5, 3), typeof(string));
+
+                Assert.Equal("2.5,3", text);
+                var back = (ThreadSize)converter.ConvertFrom(null, CultureInfo.InvariantCulture, text);
+                Assert.Equal(2.5, back.Top);
+                Assert.Equal(3, back.Bottom);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = threadCulture;
+            }
+        }
+
+        [Fact]
         public void StringOffsetIndexFindsTheNextDeeperEntry()
         {
             var offsets = new OffsetCollection { new OffsetEntry(100, 2), new OffsetEntry(200, 4) };
