@@ -293,7 +293,7 @@ namespace Velroren.Petrel.Log.IO.Las
                 }
 
                 double doubleValue;
-                if (double.TryParse(value, out doubleValue))
+                if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out doubleValue))
                 {
                     // A value in exponent notation is returned as parsed, without rounding.
                     if (value.IndexOfAny(new[] { 'E', 'e' }) >= 0)
@@ -313,7 +313,7 @@ namespace Velroren.Petrel.Log.IO.Las
                 }
 
                 float floatValue;
-                if (float.TryParse(value, out floatValue))
+                if (float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatValue))
                 {
                     // The float is widened to double before rounding, so a double is returned, not
                     // a float. A value in exponent notation is not rounded.
@@ -333,7 +333,7 @@ namespace Velroren.Petrel.Log.IO.Las
                 }
 
                 decimal decimalValue;
-                if (decimal.TryParse(value, out decimalValue))
+                if (decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out decimalValue))
                 {
                     // Math.Round accepts at most 28 digits for decimal; a longer fraction throws.
                     return Math.Round(decimalValue, decimalLen);
