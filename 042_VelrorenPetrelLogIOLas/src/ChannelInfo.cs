@@ -563,7 +563,7 @@ namespace Velroren.Petrel.Log.IO.Las
                         // turned to spaces, compared as OLE Automation dates the same way
                         // FirstValue and LastValue are; a value that fails both keeps the previous
                         // iteration's actualValue.
-                        if (!double.TryParse(keyValuePair.Value.ToString(), out actualValue))
+                        if (!double.TryParse(Convert.ToString(keyValuePair.Value, CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out actualValue))
                         {
                             string stringActualValue = keyValuePair.Value.ToString().Replace(SR.VerticalBar, SR.SPACE).Trim();
                             if (stringActualValue.Contains(SR.ForwardSlash))
@@ -728,9 +728,9 @@ namespace Velroren.Petrel.Log.IO.Las
                 double valueParsed;
                 foreach (object value in values)
                 {
-                    // Culture-dependent parse; unparsable entries become NaN so positions stay
-                    // aligned with the source values.
-                    if (double.TryParse(value.ToString(), out valueParsed))
+                    // Unparsable entries become NaN so positions stay aligned with the source
+                    // values.
+                    if (double.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out valueParsed))
                     {
                         valueList.Add(valueParsed);
                     }
@@ -761,7 +761,7 @@ namespace Velroren.Petrel.Log.IO.Las
                 float valueParsed;
                 foreach (object value in values)
                 {
-                    if (float.TryParse(value.ToString(), out valueParsed))
+                    if (float.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out valueParsed))
                     {
                         valueList.Add(valueParsed);
                     }
@@ -1427,8 +1427,8 @@ namespace Velroren.Petrel.Log.IO.Las
                         double firstValue;
 
                         // Same number-then-date parse as the search, with -1 meaning unparsable.
-                        string tempFirstValue = this.Values[0].ToString();
-                        if (double.TryParse(tempFirstValue, out firstValue))
+                        string tempFirstValue = Convert.ToString(this.Values[0], CultureInfo.InvariantCulture);
+                        if (double.TryParse(tempFirstValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out firstValue))
                         {
                             return firstValue;
                         }
@@ -1463,8 +1463,8 @@ namespace Velroren.Petrel.Log.IO.Las
                     {
                         double lastValue;
 
-                        string tempLastValue = this.Values[this.Values.Count - 1].ToString();
-                        if (double.TryParse(tempLastValue, out lastValue))
+                        string tempLastValue = Convert.ToString(this.Values[this.Values.Count - 1], CultureInfo.InvariantCulture);
+                        if (double.TryParse(tempLastValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lastValue))
                         {
                             return lastValue;
                         }
