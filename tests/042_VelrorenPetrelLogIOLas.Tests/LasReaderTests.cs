@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Velroren.Petrel.Log.Basics;
 using Velroren.Petrel.Log.IO.Basics;
 using Xunit;
@@ -91,6 +93,84 @@ namespace Velroren.Petrel.Log.IO.Las.Tests
                 Assert.Equal(new object[] { 1670.0, 1669.875, 1669.75 }, values["DEPT"].ToArray());
                 Assert.Equal(new object[] { 45.5, double.NaN, 60.25 }, values["GR"].ToArray());
                 Assert.Equal(new object[] { "SAND", "SHALE", "SAND" }, values["FACI"].ToArray());
+            }
+        }
+
+        [Fact]
+        public void QuotedTextValues_StayInTheirOwnColumns()
+        {
+            const string text =
+                "~Version\n" +
+                "VERS.   3.0 : CWLS LOG ASCII STANDARD - VERSION 3.0\n" +
+                "WRAP.    NO : ONE LINE PER DEPTH STEP\n" +
+                "DLM . COMMA : DELIMITING CHARACTER\n" +
+                "~Well\n" +
+                "STRT .M  1670.000 : First Index Value\n" +
+                "STOP .M  1669.875 : Last Index Value\n" +
+                "STEP .M  -0.125   : Step\n" +
+                "NULL .   -999.25  : Null Value\n" +
+                "~Log_Definition\n" +
+                "DEPT .M    : Depth {F}\n" +
+                "FACI .     : Facies {S}\n" +
+                "GR   .GAPI : Gamma Ray {F}\n" +
+                "ZONE .     : Zone {S}\n" +
+                "~Log_Data | Log_Definition\n" +
+                "1670.000,\"SAND\",45.5,\"A\"\n" +
+                "1669.875,\"SHALE\",60.25,\"B\"\n";
+            using (LasFiles files = new LasFiles())
+            {
+                LasFileInfo info;
+                var values = LasFiles.ReadValues(new LasConfiguration(files.Write("quoted.las", text)) { EnableTypeConversion = true }, out info);
+                Assert.Equal(new object[] { "SAND", "SHALE" }, values["FACI"].ToArray());
+                Assert.Equal(new object[] { 45.5, 60.25 }, values["GR"].ToArray());
+                Assert.Equal(new object[] { "A", "B" }, values["ZONE"].ToArray());
+            }
+        }
+
+        /// <summary>
+        /// LAS text always has a decimal point, whatever the culture of the machine reading it.
+        /// </summary>
+        [Fact]
+        public void ReadsTheSameUnderACommaDecimalCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (LasFiles files = new LasFiles())
+                {
+                    LasFileInfo info;
+                    string text = LasFiles.Version20(false).Replace("BOTTOM HOLE TEMPERATURE", "BOTTOM HOLE TEMPERATURE {F}");
+                    long start = -1, stop = -1;
+                    bool found = false;
+                    // Frames are found by index value as a host does it, while the buffer is full.
+                    var values = LasFiles.ReadValues(new LasConfiguration(files.Write("plain.las", text)) { EnableTypeConversion = true }, out info,
+                        reader => reader.BufferFull += (sender, e) => found = e.Channels.OfType<IIndexChannel>().Single().GetFramePositionByIndexValues(1669.875, 1669.625, out start, out stop));
+                    AssertRows(values);
+                    Assert.Equal(35.5f, info.ParameterSections.Single().Parameters.Single().GetValue());
+                    Assert.True(found);
+                    Assert.Equal(new long[] { 1, 3 }, new[] { start, stop });
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void ParameterLines_WithATabAfterTheUnitOrNoColon_AreRead()
+        {
+            using (LasFiles files = new LasFiles())
+            {
+                LasFileInfo info;
+                LasFiles.ReadValues(new LasConfiguration(files.Write("tab.las", LasFiles.Version20(false).Replace("BHT .DEGC          35.5000", "BHT .DEGC\t35.5000"))), out info);
+                IParameter bht = info.ParameterSections.Single().Parameters.Single();
+                Assert.Equal("DEGC", bht.Unit);
+                Assert.Equal("35.5000", bht.GetValue());
+
+                LasFiles.ReadValues(new LasConfiguration(files.Write("nocolon.las", LasFiles.Version20(false).Replace("35.5000 : BOTTOM HOLE TEMPERATURE", "35.5000"))), out info);
+                Assert.Equal("35.5000", info.ParameterSections.Single().Parameters.Single().GetValue());
             }
         }
 
