@@ -75,5 +75,45 @@ namespace Velroren.Petrel.Log.IO.Las.Tests
                 Assert.True(format.Status);
             }
         }
+
+        [Fact]
+        public void NegativeStartAndStop_MatchTheData()
+        {
+            using (LasFiles files = new LasFiles())
+            {
+                string text = LasFiles.Version20(false).Replace("1670.000 : START", "-10.000 : START").Replace("1669.500 : STOP", "-9.500 : STOP").Replace("-0.1250  : STEP", "0.2500  : STEP");
+                text = text.Substring(0, text.IndexOf("~A")) + "~A  DEPTH     DT       RHOB     NPHI\n -10.000 1 2 3\n -9.750 1 2 3\n -9.500 1 2 3\n";
+                ValidationResult result;
+                Assert.True(new LasValidator().ValidateFile(files.Write("negative.las", text), true, out result));
+                Assert.True(result.IsSuccessful);
+            }
+        }
+
+        /// <summary>
+        /// One validator checks one file after another, each on its own: section positions and the
+        /// data-section check start afresh, and an action removed from its group is not run.
+        /// </summary>
+        [Fact]
+        public void SameValidator_ValidatesEachFileOnItsOwn()
+        {
+            using (LasFiles files = new LasFiles())
+            {
+                LasValidator validator = new LasValidator();
+                ValidationResult result;
+                string text = LasFiles.Version20(false);
+                Assert.True(validator.ValidateFile(files.Write("first.las", text), true, out result));
+
+                // A longer header moves the data section further into the file.
+                string longer = text.Replace("~PARAMETER INFORMATION\n", "~PARAMETER INFORMATION\n MUD .      WATER BASED : MUD TYPE\n RUN .      1 : RUN NUMBER\n");
+                Assert.True(validator.ValidateFile(files.Write("longer.las", longer), true, out result));
+
+                Assert.False(validator.ValidateFile(files.Write("nodata.las", text.Substring(0, text.IndexOf("~A"))), true, out result));
+                Assert.False(result.ValidationActions.Single(action => action.ActionId == 604).Status);
+
+                validator.RemoveValidationAction(610);
+                validator.ValidateFile(files.PathOf("first.las"), true, out result);
+                Assert.DoesNotContain(result.ValidationActions, action => action.ActionId == 610);
+            }
+        }
     }
 }
