@@ -124,6 +124,17 @@ namespace Velroren.Petrel.Log.IO.Las.Tests
         }
 
         [Fact]
+        public void ExistingFile_IsKept_WhenDeleteFileOnErrorIsSet()
+        {
+            using (LasFiles files = new LasFiles())
+            {
+                string existing = files.Write("existing.las", "keep");
+                Assert.IsType<InvalidDataException>(new LasWriter().Write(Model(), new LasWriterConfiguration(existing) { DeleteFileOnError = true }).Single());
+                Assert.Equal("keep", File.ReadAllText(existing));
+            }
+        }
+
+        [Fact]
         public void Model_EnforcesTheLasRules()
         {
             LasFile20 file = Model();
