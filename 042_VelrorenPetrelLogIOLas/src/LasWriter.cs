@@ -7,6 +7,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Security.AccessControl;
 using System.Security.Principal;
+using System.Threading;
 using Velroren.Petrel.Log.IO.Basics;
 
 namespace Velroren.Petrel.Log.IO.Las
@@ -43,7 +44,18 @@ namespace Velroren.Petrel.Log.IO.Las
         /// <returns>Collection that describes any errors encountered while writing the LAS file; null if an argument is null.</returns>
         public override ICollection<Exception> Write(LasFile dataFile, LasWriterConfiguration fileWriterConfig)
         {
-            return WriteLasFile(dataFile, fileWriterConfig);
+            // The file is written under the invariant culture, so numbers and dates get the dot
+            // and separators that the reader expects whatever the machine's culture.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                return WriteLasFile(dataFile, fileWriterConfig);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
         #endregion
 
