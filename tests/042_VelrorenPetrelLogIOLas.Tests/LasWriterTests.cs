@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Velroren.Petrel.Log.Basics;
 using Velroren.Petrel.Log.IO.Basics;
 using Xunit;
@@ -66,6 +68,35 @@ namespace Velroren.Petrel.Log.IO.Las.Tests
                     double[] expected = LasFiles.Rows.Select(row => row[column] == -999.25 ? double.NaN : row[column]).ToArray();
                     Assert.Equal(expected, values[curves.Channels[column].Code].Cast<double>().ToArray());
                 }
+            }
+        }
+
+        /// <summary>
+        /// A file saved on a machine whose culture uses a comma decimal separator still has
+        /// decimal points, so it reads back the same.
+        /// </summary>
+        [Fact]
+        public void WrittenUnderACommaDecimalCulture_ReadsBackTheSame()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (LasFiles files = new LasFiles())
+                {
+                    string path = files.PathOf("comma.las");
+                    Assert.Empty(new LasWriter().Write(Model(), new LasWriterConfiguration(path)));
+                    Assert.Equal("de-DE", Thread.CurrentThread.CurrentCulture.Name);
+                    LasFileInfo info;
+                    var values = LasFiles.ReadValues(new LasConfiguration(path) { EnableTypeConversion = true }, out info);
+                    Assert.Equal("-0.125", Convert.ToString(info.WellSectionInfo.Step.GetValue(), CultureInfo.InvariantCulture));
+                    Assert.Equal(LasFiles.Rows.Select(row => row[0]).ToArray(), values["DEPT"].Cast<double>().ToArray());
+                    Assert.Equal(LasFiles.Rows.Select(row => row[3]).ToArray(), values["NPHI"].Cast<double>().ToArray());
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 
