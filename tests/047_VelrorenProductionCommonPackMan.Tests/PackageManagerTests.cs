@@ -77,5 +77,30 @@ namespace Velroren.Production.Common.PackMan.Tests
                 Assert.Contains(StatusReader.Realize(status).Flatten(), r => r.Kind == StatusEntryKind.Error && r.Message.Contains("BrokenModule"));
             }
         }
+
+        [Fact]
+        public void PlugInRunner_AModuleWhoseInitializeThrows_DisablesItsAssembly()
+        {
+            var status = Status.New();
+            using (var manager = CreateManager())
+            {
+                manager.AddModulePlugInAttributeType(typeof(FailingModuleAttribute), null, null);
+
+                Assert.Empty(manager.PlugInRunner.GetEnabledComponents(status));
+                Assert.True(status.HasErrors);
+                Assert.Contains(StatusReader.Realize(status).Flatten(), r => r.Kind == StatusEntryKind.Error && r.Message.Contains("FailingModule"));
+            }
+        }
+
+        [Fact]
+        public void PlugInRunner_DisposedBeforeItListedAnyComponent_IsDisposed()
+        {
+            var manager = CreateManager();
+            var runner = manager.PlugInRunner;
+
+            manager.Dispose();
+
+            Assert.Equal(ModuleState.Disposed, runner.State);
+        }
     }
 }

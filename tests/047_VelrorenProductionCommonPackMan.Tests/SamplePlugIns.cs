@@ -62,6 +62,20 @@ namespace Velroren.Production.Common.PackMan.Tests
         }
     }
 
+    public class FailingModuleAttribute : Attribute
+    {
+    }
+
+    /// <summary>Is created, but its Initialize throws.</summary>
+    [FailingModule]
+    public class FailingModule
+    {
+        public void Initialize()
+        {
+            throw new InvalidOperationException("not ready");
+        }
+    }
+
     /// <summary>Cannot be created: it has no parameterless constructor.</summary>
     [BrokenModule]
     public class BrokenModule
