@@ -65,6 +65,20 @@ namespace Velroren.Production.Common.PackMan.Tests
         }
 
         [Fact]
+        public void PlugInRunner_ListsAComponentThatLeavesANamedArgumentUnset()
+        {
+            var status = Status.New();
+            using (var manager = CreateManager())
+            {
+                manager.AddComponentPlugInAttributeType(typeof(TitledComponentAttribute), "Title", "Summary");
+
+                var components = manager.PlugInRunner.GetEnabledComponents(status);
+                Assert.Contains(components, c => c.ComponentType.FullName == typeof(ClockComponent).FullName);
+                Assert.False(status.HasErrors);
+            }
+        }
+
+        [Fact]
         public void PlugInRunner_AModuleThatCannotBeCreated_DisablesItsAssembly()
         {
             var status = Status.New();

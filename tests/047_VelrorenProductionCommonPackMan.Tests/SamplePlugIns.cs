@@ -33,6 +33,19 @@ namespace Velroren.Production.Common.PackMan.Tests
     {
     }
 
+    /// <summary>Named by its properties; a component may leave any of them unset.</summary>
+    public class TitledComponentAttribute : Attribute
+    {
+        public string Title { get; set; }
+
+        public string Summary { get; set; }
+    }
+
+    [TitledComponent(Title = "Clock")]
+    public class ClockComponent
+    {
+    }
+
     /// <summary>Writes each lifecycle call into the log that the host hands in.</summary>
     [SampleModule("Recorder")]
     public class RecorderModule : IDisposable
