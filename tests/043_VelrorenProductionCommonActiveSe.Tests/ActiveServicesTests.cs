@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Velroren.Production.Common.ActiveServices.ActiveObjects;
 using Velroren.Production.Common.ActiveServices.Awaitables;
+using Velroren.Production.Common.ActiveServices.Navigation;
 using Velroren.Production.Common.ActiveServices.Supervision;
 using Velroren.Production.Common.ActiveServices.UntypedActors;
 using Velroren.Production.Common.Diagnostics;
@@ -58,6 +59,32 @@ namespace Velroren.Production.Common.ActiveServices.Tests
 
             Tell(Sender, "echo:" + text);
         });
+    }
+
+    /// <summary>Fails to start the first time it is created; echoes like EchoActor once started.</summary>
+    public class LateStartingActor : ReceiveActor
+    {
+        public static int Starts;
+
+        protected override void OnStart()
+        {
+            if (Interlocked.Increment(ref Starts) == 1)
+            {
+                throw new IOException("not yet");
+            }
+        }
+
+        protected override ICanReceive MakeReceiver() => Receiver.ReceiveAlways<string>(text => Tell(Sender, "echo:" + text));
+    }
+
+    /// <summary>Hands every text on to its child, which answers the original sender.</summary>
+    public class ForwardingActor : ReceiveActor
+    {
+        private IActorRef child;
+
+        protected override void OnStart() => child = ActorOf(ActorProps.Create<LateStartingActor>(), "late");
+
+        protected override ICanReceive MakeReceiver() => Receiver.ReceiveAlways<string>(text => child.TellMe(text, Sender));
     }
 
     public class ActiveServicesTests
@@ -113,6 +140,35 @@ namespace Velroren.Production.Common.ActiveServices.Tests
             Assert.Equal("echo:after", await system.Ask<string>(echo, "after"));
             Assert.Equal(created + 1, EchoActor.Created);
             await system.StopSystem();
+        }
+
+        [Fact(Timeout = 20000)]
+        public async Task ActorThatFailsToStart_IsRestartedWhenItsSupervisorSaysSo()
+        {
+            var system = ActiveSystem.Create("latestart", Status.DoNothing());
+            var strategy = new OneForOneSupervisionStrategy { Decider<ActorInitializationException>.Restart };
+            var parent = system.ActorOf(ActorProps.Create<ForwardingActor>(strategy), "parent");
+
+            Assert.Equal("echo:hi", await system.Ask<string>(parent, "hi", TimeSpan.FromSeconds(10)));
+            Assert.Equal(2, LateStartingActor.Starts);
+            await system.StopSystem();
+        }
+
+        [Fact(Timeout = 20000)]
+        public async Task ActorPath_LeadsDownToAChildByName_AndWatchingDeadLettersEndsWithTheSystem()
+        {
+            var system = ActiveSystem.Create("paths", Status.DoNothing());
+            var echo = system.ActorOf(ActorProps.Create<EchoActor>(), "echo");
+            await system.Ask<string>(echo, "start");
+
+            var child = (IActorPath)echo.Path.NavigateByPath("inbox", '/');
+            Assert.Equal("inbox", child.Name);
+            Assert.Equal(echo.Path, child.Parent);
+
+            var watch = system.Watch(system.DeadLetters);
+            Assert.False(watch.IsCompleted);
+            await system.StopSystem();
+            await watch;
         }
 
         [Fact(Timeout = 20000)]
