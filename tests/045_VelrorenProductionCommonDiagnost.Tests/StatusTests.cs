@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
+using System.Xml;
 using Velroren.Production.Common.Diagnostics;
 using Velroren.Production.Common.Diagnostics.Serialization;
 using Xunit;
@@ -49,6 +51,30 @@ namespace Velroren.Production.Common.Diagnostics.Tests
                 // counts errors, so errors below one don't reach it.
                 Assert.False(root.HasErrors);
             }
+        }
+
+        [Fact]
+        public void ApiScoped_ReaderShowsEachEntryOnceUnderItsScope()
+        {
+            var log = new Status.ApiScopedImplementation();
+            var call = log.AddStatusEntry(StatusEntryKind.Begin, Time, Guid.Empty, "call", null, null);
+            call.SignalWarning("inside");
+
+            var top = StatusReader.Realize(log).Children.Single();
+            Assert.Equal("call", top.Message);
+            Assert.Equal("inside", top.Children.Single().Message);
+            call.Dispose();
+        }
+
+        [Fact]
+        public void Testing_KeepsItsFlagsAfterDispose()
+        {
+            var status = Status.New();
+            status.SignalError("failed");
+            status.Dispose();
+
+            Assert.True(status.HasErrors);
+            Assert.False(status.HasWarnings);
         }
 
         public static IEnumerable<object[]> Implementations()
@@ -163,6 +189,20 @@ namespace Velroren.Production.Common.Diagnostics.Tests
             Assert.Equal(new object[] { StatusEntryKind.NestedRegion, "load", "a \"quoted\" text" }, new object[] { region2.Kind, region2.Message, region2.Description });
             Assert.Equal(new object[] { StatusEntryKind.Warning, "slow", Time, "a.json" }, new object[] { warning.Kind, warning.Message, warning.Timestamp, warning.AdditionalProperties.Single().Value });
             Assert.True(region2.HasWarnings);
+        }
+
+        [Fact]
+        public void ReadFromXml_SkipsAnUnknownElementInsideARegion()
+        {
+            var xml = "<N xmlns='tag:velroren.com,2013:merak-status' g='load'><Note/><M g='after'/></N>";
+            var copy = Status.New();
+
+            var reading = Task.Run(() => StatusXmlSerializer.ReadFromXml(XmlReader.Create(new StringReader(xml)), copy, Status.DoNothing()));
+            Assert.True(reading.Wait(TimeSpan.FromSeconds(20)), "the reader never got past the unknown element");
+
+            var region = StatusReader.Realize(copy).Children.Single();
+            Assert.Equal("load", region.Message);
+            Assert.Equal(new[] { "after" }, region.Children.Select(r => r.Message));
         }
     }
 }
