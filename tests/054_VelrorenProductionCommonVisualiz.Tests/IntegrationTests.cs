@@ -220,5 +220,18 @@ namespace Velroren.Production.Common.Visualization.Integration.Tests
             states.MoveTo<IManagedModuleState>(new Id(1), new ManagedState());
             Assert.Equal(new[] { "+zoom", "-zoom", "+pan", "-pan", "+zoom" }, log);
         }
+
+        [Fact]
+        public void ReenteredStateActivatesEachBehaviorOnce()
+        {
+            var log = new List<string>();
+            var zoom = new ManagedStateTransition();
+            zoom.Register(() => new Recorder("zoom", log));
+            var state = new ManagedState();
+
+            zoom.Enter(state).Dispose();
+            zoom.Enter(state).Dispose();
+            Assert.Equal(new[] { "+zoom", "-zoom", "+zoom", "-zoom" }, log);
+        }
     }
 }
