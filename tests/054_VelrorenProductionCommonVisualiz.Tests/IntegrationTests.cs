@@ -20,11 +20,13 @@ using VizModel = Velroren.Production.Common.Visualization.Model.Impl.Model;
 namespace Velroren.Production.Common.Visualization.Integration.Tests
 {
     /// <summary>
-    /// The canvas as the layer managers use it: its event host and its layers (none drawn here).
+    /// The canvas as the layer managers and renderers use it: its event host, its layers (none
+    /// drawn here) and the renderers that asked to be drawn.
     /// </summary>
     internal sealed class LayerCanvas : ICanvas
     {
         public readonly ViewportHost Host = new ViewportHost();
+        public readonly BlockingCollection<IRenderer> Drawings = new BlockingCollection<IRenderer>();
         public CanvasStyle Style;
 
         public IEventHandlerHost EventHandlerHost => Host;
@@ -41,10 +43,10 @@ namespace Velroren.Production.Common.Visualization.Integration.Tests
         public IEnumerable<IPickedItem> FindObjects(IBounds<Coordinates2D<ModelCT>> bounds) => throw new NotSupportedException();
         public void ToggleIconification(bool forceDeiconied, bool? zoomedIn = null) => throw new NotSupportedException();
         public void SetDynamicScalerFactor(float factor) => throw new NotSupportedException();
-        public void DrawingRequested(IRenderer renderer, bool mapUpdated = false) => throw new NotSupportedException();
-        public void AddRenderer(IRenderer renderer) => throw new NotSupportedException();
-        public void RemoveRenderer(IRenderer renderer) => throw new NotSupportedException();
-        public void RendererRemoved() => throw new NotSupportedException();
+        public void DrawingRequested(IRenderer renderer, bool mapUpdated = false) => Drawings.Add(renderer);
+        public void AddRenderer(IRenderer renderer) { }
+        public void RemoveRenderer(IRenderer renderer) { }
+        public void RendererRemoved() { }
         public void ZoomIn(double percentFactor) => throw new NotSupportedException();
         public void ZoomOut(double percentFactor) => throw new NotSupportedException();
         public void Zoom(double percentFactor, Coordinates2D<ScreenCT> center) => throw new NotSupportedException();
@@ -197,6 +199,25 @@ namespace Velroren.Production.Common.Visualization.Integration.Tests
 
             public void Activate() => Log.Add("+" + _name);
             public void Deactivate() => Log.Add("-" + _name);
+        }
+
+        [Fact]
+        public void LegendDeletedBeforeItWasDrawnIsSkipped()
+        {
+            var canvas = new LayerCanvas();
+            using (var legends = new LegendFeature(_model, canvas))
+            {
+                legends.Install(canvas);
+                using (var tx = _model.CreateTransaction())
+                {
+                    new Legend(tx) { Title = "Rate" }.Delete();
+                    tx.CommitAsync().Wait();
+                }
+
+                // The legend's only event is its delete; drawing it finds no legend to remove.
+                Assert.True(canvas.Drawings.TryTake(out var renderer, TimeSpan.FromSeconds(20)), "no drawing requested");
+                renderer.Render(null, null);
+            }
         }
 
         [Fact]
