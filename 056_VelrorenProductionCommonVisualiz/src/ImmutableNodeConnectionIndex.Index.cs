@@ -76,7 +76,7 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
         }
 
         /// <summary>
-        /// Only deletion of a node changes this index; other node edits keep it as is.
+        /// Only deleting or undeleting a node changes this index; other node edits keep it as is.
         /// </summary>
         private ImmutableNodeConnectionIndex UpdateMappingForNodeChange(
             IReadOnlyPropertyBag newProperties,
@@ -93,7 +93,7 @@ namespace Velroren.Production.Common.Visualization.Model.Impl
             // Remove all connections previously related to the node.
             if (!updatedNode.IsDeleted)
             {
-                return this;
+                return new ImmutableNodeConnectionIndex(_nodeToConnectionsMap, _garbage.Remove(nodeId));
             }
 
             return new ImmutableNodeConnectionIndex(_nodeToConnectionsMap, _garbage.Add(nodeId));
