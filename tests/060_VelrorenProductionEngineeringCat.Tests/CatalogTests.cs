@@ -58,6 +58,18 @@ namespace Velroren.Production.Engineering.Catalogs.Tests
         }
 
         [Fact]
+        public void AnyFindsCablesAndMotorsThroughTheirInterfaces()
+        {
+            var catalog = RegisterCatalog(MakeCatalog("main.db",
+                "INSERT INTO Cables(Name, VoltageDrop, MaxAmp) VALUES ('No. 4 Cu', 0.3, 115)",
+                "INSERT INTO ESPMotors(ManufacturerName, Series, Model, Configuration) VALUES ('Acme', '456', 'M-1', 'Single')"));
+
+            Assert.True(catalog.Any<ICable>(c => c.Name == "No. 4 Cu"));
+            Assert.False(catalog.Any<ICable>(c => c.Name == "No. 2 Cu"));
+            Assert.True(catalog.Any<IImplEspMotor>(m => m.ManufacturerName == "Acme" && m.Series == "456"));
+        }
+
+        [Fact]
         public void ImportsTheUserDefinedEntriesOfOneCatalogIntoAnother()
         {
             var source = new CatalogDataService(MakeCatalog("source.db",
