@@ -113,6 +113,7 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
     protected override void OnStopScheduled()
     {
       base.OnStopScheduled();
+      _messageConnection?.Dispose();
     }
 
     /// <summary>
