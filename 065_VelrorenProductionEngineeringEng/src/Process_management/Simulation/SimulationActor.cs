@@ -110,13 +110,16 @@ namespace Velroren.Production.Engineering.EngineService.Client.Managed.Process_m
     }
 
     /// <summary>
-    /// The count is stored before scheduling, so overlapping calls can overwrite each other's
+    /// The count is stored on the actor queue, so overlapping calls each start with their own
     /// value.
     /// </summary>
     Task ISimulationActor.StartSimulationProcess(int numberOfProcesses)
     {
-      _numberOfProcesses = numberOfProcesses;
-      return ScheduleAsyncAction(StartSimulationProcessScheduled);
+      return ScheduleAsyncAction(() =>
+      {
+        _numberOfProcesses = numberOfProcesses;
+        return StartSimulationProcessScheduled();
+      });
     }
 
     Task ISimulationActor.EndSimulationService()
