@@ -42,7 +42,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
             var equipmentSurface = this.equipmentList.Where(item => ModelItemTypeExtensions.SurfaceEquipmentTypes.Contains(PresentationService.GetType(item))).ToList();
             var flowlines = equipmentSurface.OfType<Flowline>().ToList();
             var wellheads = equipmentSurface.OfType<WellHead>().ToList();
-            var nonFlowlines = equipmentSurface.Except(flowlines).Except(wellheads).ToList();
+            var nonFlowlines = equipmentSurface.Except(flowlines).Except(wellheads.Take(1)).ToList();
             // Column index along the default row; each placed item moves it one grid step to the
             // right.
             var x = 0;
@@ -71,7 +71,7 @@ namespace Velroren.Production.Engineering.Desktop.Services.Presentation.Actions
             }
 
             // Syncronize any re-oriented equipment and update their physical coordinates (if they are in a cluster)
-            foreach (var equipment in wellheads.Concat(nonFlowlines))
+            foreach (var equipment in wellheads.Take(1).Concat(nonFlowlines))
             {
                 // Each item is clustered alone, so only its own cluster's anchor matters here.
                 var relevantCluster = this.clusterEngine.GetClusters(Velroren.Production.Engineering.Model.Infrastructure.EnumerableExtensions.RepeatOnce(equipment), new EquipmentConnectionProvider()).FirstOrDefault(); // collisions not relevant
