@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.ESPDesign
             // The design-rate marker is the only series not titled Inflow or Outflow. It is
             // removed before being re-added so that a rate change never leaves two markers. It is
             // also removed when the new rate is NaN, so clearing the rate clears the marker.
-            SeriesDefinition seriesDefinition = resultSink.NodalChartViewModel.Series.FirstOrDefault((SeriesDefinition s) => !s.Title.Equals(CoreStrings.Inflow) && !s.Title.Equals(CoreStrings.Outflow));
+            SeriesDefinition seriesDefinition = resultSink.NodalChartViewModel.Series.FirstOrDefault((SeriesDefinition s) => !string.Equals(s.Title, CoreStrings.Inflow) && !string.Equals(s.Title, CoreStrings.Outflow));
             if (seriesDefinition != null)
             {
                 resultSink.NodalChartViewModel.RemoveSeries(seriesDefinition);
