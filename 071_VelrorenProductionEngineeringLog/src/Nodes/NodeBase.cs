@@ -766,7 +766,7 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Nodes
                 if ((forwards ? link.FromPort : link.ToPort) is NodePortBase port && port.ModelItemPort != ModelItemPort.Inlet)
                 {
                     var clr = SeparatorPresentationHelper.GetPortColor(Presentation.DurableId, port.ModelItemPort);
-                    link.DrawLineSegment(grfx, view, (int)GetDynamicResizeValue(desiredLengthOutwardsSegment), clr, forwards);
+                    link.DrawLineSegment(grfx, view, (int)desiredLengthOutwardsSegment, clr, forwards);
                 }
             }
         }
