@@ -44,6 +44,26 @@ namespace Velroren.Production.Engineering.LogicalNetwork.Tests
         }
 
         /// <summary>
+        /// A nodal point copied on the diagram (as copy and paste does) draws its stroke from its
+        /// own icon, not from the icon of the callout it was copied from.
+        /// </summary>
+        [Fact]
+        public void A_copied_nodal_point_points_from_its_own_icon()
+        {
+            var callout = new NodalPointCallout(MeasurementPointId, "NP-1");
+            var copy = (NodalPointCallout)callout.CopyObject(new GoCopyDictionary());
+
+            Assert.Contains(copy.Image, copy);
+            Assert.DoesNotContain(callout.Image, copy);
+
+            copy.Image.Center = new PointF(40, 20);
+            copy.Anchor = new GoRectangle { Bounds = new RectangleF(100, 50, 10, 10) };
+            copy.LayoutChildren(null);
+
+            Assert.Equal(new PointF(40, 20), copy.Arrow.GetPoint(0));
+        }
+
+        /// <summary>
         /// Equipment nodes and connection links are built on the diagram's canvas, which holds WPF
         /// types (its view, and the data object of an item being inserted). Mono has no WPF, so
         /// the canvas can't be made here: this is where building the diagram from model items
