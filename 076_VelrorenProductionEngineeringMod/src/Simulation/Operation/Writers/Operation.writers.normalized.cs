@@ -161,7 +161,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             {
                 Parameter parameter = ue.Parameters[key];
                 StringBuilder parameterSB = new StringBuilder();
-                string parameterEngineName= entryPoint.GetParameterEngineName(parameter.DisplayName);
+                string parameterEngineName= entryPoint.GetParameterEngineName(parameter.Name);
                 var parameterValue = parameter.GetActualValue();
                 parameterSB.Append(EngineHelper.Format(parameterEngineName + EngineVariableNames.LEFT_BRACE_RIGHT_BRACE, parameter.Measurement, parameterValue, GetSubCodeKeyword(ue.Id, keyword, parameterEngineName)));
                 if (parameterSB.ToString().Contains(STRING_XOR))
