@@ -37,7 +37,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
             line = AddSubCodeAndValue(line, "psname", "'" + (entryPoint.Plugin.Name + "_" + entryPoint.Name).Replace(' ', '_') + "'");
             foreach (var parameter in userEquipment.Parameters.Values)
             {
-                var engineName = entryPoint.GetParameterEngineName(parameter.DisplayName);
+                var engineName = entryPoint.GetParameterEngineName(parameter.Name);
                 line += EngineHelper.Format(engineName + " = {0} ", parameter.Measurement, parameter.GetActualValue(), GetSubCodeKeyword(userEquipment.Id, mainCode, engineName));
             }
             var fluid = entryPoint.IsFluidRequired ? userEquipment.GetAssociatedFluid(model) : null;
