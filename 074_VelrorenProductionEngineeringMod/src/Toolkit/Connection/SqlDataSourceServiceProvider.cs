@@ -184,6 +184,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
             if (tableReference.LockRequest != LockTypes.None) // add lock hints with the table name so users can make the referenced table to have the right lock level
             {
                 strBuilder.Append(" WITH (");
+                int hintStart = strBuilder.Length;
                 // Only one lock-level hint is written; values outside these three cases add no
                 // level keyword.
                 switch (tableReference.LockRequest & LockTypes.LockLevelMask)
@@ -204,12 +205,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connectio
                 if ((tableReference.LockRequest & LockTypes.ExclusiveLock) != 0)
 				// if exclusive lock, we either hold an X lock or an IX lock depends on the lock level
 				{
-					strBuilder.Append(", XLOCK");
+					strBuilder.Append(strBuilder.Length > hintStart ? ", XLOCK" : "XLOCK");
 				}
 
 				if ((tableReference.LockRequest & LockTypes.NoWait) != 0) // with nowait hint
 				{
-					strBuilder.Append(", NOWAIT");
+					strBuilder.Append(strBuilder.Length > hintStart ? ", NOWAIT" : "NOWAIT");
 				}
 
                 // The trailing space separates the hint from whatever SQL follows.
