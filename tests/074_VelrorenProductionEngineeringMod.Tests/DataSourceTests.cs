@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.DatabaseManager;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
@@ -39,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
             using (var connection = _service.NewConnection(connectionString))
             {
                 connection.Open();
-                _service.CreateTablePrimaryId("Well", connection, new[] { "Id INTEGER NOT NULL", "Name NVARCHAR(100)", "Depth FLOAT" }, "Id");
+                _service.CreateTablePrimaryId("Well", connection, new[] { "Id INTEGER NOT NULL", "Name NVARCHAR(100)", "Depth FLOAT", "Log BLOB" }, "Id");
                 _service.CreateTablePrimaryId("Assoc_", connection, new[] { "Entity_Id INTEGER NOT NULL", "Entity_Type NVARCHAR(100)", "Property_Code NVARCHAR(100) NOT NULL",
                     "Property_Type NVARCHAR(100)", "Property_Id INTEGER NOT NULL", "Rank INTEGER" }, "Entity_Id, Property_Code, Property_Id");
             }
@@ -122,6 +123,45 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
             Assert.Equal(new[] { DataObjectStates.Created | DataObjectStates.DeletePending }, states.ToArray());
             Assert.Equal(DataObjectStates.Created | DataObjectStates.DataStoreDeleted, well.State);
             Assert.Empty(Rows());
+        }
+
+        [Fact]
+        public void StreamSetTwiceInATransactionIsStoredAsTheSecondValue()
+        {
+            var well = CreateWell();
+            using (var transaction = NuDataManager.NewTransaction())
+            {
+                well.Set("Log", new MemoryStream(Encoding.ASCII.GetBytes("first log")));
+                well.Set("Log", new MemoryStream(Encoding.ASCII.GetBytes("second")));
+                transaction.Commit();
+            }
+            using (var connection = _service.NewConnection("Data Source=" + _file))
+            {
+                connection.Open();
+                using (var command = _service.NewCommand("SELECT Log FROM Well", connection))
+                {
+                    Assert.Equal("second", Encoding.ASCII.GetString((byte[])command.ExecuteScalar()));
+                }
+            }
+        }
+
+        [Fact]
+        public void ConnectionKeptByATransactionGoesBackToThePoolOnce()
+        {
+            var pool = new SqlDbConnection("", new ConnectionSpecification("", "Data Source=" + _file, (string)null), _service.GetFactory()).ConnectionPool;
+            var context = new object();
+            pool.BeginTransaction(context, TransactionOptions.Default);
+            var inTransaction = pool.GetConnection(context, null);
+            pool.CommitTransaction(context);
+            // Disposed after the commit, which has already given the connection back.
+            inTransaction.Dispose();
+
+            using (var first = pool.GetConnection(context, null))
+            using (var second = pool.GetConnection(context, null))
+            {
+                Assert.NotSame(first.Connection, second.Connection);
+            }
+            pool.Dispose();
         }
 
         [Fact]
