@@ -8,10 +8,14 @@ using Velroren.Production.Engineering.CommonInterfaces;
 using Velroren.Production.Engineering.DatabaseManager;
 using Velroren.Production.Engineering.Model.Infrastructure.Basics;
 using Velroren.Production.Engineering.Model.Infrastructure.Data;
+using Velroren.Production.Engineering.Model.Infrastructure.Hosting;
 using Velroren.Production.Engineering.Model.Infrastructure.Internals;
 using Velroren.Production.Engineering.Model.Infrastructure.DictionaryCache;
+using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Connection;
 using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjectManagement;
+using Velroren.Production.Engineering.Model.Infrastructure.Workspace;
+using Moq;
 using Xunit;
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
@@ -162,6 +166,38 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
                 Assert.NotSame(first.Connection, second.Connection);
             }
             pool.Dispose();
+        }
+
+        [Fact]
+        public void WorkspaceOpenedWithTwoSourcesGivesEachSourceItsFacadeCache()
+        {
+            // No domain model is registered, as before the model's start registers one.
+            ILegacyModule objects = new DomainObjectHostingModule();
+            ILegacyModule hosting = new OdtObjectHostingModule();
+            objects.Initialize();
+            hosting.Initialize();
+            var results = new SeabedDataSource("Results", new SqlDbConnection("", new ConnectionSpecification("", "Data Source=" + _file, (string)null), _service.GetFactory()), "Wells");
+            NuDataManager.DataSourceManager.AddSource(results);
+            var workspace = Mock.Of<INuWorkspace>(w => w.DefaultSource == _source);
+            var opened = new NuWorkspaceEventArgs(workspace, NuDataManager.DataSourceManager);
+            try
+            {
+                Assert.Empty(NuDataManager.WorkspaceEvents.RaiseOpened(workspace, opened));
+                var admin = ServiceDirectory.GetService<IDomainObjectHost>().Admin;
+                Assert.NotNull(admin.GetFacadeCache(_source));
+                Assert.NotNull(admin.GetFacadeCache(results));
+
+                // A source removed while the workspace is open takes its cache along.
+                NuDataManager.DataSourceManager.RemoveSource(results);
+                Assert.Null(admin.GetFacadeCache(results));
+            }
+            finally
+            {
+                NuDataManager.WorkspaceEvents.RaiseClosed(workspace, opened);
+                ((IDisposable)hosting).Dispose();
+                ((IDisposable)objects).Dispose();
+                results.Dispose();
+            }
         }
 
         [Fact]
