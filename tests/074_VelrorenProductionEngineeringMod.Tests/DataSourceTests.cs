@@ -200,6 +200,77 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
             }
         }
 
+        private sealed class WellsFacade : AbstractDomainModel
+        {
+            protected override void RegisterFacadeAccessors(IDomainObjectHost host)
+            {
+            }
+
+            protected override void UnregisterFacadeAccessors(IDomainObjectHost host)
+            {
+            }
+        }
+
+        private sealed class WellsImplementation : AbstractDomainModelImplementation
+        {
+            public readonly List<OdtDataSource> Registered = new List<OdtDataSource>();
+
+            protected override Type FacadeModuleType => typeof(WellsFacade);
+
+            public override void RegisterImplAccessors(OdtDataSource dataSource)
+            {
+                Registered.Add(dataSource);
+            }
+
+            public override void UnregisterImplAccessors(OdtDataSource dataSource)
+            {
+            }
+        }
+
+        [Fact]
+        public void ImplementationModuleServesEachWorkspaceOpenedUntilItIsDisintegrated()
+        {
+            ILegacyModule objects = new DomainObjectHostingModule();
+            ILegacyModule hosting = new OdtObjectHostingModule();
+            var facade = new WellsFacade();
+            var implementation = new WellsImplementation();
+            objects.Initialize();
+            OdtObjectHostingModule.RegisterDomainModelAndImplementation(typeof(WellsFacade), typeof(WellsImplementation));
+            LegacyModules.Add(facade);
+            LegacyModules.Add(implementation);
+            hosting.Initialize();
+            facade.Integrate();
+            implementation.Integrate();
+            var sources = new List<SeabedDataSource>();
+            Action openAndClose = () =>
+            {
+                var source = new SeabedDataSource("Model" + sources.Count, new SqlDbConnection("", new ConnectionSpecification("", "Data Source=" + _file, (string)null), _service.GetFactory()), "Wells");
+                sources.Add(source);
+                var workspace = Mock.Of<INuWorkspace>(w => w.DefaultSource == source);
+                var args = new NuWorkspaceEventArgs(workspace, new OdtDataSourceManager());
+                Assert.Empty(NuDataManager.WorkspaceEvents.RaiseOpened(workspace, args));
+                // Closing disposes the implementation module; the next workspace uses it again.
+                Assert.Empty(NuDataManager.WorkspaceEvents.RaiseClosed(workspace, args));
+            };
+            try
+            {
+                openAndClose();
+                openAndClose();
+                Assert.Equal(sources, implementation.Registered);
+
+                implementation.Disintegrate();
+                openAndClose();
+                Assert.Equal(2, implementation.Registered.Count);
+            }
+            finally
+            {
+                OdtObjectHostingModule.RegisterDomainModelAndImplementation(null, null);
+                ((IDisposable)hosting).Dispose();
+                ((IDisposable)objects).Dispose();
+                sources.ForEach(source => source.Dispose());
+            }
+        }
+
         [Fact]
         public void DataSourceOfAnUndefinedDataModelIsRefusedWithTheModelsName()
         {
