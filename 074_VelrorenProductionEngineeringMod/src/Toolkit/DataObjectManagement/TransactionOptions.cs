@@ -166,9 +166,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Returns the reference-based hash, so two instances that Equals reports equal can
-			// have different hash codes; they do not match as dictionary keys.
-			return base.GetHashCode();
+			// Built from the fields Equals compares, so instances that Equals reports equal hash
+			// the same.
+			return ConcurrencyOptions.GetHashCode() ^ CommitValidationOptions.GetHashCode() ^
+				LockTimeout.GetHashCode() ^ IsolationLevel.GetHashCode();
 		}
 
 		#endregion
