@@ -213,8 +213,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 
             internal static void CheckLock(INuTransaction transaction, object obj)
             {
-                // The lock only has to be held by some transaction; its owner is not compared with
-                // the current one.
+                // The lock has to be held by the current transaction.
                 if (CheckObjectLock(transaction, obj) == null)
                 {
                     throw new OdtTransactionException(string.Format(
@@ -241,7 +240,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
             private static INuTransaction CheckObjectLock(INuTransaction t, object obj)
             {
                 // Looks up the lock in the global manager, not in a specific instance.
-                return (INuTransaction) NuDataManager.TransactionManager.GetTransaction(obj);
+                var owner = (INuTransaction) NuDataManager.TransactionManager.GetTransaction(obj);
+                return owner == t ? owner : null;
             }
 
             internal static INuTransaction GetTransaction(object cnt)
