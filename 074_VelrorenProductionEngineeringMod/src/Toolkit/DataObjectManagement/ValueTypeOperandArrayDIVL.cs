@@ -48,9 +48,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
                         throw new NotSupportedException(ResourceHelper.UnexpectedParameterTypeOperand);
 
                     int position = ((IParameterOperand)valueTypeOperand).Position;
-                    // Returns the parameter operand at that position itself, not its inner
-                    // Value.Object as the literal branch does.
-                    return m_Parameters[position];
+                    // Returns the inner Value.Object of the parameter operand at that position,
+                    // as the literal branch does.
+                    return m_Parameters[position].Value.Object;
                 }
                 throw new NotSupportedException(ResourceHelper.IncorrectValueTypeOperand(valueTypeOperand.GetType().ToString()));
             }
