@@ -453,9 +453,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
 		public static readonly PredicateOperator SIMILAR_TO = new PredicateOperator("SIMILAR_TO", "SIMILAR TO");
 		public static readonly PredicateOperator NOT_SIMILAR_TO = new PredicateOperator("NOT_SIMILAR_TO", "NOT SIMILAR TO");
         /// <summary>
-        /// The Sql text here differs in form from the name, unlike most operators above.
+        /// The Sql text here is the same as the name.
         /// </summary>
-        public static readonly PredicateOperator STARTS_WITH = new PredicateOperator("STARTS_WITH", "NOT STARTS_WITH");
+        public static readonly PredicateOperator STARTS_WITH = new PredicateOperator("STARTS_WITH", "STARTS_WITH");
 		
 		public static readonly PredicateOperator ALL = new PredicateOperator("ALL", "ALL");
 		public static readonly PredicateOperator ANY = new PredicateOperator("ANY", "ANY");
