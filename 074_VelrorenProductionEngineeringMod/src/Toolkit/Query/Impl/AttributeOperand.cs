@@ -272,7 +272,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
             // first, so the ordering is not symmetric in that case.
             if (cp2 == 0)
                 if (this.SimpleTableReference != null && other.SimpleTableReference != null)
-                    return this.SimpleTableReference.CorrelationName.CompareTo(other.SimpleTableReference.CorrelationName);
+                    return String.Compare(this.SimpleTableReference.CorrelationName, other.SimpleTableReference.CorrelationName);
                 else return -1;
             else return cp2;
         }
