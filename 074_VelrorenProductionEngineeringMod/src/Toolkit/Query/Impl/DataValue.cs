@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 
         public override string ToString()
         {
-            return string.Format("{0}: {1}", m_dataType.ToString(), Object.ToString());
+            return string.Format("{0}: {1}", m_dataType.ToString(), Object);
         }
 
         #endregion
@@ -184,6 +184,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                 var other = (IDataValue) obj;
                 if (other.Datatype() == Datatype())
                 {
+                    if ((m_dataValue == null || m_dataValue is DBNull) &&
+                        (other.Object == null || other.Object is DBNull))
+                    {
+                        return 0;
+                    }
                     if (m_dataValue is IComparable)
                     {
                         // The other value is cast to IComparable too, so a non-comparable value
@@ -208,7 +213,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 
         public override int GetHashCode()
         {
-            return m_dataValue.GetHashCode();
+            return (m_dataValue == null || m_dataValue is DBNull) ? 0 : m_dataValue.GetHashCode();
         }
 
         public static bool operator ==(DataValue d1, DataValue d2)
