@@ -6,8 +6,8 @@ using System.Collections.Generic;
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Impl
 {
     /// <summary>
-    /// A DELETE against one entity's table. A null conditional is allowed, but it leaves a trailing
-    /// "WHERE " with nothing after it.
+    /// A DELETE against one entity's table. A null conditional is allowed, and then no WHERE
+    /// clause is written.
     /// </summary>
     public class DeleteQuery : StructuredQuery, IDeleteQuery
     {
@@ -72,19 +72,20 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 
             if (string.IsNullOrEmpty(schema))
             {
-                strBuilder.AppendFormat("DELETE FROM {0} WHERE ",
+                strBuilder.AppendFormat("DELETE FROM {0}",
                     EntityDefinition.TableName);
             }
             else
             {
                 // With a schema, the table is qualified as "schema.TABLE". An empty or null schema
                 // leaves it unqualified.
-                strBuilder.AppendFormat("DELETE FROM {0}.{1} WHERE ",
+                strBuilder.AppendFormat("DELETE FROM {0}.{1}",
                     schema, EntityDefinition.TableName);
             }
 
             if (Conditional != null)
             {
+                strBuilder.Append(" WHERE ");
                 ((Conditional)Conditional).GetSql(strBuilder, connection, schema, parameterBindings);
             }
 
