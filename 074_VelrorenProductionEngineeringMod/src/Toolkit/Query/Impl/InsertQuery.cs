@@ -91,6 +91,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                         // cached statement may carry a marker where NULL must be written as a
                         // literal.
                         isNull = (null == p
+                            || null == p.Value
                             || p.Value.Object is DBNull);
                         if (isNull)
                             break;
@@ -126,6 +127,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                 }
             }
             strBuilder.AppendFormat(") VALUES (");
+            bool hasNullLiteral = false;
             for (int i = 0; i < m_values.Length; i++)
             {
                 if (i > 0) strBuilder.Append(",");
@@ -134,9 +136,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                 {
                     IValueOperand value = parameterBindings[p.Position];
                     // An array binding is passed through as a parameter marker without a null
-                    // check. A binding whose Value is null would throw here, before the null check
-                    // below runs.
-                    object[] arrayValue = value.Value.Object as object[];
+                    // check. A binding whose Value is null is left to the null check below.
+                    object[] arrayValue = value.Value == null ? null : value.Value.Object as object[];
                     if (arrayValue != null)
                     {
                         p.GetSql(strBuilder, connection, schema, parameterBindings);
@@ -150,6 +151,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                         // For Oracle, can't use the '?' parameter -- has to be left
                         // as the 'NULL' SQL standard paradigm.
                         strBuilder.Append("NULL");
+                        hasNullLiteral = true;
                     }
                     else p.GetSql(strBuilder, connection, schema, parameterBindings);
 
@@ -161,6 +163,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                 
             }
             strBuilder.Append(")");
+
+            if (hasNullLiteral)
+            {
+                return strBuilder.ToString();
+            }
 
             return CacheSql(strBuilder.ToString(), connection);
         }
