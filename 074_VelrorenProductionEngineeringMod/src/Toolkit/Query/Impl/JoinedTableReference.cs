@@ -545,10 +545,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                 {
                     IAttributeDefinition otherAttr = relationship.TargetEntityKey.Attributes[iAttribute++];
 
-                    // If no explicit source or target reference was set, it is looked up again on
+                    // In the left/right form, if no explicit source or target reference was set, it is looked up again on
                     // every attribute, and an ambiguous lookup throws at this point.
-                    ISimpleTableReference inner = m_JoinSourceTableReference != null ? m_JoinSourceTableReference : GetSimpleTableReference(relationship, true, true);
-                    ISimpleTableReference outer = m_JoinTargetTableReference != null ? m_JoinTargetTableReference : GetSimpleTableReference(relationship, false, true);
+                    ISimpleTableReference inner = m_JoinSourceTableReference != null || m_entities != null ? m_JoinSourceTableReference : GetSimpleTableReference(relationship, true, true);
+                    ISimpleTableReference outer = m_JoinTargetTableReference != null || m_entities != null ? m_JoinTargetTableReference : GetSimpleTableReference(relationship, false, true);
 
                     // iAttribute was already incremented, so this is true from the second pair on,
                     // which puts " AND " between pairs and not before the first one.
@@ -556,7 +556,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                     {
                         strBuilder.Append(" AND ");
                     }
-                    strBuilder.AppendFormat("{0}.{1} = {2}.{3}", inner.CorrelationName, attr.Name, outer.CorrelationName, otherAttr.Name);
+                    strBuilder.AppendFormat("{0}.{1} = {2}.{3}", inner != null ? inner.CorrelationName : relationship.SourceEntity.Name, attr.Name, outer != null ? outer.CorrelationName : relationship.TargetEntity.Name, otherAttr.Name);
                 }
             }
             if (m_conditional != null)
