@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Text;
 using System.Collections.Generic;
 
@@ -104,10 +105,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                         strBuilder.AppendFormat("'{0}'", QuoteString(m_value.String));
                         break;
                     case "DOUBLE":
-                        strBuilder.AppendFormat("{0}", m_value.Double.ToString());
+                        strBuilder.AppendFormat("{0}", m_value.Double.ToString(CultureInfo.InvariantCulture));
                         break;
                     case "FLOAT":
-                        strBuilder.AppendFormat("{0}", m_value.Float.ToString());
+                        strBuilder.AppendFormat("{0}", m_value.Float.ToString(CultureInfo.InvariantCulture));
                         break;
                     case "INTEGER":
                         strBuilder.AppendFormat("{0}", m_value.Int.ToString());
@@ -173,12 +174,12 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                             // The date pattern uses HH (0 to 23) but the Oracle mask has HH, which
                             // is 1 to 12. A time of 14:05 gives "14", which that mask would not
                             // accept.
-                            strBuilder.AppendFormat(" TO_DATE('{0}', 'MM/DD/YYYY HH:MI:SS') ", d.ToString("MM/dd/yyyy HH:mm:ss"));
+                            strBuilder.AppendFormat(" TO_DATE('{0}', 'MM/DD/YYYY HH:MI:SS') ", d.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
                         }
                         else
                         {
                             DateTime d = (DateTime)m_value.Object;
-                            strBuilder.AppendFormat(" '{0}' ", d.ToString("MM/dd/yyyy HH:mm:ss"));
+                            strBuilder.AppendFormat(" '{0}' ", d.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
                         }
                         break;
                     default:
