@@ -684,27 +684,17 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
                     }
                     if (t.IsInterface)
                     {
-                        // This walks up by taking the first entry of GetInterfaces each time and
-                        // stops at an interface that inherits none. GetInterfaces returns all
-                        // inherited interfaces flattened, in no guaranteed order, so the chain
-                        // follows whichever one comes first. Interface inheritance cannot be
-                        // cyclic, so the loop always ends. Every row gets DISTANCE "0".
-                        while (m_parentInterface != null)
+                        // GetInterfaces returns all inherited interfaces flattened, in no
+                        // guaranteed order, so one row is written for each of them. Every row
+                        // gets DISTANCE "0".
+                        foreach (Type m_ancestor in t.GetInterfaces())
                         {
                             DataRow row = dataSet.Tables[tableName].NewRow();
                             row["DESCENDANT_CODE"] = GetTypeName(t);
                             row["DESCENDANT_TYPE"] = "Table";
-                            row["ANCESTOR_CODE"] = GetTypeName(m_parentInterface);
+                            row["ANCESTOR_CODE"] = GetTypeName(m_ancestor);
                             row["DISTANCE"] = "0";
                             dataSet.Tables[tableName].Rows.Add(row);
-                            if (m_parentInterface.GetInterfaces().Length > 0)
-                            {
-                                m_parentInterface = m_parentInterface.GetInterfaces()[0];
-                            }
-                            else
-                            {
-                                m_parentInterface = null;
-                            }
                         }
                     }
                 }
@@ -1068,11 +1058,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
                             return rhs;
                         }
                         // Directory.GetFiles throws if the value is neither an existing file nor
-                        // an existing directory. An empty directory falls through to the remaining
-                        // entries.
-                        if (Directory.GetFiles(rhs).Length > 0)
+                        // an existing directory. A directory without .dll files falls through to
+                        // the remaining entries.
+                        if (Directory.GetFiles(rhs, "*.dll").Length > 0)
                         {
-                            return rhs;
+                            return Path.Combine(rhs, "*.dll");
                         }
                     }
                 }
