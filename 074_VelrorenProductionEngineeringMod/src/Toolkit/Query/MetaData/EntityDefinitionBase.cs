@@ -504,7 +504,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
 
         public override bool Equals( object obj )
         {
-            return this.CompareTo( obj ) == 0;
+            return obj is IEntityDefinition && this.CompareTo( obj ) == 0;
         }
 
         public override int GetHashCode()
@@ -581,9 +581,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
             if ( keyType == EntityKeyType.PRIMARY )
                 return this.PrimaryKey;
             if ( keyType == EntityKeyType.FOREIGN )
-                return Array.Find( this.ForeignKeys, delegate( IEntityKey k ) { return k.Name == name; } );
+                return this.ForeignKeys == null ? null : Array.Find( this.ForeignKeys, delegate( IEntityKey k ) { return k.Name == name; } );
             if ( keyType == EntityKeyType.NATURAL )
-                return Array.Find( this.NaturalKeys, delegate( IEntityKey k ) { return k.Name == name; } );
+                return this.NaturalKeys == null ? null : Array.Find( this.NaturalKeys, delegate( IEntityKey k ) { return k.Name == name; } );
 
             throw new ArgumentException( ResourceHelper.Exception_InvalidKeyType( keyType.ToString() ), "keyType" );
         }
