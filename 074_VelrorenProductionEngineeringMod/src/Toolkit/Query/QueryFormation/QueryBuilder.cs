@@ -540,7 +540,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Que
                     if (paramTypeCode != DbType.Object ||
                         dbParameter.Value != DBNull.Value)
                     {
-                        // Only set the parameter value if the types are the same (or equivalent in some cases
+                        // Set the parameter value directly if the types are the same (or equivalent in some cases
                         if (paramTypeCode == dbParameter.DbType || // AnsiString (varchar/char) is a string that's closer to a byte-vector
                             ((paramTypeCode == DbType.AnsiString || paramTypeCode == DbType.AnsiStringFixedLength) && dbParameter.DbType == DbType.String))  // conflict which string ( patch added)
                         {
@@ -551,6 +551,15 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Que
                         {
                             dbParameter.Value = DBNull.Value;
                             continue;
+                        }
+                        else if (!IsNull(parameterValues[i].Value.Object) &&
+                                 (paramTypeCode != DbType.Object ||
+                                  parameterValues[i].DataType == QueryDataTypes.TINYINT_ARRAY ||
+                                  parameterValues[i].DataType == QueryDataTypes.TIMESTAMP))
+                        {
+                            // The cached parameter has another type (e.g. the Int32 placeholder), so retype it before setting the value.
+                            dsConn.DataSourceServiceProvider.SetParameterDBType(dbParameter, parameterValues[i].DataType);
+                            dbParameter.Value = GetValueOperandAsParameterValue(cmd, dsConn, dbParameter.DbType, parameterValues[i]);
                         }
                     }
                 }
