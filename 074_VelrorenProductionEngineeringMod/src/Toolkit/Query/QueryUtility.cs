@@ -513,13 +513,17 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
         {
             List<IJoinedTableReference> elemJoins = PickJoins(joins, rootCorrelationName);
             // elemJoins is a snapshot taken before the recursion runs. A join in the snapshot that
-            // a deeper call has already removed can still be visited here, and its branch is then
-            // built a second time.
+            // a deeper call has already removed is skipped here, so its branch is built only
+            // once.
             List<IJoinedTableReference> sortedJoins = new List<IJoinedTableReference>(elemJoins.Count);
 
             for (int i = 0; i < elemJoins.Count; i++)
             {
                 IJoinedTableReference elemJoin = elemJoins[i];
+                if (!joins.Contains(elemJoin))
+                {
+                    continue;
+                }
                 IJoinedTableReference sortedJoin = null;
                 // If the root is on the right, the join is flipped so the root becomes Left. Each
                 // child subtree is therefore hung on the Right side, which is what
@@ -547,7 +551,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
                     IJoinedTableReference left = SortJoins(joins, ((ISimpleTableReference)elemJoin.Left).CorrelationName);
                     if (left == null)
                     {
-                        sortedJoin = elemJoin;
+                        sortedJoin = ms_QueryFactory.CreateJoinedTableReference(elemJoin.Right, elemJoin.Left,
+                                                                                elemJoin.JoinType, elemJoin.JoinRelationship);
                     }
                     else
                     {
