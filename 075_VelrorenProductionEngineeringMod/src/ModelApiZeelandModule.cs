@@ -188,6 +188,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.OceanServices
         {
             requiredModuleTypes.Add(moduleType);
             requiredServiceTypes.Add(serviceType);
+            if (!moduleCreationNeededMap.ContainsKey(moduleType))
+                moduleCreationNeededMap[moduleType] = () => CoreSystem.GetService(serviceType) == null;
         }
 
         public static void AddEsriModuleAndCoordinates()
