@@ -25,12 +25,12 @@ public class StudyExporter : StudyOperationClonerBase
     
     /// <summary>
     /// Every object the base cloner creates is appended to the caller-supplied list, so the caller
-    /// can remove exactly those objects later. The list is used without a null check, so a null
-    /// list fails on the first created object.
+    /// can remove exactly those objects later. When no list was supplied, created objects are not
+    /// tracked.
     /// </summary>
     protected override void TrackCreatedObject(IDomainObject obj)
     {
-        objectsToBeDeleted.Add(obj);
+        objectsToBeDeleted?.Add(obj);
     }
     
     /// <summary>
