@@ -294,7 +294,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
 
             // Zero candidates need no split; two or more are treated as ambiguous and also get
             // none. The loop that counts them leaves CurrentPerforation set to the last
-            // perforation it read.
+            // eligible perforation.
             if (eligiblePeformations != 1)
 	        {
                 return false;
@@ -393,7 +393,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
 
         /// <summary>
         /// If the well has dual completion, fidn all the perforations that lie in the area with both tubulars.  While iterating, the
-        /// CurrentPerforation property and the split location properties are set from each perforation.
+        /// CurrentPerforation property and the split location properties are set from each eligible perforation.
         /// </summary>
         /// <returns> number of eligigble perforations </returns>
         private int FindEligiblePerforationsForSplit()
@@ -413,23 +413,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Extension.FlowPat
 
             foreach (Perforation perforation in Perforations)
             {
-                CurrentPerforation = perforation;
 				// Each perforation is clipped to the range between the tubing bottoms, for example
 				// depth 900 to 1100 between bottoms 1000 and 1200 gives 1000 to 1100.
-				SplitLocationShallowerPerfDepth = Math.Max(Helper.BottomSecondTubing, CurrentPerforation.Location.Depth);
-				SplitLocationDeeperPerfDepth = Math.Min(Helper.BottomFirstTubing, CurrentPerforation.Location.DownholeLocation.BottomMeasuredDepth);                    
+				double shallower = Math.Max(Helper.BottomSecondTubing, perforation.Location.Depth);
+				double deeper = Math.Min(Helper.BottomFirstTubing, perforation.Location.DownholeLocation.BottomMeasuredDepth);
 
                 //Only a perforation that extends over a depth range between the tubing bottoms can be split
-                if (!DataHelper.AlmostGreaterThanOrEqualTo(SplitLocationShallowerPerfDepth, SplitLocationDeeperPerfDepth))
+                if (!DataHelper.AlmostGreaterThanOrEqualTo(shallower, deeper))
                 {
-                    if (CompletionRange.IsWithin(SplitLocationShallowerPerfDepth))
+                    if (CompletionRange.IsWithin(shallower))
                     {
                         eligiblePerforations++;
                     }
-                    else if (perforation.IsDistributedCompletion() && CompletionRange.IsWithin(SplitLocationDeeperPerfDepth))
+                    else if (perforation.IsDistributedCompletion() && CompletionRange.IsWithin(deeper))
                     {
                         eligiblePerforations++;
                     }
+                    else
+                    {
+                        continue;
+                    }
+                    CurrentPerforation = perforation;
+                    SplitLocationShallowerPerfDepth = shallower;
+                    SplitLocationDeeperPerfDepth = deeper;
                     continue;
                 }                
             }
