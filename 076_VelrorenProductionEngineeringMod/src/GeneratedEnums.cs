@@ -85,16 +85,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     #region SystemSensitivityMethod
 
     /// <summary>
-    /// Without EnumMember attributes the member names themselves are the serialized values, so
-    /// renaming a member breaks stored or exchanged data.
+    /// The EnumMember values are the member names, so changing one of them breaks stored or
+    /// exchanged data.
     /// </summary>
     [DataContract(Name = "SystemSensitivityMethod")]
     public enum SystemSensitivityMethod
     {
+        [EnumMember(Value = "Permuted")]
         [Description("Permuted against each other")]
         Permuted,
+        [EnumMember(Value = "StepWithVariable1")]
         [Description("Change in step with variable 1")]
         StepWithVariable1,
+        [EnumMember(Value = "StepWithXAxis")]
         [Description("Change in step with X-Axis")]
         StepWithXAxis,
         SystemLimits = 3,
@@ -439,12 +442,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     #region ValveTypeEnum
 
     /// <summary>
-    /// These members carry no EnumMember values, so the serialized text is the member name itself.
+    /// The EnumMember values equal the member names, so the serialized text is the member name itself.
     /// </summary>
     [DataContract(Name = "ValveTypeEnum")]
     public enum ValveTypeEnum
     {
+        [EnumMember(Value = "Port")]
         Port,
+        [EnumMember(Value = "Valve")]
         Valve
     }
     #endregion
