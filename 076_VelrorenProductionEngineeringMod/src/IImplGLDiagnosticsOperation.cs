@@ -33,10 +33,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
 
         /// <summary>
-        /// Uses the Pressure unit here, while the design, dip and response operations declare this
+        /// Uses the Differential_Pressure unit, as the design, dip and response operations declare this
         /// name with Differential_Pressure.
         /// </summary>
-        [UnitMeasurement("Pressure")]
+        [UnitMeasurement("Differential_Pressure")]
         [DefaultValue(Double.NaN)]
         double MinValveInjectionDP
         {
