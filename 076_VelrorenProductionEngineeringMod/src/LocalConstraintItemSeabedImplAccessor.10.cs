@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             /// </summary>
             private static string[] ms_ConcreteSubtypeNames = new string[]
             {
-                ".LocalConstraintItemSeabedImplAccessor"
+                "LocalConstraintItem"
             };
         }
     }
