@@ -71,15 +71,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // Only EQUAL_TO does.
                     if (constraint.Operator == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.STARTS_WITH)
                     {
-                        return value.ToString().StartsWith(constraint.SingletonConstraintValue.ToString());
+                        return value != null && value.ToString().StartsWith(constraint.SingletonConstraintValue.ToString());
                     }
                     if (constraint.Operator == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.LIKE)
                     {
-                        return value.ToString().Contains(constraint.SingletonConstraintValue.ToString());
+                        return value != null && value.ToString().Contains(constraint.SingletonConstraintValue.ToString());
                     }
                     if (constraint.Operator == Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.ENDS_WITH)
                     {
-                        return value.ToString().EndsWith(constraint.SingletonConstraintValue.ToString());
+                        return value != null && value.ToString().EndsWith(constraint.SingletonConstraintValue.ToString());
                     }
                     // An operator other than the four handled ones accepts the value.
                     return true;
