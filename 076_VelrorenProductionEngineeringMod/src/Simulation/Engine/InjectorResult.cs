@@ -198,6 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Engine
                 this.injectionPortDepthField = value;
             }
         }
+        [DataMember]
         public string InjectionType
         {
             get
