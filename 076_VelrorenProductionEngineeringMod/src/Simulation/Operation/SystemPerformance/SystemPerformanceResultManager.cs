@@ -117,13 +117,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         public IEnumerable<Result> GetBranchResults(IEnumerable<SystemPerformanceCase> selectedCases)
         {
-            // The lock is held only while the query is built. Filtering and flattening run later,
-            // when the caller enumerates the result.
+            // The lock is held while the results are filtered, flattened and copied, so the
+            // caller enumerates a snapshot.
             lock (_lock)
             {
                 // Cases are matched by SystemPerformanceCase equality. An empty selection yields
                 // no results.
-                return _branchResults.Where(kvp => selectedCases.Contains(kvp.Key)).SelectMany(kvp => kvp.Value);
+                return _branchResults.Where(kvp => selectedCases.Contains(kvp.Key)).SelectMany(kvp => kvp.Value).ToList();
             }
         }
 
@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             lock (_lock)
             {
-                return _profiles.Where(kvp => selectedCases.Contains(kvp.Key)).SelectMany(kvp => kvp.Value);
+                return _profiles.Where(kvp => selectedCases.Contains(kvp.Key)).SelectMany(kvp => kvp.Value).ToList();
             }
         }
 
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             lock (_lock)
             {
-                return _nodeResults.Where(kvp => selectedCases.Contains(kvp.Key)).SelectMany(kvp => kvp.Value);
+                return _nodeResults.Where(kvp => selectedCases.Contains(kvp.Key)).SelectMany(kvp => kvp.Value).ToList();
             }
         }
 
@@ -159,7 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             lock (_lock)
             {
-                return _caseDescriptionResults.Where(kvp => selectedCases.Contains(kvp.Key)).SelectMany(kvp => kvp.Value);
+                return _caseDescriptionResults.Where(kvp => selectedCases.Contains(kvp.Key)).SelectMany(kvp => kvp.Value).ToList();
             }
 
         }
