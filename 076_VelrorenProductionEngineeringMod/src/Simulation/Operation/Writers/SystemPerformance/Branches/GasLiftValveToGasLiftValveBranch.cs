@@ -115,10 +115,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                     {
                         WellString ws = TargetWellString;
                         // In concentric strings without outer-tubing injection the tubing is
-                        // looked up on the first valve's own string.
+                        // looked up on the first valve's own string when it has one.
                         if (flowPath.WellStringTopBottomHelper.IsConcentricString && !flowPath.WellStringTopBottomHelper.Well.IsInjectionThroughOuterTubing)
                         {
-                            ws = FirstGlvNode.ParentString;
+                            ws = FirstGlvNode.ParentString ?? TargetWellString;
                         }
 
                         // A null section here means no tubing at that depth and nothing is added.
