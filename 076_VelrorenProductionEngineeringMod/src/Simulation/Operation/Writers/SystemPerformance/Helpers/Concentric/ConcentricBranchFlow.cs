@@ -228,7 +228,7 @@ internal class ConcentricBranchFlow : FlowDirectionUpdaterBase
                 }
                 break;
         }
-        return (true, null);
+        return (false, null);
     }
     /// <summary>
     /// Intentionally empty, so the values already set stay in place.
