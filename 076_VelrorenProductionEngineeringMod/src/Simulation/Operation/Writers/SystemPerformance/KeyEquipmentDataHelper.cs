@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
 
         private IEquipmentDescription TestAndGetMatch(int index)
         {
-            if (index > m_extendedBranchEquipmentList.Count - 1)
+            if (index < 0 || index > m_extendedBranchEquipmentList.Count - 1)
             {
                 return null;
             }  // index beyond the length of the descriptions
