@@ -32,6 +32,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     private Dictionary<string, ResultProfile> profilesAddedQueue = new Dictionary<string, ResultProfile>();
     private Dictionary<string, ResultProfile> profilesUpdatedQueue = new Dictionary<string, ResultProfile>();
     private Dictionary<string, ResultVariableInfo> profileVariablesAddedQueue = new Dictionary<string, ResultVariableInfo>();
+    /// <summary>
+    /// Guards each write to a queue against the swap of that queue.
+    /// </summary>
+    protected readonly object queueLock = new object();
+
+    protected T SwapQueue<T>(ref T queue, T fresh) where T : class
+    {
+      lock (queueLock)
+      {
+        return Interlocked.Exchange(ref queue, fresh);
+      }
+    }
     #endregion
 
     public event EventHandler<CasesAddedEventArgs> CasesAdded;
@@ -80,7 +92,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
       // The atomic swap hands the filled queue to the action and leaves an empty one for new
       // results. An empty capture yields no action, so subscribers never get an empty batch.
-      var caseVariablesAddedQueueCapture = Interlocked.Exchange(ref caseVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+      var caseVariablesAddedQueueCapture = SwapQueue(ref caseVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
       if (caseVariablesAddedQueueCapture.Count > 0)
       {
         yield return () =>
@@ -89,7 +101,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         };
       }
 
-      var casesAddedQueueCapture = Interlocked.Exchange(ref casesAddedQueue, new List<ResultCase>());
+      var casesAddedQueueCapture = SwapQueue(ref casesAddedQueue, new List<ResultCase>());
       if (casesAddedQueueCapture.Count > 0)
       {
         yield return () =>
@@ -98,7 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         };
       }
 
-      var nodesUpdatedQueueCapture = Interlocked.Exchange(ref nodesUpdatedQueue, new HashSet<ResultNode>());
+      var nodesUpdatedQueueCapture = SwapQueue(ref nodesUpdatedQueue, new HashSet<ResultNode>());
       if (nodesUpdatedQueueCapture.Count > 0)
       {
         yield return () =>
@@ -107,7 +119,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         };
       }
 
-      var nodeVariablesAddedQueueCapture = Interlocked.Exchange(ref nodeVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+      var nodeVariablesAddedQueueCapture = SwapQueue(ref nodeVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
       if (nodeVariablesAddedQueueCapture.Count > 0)
       {
         yield return () =>
@@ -116,7 +128,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         };
       }
 
-      var profilesAddedQueueCapture = Interlocked.Exchange(ref profilesAddedQueue, new Dictionary<string, ResultProfile>());
+      var profilesAddedQueueCapture = SwapQueue(ref profilesAddedQueue, new Dictionary<string, ResultProfile>());
       if (profilesAddedQueueCapture.Count > 0)
       {
         yield return () =>
@@ -125,7 +137,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         };
       }
 
-      var profilesUpdatedQueueCapture = Interlocked.Exchange(ref profilesUpdatedQueue, new Dictionary<string, ResultProfile>());
+      var profilesUpdatedQueueCapture = SwapQueue(ref profilesUpdatedQueue, new Dictionary<string, ResultProfile>());
       if (profilesUpdatedQueueCapture.Count > 0)
       {
         yield return () =>
@@ -136,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         };
       }
 
-      var profileVariablesAddedQueueCapture = Interlocked.Exchange(ref profileVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+      var profileVariablesAddedQueueCapture = SwapQueue(ref profileVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
       if (profileVariablesAddedQueueCapture.Count > 0)
       {
         yield return () =>
@@ -148,38 +160,38 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
     public void EnqueueCase(ResultCase caseResult)
     {
-      casesAddedQueue.Add(caseResult);
+      lock (queueLock) casesAddedQueue.Add(caseResult);
     }
 
     public void EnqueueCaseVariable(string variableKey, ResultVariableInfo variable)
     {
-      caseVariablesAddedQueue[variableKey] = variable;
+      lock (queueLock) caseVariablesAddedQueue[variableKey] = variable;
     }
 
     public void EnqueueNode(ResultNode node)
     {
-      nodesUpdatedQueue.Add(node);
+      lock (queueLock) nodesUpdatedQueue.Add(node);
     }
 
     public void EnqueueNodeVariable(string variableKey, ResultVariableInfo variable)
     {
-      nodeVariablesAddedQueue[variableKey] = variable;
+      lock (queueLock) nodeVariablesAddedQueue[variableKey] = variable;
     }
 
     public void EnqueueProfileAdded(ResultProfile profile)
     {
       // The profile name is the dictionary key, so a null Name throws here.
-      profilesAddedQueue[profile.Name] = profile;
+      lock (queueLock) profilesAddedQueue[profile.Name] = profile;
     }
 
     public void EnqueueProfileUpdated(ResultProfile profile)
     {
-      profilesUpdatedQueue[profile.Name] = profile;
+      lock (queueLock) profilesUpdatedQueue[profile.Name] = profile;
     }
 
     public void EnqueueProfileVariable(string variableKey, ResultVariableInfo variable)
     {
-      profileVariablesAddedQueue[variableKey] = variable;
+      lock (queueLock) profileVariablesAddedQueue[variableKey] = variable;
     }
 
     #region Node result stream
