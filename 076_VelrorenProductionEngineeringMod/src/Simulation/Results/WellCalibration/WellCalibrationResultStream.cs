@@ -29,6 +29,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         // Queue of scalar items to be used to inform the adding of scalar items.
         private List<ResultCase> _testDataScalarItemsAddedQueue = new List<ResultCase>();
 
+        // Guards enqueuing against the swap of the queues.
+        private readonly object _queueLock = new object();
+
         #endregion
 
         #region Send Events
@@ -40,7 +43,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         public void EnqueueTestDataLoadingCase(ResultCase caseResult)
         {
             // Duplicates are kept; each call adds one more case to the next notification.
-            _testDataScalarItemsAddedQueue.Add(caseResult);
+            lock (_queueLock)
+            {
+                _testDataScalarItemsAddedQueue.Add(caseResult);
+            }
         }
 
         /// <summary>
@@ -52,7 +58,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             // Keyed by variable name, so a repeated key replaces the earlier variable and only the
             // last one is sent.
-            _profileVariablesAddedQueue[variableKey] = variable;
+            lock (_queueLock)
+            {
+                _profileVariablesAddedQueue[variableKey] = variable;
+            }
         }
 
         /// <summary>
@@ -74,7 +83,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             // enqueued from here on go to the new dictionary and wait for the next call, so
             // nothing is sent twice. The swap runs only when enumeration reaches this point, not
             // when the method is called.
-            var profileVariablesAddedQueueCapture = Interlocked.Exchange(ref _profileVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+            Dictionary<string, ResultVariableInfo> profileVariablesAddedQueueCapture;
+            lock (_queueLock)
+            {
+                profileVariablesAddedQueueCapture = Interlocked.Exchange(ref _profileVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+            }
             if (profileVariablesAddedQueueCapture.Count > 0)
             {
                 //Profile stuff has to happen before scalars because profile variables are created when the scalars are looked at through the infoloaders.
@@ -83,7 +96,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
             // The test data queue is swapped only after the profile action has been yielded, so
             // cases enqueued meanwhile are included in this batch.
-            List<ResultCase> scalarItemsCapture = Interlocked.Exchange(ref _testDataScalarItemsAddedQueue, new List<ResultCase>());
+            List<ResultCase> scalarItemsCapture;
+            lock (_queueLock)
+            {
+                scalarItemsCapture = Interlocked.Exchange(ref _testDataScalarItemsAddedQueue, new List<ResultCase>());
+            }
             if (scalarItemsCapture.Count > 0)
             {
                 yield return () => OnTestDataAdded(new CasesAddedEventArgs(scalarItemsCapture));
