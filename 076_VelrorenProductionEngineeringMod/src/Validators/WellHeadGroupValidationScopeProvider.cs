@@ -250,10 +250,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
                 return;
             }
 
-            // Unlike the heat-transfer options, OverrideCorrelation has no null check here, so a
-            // null value throws on GetType. The provider that Find returns is also used without a
+            // As with the heat-transfer options, a well without an OverrideCorrelation gives no
+            // items. The provider that Find returns is used without a
             // null check.
             FlowCorrelation flowCorrelationSetting = wellhead .OverrideCorrelation;
+
+            if (flowCorrelationSetting == null)
+            {
+                return;
+            }
 
             StringBuilder newPathToTarget = new StringBuilder();
             newPathToTarget.Append(CoreResourceStrings.Validation_SimulationSettings);
