@@ -138,10 +138,17 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
                 return;
             }
 
-            var newValue = TrySetEnum<T>(item, property, name, response);
+            var parsedValue = TrySetEnum<T>(item, property, name, response);
+            // A value that does not parse is reported as failed, as SetBooleanValue does.
+            if (parsedValue == null)
+            {
+                GenerateFailedUpdateMsg(item, property, name, response);
+                return;
+            }
+
+            var newValue = parsedValue.Value;
             var oldEnumValue = (T)oldValue;
-            // Equal values are skipped. Values not defined in T are also skipped, including the
-            // default(T) that TrySetEnum returns when parsing fails.
+            // Equal values are skipped. Values not defined in T are also skipped.
             if (newValue.Equals(oldValue) || !Enum.IsDefined(typeof(T), newValue))
             {
                 GenerateNotUpdatedMsg(item, property, name, oldEnumValue, newValue, response);
@@ -153,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
             GenerateUpdatedMessage(item, property, name, oldEnumValue, newValue, response);
         }
 
-        private T TrySetEnum<T>(ModelItem item, string property, string name, ProductionDataPropertyResponse response) where T : struct
+        private T? TrySetEnum<T>(ModelItem item, string property, string name, ProductionDataPropertyResponse response) where T : struct
         {
             var msg = string.Empty;
             try
@@ -186,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
             }
 
             Coordinator.AddContextErrorMessage("Failed to update " + GetPath(item, property, name) + ". Exception:" + msg);
-            return default(T);
+            return null;
         }
 
         protected bool SetDoubleValue(INuTransaction t, ModelItem item, string property, string name, ProductionDataPropertyResponse response)
