@@ -214,6 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Ext.Delfi.Product
         {
             Network activeNetwork = WorkspaceDataRoot.Current.Model.DefaultNetwork;
             var sources = activeNetwork.Equipment.OfType<Source>().Where(s => s.Network != null);
+            _sourceParametersMap.Clear();
             foreach (var item in sources)
             {
                 _sourceParametersMap[item] = new SourceParameters();
