@@ -37,17 +37,19 @@ namespace Velroren.Production.Engineering.ModelConverter
 				return;
 			}
 
+			bool copied = false;
 			try
 			{
 				Console.WriteLine("Converting: " + sdfFile);
 
 				// Copy .sdf to .sqlite
 				File.Copy(sdfFile, sqliteFile);
+				copied = true;
 
 				// Convert the database in-place
 				DatabaseConverter converter = new DatabaseConverter(null);
-				// A failed conversion leaves the partly converted .sqlite behind, and later runs
-				// will skip it as existing.
+				// A failed conversion removes the partly converted .sqlite, so later runs
+				// will convert it again.
 				bool success = converter.ConvertToSqLite(sqliteFile, "");
 
 				if (success)
@@ -57,11 +59,28 @@ namespace Velroren.Production.Engineering.ModelConverter
 				else
 				{
 					Console.WriteLine("  FAILED: Conversion returned false for " + sqliteFile);
+					TryDelete(sqliteFile);
 				}
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine("  FAILED: " + sdfFile + " - " + ex.Message);
+				if (copied)
+				{
+					TryDelete(sqliteFile);
+				}
+			}
+		}
+
+		private static void TryDelete(string path)
+		{
+			try
+			{
+				File.Delete(path);
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("  WARNING: could not remove " + path + " - " + ex.Message);
 			}
 		}
 	}
