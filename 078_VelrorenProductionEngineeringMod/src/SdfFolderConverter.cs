@@ -75,6 +75,7 @@ namespace Velroren.Production.Engineering.ModelConverter
 					else
 					{
 						Console.WriteLine($"  FAILED: Conversion returned false for {sqliteFile}");
+						DeletePartialFile(sqliteFile);
 						failedFiles.Add(sdfFile);
 						failedCount++;
 					}
@@ -82,6 +83,7 @@ namespace Velroren.Production.Engineering.ModelConverter
 				catch (Exception ex)
 				{
 					Console.WriteLine($"  FAILED: {sdfFile} - {ex.Message}");
+					DeletePartialFile(sqliteFile);
 					failedFiles.Add(sdfFile);
 					failedCount++;
 				}
@@ -114,6 +116,16 @@ namespace Velroren.Production.Engineering.ModelConverter
 					Console.WriteLine($"  {failedFile}");
 				}
 			}
+		}
+
+		private static void DeletePartialFile(string path)
+		{
+			try
+			{
+				File.Delete(path);
+			}
+			catch (IOException) { }
+			catch (UnauthorizedAccessException) { }
 		}
 	}
 }
