@@ -208,16 +208,16 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
         {
           // CompletionType can be null here because it is read with GetValueAsString; calling
           // Equals on a null value would throw.
-          if (CompletionType.Equals(Model.StandardDomain.Properties.CoreStrings.PointCompletionType_OpenHole)
-            || CompletionType.Equals(Model.StandardDomain.Properties.CoreStrings.PointCompletionType_OpenHoleGravelPack))
+          if (string.Equals(CompletionType, Model.StandardDomain.Properties.CoreStrings.PointCompletionType_OpenHole)
+            || string.Equals(CompletionType, Model.StandardDomain.Properties.CoreStrings.PointCompletionType_OpenHoleGravelPack))
             return Model.StandardDomain.Properties.CoreStrings.SV_Completion_interval_ratio_openhole;
           else
             return Model.StandardDomain.CoreResourceStrings.SV_Completion_interval_ratio;
         }
         else
         {
-          if (CompletionType.Equals(Model.StandardDomain.Properties.CoreStrings.PointCompletionType_OpenHole)
-            || CompletionType.Equals(Model.StandardDomain.Properties.CoreStrings.PointCompletionType_OpenHoleGravelPack))
+          if (string.Equals(CompletionType, Model.StandardDomain.Properties.CoreStrings.PointCompletionType_OpenHole)
+            || string.Equals(CompletionType, Model.StandardDomain.Properties.CoreStrings.PointCompletionType_OpenHoleGravelPack))
             return Model.StandardDomain.Properties.CoreStrings.PerforatedIntervarOpenHole;
           else
             return Model.StandardDomain.Properties.CoreStrings.PerforatedInterval;
