@@ -610,9 +610,14 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                 {
                     ti = 1;
                     // This sorting must match the order in Draw so that Last() is the same
-                    // innermost tubular drawn there; an empty TubularRecords list makes Last()
-                    // throw.
+                    // innermost tubular drawn there; with no tubulars the crossing stays at the
+                    // borehole wall.
                     var tubularRecords = TubularRecords.OrderByDescending(x => double.Parse(ValidateDouble(x.OuterDiameter))).ToList();
+                    if (!tubularRecords.Any())
+                    {
+                        DrawPerforationLine(drawingContext, a, l, gunCenter, wellCenter, _gunOD * _scale / 2, BoreholeR, ti, td);
+                        continue;
+                    }
                     var lastTubularRecords = tubularRecords.Last();
                     var tubularR = double.Parse(ValidateDouble(lastTubularRecords.OuterDiameter));
                     var tubularID = double.Parse(ValidateDouble(lastTubularRecords.InnerDiameter));
