@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
         /// </summary>
         private void DataSource_Changed(object sender, DomainObjectChangeEventArgs e)
         {
-            if(e.PropertyNames.Contains("PenetrationModelType"))
+            if(e.PropertyNames.Contains("PenetrationModelType") || e.PropertyNames.Contains("APITestEdition"))
             {
                 ShowAPIBR43();
             }
