@@ -583,10 +583,9 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             List<SPANRequestMessage> allInputs = new List<SPANRequestMessage>();
             if (perfOperation != null)
             {
-                // StartNew with an async lambda returns Task<Task>. The outer task completes at
-                // the first await, so the returned task and the OnlyOnFaulted continuation only
-                // see faults thrown before that point.
-                var task = Task.Factory.StartNew(async () =>
+                // Task.Run unwraps the async lambda, so the returned task and the continuation
+                // see the whole run, including faults thrown after an await.
+                var task = Task.Run(async () =>
                 {
                     String gunCatalogVersionString = String.Format("Gun catalog version no: {0}", perfOperation.CatalogVersionNo);
                     OnEngineLogReceived(this, new OperationLogDataEventArgs(parameters.Operation.OperationID, gunCatalogVersionString));
@@ -617,8 +616,9 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                 })
                 .ContinueWith(antecendent =>
                 {
-                    OnOperationFinished(parameters.Operation, null, null, parameters.OperationId);
-                }, TaskContinuationOptions.OnlyOnFaulted);
+                    if (antecendent.Exception != null)
+                        OnOperationFinished(parameters.Operation, null, null, parameters.OperationId);
+                });
 
                 return task;
             }
