@@ -73,9 +73,9 @@ public class ResultEntityRecord
             {
                 if (intValue % 1000 == 0)
                 {
-                    // The cast truncates, which matches rounding here because the thousandths are
-                    // whole.
-                    strVlaue = $"{(int)dValue}";
+                    // The rounded thousandths are a whole multiple of 1000, so dividing gives the
+                    // rounded value.
+                    strVlaue = $"{intValue / 1000}";
                 }
                 else if (intValue % 100 == 0)
                 {
