@@ -67,7 +67,7 @@ public class ResultTabularRecord
             var intValue = (int)Math.Round(dValue * 1000);
             if (intValue % 1000 == 0)
             {
-                strVlaue = $"{(int)dValue}";
+                strVlaue = $"{intValue / 1000}";
             }
             else if (intValue % 100 == 0)
             {
