@@ -79,6 +79,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             // The length check skips casings that this gun's result does not reach, leaving the
             // cell empty instead of reading past the array.
             if (holeResultDictionary.TryGetValue(remainingCasingStrengthKey, out IResultVector tubingResult) &&
+                tubingResult.DoubleValues != null &&
                 tubingResult.DoubleValues.Length > _index)
             {
                 // Hole results list casings in reverse order to the rows, so the row index is
