@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
             // Adding report object to UI only in case when a single profile from associated with report object 
             // was selected for results. "Associated profile" means report object is only added when profile is selected
             // if report object doesn't have an association to profile, associated name will be equal to NormalizedKey  
-            var selectedProfile = SelectedProfiles.FirstOrDefault(p => p.Key == resultNode.ProfileKey);
+            var selectedProfile = SelectedProfiles.FirstOrDefault(p => ResultProfile.NormalizeProfileName(p.Key.Split(';')[0]) == resultNode.ProfileKey);
             // The object is shown at once only when its node's profile is selected; otherwise
             // OnSelectedProfilesChanging adds it on a later selection change.
             if (selectedProfile != null)
