@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults.PumpCurves
         /// </summary>
         private void OnUnitSettingsChanged(object sender, UnitSettingsEventArgs e)
         {
-            var unitsNotMch = seriesListCache.Where((s) => s.SeriesStyle != null && !s.SeriesStyle.TitleTheSameInAllUnitSystems);
+            var unitsNotMch = seriesListCache.Where((s) => s.SeriesStyle != null && !s.SeriesStyle.TitleTheSameInAllUnitSystems && s.SeriesDefinition != null);
             foreach (var auxiliarySeries in unitsNotMch)
             {
                 auxiliarySeries.SeriesDefinition.Title = auxiliarySeries.GetTitle(unitServiceSettings);
