@@ -30,8 +30,8 @@ namespace Velroren.Production.Engineering.Results.Converters
                 }
             }
 
-            // A null value with no format throws here.
-            return value.ToString();
+            // A null value with no format gives empty text.
+            return value == null ? string.Empty : value.ToString();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
