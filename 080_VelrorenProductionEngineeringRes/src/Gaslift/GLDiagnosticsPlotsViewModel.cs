@@ -298,12 +298,15 @@ namespace Velroren.Production.Engineering.Results.Gaslift
             }
             // The first non-spot-report profile of the batch is selected automatically, and only
             // when nothing is selected yet.
-            if (SelectedProfile == null && profileToSelect != null)
-                SelectedProfile = profileCollection.FirstOrDefault(
+            var viewModelToSelect = SelectedProfile != null || profileToSelect == null
+                ? null
+                : profileCollection.FirstOrDefault(
                     v =>
                         (v.Profile.Name == profileToSelect.Name) && 
                         (v.Profile.Id == profileToSelect.Id) &&
                         (v.Profile.Key == profileToSelect.Key));
+            if (viewModelToSelect != null)
+                SelectedProfile = viewModelToSelect;
         }
 
         private void ResultStream_ProfilesUpdated(object sender, ProfilesAddedEventArgs e)
@@ -333,12 +336,15 @@ namespace Velroren.Production.Engineering.Results.Gaslift
                 if (SelectedProfile == null)
                 {
                     var profileToAdd = profilesToRequest.FirstOrDefault();
-                    if (profileToAdd != null)
-                        SelectedProfile = profileCollection.FirstOrDefault(
+                    var viewModelToSelect = profileToAdd == null
+                        ? null
+                        : profileCollection.FirstOrDefault(
                             v => 
                                 (v.Profile.Name == profileToAdd.Name) &&
                                 (v.Profile.Id == profileToAdd.Id) &&
                                 (v.Profile.Key == profileToAdd.Key));
+                    if (viewModelToSelect != null)
+                        SelectedProfile = viewModelToSelect;
                 }
             }
             OnPropertyChanged("Profiles");
@@ -488,6 +494,7 @@ namespace Velroren.Production.Engineering.Results.Gaslift
         {
             var addedValveParams = false;
             var viewModel = SelectedProfile;
+            if (viewModel == null) return false;
             double num = diagnosticsSystemResultsProvider.GetValue(simulationOptionParameter, viewModel.Profile.Id);
             if (DataHelper.IsNotNaN(num))
             {
