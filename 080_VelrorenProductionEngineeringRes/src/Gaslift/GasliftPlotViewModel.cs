@@ -559,12 +559,20 @@ namespace Velroren.Production.Engineering.Results.Gaslift
                 System.Threading.Interlocked.Exchange(ref chartRefreshCount, 1);
 
                 if (ChartDefinition == null)
+                {
+                    if (System.Threading.Interlocked.CompareExchange(ref chartRefreshCount, 0, 1) != 1)
+                        BeginInvoke(new Action(RefreshChart), DispatcherPriority.Background);
                     return;
+                }
                 
                 ChartDefinition.ClearSeries(SpecialSeries);
                 
                 if (!IsCurrentProfileValid)
+                {
+                    if (System.Threading.Interlocked.CompareExchange(ref chartRefreshCount, 0, 1) != 1)
+                        BeginInvoke(new Action(RefreshChart), DispatcherPriority.Background);
                     return;
+                }
                 AddSpecialSeries(CurrentProfile);
 
                 // If a request arrived while this run was working, the count is no longer 1. The
@@ -648,7 +656,7 @@ namespace Velroren.Production.Engineering.Results.Gaslift
 
             // With no tubing points there is no pressure range to span, so no status lines are
             // drawn.
-            if (tubing.Length == 0)
+            if (tubing == null || tubing.Length == 0)
                 return;
 
             var minPressure = tubing.Min();
@@ -873,7 +881,7 @@ namespace Velroren.Production.Engineering.Results.Gaslift
 
             var tubing = GetValues(tubingPressure, profile);
 
-            if (tubing.Length == 0)
+            if (tubing == null || tubing.Length == 0)
                 return;
 
             var minPressure = tubing.Min();
