@@ -156,13 +156,21 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration
                 {
                     // A pairing seen before updates its existing row instead of making a new one.
                     resultRowsDictionary[key].Model.Update(modelCalibrationCaseResult);
+
+                    if (modelCalibrationCaseResult.Status == ModelCalibrationResultStatus.Complete)
+                    {
+                        HasMeasuredData = modelCalibrationCaseResult.ModelCalibrationDataRow.HasMeassuredData;
+                    }
                 }
 
                 if (resultRowsDictionary[key].Model.IsComplete)
                 {
-                    // Every complete result is added to the list, including one for a pairing
-                    // already shown, so the same row can appear in it more than once.
-                    DataMatchingResultRowViewModels.Add(resultRowsDictionary[key]);
+                    // A completed row is added to the list only once, even when more complete
+                    // results arrive for its pairing.
+                    if (!DataMatchingResultRowViewModels.Contains(resultRowsDictionary[key]))
+                    {
+                        DataMatchingResultRowViewModels.Add(resultRowsDictionary[key]);
+                    }
                     // Each completed row overwrites the flags and headers, so the last completed
                     // row processed decides them.
                     UpdateCalibrationSelection(resultRowsDictionary[key]);
