@@ -44,9 +44,13 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
             if (match.Success)
             {
                 var dateString = match.Value;
-                // ParseExact throws when the token matches the pattern but is no real date, for
-                // example 45Xyz21.
-                var digitalDate = DateTime.ParseExact(dateString, "ddMMMyy", CultureInfo.InvariantCulture);
+                // A token that matches the pattern but is no real date, for example 45Xyz21, is
+                // left as it is.
+                DateTime digitalDate;
+                if (!DateTime.TryParseExact(dateString, "ddMMMyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out digitalDate))
+                {
+                    return name;
+                }
                 string s = digitalDate.ToString("yyyyMMdd");
                 return name.Replace(dateString, s);
             }
