@@ -228,7 +228,10 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
         {
             IsDisposing = true;
 
-            _dataArrayMap.Clear();
+            lock (_lockObject)
+            {
+                _dataArrayMap.Clear();
+            }
             base.Dispose(disposing);
         }
 
@@ -492,9 +495,12 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
 
             // Assigning through the indexer replaces an earlier entry for the same curve, which
             // keeps its original position in the map.
-            _dataArrayMap[PressureLabels[curveType]] = pressureArrayDimension;
-            _dataArrayMap[TemperatureLabels[curveType]] = temperatureArrayDimension;
-            _dataArrayMap[ElevationLabels[curveType]] = elevationArrayDimension;
+            lock (_lockObject)
+            {
+                _dataArrayMap[PressureLabels[curveType]] = pressureArrayDimension;
+                _dataArrayMap[TemperatureLabels[curveType]] = temperatureArrayDimension;
+                _dataArrayMap[ElevationLabels[curveType]] = elevationArrayDimension;
+            }
         }
 
         private void OnParameterAdded(ChartAreaDefinition chart, Parameter parameter)
@@ -510,7 +516,7 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
             // Check that we have got data for all six arrays, and that they are the right 
             // length (ie Prs and Elevation arrays are of equal length)
 
-            if (_dataArrayMap.Count < 6)
+            if (_dataArrayMap.Count < 6 || !_dataArrayMap.ContainsKey(PressureLabel))
             {
                 return false;
             }
