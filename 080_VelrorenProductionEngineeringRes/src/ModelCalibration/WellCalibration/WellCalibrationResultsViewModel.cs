@@ -268,9 +268,13 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
 
                 // The normalized case uses a rate of 0 and the name "Normalized" and is added
                 // last, so it is only present after the run finishes.
-                var normalizedCaseViewModel = RegisterContent(new WellCalibrationTestCaseViewModel(0, true, "Normalized",
-                    _wellCalibrationResultManager!, this, true));
-                _wellCalibrationTestCaseViewModels.Add(normalizedCaseViewModel);
+                var normalizedCaseViewModel = _wellCalibrationTestCaseViewModels.FirstOrDefault(v => v.IsNormalized);
+                if (normalizedCaseViewModel == null)
+                {
+                    normalizedCaseViewModel = RegisterContent(new WellCalibrationTestCaseViewModel(0, true, "Normalized",
+                        _wellCalibrationResultManager!, this, true));
+                    _wellCalibrationTestCaseViewModels.Add(normalizedCaseViewModel);
+                }
                 SelectedCaseViewModel = normalizedCaseViewModel;
                 OnPropertyChanged("SelectedCaseViewModel");
                 OnPropertyChanged("NormalizedChartViewModels");
@@ -286,8 +290,12 @@ namespace Velroren.Production.Engineering.Results.ModelCalibration.WellCalibrati
             foreach (var caseViewModel in CaseViewModels.OfType<WellCalibrationTestCaseViewModel>())
             {
                 // First throws if a case in the view has no chart; this holds because every
-                // populated case gets a chart, and the normalized case is added only after this
-                // loop.
+                // populated case gets a chart, and the normalized case, which has none, is
+                // skipped.
+                if (caseViewModel.IsNormalized)
+                {
+                    continue;
+                }
                 var kvp = _chartViewModelsMap.First(kvp => kvp.Key.Equals(caseViewModel));
                 var chartViewModel = kvp.Value;
                 if (chartViewModel != null)
