@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer
 
             // Requests made within a 100 ms window are gathered into one list, so selecting many
             // profiles at once leads to a few batched source calls instead of one per profile.
-            profileRequestSubject.Buffer(TimeSpan.FromMilliseconds(100)).Subscribe(OnProfilesRequested);
+            RegisterContent(profileRequestSubject.Buffer(TimeSpan.FromMilliseconds(100)).Subscribe(OnProfilesRequested));
 
             _selectedProfilesChangedSubscription = RegisterSubscription(new CollectionChangedSubscription(
               selectedProfileCollection,
@@ -181,7 +181,7 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer
             }
         }
 
-        public virtual bool IsLoadingProfileResults => !IsChartBusy;
+        public virtual bool IsLoadingProfileResults => IsChartBusy;
 
         public bool ShowPlotBar { get; set; }
         public bool ChartLegendHasCheckBoxes { get; set; }
@@ -354,9 +354,8 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer
                 {
                     addedProfiles.Add(addedProfileCapture);
 
-                    // Keyed by DisplayName here but by Name in OnProfilesUpdated; the same profile
-                    // can end up under two keys when the two differ.
-                    profileMap.AddOrUpdate(addedProfileCapture.DisplayName,
+                    // Keyed by Name, as in OnProfilesUpdated, so both paths find the same entry.
+                    profileMap.AddOrUpdate(addedProfileCapture.Name,
                         x => OnProfileAdded(addedProfileCapture),
                         (x, y) => OnProfileUpdated(y, addedProfileCapture));
 
@@ -628,6 +627,11 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer
                 {
                     IsChartBusy = false;
                     finishedAction?.Invoke();
+                    if (Interlocked.CompareExchange(ref chartRefreshCount, 0, 1) != 1)
+                    {
+                        BeginInvoke(() => RefreshChart(finishedAction), System.Windows.Threading.DispatcherPriority.Background);
+                    }
+
                     return;
                 }
 
