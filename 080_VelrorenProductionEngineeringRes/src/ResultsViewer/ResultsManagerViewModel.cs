@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer
          RegisterSubscription(new OperationFinishedSubscription(operationService, NetworkSimOperationFinished, true));
 
          // The filter passed here decides which items enter Results at all; the rebuilds triggered
-         // by study, run or simulation changes pass none and so list every task type.
+         // by study, run or simulation changes pass none and so fall back to the stored filter.
          RebuildResults(_taskTypeFilter);
 
          // Deferred to idle priority, after the view is shown, so the first visible item is
@@ -326,6 +326,7 @@ namespace Velroren.Production.Engineering.Results.ResultsViewer
       /// </summary>
       private void RebuildResults(string taskTypeFilter = null)
       {
+         taskTypeFilter = taskTypeFilter ?? _taskTypeFilter;
          // The items are copied before Clear so they can still be unregistered afterwards.
          var previousItems = Results.ToList();
          // Cleared before Results so no selected item refers to a removed view model.
