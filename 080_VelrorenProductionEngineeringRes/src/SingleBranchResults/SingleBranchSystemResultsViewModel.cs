@@ -640,6 +640,8 @@ namespace Velroren.Production.Engineering.Results.SingleBranchResults
                 var profileKeyDic = nodeMap.GetOrAdd(node.ProfileKey, x => new ConcurrentDictionary<string, ResultNode>());
                 profileKeyDic.TryAdd(node.NodeKey, node);
             }
+
+            BeginUpdateCaseDetail();
         }
 
         private void SystemResult_NodeVariablesAdded(object sender, VariablesAddedEventArgs e)
