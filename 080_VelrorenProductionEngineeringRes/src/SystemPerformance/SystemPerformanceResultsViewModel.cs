@@ -524,12 +524,13 @@ namespace Velroren.Production.Engineering.Results.SystemPerformance
                 BeginInvoke(new Action(() =>
                     {
                         // The node grid may not exist yet when sensitivity results arrive before
-                        // normal initialization; it is built here with only the Name and Type
+                        // normal initialization; it is built here with the Case, Name and Type
                         // fixed columns.
                         if (NodeResultsGrid == null)
                         {
                             NodeColumns = RegisterContent(new ThreadSafeCollection<DataGridColumn>(CurrentDispatcher));
                             NodeResultsGrid = RegisterContent(new GridDataTable("NodeResults"));
+                            AddCaseColum();
                             AddNameColum();
                             AddTypeColum();
                             OnPropertyChanged(nameof(NodeTableData));
