@@ -205,9 +205,8 @@ namespace Velroren.Production.Engineering.Results
                 fmdResult.InletFlowingGasRate = FindValue(nodeResults, "InletFlowingGasRate", equipment.Name, caseorBranchName);
                 fmdResult.OutletFlowingGasRate = FindValue(nodeResults, "OutletFlowingGasRate", equipment.Name, caseorBranchName);
                 fmdResult.InletTotalFlowingRate = FindValue(nodeResults, "InletTotalFlowingRate", equipment.Name, caseorBranchName);
-                // The liquid rate is read from the "InletTotalFlowingRate" key, the same key used
-                // for the total rate on the next line.
-                fmdResult.InletFlowingLiquidRate = FindValue(nodeResults, "InletTotalFlowingRate", equipment.Name, caseorBranchName);
+                // The liquid rate is read from its own "InletFlowingLiquidRate" key.
+                fmdResult.InletFlowingLiquidRate = FindValue(nodeResults, "InletFlowingLiquidRate", equipment.Name, caseorBranchName);
                 fmdResult.OutletTotalFlowingRate = FindValue(nodeResults, "OutletTotalFlowingRate", equipment.Name, caseorBranchName);
                 fmdResult.Stages = FindIntegerValue(nodeResults, "Stages", equipment.Name, caseorBranchName);
                 fmdResult.Speed = FindValue(nodeResults, "Speed", equipment.Name, caseorBranchName);
