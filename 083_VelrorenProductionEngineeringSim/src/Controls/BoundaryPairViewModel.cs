@@ -166,9 +166,9 @@ namespace Velroren.Production.Engineering.Simulation.Controls
 
         private void FluidLinkAccessor_Deleted(object sender, DomainObjectEventGroup e)
         {
-            // Filters for DomainObjectCreatedEventArgs inside the delete handler. Remove on an id
+            // Filters for DomainObjectDeletedEventArgs inside the delete handler. Remove on an id
             // that is not in the set does nothing.
-            foreach (FluidLink link in e.OfType<DomainObjectCreatedEventArgs>().Select(x => x.AffectedObject).OfType<FluidLink>())
+            foreach (FluidLink link in e.OfType<DomainObjectDeletedEventArgs>().Select(x => x.AffectedObject).OfType<FluidLink>())
             {
                 this.completionsInBorehole.Remove(link.DurableId);
             }
