@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
@@ -21,6 +22,8 @@ namespace Velroren.Production.Engineering.Simulation.Controls;
 public class FluidRatiosOverrideViewModel : ViewModel
 {
     private readonly SingleBranchOperation operation;
+
+    private readonly HashSet<object> subscribedBoundaryNodes = new HashSet<object>();
 
     private TaskBoundaryConditionsViewModel _taskBoundaryConditionsViewModel;
 
@@ -96,8 +99,24 @@ public class FluidRatiosOverrideViewModel : ViewModel
         RegisterSubscription(new CollectionChangedSubscription(operation.BoundaryConditions, BoundaryConditionsChanged));
         foreach (BoundaryPair boundaryCondition in operation.BoundaryConditions)
         {
-            RegisterSubscription(new DomainObjectChangedSubscription(boundaryCondition.BoundaryNode, BoundaryNodeChanged));
+            SubscribeBoundaryNode(boundaryCondition);
         }
+    }
+
+    private void SubscribeBoundaryNode(BoundaryPair boundaryCondition)
+    {
+        object node = boundaryCondition.BoundaryNode;
+        if (!subscribedBoundaryNodes.Add(node))
+        {
+            return;
+        }
+        RegisterSubscription(new DomainObjectChangedSubscription(boundaryCondition.BoundaryNode, (s, args) =>
+        {
+            if (operation.BoundaryConditions.Any(b => Equals(b.BoundaryNode, node)))
+            {
+                BoundaryNodeChanged(s, args);
+            }
+        }));
     }
 
     /// <summary>
@@ -125,11 +144,10 @@ public class FluidRatiosOverrideViewModel : ViewModel
 
     private void BoundaryConditionsChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
-        // Subscribes every current boundary node again, including ones already subscribed on
-        // earlier changes.
+        // Subscribes current boundary nodes that have not been subscribed on earlier changes.
         foreach (BoundaryPair boundaryCondition in operation.BoundaryConditions)
         {
-            RegisterSubscription(new DomainObjectChangedSubscription(boundaryCondition.BoundaryNode, BoundaryNodeChanged));
+            SubscribeBoundaryNode(boundaryCondition);
         }
         ResetBoundaryConditionsViewModel();
     }
