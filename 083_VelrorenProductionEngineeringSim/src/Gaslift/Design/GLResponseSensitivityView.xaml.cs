@@ -37,7 +37,8 @@ namespace Velroren.Production.Engineering.Simulation.Gaslift.Design
                 return;
 
             grid.SelectedIndex = 0;
-            grid.ScrollIntoView(grid.SelectedItem);
+            if (grid.SelectedItem != null)
+                grid.ScrollIntoView(grid.SelectedItem);
         }
 
         private void ValidateGasRateSensitivityVariables(object sender, RoutedEventArgs e)
