@@ -205,6 +205,16 @@ namespace Velroren.Production.Engineering.Simulation.Gaslift.Design.ValveDesign
             {
                 string strError;
 
+                IValve gasliftValve = null;
+                if (info.Id != -1)
+                {
+                    gasliftValve = GetValveFromId(info.Id, out strError, catalogValves);
+                    // A catalog miss has already been logged. No injection is created for it and
+                    // it is not counted.
+                    if (gasliftValve == null)
+                        continue;
+                }
+
                 INuDataSource dataSource = possitionString.DataSource;
                 var gasLiftInj = FacadeAccessor.Create<GasLiftInjection>(dataSource);
                 var downholeLocation = FacadeAccessor.Create<DownholeLocation>(dataSource);
@@ -223,12 +233,6 @@ namespace Velroren.Production.Engineering.Simulation.Gaslift.Design.ValveDesign
                 }
                 else
                 {
-                    IValve gasliftValve = GetValveFromId(info.Id, out strError, catalogValves);
-                    // A catalog miss has already been logged. The created injection stays attached
-                    // to the tubing but gets no depth or name and is not counted.
-                    if (gasliftValve == null)
-                        continue;
-
                     PopulatePropsFromCatalogValve(gasLiftInj, gasliftValve);
 
                     if (gasliftValve.IsVpcValve)
