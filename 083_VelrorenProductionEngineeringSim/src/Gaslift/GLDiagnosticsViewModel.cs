@@ -364,11 +364,11 @@ namespace Velroren.Production.Engineering.Simulation.Gaslift
                     case "DiagnosticsType":
                         OnPropertyChanged("SurfacePressureVisible");
                         OnPropertyChanged("SurfaceGasRateVisible");
-                        // The variable is cleared before the grid is reset. This path needs
-                        // _inflowSensitivity to be non-null, which the InflowSensitivity getter or
-                        // an earlier FillSensitivity call provides.
+                        // The variable is cleared before the grid is reset. The grid is reset only
+                        // when the InflowSensitivity getter or an earlier FillSensitivity call has
+                        // built it.
                         ResetSensitivityVariable();
-                        _inflowSensitivity.Reset();
+                        _inflowSensitivity?.Reset();
                         OnPropertyChanged("InflowSensitivity");
                         break;
 
