@@ -95,9 +95,8 @@ namespace Velroren.Production.Engineering.Simulation
                     issue.Property == operation.VpcWarningPropertyName)
                     return false;
 
-                // Property is dereferenced without a null check. An issue with a null Property on
-                // a network simulation would throw here.
-                if (operation is NetworkSimOperation && issue.Property.Equals("UpstreamPipeID") && issue.PropertyOwner != null)
+                // An issue with a null Property on a network simulation does not match here.
+                if (operation is NetworkSimOperation && "UpstreamPipeID".Equals(issue.Property) && issue.PropertyOwner != null)
                 {
                     // Goes to the element that owns the upstream pipe ID property, not to the
                     // redirect target.
