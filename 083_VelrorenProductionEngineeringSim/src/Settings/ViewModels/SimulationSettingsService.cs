@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Simulation.Settings.ViewModels
         /// Reads follow the model default while the row uses it. Writes always go to
         /// OriginalMAOPModel, so an edit never changes the model default from an equipment row.
         /// </summary>
-        private MAOPModel ActiveMAOPModel => MAOPModel.UseDefaultMAOPModel ? _model?.OverrideMAOPModel : OriginalMAOPModel; 
+        private MAOPModel ActiveMAOPModel => MAOPModel?.UseDefaultMAOPModel == true ? _model?.OverrideMAOPModel : OriginalMAOPModel; 
 
         private MAOPModel OriginalMAOPModel => MAOPModel?.OverrideMAOPModel;
 
