@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Simulation.SystemPerformance
         {
             get
             {
-                return DataSource.IsActive && wellString.FlowDirectionType == FlowDirectionType.Injection;
+                return DataSource.IsActive && wellString != null && wellString.FlowDirectionType == FlowDirectionType.Injection;
             }
         }
 
@@ -165,9 +165,9 @@ namespace Velroren.Production.Engineering.Simulation.SystemPerformance
         {
             get
             {
-                // A single allowed direction, the well string's, so the user cannot pick a
-                // different one here.
-                return new FlowDirectionType[] { wellString.FlowDirectionType };
+                // A single allowed direction, the well string's (none without one), so the user
+                // cannot pick a different one here.
+                return wellString == null ? new FlowDirectionType[0] : new FlowDirectionType[] { wellString.FlowDirectionType };
             }
         }
     }
