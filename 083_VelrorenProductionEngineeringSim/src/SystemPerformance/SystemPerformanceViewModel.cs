@@ -457,15 +457,14 @@ namespace Velroren.Production.Engineering.Simulation.SystemPerformance
               fluidSources.Select(f => f.GetAssociatedFluid(operation.Model))
                 .Where(f => f != null));
 
-          // At most one fluid issue is returned, and when one matches the method stops, so no
-          // other issue is returned in that case.
+          // At most one fluid issue is returned, and the other issues are still checked below.
           foreach (ValidationIssue issue in fluidIssues)
           {
             var fluid = issue.RootItem as Fluid;
             if (associatedFluids.Contains(fluid))
             {
               yield return issue;
-              yield break;
+              break;
             }
           }
         }
@@ -511,8 +510,8 @@ namespace Velroren.Production.Engineering.Simulation.SystemPerformance
           if (validationIssue.Message != null)
           {
             if (validationIssue.Message.Equals(operation.MaxSensitivityValuesValidationMessage)
-                || validationIssue.Property.Equals(CoreResourceStrings.Validation_DuplicateSensitivities)
-                || validationIssue.Property.Equals(CoreResourceStrings.Validation_MaxPermutationReached))
+                || validationIssue.Property == CoreResourceStrings.Validation_DuplicateSensitivities
+                || validationIssue.Property == CoreResourceStrings.Validation_MaxPermutationReached)
             {
               yield return validationIssue;
             }
