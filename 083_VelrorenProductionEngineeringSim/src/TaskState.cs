@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Simulation
         /// <param name="isRunning"></param>
         public static void SetTaskState(TaskContext operationContext, bool isRunning)
         {
-            // Writes are locked; GetTaskState and GetRunningTasksByOperationType read without this
+            // Writes are locked; GetTaskState and GetRunningTasksByOperationType read under the same
             // lock.
             lock (TaskInstanceState)
             {
@@ -49,15 +49,20 @@ namespace Velroren.Production.Engineering.Simulation
         {
             bool instanceState;
             // A missing context leaves false, the default for bool, so unknown means not running.
-            TaskInstanceState.TryGetValue(context, out instanceState);
+            lock (TaskInstanceState)
+            {
+                TaskInstanceState.TryGetValue(context, out instanceState);
+            }
             return instanceState;
         }
 
         public static IEnumerable<TaskContext> GetRunningTasksByOperationType(string operationType)
         {
-            // Deferred query over the live keys; enumerating it while another thread sets a state
-            // can throw, so callers may copy it first.
-            return TaskInstanceState.Keys.Where(x => x.OperationType == operationType);
+            // Snapshot of the matching keys, taken under the lock.
+            lock (TaskInstanceState)
+            {
+                return TaskInstanceState.Keys.Where(x => x.OperationType == operationType).ToList();
+            }
         }
     }
 }
