@@ -124,7 +124,10 @@ namespace Velroren.Production.Engineering.Simulation
                 _taskContext = CreateTaskContext(contextId);
 
                 // ContextDeleted subscription
-                RegisterSubscription(new AccessorDeletedSubscription((AbstractOdtFacadeAccessor)((IDomainObject)task.Context).FacadeAccessor, ContextDeleted));
+                if (task.Context != null)
+                {
+                    RegisterSubscription(new AccessorDeletedSubscription((AbstractOdtFacadeAccessor)((IDomainObject)task.Context).FacadeAccessor, ContextDeleted));
+                }
 
                 LastResult = ResultsUtils.GetCurrentStudyLatestResult(task);
             }
