@@ -34,8 +34,8 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
         public override ImageSource SmallImage { get { return ImageKey.TaskGasliftDiagnostics.ToImageSource(ImageSizes.Size16x16); } }
 
         /// <summary>
-        /// The validation message goes into strErrMsg, which is never copied to error, so a failed
-        /// validation returns false with an empty error.
+        /// The validation message goes into strErrMsg, which is formatted into error when
+        /// validation fails, so a failed validation returns false with that message.
         /// </summary>
         public override bool Launch(out string error)
         {
@@ -93,6 +93,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
                 return true;
             }
 
+            error = FormatErrorString(strErrMsg);
             return false;
         }
 
