@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
 
             if (context1 == null || !context1.IsActive)
             {
-                return GuidedTaskVisualState.Processing;
+                return GuidedTaskVisualState.Disabled;
             }
 
             // Per-item state: Default when no System Performance task is running for this well
