@@ -221,8 +221,8 @@ namespace Velroren.Production.Engineering.Simulation.Tasks
                             // first injection wellhead in the branch needs a well stream outlet.
                             if (wellHeadSelectedEnd != null && wellHeadSelectedEnd == selectedNetworkEquipment && wellHeadSelectedEnd.WellStreamOutlet == null)
                             {
-                                isEquipmentValid = false;
-                                errorMessage = CoreStrings.ErrorMessage_InletNotDefined;
+                                error = FormatErrorString(CoreStrings.ErrorMessage_InletNotDefined);
+                                return false;
                             }
                         }
                     }
