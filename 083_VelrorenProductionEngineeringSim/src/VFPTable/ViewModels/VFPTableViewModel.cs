@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Simulation.VFPTable.ViewModels
 			// Setting it to the other rate basis clears values that no longer apply.
 			set
 			{
-                if (_flowRateSensVar != null && _flowRateSensVar != value)
+                if (value != null && _flowRateSensVar != null && _flowRateSensVar != value)
                 {
                     _flowRateSensVar = value;
 
@@ -116,8 +116,8 @@ namespace Velroren.Production.Engineering.Simulation.VFPTable.ViewModels
             get { return _gasOilRatioSensVar; }
             set
             {
-                // Null is ignored here, unlike FlowRateSensVar and GasWaterRatioSensVar, which
-                // ignore the call while their current value is null.
+                // Null is ignored here, as in FlowRateSensVar and GasWaterRatioSensVar, which
+                // also ignore the call while their current value is null.
                 if (value != null && _gasOilRatioSensVar != value)
                 {
                     _gasOilRatioSensVar = value;
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Simulation.VFPTable.ViewModels
             {
                 // A change is taken only when a selection already exists and the new value
                 // differs.
-                if (_gasWaterRatioSensVar != null && _gasWaterRatioSensVar != value)
+                if (value != null && _gasWaterRatioSensVar != null && _gasWaterRatioSensVar != value)
                 {
                     _gasWaterRatioSensVar = value;
 
