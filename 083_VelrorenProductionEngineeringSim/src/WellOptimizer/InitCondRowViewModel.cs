@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
         {
             // Only gas-lift rows can pair. For other types both the list and the selection are
             // cleared.
-            if (SelectedControlledType.ConstraintType != OptimizerConstraintTypes.Gaslift)
+            if (SelectedControlledType?.ConstraintType != OptimizerConstraintTypes.Gaslift)
             {
                 PossibleDualStringsViewModels = null;
                 SelectedDualStringViewModel = null;
@@ -294,9 +294,8 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
             get => _selectedControlledType;
             set
             {
-                // Picking the same type again does nothing. A null value passes this check, and
-                // the next lines then dereference it.
-                if (value != null && _selectedControlledType != null && _selectedControlledType.ConstraintType == value.ConstraintType)
+                // Picking the same type again does nothing. A null value is ignored.
+                if (value == null || (_selectedControlledType != null && _selectedControlledType.ConstraintType == value.ConstraintType))
                 {
                     return;
                 }
