@@ -380,9 +380,9 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
 
 		private void GroupNameChangedAction(GroupEntity group)
 		{
-			// The name-uniqueness result is stored as is, then the operation is queued for
+			// The error flag is set when group names are not unique, then the operation is queued for
 			// validation again.
-			HasNameValidationError = WellOptimizerOperation.AreGroupNamessUnique(Operation);
+			HasNameValidationError = !WellOptimizerOperation.AreGroupNamessUnique(Operation);
 			var validationService = ServiceDirectory.GetService<IValidationService>();
 
 			if (validationService != null)
@@ -674,6 +674,7 @@ namespace Velroren.Production.Engineering.Simulation.WellOptimizer
 			{
 				// The category is selected again by label, since the removals may have changed
 				// which view model instance is current.
+				selectedCategoryViewModel = null;
 				SelectedCategoryViewModel = CategoryViewModels.FirstOrDefault(c => c.Label == currentlySelectedCategoryVm.Label);
 			}
 		}
