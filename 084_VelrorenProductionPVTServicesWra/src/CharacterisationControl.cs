@@ -55,13 +55,14 @@ namespace Velroren.Production.PVTServicesWrapper
         private unsafe void DestroyNativeObject()
         {
             Velroren.PIPESIM.PVTServices.CharacterisationControl* native = this.m_pvtServicesCharacterisationControl;
-            // A null pointer means allocation failed, and then neither the destructor nor Delete
-            // runs.
+            // A null pointer means allocation failed or the memory was already freed, and then
+            // neither the destructor nor Delete runs.
             if (native != null)
             {
                 // Teardown comes before Delete because the destructor still needs the memory.
                 NativeMethods.DestroyCharacterisationControl((Velroren.PVTToolbox.Model.CharacterisationControl*)native);
                 NativeMethods.Delete(native, 8ul);
+                this.m_pvtServicesCharacterisationControl = null;
             }
             global::System.GC.KeepAlive(this);
         }
