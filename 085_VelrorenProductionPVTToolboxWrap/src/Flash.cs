@@ -60,6 +60,7 @@ namespace Velroren.Production.PVTToolboxWrapper
             {
                 // The destructor runs before the memory is released, and the size must match the
                 // 16 bytes allocated.
+                m_pvtToolboxFlash = null;
                 Module1.DestroyFlash(native);
                 Module1.delete(native, 16ul);
             }
