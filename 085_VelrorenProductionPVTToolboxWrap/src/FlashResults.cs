@@ -50,6 +50,7 @@ namespace Velroren.Production.PVTToolboxWrapper
         private void ReleaseNative()
         {
             PVTTOOLBOXCOMMON::FlashResults* native = m_pvtToolboxFlashResults;
+            m_pvtToolboxFlashResults = null;
             if (native != null)
             {
                 // The native destructor runs before the memory is returned, because the object
