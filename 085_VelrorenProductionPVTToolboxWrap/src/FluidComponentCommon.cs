@@ -61,6 +61,7 @@ namespace Velroren.Production.PVTToolboxWrapper
             Velroren.PVTToolbox.Model.FluidComponent * tempPointer = m_pvtToolboxFluidComponent;
             if(tempPointer != null)
             {
+                m_pvtToolboxFluidComponent = null;
                 Module1.DestroyFluidComponent(tempPointer);
                 Module1.delete( tempPointer, 8ul);
             }
@@ -392,6 +393,7 @@ namespace Velroren.Production.PVTToolboxWrapper
             Velroren.PVTToolbox.Model.ComponentLibrary * tempPointer = m_pvtToolboxComponentLibrary;
             if(tempPointer != null)
             {
+                m_pvtToolboxComponentLibrary = null;
                 Module1.DestroyComponentLibrary(tempPointer);
                 Module1.delete( tempPointer, 8ul);
             }
