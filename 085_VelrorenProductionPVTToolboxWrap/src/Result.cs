@@ -92,6 +92,7 @@ namespace Velroren.Production.PVTToolboxWrapper
                 // run the destructor on released memory.
                 Module1.DestroyBlackOilTuningControls(tempPointer);
                 Module1.delete( tempPointer, 168ul);
+                m_BlackOilTuningControls = null;
             }
             GC.KeepAlive(this);
             
@@ -247,6 +248,7 @@ namespace Velroren.Production.PVTToolboxWrapper
             {
                 Module1.DestroyBlackOilTuningPropertyResults(tempPointer);
                 Module1.delete( tempPointer, 128ul);
+                m_BlackOilTuningPropertyResults = null;
             }
             GC.KeepAlive(this);
             
@@ -321,6 +323,7 @@ namespace Velroren.Production.PVTToolboxWrapper
             {
                 Module1.DestroyBlackOilTuningResults(tempPointer);
                 Module1.delete( tempPointer, 24ul);
+                m_BlackOilTuningResults = null;
             }
             GC.KeepAlive(this);
             
@@ -435,6 +438,7 @@ namespace Velroren.Production.PVTToolboxWrapper
           {
               // The size passed here must match the 16 used in both constructors.
               Module1.delete( m_pvtToolboxResult, 16ul);
+              m_pvtToolboxResult = null;
               GC.KeepAlive(this);
               
           }
@@ -566,6 +570,7 @@ namespace Velroren.Production.PVTToolboxWrapper
             {
                 Module1.DestroyBlackOilTuner(tempPointer);
                 Module1.delete( tempPointer, 8ul);
+                m_BlackOilTuner = null;
             }
             GC.KeepAlive(this);
             
