@@ -29,10 +29,11 @@ namespace Velroren.Production.PVTToolboxWrapper
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (disposing)
+            if (disposing && m_pvtToolboxSetup != null)
             {
                 // The size passed here must match the one byte allocated.
                 Module1.delete(m_pvtToolboxSetup, 1ul);
+                m_pvtToolboxSetup = null;
             }
         }
 
