@@ -8,10 +8,10 @@ namespace Velroren.Production.Engineering.UI
         public int Compare(string x, string y)
         {
             if (x == null)
-                return 0;
+                return y == null ? 0 : -1;
 
             if (y == null)
-                return 0;
+                return 1;
 
             var lenX = x.Length;
             var lenY = y.Length;
