@@ -93,6 +93,16 @@ namespace Velroren.Production.Engineering.UI.Chart
             RegisterSubscription(new SettingsChangedSubscription(settingsService, SettingsServiceChanged));
             PropertyChanged += (sender, e) =>
                 {
+                    // The bounds are re-announced so bound labels redraw in the new unit. The
+                    // increment is re-derived because its span is converted into this unit.
+                    if (e.PropertyName == GetPropertyName(() => PrimaryParameterUnit))
+                    {
+                        OnPropertyChanged(() => Max);
+                        OnPropertyChanged(() => Min);
+
+                        CalculateIncrement();
+                    }
+
                     // Top axes, and custom axes on areas without plot-bar support, never forward
                     // changes to the area.
                     if (!CanShowInPlotBar)
@@ -103,16 +113,6 @@ namespace Velroren.Production.Engineering.UI.Chart
                     if (e.PropertyName == GetPropertyName(() => IsChecked) || e.PropertyName == GetPropertyName(() => PrimaryParameterUnit) || e.PropertyName == GetPropertyName(() => SecondaryParameters) || e.PropertyName == GetPropertyName(() => PrimaryParameter))
                     {
                         _area.AxisChanged(this, e.PropertyName);
-                    }
-
-                    // The bounds are re-announced so bound labels redraw in the new unit. The
-                    // increment is re-derived because its span is converted into this unit.
-                    if (e.PropertyName == GetPropertyName(() => PrimaryParameterUnit))
-                    {
-                        OnPropertyChanged(() => Max);
-                        OnPropertyChanged(() => Min);
-
-                        CalculateIncrement();
                     }
                 };
 
@@ -571,6 +571,8 @@ namespace Velroren.Production.Engineering.UI.Chart
 
             IncrmentIsCalulated = true;
 
+            OnPropertyChanged(() => Min);
+            OnPropertyChanged(() => Max);
             OnPropertyChanged(() => Increment);
             OnPropertyChanged(() => IsAutomaticMin);
             OnPropertyChanged(() => IsAutomaticMax);
