@@ -252,8 +252,8 @@ namespace Velroren.Production.Engineering.UI.Chart
                 var axis = area.FindAxis(axisDef);
                 if (axis == null) continue;
                 var axisRelativePosition = 0.0;
-                // The walk runs from this axis's order down to 1 and overwrites the offset at each
-                // step, so the value from the lowest step that applies is the one kept.
+                // The walk runs from this axis's order down to 1 and stops at the first visible
+                // preceding custom axis, falling back to the right axis at step 1.
                 for (var i = axisDef.CustomOrder; i > 0; i--)
                 {
                     if (i == 1)
@@ -271,7 +271,8 @@ namespace Velroren.Production.Engineering.UI.Chart
                         axisRelativePosition = axisBefore.Ticks.Length
                                 + axisBefore.MaxLabelsWidth()
                                 + axisBefore.Title.Height;
-                        axisRelativePosition += axisBefore.RelativePosition;
+                        axisRelativePosition -= axisBefore.RelativePosition;
+                        break;
                     }
                 }
                 
@@ -1009,7 +1010,7 @@ namespace Velroren.Production.Engineering.UI.Chart
                 UpdateSeriesParameterData();
                 _flip.Begin();
                 // Cursor position display is switched off while the table is shown.
-                if (_areaDef.ShowCursorPosition)
+                if (_areaDef != null && _areaDef.ShowCursorPosition)
                 {
                     _areaDef.ShowCursorPosition = false;
                 }
@@ -1661,7 +1662,7 @@ namespace Velroren.Production.Engineering.UI.Chart
         private void ReverseCompleted(object sender, EventArgs e)
         {            
             SetLegend();
-            if (_areaDef.NeedToResetAxesAfterFlipping)
+            if (_areaDef != null && _areaDef.NeedToResetAxesAfterFlipping)
             {
                 SetAxes();
             }
