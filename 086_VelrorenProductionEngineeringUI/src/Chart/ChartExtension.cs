@@ -1496,8 +1496,12 @@ namespace Velroren.Production.Engineering.UI.Chart
                 // until it has run, so Application.Current must exist here.
                 if (!Application.Current.Dispatcher.CheckAccess())
                 {
-                    DispatcherOperation op = Application.Current.Dispatcher.BeginInvoke(new GetActiveElementDelegate(ChartExtension.GetActiveElement), obj, area, element);
+                    TChart uiArea = null;
+                    ElementDefinition uiElement = null;
+                    DispatcherOperation op = Application.Current.Dispatcher.BeginInvoke(new Func<bool>(() => ChartExtension.GetActiveElement(obj, out uiArea, out uiElement)));
                     op.Wait();
+                    area = uiArea;
+                    element = uiElement;
                     return (bool)op.Result;
                 }
                 // A DataContext of any other type throws InvalidCastException. A null DataContext
