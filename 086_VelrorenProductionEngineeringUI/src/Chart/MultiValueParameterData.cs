@@ -36,9 +36,9 @@ namespace Velroren.Production.Engineering.UI.Chart
         {
             get
             {
-                // Returns null when empty. NaN entries are not filtered out before taking the
-                // minimum or maximum.
-                return Count < 1 ? (double?)null : Enumerable.Min(this);
+                // Returns null when empty. NaN entries are skipped when taking the minimum; if all
+                // entries are NaN the result is NaN.
+                return Count < 1 ? (double?)null : HasValidValues ? this.Where((item) => !double.IsNaN(item)).Min() : double.NaN;
             } // Invalid Data.
         }
 
@@ -106,9 +106,8 @@ namespace Velroren.Production.Engineering.UI.Chart
             {
                 foreach (double val in values) // Add values from converter list.
                 {
-                    // On this path NaN is stored as 0, whereas the unconverted path above keeps
-                    // NaN.
-                    base.Add(double.IsNaN(val) ? 0 : converter.Convert(val));
+                    // NaN is kept as NaN, as on the unconverted path above.
+                    base.Add(double.IsNaN(val) ? double.NaN : converter.Convert(val));
                 }
             }
 
