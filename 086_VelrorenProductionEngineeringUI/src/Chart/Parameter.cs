@@ -210,6 +210,9 @@ namespace Velroren.Production.Engineering.UI.Chart
 					return -1;
 			}
 
+			if (this == NONE)
+				return 1;
+
 			// This is a culture-sensitive string comparison on Name only, so the unit does not
 			// affect order.
 			return Name.CompareTo(other.Name);
