@@ -817,8 +817,9 @@ namespace Velroren.Production.Engineering.UI.Chart.Shapes
             CheckPointWithinAxisRange(ref minX, ref maxX, x);
             CheckPointWithinAxisRange(ref minY, ref maxY, y);
 
-            // Any edge still at a negative pixel after clamping skips the drawing.
-            if (minX < 0 || maxX < 0 || minY < 0 || maxY < 0)
+            // Any edge still at a negative pixel after clamping, or a span left reversed by
+            // clamping, skips the drawing.
+            if (minX < 0 || maxX < 0 || minY < 0 || maxY < 0 || minX > maxX || minY > maxY)
                 return;
 
             var brush = new ChartBrush(tchart.Chart, rectDefn.FillColor);
