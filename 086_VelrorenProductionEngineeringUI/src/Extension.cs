@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.UI
             , object parameters = null)
         {
             return (TOutput)converter.Convert(input.Cast<object>().ToArray()
-                , typeof(TInput)
+                , typeof(TOutput)
                 , parameters
                 , CultureInfo.CurrentCulture);
         }
