@@ -205,6 +205,12 @@ namespace Velroren.Production.Engineering.UI.Grid
 
         protected override void OnVisualParentChanged(DependencyObject oldParent)
         {
+            if (this._dataGrid != null)
+            {
+                this._dataGrid.SelectionBoundedBoxChanged -= this.DataGrid_SelectionBoundedBoxChanged;
+                this._dataGrid = null;
+            }
+
             if (this.DataGrid != null)
             {
                 this.DataGrid.SelectionBoundedBoxChanged += this.DataGrid_SelectionBoundedBoxChanged;
@@ -292,7 +298,7 @@ namespace Velroren.Production.Engineering.UI.Grid
             // FirstOrDefault yields the enum's default value.
             if (header.FilterCondition == FilterCondition.None && !string.IsNullOrWhiteSpace(header.FilterText))
             {
-                if (header.Column is ICustomDataGridColumnInfo columnInfo)
+                if (header.Column is ICustomDataGridColumnInfo columnInfo && columnInfo.FilterConditions != null)
                 {
                     var filterConditions = columnInfo.FilterConditions.ToArray();
                     if (filterConditions.Any())
