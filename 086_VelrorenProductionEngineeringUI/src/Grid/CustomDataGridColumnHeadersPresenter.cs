@@ -27,9 +27,18 @@ namespace Velroren.Production.Engineering.UI.Grid
         public CustomDataGridColumnHeadersPresenter()
         {
             this.ClearColumnSelectionCommand = new Common.RelayCommand(ClearColumnHeaderSelection);
-            // Unloaded drops the subscription, and only a later visual-parent change creates a new
+            // Unloaded drops the subscription, and Loaded or a later visual-parent change creates a new
             // one.
             Unloaded += (s, e) => ClearCanUserChooseColumnsChangedSubscription();
+            Loaded += (s, e) =>
+            {
+                var grid = canUserChooseColumnsChangedSubscription == null ? Utilities.FindAncestor<CustomDataGrid>(this) : null;
+                if (grid != null)
+                {
+                    canUserChooseColumnsChangedSubscription = new PropertyDescriptorValueChangedSubscription(_gridCanUserChooseColumnsChanged, grid, OnGridCanUserChooseColumnsChanged);
+                    OnGridCanUserChooseColumnsChanged(grid, EventArgs.Empty);
+                }
+            };
         }
 
         private void ClearCanUserChooseColumnsChangedSubscription()
