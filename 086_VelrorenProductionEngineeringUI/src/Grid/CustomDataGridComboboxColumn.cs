@@ -358,8 +358,9 @@ namespace Velroren.Production.Engineering.UI.Grid
                 // The handler is detached while the previous choice is restored, so the restore
                 // does not raise the confirmation again.
                 combo.SelectionChanged -= ComboBox_SelectionChanged;
-                combo.SetValue(Selector.SelectedValueProperty, e.RemovedItems[0]);
-                combo.SetValue(Selector.SelectedItemProperty, e.RemovedItems[0]);
+                var previous = e.RemovedItems.Count > 0 ? e.RemovedItems[0] : null;
+                combo.SetValue(Selector.SelectedValueProperty, previous);
+                combo.SetValue(Selector.SelectedItemProperty, previous);
                 combo.SelectionChanged += ComboBox_SelectionChanged;
             }
         }
@@ -426,7 +427,7 @@ namespace Velroren.Production.Engineering.UI.Grid
             if (!string.IsNullOrWhiteSpace(text))
             {
                 // grid cell value
-                var propertyValue = Utilities.GetValueFromBinding(item, SelectedItemBinding);
+                var propertyValue = Utilities.GetValueFromBinding(item, SelectedItemBinding ?? SelectedValueBinding);
                 var value = propertyValue == null ? string.Empty : propertyValue.ToString();
 
                 double itemPropertyValue = 0;
