@@ -14,8 +14,10 @@ namespace Velroren.Production.Engineering.UI.Grid
     {
         public override bool OnSorting(IEnumerable itemsSource, ItemCollection items, bool reverseCurrentOrder)
         {
-            // Sources that are not lists are left unsorted here, and false is returned.
-            if (!(itemsSource is IList))
+            // Sources that are not lists, or whose default view is not a ListCollectionView, are
+            // left unsorted here, and false is returned.
+            var view = CollectionViewSource.GetDefaultView(itemsSource) as ListCollectionView;
+            if (!(itemsSource is IList) || view == null)
             {
                 return false;
             }
@@ -29,7 +31,6 @@ namespace Velroren.Production.Engineering.UI.Grid
             }
 
             SortDirection = sortDirection;
-            var view = (ListCollectionView) CollectionViewSource.GetDefaultView(itemsSource);
             view.SortDescriptions.Clear();
 
             view.CustomSort = new CustomGridNameComparer(SortMemberPath, SortDirection.Value);
