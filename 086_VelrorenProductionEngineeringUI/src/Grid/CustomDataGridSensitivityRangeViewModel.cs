@@ -111,6 +111,8 @@ namespace Velroren.Production.Engineering.UI.Grid
             Start = start;
             End = end;
             Step = step;
+            _title = string.Format("{0}: '{1}'", CoreStrings.SensitivityRange, sensitivityVariable.DisplayName);
+            _requireInteger = RequiresInteger(sensitivityVariable);
 
             if (_unitMeasurementName == "BackPressureEquation" && sensitivityVariable.PropertyOwner is BackPressureCompletionModel == true)
             {
@@ -246,10 +248,6 @@ namespace Velroren.Production.Engineering.UI.Grid
                     && _stepUnitDisplaySymbol != value)
                 {
                     _stepUnitDisplaySymbol = value;
-                    if (this._column != null)
-                    {
-                        _column.ActiveSymbol = value;
-                    }
 
                     OnPropertyChanged(nameof(StepUnitDisplaySymbol));
                 }
@@ -363,6 +361,10 @@ namespace Velroren.Production.Engineering.UI.Grid
             else
             {
                 stepAdjust = (double)converter.ConvertBack("0", typeof(double), null, null)!;
+            }
+            if (DataHelper.AlmostLessThanOrEqualTo(Step - stepAdjust, 0))
+            {
+                return range;
             }
             double pos = Start;
             // End is included only if reached exactly. Repeated addition can drift just past it.
