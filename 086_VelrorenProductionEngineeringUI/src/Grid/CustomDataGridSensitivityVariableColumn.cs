@@ -527,9 +527,9 @@ namespace Velroren.Production.Engineering.UI.Grid
             if(IsInitializing)
                 return;
 
-            // Rebuilding happens only when no view model holds a number. If any value is not NaN,
+            // Rebuilding happens only when some view model holds a number. If every value is NaN,
             // the existing values and view models are kept as they are.
-            if (_valueViewModels.Any(v => v.DataSource != null && v.DataSource.Value.IsNotNaN()))
+            if (!_valueViewModels.Any(v => v.DataSource != null && v.DataSource.Value.IsNotNaN()))
             {
                 return;
             }
@@ -570,7 +570,7 @@ namespace Velroren.Production.Engineering.UI.Grid
 
             // The items source, the factory and the column key are all needed. Without any of them
             // nothing is rebuilt.
-            if (itemsSource == null || ValueViewModelFactory == null || string.IsNullOrEmpty(_columnKey))
+            if (itemsSource == null || ValueViewModelFactory == null || string.IsNullOrEmpty(_columnKey) || TargetOperationVariable == null)
             {
                 return;
             }
@@ -831,7 +831,7 @@ namespace Velroren.Production.Engineering.UI.Grid
 
                             if (!isTargetVariableSet)
                             {
-                                ClearValues();
+                                sensVarCol.ClearValues();
                             }
                         }
                     }
@@ -1377,7 +1377,7 @@ namespace Velroren.Production.Engineering.UI.Grid
             if (TargetOperationVariable != null)
             {
                 operation = TargetOperationVariable.Operation;
-                model = TargetOperationVariable.Operation.Model;
+                model = TargetOperationVariable.Operation?.Model;
             }
 
             if (operation == null)
