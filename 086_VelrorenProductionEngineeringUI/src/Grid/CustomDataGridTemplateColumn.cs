@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -12,9 +13,13 @@ namespace Velroren.Production.Engineering.UI.Grid
         {
             // The new style is based on the cell's current style so its setters still apply, with
             // the single-click handler added on top.
-            var dataGridCellStyle = new Style(typeof(CustomDataGridCell), cell.Style);
-            dataGridCellStyle.Setters.Add(new EventSetter(UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(DataGridCell_PreviewMouseLeftButtonDown)));
-            cell.Style = dataGridCellStyle;
+            var handler = new MouseButtonEventHandler(DataGridCell_PreviewMouseLeftButtonDown);
+            if (cell.Style == null || !cell.Style.Setters.OfType<EventSetter>().Any(s => Equals(s.Handler, handler)))
+            {
+                var dataGridCellStyle = new Style(typeof(CustomDataGridCell), cell.Style);
+                dataGridCellStyle.Setters.Add(new EventSetter(UIElement.PreviewMouseLeftButtonDownEvent, handler));
+                cell.Style = dataGridCellStyle;
+            }
             return base.GenerateElement(cell, dataItem);
         }
 
