@@ -181,9 +181,9 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
                 Initialize();
                 return;
             }
-            // This tests the raw value, not the progress. A value at or below zero leaves the text
-            // and angle unchanged.
-            if (DataHelper.AlmostGreaterThan(dValue, 0))
+            // Every valid progress, including zero and values at or below zero, updates the text
+            // and angle.
+            if (!DataHelper.IsNaN(dCurrentProgress))
             {
                 ProgressText = string.Format("{0:0}%", dCurrentProgress * 100);
                 // ArcAngle gets the same percentage as the text. It is 0 to 100 for values inside
