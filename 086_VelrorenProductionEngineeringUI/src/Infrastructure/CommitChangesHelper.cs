@@ -56,7 +56,10 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
                 // return all child descendants that support commit changes using recursion
                 foreach (var descendant in GetChildrenSupportingCommitChanges(child))
                 {
-                    yield return descendant;
+                    if (!ReferenceEquals(descendant, child))
+                    {
+                        yield return descendant;
+                    }
                 }
             }
         }
