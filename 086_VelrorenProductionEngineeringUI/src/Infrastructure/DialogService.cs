@@ -53,10 +53,11 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
             {
                 return;
             }
-            _isBusy = true;
+            var invokeService = InvokeService;
+            _isBusy = invokeService != null;
             // The dialog is queued at Background priority, so this returns at once. The flag stays
             // set until the dialog closes inside the callback.
-            InvokeService?.BeginInvoke(() =>
+            invokeService?.BeginInvoke(() =>
             {
                 ViewService?.Info(caption, message);
                 _isBusy = false;
@@ -73,10 +74,11 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
             {
                 return;
             }
-            _isBusy = true;
+            var invokeService = InvokeService;
+            _isBusy = invokeService != null;
             // It goes through the invoke service so that callers off the UI thread can report
             // errors.
-            InvokeService?.BeginInvoke(() =>
+            invokeService?.BeginInvoke(() =>
             {
                 ViewService?.Error(caption, message, exception);
                 _isBusy = false;
@@ -123,10 +125,11 @@ namespace Velroren.Production.Engineering.UI.Infrastructure
             {
                 return;
             }
-            _isBusy = true;
+            var invokeService = InvokeService;
+            _isBusy = invokeService != null;
             // Closing is deferred as well, so the busy flag blocks other dialogs until the close
             // has run.
-            InvokeService?.BeginInvoke(() =>
+            invokeService?.BeginInvoke(() =>
             {
                 ViewService?.CloseModalDialog(result, viewModelType);
                 _isBusy = false;
