@@ -54,6 +54,7 @@ namespace Velroren.Production.Engineering.UI.MultiChart
 			this.lowerKeyRequestSubject.
 				DistinctUntilChanged().
 				Buffer(TimeSpan.FromMilliseconds(MilliSecondsDelay)).
+				TakeWhile(buffer => !IsDisposed).
 				Where(buffer => buffer.Count > 0).
 				Subscribe(OnLowerKeysRequested);
 
@@ -62,6 +63,7 @@ namespace Velroren.Production.Engineering.UI.MultiChart
 			this.upperKeyRequestSubject.
 				DistinctUntilChanged().
 				Buffer(TimeSpan.FromMilliseconds(MilliSecondsDelay)).
+				TakeWhile(buffer => !IsDisposed).
 				Where(buffer => buffer.Count > 0).
 				Subscribe(OnUpperKeysRequested);
 		}
@@ -316,6 +318,7 @@ namespace Velroren.Production.Engineering.UI.MultiChart
 			if (!SelectedLowerKeys.Any() || !SelectedUpperKeys.Any())
 			{
 				UnregisterContentCollection(oldChartDefinitionViewModels);
+				ChartIsInitializing = false;
 				return;
 			}
 			var definitions = GetChartDefinitions(SelectedUpperKeys, SelectedLowerKeys).ToList();
