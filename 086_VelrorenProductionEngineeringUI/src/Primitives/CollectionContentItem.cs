@@ -707,11 +707,11 @@ namespace Velroren.Production.Engineering.UI.Primitives
                                 }
                                 if (isConvertable)
                                 {
-                                    // ChangeType converts the raw text using the current culture.
+                                    // ChangeType converts the raw text using the invariant culture.
                                     // Example: "1.5" on an int list passes the double check, but
                                     // ChangeType to int throws FormatException, which the catch
                                     // logs, leaving SelectedValue unchanged.
-                                    newValue = Convert.ChangeType(e.NewValue, convertableType);
+                                    newValue = Convert.ChangeType(e.NewValue, convertableType, System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 // != compares object references, so a newly boxed value always
                                 // counts as different and the assignment runs.
@@ -862,7 +862,10 @@ namespace Velroren.Production.Engineering.UI.Primitives
                     var displayValue = selectedItem != null
                       ? Utilities.Eval(selectedItem, this.DisplayMemberPath)
                       : string.Empty;
-                    this.SelectedValueDisplayName = selectedItem != null ? displayValue.ToString() : null;
+                    if (selectedItem != null || !this.IsEditable)
+                    {
+                        this.SelectedValueDisplayName = selectedItem != null ? displayValue.ToString() : null;
+                    }
                 }
                 else
                 {
