@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.UI.Primitives
                     new PropertyMetadata(null));
         public static readonly DependencyProperty TimeStampProperty =
                     DependencyProperty.Register("TimeStamp", typeof(DateTime), typeof(LabeledDatePicker),
-                    new PropertyMetadata(null));
+                    new PropertyMetadata(default(DateTime)));
         public static readonly DependencyProperty ValueMaxWidthProperty =
                     DependencyProperty.Register("ValueMaxWidth", typeof(double), typeof(LabeledDatePicker),
                     new PropertyMetadata(85.0));
