@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.UI.Primitives
         /// </summary>
         public static readonly DependencyProperty TimeStampProperty =
                     DependencyProperty.Register("TimeStamp", typeof(DateTime), typeof(LabeledDateTimePicker),
-                    new PropertyMetadata(null));
+                    new PropertyMetadata(default(DateTime)));
         public static readonly DependencyProperty ValueMaxWidthProperty =
                     DependencyProperty.Register("ValueMaxWidth", typeof(double), typeof(LabeledDateTimePicker),
                     new PropertyMetadata(85.0));
