@@ -940,7 +940,7 @@ namespace Velroren.Production.Engineering.UI.Primitives
                 if (i < props.Length - 1)
                 {
                     if (pros != null)
-                        lastDescriptors = pros.GetChildProperties(data);
+                        lastDescriptors = pros.GetChildProperties();
                 }
                 else
                 {
@@ -993,7 +993,7 @@ namespace Velroren.Production.Engineering.UI.Primitives
             // typed number back in the newly chosen unit.
             if (!IsShiftKeyDown)
             {
-                var b = new System.Windows.Data.Binding(propName);
+                var b = new System.Windows.Data.Binding(string.Join(".", props));
                 b.Source = data;
                 
                 string dimlessString = GetDimensionlessString();
