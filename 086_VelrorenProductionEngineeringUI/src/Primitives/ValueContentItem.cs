@@ -353,9 +353,8 @@ namespace Velroren.Production.Engineering.UI.Primitives
 
         void ValueContentItem_Loaded(object sender, RoutedEventArgs e)
         {
-            // "as string" turns a non-string ToolTip into null as well, so that ToolTip is
-            // replaced by Label too.
-            string tooltip = this.ToolTip as string;
+            // Only a missing ToolTip is replaced by Label; a non-string ToolTip is kept.
+            object tooltip = this.ToolTip;
 
             if (tooltip == null)
             {
