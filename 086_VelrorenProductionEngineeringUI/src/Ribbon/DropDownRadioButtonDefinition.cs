@@ -127,7 +127,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
         private void CommandOnCanExecuteChanged(object sender, EventArgs eventArgs)
         {
             // If the checked item's command can no longer execute, the selection moves to the
-            // first other item whose command can.
+            // first other checkable item whose command can.
             var defaultItem = Items.FirstOrDefault(e => e.IsChecked);
             // Nothing to do without a checked item that holds a command.
             if (defaultItem == null || defaultItem.Command == null)
@@ -136,7 +136,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
             if (defaultItem.Command.CanExecute(null))
                 return;
 
-            var otherItems = Items.Where(e => e != defaultItem);
+            var otherItems = Items.Where(e => e != defaultItem && e.IsCheckable);
             var activeItem = otherItems.FirstOrDefault(e => e.Command.CanExecute(null));
 
             if (activeItem == null)
