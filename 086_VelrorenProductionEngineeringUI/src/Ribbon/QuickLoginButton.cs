@@ -20,6 +20,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
     {
         private readonly ImageSource LoginIcon;
         private readonly ImageSource LogoutIcon;
+        private bool isSubscribed;
 
         public QuickLoginButton()
         {
@@ -32,18 +33,32 @@ namespace Velroren.Production.Engineering.UI.Ribbon
             // The label and icons change only through OnAuthorizedStatusChanged callbacks. With no
             // auth manager registered, the button never receives them.
             authManager?.SubscribeToStatusChange(this);
+            isSubscribed = authManager != null;
 
             Command = ServiceDirectory.GetService<IPipesimCommandsService>()?.LoginToCloudCommand;
 
-            // Unload removes the status subscription, and the constructor is the only place that
-            // adds it.
+            // Unload removes the status subscription, and Load adds it again.
+            Loaded += QuickLoginButton_Loaded;
             Unloaded += QuickLoginButton_Unloaded;
+        }
+
+        private void QuickLoginButton_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (isSubscribed)
+            {
+                return;
+            }
+
+            var authManager = ServiceDirectory.GetService<IAuthManager>();
+            authManager?.SubscribeToStatusChange(this);
+            isSubscribed = authManager != null;
         }
 
         private void QuickLoginButton_Unloaded(object sender, RoutedEventArgs e)
         {
             var authManager = ServiceDirectory.GetService<IAuthManager>();
             authManager?.UnSubscribeFromStatusChange(this);
+            isSubscribed = false;
         }
 
         public void OnAuthorizedStatusChanged(bool canExecute)
