@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
 
             if (backstageButton != null)
             {
-                var buttonIndex = backstage.Items.IndexOf(backstageButton);
+                var buttonIndex = backstage.Items.IndexOf(backstage.Items.OfType<Button>().FirstOrDefault(b => ReferenceEquals(b.Tag, backstageButton)));
                 return buttonIndex;
             }
 
@@ -405,6 +405,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
                                             {
                                                 _ribbon.QuickAccessToolBarItems.Remove(buttonInQack);
                                                 _ribbon.QuickAccessToolBarCommonItems.Remove(buttonInQack);
+                                                _toolbarButtons.Remove(buttonInQack);
                                             }
                                         }
 
@@ -692,7 +693,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
             if (!activateContextTab)
                 return;
 
-            var activeTabGroup = _ribbon.ContextualTabGroups.FirstOrDefault(item => item.IsActive);
+            var activeTabGroup = _ribbon == null ? null : _ribbon.ContextualTabGroups.FirstOrDefault(item => item.IsActive);
             if (activeTabGroup != null && activeTabGroup.HasItems)
             {
                 var tab = activeTabGroup.Items[0] as Tab;
