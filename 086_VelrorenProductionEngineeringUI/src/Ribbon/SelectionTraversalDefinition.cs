@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
     }
 
     /// <summary>
-    /// Items load on a background task started by the constructor. Every read of Items,
+    /// Items load on a background task created by the constructor and started by the first read. Every read of Items,
     /// ItemsSource, SelectedValue or SelectedIndex blocks in EndRefresh until that task ends, so
     /// reads never see a half-built list.
     /// </summary>
@@ -48,6 +48,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
 
         private Task _refreshTask;
         private int _refreshCounter;
+        private int _initialRefreshStarted;
 
         protected SelectionTraversalDefinition(string label)
             : base(label)
@@ -69,8 +70,10 @@ namespace Velroren.Production.Engineering.UI.Ribbon
                 param => IsSelectionAllowed && _items != null && SelectedIndex < _items.Count - 1);
             Commands = new ObservableCollection<ButtonDefinition>();
             // The counter goes from 0 to 1 here, so a task is always created. EndRefresh relies on
-            // _refreshTask being set before any getter runs.
-            BeginRefresh();
+            // _refreshTask being set before any getter runs, and starts it on the first read so the
+            // requery never runs before a derived constructor has finished.
+            Interlocked.Increment(ref _refreshCounter);
+            _refreshTask = new Task(Refresh);
         }
 
         /// <summary>
@@ -259,6 +262,11 @@ namespace Velroren.Production.Engineering.UI.Ribbon
         {
             // Blocks the calling thread, including the UI thread, until loading ends. If the task
             // faulted, every call rethrows as AggregateException.
+            if (Interlocked.CompareExchange(ref _initialRefreshStarted, 1, 0) == 0)
+            {
+                _refreshTask.Start();
+                RegisterTask(_refreshTask);
+            }
             _refreshTask.Wait();
         }
     }
