@@ -51,13 +51,21 @@ namespace Velroren.Production.Engineering.UI.Ribbon
         {
             switch (e.Action)
             {
-                // Only Add and Remove are mirrored; Replace, Move and Reset leave the buttons
+                // Add, Remove, Replace and Reset are mirrored; Move leaves the buttons
                 // unchanged.
                 case NotifyCollectionChangedAction.Add:
                     AddGalleryItems(e.NewItems.Cast<SynchronizedGalleryItem>());
                     break;
                 case NotifyCollectionChangedAction.Remove:
                     RemoveGalleryItems((e.OldItems.Cast<SynchronizedGalleryItem>()));
+                    break;
+                case NotifyCollectionChangedAction.Replace:
+                    RemoveGalleryItems(e.OldItems.Cast<SynchronizedGalleryItem>());
+                    AddGalleryItems(e.NewItems.Cast<SynchronizedGalleryItem>());
+                    break;
+                case NotifyCollectionChangedAction.Reset:
+                    RemoveGalleryItems(_buttonLookup.Keys.ToList());
+                    AddGalleryItems(_source);
                     break;
             }
         }
@@ -130,7 +138,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
 
         public ButtonDefinition CreateDefinition()
         {
-            return new ButtonDefinition(Label, null, CommandParameter, ImageKey, Tooltip, true, ButtonSize.Large);
+            return new ButtonDefinition(Label, Command, CommandParameter, ImageKey, Tooltip, true, ButtonSize.Large);
         }
     }
 }
