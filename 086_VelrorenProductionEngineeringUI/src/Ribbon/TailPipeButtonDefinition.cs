@@ -14,7 +14,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
         /// <summary>
         /// This declaration hides the ElementClicked inherited from ButtonDefinition. Handlers
         /// attached through a ButtonDefinition reference go to the inherited event, which this
-        /// override does not raise.
+        /// override also raises through the base implementation.
         /// </summary>
         internal event EventHandler<DataEventArgs<object>> ElementClicked;
 
@@ -22,6 +22,7 @@ namespace Velroren.Production.Engineering.UI.Ribbon
         {
             if (ElementClicked != null)
                 ElementClicked(this, new DataEventArgs<object>(parameter));
+            base.FireElementClicked(parameter);
         }
     }
 }
