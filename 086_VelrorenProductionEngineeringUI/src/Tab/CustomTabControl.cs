@@ -126,9 +126,8 @@ namespace Velroren.Production.Engineering.UI.Tab
                 var presenter = (ContentPresenter)adornerDecorator.Child;
                 adornerDecorator.Visibility = ((System.Windows.Controls.TabItem)presenter.Tag).IsSelected ? Visibility.Visible : Visibility.Collapsed;
             }
-            // AlternationCount follows the number of cached presenters, e.g. 3 visited tabs give
-            // 3.
-            this.SetCurrentValue(TabControl.AlternationCountProperty, this._partItemsHolder.Children.Count);
+            // AlternationCount follows the number of items, e.g. 5 tabs give 5.
+            this.SetCurrentValue(TabControl.AlternationCountProperty, this.Items.Count);
         }
 
         private void EnsureChildVisual(object item)
