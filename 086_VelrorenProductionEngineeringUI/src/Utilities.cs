@@ -227,6 +227,10 @@ namespace Velroren.Production.Engineering.UI
                         break;
                     }
                     child = GetLogicalChild<T>(v);
+                    if (child != null)
+                    {
+                        break;
+                    }
                 }
             }
             return child;
