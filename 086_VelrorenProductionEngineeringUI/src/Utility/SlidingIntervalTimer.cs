@@ -59,6 +59,7 @@ namespace Velroren.Production.Engineering.UI.Utility
 		{
 			if (_timer != null)
 			{
+				_timer.IsEnabled = false;
 				_timer.Tick -= OnTick;
 				_timer = null;
 			}
