@@ -449,8 +449,8 @@ namespace Velroren.Production.Engineering.Views.Catalog
     /// <returns>The catalog entity. Null if not present in the current list.</returns>
     private TCatalogEntity GetEntity(int catalogId)
     {
-      // Throws if EntityList is still null, meaning before the first load has finished.
-      return EntityList.FirstOrDefault(surveyData => surveyData.ID == catalogId);
+      // Returns null while EntityList is still null, meaning before the first load has finished.
+      return EntityList?.FirstOrDefault(surveyData => surveyData.ID == catalogId);
     }
 
     /// <summary>
