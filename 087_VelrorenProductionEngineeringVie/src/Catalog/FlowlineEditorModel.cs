@@ -67,9 +67,9 @@ namespace Velroren.Production.Engineering.Views.Catalog
             {
                 _outsideDiameter = value;
 
-                // Wall thickness is recomputed as outside minus inside diameter, with no halving;
-                // for example outside 0.2 and inside 0.18 give 0.02.
-                WallThickness = _outsideDiameter - InsideDiameter;
+                // Wall thickness is recomputed as half of outside minus inside diameter;
+                // for example outside 0.2 and inside 0.18 give 0.01.
+                WallThickness = (_outsideDiameter - InsideDiameter) / 2;
             }
         }
 
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
             set
             {
                 _insideDiameter = value;
-                WallThickness = OutsideDiameter - _insideDiameter;
+                WallThickness = (OutsideDiameter - _insideDiameter) / 2;
             }
         }
 
