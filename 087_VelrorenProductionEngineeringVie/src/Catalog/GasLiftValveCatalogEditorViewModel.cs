@@ -480,11 +480,11 @@ namespace Velroren.Production.Engineering.Views.Catalog
                     Series = Series,
                     ValveType = ValveType,
                     ValveSize = ValveSize,
-                    PortSize = PortSize,
-                    PortArea = PortArea,
-                    BellowArea = BellowArea,
-                    DpToFullyOpen = DischargeToFullyOpen,
-                    DischargeCoefficient = DischargeCoefficient
+                    PortSize = double.IsNaN(PortSize) ? (double?)null : PortSize,
+                    PortArea = double.IsNaN(PortArea) ? (double?)null : PortArea,
+                    BellowArea = double.IsNaN(BellowArea) ? (double?)null : BellowArea,
+                    DpToFullyOpen = double.IsNaN(DischargeToFullyOpen) ? (double?)null : DischargeToFullyOpen,
+                    DischargeCoefficient = double.IsNaN(DischargeCoefficient) ? (double?)null : DischargeCoefficient
                 };
                 // The save runs inside an event scope, and the scope is disposed right after the
                 // save.
