@@ -212,7 +212,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
                                     SectionIStandOff = x.API.WaterClearnce * metersPerInch,
                                     SectionICasingThickness = x.API.CasingThickness * metersPerInch
                                 })
-                                .AsParallel();
+                                .ToList();
             });
             Task.WaitAny(workerTask);
         }
@@ -233,7 +233,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
             double? recommendGunID = gunSystem.Carrier.GunOD + (0.2 * gunSystem.Carrier.GunOD);
             // A positive, non-NaN swell value raises the requirement to the swell plus 0.25 in
             // when that is larger, for example a 3.1 in swell needs 3.35 in.
-            if (gunSystem.API.SwellWater != null && DataHelper.IsNotNaN(gunSystem.API.SwellWater.Value) && gunSystem.API.SwellWater.Value > 0) { recommendGunID = Math.Max(recommendGunID.Value, gunSystem.API.SwellWater.Value + 0.25d); }
+            if (recommendGunID.HasValue && gunSystem.API.SwellWater != null && DataHelper.IsNotNaN(gunSystem.API.SwellWater.Value) && gunSystem.API.SwellWater.Value > 0) { recommendGunID = Math.Max(recommendGunID.Value, gunSystem.API.SwellWater.Value + 0.25d); }
             // if the _containerIdInInches is 0, which means there's not tubing associated.
             var result = DataHelper.AlmostEqual(_containerIdInInches, 0) || 
                 _containerIdInInches >= recommendGunID;
