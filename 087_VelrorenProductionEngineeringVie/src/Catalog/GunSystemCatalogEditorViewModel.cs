@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Views.Catalog
         /// </summary>
         private const double INTOFT = 1 / 12d;
         /// <summary>
-        /// Grams to kilograms, applied on read only; a stored 22.7 g is exposed as 0.0227 kg.
+        /// Grams to kilograms; a stored 22.7 g is exposed as 0.0227 kg, and written back as grams.
         /// </summary>
         private const double GTOKG = 0.001d;
 
@@ -93,9 +93,9 @@ namespace Velroren.Production.Engineering.Views.Catalog
                 GunType = gunSystem.Carrier.CarrierShortName;
                 ChargeType = gunSystem.Charge.ChargeShortName;
                 GunOD = gunSystem.GunOD_SI;
-                // The stored value is in grams, and the ExplosiveMass getter scales it to
-                // kilograms.
-                ExplosiveMass = gunSystem.Charge.ExplosiveMass;
+                // The stored value is in grams; it is passed in kilograms, the unit the
+                // ExplosiveMass property uses.
+                ExplosiveMass = gunSystem.Charge.ExplosiveMass * GTOKG;
                 Alpha = gunSystem.Charge.Alpha;
                 API = gunSystem.API;
                 Charge = gunSystem.Charge;
@@ -154,15 +154,15 @@ namespace Velroren.Production.Engineering.Views.Catalog
         /// </summary>
         public double? ExplosiveMass
         {
-            // Reads return kilograms while writes store the raw value, so reading a value and
-            // writing it back scales it again; a null stays null.
+            // Reads and writes use kilograms while the field holds grams; a null stays null.
             get { return _explosiveMass * GTOKG; }
             set
             {
-                // The comparison uses the stored raw value, not the scaled one the getter returns.
-                if (!DataHelper.AlmostEqual(value, _explosiveMass))
+                // The comparison is made in grams, against the stored value.
+                var grams = value / GTOKG;
+                if (!DataHelper.AlmostEqual(grams, _explosiveMass))
                 {
-                    _explosiveMass = value;
+                    _explosiveMass = grams;
                     OnPropertyChanged("ExplosiveMass");
                 }
             }
