@@ -484,9 +484,12 @@ namespace Velroren.Production.Engineering.Views.Catalog
 
             foreach (var itemToRemove in collectionToRemove)
             {
-                // The rows' curves are removed through ActiveItem, so ActiveItem must not be null
-                // when this runs.
-                DeleteAndUnregisterPumpCurve(itemToRemove.Curve);
+                // The row's own curves are unsubscribed and removed from that row.
+                foreach (var curve in itemToRemove.Curve.ToList())
+                {
+                    UnregisterSubscriptions(curve);
+                    itemToRemove.Curve.Remove(curve);
+                }
                 UnregisterSubscriptions(itemToRemove.Curve);
 
                 Collections.Remove(itemToRemove);
