@@ -13,13 +13,13 @@ namespace Velroren.Production.Engineering.Views.Catalog.SurveyDataImport
       private static readonly CultureInfo cultureInfo = CultureInfo.CurrentCulture;
 
       /// <summary>
-      /// Unparsable text becomes NaN instead of throwing. Parsing uses the current culture, so a
-      /// decimal comma is accepted only under cultures that use it.
+      /// Unparsable text becomes NaN instead of throwing. Parsing uses the invariant culture, so a
+      /// full stop is the decimal separator under every culture.
       /// </summary>
       public static double ConvertToDouble(string value)
       {
          double result;
-         return !double.TryParse(value, NumberStyles.Any, cultureInfo.NumberFormat, out result) ? double.NaN : result;
+         return !double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out result) ? double.NaN : result;
       }
 
       public static DateTime GetDateTime(IParameter parameter)
