@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
             #region attach to coatingproperty
 
             // At construction time DataContext is normally not set yet, so this hook-up often does
-            // nothing. Later collections are hooked only through CollectionChanged.
+            // nothing. Later collections are hooked when the CoatingProperties property changes.
             if (DataContext != null)
             {
                 if (actualLayersDiameterList == null)
@@ -91,7 +91,26 @@ namespace Velroren.Production.Engineering.Views.Flowline
         /// </summary>
         private static void OnCoatingSketchPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((CoatingSketch)d).PlotLayers();
+            var sketch = (CoatingSketch)d;
+            if (e.Property == CoatingPropertIImplESProperty)
+            {
+                sketch.HookCoatingProperties(e.OldValue as GridItemCollection<DomainObjectGridItem<CoatingHeatTransfer>>, false);
+                sketch.HookCoatingProperties(e.NewValue as GridItemCollection<DomainObjectGridItem<CoatingHeatTransfer>>, true);
+            }
+            sketch.PlotLayers();
+        }
+
+        private void HookCoatingProperties(GridItemCollection<DomainObjectGridItem<CoatingHeatTransfer>> items, bool attach)
+        {
+            if (items == null) return;
+            items.CollectionChanged -= CoatingProperties_CollectionChanged;
+            if (attach) items.CollectionChanged += CoatingProperties_CollectionChanged;
+            foreach (var item in items)
+            {
+                if (item == null || item.Data == null) continue;
+                item.Data.Changed -= coatingProperty_Changed;
+                if (attach) item.Data.Changed += coatingProperty_Changed;
+            }
         }
 
         /// <summary>
@@ -445,8 +464,8 @@ namespace Velroren.Production.Engineering.Views.Flowline
         public void Dispose()
         {
             #region coatingproperty detach
-            // This only detaches from the collection that is current now. Items of an earlier,
-            // replaced collection keep their handlers.
+            // This only detaches from the collection that is current now. An earlier, replaced
+            // collection was detached when it was replaced.
             if (CoatingProperties == null)
             {
                 return;
@@ -575,7 +594,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
 
                         // A riser may not go below elevation 0. Other flowlines accept elevations
                         // down to the lower limit shown here.
-                        double deflLimit = multiplyFactor * (flowline.ShowAsRiser ? 0 : -10994.0);
+                        double deflLimit = multiplyFactor * (flowline != null && flowline.ShowAsRiser ? 0 : -10994.0);
                         int depthLimit = multiplyFactor * 304800;
 
                         if (isElevationProperty)
