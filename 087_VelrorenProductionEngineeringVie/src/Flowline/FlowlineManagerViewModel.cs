@@ -158,11 +158,15 @@ namespace Velroren.Production.Engineering.Views.Flowline
         }
 
         /// <summary>
-        /// Acts only when the parameter is a single grid item, although the enabled check expects a
-        /// list, so a list parameter enables the command but opens nothing.
+        /// Acts on a single grid item, or on the first item of a non-empty list parameter.
         /// </summary>
         private void EditFlowlineData(object parameter)
         {
+            var list = parameter as System.Collections.IList;
+            if (list != null && list.Count > 0)
+            {
+                parameter = list[0];
+            }
             if (parameter is ViewModelGridItem<Flowline>)
             {
                 var flowline = ((ViewModelGridItem<Flowline>)parameter).Data;
