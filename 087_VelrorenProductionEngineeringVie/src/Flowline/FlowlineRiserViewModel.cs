@@ -625,7 +625,10 @@ namespace Velroren.Production.Engineering.Views.Flowline
                 return;
             }
 
-            RegisterSubscription(_deviationTableSubscription = new CollectionChangedSubscription(DeviationTable, DeviationTable_CollectionChanged));
+            if (_deviationTableSubscription == null)
+            {
+                RegisterSubscription(_deviationTableSubscription = new CollectionChangedSubscription(DeviationTable, DeviationTable_CollectionChanged));
+            }
 
             // The collection subscription is suspended while the table is cleared and refilled, so
             // those clears are not treated as user deletes of the stored surveys.
@@ -784,14 +787,14 @@ namespace Velroren.Production.Engineering.Views.Flowline
         /// <summary>
         /// In Horizontal mode each node's horizontal distance is the previous node's plus the
         /// horizontal step between the two nodes' measured distance and elevation. With no previous
-        /// node, the node's own measured distance is used.
+        /// node the value is zero, which matches TryFixFirstNode.
         /// </summary>
         private void TryUpdateHorizontalDistance(DeviationSurvey currentSurvey, DeviationSurvey prevSurvey)
         {
             if (currentSurvey != null)
             {
                 double newValue = prevSurvey == null
-                                      ? currentSurvey.MeasuredDistance
+                                      ? 0
                                       : prevSurvey.HorizontalDistance +
                                         Flowline.CalculateHorizontalDistance(currentSurvey.MeasuredDistance,
                                                                              currentSurvey.Elevation,
