@@ -61,7 +61,10 @@ namespace Velroren.Production.Engineering.Views.Flowline
             // Commands
             this.DeleteSelectedItemsGeothermalSurveyCommand = new RelayCommand(this.DeleteSelectedItemsGeothermalSurvey, CanDeleteSelectedItemsGeothermalSurvey);
 
-            RegisterSubscription(new CollectionChangedSubscription(DataSource.GeoSurveys, this.GeothermalTable_CollectionChanged));
+            if (DataSource != null)
+            {
+                RegisterSubscription(new CollectionChangedSubscription(DataSource.GeoSurveys, this.GeothermalTable_CollectionChanged));
+            }
         }
         public int SelectedTabIndex
         {
@@ -540,8 +543,8 @@ namespace Velroren.Production.Engineering.Views.Flowline
                 calculatedAngle = new NumericParameterData(CoreStrings.HorizontalDistance, "Distance");
 
                 // For flipped GIS pipelines the profile comes from GeographicSurveyCollection,
-                // which is filled only by InitializeGISTable, so that method must have run first.
-                if (this.UseGIS && this.DataSource.IsFlipped)
+                // which is filled only by InitializeGISTable; until it has run, the deviation survey is used.
+                if (this.UseGIS && this.DataSource.IsFlipped && this.GeographicSurveyCollection != null)
                 {
                     foreach (var s in this.GeographicSurveyCollection)
                     {
