@@ -97,6 +97,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                         // The row's subscriptions are dropped before the row is removed, so the
                         // removed survey raises no more change events into this view model.
                         UnregisterSubscriptions(gridItem.Data);
+                        gridItem.Data.Changed -= seawaterGeothermalTableEntry_Changed;
                         SeawaterGeothermalTable.Remove(gridItem);
                     }
                 }
@@ -636,6 +637,7 @@ namespace Velroren.Production.Engineering.Views.Flowline
                     // Unhooks the data source change handler before base disposal.
                     DataSource.Changed -= DataSource_Changed;
                 }
+                ClearSeawaterGeothermalTable(true);
             }
             base.Dispose(disposing);
         }
