@@ -324,22 +324,17 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration
                 return;
             }
 
-            // OfType keeps only old items that are CalibrationTestData instances; if the
-            // collection reports removed grid items rather than data objects, this set is empty
-            // and nothing is deleted here.
-            var itemsDeleted = new HashSet<CalibrationTestData>(e.OldItems.OfType<CalibrationTestData>());
+            // The collection reports the removed grid items, which are no longer in it, so their
+            // data objects are taken from the event itself.
+            var itemsDeleted = e.OldItems.OfType<ViewModelGridItem<CalibrationTestData>>().ToList();
 
             using (var transaction = NuDataManager.NewTransaction())
             {
                 transaction.Lock(CalibrationData);
-                foreach (var testViewModel in
-                    CalibrationTestDataCollection
-                        .Where(x => itemsDeleted.Contains(x.Data))
-                        .ToList())
+                foreach (var testViewModel in itemsDeleted)
                 {
                     transaction.Lock(testViewModel.Data);
                     FacadeAccessor.Delete(testViewModel.Data);
-                    CalibrationTestDataCollection.Remove(testViewModel);
                 }
                 transaction.Commit();
             }
@@ -382,16 +377,11 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration
             var list = (IList)parameter;
             var itemsToDelete = list.OfType<ViewModelGridItem<CalibrationTestData>>().ToList();
 
-            using (var transaction = NuDataManager.NewTransaction())
+            // Removing the rows is enough: CalibrationTestData_CollectionChanged deletes their
+            // test points.
+            foreach (var testViewModel in itemsToDelete)
             {
-                transaction.Lock(CalibrationData);
-                foreach (var testViewModel in itemsToDelete)
-                {
-                    transaction.Lock(testViewModel.Data);
-                    FacadeAccessor.Delete(testViewModel.Data);
-                    CalibrationTestDataCollection.Remove(testViewModel);
-                }
-                transaction.Commit();
+                CalibrationTestDataCollection.Remove(testViewModel);
             }
         }
 
