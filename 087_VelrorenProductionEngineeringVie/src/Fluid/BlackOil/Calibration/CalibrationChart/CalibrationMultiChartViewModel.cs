@@ -177,12 +177,15 @@ namespace Velroren.Production.Engineering.Views.Fluid.BlackOil.Calibration.Calib
                         lowerKeys.OfType<LowerValueAndName>()
                             .FirstOrDefault(k => k.Temperature.AlmostEqual(DefaultTemperature));
 
-                    foreach (var key in lowerKeys.OfType<LowerValueAndName>())
+                    var keysToAdd = isTemperatureBased && defaultLowerKey != null
+                        ? new[] { defaultLowerKey }
+                        : lowerKeys.OfType<LowerValueAndName>();
+
+                    foreach (var key in keysToAdd)
                     {
                         // Temperature-based plots always use the default temperature key when it
-                        // is selected, so such a chart gets one set of series per selected
-                        // temperature, all for the same key.
-                        var lowerKey = isTemperatureBased && defaultLowerKey != null ? defaultLowerKey : key;
+                        // is selected, so such a chart gets a single set of series for that key.
+                        var lowerKey = key;
 
                         AddSeriesToChart(chartDef, upperKey, lowerKey, isTemperatureBased);
                     }
