@@ -902,7 +902,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
                     // Removes the trailing ", " after the last name. For example, "'A', 'B', "
                     // becomes "'A', 'B'".
                     componentList = componentList.Remove(componentList.Length - COMMA_SPACE_LENGTH, COMMA_SPACE_LENGTH);
-                    bool doSwitch = false;
+                    bool doSwitch = true;
                     if (newPackageValue == FluidPackageType.MULTIFLASH)
                     {
                         doSwitch = _viewService.Warn(CoreStrings.PVTPackage, string.Format(CoreStrings.PVTPackageToMultiflash_WarningMessage, componentList));
@@ -1062,12 +1062,12 @@ namespace Velroren.Production.Engineering.Views.Fluid
         }
 
         /// <summary>
-        /// Disposes the view models currently held in the selection, then selects the last row.
+        /// Disposes selected view models that are no longer in Components, then selects the last row.
         /// Components must not be empty when this is called.
         /// </summary>
         private void ResetSelectedComponents()
         {
-            foreach (var oldItem in SelectedComponents)
+            foreach (var oldItem in SelectedComponents.Where(x => !Components.Contains(x)))
             {
                 oldItem.Dispose();
             }
