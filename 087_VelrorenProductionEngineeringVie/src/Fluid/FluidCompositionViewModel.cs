@@ -450,7 +450,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
             // The collection-changed handler is suspended, so changes made inside the transaction
             // do not re-enter and add rows twice.
-            using (_componentFractionCollectionSub.Suspend())
+            using (_componentFractionCollectionSub?.Suspend())
             {
                 using (INuTransaction transaction = NuDataManager.NewTransaction())
                 {
