@@ -205,14 +205,17 @@ namespace Velroren.Production.Engineering.Views.Fluid
         private bool CanEditFluid(object parameter)
         {
             var selectedItems = parameter != null ? parameter as System.Collections.IList : null;
-            return selectedItems != null && selectedItems.Count > 0;
+            return parameter is ViewModelGridItem<Fluid> || (selectedItems != null && selectedItems.Count > 0);
         }
 
         private void EditFluid(object parameter)
         {
-            // The item is edited only when the parameter is a single fluid grid item; any other
-            // parameter does nothing.
+            // The item is edited when the parameter is a single fluid grid item, or the first
+            // fluid grid item of a list; any other parameter does nothing.
             var fluidItem = parameter as ViewModelGridItem<Fluid>;
+            var selectedItems = parameter as System.Collections.IList;
+            if ( fluidItem == null && selectedItems != null )
+                fluidItem = selectedItems.OfType<ViewModelGridItem<Fluid>>().FirstOrDefault();
 
             if ( fluidItem != null )
             {
@@ -335,7 +338,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
             foreach ( Fluid fluid in args.OfType<DomainObjectEventArgs>().Select(x => x.AffectedObject).OfType<Fluid>() )
             {
                 // Fluids that have no row, such as templates, are ignored.
-                var fluidGridItem = this.Sources.FirstOrDefault(x => x.Data.Equals(fluid));
+                var fluidGridItem = this.Sources.FirstOrDefault(x => fluid.Equals(x.Data));
                 if ( fluidGridItem != null )
                     this.Sources.Remove(fluidGridItem);
             }
