@@ -224,7 +224,8 @@ namespace Velroren.Production.Engineering.Views.Fluid
 		/// <param name="parameter"></param>
 		private void EditFluid(object parameter)
 		{
-			var fluidSourceDisplay = parameter as FluidSourceDisplay;
+			var list = parameter as System.Collections.IList;
+			var fluidSourceDisplay = list != null && list.Count > 0 ? list[0] as FluidSourceDisplay : parameter as FluidSourceDisplay;
 			if (fluidSourceDisplay != null && fluidSourceDisplay.FluidOwner != null)
 			{
 				Velroren.Production.Engineering.UI.Commands.Edit.Execute(fluidSourceDisplay.FluidOwner);
@@ -410,7 +411,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 				// get current input context
 				SelectedSources.Clear();
 
-				listDroids = _stateService.InputContext.ToList();
+				listDroids = _stateService != null ? _stateService.InputContext.ToList() : new List<DurableId>();
 
 				// Matching is by owner id only, so a well in the input context selects every row
 				// it owns: perforations, gas lift and its outlet. The outlet row is left out
@@ -516,7 +517,10 @@ namespace Velroren.Production.Engineering.Views.Fluid
 						// Add wellstreamOutlet for Production, Observation or Injection wells only
 						if (well.WellStreamOutlet != null)
 						{
-							BeginInvoke(() => FluidSources.Add(new FluidSourceDisplay(well, well.WellStreamOutlet, well.Network.Model, CoreStrings.WellstreamOutlet, _flashResultProvider)), DispatcherPriority.ApplicationIdle);
+							BeginInvoke(() => FluidSources.Add(new FluidSourceDisplay(well, well.WellStreamOutlet, well.Network.Model, CoreStrings.WellstreamOutlet, _flashResultProvider)
+								{
+									IsWellstreamOutletFluid = true
+								}), DispatcherPriority.ApplicationIdle);
 						}
 					}
 					else if (item is Junction)
@@ -825,7 +829,7 @@ namespace Velroren.Production.Engineering.Views.Fluid
 					if (wellhead.GetGasLiftInputOptionForModel(_model) == GasLiftInputOption.Mapping)
 					{
 						if (FluidSources.FirstOrDefault(x => x.FluidOwner == wellhead && x.SourceName == CoreStrings.GasliftFluidSourceName) == null)
-							BeginInvoke(() => FluidSources.Add(new FluidSourceDisplay(wellhead, wellhead, wellhead.WellString.Borehole.WellHead.Network.Model, CoreStrings.GasliftFluidSourceName, _flashResultProvider)), DispatcherPriority.ApplicationIdle);
+							BeginInvoke(() => FluidSources.Add(new FluidSourceDisplay(wellhead, wellhead, wellhead.Network.Model, CoreStrings.GasliftFluidSourceName, _flashResultProvider)), DispatcherPriority.ApplicationIdle);
 					}
 					// Remove
 					else if (wellhead.GetGasLiftInputOptionForModel(_model) == GasLiftInputOption.NotDefined)
