@@ -100,13 +100,13 @@ namespace Velroren.Production.Engineering.Views
             try
             {
                 // The list is sorted by display name, and the dictionary is keyed by that name, so
-                // two pumps with the same display name make ToDictionary throw.
+                // two pumps with the same display name resolve to the first of them.
                 pumpDataList = provider.GetPumpData().OrderBy(x => x.DisplayPumpModel).ToList();
 
                 PumpDisplayNameList = pumpDataList.Select(x => x.DisplayPumpModel).ToList();
 
-                pumpDictionary = pumpDataList.ToDictionary(item => item.DisplayPumpModel,
-                    item => item);
+                pumpDictionary = pumpDataList.GroupBy(item => item.DisplayPumpModel)
+                    .ToDictionary(group => group.Key, group => group.First());
             }
             catch (Exception ex)
             {
