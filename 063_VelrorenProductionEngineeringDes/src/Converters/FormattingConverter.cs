@@ -29,7 +29,7 @@ namespace Velroren.Production.Engineering.Desktop.Converters
                     return string.Format(CultureInfo.CurrentCulture, format, value);
                 }
             }
-            return value.ToString();
+            return value == null ? string.Empty : value.ToString();
         }
 
         /// <summary>
