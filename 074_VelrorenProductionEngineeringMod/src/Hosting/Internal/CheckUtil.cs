@@ -43,11 +43,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Hosting.Internal
 		}
 
 		/// <summary>
-		/// An object counts as locked when the transaction manager can map it to some transaction.
+		/// An object counts as locked when the transaction manager maps it to the current transaction.
 		/// </summary>
 		internal static void CheckLock(object obj)
 		{
-			if (CoreFacade.TransactionManager.GetTransaction(obj) == null)
+			if (CoreFacade.TransactionManager.GetTransaction(obj) != CoreFacade.CurrentTransaction)
 				throw new LockException(string.Format(CultureInfo.InvariantCulture, ResourceStrings.ObjectNotLocked, obj));
 		}
 
