@@ -177,9 +177,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Met
 
 		public override bool Equals(object obj)
 		{
-			// Because this goes through CompareTo, a null or non-IModel argument throws
-			// ArgumentException.
-			return CompareTo(obj) == 0;
+			// A null or non-IModel argument is not equal; CompareTo would throw for it.
+			return obj is IModel && CompareTo(obj) == 0;
 		}
 
 		public override int GetHashCode()
