@@ -207,8 +207,9 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
 
         public override bool Equals(object obj)
         {
-            // Equality follows CompareTo, including the ordering by type name across data types.
-            return CompareTo(obj) == 0;
+            // Equality follows CompareTo, including the ordering by type name across data types; a
+            // null or non-IDataValue argument is not equal.
+            return obj is IDataValue && CompareTo(obj) == 0;
         }
 
         public override int GetHashCode()
