@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                         // A null binding, or a binding that wraps DBNull, renders as SET col =
                         // NULL, which differs from the parameter text. Cached text must not be
                         // reused in that case.
-                        containsNulls = (o == null) || (o.Value.Object is DBNull);
+                        containsNulls = (o == null) || (o.Value == null) || (o.Value.Object is DBNull);
                         if (containsNulls)
                             break;
                     }
@@ -211,11 +211,11 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                         IValueOperand bindValue = parameterBindings[param.Position];
 
                         //is this an array value?
-                        if (bindValue != null && bindValue.Value.Object is object[])
+                        if (bindValue != null && bindValue.Value != null && bindValue.Value.Object is object[])
                         {
                             curValue.GetSql(strbldr, connection, schema, parameterBindings);
                         }
-                        else if (bindValue == null || bindValue.Value.Object is DBNull)
+                        else if (bindValue == null || bindValue.Value == null || bindValue.Value.Object is DBNull)
                         {
                             //don't cache null parameter queries
                             m_Cacheable = false;
@@ -251,8 +251,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
             }
 
             // The built text is stored for this connection and returned, so the next call with
-            // non-null bindings can reuse it.
-            return CacheSql(strbldr.ToString(), connection);
+            // non-null bindings can reuse it; text with a NULL literal is returned uncached.
+            return m_Cacheable ? CacheSql(strbldr.ToString(), connection) : strbldr.ToString();
         }
 
         public override IModel Model
