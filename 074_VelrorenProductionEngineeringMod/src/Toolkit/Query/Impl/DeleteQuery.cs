@@ -89,7 +89,10 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.Imp
                 ((Conditional)Conditional).GetSql(strBuilder, connection, schema, parameterBindings);
             }
 
-            // CacheSql returns the text that GetSql passes on to the caller.
+            // CacheSql returns the text that GetSql passes on to the caller. Text that holds bound
+            // values, such as IS NULL for a null binding, is returned uncached.
+            if (Conditional != null && !((Conditional)Conditional).Cacheable)
+                return strBuilder.ToString();
             return CacheSql(strBuilder.ToString(), connection);
         }
 
