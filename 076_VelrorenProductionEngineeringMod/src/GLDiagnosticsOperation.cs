@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 				Impl.GasSpecificGravity = value;
 			}
 		}
-		[UnitMeasurement("Pressure")]
+		[UnitMeasurement("Differential_Pressure")]
 		[System.ComponentModel.Description("Minimum valve injection DP")]
 		public double MinValveInjectionDP {
 			get { return Impl.MinValveInjectionDP; }
