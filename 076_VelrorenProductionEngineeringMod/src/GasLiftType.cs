@@ -9,8 +9,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// <summary>
         /// Says how the lift gas amount is specified: as an injection rate, a GLR, or an added GLR.
         /// </summary>
+        [EnumMember(Value = "InjectionGasRate")]
         InjectionGasRate,
+        [EnumMember(Value = "GLR")]
         GLR,
+        [EnumMember(Value = "GLRIncrease")]
         GLRIncrease
     }
 }
