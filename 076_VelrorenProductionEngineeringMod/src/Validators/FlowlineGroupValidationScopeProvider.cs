@@ -203,6 +203,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Validators
             }
 
             FlowCorrelation fcOverride = flowline.OverrideCorrelation;
+            if (fcOverride == null)
+            {
+                return Enumerable.Empty<ValidationItem>();
+            }
 
             var path = new System.Text.StringBuilder();
             path.Append(CoreResourceStrings.Validation_SimulationSettings);
