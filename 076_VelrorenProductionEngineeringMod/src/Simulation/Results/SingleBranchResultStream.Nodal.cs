@@ -32,28 +32,28 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 yield return action;
             }
 
-            var curveVariablesAddedQueueCapture = Interlocked.Exchange(ref _curveVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+            var curveVariablesAddedQueueCapture = SwapQueue(ref _curveVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
 
             if (curveVariablesAddedQueueCapture.Count > 0)
             {
                 yield return () => OnCurveVariablesAdded(new VariablesAddedEventArgs(curveVariablesAddedQueueCapture));
             }
 
-            var curvesAddedQueueCapture = Interlocked.Exchange(ref _queuedCurves, new List<ResultCurve>());
+            var curvesAddedQueueCapture = SwapQueue(ref _queuedCurves, new List<ResultCurve>());
 
             if (curvesAddedQueueCapture.Count > 0)
             {
                 yield return () => OnCurvesAdded(new CurvesAddedEventArgs(curvesAddedQueueCapture));
             }
 
-            var liquidLoadingVariablesAddedQueueCapture = Interlocked.Exchange(ref _liquidLoadingVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+            var liquidLoadingVariablesAddedQueueCapture = SwapQueue(ref _liquidLoadingVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
 
             if (liquidLoadingVariablesAddedQueueCapture.Count > 0)
             {
                 yield return () => OnLiquidLoadingVariablesAdded(new VariablesAddedEventArgs(liquidLoadingVariablesAddedQueueCapture));
             }
 
-            var liquidLoadingCasesAddedQueueCapture = Interlocked.Exchange(ref _queuedLiquidLoadingCases, new List<ResultCase>());
+            var liquidLoadingCasesAddedQueueCapture = SwapQueue(ref _queuedLiquidLoadingCases, new List<ResultCase>());
 
             if (liquidLoadingCasesAddedQueueCapture.Count > 0)
             {
@@ -63,12 +63,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         public void EnqueueCurve(ResultCurve curveResult)
         {
-            _queuedCurves.Add(curveResult);
+            lock (queueLock) _queuedCurves.Add(curveResult);
         }
 
         public void EnqueueCurveVariable(string variableKey, ResultVariableInfo variable)
         {
-            _curveVariablesAddedQueue[variableKey] = variable;
+            lock (queueLock) _curveVariablesAddedQueue[variableKey] = variable;
         }
 
         public event EventHandler<CurvesAddedEventArgs> CurvesAdded;
@@ -77,12 +77,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         public void EnqueueLiquidLoadingCase(ResultCase caseResult)
         {
-            _queuedLiquidLoadingCases.Add(caseResult);
+            lock (queueLock) _queuedLiquidLoadingCases.Add(caseResult);
         }
 
         public void EnqueueLiquidLoadingVariable(string variableKey, ResultVariableInfo variable)
         {
-            _liquidLoadingVariablesAddedQueue[variableKey] = variable;
+            lock (queueLock) _liquidLoadingVariablesAddedQueue[variableKey] = variable;
         }
 
         public event EventHandler<CasesAddedEventArgs> LiquidLoadingCasesAdded;
