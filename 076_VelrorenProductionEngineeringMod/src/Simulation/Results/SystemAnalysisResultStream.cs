@@ -46,22 +46,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             foreach (var notification in base.PrepareNotifications())
                 yield return notification;
 
-            var branchVariablesAddedQueueCapture = Interlocked.Exchange(ref _branchVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+            var branchVariablesAddedQueueCapture = SwapQueue(ref _branchVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
             if (branchVariablesAddedQueueCapture.Count > 0)
                 yield return () => OnBranchVariablesAdded(new VariablesAddedEventArgs(branchVariablesAddedQueueCapture));
 
-            var groupsAddedQueueCapture = Interlocked.Exchange(ref _groupsAddedQueue, new List<ResultGroup>());
+            var groupsAddedQueueCapture = SwapQueue(ref _groupsAddedQueue, new List<ResultGroup>());
             if (groupsAddedQueueCapture.Count > 0)
                 yield return () => OnGroupsAdded(new GroupsAddedEventArgs(groupsAddedQueueCapture));
         }
 
         public void EnqueueBranchVariable(string variableKey, ResultVariableInfo variable)
         {
-            _branchVariablesAddedQueue[variableKey] = variable;
+            lock (queueLock) _branchVariablesAddedQueue[variableKey] = variable;
         }
         public void EnqueueGroup(ResultGroup group)
         {
-            _groupsAddedQueue.Add(group);
+            lock (queueLock) _groupsAddedQueue.Add(group);
         }
 
         #endregion
