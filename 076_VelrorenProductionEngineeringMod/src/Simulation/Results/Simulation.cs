@@ -244,6 +244,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private Dictionary<string, ResultProfile> _profilesAddedQueue = new Dictionary<string, ResultProfile>();
         private Dictionary<string, ResultProfile> _profilesUpdatedQueue = new Dictionary<string, ResultProfile>();
         private Dictionary<string, ResultVariableInfo> _profileVariablesAddedQueue = new Dictionary<string, ResultVariableInfo>();
+        // Guards each write to a queue against the swap of that queue.
+        private readonly object _queueLock = new object();
+
+        private T SwapQueue<T>(ref T queue, T fresh) where T : class
+        {
+            lock (_queueLock)
+            {
+                return Interlocked.Exchange(ref queue, fresh);
+            }
+        }
 
         public event EventHandler<NodesAddedEventArgs> NodesUpdated;
 
@@ -276,31 +286,31 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 yield return notificationAction;
             }
 
-            var nodesUpdatedQueueCapture = Interlocked.Exchange(ref _nodesUpdatedQueue, new HashSet<ResultNode>());
+            var nodesUpdatedQueueCapture = SwapQueue(ref _nodesUpdatedQueue, new HashSet<ResultNode>());
             if (nodesUpdatedQueueCapture.Count > 0)
             {
                 yield return () => OnNodesUpdated(new NodesAddedEventArgs(nodesUpdatedQueueCapture));
             }
 
-            var nodeVariablesAddedQueueCapture = Interlocked.Exchange(ref _nodeVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+            var nodeVariablesAddedQueueCapture = SwapQueue(ref _nodeVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
             if (nodeVariablesAddedQueueCapture.Count > 0)
             {
                 yield return () => OnNodeVariablesAdded(new VariablesAddedEventArgs(nodeVariablesAddedQueueCapture));
             }
 
-            var profilesAddedQueueCapture = Interlocked.Exchange(ref _profilesAddedQueue, new Dictionary<string, ResultProfile>());
+            var profilesAddedQueueCapture = SwapQueue(ref _profilesAddedQueue, new Dictionary<string, ResultProfile>());
             if (profilesAddedQueueCapture.Count > 0)
             {
                 yield return () => OnProfilesAdded(new ProfilesAddedEventArgs(profilesAddedQueueCapture));
             }
 
-            var profilesUpdatedQueueCapture = Interlocked.Exchange(ref _profilesUpdatedQueue, new Dictionary<string, ResultProfile>());
+            var profilesUpdatedQueueCapture = SwapQueue(ref _profilesUpdatedQueue, new Dictionary<string, ResultProfile>());
             if (profilesUpdatedQueueCapture.Count > 0)
             {
                 yield return () => OnProfilesUpdated(new ProfilesAddedEventArgs(profilesUpdatedQueueCapture));
             }
 
-            var profileVariablesAddedQueueCapture = Interlocked.Exchange(ref _profileVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
+            var profileVariablesAddedQueueCapture = SwapQueue(ref _profileVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
             if (profileVariablesAddedQueueCapture.Count > 0)
             {
                 yield return () => OnProfileVariablesAdded(new VariablesAddedEventArgs(profileVariablesAddedQueueCapture));
@@ -309,27 +319,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         public void EnqueueNode(ResultNode node)
         {
-            _nodesUpdatedQueue.Add(node);
+            lock (_queueLock) _nodesUpdatedQueue.Add(node);
         }
 
         public void EnqueueNodeVariable(string variableKey, ResultVariableInfo variable)
         {
-            _nodeVariablesAddedQueue[variableKey] = variable;
+            lock (_queueLock) _nodeVariablesAddedQueue[variableKey] = variable;
         }
 
         public void EnqueueProfileAdded(ResultProfile profileResult)
         {
-            _profilesAddedQueue[profileResult.DisplayName] = profileResult;
+            lock (_queueLock) _profilesAddedQueue[profileResult.DisplayName] = profileResult;
         }
 
         public void EnqueueProfileUpdated(ResultProfile profileResult)
         {
-            _profilesUpdatedQueue[profileResult.DisplayName] = profileResult;
+            lock (_queueLock) _profilesUpdatedQueue[profileResult.DisplayName] = profileResult;
         }
 
         public void EnqueueProfileVariable(string variableKey, ResultVariableInfo variableInfo)
         {
-            _profileVariablesAddedQueue[variableKey] = variableInfo;
+            lock (_queueLock) _profileVariablesAddedQueue[variableKey] = variableInfo;
         }
 
         private void OnNodesUpdated(NodesAddedEventArgs e)
