@@ -147,9 +147,23 @@ namespace Velroren.Production.Engineering.ModelConverter.Tests
             converter.Convert();
 
             Assert.Equal("Converting: " + sdf + "\n  FAILED: " + sdf + " - " + DatabaseConvertToSqLiteException.CannotOpenWorkspaceMessage + "\n", output.ToString());
-            // The copy is left behind, so a second run skips the file.
-            Assert.True(File.Exists(Path.ChangeExtension(sdf, ".sqlite")));
-            Assert.False(ConverterFactory.Create(sdf).HasFileToConverter);
+            // The failed copy is removed, so a second run converts the file again.
+            Assert.False(File.Exists(Path.ChangeExtension(sdf, ".sqlite")));
+            Assert.True(ConverterFactory.Create(sdf).HasFileToConverter);
+        }
+
+        [Fact]
+        public void AFolderConversionRemovesTheCopyOfAnSdfItCouldNotConvert()
+        {
+            string sdf = Path.Combine(folder, "db", "catalog.sdf");
+            Directory.CreateDirectory(Path.GetDirectoryName(sdf));
+            File.WriteAllText(sdf, "SQL Server Compact database");
+
+            ConverterFactory.Create(folder).Convert();
+
+            Assert.Contains("Failed: 1\n", output.ToString());
+            // Removed, so the next run converts it instead of skipping it as existing.
+            Assert.False(File.Exists(Path.ChangeExtension(sdf, ".sqlite")));
         }
 
         [Fact]
