@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
                 // back as described in the entrance hole lookups.
                 if (this.resultMap.TryGetValue(resultKey, out var result))
                 {
-                    return result.DoubleValues.Length;
+                    return result.DoubleValues?.Length ?? 0;
                 }
 
                 return 0;
@@ -484,7 +484,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             // vector needed for the flat index is present.
             var lastEHIndex = this.angleIndex;
 
-            if (this.resultMap.TryGetValue(casingStrengthKey, out var cs) && cs.DoubleValues.Length > 0 &&
+            if (this.resultMap.TryGetValue(casingStrengthKey, out var cs) && cs.DoubleValues?.Length > 0 &&
                 this.resultMap.TryGetValue(penetrationKey, out var fp))
             {
                 // Entrance hole values are stored flat, casing by casing, with one block per
@@ -516,7 +516,7 @@ namespace Velroren.Production.Engineering.PerforationAnalysis
             var ehKey = PerforationAnalysisHoleResult.CasingEntranceHoleDiameterKey;
             var ehIndex = this.angleIndex;
 
-            if (this.resultMap.TryGetValue(casingStrengthKey, out var cs) && cs.DoubleValues.Length > 0 &&
+            if (this.resultMap.TryGetValue(casingStrengthKey, out var cs) && cs.DoubleValues?.Length > 0 &&
                 this.resultMap.TryGetValue(penetrationKey, out var fp))
             {
                 // A casing number beyond the casing count gives an empty cell, so unused casing
