@@ -18,6 +18,7 @@ namespace Velroren.Production.PVTServicesWrapper
                 // object's memory. The size 8 must match the allocation.
                 NativeMethods.DestroyMFLFileReader((Velroren.PVTToolbox.IO.MFLFileReader*)native);
                 NativeMethods.Delete(native, 8ul);
+                this.m_MFLFileReader = null;
             }
             global::System.GC.KeepAlive(this);
         }
