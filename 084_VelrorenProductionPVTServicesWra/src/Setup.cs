@@ -49,6 +49,7 @@ namespace Velroren.Production.PVTServicesWrapper
         private unsafe void DestroyNativeObject()
         {
             NativeMethods.Delete(this.m_pvtServicesSetup, 1ul);
+            this.m_pvtServicesSetup = null;
             global::System.GC.KeepAlive(this);
         }
 
