@@ -11,6 +11,7 @@ namespace Velroren.Production.PVTServicesWrapper
         {
             // The 256-byte size must match the size used when this block was allocated.
             NativeMethods.Delete(this.m_pvtServicesTuning, 256ul);
+            this.m_pvtServicesTuning = null;
             global::System.GC.KeepAlive(this);
         }
 
