@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using Velroren.Production.Engineering.Model.StandardDomain.Properties;
+using Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results;
+using Xunit;
+
+namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
+{
+    // The rows of the perforation analysis results and reports, read from the stored results.
+    public class ResultRecordTests
+    {
+        /// <summary>
+        /// The summary result stores the completion type's localized name, which is null when the
+        /// resources hold none; the interval label then is the cased-hole one.
+        /// </summary>
+        [Fact]
+        public void CompletionWithoutACompletionTypeNameGetsTheCasedHoleIntervalLabel()
+        {
+            var summary = new Dictionary<string, IResultValue>
+            {
+                [PerforationAnalysisSummaryResult.CompletionTypeKey] = new ResultValue { StringValue = null },
+            };
+            var record = new CompletionTabularRecord(summary, new ResultDataFormatter(null, null));
+
+            Assert.Equal(CoreStrings.PerforatedInterval, record.PerforatedIntervalLabel);
+        }
+    }
+}
