@@ -23,5 +23,13 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
 
             Assert.Equal(CoreStrings.PerforatedInterval, record.PerforatedIntervalLabel);
         }
+
+        /// <summary>A value whose thousandths round to a whole number shows that rounded number.</summary>
+        [Fact]
+        public void ValuesThatRoundUpToAWholeNumberShowTheRoundedNumber()
+        {
+            Assert.Equal("13", ResultEntityRecord.FormatPerm(12.9996));
+            Assert.Equal("13", ResultTabularRecord.FormatDouble(12.9996));
+        }
     }
 }
