@@ -122,6 +122,32 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
             Assert.DoesNotContain(":: INPUT ::", log);
         }
 
+        /// <summary>
+        /// The task RunAsync returns ends only once every gun has run (the web host starts the
+        /// next queued operation when it ends); storing the results, which the fakes can't hold,
+        /// may fault it.
+        /// </summary>
+        [Fact]
+        public async Task RunAsync_ReturnsATaskThatEndsAfterTheLastGun()
+        {
+            var engine = new SpanEngine(request =>
+            {
+                var answer = New<SPANResponseMessage>();
+                answer.AverageTotalPenetration = request.Gun.ChargeNumber + 0.25;
+                return answer;
+            });
+            ServiceDirectory.AddService(typeof(IEngineServiceClient), engine);
+            var service = new PerforationAnalysisOperationService(() => new Catalogs.SPAN.Coefficient[0]);
+            var log = new ConcurrentQueue<string>();
+            service.EngineLogReceived += (s, e) => log.Enqueue(e.Message);
+
+            var run = service.RunAsync(new RunOperationParameters(Operation(Gun("1", 3.375, 9), Gun("2", 4.5, 507)), null));
+            await Record.ExceptionAsync(() => run);
+
+            Assert.Equal(2, engine.Requests.Count);
+            Assert.Contains("Total Penetration Avg ::  507.25", log);
+        }
+
         /// <summary>Runs the operation with the engine registered as the program does and gathers its log.</summary>
         private static List<string> Run(PerforationAnalysisOperationService service, PerforationAnalysisOperation operation, SpanEngine engine, int expectedLines)
         {
