@@ -31,5 +31,23 @@ namespace Velroren.Production.Engineering.PerforationAnalysis.Tests
             Assert.Equal("13", ResultEntityRecord.FormatPerm(12.9996));
             Assert.Equal("13", ResultTabularRecord.FormatDouble(12.9996));
         }
+
+        /// <summary>
+        /// A hole result whose remaining casing strengths hold no numbers counts no casings, and
+        /// its entrance hole cells stay empty.
+        /// </summary>
+        [Fact]
+        public void HoleResultsWithoutCasingStrengthNumbersShowNoCasings()
+        {
+            var holes = new Dictionary<string, IResultVector>
+            {
+                [PerforationAnalysisHoleResult.RemainingCasingStrengthKey] = new ResultVector(new IResultValue[0]),
+            };
+            var record = new PerforatingSystemDetailRecord(holes, new Dictionary<string, IResultValue>(), new ResultDataFormatter(null, null), 0);
+
+            Assert.Equal(0, record.NumCasings);
+            Assert.Equal(string.Empty, record.LastCasingEHDiameter);
+            Assert.Equal(string.Empty, record.CasingEHDiameter1);
+        }
     }
 }
