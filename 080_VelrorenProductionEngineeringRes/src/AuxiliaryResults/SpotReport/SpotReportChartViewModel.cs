@@ -147,7 +147,8 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults.SpotReport
 		{
 			foreach (AuxiliarySeries item in seriesListCache)
 			{
-				item.SeriesDefinition.Title = item.GetTitle(unitServiceSettings);
+				if (item.SeriesDefinition != null)
+					item.SeriesDefinition.Title = item.GetTitle(unitServiceSettings);
 			}
 		}
 	}
