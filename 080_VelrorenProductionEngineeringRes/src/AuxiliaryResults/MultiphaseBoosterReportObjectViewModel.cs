@@ -125,7 +125,8 @@ namespace Velroren.Production.Engineering.Results.AuxiliaryResults
             // they are.
             foreach (var perf in seriesListCache)
             {
-                perf.SeriesDefinition.Title = perf.GetTitle(unitServiceSettings);
+                if (perf.SeriesDefinition != null)
+                    perf.SeriesDefinition.Title = perf.GetTitle(unitServiceSettings);
             }
         }
     }
