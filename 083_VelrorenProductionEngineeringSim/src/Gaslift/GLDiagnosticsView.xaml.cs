@@ -37,7 +37,8 @@ public partial class GLDiagnosticsView
 
 		grid.SelectedIndex = 0;
 		// SelectedIndex is set first so SelectedItem points at the first row; ScrollIntoView reads
-		// it, so swapping these lines scrolls to the old selection.
-		grid.ScrollIntoView(grid.SelectedItem);
+		// it, so swapping these lines scrolls to the old selection. A grid with no rows has none.
+		if (grid.SelectedItem != null)
+			grid.ScrollIntoView(grid.SelectedItem);
 	}
 }
