@@ -10,11 +10,13 @@ namespace Velroren.Production.Engineering.UI.Grid
     {
         /// <summary>
         /// Sorts rows by flowline name through FlowlineGridNameComparer. Returns false without
-        /// changing anything when the source is not an IList.
+        /// changing anything when the source is not an IList or its default view is not a
+        /// ListCollectionView.
         /// </summary>
         public override bool OnSorting(IEnumerable itemsSource,ItemCollection items,bool reverseCurrentOrder)
         {
-            if (!(itemsSource is IList))
+            var dataView = CollectionViewSource.GetDefaultView(itemsSource) as ListCollectionView;
+            if (!(itemsSource is IList) || dataView == null)
             {
                 return false;
             }
@@ -32,8 +34,6 @@ namespace Velroren.Production.Engineering.UI.Grid
 
             SortDirection = direction;
 
-            // Hard cast: the default view must be a ListCollectionView.
-            var dataView = (ListCollectionView)CollectionViewSource.GetDefaultView(itemsSource);
             dataView.SortDescriptions.Clear();
             dataView.CustomSort = new FlowlineGridNameComparer(SortDirection.Value);
 
