@@ -240,7 +240,8 @@ namespace Velroren.Production.Engineering.UI.Grid
             dataGridCellStyle.Setters.Add(new EventSetter(UIElement.PreviewTextInputEvent, new TextCompositionEventHandler(DataGridCell_PreviewTextInputEvent)));
             dataGridCellStyle.Setters.Add(new EventSetter(UIElement.PreviewKeyDownEvent, new KeyEventHandler(DataGridCell_PreViewKeyDownEvent)));
 
-            cell.Style = dataGridCellStyle;
+            if (!HasCellHandlers(cell))
+                cell.Style = dataGridCellStyle;
             var baseElement = base.GenerateElement(cell, dataItem);
             // Default colouring and row bindings are redone whenever the element's item changes.
             baseElement.DataContextChanged += TextBlock_DataContextChanged;
@@ -255,7 +256,8 @@ namespace Velroren.Production.Engineering.UI.Grid
             dataGridCellStyle.Setters.Add(new EventSetter(UIElement.PreviewTextInputEvent, new TextCompositionEventHandler(DataGridCell_PreviewTextInputEvent)));
             dataGridCellStyle.Setters.Add(new EventSetter(UIElement.PreviewKeyDownEvent, new KeyEventHandler(DataGridCell_PreViewKeyDownEvent)));
 
-            cell.Style = dataGridCellStyle;
+            if (!HasCellHandlers(cell))
+                cell.Style = dataGridCellStyle;
             var baseElement = base.GenerateEditingElement(cell, dataItem);
             var textBox = baseElement as TextBox;
             if (textBox != null)
@@ -394,6 +396,16 @@ namespace Velroren.Production.Engineering.UI.Grid
                     textBlock.DataContextChanged -= TextBlock_DataContextChanged;
                 }
             }
+        }
+
+        /// <summary>
+        /// True when the cell's style already carries this column's handlers from an earlier pass.
+        /// Such a cell keeps its style, so passes do not stack styles and handlers.
+        /// </summary>
+        private bool HasCellHandlers(DataGridCell cell)
+        {
+            var handler = new MouseButtonEventHandler(DataGridCell_PreviewMouseLeftButtonDown);
+            return cell.Style != null && cell.Style.Setters.OfType<EventSetter>().Any(s => Equals(s.Handler, handler));
         }
 
         private void DataGridCell_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
