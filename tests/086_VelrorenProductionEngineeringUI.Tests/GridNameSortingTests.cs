@@ -15,5 +15,15 @@ namespace Velroren.Production.Engineering.UI.Tests
 
             Assert.Equal(new[] { "FL-3b", "FL-12a", "Junction", "Well1", "Well2", "Well10" }, sorted);
         }
+
+        [Fact]
+        public void Missing_names_sort_first()
+        {
+            var names = new[] { "Well2", null, "Well10", null, "Well1" };
+
+            var sorted = names.OrderBy(name => name, new AlphaNumericComparer()).ToArray();
+
+            Assert.Equal(new[] { null, null, "Well1", "Well2", "Well10" }, sorted);
+        }
     }
 }
