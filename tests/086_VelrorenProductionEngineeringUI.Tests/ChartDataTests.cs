@@ -1,0 +1,17 @@
+using Velroren.Production.Engineering.UI.Chart;
+using Xunit;
+
+namespace Velroren.Production.Engineering.UI.Tests
+{
+    public class ChartDataTests
+    {
+        [Fact]
+        public void Minimum_skips_missing_values()
+        {
+            var data = new NumericParameterData("Pressure", string.Empty) { 5.0, double.NaN, 2.0 };
+
+            Assert.Equal(2.0, data.Min);
+            Assert.Equal(5.0, data.Max);
+        }
+    }
+}
