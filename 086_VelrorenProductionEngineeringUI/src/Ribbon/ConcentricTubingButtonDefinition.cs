@@ -69,13 +69,14 @@ namespace Velroren.Production.Engineering.UI.Ribbon
         internal override void FireElementClicked(object parameter)
         {
             // This event hides the base ElementClicked. Handlers attached through a
-            // ButtonDefinition reference go to the base event, which this override never raises.
-            // Unlike the base, it fires whenever there is a handler, regardless of Command or
-            // ToggleScope.
+            // ButtonDefinition reference go to the base event, which this override also raises
+            // through the base implementation. Unlike the base, this one fires whenever there is
+            // a handler, regardless of Command or ToggleScope.
             if (ElementClicked != null)
             {
                 ElementClicked(this, new DataEventArgs<object>(parameter));
             }
+            base.FireElementClicked(parameter);
         }
         #endregion
 
