@@ -429,6 +429,10 @@ namespace Velroren.Production.Engineering.Views.Fluid
 
 		private void SelectedSources_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
+			// Without a state service there is no input context to set.
+			if (_stateService == null)
+				return;
+
 			// Suspended so that SetInputContext does not come back through
 			// StateService_StateChanged and rebuild the selection this change just made.
 			using (_stateChangedSubscription.Suspend())
