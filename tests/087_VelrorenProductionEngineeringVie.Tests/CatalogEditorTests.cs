@@ -28,5 +28,14 @@ namespace Velroren.Production.Engineering.Views.Tests
             editor.InsideDiameter = 0.2;
             Assert.Equal(0.01, editor.WallThickness, 12);
         }
+
+        [Fact]
+        public void AGunsExplosiveMassReadsBackInTheKilogramsItWasWrittenIn()
+        {
+            var editor = new GunSystemCatalogEditorViewModel(Mock.Of<ICatalogDataService>(), Mock.Of<IValidationService>(), null);
+
+            editor.ExplosiveMass = 0.0227;
+            Assert.Equal(0.0227, editor.ExplosiveMass.Value, 12);
+        }
     }
 }
