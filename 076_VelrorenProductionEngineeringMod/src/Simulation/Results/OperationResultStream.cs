@@ -105,6 +105,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private List<ResultFile> _plotFilesAddedQueue = new List<ResultFile>();
 
         /// <summary>
+        /// Guards each write to a queue against the swap of that queue.
+        /// </summary>
+        protected readonly object queueLock = new object();
+
+        protected T SwapQueue<T>(ref T queue, T fresh) where T : class
+        {
+            lock (queueLock)
+            {
+                return Interlocked.Exchange(ref queue, fresh);
+            }
+        }
+
+        /// <summary>
         /// Collects all notifications available and creates an enumerable of items to fire each event
         /// </summary>
         /// <returns>An enumerable of notification delegates</returns>
@@ -112,13 +125,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             // We capture the results returned by the Exchange statements below to ensure the event arguments cannot be re-added to via closure by
             // the local variable being reused
-            var outputFilesAddedQueueCapture = Interlocked.Exchange(ref _outputFilesAddedQueue, new List<ResultFile>());
+            var outputFilesAddedQueueCapture = SwapQueue(ref _outputFilesAddedQueue, new List<ResultFile>());
             if (outputFilesAddedQueueCapture.Count > 0) { yield return () => OnOutputFilesAdded(new FilesAddedEventArgs(outputFilesAddedQueueCapture)); }
 
-            var summaryFilesAddedQueueCapture = Interlocked.Exchange(ref _summaryFilesAddedQueue, new List<ResultFile>());
+            var summaryFilesAddedQueueCapture = SwapQueue(ref _summaryFilesAddedQueue, new List<ResultFile>());
             if (summaryFilesAddedQueueCapture.Count > 0) { yield return () => OnSummaryFilesAdded(new FilesAddedEventArgs(summaryFilesAddedQueueCapture)); }
 
-            var plotFilesAddedQueueCapture = Interlocked.Exchange(ref _plotFilesAddedQueue, new List<ResultFile>());
+            var plotFilesAddedQueueCapture = SwapQueue(ref _plotFilesAddedQueue, new List<ResultFile>());
             if (plotFilesAddedQueueCapture.Count > 0) { yield return () => OnPlotFilesAdded(new FilesAddedEventArgs(plotFilesAddedQueueCapture)); }
         }
 
@@ -156,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         internal void AddToOutputFilesAddedQueue(ResultFile file)
         {
-            lock (_outputFilesAddedQueue)
+            lock (queueLock)
             {
                 _outputFilesAddedQueue.Add(file);
             }
@@ -164,7 +177,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         internal void AddToSummaryFilesAddedQueue(ResultFile file)
         {
-            lock (_summaryFilesAddedQueue)
+            lock (queueLock)
             {
                 _summaryFilesAddedQueue.Add(file);
             }
@@ -172,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         internal void AddToPlotFilesAddedQueue(ResultFile file)
         {
-            lock (_plotFilesAddedQueue)
+            lock (queueLock)
             {
                 _plotFilesAddedQueue.Add(file);
             }

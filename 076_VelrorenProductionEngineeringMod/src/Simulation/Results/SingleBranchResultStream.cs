@@ -32,18 +32,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     private Dictionary<string, ResultProfile> profilesAddedQueue = new Dictionary<string, ResultProfile>();
     private Dictionary<string, ResultProfile> profilesUpdatedQueue = new Dictionary<string, ResultProfile>();
     private Dictionary<string, ResultVariableInfo> profileVariablesAddedQueue = new Dictionary<string, ResultVariableInfo>();
-    /// <summary>
-    /// Guards each write to a queue against the swap of that queue.
-    /// </summary>
-    protected readonly object queueLock = new object();
-
-    protected T SwapQueue<T>(ref T queue, T fresh) where T : class
-    {
-      lock (queueLock)
-      {
-        return Interlocked.Exchange(ref queue, fresh);
-      }
-    }
     #endregion
 
     public event EventHandler<CasesAddedEventArgs> CasesAdded;

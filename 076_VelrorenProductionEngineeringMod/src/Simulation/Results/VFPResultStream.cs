@@ -31,11 +31,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             foreach (var notification in base.PrepareNotifications())
                 yield return notification;
 
-            var vtpTablesQueueCapture = Interlocked.Exchange(ref tablesAddedQueue, new List<ResultFile>());
+            var vtpTablesQueueCapture = SwapQueue(ref tablesAddedQueue, new List<ResultFile>());
             if (vtpTablesQueueCapture.Count > 0)
                 yield return () => OnVTPTablesAddedAdded(new FilesAddedEventArgs(vtpTablesQueueCapture));
 
-            var vtpTemperatureTablesQueueCapture = Interlocked.Exchange(ref temperatureTablesAddedQueue, new List<ResultFile>());
+            var vtpTemperatureTablesQueueCapture = SwapQueue(ref temperatureTablesAddedQueue, new List<ResultFile>());
             if (vtpTemperatureTablesQueueCapture.Count > 0)
                 yield return () => OnVTPTemperatureTablesAdded(new FilesAddedEventArgs(vtpTemperatureTablesQueueCapture));
         }
@@ -44,14 +44,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         #region Methods
         public void EnqueueVFPTable(ResultFile fileResult)
         {
-            lock(tablesAddedQueue)
+            lock (queueLock)
             {
                 tablesAddedQueue.Add(fileResult);
             }
         }
         public void EnqueueVFPTemperatureTable(ResultFile fileResult)
         {
-            lock (temperatureTablesAddedQueue)
+            lock (queueLock)
             {
                 temperatureTablesAddedQueue.Add(fileResult);
             }
