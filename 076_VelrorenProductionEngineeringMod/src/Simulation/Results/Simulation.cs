@@ -244,16 +244,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private Dictionary<string, ResultProfile> _profilesAddedQueue = new Dictionary<string, ResultProfile>();
         private Dictionary<string, ResultProfile> _profilesUpdatedQueue = new Dictionary<string, ResultProfile>();
         private Dictionary<string, ResultVariableInfo> _profileVariablesAddedQueue = new Dictionary<string, ResultVariableInfo>();
-        // Guards each write to a queue against the swap of that queue.
-        private readonly object _queueLock = new object();
-
-        private T SwapQueue<T>(ref T queue, T fresh) where T : class
-        {
-            lock (_queueLock)
-            {
-                return Interlocked.Exchange(ref queue, fresh);
-            }
-        }
 
         public event EventHandler<NodesAddedEventArgs> NodesUpdated;
 
@@ -319,27 +309,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         public void EnqueueNode(ResultNode node)
         {
-            lock (_queueLock) _nodesUpdatedQueue.Add(node);
+            lock (queueLock) _nodesUpdatedQueue.Add(node);
         }
 
         public void EnqueueNodeVariable(string variableKey, ResultVariableInfo variable)
         {
-            lock (_queueLock) _nodeVariablesAddedQueue[variableKey] = variable;
+            lock (queueLock) _nodeVariablesAddedQueue[variableKey] = variable;
         }
 
         public void EnqueueProfileAdded(ResultProfile profileResult)
         {
-            lock (_queueLock) _profilesAddedQueue[profileResult.DisplayName] = profileResult;
+            lock (queueLock) _profilesAddedQueue[profileResult.DisplayName] = profileResult;
         }
 
         public void EnqueueProfileUpdated(ResultProfile profileResult)
         {
-            lock (_queueLock) _profilesUpdatedQueue[profileResult.DisplayName] = profileResult;
+            lock (queueLock) _profilesUpdatedQueue[profileResult.DisplayName] = profileResult;
         }
 
         public void EnqueueProfileVariable(string variableKey, ResultVariableInfo variableInfo)
         {
-            lock (_queueLock) _profileVariablesAddedQueue[variableKey] = variableInfo;
+            lock (queueLock) _profileVariablesAddedQueue[variableKey] = variableInfo;
         }
 
         private void OnNodesUpdated(NodesAddedEventArgs e)

@@ -29,9 +29,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         // Queue of scalar items to be used to inform the adding of scalar items.
         private List<ResultCase> _testDataScalarItemsAddedQueue = new List<ResultCase>();
 
-        // Guards enqueuing against the swap of the queues.
-        private readonly object _queueLock = new object();
-
         #endregion
 
         #region Send Events
@@ -43,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         public void EnqueueTestDataLoadingCase(ResultCase caseResult)
         {
             // Duplicates are kept; each call adds one more case to the next notification.
-            lock (_queueLock)
+            lock (queueLock)
             {
                 _testDataScalarItemsAddedQueue.Add(caseResult);
             }
@@ -58,7 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             // Keyed by variable name, so a repeated key replaces the earlier variable and only the
             // last one is sent.
-            lock (_queueLock)
+            lock (queueLock)
             {
                 _profileVariablesAddedQueue[variableKey] = variable;
             }
@@ -83,11 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             // enqueued from here on go to the new dictionary and wait for the next call, so
             // nothing is sent twice. The swap runs only when enumeration reaches this point, not
             // when the method is called.
-            Dictionary<string, ResultVariableInfo> profileVariablesAddedQueueCapture;
-            lock (_queueLock)
-            {
-                profileVariablesAddedQueueCapture = Interlocked.Exchange(ref _profileVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
-            }
+            Dictionary<string, ResultVariableInfo> profileVariablesAddedQueueCapture = SwapQueue(ref _profileVariablesAddedQueue, new Dictionary<string, ResultVariableInfo>());
             if (profileVariablesAddedQueueCapture.Count > 0)
             {
                 //Profile stuff has to happen before scalars because profile variables are created when the scalars are looked at through the infoloaders.
@@ -96,11 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
             // The test data queue is swapped only after the profile action has been yielded, so
             // cases enqueued meanwhile are included in this batch.
-            List<ResultCase> scalarItemsCapture;
-            lock (_queueLock)
-            {
-                scalarItemsCapture = Interlocked.Exchange(ref _testDataScalarItemsAddedQueue, new List<ResultCase>());
-            }
+            List<ResultCase> scalarItemsCapture = SwapQueue(ref _testDataScalarItemsAddedQueue, new List<ResultCase>());
             if (scalarItemsCapture.Count > 0)
             {
                 yield return () => OnTestDataAdded(new CasesAddedEventArgs(scalarItemsCapture));
