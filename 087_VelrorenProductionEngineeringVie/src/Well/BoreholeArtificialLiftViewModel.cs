@@ -53,6 +53,7 @@ namespace Velroren.Production.Engineering.Views.Well
         }
 
         private readonly List<ISubscription> _wellStringSubscriptions = new List<ISubscription>();
+        private readonly List<ISubscription> _equipmentSubscriptions = new List<ISubscription>();
 
         private BoreholeArtificialLiftViewModel(Borehole borehole,
                                                 ITabbedActiveItemNotifier activeWellItemNotifier,
@@ -114,6 +115,11 @@ namespace Velroren.Production.Engineering.Views.Well
             // unregistered first, so only the new rows stay registered.
             SelectedArtificalLiftEquipments.Clear();
             UnSubscribeToWellStringItemsChanged();
+            foreach (ISubscription sub in _equipmentSubscriptions)
+            {
+                UnregisterSubscription(sub);
+            }
+            _equipmentSubscriptions.Clear();
             if (ArtificialLiftEquipments != null)
             {
                 UnregisterContentCollection(ArtificialLiftEquipments);
@@ -130,7 +136,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 {
                     // An IsActive change on any row re-sorts the grid through
                     // ArtificialLiftEquipmentsView.
-                    RegisterSubscription(new DomainObjectChangedSubscription(equipment, ArtificialLiftEquipment_Changed));
+                    _equipmentSubscriptions.Add(RegisterSubscription(new DomainObjectChangedSubscription(equipment, ArtificialLiftEquipment_Changed)));
                     var viewModels = RegisterContent(new BoreholeArtificialLiftEquipmentViewModel(equipment, this, _pelriTecNavigationService));
                     ArtificialLiftEquipments.Add(new ViewModelGridItem<Equipment>(viewModels));
                 }
@@ -429,7 +435,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 try
                 {
                     ModelItem equipment = equipmentFactory.CreateWellStringItem(targetWellString, topMeasuredDepth);
-                    RegisterSubscription(new DomainObjectChangedSubscription(equipment, ArtificialLiftEquipment_Changed));
+                    _equipmentSubscriptions.Add(RegisterSubscription(new DomainObjectChangedSubscription(equipment, ArtificialLiftEquipment_Changed)));
                     var viewModel = RegisterContent(new BoreholeArtificialLiftEquipmentViewModel(equipment as Equipment, this, _pelriTecNavigationService));
                     ViewModelGridItem<Equipment> viewModelGridItem = new ViewModelGridItem<Equipment>(viewModel);
 
@@ -469,8 +475,8 @@ namespace Velroren.Production.Engineering.Views.Well
         private void WellStringDownholeEquipment_ModelCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             IEnumerable<Equipment> collection = sender as IEnumerable<Equipment>;
-            // Events from a collection that holds no supported equipment are ignored.
-            if (collection != null && collection.All(ep => !IsEquipmentSupportedByThisViewModel(ep)))
+            // Events other than removals from a collection that holds no supported equipment are ignored.
+            if (e.Action != NotifyCollectionChangedAction.Remove && collection != null && collection.All(ep => !IsEquipmentSupportedByThisViewModel(ep)))
             {
                 return;
             }
@@ -595,7 +601,7 @@ namespace Velroren.Production.Engineering.Views.Well
 
         private void AddEquipmentToGrid(Equipment equipment)
         {
-            RegisterSubscription(new DomainObjectChangedSubscription(equipment, ArtificialLiftEquipment_Changed));
+            _equipmentSubscriptions.Add(RegisterSubscription(new DomainObjectChangedSubscription(equipment, ArtificialLiftEquipment_Changed)));
             BoreholeArtificialLiftEquipmentViewModel artificialLiftEquipmentViewModel = RegisterContent(new BoreholeArtificialLiftEquipmentViewModel(equipment, this, _pelriTecNavigationService));
             ViewModelGridItem<Equipment> viewModelItem = new ViewModelGridItem<Equipment>(artificialLiftEquipmentViewModel);
             // Clears any suspension left by a pending location change, because this add is
