@@ -407,6 +407,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 			}
 
 			this.OnPropertyChanged("ZoneOptions");
+			this.OnPropertyChanged("ShowZoneOption");
 		}
 
 		private void ZoneDeleted(object sender, DomainObjectEventGroup args)
@@ -420,6 +421,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 			}
 
 			this.OnPropertyChanged("ZoneOptions");
+			this.OnPropertyChanged("ShowZoneOption");
 		}
 
 		private void WellStrings_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
@@ -432,6 +434,7 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 					if (wellString != null)
 					{
 						this.UnregisterSubscriptions(wellString.DownholeEquipment);
+						this.UnregisterSubscriptions(wellString.Sections);
 					}
 				}
 			}
@@ -444,9 +447,12 @@ public class BoreholeCompletionsViewModel : DomainObjectPropertyBagViewModel<Bor
 					if (wellString != null)
 					{
 						this.RegisterSubscription(new CollectionChangedSubscription(wellString.DownholeEquipment, this.DownholeEquipment_CollectionChanged));
+						this.RegisterSubscription(new CollectionChangedSubscription(wellString.Sections, this.TubingCasingCollection_ModelCollectionChanged));
 					}
 				}
 			}
+
+			this.OnPropertyChanged("IsValid");
 		}
 
 		/// <summary>
