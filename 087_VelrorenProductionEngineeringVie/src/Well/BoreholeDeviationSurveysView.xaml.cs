@@ -74,9 +74,9 @@ namespace Velroren.Production.Engineering.Views.Well
 					// which ensures grid width is dynamically
 					// recomputed when columns are shown/hidden.
 					column.MinWidth = column.ActualWidth;
-					// Every visible column gets the same fixed width; with three visible columns
-					// the grid is 50 + 3 × 90 = 320.
-					int columnWidth = 90;
+					// Every visible column gets at least the same fixed width; with three narrow visible
+					// columns the grid is 50 + 3 × 90 = 320.
+					double columnWidth = System.Math.Max(90, column.MinWidth);
 					gridWidth += columnWidth;
 					column.Width = columnWidth;
 				}
