@@ -528,9 +528,11 @@ namespace Velroren.Production.Engineering.Views.Well
         {
             get
             {
-                // Reads the top depth of Equipment.Location and dereferences Equipment without a
-                // null check. The setter value is overwritten on the next read.
-                _bottomMeasuredDepth = ((DownholeLocation)Equipment.Location).TopMeasuredDepth;
+                // Reads the top depth of the equipment's or nodal measurement point's location; the
+                // cached value is returned when neither is there. The setter value is overwritten
+                // on the next read.
+                var loc = (Equipment != null ? Equipment.Location : _nodalMeasurementPoint?.Location) as DownholeLocation;
+                if (loc != null) _bottomMeasuredDepth = loc.TopMeasuredDepth;
                 return _bottomMeasuredDepth;
             }
 
@@ -796,7 +798,7 @@ namespace Velroren.Production.Engineering.Views.Well
         {
             // Equipment only ever moves off the short string here, and only when its depth has
             // left the short tubing.
-            if (!Borehole.HasDualTubings || Equipment.WellString != Borehole.ShortWellString) return;
+            if (!Borehole.HasDualTubings || Equipment == null || Equipment.WellString != Borehole.ShortWellString) return;
             var helper = new WellStringLengthHelper(Borehole);
             var mdEquipment = Equipment.Location.Depth;
             if (helper.IsDepthWithinShortTubing(mdEquipment)) return;
@@ -810,7 +812,7 @@ namespace Velroren.Production.Engineering.Views.Well
         private void AssignToCorrespondingWellStringIfNecessaryWhenMDChangedForConcentric()
         {
 
-            if (!Borehole.WellHead.IsConcentricTubing()) return;
+            if (!Borehole.WellHead.IsConcentricTubing() || Equipment == null) return;
             // Packers are never moved between concentric strings by depth.
             if (Equipment is Packer) return;
 
