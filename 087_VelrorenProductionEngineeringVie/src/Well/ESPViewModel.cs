@@ -770,7 +770,7 @@ namespace Velroren.Production.Engineering.Views.Well
 			if (this._espCatalogPump != null && this._espCatalogPump.GetStages().Any())
 			{
 				// Add all available stages as well as a stage value already assigned to equipment
-				this.Stages = this._espCatalogPump.GetStages().Select(i => i.Stage.Value).Union(new[] { this.DataSource.NumberStages }).OrderBy(i => i).ToList();
+				this.Stages = this._espCatalogPump.GetStages().Where(i => i.Stage.HasValue).Select(i => i.Stage.Value).Union(new[] { this.DataSource.NumberStages }).OrderBy(i => i).ToList();
 			}
 			else
 			{
