@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 // the cell shows the old name again.
                 var newName = DataSource.DownholeEquipmentNameAlreadyExists(value) ? DataSource.Name : value; //Put back the old name if there's already equipment of that type and that name
                 SetChildValue(DataSource, nameof(GasLiftInjection.Name), () => DataSource.Name = newName);
-                OnPropertyChanged(nameof(GasLiftInjection.Name));
+                OnPropertyChanged(nameof(ItemName));
             }
         }
 
