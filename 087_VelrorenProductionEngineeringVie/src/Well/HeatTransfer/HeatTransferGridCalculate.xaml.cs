@@ -13,8 +13,8 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
     public partial class HeatTransferGridCalculate : UserControl
     {
         /// <summary>
-        /// Holds the grid's binding group only after the grid has loaded with a view model as
-        /// DataContext; until then it stays null and commits and DataContext changes do nothing.
+        /// Holds the grid's binding group once the grid has loaded; until then it stays null and
+        /// commits and DataContext changes do nothing.
         /// </summary>
         private BindingGroup gridBindingGroup;
 
@@ -75,6 +75,8 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
                 // so the failure can be shown to the user.
                 datagrid.BindingGroup = new BindingGroup {NotifyOnValidationError = true};
             }
+
+            gridBindingGroup = datagrid.BindingGroup;
 
             var boreholeHeatTransfer = DataContext as BoreholeHeatTransferViewModel;
             if (boreholeHeatTransfer == null)
