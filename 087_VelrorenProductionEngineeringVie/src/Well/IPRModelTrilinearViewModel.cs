@@ -497,12 +497,13 @@ namespace Velroren.Production.Engineering.Views.Well
             {
                 // The calculation runs off the UI thread and is tied to the shared cancellation
                 // token. The first continuation runs only when the calculation completes normally.
-                // The second continuation is attached to that first continuation, not to the
-                // calculation itself. If starting throws, the error is logged and the re-entry
+                // The second continuation is attached to the calculation itself and runs when it
+                // faults or is cancelled. If starting throws, the error is logged and the re-entry
                 // flag is cleared so a later update can try again.
-                _pressureCalculationTask = System.Threading.Tasks.Task.Factory.StartNew(() => CalculatePressureAndRateAsync(perforation),CancellationTokenSource.Token)
-                    .ContinueWith(OnSuccess, System.Threading.Tasks.TaskContinuationOptions.OnlyOnRanToCompletion)
-                        .ContinueWith(OnFailure, System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
+                var calculationTask = System.Threading.Tasks.Task.Factory.StartNew(() => CalculatePressureAndRateAsync(perforation),CancellationTokenSource.Token);
+                calculationTask.ContinueWith(OnSuccess, System.Threading.Tasks.TaskContinuationOptions.OnlyOnRanToCompletion);
+                calculationTask.ContinueWith(OnFailure, System.Threading.Tasks.TaskContinuationOptions.NotOnRanToCompletion);
+                _pressureCalculationTask = calculationTask;
             }
             catch (System.Exception ex)
             {
@@ -516,9 +517,10 @@ namespace Velroren.Production.Engineering.Views.Well
             this.FluidLinkViewModel.EngineIsCalculating = false;
             if (this._pressureCalculationTask == null)
                 return;
-            // Cancellation is requested only while the task has not yet reached a final state. A
-            // task that has already completed, faulted or been cancelled is left alone. The
-            // calculating indicator is cleared first in every case, including when no task exists.
+            // Cancellation is requested only while the task has not yet reached a final state, and a
+            // new source is then taken so that the next run does not start cancelled. A task that has
+            // already completed, faulted or been cancelled is left alone. The calculating indicator
+            // is cleared first in every case, including when no task exists.
             switch (this._pressureCalculationTask.Status)
             {
                 case System.Threading.Tasks.TaskStatus.Created:
@@ -527,6 +529,7 @@ namespace Velroren.Production.Engineering.Views.Well
                 case System.Threading.Tasks.TaskStatus.Running:
                 case System.Threading.Tasks.TaskStatus.WaitingForChildrenToComplete:
                     CancellationTokenSource.Cancel();
+                    CancellationTokenSource = new System.Threading.CancellationTokenSource();
                     break;
             }
         }
