@@ -34,8 +34,8 @@ namespace Velroren.Production.Engineering.Views.Well
 
                     var fluidLinkVm = pvm.FluidSourceViewModel;
 
-                    // Cast fails if the current fluid source is not a FluidLink.
-                    var fluidLink = (FluidLink)fluidLinkVm.CurrentFluidSource;
+                    // A fluid source that is not a FluidLink gives null, which the check passes.
+                    var fluidLink = fluidLinkVm.CurrentFluidSource as FluidLink;
 
                     var isGasFlow = iprModel.IPRCalculationBasis == IPRCalculationBasis.Gas;
                     var pressure = iprModel.FluidLinkViewModel.Pressure;
