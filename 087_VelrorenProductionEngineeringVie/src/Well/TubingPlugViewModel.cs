@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.Views.Well
             if(e.PropertyNames.Contains(nameof(TubingPlug.IsActive)) || 
                 e.PropertyNames.Contains(nameof(TubingPlug.WellString)))
             {
-                LocationViewModel.RefreshValidation();
+                LocationViewModel?.RefreshValidation();
             }
         }
         #endregion
