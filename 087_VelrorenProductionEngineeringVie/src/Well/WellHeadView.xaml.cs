@@ -126,6 +126,7 @@ namespace Velroren.Production.Engineering.Views.Well
             var vm = pelriTecModel.BoreholeDeviationSurveysViewModel;
             var tabManager = new TabDataContextManager(() =>
             {
+                if (!ReferenceEquals(DataContext, pelriTecModel)) return;
                 BoreholeDeviationSurveysView.DataContext = vm;
                 DeviationViewInitialized = true;
                 DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "Deviation tab Initialized");
@@ -138,6 +139,7 @@ namespace Velroren.Production.Engineering.Views.Well
             var vm = pelriTecModel.BoreholeHeatTransferViewModel;
             var tabManager = new TabDataContextManager(() =>
             {
+                if (!ReferenceEquals(DataContext, pelriTecModel)) return;
                 BoreholeHeatTransferView.DataContext = vm;
                 HeatTransferViewInitialized = true;
                 DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "HeatTransfer tab Initialized");
@@ -150,6 +152,7 @@ namespace Velroren.Production.Engineering.Views.Well
             var vm = pelriTecModel.BoreholeTubingViewModel;
             var tabManager = new TabDataContextManager(() =>
             {
+                if (!ReferenceEquals(DataContext, pelriTecModel)) return;
                 BoreholeTubingView.DataContext = vm;
                 TubingViewInitialized = true;
                 DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "TubingView tab Initialized");
@@ -162,6 +165,7 @@ namespace Velroren.Production.Engineering.Views.Well
             var vm = pelriTecModel.DownholeEquipmentViewModel;
             var tabManager = new TabDataContextManager(() =>
             {
+                if (!ReferenceEquals(DataContext, pelriTecModel)) return;
                 BoreholeDownholeEquipmentView.DataContext = vm;
                 DownholeEquipmentViewInitialized = true;
                 DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "DownholeEquipment tab Initialized");
@@ -174,6 +178,7 @@ namespace Velroren.Production.Engineering.Views.Well
             var vm = pelriTecModel.BoreholeArtificialLiftViewModel;
             var tabManager = new TabDataContextManager(() =>
             {
+                if (!ReferenceEquals(DataContext, pelriTecModel)) return;
                 BoreholeArtificialLiftView.DataContext = vm;
                 ArtificialLiftInitialized = true;
                 DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "ArtificialLift tab Initialized");
@@ -186,6 +191,7 @@ namespace Velroren.Production.Engineering.Views.Well
             var vm = pelriTecModel.BoreholeCompletionSystemViewModel;
             var tabManager = new TabDataContextManager(() =>
             {
+                if (!ReferenceEquals(DataContext, pelriTecModel)) return;
                 BoreholeCompletionsView.DataContext = vm;
                 CompletionViewInitialized = true;
                 DebugLogger.Info(DebugLogger.LogInfoType.LogInfoWellEditor, "Completion tab Initialized");
@@ -265,6 +271,7 @@ namespace Velroren.Production.Engineering.Views.Well
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
             _wellImportFinishedSubscriptionSubscription?.Dispose();
+            _wellImportFinishedSubscriptionSubscription = null;
         }
 
         private void OnWellImportFinished(object sender, Status e)
@@ -463,6 +470,10 @@ namespace Velroren.Production.Engineering.Views.Well
 
         private void WellHeadView_Loaded(object sender, RoutedEventArgs e)
         {
+            if (_wellImportFinishedSubscriptionSubscription is null && ServiceDirectory.GetService<IWellImportService>() is { } wellImportService)
+            {
+                _wellImportFinishedSubscriptionSubscription = new WellImportFinishedSubscription(wellImportService, OnWellImportFinished);
+            }
             UpdateRibbon(DataContext as WellHeadViewModel);
         }
 
