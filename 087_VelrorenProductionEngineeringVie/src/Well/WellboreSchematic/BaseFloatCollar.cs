@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
         {
             // In concentric tubing, a drop between the outer and inner tubing attaches to no
             // string and shows as a small icon. Returning here skips normal docking.
-            if (WellHead.IsConcentricTubing() &&
+            if (WellHead != null && WellHead.IsConcentricTubing() &&
                 new ConcentricTubingTubularInfo(this).IsPointBetweenOuterAndInner(Wellbore, DragReferencePoint))
             {
                 WellboreItemsHelper.SetItemAsSmallIcon(this);
