@@ -436,7 +436,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic.FlowSecti
                     // Short-tubing-to-long flow. The point on the short tubing keeps its offset,
                     // and the other point moves right by the long tubing's right edge distance.
                     if (CurrentFlowSection.FlowSource.ParentItem != null &&
-                        CurrentFlowSection.FlowSource.ParentItem.TubularString.IsShortDualTubing)
+                        CurrentFlowSection.FlowSource.ParentItem.TubularString?.IsShortDualTubing == true)
                     {
                         if (flowPoint.IsAtShortTubing)
                         {
