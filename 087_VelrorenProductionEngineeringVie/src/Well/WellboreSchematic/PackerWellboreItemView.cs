@@ -35,6 +35,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 			else
 			{
 				OD = ID = 0;
+				InitDockingDiameters();
 			}
 		}
 
