@@ -52,9 +52,10 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
                 switch (this.TubularType)
                 {
                     case TubularType.ShortTubingString:
+                        return this.BottomDepth;
                     case TubularType.LongTubingString:
                         // In a dual well, the long tubing's bottom depth runs through the bend to
-                        // the well bottom. Both tubings therefore measure offsets to the
+                        // the well bottom. The long tubing therefore measures offsets to the
                         // tubing-only length instead.
                         return this._wellString.CalcTotalLengthTubingOnly();
                     default:
