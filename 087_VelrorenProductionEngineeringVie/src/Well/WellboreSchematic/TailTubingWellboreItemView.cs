@@ -341,6 +341,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
             // The hot spot follows the offset at the deepest point.
             var lowerOffset = tubingString.Offsets.OrderBy(o => o.Depth).Last();
             var offset = lowerOffset.Offset * -1;
+            offset = Wellbore.Transform.ToDeltaXWellbore(offset);
             // A zero thread size falls back to the outer diameter.
             var bottomMostThreadSize = BottomThreadSize.AlmostEqual(0.0) ? OD : BottomThreadSize;
             var left = Wellbore.Transform.ToXWellbore(bottomMostThreadSize / 2) - (width / 2) + offset;
