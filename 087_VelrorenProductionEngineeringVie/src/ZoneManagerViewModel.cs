@@ -120,7 +120,13 @@ namespace Velroren.Production.Engineering.Views
 
         private void EditZoneData(object parameter)
         {
-            // Edit acts on a single grid item; when the parameter is not one, nothing happens.
+            // Edit acts on a single grid item, or on the first item of a non-empty list parameter;
+            // for anything else nothing happens.
+            var list = parameter as IList;
+            if (list != null && list.Count > 0)
+            {
+                parameter = list[0];
+            }
             var selectedItem = parameter as ViewModelGridItem<Zone>;
             if (selectedItem != null)
             {
