@@ -69,14 +69,14 @@ namespace Velroren.Production.Engineering.Views
         public FluidSourceViewModel FluidSourceViewModel { get; private set; }
 
         /// <summary>
-        /// Fluid editing is locked whenever the model works in multi fluid mode. This reads _model
-        /// directly and needs it set.
+        /// Fluid editing is locked whenever the model works in multi fluid mode. When _model is
+        /// not set, editing is not locked.
         /// </summary>
         public bool IsFluidReadOnly
         {
             get
             {
-                if (_model.FluidType == FluidMode.MultiFluid)
+                if (_model != null && _model.FluidType == FluidMode.MultiFluid)
                     return true;
 
                 return false;
