@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
@@ -222,8 +223,8 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
                 double doubleValue;
 
                 // The string cast accepts JSON numbers as well as numeric strings. Parsing uses
-                // the current culture, so decimal separators follow the server's locale.
-                bool success = Double.TryParse((string)longitudeToken, out doubleValue);
+                // the invariant culture, so the decimal separator is a dot whatever the server's locale.
+                bool success = Double.TryParse((string)longitudeToken, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out doubleValue);
 
                 if (!success)
                 {
@@ -233,7 +234,7 @@ namespace Velroren.Production.Engineering.WebApi.Controllers
 
                 double longitude = doubleValue;
 
-                success = Double.TryParse((string)latitudeToken, out doubleValue);
+                success = Double.TryParse((string)latitudeToken, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out doubleValue);
 
                 if (!success)
                 {
