@@ -2225,9 +2225,10 @@ namespace Velroren.Production.Engineering.WebApi.Encoding
                 return StrictOption.Apply(metadataProps);
             }
 
-            // Lazy composites are encoded in full, but with the parent's metadataObject, not
-            // metadata for the value's own type.
+            // Lazy composites are encoded in full, with metadata for the value's own type when
+            // the provider knows it, and the parent's metadataObject otherwise.
             context.TryAdd(property.Name, property.GetPropertyId());
+            metadataObject = provider.GetDomainObject(odtDictionary.ObjectType) ?? metadataObject;
 
             // A null requiredProperties returns every property. Nesting recurses, so cyclic object
             // graphs would not terminate.
