@@ -101,11 +101,16 @@ namespace Velroren.Production.Engineering.WebApi.JsonPatch
 
                 //check if value exist
                 bool hasValue = false;
+                JToken sentValue = null;
                 foreach (JProperty jp in jtoken.OfType<JProperty>())
                 {
                     if (jp.Name.ToLower() == "value")
                     {
                         hasValue = true;
+                        if (sentValue == null || jp.Name == "value")
+                        {
+                            sentValue = jp.Value;
+                        }
                     }
                 }
 
@@ -122,7 +127,7 @@ namespace Velroren.Production.Engineering.WebApi.JsonPatch
                 // The value is always wrapped under a "value" key, so Value is never null, even
                 // for operations that carry no value. For example,
                 // {"op":"add","path":"/a","value":5} gives Value = {"value":5}.
-                dynamic dynValue = jtoken["value"];
+                dynamic dynValue = sentValue;
                 if (dynValue is JObject)
                 {
                     patch.Value = new JObject();
