@@ -87,15 +87,14 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 };
 
 
-                // This reads MetaData while it is being built. By this point the cached field is
-                // already set, so the read returns it instead of building again.
+                // The list item type comes from the single branch name resource's metadata.
                 _metaData.AddProperty(new DomainObjectMetadataProperty
                 {
                     Name = BranchNames,
                     ParentName = ClassName,
                     Type = DomainObjectPropertyType.ObjectList,
-                    CustomType = NetworkBranchNamesResource.MetaData.ClassMetaName,
-                    Target = typeof(NetworkBranchNamesResource).Name,
+                    CustomType = NetworkBranchNameResource.MetaData.ClassMetaName,
+                    Target = typeof(NetworkBranchNameResource).Name,
                     Description = "Branch names."
                 }, "");
 
