@@ -65,13 +65,12 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     Description = "Return Message Resource"
                 };
 
-                // Published as a string flagged as an enum, using the MessageType enum name as
-                // given.
+                // Free-text property path published as a plain string with no enum constraint.
                 _metaData.AddProperty(new DomainObjectMetadataProperty
                 {
                     Name = PropertyPath,
-                    IsEnum = true,
-                    EnumType = typeof(Model.StandardDomain.OperationMessage.MessageType).FullName,
+                    IsEnum = false,
+                    EnumType = null,
                     ParentName = ClassName,
                     Type = DomainObjectPropertyType.String,
                     Description = "Path to the property being updated."
