@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                     Description = "variables.",
                     CustomType = VariableResource.MetaData.ClassMetaName,
                     ParentName = ClassName,
-                    Target = typeof(UnitResource).Name
+                    Target = typeof(VariableResource).Name
                 });
 
                 return _metaData;
