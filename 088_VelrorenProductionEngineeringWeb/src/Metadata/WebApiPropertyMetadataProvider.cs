@@ -96,6 +96,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata
             // The IPR points link is versioned "_2017.3" and added only if the perforation does
             // not already have it.
             AddAdditionalOperationProperty(domainObjectMetadata, "$IprPoints", "_2017.3", true);
+            domainObjectMetadata.CreatePropertyMap();
         }
 
         private static void AddAdditionalVfpTablesOperationProperties(DomainObjectMetadata domainObjectMetadata)
@@ -115,8 +116,9 @@ namespace Velroren.Production.Engineering.WebApi.Metadata
 
         private static void AddAdditionalWcOperationProperties(DomainObjectMetadata domainObjectMetadata)
         {
-            AddAdditionalOperationProperty(domainObjectMetadata, "$SensitivityVariables", "_2017.1");
-            AddAdditionalOperationProperty(domainObjectMetadata, "$Simulate", "_2017.1");
+            AddAdditionalOperationProperty(domainObjectMetadata, "$SensitivityVariables", "_2017.1", true);
+            AddAdditionalOperationProperty(domainObjectMetadata, "$Simulate", "_2017.1", true);
+            domainObjectMetadata.CreatePropertyMap();
             // If a domainObjectMetadata.Properties already has a name, 
             // it indicate the editor has added additional property, so it needn't to be added again.
 
@@ -126,6 +128,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata
             }
 
             AddAdditionalOperationProperty(domainObjectMetadata, "$Keywords", "_2017.1");
+            domainObjectMetadata.CreatePropertyMap();
         }
 
         private static string GetclassDescription(DomainObjectMetadata domainObject)
@@ -147,7 +150,7 @@ namespace Velroren.Production.Engineering.WebApi.Metadata
         {
             // The property map is rebuilt only when the link was actually added. A false return
             // means nothing changed.
-            if (!AddAdditionalOperationProperty(domainObjectMetadata, "$FluidArtifact"))
+            if (!AddAdditionalOperationProperty(domainObjectMetadata, "$FluidArtifact", "", true))
             {
                 return;
             }
@@ -212,7 +215,8 @@ namespace Velroren.Production.Engineering.WebApi.Metadata
 
         private static void AddAdditionalSystemAnalysisOperationProperties(DomainObjectMetadata domainObjectMetadata)
         {
-            AddAdditionalOperationProperty(domainObjectMetadata, "$Simulate");
+            AddAdditionalOperationProperty(domainObjectMetadata, "$Simulate", "", true);
+            domainObjectMetadata.CreatePropertyMap();
             // If a domainObjectMetadata.Properties already has a name, 
             // it indicate the editor has added additional property, so it needn't to be added again.
             if (domainObjectMetadata.Properties.Any(e => e.Name == "$Keywords"))
