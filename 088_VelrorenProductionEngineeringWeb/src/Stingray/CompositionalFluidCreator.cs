@@ -246,6 +246,11 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 else
                 {
                     status.SignalMessage("Failed to create compositional fluid");
+                    foreach (var tempObject in objectsToBeLinked)
+                    {
+                        DeleteCreatedObject(tempObject, idToOdtMap);
+                    }
+
                     return CreateByExampleCreatedObject.NoneCollection;
                 }
             }
