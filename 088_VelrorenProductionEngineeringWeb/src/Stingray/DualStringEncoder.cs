@@ -51,6 +51,12 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             if (PairUnpairRequestHasError(content, op, idTypePairs, modelItemProvider, provider, status, out wells, out result))
                 return result;
 
+            if (wells.Count % 2 != 0)
+            {
+                status.SignalError("Wells must be listed in pairs");
+                return FallibleOption.Failed<DualStringResource>(new HttpResponseException(HttpStatusCode.BadRequest));
+            }
+
             // Only gas-lift constraints whose boundary node is a WellHead are included.
             // PairStrings casts BoundaryNode to WellHead, so the type filter is required.
             var gasLiftConstraints = well2TerOp.LocalConstraints.Where(c => c.ConstraintType == OptimizerConstraintTypes.Gaslift &&
@@ -178,9 +184,8 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                         boundaryNode.SiblingWellId = -1;
                     }
                 }
-                // Wells are paired in request order: 0 with 1, 2 with 3, and so on. An odd count
-                // makes wells[i + 1] go out of range on the last step, and the transaction is then
-                // never committed.
+                // Wells are paired in request order: 0 with 1, 2 with 3, and so on. PairWells
+                // rejects an odd count before this point.
                 for (int i = 0; i < wells.Count; i += 2)
                 {
                     var wellHead1 = wells[i];
@@ -219,13 +224,23 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             using (var transaction = NuDataManager.NewTransaction())
             {
+                var formerSiblingIds = new List<int>();
                 foreach (var bNode in constraints)
                 {
                     transaction.Lock(bNode);
 
-                    // Only the listed wells are unpaired. Their former partners keep pointing back
-                    // at them, unlike in PairStrings, which clears both sides.
+                    // The listed wells are unpaired, and their former partners are cleared in the
+                    // next loop, as in PairStrings, which clears both sides.
                     if (boundaryNodeIds.Contains(((ModelItem)bNode.BoundaryNode).Id))
+                    {
+                        formerSiblingIds.Add(bNode.SiblingWellId);
+                        bNode.SiblingWellId = -1;
+                    }
+                }
+
+                foreach (var bNode in constraints)
+                {
+                    if (formerSiblingIds.Contains(((ModelItem)bNode.BoundaryNode).Id))
                     {
                         bNode.SiblingWellId = -1;
                     }
@@ -251,7 +266,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
         }
         /// <summary>
         /// Items are resolved lazily, one per pair. An id that cannot be resolved throws NotFound
-        /// at the point of enumeration. An item that is not a WellHead comes back as null.
+        /// at the point of enumeration. An item that is not a WellHead throws BadRequest.
         /// </summary>
         private IEnumerable<WellHead> GetModelItems(IStatus status, IModelItemProvider modelItemProvider, IDomainObjectMetadataProvider domainObjectMetadataProvider, IEnumerable<IdTypePair> domainObjects)
         {
@@ -263,7 +278,13 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                     status.SignalError("id cannot be resolved: " + idAndType.Id);
                     throw new HttpResponseException(HttpStatusCode.NotFound);
                 }
-                yield return modelResolutionResult.Value as WellHead;
+                var wellHead = modelResolutionResult.Value as WellHead;
+                if (wellHead == null)
+                {
+                    status.SignalError("id is not a well head: " + idAndType.Id);
+                    throw new HttpResponseException(HttpStatusCode.BadRequest);
+                }
+                yield return wellHead;
             }
         }
 
