@@ -534,7 +534,8 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             var searchQuery = new SearchQuery(filterMap, propertyFilter, provider, status);
 
-            _allItems = null; // reset the cached list; the same call can access it twice
+            _allItems = null; // reset the cached lists; the same call can access them twice
+            _encodedItems = null;
 
             // Without any filter, encode every item directly
             if (!searchQuery.Any())
