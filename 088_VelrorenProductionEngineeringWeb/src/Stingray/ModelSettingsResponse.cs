@@ -195,9 +195,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 var model = _provider.Model;
                 var item = new ModelSettingsResource(model.GetDefaultOption("MaxPipeSegmentLength", double.NaN),
                     model.GetDefaultOption("MaxPipeSegmentLengthInEngine", double.NaN),
-                    model.GetBoolOption("PrintComputationSegmentResult").Value,
-                    model.GetBoolOption("UseGlobalFlowCorrelation").Value,
-                    model.GetBoolOption("UseGlobalHeatTrasnsfer").Value,
+                    model.GetBoolOption("PrintComputationSegmentResult").GetValueOrDefault(),
+                    model.GetBoolOption("UseGlobalFlowCorrelation").GetValueOrDefault(),
+                    model.GetBoolOption("UseGlobalHeatTrasnsfer").GetValueOrDefault(),
                     model.GetBoolOption("UseGlobalCorrosionModel", true),
                     model.GetMaxInversionWatercut(),
                     model.GetDefaultOption("PumpSpeedFactor", 0.97222));
