@@ -229,10 +229,13 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             foreach (var node in connectionTypeNodes)
             {
                 // Each connection dictionary is expected to carry both ends as dictionaries with
-                // "@id". If either key or end is missing, this throws instead of skipping the
-                // connection.
-                var start = node[startEquipmentKey] as Dictionary<string, object>;
-                var end = node[endEquipmentKey] as Dictionary<string, object>;
+                // "@id". If either key or end is missing, the connection is skipped.
+                var start = node.ContainsKey(startEquipmentKey) ? node[startEquipmentKey] as Dictionary<string, object> : null;
+                var end = node.ContainsKey(endEquipmentKey) ? node[endEquipmentKey] as Dictionary<string, object> : null;
+                if (start == null || end == null)
+                {
+                    continue;
+                }
 
                 var startNodeId = start["@id"].ToString();
                 var endNodeId = end["@id"].ToString();
