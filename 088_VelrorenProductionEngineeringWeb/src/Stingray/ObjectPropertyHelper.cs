@@ -116,9 +116,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
         private static bool IsPropertyInObjectAndValueSame(PropertyValue propertyAndValue, IOdtDictionary domainObject)
         {
             var value = propertyAndValue.ObjectValue;
-            // Equals on the stored value means a stored null throws, and boxed values of different
+            // A stored null matches only a null value, and boxed values of different
             // numeric types compare as unequal, for example 1 (int) and 1.0 (double).
-            return domainObject.Any(e => e.Key == propertyAndValue.Property) && domainObject[propertyAndValue.Property].Equals(value);
+            return domainObject.Any(e => e.Key == propertyAndValue.Property) && object.Equals(domainObject[propertyAndValue.Property], value);
         }
 
         private IServerResponseBundle SetLinkObjectProperties(IOdtDictionary domainObject, PropertyValue propertyAndValue, IStatus status, IDomainObjectMetadataProvider provider)
