@@ -36,9 +36,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
         private void SetUnitMeasurement(string measurementName)
         {
             _unitMeasurementName = measurementName;
-            // Back pressure equation values are measured as pressure. This branch reads Catalog
-            // without the null check the other branch makes.
-            if (_unitMeasurementName == "BackPressureEquation")
+            // Back pressure equation values are measured as pressure. Both branches require a
+            // current catalog.
+            if (_unitMeasurementName == "BackPressureEquation" && Catalog != null)
             {
                 _unitMeasurement = Catalog.GetUnitMeasurement("Pressure") as IUnitMeasurementWithPreferredUnits;
             }
