@@ -711,7 +711,10 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 nodalOperation.Context = source;
                 nodalOperation.Name = name;
                 nodalOperation.AssignContext(source);
-                SetDefaultNodalValues(nodalOperation, status, position);
+                if (!SetDefaultNodalValues(nodalOperation, status, position))
+                {
+                    throw new InstanceNotFoundException();
+                }
 
                 txn.Commit();
                 return nodalOperation;
