@@ -46,6 +46,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
         private readonly IOperationProvider _operationProvider;
         private readonly List<RunOperation> _activeOperations = new List<RunOperation>();
         private readonly List<ISubscription> _subscriptions = new List<ISubscription>();
+        private readonly HashSet<Type> _subscribedServiceTypes = new HashSet<Type>();
         private IDomainObjectMetadataProvider _metadataProvider;
         private IUrlHelper _urlHelper;
         private IVariablesResponse _variablesResponse;
@@ -78,6 +79,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 sub.Dispose();
             }
             _subscriptions.Clear();
+            _subscribedServiceTypes.Clear();
         }
 
         /// <summary>
@@ -141,7 +143,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             // Subscriptions are added once per service type, and the match is on the service's
             // type. They are kept until every active operation is finished, so concurrent runs
             // share one set of event handlers.
-            if (_subscriptions.Any(o => o.GetType() == serviceType))
+            if (_subscribedServiceTypes.Contains(serviceType))
                 return;
 
             var operationStatusSubscription = new OperationFinishedSubscription(operationService, OperationFinished, true);
@@ -152,6 +154,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             var progressSubscription = new OperationProgressSubscription(operationService, OperationProgress, true);
             _subscriptions.Add(progressSubscription);
+            _subscribedServiceTypes.Add(serviceType);
 
             status.SignalMessage("Operation subscribed");
         }
@@ -398,11 +401,11 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             var opid = new IdTypePair(opDict, operationHandlerStatus);
             var durableId = operation.DurableId;
             var result = Utility.ExtractTypeAndIdFromString(operationHandlerStatus, durableId.Instance);
-            // If the ID extraction fails, only a warning is raised. The next line still reads
-            // result.Value.
+            // If the ID extraction fails, a warning is raised and no extra variables are added.
             if (result.IsNone)
             {
                 operationHandlerStatus.SignalWarning("Problem encoding the operation");
+                return;
             }
             opid.Id = result.Value.Id;
             var sens = runOperation.SimulationInputParameters.Sensitivities;
@@ -609,7 +612,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             var task = operationService.RunAsync(parameters);
 
-            task.ContinueWith(t =>
+            var errorTask = task.ContinueWith(t =>
             {
                 // This only runs on a fault. It marks the run as finished and unsuccessful so
                 // queued work of the same type is no longer blocked by it.
@@ -617,9 +620,9 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             }, TaskContinuationOptions.OnlyOnFaulted);
 
             // This continuation runs whether the task succeeded, faulted or was cancelled. It
-            // restarts the queue so a waiting operation of the same type can start. It is not
-            // ordered relative to the fault continuation above.
-            task.ContinueWith(t => RunNextOperation());
+            // restarts the queue so a waiting operation of the same type can start. It runs
+            // after the fault continuation above has completed or been cancelled.
+            errorTask.ContinueWith(t => RunNextOperation());
         }
 
         #endregion // private methods
