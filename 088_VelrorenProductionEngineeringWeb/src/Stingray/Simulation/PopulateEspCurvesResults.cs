@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
                 // same "@id" as this file's case are added, because the other values belong to
                 // other case files.
                 var dataCase = _getCaseFunc.Invoke(flowrate.Description);
-                if (dataCase != null && dataCase["@id"].Equals(caseEntity["@id"]))
+                if (dataCase != null && caseEntity != null && dataCase["@id"].Equals(caseEntity["@id"]))
                 {
                     // The case resolved from the description, not caseEntity, is attached to the
                     // record. The two refer to the same "@id".
@@ -426,7 +426,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
             foreach (var head in heads)
             {
                 var dataCase = _getCaseFunc.Invoke(head.Description);
-                if (dataCase != null && dataCase["@id"].Equals(caseEntity["@id"]))
+                if (dataCase != null && caseEntity != null && dataCase["@id"].Equals(caseEntity["@id"]))
                 {
                     var espResult = new SimulationResult(new object[] { head.DoubleValue }, true, involvedEntity, dataCase, EspCurveVariablesMapping.EspHeadVariable);
                     SimulationResults.Add(espResult);
