@@ -623,7 +623,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation {
       var involvedEntity = GetInvolvedEntity(runOperation, "");
       using (var analysisResult = GetAnalysisResult(runOperation)) {
         var populateNodalResults = new PopulateNodalResults(_taskExecution, variables, involvedEntity,
-          analysisResult as SystemAnalysisResultSync, runOperation, status, _variablesResponse.UnitMeasurements);
+          analysisResult as SystemAnalysisResultSync, runOperation, status, _variablesResponse?.UnitMeasurements);
         _branchSimulationResults.AddRange(populateNodalResults.SimulationResults);
         _plotSimulationResults.AddRange(populateNodalResults.PlotSimulationResults);
         _caseResourcess.AddRange(populateNodalResults.CaseResources);
