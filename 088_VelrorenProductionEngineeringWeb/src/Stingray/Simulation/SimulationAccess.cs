@@ -235,10 +235,14 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Simulation
         }
         else
         {
-          // Without cases, every result is emitted once in this loop. Results that have a NodeName
-          // and are not SpotReport are then emitted a second time by the next loop.
+          // Without cases, results without a NodeName, and SpotReport results, are emitted in this
+          // loop. Results that have a NodeName and are not SpotReport are emitted by the next loop.
           foreach (var pr in populateResults.BranchSimulationResults)
           {
+            if (!string.IsNullOrEmpty(pr.NodeName) && pr.Variable.VariableType != VariableType.SpotReport)
+            {
+              continue;
+            }
             var rr = _primitiveTypeToResultResource[pr.Type](pr.Values, new VariableResource(pr.Variable), pr.InvolvedEntity, pr.Case, pr.NodeName);
             resources.Add(rr);
           }
