@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 {
                     status.SignalWarning("Could not find the Meta object for " + l.ObjectType);
                     // One unknown type fails the whole result. Create then answers with a bad
-                    // request, but the transaction has already committed by then.
+                    // request and does not commit the transaction.
                     return CreateByExampleCreatedObject.NoneCollection;
                 }
                 var c = new CreateByExampleCreatedObject
@@ -430,10 +430,17 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 // replace collections if required
                 if (replaceCollections)
                 {
-                    // This can throw HttpResponseException when the template mixes types. That
-                    // escapes Create without DeleteDisposables, leaving the suspension handles in
-                    // effect.
-                    RemoveCollections(dataList, status, provider, trans);
+                    // This can throw HttpResponseException when the template mixes types. The
+                    // suspension handles are released before it leaves Create.
+                    try
+                    {
+                        RemoveCollections(dataList, status, provider, trans);
+                    }
+                    catch (HttpResponseException)
+                    {
+                        DeleteDisposables(allDisposables);
+                        throw;
+                    }
                 }
 
                 // set properties on the objects
@@ -458,7 +465,10 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 try
                 {
                     result = GetCreatedObjects(createdObjects, trans, provider, status);
-                    trans.Commit();
+                    if (!result.IsNone)
+                    {
+                        trans.Commit();
+                    }
                 }
                 catch (Exception ex)
                 {
