@@ -63,12 +63,15 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Units
                 {
                     status.SignalMessage($"Service time out in configuration file is:{_timeoutms}");
                     TimeSpan timeout = TimeSpan.FromMilliseconds(_timeoutms);
-                    // The result of Wait is ignored: after a timeout the fields still unset by the
-                    // task are returned as null.
-                    PopulateUnitsTask.Wait(timeout);
+                    // Throws instead of returning partial lists when the background build has not
+                    // finished within the timeout.
+                    if (!PopulateUnitsTask.Wait(timeout))
+                    {
+                        throw new System.TimeoutException("Timeout waiting for unit lists.");
+                    }
                     status.SignalMessage($"PopulateUnits is Done");
-                    // PopulateUnits catches its own exceptions, so a failed build yields whatever
-                    // fields were set before the failure rather than an error here.
+                    // PopulateUnits logs and rethrows its exceptions, so a failed build surfaces
+                    // here as an AggregateException.
                     return FallibleOption.Some(new UnitCollectionResource(_unitResources, _measurementResources, _unitSystemsResources, _lookupTableEntriesMetadata));
 
                 }
@@ -108,7 +111,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Units
 
             using (IStatus status = Status.Any(@"Populating unit lists"))
             {
-                // Returned unchanged if the build fails before the unit systems are counted.
+                // Replaced once the unit systems are counted.
                 int count = 3;
 
                 try
@@ -141,7 +144,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Units
                 {
                     status.SignalException(exception);
                     status.SignalError(@"Failed to populate variable list!");
-                    return count;
+                    throw;
 
                 }
             }
