@@ -61,6 +61,8 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             if (IsActive)
             {
+                // Moves to the current end first, since another writer may have added lines.
+                _writer.BaseStream.Seek(0, SeekOrigin.End);
                 _writer.WriteLine(line);
                 // Flushed on each line so entries survive a process that never disposes the
                 // logger.
