@@ -510,7 +510,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
         
         public bool IsPropertyValid(IOdtDictionary domainObject, string key)
         {
-            return _deprecatedProperties.ContainsKey(domainObject.GetType()) || domainObject.ContainsKey(key);
+            return IsPropertyDeprecatedInternal(domainObject, key) || domainObject.ContainsKey(key);
         }
         
         public DomainObjectMetadataProperty GetMetaProperty(IOdtDictionary domainObject, DomainObjectMetadata domainObjectMetaData, string property)
