@@ -15,9 +15,9 @@ namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public.TypeSys
         {
             Preconditions.ArgumentNotNull(type, nameof(type));
 
-            // Recurses through every parent; the HashSet then removes properties inherited through
+            // Walks every ancestor once; the HashSet then removes properties inherited through
             // more than one path.
-            var allParentProperitys = type.ImmediateParents.SelectMany(FlattenAllProperties).ToList();
+            var allParentProperitys = type.FlattenAllParents().SelectMany(parent => parent.Properties.Values).ToList();
             var uniqueProperities = new HashSet<IWebApiProperty>(type.Properties.Values.Concat(allParentProperitys));
             return uniqueProperities;
         }
