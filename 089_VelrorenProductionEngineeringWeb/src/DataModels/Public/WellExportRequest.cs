@@ -101,10 +101,10 @@ namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public
         public IEnumerable<string> Names => _wellNames;
 
         /// <summary>
-        /// The type reported here is IClientValidationRequest, not IWellExportRequest, so anything
-        /// keyed on Type treats this request as a validation request.
+        /// The type reported here is IWellExportRequest, so anything keyed on Type treats this
+        /// request as a well export request.
         /// </summary>
-        public Type Type => typeof (IClientValidationRequest);
+        public Type Type => typeof (IWellExportRequest);
 
         public string FolderName { get; set; }
 
