@@ -1,5 +1,6 @@
 using Velroren.Production.Engineering.WebApiClient.Json;
 using System;
+using System.Globalization;
 
 
 namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public
@@ -13,10 +14,10 @@ namespace Velroren.Production.Engineering.WebApiClient.DataModels.Public
         public WellHeadExportResponse(IJsonMapFacade members)
         {
             _filename = members.Get<string>("FileName");
-            // The size arrives as a string and is parsed with the current culture. Text such as
-            // "1.5" fails or misreads where the comma is the decimal separator, and a missing
+            // The size arrives as a string and is parsed with the invariant culture, so text such as
+            // "1.5" reads the same whatever the decimal separator of the client, and a missing
             // value throws.
-            _filesize = Double.Parse(members.Get<string>("FileSize"));
+            _filesize = Double.Parse(members.Get<string>("FileSize"), CultureInfo.InvariantCulture);
         }
 
         public string FileName => _filename;
