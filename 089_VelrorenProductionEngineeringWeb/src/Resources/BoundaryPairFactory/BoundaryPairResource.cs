@@ -63,12 +63,19 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.BoundaryPairFac
             {
                 OGR = StrictOption.Some(json.Get<double>("OGR"));
             }
+            if (json.TokenExists("GLR"))
+            {
+                GLR = StrictOption.Some(json.Get<double>("GLR"));
+            }
             if (json.TokenExists("LGR"))
             {
                 LGR = StrictOption.Some(json.Get<double>("LGR"));
             }
-            // The JSON key is "WaterCut" and the property is Watercut. GLR and GWR are never read
-            // from json here.
+            if (json.TokenExists("GWR"))
+            {
+                GWR = StrictOption.Some(json.Get<double>("GWR"));
+            }
+            // The JSON key is "WaterCut" and the property is Watercut.
             if (json.TokenExists("WaterCut"))
             {
                 Watercut = StrictOption.Some(json.Get<double>("WaterCut"));
