@@ -162,8 +162,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
         }
 
         /// <summary>
-        /// On a send failure this returns an empty response with status 200 and no trace line, so
-        /// callers cannot tell it apart from an empty success by status alone.
+        /// On a send failure this returns an empty response with status 503 and no trace line.
         /// </summary>
         public HttpResponseMessage Get(Uri connectionUrl)
         {
@@ -179,7 +178,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
             }
             catch
             {
-                return new HttpResponseMessage();
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
 
             var response = serverTask.Result;
@@ -203,7 +202,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
             }
             catch
             {
-                return new HttpResponseMessage();
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
 
             var response = serverTask.Result;
@@ -227,7 +226,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
             }
             catch
             {
-                return new HttpResponseMessage();
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
 
             var response = serverTask.Result;
@@ -277,7 +276,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
             }
             catch
             {
-                return new HttpResponseMessage();
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
             HttpResponseMessage response = serverTask.Result;
             TraceRequest(traceInfo, (int)response.StatusCode);
@@ -298,7 +297,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
                 // Only this path writes the error to the console, and it returns an empty response
                 // like the other verbs.
                 Console.WriteLine(exception.Message);
-                return new HttpResponseMessage();
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
             HttpResponseMessage response = serverTask.Result;
             TraceRequest(traceInfo, (int)response.StatusCode);
@@ -354,12 +353,12 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources
         }
 
         /// <summary>
-        /// A send or read failure gives an empty JSON map instead of an error.
+        /// A send or read failure, or an error status, gives an empty JSON map instead of an error.
         /// </summary>
         public IJsonMapFacade GetTopLevelResources(Uri connectionUrl)
         {
             var callResponse = Get(connectionUrl);
-            if (callResponse.Content == null)
+            if (callResponse.Content == null || !IsSuccessStatusCode(callResponse))
             {
                 return JsonFacade.Parse("{}");
             }
