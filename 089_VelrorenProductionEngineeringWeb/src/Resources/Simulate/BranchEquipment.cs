@@ -12,8 +12,8 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Simulate
         {
             var equipment = jsonMapFacade.Get("Equipment");
 
-            // Without an Equipment token Link is left unassigned, so it stays null rather than
-            // None.
+            // Without an Equipment token Link is set to None.
+            Link = StrictOption.None<IWebApiLink>();
             if (equipment != null)
             {
                 var equipmentId = equipment.Get<string>("@id");
