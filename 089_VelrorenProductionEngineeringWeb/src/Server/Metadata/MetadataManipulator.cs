@@ -46,7 +46,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
                 return WebApiMetadata.NullWebApiMetadata;
             }
             string uri = apiDocumentationUriString.First().Value;
-            return new WebApiMetadata(metaDataSection, new Uri(uri), connectionUrl, service, networkFacade);
+            return new WebApiMetadata(metaDataSection, new Uri(connectionUrl, uri), connectionUrl, service, networkFacade);
         }
 
         public static IRdfTriples ExtractMetadata([NotNull] Uri baseUrl, [NotNull] HttpResponseMessage response)
