@@ -24,7 +24,9 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.Metadata
 
             if (obj.IsAbsoluteUri)
             {
-                fragment = obj.Fragment;
+                // Equals compares only path, query and fragment, so the hash uses the same parts.
+                return StringComparer.InvariantCulture.GetHashCode(
+                    obj.GetComponents(UriComponents.PathAndQuery | UriComponents.Fragment, UriFormat.SafeUnescaped));
             }
             else
             {
