@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.WebApiClient.Server.TypeSystemImpl
                 var discriminatedValue = ToDiscriminatedValue(service, status, localPropertyValueNode, webApiProperty, localMetadata);
                 var webApiPropertyValue = new WebApiPropertyValue(this.Id, webApiProperty, discriminatedValue);
 
-                if (this.IsUrlLinkProperty(webApiProperty))
+                if (this.IsUrlLinkProperty(webApiProperty) && localPropertyValueNode != null)
                 {
                     var addLinkSucceed = this.AddLink(webApiPropertyValue, status);
                     if (!addLinkSucceed)
