@@ -495,7 +495,7 @@ namespace Velroren.Production.Engineering.WebApiClient.System
                     none = StrictOption.None<IPipesimWebService>();
                     return true;
                 }
-                if (!IsIssuedByVelroren(clientSign.Subject) || !IsIssuedByVelroren(signNew.Subject))
+                if (!IsIssuedByVelroren(clientSign.Subject) || !IsIssuedByVelroren(signNew.Subject) || !HasTrustedChain(signNew))
                 {
                     statusRegion.AddStatusEntry(StatusEntryKind.Error, DateTime.UtcNow, Guid.Empty, @"Seceruity exception", "Host does not have same signature as client - error code 2");
                     none = StrictOption.None<IPipesimWebService>();
@@ -524,6 +524,16 @@ namespace Velroren.Production.Engineering.WebApiClient.System
         private static bool IsIssuedByVelroren(string subject)
         {
             return subject.Contains("Fennovik");
+        }
+
+        private static bool HasTrustedChain(X509Certificate certificate)
+        {
+            var chain = new X509Chain();
+            chain.ChainPolicy.RevocationMode = X509RevocationMode.Online;
+            chain.ChainPolicy.VerificationFlags = X509VerificationFlags.IgnoreNotTimeValid
+                | X509VerificationFlags.IgnoreCertificateAuthorityRevocationUnknown
+                | X509VerificationFlags.IgnoreEndRevocationUnknown;
+            return chain.Build(new X509Certificate2(certificate));
         }
     }
 }
