@@ -3040,7 +3040,7 @@ namespace Velroren.Production.EngineHost
         public HorizontalCompletionResult GetHorizontalCompletionResult(int id1, int id2)
         {
             EquipmentResult streamResult = new HorizontalCompletionResult();
-            this.GetStreamResultByKeyword(id1, id2 - 1, ref streamResult, "AtEquip");
+            this.GetStreamResultByKeyword(id1, id2 - 1, ref streamResult, this.engineType == EngineType.Network ? "BranchAtEquip" : "AtEquip");
             var inputResult = streamResult as HorizontalCompletionResult;
 
             streamResult = new HorizontalCompletionResult();
