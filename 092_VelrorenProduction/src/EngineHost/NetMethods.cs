@@ -1203,9 +1203,9 @@ namespace Velroren.Production.EngineHost
             Sb_GetIntVector_0 = (SB_GetIntVector_0)
               Marshal.GetDelegateForFunctionPointer(ptr, typeof(SB_GetIntVector_0));
 
-            // This binds the same export as Sb_GetIntVector_0 to a delegate that carries an extra
-            // id1 argument.
-            ptr = GetProcAddress(pnet, "psimc_get0_int_vector");
+            // This binds the one-id single-branch export to a delegate that carries the id1
+            // argument.
+            ptr = GetProcAddress(pnet, "psimc_get1_int_vector");
 
             Sb_GetIntVector_1 = (SB_GetIntVector_1)
               Marshal.GetDelegateForFunctionPointer(ptr, typeof(SB_GetIntVector_1));
