@@ -131,7 +131,7 @@ namespace Velroren.Production.Simulation
         public double FractionOilInLiquid { get; set; }
 
         [DataMember]
-        [ResultProperty("ptgsg", "Fraction")]
+        [ResultProperty("ptgsg", "Gas_Gravity")]
         public double GasSpecificGravity { get; set; }
         
         [DataMember]
