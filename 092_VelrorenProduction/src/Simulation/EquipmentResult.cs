@@ -323,7 +323,7 @@ namespace Velroren.Production.Simulation
         /// Gets or sets the value of ErosionRateMax
         /// </summary>
         [DataMember]
-        [ResultProperty("ErosionRateMax", "Flow_Velocity")]
+        [ResultProperty("ErosionRateMax", "Corrosion_Rate")]
 		#pragma warning restore 1573, 1591
         public double ErosionRateMax { get; set; }
 
