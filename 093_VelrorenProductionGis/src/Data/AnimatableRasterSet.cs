@@ -84,9 +84,11 @@ namespace Velroren.Production.Gis.Data
                 = animatableShapeRecordSet;
             this._rasterCreateOperation = rasterCreateOperation;
 
-            // Reads Extent before the null check below, so a null record set throws here rather
-            // than being skipped.
-            this._extent = animatableShapeRecordSet.Extent;
+            // Reads Extent only when a record set is given; a null record set keeps the default.
+            if (animatableShapeRecordSet != null)
+            {
+                this._extent = animatableShapeRecordSet.Extent;
+            }
 
             if (animatableShapeRecordSet != null)
             {
@@ -665,6 +667,13 @@ namespace Velroren.Production.Gis.Data
                     string name = set.Id;
                     if (this._historicalNames.Contains(name))
                     {
+                        string historicalValue = set.HistoricalValue;
+                        if (_historicalKeys.Contains(historicalValue)
+                            && (_nameToKey[name] as string) != historicalValue)
+                        {
+                            throw new Exception(_theSignature + "--> Update ...Duplicated key "
+                                                + historicalValue);
+                        }
                         //Last receiver wins delete then add
                         DeleteSet(name);
                         // Add takes the same lock again; C# locks are re-entrant on the same
