@@ -68,7 +68,7 @@ namespace Velroren.Production.Gis.Data
                 // its Equals and GetHashCode.
                 CoordinateSystemMappedIdentifier mapped = (CoordinateSystemMappedIdentifier)entry[sourceIdentifier];
 
-                return mapped.TargetId;
+                return mapped != null ? mapped.TargetId : null;
             }
 
             // Null means no table exists for this source's Id and Category.
