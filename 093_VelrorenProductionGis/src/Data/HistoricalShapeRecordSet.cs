@@ -38,10 +38,10 @@ namespace Velroren.Production.Gis.Data
 
         public int Add(IHistoricalShapeRecord record)
         {
-            int i =  base.Add(record);
             // Incremented before Validate so that the first record sees a count of 1.
             _count = _count + 1;
-            Validate(record);
+            int i;
+            try { Validate(record); i =  base.Add(record); } catch { _count = _count - 1; throw; }
             return i;
         }
 
