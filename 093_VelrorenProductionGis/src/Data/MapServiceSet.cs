@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -135,6 +136,7 @@ namespace Velroren.Production.Gis.Data
             set
             {
                 _xml = value;
+                _parameters.Clear();
                 Parse(value);
             }
         }
@@ -341,13 +343,13 @@ namespace Velroren.Production.Gis.Data
             xmlString += "<Layer Family=\"" + GeneralUtilities.CapitalizeWords(_family.ToString()) + "\"";
             if (_token != null)
             {
-                xmlString += " Token=\"" + _token + "\"";
+                xmlString += " Token=\"" + SecurityElement.Escape(_token) + "\"";
             }
             xmlString += " Class=\"" + GeneralUtilities.CapitalizeWords(_serviceClass.ToString()) + "\"";
             xmlString += " Type=\"" + GeneralUtilities.CapitalizeWords(_serviceType.ToString()) + "\"";
             xmlString += " CrsId=\"" + _crs.Code + "\"";
-            xmlString += " Id=\"" + _id + "\"";
-            xmlString += " Url=\"" + _url + "\"";
+            xmlString += " Id=\"" + SecurityElement.Escape(_id) + "\"";
+            xmlString += " Url=\"" + SecurityElement.Escape(_url) + "\"";
 
             // Extent is written only once some bound has been set. The en-US culture keeps "." as
             // the decimal separator, so the comma list parses back on any machine culture.
@@ -361,7 +363,11 @@ namespace Velroren.Production.Gis.Data
             // Written after the fixed attributes, in dictionary enumeration order.
             foreach(String key in _parameters.Keys)
             {
-                xmlString += " " + key + "=\"" + _parameters[key] + "\""; 
+                if (key == "Token" && _token != null)
+                {
+                    continue;
+                }
+                xmlString += " " + key + "=\"" + SecurityElement.Escape(_parameters[key]) + "\""; 
             }
 
             xmlString += " /></Map>";
@@ -393,7 +399,17 @@ namespace Velroren.Production.Gis.Data
         public IExtent Extent
         {
             get { return _extent; }
-            set {_extent = value;}
+            set
+            {
+                _extent = value;
+                if (value != null)
+                {
+                    _minx = value.Minx;
+                    _miny = value.Miny;
+                    _maxx = value.Maxx;
+                    _maxy = value.Maxy;
+                }
+            }
         }
 
         /// <summary>
