@@ -248,6 +248,8 @@ namespace Velroren.Production.Gis.Data
 			edge.Id = id;
 			_edgesTable.Remove(oldId);
 			_edgesTable.Add(id, edge);
+			GetConnectedEdges(edge.FromJunction.Id).Remove(oldId);
+			GetConnectedEdges(edge.ToJunction.Id).Remove(oldId);
 			LinkJunctionToEdges(edge.FromJunction, edge);
 			LinkJunctionToEdges(edge.ToJunction, edge);
 			ShapeRecord record = (ShapeRecord) edge.Value;
@@ -274,6 +276,11 @@ namespace Velroren.Production.Gis.Data
 			junction.Id = id;
 			_junctionsTable.Remove(oldId);
 			_junctionsTable.Add (id, junction);
+			if (_junctionsToEdgesTable.ContainsKey(oldId)) {
+				object links = _junctionsToEdgesTable[oldId];
+				_junctionsToEdgesTable.Remove(oldId);
+				_junctionsToEdgesTable[id] = links;
+			}
 			ShapeRecord record = (ShapeRecord) junction.Value;
 			record.SetValue(_jidField, id);
 			NetworkSetEventArgs message = new NetworkSetEventArgs(this);
@@ -362,8 +369,8 @@ namespace Velroren.Production.Gis.Data
 		}
 		
 		/// <summary>
-		/// Both end junctions lose their whole junction-to-edge entry here, not just this edge's
-		/// id. An unknown id or a null edge throws, but only after the handlers have been detached.
+		/// Both end junctions lose only this edge's id, and an end's entry is dropped once its list
+		/// is empty. An unknown id or a null edge throws, but only after the handlers have been detached.
 		/// </summary>
 		public void RemoveEdge(IEdge edge, bool notify) {
 			if (edge != null) {
@@ -378,13 +385,22 @@ namespace Velroren.Production.Gis.Data
 				if ((_edgesTable.ContainsKey(edgeId))){
 					IJunction fromJunction = edge.FromJunction;
 					string junctionId = fromJunction.Id;
+					ArrayList links;
 					if (_junctionsToEdgesTable.Contains(junctionId)){
-						_junctionsToEdgesTable.Remove(junctionId);
+						links = _junctionsToEdgesTable[junctionId] as ArrayList;
+						links.Remove(edgeId);
+						if (links.Count == 0) {
+							_junctionsToEdgesTable.Remove(junctionId);
+						}
 					}
 					IJunction toJunction = edge.ToJunction;
 					junctionId = edge.ToJunction.Id;
 					if (_junctionsToEdgesTable.Contains(junctionId)){
-						_junctionsToEdgesTable.Remove(junctionId);
+						links = _junctionsToEdgesTable[junctionId] as ArrayList;
+						links.Remove(edgeId);
+						if (links.Count == 0) {
+							_junctionsToEdgesTable.Remove(junctionId);
+						}
 					}
 					_edgesTable.Remove(edgeId);
 					_edgeCount--;
@@ -575,7 +591,7 @@ namespace Velroren.Production.Gis.Data
 			edge.BackDoorValue = record;
 			}
 			if (_edgeFields.Count == 0) {
-				_edgeFields = record.Fields;
+				EdgeFields = record.Fields;
 			}
 			return edge;
 		}
@@ -1134,14 +1150,14 @@ namespace Velroren.Production.Gis.Data
 				ShapeRecord fromRecord = edge.FromJunction.Value;
 				ShapeRecord toRecord = edge.ToJunction.Value;
 			    ShapeRecord record = value;
-				if (value == null) {
+				// An edge record without a shape gets a line built between its two junctions.
+				if (value.GetValue(value.ShapeField) == null) {
 					record = ShapeRecord.UpdateShapeRecord(value, fromRecord, toRecord);
 				}
-				// The set's shape type comes from the first edge's own record shape, not from a
-				// record that was rebuilt.
+				// The set's shape type comes from the first edge record's shape.
 				if (set.ShapeType == global::Velroren.Production.Gis.Data.ShapeType.UNKNOWN) {
-					IField field = value.ShapeField;
-					IShape shape = (IShape)value.GetValue(field);
+					IField field = record.ShapeField;
+					IShape shape = (IShape)record.GetValue(field);
 					ShapeType shapeType = shape.ShapeType;
 					set.ShapeType = shapeType;
 				}
