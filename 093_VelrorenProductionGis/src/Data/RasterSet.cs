@@ -69,13 +69,19 @@ namespace Velroren.Production.Gis.Data
             }
             _rasterCreateOperation = rasterCreateOperation;
 
-            // Dereferences the field set even though it is null-checked above, so a null argument
-            // throws here.
-            _crs = _spatialFieldSet.Crs;
+            // Keeps the default coordinate system when no field set is given.
+            if (spatialFieldSet != null)
+            {
+                _crs = _spatialFieldSet.Crs;
+            }
 
             // Starts from the whole world, -180..180 and -90..90, and keeps it when the source
             // bounds do not form a valid extent.
             SetDefaultExtent();
+            if (spatialFieldSet == null)
+            {
+                return;
+            }
 
             IExtent extent = new Extent(
                 spatialFieldSet.Crs,
@@ -97,6 +103,7 @@ namespace Velroren.Production.Gis.Data
             // Count is always 1 in this constructor, without checking whether the source raster
             // holds data.
             _count = 1;
+            _crs = rasterSet.Crs;
 
             IExtent extent = rasterSet.Extent;
 
@@ -432,8 +439,8 @@ namespace Velroren.Production.Gis.Data
 
         /// <summary>
         /// A shallow copy: CRS, extent, renderer and sources are shared by reference. The corner
-        /// setters run after the bound setters and set them again to the same values. Count, ZLevel
-        /// and Split are not copied.
+        /// setters run after the bound setters and set them again to the same values. Split is not
+        /// copied.
         /// </summary>
         public object Clone()
         {
@@ -462,6 +469,8 @@ namespace Velroren.Production.Gis.Data
             rasterSet.UpperLeft = UpperLeft;
             rasterSet.UpperRight = UpperRight;
             rasterSet.StorageType = this.StorageType;
+            rasterSet._count = _count;
+            rasterSet.ZLevel = ZLevel;
             return rasterSet;
         }
 
