@@ -316,7 +316,7 @@ namespace Velroren.Production.Gis.Data
         /// <returns></returns>
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)this;
+            return _fields.GetEnumerator();
         }
 
 
@@ -368,7 +368,7 @@ namespace Velroren.Production.Gis.Data
 
         public override int GetHashCode()
         {
-            int iretvalue = _position;
+            int iretvalue = _count;
             return iretvalue;
         } 
         #endregion << Operator Methods >>
