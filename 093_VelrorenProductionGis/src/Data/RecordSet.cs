@@ -65,8 +65,10 @@ namespace Velroren.Production.Gis.Data
         {
             if (type == FieldType.DOUBLE)
             {
-                // An int value is widened to double. Any other value, including null, counts as 0,
-                // so it can pull the range towards zero.
+                // An int value is widened to double. A null value is skipped. Any other value counts
+                // as 0, so it can pull the range towards zero.
+                if (v == null)
+                    return;
                 double d = 0;
                 if (v is int)
                     d = (int)v;
@@ -101,6 +103,7 @@ namespace Velroren.Production.Gis.Data
             // example, after adding ids 0 to 2 and clearing, the next Add returns 3.
             _uniqueIds.Clear();
             _fields.Clear();
+            _count = 0;
         }
 
         /// <summary>
@@ -216,9 +219,9 @@ namespace Velroren.Production.Gis.Data
             foreach (IRecord record in _records)
             {
                 Object v = record.GetValue(field);
-                // Equals is called on the record's value, so a record with a null value for the
-                // field throws before a match is found.
-                if (v.Equals(match))
+                // The static Equals is used, so a record with a null value for the field is
+                // compared without throwing.
+                if (Object.Equals(v, match))
                     return record;
             }
 
@@ -483,9 +486,9 @@ namespace Velroren.Production.Gis.Data
         /// </summary>
         public IEnumerator GetEnumerator()
         {
-            // No new enumerator is made and the position is not reset. A foreach gets the same
-            // shared position, so two loops cannot run at once, and a second loop only sees
-            // records if Reset is called in between.
+            // No new enumerator is made, but the position is reset. A foreach gets the same
+            // shared position, so two loops cannot run at once.
+            this.Reset();
             return this;
         }
 
