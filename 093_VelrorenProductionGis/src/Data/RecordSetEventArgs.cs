@@ -41,9 +41,20 @@ namespace Velroren.Production.Gis.Data
         {
             this._recordSet = recordSet;
             // The given list is kept as is, not copied; a later AddField appends to the caller's
-            // list, and FieldTypesChanged is not filled from it, so it misses the types of these
-            // fields.
+            // list. FieldTypesChanged is filled with the unique types of these fields.
             this._fieldsChanged = fieldsChanged;
+            if (fieldsChanged != null)
+            {
+                foreach (IField field in fieldsChanged)
+                {
+                    if (field == null)
+                        continue;
+                    if (_fieldTypesChanged == null)
+                        _fieldTypesChanged = new List<FieldType>();
+                    if (!_fieldTypesChanged.Contains(field.Type))
+                        _fieldTypesChanged.Add(field.Type);
+                }
+            }
         }
 
         /// <summary>
