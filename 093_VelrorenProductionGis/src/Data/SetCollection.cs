@@ -154,9 +154,9 @@ namespace Velroren.Production.Gis.Data
         /// <returns></returns>
         public IEnumerator GetEnumerator()
         {
-            // This returns this same instance and does not reset the position. A second foreach
-            // starts where the last one stopped unless Reset is called in between.
-            return (IEnumerator)this;
+            // This returns a new enumerator over a copy of the keys, so every foreach starts at the
+            // first key and does not move the shared position.
+            return new List<string>(_collection).GetEnumerator();
         }
 
         #endregion << IEnumerator >>
