@@ -594,10 +594,10 @@ namespace Velroren.Production.Gis.Data
         public Object Clone()
         {
             // Copy the fields from this record into a new record.
-            ShapeRecord newRecord = new ShapeRecord();
-            // Fields are cloned first so values attach to the new field objects. Only fields and
-            // values are carried over; the constructor flags and ZLevel keep their defaults in the
-            // copy.
+            ShapeRecord newRecord = new ShapeRecord(_shapeTypeRecord, _maware);
+            // Fields are cloned first so values attach to the new field objects. The requested
+            // type, measured flag, coordinate system, Z state, shape type and ZLevel are carried
+            // over as well.
             foreach (Field f in _fields)
 			{
                 Field fc = f.Clone() as Field;
@@ -631,6 +631,10 @@ namespace Velroren.Production.Gis.Data
                     newRecord.SetValue(fnew, value);
                 }
             }
+            newRecord._crs = _crs;
+            newRecord._zaware = _zaware;
+            newRecord._shapeType = _shapeType;
+            newRecord._zLevel = _zLevel;
             return newRecord;
         }
 
