@@ -301,8 +301,8 @@ namespace Velroren.Production.Gis.Data
         /// </summary>
         public void Reset()
         {
-            // Sorting here lets a walk that starts after Reset follow id order. GetEnumerator does
-            // not call Reset itself.
+            // Sorting here lets a walk that starts after Reset follow id order. GetEnumerator calls
+            // Reset, so each loop starts from the first id.
             if (tobesorted)
             {
                 _identifiers.Sort(this);
@@ -317,6 +317,7 @@ namespace Velroren.Production.Gis.Data
         /// <returns></returns>
         public IEnumerator GetEnumerator()
         {
+            Reset();
             return (IEnumerator)this;
         }
 
