@@ -225,6 +225,8 @@ namespace Velroren.Production.Gis.Renderer
             // Null when there is no symbol or when its clone is not an ISymbol.
             renderer.Symbol = this.Symbol != null ? this.Symbol.Clone() as ISymbol : null;
             renderer.Weight = this.Weight;
+            renderer.LabelCount = this.LabelCount;
+            renderer.NoDataValue = this.NoDataValue;
             return renderer;
         }
  
