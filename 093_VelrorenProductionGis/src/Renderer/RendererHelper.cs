@@ -334,12 +334,12 @@ namespace Velroren.Production.Gis.Renderer
         /// <returns>is set outlinesize done</returns>
         public static bool SetOutlineSize(object renderer, double size)
         {
-            bool outlineSizeDone = true;
+            bool outlineSizeDone = false;
 
             if (renderer != null)
             {                
                 SymbolHelper.SetOutlineSize(SymbolHelper.Symbol(renderer), size);
-                outlineSizeDone = false;
+                outlineSizeDone = true;
             }             
             return outlineSizeDone ;
         }
@@ -809,6 +809,7 @@ namespace Velroren.Production.Gis.Renderer
                     // leaves the current placement unchanged.
                     PointPlacement pointPlacement = (PointPlacement)Enum.Parse(typeof(PointPlacement), strValue);
                     pointLabelRenderer.PointPlacementPriority = pointPlacement;
+                    retVal = true;
                 }
                 catch (Exception)
                 {
@@ -823,6 +824,7 @@ namespace Velroren.Production.Gis.Renderer
                     // sensitive. Text that fails to parse is caught, and the old value stays.
                     LinePlacement linePlacement = (LinePlacement)Enum.Parse(typeof(LinePlacement), placement);
                     lineLabelRenderer.LinePlacementPriority = linePlacement;
+                    retVal = true;
                 }
                 catch (Exception)
                 {
@@ -877,11 +879,12 @@ namespace Velroren.Production.Gis.Renderer
             if (pointLabelRenderer != null)
             {
                 pointLabelRenderer.Offset = offset;
-
+                retVal = true;
             }
             else if (lineLabelRenderer != null)
             {
                 lineLabelRenderer.Offset = offset;
+                retVal = true;
             }
             return retVal;
         }
