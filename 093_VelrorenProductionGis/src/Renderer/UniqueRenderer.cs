@@ -110,7 +110,7 @@ namespace Velroren.Production.Gis.Renderer
         public ArrayList GetValues()
         {
             ArrayList values = new ArrayList();
-            foreach (var value in _valueTable)
+            foreach (var value in _valueTable.Keys)
             {
                 values.Add(value);
             }

@@ -141,11 +141,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.Renderer
             uniqueRenderer.Attribute = name;
             uniqueRenderer.DefaultSymbol = SymbolFactory.Create(renderer.DefaultSymbol) as ESRI.ArcGIS.Client.Symbols.Symbol;            
             System.Collections.ArrayList values = unique.GetValues();
-            // Values are read as dictionary entries, so the key is the category value matched
-            // against the attribute.
-            foreach (System.Collections.DictionaryEntry value in values)
+            // Each value is a category value matched against the attribute.
+            foreach (object orgValue in values)
             {                   
-                object orgValue = value.Key;
                 object symbol = unique.GetSymbol(orgValue);
                 object shapeSymbol = SymbolFactory.Create(symbol);
                 ESRI.ArcGIS.Client.Symbols.Symbol shape = shapeSymbol as ESRI.ArcGIS.Client.Symbols.Symbol;
