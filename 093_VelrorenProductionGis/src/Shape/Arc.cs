@@ -266,6 +266,8 @@ namespace Velroren.Production.Gis.Shape
                 Category = Category,
                 Crs = Crs,
                 Id = Id,
+                Name = Name,
+                ZLevel = ZLevel,
                 Point1 = (Point1.Clone()) as Point,
                 Point2 = (Point2.Clone()) as Point,
                 ShapeType = ShapeType,
