@@ -580,8 +580,8 @@ namespace Velroren.Production.Gis.Shape
                 var miny = Miny;
                 var maxy = Maxy;
 
-                var intersectsX = extent.Minx <= minx || extent.Maxx <= maxx;
-                var intersectsY = extent.Miny <= miny || extent.Maxy <= maxy;
+                var intersectsX = extent.Minx <= maxx && extent.Maxx >= minx;
+                var intersectsY = extent.Miny <= maxy && extent.Maxy >= miny;
 
 
                 if (intersectsX)
