@@ -518,8 +518,8 @@ namespace Velroren.Production.Gis.Shape
         /// <returns>A new object that is a shallow copy of this instance.</returns>
         public object Clone()
         {
-            // Property order matters here. The Z and M setters run after ShapeType, so the clone
-            // always has HasZ and HasM true and a POINT3D shape type, whatever the source had.
+            // The Z and M setters turn on Z and M awareness, so the flags and shape type are
+            // copied from the source afterwards.
             Point p = new Point()
             {
                 Category = Category,
@@ -535,6 +535,9 @@ namespace Velroren.Production.Gis.Shape
                 ZUnit = ZUnit,
                 Name = Name
             };
+            p._zaware = _zaware;
+            p._maware = _maware;
+            p._shapeType = _shapeType;
 
             return p;
         }
