@@ -104,6 +104,7 @@ namespace Velroren.Production.Gis.Shape
                 if (defaultCrs)
                 {
                     _crs = p.Crs;
+                    defaultCrs = false;
                 }
                 _zaware = p.HasZ();
                 _maware = p.HasM();
@@ -192,6 +193,7 @@ namespace Velroren.Production.Gis.Shape
         private void UpdateExtent()
         {
             ResetExtent();
+            _points.Reset();
             foreach (IPoint p in _points)
             {
                 UpdateExtent(p.X, p.Y, p.Z);
@@ -362,11 +364,12 @@ namespace Velroren.Production.Gis.Shape
 
 
         /// <summary>
-        /// The extent is not recomputed here, so the bounds keep the removed point.
+        /// The extent is recomputed from the remaining points.
         /// </summary>
         public void RemovePoint(IPoint point)
         {
             _points.RemovePoint(point);
+            UpdateExtent();
         }
 
         public IPointCollection GetPoints()
@@ -404,10 +407,14 @@ namespace Velroren.Production.Gis.Shape
             Polygon polygon = new Polygon() ;
             polygon.Category = this.Category;
             polygon.Crs = this.Crs;
+            polygon.defaultCrs = this.defaultCrs;
             polygon.Id = this.Id;
             polygon.Name = this.Name;
             polygon.ZLevel = this.ZLevel;
             polygon.ShapeType = this.ShapeType;
+            polygon.ConvexHull = this.ConvexHull;
+            polygon.ValidZ = this.ValidZ;
+            polygon._innerPointCollections.AddRange(this._innerPointCollections);
             // The point collection is rewound before it is enumerated.
             _points.Reset();
             foreach (IPoint star in _points)
