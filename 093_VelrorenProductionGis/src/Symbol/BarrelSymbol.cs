@@ -286,8 +286,7 @@ namespace Velroren.Production.Gis.Symbol
 
         /// <summary>
         /// Copy through the public setters, which raises OnSymbolChanged on the new symbol, but it
-        /// has no subscribers yet, so nothing is notified. XOffset and YOffset are not copied, so a
-        /// clone starts at 0,0.
+        /// has no subscribers yet, so nothing is notified. XOffset and YOffset are copied as well.
         /// </summary>
         public object Clone()
         {
@@ -302,6 +301,8 @@ namespace Velroren.Production.Gis.Symbol
 
             symbol.BarrelColor = this.BarrelColor;
             symbol.BorderColor = this.BorderColor;
+            symbol.XOffset = this.XOffset;
+            symbol.YOffset = this.YOffset;
 
             // Copies the colours into the clone's own list so edits to one symbol's list do not
             // affect the other.
