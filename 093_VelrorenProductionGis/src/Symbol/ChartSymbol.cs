@@ -167,8 +167,8 @@ namespace Velroren.Production.Gis.Symbol
         /// <returns></returns>
         public object Clone()
         {
-            // MaxValue, Display3D, XOffset and YOffset are not copied, so a clone has no 3D effect
-            // and a MaxValue of 0 until set again.
+            // MaxValue, Display3D, XOffset and YOffset are copied along with the other settings,
+            // so a clone keeps the same 3D effect and MaxValue.
             ChartSymbol cs = new ChartSymbol();
             cs.Color = this.Color;
             cs.Outline = this.Outline;
@@ -179,6 +179,10 @@ namespace Velroren.Production.Gis.Symbol
             cs.Type = this.Type;
             cs.BarSize = this.BarSize;
             cs.VerticalBar = this.VerticalBar;
+            cs.MaxValue = this.MaxValue;
+            cs.Display3D = this.Display3D;
+            cs.XOffset = this.XOffset;
+            cs.YOffset = this.YOffset;
             return cs;
         }
 
