@@ -113,8 +113,8 @@ namespace Velroren.Production.Gis.Symbol
         #region ICloneable Members
 
         /// <summary>
-        /// Outline, OutlineColor and OutlineSize are not copied, so a clone always starts with the
-        /// default white outline of size 3. Gradient is assigned by reference, so both symbols
+        /// Outline, OutlineColor and OutlineSize are copied along with the other appearance
+        /// properties. Gradient is assigned by reference, so both symbols
         /// share one ColorGradient.
         /// </summary>
         public object Clone()
@@ -125,6 +125,9 @@ namespace Velroren.Production.Gis.Symbol
                                            Size = Size,
                                            Transparency = Transparency,
                                            Type = Type,
+                                           Outline = Outline,
+                                           OutlineColor = OutlineColor,
+                                           OutlineSize = OutlineSize,
                                            Gradient = Gradient
                                        };
 
