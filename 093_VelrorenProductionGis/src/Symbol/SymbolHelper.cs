@@ -483,8 +483,8 @@ namespace Velroren.Production.Gis.Symbol
         /// <returns></returns>
         public static double GetOpacity(object symbol)
         {
-           // Divides the transparency by 100, so a transparency of 40 gives 0.4.
-           return (GetTransparency(symbol) / 100);
+           // Takes the complement of the transparency fraction, so a transparency of 40 gives 0.6.
+           return (1 - GetTransparency(symbol) / 100);
         }
 
        
