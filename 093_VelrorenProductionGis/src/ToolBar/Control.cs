@@ -880,12 +880,19 @@ namespace Velroren.Production.Gis.ToolBar
             _mClone.Tool = Tool;
             _mClone.Cursor = Cursor;
             _mClone.InternalCursor = InternalCursor;
+            _mClone.Caption = Caption;
+            _mClone.Command = Command;
           
         
 
-            // The clone is handed this same list object, so a parameter added to either control
-            // appears in both.
-            _mClone.InputParameters = InputParameters;
+            // The clone gets its own copies of the parameter lists, values and descriptions, so a
+            // parameter added to either control does not appear in the other.
+            _mClone.InputParameters = new List<string>(InputParameters);
+            _mClone.OutputParameters = new List<string>(OutputParameters);
+            _mClone._inputValues = new Dictionary<string, object>(_inputValues);
+            _mClone._outputValues = new Dictionary<string, object>(_outputValues);
+            _mClone._inputDescriptions = new Dictionary<string, string>(_inputDescriptions);
+            _mClone._outputDescriptions = new Dictionary<string, string>(_outputDescriptions);
             _mClone.Type = Type;
             _mClone.SubType = SubType;
             {
