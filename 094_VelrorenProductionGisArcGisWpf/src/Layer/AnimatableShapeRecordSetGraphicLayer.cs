@@ -47,6 +47,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
         private int _repeat = 1;
 
+        private int _passes = 1;
+
         private Boolean _paused;
 
         private Boolean _reverse;
@@ -150,19 +152,19 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                _playing = true;
                 forward = true;
                 _count = 0;
+                _passes = _repeat;
 
                 if (_reverse)
                 {
                     // With reverse on, each back-and-forth sweep counts as two passes, so doubling
-                    // keeps the requested repeat as full round trips. Repeat is changed in place,
-                    // so a second Play from stopped doubles it again.
-                    _repeat *= 2;
+                    // keeps the requested repeat as full round trips. Repeat itself is left as set.
+                    _passes *= 2;
                 }
                 if (_forever)
                 {
-                    // Forever overrides repeat with Int32.MaxValue so the pass count is never
+                    // Forever overrides the pass count with Int32.MaxValue so it is never
                     // realistically reached.
-                    _repeat = Int32.MaxValue;
+                    _passes = Int32.MaxValue;
                 }
 
                 StartAnimation();
@@ -225,7 +227,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                     _count++;
                     // Equality test: the count must hit repeat exactly, so a repeat of zero or
                     // less never stops the animation.
-                    if (_count == _repeat)
+                    if (_count == _passes)
                     {
                         _frozen = true;
                         if (forward)
