@@ -243,7 +243,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 AddRecord(recordId);
             }
             
-            Graphic graphic = _graphicsByRecordId[recordId];
+            Graphic graphic = Get(recordId);
+            if (graphic == null)
+            {
+                return;
+            }
 
             // Action codes are -1 for no visual change, 1 for bubble size, and 2 for geometry. A
             // later matching field overwrites an earlier one. For example, if the size field and
@@ -661,6 +665,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 if (!_disposed)
                 {
                     _disposed = true;
+                    if (_customSet != null)
+                    {
+                        _customSet.OnRecordAdded -= HandleAddEvent;
+                        _customSet.OnRecordSet -= HandleSetEvent;
+                        _customSet.OnRecordDeleted -= HandleDeleteEvent;
+                    }
                     IMapLayers mapLayers = _map as IMapLayers;
                     mapLayers.DeleteLayer(_id);
                 }
@@ -688,7 +698,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         {
             get
             {
-                return _count;
+                return _graphicsByRecordId.Count;
             }
         }
 
