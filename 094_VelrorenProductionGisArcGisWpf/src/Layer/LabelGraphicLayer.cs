@@ -289,9 +289,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
             // Dictionary.Add throws on a duplicate key. AddGraphics removes any earlier label for
             // the same id before calling this.
-            _graphicsByRecordId.Add(recordId, graphic);
-            // Keeps the label's attributes in step with later edits to the source graphic.
-            refGraphic.AttributeValueChanged += new EventHandler<DictionaryChangedEventArgs>(graphic_AttributeValueChanged);
+            if (recordId != null)
+            {
+                _graphicsByRecordId.Add(recordId, graphic);
+                // Keeps the label's attributes in step with later edits to the source graphic.
+                refGraphic.AttributeValueChanged += new EventHandler<DictionaryChangedEventArgs>(graphic_AttributeValueChanged);
+            }
         }
 
         /// <summary>
@@ -310,6 +313,10 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 {
                     Graphic graphic = _graphicsByRecordId[recordId];
                     MapUtilities.SetValue(graphic, e.Key, id);
+                    if (_localizationFieldNameMapping.ContainsKey(e.Key))
+                    {
+                        MapUtilities.SetValue(graphic, _localizationFieldNameMapping[e.Key], labelFieldNameValue);
+                    }
                 }
             }
         }
@@ -892,6 +899,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
             MapPoint refPoint = GetRefPoint(refGraphic);
 
+            if (labelFieldName == null)
+            {
+                return;
+            }
+
             if (MapUtilities.GetValue(graphic, _localizationFieldNameMapping[labelFieldName]) == null && MapUtilities.GetValue(refGraphic, labelFieldName) != null)
             {
                 MapUtilities.SetValue(graphic, _localizationFieldNameMapping[labelFieldName], MapUtilities.GetValue(refGraphic, labelFieldName));
@@ -979,7 +991,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         public void Dispose()
         {
             this.Dispatcher.UnhandledException -= Dispatcher_UnhandledException;
-            this.Dispatcher.UnhandledException += Dispatcher_UnhandledException;
             UnSubscribe();
         }
     }
