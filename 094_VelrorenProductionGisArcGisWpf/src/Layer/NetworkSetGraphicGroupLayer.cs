@@ -560,7 +560,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
         public void Dispose()
         {
-            UnSubscribe();            
+            UnSubScribe();            
         }
 
         private void UnSubscribe()
