@@ -83,8 +83,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
             // Bitmap from Custom cache, or create from RasterSet
             BitmapSymbol raster = rasterSet.Custom as BitmapSymbol;
-            // Any exception here is swallowed. The layer keeps its Id and coordinate system but
-            // may have no graphic and no renderer.
+            // Any exception here is reported and not rethrown. The layer keeps its Id and coordinate
+            // system but may have no graphic and no renderer.
             try
             {
                 // access file - set min/max
@@ -109,8 +109,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                     SetRenderer(raster);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MapUtilities.ShowException(ex, "Raster layer creation issue " + _id, false);
             }
         }
 
