@@ -274,9 +274,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 {
                     ShapeRecord shapeRecord = _shapeRecordSet.Get(i) as ShapeRecord;
                     string recordId = Convert.ToString(i);
-                    // Graphics are looked up by position. This needs a graphic for every index in
-                    // the set.
-                    ESRI.ArcGIS.Client.Graphic graphic = _graphicsByRecordId[recordId];
+                    // Graphics are looked up by position. Indexes with no graphic are skipped.
+                    ESRI.ArcGIS.Client.Graphic graphic = Get(recordId);
+                    if (graphic == null)
+                    {
+                        continue;
+                    }
                     object shapeField = shapeRecord.GetValue(_shapeRecordSet.ShapeField);
                     IShape shape = shapeField as IShape;
                     SetSymbolDependencies(shapeRecord, graphic, shape);
@@ -511,12 +514,16 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         {
             string recordId = Convert.ToString(recordIndex);
             // A set event for an index with no graphic first adds one. If adding fails, the
-            // dictionary read below throws.
+            // event is ignored.
             if (!_graphicsByRecordId.ContainsKey(recordId))
             {
                 AddShapeRecord(recordIndex, shapeRecord);
             }
-            Graphic graphic = _graphicsByRecordId[recordId];
+            Graphic graphic = Get(recordId);
+            if (graphic == null)
+            {
+                return;
+            }
             int action = -1;
             foreach (IField field in fields)
             {
@@ -594,7 +601,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         /// </summary>
         private void AddGraphics(ShapeRecordSet shapeRecordSet)
         {
-            // Reset before reading records by index. Any exception stops the loading without being
+            // Reset before reading records by index. Any exception stops the loading and is
             // reported, and _count then holds the number of records added so far.
             shapeRecordSet.Reset();
             try
@@ -606,20 +613,24 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                     _count++;
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                string msg = "AddGraphics --> Loading stopped at record " + _count.ToString();
+                MapUtilities.ShowException(e, msg, true);
             }
         }
 
         private void DeleteGraphic(int recordIndex, ShapeRecord shapeRecord)
         {
             string recordId = Convert.ToString(recordIndex);
-            // Deleting by index only removes the graphic from the layer. The entries in
-            // _graphicsByRecordId and _graphicsByShape stay in place.
+            // Deleting by index removes the graphic from the layer and its entries from
+            // _graphicsByRecordId and _graphicsByShape.
             Graphic graphic = Get(recordId);
             if (graphic != null)
             {
                 RemoveGraphic(graphic);
+                _graphicsByRecordId.Remove(recordId);
+                _graphicsByShape.Remove(graphic);
             }
         }
 
@@ -912,8 +923,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             }
             set
             {
-                SetSymbolRenderer(value);
                 _symbolRenderer = value;
+                SetSymbolRenderer(value);
             }
         }
 
@@ -945,6 +956,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 {
                     return;
                 }
+                _symbol = null;
                 _shapeRecordSet.Reset();
                 try
                 {
@@ -954,11 +966,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                         string index = Convert.ToString(i);
                         object shapeField = shapeRecord.GetValue(_shapeRecordSet.ShapeField);
                         IShape shape = shapeField as IShape;
-                        // This lookup assumes a graphic exists for every index from 0 to Count -
-                        // 1. A missing key throws, and the catch below ends the loop, leaving
-                        // later records unstyled.
-                        SetSymbolDependencies(shapeRecord, _graphicsByRecordId[index], shape);
-                        _count++;
+                        // Indexes with no graphic are skipped, so later records are still styled.
+                        Graphic graphic = Get(index);
+                        if (graphic == null)
+                        {
+                            continue;
+                        }
+                        SetSymbolDependencies(shapeRecord, graphic, shape);
                     }
                 }
                 catch (Exception)
@@ -1385,8 +1399,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
         public void UnSubscribe()
         {
-            // Only the property-changed and MouseEnter handlers are detached. The other set events
-            // attached in SubscribeToSetEvents stay attached.
+            // The set events attached in SubscribeToSetEvents and the MouseEnter handlers are
+            // detached.
+            _shapeRecordSet.OnShapeRecordSetRecordAdded -= new EventHandler<RecordEventArgs>(HandleAddEvent);
+            _shapeRecordSet.OnShapeRecordSetRecordSet -= new EventHandler<RecordEventArgs>(HandleSetEvent);
+            _shapeRecordSet.OnShapeRecordSetRecordDeleted -= new EventHandler<RecordEventArgs>(HandleDeleteEvent);
+            _shapeRecordSet.OnShapeRecordSetChanged -= new EventHandler<RecordSetEventArgs>(shapeRecordSet_OnShapeRecordSetChanged);
             _shapeRecordSet.OnPropertyChanged -= new EventHandler<ValueEventArgs<string>>(shapeRecordSet_OnPropertyChanged);
 
             foreach (Graphic graphic in this.Graphics)
