@@ -294,6 +294,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         Dictionary<int, ShapeFileRecord> _recordBuffer = new Dictionary<int, ShapeFileRecord>();
         Dictionary<Graphic, IShape> _graphicsByShape = new Dictionary<Graphic, IShape>();
         Dictionary<string, Graphic> _graphicsByRecordId = new Dictionary<string, Graphic>();
+        List<string> _recordIdsByPosition = new List<string>();
 
         bool _clusterAtMaxResolution = true;
         int _spatialCount = -1; // -1 means that count hasn't been yet performed.
@@ -994,6 +995,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 if (shape != null)
                 {
                     _shapeRecordSet.Add(setShapeRecord);
+                    _recordIdsByPosition.Add(id);
                 }
                         
                 // Renderers are set up once, on the first feature that is added, because the
@@ -1141,9 +1143,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         }
         void Add(string recordId, Graphic graphic, IShape shape)
         {
-            if (this._scaleSymbol)
+            if (!this._scaleSymbol)
             {
-                // Graphics are kept for redrawing only when symbols scale. Adding a record id
+                // Graphics are kept for redrawing only when symbols do not scale. Adding a record id
                 // twice throws.
                 this._graphicsByShape.Add(graphic, shape);
             }
@@ -1176,7 +1178,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             {
                 Geometry boundaryGeometry = null;
                 IShape shape = this._graphicsByShape[graphic];
-                if (this._symbolType == ShapeType.Polygon)
+                if (this._symbolType == ShapeType.Polygon && symbolSize > 0)
                 {
                     boundaryGeometry = GeometryFactory.GetBoundary(map, shape, symbolSize);// Geometry of symbol
                 }
@@ -1233,6 +1235,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             // renderers never leaves duplicate handlers or an old clusterer in place.
             SetLayerClusterer(null);
             MapGlobalSingleton.Instance.OnExtentChanging -= new EventHandler<EventArgs>(global_ClusterExtentChanging);
+            _esriMap.ExtentChanging -= new EventHandler<ExtentEventArgs>(_esriMap_ClusterExtentChanging);
+            _esriMap.ExtentChanged -= new EventHandler<ExtentEventArgs>(_esriMap_ClusterExtentChanged);
             if (_spatialFileSet != null)
             {
                 _spatialFileSet.OnRendererChanged -= new EventHandler<RendererEventArgs>(spatialFileSet_OnRendererChanged);
@@ -1276,15 +1280,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             {
                 _symbol = null; // Symbol will be reset in SetSymbolDependencies
                 // Symbols are reapplied by position in the record set and matched to graphics by
-                // the record id as a string. This matches only as long as no record was skipped
-                // during loading.
+                // the record id stored for each shape record when it was added.
                 _shapeRecordSet.Reset();
                 try
                 {                 
                     for (int i = 0; i < _shapeRecordSet.Count; ++i)
                     {
                         ShapeRecord shapeRecord = _shapeRecordSet.Get(i) as ShapeRecord;
-                        string id = Convert.ToString(i);
+                        string id = _recordIdsByPosition[i];
                         IShape shape = shapeRecord.GetValue(_shapeRecordSet.ShapeField) as IShape;
                         if (_graphicsByRecordId.ContainsKey(id))
                         {
@@ -1331,7 +1334,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 Map map = (_map as ArcGisWpf.Map.Map).EsriMap;
                 // When the symbol is a polygon with a size, the graphic's geometry is replaced by
                 // the symbol's boundary. ReDraw later updates this boundary, but only for graphics
-                // recorded while _scaleSymbol was true.
+                // recorded while _scaleSymbol was false.
                 if (symbolSize > 0)
                 {
                     Geometry boundaryGeometry = GeometryFactory.GetBoundary(map, shape, symbolSize);// Geometry of symbol
@@ -1835,6 +1838,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             _shapeRecordSet.ClearAll();
             this._graphicsByShape.Clear();
             _graphicsByRecordId.Clear();
+            _recordIdsByPosition.Clear();
             _recordBuffer.Clear();
         }
 
