@@ -5,6 +5,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
+    using System.Globalization;
     using System.Net;
     using System.Threading;
     using System.Timers;
@@ -45,23 +46,23 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         private string url;
         public static DependencyProperty ServiceNameProperty = DependencyProperty.Register("ServiceName", typeof(string), typeof(WMSMapServiceLayer), new PropertyMetadata(SERVICENAME));
         /// <summary>
-        /// Static, so it holds the value last passed to the ServiceName setter by any instance;
-        /// values set through SetValue, a binding or the default SERVICENAME never reach it.
+        /// Holds the value last passed to this instance's ServiceName setter; values set through
+        /// SetValue, a binding or the default SERVICENAME never reach it.
         /// BuildCapabilitiesUrl reads this field, not the property.
         /// </summary>
-        private static string _serviceName = null;
+        private string _serviceName = null;
 
         private MapServiceSet _mapServiceSet;
 
         public static DependencyProperty VersionNameProperty = DependencyProperty.Register("VersionName", typeof(string), typeof(WMSMapServiceLayer), new PropertyMetadata(VERSION));
-        private static string _version = null;
+        private string _version = null;
 
         public static DependencyProperty FormatNameProperty = DependencyProperty.Register("FormatName", typeof(string), typeof(WMSMapServiceLayer), new PropertyMetadata(FORMAT));
 
         public static DependencyProperty LayersProperty = DependencyProperty.Register("Layers", typeof(string), typeof(WMSMapServiceLayer), new PropertyMetadata(LAYERS));
 
         public static DependencyProperty MapProperty = DependencyProperty.Register("Map", typeof(string), typeof(WMSMapServiceLayer), new PropertyMetadata(MAP));
-        public static string _map = null;
+        public string _map = MAP;
 
         public static DependencyProperty StylesProperty = DependencyProperty.Register("Styles", typeof(string), typeof(WMSMapServiceLayer), new PropertyMetadata(STYLES));
 
@@ -69,8 +70,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
         public static DependencyProperty TransparentbgProperty = DependencyProperty.Register("Transparentbg", typeof(string), typeof(WMSMapServiceLayer), new PropertyMetadata(TRANSPARENTBG));
         
-        private static bool _getExtentRequestTooLong = false;
-        private static System.Timers.Timer _getExtentRequestTooLongTimer = new System.Timers.Timer(10000);
+        private bool _getExtentRequestTooLong = false;
+        private System.Timers.Timer _getExtentRequestTooLongTimer = new System.Timers.Timer(10000);
 
         /// <summary>
         /// Indicates that an error occured while WMS map layer is being loaded.
@@ -291,7 +292,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             // is then skipped.
             if (_liveVersion != null)
             {
-                if (_liveVersion != _version)
+                if (_liveVersion != Version)
                 {
                     string error = "[" + ID + "] Version must be " + _liveVersion;
                     RaiseOnInitializationFailedEvent(error);
@@ -465,7 +466,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 requestExtent = GeometryFactory.Envelope(GeometryFactory.Extent(extent), new CoordinateSystem(_mapServiceSet.Crs.Code));
             }
 
-            string bbox = requestExtent.XMin + "," + requestExtent.YMin + "," + requestExtent.XMax + "," + requestExtent.YMax;
+            string bbox = String.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", requestExtent.XMin, requestExtent.YMin, requestExtent.XMax, requestExtent.YMax);
             string srs = "SRS";
             // "1.3.0" gives 130, which switches the key from SRS to CRS; "1.1.1" gives 111 and
             // keeps SRS, and so does a version that is not a number.
@@ -475,7 +476,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 int version = Convert.ToInt32(versionKeyword);
                 if (version >= 130)
                 {
-                    bbox = extent.XMin + "," + extent.YMin + "," + extent.XMax + "," + extent.YMax;
+                    bbox = String.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", requestExtent.XMin, requestExtent.YMin, requestExtent.XMax, requestExtent.YMax);
                     srs = "CRS";
                 }
             }
@@ -612,8 +613,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
                     _getExtentRequestTooLong = false;
 
-                    // The timer is static and shared by every instance, so the handler is removed
-                    // before it is added again to keep exactly one subscription.
+                    // The handler is removed before it is added again to keep exactly one
+                    // subscription.
                     _getExtentRequestTooLongTimer.Elapsed -= this._getExtentRequestTooLongTimer_Elapsed;
                     _getExtentRequestTooLongTimer.Elapsed += this._getExtentRequestTooLongTimer_Elapsed;
                     _getExtentRequestTooLongTimer.Start();
@@ -737,7 +738,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                         wellFormed = MapUtilities.GetXmlLayerKeyword(node, "minx", out minLonValue);
                         if (wellFormed)
                         {
-                            minLonDouble = Convert.ToDouble(minLonValue);
+                            minLonDouble = Convert.ToDouble(minLonValue, CultureInfo.InvariantCulture);
                             if (minLonDouble < minLon)
                             {
                                 minLon = minLonDouble;
@@ -749,7 +750,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                         wellFormed = MapUtilities.GetXmlLayerKeyword(node, "maxx", out maxLonValue);
                         if (wellFormed)
                         {
-                            maxLonDouble = Convert.ToDouble(maxLonValue);
+                            maxLonDouble = Convert.ToDouble(maxLonValue, CultureInfo.InvariantCulture);
                             if (maxLonDouble > maxLon)
                             {
                                 maxLon = maxLonDouble;
@@ -761,7 +762,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                         wellFormed = MapUtilities.GetXmlLayerKeyword(node, "miny", out minLatValue);
                         if (wellFormed)
                         {
-                            minLatDouble = Convert.ToDouble(minLatValue);
+                            minLatDouble = Convert.ToDouble(minLatValue, CultureInfo.InvariantCulture);
                             if (minLatDouble < minLat)
                             {
                                 minLat = minLatDouble;
@@ -773,7 +774,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                         wellFormed = MapUtilities.GetXmlLayerKeyword(node, "maxy", out maxLatValue);
                         if (wellFormed)
                         {
-                            maxLatDouble = Convert.ToDouble(maxLatValue);
+                            maxLatDouble = Convert.ToDouble(maxLatValue, CultureInfo.InvariantCulture);
                             if (maxLatDouble > maxLat)
                             {
                                 maxLat = maxLatDouble;
@@ -826,8 +827,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         /// <returns>The xml referring to service capabilities.</returns>
         public string BuildCapabilitiesUrl(bool version)
         {
-            // Reads the static _serviceName, _map and _version, not the dependency properties, so
-            // the URL reflects the last values assigned through those setters on any instance.
+            // Reads _serviceName, _map and _version, not the dependency properties, so the URL
+            // reflects the last values assigned through those setters on this instance.
             string url = _serviceName;
             if (_map.Length != 0)
             {
