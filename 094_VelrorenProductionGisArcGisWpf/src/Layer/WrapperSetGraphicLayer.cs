@@ -1482,7 +1482,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 ESRI.ArcGIS.Client.Graphic graphicSelected = _graphicsByRecordId[parentId];
                 ESRI.ArcGIS.Client.Geometry.Polyline pl = graphicSelected.Geometry as ESRI.ArcGIS.Client.Geometry.Polyline;
                 // The closest vertex is searched in the first path only, using the position at
-                // press time. In the write loop below, only the first path is kept.
+                // press time. The write loop below keeps every path.
                 int row = 0;
                 bool foundPoint = false;
                 IPoint refPoint = GeometryFactory.InternalPoint(_pointMoved);
@@ -1518,7 +1518,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                         row++;
                     }
                     pl2.Paths.Add(currentPart);
-                    break;
                 } // part
                 PolyLine shapeInGroup = GeometryFactory.InternalPolyline(pl2, true, double.NaN);
                 graphicSelected.Geometry = pl2;
@@ -1701,7 +1700,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         {
             lock (_locker1)
             {
-                if (Has(id))
+                if (_graphicsByRecordId.ContainsKey(id))
                 {
                     ESRI.ArcGIS.Client.Graphic graphic = _graphicsByRecordId[id];
                     bool updateGeometry = false;
@@ -1947,7 +1946,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                     }
                     else
                     {
-                        IField field = _fields.Find(f => f.Name == fieldName);
+                        IField field = _fields != null ? _fields.Find(f => f.Name == fieldName) : null;
                         if (field != null)
                         {
                             fields.Add(field);
@@ -2954,13 +2953,16 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
 
         private void _esriMap_ClusterExtentChanging(object sender, ExtentEventArgs e)
         {
-            this.SetClusterRendering(e.NewExtent, true);//done for progress update
+            if (CanCluster())
+            {
+                this.SetClusterRendering(e.NewExtent, true);//done for progress update
+            }
         }
 
         private void global_ClusterExtentChanging(object sender, EventArgs e)
         {
             Envelope globalNew = Velroren.Production.Gis.ArcGisWpf.Utilities.MapGlobalSingleton.Instance.GetGlobal("ExtentChanging") as Envelope;
-            if (globalNew != null)
+            if (globalNew != null && CanCluster())
             {
                 SetClusterRendering(globalNew, true);
             }
@@ -3212,6 +3214,10 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             }
             _spatialCount = GetCount(GeometryFactory.Extent(globalNew));
             Velroren.Production.Gis.Renderer.ExtentCountDependentRenderer extentCountDependentRenderer = _wrapperSet.SymbolRenderer as Velroren.Production.Gis.Renderer.ExtentCountDependentRenderer;
+            if (extentCountDependentRenderer == null)
+            {
+                return;
+            }
             int oldRange = 0;
             if (extentCountDependentRenderer.Custom != null)
             {
@@ -3623,7 +3629,15 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         {
             if (fieldValue != null)
             {
-                IField field = _fields.Find(f => f.Name == fieldValue.Field.Name);
+                IField field = null;
+                if (fieldValue.Field.Name == _idField.Name)
+                {
+                    field = _idField;
+                }
+                else
+                {
+                    field = _fields.Find(f => f.Name == fieldValue.Field.Name);
+                }
                 if (field != null)
                 {
                     List<ESRI.ArcGIS.Client.Graphic> graphics = GraphicLayerUtilities.GetGraphics(GetGraphics().ToList(), fieldValue);
@@ -4073,6 +4087,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         public void Dispose()
         {
             UnSubscribe();
+            _drawLineControl.OnUnClickEvent -= new EventHandler(WrapperSetGraphicLayer_OnUnClickEvent);
         }
 
         /// <summary>
@@ -4145,6 +4160,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
             _esriMap.ExtentChanging -= new EventHandler<ExtentEventArgs>(_esriMap_LabelExtentChanging);
             _esriMap.PreviewMouseMove -= new System.Windows.Input.MouseEventHandler(_esriMap_DrawlinePreviewMouseMove);
             Velroren.Production.Gis.ArcGisWpf.Utilities.MapGlobalSingleton.Instance.OnExtentChanging -= new EventHandler<EventArgs>(global_ClusterExtentChanging);
+            Velroren.Production.Gis.ArcGisWpf.Utilities.MapGlobalSingleton.Instance.OnExtentChanging -= new EventHandler<EventArgs>(global_ExtentChangingIconify);
         }
 
         /// <summary>
