@@ -311,6 +311,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
               else
               {
                 switchMap = false;
+                _serverLayerName = layerId;
+                IsReady = true;
+                continue;
               }
             }
             // Drawn shapes are collected before their layers are deleted, and Initialize adds them
