@@ -831,9 +831,19 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             get
             {
 
-                // The result is the union of both overlay layers' extents.
-                Extent gExtent = new Extent(_graphicLayer.Extent);
-                gExtent = gExtent.Union(new Extent(_graphicElementLayer.Extent));
+                // The result is the union of both overlay layers' extents; null while neither
+                // layer exists or holds a graphic.
+                IExtent graphicExtent = _graphicLayer == null ? null : _graphicLayer.Extent;
+                IExtent elementExtent = _graphicElementLayer == null ? null : _graphicElementLayer.Extent;
+                if (graphicExtent == null)
+                {
+                    return elementExtent;
+                }
+                Extent gExtent = new Extent(graphicExtent);
+                if (elementExtent != null)
+                {
+                    gExtent = gExtent.Union(new Extent(elementExtent));
+                }
                 return gExtent;
             }
         }
