@@ -739,6 +739,21 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             }
            
             
+            if (_animationSetCollection.Contains(name))
+            {
+                var layer = _animationSetCollection.GetLayer(name) as IDisposable;
+                if (layer != null) layer.Dispose();
+                _animationSetCollection.Remove(name);
+
+               //for special layer, no delete layer event in deleteLayer(name)
+                if (deleteLayer)
+                {
+                    DeleteLayer(name);
+                }
+
+                this.RaiseMapSetDeletedEvent(new StringEventArgs(name));
+            }
+
             if (IsWrapperSetLayer(name))
             {
 
