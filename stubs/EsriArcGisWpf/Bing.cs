@@ -63,15 +63,19 @@ namespace ESRI.ArcGIS.Client.Bing.GeocodeService
         public ObservableCollection<GeocodeResult> Results { get { return _results; } }
     }
 
-    public class GeocodeCompletedEventArgs : EventArgs
+    public class GeocodeCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
     {
+        public GeocodeCompletedEventArgs() : base(null, false, null) { }
+
         private readonly GeocodeResponse _result = new GeocodeResponse();
 
         public GeocodeResponse Result { get { return _result; } }
     }
 
-    public class ReverseGeocodeCompletedEventArgs : EventArgs
+    public class ReverseGeocodeCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
     {
+        public ReverseGeocodeCompletedEventArgs() : base(null, false, null) { }
+
         private readonly GeocodeResponse _result = new GeocodeResponse();
 
         public GeocodeResponse Result { get { return _result; } }

@@ -328,6 +328,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
                     if (exclude == null || !exclude.Contains(name))
                     {
                         list.Add(set);
+                        setNames.Add(name);
                     }
                 }
             }
@@ -346,6 +347,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
                     if (exclude == null || !exclude.Contains(name))
                     {
                         list.Add(set);
+                        setNames.Add(name);
                     }
                 }
             }
@@ -363,6 +365,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
                     if (exclude == null || !exclude.Contains(name))
                     {
                         list.Add(set);
+                        setNames.Add(name);
                     }
                 }
             }
@@ -380,6 +383,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
                     if (exclude == null || !exclude.Contains(name))
                     {
                         list.Add(set);
+                        setNames.Add(name);
                     }
                 }
             }
@@ -397,6 +401,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
                     if (exclude == null || !exclude.Contains(name))
                     {
                         list.Add(set);
+                        setNames.Add(name);
                     }
                 }
             }
@@ -619,14 +624,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         private void Geocode_Complete(object sender, GeocodeCompletedEventArgs args)
         {
             UnSetMousePointerWait();
-            GeocodeResponse response = args.Result;
+            GeocodeResponse response = args.Error == null ? args.Result : null;
             bool success = true;
             string key = _geocodeInputLocation;
             Dictionary<string, GisShape.IShape> dataValues = new Dictionary<string, GisShape.IShape>();
 
             // No results means success is false. The callback still runs, with an empty
             // dictionary.
-            if (response.Results.Count != 0)
+            if (response != null && response.Results.Count != 0)
             {
                 int count = 0;
                 foreach (GeocodeResult result in response.Results)
@@ -731,7 +736,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             // "No results" is reported together with success false when the service returns
             // nothing.
             string location = "No results";
-            if (args.Result.Results.Count != 0)
+            if (args.Error == null && args.Result != null && args.Result.Results.Count != 0)
             {
                 // Only the first result's display name is used.
                 GeocodeResult result = args.Result.Results[0];
