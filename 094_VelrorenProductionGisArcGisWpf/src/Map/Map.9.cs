@@ -459,7 +459,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
         }
 
         /// <summary>
-        /// Unlike the getters, this does not guard against a null SpatialFileSet. Unsupported layer
+        /// Like the getters, this ignores a missing SpatialFileSet. Unsupported layer
         /// types are ignored silently.
         /// </summary>
         public void SetLabeledFieldNames(object olayer, List<string> labeledFieldNames)
@@ -473,7 +473,10 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             if (olayer is SpatialFileGraphicLayer)
             {
                 var l = olayer as SpatialFileGraphicLayer;
-                l.SpatialFileSet.SetLabeledFieldNames(labeledFieldNames);
+                if (l.SpatialFileSet != null)
+                {
+                    l.SpatialFileSet.SetLabeledFieldNames(labeledFieldNames);
+                }
                 return;
             }
             if (olayer is WrapperSetGraphicLayer)
