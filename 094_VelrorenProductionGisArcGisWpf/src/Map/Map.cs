@@ -266,9 +266,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map {
               // click, so the distance is measured again in screen pixels.
               foreach (Esri.Graphic graphic in graphics) {
                 if (graphic.Geometry != null && graphic.Geometry is EsriGeometry.Polyline) {
-                  // This id is kept even when the distance test fails, so if no later graphic
-                  // matches, the id of the last polyline tested is reported.
-                  shapeRecordId = Utilities.MapUtilities.GetValue(graphic, Data.LayerFieldName.SHAPERECORDID) as string;
+                  // This id is reported only when the distance test passes.
+                  string polylineId = Utilities.MapUtilities.GetValue(graphic, Data.LayerFieldName.SHAPERECORDID) as string;
                   GisShape.PolyLine polyline = Shape.GeometryFactory.InternalPolyline(graphic.Geometry as EsriGeometry.Polyline, false);
                   // The copy's vertices are moved into screen pixels so that the distance is in
                   // the same unit as the tolerance. For example, a vertex 12 pixels from the click
@@ -284,6 +283,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map {
                   GisShape.Point screenPoint = new GisShape.Point(_mouseDownPoint.X, _mouseDownPoint.Y, GisData.CoordinateSystem.GetScreen());
                   double distance = Velroren.Production.Gis.Utilities.GeneralMapUtilities.DistanceFromPointToShape(screenPoint, polyline);
                   if (distance < tolerance) {
+                    shapeRecordId = polylineId;
                     found = true;
                     break;
                   }
