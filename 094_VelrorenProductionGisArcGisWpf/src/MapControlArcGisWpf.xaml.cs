@@ -427,8 +427,8 @@ namespace Velroren.Production.Gis.ArcGisWpf
     /// Borrows parts from another control so two controls can share them. The first visible local
     /// part decides which branch runs, in the order map, TOC, overview map. Inside that branch the
     /// first visible part of the other control is shared, so at most one kind of part is rebound
-    /// per call. In the TOC and overview branches the local parts are used without null checks, so
-    /// they must exist.
+    /// per call. The TOC and layout parts exist only once set from outside, so they are checked
+    /// for null; the other local parts are always created.
     /// </summary>
     void IMapContainer.BindMapControl(IMapControl otherMapControl)
     {
@@ -481,7 +481,10 @@ namespace Velroren.Production.Gis.ArcGisWpf
           (_overviewMap as IMapParts).MapPart = map;
           (_toolBar as IMapParts).MapPart = map;
           (_statusBar as IMapParts).MapPart = map;
-          (_layout as IMapParts).MapPart = map;
+          if (_layout != null)
+          {
+            (_layout as IMapParts).MapPart = map;
+          }
           (_statusBar as IMapParts).MapPart = map;
         }
         else if (otherOverviewMap != null && otherOverviewMap.Visible)
@@ -491,7 +494,10 @@ namespace Velroren.Production.Gis.ArcGisWpf
           (_toc as IMapParts).OverviewMapPart = overviewMap;
           (_toolBar as IMapParts).OverviewMapPart = overviewMap;
           (_statusBar as IMapParts).OverviewMapPart = overviewMap;
-          (_layout as IMapParts).OverviewMapPart = overviewMap;
+          if (_layout != null)
+          {
+            (_layout as IMapParts).OverviewMapPart = overviewMap;
+          }
           (_statusBar as IMapParts).OverviewMapPart = overviewMap;
         }
       }
@@ -501,11 +507,17 @@ namespace Velroren.Production.Gis.ArcGisWpf
         if (otherMap != null && otherMap.Visible)
         {
           Velroren.Production.Gis.Map.IMapPart map = (otherMapControl as IMapParts).MapPart;
-          (_toc as IMapParts).MapPart = map;
+          if (_toc != null)
+          {
+            (_toc as IMapParts).MapPart = map;
+          }
           (_overviewMap as IMapParts).MapPart = map;
           (_toolBar as IMapParts).MapPart = map;
           (_statusBar as IMapParts).MapPart = map;
-          (_layout as IMapParts).MapPart = map;
+          if (_layout != null)
+          {
+            (_layout as IMapParts).MapPart = map;
+          }
           (_statusBar as IMapParts).MapPart = map;
         }
         else if (otherToc != null && otherToc.Visible)
@@ -515,7 +527,10 @@ namespace Velroren.Production.Gis.ArcGisWpf
           (_overviewMap as IMapParts).TocPart = toc;
           (_toolBar as IMapParts).TocPart = toc;
           (_statusBar as IMapParts).TocPart = toc;
-          (_layout as IMapParts).TocPart = toc;
+          if (_layout != null)
+          {
+            (_layout as IMapParts).TocPart = toc;
+          }
           (_statusBar as IMapParts).TocPart = toc;
         }
       }
@@ -1036,18 +1051,18 @@ namespace Velroren.Production.Gis.ArcGisWpf
     }
 
     /// <summary>
-    /// The handler is wrapped through value.Invoke. Removal matches because delegates compare by
-    /// target and method, so the same handler instance used for add must be passed to remove.
+    /// The handler is stored as given. Removal matches because delegates compare by target and
+    /// method, so an equal handler passed to remove takes it out.
     /// </summary>
     event EventHandler<EventArgs> IMap.OnMapExtentUpdated
     {
       add
       {
-        OnMapExtentUpdated += value.Invoke;
+        OnMapExtentUpdated += value;
       }
       remove
       {
-        OnMapExtentUpdated -= value.Invoke;
+        OnMapExtentUpdated -= value;
       }
     }
 
