@@ -97,7 +97,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Renderer
                 Velroren.Production.Gis.Symbol.FontSymbol symbol = (Velroren.Production.Gis.Symbol.FontSymbol)renderer.Symbol;
                 object marker = Velroren.Production.Gis.ArcGisWpf.Symbol.SymbolFactory.Create(symbol);
 
-                ESRI.ArcGIS.Client.Symbols.Symbol sym = (ESRI.ArcGIS.Client.Symbols.Symbol)marker;
+                CustomFontSymbol font = marker as CustomFontSymbol;
+                ESRI.ArcGIS.Client.Symbols.Symbol sym = font != null ? font.Symbol as ESRI.ArcGIS.Client.Symbols.Symbol : (ESRI.ArcGIS.Client.Symbols.Symbol)marker;
                 render.Symbol = sym;
             }
             else if (renderer.Symbol is Velroren.Production.Gis.Symbol.LineSymbol)
@@ -139,7 +140,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.Renderer
             string name = unique.Field0.Name;
 
             uniqueRenderer.Attribute = name;
-            uniqueRenderer.DefaultSymbol = SymbolFactory.Create(renderer.DefaultSymbol) as ESRI.ArcGIS.Client.Symbols.Symbol;            
+            object defaultSymbol = SymbolFactory.Create(renderer.DefaultSymbol);
+            CustomFontSymbol defaultFont = defaultSymbol as CustomFontSymbol;
+            uniqueRenderer.DefaultSymbol = defaultFont != null ? defaultFont.Symbol as ESRI.ArcGIS.Client.Symbols.Symbol : defaultSymbol as ESRI.ArcGIS.Client.Symbols.Symbol;
             System.Collections.ArrayList values = unique.GetValues();
             // Each value is a category value matched against the attribute.
             foreach (object orgValue in values)
