@@ -318,9 +318,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.Shape
                 mPoint.Points.Add(mapPoint);
             }
 
-            // The collection is tagged with the source reference even when every point was
-            // converted to the map CRS.
-            mPoint.SpatialReference = spatialReference;
+            // The collection is tagged with the map reference when the points were converted,
+            // otherwise with the source reference.
+            mPoint.SpatialReference = hasToConvert ? SpatialReference(mapCoordinateSystem) : spatialReference;
 
             return mPoint;
         }
