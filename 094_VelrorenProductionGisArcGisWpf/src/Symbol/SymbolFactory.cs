@@ -190,6 +190,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.Symbol
 
         private static object CustomMarker(Velroren.Production.Gis.Symbol.PointSymbol pointSymbol, int maxSize, bool optimized)
         {
+            CustomPictureMarkerSymbol built = pointSymbol.Custom as CustomPictureMarkerSymbol;
+            if (built != null)
+            {
+                return built;
+            }
             // A template that contains "Binding" can't be baked into a bitmap. It is rendered once
             // with no data context, so its bindings would resolve to nothing. Such templates
             // always take the live-template path.
@@ -304,7 +309,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Symbol
 
                     System.Windows.Media.Visual visualElement = System.Windows.Markup.XamlReader.Parse(visual) as System.Windows.Media.Visual;
                     width = (visualElement as FrameworkElement).Width;
-                    height = (visualElement as FrameworkElement).Width;
+                    height = (visualElement as FrameworkElement).Height;
 
 
                     width = GetSymbolDoubleSize(width, maxSize);
@@ -361,7 +366,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Symbol
 
                 //the offset is applied once for rendering purposes
                 double xOffsetRendering = targetWidth / 2.0;
-                double yOffsetRendering = targetWidth / 2.0;
+                double yOffsetRendering = targetHeight / 2.0;
                 customPictureMarkerSymbol.XTranslate = pointSymbol.XOffset - xOffsetRendering;
                 customPictureMarkerSymbol.YTranslate = pointSymbol.YOffset - yOffsetRendering;
 
@@ -432,8 +437,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Symbol
                     // template stays unresolved.
                     stringTemplate = stringTemplate.Replace("{Binding Symbol.Size}", Convert.ToString(size));
                     // Color.Name yields a known colour name or a hex ARGB string. A known name is
-                    // a valid WPF colour string, but a bare hex name has no leading '#'.
-                    string strColor = pointSymbol.Color.Name;
+                    // a valid WPF colour string, and a hex name gets a leading '#'.
+                    string strColor = pointSymbol.Color.IsNamedColor ? pointSymbol.Color.Name : "#" + pointSymbol.Color.Name;
                     stringTemplate = stringTemplate.Replace("{Binding Symbol.Color}", strColor);
                     image = GetXamlBitmap(stringTemplate, size, crop);
                 }
@@ -2075,16 +2080,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Symbol
             string prePath = GetVisual(xaml);
             System.Windows.Media.Visual visual = System.Windows.Markup.XamlReader.Parse(prePath) as System.Windows.Media.Visual;
             double width = (visual as FrameworkElement).Width;
-            double height = (visual as FrameworkElement).Width;
+            double height = (visual as FrameworkElement).Height;
             UIElement uiElement = visual as UIElement;
-            // Without an explicit root Width the icon uses the requested size, unless crop is set,
-            // in which case the size stays NaN.
+            // Without an explicit root Width the icon uses the requested size.
             if (double.IsNaN(width) || double.IsNaN(height))
             {
-                if (!crop)
-                {
-                    width = height = size;
-                }
+                width = height = size;
                 if (width == 0)
                 {
                     width = height = 2;
