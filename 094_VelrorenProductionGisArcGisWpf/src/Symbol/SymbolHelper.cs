@@ -23,9 +23,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.Symbol
                     if (lookupValue != null)
                     {
                         // The as-cast yields null when the renderer is not a UniqueRenderer, and
-                        // the next line then calls GetSymbol on it.
+                        // the lookup is then skipped.
                         UniqueRenderer uniqueRenderer = renderer as UniqueRenderer;
-                        symbol = uniqueRenderer.GetSymbol(lookupValue);
+                        symbol = uniqueRenderer != null ? uniqueRenderer.GetSymbol(lookupValue) : null;
                     }
                 }
             }
