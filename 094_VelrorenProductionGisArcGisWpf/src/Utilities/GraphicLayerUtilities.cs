@@ -500,14 +500,13 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
             
             if (graphicsLayer != null)
             {
-                // The rectangle starts one radius left of and above the point but is only one
-                // radius wide and high, so it covers the top-left quadrant around the point. For
-                // example, point (100, 100) with radius 5 gives a rectangle from (95, 95) to (100,
-                // 100).
+                // The rectangle starts one radius left of and above the point and is two radii
+                // wide and high, so it is centred on the point. For example, point (100, 100)
+                // with radius 5 gives a rectangle from (95, 95) to (105, 105).
                 double halfRadius = radius;
                 double x = point.X - halfRadius;
                 double y = point.Y - halfRadius;
-                Rect rectangle = new Rect(x, y, radius, radius);
+                Rect rectangle = new Rect(x, y, 2 * radius, 2 * radius);
                 IEnumerable<Graphic> graphics = graphicsLayer.FindGraphicsInHostCoordinates(rectangle);
                 hitGraphics = graphics.ToList();
             }
@@ -543,7 +542,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
                 double halfRadius = radius;
                 double x = point.X - halfRadius;
                 double y = point.Y - halfRadius;
-                Rect rectangle = new Rect(x, y, radius, radius);
+                Rect rectangle = new Rect(x, y, 2 * radius, 2 * radius);
                 IEnumerable<Graphic> graphics = graphicsLayer.FindGraphicsInHostCoordinates(rectangle);
                 hitGraphics = graphics.ToList();
                 if (hitGraphics.Count == 0)
@@ -607,7 +606,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
                 double halfRadius = radius;
                 double x = point.X - halfRadius;
                 double y = point.Y - halfRadius;
-                Rect rectangle = new Rect(x, y, radius, radius);
+                Rect rectangle = new Rect(x, y, 2 * radius, 2 * radius);
                 IEnumerable<Graphic> graphics = graphicsLayer.FindGraphicsInHostCoordinates(rectangle);
                 hitGraphics = graphics.ToList();
             }
@@ -680,14 +679,19 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
             Point upperLeftPoint = esriMap.MapToScreen(upperLeft);
             Point lowerRightPoint = esriMap.MapToScreen(lowerRight);
             
-            // The square is sized only from the horizontal span of the extent, so the height of
-            // the extent is ignored. A zero-width extent, such as a single point, gets a 5-pixel
-            // square so the hit test still has an area. For example, a span of 120 to 180 pixels
-            // gives a 60 by 60 square placed at the upper-left corner.
+            // The rectangle is sized from the horizontal and vertical spans of the extent. A zero
+            // span, such as from a single point, becomes 5 pixels so the hit test still has an
+            // area. For example, spans of 120 to 180 and 100 to 140 pixels give a 60 by 40
+            // rectangle placed at the upper-left corner.
             double width = lowerRightPoint.X - upperLeftPoint.X;
+            double height = lowerRightPoint.Y - upperLeftPoint.Y;
             if (width == 0)
             {
                 width = 5;
+            }
+            if (height == 0)
+            {
+                height = 5;
             }
             // The corner is placed in host coordinates, but the width is measured in map-control
             // pixels. Both use the same scale because the transform between them only shifts the
@@ -695,7 +699,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
             Point point = GetHostCoordinate(esriMap, extent.UpperLeft);
             double x = point.X;
             double y = point.Y;
-            Rect rect = new Rect(x, y, width, width);
+            Rect rect = new Rect(x, y, width, height);
             return rect;
         }
 
@@ -790,6 +794,10 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
             foreach (Graphic graphic in graphicsLayer.Graphics)
             {
                 var geom = graphic.Geometry;
+                if (geom == null)
+                {
+                    continue;
+                }
                 // Points are tested exactly against the polygon. Other geometry is tested only by
                 // comparing its extent with the polygon's extent, so a line outside a concave
                 // polygon can still be counted.
