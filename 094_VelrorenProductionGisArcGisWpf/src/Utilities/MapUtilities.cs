@@ -2609,7 +2609,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
             {
                 envelope = GetPointEnvelope(esriMap,envelope, 25);
             }
-            FixEnvelopeSpatialReference(esriMap, envelope);
+            envelope = FixEnvelopeSpatialReference(esriMap, envelope);
             // Stored before ZoomTo, so the value is already set when the map starts its extent
             // change.
             MapGlobalSingleton.Instance.SetGlobal(MapGlobalSingleton.EXTENT_CHANGING, envelope); 
@@ -5013,8 +5013,10 @@ namespace Velroren.Production.Gis.ArcGisWpf.Utilities
                 // until the server answers.
                 HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
                 request.Method = "HEAD";
-                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-                return response.StatusCode == HttpStatusCode.OK;
+                using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+                {
+                    return response.StatusCode == HttpStatusCode.OK;
+                }
             }
             catch
             {
