@@ -289,16 +289,19 @@ namespace Velroren.Production.Gis.Symbol
                 {
                     SimpleMarkerSymbol simpleSymbol = symbol as SimpleMarkerSymbol;
                     simpleSymbol.Color = new SolidColorBrush(ArcGisWpf.Utilities.MapUtilities.GetMediaColor(color));
+                    isSucceeded = true;
                 }
                 else if (symbol is ESRI.ArcGIS.Client.Symbols.LineSymbol)
                 {
                     ESRI.ArcGIS.Client.Symbols.LineSymbol lineSymbol = symbol as ESRI.ArcGIS.Client.Symbols.LineSymbol;
                     lineSymbol.Color = new SolidColorBrush(ArcGisWpf.Utilities.MapUtilities.GetMediaColor(color));
+                    isSucceeded = true;
                 }
                 else if (symbol is ESRI.ArcGIS.Client.Symbols.TextSymbol)
                 {
                     ESRI.ArcGIS.Client.Symbols.TextSymbol textSymbol = symbol as ESRI.ArcGIS.Client.Symbols.TextSymbol;
                     textSymbol.Foreground = new SolidColorBrush(ArcGisWpf.Utilities.MapUtilities.GetMediaColor(color));
+                    isSucceeded = true;
                 }
 
                 // This check stands apart from the chain above, so it runs even after one of the
@@ -307,11 +310,11 @@ namespace Velroren.Production.Gis.Symbol
                 {
                     Velroren.Production.Gis.ArcGisWpf.Symbol.CustomMarkerSymbol markerSymbol = symbol as Velroren.Production.Gis.ArcGisWpf.Symbol.CustomMarkerSymbol;
                     markerSymbol.Color = new SolidColorBrush(ArcGisWpf.Utilities.MapUtilities.GetMediaColor(color));
+                    isSucceeded = true;
                 }
             }
 
-            // Stays false in every case, even when a colour was applied, so the result cannot tell
-            // whether anything changed.
+            // True when a colour was applied to a matched type, false otherwise.
             return isSucceeded;
         }
     }
