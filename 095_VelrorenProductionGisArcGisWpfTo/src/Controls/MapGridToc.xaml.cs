@@ -27,6 +27,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
         /// </summary>
         public void Show()
         {
+            if (_window != null)
+            {
+                _window.Content = null;
+                if (_window.IsVisible)
+                {
+                    _window.Close();
+                }
+            }
             _window = new Window { Title = "Map Toc", Content = this };
             _window.SizeToContent = SizeToContent.WidthAndHeight;
             _window.ResizeMode = ResizeMode.NoResize;           
