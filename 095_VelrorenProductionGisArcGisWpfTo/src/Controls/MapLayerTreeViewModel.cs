@@ -463,7 +463,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                   tocLayer.HasSymbol = (legend.SelectedLegendItem.SourceSymbol is Velroren.Production.Gis.Symbol.PointSymbol 
                       || legend.SelectedLegendItem.SourceSymbol is Velroren.Production.Gis.Symbol.LineSymbol 
                       || legend.SelectedLegendItem.SourceSymbol is Velroren.Production.Gis.Symbol.FillSymbol);
-              tocLayer.HasSymbol=false;
               }
               
             else
@@ -510,7 +509,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
 
     private void RemoveLayer(string name)
     {
-        TocGroup tocGroup = _tocGroupsReversed.FirstOrDefault(t => t.Name == name);
+        TocGroup tocGroup = _tocGroupsReversed.FirstOrDefault(t => t.Custom is ESRI.ArcGIS.Client.Layer && ((ESRI.ArcGIS.Client.Layer)t.Custom).ID == name);
         if (tocGroup != null)
         {
             tocGroup.PropertyChanged -= new PropertyChangedEventHandler(tocLayer_PropertyChanged);
@@ -777,6 +776,23 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
 
     public override void Dispose()
     {
+      (MapControl as IMapLayers).OnMapLayerAdded -= new EventHandler<StringEventArgs>(mapControl_OnMapLayerAdded);
+      (MapControl as IMapLayers).OnMapLayerDeleted -= new EventHandler<StringEventArgs>(mapControl_OnMapLayerDeleted);
+      (MapControl as IMapLayers).OnMapLayerSelected -= new EventHandler<StringEventArgs>(mapControl_OnMapLayerSelected);
+      (MapControl as IMapLayers).OnMapLayerMoved -= new EventHandler<StringEventArgs>(mapControl_OnMapLayerMoved);
+      (MapControl as IMapLayers).OnMapLayerVisibilityChanged -= new EventHandler<ValueEventArgs<Tuple>>(MapControl_OnMapLayerVisibilityChanged);
+      foreach (TocGroup tocGroup in TocGroups)
+      {
+        tocGroup.PropertyChanged -= new PropertyChangedEventHandler(tocLayer_PropertyChanged);
+        foreach (TocLayer tocLayer in tocGroup.Children)
+          tocLayer.PropertyChanged -= new PropertyChangedEventHandler(tocLayer_PropertyChanged);
+        if (tocGroup.Legend != null)
+        {
+          tocGroup.Legend.CollectionChanged -= new System.Collections.Specialized.NotifyCollectionChangedEventHandler(legend_CollectionChanged);
+          foreach (var legendItem in tocGroup.Legend)
+            legendItem.PropertyChanged -= new PropertyChangedEventHandler(legendItem_PropertyChanged);
+        }
+      }
       LayerViewModel.Dispose();
     }
   }
