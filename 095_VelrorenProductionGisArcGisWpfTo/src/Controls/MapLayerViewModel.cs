@@ -951,12 +951,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                     var capName = lfst.ToString();
 
                     // The style from the map is capitalized so that it matches the localized list
-                    // entries; a style not found gives index -1.
+                    // entries; a style not found falls back to the first entry.
                     capName = GeneralUtilities.CapitalizeWords(capName);
 
                     int fontStyleIndex = _labelFontStyleList.IndexOf(capName);
 
-                    SelectedLabelFontStyle = LabelFontStyleList[fontStyleIndex];
+                    SelectedLabelFontStyle = LabelFontStyleList[fontStyleIndex >= 0 ? fontStyleIndex : 0];
 
                     Color color = MapControl.GetLabelColor(_layer);
                     SelectedLabelColor = GetMediaColor(color);
@@ -1032,11 +1032,9 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
 
                         double dval = Convert.ToDouble(wset.SplitUpUnitValue.Value);
 
-                        // The value is converted to metres, for example 2 km gives 2000, while
-                        // SelectedUnit still shows the set's own unit.
-                        double convertedValue = Units.Convert(dval, wset.SplitUpUnitValue.Unit, Unit.METER);
-                        
-                        Interval = convertedValue;                        
+                        // The interval is shown in the set's own unit, the same unit that
+                        // SelectedUnit shows.
+                        Interval = dval;                        
                     }
 
 
