@@ -40,11 +40,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
         /// system code.
         /// </summary>
         public static string WEATHERXML_4326 = "<Layer Family=\"Ogc\" Class=\"Wms\" CrsId=\"4326\"  Id=\"Weather\"  Url=\"http://mesonet.agron.iastate.edu/cgi-bin/wms/nexrad/n0r.cgi\" "
-                                             + "Version=\"1.1.1\" Format=\"png\" Layers=\"nexrad-n0r,nexrad-n0r-m05m,nexrad-n0r-m10m,nexrad-n0r-m15m,nexrad-n0r-m20m,nexrad-n0r-m25m,nexrad-n0r-m30m,nexrad-n0r-m35m,nexrad-n0r-m40m,,nexrad-n0r-m40m,nexrad-n0r-m50m\" "
+                                             + "Version=\"1.1.1\" Format=\"png\" Layers=\"nexrad-n0r,nexrad-n0r-m05m,nexrad-n0r-m10m,nexrad-n0r-m15m,nexrad-n0r-m20m,nexrad-n0r-m25m,nexrad-n0r-m30m,nexrad-n0r-m35m,nexrad-n0r-m40m,nexrad-n0r-m45m,nexrad-n0r-m50m\" "
                                              + "Styles=\"default,default\" Transparentbg=\"true\" />";
 
         public static string WEATHERXML_102100 = "<Layer Family=\"Ogc\" Class=\"Wms\" CrsId=\"102100\"  Id=\"Weather\"  Url=\"http://mesonet.agron.iastate.edu/cgi-bin/wms/nexrad/n0r.cgi\" "
-                                             + "Version=\"1.1.1\" Format=\"png\" Layers=\"nexrad-n0r-900913,nexrad-n0r-900913-m05m,nexrad-n0r-900913-m10m,nexrad-n0r-900913-m15m,nexrad-n0r-900913-m20m,nexrad-n0r-900913-m25m,nexrad-n0r-900913-m30m,nexrad-n0r-900913-m35m,nexrad-n0r-900913-m40m,nexrad-n0r-900913-m40m,nexrad-n0r-900913-m50m\" "
+                                             + "Version=\"1.1.1\" Format=\"png\" Layers=\"nexrad-n0r-900913,nexrad-n0r-900913-m05m,nexrad-n0r-900913-m10m,nexrad-n0r-900913-m15m,nexrad-n0r-900913-m20m,nexrad-n0r-900913-m25m,nexrad-n0r-900913-m30m,nexrad-n0r-900913-m35m,nexrad-n0r-900913-m40m,nexrad-n0r-900913-m45m,nexrad-n0r-900913-m50m\" "
                                              + "Styles=\"default,default\" Transparentbg=\"true\" />";
 
         /// <summary>
@@ -1099,6 +1099,8 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                     key = "User";
                     val = null;
                     WmsMap = "";
+                    User = "";
+                    Password = "";
                     
                     if (mapServiceSet.Parameters.ContainsKey(key))
                     {
