@@ -321,14 +321,17 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
         }
 
         /// <summary>
-        /// Only a modeless window reference is dropped, so the next Show builds a fresh window.
+        /// The closed window reference is dropped and the control detached from it, so the next
+        /// Show or ShowDialog builds a fresh window.
         /// </summary>
         void window_Closed(object sender, EventArgs e)
         {
-            if (!_modal)
+            Window closedWindow = sender as Window;
+            if (closedWindow != null)
             {
-                _window = null;
+                closedWindow.Content = null;
             }
+            _window = null;
             // Handlers receive null event args.
             if (OnWindowClosed != null)
                 OnWindowClosed(sender, null);
