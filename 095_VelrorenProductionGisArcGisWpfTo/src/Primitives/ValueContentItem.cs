@@ -82,7 +82,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Primitives
                 // This writes back the value that just arrived. An equal value raises no new
                 // change, so the callback does not recurse.
                 if (prop != null)
-                    item.ToolTip = prop;
+                    item.SetCurrentValue(ToolTipProperty, prop);
             }
         }
     }
