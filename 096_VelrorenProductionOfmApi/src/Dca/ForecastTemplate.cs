@@ -204,7 +204,7 @@ namespace Velroren.Production.Ofm.Api.Dca
                 hashCode = (hashCode * 397) ^ (GasPlan != null ? GasPlan.GetHashCode() : 0);
                 if (UserPhasePlans != null)
                 {
-                    hashCode = UserPhasePlans.Aggregate(hashCode, (current, t) => (current * 397) ^ t.GetHashCode());
+                    hashCode = UserPhasePlans.Aggregate(hashCode, (current, t) => (current * 397) ^ (t != null ? t.GetHashCode() : 0));
                 }
 
                 hashCode = (hashCode * 397) ^ (WaterPlan != null ? WaterPlan.GetHashCode() : 0);
