@@ -81,15 +81,18 @@ namespace Velroren.Production.Ofm.Api.Dca
 
 
         /// <summary>
-        /// Built through the constructor, then ReportDateVariable and FitMethod are set. Variable
+        /// Built through the constructor, then ReportDate, ReportDateVariable, FitMethod and
+        /// ReportDateTypeMethod are set. Variable
         /// and Phase references are shared with the original.
         /// </summary>
         public RatioForecastPlan Clone()
         {
             return new RatioForecastPlan(Phase, Method, DateVariable, CumVariable, RatioVariable, DataFilterType, ConfidenceLevel, VariableFilter, RatioFunction, StartRatioType, UserStartRatio, EndRatioType, UserEndRatio)
             {
+                ReportDate = ReportDate,
                 ReportDateVariable = ReportDateVariable,
-                FitMethod = FitMethod
+                FitMethod = FitMethod,
+                ReportDateTypeMethod = ReportDateTypeMethod
             };
         }
 
