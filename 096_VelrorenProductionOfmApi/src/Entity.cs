@@ -363,6 +363,7 @@ namespace Velroren.Production.Ofm.Api
             {
                 // Only an actual removal marks the entity filtered.
                 this.IsFiltered = true;
+                this._hashCode = 0;
             }
 
             return removed;
@@ -399,10 +400,12 @@ namespace Velroren.Production.Ofm.Api
 
             if ((object)lhs != (object)rhs)
             {
-                // Operands with the same target type and permanent name are treated as the same
-                // set, and lhs is returned without looking at either set of completions.
+                // Unfiltered operands with the same target type and permanent name are treated as
+                // the same set, and lhs is returned without looking at either set of completions.
                 if (lhs.target.IsNull == false
                     && rhs.target.IsNull == false
+                    && lhs.IsFiltered == false
+                    && rhs.IsFiltered == false
                     && lhs.target.ItemType == rhs.target.ItemType
                     && lhs.target.PermanentName == rhs.target.PermanentName)
                 {
@@ -578,6 +581,10 @@ namespace Velroren.Production.Ofm.Api
         [OnDeserialized]
         internal void OnDeserialized(StreamingContext context)
         {
+            if (this._cachedPatterns == null)
+            {
+                this._cachedPatterns = new HashSet<Pattern>();
+            }
             this._cachedCompletions = null;
             // A null or empty name list leaves the set null, so it is loaded again from the target
             // or the platform on first use. An empty set is therefore not preserved; it is
