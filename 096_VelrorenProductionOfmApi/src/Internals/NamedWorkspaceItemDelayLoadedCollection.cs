@@ -49,7 +49,7 @@ namespace Velroren.Production.Ofm.Api.Internals
             Notify(ChangeAction.Reset);
         }
 
-        private bool _isLoading = false;
+        private volatile bool _isLoading = false;
         private void Notify(ChangeAction changeAction)
         {
             // Notifications are suppressed while the loader is filling the cache, so the initial
@@ -73,7 +73,7 @@ namespace Velroren.Production.Ofm.Api.Internals
             {
                 // An unknown name returns null, not an exception. A null name throws from the
                 // dictionary, unlike GetItemOrDefault.
-                if (cache == null) LoadData();
+                if (cache == null || _isLoading) LoadData();
                 if (!cache.ContainsKey(uniqueName)) return null;
                 return cache[uniqueName];
             }
@@ -81,7 +81,7 @@ namespace Velroren.Production.Ofm.Api.Internals
 
         public T GetItemOrDefault(string uniqueName)
         {
-            if (cache == null) LoadData();
+            if (cache == null || _isLoading) LoadData();
             // Loads before checking for null, so even a null lookup triggers the initial load.
             if (uniqueName == null) return null;
             T item;
@@ -171,9 +171,9 @@ namespace Velroren.Production.Ofm.Api.Internals
             {
                 // The flag is cleared only if the loader returns. An exception from the loader
                 // leaves notifications suppressed and keeps the half-filled cache.
-                _isLoading = true;
                 if (cache == null)
                 {
+                    _isLoading = true;
                     // The empty cache is assigned before the loader runs, so re-entrant reads
                     // during loading see it and do not recurse. Names compare case-insensitively
                     // in the current culture.
@@ -183,8 +183,8 @@ namespace Velroren.Production.Ofm.Api.Internals
                         // Pass in 'this(T)' as the type of instantiator
                         DataLoader(this);
                     }
+                    _isLoading = false;
                 }
-                _isLoading = false;
             }
         }
 
@@ -210,7 +210,7 @@ namespace Velroren.Production.Ofm.Api.Internals
 
         public void InitializeIfNeeded()
         {
-            if (cache == null) LoadData();
+            if (cache == null || _isLoading) LoadData();
         }
     }
 }
