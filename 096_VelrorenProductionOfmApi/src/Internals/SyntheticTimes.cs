@@ -43,7 +43,7 @@ namespace Velroren.Production.Ofm.Api.Internals
       TimeSpan span = endTime.Subtract(startTime);
       switch (periodLength)
       {
-        case ResultTimePeriodLength.Year: _count = endTime.Year - startTime.Year + 1; break;
+        case ResultTimePeriodLength.Year: _count = endTime.Year - startTime.Year; break;
         // Half-years are numbered year*2 + half. Mar 2020 to Aug 2021 gives 4044 - 4041 = 3, then
         // 4 after the end period is added below.
         case ResultTimePeriodLength.HalfYear:
@@ -86,8 +86,8 @@ namespace Velroren.Production.Ofm.Api.Internals
       else
         _startTime = startTime;
       // Adds one so that the end period is included. A zero count stays zero, so an empty range
-      // gives an empty list.
-      _count += _count == 0 ? 0 : 1;
+      // gives an empty list; two dates in the same year still give that one year.
+      _count += _count == 0 && periodLength != ResultTimePeriodLength.Year ? 0 : 1;
       _periodLength = periodLength;
     }
 
