@@ -6,7 +6,7 @@ namespace Velroren.Production.Ofm.Api
     /// <summary>
     /// An unrecoverable application error.
     /// </summary>
-    public class OfmException
+    public class OfmException : Exception
     {
         /// <summary>
         /// Constructors are internal, so only this assembly can create the exception; each takes
@@ -17,10 +17,12 @@ namespace Velroren.Production.Ofm.Api
         }
 
         internal OfmException(IStatusReader operationStatus, string message)
+            : base(message)
         {
         }
 
         internal OfmException(IStatusReader operationStatus, string message, Exception innerException)
+            : base(message, innerException)
         {
         }
     }
