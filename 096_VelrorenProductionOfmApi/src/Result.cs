@@ -136,9 +136,8 @@ namespace Velroren.Production.Ofm.Api
         #region Result conversion utilities
 
         /// <summary>
-        /// The output always has Count slots. A value that fails to convert is skipped without
-        /// advancing the index, so later values move up one slot and the trailing slots keep
-        /// default(T).
+        /// The output always has Count slots. A value that fails to convert leaves default(T) in
+        /// its own slot, so every value stays aligned with its sample time.
         /// </summary>
         internal static T[] ConvertResultArray<T>(Result source)
         {
@@ -163,16 +162,18 @@ namespace Velroren.Production.Ofm.Api
                     if (isDateType)
                     {
                         var convertedValue = DateUtilities.OfmDateToDateTime((double) value);
-                        result[index++] = (T) Convert.ChangeType(convertedValue, typeof (T));
+                        result[index] = (T) Convert.ChangeType(convertedValue, typeof (T));
                     }
                     else
                     {
-                        result[index++] = (T) Convert.ChangeType(value, typeof (T));
+                        result[index] = (T) Convert.ChangeType(value, typeof (T));
                     }
                 }
                 catch
                 {
                 }
+
+                index++;
             }
 
             return result;
@@ -210,12 +211,12 @@ namespace Velroren.Production.Ofm.Api
                 // branch below builds the string only for an override.
                 if (OverrideOutputMultiplier == null)
                 {
-                    return Variable.DisplayUnitsWithMultiplierName;
+                    return Variable?.DisplayUnitsWithMultiplierName ?? string.Empty;
                 }
 
                 // The workspace's current system uses the unit's DisplayName, English uses
                 // EnglishName, and metric uses MetricName. A missing unit adds nothing.
-                var unitsString = Variable.Unit == null
+                var unitsString = Variable?.Unit == null
                     ? string.Empty
                     : Variable.DisplayUnitSystem == UnitSystem.Current
                         ? Variable.Unit.DisplayName
