@@ -141,9 +141,9 @@ namespace Velroren.Production.Ofm.Api
 
             var currentResultPeriod = new ResultTimePeriod(sampleTimeData[_iStart2], PeriodLength);
 
-            // Restart the search from the first sample when the requested period ends before the
+            // Restart the search from the first sample when the requested period begins before the
             // sample where the previous search stopped.
-            var iStart = tryTimePeriod.End < currentResultPeriod.Begin ? 0 : _iStart2;
+            var iStart = tryTimePeriod.Begin < currentResultPeriod.Begin ? 0 : _iStart2;
 
             for (; iStart < Count; iStart++)
             {
