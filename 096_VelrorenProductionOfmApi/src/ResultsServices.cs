@@ -22,7 +22,7 @@ namespace Velroren.Production.Ofm.Api
         /// <summary>
         /// Static cache shared by every ResultsServices instance and every workspace. It holds the
         /// first empty result made for each T, keyed by type only. Dictionary is not thread-safe,
-        /// so concurrent first calls can collide on Add.
+        /// so every access takes a lock on it.
         /// </summary>
         private static readonly Dictionary<Type, Result> EmptyResults = new Dictionary<Type, Result>();
 
@@ -204,17 +204,20 @@ namespace Velroren.Production.Ofm.Api
         public Result<T> CreateEmptyResult<T>()
         {
             Result result;
-            // A cache hit returns the result built for the workspace that first asked for this T,
-            // so its workspace id may differ from this service's.
-            if (EmptyResults.TryGetValue(typeof (T), out result))
+            lock (EmptyResults)
             {
-                return (Result<T>) result;
+                // A cache hit returns the result built for the workspace that first asked for this T,
+                // so its workspace id may differ from this service's.
+                if (EmptyResults.TryGetValue(typeof (T), out result))
+                {
+                    return (Result<T>) result;
+                }
+                // Instant period, no times and no values. Callers share this instance, so its value
+                // list must not be changed.
+                var emptyResults = new Result<T>(_workspace.WorkspaceId, ResultTimePeriodLength.Instant, null, null, NoTimes, new List<T>());
+                EmptyResults.Add(typeof(T), emptyResults);
+                return emptyResults;
             }
-            // Instant period, no times and no values. Callers share this instance, so its value
-            // list must not be changed.
-            var emptyResults = new Result<T>(_workspace.WorkspaceId, ResultTimePeriodLength.Instant, null, null, NoTimes, new List<T>());
-            EmptyResults.Add(typeof(T), emptyResults);
-            return emptyResults;
         }
 
         /// <summary>
