@@ -43,10 +43,10 @@ namespace Velroren.Production.Ofm.Api
             // it returns early.
             this = new RgbaColor();
 
-            // Lengths from 1 to 5 pass this check, but Substring then throws. Only a length of 6
+            // Lengths below 6 or above 8 are marked invalid. Only a length of 6
             // or 8 parses cleanly. With 6 digits the alpha becomes 255, so "FF0000" gives opaque
             // red.
-            if (hexString.Length == 0 || hexString.Length > 8)
+            if (hexString.Length < 6 || hexString.Length > 8)
             {
                 SetInvalid();
                 return;
