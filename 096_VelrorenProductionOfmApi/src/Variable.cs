@@ -37,7 +37,13 @@ namespace Velroren.Production.Ofm.Api
         /// Facets are added only through AddFacet. The DictionaryFacets property returns this same
         /// list without a copy.
         /// </summary>
-        private readonly List<VariableDictionaryFacet> _facetList = new List<VariableDictionaryFacet>();
+        private List<VariableDictionaryFacet> _facetList = new List<VariableDictionaryFacet>();
+
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            _facetList = new List<VariableDictionaryFacet>();
+        }
 
         internal Variable() { }
 
