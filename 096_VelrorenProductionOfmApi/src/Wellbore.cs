@@ -22,9 +22,8 @@ namespace Velroren.Production.Ofm.Api
             : base(wellbore.Id, wellbore.Name, wellbore.internalIndex)
         {
             _rgbaColor = wellbore._rgbaColor;
-            // The cached entity is copied from the source wellbore; the entity argument is never
-            // stored.
-            _entity = wellbore._entity;
+            // The supplied entity is stored as the cached entity.
+            _entity = entity;
         }
 
         internal Wellbore(WorkspaceItemId id, string name, uint internalIndex)
