@@ -161,7 +161,8 @@ namespace Velroren.Production.Ofm.Api.PlugIn
         {
             var o = GetValidValuesAsObject(instance);
             // A single non-enumerable value is wrapped in a one-item list; when there is no items
-            // source, o is null, so for a value type T the cast throws.
+            // source, o is null and an empty list is returned.
+            if (o == null) return new List<T>();
             if (o is IEnumerable<T>)
             {
                 // The getter runs a second time here, so a property that computes its list is read
