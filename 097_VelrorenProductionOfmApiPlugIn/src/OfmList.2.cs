@@ -130,12 +130,12 @@ namespace Velroren.Production.Ofm.Api.PlugIn
                 throw new ArgumentException("The value is not the prescribed type");
             }
 
-            // The Add event raised here carries no index, so handlers cannot tell where the item
+            // The Add event raised here carries the index, so handlers can tell where the item
             // went.
             _backingList.Insert(index, (T)value);
             if (this.CollectionChanged != null)
             {
-                this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, value));
+                this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, value, index));
             }
         }
 
@@ -148,10 +148,10 @@ namespace Velroren.Production.Ofm.Api.PlugIn
 
             // The index is taken before removal so the event can say where the item was.
             int index = _backingList.IndexOf((T)value);
-            // Only the first match is removed; if the value is absent the index is -1 and the
-            // event is still raised.
+            // Only the first match is removed; if the value is absent the index is -1 and no
+            // event is raised.
             _backingList.Remove((T)value);
-            if (this.CollectionChanged != null)
+            if (index >= 0 && this.CollectionChanged != null)
             {
                 this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, value, index));
             }
