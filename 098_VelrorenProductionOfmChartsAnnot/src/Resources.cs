@@ -19,10 +19,10 @@ namespace Velroren.Production.Ofm.Charts.AnnotationManager
         static Uri For(string name)
         {
             return new Uri(string.Format(
-                "pack://application:,,,/{0};component/{1}/{2}", typeof(Resources).Assembly.GetName().Name,
-                string.Join("/", typeof(Resources).Namespace.Split('.').Skip(5))
+                "pack://application:,,,/{0};component/{1}", typeof(Resources).Assembly.GetName().Name,
+                string.Join("/", typeof(Resources).Namespace.Split('.').Skip(5)
                 // Skip the root namespace as it is already there since we're using the Assembly name
-                , name));
+                .Concat(new[] { name }))));
         }
 
         /// <summary>
