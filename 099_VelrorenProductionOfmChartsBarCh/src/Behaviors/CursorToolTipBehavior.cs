@@ -296,6 +296,10 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Behaviors
                     // The split-by branch reads the parent entity identifier from the second
                     // property of the bag by position, so the bag's property order must keep it
                     // there.
+                    if (container?.SplitByCategory == null)
+                    {
+                        return;
+                    }
                     var parentEntityIdentifier = propertyBag.Property.ElementAt(1) as EntityIdentifier;
                     var parentEntity = WorkspaceFacade.GetEntityFromName(WorkspaceFacade.GetCurrentFilter(), parentEntityIdentifier.EntityName, parentEntityIdentifier.CategoryValueName);
                     var splitBy = WorkspaceFacade.GetRelatedEntities(parentEntity, container.SplitByCategory.CategoryType, container.SplitByCategory.CategoryValueName, true);
