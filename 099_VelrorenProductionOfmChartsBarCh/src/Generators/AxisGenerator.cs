@@ -24,6 +24,18 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Generators
                 new PropertyMetadata(null, AxesChangedCallBack));
 
         /// <summary>
+        /// Holds the collection changed handler subscribed to the current Y axes collection of a chart.
+        /// </summary>
+        private static readonly DependencyProperty YAxesCollectionHandlerProperty = DependencyProperty.RegisterAttached("YAxesCollectionHandler", typeof(NotifyCollectionChangedEventHandler), typeof(AxisGenerator),
+                new PropertyMetadata(null));
+
+        /// <summary>
+        /// Holds the property changed handler subscribed to the current Y axes collection of a chart.
+        /// </summary>
+        private static readonly DependencyProperty YAxesPropertyHandlerProperty = DependencyProperty.RegisterAttached("YAxesPropertyHandler", typeof(PropertyChangedEventHandler), typeof(AxisGenerator),
+                new PropertyMetadata(null));
+
+        /// <summary>
         /// Gets the Y Axes.
         /// </summary>
         /// <param name="obj">The object.</param>
@@ -89,9 +101,8 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Generators
             var notifyCollection = e.NewValue as BarYAxisCollectionViewModel;
             var oldValue = e.OldValue as BarYAxisCollectionViewModel;
 
-            // The handlers are new lambdas on every call, so the -= on the old collection below
-            // never matches the instance added earlier; earlier subscriptions stay on the old
-            // collection.
+            // The handlers are new lambdas on every call; the instances subscribed earlier are kept
+            // on the chart so they can be removed from the old collection below.
             NotifyCollectionChangedEventHandler handler = (s, e2) =>
             {
                 if (e2.Action == NotifyCollectionChangedAction.Add)
@@ -162,9 +173,21 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Generators
             ////Remove the Event Handler if any.
             if (oldValue != null)
             {
-                oldValue.CollectionChanged -= handler;
-                oldValue.PropertyChanged -= propertyChanged;
+                var oldHandler = xmDataChart.GetValue(YAxesCollectionHandlerProperty) as NotifyCollectionChangedEventHandler;
+                if (oldHandler != null)
+                {
+                    oldValue.CollectionChanged -= oldHandler;
+                }
+
+                var oldPropertyChanged = xmDataChart.GetValue(YAxesPropertyHandlerProperty) as PropertyChangedEventHandler;
+                if (oldPropertyChanged != null)
+                {
+                    oldValue.PropertyChanged -= oldPropertyChanged;
+                }
             }
+
+            xmDataChart.SetValue(YAxesCollectionHandlerProperty, notifyCollection != null ? handler : null);
+            xmDataChart.SetValue(YAxesPropertyHandlerProperty, notifyCollection != null ? propertyChanged : null);
 
             ////Add the Event Handler.
             if (notifyCollection != null)
