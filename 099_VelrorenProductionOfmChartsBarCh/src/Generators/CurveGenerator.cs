@@ -119,7 +119,7 @@ namespace Velroren.Production.Ofm.Charts.BarChart.Generators
                                 ? PlotStackedBars(xmDataChart, curve, yAxis, seriesBeforePlotting, chartType)
                                 : PlotBars(xmDataChart, curve, yAxis, seriesBeforePlotting, chartType);
 
-                                if (!seriesToRemove.Contains(series))
+                                if (series != null && !seriesToRemove.Contains(series))
                                 {
                                     seriesToRemove.Add(series);
                                 }
