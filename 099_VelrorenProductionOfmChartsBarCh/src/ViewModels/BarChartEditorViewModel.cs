@@ -68,6 +68,11 @@ namespace Velroren.Production.Ofm.Charts.BarChart.ViewModels
 
 			OpenEntitySelectorCommand = new RelayCommand(x =>
 			{
+				if (EntitySelectorViewModel == null)
+				{
+					return;
+				}
+
 				// Clearing first means the selector only shows what the axis holds now, not what
 				// was left from an earlier opening.
 				EntitySelectorViewModel.ClearSelection();
@@ -89,6 +94,11 @@ namespace Velroren.Production.Ofm.Charts.BarChart.ViewModels
 			{
 				// Replaces the axis identifiers with the selector's current entities and
 				// categories.
+				if (EntitySelectorViewModel == null)
+				{
+					return;
+				}
+
 				XAxisViewModel.UpdateEntyIdentifiers(EntitySelectorViewModel.SelectedEntities, EntitySelectorViewModel.SelectedCategories);
 			});
 		}
