@@ -110,7 +110,7 @@ namespace Velroren.Production.Ofm.Charts.BarChart.ViewModels
             OpenEntitySelectorCommand = new RelayCommand(x =>
                 {
                     var curveContainerViewModel = x as CurveContainerViewModel;
-                    if (curveContainerViewModel == null)
+                    if (curveContainerViewModel == null || EntitySelectorViewModel == null)
                     {
                         return;
                     }
@@ -146,8 +146,8 @@ namespace Velroren.Production.Ofm.Charts.BarChart.ViewModels
             AddEntitiesToSelectedCurveContainerCommand = new RelayCommand(x =>
                 {
                     // Nothing is written unless both an axis and a container on that axis are
-                    // selected.
-                    if (SelectedYAxisViewModel?.SelectedCurveContainer == null)
+                    // selected and the entity selector exists.
+                    if (SelectedYAxisViewModel?.SelectedCurveContainer == null || EntitySelectorViewModel == null)
                     {
                         return;
                     }
@@ -221,7 +221,7 @@ namespace Velroren.Production.Ofm.Charts.BarChart.ViewModels
                     SelectedYAxisViewModel.IsVisible = true;
                 }
             },
-                x => ((YAxisViewModel)x).IsVisible && Count != 1);
+                x => x is YAxisViewModel yAxis && yAxis.IsVisible && Count != 1);
 
             AddYAxisCommand = new RelayCommand(x =>
                 {
