@@ -297,7 +297,10 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
 
                     if (viewModel != null)
                     {
-                        lastPickInfo = InspectProperty(s, viewModel.AssociatedAnalysis, "Chart Text");
+                        var source = e.OriginalSource as DependencyObject;
+                        var container = source != null ? positionalItemsControl.ContainerFromElement(source) : null;
+                        var pickedItem = container != null ? positionalItemsControl.ItemContainerGenerator.ItemFromContainer(container) : s;
+                        lastPickInfo = InspectProperty(pickedItem, viewModel.AssociatedAnalysis, "Chart Text");
                     }
                 };
 
