@@ -58,6 +58,10 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Generators
         public static void SetDateTimeXAxisStyle(DependencyObject element, Object value) => element.SetValue(DateTimeXAxisStyleProperty, value);
         public static Object GetDateTimeXAxisStyle(DependencyObject element) => element.GetValue(DateTimeXAxisStyleProperty);
 
+        private static readonly DependencyProperty XAxisHandlerProperty = DependencyProperty.RegisterAttached("XAxisHandler", typeof(PropertyChangedEventHandler), typeof(AxisGenerator), new PropertyMetadata(null));
+        private static readonly DependencyProperty PrimaryYAxisHandlerProperty = DependencyProperty.RegisterAttached("PrimaryYAxisHandler", typeof(PropertyChangedEventHandler), typeof(AxisGenerator), new PropertyMetadata(null));
+        private static readonly DependencyProperty SecondaryYAxisHandlerProperty = DependencyProperty.RegisterAttached("SecondaryYAxisHandler", typeof(PropertyChangedEventHandler), typeof(AxisGenerator), new PropertyMetadata(null));
+
         #endregion
 
         private static void AxisStyleChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -86,9 +90,8 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Generators
             var oldXAxisVm = e.OldValue as CdfXAxisViewModel;
             var xAxis = e.NewValue as CdfXAxisViewModel;
 
-            // This handler is a new delegate on every call, so removing it from the old view model
-            // does not detach the handler added by an earlier call; old subscriptions stay in
-            // place.
+            // The handler is stored on the chart so the next call can detach it from the old view
+            // model.
             PropertyChangedEventHandler handler = (x, y) =>
             {
                 // remove and add a new axix which fixes the misalignment of the scatterareas and plotareas in the chart ealier depending on the time format identified in axisviewmodel   
@@ -101,8 +104,9 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Generators
                 }
             };
 
-            if (oldXAxisVm != null) oldXAxisVm.PropertyChanged -= handler;
+            if (oldXAxisVm != null && xmDataChart.GetValue(XAxisHandlerProperty) is PropertyChangedEventHandler oldHandler) oldXAxisVm.PropertyChanged -= oldHandler;
             if (xAxis != null) xAxis.PropertyChanged += handler;
+            xmDataChart.SetValue(XAxisHandlerProperty, handler);
 
             // Axes are generated only when both y-axis view models are already set; otherwise a
             // later y-axis callback generates them.
@@ -112,9 +116,14 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Generators
                 return;
 
             // Only the first assignment generates axes; replacing a non-null x-axis view model
-            // relies on the property-changed handler instead.
+            // rebuilds only the x-axis.
             if (e.OldValue == null)
                 GenerateAxes(xmDataChart, xAxis, yAxisViewModel1, yAxisViewModel2);
+            else if (xAxis != null)
+            {
+                RemoveXAxis(xmDataChart);
+                AddXAxis(xmDataChart, xAxis);
+            }
         }
 
         /// <summary>
@@ -149,8 +158,10 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Generators
                 }
             };
 
-            if (oldYAxisVm != null) oldYAxisVm.PropertyChanged -= handler;
+            var handlerProperty = isPrimary ? PrimaryYAxisHandlerProperty : SecondaryYAxisHandlerProperty;
+            if (oldYAxisVm != null && xmDataChart.GetValue(handlerProperty) is PropertyChangedEventHandler oldHandler) oldYAxisVm.PropertyChanged -= oldHandler;
             if (yAxis != null) yAxis.PropertyChanged += handler;
+            xmDataChart.SetValue(handlerProperty, handler);
 
             // All three view models must be set before generating; whichever property is set last
             // triggers generation.
@@ -161,10 +172,17 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Generators
             if (!(GetSecondaryYAxis(d) is YAxisViewModel yAxisViewModel2))
                 return;
 
-            // Generation happens only when this y-axis property goes from null to a value, not on
-            // later replacements.
+            // Generation happens only when this y-axis property goes from null to a value; later
+            // replacements swap only this y-axis.
             if (e.OldValue == null)
                 GenerateAxes(xmDataChart, xAxis, yAxisViewModel1, yAxisViewModel2);
+            else
+            {
+                if (oldYAxisVm != null)
+                    RemoveYAxis(xmDataChart, oldYAxisVm);
+                if (yAxis.IsActive)
+                    AddYAxis(xmDataChart, yAxis, isPrimary);
+            }
         }
 
         /// <summary>
