@@ -781,7 +781,10 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.SeriesBuilder
 
                         if (!double.IsNaN(value))
                         {
-                            xValueRange.SetRange(scatterItem.XValue);
+                            if (variableToAction.Key == XVariable)
+                            {
+                                xValueRange.SetRange(scatterItem.XValue);
+                            }
                             // A date is added once for each non-NaN value, so it can appear many
                             // times. The list is sorted but never de-duplicated.
                             dateRange.Add(time);
