@@ -105,10 +105,10 @@ namespace Velroren.Production.Ofm.Charts.Common.Algorithm
             for (var i = 0; i < actualYArray.Length; i++)
             {
                 // Prediction half-width is t * sqrt(s² * (1 + 1/n + (x0 - x̄)² / Sxx)). Here x0 is
-                // always xArray[0], so every point gets the same half-width.
+                // the point's own x value, xArray[i].
                 var interval = confidenceInterval * Math.Sqrt(steyx *
                                                               (1 + 1.0 / actualYArray.Length +
-                                                               (xArray[0] - xAvg) * (xArray[0] - xAvg) /
+                                                               (xArray[i] - xAvg) * (xArray[i] - xAvg) /
                                                                sum));
                 var low1 = curve[i] - interval;
                 var high1 = curve[i] + interval;
@@ -166,6 +166,10 @@ namespace Velroren.Production.Ofm.Charts.Common.Algorithm
                 (x.Month - startDate.Month) +
                 (x.Day - startDate.Day) / (double)(DateTime.DaysInMonth(x.Year, x.Month)) + 1d).ToArray();
             var res = ConfidenceInterval(confidenceLevel, yArray, xArr).ToArray();
+            if (res.Length < yArray.Length)
+            {
+                return Enumerable.Repeat(true, yArray.Length).ToArray();
+            }
             var result = new bool[yArray.Length];
             for (var i = 0; i < yArray.Length; i++)
             {
