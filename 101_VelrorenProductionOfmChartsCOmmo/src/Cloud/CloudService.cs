@@ -71,7 +71,10 @@ namespace Velroren.Production.Ofm.Charts.Common.Cloud
                             {
                                 variables.Add(WorkspaceService.GetVariableFromName(series.XVariable));
                             }
+                        }
 
+                        if (!string.IsNullOrWhiteSpace(series.YVariable))
+                        {
                             if (variables.All(x => x.Name != series.YVariable))
                             {
                                 variables.Add(WorkspaceService.GetVariableFromName(series.YVariable));
