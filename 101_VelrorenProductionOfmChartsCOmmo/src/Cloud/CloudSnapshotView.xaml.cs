@@ -244,6 +244,11 @@ namespace Velroren.Production.Ofm.Charts.Common.Cloud
         /// </summary>
         private void RequestCompleted(Task<HttpResponseMessage> task)
         {
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                Interlocked.Decrement(ref NumberOfRequestOpen);
+                return;
+            }
             task.Result.Content.ReadAsStringAsync().ContinueWith(MessageCompleted);
         }
 
