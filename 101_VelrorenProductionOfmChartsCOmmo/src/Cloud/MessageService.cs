@@ -47,7 +47,15 @@ namespace Velroren.Production.Ofm.Charts.Common.Cloud
             var content = new StringContent(outMessage.WriteJson(), Encoding.UTF8, "application/json");
 
             var commandName = service + "/" + outMessage.Read(Request);
-            var message = SendRequest(commandName, content).Content.ReadAsStringAsync();
+            var response = SendRequest(commandName, content);
+            if (!response.IsSuccessStatusCode || response.Content == null)
+            {
+                // A failed call clears the bearer, as a reply without one does below, so the
+                // next call logs on again.
+                bearer = string.Empty;
+                return new MsMessage();
+            }
+            var message = response.Content.ReadAsStringAsync();
             message.Wait();
             var responseJson = message.Result;
             if (responseJson == null) return new MsMessage();
@@ -141,7 +149,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Cloud
                         postResponse = new HttpResponseMessage();
                     }
                     postResponse.StatusCode = HttpStatusCode.InternalServerError;
-                    postResponse.ReasonPhrase = $@"RestHttpClient.SendRequest failed: {ex}";
+                    postResponse.ReasonPhrase = "RestHttpClient.SendRequest failed: " + ex.Message.Replace('\r', ' ').Replace('\n', ' ');
                 }
 
                 return postResponse;
@@ -166,7 +174,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Cloud
                         postResponse = new HttpResponseMessage();
                     }
                     postResponse.StatusCode = HttpStatusCode.InternalServerError;
-                    postResponse.ReasonPhrase = $@"RestHttpClient.SendRequest failed: {ex}";
+                    postResponse.ReasonPhrase = "RestHttpClient.SendRequest failed: " + ex.Message.Replace('\r', ' ').Replace('\n', ' ');
                 }
 
                 return postResponse;
