@@ -315,10 +315,10 @@ namespace Velroren.Production.Ofm.Charts.Common.Controls
         {
             var realPixelShift = pixelShift;
 
-            // The new right edge is X + max(20, current width) + shift. For X = 100, width 80 and
+            // The new right edge is X + max(20, max(20, current width) + shift). For X = 100, width 80 and
             // shift 10, the right edge is 190. The height is then derived from the width that
             // survived clamping, times Ratio.
-            var x2 = X + (MinWidth + realPixelShift);
+            var x2 = X + Math.Max(MinItemSize, MinWidth + realPixelShift);
             PercentageX2 = PixelToXAxisPercent(x2);
             var realWidth = XAxisPercentToPixel(PercentageX2 - PercentageX);
             PercentageY2 = PixelToYAxisPercent(Y + realWidth * Ratio);
@@ -332,9 +332,9 @@ namespace Velroren.Production.Ofm.Charts.Common.Controls
         public void ScaleLeft(double pixelShift)
         {
             var realPixelShift = pixelShift;
-            // The left edge is clamped at 0. The top stays fixed and the bottom is recomputed from
-            // the new width and Ratio.
-            var x = Math.Max(this.X + realPixelShift, 0);
+            // The left edge is clamped at 0 and kept at least MinItemSize left of the right edge.
+            // The top stays fixed and the bottom is recomputed from the new width and Ratio.
+            var x = Math.Max(Math.Min(this.X + realPixelShift, this.X2 - MinItemSize), 0);
             PercentageX = PixelToXAxisPercent(x);
             var realWidth = XAxisPercentToPixel(PercentageX2 - PercentageX);
             PercentageY2 = PixelToYAxisPercent(Y + realWidth * Ratio);
