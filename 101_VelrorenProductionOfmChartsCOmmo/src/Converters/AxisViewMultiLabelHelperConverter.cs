@@ -69,7 +69,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Converters
                         {
                             dictionary.Add(new Tuple<string, object>(viewModel.AlternativeTitle, viewModel.AlternativeTitle));
                         }
-                        else
+                        else if (collection.Count > 0)
                         {
 
                             var pair = viewModel != null
