@@ -27,10 +27,10 @@ namespace Velroren.Production.Ofm.Charts.Common.Converters
             }
             // A cast rather than "as": only strings reach this point.
             string lineType = (string)value;
-            // Dash and Dot return the line type itself, not a dash array, so the target must
-            // accept both kinds of result.
-            if (lineType == "Dash") return LineType.Dash;
-            if (lineType == "Dot") return LineType.Dot;
+            // Dash and Dot map straight to their dash arrays, so the target receives a dash
+            // array for every string.
+            if (lineType == "Dash") return LineType.Dash.ToDashArray();
+            if (lineType == "Dot") return LineType.Dot.ToDashArray();
             // Unrecognised names parse to Solid before being turned into a dash array.
             return lineType.ParseEnum( LineType.Solid ).ToDashArray();
         }
