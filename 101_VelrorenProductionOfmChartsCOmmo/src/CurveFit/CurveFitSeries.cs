@@ -687,6 +687,10 @@ namespace Velroren.Production.Ofm.Charts.Common.CurveFit
                         AddSeriesLabels(Regression.GetEquation(CurveName, ShowName, ShowEquation, ShowR2), actualPointCollection);
                     }
                 }
+                else if (labelBox != null)
+                {
+                    RootCanvas.Children.Remove(labelBox);
+                }
             }
 
             renderInProgress = false;
