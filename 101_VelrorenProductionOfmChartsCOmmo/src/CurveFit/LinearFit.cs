@@ -29,9 +29,9 @@ namespace Velroren.Production.Ofm.Charts.Common.CurveFit
                     ylist.Add(p.Y);
                 }
             }
-            // The filtered lists always have equal length, so this is the last index, or 0 when no
-            // point passed the filter; with none passed, index 0 on an empty array throws.
-            int maxSlope = Math.Max(0, Math.Min(xlist.Count, ylist.Count) - 1);
+            // The filtered lists always have equal length, so this is the last index, or -1 when no
+            // point passed the filter; with none passed, no index is read.
+            int maxSlope = Math.Min(xlist.Count, ylist.Count) - 1;
             LinearRegression(xlist.ToArray(), ylist.ToArray(), 0, maxSlope, out RSquared, out Intercept, out Slope);
         }
 
