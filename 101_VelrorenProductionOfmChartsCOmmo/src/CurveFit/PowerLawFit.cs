@@ -30,12 +30,12 @@ namespace Velroren.Production.Ofm.Charts.Common.CurveFit
                     ylist.Add(p.Y);
                 }
             }
-            // Last valid index, or 0 when nothing passed the filter; with none passed, index 0 on
-            // an empty array throws.
-            int maxSlope = Math.Max(0, Math.Min(xlist.Count, ylist.Count) - 1);
+            // Last valid index, or -1 when nothing passed the filter, so no index of an empty
+            // array is read.
+            int maxSlope = Math.Min(xlist.Count, ylist.Count) - 1;
             PowerLawRegression(xlist.ToArray(), ylist.ToArray(), 0, maxSlope, out A, out B);
-            // R squared is measured on the raw points, not on the log values used for fitting.
-            RSquared = ComputeRSquared(points, A, B);
+            // R squared is measured on the raw values of the points used for fitting, not on their log values.
+            RSquared = ComputeRSquared(points.Where(p => !Double.IsNaN(p.X) && !Double.IsNaN(p.Y) && !Double.IsInfinity(p.X) && !Double.IsInfinity(p.Y) && p.X > 0 && p.Y > 0).ToList(), A, B);
         }
 
         public override List<Point> GetFitLine(double startX, double endX, double startY, double endY, int numberOfPoints)
@@ -131,9 +131,8 @@ namespace Velroren.Production.Ofm.Charts.Common.CurveFit
             double ymean = points.Sum(p => p.Y) / points.Count;
             double denominator = points.Sum(p => (p.Y - ymean) * (p.Y - ymean));
             double numerator = points.Sum(p => (p.Y - GetY(p.X, a, b)) * (p.Y - GetY(p.X, a, b)));
-            // The absolute value turns a fit worse than the mean, such as 1 - 1.5 = -0.5, into
-            // 0.5.
-            double result = Math.Abs(1 - numerator / denominator);
+            // A fit worse than the mean gives a negative value, such as 1 - 1.5 = -0.5.
+            double result = 1 - numerator / denominator;
             return result;
         }
     }
