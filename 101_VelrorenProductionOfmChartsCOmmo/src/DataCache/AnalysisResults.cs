@@ -15,8 +15,8 @@ namespace Velroren.Production.Ofm.Charts.Common.DataCache
     {
         private Dictionary<string, AnalysisResult> resultDictionary;
         /// <summary>
-        /// Built on the first EntityResult call and never rebuilt, so results added, removed or
-        /// cleared afterwards are not reflected in it.
+        /// Built on the first EntityResult call and dropped whenever results are added, removed or
+        /// cleared, so the next call rebuilds it.
         /// </summary>
         private Dictionary<string, AnalysisResult> entityDictionary;
         /// <summary>
@@ -46,23 +46,26 @@ namespace Velroren.Production.Ofm.Charts.Common.DataCache
             // pair reaches this entry; a repeat key replaces the earlier result.
             var key = AnalysisDataCache.Instance.GetResultsKey(containerVariable, entityPair);
             resultDictionary[key] = result;
+            entityDictionary = null;
         }
 
         public void Add(string key, AnalysisResult result)
         {
             resultDictionary[key] = result;
+            entityDictionary = null;
         }
 
         public bool Remove(string key)
         {
+            entityDictionary = null;
             return resultDictionary.Remove(key);
         }
 
         public void Clear()
         {
-            // Only the result map is replaced; the entity-name lookup keeps whatever it held
-            // before.
+            // The result map is replaced and the entity-name lookup is dropped for rebuilding.
             resultDictionary = new Dictionary<string, AnalysisResult>();
+            entityDictionary = null;
         }
 
         public AnalysisResult Find(EntityPair entityPair, ContainerVariableViewModel containerVariable)
