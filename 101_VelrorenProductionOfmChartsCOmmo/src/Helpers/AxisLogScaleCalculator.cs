@@ -19,8 +19,8 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
                 low = 1;    // Set low to 1 if low <= 0
             }
 
-            // NaN or infinite bounds fall back to one decade from 1 to 10.
-            if (double.IsNaN(low) || double.IsNaN(high) || double.IsInfinity(low) || double.IsInfinity(high))
+            // NaN or infinite bounds, or a low end still at or below zero, fall back to one decade from 1 to 10.
+            if (double.IsNaN(low) || double.IsNaN(high) || double.IsInfinity(low) || double.IsInfinity(high) || (low <= 0))
             {
                 Minimum = 1;    //Minimum is initialized to 1
                 Maximum = 10;   //Maximum is initialized to 10
