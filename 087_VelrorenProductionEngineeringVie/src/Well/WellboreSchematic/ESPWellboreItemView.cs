@@ -51,7 +51,7 @@ public class ESPWellboreItemView : ExtendedGenericDownholeItem
     {
         // Tail pipe positions on advanced well heads are refused: the item shrinks to a small icon
         // and is detached from any tubular string.
-        if (WellHead.IsAdvancedType() && WellboreItemsHelper.IsPointInTailPipe(this, DragReferencePoint))
+        if (WellHead != null && WellHead.IsAdvancedType() && WellboreItemsHelper.IsPointInTailPipe(this, DragReferencePoint))
         {
             WellboreItemsHelper.SetItemAsSmallIcon(this);
             WellboreItemsHelper.SetTubularString(this, null);
@@ -59,7 +59,7 @@ public class ESPWellboreItemView : ExtendedGenericDownholeItem
         }
 
         // Between the outer and inner concentric tubing the pump is refused the same way.
-        if (WellHead.IsConcentricTubing() && new ConcentricTubingTubularInfo(this).IsPointBetweenOuterAndInner(Wellbore, DragReferencePoint))
+        if (IsConcentricTubing && new ConcentricTubingTubularInfo(this).IsPointBetweenOuterAndInner(Wellbore, DragReferencePoint))
         {
             WellboreItemsHelper.SetItemAsSmallIcon(this);
             WellboreItemsHelper.SetTubularString(this, null);
