@@ -44,7 +44,7 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 		{
 			// With concentric tubing, an item dropped between the outer and inner strings belongs
 			// to neither string. It is shown as a small icon with no tubular string.
-			if (WellHead.IsConcentricTubing() && new ConcentricTubingTubularInfo(this).IsPointBetweenOuterAndInner(Wellbore, DragReferencePoint))
+			if (IsConcentricTubing && new ConcentricTubingTubularInfo(this).IsPointBetweenOuterAndInner(Wellbore, DragReferencePoint))
 			{
 				this.SetItemAsSmallIcon();
 				this.SetTubularString(null);
