@@ -144,7 +144,7 @@ public class FCVWellboreItemView : ExtendedGenericDownholeItem
     {
         // In dual string wells the valve can only dock on the main tubing or its tail pipe;
         // anywhere else it becomes a small undocked icon.
-        if (WellHead.IsDualString() && !WellboreItemsHelper.IsPointInMainTubingWithTailPipe(this, DragReferencePoint))
+        if (IsDualConfiguration && !WellboreItemsHelper.IsPointInMainTubingWithTailPipe(this, DragReferencePoint))
         {
             WellboreItemsHelper.SetItemAsSmallIcon(this);
             WellboreItemsHelper.SetTubularString(this, null);
@@ -152,7 +152,7 @@ public class FCVWellboreItemView : ExtendedGenericDownholeItem
         }
 
         // In concentric tubing the valve is refused where both tubing strings exist.
-        if (WellHead.IsConcentricTubing() && new ConcentricTubingTubularInfo(this).IsPositionInRangeWhereBothTubingExist())
+        if (IsConcentricTubing && new ConcentricTubingTubularInfo(this).IsPositionInRangeWhereBothTubingExist())
         {
             WellboreItemsHelper.SetItemAsSmallIcon(this);
             WellboreItemsHelper.SetTubularString(this, null);
