@@ -147,13 +147,13 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
         {
             // A drop into the tail pipe, or between concentric strings, leaves the item as an
             // undocked small icon.
-            if (WellHead.IsAdvancedType()
+            if (WellHead != null && WellHead.IsAdvancedType()
                 && WellboreItemsHelper.IsPointInTailPipe(this, this.DragReferencePoint))
             {
                 WellboreItemsHelper.SetItemAsSmallIcon(this);
                 WellboreItemsHelper.SetTubularString(this, null);
             }
-            else if (WellHead.IsConcentricTubing()
+            else if (IsConcentricTubing
                      && new ConcentricTubingTubularInfo(this).IsPointBetweenOuterAndInner(
                          base.Wellbore,
                          this.DragReferencePoint))
