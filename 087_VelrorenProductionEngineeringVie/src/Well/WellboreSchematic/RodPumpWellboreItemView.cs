@@ -89,13 +89,13 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 
         protected override void TryDocking()
         {
-            if (WellHead.IsAdvancedType()
+            if (WellHead != null && WellHead.IsAdvancedType()
                 && WellboreItemsHelper.IsPointInTailPipe(this, this.DragReferencePoint))
             {
                 WellboreItemsHelper.SetItemAsSmallIcon(this);
                 WellboreItemsHelper.SetTubularString(this, null);
             }
-            else if (WellHead.IsConcentricTubing()
+            else if (IsConcentricTubing
                      && new ConcentricTubingTubularInfo(this).IsPointBetweenOuterAndInner(
                          base.Wellbore,
                          this.DragReferencePoint))
