@@ -66,14 +66,14 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
         {
             // The tail-pipe small-icon docking applies only to ChokeOrturator on an advanced
             // wellhead. The concentric-tubing branch applies to every type.
-            if (this.WellHead.IsAdvancedType()
+            if (this.WellHead != null && this.WellHead.IsAdvancedType()
                 && WellboreItemsHelper.IsPointInTailPipe(this, this.DragReferencePoint)
                 && this._userEquipmentType == UserEquipmentType.ChokeOrturator)
             {
                 WellboreItemsHelper.SetItemAsSmallIcon(this);
                 WellboreItemsHelper.SetTubularString(this);
             }
-            else if (this.WellHead.IsConcentricTubing()
+            else if (this.IsConcentricTubing
                      && new ConcentricTubingTubularInfo(this).IsPointBetweenOuterAndInner(
                          this.Wellbore, this.DragReferencePoint))
             {
