@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -14,6 +16,7 @@ using Velroren.Production.Common.Diagnostics.Serialization;
 using Velroren.Production.Common.Radix;
 using Velroren.Production.Engineering.Model.Infrastructure.OceanServices;
 using Velroren.Production.Engineering.Model.StandardDomain;
+using Velroren.Production.Engineering.Model.StandardDomain.GIS;
 using Velroren.Production.Engineering.WebApi.Controllers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
@@ -259,6 +262,44 @@ namespace Velroren.Production.Engineering.WebApi.Tests
             var read = new HierarchicalStatusJsonSerializer().ReadFromJson(
                 new JsonReader(new StringReader(response.Content.ReadAsStringAsync().Result)), new Status.TestingImplementation(), Status.DoNothing());
             Assert.Contains(StatusReader.Realize(read).Flatten(), entry => entry.Message == "This resource should not be accessed with an id.");
+        }
+
+        /// <summary>
+        /// Ground at sea level wherever the points are; it keeps the points it was asked for.
+        /// </summary>
+        private sealed class SeaLevel : IGISElevationService
+        {
+            public double[] Latitudes;
+            public double[] Longitudes;
+
+            public IStrictOption<IEnumerable<double>> GetElevations(Model.StandardDomain.Model model, IStatus status, double[] latitudes, double[] longitudes)
+            {
+                Latitudes = latitudes;
+                Longitudes = longitudes;
+                return StrictOption.Some(latitudes.Select(latitude => 0.0));
+            }
+        }
+
+        [Fact]
+        public void AnElevationRequestIsReadWithADotWhateverTheServersCulture()
+        {
+            RegisterTheModelServices();
+            var ground = new SeaLevel();
+            _container.RegisterInstance<IGISElevationService>(ground);
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var response = Send(HttpMethod.Post, "Elevation", "{\"Locations\": [{\"Longitude\": 0.5, \"Latitude\": 0.25}]}");
+
+                Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                Assert.Equal(0.5 * 180 / Math.PI, ground.Longitudes.Single(), 9);
+                Assert.Equal(0.25 * 180 / Math.PI, ground.Latitudes.Single(), 9);
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
         }
     }
 }
