@@ -20,6 +20,7 @@ using Velroren.Production.Engineering.Model.StandardDomain.GIS;
 using Velroren.Production.Engineering.WebApi.Controllers;
 using Velroren.Production.Engineering.WebApi.Controllers.Interfaces;
 using Velroren.Production.Engineering.WebApi.Encoding;
+using Velroren.Production.Engineering.WebApi.JsonPatch;
 using Velroren.Production.Engineering.WebApi.Metadata.Resources;
 using Velroren.Production.Engineering.WebApi.Stingray;
 using Velroren.Production.Engineering.WebApi.Stingray.Interfaces;
@@ -300,6 +301,14 @@ namespace Velroren.Production.Engineering.WebApi.Tests
             {
                 CultureInfo.DefaultThreadCurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void APatchEntryKeepsAValueSentUnderACapitalKey()
+        {
+            var entry = PatchEntry.PatchEntryFactory(JObject.Parse("{\"op\": \"replace\", \"path\": \"/Name\", \"Value\": \"Well 2\"}"), _status, true, true);
+
+            Assert.Equal("Well 2", (string)entry.Value["value"]);
         }
     }
 }
