@@ -136,5 +136,26 @@ namespace Velroren.Production.Engineering.WebApiClient.Tests
                 Assert.Contains(host.Requests, r => r.Path == "gfa" && r.Query == "?node=7");
             }
         }
+
+        [Fact]
+        public void ANodeWithoutTheActionItsTypeLinksToStillReads()
+        {
+            using (var host = new FakeWebApi("Node_2017.1 GET get_node node", "Units_2017.1 GET get_units units"))
+            {
+                host.Documentation.Add(("{'@id':'metadata#Well_2017.1','hydra:supportedProperty':{'hydra:property':{'@id':'metadata#Well/GFA'," +
+                    "'rdfs:label':'GFA','rdfs:range':{'@id':'metadata#GFALink_2017.1'},'metadata#Meta/ActualPropertyName':'$GFA'}}}").Replace('\'', '"'));
+                host.Route("GET", "units", _ => new FakeWebApi.Reply { Body = "{\"Measurements\":[],\"Units\":[],\"Systems\":[],\"LookupTable\":[]}" });
+                host.Route("GET", "node", _ => new FakeWebApi.Reply { Body = "{\"@id\":\"node?id=7\",\"@type\":\"metadata#Well_2017.1\"}", ContentType = "application/ld+json" });
+                var status = Status.AnyReadable(this);
+                var service = Connect(host, status);
+
+                var node = service.GetNodeProperties(new Uri("node?id=7", UriKind.Relative), status);
+
+                Assert.False(status.HasErrors);
+                Assert.True(node.IsSome);
+                Assert.Empty(node.Value.Links);
+                Assert.Contains(host.Requests, r => r.Path == "node" && r.Query == "?id=7");
+            }
+        }
     }
 }
