@@ -8,6 +8,7 @@ using Velroren.Production.Engineering.WebApiClient.Server;
 using Velroren.Production.Engineering.WebApiClient.Server.Metadata;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net.Http;
 
 namespace Velroren.Production.Engineering.WebApiClient.Resources.Save
@@ -77,9 +78,9 @@ namespace Velroren.Production.Engineering.WebApiClient.Resources.Save
       public SaveResponse(IJsonMapFacade members)
       {
          _filename = members.Get<String>("FileName");
-         // Double.Parse uses the current culture and throws if FileSize is missing or not a
+         // Double.Parse uses the invariant culture and throws if FileSize is missing or not a
          // number, so a bad reply fails here rather than giving a zero size.
-         _filesize = Double.Parse(members.Get<String>("FileSize"));
+         _filesize = Double.Parse(members.Get<String>("FileSize"), CultureInfo.InvariantCulture);
       }
 
       public string FileName
