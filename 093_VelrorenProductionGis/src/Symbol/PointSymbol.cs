@@ -112,8 +112,8 @@ namespace Velroren.Production.Gis.Symbol
 
         /// <summary>
         /// The copy is built through the public setters, so the new symbol fires change events
-        /// during construction, but it has no subscribers yet. Custom, XOffset and YOffset are not
-        /// copied and start at their defaults on the clone.
+        /// during construction, but it has no subscribers yet. Custom is not copied and starts at
+        /// its default on the clone.
         /// </summary>
         public object Clone()
         {
@@ -124,7 +124,9 @@ namespace Velroren.Production.Gis.Symbol
                                      Transparency = Transparency, 
                                      Type = Type,
                                      Outline = Outline,
-                                     OutlineColor = OutlineColor
+                                     OutlineColor = OutlineColor,
+                                     XOffset = XOffset,
+                                     YOffset = YOffset
                                  };
             return ps;
         }
