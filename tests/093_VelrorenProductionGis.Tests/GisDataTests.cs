@@ -63,6 +63,27 @@ namespace Velroren.Production.Gis.Tests
         }
 
         [Fact]
+        public void NetworkKeepsTheOtherEdgesLinksWhenAnEdgeIsRenamedOrRemoved()
+        {
+            NetworkSet network = new NetworkSet();
+            Junction well = new Junction("J1", "Well", PointRecord("Well", 1, 1));
+            Junction manifold = new Junction("J2", "Manifold", PointRecord("Manifold", 2, 2));
+            Junction plant = new Junction("J3", "Plant", PointRecord("Plant", 3, 3));
+            Edge flowline = new Edge("E1", "Flowline", well, manifold, new ShapeRecord());
+            flowline.Value.AddField(ShapeField);
+            Edge trunkline = new Edge("E2", "Trunkline", manifold, plant, new ShapeRecord());
+            trunkline.Value.AddField(ShapeField);
+            network.AddEdge(flowline);
+            network.AddEdge(trunkline);
+
+            network.ChangeEdgeId(flowline, "E9");
+            Assert.Equal(new object[] { "E9" }, network.GetConnectedEdges("J1").ToArray());
+            network.RemoveEdge(flowline);
+            Assert.Equal(new object[] { "E2" }, network.GetConnectedEdges("J2").ToArray());
+            Assert.Equal(new[] { "J1" }, network.GetDisconnectedJunctions().ConvertAll(j => j.Id).ToArray());
+        }
+
+        [Fact]
         public void NetworkCloneCopiesRecordsSoTheOriginalStaysUntouched()
         {
             NetworkSet network = new NetworkSet();
