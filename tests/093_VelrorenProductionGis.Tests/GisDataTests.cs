@@ -145,6 +145,17 @@ namespace Velroren.Production.Gis.Tests
         }
 
         [Fact]
+        public void MapServiceLayerXmlWithATokenAndAQueryUrlReadsBack()
+        {
+            MapServiceSet set = new MapServiceSet("<Map><Layer Family=\"Esri\" Class=\"Server\" Type=\"Dynamic\" Token=\"t1\" Url=\"http://localhost/MapServer?f=json&amp;dpi=96\" /></Map>");
+
+            MapServiceSet copy = new MapServiceSet(set.ToXml());
+
+            Assert.Equal("http://localhost/MapServer?f=json&dpi=96", copy.Url);
+            Assert.Equal("t1", copy.Token);
+        }
+
+        [Fact]
         public void LayerKeywordByRefKeepsThePreviousNodesValueWhereANodeLacksIt()
         {
             // The overview map reads its layer nodes this way.
