@@ -131,6 +131,41 @@ namespace Velroren.Production.Gis.Tests
         }
 
         [Fact]
+        public void AnimationStepDoesNotKeepARecordItRefuses()
+        {
+            Field year = new Field { Name = "Year", Type = FieldType.INT };
+            HistoricalShapeRecordSet step = new HistoricalShapeRecordSet();
+            foreach (int key in new[] { 10, 11 })
+            {
+                HistoricalShapeRecord record = new HistoricalShapeRecord(year);
+                record.AddField(ShapeField);
+                record.SetValue(year, key);
+                record.SetValue(ShapeField, new Point(key, 0));
+                if (key == 10)
+                    step.Add(record);
+                else
+                    Assert.Throws<Exception>(() => step.Add(record));
+            }
+
+            Assert.Equal(1, step.Count);
+        }
+
+        [Fact]
+        public void RecordSetCanBeWalkedAgainAndSearchedPastARecordWithoutTheValue()
+        {
+            ShapeRecordSet set = new ShapeRecordSet();
+            set.Add(PointRecord(null, 2, 5));
+            set.Add(PointRecord("W2", 7, 1));
+
+            int walked = 0;
+            foreach (ShapeRecord record in set) walked++;
+            foreach (ShapeRecord record in set) walked++;
+
+            Assert.Equal(4, walked);
+            Assert.NotNull(set.Find(new FieldValue(NameField, "W2")));
+        }
+
+        [Fact]
         public void MapServiceLayerXmlReadsBackAndNeedsAFamily()
         {
             MapServiceSet set = new MapServiceSet("<Map><Layer Family=\"Esri\" Class=\"Server\" Type=\"Tiles\" Url=\"http://localhost/MapServer\" Extent=\"-10,-5,10,5\" /></Map>");
