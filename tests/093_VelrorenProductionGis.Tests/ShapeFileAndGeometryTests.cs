@@ -187,6 +187,29 @@ namespace Velroren.Production.Gis.Tests
         }
 
         [Fact]
+        public void ExtentsIntersectOnlyWhereTheyOverlap()
+        {
+            Extent box = new Extent(0, 0, 10, 10);
+            Assert.False(box.Intersects(new Extent(-30, -30, -20, -20)));
+            Assert.True(box.Intersects(new Extent(5, 5, 15, 15)));
+        }
+
+        [Fact]
+        public void PolygonExtentShrinksWhenAPointIsRemoved()
+        {
+            Polygon polygon = new Polygon();
+            Point far = new Point(9, 9);
+            foreach (Point point in new[] { new Point(0, 0), new Point(4, 0), far, new Point(0, 4) })
+                polygon.AddPoint(point);
+            // Cloning walks the polygon's point cursor to its end first.
+            polygon.Clone();
+
+            polygon.RemovePoint(far);
+
+            Assert.Equal(new[] { 0d, 0d, 4d, 4d }, new[] { polygon.Extent.Minx, polygon.Extent.Miny, polygon.Extent.Maxx, polygon.Extent.Maxy });
+        }
+
+        [Fact]
         public void AreasLengthsAndNearestShapes()
         {
             PointCollection square = new PointCollection();
