@@ -105,7 +105,7 @@ namespace Velroren.Production.Ofm.Charts.Common.CurveFit
             var mean = valid.Average(p => p.Y);
             var total = valid.Sum(p => (p.Y - mean) * (p.Y - mean));
             var residual = valid.Sum(p => (p.Y - fit(p.X)) * (p.Y - fit(p.X)));
-            return Math.Abs(1 - residual / total);
+            return 1 - residual / total;
         }
 
         /// <summary>
