@@ -44,10 +44,12 @@ namespace Velroren.Production.Ofm.Charts.Common.Tests
             var scale = new AxisLogScaleCalculator(3, 450);
             var fromZero = new AxisLogScaleCalculator(0, 50);
             var missing = new AxisLogScaleCalculator(double.NaN, 50);
+            var belowOne = new AxisLogScaleCalculator(0, 0.5);
 
             Assert.Equal(new[] { 1.0, 1000.0, 3 }, new[] { scale.Minimum, scale.Maximum, scale.NumIntervals });
             Assert.Equal(new[] { 1.0, 100.0, 2 }, new[] { fromZero.Minimum, fromZero.Maximum, fromZero.NumIntervals });
             Assert.Equal(new[] { 1.0, 10.0, 1 }, new[] { missing.Minimum, missing.Maximum, missing.NumIntervals });
+            Assert.Equal(new[] { 1.0, 10.0, 1 }, new[] { belowOne.Minimum, belowOne.Maximum, belowOne.NumIntervals });
         }
 
         [Fact]
