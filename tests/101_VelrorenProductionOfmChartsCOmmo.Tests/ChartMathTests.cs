@@ -88,6 +88,9 @@ namespace Velroren.Production.Ofm.Charts.Common.Tests
             Assert.Equal(1, fit.Intercept, 12);
             Assert.Equal("Oil: y = 2x + 1 : R2=1", fit.GetEquation("Oil", true, true, true));
             Assert.Equal(new[] { 1.0, 3.0, double.NaN }, fit.GetFitLine(0, 3, 0, 4, 3).Select(p => p.Y));
+            // No usable point leaves no line rather than throwing.
+            fit.CalculateFitLine(new List<Point> { new Point(double.NaN, 9) });
+            Assert.True(double.IsNaN(fit.Slope));
         }
 
         [Fact]
