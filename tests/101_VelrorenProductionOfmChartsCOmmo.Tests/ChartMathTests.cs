@@ -109,5 +109,18 @@ namespace Velroren.Production.Ofm.Charts.Common.Tests
             Assert.Equal(new[] { 1.0, 2.0 }, new[] { Math.Round(logarithmic.A, 9), Math.Round(logarithmic.B, 9) });
             Assert.Equal("y = 3e^(0.2x)", exponential.GetEquation(null, false, true, false));
         }
+
+        [Fact]
+        public void Trend_line_r2_is_taken_over_the_fitted_points_and_falls_below_zero_for_a_fit_worse_than_the_mean()
+        {
+            var points = new List<Point> { new Point(1, 100), new Point(2, 1), new Point(3, 100), new Point(4, double.NaN) };
+            var power = new PowerLawFit();
+            power.CalculateFitLine(points);
+            var exponential = new ExponentialFit();
+            exponential.CalculateFitLine(points);
+
+            Assert.Equal(-0.8468, power.RSquared, 4);
+            Assert.Equal(-0.9487, exponential.RSquared, 4);
+        }
     }
 }
