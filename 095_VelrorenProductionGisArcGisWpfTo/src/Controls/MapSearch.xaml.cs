@@ -61,6 +61,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
 
         public void Show()
         {
+            if (_window != null)
+            {
+                _window.Content = null;
+                if (_window.IsVisible)
+                    _window.Close();
+            }
             _window = new Window() { Title = "Map Search", Content = this };
             _window.SizeToContent = SizeToContent.WidthAndHeight;
             // Lets the WPF window get keyboard input when opened from a Windows Forms host.
