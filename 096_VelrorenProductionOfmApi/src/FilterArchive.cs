@@ -19,14 +19,14 @@ namespace Velroren.Production.Ofm.Api
         }
 
         /// <summary>
-        /// Copies the id, name, index, colour and cached entity from the given archive. The entity
-        /// argument is not used.
+        /// Copies the id, name, index and colour from the given archive, and stores the supplied
+        /// entity as the cached entity.
         /// </summary>
         internal FilterArchive(FilterArchive filterArchive, Entity entity)
             : base(filterArchive.Id, filterArchive.Name, filterArchive.internalIndex)
         {
             _rgbaColor = filterArchive._rgbaColor;
-            _entity = filterArchive._entity;
+            _entity = entity;
         }
 
         #region IEntitySource
