@@ -76,6 +76,7 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
                 datagrid.BindingGroup = new BindingGroup {NotifyOnValidationError = true};
             }
 
+            //setting binded grid to class variable to use later
             gridBindingGroup = datagrid.BindingGroup;
 
             var boreholeHeatTransfer = DataContext as BoreholeHeatTransferViewModel;
@@ -87,9 +88,6 @@ namespace Velroren.Production.Engineering.Views.Well.HeatTransfer
             // The rule is built from the view model that is current at load time, so each row is
             // checked against that view model's borehole settings.
             AddBoreholeHeatTransferValidation(boreholeHeatTransfer, datagrid.BindingGroup);
-
-            //setting binded grid to class variable to use later
-            gridBindingGroup = datagrid.BindingGroup;
         }
 
         /// <summary>
