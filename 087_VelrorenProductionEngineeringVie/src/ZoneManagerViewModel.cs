@@ -122,10 +122,9 @@ namespace Velroren.Production.Engineering.Views
         {
             // Edit acts on a single grid item, or on the first item of a non-empty list parameter;
             // for anything else nothing happens.
-            var list = parameter as IList;
-            if (list != null && list.Count > 0)
+            if (this.CanEditOrDeleteEnable(parameter))
             {
-                parameter = list[0];
+                parameter = ((IList)parameter)[0];
             }
             var selectedItem = parameter as ViewModelGridItem<Zone>;
             if (selectedItem != null)
