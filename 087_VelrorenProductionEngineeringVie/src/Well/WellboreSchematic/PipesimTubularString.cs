@@ -51,8 +51,6 @@ namespace Velroren.Production.Engineering.Views.Well.WellboreSchematic
 
                 switch (this.TubularType)
                 {
-                    case TubularType.ShortTubingString:
-                        return this.BottomDepth;
                     case TubularType.LongTubingString:
                         // In a dual well, the long tubing's bottom depth runs through the bend to
                         // the well bottom. The long tubing therefore measures offsets to the
