@@ -46,7 +46,6 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
         private readonly IOperationProvider _operationProvider;
         private readonly List<RunOperation> _activeOperations = new List<RunOperation>();
         private readonly List<ISubscription> _subscriptions = new List<ISubscription>();
-        private readonly HashSet<Type> _subscribedServiceTypes = new HashSet<Type>();
         private IDomainObjectMetadataProvider _metadataProvider;
         private IUrlHelper _urlHelper;
         private IVariablesResponse _variablesResponse;
@@ -79,7 +78,6 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
                 sub.Dispose();
             }
             _subscriptions.Clear();
-            _subscribedServiceTypes.Clear();
         }
 
         /// <summary>
@@ -143,7 +141,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
             // Subscriptions are added once per service type, and the match is on the service's
             // type. They are kept until every active operation is finished, so concurrent runs
             // share one set of event handlers.
-            if (_subscribedServiceTypes.Contains(serviceType))
+            if (_subscriptions.Any(o => o.Publisher.GetType() == serviceType))
                 return;
 
             var operationStatusSubscription = new OperationFinishedSubscription(operationService, OperationFinished, true);
@@ -154,7 +152,6 @@ namespace Velroren.Production.Engineering.WebApi.Stingray
 
             var progressSubscription = new OperationProgressSubscription(operationService, OperationProgress, true);
             _subscriptions.Add(progressSubscription);
-            _subscribedServiceTypes.Add(serviceType);
 
             status.SignalMessage("Operation subscribed");
         }
