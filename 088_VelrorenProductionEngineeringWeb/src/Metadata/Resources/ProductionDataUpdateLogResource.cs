@@ -69,8 +69,6 @@ namespace Velroren.Production.Engineering.WebApi.Metadata.Resources
                 _metaData.AddProperty(new DomainObjectMetadataProperty
                 {
                     Name = PropertyPath,
-                    IsEnum = false,
-                    EnumType = null,
                     ParentName = ClassName,
                     Type = DomainObjectPropertyType.String,
                     Description = "Path to the property being updated."
