@@ -111,9 +111,6 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Units
 
             using (IStatus status = Status.Any(@"Populating unit lists"))
             {
-                // Replaced once the unit systems are counted.
-                int count = 3;
-
                 try
                 {
                     status.SignalMessage(@"Getting units & measurements");
@@ -130,7 +127,7 @@ namespace Velroren.Production.Engineering.WebApi.Stingray.Units
                     _unitSystemsResources = _unitSystemsInfo.Values.Select(x => new UnitSystemResource(x));
                     // Count enumerates the lazy projection once; the stored sequence is still
                     // unmaterialised.
-                    count = _unitSystemsResources.Count();
+                    var count = _unitSystemsResources.Count();
                     status.SignalMessage(@"Computing lookup table");
                     // Indexes _unitSystemsInfo by name, so it must run after the unit systems are
                     // computed.
