@@ -99,20 +99,9 @@ namespace Velroren.Production.Engineering.WebApi.JsonPatch
                 patch.Path = path;
                 patch.IgnorePossibleValuesCheck = ipvc;
 
-                //check if value exist
-                bool hasValue = false;
-                JToken sentValue = null;
-                foreach (JProperty jp in jtoken.OfType<JProperty>())
-                {
-                    if (jp.Name.ToLower() == "value")
-                    {
-                        hasValue = true;
-                        if (sentValue == null || jp.Name == "value")
-                        {
-                            sentValue = jp.Value;
-                        }
-                    }
-                }
+                //check if value exist; an exact "value" key is taken before one in other casing
+                JToken sentValue = ((JObject)jtoken).GetValue("value", StringComparison.OrdinalIgnoreCase);
+                bool hasValue = sentValue != null;
 
                 // Only test, replace and add need a value; remove, copy and move may omit it.
                 if (!hasValue)
