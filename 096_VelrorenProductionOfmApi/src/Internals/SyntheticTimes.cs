@@ -85,9 +85,9 @@ namespace Velroren.Production.Ofm.Api.Internals
       }
       else
         _startTime = startTime;
-      // Adds one so that the end period is included. A zero count stays zero, so an empty range
-      // gives an empty list; two dates in the same year still give that one year.
-      _count += _count == 0 && periodLength != ResultTimePeriodLength.Year ? 0 : 1;
+      // Adds one so that the end period is included; two dates in the same period give that one
+      // period.
+      _count += 1;
       _periodLength = periodLength;
     }
 
