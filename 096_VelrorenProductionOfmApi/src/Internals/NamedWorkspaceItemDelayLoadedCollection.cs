@@ -73,7 +73,7 @@ namespace Velroren.Production.Ofm.Api.Internals
             {
                 // An unknown name returns null, not an exception. A null name throws from the
                 // dictionary, unlike GetItemOrDefault.
-                if (cache == null || _isLoading) LoadData();
+                InitializeIfNeeded();
                 if (!cache.ContainsKey(uniqueName)) return null;
                 return cache[uniqueName];
             }
@@ -81,7 +81,7 @@ namespace Velroren.Production.Ofm.Api.Internals
 
         public T GetItemOrDefault(string uniqueName)
         {
-            if (cache == null || _isLoading) LoadData();
+            InitializeIfNeeded();
             // Loads before checking for null, so even a null lookup triggers the initial load.
             if (uniqueName == null) return null;
             T item;
