@@ -484,7 +484,7 @@ namespace Velroren.Production.Gis.Symbol
         public static double GetOpacity(object symbol)
         {
            // Takes the complement of the transparency fraction, so a transparency of 40 gives 0.6.
-           return (1 - GetTransparency(symbol) / 100);
+           return Velroren.Production.Gis.Utilities.GeneralMapUtilities.GetOpacity(GetTransparency(symbol));
         }
 
        
