@@ -84,12 +84,7 @@ namespace Velroren.Production.Gis.Data
                 = animatableShapeRecordSet;
             this._rasterCreateOperation = rasterCreateOperation;
 
-            // Reads Extent only when a record set is given; a null record set keeps the default.
-            if (animatableShapeRecordSet != null)
-            {
-                this._extent = animatableShapeRecordSet.Extent;
-            }
-
+            // A null record set keeps the default extent.
             if (animatableShapeRecordSet != null)
             {
                 // Rewinds the record set so the foreach visits every step from the start.
