@@ -385,23 +385,10 @@ namespace Velroren.Production.Gis.Data
 				if ((_edgesTable.ContainsKey(edgeId))){
 					IJunction fromJunction = edge.FromJunction;
 					string junctionId = fromJunction.Id;
-					ArrayList links;
-					if (_junctionsToEdgesTable.Contains(junctionId)){
-						links = _junctionsToEdgesTable[junctionId] as ArrayList;
-						links.Remove(edgeId);
-						if (links.Count == 0) {
-							_junctionsToEdgesTable.Remove(junctionId);
-						}
-					}
+					UnlinkJunctionFromEdge(junctionId, edgeId);
 					IJunction toJunction = edge.ToJunction;
 					junctionId = edge.ToJunction.Id;
-					if (_junctionsToEdgesTable.Contains(junctionId)){
-						links = _junctionsToEdgesTable[junctionId] as ArrayList;
-						links.Remove(edgeId);
-						if (links.Count == 0) {
-							_junctionsToEdgesTable.Remove(junctionId);
-						}
-					}
+					UnlinkJunctionFromEdge(junctionId, edgeId);
 					_edgesTable.Remove(edgeId);
 					_edgeCount--;
 					_extent = GetExtent();
@@ -679,6 +666,20 @@ namespace Velroren.Production.Gis.Data
 			else {
 				edges.Add(edgeId);
 				_junctionsToEdgesTable[junctionId] = edges;
+			}
+		}
+		
+		/// <summary>
+		/// Takes the edge id out of the junction's list, and drops the junction's entry once its
+		/// list is empty.
+		/// </summary>
+		private void UnlinkJunctionFromEdge(string junctionId, string edgeId) {
+			if (_junctionsToEdgesTable.Contains(junctionId)){
+				ArrayList links = _junctionsToEdgesTable[junctionId] as ArrayList;
+				links.Remove(edgeId);
+				if (links.Count == 0) {
+					_junctionsToEdgesTable.Remove(junctionId);
+				}
 			}
 		}
 		
