@@ -10,8 +10,9 @@ namespace Velroren.Production.Gis.Data
     public class RecordSetEventArgs : EventArgs
     {
         /// <summary>
-        /// Both lists stay null until the first AddField call, so FieldsChanged and
-        /// FieldTypesChanged return null rather than an empty list when no field was added.
+        /// Without a field list given to the constructor, both lists stay null until the first
+        /// AddField call, so FieldsChanged and FieldTypesChanged return null rather than an empty
+        /// list when no field was added.
         /// </summary>
         private List<IField> _fieldsChanged;
         private List<FieldType> _fieldTypesChanged;
@@ -47,12 +48,8 @@ namespace Velroren.Production.Gis.Data
             {
                 foreach (IField field in fieldsChanged)
                 {
-                    if (field == null)
-                        continue;
-                    if (_fieldTypesChanged == null)
-                        _fieldTypesChanged = new List<FieldType>();
-                    if (!_fieldTypesChanged.Contains(field.Type))
-                        _fieldTypesChanged.Add(field.Type);
+                    if (field != null)
+                        AddFieldType(field.Type);
                 }
             }
         }
@@ -98,14 +95,18 @@ namespace Velroren.Production.Gis.Data
                 if (!_fieldsChanged.Contains(field))
                 {
                     _fieldsChanged.Add(field);
-                    FieldType ff = field.Type;
-                    if (_fieldTypesChanged == null)
-                        _fieldTypesChanged = new List<FieldType>();
-                    if (!_fieldTypesChanged.Contains(ff))
-                    {
-                        _fieldTypesChanged.Add(ff);
-                    }
+                    AddFieldType(field.Type);
                 }
+            }
+        }
+
+        private void AddFieldType(FieldType ff)
+        {
+            if (_fieldTypesChanged == null)
+                _fieldTypesChanged = new List<FieldType>();
+            if (!_fieldTypesChanged.Contains(ff))
+            {
+                _fieldTypesChanged.Add(ff);
             }
         }
     }
