@@ -323,8 +323,8 @@ namespace Velroren.Production.Gis.Data
         /// </summary>
         public int Count
         {
-            // This count is kept by hand in Add, InsertAt and DeleteAt. It equals _records.Count
-            // as long as only these methods change the lists.
+            // This count is kept by hand in Add, InsertAt, DeleteAt and ClearAll. It equals
+            // _records.Count as long as only these methods change the lists.
             get { return _count; }
         }
 
