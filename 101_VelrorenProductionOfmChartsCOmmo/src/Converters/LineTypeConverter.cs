@@ -27,11 +27,8 @@ namespace Velroren.Production.Ofm.Charts.Common.Converters
             }
             // A cast rather than "as": only strings reach this point.
             string lineType = (string)value;
-            // Dash and Dot map straight to their dash arrays, so the target receives a dash
-            // array for every string.
-            if (lineType == "Dash") return LineType.Dash.ToDashArray();
-            if (lineType == "Dot") return LineType.Dot.ToDashArray();
-            // Unrecognised names parse to Solid before being turned into a dash array.
+            // Every string gives a dash array; unrecognised names parse to Solid before being
+            // turned into one.
             return lineType.ParseEnum( LineType.Solid ).ToDashArray();
         }
 
