@@ -34,8 +34,9 @@ namespace Velroren.Production.Ofm.Charts.Common.CurveFit
             // array is read.
             int maxSlope = Math.Min(xlist.Count, ylist.Count) - 1;
             PowerLawRegression(xlist.ToArray(), ylist.ToArray(), 0, maxSlope, out A, out B);
-            // R squared is measured on the raw values of the points used for fitting, not on their log values.
-            RSquared = ComputeRSquared(points.Where(p => !Double.IsNaN(p.X) && !Double.IsNaN(p.Y) && !Double.IsInfinity(p.X) && !Double.IsInfinity(p.Y) && p.X > 0 && p.Y > 0).ToList(), A, B);
+            // R squared is measured on the raw values of the points used for fitting, the kept
+            // points with positive x and y, not on their log values.
+            RSquared = ComputeRSquared(xlist.Zip(ylist, (x, y) => new Point(x, y)).Where(p => p.X > 0 && p.Y > 0).ToList(), A, B);
         }
 
         public override List<Point> GetFitLine(double startX, double endX, double startY, double endY, int numberOfPoints)
