@@ -680,12 +680,9 @@ namespace Velroren.Production.Ofm.Charts.Common.CurveFit
                     RootCanvas.Children.Add(VisualHost);
                 }
 
-                if (ShowLabels && Regression != null)
+                if (ShowLabels && Regression != null && actualPointCollection.Count > 0)
                 {
-                    if (actualPointCollection.Count > 0)
-                    {
-                        AddSeriesLabels(Regression.GetEquation(CurveName, ShowName, ShowEquation, ShowR2), actualPointCollection);
-                    }
+                    AddSeriesLabels(Regression.GetEquation(CurveName, ShowName, ShowEquation, ShowR2), actualPointCollection);
                 }
                 else if (labelBox != null)
                 {
