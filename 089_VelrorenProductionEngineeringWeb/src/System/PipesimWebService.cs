@@ -528,12 +528,15 @@ namespace Velroren.Production.Engineering.WebApiClient.System
 
         private static bool HasTrustedChain(X509Certificate certificate)
         {
-            var chain = new X509Chain();
-            chain.ChainPolicy.RevocationMode = X509RevocationMode.Online;
-            chain.ChainPolicy.VerificationFlags = X509VerificationFlags.IgnoreNotTimeValid
-                | X509VerificationFlags.IgnoreCertificateAuthorityRevocationUnknown
-                | X509VerificationFlags.IgnoreEndRevocationUnknown;
-            return chain.Build(new X509Certificate2(certificate));
+            using (var chain = new X509Chain())
+            using (var certificate2 = new X509Certificate2(certificate))
+            {
+                chain.ChainPolicy.RevocationMode = X509RevocationMode.Online;
+                chain.ChainPolicy.VerificationFlags = X509VerificationFlags.IgnoreNotTimeValid
+                    | X509VerificationFlags.IgnoreCertificateAuthorityRevocationUnknown
+                    | X509VerificationFlags.IgnoreEndRevocationUnknown;
+                return chain.Build(certificate2);
+            }
         }
     }
 }
