@@ -40,9 +40,16 @@ namespace Velroren.Production.Gis.Data
         {
             // Incremented before Validate so that the first record sees a count of 1.
             _count = _count + 1;
-            int i;
-            try { Validate(record); i =  base.Add(record); } catch { _count = _count - 1; throw; }
-            return i;
+            try
+            {
+                Validate(record);
+                return base.Add(record);
+            }
+            catch
+            {
+                _count = _count - 1;
+                throw;
+            }
         }
 
         public override int Add(IShapeRecord record)
