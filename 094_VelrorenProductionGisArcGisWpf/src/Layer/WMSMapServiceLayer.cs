@@ -476,7 +476,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 int version = Convert.ToInt32(versionKeyword);
                 if (version >= 130)
                 {
-                    bbox = String.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", requestExtent.XMin, requestExtent.YMin, requestExtent.XMax, requestExtent.YMax);
                     srs = "CRS";
                 }
             }
