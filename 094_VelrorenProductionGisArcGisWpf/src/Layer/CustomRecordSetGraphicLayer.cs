@@ -43,7 +43,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         private string TIPFIELDNAME = "_Tips";
  
         private List<IField> _fields;
-        private int _count;
         private bool _validExtent;
         private ICoordinateSystem _crs;
 
