@@ -562,10 +562,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         {
             UnSubScribe();            
         }
-
-        private void UnSubscribe()
-        {
-        }
         #endregion
 
         private void Dispatcher_UnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
