@@ -3206,6 +3206,11 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
         /// </summary>
         private void _esriMap_ExtentCountChangingRedraw(object sender, ExtentEventArgs e)
         {
+            Velroren.Production.Gis.Renderer.ExtentCountDependentRenderer extentCountDependentRenderer = _wrapperSet.SymbolRenderer as Velroren.Production.Gis.Renderer.ExtentCountDependentRenderer;
+            if (extentCountDependentRenderer == null)
+            {
+                return;
+            }
             Envelope globalNew = Velroren.Production.Gis.ArcGisWpf.Utilities.MapGlobalSingleton.Instance.GetGlobal("ExtentChanging") as Envelope;
             Velroren.Production.Gis.ArcGisWpf.Utilities.MapGlobalSingleton.Instance.SetGlobal("ExtentChanging", null);
             if (globalNew == null)
@@ -3213,11 +3218,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
                 globalNew = e.NewExtent;
             }
             _spatialCount = GetCount(GeometryFactory.Extent(globalNew));
-            Velroren.Production.Gis.Renderer.ExtentCountDependentRenderer extentCountDependentRenderer = _wrapperSet.SymbolRenderer as Velroren.Production.Gis.Renderer.ExtentCountDependentRenderer;
-            if (extentCountDependentRenderer == null)
-            {
-                return;
-            }
             int oldRange = 0;
             if (extentCountDependentRenderer.Custom != null)
             {
