@@ -27,7 +27,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Layer
     /// Represents a graphic layer made up of shape record set's features
     /// </summary>
     public class ShapeRecordSetGraphicLayer : GraphicsLayer, ISelectableGraphicLayer, ISelectableFieldLayer,
-        ILabelableSetLayer, IScalableSetLayer, ISubscribableLayer, ISpatialCount, ILegendLayer
+        ILabelableSetLayer, IScalableSetLayer, ISubscribableLayer, ISpatialCount, ILegendLayer, IDisposable
     {
         /// <summary>
         /// This is the attribute name under which each graphic stores its record id string.
