@@ -739,7 +739,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             }
            
             
-            if (_animationSetCollection.Contains(name))
+            if (IsAnimationSetLayer(name))
             {
                 var layer = _animationSetCollection.GetLayer(name) as IDisposable;
                 if (layer != null) layer.Dispose();
