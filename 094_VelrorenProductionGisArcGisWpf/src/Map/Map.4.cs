@@ -294,7 +294,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
           if (serverLayer != null)
           {
             ESRI.ArcGIS.Client.Layer existingLayer = MapUtilities.GetLayer(esriMap, layerId);
-            bool switchMap = true;
             bool differentWkt = false;
             // a layer already exists
             if (existingLayer != null)
@@ -302,15 +301,14 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
               string id = existingLayer.ID;
               string mapType = MapUtilities.GetBaseMapLayerType(existingLayer);
               // A layer with the same id but a different base map type is removed and the new one
-              // is added. With a matching type the existing layer is kept, switchMap stays false
-              // and nothing new is added.
+              // is added. With a matching type the existing layer is kept, nothing new is added and
+              // the map is not cleared.
               if (mapType != layerType) // existing layer is not a basemap so clear it
               {
                 esriMap.Layers.Remove(existingLayer);
               }
               else
               {
-                switchMap = false;
                 _serverLayerName = layerId;
                 IsReady = true;
                 continue;
@@ -360,15 +358,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Map
             {
               _initialExtent = extent;
             }
-            if (switchMap)
-            {
-              // The extent is set to the full extent before the layer is added. Initialize later
-              // narrows it to the saved _initialExtent.
-              esriMap.Extent = _fullExtent;
-              SetMousePointerWait();
-              AddLayer(serverLayer);
-              layersLoaded.Add(serverLayer);
-            }
+            // The extent is set to the full extent before the layer is added. Initialize later
+            // narrows it to the saved _initialExtent.
+            esriMap.Extent = _fullExtent;
+            SetMousePointerWait();
+            AddLayer(serverLayer);
+            layersLoaded.Add(serverLayer);
             _serverLayerName = layerId;
             if (differentWkt)
             {
