@@ -36,7 +36,6 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
         private bool _useLocalResources = true;
         private List<string> _styles = new List<string>();
         private string _style = "pack://application:,,,/Velroren.Production.Gis.ArcGisWpf.Toolkit;component/Styles/AllStyles.xaml";
-        private bool _modal;
         private bool _loaded = false;
 
         public event EventHandler<EventArgs> OnWindowClosed;
@@ -197,16 +196,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
 
         public void Show(object parent)
         {
-            _modal = false;
-
             CreateWindow(parent);
             _window.Show();
         }
 
         public void Show()
         {
-            _modal = false;
-
             CreateWindow(null);
             _window.Show();
         }
@@ -306,16 +301,12 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
 
         public void ShowDialog(object parent)
         {
-            _modal = true;
-
             CreateWindow(parent); 
             _window.ShowDialog();
         }
 
         public void ShowDialog()
         {
-            _modal = true;
-
             CreateWindow(null); 
             _window.ShowDialog();
         }
