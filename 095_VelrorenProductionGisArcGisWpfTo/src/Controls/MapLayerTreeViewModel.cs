@@ -509,7 +509,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
 
     private void RemoveLayer(string name)
     {
-        TocGroup tocGroup = _tocGroupsReversed.FirstOrDefault(t => t.Custom is ESRI.ArcGIS.Client.Layer && ((ESRI.ArcGIS.Client.Layer)t.Custom).ID == name);
+        TocGroup tocGroup = _tocGroupsReversed.FirstOrDefault(t => t.LayerName == name);
         if (tocGroup != null)
         {
             tocGroup.PropertyChanged -= new PropertyChangedEventHandler(tocLayer_PropertyChanged);

@@ -125,7 +125,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
                     // Skips SelectLayer when the map already has this group's layer selected,
                     // so selection does not bounce between map and tree. The map's SelectedLayer
                     // must be an ESRI.ArcGIS.Client.Layer, or the cast throws.
-                    if (_mapControl.SelectedLayer == null || ((ESRI.ArcGIS.Client.Layer)_mapControl.SelectedLayer).ID != _mapControl.GetLayerName(_selected.Custom))
+                    if (_mapControl.SelectedLayer == null || ((ESRI.ArcGIS.Client.Layer)_mapControl.SelectedLayer).ID != _selected.LayerName)
                     {
                         object layer = _selected.Custom;
                         ((IMapLayers)_mapControl).SelectLayer(layer);
@@ -350,7 +350,7 @@ namespace Velroren.Production.Gis.ArcGisWpf.Toolkit.Controls
         /// </summary>
         void RemoveLayer(string name)
         {
-            TocGroup tocGroup = _tocGroups.FirstOrDefault(t => t.Custom is ESRI.ArcGIS.Client.Layer && ((ESRI.ArcGIS.Client.Layer)t.Custom).ID == name);
+            TocGroup tocGroup = _tocGroups.FirstOrDefault(t => t.LayerName == name);
             if (tocGroup != null)
             {
                 tocGroup.PropertyChanged -= tocLayer_PropertyChanged;
