@@ -62,9 +62,9 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
                         break;
                 }
                 // The minimum snaps to a step multiple. The maximum is a whole number of steps
-                // above the raw low, not above the snapped minimum.
+                // above the snapped minimum.
                 var retmin = RoundDown(low, retStep);
-                var retMax = RoundUp(high, low, retStep);
+                var retMax = RoundUp(high, retmin, retStep);
                 // Adding 0.5 rounds the interval count to the nearest whole number, which absorbs
                 // floating-point error.
                 var n = (int) (.5 + (retMax - retmin)/retStep);
