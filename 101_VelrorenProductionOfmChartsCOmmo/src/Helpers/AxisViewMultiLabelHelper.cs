@@ -130,8 +130,8 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
                 return;
             }
 
-            // Labels must have been set through UpdateTitles first; a null list throws here.
-            if (null == this.Typeface || this.Labels.Count == 0)
+            // Without a typeface or titles set through UpdateTitles there is nothing to lay out.
+            if (null == this.Typeface || null == this.Labels || this.Labels.Count == 0)
             {
                 this.DisplayString = string.Empty;
                 return;
