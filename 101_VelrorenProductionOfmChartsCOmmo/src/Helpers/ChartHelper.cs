@@ -350,7 +350,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
                         PropertyBag propertyBag = axisItemDataContext.Item as PropertyBag;
                         if (propertyBag != null)
                         {
-                            text = propertyBag.Property["Entity"] as string;
+                            text = propertyBag.Property["Entity"] as string ?? string.Empty;
                         }
                     }
 
