@@ -185,9 +185,9 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
         /// <param name="range">The range.</param>
         public void MergeRange(RangeDouble range)
         {
-            // Skips sentinel, NaN and infinite bounds. The other range's LogMinValue is not taken
-            // over; it is rebuilt only from the two bounds. Merging [-5, 10] with LogMinValue 0.5
-            // into an empty range therefore gives LogMinValue 10.
+            // Skips sentinel, NaN and infinite bounds. The other range's LogMinValue is taken
+            // over when it is positive and smaller. Merging [-5, 10] with LogMinValue 0.5
+            // into an empty range therefore gives LogMinValue 0.5.
             if (MathUtility.IsNotEqual(range.MinValue, Double.MaxValue)&&!double.IsNaN(range.MinValue)&&!double.IsInfinity(range.MinValue))
             {
                 this.SetRange(range.MinValue);
@@ -196,6 +196,11 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
             if (MathUtility.IsNotEqual(range.MaxValue, Double.MinValue)&&!double.IsNaN(range.MaxValue)&&!double.IsInfinity(range.MaxValue))
             {
                 this.SetRange(range.MaxValue);
+            }
+
+            if (range.LogMinValue > 0 && range.LogMinValue < this.LogMinValue)
+            {
+                this.LogMinValue = range.LogMinValue;
             }
         }
         /// <summary>
@@ -215,6 +220,11 @@ namespace Velroren.Production.Ofm.Charts.Common.Helpers
             if (MathUtility.IsNotEqual(range.MaxValue, Double.MinValue) && !double.IsNaN(range.MaxValue) && !double.IsInfinity(range.MaxValue))
             {
                 this.SetRange(range.MaxValue);
+            }
+
+            if (range.LogMinValue > 0 && range.LogMinValue < this.LogMinValue)
+            {
+                this.LogMinValue = range.LogMinValue;
             }
         }
 
