@@ -63,6 +63,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             IsCurrentEntity = true;
             // Not setting CategoryValueName as empty string will causes wierd behavior
             // in EntityIdentifierList.
+            CategoryValueName = string.Empty;
             CategoryTypeName = CategoryType.Current.ToString();
             EntityName = string.Empty;
             DisplayName = string.Empty;
