@@ -72,7 +72,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
 			this.NameType = nameType;
 			ParentSeries = parentSeries;
 			// ParentSeries must be non-null here, or this subscription throws. Both handlers stay
-			// attached for the item's lifetime, because Dispose does not detach them.
+			// attached until Dispose detaches them.
 			ParentSeries.PropertyChanged += ParentSeriesOnPropertyChanged;
 			// CurveLegend stays null when the series Tag is not an ICurveLegend. The
 			// null-conditional members then give null or empty text, but IsSeriesVisible throws.
@@ -259,6 +259,12 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
 			if (ParentSeries != null && CurveViewModel != null)
 			{
 				CurveViewModel.CurveItems = new List<Common.ViewModels.ScatterSeriesItem>();
+			}
+
+			if (ParentSeries != null)
+			{
+				ParentSeries.PropertyChanged -= ParentSeriesOnPropertyChanged;
+				ParentSeries.PropertyChanged -= this.ParentSeriesPropertyChanged;
 			}
 
 			ParentSeries = null;
