@@ -795,7 +795,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             get { return this.GetPropertyValue<OfmColor>("VariableColor"); }
             set
             {
-                if (value.ToColor() == this.VariableColor.ToColor())
+                if (this.VariableColor != null && value.ToColor() == this.VariableColor.ToColor())
                     return;
                 this.SetPropertyValue<OfmColor>(value, "VariableColor");
                 this.OnPropertyChanged("VariableColor");
