@@ -597,7 +597,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
 			typeBuilder.AddProperty(this, x => x.CLineThickness, "CLineThickness", null).SetShowInPropertiesPane(false).SetShowInRibbon(false);
 			typeBuilder.AddProperty(this, x => x.CLineColor, "CLineColor", null).SetShowInPropertiesPane(false).SetShowInRibbon(false);
 			typeBuilder.AddProperty(this, x => x.CMarkerColor, "CMarkerColor", null).SetShowInPropertiesPane(false).SetShowInRibbon(false);
-			typeBuilder.AddProperty(this, x => x.CMarkerBorderColor, "CMarkerColor", null).SetShowInPropertiesPane(false).SetShowInRibbon(false);
+			typeBuilder.AddProperty(this, x => x.CMarkerBorderColor, "CMarkerBorderColor", null).SetShowInPropertiesPane(false).SetShowInRibbon(false);
 			typeBuilder.AddProperty(this, x => x.CMarkerType, "CMarkerType", null).SetShowInPropertiesPane(false).SetShowInRibbon(false);
 			typeBuilder.AddProperty(this, x => x.CMarkerSize, "CMarkerSize", null).SetShowInPropertiesPane(false).SetShowInRibbon(false);
 
