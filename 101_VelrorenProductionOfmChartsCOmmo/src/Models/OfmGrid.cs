@@ -334,9 +334,8 @@ namespace Velroren.Production.Ofm.Charts.Common.Models
             typeBuilder.AddProperty(this, x => x.RightMargin, nameof(RightMargin)).SetShowInPropertiesPane(false).SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.BottomMargin, nameof(BottomMargin)).SetShowInPropertiesPane(false).SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.GridColor, nameof(GridColor)).SetShowInPropertiesPane(false).SetShowInRibbon(false);
-            // LabelColor is registered under the name of GridColor, unlike every other entry,
-            // which uses its own name.
-            typeBuilder.AddProperty(this, x => x.LabelColor, nameof(GridColor)).SetShowInPropertiesPane(false).SetShowInRibbon(false);
+            // LabelColor is registered under its own name, like every other entry.
+            typeBuilder.AddProperty(this, x => x.LabelColor, nameof(LabelColor)).SetShowInPropertiesPane(false).SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.Font, nameof(Font)).SetShowInPropertiesPane(false).SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.LabelFont, nameof(LabelFont)).SetShowInPropertiesPane(false).SetShowInRibbon(false);
             typeBuilder.AddProperty(this, x => x.ShowEmptyColumns, nameof(ShowEmptyColumns)).SetShowInPropertiesPane(false).SetShowInRibbon(false);
