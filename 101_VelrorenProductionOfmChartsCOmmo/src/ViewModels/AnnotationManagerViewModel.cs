@@ -507,7 +507,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 
                 // New annotations go to the top of the list, not into StartDate order. Their RowId
                 // is still max plus one.
+                newViewModel.PropertyChanged += AnnotationViewModelOnPropertyChanged;
                 AnnotationViewModels.Insert(0, newViewModel);
+                avmDictionary[newAnnotation.AnnotationId] = newViewModel;
             }
 
             IsAddEnabled = false;
