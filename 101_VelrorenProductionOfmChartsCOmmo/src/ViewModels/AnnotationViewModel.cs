@@ -141,9 +141,11 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 }
 
                 // Runs on success and on failure, resetting every edited field to Model; the
-                // setters are bypassed, so no change notifications are raised for those fields.
+                // setters are bypassed, so one notification for all properties is raised instead.
                 PopulateAnnotationViewModel();
                 ModelUpdated = false;
+                UpdateColor();
+                OnPropertyChanged(string.Empty);
 
                 return updateStatus;
             }
