@@ -227,6 +227,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                     ReportDecimals = variable.ReportDecimals;
                 }
             }
+
+            InitializeContainerVariableViewModel();
         }
 
         /// <summary>
@@ -282,6 +284,16 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 ContainerVariableModel.IsTypeWell = false;
                 ContainerVariableModel.IsEquation = true;
                 ContainerVariableModel.Equation = equation.Equation;
+            }
+
+            var normalization = data as NormalizationVariable;
+
+            if (normalization != null)
+            {
+                ContainerVariableModel.VariableName = selectable.DisplayName;
+                ContainerVariableModel.IsTypeWell = false;
+                ContainerVariableModel.IsEquation = true;
+                ContainerVariableModel.Equation = normalization.Equation;
             }
 
             var variable = data as Variable;
