@@ -548,16 +548,16 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 					return;
 				dict.Remove(DateTime.MinValue);
 
-				// A static value counts as present only when it is greater than zero, so a static
-				// zero or negative X or Y is not copied to the dated items. If both are positive,
-				// only X is copied.
-				var xStatic = staticData.XValue > 0;
-				var yStatic = staticData.YValue > 0;
+				// A static value counts as present when it is neither NaN nor zero: a value with no
+				// sample stays 0, and a static 0 is what the dated items hold already. Each present
+				// static X or Y is copied to the dated items.
+				var xStatic = staticData.XValue < 0 || staticData.XValue > 0;
+				var yStatic = staticData.YValue < 0 || staticData.YValue > 0;
 				foreach (var scatterSeriesItem in dict.Values)
 				{
 					if (xStatic)
 						scatterSeriesItem.XValue = staticData.XValue;
-					else if (yStatic)
+					if (yStatic)
 						scatterSeriesItem.YValue = staticData.YValue;
 				}
 			}
