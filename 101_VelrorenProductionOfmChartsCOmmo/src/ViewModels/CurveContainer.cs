@@ -24,7 +24,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
     {
         internal readonly OfmCurveContainer Container;
         private int _entityCount;
-        internal ObservableCollection<ICurveViewModel> CurveListBackingField;
+        internal ObservableCollection<ICurveViewModel> CurveListBackingField = new ObservableCollection<ICurveViewModel>();
         private OfmListViewModel _entityIdentifierVmList;
         public const string EntitiesChanged = "EntitiesChanged";
         private EntityIdentifierViewModel _splitByCategory; 
@@ -312,8 +312,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             set
             {
                 // Only a changed value is written, and the model is updated only if the new
-                // identifier differs. Setting null keeps the old model value, and no property
-                // change is raised here.
+                // identifier differs. Setting null keeps the old model value, and a property
+                // change is raised for any changed value.
                 if (!Equals(_splitByCategory, value))
                 {
                     _splitByCategory = value;
@@ -329,6 +329,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                             Container.SplitByCategory = identifier;
                         }
                     }
+
+                    OnPropertyChanged(nameof(SplitByCategory));
                 }
             }
         }
