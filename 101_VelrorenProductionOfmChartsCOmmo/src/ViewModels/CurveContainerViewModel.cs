@@ -125,6 +125,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 if (curve != null)
                 {
                     curve.Parent = this;
+                    curve.PropertyChanged += CurveOnPropertyChanged;
                     curve.ContainerVariable = ContainerVariable;
                     curve.LockDefaultColor = ContainerVariable.PhaseName != "None";
                     curve.LockDefaultSize = ContainerVariable.PhaseName != "None";
