@@ -395,7 +395,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return GetValue<bool>("IsDefaultThickness"); }
             set
             {
-                if (value == false && !IsCustomInitialized)
+                if (value == false && !IsCustomInitialized && ContainerVariable.IsValid())
                     CustomThickness = Math.Max(1, ContainerVariable.SeriesLineThickness);
                 if (GetValue<bool>("IsDefaultThickness") == value)
                     return;
@@ -958,7 +958,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                         CustomMarkerSize = MarkerSize;
                         CustomPointType = PointType;
                         CustomLineType = LineType;
-                        CustomColor = DefaultColor.Color.ToOfmColor();
+                        CustomColor = (DefaultColor ?? DefaultMarkerColor).Color.ToOfmColor();
                         CustomMarkerColor = DefaultMarkerColor.Color.ToOfmColor();
                         IsCustomInitialized = true;
                     }
@@ -1007,7 +1007,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                     CustomMarkerColor = ContainerVariable.SeriesLineColor.ToOfmColor();
                     IsCustomInitialized = true;
                 }
-                if (GetValue<bool>("IsDefaultColorOnly") == value)
+                if (GetValue<bool>("IsDefaultColor") == value)
                     return;
                 SetValue(value, "IsDefaultColor");
                 OnPropertyChanged("IsDefaultColorOnly");
@@ -1021,7 +1021,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             // Writes the shared IsDefaultColor value without raising any notification.
             set
             {
-                if (GetValue<bool>("IsDefaultColorOnlyNoEvent") == value)
+                if (GetValue<bool>("IsDefaultColor") == value)
                     return;
                 SetValue(value, "IsDefaultColor");
             }
@@ -1039,9 +1039,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             {
                 var value = GetValue<OfmColor>("CustomColor");
                 // Same rule as CustomMarkerColor: a missing value, or one matching nullColor,
-                // becomes the current DefaultColor and is persisted.
+                // becomes DefaultColor (DefaultMarkerColor while unset) and is persisted.
                 if (value == null || value == nullColor)
-                    SetValue(DefaultColor.Color.ToOfmColor(), "CustomColor");
+                    SetValue((DefaultColor ?? DefaultMarkerColor).Color.ToOfmColor(), "CustomColor");
                 value = GetValue<OfmColor>("CustomColor");
                 return value;
             }
