@@ -628,14 +628,14 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             {
                 if (this.sizeScale != null)
                 {
-                    this.colorScale.PropertyChanged -= this.ScaleOnPropertyChanged;
+                    this.sizeScale.PropertyChanged -= this.ScaleOnPropertyChanged;
                 }
 
                 this.sizeScale = value;
                 this.OnPropertyChanged("SizeScale");
-                if (this.colorScale != null)
+                if (this.sizeScale != null)
                 {
-                    this.colorScale.PropertyChanged += this.ScaleOnPropertyChanged;
+                    this.sizeScale.PropertyChanged += this.ScaleOnPropertyChanged;
                 }
             }
         }
@@ -753,7 +753,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             }
 
             return item1.ColorByCategory.Equals(item2.ColorByCategory) && item1.ShapeByCategory.Equals(item2.ShapeByCategory) &&
-                   item1.ColorByVariable.VariableName.Equals(item2.ColorByVariable.DisplayName) && item1.SizeByVariable.VariableName.Equals(item2.SizeByVariable.DisplayName);
+                   item1.ColorByVariable.VariableName.Equals(item2.ColorByVariable.VariableName) && item1.SizeByVariable.VariableName.Equals(item2.SizeByVariable.VariableName);
         }
 
         public static bool operator !=(DimensionsViewModel a, DimensionsViewModel b)

@@ -169,14 +169,26 @@ namespace Infragistics.Controls.Charts
     }
 
     /// <summary>
-    /// Maps a value range to a marker size range, linearly or on a logarithmic scale.
+    /// Maps a value range to a marker size range, linearly or on a logarithmic scale, and reports
+    /// each change of its settings through PropertyChanged.
     /// </summary>
-    public partial class SizeScale : DependencyObject
+    public partial class SizeScale : DependencyObject, INotifyPropertyChanged
     {
-        public bool IsLogarithmic { get; set; }
+        private bool isLogarithmic;
+        private double minimumValue;
+        private double maximumValue;
 
-        public double MinimumValue { get; set; }
+        public event PropertyChangedEventHandler PropertyChanged;
 
-        public double MaximumValue { get; set; }
+        public bool IsLogarithmic { get => isLogarithmic; set { isLogarithmic = value; Changed(nameof(IsLogarithmic)); } }
+
+        public double MinimumValue { get => minimumValue; set { minimumValue = value; Changed(nameof(MinimumValue)); } }
+
+        public double MaximumValue { get => maximumValue; set { maximumValue = value; Changed(nameof(MaximumValue)); } }
+
+        private void Changed(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
     }
 }
