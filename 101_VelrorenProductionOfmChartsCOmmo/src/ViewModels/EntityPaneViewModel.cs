@@ -123,8 +123,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             Entity filter = workspace.CurrentFilter;
 
             var categories = workspace.Categories.ToList();
-            // Unlike CreateFromWorkspace, this assumes CurrentFilter is not null.
-            var filteredCompletions = filter.Completions.ToList();
+            // A null CurrentFilter is treated as holding no completions or wellbores.
+            var filteredCompletions = filter != null ? filter.Completions.ToList() : new List<Completion>();
             var completionCategories = new Dictionary<Completion, HashSet<System.Tuple<string, string>>>();
             foreach (var completion in filteredCompletions)
             {
@@ -135,8 +135,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 }
             }
 
-            MergeUpdate(rootCompletions.AllChildren, filter.Completions.ToList());
-            var wellbores = filter.Wellbores().ToList();
+            MergeUpdate(rootCompletions.AllChildren, filteredCompletions.ToList());
+            var wellbores = filter != null ? filter.Wellbores().ToList() : new List<Wellbore>();
             MergeUpdate(rootWellbores.AllChildren, wellbores);
             // Indexing AllChildren by i relies on MergeUpdate leaving rootWellbores.AllChildren in
             // the same order as wellbores.
