@@ -234,6 +234,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                                 }
                             }
                             _selectedChildItems.Remove(item);
+                            RefreshCategoriesSelections();
                         }
                     }
                 }, 
