@@ -11,13 +11,14 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
 {
     /// <summary>
     /// Wraps an OfmLegend for binding. Flags and sizes go through the base model accessors, while
-    /// the color and title-type members go through the ofmLegend field, which only the OfmLegend
-    /// constructor assigns.
+    /// the color and title-type members go through the ofmLegend field, which both constructors
+    /// assign.
     /// </summary>
     public class LegendViewModel : OfmViewModelBase, Velroren.Production.Ofm.Common.Interfaces.IIdentifiable
     {
         private VerticalAlignment _legendVerticalAlignment;
         private string _legendPositionString;
+        private bool? _isLegendVisible;
         private LegendTree _legendTree;
 
         private readonly OfmLegend ofmLegend;
@@ -34,13 +35,14 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         private TextBoxViewModel _legendFont;
 
         /// <summary>
-        /// This constructor leaves ofmLegend, LegendFont and LegendTree null, so the color and
-        /// VariableTitleType members throw a NullReferenceException on an instance built this way.
+        /// This constructor leaves LegendFont and LegendTree null; ofmLegend refers to the new
+        /// model passed to the base class.
         /// </summary>
         public LegendViewModel() :
             base(new OfmLegend(), false)
         {
             Id = Guid.NewGuid().ToString();
+            ofmLegend = Model;
         }
 
         public LegendViewModel(OfmLegend model) :
@@ -616,6 +618,13 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         protected override void PopulateModelToViewModel()
         {
             IsLegendVisible = Model.IsLegendVisible;
+            // The setter returns early on the equal value, so a change of the stored flag is
+            // announced here, and only a change: each one regenerates the legend.
+            if (_isLegendVisible != Model.IsLegendVisible)
+            {
+                _isLegendVisible = Model.IsLegendVisible;
+                OnPropertyChanged("IsLegendVisible");
+            }
 
             //Update the legend position only if the string has changed...
             if (_legendPositionString != Model.LegendPositionString)
