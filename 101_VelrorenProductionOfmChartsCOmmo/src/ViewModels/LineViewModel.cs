@@ -39,9 +39,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get
             {
                 Line line = this._ofmModel as Line;
-                // When the line's colour differs from the cached brush, a new brush built from the
-                // line is returned on each read and the cache stays as it is.
-                if (line != null && line.Color.ToColor() != _color.Color)
+                // When the line's colour differs from the cached brush, or no brush is cached, a new
+                // brush built from the line is returned on each read and the cache stays as it is.
+                if (line != null && line.Color.ToColor() != _color?.Color)
                 {
                     return new SolidColorBrush(line.Color.ToColor());
                 }
@@ -52,7 +52,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 var previousValue = _color;
                 _color = value;
                 var line = this._ofmModel as Line;
-                if (line != null)
+                if (line != null && _color != null)
                 {
                     // The line gets the new colour before the notification check, so it is updated
                     // even when no change is announced.
