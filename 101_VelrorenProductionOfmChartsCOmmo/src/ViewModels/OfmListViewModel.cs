@@ -97,7 +97,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 vm.PropertyChanged -= vm_PropertyChanged;
                 vm.Dispose();
             }
-            // After any clear, including a Reset, later data-list changes are no longer mirrored.
+            // After this clear, later data-list changes are no longer mirrored.
             if (_collection != null) _collection.CollectionChanged -= collection_CollectionChanged;
         }
 
@@ -145,7 +145,12 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             }
             else if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                ClearViewModelCollection();
+                foreach (var vm in this.ToList())
+                {
+                    vm.PropertyChanged -= vm_PropertyChanged;
+                    vm.Dispose();
+                }
+                base.Clear();
             }
             // Raised for every action, including Move and Replace, which are otherwise not
             // mirrored.
