@@ -295,13 +295,14 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
         [DefaultSetup(Default = "", HasPropertyChanged = true)]
         public TypeWellPropertyViewModel Version
         {
-            // Each setter below copies the new instance's Value once. The replacement is not
-            // subscribed to TypeWellPropertyChanged, so its later edits do not reach the model
-            // through that handler.
+            // Each setter below copies the new instance's Value once and moves the
+            // TypeWellPropertyChanged subscription to it, so its later edits reach the model.
             get { return _version; }
             set
             {
+                _version.PropertyChanged -= TypeWellPropertyChanged;
                 _version = value;
+                _version.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellIdentifier.Version = _version.Value;
                 OnPropertyChanged("Version");
             }
@@ -312,7 +313,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _phase; }
             set
             {
+                _phase.PropertyChanged -= TypeWellPropertyChanged;
                 _phase = value;
+                _phase.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellIdentifier.Phase = _phase.Value;
                 OnPropertyChanged("Phase");
             }
@@ -325,7 +328,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             set
             {
                 // This setter does not copy a value into the model.
+                _normalization.PropertyChanged -= TypeWellPropertyChanged;
                 _normalization = value;
+                _normalization.PropertyChanged += TypeWellPropertyChanged;
                 OnPropertyChanged("Normalization");
             }
         }
@@ -336,7 +341,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _pType; }
             set
             {
+                _pType.PropertyChanged -= TypeWellPropertyChanged;
                 _pType = value;
+                _pType.PropertyChanged += TypeWellPropertyChanged;
                 // This setter raises no property-changed notification.
                 _model.TypeWellIdentifier.PType = _pType.Value;
             }
@@ -348,7 +355,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _category; }
             set
             {
+                _category.PropertyChanged -= TypeWellPropertyChanged;
                 _category = value;
+                _category.PropertyChanged += TypeWellPropertyChanged;
                 _model.Category = _category.Value;
                 OnPropertyChanged("Category");
             }
@@ -360,7 +369,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _typeWellComments1; }
             set
             {
+                _typeWellComments1.PropertyChanged -= TypeWellPropertyChanged;
                 _typeWellComments1 = value;
+                _typeWellComments1.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellComments1 = _typeWellComments1.Value;
                 OnPropertyChanged("TypeWellComments1");
             }
@@ -372,7 +383,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _typeWellComments2; }
             set
             {
+                _typeWellComments2.PropertyChanged -= TypeWellPropertyChanged;
                 _typeWellComments2 = value;
+                _typeWellComments2.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellComments2 = _typeWellComments2.Value;
                 OnPropertyChanged("TypeWellComments2");
             }
@@ -384,7 +397,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _typeWellComments3; }
             set
             {
+                _typeWellComments3.PropertyChanged -= TypeWellPropertyChanged;
                 _typeWellComments3 = value;
+                _typeWellComments3.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellComments3 = _typeWellComments3.Value;
                 OnPropertyChanged("TypeWellComments3");
             }
@@ -396,7 +411,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _typeWellComments4; }
             set
             {
+                _typeWellComments4.PropertyChanged -= TypeWellPropertyChanged;
                 _typeWellComments4 = value;
+                _typeWellComments4.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellComments4 = _typeWellComments4.Value;
                 OnPropertyChanged("TypeWellComments4");
             }
@@ -409,7 +426,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _typeWellComments5; }
             set
             {
+                _typeWellComments5.PropertyChanged -= TypeWellPropertyChanged;
                 _typeWellComments5 = value;
+                _typeWellComments5.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellComments5 = _typeWellComments5.Value;
                 OnPropertyChanged("TypeWellComments5");
             }
@@ -421,7 +440,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _typeWellComments6; }
             set
             {
+                _typeWellComments6.PropertyChanged -= TypeWellPropertyChanged;
                 _typeWellComments6 = value;
+                _typeWellComments6.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellComments6 = _typeWellComments6.Value;
                 OnPropertyChanged("TypeWellComments6");
             }
@@ -433,7 +454,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _typeWellComments7; }
             set
             {
+                _typeWellComments7.PropertyChanged -= TypeWellPropertyChanged;
                 _typeWellComments7 = value;
+                _typeWellComments7.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellComments7 = _typeWellComments7.Value;
                 OnPropertyChanged("TypeWellComments7");
             }
@@ -445,7 +468,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             get { return _typeWellComments8; }
             set
             {
+                _typeWellComments8.PropertyChanged -= TypeWellPropertyChanged;
                 _typeWellComments8 = value;
+                _typeWellComments8.PropertyChanged += TypeWellPropertyChanged;
                 _model.TypeWellComments8 = _typeWellComments8.Value;
                 OnPropertyChanged("TypeWellComments8");
             }
