@@ -60,9 +60,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 return;
             }
 
-            // A row flagged as a duplicate was never stored, so it is dropped from the list
-            // without a delete call.
-            if (item.HasError)
+            // A row flagged as a duplicate or not yet saved was never stored, so it is dropped
+            // from the list without a delete call.
+            if (item.HasError || !item.HasSaved)
             {
                 SelectionViewModels.Remove(item);
                 return;
