@@ -605,7 +605,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 List<Tuple<double, double>> segmentValues = resultSegmentViewModel.Values.Select(x => new Tuple<double, double>(Math.Ceiling(x.Item1 + prevElapsedMonths), x.Item2)).ToList();
                 // The next segment starts one month after this one's last point; an empty segment
                 // gives a null tuple here and throws.
-                prevElapsedMonths += segmentValues.LastOrDefault().Item1 + 1.0;
+                prevElapsedMonths = segmentValues.LastOrDefault().Item1 + 1.0;
                 prevDateTime = DateTime.FromOADate(resultSegmentViewModel.GetParameter("te").Value);
                 values.AddRange(segmentValues);
             }
@@ -644,11 +644,11 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 // Each segment's cumulative values are raised by the reserves of earlier segments
                 // so the curve keeps rising.
                 List<Tuple<double, double>> cumulativeValues = resultSegmentViewModel.CumulativeValues.Select(x => new Tuple<double, double>(Math.Ceiling(x.Item1 + prevElapsedMonths), x.Item2 + prevEur)).ToList();
-                // Throws if a segment has ti and te but no Reserve parameter.
-                prevEur += resultSegmentViewModel.GetParameter("Reserve").Value;
+                // A segment with ti and te but no Reserve parameter adds nothing to the total.
+                prevEur += resultSegmentViewModel.GetParameter("Reserve")?.Value ?? 0.0;
                 // Unlike the rate series, no extra month is added here, so a segment's first point
                 // shares the month of the last one.
-                prevElapsedMonths += cumulativeValues.LastOrDefault().Item1;
+                prevElapsedMonths = cumulativeValues.LastOrDefault().Item1;
                 prevDateTime = DateTime.FromOADate(resultSegmentViewModel.GetParameter("te").Value);
 
                 values.AddRange(cumulativeValues);
@@ -741,9 +741,14 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                     bool result = pluginManagerFacade.UpdateTypeWellResult(Model, oldIdentifier);
                     if (result)
                     {
-                        // This keeps a reference to the live identifier, so later renames also
-                        // change it; the next save would then use the new key as the old one.
-                        oldIdentifier = Model.Identifier;
+                        // Fields are copied so later renames do not change the stored key.
+                        oldIdentifier = new Velroren.Production.Ofm.Common.Models.TypeWellIdentifier
+                        {
+                            Name = Model.Identifier.Name,
+                            Version = Model.Identifier.Version,
+                            Phase = Model.Identifier.Phase,
+                            PType = Model.Identifier.PType
+                        };
                         IdentifierUpdated = false;
                         // Other field edits are saved with the same model, so a separate save is
                         // not needed.
