@@ -249,10 +249,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 {
                     if (key.Item2 == "None")
                     {
-                        // "None" matches identifier values equal to the empty string, compared by
-                        // reference to string.Empty. A null Version or PType cannot match this
-                        // bucket or any other.
-                        _identifierToTypePelriTecModelsDict.Add(key, _typewells.Where(x => (string)ChartHelper.GetPropertyValue((x.GetModel() as TypeWellResult)?.Identifier, propertyName) == string.Empty).ToList());
+                        // "None" matches identifier values that are null or empty.
+                        _identifierToTypePelriTecModelsDict.Add(key, _typewells.Where(x => string.IsNullOrEmpty((string)ChartHelper.GetPropertyValue((x.GetModel() as TypeWellResult)?.Identifier, propertyName))).ToList());
                     }
                     else
                     {
@@ -263,8 +261,8 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 {
                     if (key.Item2 == "None")
                     {
-                        // For comment fields, "None" matches both null and empty values. This
-                        // differs from the identifier fields above.
+                        // For comment fields, "None" matches both null and empty values, as it
+                        // does for the identifier fields above.
                         _identifierToTypePelriTecModelsDict.Add(key, _typewells.Where(x => string.IsNullOrEmpty(ChartHelper.GetPropertyValue((x.GetModel() as TypeWellResult), propertyName) as string)).ToList());
                     }
                     else
