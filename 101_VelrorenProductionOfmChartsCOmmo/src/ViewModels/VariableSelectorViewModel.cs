@@ -75,7 +75,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             _typeWellSelectorViewModel = new TypeWellSelectorViewModel(false);
             SearchTextBoxViewModel.PropertyChanged += SearchTextBoxViewModel_PropertyChanged;
             // The none variable may be null when no workspace facade exists; in single-select mode
-            // PopulateDictionariesAndLists then reads its Name.
+            // PopulateDictionariesAndLists then leaves out the none entry.
             noneVariable = OfmServices.WorkspaceFacade?.GetNoneVariable();
             Initialize();
         }
@@ -295,7 +295,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             foreach (ISelectableItem variable in _facetToVariableViewModelsDict.Values.SelectMany(x => x).Distinct())
                 variablesList.Add(variable);
 
-            if (IsSingleSelect)
+            if (IsSingleSelect && noneVariable != null)
             {
                 // The leading space puts the none entry ahead of other names when sorted by
                 // display name. Its command is ClearSelectedVariablesCommand, which is never
@@ -403,7 +403,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
             {
                 var selectableGroups = SelectedFilterOptions.GroupBy(x => x.Model.Item1);
 
-                List<ISelectableItem> viewModelsMatchingFilterOptions = new List<ISelectableItem>();
+                List<ISelectableItem> viewModelsMatchingFilterOptions = null;
 
                 foreach (var selectableGroup in selectableGroups)
                 {
@@ -422,7 +422,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                     // The first group seeds the result; each later group narrows it. Intersect
                     // compares the view model instances, so a variable only survives when the same
                     // instance sits in both groups' lists.
-                    viewModelsMatchingFilterOptions = viewModelsMatchingFilterOptions.Count > 0 ?
+                    viewModelsMatchingFilterOptions = viewModelsMatchingFilterOptions != null ?
                         viewModelsMatchingFilterOptions.Intersect(groupViewModels).ToList() :
                         groupViewModels.ToList();
                 }
@@ -454,10 +454,9 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 var selectable = new SelectableItemViewModel<TypeWellResult>(typeWell.GetModel() as TypeWellResult, typeWell.DisplayName, true, AddOrRemoveFromSelectedItemsCommand);
                 selectable.IsSelected = true;
 
-                // The getter returns a new filtered copy, so the inserted item is kept only by
-                // assigning the copy back; this also freezes the current search filter into the
-                // stored list.
-                var varList = Variables;
+                // The getter returns a new filtered copy, so the item is inserted into the stored
+                // list, which is assigned back to raise the change.
+                var varList = _variables;
                 varList.Insert(0, selectable);
                 Variables = varList;
 
