@@ -97,6 +97,7 @@ namespace Velroren.Production.Ofm.Charts.Common.Views
                 if (sender == titleBox)
                 {
                     InitializeTitle(titleBox, viewModel);
+                    InitializeSubtitle(subtitleBox, titleBox, viewModel);
                 }
                 if (sender == subtitleBox)
                 {
