@@ -99,7 +99,11 @@ namespace Velroren.Production.Ofm.Charts.Common
             }
             else if (categoryName.Equals("Completion", StringComparison.CurrentCultureIgnoreCase))
             {
-                if (_workSpace.UseAliasAsDisplayName)
+                if (currentFilter == null)
+                {
+                    rhsEntity = null;
+                }
+                else if (_workSpace.UseAliasAsDisplayName)
                 {
                     rhsEntity = currentFilter.Completions.FirstOrDefault(x => x.DisplayName.Equals(entityName, StringComparison.CurrentCultureIgnoreCase))?.GetEntity() ??
                                 GetCurrentFilterCompletionEntity(currentFilter, entityName);
