@@ -53,9 +53,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                 return new SolidColorBrush(axisViewModelBase.CustomColor);
             }
 
-            // This reads OutlineBrush.Color on every series, so a later series with a null outline
-            // brush throws NullReferenceException.
-            var colorSame = stackedColumnSerieses.Select(serie => serie.OutlineBrush).All(solidColorBrush => solidColorBrush.Color == firstSeriesColor);
+            // This compares OutlineBrush.Color on every series; a later series with a null outline
+            // brush counts as a different colour.
+            var colorSame = stackedColumnSerieses.Select(serie => serie.OutlineBrush).All(solidColorBrush => solidColorBrush?.Color == firstSeriesColor);
             if (axisViewModelBase != null)
             {
                 Color dc = colorSame ? outlineBrush.Color : defaultColor;
