@@ -3,6 +3,7 @@ using Velroren.Production.Ofm.Charts.Common.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Runtime.CompilerServices;
 using System.Windows.Data;
 using System.Windows.Interactivity;
 using Velroren.Production.Ofm.Common.Converters;
@@ -15,6 +16,11 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
         /// Holds state for subclasses; nothing in the classes shown reads or writes it.
         /// </summary>
         protected EntityIdentifierViewModel LastSplitBy;
+        /// <summary>
+        /// The split last applied to each series. One instance of a chart type serves every
+        /// curve, so the split is kept per series.
+        /// </summary>
+        protected readonly ConditionalWeakTable<Series, object> LastSplitBySeries = new ConditionalWeakTable<Series, object>();
         public abstract Type SeriesType { get; }
 
         public abstract Series GetNewSeries(

@@ -70,7 +70,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
 
                 if (curveContainerViewModel != null)
-                    curveContainerHasChanged = !Equals(curveContainerViewModel.SplitByCategory, LastSplitBy);
+                    curveContainerHasChanged = !LastSplitBySeries.TryGetValue(lineSeries, out var lastSplitBy)
+                        || !Equals(curveContainerViewModel.SplitByCategory, lastSplitBy);
 
                 // This can only be true when a container was found, so reading SplitByCategory
                 // below cannot hit a null container.
@@ -84,9 +85,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                         lineSeries.Series.Add(stackedFragmentSeries);
                     }
 
-                    // The split is recorded on this chart-type object, so every curve that uses
-                    // the same instance shares this value.
-                    LastSplitBy = curveContainerViewModel.SplitByCategory;
+                    LastSplitBySeries.Remove(lineSeries);
+                    LastSplitBySeries.Add(lineSeries, curveContainerViewModel.SplitByCategory);
                 }
 
                 AddHorizontalStackedSeriesBaseLabels(curve, lineSeries);
