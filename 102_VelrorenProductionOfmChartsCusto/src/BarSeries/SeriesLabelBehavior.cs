@@ -126,9 +126,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
         /// </summary>
         public CategoryAxisBase XAxis
         {
-            // The getter casts to CategoryXAxis although the property is typed CategoryAxisBase,
-            // so any other category axis bound here throws InvalidCastException on read.
-            get { return (CategoryXAxis)GetValue(XAxisProperty); }
+            // The getter casts to CategoryAxisBase, matching the registered property type.
+            get { return (CategoryAxisBase)GetValue(XAxisProperty); }
             set { SetValue(XAxisProperty, value); }
         }
 
@@ -282,8 +281,13 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                 return;
             }
 
-            // XAxis and YAxis come from bindings on the series and are read here without a null
-            // check, so a render before the bindings resolve throws NullReferenceException.
+            // XAxis and YAxis come from bindings on the series; until the bindings resolve, or
+            // while the series has no items, nothing is drawn.
+            if (XAxis == null || YAxis == null || behavior.AssociatedObject.ItemsSource == null)
+            {
+                return;
+            }
+
             ScalerParams xScalerParams = new ScalerParams(series.SeriesViewer.WindowRect, series.SeriesViewer.ViewportRect, XAxis.IsInverted);
             ScalerParams yScalerParams = new ScalerParams(series.SeriesViewer.WindowRect, series.SeriesViewer.ViewportRect, YAxis.IsInverted);
             // The index is the category slot on the X axis; it only advances for non-null items,
