@@ -46,7 +46,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.Converters
             if (highlighted && values[2] == DependencyProperty.UnsetValue)
                 return Brushes.Gray;
 
-            var isInteractive = (bool)values[2];
+            var isInteractive = values[2] is bool interactive && interactive;
             // Greyed only when highlighted and not interactive, matching GetMarkerBrush.
             if (highlighted && !isInteractive)
             {
