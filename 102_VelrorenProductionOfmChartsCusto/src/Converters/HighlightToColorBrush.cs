@@ -36,11 +36,11 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.Converters
 
 			var isHighlight = (bool)values[1];
 
-			// Highlight is on but the first flag is unset, so the series is treated as not first
-			// and greyed.
-			if (isHighlight && values[2] == DependencyProperty.UnsetValue)
+			// If the first flag is unset, the series is treated as not first, so it is greyed
+			// when highlight is on.
+			if (values[2] == DependencyProperty.UnsetValue)
 			{
-				return Brushes.Gray;
+				return isHighlight ? Brushes.Gray : valueAsSolidColorBrush;
 			}
 
 			var isFirst = (bool)values[2];
