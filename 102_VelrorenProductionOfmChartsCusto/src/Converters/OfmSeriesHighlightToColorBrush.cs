@@ -37,7 +37,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.Converters
 
             if (highlighted && values[2] == DependencyProperty.UnsetValue)
                 return Brushes.Gray;
-            var interactive = (bool)values[2];
+            var interactive = values[2] is bool && (bool)values[2];
             if (highlighted && !interactive)
             {
                 return Brushes.Gray;
