@@ -183,6 +183,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Bitmap
                             }
 
                             int k = l + xx;
+                            if (k < 0) continue;
                             // Values counts overlapping markers per pixel, and the last drawn item
                             // wins colour and index.
                             bitmap.Values[k] += 1;
