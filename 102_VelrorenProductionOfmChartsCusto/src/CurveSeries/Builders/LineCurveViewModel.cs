@@ -486,7 +486,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders
             {
                 var containerName = Parent?.ContainerVariable?.FullDisplayName;
 
-                if (containerName != null && !DisplayTitle.Contains(containerName))
+                if (containerName != null && !(DisplayTitle ?? string.Empty).Contains(containerName))
                 {
                     DisplayTitle = Entity?.Name + " " + containerName
                                    + " (" + ChartType + "/" + Parent.XAxisVariable?.VariableName + ")";
@@ -601,6 +601,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.Builders
             MarkerType.UpdateModel(model.CMarkerType);
             LineThickness.UpdateModel(model.CLineThickness);
             LineColor.UpdateModel(model.CLineColor);
+            MarkerSize.UpdateModel(model.CMarkerSize);
+            MarkerColor.UpdateModel(model.CMarkerColor);
+            MarkerBorderColor.UpdateModel(model.CMarkerBorderColor);
         }
 
         [NotifyPropertyChangedInvocator]
