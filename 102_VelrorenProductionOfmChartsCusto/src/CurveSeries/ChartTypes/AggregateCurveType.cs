@@ -82,7 +82,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                             YValue = Double.NaN,
                             XDate = valueObject.XDate,
                             RadiusValue = double.NaN,
-                            YBubbleFill = fillValue,
+                            YBubbleFill = 0,
                             ColorByValue = double.NaN
                         };
                         SumDict.Add(valueObject.XValue, value);
@@ -118,23 +118,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                         value.BubbleAverageCount++;
                     }
 
-                    // While no curve has given a y value at this x the fill is replaced rather
-                    // than added, so a fill only builds up once y is set.
-                    if (double.IsNaN(value.YValue))
-                    {
-                        value.YBubbleFill = fillValue;
-                    }
-                    else
-                    {
-                        value.YBubbleFill += fillValue;
-                    }
+                    value.YBubbleFill += fillValue;
                 }
             }
-
-            // These maxima are taken before averaging, so in the average case the later scaling
-            // divides averaged values by a maximum of the sums.
-            var maxFillValue = SumDict.Values.Count > 0 ? SumDict.Values.Max(x => x.YBubbleFill) : 0;
-            var maxRadiusValue = SumDict.Values.Count > 0 ? SumDict.Values.Max(x => x.RadiusValue) : 0;
 
             // Example: y values 4 and 6 from two curves at one x sum to 10 with YAverageCount 2
             // and give an average of 5; an x with no y values stays NaN.
@@ -144,12 +130,16 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 {
                     item.YValue = (item.YAverageCount > 0 && !double.IsNaN(item.YValue)) ?
                                         item.YValue / item.YAverageCount : double.NaN;
-                    // The fill is divided by the radius counter, not by a fill counter; a point
-                    // with no radius values gets a NaN fill.
-                    item.YBubbleFill = (item.BubbleAverageCount > 0 && !double.IsNaN(item.YBubbleFill)) ?
-                                        item.YBubbleFill / item.BubbleAverageCount : double.NaN;
+                    // The radius is averaged over its own counter, as y is.
+                    item.RadiusValue = (item.BubbleAverageCount > 0 && !double.IsNaN(item.RadiusValue)) ?
+                                        item.RadiusValue / item.BubbleAverageCount : double.NaN;
                 }
             }
+
+            // These maxima are taken after averaging, so the scaling below divides by the largest
+            // value that is drawn.
+            var maxFillValue = SumDict.Values.Count > 0 ? SumDict.Values.Max(x => x.YBubbleFill) : 0;
+            var maxRadiusValue = SumDict.Values.Count > 0 ? SumDict.Values.Max(x => x.RadiusValue) : 0;
 
             // Scales each value to a percentage of the maximum, e.g. a fill of 25 with a maximum
             // of 50 becomes 50. A maximum of 0 or below leaves the values unscaled.
@@ -447,12 +437,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
             ICurveSeriesItem minDistValue = new ScatterSeriesItem { XValue = double.NaN, YValue = double.NaN };
             double minDist = Double.MaxValue;
 
-            var yValue = aggSeries.YAxis.GetUnscaledValue(position.Y, scalerParamsY);
+            var yValue = position.Y;
 
             foreach (var val in inner)
             {
-                // Compares a pixel with an unscaled data value, so the choice among several
-                // candidates depends on both being in the same units.
                 var dist = Math.Abs(val.YPixel - yValue);
                 if (!(dist < minDist)) continue;
 
