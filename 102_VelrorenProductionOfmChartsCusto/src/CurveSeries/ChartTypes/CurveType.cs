@@ -174,10 +174,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 else
                 {
                     var xPixel = xAxis.GetScaledValue(item.XValue, scalerParams);
-                    // A marker is added whenever its bubble fill value can be plotted. This is
-                    // independent of whether the line value can be plotted, so the same item can
-                    // be added a second time below.
-                    if (item.YBubbleFill.IsPlottableValue(isLogYAsis))
+                    // A marker is added whenever its line value can be plotted; otherwise it is
+                    // added once below with a NaN y pixel.
+                    if (item.YValue.IsPlottableValue(isLogYAsis))
                     {
                         var yPixel = ofmLineSeries.YAxis.GetScaledValue(item.YValue, yScalerParams);
                         item.XPixel = xPixel;
@@ -607,10 +606,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
             // is lowered to 2.
             var multiplier = (radius * 2) / 20;
             var strokeThickness = Math.Max(.5, Math.Min(2, multiplier));
-            // The key is built only from the color and the thickness; the selected and highlight
-            // flags are passed as false. A pen cached while a marker was selected or highlighted
-            // is therefore reused for any later call with the same color and thickness.
-            var key = GetPenKey(markerBrush.Color, strokeThickness, false, false);
+            // The key is built from the color, the thickness and the selected and highlight
+            // flags, so each style gets its own cached pen.
+            var key = GetPenKey(markerBrush.Color, strokeThickness, isSelected, ((IHighlightable)ofmLineSeries).IsHighlighted && highlightChanged);
             Pen item;
             if (!markerPenDict.TryGetValue(key, out item))
             {
@@ -700,9 +698,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                     SolidColorBrush solidColorBrush;
                     if (isFillScale)
                     {
-                        // markerBrush is overwritten on each point when colors are scaled, and the
-                        // dimmed brush of an excluded point also carries over to the next point
-                        // when colors are not scaled.
+                        // markerBrush is overwritten on each point when colors are scaled.
                         markerBrush = series.FillScale.GetBrush(dataPoint.ColorByRangeValue);
                         solidColorBrush = markerBrush;
                     }
@@ -711,20 +707,21 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                         solidColorBrush = series.MarkerBorderBrush as SolidColorBrush ?? markerBrush;
                     }
                     var pen = GetMarkerBorderPen(series, solidColorBrush, radius, dataPoint.IsSelected, highlightChanged);
+                    var fillBrush = markerBrush;
                     if (dataPoint.IsExcluded)
                     {
                         pen = CurveSeriesExtensions.GetInvisiblePen();
-                        markerBrush = markerBrush.ToDimBrush();
+                        fillBrush = markerBrush.ToDimBrush();
                     }
 
                     // When there is only one point and no marker type is set, a circle is drawn so
                     // that the lone value can still be seen.
                     if (bubbleList.Count == 1 && series.MarkerType == MarkerType.None)
                     {
-                        MarkerHelper.AddMarkerVisual(MarkerType.Circle, dataPoint.XPixel, dataPoint.YPixel, dc, pen, radius, markerBrush);
+                        MarkerHelper.AddMarkerVisual(MarkerType.Circle, dataPoint.XPixel, dataPoint.YPixel, dc, pen, radius, fillBrush);
                         continue;
                     }
-                    MarkerHelper.AddMarkerVisual(series.MarkerType, dataPoint.XPixel, dataPoint.YPixel, dc, pen, radius, markerBrush);
+                    MarkerHelper.AddMarkerVisual(series.MarkerType, dataPoint.XPixel, dataPoint.YPixel, dc, pen, radius, fillBrush);
 
                 }
             }
@@ -786,7 +783,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                     // Keys are added only when missing, so duplicate x values across curves appear
                     // once. NaN x values are skipped.
                     series.ChartValues.Where(point => !double.IsNaN(point.XValue) && !uniqueXValues.ContainsKey(point.XValue))
-                    .ToList().ForEach(entry => uniqueXValues.Add(entry.XValue, 0.0));
+                    .ToList().ForEach(entry => uniqueXValues[entry.XValue] = 0.0);
                 });
 
             var xAxisViewModel = lineSeries.XAxis.Tag as XAxisViewModel;
