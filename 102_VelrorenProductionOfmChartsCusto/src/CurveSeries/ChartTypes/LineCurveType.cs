@@ -379,7 +379,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
             // double.MaxValue, for example when every YPixel is NaN.
             ICurveSeriesItem closestItem = new ScatterSeriesItem { XValue = double.NaN, YValue = double.NaN };
             double closestDistance = double.MaxValue;
-            double yCoord = curveSeries.YAxis.GetUnscaledValue(position.Y, scalerParamsY);
+            double yCoord = position.Y;
 
             foreach (var item in curveSeries.SeriesCollection.BubbleCollection)
             {
@@ -457,7 +457,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
 
             ICurveSeriesItem closestItem = null;
             double closestDistance = double.MaxValue;
-            double yCoord = curveSeries.YAxis.GetUnscaledValue(position.Y, scalerParamsY);
+            double yCoord = position.Y;
 
             foreach (var item in closestSeries)
             {
