@@ -200,6 +200,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 return minDistance;
 
             IEnumerable<StackedPoint> points = curveSeries.StackData;
+            if (points == null)
+                return minDistance;
 
             foreach (StackedPoint point in points)
             {
