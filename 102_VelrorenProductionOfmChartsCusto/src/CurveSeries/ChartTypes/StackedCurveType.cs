@@ -268,9 +268,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 // usable point. Unless points above the mouse are allowed, only curves whose point
                 // is at or above the cursor qualify, and the nearest one wins.
                 if (dist >= (allowMouseAbovePoint ? -999999 : 0) && dist < 999999 &&
-                    (dist < minPixelDistance))
+                    (Math.Abs(dist) < minPixelDistance))
                 {
-                    minPixelDistance = dist;
+                    minPixelDistance = Math.Abs(dist);
                     closestCrv = sameSeries;
 
                 }
