@@ -54,8 +54,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.CollectionBuil
       }
       else
       {
-        // Removal from the deletable list uses the list's own equality, not Id.
-        this.DeletableList.Remove(item);
+        // Removal from the deletable list matches by Id, like the existence check above.
+        this.DeletableList.RemoveAll(d => d.Id == item.Id);
       }
     }
 
