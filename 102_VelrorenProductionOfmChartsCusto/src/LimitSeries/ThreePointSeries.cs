@@ -169,7 +169,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
 
         public SolidColorBrush MarkerBrush
         {
-            get { return (SolidColorBrush)GetValue(MarkerBrushProperty); }
+            get { return GetValue(MarkerBrushProperty) as SolidColorBrush; }
             set { SetValue(MarkerBrushProperty, value); }
         }
 
@@ -183,7 +183,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
 
         public SolidColorBrush MarkerBorderBrush
         {
-            get { return (SolidColorBrush)GetValue(MarkerBorderBrushProperty); }
+            get { return GetValue(MarkerBorderBrushProperty) as SolidColorBrush; }
             set { SetValue(MarkerBorderBrushProperty, value); }
         }
 
@@ -351,6 +351,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
                 var pen = GetLinePen(series);
                 DrawChartLine(dc, pen);
             }
+
+            visual.MouseDown += LineOnMouseDown;
+            visual.MouseMove += LineOnMouseMove;
+            visual.PreviewMouseUp += LineOnPreviewMouseUp;
 
             RootCanvas.Children.Add(visual);
         }
@@ -573,12 +577,6 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
             ClearMouse();
 
             e.Handled = true;
-
-            var view = SeriesViewer.DataContext as IZoomable;
-            if (view != null)
-            {
-                view.ViewCanZoom = lastCanZoom;
-            }
         }
 
         /// <summary>
@@ -641,6 +639,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
             {
                 EndPoint = new Point(EndPoint.X, EndPoint.Y * 100 / (pct + 100));
             }
+
+            mouseDownLine = e.GetPosition(this);
 
             IsMoving = true;
             RaiseEvent(new RoutedEventArgs(routedEvent, this));
@@ -871,7 +871,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
                     return;
                 }
 
-                UpdateAllMousePoints(e, PointsCompletedEvent);
+                UpdateAllMousePoints(e, PointsChangedEvent);
                 e.Handled = true;
             }
         }
@@ -882,6 +882,12 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
         /// </summary>
         private void ClearMouse()
         {
+            // However a line drag ends, chart zoom goes back to its setting from the press.
+            if (mouseDownLine.HasValue && SeriesViewer?.DataContext is IZoomable view)
+            {
+                view.ViewCanZoom = lastCanZoom;
+            }
+
             mouseDownPoint = null;
             mouseDownLine = null;
             mouseDownPointIndex = -1;
