@@ -138,6 +138,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
 
         public VerticalSeries()
         {
+            BuildPens();
             Loaded += OnLoaded;
         }
 
@@ -241,7 +242,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LimitSeries
         {
             get
             {
-                return (SolidColorBrush)GetValue(LineBrushProperty);
+                return GetValue(LineBrushProperty) as SolidColorBrush;
             }
 
             set
