@@ -37,19 +37,22 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 			obj.SetValue(IsEnabledProperty, value);
 		}
 
+		private static readonly DependencyProperty HandlersAttachedProperty =
+			DependencyProperty.RegisterAttached("HandlersAttached", typeof(bool), typeof(AnnotationLegendPickBehavior), new PropertyMetadata(false));
+
 		private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
 		{
 			var border = d as Border;
-			if (border == null)
+			if (border == null || !(bool)et.NewValue || (bool)border.GetValue(HandlersAttachedProperty))
 			{
 				return;
 			}
-			// Handlers are attached on every change of IsEnabled, including a change to false, so
-			// they are never detached, and toggling the property stacks duplicate handlers on the
-			// same border.
+			border.SetValue(HandlersAttachedProperty, true);
+			// Handlers are attached once, the first time IsEnabled becomes true, and do nothing
+			// while IsEnabled is false.
 			border.MouseLeftButtonDown += (x, y) =>
 			{
-				if (InteractionService.IsActivated)
+				if (InteractionService.IsActivated || !GetIsEnabled(border))
 				{
 					return;
 				}
@@ -92,7 +95,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 
 			border.MouseEnter += (x, y) =>
 			{
-				if (InteractionService.IsActivated)
+				if (InteractionService.IsActivated || !GetIsEnabled(border))
 				{
 					return;
 				}
