@@ -35,13 +35,17 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 			obj.SetValue(IsEnabledProperty, value);
 		}
 
+		private static readonly DependencyProperty HandlersAttachedProperty =
+			DependencyProperty.RegisterAttached("HandlersAttached", typeof(bool), typeof(AnnotationPickBehavior), new PropertyMetadata(false));
+
 		private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
 		{
-			// Handlers are attached whenever IsEnabled changes and are never removed, so repeated
-			// changes attach them more than once.
+			// Handlers are attached once, the first time IsEnabled becomes true, and do nothing
+			// while IsEnabled is false.
 			var xmDataChart = d as XamDataChart;
-			if (xmDataChart != null)
+			if (xmDataChart != null && (bool)et.NewValue && !(bool)xmDataChart.GetValue(HandlersAttachedProperty))
 			{
+				xmDataChart.SetValue(HandlersAttachedProperty, true);
 				xmDataChart.MouseLeftButtonDown += (x, e) =>
 				{
 					/*
@@ -50,7 +54,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 					 * 2. IAnnotationServiceReceiver is available and annotations are visible with ModeAnnotationOn
 					 * 3. AnnotationServiceProvider is available and AddEnabled = true
 					 */
-					if (InteractionService.IsActivated)
+					if (InteractionService.IsActivated || !GetIsEnabled(xmDataChart))
 					{
 						return;
 					}
@@ -58,7 +62,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 					// reach the annotation service.
 					var graphViewModel = xmDataChart.DataContext as IAnnotationServiceReceiver ?? (xmDataChart.DataContext as IMultiChartViewModel)?.Parent as IAnnotationServiceReceiver;
 					if (graphViewModel == null || graphViewModel.IsAnnotationsVisible != AnnotationDisplayState.ModeAnnotationOn ||
-						!graphViewModel.AnnotationServiceProvider.IsAddEnabled)
+						graphViewModel.AnnotationServiceProvider == null || !graphViewModel.AnnotationServiceProvider.IsAddEnabled)
 					{
 						return;
 					}
@@ -83,7 +87,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 
 				xmDataChart.MouseMove += (x, e) =>
 				{
-					if (InteractionService.IsActivated)
+					if (InteractionService.IsActivated || !GetIsEnabled(xmDataChart))
 					{
 						return;
 					}
