@@ -28,17 +28,21 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
             obj.SetValue(IsEnabledProperty, value);
         }
 
+        private static readonly DependencyProperty HandlersAttachedProperty =
+            DependencyProperty.RegisterAttached("HandlersAttached", typeof(bool), typeof(InteractionPickBehavior), new PropertyMetadata(false));
+
         /// <summary>
-        /// Handlers are added on every change of IsEnabled, including a change back to false, and
-        /// none are ever removed, so toggling the property stacks duplicate handlers.
+        /// Handlers are added once, the first time IsEnabled becomes true; clicks are ignored while
+        /// IsEnabled is false.
         /// </summary>
         static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
             var chart = d as XamDataChart;
-            if (chart is null)
+            if (chart is null || !(bool)et.NewValue || (bool)chart.GetValue(HandlersAttachedProperty))
             {
                 return;
             }
+            chart.SetValue(HandlersAttachedProperty, true);
             
             // Entering or leaving the chart re-evaluates whether interaction is active, so the
             // picking state follows the pointer.
@@ -50,7 +54,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
             {
                 // Clicks are ignored entirely unless the interaction service is active; the event
                 // is then left unhandled for the chart.
-                if(!DataChartControl.InteractionService.IsActivated) return;
+                if(!DataChartControl.InteractionService.IsActivated || !GetIsEnabled(chart)) return;
 
                 var multichartvm = chart.DataContext as IMultiChartViewModel;
 
@@ -136,13 +140,13 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
             }
 
             // Single selection replaces the current entities; multiple selection toggles them
-            // based on whether the clicked curve is already selected, so curveViewModel must be
-            // non-null in that branch.
+            // based on whether the clicked curve is already selected, and does nothing when no
+            // curve was clicked.
             if (DataChartControl.InteractionService.IsSingleSelection)
             {
                 DataChartControl.WorkspaceService.SetEntitiesToCurrentEntity(entities);
             }
-            else if (DataChartControl.InteractionService.IsMultiSelection)
+            else if (DataChartControl.InteractionService.IsMultiSelection && curveViewModel != null)
             {
                 if (curveViewModel.IsSelected)
                 {
