@@ -35,14 +35,26 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
             obj.SetValue(IsEnabledProperty, value);
         }
 
+        private static readonly DependencyProperty OverlayProperty =
+            DependencyProperty.RegisterAttached("Overlay", typeof(MultiXAxisOverlay), typeof(MultiXAxisOverlayBehavior),
+                new PropertyMetadata(null));
+
         /// <summary>
-        /// A new overlay is created on every change of the property, including a change to false.
+        /// One overlay is created per chart when first enabled; later changes show or hide it.
         /// </summary>
         private static void IsEnabledChangedCallBack(DependencyObject chart, DependencyPropertyChangedEventArgs et)
         {
             if (chart is XamDataChart c)
             {
-                new MultiXAxisOverlay(c);
+                var enabled = (bool)et.NewValue;
+                var overlay = c.GetValue(OverlayProperty) as MultiXAxisOverlay;
+                if (overlay == null && enabled)
+                {
+                    overlay = new MultiXAxisOverlay(c);
+                    c.SetValue(OverlayProperty, overlay);
+                }
+                if (overlay?.OverlayCanvas != null)
+                    overlay.OverlayCanvas.Visibility = enabled ? Visibility.Visible : Visibility.Collapsed;
             }
         }
     }
@@ -81,6 +93,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
             var chart = sender as XamDataChart;
             if (chart?.DataContext is not IMultiChartViewModel)
                 return;
+            chart.DataContextChanged -= ChartOnDataContextChanged;
             // Deferred through the dispatcher so the chart can settle into its parent panel before
             // the canvas is added.
             chart.Dispatcher?.BeginInvoke(new Action(
@@ -135,6 +148,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
                     var chartParent = chart.Parent as Panel;
                     if (!Equals(OverlayCanvas.Parent, chartParent))
                     {
+                        (OverlayCanvas.Parent as Panel)?.Children.Remove(OverlayCanvas);
                         chartParent?.Children.Add(OverlayCanvas);
                     }
 
