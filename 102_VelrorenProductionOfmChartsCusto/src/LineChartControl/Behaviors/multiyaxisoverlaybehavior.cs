@@ -16,6 +16,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
             DependencyProperty.RegisterAttached("IsEnabled", typeof(bool), typeof(MultiYAxisOverlayBehavior),
                 new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty OverlayProperty =
+            DependencyProperty.RegisterAttached("Overlay", typeof(YAxisOverlay), typeof(MultiYAxisOverlayBehavior),
+                new PropertyMetadata(null));
+
         public static bool GetIsEnabled(DependencyObject obj)
         {
             return (bool)obj.GetValue(IsEnabledProperty);
@@ -30,7 +34,15 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
         {
             if (chart is XamDataChart c)
             {
-                new YAxisOverlay(c);
+                var enabled = (bool)et.NewValue;
+                var overlay = c.GetValue(OverlayProperty) as YAxisOverlay;
+                if (overlay == null && enabled)
+                {
+                    overlay = new YAxisOverlay(c);
+                    c.SetValue(OverlayProperty, overlay);
+                }
+                if (overlay != null)
+                    overlay.OverlayCanvas.Visibility = enabled ? Visibility.Visible : Visibility.Collapsed;
             }
         }
     }
@@ -121,6 +133,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
             var chartParent = chart.Parent as Panel;
             if (!Equals(OverlayCanvas.Parent, chartParent))
             {
+                (OverlayCanvas.Parent as Panel)?.Children.Remove(OverlayCanvas);
                 chartParent?.Children.Add(OverlayCanvas);
             }
 
@@ -164,7 +177,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
                 foreach (var child in panel.Children)
                 {
                     var text = child as TextBlock ?? WPFUtility.FindVisualChild<TextBlock>(child as UIElement);
-                    if ((text != null) && (text.DataContext.GetType() == typeof(TitleSettings)))
+                    if ((text != null) && (text.DataContext?.GetType() == typeof(TitleSettings)))
                     {
                         text.TextAlignment = TextAlignment.Center;
                     }
