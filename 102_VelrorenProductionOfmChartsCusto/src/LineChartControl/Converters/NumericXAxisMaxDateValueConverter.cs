@@ -75,11 +75,13 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Converter
             // get the synchronized x-axis scales external to this datachart.
             var synchronizedXAxisScales = (values[3] as FrameworkElement).GetSynchronizedXAxisScales((string)values[4]);
 
-            // Every linked scale counts toward the max here, even ones that are not time-based.
-            // The min converter only counts scales that are also in this control.
+            // Only linked scales that are also in this control count toward the max, as in the min converter.
             foreach (var synchronizedXAxisScale in synchronizedXAxisScales)
             {
-                dataChartControlMaxValue = Math.Max(dataChartControlMaxValue, synchronizedXAxisScale.MaxValue);
+                if (dataChartControlAxisScales.Contains(synchronizedXAxisScale))
+                {
+                    dataChartControlMaxValue = Math.Max(dataChartControlMaxValue, synchronizedXAxisScale.MaxValue);
+                }
             }
 
             // get the canvas based values
