@@ -409,9 +409,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
             {
                 horizontalSeries.XAxis = xAxis;
                 horizontalSeries.YAxis = yAxis;
-                // The RefreshCurve binding is set only when the tag changes to a different curve
-                // view model.
-                if (!Equals(horizontalSeries.Tag, curveViewModel))
+                // The RefreshCurve binding is set when the tag changes to a different curve view
+                // model, or when it has not been set yet.
+                if (!Equals(horizontalSeries.Tag, curveViewModel) ||
+                    BindingOperations.GetBindingExpression(series, HorizontalSeries.RefreshCurveProperty) == null)
                 {
                     horizontalSeries.Tag = curveViewModel;
                     if (yAxis.Tag is IYAxisViewModel yAxisViewModel)
@@ -457,7 +458,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
             {
                 verticalSeries.XAxis = xAxis;
                 verticalSeries.YAxis = yAxis;
-                if (!Equals(verticalSeries.Tag, curveViewModel))
+                if (!Equals(verticalSeries.Tag, curveViewModel) ||
+                    BindingOperations.GetBindingExpression(series, VerticalSeries.RefreshCurveProperty) == null)
                 {
                     verticalSeries.Tag = curveViewModel;
                     if (yAxis.Tag is IYAxisViewModel yAxisViewModel)
