@@ -83,12 +83,11 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 				if (view == null)
 				{
 					var analyView = dockControl as IAnalysisView;
-					// The first dock control that is neither a sync view nor an analysis view with
-					// a data chart view model ends the search, so later dock controls are not
-					// examined.
-					if (analyView == null) return scaleList;
+					// A dock control that is neither a sync view nor an analysis view with a data
+					// chart view model is skipped, and later dock controls are still examined.
+					if (analyView == null) continue;
 					var viewModel = analyView.ViewModel as IDataChartViewModel;
-					if (viewModel == null) return scaleList;
+					if (viewModel == null) continue;
 					foreach (var multiChartViewModel in viewModel.MultiChartViewModels)
 					{
 						var sync = multiChartViewModel as ISync;
@@ -394,8 +393,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 			{
 				return new SolidColorBrush(vmYAxis.CustomColor);
 			}
-			// A null MarkerBrush on a later historical curve would throw here.
-			var allSameColor = seriesList.Select(s => s.MarkerBrush).All(solidColorBrush => solidColorBrush.Color == firstSeriesColor);
+			// A later historical curve with no marker brush is left out of the comparison.
+			var allSameColor = seriesList.Select(s => s.MarkerBrush).Where(solidColorBrush => solidColorBrush != null).All(solidColorBrush => solidColorBrush.Color == firstSeriesColor);
 
 			if (!allSameColor)
 			{
@@ -582,6 +581,14 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 				if (item.YValue > yMax)
 					yMax = item.YValue;
 
+				// A DateTime.MinValue date marks a curve with no date. Its container is recorded
+				// once, and scanning stops before that item widens the X or date ranges.
+				if (item.Date == DateTime.MinValue && !xAxis.AxisScale.IsNumericAxis)
+				{
+					staticVariableContainers.Add(curve.Parent);
+					break;
+				}
+
 				if (xAxis.AxisScale.IsNumericAxis)
 				{
 					if (double.IsNaN(item.XValue)) continue;
@@ -635,14 +642,6 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 					dateMin = item.Date;
 				if (item.Date.CompareTo(dateMax) > 0)
 					dateMax = item.Date;
-
-				// A DateTime.MinValue date marks a curve with no date. Its container is recorded
-				// once, and scanning stops, but that item has already widened the ranges.
-				if (item.Date == DateTime.MinValue && !xAxis.AxisScale.IsNumericAxis)
-				{
-					staticVariableContainers.Add(curve.Parent);
-					break;
-				}
 			}
 
 			xValueRange.MinValue = xMin;
@@ -783,7 +782,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 			// Any sub-daily or event data selects the daily presets; otherwise the monthly presets
 			// are used.
 			var maxFreq = GetHighestDataFrequency(yAxes);
-			if (maxFreq != ResultTimePeriodLength.Daily)
+			if (maxFreq == ResultTimePeriodLength.Daily)
 			{
 				return GetFixedMonthlyDateRange(rangeTuple, option); 
 			}
@@ -1305,7 +1304,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl
 			foreach (Infragistics.Controls.Charts.Series series in xamDataChart.Series)
 			{
 				CurveContainerSeries container = series as CurveContainerSeries;
-				if (container != null)
+				if (container?.CurveSeries != null)
 				{
 					foreach (CurveSeries.CurveSeries curve in container.CurveSeries)
 					{
