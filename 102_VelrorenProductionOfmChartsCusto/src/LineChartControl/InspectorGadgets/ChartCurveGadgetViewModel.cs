@@ -86,8 +86,12 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
 			}
 
 			string categoryName = ((ICurveLegend)curveViewModel).Entity != null ? WorkspaceUtilities.GetCategoryName(((ICurveLegend)curveViewModel).Entity) : string.Empty;
-			allItems.Add(CreateLineInfoGroup(GraphViewModel as IPersistCurve, curveViewModel,
-				xVariableViewModel, curveContainerYVariableViewModel, categoryName, "LineInfo", yAxisViewModel.ChartType));
+			GroupItem infoGroup = CreateLineInfoGroup(GraphViewModel as IPersistCurve, curveViewModel,
+				xVariableViewModel, curveContainerYVariableViewModel, categoryName, "LineInfo", yAxisViewModel.ChartType);
+			if (infoGroup != null)
+			{
+				allItems.Add(infoGroup);
+			}
 			
 			// Agg series do not have variables.
 			if (!LineSeriesExtensions.IsAggregateSeries(yAxisViewModel.ChartType))
@@ -414,6 +418,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Inspector
                 {
                     // Date X values are stored as OLE Automation dates; for example 1.0 converts
                     // to 31 December 1899.
+                    if (double.IsNaN(item.XValue))
+                    {
+                        continue;
+                    }
                     DateTime date = DateTime.FromOADate(item.XValue);
                     if (date == DateTime.MinValue || date == DateTime.MaxValue)
                     {
