@@ -91,10 +91,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             // example 2 becomes 3.
             double lineThickness = ofmLineSeries.IsSelected && ofmLineSeries.IsInteractionActivated ? ofmLineSeries.LineThickness + 1 : ofmLineSeries.LineThickness;
 
-            // The cast assumes the series brush is a SolidColorBrush; any other brush type throws
-            // here.
+            // A series brush that is not a solid color falls back to red, as in the other chart
+            // types.
             LineStyle lineStyle = new LineStyle {
-                                                    LineColor = (SolidColorBrush)ofmLineSeries.Brush,
+                                                    LineColor = ofmLineSeries.Brush as SolidColorBrush ?? new SolidColorBrush(Colors.Red),
                                                     LineWidth = lineThickness
                                                 };
 
@@ -343,9 +343,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 
             ICurveSeriesItem nearestItem = new BubblePoint(0, 0, Double.NaN, Double.NaN, double.NaN, double.NaN, null, null, MarkerType.Unset, false);
             double minDistance = Double.MaxValue;
-            // This is in Y data units but is compared with item.YPixel below, so the two values
-            // are on different scales.
-            double currentPosition = of.YAxis.GetUnscaledValue(position.Y, scaleY);
+            // This is in pixels, the same scale as item.YPixel below.
+            double currentPosition = position.Y;
             foreach (ICurveSeriesItem item in items)
             {
                 double distance = Math.Abs(item.YPixel - currentPosition);
