@@ -471,9 +471,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             // padding.
             double halfWidth = Math.Max(1, width - padding) / 2;
 
-            // This uses the viewer's viewport and the x axis inversion, unlike the scaler used for
-            // the pixel data.
-            ScalerParams scalerParams = new ScalerParams(series.SeriesViewer.WindowRect, series.SeriesViewer.ViewportRect, series.XAxis.IsInverted);
+            // This uses the viewer's viewport; like the scaler used for the pixel data, it is not
+            // inverted.
+            ScalerParams scalerParams = new ScalerParams(series.SeriesViewer.WindowRect, series.SeriesViewer.ViewportRect, false);
 
             foreach (StackedPoint point in series.StackData)
             {
@@ -496,14 +496,14 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 case GroupByOptions.Year:
                     DateTime beginningOfYear = DateTime.FromOADate(point.XValue);
                     DateTime startDate = new DateTime(beginningOfYear.Year, 1, 1);
-                    DateTime endDate = new DateTime(beginningOfYear.Year + 10, 1, 1) - new TimeSpan(1, 0, 0, 0, 0);
+                    DateTime endDate = new DateTime(beginningOfYear.Year + 1, 1, 1) - new TimeSpan(1, 0, 0, 0, 0);
 
                     return DateGroupByRect(series, point, scalerParams, startDate, endDate);
 
                 case GroupByOptions.Month:
                     DateTime beginningOfMonth = DateTime.FromOADate(point.XValue);
-                    DateTime monthStartDate = new DateTime(beginningOfMonth.Year, 1, 1);
-                    DateTime monthEndDate = new DateTime(beginningOfMonth.Year + 1, 1, 1) - new TimeSpan(1, 0, 0, 0, 0);
+                    DateTime monthStartDate = new DateTime(beginningOfMonth.Year, beginningOfMonth.Month, 1);
+                    DateTime monthEndDate = monthStartDate.AddMonths(1) - new TimeSpan(1, 0, 0, 0, 0);
 
                     return DateGroupByRect(series, point, scalerParams, monthStartDate, monthEndDate);
 
