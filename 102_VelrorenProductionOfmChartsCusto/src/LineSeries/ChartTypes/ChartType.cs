@@ -96,9 +96,6 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                     double fillValue = double.IsNaN(result.YBubbleFill) || double.IsInfinity(result.YBubbleFill)
                                            ? 0.0
                                            : result.YBubbleFill;
-                    double valueValue = double.IsNaN(result.YBubbleFill) || double.IsInfinity(result.YBubbleFill)
-                                            ? 0.0
-                                            : result.YBubbleFill;
 
                     // One aggregate item exists per X value; its fields start as NaN so the first
                     // contributing curve sets the value and later curves add to it.
@@ -150,7 +147,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                         item.BubbleAverageCount++;
                     }
 
-                    if (double.IsNaN(item.YValue))
+                    if (double.IsNaN(item.YBubbleFill))
                     {
                         item.YBubbleFill = fillValue;
                     }
@@ -158,23 +155,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                     {
                         item.YBubbleFill += fillValue;
                     }
-
-                    if (double.IsNaN(item.YValue))
-                    {
-                        item.YBubbleFill = valueValue;
-                    }
-                    else
-                    {
-                        item.YBubbleFill += valueValue;
-                    }
                 }
             }
-
-            // Largest aggregate fill and radius, taken before averaging, used as the 100 percent
-            // reference for the scaling below. With an empty dictionary both stay 0 and no scaling
-            // happens.
-            var totalFillValue = this.sumDict.Values.Count > 0 ? this.sumDict.Values.Max(x => x.YBubbleFill) : 0;
-            var totalRadiusValue = this.sumDict.Values.Count > 0 ? this.sumDict.Values.Max(x => x.RadiusValue) : 0;
 
             if (isAverage)
             {
@@ -191,16 +173,22 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                         result.YValue = double.NaN;
                     }
 
-                    if (result.BubbleAverageCount > 0 && !double.IsNaN(result.YBubbleFill))
+                    if (result.BubbleAverageCount > 0 && !double.IsNaN(result.RadiusValue))
                     {
-                        result.YBubbleFill = result.YBubbleFill / result.BubbleAverageCount;
+                        result.RadiusValue = result.RadiusValue / result.BubbleAverageCount;
                     }
                     else
                     {
-                        result.YBubbleFill = double.NaN;
+                        result.RadiusValue = double.NaN;
                     }
                 }
             }
+
+            // Largest aggregate fill and radius, taken after averaging, used as the 100 percent
+            // reference for the scaling below. With an empty dictionary both stay 0 and no scaling
+            // happens.
+            var totalFillValue = this.sumDict.Values.Count > 0 ? this.sumDict.Values.Max(x => x.YBubbleFill) : 0;
+            var totalRadiusValue = this.sumDict.Values.Count > 0 ? this.sumDict.Values.Max(x => x.RadiusValue) : 0;
 
             foreach (var result in this.sumDict.Values)
             {
@@ -276,7 +264,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 
                 var xScaled = xAxis.GetScaledValue(info.XValue, xScaleParams);
 
-                if (info.YBubbleFill.IsPlottableValue(isYLog))
+                if (info.YValue.IsPlottableValue(isYLog))
                 {
                     double yScaled = ofmLineSeries.YAxis.GetScaledValue(info.YValue, yScaleParams);
                     results.BubbleCollection.Add(
