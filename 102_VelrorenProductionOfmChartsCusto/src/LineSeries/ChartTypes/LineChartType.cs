@@ -180,7 +180,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 double lineThickness = series.IsSelected && series.IsInteractionActivated ? series.LineThickness + 1 : series.LineThickness;
                 LineStyle lineStyle = new LineStyle()
                 {
-                    LineColor = (SolidColorBrush)series.Brush,
+                    LineColor = series.Brush as SolidColorBrush,
                     LineWidth = lineThickness
                 };
 
@@ -583,8 +583,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 
             chosenPoint = new BubblePoint(0, 0, double.NaN, double.NaN, double.NaN, double.NaN, null, null, MarkerType.Unset, false);
             double minDistance = double.MaxValue;
-            // This is an unscaled axis value, but it is compared with YPixel below.
-            double scaledYValue = ofmSeries.YAxis.GetUnscaledValue(position.Y, scalerParamsY);
+            // This is a pixel value, in the same space as YPixel below.
+            double scaledYValue = position.Y;
 
             foreach (ICurveSeriesItem point in bubbleList)
             {
