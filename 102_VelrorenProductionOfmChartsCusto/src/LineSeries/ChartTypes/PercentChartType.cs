@@ -97,11 +97,18 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 
             //A dictionary of cummulative totals form lowest to highest
             List<ICurveSeriesItem> previousChartValues = null;
-            // Totals are built from the InterpolatedChartValues left on each curve before this
-            // loop runs; FillInXValues replaces those values below, so the totals and the
-            // percentages can come from different point lists.
-            var totalsByDate = GetTotalsByDate(ofmLineSeries);
+            // Totals are built after FillInXValues has filled in every visible curve, so the
+            // totals and the percentages come from the same point lists.
             var uniqueDates = GetUniqueXValues(ofmLineSeries);
+            foreach (OfmSeries fillSeries in ofmLineSeries.CurveSeries)
+            {
+                CurveViewModel fillViewModel = fillSeries.GetViewModel();
+                if (fillViewModel != null && fillViewModel.IsVisible)
+                {
+                    fillSeries.InterpolatedChartValues = FillInXValues(fillSeries, uniqueDates);
+                }
+            }
+            var totalsByDate = GetTotalsByDate(ofmLineSeries);
 
             //get uniqueDates across all series
             foreach (OfmSeries tempSeries in ofmLineSeries.CurveSeries)
@@ -109,7 +116,6 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 CurveViewModel curveViewModel = tempSeries.GetViewModel();
                 if (curveViewModel != null && curveViewModel.IsVisible)
                 {
-                    tempSeries.InterpolatedChartValues = FillInXValues(tempSeries, uniqueDates);
                     if (tempSeries.InterpolatedChartValues == null ||
                         tempSeries.InterpolatedChartValues.Count == 0) continue;
 
@@ -166,7 +172,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                             // LastValue is carried to the next curve in CurveSeries order, so the
                             // stacking order follows that collection and each X value stacks
                             // independently.
-                            datePoint.LastValue = yEndValue;
+                            if (!double.IsNaN(yEndValue))
+                            {
+                                datePoint.LastValue = yEndValue;
+                            }
                             // YEndMax adds the raw Y values of this curve, not the percentages.
                             yEndMax += cs.YValue;
 
@@ -286,7 +295,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 
                 var lineStyle = new LineStyle
                     {
-                        LineColor = (SolidColorBrush)series.Brush,
+                        LineColor = series.Brush as SolidColorBrush,
                         LineWidth = lineThickness,
                     };
                 if (series.LineType != null)
@@ -640,14 +649,13 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             // Find the y value of each series at that cursor's x poition, then see if the cursorY is below that line.
             for (int i = 0; i < ofmSeriesStacked.ParentSeries.CurveSeries.Count; i++)
             {
-                // The visibility check reads the hovered series, not the curve at index i, so with
-                // a visible hovered series hidden curves are still walked.
-                CurveViewModel curveViewModel = ofmSeriesStacked.GetViewModel();
+                // The visibility check reads the curve at index i, so hidden curves are skipped.
+                OfmSeries tempSeries = ofmSeriesStacked.ParentSeries.CurveSeries[i];
+                CurveViewModel curveViewModel = tempSeries.GetViewModel();
                 if (curveViewModel == null || curveViewModel.IsVisible == false)
                 {
                     continue;
                 }
-                OfmSeries tempSeries = ofmSeriesStacked.ParentSeries.CurveSeries[i];
 
                 if (tempSeries.SeriesCollection == null || xIndex >= tempSeries.SeriesCollection.BubbleCollection.Count)
                     continue;
@@ -735,9 +743,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             ICurveSeriesItem closestPoint = new BubblePoint(0, 0, double.NaN, double.NaN, double.NaN, double.NaN, (Entity)null, (SolidColorBrush)null, MarkerType.Unset);
 
             double closestDistance = Double.MaxValue;
-            // The pixel Y of each candidate is measured against the cursor converted to a data
-            // value, so the two are in different units.
-            double clickedPossibleY = os.YAxis.GetUnscaledValue(position.Y, tempScalerParamsY);
+            // The pixel Y of each candidate is measured against the cursor's pixel Y.
+            double clickedPossibleY = position.Y;
 
             foreach (ICurveSeriesItem point in possiblePoints)
             {
@@ -793,12 +800,12 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             for (int i = 0; i < seriesCount; i++)
             {
                 //go through a check to see if the chart is visiable
-                CurveViewModel curveViewModel = os.GetViewModel();
+                OfmSeries tempSeries = os.ParentSeries.CurveSeries[i];
+                CurveViewModel curveViewModel = tempSeries.GetViewModel();
                 if (curveViewModel == null || curveViewModel.IsVisible == false)
                 {
                     continue;//go to the next point
                 }
-                OfmSeries tempSeries = os.ParentSeries.CurveSeries[i];
                 if (tempSeries.SeriesCollection == null || xIndex >= tempSeries.SeriesCollection.BubbleCollection.Count)
                     continue;
 
