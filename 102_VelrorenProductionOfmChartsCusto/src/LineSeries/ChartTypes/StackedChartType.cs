@@ -190,7 +190,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             var lineThickness = series.IsSelected && series.IsInteractionActivated ? series.LineThickness + 1 : series.LineThickness;
             var lineStyle = new LineStyle
             {
-                LineColor = (SolidColorBrush)series.Brush,
+                LineColor = series.Brush as SolidColorBrush,
                 LineWidth = lineThickness,
             };
 
@@ -199,7 +199,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 lineStyle.LineType = series.LineType;
             }
 
-            // This cast assumes series.Brush is a SolidColorBrush. A null brush falls back to red.
+            // A brush that is not a SolidColorBrush gives null above, and the line falls back to red.
             lineStyle.LineColor ??= new SolidColorBrush(Colors.Red);
 
             if (seriesCollection != null)
@@ -512,15 +512,15 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             var prevYPixel = scaledMin;
             for (var i = 0; i < ofmSeries.ParentSeries.CurveSeries.Count; i++)
             {
-                var curveViewModel = ofmSeries.GetViewModel();
+                var curveViewModel = ((OfmSeries)ofmSeries.ParentSeries.CurveSeries[i]).GetViewModel();
                 if (curveViewModel != null && curveViewModel.IsVisible)
                 {
                     var tempSeries = ofmSeries.ParentSeries.CurveSeries[i];
                     if (tempSeries.SeriesCollection != null && index < tempSeries.SeriesCollection.BubbleCollection.Count)
                     {
-                        var yPixel = tempSeries.SeriesCollection.BubbleCollection[index].YValue;
-                        // This test reads bubble YValue, which holds the raw data value.
-                        // GetMinDistanceFromMouse tests YPixel at the same place.
+                        var yPixel = tempSeries.SeriesCollection.BubbleCollection[index].YPixel;
+                        // This test reads bubble YPixel, as GetMinDistanceFromMouse does at
+                        // the same place.
                         if (cursorPoint.Y < prevYPixel && cursorPoint.Y >= yPixel && Equals(tempSeries, series))
                         {
                             bubbleIndex = i;
@@ -598,8 +598,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
 
             ICurveSeriesItem @default = new BubblePoint(0, 0, double.NaN, double.NaN, double.NaN, double.NaN, null, null, MarkerType.Unset, false);
             var minYPixelDistance = double.MaxValue;
-            // The cursor Y is converted to data units but compared with bubble YPixel.
-            var yPixelUnscaledValue = ofmSeries.YAxis.GetUnscaledValue(position.Y, scalerParamsY);
+            // The cursor Y is in pixels, the same scale as bubble YPixel.
+            var yPixelUnscaledValue = position.Y;
             foreach (var bubble in bubbles)
             {
                 var yPixelDistance = Math.Abs(bubble.YPixel - yPixelUnscaledValue);
@@ -649,7 +649,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             var prevYPixel = scaledMin;
             for (var i = 0; i < ofmSeries.ParentSeries.CurveSeries.Count; i++)
             {
-                var curveViewModel = ofmSeries.GetViewModel();
+                var curveViewModel = ((OfmSeries)ofmSeries.ParentSeries.CurveSeries[i]).GetViewModel();
                 if (curveViewModel != null && curveViewModel.IsVisible)
                 {
                     var tempSeries = ofmSeries.ParentSeries.CurveSeries[i];
