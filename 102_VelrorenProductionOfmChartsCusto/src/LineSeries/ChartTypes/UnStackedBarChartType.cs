@@ -275,10 +275,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             foreach (ICurveSeriesItem item in series.ChartValues)
             {
                 if (!item.XValue.IsPlottableValue(isLogScaleX)) continue;
-                // A StartValue of 0 skips both checks, and so does the EndValue check. Initialize
-                // sets every StartValue to 0, so after it only the x value is tested for plotting.
+                // A StartValue of 0 skips the start check, since bars run up from 0. The EndValue
+                // check always runs, so a point with no plottable y value is not drawn.
                 if (item.StartValue != 0 && !item.StartValue.IsPlottableValue(isLogScaleY)) continue;
-                if (item.StartValue != 0 && !item.EndValue.IsPlottableValue(isLogScaleY)) continue;
+                if (!item.EndValue.IsPlottableValue(isLogScaleY)) continue;
 
                 if (useFillScale)
                 {
@@ -316,7 +316,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
             // Fallback width in pixels, used only when a single point has an empty x range.
             double width = 10;
             ScalerParams scalerParams = new ScalerParams(series.SeriesViewer.WindowRect,
-                series.SeriesViewer.ViewportRect, series.XAxis.IsInverted);
+                series.SeriesViewer.ViewportRect, false);
             var firstItem = series.ItemsSource.Cast<ScatterSeriesItem>().FirstOrDefault();
             if (firstItem == null) return;
             double firstPoint = series.XAxis.GetScaledValue(firstItem.XValueRange.MinValue, scalerParams);
@@ -447,7 +447,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineSeries.ChartTypes
                 default:
                     // With no recognised date grouping, the bar ends at the point's x pixel and
                     // reaches back by the width passed in, so the x value marks the right edge.
-                    return new Rect(point.XPixel - width, point.YEndPixel, width, point.YStartPixel - point.YEndPixel);
+                    return new Rect(new Point(point.XPixel - width, point.YEndPixel), new Point(point.XPixel, point.YStartPixel));
             }
         }
 
