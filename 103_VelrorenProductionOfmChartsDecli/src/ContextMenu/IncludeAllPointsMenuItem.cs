@@ -96,12 +96,15 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ContextMenu
 
                 dcaViewModel.RebuildSeriesData(dcaViewModel.MultiChartViewModels, true, true);
 
-                // Resets the flag and the automatic filter on every rate container, including ones
-                // that did not match the request.
+                // Resets the flag on every rate container, and the automatic filter only on
+                // containers matching the request.
                 foreach (DcaCurveContainer container in containers)
                 {
                     container.ForceIncludeAllPoints = false;
-                    container.Template.SelectedPlan.FilterType = Velroren.Production.Ofm.Api.Dca.DataFilterType.AutomaticFilter;
+                    if (container.Request == request)
+                    {
+                        container.Template.SelectedPlan.FilterType = Velroren.Production.Ofm.Api.Dca.DataFilterType.AutomaticFilter;
+                    }
                 }
 
                 dcaViewModel.UpdateForecastLegend();
@@ -124,6 +127,10 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ContextMenu
                 // containers appears more than once.
                 foreach (DcaCurveContainer container in containers)
                 {
+                    if (!this.requestList.Contains(container?.Request))
+                    {
+                        continue;
+                    }
                     this.ChildMenuItems.Add(
                         new IncludeAllPointsChildMenuItem(chartViewModel, container.Request.DisplayTitle, container) {Tag = container.Request});
                 }
