@@ -545,7 +545,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Results
                         continue;
                     }
 
-                    if (column.ColumnName.Contains("Unit"))
+                    if (column.ColumnName.EndsWith("Units"))
                     {
                         if (optionTitle == "Switch Rate")
                         {
@@ -586,7 +586,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Results
                     continue;
                 }
 
-                if (column.ColumnName.Contains("Unit"))
+                if (column.ColumnName.EndsWith("Units"))
                 {
                     if (optionTitle == "Fit Method")
                     {
@@ -619,7 +619,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Results
             row.AddProperty("Parameter", optionTitle);
             foreach (ScheduleColumnInfo column in columns)
             {
-                if (column.ColumnName.Contains("Unit"))
+                if (column.ColumnName.EndsWith("Units"))
                 {
                     if (optionTitle == "Cum Production")
                     {
@@ -721,7 +721,7 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Results
                 ContainerVariableViewModel model = new ContainerVariableViewModel(variable);
                 AnalysisResults results = AnalysisDataCache.Instance.GetAndMergeResultsFor(new List<EntityPair> { pair }, new List<ContainerVariableViewModel> { model }, new AnalysisDataOptions());
 
-                if (column.ColumnName.Contains("Unit"))
+                if (column.ColumnName.EndsWith("Units"))
                 {
                     row.AddProperty(column.ColumnName, model.DisplayUnitsWithMultiplierName);
                     continue;
