@@ -54,26 +54,30 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.Views
 
         #region Public
 
-        public DcaSummarySheet()
+        static DcaSummarySheet()
         {
-            InitializeComponent();
             // Class handlers apply to every TextBox and ValueEditor in the application, not only
             // those in this control; clearing ContextMenu stops the default editing menu from
             // appearing.
             EventManager.RegisterClassHandler(typeof(TextBox), ContextMenuOpeningEvent, new ContextMenuEventHandler(TextBoxContextMenuOpening));
             EventManager.RegisterClassHandler(typeof(ValueEditor), ContextMenuOpeningEvent, new ContextMenuEventHandler(EditorContextMenuOpening));
+        }
+
+        public DcaSummarySheet()
+        {
+            InitializeComponent();
             CopyDataSheetCommand = new RelayCommand(HandleCopyDataSheet);
             SendDataSheetToExcelCommand = new RelayCommand(HandleSendDataSheetToExcel);
             SendDataSheetToWordCommand = new RelayCommand(HandleSendDataSheetToWord);
         }
 
-        private void TextBoxContextMenuOpening(object sender, ContextMenuEventArgs e)
+        private static void TextBoxContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             var textBox = (TextBox)sender;
             textBox.ContextMenu = null;
         }
 
-        private void EditorContextMenuOpening(object sender, ContextMenuEventArgs e)
+        private static void EditorContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             var valueEditor = (ValueEditor)sender;
             valueEditor.ContextMenu = null;
