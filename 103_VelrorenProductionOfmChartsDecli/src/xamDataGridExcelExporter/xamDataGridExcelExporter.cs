@@ -27,10 +27,11 @@ namespace xamDataGridExcelExporter
         {
             ExportXamDataGridRecords(xamDataGrid.Records);
             excelWorkbook.Save(fileName);
-            // Resetting the row counter lets a later export start again at the top row, but the
-            // workbook and sheet are the same ones, so rows already written stay in place unless
-            // they are overwritten.
+            // Resetting the row counter and starting a fresh workbook and sheet lets a later
+            // export start again at the top row with no rows left over from this one.
             excelWorksheetCounter = 0;
+            excelWorkbook = new Workbook();
+            excelWorksheet = excelWorkbook.Worksheets.Add("XamDataGridWorkSheet1");
 
         }
 
@@ -39,6 +40,8 @@ namespace xamDataGridExcelExporter
             ExportXamDataGridRecords(xamDataGrid.Records);
             excelWorkbook.Save(fileStreamLocation);
             excelWorksheetCounter = 0;
+            excelWorkbook = new Workbook();
+            excelWorksheet = excelWorkbook.Worksheets.Add("XamDataGridWorkSheet1");
         }
 
         private void ExportXamDataGridRecords(RecordCollectionBase records)
@@ -69,10 +72,10 @@ namespace xamDataGridExcelExporter
                     {
                         if (dataRecord != null)
                         {
-                            // Descends into the last entry of ChildRecords, treating it as the
-                            // collection that holds the nested rows; this expects at least one
-                            // child entry whenever HasChildren is true.
-                            ExportXamDataGridRecords(dataRecord.ChildRecords[dataRecord.ChildRecords.Count - 1].ChildRecords); // last row would be the child record collection of the parent record
+                            // Descends into every entry of ChildRecords, each holding the nested
+                            // rows of one expandable field.
+                            for (int c = 0; c < dataRecord.ChildRecords.Count; c++)
+                                ExportXamDataGridRecords(dataRecord.ChildRecords[c].ChildRecords);
                         }
                         else
                         {
