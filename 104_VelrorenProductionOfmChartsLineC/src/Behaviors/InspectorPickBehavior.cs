@@ -34,6 +34,9 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
         public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.RegisterAttached(
          "IsEnabled", typeof(bool), typeof(InspectorPickBehavior), new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty = DependencyProperty.RegisterAttached(
+         "IsAttached", typeof(bool), typeof(InspectorPickBehavior), new PropertyMetadata(false));
+
         /// <summary>
         /// The dimension picked in a rect zone.
         /// </summary>
@@ -75,8 +78,15 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
         /// <param name="et">The event Arguments</param>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
-            // The callback runs on any change, including to false, and each call adds handlers
-            // again; none are ever removed, so toggling IsEnabled stacks duplicate handlers.
+            // Handlers are added once, the first time IsEnabled becomes true, and do nothing while
+            // it is false.
+            if (!(bool)et.NewValue || (bool)d.GetValue(IsAttachedProperty))
+            {
+                return;
+            }
+
+            d.SetValue(IsAttachedProperty, true);
+
             DockLegend dockLegend = d as DockLegend;
             if (dockLegend != null)
             {
@@ -116,7 +126,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
             {
                 // Picking only works while the inspector is active and no other interaction mode
                 // is running.
-                if (!SpectorService.IsActivated || OfmServices.InteractionService.IsActivated)
+                if (!GetIsEnabled(xmDataChart) || !SpectorService.IsActivated || OfmServices.InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -142,7 +152,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
                             curveViewModel = curveContainerSeries.GetViewModel();
                             // A container whose variable is not valid falls back to the child
                             // curve under the mouse.
-                            if (!curveViewModel.ContainerVariable.IsValid())
+                            if (curveViewModel != null && !curveViewModel.ContainerVariable.IsValid())
                             {
                                 curveViewModel = LineChartHelper.GetViewModel(series);
                             }
@@ -182,7 +192,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
             // the chart itself. The first match returns.
             xmDataChart.MouseDown += (x, ev) =>
             {
-                if (!SpectorService.IsActivated || OfmServices.InteractionService.IsActivated)
+                if (!GetIsEnabled(xmDataChart) || !SpectorService.IsActivated || OfmServices.InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -207,8 +217,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
                             curveViewModel = curveSeries.GetViewModel();
                             break;
                         case false:
-                            // Unlike the series handler, a missing container or container view
-                            // model is tolerated here.
+                            // A missing container or container view model is tolerated here.
                             curveViewModel = curveContainerSeries?.GetViewModel();
                             if (curveViewModel != null && !curveViewModel.ContainerVariable.IsValid())
                             {
@@ -310,7 +319,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
             dockLegend.PreviewMouseDown += (s, e) =>
             {
                 // Unlike the other handlers, this one does not check that the inspector is active.
-                if (OfmServices.InteractionService.IsActivated)
+                if (!GetIsEnabled(dockLegend) || OfmServices.InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -341,7 +350,7 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
         {
             positionalItemsControl.PreviewMouseDown += (s, e) =>
             {
-                if (!SpectorService.IsActivated || OfmServices.InteractionService.IsActivated)
+                if (!GetIsEnabled(positionalItemsControl) || !SpectorService.IsActivated || OfmServices.InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -366,6 +375,11 @@ namespace Velroren.Production.Ofm.Charts.LineChart.Behaviors
         {
             grid.PreviewMouseDown += (s, e) =>
             {
+                if (!GetIsEnabled(grid))
+                {
+                    return;
+                }
+
                 // Stores the picked zone in the shared static field, overwriting any previous
                 // pick, and sets it to null when the DataContext is not an IDimension.
                 dimension = grid.DataContext as IDimension;
