@@ -534,6 +534,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Builder
 
             // Clear temporary single chart analysis cache
             singleChartCache = new Dictionary<string, AnalysisResults>();
+            variableResultsDict.Clear();
 
             var chartOptions = options == null ? new AnalysisDataOptions() : options.DataOptions;
             AnalysisResults = AnalysisDataCache.Instance.GetAndMergeResultsFor(rootEntities, variables, chartOptions);
