@@ -209,7 +209,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Builder
             sizeByValue = GetAnalysisResultValueByDate(dataFactory, variable, wellbore);
             // A value outside the SizeBy range is not clamped, so the thickness can fall outside
             // MinSize to MaxSize.
-            double size = double.IsNaN(sizeByValue) ? viewModel.DimensionsViewModel.MinSize : sizeByValue;
+            double size = double.IsNaN(sizeByValue) ? viewModel.SizeByMin : sizeByValue;
 
             if (viewModel.SizeByMax <= viewModel.SizeByMin)
             {
