@@ -54,6 +54,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
 
                         // The figure is saved before it moves to the Editing state, so it already
                         // has outline points and colours.
+                        this.RenderChartDrawing();
                         this.UpdateFigureFromDrawing();
 
                         this.Figure.State = DrawingViewModelBase.FigureStateEditing;
