@@ -58,8 +58,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                 case FigureState.Editing:
                     if (DragStarted) return;
                     DragStarted = true;
-                    // startPoint is not set here, unlike in the area figure. Move offsets are
-                    // taken from the value that creation left behind.
+                    // Move offsets are taken from the press point.
+                    startPoint = mousePoint;
                     MousePointsToStartPoints();
                     dragRectIndex = GetRectIndex(e);
                     // A hit on a handle index means resizing one endpoint. Anything else means
@@ -79,6 +79,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
                 case FigureState.Moving:
                     if (DragStarted) return;
                     DragStarted = true;
+                    startPoint = mousePoint;
                     MousePointsToStartPoints();
                     RenderChartDrawing();
                     e.Handled = true;
