@@ -72,13 +72,14 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Drawing
             };
 
             // Each point is rebuilt so edits to the copy never move the source's points. Adding to
-            // OfmPoints does not call UpdateSeriesPoints, so the copy's Points stays null until
-            // OfmPoints is assigned.
+            // OfmPoints does not call UpdateSeriesPoints, so the copy's Points is rebuilt here
+            // once the points are added.
             foreach (var p in figure.OfmPoints)
             {
                 var point = (OfmPoint)p;
                 newFigure.OfmPoints.Add(new OfmPoint { X = point.X, Y = point.Y });
             }
+            newFigure.UpdateSeriesPoints(newFigure.OfmPoints);
 
             foreach (var p in figure.EditPoints)
             {
