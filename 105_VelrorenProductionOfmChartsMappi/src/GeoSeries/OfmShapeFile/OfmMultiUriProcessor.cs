@@ -34,8 +34,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeFile
             #region Properties
 
             /// <summary>
-            /// Maps each URI to its reader; this event args type carries no error and is never
-            /// marked cancelled.
+            /// Maps each URI to its reader; this event args type carries the first read error, if
+            /// any, and is never marked cancelled.
             /// </summary>
             internal Dictionary<Uri, BinaryReader> Result { get; }
 
@@ -140,12 +140,13 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeFile
             // This dictionary is shared by all the callbacks. A URI listed twice reaches Add
             // twice, and the second Add throws.
             Dictionary<Uri, BinaryReader> readers = new Dictionary<Uri, BinaryReader>(Uris.Count);
+            Exception error = null;
 
             ProgressMonitor monitor = new ProgressMonitor(Uris);
 
-            // Completed only fires after every reader reported success. A failed read is recorded
-            // as false, so the event is never raised and the caller is not notified.
-            monitor.Completed += (sender, e) => OnGetBinaryReadersCompleted(new GetBinaryReadersCompletedEventArgs(readers, null, false, null));
+            // Completed fires after every reader has finished. The first failed read is passed
+            // on as the error, so the caller is notified.
+            monitor.Completed += (sender, e) => OnGetBinaryReadersCompleted(new GetBinaryReadersCompletedEventArgs(readers, error, false, null));
 
             foreach (Uri uri in Uris)
             {
@@ -155,7 +156,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeFile
                     // The reader is stored even when the read failed, in which case e.Result may
                     // hold no usable reader.
                     readers.Add(processor.Uri, e.Result);
-                    monitor.RegisterComplete(processor.Uri, e.Error == null);
+                    if (error == null)
+                        error = e.Error;
+                    monitor.RegisterComplete(processor.Uri, true);
                 };
                 processor.GetBinaryReaderAsync();
             }
