@@ -164,9 +164,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeFile
         }
 
         /// <summary>
-        /// Despite its name, this runs synchronously on the caller's thread. It never raises
-        /// ImportCompleted, and any failure is swallowed, leaving whatever records were read before
-        /// it.
+        /// Despite its name, this runs synchronously on the caller's thread. It raises
+        /// ImportCompleted only on failure, carrying the error, leaving whatever records were read
+        /// before it.
         /// </summary>
         private void ImportAsync()
         {
@@ -195,8 +195,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeFile
                 dbfReader.Close();
                 ((IDisposable)dbfReader).Dispose();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                OnImportCompleted(new AsyncCompletedEventArgs(ex, false, null));
             }
         }
 
@@ -270,10 +271,12 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeFile
                 case "ShapefileSource":
                 case "DatabaseSource":
                     // The import runs when either source changes and both are set, so changing
-                    // only one source reimports from both. The old records are not cleared first,
-                    // so the new ones are appended.
+                    // only one source reimports from both. The old records are cleared first,
+                    // so the new ones replace them.
                     if (ShapefileSource != null && DatabaseSource != null)
                     {
+                        Records.Clear();
+                        PointList.Clear();
                         ImportAsync();
                     }
                     break;
