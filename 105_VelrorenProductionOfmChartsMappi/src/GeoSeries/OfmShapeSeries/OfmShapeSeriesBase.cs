@@ -234,19 +234,19 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
 				case FastItemsSourceEventAction.Insert:
 					for (int i = position; i < position + count; i++)
 					{
-						// Items at the last index or holding null get no bounds entry on insert,
-						// so the counts can drift apart. When that happens ValidateSeries blocks
-						// rendering until a reset rebuilds the bounds.
-						if (i < ShapeColumn.Count - 1 && ShapeColumn[i] != null)
+						// Items holding null get no bounds entry on insert, as on reset, so the
+						// counts can drift apart. When that happens ValidateSeries blocks
+						// rendering.
+						if (ShapeColumn[i] != null)
 						{
-							BoundsColumn.Insert(i, PointCollectionUtil.GetBounds((List<List<Point>>)ShapeColumn[i]));
+							BoundsColumn.Insert(i, GetShapeBounds(ShapeColumn[i]));
 						}
 					}
 					break;
 				case FastItemsSourceEventAction.Replace:
 					for (int i = position; i < position + count; i++)
 					{
-						BoundsColumn[i] = PointCollectionUtil.GetBounds((List<List<Point>>)ShapeColumn[i]);
+						BoundsColumn[i] = GetShapeBounds(ShapeColumn[i]);
 					}
 					break;
 				case FastItemsSourceEventAction.Change:
@@ -254,7 +254,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
 					// fill or other properties leave the bounds as they are.
 					if (propertyName == ShapeMemberPath)
 					{
-						BoundsColumn[position] = PointCollectionUtil.GetBounds((List<List<Point>>)ShapeColumn[position]);
+						BoundsColumn[position] = GetShapeBounds(ShapeColumn[position]);
 					}
 					break;
 				case FastItemsSourceEventAction.Reset:
@@ -262,6 +262,16 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
 					break;
 			}
 			RenderSeries(animate: false);
+		}
+
+		private static Rect GetShapeBounds(object shape)
+		{
+			var polys = shape as IEnumerable<IEnumerable<Point>>;
+			if (polys != null)
+			{
+				return PointCollectionUtil.GetBounds(polys);
+			}
+			return PointCollectionUtil.GetBounds((IEnumerable<Point>)shape);
 		}
 
 		private List<FlattenedShape> GetPlotPoints(
