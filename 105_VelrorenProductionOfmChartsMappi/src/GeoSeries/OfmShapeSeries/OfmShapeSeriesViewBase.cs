@@ -76,8 +76,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
             bounds.Intersect(Viewport);
 
             // A single-part shape has its bounds forced to 2x2 so it passes the filter when the
-            // resolution is 2 or less, even if its clipped bounds were empty.
-            if (points.Count == 1)
+            // resolution is 2 or less; one lying fully off-screen keeps its empty bounds.
+            if (points.Count == 1 && !bounds.IsEmpty)
             {
                 bounds.Height = 2;
                 bounds.Width = 2;
@@ -92,16 +92,16 @@ namespace Velroren.Production.Ofm.Charts.Mapping.GeoSeries.OfmShapeSeries
                 return;
 
             FrameworkElement shape = GetShapeElement(i, item);
-            // When the pooled element carries a different style, its style, fill and stroke are
-            // reset before reuse so they don't carry over from an earlier shape.
-            if (shape.Style != this._shapeStyle)
+            // When the pooled element carries a different style, or no style is set, its style,
+            // fill and stroke are reset before reuse so they don't carry over from an earlier shape.
+            if (shape.Style != this._shapeStyle || this._shapeStyle == null)
                 this.ClearValues(shape);
 
             ApplyData(shape, path);
 
-            // Default styling runs only while the element has no Style, so an explicit Style
-            // always wins.
-            if (shape.Style == null)
+            // Default styling runs while the element has no Style, or whenever a style selector
+            // is set so it is consulted for each item.
+            if (shape.Style == null || _shapeStyleSelector != null)
                 ApplyStyling(shape, item);
 
             ShapeCount++;
