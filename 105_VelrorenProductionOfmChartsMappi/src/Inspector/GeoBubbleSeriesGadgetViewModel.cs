@@ -107,9 +107,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
 
             ////Bubble Color
             if (viewModel.LockDefaultColor == false
-                && dimensionsViewModel.IsColorByEntityEnabled == false
-                && dimensionsViewModel.IsColorByVariableEnabled == false
-                && dimensionsViewModel.IsSizeByVariableEnabled == false
+                && (dimensionsViewModel == null
+                    || (dimensionsViewModel.IsColorByEntityEnabled == false
+                        && dimensionsViewModel.IsColorByVariableEnabled == false
+                        && dimensionsViewModel.IsSizeByVariableEnabled == false))
                 && MappingExtensions.CanBeColored(viewModel.ChartType))
             {
                 styleGroup.Properties.Add(new CompoundColorValueItem("Bubble Color", viewModel.FillColor));
