@@ -163,6 +163,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
         protected override void Closing()
         {
             base.Closing();
+            if (null != CurrentGeoContourSeriesViewModel)
+                CurrentGeoContourSeriesViewModel.PropertyChanged -= CurrentGeoAreaSeriesViewModelOnPropertyChanged;
             CurrentGeoContourSeriesViewModel = null;
         }
 
