@@ -248,8 +248,12 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Inspector
         protected override void Closing()
         {
             base.Closing();
-            // Clears the reference so the closed panel no longer holds the series view model. The
-            // PropertyChanged subscription is not removed here.
+            // Clears the reference so the closed panel no longer holds the series view model, and
+            // removes the PropertyChanged subscription.
+            if (CurrentGeoGridSeriesViewModel != null)
+            {
+                CurrentGeoGridSeriesViewModel.PropertyChanged -= CurrentGeoAreaSeriesViewModelOnPropertyChanged;
+            }
             CurrentGeoGridSeriesViewModel = null;
         }
 
