@@ -155,13 +155,6 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
                 }
                 return groupdrawing;
             }
-            // When showEmptyPoints is set and the data is valid, the result is an empty group, so
-            // bars are drawn only when it is false.
-            if (showEmptyPoints)
-            {
-                return groupdrawing;
-            }
-
             GeometryDrawing rectangledrawing = CreateEmptyBarChartGeometry(emptyBrush);
             groupdrawing.Children.Add(rectangledrawing);
 
