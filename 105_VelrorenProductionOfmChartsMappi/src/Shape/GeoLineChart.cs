@@ -101,7 +101,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
 
             // Rotation is about the centre (Radius, Radius) so the symbol stays on its square.
             if (RotateDegrees > 0)
-                chart.Transform = new RotateTransform(RotateDegrees, Radius, Radius);
+                chart.Transform = new TransformGroup() { Children = { chart.Transform, new RotateTransform(RotateDegrees, Radius, Radius) } };
 
             return new DrawingImage() { Drawing = chart };
         }
@@ -179,10 +179,6 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
                     return drawingGroup;
                 }
 
-                // Showing empty points suppresses lines for points that do have data.
-                if (showEmptyPoints)
-                    return drawingGroup;
-
                 drawingGroup.Children.Add(CreateEmptyLineChartGeometry(System.Windows.Media.Brushes.White));
 
                 var pointsList = new List<LineSegment>();
@@ -221,7 +217,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
                 var minTime = GeoPoint.Date.ToOADate();
                 // Fraction of the X range at the current date; e.g. range 100..200 and date 150
                 // give 0.5, so with Length 21 the marker sits at x ≈ 9.98.
-                var minRatio = (minTime - minMax.XMin) / (minMax.XMax - minMax.XMin);
+                var minRatio = minMax.XMax == minMax.XMin ? 0 : (minTime - minMax.XMin) / (minMax.XMax - minMax.XMin);
                 var minX = Length * 0.95 * minRatio;
                 // A date before the range gives a negative ratio, clamped to the left edge.
                 minX = Math.Max(0, minX);
@@ -273,9 +269,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
 
             // Despite its name this is the X offset: the date's share of the X range scaled to the
             // available width.
-            double angle = ((item.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin)) * length;
+            double angle = minMax.XMax == minMax.XMin ? 0 : ((item.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin)) * length;
             // (length - 6) is height, 6 is margin for legend text, start on current (x,0)
-            double norm = ((item.Value - minMax.YMin) / (minMax.YMax - minMax.YMin)) * (length - 6);
+            double norm = minMax.YMax == minMax.YMin ? 0 : ((item.Value - minMax.YMin) / (minMax.YMax - minMax.YMin)) * (length - 6);
 
             if (item.IsNaN())
                 return null;
