@@ -139,11 +139,6 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
             }
             #endregion
 
-            if (showEmptyPoints)
-            {
-                return res;
-            }
-
             #region Special case: When pie has only one value, circle should be given rather than drawing pie.
 
             // If one segment holds the whole total, it is drawn as a full disc. An arc whose start
@@ -168,7 +163,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
             var start = new Point(Radius, 0);
             const double oneDegree = Math.PI/180;
             var radians = 0D;
-            var mod = Math.Max(6, Radius);
+            var mod = Radius;
 
             for (var i = 0; i < segments.Count; i++)
             {
