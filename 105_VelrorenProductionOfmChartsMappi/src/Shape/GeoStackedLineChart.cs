@@ -110,7 +110,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
             if (RotateDegrees > 0)
             {
                 // Rotating about (Radius, Radius) turns the chart around the centre of the square.
-                drawingGroup.Transform = new RotateTransform(RotateDegrees, Radius, Radius);
+                var transformGroup = new TransformGroup();
+                transformGroup.Children.Add(drawingGroup.Transform);
+                transformGroup.Children.Add(new RotateTransform(RotateDegrees, Radius, Radius));
+                drawingGroup.Transform = transformGroup;
             }
 
             DrawingImage drawingImage = new DrawingImage { Drawing = drawingGroup };
@@ -189,10 +192,12 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
                         }
                         continue;
                     }
-                    // Indexing assumes every later segment has no more pruned points than the
-                    // first; a longer segment would index past the end of stacked.
+                    // Indexing follows the first segment; a longer segment extends the running
+                    // totals from zero.
                     for (int i = 0; i < data.PrunedData.Count; i++)
                     {
+                        if (i == stacked.Count)
+                            stacked.Add(0);
                         stacked[i] += data.PrunedData[i].Value;
                         data.StackedData.Add(new VariableResult(data.PrunedData[i].Date, stacked[i]));
                     }
@@ -231,7 +236,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
                 var miniLines = new List<LineSegment>();
                 // The date marker uses the full Length instead of the 95% plotting length, and it
                 // is clamped at 0 for dates before the data.
-                var unitX = (GeoPoint.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin) * Length;
+                var unitX = minMax.XMax == minMax.XMin ? 0 : (GeoPoint.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin) * Length;
                 unitX = Math.Max(0, unitX);
                 miniLines.Add(new LineSegment(new Point(unitX, Length), true));
 
@@ -252,10 +257,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
             if (item.Date == DateTime.MinValue)
                 return null;
 
-            var unitX = (item.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin) * length;
+            var unitX = minMax.XMax == minMax.XMin ? 0 : (item.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin) * length;
             // Y is scaled against the shared stacked range, so stacked totals stay in proportion
             // to each other.
-            var unitY = (item.Value - minMax.YMin) / (minMax.YMax - minMax.YMin) * length;
+            var unitY = minMax.YMax == minMax.YMin ? 0 : (item.Value - minMax.YMin) / (minMax.YMax - minMax.YMin) * length;
 
             var line = new LineSegment(new Point(unitX, unitY), true);
             return line;
@@ -469,7 +474,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
         /// </summary>
         public double ScaleX(double x)
         {
-            return (x - MinMax.XMin) / (MinMax.XMax - MinMax.XMin) * ShortLength;
+            return MinMax.XMax == MinMax.XMin ? 0 : (x - MinMax.XMin) / (MinMax.XMax - MinMax.XMin) * ShortLength;
         }
 
         public double ScaleY(double y)
