@@ -9,7 +9,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
         public override void Parse(IShapeParser context, string[] parts)
         {
             double angle;
-            if (double.TryParse(parts[1], out angle))
+            if (double.TryParse(parts[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out angle))
             {
                 context.CurrentAngle = (int)angle;
             }
