@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -109,6 +110,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
                 foreach (var polyLine in polyLines)
                 {
                     WriteFigurePolyLine(sw, polyLine, xyFactor);
+
+                    if (showLabels)
+                    {
+                        WriteText(sw, polyLine, xyFactor);
+                    }
                 }
             }
         }
@@ -129,8 +135,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
 
             // Colour lines always take the form "C 99 <hex>".
             sw.WriteLine("C " + 99 + " " + figure.Font.Color.ToColor().ToHexColor());
-            sw.WriteLine("A " + figure.Angle);
-            sw.WriteLine("S " + figure.Font.Size);
+            sw.WriteLine(FormattableString.Invariant($"A {figure.Angle}"));
+            sw.WriteLine(FormattableString.Invariant($"S {figure.Font.Size}"));
             sw.WriteLine("FW " + (figure.Font.IsBold ? "1" : "0"));
             sw.WriteLine("FS " + (figure.Font.IsItalic ? "1" : "0"));
             // Spaces become underscores because the reader splits each line on spaces, so "Times
@@ -139,9 +145,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             sw.WriteLine("FN " + fontName);
 
             var textValue = figure.Text.Replace(" ", "_");
-            // Numbers are concatenated with the current culture, and the reader parses with the
-            // current culture, so reading back relies on the same culture.
-            sw.WriteLine("T " + (((OfmPoint)figure.OfmPoints[0]).X * xyFactor) + " " + (((OfmPoint)figure.OfmPoints[0]).Y * xyFactor) + " " + textValue);
+            // Numbers are written with the invariant culture, as the reader parses them.
+            sw.WriteLine(FormattableString.Invariant($"T {((OfmPoint)figure.OfmPoints[0]).X * xyFactor} {((OfmPoint)figure.OfmPoints[0]).Y * xyFactor} {textValue}"));
         }
 
         /// <summary>
@@ -179,14 +184,14 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             double avgY = totalY / count;
 
             sw.WriteLine("C " + 99 + " " + polyline.ShapeViewModel.Font.Color.ToColor().ToHexColor());
-            sw.WriteLine("S " + polyline.ShapeViewModel.Font.Size);
+            sw.WriteLine(FormattableString.Invariant($"S {polyline.ShapeViewModel.Font.Size}"));
             sw.WriteLine("FW " + (polyline.ShapeViewModel.Font.IsBold ? "1" : "0"));
             sw.WriteLine("FS " + (polyline.ShapeViewModel.Font.IsItalic ? "1" : "0"));
             var fontName = polyline.ShapeViewModel.Font.Name.Replace(" ", "_");
             sw.WriteLine("FN " + fontName);
 
             var textValue = polyline.ShapeViewModel.Title.Replace(" ", "_");
-            sw.WriteLine("T " + (avgX * xyFactor) + " " + (avgY * xyFactor) + " " + textValue);
+            sw.WriteLine(FormattableString.Invariant($"T {avgX * xyFactor} {avgY * xyFactor} {textValue}"));
         }
 
         /// <summary>
@@ -207,7 +212,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             sw.WriteLine("LT " + LineTypeToIndex(figure.LineType));
             sw.WriteLine("LW " + figure.LineThickness);
             sw.WriteLine("LI " + 0);
-            sw.WriteLine("L " + (((OfmPoint)figure.OfmPoints[0]).X * xyFactor) + " " + (((OfmPoint)figure.OfmPoints[0]).Y * xyFactor) + " " + (((OfmPoint)figure.OfmPoints[1]).X * xyFactor) + " " + (((OfmPoint)figure.OfmPoints[1]).Y * xyFactor));
+            sw.WriteLine(FormattableString.Invariant($"L {((OfmPoint)figure.OfmPoints[0]).X * xyFactor} {((OfmPoint)figure.OfmPoints[0]).Y * xyFactor} {((OfmPoint)figure.OfmPoints[1]).X * xyFactor} {((OfmPoint)figure.OfmPoints[1]).Y * xyFactor}"));
         }
 
         /// <summary>
@@ -229,7 +234,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             sw.WriteLine("LT " + LineTypeToIndex(figure.LineType));
             sw.WriteLine("LW " + figure.LineThickness);
             sw.WriteLine("LI " + 1);
-            sw.WriteLine("B " + (((OfmPoint)figure.OfmPoints[1]).X * xyFactor) + " " + (((OfmPoint)figure.OfmPoints[1]).Y * xyFactor) + " " + (((OfmPoint)figure.OfmPoints[3]).X * xyFactor) + " " + (((OfmPoint)figure.OfmPoints[3]).Y * xyFactor));
+            sw.WriteLine(FormattableString.Invariant($"B {((OfmPoint)figure.OfmPoints[1]).X * xyFactor} {((OfmPoint)figure.OfmPoints[1]).Y * xyFactor} {((OfmPoint)figure.OfmPoints[3]).X * xyFactor} {((OfmPoint)figure.OfmPoints[3]).Y * xyFactor}"));
         }
 
         /// <summary>
@@ -252,7 +257,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             sw.WriteLine("LT " + LineTypeToIndex(figure.LineType));
             sw.WriteLine("LW " + figure.LineThickness);
             sw.WriteLine("LI " + 1);
-            sw.WriteLine("E " + (((OfmPoint)figure.EditPoints[1]).X * xyFactor) + " " + (((OfmPoint)figure.EditPoints[1]).Y * xyFactor) + " " + (((OfmPoint)figure.EditPoints[3]).X * xyFactor) + " " + (((OfmPoint)figure.EditPoints[3]).Y * xyFactor));
+            sw.WriteLine(FormattableString.Invariant($"E {((OfmPoint)figure.EditPoints[1]).X * xyFactor} {((OfmPoint)figure.EditPoints[1]).Y * xyFactor} {((OfmPoint)figure.EditPoints[3]).X * xyFactor} {((OfmPoint)figure.EditPoints[3]).Y * xyFactor}"));
         }
 
         /// <summary>
@@ -274,7 +279,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             sw.WriteLine("LT " + LineTypeToIndex(figure.LineType));
             sw.WriteLine("LW " + figure.LineThickness);
             // Radii are scaled by xyFactor like the centre; the angles are not.
-            sw.WriteLine("ARC2 " + (figure.X * xyFactor) + " " + (figure.Y * xyFactor) + " " + (figure.XRadius * xyFactor) + " " + (figure.YRadius * xyFactor) + " " + figure.DegreesStart + " " + figure.DegreesEnd);
+            sw.WriteLine(FormattableString.Invariant($"ARC2 {figure.X * xyFactor} {figure.Y * xyFactor} {figure.XRadius * xyFactor} {figure.YRadius * xyFactor} {figure.DegreesStart} {figure.DegreesEnd}"));
         }
 
         /// <summary>
@@ -306,11 +311,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
 
                 if (index == 0)
                 {
-                    sw.WriteLine("M " + (pt.X * xyFactor) + " " + (pt.Y * xyFactor));
+                    sw.WriteLine(FormattableString.Invariant($"M {pt.X * xyFactor} {pt.Y * xyFactor}"));
                 }
                 else
                 {
-                    sw.WriteLine("D " + (pt.X * xyFactor) + " " + (pt.Y * xyFactor));
+                    sw.WriteLine(FormattableString.Invariant($"D {pt.X * xyFactor} {pt.Y * xyFactor}"));
                 }
 
                 index++;
@@ -339,11 +344,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             {
                 if (index == 0)
                 {
-                    sw.WriteLine("M " + (pt.X * xyFactor) + " " + (pt.Y * xyFactor));
+                    sw.WriteLine(FormattableString.Invariant($"M {pt.X * xyFactor} {pt.Y * xyFactor}"));
                 }
                 else
                 {
-                    sw.WriteLine("D " + (pt.X * xyFactor) + " " + (pt.Y * xyFactor));
+                    sw.WriteLine(FormattableString.Invariant($"D {pt.X * xyFactor} {pt.Y * xyFactor}"));
                 }
 
                 index++;
@@ -376,11 +381,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
 
                 if (index == 0)
                 {
-                    sw.WriteLine("M " + (pt.X * xyFactor) + " " + (pt.Y * xyFactor));
+                    sw.WriteLine(FormattableString.Invariant($"M {pt.X * xyFactor} {pt.Y * xyFactor}"));
                 }
                 else
                 {
-                    sw.WriteLine("D " + (pt.X * xyFactor) + " " + (pt.Y * xyFactor));
+                    sw.WriteLine(FormattableString.Invariant($"D {pt.X * xyFactor} {pt.Y * xyFactor}"));
                 }
 
                 index++;
@@ -410,11 +415,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             {
                 if (index == 0)
                 {
-                    sw.WriteLine("M " + (pt.X * xyFactor) + " " + (pt.Y * xyFactor));
+                    sw.WriteLine(FormattableString.Invariant($"M {pt.X * xyFactor} {pt.Y * xyFactor}"));
                 }
                 else
                 {
-                    sw.WriteLine("D " + (pt.X * xyFactor) + " " + (pt.Y * xyFactor));
+                    sw.WriteLine(FormattableString.Invariant($"D {pt.X * xyFactor} {pt.Y * xyFactor}"));
                 }
 
                 index++;
