@@ -102,10 +102,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Utility
                 Math.Cos(angularDistance) - Math.Sin(latA) * Math.Sin(lat));
 
 
-            // Wraps the result into -pi..pi. Example: lonA + lon = 3.2 gives ((3.2 + pi) % 2pi) -
-            // pi = about -3.083. C# % keeps the sign of the dividend, so sums below -pi are not
-            // wrapped.
-            double lonN = ((lonA + lon + Math.PI) % (2 * Math.PI)) - Math.PI;
+            // Wraps the result into -pi..pi. Example: lonA + lon = 3.2 gives ((3.2 + 3pi) % 2pi) -
+            // pi = about -3.083. C# % keeps the sign of the dividend, so 3pi is added to keep the
+            // dividend positive for sums down to -2pi.
+            double lonN = ((lonA + lon + 3 * Math.PI) % (2 * Math.PI)) - Math.PI;
 
             // Altitude is carried over unchanged from the source.
             return new GeoCoordinate(lat * RadiansToDegrees, lonN * RadiansToDegrees,source.Altitude);
