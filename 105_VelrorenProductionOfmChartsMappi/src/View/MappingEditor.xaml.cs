@@ -102,9 +102,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.View
             if (sourceModel is GeoNoSeriesModel) return;
 
             var srcIndex = mappingModelSource.Layers.IndexOf(sourceModel);
-            // Nothing moves when the drop index equals the source position. The two indexes come
-            // from different lists, so this also holds across maps.
-            if (index == srcIndex) return;
+            // Nothing moves when the drop index equals the source position within the same map.
+            if (mappingModelSource == mappingModelTarget && index == srcIndex) return;
 
             Dispatcher?.Invoke(() =>
             {
@@ -200,8 +199,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.View
                 // part of box.Text.
                 if (pixelSpan / lengthPerPixel > pixelLimit)
                 {
-                    // Area of a circle with a 900 radius: 900 × 900 × π ≈ 2,544,690.
-                    var maxArea = pixelLimit * pixelLimit * Math.PI;
+                    // Area in square metres of a circle with a 900 pixel radius at the current scale.
+                    var maxArea = Math.Pow(pixelLimit * lengthPerPixel, 2) * Math.PI;
                     // The int cast drops the fraction before the value is written back as the
                     // capped area.
                     box.Text = ((int) maxArea.AreaFromSI(geoWellSpacingSeriesViewm.AreaUnit)).ToString().TrimStart(new[] {'0',' '});
