@@ -262,13 +262,12 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
         {
             if (e.PropertyName == "State")
             {
-                // The State event may come from a drawing other than the current DrawMode. The
-                // figure read on the next lines comes from the sender, while the list add uses
-                // DrawMode.
+                // The State event may come from a drawing other than the current DrawMode, so the
+                // type check, the figure read and the list add all use the sender.
                 if (DrawMode?.Figure == null) return;
 
-                if (!AllowedDrawType(DrawMode?.Figure?.Type)) return;
                 var drawmode = sender as ChartDrawing;
+                if (!AllowedDrawType(drawmode?.Figure?.Type)) return;
                 // A figure is added only once it reaches the Created state. Earlier State changes
                 // during drawing are ignored.
                 if (drawmode?.Figure.State == FigureState.Created.ToString())
@@ -279,13 +278,13 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
 
                     // IsShape decides the target list. Closed figures go to ShapeList and the
                     // others to PolylineList, each with its own series.
-                    if (DrawMode.IsShape)
+                    if (drawmode.IsShape)
                     {
                         // State can be raised as Created more than once for the same figure, and
                         // the Contains check keeps the figure from being added twice.
-                        if (!ShapeList.Contains(DrawMode.Figure))
+                        if (!ShapeList.Contains(drawmode.Figure))
                         {
-                            ShapeList.Add(DrawMode.Figure);
+                            ShapeList.Add(drawmode.Figure);
                             UpdateShapeSeries();
                         }
                             
@@ -293,9 +292,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
                     else
                     {
 
-                        if (!PolylineList.Contains(DrawMode.Figure))
+                        if (!PolylineList.Contains(drawmode.Figure))
                         {
-                            PolylineList.Add(DrawMode.Figure);
+                            PolylineList.Add(drawmode.Figure);
                             UpdatePolylineSeries();
                         }
                             
