@@ -152,12 +152,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
          }
 
          var pathGeometry = new PathGeometry();
-         var pathFigure = new PathFigure { StartPoint = new Point(0, 0) };
+         var pathFigure = new PathFigure { StartPoint = polylinePoints[0] };
          var polyLineSegment = new PolyLineSegment();
          pathFigure.Segments.Add(polyLineSegment);
 
-         // The figure starts at the window origin, so the clip shape always includes an edge from
-         // (0,0) to the first clip point.
+         // The figure starts at the first clip point and runs through the clip points in order.
          polyLineSegment.Points = polylinePoints.Count == 0 ? null : polylinePoints;
 
          pathGeometry.Figures.Add(pathFigure);
@@ -793,6 +792,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             // Min and Max throw on an empty sequence, so this needs at least one input point.
             // GetContourInputs drops points below MinFilter, which can leave the list empty even
             // when PointList is not.
+            if (gridPoints.Count == 0)
+            {
+               return null;
+            }
             var minX = gridPoints.Min(p => p.X);
             var maxX = gridPoints.Max(p => p.X);
             var minY = gridPoints.Min(p => p.Y);
