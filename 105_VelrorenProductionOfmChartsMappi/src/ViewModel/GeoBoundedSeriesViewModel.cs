@@ -2,6 +2,7 @@ using Color = System.Windows.Media.Color;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Data.Spatial;
 using System.IO;
 using System.Linq;
@@ -420,6 +421,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
 
         private void GetMinMaxColorByValues()
         {
+            if (ParentCollectionViewModel?.MappingData == null)
+                return;
             foreach (var container in AreaContainers.OfType<AreaContainerViewModel>())
             {
                 var minmax = GetVariableDataMinMax(ParentCollectionViewModel?.MappingData, container.ContainerVariable, container.EntityIdentifierList.OfType<EntityIdentifierViewModel>().ToList());
@@ -474,11 +477,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
                 {
                     // The first point has no leading comma. Later points get ",X Y", so three
                     // points become MULTIPOINT(x1 y1,x2 y2,x3 y3).
-                    wellString.Append(item.X + " " + item.Y);
+                    wellString.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1}", item.X, item.Y));
                 }
                 else
                 {
-                    wellString.Append("," + item.X + " " + item.Y);
+                    wellString.Append(string.Format(CultureInfo.InvariantCulture, ",{0} {1}", item.X, item.Y));
                 }
                 count++;
             }
