@@ -185,7 +185,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
 
             DeleteMapServerCommand = new RelayCommand(x =>
             {
-                var warningMessage = "Are you sure you wish to permenantly delete " + selectedServer.DisplayName +
+                if (SelectedServer == null)
+                    return;
+                var warningMessage = "Are you sure you wish to permenantly delete " + SelectedServer.DisplayName +
                                      " from the map server list";
                 var answer = MessageBoxService.ShowWarningDialogYesNo(warningMessage, "Delete Warning");
                 if (answer == MessageBoxResult.No)
@@ -220,7 +222,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             {
                 AddLayerImageryToMap();
                 ParentCollectionViewModel?.GenerateLegend();
-                SelectedServer.UpdateLayers();
+                SelectedServer?.UpdateLayers();
             });
 
             #endregion Layer Selector
@@ -356,14 +358,14 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
         }
 
         /// <summary>
-        /// Returns an empty string when the server has no layers, and "&amp;styles=" with no names
+        /// Returns an empty string when the server has no layers, and "&amp;styles=" with empty entries
         /// when no selected layer has a style. Only the first style of each layer is used, and
-        /// layers without a style are skipped. This means the styles list can hold fewer entries
-        /// than the layers list.
+        /// a layer without a style gets an empty entry. Layers are taken in Title order, as in
+        /// AddSelectedLayers, so the styles list matches the layers list.
         /// </summary>
         internal string AddStyles(MapServer server)
         {
-            var selectedLayers = server.Layers?.Where(s => ((WmsLayer) s).IsSelected);
+            var selectedLayers = server.Layers?.Where(s => ((WmsLayer) s).IsSelected).OrderBy(x => ((WmsLayer) x).Title);
 
             if (selectedLayers == null)
                 return string.Empty;
@@ -374,8 +376,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             {
                 var style = layer.Styles.FirstOrDefault() as WmsStyle;
 
-                if (style != null)
-                    styles.Append(style.Name + ",");
+                styles.Append((style != null ? style.Name : string.Empty) + ",");
             }
 
             var output = styles.ToString();
