@@ -490,14 +490,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
                     }
                 }
                 var bubbleSeries = series as IGeoSeriesViewModel;
-                var keyBubble = UniqueCategoryKey(bubbleSeries);
-                // model is only non-null when this layer's split category was added just now, and
-                // that entry already used the same key. So this branch only runs when the key is
-                // not yet in the dictionary, and that cannot happen after model has been set.
-                if (bubbleSeries?.ExplodeByCategory != null && !uniqueCategroyCollection.ContainsKey(keyBubble) && model != null)
+                // model is only non-null when this layer's entry was added just now, under the
+                // joined key; it then carries the explode category.
+                if (bubbleSeries?.ExplodeByCategory != null && model != null)
                 {
                     model.SplitByEntityIdentifierViewModel = new EntityIdentifierViewModel(bubbleSeries.ExplodeByCategory.EntityIdentifier);
-                    uniqueCategroyCollection.Add(keyBubble, model);
                 }
                 //special treatment in code for Deviation Completion
                 if (series is GeoDeviationSeriesViewModel && !uniqueCategroyCollection.ContainsKey("Completion"))
