@@ -35,14 +35,13 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
         #region Backing Fields
 
         /// <summary>
-        /// Static, so every layer instance shares one category list; RefreshCategories or Dispose
-        /// on any layer replaces or clears it for all of them.
+        /// Static, so every layer instance shares one category list; RefreshCategories on any layer
+        /// replaces it for all of them, and Dispose leaves it to the other layers.
         /// </summary>
         private static List<EntityIdentifierViewModel> categoriesBackingField;
 
         /// <summary>
-        /// Also static and shared across instances. Setting it to null in Dispose empties the slim
-        /// list for every other layer too.
+        /// Also static and shared across instances, so Dispose leaves it as well.
         /// </summary>
         private static List<EntityIdentifierViewModel> slimCategoriesBackingField;
 
@@ -801,15 +800,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             base.Dispose();
             LastVariableData?.Dispose();
             LastVariableData = null;
-            // Because these fields are static, clearing them here empties the category lists for
-            // every other live layer as well.
-            SlimCategories = null;
             variablesBackingField = null;
             pointsBackingField = null;
             trianglesBackingField = null;
             Parent = null;
             VariablesNoEvent = null;
-            Categories = null;
 
             uniqueVariableDictionary = null;
 
