@@ -27,6 +27,7 @@ using System.Collections.Generic;
 using System.Data.Spatial;
 using System.Data.SqlTypes;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows;
@@ -558,11 +559,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
                 var p = geoPoint;
                 if (i == 0)
                 {
-                    stringBuilder.Append(p.X + " " + p.Y);
+                    stringBuilder.Append(p.X.ToString(CultureInfo.InvariantCulture) + " " + p.Y.ToString(CultureInfo.InvariantCulture));
                 }
                 else
                 {
-                    stringBuilder.Append("," + p.X + " " + p.Y);
+                    stringBuilder.Append("," + p.X.ToString(CultureInfo.InvariantCulture) + " " + p.Y.ToString(CultureInfo.InvariantCulture));
                 }
                 i++;
             }
@@ -686,11 +687,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             {
                 if (i == 0)
                 {
-                    stringBuilder.Append(p.X + " " + p.Y);
+                    stringBuilder.Append(p.X.ToString(CultureInfo.InvariantCulture) + " " + p.Y.ToString(CultureInfo.InvariantCulture));
                 }
                 else
                 {
-                    stringBuilder.Append("," + p.X + " " + p.Y);
+                    stringBuilder.Append("," + p.X.ToString(CultureInfo.InvariantCulture) + " " + p.Y.ToString(CultureInfo.InvariantCulture));
                 }
 
                 i++;
