@@ -28,6 +28,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
 
         private bool isInternal;
         private IEnumerable<ISelectableItem> variables;
+        private IEnumerable<ISelectableItem> allVariables;
         private string filterString;
         private IEnumerable<Node<ISelectableItem>> filterOptions;
         private ObservableCollection<SelectableItemViewModel<Tuple<string, string>>> selectedFilterOptions;
@@ -240,6 +241,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
                 possibleVariables.Add(x);
             }
 
+            allVariables = possibleVariables.ToList();
             Variables = possibleVariables;
 
             FilterOptions = filterList;
@@ -325,10 +327,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             }
             else
             {
-                // With no filter option selected, the list is rebuilt only from the facet
-                // dictionary. The fixed labels and ad hoc variables added in
-                // PopulateDictionariesAndLists are not in that dictionary.
-                Variables = facetToVariableViewModelsDict.Values.SelectMany(x => x).Distinct().OrderBy(x => x.DisplayName).ToObservableCollection();
+                // With no filter option selected, the full list built in
+                // PopulateDictionariesAndLists is restored, including the fixed labels and ad hoc
+                // variables.
+                Variables = new ObservableCollection<ISelectableItem>(allVariables ?? Enumerable.Empty<ISelectableItem>());
             }
         }
         #endregion
