@@ -109,9 +109,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ViewModel
             var variables = WorkspaceService.GetNumericVariables().Where(x => !ReferenceEquals(x, defaultDate)).Select(x => new VariableViewModel(x)).ToList();
             variables.Insert(0, new VariableViewModel(WorkspaceService.GetNoneVariable()));
             
-            // Variables is reset to an empty list every time, and only the names are published
-            // through VariableNames.
-            Variables = new List<VariableViewModel>();
+            // The built list is published through Variables, and its names through VariableNames.
+            Variables = variables;
             VariableNames = variables.Select(x => x.Name).ToList();
         }
 
