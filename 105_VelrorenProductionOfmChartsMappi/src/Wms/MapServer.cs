@@ -331,6 +331,12 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
             return CapabilitiesLoadedStatus == Loaded;
         }
 
+        private bool CapabilitiesReady()
+        {
+            var task = CanProcessCapabilities();
+            return task.IsCompleted && task.Result;
+        }
+
         public async void InitializeWmsServer()
         {
             await LoadCapabilities();
@@ -344,7 +350,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/Name");
@@ -355,7 +361,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/Title");
@@ -366,7 +372,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/Abstract");
@@ -377,7 +383,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Service/KeywordList/Keyword");
@@ -388,7 +394,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/Fees");
@@ -399,7 +405,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/AccessConstraints");
@@ -410,7 +416,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent(
@@ -422,7 +428,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent(
@@ -434,7 +440,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactPosition");
@@ -445,7 +451,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactVoiceTelephone");
@@ -456,7 +462,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactFacsimileTelephone");
@@ -467,7 +473,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactElectronicMailAddress");
@@ -478,7 +484,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactAddress/AddressType");
@@ -489,7 +495,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactAddress/Address");
@@ -500,7 +506,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactAddress/City");
@@ -511,7 +517,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactAddress/StateOrProvince");
@@ -522,7 +528,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactAddress/PostCode");
@@ -533,7 +539,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseDescendent("Service/ContactInformation/ContactAddress/Country");
@@ -544,7 +550,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseOnLineResource("Service/OnlineResource");
@@ -559,7 +565,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return
@@ -572,7 +578,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return WmsDocument.Root.ParseOnLineResource("Capability/Request/GetMap/DCPType/HTTP/Get/OnlineResource");
@@ -583,7 +589,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return
@@ -596,7 +602,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return
@@ -609,7 +615,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return
@@ -622,7 +628,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return
@@ -635,7 +641,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return string.Empty;
 
                 return
@@ -647,7 +653,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Capability/Request/GetCapabilities/Format");
@@ -658,7 +664,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Capability/Request/GetMap/Format");
@@ -669,7 +675,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Capability/Request/GetFeatureInfo/Format");
@@ -680,7 +686,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Capability/Request/DescribeLayer/Format");
@@ -691,7 +697,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Capability/Request/GetLegendGraphic/Format");
@@ -702,7 +708,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Capability/Request/GetStyles/Format");
@@ -713,7 +719,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Capability/Request/PutStyles/Format");
@@ -724,7 +730,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         {
             get
             {
-                if (!CanProcessCapabilities().Result)
+                if (!CapabilitiesReady())
                     return new List<string>();
 
                 return WmsDocument.Root.ParseDescendents("Capability/Exception/Format");
@@ -738,7 +744,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         /// </summary>
         public OfmList<WmsLayer> GetLeafLayers()
         {
-            if (!CanProcessCapabilities().Result)
+            if (!CapabilitiesReady())
                 return new OfmList<WmsLayer>();
 
             var allLayers = new OfmList<WmsLayer>();
@@ -762,7 +768,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         /// </summary>
         public void GetLayers(OfmList<WmsLayer> layers, XElement xElement, WmsLayer parent)
         {
-            if (!CanProcessCapabilities().Result)
+            if (!CapabilitiesReady())
                 return;
 
             foreach (var element in xElement.Elements())
