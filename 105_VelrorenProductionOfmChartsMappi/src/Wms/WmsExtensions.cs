@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -87,9 +88,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         public static double ToDouble(this XAttribute attribute)
         {
             double value;
-            // Parsing uses the current culture, so a comma decimal separator setting can turn
-            // "1.5" into NaN. Callers must check for NaN, not zero.
-            return double.TryParse(attribute.Value, out value) ? value : double.NaN;
+            // Parsing uses the invariant culture; unparsable text gives NaN. Callers must check
+            // for NaN, not zero.
+            return double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : double.NaN;
         }
         public static bool ToBoolean(this XAttribute attribute)
         {
@@ -106,7 +107,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Wms
         public static double ToDouble(this XElement element)
         {
             double value;
-            return double.TryParse(element.Value, out value) ? value : double.NaN;
+            return double.TryParse(element.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : double.NaN;
         }
         
         #endregion
