@@ -134,6 +134,7 @@ namespace Velroren.Production.Ofm.Charts.Report.ViewModel
                         if( !Equals(splittingCategory, _container.SplitByCategory) )
                             _container.SplitByCategory = splittingCategory;
                     }
+                    OnPropertyChanged("SplitByCategory");
                 }
             }
         }
@@ -267,6 +268,7 @@ namespace Velroren.Production.Ofm.Charts.Report.ViewModel
             GetCurrentEntities();
 
             _entityColumnList = new OfmListViewModel(ReportAnalysis.ViewModelFactory, _container.EntityColumns).Select(x => x as ReportEntityViewModel).ToList();
+            LinkEntityColumnPropertyChanged(_entityColumnList);
 
         }
 
