@@ -143,7 +143,7 @@ namespace Velroren.Production.Ofm.Charts.Report.ViewModel
 		///		NOTE: A DataGridColumnHeader is white when its Background is transparent, but the DataGridRows are black when
 		///		their Background is transparent. This property fixes that mismatch.
 		/// </summary>
-		public SolidColorBrush DefaultBackgroundColorBrush => Brushes.Transparent;
+		public SolidColorBrush DefaultBackgroundColorBrush => Brushes.White;
 
 		/// <summary>
 		///		Gets the OfmFont to set as the default font setting for each VariableColumn.Cell.Font.
