@@ -39,10 +39,10 @@ namespace Velroren.Production.Ofm.Charts.Report.Views
                     int sortCriteria = -1;
 
                     // where current direction and field that was last sorted can be found
-                    foreach (FieldLayout fieldLayout in dataGrid.FieldLayouts)
+                    if (first.FieldLayout is FieldLayout fieldLayout)
                     {
-                        // The break leaves only this inner loop, so when several layouts have a
-                        // sorted field the last layout's field wins.
+                        // Only the group's own layout is searched; the break stops at its first
+                        // sorted field.
                         foreach (Field field in fieldLayout.Fields)
                         {
                             if (field.SortStatus != SortStatus.None)

@@ -175,6 +175,9 @@ namespace Infragistics.Windows.DataPresenter
 
         public DataPresenterBase DataPresenter { get; }
 
+        /// <summary>The layout of the records it groups.</summary>
+        public FieldLayout FieldLayout { get; set; }
+
         public RecordCollection ChildRecords { get; } = new RecordCollection();
     }
 
