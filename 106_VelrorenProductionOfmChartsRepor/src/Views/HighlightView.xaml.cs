@@ -114,9 +114,13 @@ namespace Velroren.Production.Ofm.Charts.Report.Views
 				{
 					if (Infragistics.Windows.Utilities.ShowMessageBox(tw, "Changes have been made to one or more filters. Are you sure you want to discard the changes and exit?", "Cancel Hightlight Filter Changes", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.No)
 					{
-						// Answering No keeps the window open, and RestoreCondition then runs on
-						// the view's dispatcher.
+						// Answering No keeps the window open with the changes intact.
 						e.Cancel = true;
+					}
+					else
+					{
+						// Answering Yes discards the changes; RestoreCondition runs on the view's
+						// dispatcher.
 						this.Dispatcher.Invoke(new Action(() => ViewModel.RestoreCondition()));
 					}
 				}
