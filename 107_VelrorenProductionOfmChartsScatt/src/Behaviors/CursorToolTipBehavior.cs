@@ -145,7 +145,7 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
 
             // The title is set only after the info is built, so a hidden series keeps the empty
             // title set above.
-            SetCurveTooltipTitle(viewModel.XAxisViewModel.Title.Text, item.XValue, viewModel.XAxisViewModel.VariableViewModel.IsVariableTypeDate);
+            SetCurveTooltipTitle(viewModel.XAxisViewModel.Title.Text, item.XValue, viewModel.XAxisViewModel.VariableViewModel?.IsVariableTypeDate == true);
             SeriesInfo.UpdateSeriesItem(tooltipInfo, false);
         }
 
