@@ -41,9 +41,12 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
             obj.SetValue(IsEnabledProperty, value);
         }
 
+        private static readonly DependencyProperty PickHandlerProperty = DependencyProperty.RegisterAttached("PickHandler", typeof(DataChartMouseButtonEventHandler),
+            typeof(InteractionPickBehavior), new PropertyMetadata(null));
+
         /// <summary>
-        /// Handlers are added on every IsEnabled change, including a change to false, and are never
-        /// removed. Only XamDataChart targets are wired.
+        /// Any previous handler is removed on every IsEnabled change, and a new one is added only when
+        /// IsEnabled becomes true. Only XamDataChart targets are wired.
         /// </summary>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
@@ -53,7 +56,19 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
                 return;
             }
 
-            xamDataChart.SeriesMouseLeftButtonDown += (x, y) =>
+            var previousHandler = xamDataChart.GetValue(PickHandlerProperty) as DataChartMouseButtonEventHandler;
+            if (previousHandler != null)
+            {
+                xamDataChart.SeriesMouseLeftButtonDown -= previousHandler;
+                xamDataChart.ClearValue(PickHandlerProperty);
+            }
+
+            if (!(bool)et.NewValue)
+            {
+                return;
+            }
+
+            DataChartMouseButtonEventHandler handler = (x, y) =>
             {
                 // Runs only in selection mode. The inspector behavior skips series clicks in that
                 // mode, so the two do not both act on one click.
@@ -101,6 +116,8 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
                     }
                 }
             };
+            xamDataChart.SetValue(PickHandlerProperty, handler);
+            xamDataChart.SeriesMouseLeftButtonDown += handler;
         }
 
         private static IInteractionService InteractionService => OfmServices.InteractionService;
