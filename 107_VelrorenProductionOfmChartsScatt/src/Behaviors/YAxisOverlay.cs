@@ -93,6 +93,7 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
                     // the chart's current parent before redrawing.
                     if (!Equals(overlayCanvas.Parent, parent))
                     {
+                        (overlayCanvas.Parent as Panel)?.Children.Remove(overlayCanvas);
                         parent?.Children.Add(overlayCanvas);
                     }
 
