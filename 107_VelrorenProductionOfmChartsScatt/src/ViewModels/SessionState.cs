@@ -169,7 +169,7 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.ViewModels
                     PopulateDictionary(options, Entities);
                     // DateTime.MinValue marks points with no date and is dropped. The sorted list
                     // lets LastOrDefault below pick the latest date.
-                    DateRange = ScatterSeries.DateTimes
+                    DateRange = ScatterSeries?.DateTimes
                         .Where(x => !x.Equals(DateTime.MinValue))
                         .OrderBy(x => x)
                         .ToList();
@@ -390,9 +390,9 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.ViewModels
                         SeriesColor = new SolidColorBrush(seriesColor),
                         PointType = viewModel.PointType.ToString(),
                         SeriesTitle = _splityByCategoryName,
-                        ColorByValueRange = _dimensions.ColorByValueRange,
-                        SizeByValueRange = _dimensions.SizeByValueRange,
-                        IsColoredByRange = _dimensions.HasValidColorByRange,
+                        ColorByValueRange = _dimensions?.ColorByValueRange ?? RangeDouble.DefaultRange,
+                        SizeByValueRange = _dimensions?.SizeByValueRange ?? RangeDouble.DefaultRange,
+                        IsColoredByRange = _dimensions?.HasValidColorByRange ?? false,
                         PointSize = variables.SingleOrDefault(x => x.ViewModelVariableType == ViewModelVariableType.SizeBy) != null ? double.NaN : 8.0
                     };
 
@@ -401,8 +401,11 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.ViewModels
 
                 // The dimensions are updated only when data exists at currentDate, so a date with
                 // no data leaves the previous legend in place.
-                _dimensions.ColoredByEntities = ColoredByEntities;
-                _dimensions.ShapedByEntities = ShapedByEntities.ToList();
+                if (_dimensions != null)
+                {
+                    _dimensions.ColoredByEntities = ColoredByEntities;
+                    _dimensions.ShapedByEntities = ShapedByEntities.ToList();
+                }
             }
 
             return curveListinDate;
