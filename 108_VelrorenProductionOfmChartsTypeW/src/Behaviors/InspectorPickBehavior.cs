@@ -34,6 +34,12 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
             typeof(InspectorPickBehavior),
             new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty = DependencyProperty.RegisterAttached(
+            "IsAttached",
+            typeof(bool),
+            typeof(InspectorPickBehavior),
+            new PropertyMetadata(false));
+
         /// <summary>
         /// Shared by every grid this behavior is attached to; it holds whichever dimension was
         /// clicked last.
@@ -59,12 +65,18 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
         }
 
         /// <summary>
-        /// The handlers are attached whenever the value changes, and never removed. Setting the
-        /// property more than once, or setting it back to false, adds another set of handlers
-        /// rather than removing them.
+        /// The handlers are attached once, the first time the value becomes true, and do nothing
+        /// while it is false.
         /// </summary>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
+            if (!(bool)et.NewValue || (bool)d.GetValue(IsAttachedProperty))
+            {
+                return;
+            }
+
+            d.SetValue(IsAttachedProperty, true);
+
             if (d is DockLegend.DockLegend dockLegend)
             {
                 // The cast picks the FrameworkElement overload, so only the legend click handler
@@ -117,7 +129,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
             // off. In interaction mode, InteractionPickBehavior handles the click instead.
             xmDataChart.SeriesMouseLeftButtonDown += (x, y) =>
             {
-                if (!SpectorService.IsActivated || InteractionService.IsActivated)
+                if (!GetIsEnabled(xmDataChart) || !SpectorService.IsActivated || InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -137,7 +149,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
                     else
                     {
                         viewModel = scatterLineSeries.GetViewModel();
-                        if (!viewModel.AnalysisVariable.IsValid())
+                        if (viewModel != null && !viewModel.AnalysisVariable.IsValid())
                         {
                             viewModel = scatterLineSeries.GetViewModel();
                         }
@@ -171,7 +183,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
 
             xmDataChart.MouseDown += (x, ev) =>
             {
-                if (!SpectorService.IsActivated || InteractionService.IsActivated)
+                if (!GetIsEnabled(xmDataChart) || !SpectorService.IsActivated || InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -255,7 +267,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
         {
             positionalItemsControl.PreviewMouseDown += (s, e) =>
             {
-                if (!OfmServices.SpectorService.IsActivated) return;
+                if (!GetIsEnabled(positionalItemsControl) || !OfmServices.SpectorService.IsActivated) return;
                 if (InteractionService.IsActivated) return;
                 var typePelriTecModel = positionalItemsControl.DataContext as TypePelriTecModel;
                 if (typePelriTecModel == null) return;
@@ -296,7 +308,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
         {
             dockLegend.PreviewMouseDown += (s, e) =>
             {
-                if (!OfmServices.SpectorService.IsActivated) return;
+                if (!GetIsEnabled(dockLegend) || !OfmServices.SpectorService.IsActivated) return;
                 if (InteractionService.IsActivated) return;
                 var typePelriTecModel = dockLegend.DataContext as TypePelriTecModel;
                 // Only clicks that land directly on the legend's ScrollViewer count as a legend
@@ -316,7 +328,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
             {
                 // Unlike the other handlers, this one does not check interaction mode, so
                 // dimensions are inspected even while interaction is on.
-                if (!OfmServices.SpectorService.IsActivated) return;
+                if (!GetIsEnabled(grid) || !OfmServices.SpectorService.IsActivated) return;
 
                 dimension = grid.DataContext as IDimension;
                 if (dimension == null) return;
