@@ -19,6 +19,12 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
             typeof(InteractionPickBehavior),
             new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty = DependencyProperty.RegisterAttached(
+            "IsAttached",
+            typeof(bool),
+            typeof(InteractionPickBehavior),
+            new PropertyMetadata(false));
+
         private static IInteractionService InteractionService => OfmServices.InteractionService;
         private static IWorkspaceFacade WorkspaceFacade => OfmServices.WorkspaceFacade;
 
@@ -43,12 +49,19 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
                 return;
             }
 
+            if (!(bool)et.NewValue || (bool)xmDataChart.GetValue(IsAttachedProperty))
+            {
+                return;
+            }
+
+            xmDataChart.SetValue(IsAttachedProperty, true);
+
             // Entering or leaving the chart refreshes the view model's interaction state, since
             // the interaction mode can change while the pointer is elsewhere.
             xmDataChart.MouseEnter += (x, y) =>
             {
                 var typePelriTecModel = xmDataChart.DataContext as TypePelriTecModel;
-                if (typePelriTecModel == null)
+                if (typePelriTecModel == null || !GetIsEnabled(xmDataChart))
                 {
                     return;
                 }
@@ -59,7 +72,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
             xmDataChart.MouseLeave += (x, y) =>
             {
                 var typePelriTecModel = xmDataChart.DataContext as TypePelriTecModel;
-                if (typePelriTecModel == null)
+                if (typePelriTecModel == null || !GetIsEnabled(xmDataChart))
                 {
                     return;
                 }
@@ -69,7 +82,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
 
             xmDataChart.SeriesMouseLeftButtonDown += (s, e) =>
             {
-                if (!InteractionService.IsActivated)
+                if (!GetIsEnabled(xmDataChart) || !InteractionService.IsActivated)
                 {
                     return;
                 }
