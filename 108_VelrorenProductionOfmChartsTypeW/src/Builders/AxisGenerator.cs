@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -22,6 +23,10 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Builders
     /// </summary>
     public class AxisGenerator : DependencyObject
     {
+        // Handlers attached for each chart and attached property, kept so they can be detached later.
+        private static readonly ConditionalWeakTable<XamDataChart, Dictionary<DependencyProperty, Delegate[]>> AttachedHandlers =
+            new ConditionalWeakTable<XamDataChart, Dictionary<DependencyProperty, Delegate[]>>();
+
         #region Attached Properties
 
         // Using a DependencyProperty as the backing store for YAxis.This enables animation, styling, binding, etc...
@@ -149,12 +154,14 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Builders
                 RemoveXAxis(xmDataChart);
                 AddXAxis(xmDataChart, xAxisVm);
             };
-            if (oldXAxisVm != null)
+            var handlers = AttachedHandlers.GetOrCreateValue(xmDataChart);
+            Delegate[] oldHandlers;
+            if (oldXAxisVm != null && handlers.TryGetValue(e.Property, out oldHandlers))
             {
-                // This handler is a new lambda created on every call, so removing it does not
-                // detach the handler added on an earlier call.
-                oldXAxisVm.PropertyChanged -= onXVmOnPropertyChanged;
+                // The handler stored on the earlier call is the one attached to the old view model.
+                oldXAxisVm.PropertyChanged -= (PropertyChangedEventHandler)oldHandlers[0];
             }
+            handlers[e.Property] = new Delegate[] { onXVmOnPropertyChanged };
             if (xAxisVm != null)
                 xAxisVm.PropertyChanged += onXVmOnPropertyChanged;
             // Axes are built only the first time an x axis is set, and only once a y axis view
@@ -242,13 +249,15 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Builders
                 PositionYAxes(xmDataChart);
             };
 
-            if (yAxes != null)
+            var handlers = AttachedHandlers.GetOrCreateValue(xmDataChart);
+            Delegate[] oldHandlers;
+            if (yAxes != null && handlers.TryGetValue(e.Property, out oldHandlers))
             {
-                // These are new delegate instances, so they do not match the handlers attached
-                // earlier on this collection.
-                yAxes.CollectionChanged -= onNotifyCollectionChangedEventHandler;
-                yAxes.PropertyChanged -= onYAxisPropertyChanged;
+                // The handlers stored on the earlier call are the ones attached to this collection.
+                yAxes.CollectionChanged -= (NotifyCollectionChangedEventHandler)oldHandlers[0];
+                yAxes.PropertyChanged -= (PropertyChangedEventHandler)oldHandlers[1];
             }
+            handlers[e.Property] = new Delegate[] { onNotifyCollectionChangedEventHandler, onYAxisPropertyChanged };
             if (notifyCollection == null)
                 return;
             notifyCollection.CollectionChanged += onNotifyCollectionChangedEventHandler;
@@ -468,7 +477,9 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Builders
                 yAxis2Name.Label.TextAlignment = TextAlignment.Left.ToString();
 
             
-            // A null third view model reaches GetNumericYAxis, which reads its Id.
+            // The third y axis is optional.
+            if (yAxisVm3 == null)
+                return;
             var yAxis3 = AddYAxis(xmDataChart, yAxisVm3, "YAxis3");
             if (yAxis3.LabelSettings != null && !yAxis3.LabelSettings.IsFrozen)
                 yAxis3.LabelSettings.Location = AxisLabelsLocation.OutsideRight;
