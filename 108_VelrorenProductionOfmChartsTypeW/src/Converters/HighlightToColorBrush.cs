@@ -36,9 +36,9 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Converters
             var isItemEnabled = (bool) values[1];
             // An enabled item whose highlight flag is unset is treated as not highlighted and gets
             // the darker brush.
-            if (isItemEnabled && values[2] == DependencyProperty.UnsetValue)
+            if (values[2] == DependencyProperty.UnsetValue)
             {
-                return parentHighlightedForeground;
+                return isItemEnabled ? parentHighlightedForeground : parentForeground;
             }
             var isItemHighlighted = (bool) values[2];
             // Only enabled items that are not highlighted get the darker brush; disabled or
