@@ -253,8 +253,8 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Model
                 // key.
                 PValueDictionary.Add(pvalue, pDict);
 
-                // This loop adds more points to WellCount for each P value, after the default
-                // points, so dates can occur more than once.
+                // This loop adds points to WellCount only for dates it does not already hold, so
+                // each date occurs once.
                 foreach (var keyValuePair in wellCountDict.OrderBy(x => x.Key))
                 {
                     if (!wellCountDict.TryGetValue(keyValuePair.Key, out var values)) continue;
@@ -262,6 +262,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Model
                     var wellCountResult = values.Count > 0 ? valueContainer.GetValue(100 - pvalue.Value) : new TimeValue(keyValuePair.Key, double.NaN, double.NaN);
                     var numberOfWells = values.Count(x => !double.IsNaN(x.Value));
                     if (numberOfWells < WellCountConstraint) continue;
+                    if (WellCount.Any(x => x.Date == keyValuePair.Key)) continue;
                     WellCount.Add(
                             numberOfWells < WellCountConstraint
                                 ? new TimeValue(keyValuePair.Key, double.NaN, wellCountResult.ElapsedTime)
