@@ -118,7 +118,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWellManager.ViewModels
                     // adds just one row. New rows from the host go to the top of the grid.
                     if (e.NewItems[0] is TypeWellResult item)
                     {
-                        var oneResult = new TypeWellResultViewModel(item);
+                        var oneResult = new TypeWellResultViewModel(item) { RateFormat = rateFormat };
                         TypeWellResultViewModelsAdd(oneResult, true);
                     }
 
@@ -156,7 +156,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWellManager.ViewModels
                 // Assigning by index raises a Replace on the collection, so the grid keeps the
                 // row's position. The new row takes the current rate format so it shows the same
                 // units as its neighbours.
-                TypeWellResultViewModels[index] = new TypeWellResultViewModel(newResult) { RateFormat = rateFormat };
+                ReplaceRow(index, new TypeWellResultViewModel(newResult) { RateFormat = rateFormat });
 
                 return;
             }
@@ -164,8 +164,15 @@ namespace Velroren.Production.Ofm.Charts.TypeWellManager.ViewModels
             var index2 = TypeWellResultViewModels.ToList().FindIndex(x => x.Model.Identifier == newResult.Identifier);
             if (index2 > -1)
             {
-                TypeWellResultViewModels[index2] = new TypeWellResultViewModel(newResult);
+                ReplaceRow(index2, new TypeWellResultViewModel(newResult) { RateFormat = rateFormat });
             }
+        }
+
+        private void ReplaceRow(int index, TypeWellResultViewModel row)
+        {
+            TypeWellResultViewModels[index].PropertyChanged -= TypeWellResultViewModelOnPropertyChanged;
+            row.PropertyChanged += TypeWellResultViewModelOnPropertyChanged;
+            TypeWellResultViewModels[index] = row;
         }
 
         public bool IsDisposed
