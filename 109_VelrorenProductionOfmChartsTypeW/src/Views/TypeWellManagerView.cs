@@ -178,8 +178,8 @@ namespace Velroren.Production.Ofm.Charts.TypeWellManager.Views
             if (e.PropertyName == "IsFilterRecordVisible")
             {
                 dataGrid.FieldLayoutSettings.FilterUIType = ViewModel.IsFilterRecordVisible
-                    ? FilterUIType.LabelIcons
-                    : FilterUIType.FilterRecord;
+                    ? FilterUIType.FilterRecord
+                    : FilterUIType.LabelIcons;
             }
             else if (e.PropertyName == "IsColumnEditorVisible")
             {
@@ -302,7 +302,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWellManager.Views
             var results = viewModel.Model.Segments.ToList();
             // A type well keeps at least one segment, so removing the only one is refused with a
             // message.
-            if (results.Count == 1)
+            if (results.Count <= 1)
             {
                 MessageBox.Show("Type well needs at least one segment.", "Delete typewell segment", MessageBoxButton.OK, MessageBoxImage.Error);
                 return;
@@ -535,7 +535,6 @@ namespace Velroren.Production.Ofm.Charts.TypeWellManager.Views
                     {
                         e.AcceptChanges = false;
                         MessageBox.Show("Error: TypeWell Name: " + viewModel.Name + " Version: " + typeWellName + " Phase: " + viewModel.Phase + " PType: " + viewModel.PType + " already exists!", "Duplicate", MessageBoxButton.OK, MessageBoxImage.Error);
-                        e.Cell.Value = e.Editor.Text;
                         e.Cancel = true;
                     }
                 }
