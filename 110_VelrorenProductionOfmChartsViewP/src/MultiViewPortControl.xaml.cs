@@ -81,7 +81,16 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 
 		private int paneCount;
 
+		private bool buildingSceneFromLayout;
+
 		public MultiViewMessenger MessengerService { get; set; }
+
+		static MultiViewPortControl()
+		{
+			// RegisterClassHandler applies to all PaneTabItem instances in the process and cannot
+			// be removed, so it is registered once for the class.
+			System.Windows.EventManager.RegisterClassHandler(typeof(PaneTabItem), System.Windows.Input.Mouse.PreviewMouseDownEvent, new RoutedEventHandler(OnPaneTabItemMouseDown), true);
+		}
 
 		public MultiViewPortControl()
 		{
@@ -89,10 +98,6 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			this.InitializeComponent();
 			this.MessengerService = new MultiViewMessenger(this);
 			this.vpState = new PaneState();
-			// RegisterClassHandler applies to all PaneTabItem instances in the process and cannot
-			// be removed, so each MultiViewPortControl created adds one more handler; each one
-			// checks the pane itself.
-			System.Windows.EventManager.RegisterClassHandler(typeof(PaneTabItem), System.Windows.Input.Mouse.PreviewMouseDownEvent, new RoutedEventHandler(this.OnPaneTabItemMouseDown), true);
 			this.Loaded += this.MultiViewPortControlLoaded;
 			this.rd = new ResourceDictionary
 			{
@@ -153,6 +158,10 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 		{
 			MultiViewPortControl multiViewPortControl = dependencyObject as MultiViewPortControl;
 			if (multiViewPortControl == null)
+			{
+				return;
+			}
+			if (multiViewPortControl.buildingSceneFromLayout)
 			{
 				return;
 			}
@@ -663,9 +672,9 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			if (string.IsNullOrWhiteSpace(dockPort.Name))
 			{
 				// Characters other than letters, digits and underscores become "_" (e.g. "Rate
-				// 1/2" gives "Rate_1_2"), since Name must be a valid element name. A Name already
-				// set is kept as it is.
-				dockPort.Name = Regex.Replace(text2, "[^a-zA-Z0-9_]", "_");
+				// 1/2" gives "Rate_1_2"), and a leading digit gets a "_" before it, since Name must
+				// be a valid element name. A Name already set is kept as it is.
+				dockPort.Name = Regex.Replace(Regex.Replace(text2, "[^a-zA-Z0-9_]", "_"), "^([0-9])", "_$1");
 			}
 			ContentPane result = new ContentPane
 			{
@@ -999,7 +1008,7 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			return uiElement != null && e.GetPosition(uiElement).Y <= 0.01;
 		}
 
-		private void OnPaneTabItemMouseDown(object sender, RoutedEventArgs e)
+		private static void OnPaneTabItemMouseDown(object sender, RoutedEventArgs e)
 		{
 			ContentPane contentPane = (sender as PaneTabItem)?.Pane;
 			if (contentPane == null)
@@ -1607,9 +1616,8 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			splitPane.Panes.Add(tabGroupPane);
 			this.ViewDockManager.Panes.Clear();
 			this.ViewDockManager.Panes.Add(splitPane);
-			this.DockManagerLayoutToScene();
-			// Scene is set by DockManagerLayoutToScene only when it is already non-null; a null
-			// Scene makes this line throw.
+			this.DockmanagerToDockScene();
+			// DockmanagerToDockScene creates the Scene when it is null, so Title can be set here.
 			this.Scene.Title = "Tab layout";
 		}
 
@@ -1631,7 +1639,7 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			}
 			this.ViewDockManager.Panes.Clear();
 			this.ViewDockManager.Panes.Add(splitPane);
-			this.DockManagerLayoutToScene();
+			this.DockmanagerToDockScene();
 			this.Scene.Title = ((orientation == Orientation.Horizontal) ? "Horizontal tile layout" : "Vertical tile layout");
 		}
 		private bool DoesDockPortExist(string name)
@@ -1655,10 +1663,18 @@ namespace Velroren.Production.Ofm.Charts.ViewPort
 			this.ProcessPaneCollection(splitPane, dockSplitZone);
 			if (this.Scene == null)
 			{
-				this.Scene = new DockScene
+				this.buildingSceneFromLayout = true;
+				try
 				{
-					TopZone = new DockSplitZone(Orientation.Horizontal)
-				};
+					this.Scene = new DockScene
+					{
+						TopZone = new DockSplitZone(Orientation.Horizontal)
+					};
+				}
+				finally
+				{
+					this.buildingSceneFromLayout = false;
+				}
 			}
 			this.Scene.TopZone = dockSplitZone;
 		}
