@@ -125,9 +125,8 @@ namespace Velroren.Production.Ofm.Common.Controls.AnnotationControl
                     // name, even though the lists themselves are sorted by name.
                     var at = _annotationTypes.OrderBy((x1) => { return x1.TypeId; }).FirstOrDefault();
                     var ap = _annotationPriorities.OrderBy((x1) => { return x1.PriorityId; }).FirstOrDefault();
-                    // The status is not checked for null below, and AddAnnotation reads StatusName
-                    // from it, so an empty status list makes that call throw a
-                    // NullReferenceException.
+                    // The status is not checked for null below. AddAnnotation leaves the status
+                    // name empty when an empty status list gives no status.
                     var a_s = _annotationStatuses.OrderBy((x1) => { return x1.StatusId; }).FirstOrDefault();
 
                     var entities = EntitySelectorViewModel.SelectedEntities;
@@ -619,7 +618,7 @@ namespace Velroren.Production.Ofm.Common.Controls.AnnotationControl
                 EntityCategory = categoryName,
                 AnnotationTypeName = annotationType.TypeName,
                 AnnotationPriorityName = annotationPriority.PriorityName,
-                AnnotationStatusName = annotationStatus.StatusName,
+                AnnotationStatusName = annotationStatus?.StatusName,
                 Comment = comments,
                 EntityComment = entityComments,
                 BriefDescription = briefDescription,
@@ -699,7 +698,7 @@ namespace Velroren.Production.Ofm.Common.Controls.AnnotationControl
                         EntityCategory = categoryName,
                         AnnotationTypeName = annotationType.TypeName,
                         AnnotationPriorityName = annotationPriority.PriorityName,
-                        AnnotationStatusName = annotationStatus.StatusName,
+                        AnnotationStatusName = annotationStatus?.StatusName,
                         Comment = comments,
                         EntityComment = entityComments,
                         BriefDescription = briefDescription,
@@ -881,7 +880,7 @@ namespace Velroren.Production.Ofm.Common.Controls.AnnotationControl
                 var at = _annotationTypes.OrderBy((x) => { return x.TypeId; }).FirstOrDefault();
                 var ap = _annotationPriorities.OrderBy((x) => { return x.PriorityId; }).FirstOrDefault();
                 // Unlike the add command, the default status here is the first by name, not the
-                // lowest id. A null status makes AddAnnotation throw.
+                // lowest id. A null status leaves the row's status name empty.
                 var a_s = _annotationStatuses.OrderBy((x) => { return x.StatusName; }).FirstOrDefault();
                 var entityIdentifier = currentEntity.ToOfmEntityIdentifier();
                 AddAnnotation(entityIdentifier.EntityName, entityIdentifier.CategoryValueName, at, ap, 
