@@ -33,7 +33,10 @@ namespace Velroren.Production.Ofm.Common.Controls.DashboardCacheControl
             {
                 foreach (var variable in CacheVariables)
                 {
-                    variable.IsCached = true;
+                    if (!variable.IsReadOnly)
+                    {
+                        variable.IsCached = true;
+                    }
                 }
             });
 
@@ -41,7 +44,10 @@ namespace Velroren.Production.Ofm.Common.Controls.DashboardCacheControl
             {
                 foreach (var variable in CacheVariables)
                 {
-                    variable.IsCached = false;
+                    if (!variable.IsReadOnly)
+                    {
+                        variable.IsCached = false;
+                    }
                 }
             });
 
