@@ -14,13 +14,13 @@ namespace Velroren.Production.Ofm.Common.Controls
     public partial class ItemSelectorView : UserControl
     {
         /// <summary>
-        /// Registered under the name in IsDragDropEnabledPropertyName rather than the CLR property
+        /// Registered under the name in IsDragDropEnabledPropertyName, which matches the CLR property
         /// name, with no metadata, so the default is false.
         /// </summary>
         public static DependencyProperty IsDragDropEnabledProperty =
             DependencyProperty.Register(IsDragDropEnabledPropertyName, typeof(bool), typeof(ItemSelectorView), null);
 
-        public const string IsDragDropEnabledPropertyName = "IsMovable";
+        public const string IsDragDropEnabledPropertyName = "IsDragDropEnabled";
 
         public bool IsDragDropEnabled
         {
