@@ -206,6 +206,7 @@ namespace Velroren.Production.Ofm.Common.Controls.ViewModels
                     // Always runs, so an explicit selection is removed even when the item was
                     // never implicitly selected.
                     _selectedChildItems.Remove(item);
+                    RefreshCategoriesSelections();
                 },
                 x => !this.IsInternal);
 
