@@ -171,10 +171,17 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
         {
             StopTimer();
 
+            Action[] callBacks;
+            lock (_callBackList)
+            {
+                callBacks = _callBackList.ToArray();
+                _callBackList.Clear();
+            }
+
             if (_dispatcher != null)
             {
                 // A snapshot is iterated, so callbacks that register more do not change the loop.
-                foreach (Action callBack in _callBackList.ToArray())
+                foreach (Action callBack in callBacks)
                 {
                     try
                     {
@@ -185,7 +192,6 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
                     }
                 }
             }
-            _callBackList.Clear();
         }
 
         /// <summary>
@@ -199,9 +205,12 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
                 return;
             }
             StopTimer();
-            if (!_callBackList.Contains(callBack))
+            lock (_callBackList)
             {
-                _callBackList.Add(callBack);
+                if (!_callBackList.Contains(callBack))
+                {
+                    _callBackList.Add(callBack);
+                }
             }
             RestartTimer();
         }
