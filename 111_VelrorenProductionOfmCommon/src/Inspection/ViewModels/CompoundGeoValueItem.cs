@@ -128,7 +128,7 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
 
         public bool HasErrors => errors.Count > 0;
 
-        public bool IsValid => HasErrors;
+        public bool IsValid => !HasErrors;
 
         /// <summary>
         /// CallerMemberName supplies "SelectedPropertyValue" when called from that setter. The
