@@ -117,7 +117,7 @@ namespace Velroren.Production.Ofm.Common.Inspection.ViewModels
 
         public bool HasErrors => errors.Count > 0;
 
-        public bool IsValid => HasErrors;
+        public bool IsValid => !HasErrors;
 
         public async void ValidateProperty(object value, [CallerMemberName]string propertyName = null)
         {
