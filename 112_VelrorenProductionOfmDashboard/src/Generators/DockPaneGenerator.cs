@@ -161,6 +161,7 @@ namespace Velroren.Production.Ofm.Dashboard.Generators
              if (multiViewPortControl.FullScreen)
              {
                  ResizeViewPortWindow(multiViewPortControl, DockControlWindowSize.UnFull);
+                 multiViewPortControl.FullScreen = false;
                 multiViewPortControl.UpdateLayout();
              }
          
