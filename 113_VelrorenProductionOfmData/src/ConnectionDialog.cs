@@ -1253,11 +1253,11 @@ namespace Velroren.Production.Ofm.Data
         {
             get
             {
-                return this.databasesCombo.SelectedText;
+                return this.databasesCombo.Text;
             }
             set
             {
-                this.databasesCombo.SelectedText = value;
+                this.databasesCombo.Text = value;
             }
         }
 
