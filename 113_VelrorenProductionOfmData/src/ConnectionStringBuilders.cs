@@ -525,17 +525,23 @@ namespace Velroren.Production.Ofm.Data
             string strConnect = string.Empty;
             // The server is wrapped in braces so that a host:port value is passed through as a
             // single SERVERNODE value.
-            strConnect += "SERVERNODE={" + server + "};DRIVER={HDBODBC32};";
+            strConnect += "SERVERNODE=" + QuoteOdbcValue(server, true) + ";DRIVER={HDBODBC32};";
             // UID is always written, even when userid is empty.
-            strConnect += "UID=" + userid;
+            strConnect += "UID=" + QuoteOdbcValue(userid, false);
             if (!string.IsNullOrEmpty(password))
             {
                 // Example: with server "h:30015", user "u" and password "p", the result is
                 // "SERVERNODE={h:30015};DRIVER={HDBODBC32};UID=u;PWD=p;". Without a password, the
-                // string ends at "UID=u".
-                strConnect += ";PWD=" + password + ";";
+                // string ends at "UID=u". A value holding ';', '{' or '}' is put in braces.
+                strConnect += ";PWD=" + QuoteOdbcValue(password, false) + ";";
             }
             return strConnect;
+        }
+
+        private static string QuoteOdbcValue(string value, bool always)
+        {
+            value = value ?? string.Empty;
+            return always || value.IndexOfAny(new[] { ';', '{', '}' }) > -1 ? "{" + value.Replace("}", "}}") + "}" : value;
         }
 
         bool IConnectionStringBuilder.TestConnection(string connstring)
