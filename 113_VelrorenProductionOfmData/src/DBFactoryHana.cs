@@ -104,8 +104,10 @@ namespace Velroren.Production.Ofm.Data
         /// <returns></returns>
         public override IDbCommand CreateCommand(string cmdText, IDbConnection connection, IDbTransaction transaction)
         {
-            // The transaction argument is not passed to the command.
-            return new Sap.Data.Hana.HanaCommand(cmdText, (Sap.Data.Hana.HanaConnection)connection);
+            // The transaction argument is assigned to the command.
+            IDbCommand cmd = new Sap.Data.Hana.HanaCommand(cmdText, (Sap.Data.Hana.HanaConnection)connection);
+            cmd.Transaction = transaction;
+            return cmd;
         }
         /// <summary>
         /// Create a Hana.HanaDataAdapter 
@@ -285,8 +287,8 @@ namespace Velroren.Production.Ofm.Data
                     hanaDbType = Sap.Data.Hana.HanaDbType.NVarChar;
                     break;
                 case SqlDbType.DateTime:
-                    // DateTime maps to HANA Date, DateTime2 to TimeStamp.
-                    hanaDbType = Sap.Data.Hana.HanaDbType.Date;
+                    // DateTime and DateTime2 both map to HANA TimeStamp.
+                    hanaDbType = Sap.Data.Hana.HanaDbType.TimeStamp;
                     break;
                 case SqlDbType.DateTime2:
                     hanaDbType = Sap.Data.Hana.HanaDbType.TimeStamp;
