@@ -251,10 +251,10 @@ namespace Velroren.Production.Ofm.Data
                 case SqlDbType.DateTime2:
                     odbcType = OdbcType.DateTime;
                     break;
-                // UniqueIdentifier is bound as raw bytes rather than a GUID type, so callers must
-                // supply a byte array value.
+                // UniqueIdentifier is bound as the provider's GUID type, so callers supply a
+                // Guid value.
                 case SqlDbType.UniqueIdentifier:
-                    odbcType = OdbcType.VarBinary;
+                    odbcType = OdbcType.UniqueIdentifier;
                     break;
                 case SqlDbType.BigInt:
                     odbcType = OdbcType.BigInt;
