@@ -243,7 +243,7 @@ namespace Velroren.Production.Ofm.Data
                     oleDbType = OleDbType.Date;
                     break;
                 case SqlDbType.UniqueIdentifier:
-                    oleDbType = OleDbType.VarBinary;
+                    oleDbType = OleDbType.Guid;
                     break;
                 case SqlDbType.BigInt:
                     oleDbType = OleDbType.BigInt;
