@@ -85,9 +85,9 @@ namespace Velroren.Production.Ofm.Data
             Int32 nVal = 0;
             try
             {
-                // The cast assumes the provider returns COUNT(*) boxed as Int32; any other boxed
-                // type throws here and the row count is reported as 0.
-                nVal = (Int32)this.dbIO.ExecuteScalarNoParams(String.Format("SELECT COUNT(*) FROM {0}", tableName));
+                // The provider may return COUNT(*) boxed as any numeric type, so it is converted
+                // rather than cast.
+                nVal = Convert.ToInt32(this.dbIO.ExecuteScalarNoParams(String.Format("SELECT COUNT(*) FROM {0}", tableName)));
             }
             catch (Exception err)
             {
