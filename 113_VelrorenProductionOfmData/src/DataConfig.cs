@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Remoting.Messaging;
-using System.Collections.Generic;
 
 namespace Velroren.Production.Ofm.Data
 {
@@ -97,11 +96,10 @@ namespace Velroren.Production.Ofm.Data
         internal sealed class CallContext
         {
             /// <summary>
-            /// This store is one static dictionary shared by every thread. In spite of the name,
-            /// nothing is scoped to a call or thread, and Dictionary is not synchronised.
+            /// The values live in the runtime's call context, so they are scoped to the calling
+            /// thread; DataConfigData, being ILogicalThreadAffinative, also flows to the threads
+            /// and work items started from it.
             /// </summary>
-            private static Dictionary<string, object> datastore = new Dictionary<string, object>();
-
             private CallContext()
             {
             }
@@ -109,20 +107,17 @@ namespace Velroren.Production.Ofm.Data
             public static void FreeNamedDataSlot(string name)
             {
                 if (name != null)
-                    datastore.Remove(name);
+                    System.Runtime.Remoting.Messaging.CallContext.FreeNamedDataSlot(name);
             }
 
             public static object GetData(string name)
             {
-                object data;
-                if (!datastore.TryGetValue(name, out data))
-                    data = null;
-                return data;
+                return System.Runtime.Remoting.Messaging.CallContext.GetData(name);
             }
 
             public static void SetData(string name, object data)
             {
-                datastore[name] = data;
+                System.Runtime.Remoting.Messaging.CallContext.SetData(name, data);
             }
         }
     }
