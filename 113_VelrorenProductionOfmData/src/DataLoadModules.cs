@@ -55,7 +55,9 @@ namespace Velroren.Production.Ofm.Data
             {
                 // If the load fails, the message is shown and func stays null. GetTypes then
                 // throws, and that is caught and shown a second time.
-                func = System.AppDomain.CurrentDomain.Load(assemblyName);
+                func = System.IO.File.Exists(assemblyName)
+                    ? Assembly.LoadFrom(assemblyName)
+                    : System.AppDomain.CurrentDomain.Load(assemblyName);
             }
             catch (Exception e)
             {
@@ -86,12 +88,12 @@ namespace Velroren.Production.Ofm.Data
         }
 
         /// <summary>
-        /// Compares full type names, so an interface matches by its name string, not by type
+        /// Compares full or simple type names, so an interface matches by its name string, not by type
         /// identity.
         /// </summary>
         public static bool InterfaceFilter(Type typeObj, Object criteriaObj)
         {
-            if (typeObj.ToString() == criteriaObj.ToString())
+            if (typeObj.ToString() == criteriaObj.ToString() || typeObj.Name == criteriaObj.ToString())
                 return true;
             return false;
         }
