@@ -268,6 +268,12 @@ namespace Velroren.Production.Ofm.Data
 				_appId = DataConfig.AppId;
 			}
 
+			if (_cmd != null && !object.ReferenceEquals(_cmd.Connection, connection))
+			{
+				//new connection
+				_ResetCommandCore();
+			}
+
 			// A Broken connection is reopened in place rather than replaced.
 			if (connection.State == ConnectionState.Closed || connection.State == ConnectionState.Broken) connection.Open();
 
@@ -341,6 +347,8 @@ namespace Velroren.Production.Ofm.Data
 
 		private static void _SetConnection(Dictionary<string, IDbConnection> lookup, string connectionId, IDbConnection connection)
 		{
+			string fullConnectionId = connectionId;
+
 			if (lookup != null)
 			{
 				//remove the old connection if it exists.
@@ -392,9 +400,9 @@ namespace Velroren.Production.Ofm.Data
 					CallContext.SetData(_callContextKey, lookup);
 				}
 
-				// When the loop reached its second pass, connectionId now holds the bare key, and
-				// the new connection is stored under that key.
-				lookup[connectionId] = connection;
+				// The new connection is stored under the id as passed in, including any
+				// transaction part.
+				lookup[fullConnectionId] = connection;
 			}
 		}
 
@@ -1447,11 +1455,8 @@ namespace Velroren.Production.Ofm.Data
             catch (Exception exc)
             {
                 Utils.WriteLogLine("Exception: ExecDMLNoParamsNoTranslate() - " + commandText + " - " + exc.Message);
+                throw;
             }
-
-            // 0 is also what an update that touches no rows returns, and no error text reaches the
-            // caller.
-            return 0;
         }
 
         public void ExecSP(string commandText, params object[] commandParameters)
