@@ -73,7 +73,7 @@ namespace Velroren.Production.Ofm.Data
             if (!_isDisposed)
             {
                 // free managed resources
-                if (dbIO != null) {
+                if (disposing && dbIO != null) {
                     // The _isDisposed flag ensures the helper is disposed only once, even if
                     // Dispose is called repeatedly; base.Dispose still runs on every call.
                     dbIO.Dispose();
