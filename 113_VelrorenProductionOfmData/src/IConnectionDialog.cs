@@ -169,6 +169,7 @@ namespace Velroren.Production.Ofm.Data
 
                 newConnectionString = ShowDialog();
 
+                m_view = dialog;
                 m_view.TestConnection -= TestConnection;
                 m_view.GetDatabases -= GetDatabases;
                 m_view.GetServers -= GetServers;
@@ -230,14 +231,19 @@ namespace Velroren.Production.Ofm.Data
                     PasswordDialog passwordDlg = new PasswordDialog(ConnectionDescription);
                     if (passwordDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        // The password is appended as-is. A value containing ';' or '=' would
-                        // change the meaning of the string.
-                        string sTempCS = cs + ";Password=" + passwordDlg.Password;
+                        // The password is appended as one value, quoted when it holds ';' or
+                        // quotes, so it cannot add or override keywords.
+                        StringBuilder sb = new StringBuilder(cs);
+                        System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(sb, "Password", passwordDlg.Password);
+                        string sTempCS = sb.ToString();
                         Password = passwordDlg.Password;
                         cs = sTempCS;
                     }
                 }
-                TestConnection(cs, driverName, bMicrosoftOracleDriver);
+                if (!TestConnection(cs, driverName, bMicrosoftOracleDriver))
+                {
+                    cs = Run(driverName);
+                }
             }
             catch(Exception e)
             {
@@ -813,9 +819,9 @@ namespace Velroren.Production.Ofm.Data
             if (CreatingNewProject &&
                 (GetDataSourceType(sourcetype) == SourceType.ORACLE))
             {
-                // The owner is looked up with the presenter's MicrosoftOracleDriver setting, not
-                // the view's, so UpdateData must have run for it to match.
-                string owner = Schema.GetOracleOwner(connectionString, MicrosoftOracleDriver);
+                // The owner is looked up with the view's MicrosoftOracleDriver setting, the same
+                // one the connection test used.
+                string owner = Schema.GetOracleOwner(connectionString, m_view.MicrosoftOracleDriver);
                 bValid = !string.IsNullOrEmpty(owner);
                 if (bValid)
                 {
@@ -900,13 +906,19 @@ namespace Velroren.Production.Ofm.Data
                     PasswordDialog passwordDlg = new PasswordDialog(ConnectionDescription);
                     if (passwordDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        string sTempCS = connectionString + ";Password=" + passwordDlg.Password;
+                        StringBuilder sb = new StringBuilder(connectionString);
+                        System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(sb, "Password", passwordDlg.Password);
+                        string sTempCS = sb.ToString();
                         Password = passwordDlg.Password;
                         bDialogLaunched = true;
                         connectionString = sTempCS;
                     }
                 }
-                TestConnection(connectionString, sourcetype, bMicrosoftOracleDriver);
+                if (!TestConnection(connectionString, sourcetype, bMicrosoftOracleDriver))
+                {
+                    connectionString = Run(sourcetype);
+                    bDialogLaunched = true;
+                }
             }
             catch (Exception e)
             {
