@@ -669,7 +669,8 @@ far as connection strings, we can also treat them as Source Of Truth databases.
             catch (System.Exception e)
             {
                 strError = e.Message;
-                cn.Close();
+                if ((cn.State & (int)ADODB.ObjectStateEnum.adStateOpen) != 0)
+                    cn.Close();
             }
 
             // The per-table messages are reported only when no exception message was set. Each
@@ -1230,6 +1231,13 @@ far as connection strings, we can also treat them as Source Of Truth databases.
                     else if (oldColumnName.Contains(" "))
                         oldColumnName = "\"" + oldColumnName + "\"";
 
+                    if (newColumnName.ToLower().Equals("date"))
+                        newColumnName = "[Date]";
+                    else if (bBrackets)
+                        newColumnName = "[" + newColumnName + "]";
+                    else if (newColumnName.Contains(" "))
+                        newColumnName = "\"" + newColumnName + "\"";
+
                     SelStr = "UPDATE " + qualTableName + " SET " + newColumnName + "=" + oldColumnName;
                     using (OleDbCommand cmdUpdate = new OleDbCommand(SelStr, globCN))
                     {
@@ -1405,7 +1413,8 @@ far as connection strings, we can also treat them as Source Of Truth databases.
             }
             finally
             {
-                adoCon.Close();
+                if ((adoCon.State & (int)ADODB.ObjectStateEnum.adStateOpen) != 0)
+                    adoCon.Close();
             }
             return bRetval;
         }   // DoAccessTable()

@@ -9,6 +9,12 @@ namespace ADODB
         adSchemaColumns = 4
     }
 
+    public enum ObjectStateEnum
+    {
+        adStateClosed = 0,
+        adStateOpen = 1
+    }
+
     public interface Recordset
     {
         bool EOF { get; }
@@ -24,6 +30,14 @@ namespace ADODB
         internal const int ClassNotRegistered = unchecked((int)0x80040154);
 
         public string ConnectionString { get; set; }
+
+        /// <summary>
+        /// The connection never opens, so it is always closed.
+        /// </summary>
+        public int State
+        {
+            get { return (int)ObjectStateEnum.adStateClosed; }
+        }
 
         public void Open(string ConnectionString = "", string UserID = "", string Password = "", int Options = -1)
         {
