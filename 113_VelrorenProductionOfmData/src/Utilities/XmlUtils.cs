@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Security;
 using System.Text;
 using System.Xml;
@@ -13,6 +14,26 @@ namespace Velroren.Production.Ofm.Data.Utilities
     public sealed class XmlUtils
     {
         #region Static methods
+        private static readonly ConditionalWeakTable<System.Xml.Serialization.XmlAttributeOverrides, Dictionary<Type, System.Xml.Serialization.XmlSerializer>> _overrideSerializers = new ConditionalWeakTable<System.Xml.Serialization.XmlAttributeOverrides, Dictionary<Type, System.Xml.Serialization.XmlSerializer>>();
+        private static readonly Dictionary<string, System.Xml.Serialization.XmlAttributeOverrides> _nodeNameOverrides = new Dictionary<string, System.Xml.Serialization.XmlAttributeOverrides>();
+        private static System.Xml.Serialization.XmlSerializer _GetSerializer(Type type, System.Xml.Serialization.XmlAttributeOverrides xao)
+        {
+            if (xao == null)
+            {
+                return new System.Xml.Serialization.XmlSerializer(type);
+            }
+            lock (_overrideSerializers)
+            {
+                Dictionary<Type, System.Xml.Serialization.XmlSerializer> byType = _overrideSerializers.GetOrCreateValue(xao);
+                System.Xml.Serialization.XmlSerializer serializer;
+                if (!byType.TryGetValue(type, out serializer))
+                {
+                    serializer = new System.Xml.Serialization.XmlSerializer(type, xao);
+                    byType.Add(type, serializer);
+                }
+                return serializer;
+            }
+        }
         /// <summary>
         /// Serializes item without an XML declaration, so the output can be set as InnerXml of a
         /// fragment owned by doc. The returned fragment is not attached to the tree yet, and the
@@ -51,7 +72,7 @@ namespace Velroren.Production.Ofm.Data.Utilities
         /// </summary>
         private static string _SerializeToString<T>(T item, System.Xml.Serialization.XmlAttributeOverrides xao, System.Xml.Serialization.XmlSerializerNamespaces ns)
         {
-            System.Xml.Serialization.XmlSerializer serializer = xao != null ? new System.Xml.Serialization.XmlSerializer(typeof(T), xao) : new System.Xml.Serialization.XmlSerializer(typeof(T));
+            System.Xml.Serialization.XmlSerializer serializer = _GetSerializer(typeof(T), xao);
             StringBuilder sb = new StringBuilder();
             // The writer is disposed before sb is read, so all of its output is flushed into the
             // string.
@@ -172,8 +193,16 @@ namespace Velroren.Production.Ofm.Data.Utilities
             System.Xml.Serialization.XmlAttributeOverrides attributeOverrides = null;
             if (doSubstituteNodeName)
             {
-                attributeOverrides = new System.Xml.Serialization.XmlAttributeOverrides();
-                PopulateAttributeOverrideWithNodeNameSubstitution(attributeOverrides, typeof(T), node);
+                string key = typeof(T).AssemblyQualifiedName + "|" + node.Name;
+                lock (_nodeNameOverrides)
+                {
+                    if (!_nodeNameOverrides.TryGetValue(key, out attributeOverrides))
+                    {
+                        attributeOverrides = new System.Xml.Serialization.XmlAttributeOverrides();
+                        PopulateAttributeOverrideWithNodeNameSubstitution(attributeOverrides, typeof(T), node);
+                        _nodeNameOverrides.Add(key, attributeOverrides);
+                    }
+                }
             }
             return _DeserializeFromNode<T>(node, attributeOverrides);
         }
@@ -188,7 +217,7 @@ namespace Velroren.Production.Ofm.Data.Utilities
             T deserialize = default(T);
             if (node != null)
             {
-                System.Xml.Serialization.XmlSerializer serializer = (attributeOverrides != null ? new System.Xml.Serialization.XmlSerializer(typeof(T), attributeOverrides) : new System.Xml.Serialization.XmlSerializer(typeof(T)));
+                System.Xml.Serialization.XmlSerializer serializer = _GetSerializer(typeof(T), attributeOverrides);
                 using (System.Xml.XmlNodeReader nReader = new System.Xml.XmlNodeReader(node))
                 {
                     deserialize = serializer.Deserialize(nReader) as T;
