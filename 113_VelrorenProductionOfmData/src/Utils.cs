@@ -94,10 +94,9 @@ namespace Velroren.Production.Ofm.Data
                     int idx;
                     if ((idx = p.IndexOf('=')) > -1)
                     {
-                        // The index comes from the trimmed, lowered copy but is applied to the
-                        // untrimmed pair, so leading spaces shift the cut; the text keeps its
-                        // original case.
-                        pwd = pair.Substring(idx + 1);
+                        // The index comes from the trimmed, lowered copy and is applied to the
+                        // trimmed pair; the text keeps its original case.
+                        pwd = pair.Trim().Substring(idx + 1);
                         bHasPwd = true;
                         break;
                     }
@@ -152,6 +151,7 @@ namespace Velroren.Production.Ofm.Data
             }
             catch (Exception)
             {
+                _Logsw = null;
             }
         }
         /// <summary>
@@ -201,6 +201,7 @@ namespace Velroren.Production.Ofm.Data
             }
             catch (Exception ex)
             {
+                _XMLsw = null;
                 MessageBox.Show(ex.Message);
                 throw;
             }
@@ -252,6 +253,7 @@ namespace Velroren.Production.Ofm.Data
                 try
                 {
                     _TraceSw.WriteLine(str);
+                    _TraceSw.Flush();
                     _TraceFileStream.Flush();
                 }
                 catch (Exception)
@@ -268,17 +270,19 @@ namespace Velroren.Production.Ofm.Data
                 string temp = bStoring ? _xmlWrite : _xmlRead;
                 _XMLsw.WriteLine(temp + nodeName);
                 _XMLsw.WriteLine(str);
+                _XMLsw.Flush();
                 _XMLfileStream.Flush();
             }
         }
         /// <summary>
-        /// Closes the writer before its stream; the fields keep their references, so later writes
-        /// reach closed objects unless an Init method runs again.
+        /// Closes the writer before its stream; the log and XML writers are cleared, so later
+        /// writes are skipped until an Init method runs again.
         /// </summary>
         public static void CloseAllOutput()
         {
             if (_Logsw != null)
                 _Logsw.Close();
+            _Logsw = null;
 
             if (_LogfileStream != null)
                 _LogfileStream.Close();
@@ -291,6 +295,7 @@ namespace Velroren.Production.Ofm.Data
 
 		    if (_XMLsw != null )
 			    _XMLsw.Close();
+		    _XMLsw = null;
 
 		    if (_XMLfileStream != null )
 			    _XMLfileStream.Close();
