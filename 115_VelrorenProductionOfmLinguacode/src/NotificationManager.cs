@@ -61,7 +61,8 @@ namespace Velroren.Production.Ofm.Linguacode
             // retrieve a  list of subscribers that meet the criteria
             var subscribers = _filterToActionsDictionary
                 .Where(pair => path.StartsWith(pair.Key.PathPrefix) && (pair.Key.Actions & action) == action)
-                .SelectMany(x => x.Value);
+                .SelectMany(x => x.Value)
+                .ToList();
 
             // dispatch the events
             foreach (var result in subscribers)
