@@ -668,6 +668,13 @@ namespace Velroren.Production.Ofm.Linguacode
         // Called to detect potential workspace changes, and if so clear pervious workspace structures
         internal void CheckForWorkspaceChange()
         {
+            // The Fetcher and the counters are only ever replaced on the host thread.
+            if (!Platform.CheckAccess())
+            {
+                Platform.OfmInvoke(CheckForWorkspaceChange);
+                return;
+            }
+
             // Detection is an id comparison only. Reloading a workspace that keeps the same id
             // does not rebuild anything here.
             if (Platform.GlobalWorkspaceId != _workspaceId)
