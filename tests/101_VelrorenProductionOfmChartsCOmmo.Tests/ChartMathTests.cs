@@ -28,6 +28,15 @@ namespace Velroren.Production.Ofm.Charts.Common.Tests
         }
 
         [Fact]
+        public void Numeric_axis_from_a_negative_low_ends_a_whole_number_of_steps_above_its_minimum()
+        {
+            var scale = new AxisNumericScaleCalculator(-7, 87, 10);
+
+            Assert.Equal(new[] { -10.0, 90, 10 }, new[] { scale.Minimum, scale.Maximum, scale.Interval });
+            Assert.Equal(scale.Maximum, scale.Minimum + scale.Interval * scale.NumIntervals);
+        }
+
+        [Fact]
         public void Numeric_axis_without_a_span_falls_back_to_steps_of_ten_from_zero()
         {
             var flat = new AxisNumericScaleCalculator(5, 5, 8);
