@@ -68,7 +68,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
 
                 if (curveContainerViewModel != null)
-                    curveContainerHasChanged = !Equals(curveContainerViewModel.SplitByCategory, LastSplitBy);
+                    curveContainerHasChanged = !LastSplitBySeries.TryGetValue(stackedAreaSeries, out var lastSplitBy)
+                        || !Equals(curveContainerViewModel.SplitByCategory, lastSplitBy);
 
                 if (curveContainerHasChanged)
                 {
@@ -80,8 +81,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                         stackedAreaSeries.Series.Add(stackedFragmentSeries);
                     }
 
-                    // The split is stored on this shared chart-type instance, not on the series.
-                    LastSplitBy = curveContainerViewModel.SplitByCategory;
+                    LastSplitBySeries.Remove(stackedAreaSeries);
+                    LastSplitBySeries.Add(stackedAreaSeries, curveContainerViewModel.SplitByCategory);
                 }
 
                 AddHorizontalStackedSeriesBaseLabels(curve, stackedAreaSeries);
