@@ -70,7 +70,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
 
                 if (curveContainerViewModel != null)
-                    curveContainerHasChanged = !Equals(curveContainerViewModel.SplitByCategory, LastSplitBy);
+                    curveContainerHasChanged = !LastSplitBySeries.TryGetValue(stacked100AreaSeries, out var lastSplitBy)
+                        || !Equals(curveContainerViewModel.SplitByCategory, lastSplitBy);
 
                 if (curveContainerHasChanged)
                 {
@@ -82,9 +83,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                         stacked100AreaSeries.Series.Add(stackedFragmentSeries);
                     }
 
-                    // Records the split on this chart-type instance, so it is shared by all curves
-                    // that use it.
-                    LastSplitBy = curveContainerViewModel.SplitByCategory;
+                    LastSplitBySeries.Remove(stacked100AreaSeries);
+                    LastSplitBySeries.Add(stacked100AreaSeries, curveContainerViewModel.SplitByCategory);
                 }
 
                 AddHorizontalStackedSeriesBaseLabels(curve, stacked100AreaSeries);
