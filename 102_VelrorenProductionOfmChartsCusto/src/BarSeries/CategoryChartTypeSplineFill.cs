@@ -86,9 +86,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
                 if (container != null)
                 {
-                    // Equals handles nulls, so a null split category matches a null LastSplitBy
+                    // Equals handles nulls, so a null split category matches a recorded null split
                     // and causes no rebuild.
-                    reinitiliseSeries = !Equals(container.SplitByCategory, LastSplitBy);
+                    reinitiliseSeries = !LastSplitBySeries.TryGetValue(series, out var lastSplitBy)
+                        || !Equals(container.SplitByCategory, lastSplitBy);
                 }
 
                 if (reinitiliseSeries)
@@ -101,7 +102,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     }
                     // Recording the split category after the rebuild means the next call with the
                     // same category keeps the fragments.
-                    LastSplitBy = container.SplitByCategory;
+                    LastSplitBySeries.Remove(series);
+                    LastSplitBySeries.Add(series, container.SplitByCategory);
                 }
 
               
@@ -158,9 +160,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
                 if (container != null)
                 {
-                    // A rebuild happens only when the split category differs from LastSplitBy;
-                    // with both null, Equals is true.
-                    reinitiliseSeries = !Equals(container.SplitByCategory, LastSplitBy);
+                    // A rebuild happens only when the split category differs from the one recorded
+                    // for this series; with both null, Equals is true.
+                    reinitiliseSeries = !LastSplitBySeries.TryGetValue(series, out var lastSplitBy)
+                        || !Equals(container.SplitByCategory, lastSplitBy);
                 }
 
                 if (reinitiliseSeries)
@@ -172,9 +175,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     {
                         stackedSplineSeries.Series.Add(fragment);
                     }
-                    // LastSplitBy is set only after a rebuild, so unchanged categories skip the
+                    // The split is recorded only after a rebuild, so unchanged categories skip the
                     // fragment work next time.
-                    LastSplitBy = container.SplitByCategory;
+                    LastSplitBySeries.Remove(series);
+                    LastSplitBySeries.Add(series, container.SplitByCategory);
                 }
                
                 AddHorizontalStackedSeriesBaseLabels(curve, stackedSplineSeries);             
@@ -223,7 +227,8 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
                 if (container != null)
                 {
-                    reinitiliseSeries = !Equals(container.SplitByCategory, LastSplitBy);
+                    reinitiliseSeries = !LastSplitBySeries.TryGetValue(series, out var lastSplitBy)
+                        || !Equals(container.SplitByCategory, lastSplitBy);
                 }
 
                 if (reinitiliseSeries)
@@ -235,9 +240,10 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     {
                         stacked100SplineAreaSeries.Series.Add(fragment);
                     }
-                    // LastSplitBy follows the last rebuild, so it changes only when the fragments
-                    // are replaced.
-                    LastSplitBy = container.SplitByCategory;
+                    // The recorded split follows the last rebuild, so it changes only when the
+                    // fragments are replaced.
+                    LastSplitBySeries.Remove(series);
+                    LastSplitBySeries.Add(series, container.SplitByCategory);
                 }
 
 

@@ -13,10 +13,6 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
     public abstract class OfmCategoryChartType
     {
         /// <summary>
-        /// Holds state for subclasses; nothing in the classes shown reads or writes it.
-        /// </summary>
-        protected EntityIdentifierViewModel LastSplitBy;
-        /// <summary>
         /// The split last applied to each series. One instance of a chart type serves every
         /// curve, so the split is kept per series.
         /// </summary>
