@@ -112,7 +112,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
 
 		public CategoryAxisBase XAxis
 		{
-			get { return (CategoryXAxis)GetValue(XAxisProperty); }
+			get { return (CategoryAxisBase)GetValue(XAxisProperty); }
 			set { SetValue(XAxisProperty, value); }
 		}
 
@@ -228,8 +228,13 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
 				seriesCount++;
 			}
 
-			// XAxis and YAxis must be set on the behaviour; their IsInverted values feed the
-			// scalers.
+			// XAxis and YAxis come from bindings on the series; until the bindings resolve, or
+			// while the series has no items, nothing is drawn.
+			if (XAxis == null || YAxis == null || behavior.AssociatedObject.ItemsSource == null)
+			{
+				return;
+			}
+
 			var xScalerParams = new ScalerParams(stackedSeries.SeriesViewer.WindowRect, stackedSeries.SeriesViewer.ViewportRect, XAxis.IsInverted);
 			var yScalerParams = new ScalerParams(stackedSeries.SeriesViewer.WindowRect, stackedSeries.SeriesViewer.ViewportRect, YAxis.IsInverted);
 
