@@ -248,9 +248,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
                 // 999999 means no point in this column. Without allowMouseAbovePoint only curves
                 // at or above the cursor count, since the distance is non-negative there.
                 if (distanceFromMouse >= (allowMouseAbovePoint? -999999 : 0) && distanceFromMouse < 999999 &&
-                    distanceFromMouse < minDistance)
+                    Math.Abs(distanceFromMouse) < minDistance)
                 {
-                    minDistance = distanceFromMouse;
+                    minDistance = Math.Abs(distanceFromMouse);
                     closestSeries = s;
                 }
             }
