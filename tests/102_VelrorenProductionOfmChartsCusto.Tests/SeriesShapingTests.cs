@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using Velroren.Production.Ofm.Charts.CustomSeries.BarSeries;
 using Velroren.Production.Ofm.Charts.CustomSeries.Common;
+using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.CollectionBuilders;
+using Velroren.Production.Ofm.Common.Interfaces;
 using Xunit;
 
 namespace Velroren.Production.Ofm.Charts.CustomSeries.Tests
@@ -35,6 +38,25 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.Tests
             Assert.True("Sum".IsAggregateSeries());
             Assert.True(OfmChartType.Average.IsAggregateSeries());
             Assert.False("Stacked".IsAggregateSeries());
+        }
+
+        private class Item : IIdentifiable
+        {
+            public string Id { get; set; }
+        }
+
+        [Fact]
+        public void Rebuilding_a_list_keeps_the_item_whose_id_is_added_again()
+        {
+            var kept = new Item { Id = "Oil" };
+            var list = new List<Item> { kept, new Item { Id = "Gas" } };
+
+            using (var builder = new SelectiveListCollectionBuilder<Item>(list))
+            {
+                builder.Add(new Item { Id = "Oil" });
+            }
+
+            Assert.Equal(new[] { kept }, list);
         }
     }
 }
