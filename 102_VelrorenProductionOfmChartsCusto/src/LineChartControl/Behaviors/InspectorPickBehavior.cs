@@ -55,18 +55,27 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 			obj.SetValue(IsEnabledProperty, value);
 		}
 
+		private static readonly DependencyProperty HandlersAttachedProperty =
+			DependencyProperty.RegisterAttached("HandlersAttached", typeof(bool), typeof(InspectorPickBehavior), new PropertyMetadata(false));
+
 		private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
 		{
-			if (d is DockLegend.DockLegend dockLegend)
+			// Handlers are attached once, the first time IsEnabled becomes true, and do nothing
+			// while IsEnabled is false.
+			var attach = (bool)et.NewValue && !(bool)d.GetValue(HandlersAttachedProperty);
+			if (attach)
+				d.SetValue(HandlersAttachedProperty, true);
+
+			if (attach && d is DockLegend.DockLegend dockLegend)
 				ApplyInspection(dockLegend);
 
-			if (d is XamDataChart xmDataChart)
+			if (attach && d is XamDataChart xmDataChart)
 				ApplyInspection(xmDataChart);
 
-			if (d is PositionableItemsControl positionalItemsControl)
+			if (attach && d is PositionableItemsControl positionalItemsControl)
 				ApplyInspection(positionalItemsControl);
 
-			if (d is Grid grid)
+			if (attach && d is Grid grid)
 				ApplyInspection(grid);
 
 			// The analysis image is preset only when the property changes on a XamDataChart.
@@ -84,7 +93,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 			xmDataChart.SeriesMouseLeftButtonDown += (s, e) =>
 			{
 				// Picks happen only while the inspector is on and interaction mode is off.
-				if (!DataChartControl.InspectorService.IsActivated || DataChartControl.InteractionService.IsActivated)
+				if (!DataChartControl.InspectorService.IsActivated || DataChartControl.InteractionService.IsActivated || !GetIsEnabled(xmDataChart))
 					return;
 
 				var chartViewModel = (s as XamDataChart)?.FindVisualAncestor<DataChartControl>()?.GraphViewModel;
@@ -115,7 +124,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 					{
 						curveViewModel = curveContainerSeries.GetViewModel();
 						// coz the dataseries not contains x axys data
-						if (!curveViewModel.ContainerVariable.IsValid())
+						if (curveViewModel != null && !curveViewModel.ContainerVariable.IsValid())
 						{
 							// When the container variable is not valid, fall back to the curve
 							// under the mouse.
@@ -195,7 +204,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 
 			xmDataChart.MouseDown += (s, e) =>
 			{
-				if (!DataChartControl.InspectorService.IsActivated || DataChartControl.InteractionService.IsActivated)
+				if (!DataChartControl.InspectorService.IsActivated || DataChartControl.InteractionService.IsActivated || !GetIsEnabled(xmDataChart))
 					return;
 
 				var horizontalAxisPanels = xmDataChart.FindVisualChildren<HorizontalAxisLabelPanel>().ToList();
@@ -281,7 +290,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 		{
 			dockLegend.PreviewMouseDown += (s, e) =>
 			{
-				if (DataChartControl.InteractionService.IsActivated)
+				if (DataChartControl.InteractionService.IsActivated || !GetIsEnabled(dockLegend))
 					return;
 
 				// Only clicks landing directly on a ScrollViewer, the legend background, inspect
@@ -313,6 +322,9 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl.Behaviors
 		{
 			grid.PreviewMouseDown += (s, e) =>
 			{
+				if (!GetIsEnabled(grid))
+					return;
+
 				dimension = grid.DataContext as IDimension;
 
 				if (dimension == null)
