@@ -1,8 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using Velroren.Production.Ofm.Charts.Common.DataCache;
+using Velroren.Production.Ofm.Charts.Common.Helpers;
 using Velroren.Production.Ofm.Charts.CustomSeries.BarSeries;
 using Velroren.Production.Ofm.Charts.CustomSeries.Common;
 using Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.CollectionBuilders;
+using Velroren.Production.Ofm.Charts.CustomSeries.LineChartControl;
 using Velroren.Production.Ofm.Common.Interfaces;
 using Xunit;
 
@@ -57,6 +61,18 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.Tests
             }
 
             Assert.Equal(new[] { kept }, list);
+        }
+
+        [Fact]
+        public void One_day_preset_of_high_frequency_data_shows_one_day_ending_half_a_day_past_the_last_date()
+        {
+            // No y axes count as sub-daily data, which takes the daily presets.
+            var last = new DateTime(2020, 6, 10);
+            var ranges = Tuple.Create(new RangeDouble(0, 1), new RangeDateTime(new DateTime(2020, 1, 1), last));
+
+            var window = DataChartControlExtensions.GetFixedDateRange(ranges, DateRangeOptions.OneDay, null).Item2;
+
+            Assert.Equal((last.AddHours(-12), last.AddHours(12)), (window.MinValue, window.MaxValue));
         }
     }
 }
