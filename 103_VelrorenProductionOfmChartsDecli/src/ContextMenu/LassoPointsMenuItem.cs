@@ -70,10 +70,15 @@ namespace Velroren.Production.Ofm.Charts.DeclineCurves.ContextMenu
             }
             else
             {
-                // Children are built from every input-variable container, not from the
-                // deduplicated list, so a request shared by two containers yields two children.
+                // Children are built from every input-variable container whose request is listed,
+                // not from the deduplicated list, so a request shared by two containers yields two
+                // children.
                 foreach (DcaCurveContainer container in containers)
                 {
+                    if (!this.requestList.Contains(container?.Request))
+                    {
+                        continue;
+                    }
                     this.ChildMenuItems.Add(
                         new LassoPointsChildMenuItem(chartViewModel, container.Request.DisplayTitle, container) {Tag = container.Request});
                 }
