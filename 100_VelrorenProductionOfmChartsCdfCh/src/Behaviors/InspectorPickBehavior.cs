@@ -37,6 +37,10 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
             DependencyProperty.RegisterAttached("IsEnabled", typeof(bool), typeof(InspectorPickBehavior),
                                                 new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty =
+            DependencyProperty.RegisterAttached("IsAttached", typeof(bool), typeof(InspectorPickBehavior),
+                                                new PropertyMetadata(false));
+
         public static bool GetIsEnabled(DependencyObject obj)
         {
             return (bool) obj.GetValue(IsEnabledProperty);
@@ -48,12 +52,18 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
         }
 
         /// <summary>
-        /// Handlers are added on every change of IsEnabled, including a change to false, and they
-        /// are never removed. Setting the property more than once on the same control stacks
-        /// duplicate handlers.
+        /// Handlers are added once, the first time IsEnabled becomes true, and do nothing while it
+        /// is false.
         /// </summary>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
+            if (!(bool)et.NewValue || (bool)d.GetValue(IsAttachedProperty))
+            {
+                return;
+            }
+
+            d.SetValue(IsAttachedProperty, true);
+
             XamDataChart chart = d as XamDataChart;
             if (chart != null)
             {
@@ -117,7 +127,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
             // while selection mode is active, clicks belong to InteractionPickBehavior.
             xmDataChart.SeriesMouseLeftButtonDown += (x, y) =>
             {
-                if (!SpectorService.IsActivated || InteractionService.IsActivated)
+                if (!GetIsEnabled(xmDataChart) || !SpectorService.IsActivated || InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -143,7 +153,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
                     else
                     {
                         curveViewModel = series.GetViewModel();
-                        if (!curveViewModel.ContainerVariable.IsValid())
+                        if (curveViewModel != null && !curveViewModel.ContainerVariable.IsValid())
                         {
                             curveViewModel = CdfChartHelper.GetViewModel(underMouseSeries);
                         }
@@ -172,7 +182,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
             // as it picks, so an earlier hit shadows the later ones.
             xmDataChart.MouseDown += (x, ev) =>
             {
-                if (!SpectorService.IsActivated || InteractionService.IsActivated)
+                if (!GetIsEnabled(xmDataChart) || !SpectorService.IsActivated || InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -295,7 +305,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
                 {
                     CdfChartViewModel viewModel = positionalItemsControl.DataContext as CdfChartViewModel;
 
-                    if (viewModel != null)
+                    if (viewModel != null && GetIsEnabled(positionalItemsControl))
                     {
                         var source = e.OriginalSource as DependencyObject;
                         var container = source != null ? positionalItemsControl.ContainerFromElement(source) : null;
@@ -346,7 +356,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
             dockLegend.PreviewMouseDown +=
                 (s, e) =>
                 {
-                    if (InteractionService.IsActivated)
+                    if (!GetIsEnabled(dockLegend) || InteractionService.IsActivated)
                     {
                         return;
                     }
@@ -379,6 +389,11 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
             grid.PreviewMouseDown +=
                 (s, e) =>
                 {
+                    if (!GetIsEnabled(grid))
+                    {
+                        return;
+                    }
+
                     dimension = grid.DataContext as IDimension;
 
                     if (dimension == null)
