@@ -22,6 +22,10 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
             DependencyProperty.RegisterAttached("IsEnabled", typeof(bool), typeof(InteractionPickBehavior),
                                                 new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty =
+            DependencyProperty.RegisterAttached("IsAttached", typeof(bool), typeof(InteractionPickBehavior),
+                                                new PropertyMetadata(false));
+
         public static bool GetIsEnabled(DependencyObject obj)
         {
             return (bool) obj.GetValue(IsEnabledProperty);
@@ -35,7 +39,8 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
             XamDataChart chart = d as XamDataChart;
-            if (chart == null) { return; }
+            if (chart == null || !(bool)et.NewValue || (bool)chart.GetValue(IsAttachedProperty)) { return; }
+            chart.SetValue(IsAttachedProperty, true);
 
             // The interaction state is refreshed whenever the mouse enters or leaves the chart.
             chart.MouseEnter += (x, y) =>
@@ -54,7 +59,7 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
             // selected, so other series handlers do not treat it as an ordinary click.
             chart.SeriesMouseLeftButtonDown += (x, y) =>
             {
-                if (!InteractionService.IsActivated)
+                if (!GetIsEnabled(chart) || !InteractionService.IsActivated)
                 {
                     return;
                 }
