@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 using Velroren.Production.Ofm.Charts.Mapping.Drawing;
 
@@ -11,10 +12,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
     {
         public override void Parse(IShapeParser context, string[] parts)
         {
-            double left = double.Parse(parts[1]);
-            double top = double.Parse(parts[2]);
-            double right = double.Parse(parts[3]);
-            double bottom = double.Parse(parts[4]);
+            double left = double.Parse(parts[1], CultureInfo.InvariantCulture);
+            double top = double.Parse(parts[2], CultureInfo.InvariantCulture);
+            double right = double.Parse(parts[3], CultureInfo.InvariantCulture);
+            double bottom = double.Parse(parts[4], CultureInfo.InvariantCulture);
 
             context.PointList.Add(new Point(right, top));
             context.PointList.Add(new Point(left, top));
