@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
@@ -9,8 +10,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
     {
         public override void Parse(IShapeParser context, string[] parts)
         {
-            double x = double.Parse(parts[1]);
-            double y = double.Parse(parts[2]);
+            double x = double.Parse(parts[1], CultureInfo.InvariantCulture);
+            double y = double.Parse(parts[2], CultureInfo.InvariantCulture);
 
             context.PointList.Add(new Point(x, y));
         }
