@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 using Velroren.Production.Ofm.Charts.Mapping.Drawing;
 
@@ -11,10 +12,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
         /// </summary>
         public override void Parse(IShapeParser context, string[] parts)
         {
-            double x1 = double.Parse(parts[1]);
-            double y1 = double.Parse(parts[2]);
-            double x2 = double.Parse(parts[3]);
-            double y2 = double.Parse(parts[4]);
+            double x1 = double.Parse(parts[1], CultureInfo.InvariantCulture);
+            double y1 = double.Parse(parts[2], CultureInfo.InvariantCulture);
+            double x2 = double.Parse(parts[3], CultureInfo.InvariantCulture);
+            double y2 = double.Parse(parts[4], CultureInfo.InvariantCulture);
 
             context.PointList.Add(new Point(x2, y1));
             context.PointList.Add(new Point(x1, y1));
