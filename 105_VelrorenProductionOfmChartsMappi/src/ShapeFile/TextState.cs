@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using Infragistics.Controls.Charts;
 using System.Windows;
@@ -19,8 +20,8 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
             // Starts a new point list so earlier points are not carried into the text anchor.
             context.PointList = new PointList();
 
-            double x = double.Parse(parts[1]);
-            double y = double.Parse(parts[2]);
+            double x = double.Parse(parts[1], CultureInfo.InvariantCulture);
+            double y = double.Parse(parts[2], CultureInfo.InvariantCulture);
 
             context.PointList.Add(new Point(x, y));
 
