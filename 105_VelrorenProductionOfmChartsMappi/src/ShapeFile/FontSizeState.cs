@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 
 namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
@@ -10,7 +11,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.ShapeFile
         public override void Parse(IShapeParser context, string[] parts)
         {
             double fontSize;
-            if (double.TryParse(parts[1],out fontSize))
+            if (double.TryParse(parts[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fontSize))
             {
                 context.CurrentFontSize = fontSize;
             }
