@@ -55,6 +55,17 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Tests
         }
 
         [Fact]
+        public void User_defined_P_values_keep_one_well_count_per_month()
+        {
+            var results = Results(Well(1, Start, 5, 4), Well(2, Start, 7, 6));
+
+            var typeWell = new Model.TypeWell(1, new[] { new PValue("P25", "P25", 25), new PValue("P75", "P75", 75) });
+            typeWell.BuildTypeWell(TypeWellBuilder.AlignToCommonStart(results, Start, false));
+
+            Assert.Equal(new[] { 2.0, 2 }, typeWell.WellCount.Select(x => x.Value));
+        }
+
+        [Fact]
         public void Months_with_fewer_wells_than_the_constraint_are_left_out_and_counted_as_a_gap()
         {
             var results = Results(Well(1, Start, 5, 4, 3), Well(2, Start, 7, 6), Well(3, Start, 9));
