@@ -36,6 +36,7 @@ namespace Velroren.Production.Ofm.Data.Tests
             Assert.Equal(new[] { "Data Source=srv", "Initial Catalog=ofm", "Password=p", "User ID=u" }, Parts(Presenter("SQLSERVER", "srv", "ofm", "u", "p").BuildConnectionString()));
             Assert.Equal(new[] { "Dsn=prod", "Pwd=p", "Uid=u" }, Parts(Presenter("odbc", "prod", null, "u", "p").BuildConnectionString()));
             Assert.Equal("SERVERNODE={h:30015};DRIVER={HDBODBC32};UID=u;PWD=p;", Presenter("HANAODBC32", "h:30015", null, "u", "p").BuildConnectionString());
+            Assert.Equal("SERVERNODE={h:30015};DRIVER={HDBODBC32};UID=u;PWD={p;UID=admin};", Presenter("HANAODBC32", "h:30015", null, "u", "p;UID=admin").BuildConnectionString());
         }
 
         [Fact]
@@ -69,6 +70,8 @@ namespace Velroren.Production.Ofm.Data.Tests
 
             Assert.Equal("User ID=a;Data Source=s", Utils.RemovePasswordFromConnection("User ID=a;Password=x;Data Source=s"));
             Assert.True(Utils.ConnectionStrHasPassword("User ID=a;Pwd=x", out password));
+            Assert.Equal("x", password);
+            Assert.True(Utils.ConnectionStrHasPassword("User ID=a; Password=x", out password));
             Assert.Equal("x", password);
             Assert.True(Utils.ConnectionNeedsPassword("User Id = scott;Data Source=tns"));
             Assert.False(Utils.ConnectionNeedsPassword("User Id=/;Data Source=tns"));
