@@ -71,6 +71,22 @@ namespace Velroren.Production.Ofm.Data.Tests
         }
 
         [Fact]
+        public void A_cached_command_follows_a_new_connection_and_a_failed_statement_throws()
+        {
+            RegisterDatabase("ReconnectJob");
+            using (var query = new DBQuery(true))
+            {
+                query.ExecDMLNoParamsNoTranslate("CREATE TABLE R (N INT)");
+                query.DbIOInstance.ExecDML("INSERT INTO R (N) VALUES (?)", "1");
+                query.DbIOInstance.ManualDisconnectByAppId();
+                query.DbIOInstance.ExecDML("INSERT INTO R (N) VALUES (?)", "2");
+
+                Assert.Equal(2, query.GetRowCount("R"));
+                Assert.ThrowsAny<Exception>(() => query.ExecDMLNoParamsNoTranslate("INSERT INTO MISSING VALUES (1)"));
+            }
+        }
+
+        [Fact]
         public void An_unregistered_application_id_or_provider_is_a_configuration_error()
         {
             DataConfig.AppId = "NotRegistered";
