@@ -11,6 +11,8 @@ namespace Velroren.Ocean.Core.Configuration
     /// </summary>
     internal class PluginXmlConfigurationWriter : XmlConfigurationWriter
     {
+        private static XmlSerializer pluginsSerializer;
+
         public PluginXmlConfigurationWriter(XmlDocument document) : base(document)
         {
         }
@@ -44,7 +46,7 @@ namespace Velroren.Ocean.Core.Configuration
                     // The empty prefix mapping keeps xsi and xsd namespace declarations off the
                     // written element.
                     ns.Add(String.Empty, string.Empty);
-                    var xmlSerializer = new XmlSerializer(typeof(List<PluginRuntimeInformation>), new XmlRootAttribute("InstalledPlugins"));
+                    var xmlSerializer = pluginsSerializer ?? (pluginsSerializer = new XmlSerializer(typeof(List<PluginRuntimeInformation>), new XmlRootAttribute("InstalledPlugins")));
                     xmlSerializer.Serialize(writer, plugins, ns);
 
                     // Rewinding here, while the writer is still open, assumes the serializer has
