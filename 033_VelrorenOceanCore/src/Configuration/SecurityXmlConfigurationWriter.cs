@@ -9,6 +9,8 @@ namespace Velroren.Ocean.Core.Configuration
 
   internal static class SecurityXmlConfigurationWriter
   {
+    private static XmlSerializer publishersSerializer;
+
     /// WselBase:Members:Methods
     #region WriteSequrityLevel
     /// <summary>
@@ -84,7 +86,7 @@ namespace Velroren.Ocean.Core.Configuration
 
         // The root is renamed to trustPublishers so the lookup below finds it. An empty sequence
         // still writes an empty trustPublishers element that replaces the old list.
-        var serializer = new XmlSerializer(typeof(List<PublisherSerializationInfo>), new XmlRootAttribute("trustPublishers"));
+        var serializer = publishersSerializer ?? (publishersSerializer = new XmlSerializer(typeof(List<PublisherSerializationInfo>), new XmlRootAttribute("trustPublishers")));
         serializer.Serialize(writer, toSerialize, namespaces);
         stream.Position = 0;
         using (XmlReader reader = new XmlTextReader(stream))
