@@ -161,7 +161,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
             {
                 return minDistance;
             }
-            if (curveSeries.SeriesViewer == null || curveSeries.YAxis == null)
+            if (curveSeries.SeriesViewer == null || curveSeries.YAxis == null || curveSeries.StackData == null)
             {
                 return minDistance;
             }
