@@ -170,6 +170,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
         public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.RegisterAttached(
             "IsEnabled", typeof(bool), typeof(InspectorPickBehavior), new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty = DependencyProperty.RegisterAttached(
+            "IsAttached", typeof(bool), typeof(InspectorPickBehavior), new PropertyMetadata(false));
+
         /// <summary>
         /// Gets the IsEnabled Attached Property from the specified object.
         /// </summary>
@@ -200,11 +203,18 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
 
         /// <summary>
         /// Hooks up inspection by the runtime type of the element the property is set on. Elements
-        /// of other types are ignored. The handlers are added on every change, including a change
-        /// back to false, and are never removed.
+        /// of other types are ignored. The handlers are added once, the first time the value becomes
+        /// true, and do nothing while it is false.
         /// </summary>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
+            if (!(bool)et.NewValue || (bool)d.GetValue(IsAttachedProperty))
+            {
+                return;
+            }
+
+            d.SetValue(IsAttachedProperty, true);
+
             var map = d as XamGeographicMap;
             if (map != null)
             {
@@ -268,7 +278,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
             {
                 // Clicks are ignored while the inspector is off or another interaction is active,
                 // so clicks made during drawing or measuring do not change the pick.
-                if (!SpectorService.IsActivated || InteractionService.IsActivated)
+                if (!GetIsEnabled(xmMap) || !SpectorService.IsActivated || InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -552,7 +562,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
             // Listen positionalItemsControl MouseDown
             positionalItemsControl.PreviewMouseDown += (s, e) =>
                 {
-                    if (!SpectorService.IsActivated || InteractionService.IsActivated)
+                    if (!GetIsEnabled(positionalItemsControl) || !SpectorService.IsActivated || InteractionService.IsActivated)
                     {
                         return;
                     }
@@ -621,7 +631,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
                 {
                     // Unlike the map and text handlers, this one does not check whether the
                     // inspector is active.
-                    if (InteractionService.IsActivated)
+                    if (!GetIsEnabled(dockLegend) || InteractionService.IsActivated)
                     {
                         return;
                     }
@@ -652,6 +662,11 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Behaviors
             // Listen grid MouseDown
             grid.PreviewMouseDown += (s, e) =>
                 {
+                   if (!GetIsEnabled(grid))
+                   {
+                       return;
+                   }
+
                    // The element's current DataContext is stored in a static field on every press,
                    // so it holds whatever was pressed last.
                    dimension = grid.DataContext as IDimension;
