@@ -30,6 +30,10 @@ namespace Velroren.Production.Ofm.Charts.Report.Behaviors
 
         private static ImageSource _analysisImage;
 
+        private static readonly DependencyProperty IsAttachedProperty =
+            DependencyProperty.RegisterAttached("IsAttached", typeof(bool), typeof(InspectorPickBehavior), new
+                PropertyMetadata(false));
+
         #endregion Private Static Fields
 
         #region Public Static Fields
@@ -54,6 +58,13 @@ namespace Velroren.Production.Ofm.Charts.Report.Behaviors
 
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
+            if (!(bool)et.NewValue || (bool)d.GetValue(IsAttachedProperty))
+            {
+                return;
+            }
+
+            d.SetValue(IsAttachedProperty, true);
+
             if (d is DockLegend.DockLegend dockLegend)
             {
                 ApplyInspection(dockLegend);
@@ -210,7 +221,7 @@ namespace Velroren.Production.Ofm.Charts.Report.Behaviors
             };
             xmDataGrid.PreviewMouseDown += (x, ev) =>
             {
-                if (!SpectorService.IsActivated || InteractionService.IsActivated)
+                if (!GetIsEnabled(xmDataGrid) || !SpectorService.IsActivated || InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -273,7 +284,7 @@ namespace Velroren.Production.Ofm.Charts.Report.Behaviors
             lastPickInfo = null;
             dockLegend.PreviewMouseDown += (s, e) =>
             {
-                if (InteractionService.IsActivated)
+                if (!GetIsEnabled(dockLegend) || InteractionService.IsActivated)
                 {
                     return;
                 }
