@@ -47,6 +47,9 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
         public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.RegisterAttached("IsEnabled", typeof(bool),
             typeof(InspectorPickBehavior), new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty = DependencyProperty.RegisterAttached("IsAttached", typeof(bool),
+            typeof(InspectorPickBehavior), new PropertyMetadata(false));
+
         /// <summary>
         /// Gets a value that indicates whether this attached behavior is enabled.
         /// </summary>
@@ -68,11 +71,16 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
         }
 
         /// <summary>
-        /// Handlers are attached on every change of IsEnabled, including a change back to false,
-        /// and are never detached. Setting the property twice on one element subscribes twice.
+        /// Handlers are attached once, the first time IsEnabled becomes true, and do nothing while
+        /// it is false.
         /// </summary>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
+            if (!(bool)et.NewValue || (bool)d.GetValue(IsAttachedProperty))
+                return;
+
+            d.SetValue(IsAttachedProperty, true);
+
             var legend = d as DockLegend.DockLegend;
             if (legend != null)
                 ApplyInspection(legend);
@@ -252,6 +260,9 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
             // curve highlight instead of clearing it.
             xmDataChart.SeriesMouseLeftButtonDown += (x, y) =>
             {
+                if (!GetIsEnabled(xmDataChart))
+                    return;
+
                 seriesSelected = true;
                 if (lastPickedSeries is CurveFit.CurveFitSeries lastPickedCurveFitSeries)
                     lastPickedCurveFitSeries.IsHighlighted = false;
@@ -303,6 +314,9 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
             // flag is reset here for the next click.
             xmDataChart.MouseDown += (x, ev) =>
             {
+                if (!GetIsEnabled(xmDataChart))
+                    return;
+
                 if (seriesSelected == false)
                 {
                     lastPickedSeries = null;
@@ -398,7 +412,7 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
             lastPickInfo = null;
             dockLegend.PreviewMouseDown += (s, e) =>
             {
-                if (InteractionService.IsActivated)
+                if (!GetIsEnabled(dockLegend) || InteractionService.IsActivated)
                 {
                     return;
                 }
@@ -429,7 +443,7 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
             positionalItemsControl.PreviewMouseDown += (s, e) =>
             {
                 var scatterChartBubblePlot = positionalItemsControl.DataContext as BubblePlotViewModel;
-                if (scatterChartBubblePlot == null)
+                if (scatterChartBubblePlot == null || !GetIsEnabled(positionalItemsControl))
                 {
                     return;
                 }
@@ -503,6 +517,9 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
             lastPickInfo = null;
             grid.PreviewMouseDown += (s, e) =>
                 {
+                    if (!GetIsEnabled(grid))
+                        return;
+
                     // The clicked grid's dimension is kept in a static field shared across all
                     // grids.
                     dimension = grid.DataContext as IDimension;
