@@ -22,6 +22,9 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
 			typeof (AxisLabelBehavior),
 			new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+		private static readonly DependencyProperty IsAttachedProperty =
+			DependencyProperty.RegisterAttached("IsAttached", typeof (bool), typeof (AxisLabelBehavior), new PropertyMetadata(false));
+
 		public static bool GetIsEnabled(DependencyObject obj)
 		{
 			return (bool)obj.GetValue(IsEnabledProperty);
@@ -33,14 +36,15 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
 		}
 
 		/// <summary>
-		/// Runs on every value change, true or false, and each run attaches another
-		/// PreviewMouseDown handler.
+		/// Attaches the PreviewMouseDown handler once, the first time the value becomes true; the
+		/// handler does nothing while the value is false.
 		/// </summary>
 		private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
 		{
 			var chart = d as XamDataChart;
-			if (chart != null)
+			if (chart != null && (bool)et.NewValue && !(bool)chart.GetValue(IsAttachedProperty))
 			{
+				chart.SetValue(IsAttachedProperty, true);
 				ApplyAxisLabelBehavior(chart);
 			}
 		}
@@ -51,6 +55,11 @@ namespace Velroren.Production.Ofm.Charts.CdfChart.Behaviors
 			// handling. Setting Handled stops the bubbling MouseDown.
 			xmDataChart.PreviewMouseDown += (x, ev) =>
 			{
+				if (!GetIsEnabled(xmDataChart))
+				{
+					return;
+				}
+
 				foreach (var panel in WPFUtility.FindVisualChildren<HorizontalAxisLabelPanel>(xmDataChart).ToList())
 				{
 					// The hit area is the title TextBlock (DataContext is TitleSettings) when one
