@@ -23,15 +23,19 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
         public static bool GetIsEnabled(DependencyObject obj) { return (bool)obj.GetValue(IsEnabledProperty); }
         public static void SetIsEnabled(DependencyObject obj, bool value) { obj.SetValue(IsEnabledProperty, value); }
 
+        private static readonly DependencyProperty IsAttachedProperty = DependencyProperty.RegisterAttached("IsAttached", typeof(bool), typeof(AxisLabelBehavior), new PropertyMetadata(false));
+
         /// <summary>
         /// Only a XamDataChart gets the click handler. On other elements the property value is
-        /// stored but has no effect.
+        /// stored but has no effect. The handler is attached once, the first time the value
+        /// becomes true, and does nothing while it is false.
         /// </summary>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
             var xmDataChart = d as XamDataChart;
-            if (xmDataChart != null)
+            if (xmDataChart != null && (bool)et.NewValue && !(bool)xmDataChart.GetValue(IsAttachedProperty))
             {
+                xmDataChart.SetValue(IsAttachedProperty, true);
                 ApplyAxisLabelBehavior(xmDataChart);
             }
         }
@@ -43,6 +47,11 @@ namespace Velroren.Production.Ofm.Charts.ScatterChart.Behaviors
             // Marking the event handled keeps the chart from also acting on a title click.
             xmDataChart.PreviewMouseDown += ((x, ev) =>
                 {
+                    if (!GetIsEnabled(xmDataChart))
+                    {
+                        return;
+                    }
+
                     // First, find out if the mouse was clicked on the X-axis label
                     var horizontalLabels = xmDataChart.FindVisualChildren<HorizontalAxisLabelPanel>().ToList();
                     foreach (var panel in horizontalLabels)
