@@ -42,6 +42,8 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
         /// </summary>
         public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.RegisterAttached("IsEnabled", typeof(bool), typeof(AxisLabelBehavior), new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty = DependencyProperty.RegisterAttached("IsAttached", typeof(bool), typeof(AxisLabelBehavior), new PropertyMetadata(false));
+
         /// <summary>
         /// The dependancy property changed event handling.
         /// </summary>
@@ -49,8 +51,11 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
         /// <param name="et">Property change occured in which the callback has to be added.</param>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
-            if (d is XamDataChart xmDataChart)
+            // The handler is attached once, the first time the value becomes true, and does
+            // nothing while it is false.
+            if (d is XamDataChart xmDataChart && (bool)et.NewValue && !(bool)xmDataChart.GetValue(IsAttachedProperty))
             {
+                xmDataChart.SetValue(IsAttachedProperty, true);
                 ApplyAxisLabelBehavior(xmDataChart);
             }
         }
@@ -65,6 +70,11 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
             // Setting Handled keeps the chart from acting on it.
             xmDataChart.PreviewMouseDown += (x, ev) =>
             {
+                if (!GetIsEnabled(xmDataChart))
+                {
+                    return;
+                }
+
                 foreach (HorizontalAxisLabelPanel horizontalAxisLabelPanel in WPFUtility.FindVisualChildren<HorizontalAxisLabelPanel>(xmDataChart).ToList())
                 {
                     // The title TextBlock, whose DataContext is TitleSettings, is used as the hit
