@@ -38,6 +38,8 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
         /// </summary>
         public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.RegisterAttached("IsEnabled", typeof(bool), typeof(AxisDateLabelBehavior), new PropertyMetadata(false, IsEnabledChangedCallBack));
 
+        private static readonly DependencyProperty IsAttachedProperty = DependencyProperty.RegisterAttached("IsAttached", typeof(bool), typeof(AxisDateLabelBehavior), new PropertyMetadata(false));
+
         /// <summary>
         /// The dependancy property changed event handling.
         /// </summary>
@@ -45,10 +47,11 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
         /// <param name="et">Property change occured in which the callback has to be added.</param>
         private static void IsEnabledChangedCallBack(DependencyObject d, DependencyPropertyChangedEventArgs et)
         {
-            // Only a XamDataChart gets the handlers. The new value is not read, so any change of
-            // the property attaches another set of handlers.
-            if (d is XamDataChart xmDataChart)
+            // Only a XamDataChart gets the handlers. They are attached once, the first time the
+            // value becomes true, and update nothing while it is false.
+            if (d is XamDataChart xmDataChart && (bool)et.NewValue && !(bool)xmDataChart.GetValue(IsAttachedProperty))
             {
+                xmDataChart.SetValue(IsAttachedProperty, true);
                 ApplyBehavior(xmDataChart);
             }
         }
@@ -100,6 +103,11 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Behaviors
         /// <param name="xmDataChart">XamDataChart</param>
         private static void UpdateDateAxisAsync(XamDataChart xmDataChart)
         {
+            if (!GetIsEnabled(xmDataChart))
+            {
+                return;
+            }
+
             Action<XamDataChart> updateDateAxis = x =>
             {
                 lock (x)
