@@ -135,7 +135,7 @@ namespace Velroren.Production.Ofm.Charts.Common.ViewModels
                 }
             }
 
-            MergeUpdate(rootCompletions.AllChildren, filteredCompletions.ToList());
+            MergeUpdate(rootCompletions.AllChildren, filteredCompletions);
             var wellbores = filter != null ? filter.Wellbores().ToList() : new List<Wellbore>();
             MergeUpdate(rootWellbores.AllChildren, wellbores);
             // Indexing AllChildren by i relies on MergeUpdate leaving rootWellbores.AllChildren in
