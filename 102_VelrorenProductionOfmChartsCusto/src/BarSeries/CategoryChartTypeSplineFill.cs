@@ -88,8 +88,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                 {
                     // Equals handles nulls, so a null split category matches a recorded null split
                     // and causes no rebuild.
-                    reinitiliseSeries = !LastSplitBySeries.TryGetValue(series, out var lastSplitBy)
-                        || !Equals(container.SplitByCategory, lastSplitBy);
+                    reinitiliseSeries = SplitChanged(series, container.SplitByCategory);
                 }
 
                 if (reinitiliseSeries)
@@ -102,8 +101,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     }
                     // Recording the split category after the rebuild means the next call with the
                     // same category keeps the fragments.
-                    LastSplitBySeries.Remove(series);
-                    LastSplitBySeries.Add(series, container.SplitByCategory);
+                    RecordSplit(series, container.SplitByCategory);
                 }
 
               
@@ -162,8 +160,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                 {
                     // A rebuild happens only when the split category differs from the one recorded
                     // for this series; with both null, Equals is true.
-                    reinitiliseSeries = !LastSplitBySeries.TryGetValue(series, out var lastSplitBy)
-                        || !Equals(container.SplitByCategory, lastSplitBy);
+                    reinitiliseSeries = SplitChanged(series, container.SplitByCategory);
                 }
 
                 if (reinitiliseSeries)
@@ -177,8 +174,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     }
                     // The split is recorded only after a rebuild, so unchanged categories skip the
                     // fragment work next time.
-                    LastSplitBySeries.Remove(series);
-                    LastSplitBySeries.Add(series, container.SplitByCategory);
+                    RecordSplit(series, container.SplitByCategory);
                 }
                
                 AddHorizontalStackedSeriesBaseLabels(curve, stackedSplineSeries);             
@@ -227,8 +223,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
                 if (container != null)
                 {
-                    reinitiliseSeries = !LastSplitBySeries.TryGetValue(series, out var lastSplitBy)
-                        || !Equals(container.SplitByCategory, lastSplitBy);
+                    reinitiliseSeries = SplitChanged(series, container.SplitByCategory);
                 }
 
                 if (reinitiliseSeries)
@@ -242,8 +237,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     }
                     // The recorded split follows the last rebuild, so it changes only when the
                     // fragments are replaced.
-                    LastSplitBySeries.Remove(series);
-                    LastSplitBySeries.Add(series, container.SplitByCategory);
+                    RecordSplit(series, container.SplitByCategory);
                 }
 
 

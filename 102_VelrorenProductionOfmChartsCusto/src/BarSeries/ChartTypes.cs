@@ -16,7 +16,26 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
         /// The split last applied to each series. One instance of a chart type serves every
         /// curve, so the split is kept per series.
         /// </summary>
-        protected readonly ConditionalWeakTable<Series, object> LastSplitBySeries = new ConditionalWeakTable<Series, object>();
+        private readonly ConditionalWeakTable<Series, object> LastSplitBySeries = new ConditionalWeakTable<Series, object>();
+
+        /// <summary>
+        /// True when no split is recorded for the series yet, or the split differs from the
+        /// recorded one; Equals handles nulls, so two null splits are the same.
+        /// </summary>
+        protected bool SplitChanged(Series series, object splitBy)
+        {
+            return !LastSplitBySeries.TryGetValue(series, out var lastSplitBy) || !Equals(splitBy, lastSplitBy);
+        }
+
+        /// <summary>
+        /// Records the split applied to the series, replacing any earlier one.
+        /// </summary>
+        protected void RecordSplit(Series series, object splitBy)
+        {
+            LastSplitBySeries.Remove(series);
+            LastSplitBySeries.Add(series, splitBy);
+        }
+
         public abstract Type SeriesType { get; }
 
         public abstract Series GetNewSeries(

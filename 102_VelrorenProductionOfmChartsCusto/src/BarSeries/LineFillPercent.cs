@@ -70,8 +70,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
 
                 if (curveContainerViewModel != null)
-                    curveContainerHasChanged = !LastSplitBySeries.TryGetValue(stacked100AreaSeries, out var lastSplitBy)
-                        || !Equals(curveContainerViewModel.SplitByCategory, lastSplitBy);
+                    curveContainerHasChanged = SplitChanged(stacked100AreaSeries, curveContainerViewModel.SplitByCategory);
 
                 if (curveContainerHasChanged)
                 {
@@ -83,8 +82,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                         stacked100AreaSeries.Series.Add(stackedFragmentSeries);
                     }
 
-                    LastSplitBySeries.Remove(stacked100AreaSeries);
-                    LastSplitBySeries.Add(stacked100AreaSeries, curveContainerViewModel.SplitByCategory);
+                    RecordSplit(stacked100AreaSeries, curveContainerViewModel.SplitByCategory);
                 }
 
                 AddHorizontalStackedSeriesBaseLabels(curve, stacked100AreaSeries);

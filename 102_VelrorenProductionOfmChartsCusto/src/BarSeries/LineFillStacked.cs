@@ -68,8 +68,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
 
                 if (curveContainerViewModel != null)
-                    curveContainerHasChanged = !LastSplitBySeries.TryGetValue(stackedAreaSeries, out var lastSplitBy)
-                        || !Equals(curveContainerViewModel.SplitByCategory, lastSplitBy);
+                    curveContainerHasChanged = SplitChanged(stackedAreaSeries, curveContainerViewModel.SplitByCategory);
 
                 if (curveContainerHasChanged)
                 {
@@ -81,8 +80,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                         stackedAreaSeries.Series.Add(stackedFragmentSeries);
                     }
 
-                    LastSplitBySeries.Remove(stackedAreaSeries);
-                    LastSplitBySeries.Add(stackedAreaSeries, curveContainerViewModel.SplitByCategory);
+                    RecordSplit(stackedAreaSeries, curveContainerViewModel.SplitByCategory);
                 }
 
                 AddHorizontalStackedSeriesBaseLabels(curve, stackedAreaSeries);

@@ -70,8 +70,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                     .FirstOrDefault(c => c.Curves.Any(x => x == curve));
 
                 if (curveContainerViewModel != null)
-                    curveContainerHasChanged = !LastSplitBySeries.TryGetValue(lineSeries, out var lastSplitBy)
-                        || !Equals(curveContainerViewModel.SplitByCategory, lastSplitBy);
+                    curveContainerHasChanged = SplitChanged(lineSeries, curveContainerViewModel.SplitByCategory);
 
                 // This can only be true when a container was found, so reading SplitByCategory
                 // below cannot hit a null container.
@@ -85,8 +84,7 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.BarSeries
                         lineSeries.Series.Add(stackedFragmentSeries);
                     }
 
-                    LastSplitBySeries.Remove(lineSeries);
-                    LastSplitBySeries.Add(lineSeries, curveContainerViewModel.SplitByCategory);
+                    RecordSplit(lineSeries, curveContainerViewModel.SplitByCategory);
                 }
 
                 AddHorizontalStackedSeriesBaseLabels(curve, lineSeries);
