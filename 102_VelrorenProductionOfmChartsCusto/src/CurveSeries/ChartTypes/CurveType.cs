@@ -606,13 +606,13 @@ namespace Velroren.Production.Ofm.Charts.CustomSeries.CurveSeries.ChartTypes
             // is lowered to 2.
             var multiplier = (radius * 2) / 20;
             var strokeThickness = Math.Max(.5, Math.Min(2, multiplier));
+            var isHighlighted = ((IHighlightable)ofmLineSeries).IsHighlighted;
             // The key is built from the color, the thickness and the selected and highlight
             // flags, so each style gets its own cached pen.
-            var key = GetPenKey(markerBrush.Color, strokeThickness, isSelected, ((IHighlightable)ofmLineSeries).IsHighlighted && highlightChanged);
+            var key = GetPenKey(markerBrush.Color, strokeThickness, isSelected, isHighlighted && highlightChanged);
             Pen item;
             if (!markerPenDict.TryGetValue(key, out item))
             {
-                var isHighlighted = ((IHighlightable)ofmLineSeries).IsHighlighted;
                 var markerBorderBrush = GetMarkerBorderBrush(ofmLineSeries, isHighlighted && highlightChanged);
                 if (markerBorderBrush != null && (isSelected || isHighlighted && highlightChanged))
                 {
