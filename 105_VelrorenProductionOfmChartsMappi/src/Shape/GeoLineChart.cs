@@ -217,7 +217,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
                 var minTime = GeoPoint.Date.ToOADate();
                 // Fraction of the X range at the current date; e.g. range 100..200 and date 150
                 // give 0.5, so with Length 21 the marker sits at x ≈ 9.98.
-                var minRatio = minMax.XMax == minMax.XMin ? 0 : (minTime - minMax.XMin) / (minMax.XMax - minMax.XMin);
+                var minRatio = minMax.XRatio(minTime);
                 var minX = Length * 0.95 * minRatio;
                 // A date before the range gives a negative ratio, clamped to the left edge.
                 minX = Math.Max(0, minX);
@@ -269,9 +269,9 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
 
             // Despite its name this is the X offset: the date's share of the X range scaled to the
             // available width.
-            double angle = minMax.XMax == minMax.XMin ? 0 : ((item.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin)) * length;
+            double angle = minMax.XRatio(item.Date.ToOADate()) * length;
             // (length - 6) is height, 6 is margin for legend text, start on current (x,0)
-            double norm = minMax.YMax == minMax.YMin ? 0 : ((item.Value - minMax.YMin) / (minMax.YMax - minMax.YMin)) * (length - 6);
+            double norm = minMax.YRatio(item.Value) * (length - 6);
 
             if (item.IsNaN())
                 return null;

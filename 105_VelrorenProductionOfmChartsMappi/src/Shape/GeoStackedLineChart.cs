@@ -236,7 +236,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
                 var miniLines = new List<LineSegment>();
                 // The date marker uses the full Length instead of the 95% plotting length, and it
                 // is clamped at 0 for dates before the data.
-                var unitX = minMax.XMax == minMax.XMin ? 0 : (GeoPoint.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin) * Length;
+                var unitX = minMax.XRatio(GeoPoint.Date.ToOADate()) * Length;
                 unitX = Math.Max(0, unitX);
                 miniLines.Add(new LineSegment(new Point(unitX, Length), true));
 
@@ -257,10 +257,10 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
             if (item.Date == DateTime.MinValue)
                 return null;
 
-            var unitX = minMax.XMax == minMax.XMin ? 0 : (item.Date.ToOADate() - minMax.XMin) / (minMax.XMax - minMax.XMin) * length;
+            var unitX = minMax.XRatio(item.Date.ToOADate()) * length;
             // Y is scaled against the shared stacked range, so stacked totals stay in proportion
             // to each other.
-            var unitY = minMax.YMax == minMax.YMin ? 0 : (item.Value - minMax.YMin) / (minMax.YMax - minMax.YMin) * length;
+            var unitY = minMax.YRatio(item.Value) * length;
 
             var line = new LineSegment(new Point(unitX, unitY), true);
             return line;
@@ -351,6 +351,23 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
                 return false;
 
             return true;
+        }
+
+        /// <summary>
+        /// Share of the X range at x, for example 0.5 at 150 in 100..200; 0 when the range is a
+        /// single value.
+        /// </summary>
+        public double XRatio(double x)
+        {
+            return XMax == XMin ? 0 : (x - XMin) / (XMax - XMin);
+        }
+
+        /// <summary>
+        /// Share of the Y range at y; 0 when the range is a single value.
+        /// </summary>
+        public double YRatio(double y)
+        {
+            return YMax == YMin ? 0 : (y - YMin) / (YMax - YMin);
         }
 
         public void SetMinMax(DateTime valueX, double y)
@@ -474,7 +491,7 @@ namespace Velroren.Production.Ofm.Charts.Mapping.Shape
         /// </summary>
         public double ScaleX(double x)
         {
-            return MinMax.XMax == MinMax.XMin ? 0 : (x - MinMax.XMin) / (MinMax.XMax - MinMax.XMin) * ShortLength;
+            return MinMax.XRatio(x) * ShortLength;
         }
 
         public double ScaleY(double y)
