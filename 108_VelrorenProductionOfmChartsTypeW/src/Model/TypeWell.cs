@@ -156,7 +156,7 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Model
             var wellCountDict = BuildDateValueList(results);
 
             // Default curves must be built first, because that step recreates WellCount and
-            // PValueDictionary, which the user-defined step then fills.
+            // PValueDictionary; the user-defined step then fills PValueDictionary.
             var date = BuildDefaultTypeWell(valueDict, wellCountDict);
 
             // if we have a set of PValues to build a user defined typewell from
@@ -253,21 +253,8 @@ namespace Velroren.Production.Ofm.Charts.TypeWell.Model
                 // key.
                 PValueDictionary.Add(pvalue, pDict);
 
-                // This loop adds points to WellCount only for dates it does not already hold, so
-                // each date occurs once.
-                foreach (var keyValuePair in wellCountDict.OrderBy(x => x.Key))
-                {
-                    if (!wellCountDict.TryGetValue(keyValuePair.Key, out var values)) continue;
-                    var valueContainer = new PercentileValueExtractor(values);
-                    var wellCountResult = values.Count > 0 ? valueContainer.GetValue(100 - pvalue.Value) : new TimeValue(keyValuePair.Key, double.NaN, double.NaN);
-                    var numberOfWells = values.Count(x => !double.IsNaN(x.Value));
-                    if (numberOfWells < WellCountConstraint) continue;
-                    if (WellCount.Any(x => x.Date == keyValuePair.Key)) continue;
-                    WellCount.Add(
-                            numberOfWells < WellCountConstraint
-                                ? new TimeValue(keyValuePair.Key, double.NaN, wellCountResult.ElapsedTime)
-                                : new TimeValue(keyValuePair.Key, numberOfWells, wellCountResult.ElapsedTime));
-                }
+                // WellCount already holds one point for every date from the default step, so no
+                // well count is added here.
             }
         }
     }
