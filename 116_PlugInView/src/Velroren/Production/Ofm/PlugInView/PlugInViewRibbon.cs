@@ -224,7 +224,7 @@ namespace Velroren.Production.Ofm.PlugInView
                   tabs.Add(member.TabName, CreateTab(member.TabName));
                 }
               }
-              else if (formatTab == null)
+              else if (formatTab == null && !tabs.TryGetValue(new String(new char[] { 'F', 'o', 'r', 'm', 'a', 't' }), out formatTab))
               {
                 var newFormatTab = CreateTab(new String(new char[] { 'F', 'o', 'r', 'm', 'a', 't' }));
                 formatTab = newFormatTab;
