@@ -91,17 +91,17 @@ namespace Velroren.Production.Ofm.PrintManager
                 return;
             }
 
-            PrepareForPrinting(printable);
-
-            // determine printable area within margins
-            var pageArea = PrintQueue.GetPrintCapabilities(PrintTicket).PageImageableArea;
-
-            // This await runs before the try, so an exception here skips the finally and leaves
-            // IsPrintTaskFinished unset.
-            var printView = await GetPrintView(printable, pageArea);
-
+            FrameworkElement printView = null;
             try
             {
+                PrepareForPrinting(printable);
+
+                // determine printable area within margins
+                var pageArea = PrintQueue.GetPrintCapabilities(PrintTicket).PageImageableArea;
+
+                // This await runs inside the try, so an exception here still reaches the finally.
+                printView = await GetPrintView(printable, pageArea);
+
                 // Lets pending layout and render work finish before the visual is captured.
                 WpfRenderingHelper.DoEvents();
 
