@@ -382,6 +382,7 @@ namespace Velroren.Production.Ofm.PrintManager
             }
             catch (PrintingCanceledException)
             {
+                IsBatchPrintCancelled = true;
                 result = BatchPrintResult.Cancelled;
                 return;
             }
