@@ -32,7 +32,9 @@ namespace Velroren.Production.Ofm.PrintManager.Views
 
         private void OnNavigationCategorySelected(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            // NewValue is used without a null check, so clearing the selection would throw here.
+            // NewValue is null when the selection is cleared; the current category is kept then.
+            if (e.NewValue == null)
+                return;
             ViewModel.SelectedNavigationCategory = e.NewValue.ToString();
         }
     }
