@@ -99,8 +99,8 @@ public class PowerLawForecastPlanModel : IMethodPlan
         {
             return null;
         }
-        // FirstOrDefault yields null when no phase has this name, and the next call on the phase
-        // then throws.
+        // FirstOrDefault yields null when no phase has this name, and the plan is then built with
+        // a null phase.
         var phase = viewModel.Phases.FirstOrDefault(x => x.Name == model.PhaseName);
         var dateVariable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(model.DateVariableName);
         var rateVariable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(model.RateVariableName);
@@ -183,8 +183,7 @@ public class RatioForecastPlanModel
         };
     }
     /// <summary>
-    /// Rebuilds a ratio plan; a null model gives null, and an unknown phase name leaves the phase
-    /// null, which throws on the next call.
+    /// Rebuilds a ratio plan; a null model gives null, and an unknown phase name also gives null.
     /// </summary>
     public static RatioForecastPlan FromModel(ViewModel.TemplateManagerViewModel viewModel, RatioForecastPlanModel model)
     {
@@ -197,6 +196,10 @@ public class RatioForecastPlanModel
         var ratioVariable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(model.RatioVariableName);
         var cumVariable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(model.CumVariableName);
 
+        if (phase == null)
+        {
+            return null;
+        }
         // The default plan is built for the stored method; method and variables are then set
         // explicitly, so the stored values replace whatever the default chose.
         var ratioForecastPlan = phase.BuildDefaultRatioPlan(model.Method);
@@ -284,7 +287,7 @@ public class SepdForecastPlanModel : IMethodPlan
     }
     /// <summary>
     /// Rebuilds the plan from the phase's default and overlays the stored settings; a null model
-    /// gives null, and an unknown phase name throws.
+    /// gives null, and an unknown phase name gives a plan with a null phase.
     /// </summary>
     public static SepdForecastPlan FromModel(ViewModel.TemplateManagerViewModel viewModel, SepdForecastPlanModel model)
     {
