@@ -50,16 +50,18 @@ namespace Velroren.Production.Ofm.TemplateManager.View
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             ViewModel = DataContext as TemplateManagerViewModel;
+            // A view model that comes after the control has loaded is given the view here.
+            if (ViewModel != null) ViewModel.View = this;
         }
 
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
-            if (IsGlobal) ViewModel.SaveCurrentTemplate(false);
+            if (IsGlobal) ViewModel?.SaveCurrentTemplate(false);
         }
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            ViewModel.View = this;
+            if (ViewModel != null) ViewModel.View = this;
             if (ViewModel?.SelectedTemplate?.SelectedPlan?.Schedules == null)
             {
                 return;
