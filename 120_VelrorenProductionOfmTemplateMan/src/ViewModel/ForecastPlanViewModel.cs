@@ -1060,18 +1060,20 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
         public void UpdateApiForecastPlan()
         {
             // Both a forecast plan and a ratio plan are sent when present. A failure shows an
-            // error dialog, but the dirty flag is still cleared below.
+            // error dialog and keeps the dirty flag set.
+            var saved = true;
             if (this.ForecastModel != null)
             {
                 if (TemplateManagerAnalysis.PluginService.FcstUpdateForecastPlan(this.Parent?.ForecastIdentifier, this.ForecastModel))
                 {
                     // Marks the template dirty again after a successful save. That flag is then
-                    // cleared at the end of this method.
+                    // cleared at the end of this method unless the ratio save fails.
                     this.UpdateForecastPlan();
                 }
                 else
                 {
                     TemplateManagerAnalysis.MessageBoxService.ShowErrorDialog("Unable to save template, Press OK to continue.", "Api Error");
+                    saved = false;
                 }
             }
 
@@ -1080,12 +1082,12 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                 if (!TemplateManagerAnalysis.PluginService.FcstUpdateForecastRatioPlan(this.Parent?.ForecastIdentifier, this.RatioModel))
                 {
                     TemplateManagerAnalysis.MessageBoxService.ShowErrorDialog("Unable to save ratio template, Press OK to continue.", "Api Error");
+                    saved = false;
                 }
             }
 
-            // The template is always reported as saved once both attempts have run, whatever their
-            // outcome.
-            if (this.Parent != null)
+            // The template is reported as saved only when every attempt has succeeded.
+            if (saved && this.Parent != null)
             {
                 this.Parent.IsDirty = false;
             }
