@@ -886,6 +886,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
             // first template is selected.
             Templates = new ObservableCollection<ForecastTemplateViewModel>();
             LoadDatabaseTemplates();
+            this.OnPropertyChanged("Templates");
 
             var template = this.selectedTemplateBackingField == null ?
                 Templates.FirstOrDefault() :
@@ -1018,11 +1019,6 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                         return;
                     }
 
-                    if (SelectedTemplate.SelectedPlan.Schedules.Count == 0)
-                    {
-                        return;
-                    }
-
                     var forecastTemplate = SelectedTemplate?.Model;
                     if (!TemplateManagerAnalysis.PluginService.DeleteTemplateFromDb(forecastTemplate))
                     {
@@ -1097,6 +1093,7 @@ namespace Velroren.Production.Ofm.TemplateManager.ViewModel
                     typeWellSelectorWindow.Topmost = true;
                     typeWellSelectorWindow.ShowInTaskbar = false;
                     typeWellSelectorWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+                    this.SelectedTypeWell = null;
                     typeWellSelectorWindow.ShowDialog();
 
                     // A null identifier means no type well was applied from the selector.
