@@ -73,10 +73,8 @@ namespace Velroren.Production.Ofm.UI
             PopulateDictionaryGroupItems(FacetGroupType.Product, Products);
             PopulateDictionaryGroupItems(FacetGroupType.Property, Properties);
 
-            // The static lists are filled only once per process, keyed on _fillStyles being empty;
-            // nothing here adds fill styles, so while it stays empty every new instance appends
-            // another set of widths, sizes and decimals.
-            if (_fillStyles.Count == 0)
+            // The static lists are filled only once per process, keyed on _lineWidths being empty.
+            if (_lineWidths.Count == 0)
             {
                 // Line widths and point sizes run 1 to 19; decimals run 0 to 20.
                 for (int i = 1; i < 20; i++)
