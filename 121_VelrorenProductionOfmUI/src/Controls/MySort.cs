@@ -24,8 +24,8 @@ namespace Velroren.Production.Ofm.UI.Controls
         /// </summary>
         public delegate int TwoArgDelegateParameter(ParameterVariable arg1, ParameterVariable arg2);
 
-        TwoArgDelegate myCompare;
-        TwoArgDelegateParameter myCompareParameter;
+        TwoArgDelegate myCompare = (CalculatedVariable a, CalculatedVariable b) => 0;
+        TwoArgDelegateParameter myCompareParameter = (ParameterVariable a, ParameterVariable b) => 0;
 
         /// <summary>
         /// Chooses which delegate Compare calls and what type it casts both rows to; it must match
@@ -35,7 +35,7 @@ namespace Velroren.Production.Ofm.UI.Controls
 
         /// <summary>
         /// Builds the comparison once per sort. If the column does not implement IOfmColumn,
-        /// neither delegate is set and Compare will fail on a null delegate.
+        /// no delegate is set and the rows keep their current order.
         /// </summary>
         public MySort(ListSortDirection direction, DataGridColumn column, Boolean isCalc)
         {
@@ -388,8 +388,8 @@ namespace Velroren.Production.Ofm.UI.Controls
                         }
                         break;
                     // Columns with no case here, such as UnitsMultiplier and the Catalog columns,
-                    // report every pair as equal and keep the current order. This applies only to
-                    // calculated rows; parameter rows get no delegate at all.
+                    // report every pair as equal and keep the current order, for calculated and
+                    // parameter rows alike.
                     default:
                         myCompare = (CalculatedVariable a, CalculatedVariable b) =>
                         {
