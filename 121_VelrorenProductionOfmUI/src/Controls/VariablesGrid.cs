@@ -54,8 +54,8 @@ namespace Velroren.Production.Ofm.UI.Controls
             }
             set
             {
-                // Clearing the shared labels makes the next constructed grid rebuild them with or
-                // without the dictionary prefix. Grids that are already loaded keep the header
+                // Clearing the shared labels makes the next grid that reads them rebuild them with
+                // or without the dictionary prefix. Grids that are already loaded keep the header
                 // text they were given.
                 _headersLabels.Clear();
                 _useShortName = value;
@@ -225,6 +225,7 @@ namespace Velroren.Production.Ofm.UI.Controls
         }
         void VariablesGrid_Loaded(object sender, RoutedEventArgs e)
         {
+            this.PopulateHeaderLabels();
             // In tab-page mode only the Define columns start visible. Every other tab is hidden
             // until AddRemoveColumns is called for it with true.
             if (this.TabPageMode)
@@ -244,11 +245,10 @@ namespace Velroren.Production.Ofm.UI.Controls
                 foreach (DataGridColumn column in item)
                 {
                     IOfmColumn header = column as IOfmColumn;
-                    if (header != null)
+                    if (header != null && _headersLabels.ContainsKey(header.ColumnType))
                     {
-                        // Every IOfmColumn held in a tab collection needs an entry in the labels,
-                        // or this indexer throws KeyNotFoundException. The spaces pad the header
-                        // text on both sides.
+                        // An IOfmColumn with no entry in the labels keeps its own header. The
+                        // spaces pad the header text on both sides.
                         string columnText = " " + _headersLabels[header.ColumnType] + " ";
                         column.Header = columnText;
                         column.Width = new System.Windows.Controls.DataGridLength(1, DataGridLengthUnitType.Auto);
@@ -261,7 +261,7 @@ namespace Velroren.Production.Ofm.UI.Controls
         /// This throws if the DictionaryName label was never stored, which happens when reading the
         /// catalog name failed during filling.
         /// </summary>
-        public string ParameterColumnLabel { get { return _headersLabels[eGridHeadersEnum.DictionaryName]; } }
+        public string ParameterColumnLabel { get { this.PopulateHeaderLabels(); return _headersLabels[eGridHeadersEnum.DictionaryName]; } }
 
         void PopulateHeaderLabels()
         {
