@@ -92,12 +92,39 @@ namespace Velroren.Production.Ofm.UI.Converters
                 _flagValues = Enum.GetValues(type);
         }
 
+        private object GetValue(string text)
+        {
+            foreach (object enumValue in Enum.GetValues(EnumType))
+            {
+                if (GetValueText(enumValue) == text)
+                    return enumValue;
+            }
+            return null;
+        }
+
+        private object GetFlagValue(string text)
+        {
+            object whole = GetValue(text);
+            if (whole != null)
+                return whole;
+
+            UInt64 mask = 0;
+            foreach (string part in text.Split(new string[] { ", " }, StringSplitOptions.None))
+            {
+                object enumValue = GetValue(part);
+                if (enumValue == null)
+                    return null;
+                mask |= System.Convert.ToUInt32(enumValue);
+            }
+            return Enum.ToObject(EnumType, mask);
+        }
+
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             if (value is string)
             {
                 object result = _isFlagEnum
-                    ? GetFlagValueText(value) : GetValueText(value);
+                    ? GetFlagValue((string)value) : GetValue((string)value);
                 if (result == null)
                     result = base.ConvertFrom(context, culture, value);
 
