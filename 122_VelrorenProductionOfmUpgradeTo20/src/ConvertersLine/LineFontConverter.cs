@@ -30,9 +30,8 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersLine
             {
                 return result;
             }
-            // Every OfmFont descendant must carry an id attribute, since its Value is read without
-            // a check.
-            var OfmFont = element.Descendants("OfmFont").FirstOrDefault(x => x.Attribute("id").Value == id) ?? element.GetSubElement("OfmFont");
+            // An OfmFont descendant without an id attribute is read as having a null id.
+            var OfmFont = element.Descendants("OfmFont").FirstOrDefault(x => (string)x.Attribute("id") == id) ?? element.GetSubElement("OfmFont");
             result.Add(new XElement("Name", OfmFont.GetValue("FaceName", "Segoe UI")));
             // Heights can be stored negative; stripping the minus keeps the magnitude, so "-13"
             // becomes "13".
