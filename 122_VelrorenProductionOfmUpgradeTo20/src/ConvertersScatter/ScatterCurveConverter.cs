@@ -29,12 +29,12 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersScatter
 
         /// <summary>
         /// Doubles and floors a size, for example "4.7" gives 9; unparseable text gives "8".
-        /// Parsing uses the current culture, but output is invariant.
+        /// Parsing and output are both invariant.
         /// </summary>
         private static string DoubleTheValue(string size)
         {
             double val;
-            if (!double.TryParse(size, out val))
+            if (!double.TryParse(size, NumberStyles.Float, CultureInfo.InvariantCulture, out val))
             {
                 return "8";
             }
