@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -90,8 +91,11 @@ namespace Velroren.Production.Ofm.UpgradeTo2017
       Extensions.ShowXml(ViewerOut, oldXmlElement.ToString());
 
       // "Project.ofm" becomes "Projectx.ofm"; every ".ofm" in the path is replaced, and a path
-      // without one is used unchanged.
-      this.xmlDoc.Save(this.fileName.Replace(".ofm", "x.ofm"));
+      // without one gets an "x" added before its extension.
+      var outputName = this.fileName.Replace(".ofm", "x.ofm");
+      if (outputName == this.fileName)
+        outputName = Path.Combine(Path.GetDirectoryName(this.fileName), Path.GetFileNameWithoutExtension(this.fileName) + "x" + Path.GetExtension(this.fileName));
+      this.xmlDoc.Save(outputName);
     }
 
     private string ConvertXml(string xml)
