@@ -45,9 +45,10 @@ namespace Velroren.Production.Ofm.Utilities
                 }
                 catch (Exception exception)
                 {
-                    // Exceptions are swallowed. They are written only when a LogFile attribute was
-                    // read before the failure; otherwise they are lost. The writer overwrites that
+                    // Exceptions are added to ErrorStrings. They are also written when a LogFile
+                    // attribute was read before the failure. The writer overwrites that
                     // file.
+                    _errorStrings.Add(exception.Message);
                     if (!string.IsNullOrEmpty(this._workspaces.LogFileName))
                     {
                         StreamWriter writer = new StreamWriter(this._workspaces.LogFileName);
