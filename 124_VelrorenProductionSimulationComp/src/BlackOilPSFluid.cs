@@ -648,7 +648,15 @@ namespace Velroren.Production.Simulation.Components
         public void Dispose()
         {
             int status = 0;
-            BlackOilNativeMethods.boc_set((int)Action.ResetFluid, ref status);
+            try
+            {
+                LockBlackman();
+                BlackOilNativeMethods.boc_set((int)Action.ResetFluid, ref status);
+            }
+            finally
+            {
+                UnlockBlackman();
+            }
         }
         private bool IsValid(CalibrationPoint calibrationPoint)
         {
@@ -744,6 +752,7 @@ namespace Velroren.Production.Simulation.Components
             {
                 int resetStatus = 0;
                 BlackOilNativeMethods.boc_set((int)Action.ResetLibrary, ref resetStatus);
+                throw;
             }
         }
         private void LockBlackman()
