@@ -495,7 +495,7 @@ namespace Velroren.Production.Simulation.Components
                 if (!HasValidFluidModel(perforation, fluidMode))
                     return Double.NaN;
 
-                var completion = GetCompletionFromPerforation(perforation, fluidMode);
+                using var completion = GetCompletionFromPerforation(perforation, fluidMode);
 
                 if (completion != null)
                 {
@@ -752,7 +752,7 @@ namespace Velroren.Production.Simulation.Components
                 testPointsData,
                 PiCalculation.CompletionCalculationType.CalcAofp, isGas, ref rcode);
 
-            var convertAofp = UnitConverterFactory.GetEngineToSI("Liquid_Flowrate")(aofp);
+            var convertAofp = UnitConverterFactory.GetEngineToSI((CompletionBasis == CompletionType.Liquid) ? "Liquid_Flowrate" : "Gas_Flowrate")(aofp);
             return convertAofp;
         }
 
