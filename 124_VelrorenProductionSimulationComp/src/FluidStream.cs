@@ -406,7 +406,7 @@ namespace Velroren.Production.Simulation.Components
 			this.streamType = stream_data;
 
 			// Determine RateType
-			string rateType = new string(stream_data.irtype);
+			string rateType = new string(stream_data.irtype).Trim('\0', ' ');
 			// An irtype other than GAS, LIQ or MASS leaves _flowRateType at its default, Liquid.
 			switch (rateType)
 			{
@@ -1248,7 +1248,7 @@ namespace Velroren.Production.Simulation.Components
 		public FluidStream CloneChangePressure(double pressure)
 		{
 			FluidStream clone = null;
-			if (isTemperatureFixed)
+			if (isTemperatureFixed && !Double.IsNaN(Temperature))
 			{
 				clone = new FluidStream(_fluid, _flowRateType, GetFlowrate(),
 				pressure, Temperature, Double.NaN);
