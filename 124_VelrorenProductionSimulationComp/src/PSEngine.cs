@@ -154,7 +154,7 @@ namespace Velroren.Production.Simulation.Components
         {
             add
             {
-                // The native callback is registered only when the first subscriber arrives.
+                // The native callback is registered again when the first subscriber arrives.
                 // Removing every subscriber does not unregister it, and the default handler still
                 // records errors afterwards.
                 if (m_errorCallback == null)
@@ -171,12 +171,13 @@ namespace Velroren.Production.Simulation.Components
         }
 
         /// <summary>
-        /// Called from the static constructor. It clears any user subscribers and returns the
-        /// native-facing delegate.
+        /// Called from the static constructor. It clears any user subscribers, registers the
+        /// native-facing delegate with the engine and returns it.
         /// </summary>
         private static PSErrorCallback RegisterDefaultCallback()
         {
             m_errorCallback = null; // no user callback registered
+            eman_set_callback(m_PSErrorCallback);
             return m_PSErrorCallback;
         }
 
@@ -352,9 +353,9 @@ namespace Velroren.Production.Simulation.Components
             // matched by an Exit in UnlockEngine.
             System.Threading.Monitor.Enter(Velroren.Production.Engineering.Model.StandardDomain.PVTToolboxSetup.PVTToolBoxLock);
             PSEngine.m_tTtimer.Change(0, ENGINE_TIMEOUT);
-            // Errors left over from a previous engine session are discarded, so ThrowErrors
-            // reports only errors raised under this lock.
-            ClearErrors();
+            // Errors left over from a previous engine session are discarded when the outermost
+            // user takes the lock, so ThrowErrors reports only errors raised under this lock.
+            if (otherCallerHasAcquiredLock) ClearErrors();
         }
 
         /// <summary>
