@@ -33,7 +33,7 @@ namespace ALDEREL.Olga.PipeDiscretization
             SetLength(length);
 
             // initialize by minN cells
-            int N = (minN > (int)(Length / maxL)) ? minN : (int)(Length / maxL);
+            int N = (minN > (int)Math.Ceiling(Length / maxL)) ? minN : (int)Math.Ceiling(Length / maxL);
             SetSectionLengths(new vector<double>(N));
             SetDydx(new vector<double>(N));
             SetDgdx(new vector<double>(N));
