@@ -42,12 +42,14 @@ namespace ALDEREL.Olga.PipeDiscretization
                     pipe.IndexFixed = iLog.Count;
                     for (int k = 0; k < pipe.Count; ++k)
                     {
-                        // From here until the conversion back, SectionLengths holds log sizes, not
-                        // lengths.
-                        pipe.SectionLengths[k] = Math.Log(pipe.SectionLengths[k]);
+                        // From here until the conversion back, SectionLengths of pipes that are not
+                        // fixed holds log sizes, not lengths.
+                        double logSize = Math.Log(pipe.SectionLengths[k]);
+                        if (!pipe.Fixed)
+                            pipe.SectionLengths[k] = logSize;
 
 					    // store cell sizes in log scale in a stack contaner for easy indexation
-                        iLog.push_back(pipe.SectionLengths[k]);
+                        iLog.push_back(logSize);
                     }
                 }
 
@@ -339,13 +341,11 @@ namespace ALDEREL.Olga.PipeDiscretization
                 for (int i = 0; i < pipeCount; ++i)
                 {
                     PipeDef pipei = pipeList[i];
-                    if (!pipei.Fixed)
+                    for (int k = 0; k < pipei.Count; ++k)
                     {
-                        for (int k = 0; k < pipei.Count; ++k)
-                        {
+                        if (!pipei.Fixed)
                             pipei.SectionLengths[k] = Math.Exp(pipei.SectionLengths[k]);
-                            iLog[pipei.IndexFixed + k] = pipei.SectionLengths[k];
-                        }
+                        iLog[pipei.IndexFixed + k] = pipei.SectionLengths[k];
                     }
                 }
 
@@ -363,7 +363,7 @@ namespace ALDEREL.Olga.PipeDiscretization
                     // than 2.02 times the other (1.01 times log 2 in log scale).
                     if (Math.Log(iLog[k - 1] / iLog[k]) > 1.01 * Math.Log(2.0))
                     {
-                        if (!pipei.Fixed)
+                        if (!pipei.Fixed && (int)iLog.Count + numOfRemesh + 1 < maxN)
                         {
                             numOfRemesh++;
                             // The added cell has size zero, but the next pass rebuilds the pipe
@@ -373,7 +373,7 @@ namespace ALDEREL.Olga.PipeDiscretization
                     }
                     else if (Math.Log(iLog[k] / iLog[k - 1]) > 1.01 * Math.Log(2.0))
                     {
-                        if (!pipen.Fixed)
+                        if (!pipen.Fixed && (int)iLog.Count + numOfRemesh + 1 < maxN)
                         {
                             numOfRemesh++;
                             pipen.SectionLengths.resize(pipen.Count + 1);
