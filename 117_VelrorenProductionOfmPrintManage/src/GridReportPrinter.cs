@@ -79,11 +79,11 @@ namespace Velroren.Production.Ofm.PrintManager
                 return;
             }
 
-            // Built outside the try block, so if it throws, IsPrintTaskFinished is not set here
-            // and cleanup does not run.
-            var report = GetPrintableAsReport(printable, PrintTicket);
             try
             {
+                // Built inside the try block, so if it throws, IsPrintTaskFinished is still set and
+                // cleanup runs.
+                var report = GetPrintableAsReport(printable, PrintTicket);
                 if (PrintController.Instance.IsBatchPrint)
                 {
                     // Successful print causes file to be added to print queue for single print job
