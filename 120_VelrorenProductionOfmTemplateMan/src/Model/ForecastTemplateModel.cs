@@ -67,7 +67,7 @@ namespace Velroren.Production.Ofm.TemplateManager.Model
             template.OilPlan = ForecastPlanModel.FromModel(viewModel, model.OilPlan) ?? template.OilPlan;
             template.GasPlan = ForecastPlanModel.FromModel(viewModel, model.GasPlan) ?? template.GasPlan;
             template.WaterPlan = ForecastPlanModel.FromModel(viewModel, model.WaterPlan) ?? template.WaterPlan;
-            template.UserPhasePlans = model.UserPhasePlans?.Select(x => ForecastPlanModel.FromModel(viewModel, x)).ToList() ?? template.UserPhasePlans;
+            template.UserPhasePlans = model.UserPhasePlans?.Select(x => ForecastPlanModel.FromModel(viewModel, x)).Where(x => x != null).ToList() ?? template.UserPhasePlans;
             template.GorPlan = RatioForecastPlanModel.FromModel(viewModel, model.GorPlan) ?? template.GorPlan;
             template.WorPlan = RatioForecastPlanModel.FromModel(viewModel, model.WorPlan) ?? template.WorPlan;
             template.OcutPlan = RatioForecastPlanModel.FromModel(viewModel, model.OcutPlan) ?? template.OcutPlan;
@@ -130,7 +130,7 @@ namespace Velroren.Production.Ofm.TemplateManager.Model
 
         /// <summary>
         /// Rebuilds the plan from the phase's default; a method plan the model does not hold keeps
-        /// its default. A null model gives null.
+        /// its default. A null model, or a phase the view model does not hold, gives null.
         /// </summary>
         public static ForecastPlan FromModel(TemplateManagerViewModel viewModel, ForecastPlanModel model)
         {
@@ -142,6 +142,10 @@ namespace Velroren.Production.Ofm.TemplateManager.Model
             var workspace = TemplateManagerAnalysis.WorkspaceService;
             var phase = viewModel.Phases.FirstOrDefault(x => x.Name == model.PhaseName);
             var plan = ForecastExtensions.BuildDefaultForecastPlan(phase, model.Method);
+            if (plan == null)
+            {
+                return null;
+            }
             plan.DateVariable = workspace.GetVariableFromName(model.DateVariableName);
             plan.CumVariable = workspace.GetVariableFromName(model.CumVariableName);
             plan.RateVariable = workspace.GetVariableFromName(model.RateVariableName);
