@@ -1,6 +1,7 @@
 namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
 {
     using System;
+    using System.Globalization;
     using System.Linq;
     using System.Drawing;
     using System.Xml.Linq;
@@ -125,12 +126,12 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
         private static string GetWidth(string input)
         {
             double temp;
-            if (!double.TryParse(input, out temp))
+            if (!double.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out temp))
             {
                 temp = 40;
             }
 
-            return (24 * 100 * temp / 100).ToString("0.###");
+            return (24 * 100 * temp / 100).ToString("0.###", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -140,12 +141,12 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
         private static string GetHeight(string input)
         {
             double temp;
-            if (!double.TryParse(input, out temp))
+            if (!double.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out temp))
             {
                 temp = 15;
             }
 
-            return Math.Max(40, 18 * 100 * temp / 100).ToString("0.###");
+            return Math.Max(40, 18 * 100 * temp / 100).ToString("0.###", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -154,23 +155,23 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.ConvertersCommon
         private static string DivideBy100(string input)
         {
             double temp;
-            if (!double.TryParse(input, out temp))
+            if (!double.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out temp))
             {
                 temp = 0.1;
             }
 
-            return (temp / 100).ToString("0.###");
+            return (temp / 100).ToString("0.###", CultureInfo.InvariantCulture);
         }
 
         private static string SubtractBy100(string input)
         {
             double temp;
-            if (!double.TryParse(input, out temp))
+            if (!double.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out temp))
             {
                 temp = 90;
             }
 
-            return (100 - temp).ToString("0.###");
+            return (100 - temp).ToString("0.###", CultureInfo.InvariantCulture);
         }
     }
 }
