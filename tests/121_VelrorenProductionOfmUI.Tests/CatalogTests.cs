@@ -90,5 +90,13 @@ namespace Velroren.Production.Ofm.UI.Tests
                 ResourceEnumConverter.GetValues(typeof(DisplayUnitEnum)).Select(v => v.Value));
             Assert.Equal("DayOfWeek_Monday", new ResourceEnumConverter(typeof(DayOfWeek)).ConvertTo(null, null, DayOfWeek.Monday, typeof(string)));
         }
+
+        [Fact]
+        public void Shown_text_converts_back_to_its_enum_value()
+        {
+            Assert.Equal(DisplayUnitEnum.Current, TypeDescriptor.GetConverter(typeof(DisplayUnitEnum)).ConvertFrom("Current Units"));
+            Assert.Equal(FileAttributes.ReadOnly | FileAttributes.Hidden,
+                new ResourceEnumConverter(typeof(FileAttributes)).ConvertFrom("FileAttributes_ReadOnly, FileAttributes_Hidden"));
+        }
     }
 }
