@@ -107,6 +107,26 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.Tests
         }
 
         [Fact]
+        public void Fractional_sizes_and_legend_positions_read_alike_under_a_comma_culture()
+        {
+            var plot = XElement.Parse("<ScatterPlot id='P'><Graphs><Graph><CDFLabel/><Curve><PointSize>4.5</PointSize></Curve>" +
+                "<Legend id='1'><TraceAttrib><Xmin>2.5</Xmin><Ymax>92.5</Ymax></TraceAttrib></Legend></Graph></Graphs></ScatterPlot>");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var bubble = ScatterPlotConverter.Convert(plot, false).XPathSelectElement("//BubblePlot");
+
+                Assert.Equal("9", Text(bubble, "//Curve/PointSize"));
+                Assert.Equal(new[] { "0.075", "0.025" }, new[] { Text(bubble, "Legend/FloatTop"), Text(bubble, "Legend/FloatLeft") });
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void Entity_identifiers_follow_the_group_type_and_the_current_entity()
         {
             var filter = LineEntityIdentifierConverter.Convert(Curve(0, "Oil", "W1", "Active", "0"), 0);
