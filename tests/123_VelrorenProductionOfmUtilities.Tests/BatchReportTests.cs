@@ -58,7 +58,7 @@ namespace Velroren.Production.Ofm.Utilities.Tests
         }
 
         [Fact]
-        public void A_missing_batch_file_is_reported_and_a_bad_date_goes_to_the_log_file()
+        public void A_missing_or_malformed_batch_file_is_reported_and_a_bad_date_goes_to_the_log_file()
         {
             new ExecuteBatchReport("/nonexistent/run.xml");
             Assert.Equal(new[] { "Batch File missing : /nonexistent/run.xml" }, ExecuteBatchReport.ErrorStrings);
@@ -71,6 +71,10 @@ namespace Velroren.Production.Ofm.Utilities.Tests
 
             Assert.Empty(report.Workspaces);
             Assert.NotEmpty(File.ReadAllText(Path.Combine(Path.GetDirectoryName(batch), "bad.log")));
+
+            // Without a log file the failure still reaches the messages.
+            new ExecuteBatchReport(WriteBatch("<reporttestsuite><workspace"));
+            Assert.NotEmpty(ExecuteBatchReport.ErrorStrings);
         }
 
         [Fact]
