@@ -127,6 +127,14 @@ namespace Velroren.Production.Ofm.UpgradeTo2017.Tests
         }
 
         [Fact]
+        public void A_font_without_an_id_is_still_converted()
+        {
+            var font = LineFontConverter.Convert(XElement.Parse("<Header><OfmFont><FaceName>Arial</FaceName></OfmFont></Header>"), "OfmFont");
+
+            Assert.Equal("Arial", Text(font, "Name"));
+        }
+
+        [Fact]
         public void Entity_identifiers_follow_the_group_type_and_the_current_entity()
         {
             var filter = LineEntityIdentifierConverter.Convert(Curve(0, "Oil", "W1", "Active", "0"), 0);
