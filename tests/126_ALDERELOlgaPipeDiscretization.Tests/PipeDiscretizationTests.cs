@@ -53,13 +53,15 @@ namespace ALDEREL.Olga.PipeDiscretization.Tests
         [Fact]
         public void Discretize_MaxCountStopsTheRemesh()
         {
-            // With room for few cells, the joint between a short and a long pipe is refined once only.
+            // With room for few cells, the remesh of the joint between a short and a long pipe stops
+            // early, and leaves no zero-length cell behind.
             var few = Pipes(1.0, 1000.0);
             PipeDiscretization.Discretize(few, 1, 10000.0, 2);
             var many = Pipes(1.0, 1000.0);
             PipeDiscretization.Discretize(many, 1, 10000.0, 1000);
 
             Assert.True(few[1].Count <= 2);
+            Assert.All(few.SelectMany(p => p.SectionLengths), s => Assert.True(s > 0.0));
             Assert.True(many[1].Count > 5);
             Assert.Equal(1000.0, few[1].SectionLengths.Sum(), 6);
             Assert.Equal(1000.0, many[1].SectionLengths.Sum(), 6);
@@ -68,11 +70,15 @@ namespace ALDEREL.Olga.PipeDiscretization.Tests
         [Fact]
         public void Discretize_SplitsCellsLongerThanTheMaximum()
         {
-            // A single pipe only passes the final split: 25 long with cells of at most 10 -> 3 cells.
+            // A single pipe is cut evenly into cells of at most the maximum: 25 long with cells of at
+            // most 10 -> 3 cells; 205 with at most 100 -> 3 cells, not 2 of 102.5.
             var pipes = new List<PipeDef> { new PipeDef(25.0, 1, 100.0) };
             PipeDiscretization.Discretize(pipes, 1, 10.0, 100);
             Assert.Equal(25.0, pipes[0].SectionLengths.Sum(), 9);
             Assert.All(pipes[0].SectionLengths, s => Assert.True(s <= 10.0));
+            var single = Pipes(205.0);
+            PipeDiscretization.Discretize(single, 2, 100.0, 1000);
+            Assert.All(single[0].SectionLengths, s => Assert.True(s <= 100.0));
         }
     }
 }
