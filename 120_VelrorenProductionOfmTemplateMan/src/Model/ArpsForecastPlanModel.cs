@@ -130,8 +130,8 @@ namespace Velroren.Production.Ofm.TemplateManager.Model
                 }
             }
 
-            // When no phase has the stored name this gives null, and the next default-plan call
-            // throws NullReferenceException.
+            // When no phase has the stored name this gives null, and the plan is then built with
+            // a null phase.
             ForecastPhase phase = viewModel.Phases.FirstOrDefault(x => x.Name == model.PhaseName);
             Variable dateVariable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(model.DateVariableName);
             Variable rateVariable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(model.RateVariableName);

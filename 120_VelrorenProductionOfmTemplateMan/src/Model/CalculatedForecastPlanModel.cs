@@ -81,8 +81,8 @@ namespace Velroren.Production.Ofm.TemplateManager.Model
                 return null;
             }
 
-            // FirstOrDefault gives null when no phase has the stored name, and the next step then
-            // throws NullReferenceException on phase.
+            // FirstOrDefault gives null when no phase has the stored name, and the plan is then
+            // built with a null phase.
             ForecastPhase phase = viewModel.Phases.FirstOrDefault(x => x.Name == model.PhaseName);
             Variable dateVariable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(model.DateVariableName);
             Variable rateVariable = TemplateManagerAnalysis.WorkspaceService.GetVariableFromName(model.RateVariableName);
