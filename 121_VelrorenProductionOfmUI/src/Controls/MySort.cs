@@ -24,6 +24,8 @@ namespace Velroren.Production.Ofm.UI.Controls
         /// </summary>
         public delegate int TwoArgDelegateParameter(ParameterVariable arg1, ParameterVariable arg2);
 
+        // Columns with no case below, such as UnitsMultiplier and the Catalog columns, and columns
+        // that are no IOfmColumn report every pair as equal and keep the current order.
         TwoArgDelegate myCompare = (CalculatedVariable a, CalculatedVariable b) => 0;
         TwoArgDelegateParameter myCompareParameter = (ParameterVariable a, ParameterVariable b) => 0;
 
@@ -34,8 +36,7 @@ namespace Velroren.Production.Ofm.UI.Controls
         bool _isCalcVar = true;
 
         /// <summary>
-        /// Builds the comparison once per sort. If the column does not implement IOfmColumn,
-        /// no delegate is set and the rows keep their current order.
+        /// Builds the comparison once per sort.
         /// </summary>
         public MySort(ListSortDirection direction, DataGridColumn column, Boolean isCalc)
         {
@@ -386,15 +387,6 @@ namespace Velroren.Production.Ofm.UI.Controls
                                 return GetFacetDisplayName(a.Meassurement).CompareTo(GetFacetDisplayName(b.Meassurement)) * dir;
                             };
                         }
-                        break;
-                    // Columns with no case here, such as UnitsMultiplier and the Catalog columns,
-                    // report every pair as equal and keep the current order, for calculated and
-                    // parameter rows alike.
-                    default:
-                        myCompare = (CalculatedVariable a, CalculatedVariable b) =>
-                        {
-                            return 0;
-                        };
                         break;
                 }
             }
