@@ -23,18 +23,18 @@ namespace ESRI.ArcGIS.PE {
             // positive.
             mCode = -1;
             mID = 0x0;
-            mName = ((string) (null));
-            mAuthName = ((string) (null));
-            mAuthVersion = ((string) (null));
+            mName = null;
+            mAuthName = null;
+            mAuthVersion = null;
         }
 
         /// <summary>
         /// Clears only the strings. Type, code, status and ID keep their values.
         /// </summary>
         public void Delete() {
-            mName = ((string) (null));
-            mAuthName = ((string) (null));
-            mAuthVersion = ((string) (null));
+            mName = null;
+            mAuthName = null;
+            mAuthVersion = null;
         }
 
         public PeHeader clone() {
@@ -123,13 +123,13 @@ namespace ESRI.ArcGIS.PE {
 
         private void init() {
             mHdr = new PeHeader(0x80);
-            mAuthority = ((PeAuthority) (null));
-            mMetadata = ((PeMetadata) (null));
-            mGeogcs1 = ((PeGeogcs) (null));
-            mGeogcs2 = ((PeGeogcs) (null));
-            mMethod = ((PeMethod) (null));
-            mParameters = ((PeParameter[]) (null));
-            mGTconstants = ((PeConstants) (null));
+            mAuthority = null;
+            mMetadata = null;
+            mGeogcs1 = null;
+            mGeogcs2 = null;
+            mMethod = null;
+            mParameters = null;
+            mGTconstants = null;
             mConstStatus = 0x0;
         }
 
@@ -165,12 +165,12 @@ namespace ESRI.ArcGIS.PE {
             // normalized names. Status 1 marks an object built from arguments, and parse sets 2.
             mHdr.setName(PeSynonym.lookup(name, PeGeogtranSyns.getList()));
             mHdr.setStatus(0x1);
-            mAuthority = ((PeAuthority) (null));
+            mAuthority = null;
             mGeogcs1 = geogcs1;
             mGeogcs2 = geogcs2;
             mMethod = method;
             mParameters = parameters;
-            mGTconstants = ((PeConstants) (null));
+            mGTconstants = null;
         }
 
         /// <summary>
@@ -229,10 +229,10 @@ namespace ESRI.ArcGIS.PE {
             geogtran.mGeogcs2 = ((PeGeogcs) (mGeogcs2.clone()));
             geogtran.mMethod = ((PeMethod) (mMethod.clone()));
             geogtran.mParameters = new PeParameter[0x10];
-            geogtran.mGTconstants = ((PeConstants) (null));
+            geogtran.mGTconstants = null;
             for (int i = 0x0; (i) < (0x10); i++) {
                 if ((null) == (mParameters[i])) {
-                    geogtran.mParameters[i] = ((PeParameter) (null));
+                    geogtran.mParameters[i] = null;
                 } else {
                     geogtran.mParameters[i] = ((PeParameter) (mParameters[i].clone()));
                 }
@@ -252,49 +252,49 @@ namespace ESRI.ArcGIS.PE {
             }
 
 
-            mAuthority = ((PeAuthority) (null));
+            mAuthority = null;
             if ((null) != (mMetadata)) {
                 mMetadata.Delete();
             }
 
 
-            mMetadata = ((PeMetadata) (null));
+            mMetadata = null;
             if ((null) != (mGeogcs1)) {
                 mGeogcs1.Delete();
             }
 
 
-            mGeogcs1 = ((PeGeogcs) (null));
+            mGeogcs1 = null;
             if ((null) != (mGeogcs2)) {
                 mGeogcs2.Delete();
             }
 
 
-            mGeogcs2 = ((PeGeogcs) (null));
+            mGeogcs2 = null;
             if ((null) != (mMethod)) {
                 mMethod.Delete();
             }
 
 
-            mMethod = ((PeMethod) (null));
+            mMethod = null;
             if ((null) != (mGTconstants)) {
                 mGTconstants.Delete();
             }
 
 
-            mGTconstants = ((PeConstants) (null));
+            mGTconstants = null;
             if ((null) != (mParameters)) {
                 for (int i = 0x0; (i) < (0x10); i++) {
                     if ((null) != (mParameters[i])) {
                         mParameters[i].Delete();
-                        mParameters[i] = ((PeParameter) (null));
+                        mParameters[i] = null;
                     }
 
                 }
             }
 
 
-            mParameters = ((PeParameter[]) (null));
+            mParameters = null;
         }
 
         public override bool isEqual(PeObject peobj) {
@@ -390,7 +390,7 @@ namespace ESRI.ArcGIS.PE {
                     mAuthority = new PeAuthority(mHdr);
 
                 } catch (PeProjectionException) {
-                    mAuthority = ((PeAuthority) (null));
+                    mAuthority = null;
                 }
 
 
@@ -398,7 +398,7 @@ namespace ESRI.ArcGIS.PE {
             }
 
 
-            return ((PeAuthority) (null));
+            return null;
         }
 
         /// <summary>
@@ -487,7 +487,7 @@ namespace ESRI.ArcGIS.PE {
         public void unloadConstants() {
             if ((null) != (mGTconstants)) {
                 mGTconstants.Delete();
-                mGTconstants = ((PeConstants) (null));
+                mGTconstants = null;
                 mConstStatus = 0x0;
             }
 
@@ -507,13 +507,13 @@ namespace ESRI.ArcGIS.PE {
         /// GEOGCS and the METHOD are found, so a throw leaves this object as init() left it.
         /// </summary>
         internal int parse(PeTokenList tl, int start) {
-            PeAuthority peauthority = ((PeAuthority) (null));
-            PeMetadata pemetadata = ((PeMetadata) (null));
-            PeGeogcs pegeogcs = ((PeGeogcs) (null));
-            PeGeogcs pegeogcs2 = ((PeGeogcs) (null));
-            PeMethod pemethod = ((PeMethod) (null));
+            PeAuthority peauthority = null;
+            PeMetadata pemetadata = null;
+            PeGeogcs pegeogcs = null;
+            PeGeogcs pegeogcs2 = null;
+            PeMethod pemethod = null;
             PeParameter[] peparameterArray = null;
-            string gtranName = ((string) (null));
+            string gtranName = null;
             int next = 0x0;
             if ((start) >= (tl.getSize())) {
                 throw new PeProjectionException("PeGeogtran.parse()", 0x1ce, PeConvert.itoa(start));
@@ -524,7 +524,7 @@ namespace ESRI.ArcGIS.PE {
             // clone, Delete, isEqual and toString all walk the same 16 slots.
             peparameterArray = new PeParameter[0x10];
             for (int k = 0x0; (k) < (0x10); k++) {
-                peparameterArray[k] = ((PeParameter) (null));
+                peparameterArray[k] = null;
             }
 
             // The subtree ends at the first later token whose level is not deeper than the
@@ -714,7 +714,7 @@ namespace ESRI.ArcGIS.PE {
         /// </summary>
         private void init() {
             mHdr = new PeHeader(0x4000000);
-            mAuthority = ((PeAuthority) (null));
+            mAuthority = null;
             mFactor = 0.0;
             mRefcode = 0x0;
         }
@@ -744,9 +744,9 @@ namespace ESRI.ArcGIS.PE {
             init();
             mHdr.setName(fixName(name));
             mHdr.setStatus(0x1);
-            mPlural = ((string) (null));
-            mAbbr = ((string) (null));
-            mAuthority = ((PeAuthority) (null));
+            mPlural = null;
+            mAbbr = null;
+            mAuthority = null;
             mFactor = factor;
             mRefcode = 0x0;
         }
@@ -768,7 +768,7 @@ namespace ESRI.ArcGIS.PE {
             mDisplay = display;
             mPlural = plural;
             mAbbr = abbr;
-            mAuthority = ((PeAuthority) (null));
+            mAuthority = null;
             mFactor = factor;
             mRefcode = 0x0;
         }
@@ -835,9 +835,9 @@ namespace ESRI.ArcGIS.PE {
         }
 
         public override void Delete() {
-            mDisplay = ((string) (null));
-            mPlural = ((string) (null));
-            mAbbr = ((string) (null));
+            mDisplay = null;
+            mPlural = null;
+            mAbbr = null;
             mHdr.Delete();
             mHdr = null;
             if ((null) != (mAuthority)) {
@@ -845,7 +845,7 @@ namespace ESRI.ArcGIS.PE {
             }
 
 
-            mAuthority = ((PeAuthority) (null));
+            mAuthority = null;
         }
 
         public override bool isEqual(PeObject peobj) {
@@ -907,7 +907,7 @@ namespace ESRI.ArcGIS.PE {
                     mAuthority = new PeAuthority(mHdr);
 
                 } catch (PeProjectionException) {
-                    mAuthority = ((PeAuthority) (null));
+                    mAuthority = null;
                 }
 
 
@@ -915,7 +915,7 @@ namespace ESRI.ArcGIS.PE {
             }
 
 
-            return ((PeAuthority) (null));
+            return null;
         }
 
         public override void setAuth(PeAuthority authority) {
@@ -944,11 +944,11 @@ namespace ESRI.ArcGIS.PE {
         }
 
         internal int parse(PeTokenList tl, int start) {
-            PeAuthority peauthority = ((PeAuthority) (null));
-            string name = ((string) (null));
-            string display = ((string) (null));
-            string plural = ((string) (null));
-            string abbr = ((string) (null));
+            PeAuthority peauthority = null;
+            string name = null;
+            string display = null;
+            string plural = null;
+            string abbr = null;
             double factor = 0.0;
             int next = 0x0;
             if ((start) >= (tl.getSize())) {
@@ -1059,7 +1059,7 @@ namespace ESRI.ArcGIS.PE {
 
             }
 
-            return ((PeUnitTblEntry) (null));
+            return null;
         }
 
         public static double getAreaunitFactorFromCode(int areaunit_code) {
