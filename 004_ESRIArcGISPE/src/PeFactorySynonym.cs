@@ -41,14 +41,14 @@ namespace ESRI.ArcGIS.PE {
 		    }
 		    PeDatabaseKeySynonym keyp = new PeDatabaseKeySynonym(name, auth);
 		    // The call differs from the one in lookupByName only in its last argument.
-		    PeFactoryObj obj1 = PeDatabase.Search(0, null, type, 4, keyp, 4);
-		    if (obj1 == null) {
+		    PeFactoryObj found = PeDatabase.Search(0, null, type, 4, keyp, 4);
+		    if (found == null) {
 			    return null;
 		    }
 
 		    /* Found it.
 		    */
-            PeFactoryObjSynonym obj = (PeFactoryObjSynonym)obj1;
+            PeFactoryObjSynonym obj = (PeFactoryObjSynonym)found;
             return new PeFactorySynonym(obj.syn_name,obj.act_name,obj.auth_name,obj.mistake);
 	    }
 
@@ -62,15 +62,15 @@ namespace ESRI.ArcGIS.PE {
 			    return null;
 		    }
 		    PeDatabaseKeySynonym keyp = new PeDatabaseKeySynonym(name, auth);
-		    PeFactoryObj obj1 = PeDatabase.Search(0, null, type, 4, keyp,
+		    PeFactoryObj found = PeDatabase.Search(0, null, type, 4, keyp,
 			    5);
-		    if (obj1 == null) {
+		    if (found == null) {
 			    return null;
 		    }
 
 		    /* Found it.
 		    */
-	        PeFactoryObjSynonym obj = (PeFactoryObjSynonym)obj1;
+	        PeFactoryObjSynonym obj = (PeFactoryObjSynonym)found;
             return new PeFactorySynonym(obj.syn_name, obj.act_name, obj.auth_name, obj.mistake);
 	    }
     }

@@ -11,40 +11,40 @@ namespace ESRI.ArcGIS.PE
         internal static PeHorizon[] horizonGCS(double[] sph, double[] parm)
         {
             PeHorizon[] horizonArray = null;
-            double num = parm[2];
-            double num2 = 6.2831853071795862;
-            double num3 = 0.017453292519943295;
-            double num4 = 0.0;
-            double num5 = 0.0;
-            double num6 = 0.0;
-            int num7 = 0;
-            num = PeMath.delta(num);
+            double centralMeridian = parm[2];
+            double twoPi = 6.2831853071795862;
+            double oneDegree = 0.017453292519943295;
+            double oppositeMeridian = 0.0;
+            double startLongitude = 0.0;
+            double endLongitude = 0.0;
+            int replicate = 0;
+            centralMeridian = PeMath.delta(centralMeridian);
             // The horizon starts at the meridian opposite the central one (parm[2]). For 0.5 rad
             // that is -π + 0.5 ≈ -2.6416.
-            num4 = num > 0.0 ? (-3.1415926535897931 + num) : (3.1415926535897931 + num);
+            oppositeMeridian = centralMeridian > 0.0 ? (-3.1415926535897931 + centralMeridian) : (3.1415926535897931 + centralMeridian);
             // If that meridian lies within 2e-7 of 0, replicate is 2; otherwise it is 3. In every
             // case the range spans 2π, pulled in by 2e-7 rad at each end.
-            if (PeMacros.PE_ABS(num4) <= 2e-07)
+            if (PeMacros.PE_ABS(oppositeMeridian) <= 2e-07)
             {
-                num5 = num4 + 2e-07;
-                num6 = num4 + num2 - 2e-07;
-                num7 = 2;
+                startLongitude = oppositeMeridian + 2e-07;
+                endLongitude = oppositeMeridian + twoPi - 2e-07;
+                replicate = 2;
             }
             else
             {
-                if (num4 < 0.0)
+                if (oppositeMeridian < 0.0)
                 {
-                    num5 = num4 + 2e-07;
-                    num6 = num4 + num2 - 2e-07;
-                    num7 = 3;
+                    startLongitude = oppositeMeridian + 2e-07;
+                    endLongitude = oppositeMeridian + twoPi - 2e-07;
+                    replicate = 3;
                 }
                 else
                 {
-                    if (num4 > 0.0)
+                    if (oppositeMeridian > 0.0)
                     {
-                        num5 = num4 - num2 + 2e-07;
-                        num6 = num4 - 2e-07;
-                        num7 = 3;
+                        startLongitude = oppositeMeridian - twoPi + 2e-07;
+                        endLongitude = oppositeMeridian - 2e-07;
+                        replicate = 3;
                     }
                 }
             }
@@ -57,17 +57,17 @@ namespace ESRI.ArcGIS.PE
                 horizonArray[0].nump = 1;
                 horizonArray[0].kind = 0;
                 horizonArray[0].inclusive = 1;
-                horizonArray[0].replicate = num7;
+                horizonArray[0].replicate = replicate;
                 horizonArray[0].size = 2;
                 horizonArray[0].coord = new double[horizonArray[0].size, 2];
                 if (horizonArray[0].coord != null)
                 {
-                    horizonArray[0].coord[0, 0] = num5;
+                    horizonArray[0].coord[0, 0] = startLongitude;
                     // Latitude stops one degree short of each pole, because Mercator y becomes
                     // infinite at the poles.
-                    horizonArray[0].coord[0, 1] = -1.5707963267948966 + num3;
-                    horizonArray[0].coord[1, 0] = num6;
-                    horizonArray[0].coord[1, 1] = 1.5707963267948966 - num3;
+                    horizonArray[0].coord[0, 1] = -1.5707963267948966 + oneDegree;
+                    horizonArray[0].coord[1, 0] = endLongitude;
+                    horizonArray[0].coord[1, 1] = 1.5707963267948966 - oneDegree;
                 }
                 else
                 {
@@ -80,39 +80,39 @@ namespace ESRI.ArcGIS.PE
         internal static PeHorizon[] horizonPCS(double[] sph, double[] parm)
         {
             PeHorizon[] horizonArray = null;
-            double num = sph[0];
-            double num2 = sph[1];
-            double num3 = parm[3];
-            double num4 = 0.017453292519943295;
-            double num5;
-            if (PeMacros.PE_SPHERE(num2))
+            double semimajor = sph[0];
+            double eSquared = sph[1];
+            double standardParallel = parm[3];
+            double oneDegree = 0.017453292519943295;
+            double scaledAxis;
+            if (PeMacros.PE_SPHERE(eSquared))
             {
-                num5 = num * System.Math.Cos(num3);
+                scaledAxis = semimajor * System.Math.Cos(standardParallel);
             }
             else
             {
                 // Scale along parallel parm[3] is a·cos(parm[3]) on a sphere; w corrects this for
-                // the ellipsoid. For a = 6378137 and parm[3] = 0, num5 = a.
-                num5 = num * System.Math.Cos(num3) / PeMath.w(num2, num3);
+                // the ellipsoid. For a = 6378137 and parm[3] = 0, scaledAxis = a.
+                scaledAxis = semimajor * System.Math.Cos(standardParallel) / PeMath.w(eSquared, standardParallel);
             }
-            double num6 = num5 * -3.1415926535897931;
-            double num7;
-            double num9 = num5 * 3.1415926535897931;
-            double num8;
-            if (PeMacros.PE_SPHERE(num2))
+            double xMin = scaledAxis * -3.1415926535897931;
+            double yMin;
+            double xMax = scaledAxis * 3.1415926535897931;
+            double yMax;
+            if (PeMacros.PE_SPHERE(eSquared))
             {
                 // On that sphere, ±89° gives y ≈ ±3.024e7 and x ≈ ±2.0038e7.
-                num7 = num5 * System.Math.Log(System.Math.Tan(0.78539816339744828 + (-1.5707963267948966 + num4) / 2.0));
-                num8 = num5 * System.Math.Log(System.Math.Tan(0.78539816339744828 + (1.5707963267948966 - num4) / 2.0));
+                yMin = scaledAxis * System.Math.Log(System.Math.Tan(0.78539816339744828 + (-1.5707963267948966 + oneDegree) / 2.0));
+                yMax = scaledAxis * System.Math.Log(System.Math.Tan(0.78539816339744828 + (1.5707963267948966 - oneDegree) / 2.0));
             }
             else
             {
                 // On the ellipsoid, y uses the latitude from phi_to_chi in place of the geodetic
                 // one.
-                double num10 = PeMath.phi_to_chi(num2, -1.5707963267948966 + num4);
-                num7 = num5 * System.Math.Log(System.Math.Tan(0.78539816339744828 + num10 / 2.0));
-                num10 = PeMath.phi_to_chi(num2, 1.5707963267948966 - num4);
-                num8 = num5 * System.Math.Log(System.Math.Tan(0.78539816339744828 + num10 / 2.0));
+                double conformalLatitude = PeMath.phi_to_chi(eSquared, -1.5707963267948966 + oneDegree);
+                yMin = scaledAxis * System.Math.Log(System.Math.Tan(0.78539816339744828 + conformalLatitude / 2.0));
+                conformalLatitude = PeMath.phi_to_chi(eSquared, 1.5707963267948966 - oneDegree);
+                yMax = scaledAxis * System.Math.Log(System.Math.Tan(0.78539816339744828 + conformalLatitude / 2.0));
             }
             horizonArray = new PeHorizon[]
             {
@@ -128,12 +128,12 @@ namespace ESRI.ArcGIS.PE
                 horizonArray[0].coord = new double[horizonArray[0].size, 2];
                 if (horizonArray[0].coord != null)
                 {
-                    // x is pulled in by 1e-6 projected units so it stays inside ±π·num5. This
+                    // x is pulled in by 1e-6 projected units so it stays inside ±π·scaledAxis. This
                     // horizon is not replicated.
-                    horizonArray[0].coord[0, 0] = num6 + 1e-06;
-                    horizonArray[0].coord[0, 1] = num7;
-                    horizonArray[0].coord[1, 0] = num9 - 1e-06;
-                    horizonArray[0].coord[1, 1] = num8;
+                    horizonArray[0].coord[0, 0] = xMin + 1e-06;
+                    horizonArray[0].coord[0, 1] = yMin;
+                    horizonArray[0].coord[1, 0] = xMax - 1e-06;
+                    horizonArray[0].coord[1, 1] = yMax;
                 }
                 else
                 {
@@ -169,13 +169,12 @@ namespace ESRI.ArcGIS.PE
 
         internal static bool pcsminmax(PeProjcs projcs, double[] xymin, double[] xymax)
         {
-            int num = 2;
-            int num2 = num;
-            double num3 = 0.017453292519943295;
+            int pointCount = 2;
+            double oneDegree = 0.017453292519943295;
             // The result stays false only if cloning fails; xymin and xymax are then left
             // unchanged.
             bool result = false;
-            double[,] array = new double[num, 2];
+            double[,] corners = new double[pointCount, 2];
             // A clone is used so that setting the central meridian to 0 leaves the caller's projcs
             // unchanged.
             PeProjcs peProjcs = (PeProjcs)projcs.clone();
@@ -184,8 +183,8 @@ namespace ESRI.ArcGIS.PE
                 PeAngunit unit = peProjcs.getGeogcs().getUnit();
                 double unitFactor = unit.getUnitFactor();
                 // Converts radians to the geographic unit. In degrees this gives 89 and 180.
-                double num4 = (1.5707963267948966 - num3) / unitFactor;
-                double num5 = 3.1415926535897931 / unitFactor;
+                double maxLatitude = (1.5707963267948966 - oneDegree) / unitFactor;
+                double maxLongitude = 3.1415926535897931 / unitFactor;
                 PeParameter[] parameters = peProjcs.getParameters();
                 if (parameters[2] != null)
                 {
@@ -197,13 +196,13 @@ namespace ESRI.ArcGIS.PE
                     // on meridian 0.
                     parameters[2] = PeParameter.fromArgs("", 0.0);
                 }
-                array[0, 0] = -num5;
-                array[0, 1] = -num4;
-                array[1, 0] = num5;
-                array[1, 1] = num4;
+                corners[0, 0] = -maxLongitude;
+                corners[0, 1] = -maxLatitude;
+                corners[1, 0] = maxLongitude;
+                corners[1, 1] = maxLatitude;
                 // The corners are projected in place, then reduced to min and max.
-                PeCSTransformations.geogToProj(peProjcs, num2, array);
-                PeMath2.pe_xyminmax_from_coordarray(array, num2, xymin, xymax);
+                PeCSTransformations.geogToProj(peProjcs, pointCount, corners);
+                PeMath2.pe_xyminmax_from_coordarray(corners, pointCount, xymin, xymax);
                 result = true;
                 peProjcs.Delete();
             }

@@ -9,11 +9,11 @@ namespace ESRI.ArcGIS.PE
 		internal static int forward(double[] sph, double[] parm, int n_in, double[,] coord, int[] iconst, double[] dconst)
 		{
 			PeConstants peConstants = null;
-			double num = sph[0];
-			double num2 = sph[1];
-			int num3;
+			double semimajor = sph[0];
+			double eSquared = sph[1];
+			int radiusOption;
 			int result;
-			if (PeMacros.PE_SPHERE(num2))
+			if (PeMacros.PE_SPHERE(eSquared))
 			{
 				result = PePrjLambertAzimuthalEqualArea.forward(sph, parm, n_in, coord, iconst, dconst);
 			}
@@ -21,7 +21,7 @@ namespace ESRI.ArcGIS.PE
 			{
 				// parm[12] picks the auxiliary sphere radius. The + 0.001 keeps a stored 2.9999999
 				// from truncating to 2.
-				num3 = (int)(parm[12] + 0.001);
+				radiusOption = (int)(parm[12] + 0.001);
 				if (dconst == null)
 				{
 					peConstants = PePrjLambertAzimuthalEqualAreaAuxiliarySphere.constants(sph, parm);
@@ -33,58 +33,57 @@ namespace ESRI.ArcGIS.PE
 					dconst = peConstants.getDvals();
 					iconst = peConstants.getIvals();
 				}
-				double[] array = new double[dconst.Length - 3];
-				Array.Copy(dconst, 3, array, 0, array.Length);
-				bool flag = false;
-				double num5;
-				int num4 = num3;
+				double[] authalicConstants = new double[dconst.Length - 3];
+				Array.Copy(dconst, 3, authalicConstants, 0, authalicConstants.Length);
+				bool authalic = false;
+				double radius;
 				// Option 0 or unknown uses the axis, 1 uses axis × sqrt(1 - sph[1]), and 2 and 3
 				// use the authalic radius. Option 3 also projects authalic rather than geodetic
 				// latitudes.
-				switch (num4)
+				switch (radiusOption)
 				{
 				case 0:
-					num5 = num;
+					radius = semimajor;
 					break;
 				case 1:
-					num5 = num * Math.Sqrt(1.0 - num2);
+					radius = semimajor * Math.Sqrt(1.0 - eSquared);
 					break;
 				case 2:
-					num5 = PeMath.auth_r(num, num2);
+					radius = PeMath.auth_r(semimajor, eSquared);
 					break;
 				case 3:
-					num5 = PeMath.auth_r(num, num2);
+					radius = PeMath.auth_r(semimajor, eSquared);
 					// This writes into a copy of the caller's parm array.
 					parm = (double[])parm.Clone();
-					parm[6] = PeMath3.phi_to_beta_wconst(num2, parm[6], array);
-					flag = true;
+					parm[6] = PeMath3.phi_to_beta_wconst(eSquared, parm[6], authalicConstants);
+					authalic = true;
 					break;
 				default:
-					num5 = num;
+					radius = semimajor;
 					break;
 				}
-				if (flag)
+				if (authalic)
 				{
 					// Latitudes are converted in coord before projecting.
 					for (int i = 0; i < n_in; i++)
 					{
-						coord[i, 1] = PeMath3.phi_to_beta_wconst(num2, coord[i, 1], array);
+						coord[i, 1] = PeMath3.phi_to_beta_wconst(eSquared, coord[i, 1], authalicConstants);
 					}
 				}
 				// Passing sph[1] = 0 makes the base projection treat the radius as a sphere.
 				double[] dparm = new double[]
 				{
-					num5,
+					radius,
 					0.0
 				};
 				result = PePrjLambertAzimuthalEqualArea.forward(dparm, parm, n_in, coord, iconst, dconst);
 				// The converted latitudes are put back only when the base call reports zero
 				// points.
-				if (result == 0 && flag)
+				if (result == 0 && authalic)
 				{
 					for (int i = 0; i < n_in; i++)
 					{
-						coord[i, 1] = PeMath3.beta_to_phi_wconst(num2, coord[i, 1], array);
+						coord[i, 1] = PeMath3.beta_to_phi_wconst(eSquared, coord[i, 1], authalicConstants);
 					}
 				}
 			}
@@ -94,17 +93,17 @@ namespace ESRI.ArcGIS.PE
 		internal static int inverse(double[] sph, double[] parm, int n_in, double[,] coord, int[] iconst, double[] dconst)
 		{
 			PeConstants peConstants = null;
-			double num = sph[0];
-			double num2 = sph[1];
-			int num3;
+			double semimajor = sph[0];
+			double eSquared = sph[1];
+			int radiusOption;
 			int result;
-			if (PeMacros.PE_SPHERE(num2))
+			if (PeMacros.PE_SPHERE(eSquared))
 			{
 				result = PePrjLambertAzimuthalEqualArea.inverse(sph, parm, n_in, coord, iconst, dconst);
 			}
 			else
 			{
-				num3 = (int)(parm[12] + 0.001);
+				radiusOption = (int)(parm[12] + 0.001);
 				if (dconst == null)
 				{
 					peConstants = PePrjLambertAzimuthalEqualAreaAuxiliarySphere.constants(sph, parm);
@@ -116,45 +115,44 @@ namespace ESRI.ArcGIS.PE
 					dconst = peConstants.getDvals();
 					iconst = peConstants.getIvals();
 				}
-				double[] array = new double[dconst.Length - 3];
-				Array.Copy(dconst, 3, array, 0, array.Length);
-				bool flag = false;
-				double num5;
-				int num4 = num3;
-				switch (num4)
+				double[] authalicConstants = new double[dconst.Length - 3];
+				Array.Copy(dconst, 3, authalicConstants, 0, authalicConstants.Length);
+				bool authalic = false;
+				double radius;
+				switch (radiusOption)
 				{
 				case 0:
-					num5 = num;
+					radius = semimajor;
 					break;
 				case 1:
-					num5 = num * Math.Sqrt(1.0 - num2);
+					radius = semimajor * Math.Sqrt(1.0 - eSquared);
 					break;
 				case 2:
-					num5 = PeMath.auth_r(num, num2);
+					radius = PeMath.auth_r(semimajor, eSquared);
 					break;
 				case 3:
-					num5 = PeMath.auth_r(num, num2);
+					radius = PeMath.auth_r(semimajor, eSquared);
 					parm = (double[])parm.Clone();
-					parm[6] = PeMath3.phi_to_beta_wconst(num2, parm[6], array);
-					flag = true;
+					parm[6] = PeMath3.phi_to_beta_wconst(eSquared, parm[6], authalicConstants);
+					authalic = true;
 					break;
 				default:
-					num5 = num;
+					radius = semimajor;
 					break;
 				}
 				double[] dparm = new double[]
 				{
-					num5,
+					radius,
 					0.0
 				};
 				result = PePrjLambertAzimuthalEqualArea.inverse(dparm, parm, n_in, coord, iconst, dconst);
 				// The base projection returns authalic latitudes, which are converted to geodetic
 				// only when points were converted.
-				if (result != 0 && flag)
+				if (result != 0 && authalic)
 				{
 					for (int i = 0; i < n_in; i++)
 					{
-						coord[i, 1] = PeMath3.beta_to_phi_wconst(num2, coord[i, 1], array);
+						coord[i, 1] = PeMath3.beta_to_phi_wconst(eSquared, coord[i, 1], authalicConstants);
 					}
 				}
 			}
@@ -168,78 +166,77 @@ namespace ESRI.ArcGIS.PE
 		/// </summary>
 		internal static PeConstants constants(double[] sph, double[] parm)
 		{
-			double num = sph[0];
-			double num2 = sph[1];
-			double num3 = parm[6];
-			int num4 = (int)(parm[12] + 0.001);
-			int[] array = null;
-			double[] array2 = null;
-			int num5;
-			if (PeMacros.PE_SPHERE(num2))
+			double semimajor = sph[0];
+			double eSquared = sph[1];
+			double originLatitude = parm[6];
+			int radiusOption = (int)(parm[12] + 0.001);
+			int[] ivals = null;
+			double[] dvals = null;
+			int dvalCount;
+			if (PeMacros.PE_SPHERE(eSquared))
 			{
-				num5 = 3;
+				dvalCount = 3;
 			}
-			else if (num4 == 3)
+			else if (radiusOption == 3)
 			{
-				num5 = 21;
-			}
-			else
-			{
-				num5 = 3;
-			}
-			int num7 = 2;
-			array = new int[num7];
-			array2 = new double[num5];
-			array[0] = num7;
-			array[1] = num5;
-			if (PeMacros.PE_SPHERE(num2))
-			{
-				array2[0] = 2.0 * num;
-				array2[1] = Math.Cos(num3);
-				array2[2] = Math.Sin(num3);
+				dvalCount = 21;
 			}
 			else
 			{
-				int num6 = num4;
-				switch (num6)
+				dvalCount = 3;
+			}
+			int ivalCount = 2;
+			ivals = new int[ivalCount];
+			dvals = new double[dvalCount];
+			ivals[0] = ivalCount;
+			ivals[1] = dvalCount;
+			if (PeMacros.PE_SPHERE(eSquared))
+			{
+				dvals[0] = 2.0 * semimajor;
+				dvals[1] = Math.Cos(originLatitude);
+				dvals[2] = Math.Sin(originLatitude);
+			}
+			else
+			{
+				switch (radiusOption)
 				{
 				case 0:
-					array2[0] = 2.0 * num;
-					array2[1] = Math.Cos(num3);
-					array2[2] = Math.Sin(num3);
+					dvals[0] = 2.0 * semimajor;
+					dvals[1] = Math.Cos(originLatitude);
+					dvals[2] = Math.Sin(originLatitude);
 					break;
 				case 1:
-					array2[0] = 2.0 * num * Math.Sqrt(1.0 - num2);
-					array2[1] = Math.Cos(num3);
-					array2[2] = Math.Sin(num3);
+					dvals[0] = 2.0 * semimajor * Math.Sqrt(1.0 - eSquared);
+					dvals[1] = Math.Cos(originLatitude);
+					dvals[2] = Math.Sin(originLatitude);
 					break;
 				case 2:
-					array2[0] = 2.0 * PeMath.auth_r(num, num2);
-					array2[1] = Math.Cos(num3);
-					array2[2] = Math.Sin(num3);
+					dvals[0] = 2.0 * PeMath.auth_r(semimajor, eSquared);
+					dvals[1] = Math.Cos(originLatitude);
+					dvals[2] = Math.Sin(originLatitude);
 					break;
 				case 3:
 				{
-					array2[0] = 2.0 * PeMath.auth_r(num, num2);
-					double[] array3 = new double[array2.Length - 3];
-					PeMath3.beta_authalic_constants(num2, array3, 0);
-					double x = PeMath3.phi_to_beta_wconst(num2, num3, array3);
-					Array.Copy(array3, 0, array2, 3, array3.Length);
-					array2[1] = Math.Cos(x);
-					array2[2] = Math.Sin(x);
+					dvals[0] = 2.0 * PeMath.auth_r(semimajor, eSquared);
+					double[] authalicConstants = new double[dvals.Length - 3];
+					PeMath3.beta_authalic_constants(eSquared, authalicConstants, 0);
+					double x = PeMath3.phi_to_beta_wconst(eSquared, originLatitude, authalicConstants);
+					Array.Copy(authalicConstants, 0, dvals, 3, authalicConstants.Length);
+					dvals[1] = Math.Cos(x);
+					dvals[2] = Math.Sin(x);
 					break;
 				}
 				default:
-					array2[0] = 2.0 * num;
-					array2[1] = Math.Cos(num3);
-					array2[2] = Math.Sin(num3);
+					dvals[0] = 2.0 * semimajor;
+					dvals[1] = Math.Cos(originLatitude);
+					dvals[2] = Math.Sin(originLatitude);
 					break;
 				}
 			}
 			return new PeConstants
 			{
-				ivals = array,
-				dvals = array2
+				ivals = ivals,
+				dvals = dvals
 			};
 		}
 	}

@@ -14,9 +14,9 @@ namespace ESRI.ArcGIS.PE
 		{
 			PeConstants peConstants = null;
 			double _= sph[0];
-			double num = sph[1];
+			double eSquared = sph[1];
 			double _2 = parm[3];
-			double num2 = parm[2];
+			double centralMeridian = parm[2];
 			if (dconst == null)
 			{
 				peConstants = PePrjMercator.constants(sph, parm);
@@ -28,58 +28,58 @@ namespace ESRI.ArcGIS.PE
 				iconst = peConstants.getIvals();
 			}
 			double _3 = dconst[0];
-			double num3 = dconst[1];
-			double[] array = null;
-			double num5;
-			double num6;
+			double scaledAxis = dconst[1];
+			double[] conformalConstants = null;
+			double x;
+			double y;
 			// For an ellipsoid, dconst from index 2 onward holds the conformal latitude constants.
-			if (!PeMacros.PE_SPHERE(num))
+			if (!PeMacros.PE_SPHERE(eSquared))
 			{
-				array = new double[dconst.Length - 2];
-				Array.Copy(dconst, 2, array, 0, dconst.Length - 2);
+				conformalConstants = new double[dconst.Length - 2];
+				Array.Copy(dconst, 2, conformalConstants, 0, dconst.Length - 2);
 			}
-			int num4 = 0;
+			int count = 0;
 			for (int i = 0; i < n_in; i++)
 			{
-				double num7 = coord[i, 1];
+				double latitude = coord[i, 1];
 				// Longitude is taken relative to the central meridian parm[2] and wrapped by
 				// delta.
-				double num8 = PeMath.delta(coord[i, 0] - num2);
-				if (PeMacros.PE_SPHERE(num))
+				double deltaLongitude = PeMath.delta(coord[i, 0] - centralMeridian);
+				if (PeMacros.PE_SPHERE(eSquared))
 				{
 					// tan(pi/4 + phi/2) is infinite at the poles, so the latitude is pulled to
 					// just below pi/2 with its sign kept.
-					if (PeMacros.PE_EQ(PeMacros.PE_ABS(num7), 1.5707963267948966))
+					if (PeMacros.PE_EQ(PeMacros.PE_ABS(latitude), 1.5707963267948966))
 					{
-						num7 = PeMacros.PE_SGN(1.5707963267948855, num7);
+						latitude = PeMacros.PE_SGN(1.5707963267948855, latitude);
 					}
-					num5 = num3 * num8;
-					num6 = num3 * Math.Log(Math.Tan(0.7853981633974483 + num7 / 2.0));
+					x = scaledAxis * deltaLongitude;
+					y = scaledAxis * Math.Log(Math.Tan(0.7853981633974483 + latitude / 2.0));
 				}
 				else
 				{
-					if (PeMacros.PE_EQ(PeMacros.PE_ABS(num7), 1.5707963267948966))
+					if (PeMacros.PE_EQ(PeMacros.PE_ABS(latitude), 1.5707963267948966))
 					{
-						num7 = PeMacros.PE_SGN(1.5707963267948855, num7);
+						latitude = PeMacros.PE_SGN(1.5707963267948855, latitude);
 					}
-					double num9 = PeMath3.phi_to_chi_wconst(num, num7, array);
-					num5 = num3 * num8;
-					num6 = num3 * Math.Log(Math.Tan(0.7853981633974483 + num9 / 2.0));
+					double conformalLatitude = PeMath3.phi_to_chi_wconst(eSquared, latitude, conformalConstants);
+					x = scaledAxis * deltaLongitude;
+					y = scaledAxis * Math.Log(Math.Tan(0.7853981633974483 + conformalLatitude / 2.0));
 				}
-				coord[i, 0] = num5;
-				coord[i, 1] = num6;
-				num4++;
+				coord[i, 0] = x;
+				coord[i, 1] = y;
+				count++;
 			}
-			return num4;
+			return count;
 		}
 
 		internal static int inverse(double[] sph, double[] parm, int n_in, double[,] coord, int[] iconst, double[] dconst)
 		{
 			PeConstants peConstants = null;
 			double _ = sph[0];
-			double num = sph[1];
+			double eSquared = sph[1];
 			double _2 = parm[3];
-			double num2 = parm[2];
+			double centralMeridian = parm[2];
 			if (dconst == null)
 			{
 				peConstants = PePrjMercator.constants(sph, parm);
@@ -91,38 +91,38 @@ namespace ESRI.ArcGIS.PE
 				iconst = peConstants.getIvals();
 			}
 			double _3 = dconst[0];
-			double num3 = dconst[1];
-			double[] array = null;
-			if (!PeMacros.PE_SPHERE(num))
+			double scaledAxis = dconst[1];
+			double[] conformalConstants = null;
+			if (!PeMacros.PE_SPHERE(eSquared))
 			{
-				array = new double[dconst.Length - 2];
-				Array.Copy(dconst, 2, array, 0, dconst.Length - 2);
+				conformalConstants = new double[dconst.Length - 2];
+				Array.Copy(dconst, 2, conformalConstants, 0, dconst.Length - 2);
 			}
-			int num4 = 0;
+			int count = 0;
 			for (int i = 0; i < n_in; i++)
 			{
-				double num5 = coord[i, 0];
-				double num6 = coord[i, 1];
-				double num7;
-				double num8;
-				if (PeMacros.PE_SPHERE(num))
+				double x = coord[i, 0];
+				double y = coord[i, 1];
+				double latitude;
+				double deltaLongitude;
+				if (PeMacros.PE_SPHERE(eSquared))
 				{
 					// Inverse of y = k ln tan(pi/4 + phi/2). On an ellipsoid this gives the
 					// conformal latitude, which is then converted to geodetic.
-					num7 = 1.5707963267948966 - 2.0 * Math.Atan(Math.Exp(-num6 / num3));
-					num8 = num5 / num3;
+					latitude = 1.5707963267948966 - 2.0 * Math.Atan(Math.Exp(-y / scaledAxis));
+					deltaLongitude = x / scaledAxis;
 				}
 				else
 				{
-					double num9 = 1.5707963267948966 - 2.0 * Math.Atan(Math.Exp(-num6 / num3));
-					num7 = PeMath3.chi_to_phi_wconst(num, num9, array);
-					num8 = num5 / num3;
+					double conformalLatitude = 1.5707963267948966 - 2.0 * Math.Atan(Math.Exp(-y / scaledAxis));
+					latitude = PeMath3.chi_to_phi_wconst(eSquared, conformalLatitude, conformalConstants);
+					deltaLongitude = x / scaledAxis;
 				}
-				coord[i, 1] = num7;
-				coord[i, 0] = PeMath.delta(num8 + num2);
-				num4++;
+				coord[i, 1] = latitude;
+				coord[i, 0] = PeMath.delta(deltaLongitude + centralMeridian);
+				count++;
 			}
-			return num4;
+			return count;
 		}
 
 		/// <summary>
@@ -134,32 +134,32 @@ namespace ESRI.ArcGIS.PE
 		internal static PeConstants constants(double[] sph, double[] parm)
 		{
 			PeConstants peConstants = new PeConstants();
-			double num = sph[0];
-			double num2 = sph[1];
-			double num3 = parm[3];
-			int num4 = 2;
-			int num5 = PeMacros.PE_SPHERE(num2) ? 2 : 20;
-			peConstants.ivals = new int[num4];
-			peConstants.dvals = new double[num5];
-			peConstants.ivals[0] = num4;
-			peConstants.ivals[1] = num5;
-			double num8;
-			if (PeMacros.PE_SPHERE(num2))
+			double semimajor = sph[0];
+			double eSquared = sph[1];
+			double standardParallel = parm[3];
+			int ivalCount = 2;
+			int dvalCount = PeMacros.PE_SPHERE(eSquared) ? 2 : 20;
+			peConstants.ivals = new int[ivalCount];
+			peConstants.dvals = new double[dvalCount];
+			peConstants.ivals[0] = ivalCount;
+			peConstants.ivals[1] = dvalCount;
+			double scale;
+			if (PeMacros.PE_SPHERE(eSquared))
 			{
-				num8 = Math.Cos(num3);
+				scale = Math.Cos(standardParallel);
 			}
 			else
 			{
-				double num6 = Math.Cos(num3);
-				double num7 = PeMath.w(num2, num3);
-				num8 = num6 / num7;
-				double[] array = new double[peConstants.dvals.Length - 2];
-				PeMath3.chi_conformal_constants(num2, array, 0);
-				Array.Copy(array, 0, peConstants.dvals, 2, array.Length);
+				double cosParallel = Math.Cos(standardParallel);
+				double w = PeMath.w(eSquared, standardParallel);
+				scale = cosParallel / w;
+				double[] conformalConstants = new double[peConstants.dvals.Length - 2];
+				PeMath3.chi_conformal_constants(eSquared, conformalConstants, 0);
+				Array.Copy(conformalConstants, 0, peConstants.dvals, 2, conformalConstants.Length);
 			}
-			double num9 = num * num8;
-			peConstants.dvals[0] = num8;
-			peConstants.dvals[1] = num9;
+			double scaledAxis = semimajor * scale;
+			peConstants.dvals[0] = scale;
+			peConstants.dvals[1] = scaledAxis;
 			return peConstants;
 		}
 	}

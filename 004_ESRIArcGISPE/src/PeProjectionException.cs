@@ -61,14 +61,14 @@ namespace ESRI.ArcGIS.PE
 			{
 				text += this.mWhere;
 			}
-			string text2 = PeErrtbl_en.find(this.mErrorCode);
-			if (text2 != null)
+			string tableText = PeErrtbl_en.find(this.mErrorCode);
+			if (tableText != null)
 			{
 				if (text.Length > 0)
 				{
 					text += ": ";
 				}
-				text += text2;
+				text += tableText;
 			}
 			if (this.mErrorMsg != null && this.mErrorMsg.Length > 0)
 			{

@@ -142,23 +142,23 @@ namespace ESRI.ArcGIS.PE
 		public override string toString(int mode)
 		{
 			PeAuthority peAuthority = null;
-			int num = mode;
+			int authorityMode = mode;
 			// With bit 2 set, the mode reaches the authority unchanged. With only bit 1 set, the
 			// authority is still written, but the low two bits are cleared first, so mode 1
 			// formats the authority with mode 0.
-			if ((num & 2) != 0)
+			if ((authorityMode & 2) != 0)
 			{
 				peAuthority = this.getAuth();
 			}
-			else if ((num & 1) != 0)
+			else if ((authorityMode & 1) != 0)
 			{
 				peAuthority = this.getAuth();
-				num &= -4;
+				authorityMode &= -4;
 			}
 			// The text holds inverse flattening. A sphere (flattening 0) is written as 0 instead
 			// of infinity, so flattening 0.005 is written as 200.
 			double inverseFlattening = this.mFlattening.Equals(0.0) ? 0.0 : (1.0 / this.mFlattening);
-			string text2 = string.Concat(new string[]
+			string text = string.Concat(new string[]
 			{
 				"spheroid".ToUpperInvariant(),
 				"[\"",
@@ -170,9 +170,9 @@ namespace ESRI.ArcGIS.PE
 			});
 			if (peAuthority != null)
 			{
-				text2 = text2 + "," + peAuthority.toString(num);
+				text = text + "," + peAuthority.toString(authorityMode);
 			}
-			return text2 + "]";
+			return text + "]";
 		}
 
 		public override PeAuthority getAuth()
@@ -235,25 +235,25 @@ namespace ESRI.ArcGIS.PE
 		internal int parse(PeTokenList tl, int start)
 		{
 			PeAuthority peAuthority = null;
-			string str = null;
-			double num = 0.0;
-			double num2 = 0.0;
+			string name = null;
+			double axis = 0.0;
+			double flattening = 0.0;
 			if (start >= tl.getSize())
 			{
 				throw new PeProjectionException("PeSpheroid.parse()", 462, PeConvert.itoa(start));
 			}
-			int num3 = tl.getLevel(start);
-			int num4 = start + 1;
-			// The spheroid's subtree is every following token deeper than the keyword. num5 is the
+			int level = tl.getLevel(start);
+			int next = start + 1;
+			// The spheroid's subtree is every following token deeper than the keyword. end is the
 			// index just past it.
-			while (num4 < tl.getSize() && tl.getLevel(num4) > num3)
+			while (next < tl.getSize() && tl.getLevel(next) > level)
 			{
-				num4++;
+				next++;
 			}
-			int num5 = num4;
-			int num6 = num5 - start;
+			int end = next;
+			int tokenCount = end - start;
 			// The subtree needs at least the keyword, name, axis and inverse flattening.
-			if (num6 < 4)
+			if (tokenCount < 4)
 			{
 				throw new PeProjectionException("PeSpheroid.parse()", 459);
 			}
@@ -262,73 +262,73 @@ namespace ESRI.ArcGIS.PE
 				throw new PeProjectionException("PeSpheroid.parse()", 466, "spheroid");
 			}
 			start++;
-			if (tl.getLevel(start) > num3 + 1)
+			if (tl.getLevel(start) > level + 1)
 			{
 				throw new PeProjectionException("PeSpheroid.parse()", 465);
 			}
-			str = tl.getString(start);
+			name = tl.getString(start);
 			start++;
-			num = PeConvert.atod(tl.getString(start));
-			if (num < 0.0)
+			axis = PeConvert.atod(tl.getString(start));
+			if (axis < 0.0)
 			{
-				throw new PeProjectionException("PeSpheroid()", 420, PeConvert.dtoa(num));
+				throw new PeProjectionException("PeSpheroid()", 420, PeConvert.dtoa(axis));
 			}
 			start++;
-			num2 = PeConvert.atod(tl.getString(start));
+			flattening = PeConvert.atod(tl.getString(start));
 			// Inverse flattening is either 0 (sphere) or at least 1, because flattening cannot
 			// exceed 1. It is turned into flattening below.
-			if (!num2.Equals(0.0) && num2 < 1.0)
+			if (!flattening.Equals(0.0) && flattening < 1.0)
 			{
-				throw new PeProjectionException("PeSpheroid()", 421, PeConvert.dtoa(num2));
+				throw new PeProjectionException("PeSpheroid()", 421, PeConvert.dtoa(flattening));
 			}
-			if (!PeMacros.PE_ZERO(num2))
+			if (!PeMacros.PE_ZERO(flattening))
 			{
-				num2 = 1.0 / num2;
+				flattening = 1.0 / flattening;
 			}
-			PeDouble peDouble = new PeDouble(num);
-			PeDouble peDouble2 = new PeDouble(num2);
+			PeDouble axisHolder = new PeDouble(axis);
+			PeDouble flatteningHolder = new PeDouble(flattening);
 			// Validation may replace axis and flattening, so both are read back from the wrappers.
-			PeUnitValidate.validateSpheroid(str, peDouble, peDouble2);
-			num = peDouble.val;
-			num2 = peDouble2.val;
+			PeUnitValidate.validateSpheroid(name, axisHolder, flatteningHolder);
+			axis = axisHolder.val;
+			flattening = flatteningHolder.val;
 			start++;
-			int num7 = start;
+			int child = start;
 			// Trailing children are walked one subtree at a time. Only a single authority is
 			// allowed, and unknown subtrees are skipped.
-			while (num7 < num5)
+			while (child < end)
 			{
-				if (tl.getLevel(num7) < num3 + 1)
+				if (tl.getLevel(child) < level + 1)
 				{
 					throw new PeProjectionException("PeSpheroid()", 460);
 				}
-				if (PeString.equals(tl.getString(num7), "authority"))
+				if (PeString.equals(tl.getString(child), "authority"))
 				{
 					if (peAuthority != null)
 					{
 						throw new PeProjectionException("PeSpheroid()", 403);
 					}
 					peAuthority = new PeAuthority();
-					num4 = peAuthority.parse(tl, num7);
+					next = peAuthority.parse(tl, child);
 				}
 				else
 				{
-					num4 = num7 + 1;
-					while (num4 < num5 && tl.getLevel(num4) > tl.getLevel(num7))
+					next = child + 1;
+					while (next < end && tl.getLevel(next) > tl.getLevel(child))
 					{
-						num4++;
+						next++;
 					}
 				}
-				num7 = num4;
+				child = next;
 			}
 			// Fields are assigned only after every check has passed, so a throw leaves the
 			// object's values unchanged.
-			this.mHdr.setName(PeSynonym.lookup(str, PeSpheroidSyns.getList()));
+			this.mHdr.setName(PeSynonym.lookup(name, PeSpheroidSyns.getList()));
 			this.mHdr.setStatus(2);
 			this.mAuthority = peAuthority;
-			this.mAxis = num;
-			this.mFlattening = num2;
+			this.mAxis = axis;
+			this.mFlattening = flattening;
 			// Returns the index of the first token after this spheroid.
-			return num5;
+			return end;
 		}
 	}
 }
