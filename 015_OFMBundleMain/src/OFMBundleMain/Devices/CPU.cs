@@ -18,8 +18,8 @@ namespace OFMBundleMain.Devices
 				{
 					foreach (ManagementObject processor in searcher.Get()) 
 					{
-						uint num2 = (uint) processor.GetPropertyValue("NumberOfCores");
-						cores += num2;
+						uint coreCount = (uint) processor.GetPropertyValue("NumberOfCores");
+						cores += coreCount;
 					}
 				}
 			}

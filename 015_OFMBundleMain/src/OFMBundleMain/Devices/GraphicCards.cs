@@ -33,35 +33,35 @@ public static class GraphicCards
                     // DriverDate is a WMI datetime that starts with yyyyMMdd.
                     int year = int.Parse(driverDate.Substring(0, 4), CultureInfo.CurrentCulture);
                     int month = int.Parse(driverDate.Substring(4, 2), CultureInfo.CurrentCulture);
-                    int day1 = int.Parse(driverDate.Substring(6, 2), CultureInfo.CurrentCulture);
-                    DateTime date = new DateTime(year, month, day1);
+                    int day = int.Parse(driverDate.Substring(6, 2), CultureInfo.CurrentCulture);
+                    DateTime date = new DateTime(year, month, day);
 
                     string driverVersion = item["DriverVersion"] as string;
 
-                    string str5 = driverVersion;
+                    string versionText = driverVersion;
                     if (nvidia)
                     {
                         string[] split = driverVersion.Split(new char[] { '.' });
-                        int num2 = int.Parse(split[2], CultureInfo.CurrentCulture);
-                        int num3 = int.Parse(split[3], CultureInfo.CurrentCulture);
+                        int thirdField = int.Parse(split[2], CultureInfo.CurrentCulture);
+                        int fourthField = int.Parse(split[3], CultureInfo.CurrentCulture);
 
                         // Built from the last five digits of the version, e.g. 9.18.13.4052 gives
                         // 3*100+40 = 340 and 52, shown as "340.52".
-                        major = ((num2 % 10) * 100) + (num3 / 100);
-                        minor = num3 % 100;
-                        string str6 = string.Format(CultureInfo.CurrentCulture, "{0}.{1}", major, minor.ToString("D2", CultureInfo.CurrentCulture));
-                        str5 = str5 + "/" + str6;
+                        major = ((thirdField % 10) * 100) + (fourthField / 100);
+                        minor = fourthField % 100;
+                        string nvidiaVersion = string.Format(CultureInfo.CurrentCulture, "{0}.{1}", major, minor.ToString("D2", CultureInfo.CurrentCulture));
+                        versionText = versionText + "/" + nvidiaVersion;
 
                         // The "{0:30}" item carries a format string, not a width, so the caption
                         // is not padded.
-                        textToAppend.AppendFormat("{0:30} version {1}, released {2:D}", caption, str5, date);
+                        textToAppend.AppendFormat("{0:30} version {1}, released {2:D}", caption, versionText, date);
                         versionString = textToAppend.ToString();
 
                         return true;
                     }
                     else
                     {
-                        textToAppend.AppendFormat("{0:30} version {1}, released {2:D}", caption, str5, date);
+                        textToAppend.AppendFormat("{0:30} version {1}, released {2:D}", caption, versionText, date);
                         versionString = textToAppend.ToString();
                     }
                 }

@@ -14,10 +14,10 @@ namespace OFMBundleMain.Devices
 				{
 					foreach (ManagementObject item in searcher.Get())
 					{
-						ulong num2 = (ulong) item.GetPropertyValue("Capacity");
+						ulong capacity = (ulong) item.GetPropertyValue("Capacity");
                         // Integer division truncates each module to whole gigabytes before
                         // summing, so a 512 MB module adds 0.
-                        physicalMemory += num2 / 1024ul / 1024ul / 1024ul;
+                        physicalMemory += capacity / 1024ul / 1024ul / 1024ul;
 					}
 				}
 			}

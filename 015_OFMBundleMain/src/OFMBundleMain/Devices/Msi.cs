@@ -16,17 +16,17 @@ public class Msi
 	public static IList<string> EnumerteProductCodes(string upgradeCode)
 	{
 		IList<string> list = new List<string>();
-		uint num = (uint) 0;
-		uint num2 = 0;
+		uint status = 0;
+		uint reserved = 0;
 		uint productIndex = 0;
 
-		while (num == 0)
+		while (status == 0)
 		{
 			// 39 characters hold a braced GUID plus its terminator.
 			var builder = new StringBuilder(39);
-			num = MsiEnumRelatedProducts(upgradeCode, num2, productIndex, builder);
+			status = MsiEnumRelatedProducts(upgradeCode, reserved, productIndex, builder);
 			productIndex++;
-			if (num == 0)
+			if (status == 0)
 			{
 				list.Add(builder.ToString());
 			}
