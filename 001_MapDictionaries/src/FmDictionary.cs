@@ -387,7 +387,7 @@ namespace MapDictionaries
         {
 
             int tot = 0;
-            int num = 0;
+            int remaining = 0;
             int op = 0;
             if (!step1)
             {
@@ -456,8 +456,8 @@ namespace MapDictionaries
                             // the bar reads 0, 25, 50, 75, 100, because integer division gives
                             // 1*100/4 = 25 after the first item.
                             tot = this.chkList.CheckedItems.Count + this.chkListTF.CheckedItems.Count;
-                            num = tot;
-                            backgroundWorker1.ReportProgress((tot - num) * 100 / tot);
+                            remaining = tot;
+                            backgroundWorker1.ReportProgress((tot - remaining) * 100 / tot);
                             foreach (object v in chkList.CheckedItems)
                             {
                                 string name_var = (string)v;
@@ -518,8 +518,8 @@ namespace MapDictionaries
                                     file.WriteLine(" - NOT PRESENT IN DESTINATION WORKSPACE");
                                 }
 
-                                num--;
-                                backgroundWorker1.ReportProgress((tot - num) * 100 / tot);
+                                remaining--;
+                                backgroundWorker1.ReportProgress((tot - remaining) * 100 / tot);
 
                             }
 
@@ -576,8 +576,8 @@ namespace MapDictionaries
                                     file.WriteLine(" - NOT PRESENT IN DESTINATION WORKSPACE");
                                 }
 
-                                num--;
-                                backgroundWorker1.ReportProgress((tot - num) * 100 / tot);
+                                remaining--;
+                                backgroundWorker1.ReportProgress((tot - remaining) * 100 / tot);
                             }
                             // Changes exist only in memory until this save, so an exception
                             // anywhere above leaves the destination file on disk as it was. The
