@@ -156,16 +156,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeBstrData(_bstr_t.Data_t* data)
     {
-        uint num = data->m_wstr;
-        if (num != 0u)
+        uint pointer = data->m_wstr;
+        if (pointer != 0u)
         {
-            SysFreeString(num);
+            SysFreeString(pointer);
             data->m_wstr = 0u;
         }
-        num = data->m_str;
-        if (num != 0u)
+        pointer = data->m_str;
+        if (pointer != 0u)
         {
-            bko(num);
+            bko(pointer);
             data->m_str = 0u;
         }
     }
@@ -174,10 +174,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeBstr(_bstr_t* bstr)
     {
-        uint num = bstr->m_Data;
-        if (num != 0u)
+        uint pointer = bstr->m_Data;
+        if (pointer != 0u)
         {
-            beb(num);
+            beb(pointer);
             bstr->m_Data = 0u;
         }
     }

@@ -1247,8 +1247,8 @@ namespace OFMDataAccess
                         // HDR=Yes treats the first sheet row as column names and IMEX=1 reads
                         // mixed columns as text; "Excel 12.0" is chosen only when the file name
                         // contains ".xlsx".
-                        string str2 = get_IsExcel2007(source) ? ";Extended Properties=\"Excel 12.0;HDR=Yes;IMEX=1\"" : ";Extended Properties=\"Excel 8.0;HDR=Yes;IMEX=1\"";
-                        strOleDbConnectionString += str2;
+                        string extendedProperties = get_IsExcel2007(source) ? ";Extended Properties=\"Excel 12.0;HDR=Yes;IMEX=1\"" : ";Extended Properties=\"Excel 8.0;HDR=Yes;IMEX=1\"";
+                        strOleDbConnectionString += extendedProperties;
                         break;
                     }
                 case tagDBMSTYPE.DBMSORACLE:
@@ -1265,9 +1265,9 @@ namespace OFMDataAccess
                         // When no server name is stored, the application ID itself is used as the
                         // SQL Server data source, e.g. source "PRODDB" with empty server gives
                         // ";Data Source=PRODDB".
-                        string str3 = string.IsNullOrEmpty(server) ? source : server;
+                        string dataSource = string.IsNullOrEmpty(server) ? source : server;
                         strOleDbConnectionString = strOleDbConnectionString + ";Data Source=";
-                        strOleDbConnectionString += str3;
+                        strOleDbConnectionString += dataSource;
                         strOleDbConnectionString = strOleDbConnectionString + ";Initial Catalog=";
                         strOleDbConnectionString += strDatabaseName;
                         break;
@@ -1345,14 +1345,14 @@ namespace OFMDataAccess
         /// </summary>
         public unsafe void ODBCClose()
         {
-            int num1;
-            int num2 = hstmt;
-            if (num2 != 0)
-                Module1.SQLFreeHandle(3, num2);
-            num1 = hdbc;
-            if (num1 != 0)
+            int connectionHandle;
+            int statementHandle = hstmt;
+            if (statementHandle != 0)
+                Module1.SQLFreeHandle(3, statementHandle);
+            connectionHandle = hdbc;
+            if (connectionHandle != 0)
             {
-                Module1.SQLDisconnect(num1);
+                Module1.SQLDisconnect(connectionHandle);
                 Module1.SQLFreeHandle(2, hdbc);
             }
             m_bConnected = false;
