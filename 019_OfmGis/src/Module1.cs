@@ -83,32 +83,32 @@ internal partial class Module1
 		// set means load.
 		if ((*(int*)((byte*)ar + 24) & 1) == 0)
 		{
-			uint num = (uint)nCount;
-			while (num > 0U)
+			uint toWrite = (uint)nCount;
+			while (toWrite > 0U)
 			{
 				// Chunks are capped at 536,870,911 elements so chunk times 4 bytes stays below
 				// 2^31 and fits the uint byte count. Example: 600,000,000 elements are written as
 				// 536,870,911 (2,147,483,644 bytes), then 63,129,089.
-				uint num3 = (num >= 536870911U) ? 536870911U : num;
-				CArchive_WriteNonTrivial(ar, (void*)pElements, num3 * 4U);
-				num -= num3;
-				pElements = (uint*)((byte*)pElements + num3 * 4U);
+				uint writeChunk = (toWrite >= 536870911U) ? 536870911U : toWrite;
+				CArchive_WriteNonTrivial(ar, (void*)pElements, writeChunk * 4U);
+				toWrite -= writeChunk;
+				pElements = (uint*)((byte*)pElements + writeChunk * 4U);
 			}
 			return;
 		}
-		uint num4 = (uint)nCount;
-		while (num4 > 0U)
+		uint toRead = (uint)nCount;
+		while (toRead > 0U)
 		{
-			uint num6 = (num4 >= 536870911U) ? 536870911U : num4;
-			uint num7 = num6 * 4U;
+			uint readChunk = (toRead >= 536870911U) ? 536870911U : toRead;
+			uint byteCount = readChunk * 4U;
 			// A short read throws an archive exception instead of returning partial data.
-			if (CArchive_ReadNonTrivial(ar, (void*)pElements, num7) != num7)
+			if (CArchive_ReadNonTrivial(ar, (void*)pElements, byteCount) != byteCount)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
 			}
-			num4 -= num6;
-			pElements = (uint*)((byte*)pElements + num7);
+			toRead -= readChunk;
+			pElements = (uint*)((byte*)pElements + byteCount);
 		}
 	}
 
@@ -135,20 +135,20 @@ internal partial class Module1
 	/// On load the array is resized to the stored count before its buffer pointer at offset 4 is
 	/// read, so elements land in the resized storage.
 	/// </summary>
-	internal static unsafe void SerializeElements(CGisLayerArray* A_0, CArchive* ar)
+	internal static unsafe void SerializeElements(CGisLayerArray* layers, CArchive* ar)
 	{
 		if ((*(int*)((byte*)ar + 24) & 1) == 0)
 		{
-			CArchive_WriteCount(ar, (uint)(*(int*)((byte*)A_0 + 8)));
+			CArchive_WriteCount(ar, (uint)(*(int*)((byte*)layers + 8)));
 		}
 		else
 		{
-			uint num = CArchive_ReadCount(ar);
-			CGisLayerArray_SetSize(A_0, (int)num, -1);
+			uint count = CArchive_ReadCount(ar);
+			CGisLayerArray_SetSize(layers, (int)count, -1);
 		}
 		// The pointer values themselves are archived, 4 bytes each, through the raw element
 		// routine.
-		SerializeElements(ar, *(CGisLayer***)((byte*)A_0 + 4), *(int*)((byte*)A_0 + 8));
+		SerializeElements(ar, *(CGisLayer***)((byte*)layers + 4), *(int*)((byte*)layers + 8));
 	}
 
 	internal static unsafe void SerializeElements(CArchive* ar, CGisLayer** pElements, int nCount)
@@ -159,39 +159,39 @@ internal partial class Module1
 		}
 		if ((*(int*)((byte*)ar + 24) & 1) == 0)
 		{
-			uint num = (uint)nCount;
-			while (num > 0U)
+			uint toWrite = (uint)nCount;
+			while (toWrite > 0U)
 			{
-				uint num3 = (num >= 536870911U) ? 536870911U : num;
-				CArchive_WriteNonTrivial(ar, (void*)pElements, num3 * 4U);
-				num -= num3;
-				pElements = (CGisLayer**)((byte*)pElements + num3 * 4U);
+				uint writeChunk = (toWrite >= 536870911U) ? 536870911U : toWrite;
+				CArchive_WriteNonTrivial(ar, (void*)pElements, writeChunk * 4U);
+				toWrite -= writeChunk;
+				pElements = (CGisLayer**)((byte*)pElements + writeChunk * 4U);
 			}
 			return;
 		}
-		uint num4 = (uint)nCount;
-		while (num4 > 0U)
+		uint toRead = (uint)nCount;
+		while (toRead > 0U)
 		{
-			uint num6 = (num4 >= 536870911U) ? 536870911U : num4;
-			uint num7 = num6 * 4U;
-			if (CArchive_ReadNonTrivial(ar, (void*)pElements, num7) != num7)
+			uint readChunk = (toRead >= 536870911U) ? 536870911U : toRead;
+			uint byteCount = readChunk * 4U;
+			if (CArchive_ReadNonTrivial(ar, (void*)pElements, byteCount) != byteCount)
 			{
 				AfxThrowArchiveException(3, 0);
 				return;
 			}
-			num4 -= num6;
-			pElements = (CGisLayer**)((byte*)pElements + num7);
+			toRead -= readChunk;
+			pElements = (CGisLayer**)((byte*)pElements + byteCount);
 		}
 	}
 
-	internal static unsafe void OnDraw(CWinFormsView* A_0, CDC* A_1)
+	internal static unsafe void OnDraw(CWinFormsView* view, CDC* dc)
 	{
 	}
 
-	internal static unsafe Control WrappedControl(CWinFormsControlSite* A_0)
+	internal static unsafe Control WrappedControl(CWinFormsControlSite* site)
 	{
 		// The control holder lives at offset 244. A missing holder target or control throws.
-		ControlHolderRoot* ptr = (ControlHolderRoot*)((byte*)A_0 + 244);
+		ControlHolderRoot* ptr = (ControlHolderRoot*)((byte*)site + 244);
 		Control control = GetControlHolder(ptr).m_pControl;
 		if (GetControlHolderTarget(ptr) == null || control == null)
 		{
@@ -200,9 +200,9 @@ internal partial class Module1
 		return control;
 	}
 
-	internal static unsafe void PostNcDestroy(CWinFormsControlContainer* A_0)
+	internal static unsafe void PostNcDestroy(CWinFormsControlContainer* container)
 	{
-		CWnd_PostNcDestroy((CWnd*)A_0);
+		CWnd_PostNcDestroy((CWnd*)container);
 	}
 
 	internal static unsafe COfmData* GetData(CGisView* pGisView)
@@ -276,11 +276,11 @@ internal partial class Module1
 	{
 		// The callbacks, well layer and survey layer are created after the base window, even when
 		// the base returns a failure code, which is passed through.
-		int num = CView_OnCreate((CView*)pGisView, lpCreateStruct);
+		int result = CView_OnCreate((CView*)pGisView, lpCreateStruct);
 		SetCallBacks((CallBacksRoot*)((byte*)pGisView + 920), new CGisCallBacks(pGisView));
 		SetWellLayer((WellLayerRoot*)((byte*)pGisView + 880), new CWellLayer(pGisView));
 		SetWellSurveysLayer((WellSurveysLayerRoot*)((byte*)pGisView + 884), new CWellSurveysLayer(pGisView));
-		return num;
+		return result;
 	}
 
 	internal static unsafe AFX_MSGMAP* GetMessageMap(CGisView* pGisView)
@@ -679,27 +679,27 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void OnMapSettingsChanged(CGisView* A_0, object sender, EventArgs e)
+	internal unsafe static void OnMapSettingsChanged(CGisView* pGisView, object sender, EventArgs e)
 	{
 		// Byte 856 is 1 while OnShowFilter rebuilds the well layer, so settings changes during a
 		// rebuild skip the recount.
-		bool flag = *((byte*)A_0 + 856) == 0;
+		bool flag = *((byte*)pGisView + 856) == 0;
 		if (flag)
 		{
-			CallBacksRoot* callBacks = (CallBacksRoot*)((byte*)A_0 + 920);
+			CallBacksRoot* callBacks = (CallBacksRoot*)((byte*)pGisView + 920);
 			// Grouping is (flag at 84 is zero AND CrossSection) OR CrossSection2, so CrossSection2
 			// recounts regardless of the flag.
 			bool flag2 = (*(short*)((byte*)Module1.GetMapControl() + 84) == 0 && Module1.GetCallBacks(callBacks).m_eAction == OperationType.CrossSection) || Module1.GetCallBacks(callBacks).m_eAction == OperationType.CrossSection2;
 			if (flag2)
 			{
-				*(int*)((byte*)A_0 + 688) = Module1.ComputeWellLimit(A_0);
-				Module1.RefreshWellRenderers(A_0);
+				*(int*)((byte*)pGisView + 688) = Module1.ComputeWellLimit(pGisView);
+				Module1.RefreshWellRenderers(pGisView);
 			}
 		}
-		Module1.UpdateViewState(A_0);
+		Module1.UpdateViewState(pGisView);
 	}
 
-	internal unsafe static void SetMapSurvey(CGisView* A_0, object sender, EventArgs e)
+	internal unsafe static void SetMapSurvey(CGisView* pGisView, object sender, EventArgs e)
 	{
 	}
 
