@@ -26,14 +26,14 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                 // A missing unit is stored as the text "NoUnit", never as an empty element.
                 node.SelectSingleNode("DefaultUnit").InnerText = (variable.DefaultUnit != null) ? variable.DefaultUnit : "NoUnit";
                 node.SelectSingleNode("Unit").InnerText = (variable.Unit != null) ? variable.Unit : "NoUnit";
-                XmlNode node2 = node.SelectSingleNode("Values");
+                XmlNode valuesNode = node.SelectSingleNode("Values");
                 // Every existing Value child is cleared before the current values are appended.
                 // After an update the file holds exactly the model's values in model order, with
                 // no stale entries left over from the earlier save.
-                node2.RemoveAll();
+                valuesNode.RemoveAll();
                 foreach (string str in variable.Values)
                 {
-                    XmlNode newChild = node2.OwnerDocument.CreateElement("Value");
+                    XmlNode newChild = valuesNode.OwnerDocument.CreateElement("Value");
                     if (variable.Unit == "ValueUnitPair")
                     {
                         newChild.GetAttribute("Unit").Value = "NoUnit";
@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                     {
                         newChild.InnerText = str;
                     }
-                    node2.AppendChild(newChild);
+                    valuesNode.AppendChild(newChild);
                 }
             }
             else if (node != null)
@@ -112,10 +112,10 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                                 continue;
                             }
                         }
-                        List<BlackOilFeed> list2;
-                        if ((list2 = value as List<BlackOilFeed>) != null)
+                        List<BlackOilFeed> feeds;
+                        if ((feeds = value as List<BlackOilFeed>) != null)
                         {
-                            foreach (BlackOilFeed feed in list2)
+                            foreach (BlackOilFeed feed in feeds)
                             {
                                 this.UpdateKeyword(feed, parentCollectionNode);
                             }
@@ -192,20 +192,20 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                     // already matches.
                     node.SelectSingleNode("Type").InnerText = keyword.Type;
                 }
-                XmlNode node3 = null;
+                XmlNode collectionNode = null;
                 // IsKeywordCollectionNode picks which child collection is expected. An existing
                 // node must already have that child element, because SelectSingleNode returns null
                 // when it is missing.
                 if (keyword.IsKeywordCollectionNode)
                 {
-                    node3 = node.SelectSingleNode("KeywordCollection");
-                    node3.GetAttribute("ParentTag").Value = keyword.Tag;
+                    collectionNode = node.SelectSingleNode("KeywordCollection");
+                    collectionNode.GetAttribute("ParentTag").Value = keyword.Tag;
                 }
                 else
                 {
-                    node3 = node.SelectSingleNode("KeyCollection");
-                    node3.GetAttribute("ParentTag").Value = keyword.Tag;
-                    node3.GetAttribute("ParentType").Value = keyword.Type;
+                    collectionNode = node.SelectSingleNode("KeyCollection");
+                    collectionNode.GetAttribute("ParentTag").Value = keyword.Tag;
+                    collectionNode.GetAttribute("ParentType").Value = keyword.Type;
                 }
                 // Properties are visited by reflection in the order GetProperties returns them.
                 // That order is not guaranteed by the runtime, so new child nodes may be appended
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                         var value = info.GetValue(keyword, null);
                         if (value is OlgaVariable)
                         {
-                            this.UpdateVariable(value as OlgaVariable, node3);
+                            this.UpdateVariable(value as OlgaVariable, collectionNode);
                         }
                         else
                         {
@@ -228,7 +228,7 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                             // ends with continue so that a value is handled by only one branch.
                             if (value is OlgaKeyword)
                             {
-                                this.UpdateKeyword(value as OlgaKeyword, node3);
+                                this.UpdateKeyword(value as OlgaKeyword, collectionNode);
                                 continue;
                             }
                             List<OlgaPipe> list;
@@ -239,43 +239,43 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                                     while (enumerator2.MoveNext())
                                     {
                                         OlgaPipe current = enumerator2.Current;
-                                        this.UpdateKeyword(current, node3);
+                                        this.UpdateKeyword(current, collectionNode);
                                     }
                                     continue;
                                 }
                             }
-                            List<ProcessEquipment> list3;
-                            if ((list3 = value as List<ProcessEquipment>) != null)
+                            List<ProcessEquipment> equipmentList;
+                            if ((equipmentList = value as List<ProcessEquipment>) != null)
                             {
-                                using (List<ProcessEquipment>.Enumerator enumerator3 = list3.GetEnumerator())
+                                using (List<ProcessEquipment>.Enumerator enumerator3 = equipmentList.GetEnumerator())
                                 {
                                     while (enumerator3.MoveNext())
                                     {
                                         ProcessEquipment equipment = enumerator3.Current;
-                                        this.UpdateKeyword(equipment, node3);
+                                        this.UpdateKeyword(equipment, collectionNode);
                                     }
                                     continue;
                                 }
                             }
-                            List<HeatTransfer> list4;
-                            if ((list4 = value as List<HeatTransfer>) != null)
+                            List<HeatTransfer> heatTransfers;
+                            if ((heatTransfers = value as List<HeatTransfer>) != null)
                             {
-                                using (List<HeatTransfer>.Enumerator enumerator4 = list4.GetEnumerator())
+                                using (List<HeatTransfer>.Enumerator enumerator4 = heatTransfers.GetEnumerator())
                                 {
                                     while (enumerator4.MoveNext())
                                     {
                                         HeatTransfer current = enumerator4.Current;
-                                        this.UpdateKeyword(current, node3);
+                                        this.UpdateKeyword(current, collectionNode);
                                     }
                                     continue;
                                 }
                             }
-                            List<OlgaVariable> list5;
-                            if ((list5 = value as List<OlgaVariable>) != null)
+                            List<OlgaVariable> variables;
+                            if ((variables = value as List<OlgaVariable>) != null)
                             {
-                                foreach (OlgaVariable variable in list5)
+                                foreach (OlgaVariable variable in variables)
                                 {
-                                    this.UpdateVariable(variable, node3);
+                                    this.UpdateVariable(variable, collectionNode);
                                 }
                             }
                         }
@@ -291,12 +291,12 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         private XmlNode CreateConnection(OlgaConnection connection, XmlNode parentCollection)
         {
             XmlNode newChild = parentCollection.OwnerDocument.CreateElement("Connection");
-            XmlNode node2 = parentCollection.OwnerDocument.CreateElement("Terminal");
-            node2.GetAttribute("NCTag").Value = connection.Terminal1.NCTag;
-            newChild.AppendChild(node2);
-            XmlNode node3 = parentCollection.OwnerDocument.CreateElement("Terminal");
-            node3.GetAttribute("NCTag").Value = connection.Terminal2.NCTag;
-            newChild.AppendChild(node3);
+            XmlNode terminal1Node = parentCollection.OwnerDocument.CreateElement("Terminal");
+            terminal1Node.GetAttribute("NCTag").Value = connection.Terminal1.NCTag;
+            newChild.AppendChild(terminal1Node);
+            XmlNode terminal2Node = parentCollection.OwnerDocument.CreateElement("Terminal");
+            terminal2Node.GetAttribute("NCTag").Value = connection.Terminal2.NCTag;
+            newChild.AppendChild(terminal2Node);
             parentCollection.AppendChild(newChild);
             return newChild;
         }
@@ -308,24 +308,24 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         private XmlNode CreateKeyword(OlgaKeyword keyword, XmlNode parentCollectionNode)
         {
             XmlNode newChild = parentCollectionNode.OwnerDocument.CreateElement(keyword.NodeName);
-            XmlNode node2 = parentCollectionNode.OwnerDocument.CreateElement("Tag");
-            node2.InnerText = keyword.Tag;
-            XmlNode node3 = parentCollectionNode.OwnerDocument.CreateElement("Type");
-            node3.InnerText = keyword.Type;
+            XmlNode tagNode = parentCollectionNode.OwnerDocument.CreateElement("Tag");
+            tagNode.InnerText = keyword.Tag;
+            XmlNode typeNode = parentCollectionNode.OwnerDocument.CreateElement("Type");
+            typeNode.InnerText = keyword.Type;
             // The element is attached before its children are added. XmlNode allows either order,
             // so the result is the same.
             parentCollectionNode.AppendChild(newChild);
-            newChild.AppendChild(node2);
-            newChild.AppendChild(node3);
-            string str = "KeyCollection";
+            newChild.AppendChild(tagNode);
+            newChild.AppendChild(typeNode);
+            string collectionName = "KeyCollection";
             if (keyword.IsKeywordCollectionNode)
             {
-                str = "KeywordCollection";
+                collectionName = "KeywordCollection";
             }
-            node3 = parentCollectionNode.OwnerDocument.CreateElement("Type");
-            node3.InnerText = keyword.Type;
-            XmlNode node4 = parentCollectionNode.OwnerDocument.CreateElement(str);
-            newChild.AppendChild(node4);
+            typeNode = parentCollectionNode.OwnerDocument.CreateElement("Type");
+            typeNode.InnerText = keyword.Type;
+            XmlNode collectionNode = parentCollectionNode.OwnerDocument.CreateElement(collectionName);
+            newChild.AppendChild(collectionNode);
             return newChild;
         }
 
@@ -337,12 +337,12 @@ namespace Velroren.Production.Engineering.Simulation.Olga
         {
             XmlNode newChild = parentCollectionNode.OwnerDocument.CreateElement("Key");
             newChild.GetAttribute("Name").Value = variable.Name;
-            XmlNode node2 = parentCollectionNode.OwnerDocument.CreateElement("DefaultUnit");
-            newChild.AppendChild(node2);
-            XmlNode node3 = parentCollectionNode.OwnerDocument.CreateElement("Unit");
-            newChild.AppendChild(node3);
-            XmlNode node4 = parentCollectionNode.OwnerDocument.CreateElement("Values");
-            newChild.AppendChild(node4);
+            XmlNode defaultUnitNode = parentCollectionNode.OwnerDocument.CreateElement("DefaultUnit");
+            newChild.AppendChild(defaultUnitNode);
+            XmlNode unitNode = parentCollectionNode.OwnerDocument.CreateElement("Unit");
+            newChild.AppendChild(unitNode);
+            XmlNode valuesNode = parentCollectionNode.OwnerDocument.CreateElement("Values");
+            newChild.AppendChild(valuesNode);
             parentCollectionNode.AppendChild(newChild);
             return newChild;
         }
@@ -401,10 +401,10 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                                 continue;
                             }
                         }
-                        List<BlackOilFeed> list2;
-                        if ((list2 = value as List<BlackOilFeed>) != null)
+                        List<BlackOilFeed> feeds;
+                        if ((feeds = value as List<BlackOilFeed>) != null)
                         {
-                            foreach (BlackOilFeed feed in list2)
+                            foreach (BlackOilFeed feed in feeds)
                             {
                                 this.WriteKeyword(feed, xmlWriter);
                             }
@@ -539,10 +539,10 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                                     continue;
                                 }
                             }
-                            List<ProcessEquipment> list3;
-                            if ((list3 = value as List<ProcessEquipment>) != null)
+                            List<ProcessEquipment> equipmentList;
+                            if ((equipmentList = value as List<ProcessEquipment>) != null)
                             {
-                                using (List<ProcessEquipment>.Enumerator enumerator3 = list3.GetEnumerator())
+                                using (List<ProcessEquipment>.Enumerator enumerator3 = equipmentList.GetEnumerator())
                                 {
                                     while (enumerator3.MoveNext())
                                     {
@@ -552,10 +552,10 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                                     continue;
                                 }
                             }
-                            List<HeatTransfer> list4;
-                            if ((list4 = value as List<HeatTransfer>) != null)
+                            List<HeatTransfer> heatTransfers;
+                            if ((heatTransfers = value as List<HeatTransfer>) != null)
                             {
-                                using (List<HeatTransfer>.Enumerator enumerator4 = list4.GetEnumerator())
+                                using (List<HeatTransfer>.Enumerator enumerator4 = heatTransfers.GetEnumerator())
                                 {
                                     while (enumerator4.MoveNext())
                                     {
@@ -565,10 +565,10 @@ namespace Velroren.Production.Engineering.Simulation.Olga
                                     continue;
                                 }
                             }
-                            List<OlgaVariable> list5;
-                            if ((list5 = value as List<OlgaVariable>) != null)
+                            List<OlgaVariable> variables;
+                            if ((variables = value as List<OlgaVariable>) != null)
                             {
-                                foreach (OlgaVariable variable in list5)
+                                foreach (OlgaVariable variable in variables)
                                 {
                                     this.WriteVariable(variable, xmlWriter);
                                 }
