@@ -200,20 +200,20 @@ internal partial class Module1
     /// otherwise it reads the count and resizes the array first. The element block follows in both
     /// cases.
     /// </summary>
-    internal unsafe static void arg(cv* a, CArchive* A_0)
+    internal unsafe static void arg(cv* array, CArchive* ar)
     {
-        if ((*(int*)((nint)A_0 + 24) & 1) == 0)
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
         {
-            bjh(A_0, (uint)(*(int*)((nint)a + 8)));
+            bjh(ar, (uint)(*(int*)((nint)array + 8)));
         }
         else
         {
-            uint count = bjg(A_0);
-            arn(a, (int)count, -1);
+            uint count = bjg(ar);
+            arn(array, (int)count, -1);
         }
         // The element pointer and count are reread here because arn may have reallocated the
         // storage while loading.
-        aro(A_0, (OFM_TYPE_PRIORITY**)(*(int*)((nint)a + 4)), *(int*)((nint)a + 8));
+        aro(ar, (OFM_TYPE_PRIORITY**)(*(int*)((nint)array + 4)), *(int*)((nint)array + 8));
     }
 
     internal unsafe static void aro(CArchive* ar, OFM_TYPE_PRIORITY** pElements, int nCount)
