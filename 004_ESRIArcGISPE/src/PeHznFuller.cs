@@ -126,7 +126,7 @@ namespace ESRI.ArcGIS.PE
             else if (region > 20 && region != 106 && region != 206 && region != 117 && region != 217)
                 region = 0;
 
-            if (region == (int)(0))
+            if (region == 0)
             {
                 kind = 1;
                 inclusive = 0;
@@ -1995,9 +1995,9 @@ namespace ESRI.ArcGIS.PE
             else if (q > 20 && q != 106 && q != 206 && q != 117 && q != 217)
                 q = 0;
 
-            pcsinfo.is_horizon_edge_duplicated = q == (int)(0) ? false : true;
-            pcsinfo.is_horizon_convex_hull = (q == (int)(0) || q == 117) ? false : true;
-            pcsinfo.is_entire_world = q == (int)(0) ? true : false;
+            pcsinfo.is_horizon_edge_duplicated = q == 0 ? false : true;
+            pcsinfo.is_horizon_convex_hull = (q == 0 || q == 117) ? false : true;
+            pcsinfo.is_entire_world = q == 0 ? true : false;
             pcsinfo.is_densification_needed = true;
             pcsinfo.is_central_meridian_vertical = false;
             pcsinfo.is_gcs_horizon_multi_overlap = true;

@@ -132,7 +132,7 @@ namespace ESRI.ArcGIS.PE
 									// The projection runs on a sphere of authalic radius with zero
 									// eccentricity squared.
 									newparms[0] = PeMath.auth_r(a, e2);
-									newparms[1] = (double)0.0;
+									newparms[1] = 0.0;
 									break;
 								default:
 									// Not reached in practice, since this branch requires type 3;
@@ -232,12 +232,12 @@ namespace ESRI.ArcGIS.PE
 				phi_c /= halfZ;
 
 				tmp[0, 0] = -lambda_c;
-				tmp[0, 1] = (double)0.0;
-				tmp[1, 0] = (double)0.0;
+				tmp[0, 1] = 0.0;
+				tmp[1, 0] = 0.0;
 				tmp[1, 1] = phi_c;
 				tmp[2, 0] = lambda_c;
-				tmp[2, 1] = (double)0.0;
-				tmp[3, 0] = (double)0.0;
+				tmp[2, 1] = 0.0;
+				tmp[3, 0] = 0.0;
 				tmp[3, 1] = -phi_c;
 
 				// Projects the four points in place and then takes their bounding box as the
