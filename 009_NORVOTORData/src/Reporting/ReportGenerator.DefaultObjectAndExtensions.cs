@@ -121,12 +121,12 @@ namespace NORVOTOR.Data.Reporting {
                 /// </summary>
                 internal static ReportStyle GetReportStyle(this PSEntities.PSEntities ctx, System.Collections.Generic.IEnumerable<long> collIds, ReportStyle requestedType, bool quietlyUpgrade=false, Action<string> diagnosticsSink=null){
                        //are all collections applicable to TimeSeries report? - Do they all have a caseTimeStamp
-                       var coll2 = from c in ctx.PetroSIM_Collections
+                       var timeStamps = from c in ctx.PetroSIM_Collections
                                    from cd in c.PetroSIM_CollectionData
                                    where collIds.Contains( c.CollectionID ) &&
                                          cd.Attribute == @"CaseTimeStamp"
                                    select new { c.CollectionID, cd.AttributeTextValue };
-                       int timeStampCount = coll2.Count();
+                       int timeStampCount = timeStamps.Count();
                        int numCollIds = collIds.Count();
 
                        // Default picks time series only when every collection has a CaseTimeStamp
@@ -138,14 +138,14 @@ namespace NORVOTOR.Data.Reporting {
                               if( timeStampCount < numCollIds )
                                      return ReportStyle.CaseCompare;
                               //now test for missing or invalid values in this set of cases
-                              int badCt = coll2.Where( a=>String.IsNullOrEmpty(a.AttributeTextValue) ).Count();
+                              int badCt = timeStamps.Where( a=>String.IsNullOrEmpty(a.AttributeTextValue) ).Count();
                               if( badCt == 0 ) return ReportStyle.TimeSeries;
                               return ReportStyle.CaseCompare;
                        }
                        if( ReportStyle.TimeSeries == requestedType ){
                               if( timeStampCount < numCollIds ){
                                      //try to upgrade cases lacking CaseTimeStamp
-                                     var cIdsWithTimeStamps = coll2.Select( c => c.CollectionID ).ToArray();
+                                     var cIdsWithTimeStamps = timeStamps.Select( c => c.CollectionID ).ToArray();
                                      // Ids that were asked for but have no CaseTimeStamp row;
                                      // these are the cases to upgrade.
                                      var invalidCollIds = collIds.Except( cIdsWithTimeStamps ).ToArray();
@@ -210,7 +210,7 @@ namespace NORVOTOR.Data.Reporting {
                                                    // recount below reflects the rows just saved, not
                                                    // the query bound to the old context.
                                                    ctx = dbSource.PSEntities;
-                                                   coll2 = from c in ctx.PetroSIM_Collections
+                                                   timeStamps = from c in ctx.PetroSIM_Collections
                                                            from cd in c.PetroSIM_CollectionData
                                                            where collIds.Contains( c.CollectionID ) &&
                                                                  cd.Attribute == @"CaseTimeStamp"
@@ -219,7 +219,7 @@ namespace NORVOTOR.Data.Reporting {
                                             // Recount after saving; if any collection still lacks
                                             // a CaseTimeStamp row, the check below falls back to a
                                             // case-compare report.
-                                            timeStampCount = coll2.Count();
+                                            timeStampCount = timeStamps.Count();
                                      }
                                      if( timeStampCount != numCollIds ) {
                                             if( null != diagnosticsSink ) diagnosticsSink( "Failed to add the CaseTimeStamp attribute.  Please ensure you have write permissions to this database." );
@@ -227,7 +227,7 @@ namespace NORVOTOR.Data.Reporting {
                                      }
 
                                      //now test for missing or invalid values in this set of cases
-                                     int badCt = coll2.Where( a=>String.IsNullOrEmpty(a.AttributeTextValue) ).Count();
+                                     int badCt = timeStamps.Where( a=>String.IsNullOrEmpty(a.AttributeTextValue) ).Count();
                                      if( badCt == 0 ) return ReportStyle.TimeSeries;
                               }
                               else {
