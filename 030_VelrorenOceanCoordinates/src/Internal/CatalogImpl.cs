@@ -939,58 +939,58 @@ namespace Velroren.Ocean.Coordinates.Internal
 				return false;
 
 			// First we compare the number of contents in the catalog.
-			var list1 = GetEnumerable<ICoordinateReferenceSystem>(this.m_CoordinateReferenceSystems);
-			var list2 = otherCatalog.GetEnumerable<ICoordinateReferenceSystem>(otherCatalog.m_CoordinateReferenceSystems);
+			var systems = GetEnumerable<ICoordinateReferenceSystem>(this.m_CoordinateReferenceSystems);
+			var otherSystems = otherCatalog.GetEnumerable<ICoordinateReferenceSystem>(otherCatalog.m_CoordinateReferenceSystems);
 
 			// Second we compare the contents of the catalog.
-			if (list1.Count != list2.Count)
+			if (systems.Count != otherSystems.Count)
 				return false;
 
-			for (int i = 0; i < list1.Count; i++)
+			for (int i = 0; i < systems.Count; i++)
 			{
-				if (!otherCatalog.Contains(list1[i]))
+				if (!otherCatalog.Contains(systems[i]))
 					return false;
 			}
 
 			// First we compare the number of cartographic transforms in the catalog.
-			var list3 = this.GetEnumerable<ICartographicTransform>(this.m_CartographicTransforms);
-			var list4 = otherCatalog.GetEnumerable<ICartographicTransform>(otherCatalog.m_CartographicTransforms);
+			var transforms = this.GetEnumerable<ICartographicTransform>(this.m_CartographicTransforms);
+			var otherTransforms = otherCatalog.GetEnumerable<ICartographicTransform>(otherCatalog.m_CartographicTransforms);
 
 			// Second we compare the contents of the catalog.
-			if (list3.Count != list4.Count)
+			if (transforms.Count != otherTransforms.Count)
 				return false;
 
-			for (int i = 0; i < list3.Count; i++)
+			for (int i = 0; i < transforms.Count; i++)
 			{
-				if (!otherCatalog.Contains(list3[i]))
+				if (!otherCatalog.Contains(transforms[i]))
 					return false;
 			}
 
 			// First we compare the number of areas.
-			var list5 = this.GetEnumerable<IArea>(this.m_Areas);
-			var list6 = otherCatalog.GetEnumerable<IArea>(otherCatalog.m_Areas);
+			var areas = this.GetEnumerable<IArea>(this.m_Areas);
+			var otherAreas = otherCatalog.GetEnumerable<IArea>(otherCatalog.m_Areas);
 
 			// Second we compare the contents of the catalog.
-			if (list5.Count != list6.Count)
+			if (areas.Count != otherAreas.Count)
 				return false;
 
-			for (int i = 0; i < list5.Count; i++)
+			for (int i = 0; i < areas.Count; i++)
 			{
-				if (!otherCatalog.Contains(list5[i]))
+				if (!otherCatalog.Contains(areas[i]))
 					return false;
 			}
 
 			// First we compare the number of area associations.
-			var list7 = this.GetEnumerable<AreaAssociation>(this.m_AreaAssociations);
-			var list8 = otherCatalog.GetEnumerable<AreaAssociation>(otherCatalog.m_AreaAssociations);
+			var associations = this.GetEnumerable<AreaAssociation>(this.m_AreaAssociations);
+			var otherAssociations = otherCatalog.GetEnumerable<AreaAssociation>(otherCatalog.m_AreaAssociations);
 
 			// Second we compare the contents of the catalog.
-			if (list7.Count != list8.Count)
+			if (associations.Count != otherAssociations.Count)
 				return false;
 
-			for (int i = 0; i < list7.Count; i++)
+			for (int i = 0; i < associations.Count; i++)
 			{
-				if (!otherCatalog.Contains(list7[i]))
+				if (!otherCatalog.Contains(associations[i]))
 					return false;
 			}
 
