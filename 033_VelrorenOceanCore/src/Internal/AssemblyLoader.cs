@@ -47,15 +47,15 @@ namespace Velroren.Ocean.Core.Internal
 
             foreach (string dir in _probingDir)
             {
-                string name2 = Path.Combine(dir, name + ".dll");
-                if (File.Exists(name2))
+                string fileName = Path.Combine(dir, name + ".dll");
+                if (File.Exists(fileName))
                 {
-                    return Assembly.LoadFile(name2);
+                    return Assembly.LoadFile(fileName);
                 }
-                name2 = Path.Combine(dir, name + ".exe");
-                if (File.Exists(name2))
+                fileName = Path.Combine(dir, name + ".exe");
+                if (File.Exists(fileName))
                 {
-                    return Assembly.LoadFile(name2);
+                    return Assembly.LoadFile(fileName);
                 }
             }
 
