@@ -32,31 +32,31 @@ internal class DepthMappingHelper
 		}
 		// Constraints run first; any interval they leave at zero height is then filled below.
 		ApplyConstraints(depths, constraints, fixedHeight, list, smallPartHeight);
-		double num = 0.0;
-		double num2 = 0.0;
-		double num3 = 0.0;
+		double constrainedHeight = 0.0;
+		double unsetDepthLength = 0.0;
+		double minimumFill = 0.0;
 		for (int j = 1; j < list.Count; j++)
 		{
 			if (list[j].Depth >= minDepth && list[j].Depth <= maxDepth)
 			{
 				if (list[j].ViewDepth == 0.0)
 				{
-					double num4 = list[j].Depth - list[j - 1].Depth;
-					num3 += smallPartHeight;
+					double interval = list[j].Depth - list[j - 1].Depth;
+					minimumFill += smallPartHeight;
 					// Intervals longer than 500 depth units get three times smallPartHeight as
 					// their base height.
-					if (num4 > 500.0)
+					if (interval > 500.0)
 					{
-						num3 += smallPartHeight * 2.0;
+						minimumFill += smallPartHeight * 2.0;
 					}
-					num2 += num4;
+					unsetDepthLength += interval;
 				}
-				num += list[j].ViewDepth;
+				constrainedHeight += list[j].ViewDepth;
 			}
 		}
 		// Spare room is desiredHeight minus the constrained heights and the base heights, clamped
 		// at zero; an infinite desiredHeight gives no spare room.
-		double fill = GetFill(num3, num, desiredHeight);
+		double fill = GetFill(minimumFill, constrainedHeight, desiredHeight);
 		desiredHeight = 0.0;
 		for (int k = 1; k < list.Count; k++)
 		{
@@ -64,15 +64,15 @@ internal class DepthMappingHelper
 			{
 				if (list[k].ViewDepth == 0.0)
 				{
-					double num5 = list[k].Depth - list[k - 1].Depth;
-					double num6 = smallPartHeight;
-					if (num5 > 500.0)
+					double interval = list[k].Depth - list[k - 1].Depth;
+					double baseHeight = smallPartHeight;
+					if (interval > 500.0)
 					{
-						num6 += smallPartHeight * 2.0;
+						baseHeight += smallPartHeight * 2.0;
 					}
 					// Spare room is shared in proportion to interval length, e.g. fill 100 and
-					// num2 400 give a 50-unit interval 12.5 extra.
-					list[k].ViewDepth = num6 + fill * (list[k].Depth - list[k - 1].Depth) / num2;
+					// unsetDepthLength 400 give a 50-unit interval 12.5 extra.
+					list[k].ViewDepth = baseHeight + fill * (list[k].Depth - list[k - 1].Depth) / unsetDepthLength;
 				}
 				desiredHeight += list[k].ViewDepth;
 			}
@@ -93,112 +93,112 @@ internal class DepthMappingHelper
 
 	private static double GetFill(double minFill, double sum, double desiredHeight)
 	{
-		double num = 0.0;
+		double fill = 0.0;
 		if (!double.IsInfinity(desiredHeight))
 		{
-			num = desiredHeight - sum - minFill;
+			fill = desiredHeight - sum - minFill;
 		}
-		if (num < 0.0)
+		if (fill < 0.0)
 		{
-			num = 0.0;
+			fill = 0.0;
 		}
-		return num;
+		return fill;
 	}
 
 	private static void ApplyConstraints(List<double> depths, List<DepthConstraint> constraints, double fixedHeight, List<DepthMappingEntry> mapping, double smallPartHeight)
 	{
-		bool[] array = new bool[depths.Count];
+		bool[] claimed = new bool[depths.Count];
 		foreach (DepthConstraint constraint in constraints)
 		{
 			// A constraint at zero top and bottom gives the interval just below depth 0 a fixed
 			// height, unless another constraint already claimed it.
 			if (constraint.TopDepth == 0.0 && constraint.BottomDepth == 0.0)
 			{
-				int num2 = depths.BinarySearch(0.0);
-				if (num2 >= 0 && num2 + 1 < array.Length)
+				int zeroIndex = depths.BinarySearch(0.0);
+				if (zeroIndex >= 0 && zeroIndex + 1 < claimed.Length)
 				{
-					int num3 = num2 + 1;
-					if (!array[num3])
+					int belowZeroIndex = zeroIndex + 1;
+					if (!claimed[belowZeroIndex])
 					{
-						mapping[num3].ViewDepth = ZERO_MAPPING_HEIGHT;
+						mapping[belowZeroIndex].ViewDepth = ZERO_MAPPING_HEIGHT;
 						continue;
 					}
 				}
 				continue;
 			}
-			int num4 = depths.BinarySearch(Math.Round(constraint.TopDepth, 2));
-			int num5 = depths.BinarySearch(Math.Round(constraint.BottomDepth, 2));
-			double num6 = ((fixedHeight == 0.0) ? constraint.DesiredHeight : fixedHeight);
-			if (num4 < 0 || num5 < 0)
+			int topIndex = depths.BinarySearch(Math.Round(constraint.TopDepth, 2));
+			int bottomIndex = depths.BinarySearch(Math.Round(constraint.BottomDepth, 2));
+			double budget = ((fixedHeight == 0.0) ? constraint.DesiredHeight : fixedHeight);
+			if (topIndex < 0 || bottomIndex < 0)
 			{
 				continue;
 			}
-			double num7 = 0.0;
-			double num8 = 0.0;
-			for (int i = num4 + 1; i <= num5; i++)
+			double unclaimedHeight = 0.0;
+			double rangeHeight = 0.0;
+			for (int i = topIndex + 1; i <= bottomIndex; i++)
 			{
 				if (mapping[i].ViewDepth == 0.0)
 				{
 					// Each unset interval gets its share of the remaining height by depth
 					// fraction, but never less than smallPartHeight.
-					mapping[i].ViewDepth = Math.Max(smallPartHeight, (num6 - num8) * (mapping[i].Depth - constraint.TopDepth) / (constraint.BottomDepth - constraint.TopDepth));
+					mapping[i].ViewDepth = Math.Max(smallPartHeight, (budget - rangeHeight) * (mapping[i].Depth - constraint.TopDepth) / (constraint.BottomDepth - constraint.TopDepth));
 				}
-				num8 += mapping[i].ViewDepth;
-				if (!array[i])
+				rangeHeight += mapping[i].ViewDepth;
+				if (!claimed[i])
 				{
-					num7 += mapping[i].ViewDepth;
+					unclaimedHeight += mapping[i].ViewDepth;
 				}
 				else
 				{
 					// Intervals already claimed keep their height, and it is taken out of this
 					// constraint's budget.
-					num6 -= mapping[i].ViewDepth;
+					budget -= mapping[i].ViewDepth;
 				}
 			}
-			if (num6 > 0.0)
+			if (budget > 0.0)
 			{
-				for (int j = num4 + 1; j <= num5; j++)
+				for (int j = topIndex + 1; j <= bottomIndex; j++)
 				{
-					if (!array[j])
+					if (!claimed[j])
 					{
 						// Scales the unclaimed intervals so together they fill exactly the
 						// remaining budget, then marks them claimed.
-						mapping[j].ViewDepth *= num6 / num7;
-						array[j] = true;
+						mapping[j].ViewDepth *= budget / unclaimedHeight;
+						claimed[j] = true;
 						mapping[j].IsNoBending = constraint.IsNoBending;
 					}
 				}
 			}
-			double num10 = 0.0;
-			double num11 = 7.0;
-			for (int k = num4 + 1; k <= num5; k++)
+			double totalHeight = 0.0;
+			double minimumRangeHeight = 7.0;
+			for (int k = topIndex + 1; k <= bottomIndex; k++)
 			{
-				num10 += mapping[k].ViewDepth;
+				totalHeight += mapping[k].ViewDepth;
 			}
 			// Enforces at least 7 units or the item's MinHeight over the whole range.
-			if (num10 < num11 || num10 < constraint.MinHeight)
+			if (totalHeight < minimumRangeHeight || totalHeight < constraint.MinHeight)
 			{
-				for (int l = num4 + 1; l <= num5; l++)
+				for (int l = topIndex + 1; l <= bottomIndex; l++)
 				{
-					mapping[l].ViewDepth *= Math.Max(num11, constraint.MinHeight) / num8;
+					mapping[l].ViewDepth *= Math.Max(minimumRangeHeight, constraint.MinHeight) / rangeHeight;
 				}
 			}
 		}
-		foreach (DepthConstraint constraint2 in constraints)
+		foreach (DepthConstraint constraint in constraints)
 		{
 			// For a zero-length item, both intervals next to its depth are raised to its desired
 			// height if they already have a nonzero height.
-			if (constraint2.TopDepth > 0.0 && constraint2.TopDepth == constraint2.BottomDepth)
+			if (constraint.TopDepth > 0.0 && constraint.TopDepth == constraint.BottomDepth)
 			{
-				int num12 = depths.BinarySearch(Math.Round(constraint2.TopDepth, 2));
-				if (mapping[num12].ViewDepth > 0.0 && mapping[num12].ViewDepth < constraint2.DesiredHeight)
+				int index = depths.BinarySearch(Math.Round(constraint.TopDepth, 2));
+				if (mapping[index].ViewDepth > 0.0 && mapping[index].ViewDepth < constraint.DesiredHeight)
 				{
-					mapping[num12].ViewDepth = constraint2.DesiredHeight;
+					mapping[index].ViewDepth = constraint.DesiredHeight;
 				}
-				int num13 = num12 + 1;
-				if (num13 < mapping.Count && mapping[num13].ViewDepth > 0.0 && mapping[num13].ViewDepth < constraint2.DesiredHeight)
+				int nextIndex = index + 1;
+				if (nextIndex < mapping.Count && mapping[nextIndex].ViewDepth > 0.0 && mapping[nextIndex].ViewDepth < constraint.DesiredHeight)
 				{
-					mapping[num13].ViewDepth = constraint2.DesiredHeight;
+					mapping[nextIndex].ViewDepth = constraint.DesiredHeight;
 				}
 			}
 		}
@@ -208,17 +208,17 @@ internal class DepthMappingHelper
 	{
 		trajectory.Update();
 		List<DepthMappingEntry> list = new List<DepthMappingEntry>(trajectory.Stations.Count);
-		int num = 0;
+		int index = 0;
 		foreach (TrajectoryStation station in trajectory.Stations)
 		{
 			list.Add(new DepthMappingEntry(Math.Round(station.MD, 1), Math.Round(station.TVD, 1)));
 			// A TVD lower than the previous station's is clamped to it, so view depth never
 			// decreases.
-			if (num > 0 && list[num].ViewDepth < list[num - 1].ViewDepth)
+			if (index > 0 && list[index].ViewDepth < list[index - 1].ViewDepth)
 			{
-				list[num].ViewDepth = list[num - 1].ViewDepth;
+				list[index].ViewDepth = list[index - 1].ViewDepth;
 			}
-			num++;
+			index++;
 		}
 		return new DepthMappingCollection(list);
 	}
