@@ -340,35 +340,35 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void UpdateCompletions(CGisView* pGisView, bool bAdd)
 	{
-		RecordSetRoot* ptr = (RecordSetRoot*)((byte*)pGisView + 896);
-		if (GetRecordSetObject(ptr) != null)
+		RecordSetRoot* surveySetRoot = (RecordSetRoot*)((byte*)pGisView + 896);
+		if (GetRecordSetObject(surveySetRoot) != null)
 		{
-			MapControlRoot* ptr2 = (MapControlRoot*)((byte*)pGisView + 888);
+			MapControlRoot* mapRoot = (MapControlRoot*)((byte*)pGisView + 888);
 			if (bAdd)
 			{
-				bool flag2 = ((RecordSet)Module1.GetRecordSet(ptr)).Count > 0;
+				bool flag2 = ((RecordSet)Module1.GetRecordSet(surveySetRoot)).Count > 0;
 				// Only non-empty sets are added. Select is switched off on the survey layers once
 				// they are on the map.
 				if (flag2)
 				{
-					((IMapSets)GetMap(ptr2)).AddSet(GetRecordSetObject(ptr));
-					object layer = ((IMapLayers)GetMap(ptr2)).GetLayer(CWellSurveysLayer.LayerName);
+					((IMapSets)GetMap(mapRoot)).AddSet(GetRecordSetObject(surveySetRoot));
+					object layer = ((IMapLayers)GetMap(mapRoot)).GetLayer(CWellSurveysLayer.LayerName);
 					bool flag3 = layer != null;
 					if (flag3)
 					{
-						((IMapLayers)GetMap(ptr2)).AllowExecuteOperation(OperationType.Select, layer, false);
+						((IMapLayers)GetMap(mapRoot)).AllowExecuteOperation(OperationType.Select, layer, false);
 					}
 				}
-				RecordSetRoot* ptr6 = (RecordSetRoot*)((byte*)pGisView + 900);
-				bool flag4 = ((RecordSet)Module1.GetRecordSet(ptr6)).Count > 0;
+				RecordSetRoot* fadedSetRoot = (RecordSetRoot*)((byte*)pGisView + 900);
+				bool flag4 = ((RecordSet)Module1.GetRecordSet(fadedSetRoot)).Count > 0;
 				if (flag4)
 				{
-					((IMapSets)GetMap(ptr2)).AddSet(GetRecordSetObject(ptr6));
-					object layer2 = ((IMapLayers)GetMap(ptr2)).GetLayer(CWellSurveysLayer.FadedLayerName);
+					((IMapSets)GetMap(mapRoot)).AddSet(GetRecordSetObject(fadedSetRoot));
+					object layer2 = ((IMapLayers)GetMap(mapRoot)).GetLayer(CWellSurveysLayer.FadedLayerName);
 					bool flag5 = layer2 != null;
 					if (flag5)
 					{
-						((IMapLayers)GetMap(ptr2)).AllowExecuteOperation(OperationType.Select, layer2, false);
+						((IMapLayers)GetMap(mapRoot)).AllowExecuteOperation(OperationType.Select, layer2, false);
 					}
 				}
 				// Reapplies the stored survey visibility flag from offset 590.
@@ -376,19 +376,19 @@ internal partial class Module1
 			}
 			else
 			{
-				object layer3 = ((IMapLayers)GetMap(ptr2)).GetLayer(CWellSurveysLayer.LayerName);
+				object layer3 = ((IMapLayers)GetMap(mapRoot)).GetLayer(CWellSurveysLayer.LayerName);
 				bool flag6 = layer3 != null;
 				if (flag6)
 				{
-					((IMapLayers)GetMap(ptr2)).AllowExecuteOperation(OperationType.Select, layer3, true);
-					((IMapSets)GetMap(ptr2)).RemoveSet(GetRecordSetObject(ptr));
+					((IMapLayers)GetMap(mapRoot)).AllowExecuteOperation(OperationType.Select, layer3, true);
+					((IMapSets)GetMap(mapRoot)).RemoveSet(GetRecordSetObject(surveySetRoot));
 				}
-				object layer4 = ((IMapLayers)GetMap(ptr2)).GetLayer(CWellSurveysLayer.FadedLayerName);
+				object layer4 = ((IMapLayers)GetMap(mapRoot)).GetLayer(CWellSurveysLayer.FadedLayerName);
 				bool flag7 = layer4 != null;
 				if (flag7)
 				{
-					((IMapLayers)GetMap(ptr2)).AllowExecuteOperation(OperationType.Select, layer4, true);
-					((IMapSets)GetMap(ptr2)).RemoveSet(GetRecordSetObject((RecordSetRoot*)((byte*)pGisView + 900)));
+					((IMapLayers)GetMap(mapRoot)).AllowExecuteOperation(OperationType.Select, layer4, true);
+					((IMapSets)GetMap(mapRoot)).RemoveSet(GetRecordSetObject((RecordSetRoot*)((byte*)pGisView + 900)));
 				}
 			}
 		}
@@ -438,21 +438,21 @@ internal partial class Module1
 			if (flag6)
 			{
 				Module1.GetItemData((CItemArray*)((byte*)Module1.GetDatabase(Module1.Entities()) + 12), 0);
-				int num = Module1.GetItemCount((CItemArray*)((byte*)Module1.GetDatabase(Module1.Entities()) + 12));
+				int count = Module1.GetItemCount((CItemArray*)((byte*)Module1.GetDatabase(Module1.Entities()) + 12));
 				((IMapAction)GetMap(mapRoot)).UnSelect();
 				// bUnselect is false, so each completion adds to the selection after the single
 				// UnSelect above.
-				int num2 = 0;
-				bool flag7 = 0 < num;
+				int index = 0;
+				bool flag7 = 0 < count;
 				if (flag7)
 				{
 					do
 					{
-						CCompletionItem** ptr4 = Module1.GetItemData((CItemArray*)((byte*)Module1.GetDatabase(Module1.Entities()) + 12), num2);
-						Module1.OnFilter(pGisView, *ptr4, false);
-						num2++;
+						CCompletionItem** completion = Module1.GetItemData((CItemArray*)((byte*)Module1.GetDatabase(Module1.Entities()) + 12), index);
+						Module1.OnFilter(pGisView, *completion, false);
+						index++;
 					}
-					while (num2 < num);
+					while (index < count);
 				}
 			}
 			return true;
