@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure
         internal const string PerforationGunSeabedEntityURI = "PerforationGunSeabedEntityURI";
     }
 
-    // Used in ResultsHelper.3.cs (the unit and type of unitless result items).
+    // Used in ResultsHelper.VisualizationFiles.cs (the unit and type of unitless result items).
     internal static partial class Constants
     {
         internal static partial class UnitName

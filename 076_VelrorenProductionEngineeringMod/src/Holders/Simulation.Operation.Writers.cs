@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal const string USVolumeRate = "USVolumeRate";
     }
 
-    // Used in r4lycfs_boabnjrwnc.3.cs.
+    // Used in r4lycfs_boabnjrwnc.InletAndProfileLines.cs.
     internal static partial class UnitFactory
     {
         internal static partial class PressureUnits

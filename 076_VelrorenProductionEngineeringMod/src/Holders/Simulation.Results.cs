@@ -10,14 +10,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string SequenceCount = "SequenceCount";
     }
 
-    // Used in ResultMapping.13.cs.
+    // Used in ResultMapping.GasLiftDesignAndNodalSystemVariables.cs.
     internal static partial class ConnectionSetup
     {
         internal const string Name = "Name";
         internal const string nameTooltip = "nameTooltip";
     }
 
-    // Used in ResultsHelper.3.cs.
+    // Used in ResultsHelper.VisualizationFiles.cs.
     internal static partial class DescriptionTypeUtil
     {
         internal const string OperationGeneralDataSetName = "OperationGeneralDataSetName";
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string SpotReportPattern = "SpotReportPattern";
     }
 
-    // Used in ResultsHelper.2.cs.
+    // Used in ResultsHelper.CaseResults.cs.
     internal static partial class EngineServiceStrings
     {
         internal const string ANALYSIS_RE_Exported_Variables = "ANALYSIS_RE_Exported_Variables";
@@ -37,13 +37,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string VPC_Simulation = "VPC_Simulation";
     }
 
-    // Used in ResultMapping.15.cs.
+    // Used in ResultMapping.OptimizerAndSystemAnalysisVariables.cs.
     internal static partial class EquipmentConstants
     {
         internal const string VirtualColumn = "VirtualColumn";
     }
 
-    // Used in ResultMapping.12.cs.
+    // Used in ResultMapping.BranchAndNodalOperatingVariables.cs.
     internal static partial class EquipmentResults
     {
         internal const string FlowInGas = "FlowInGas";
@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string VariableVector = "VariableVector";
     }
 
-    // Used in ResultMapping.9.cs.
+    // Used in ResultMapping.FluidStreamVariables.cs.
     internal static partial class FluidResultConstants
     {
         internal const string ErosionRatio = "ErosionRatio";
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string TUBING_SECTION = "TUBING_SECTION";
     }
 
-    // Used in ResultMapping.4.cs.
+    // Used in ResultMapping.InjectorVariables.cs.
     internal static partial class InputOutputResultVariables
     {
         internal const string ClosingPressureThreshold = "ClosingPressureThreshold";
@@ -161,7 +161,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string sg = "sg";
     }
 
-    // Used in ResultMapping.4.cs.
+    // Used in ResultMapping.InjectorVariables.cs.
     internal static partial class InputResultVariables
     {
         internal const string DomePressure_psi = "DomePressure_psi";
@@ -181,7 +181,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string SENSITIVITY_PREFIX = "SENSITIVITY_PREFIX";
     }
 
-    // Used in ResultMapping.12.cs.
+    // Used in ResultMapping.BranchAndNodalOperatingVariables.cs.
     internal static partial class KNOWN_SOURCE_VARIABLE_TYPE
     {
         internal const string MassFlowRate = "MassFlowRate";
@@ -209,7 +209,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         }
     }
 
-    // Used in ResultMapping.12.cs.
+    // Used in ResultMapping.BranchAndNodalOperatingVariables.cs.
     internal static partial class NodalOperationResults
     {
         internal const string GasFlowInCalc = "GasFlowInCalc";
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string TotalMassInCalc = "TotalMassInCalc";
     }
 
-    // Used in ResultsHelper.5.cs.
+    // Used in ResultsHelper.BranchMapsAndStoreOnWorkflow.cs.
     internal static partial class NuConstants
     {
         internal const string TEMP_FILE_POSTFIX = "TEMP_FILE_POSTFIX";
@@ -231,7 +231,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string SubOperationType = "SubOperationType";
     }
 
-    // Used in ResultMapping.12.cs.
+    // Used in ResultMapping.BranchAndNodalOperatingVariables.cs.
     internal static partial class OutletsResults
     {
         internal const string CO2_H2SPartialPressure = "CO2_H2SPartialPressure";
@@ -264,7 +264,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string SetupInFile = "SetupInFile";
     }
 
-    // Used in ResultsHelper.3.cs.
+    // Used in ResultsHelper.VisualizationFiles.cs.
     internal static partial class ParameterName
     {
         internal const string DataSourceName = "DataSourceName";
@@ -278,7 +278,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string NumStages = "NumStages";
     }
 
-    // Used in ResultsHelper.3.cs.
+    // Used in ResultsHelper.VisualizationFiles.cs.
     internal static partial class PipesimPfmFiles
     {
         internal const string DisplayName = "DisplayName";
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string RequestType = "RequestType";
     }
 
-    // Used in ResultsHelper.4.cs.
+    // Used in ResultsHelper.SystemResults.cs.
     internal static partial class ProdEquipClass
     {
         internal const string PIPE = "PIPE";
@@ -294,7 +294,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string VALVE = "VALVE";
     }
 
-    // Used in ResultMapping.7.cs.
+    // Used in ResultMapping.ChokeVariables.cs.
     internal static partial class PropertyName
     {
         internal static partial class Choke
@@ -351,7 +351,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         }
     }
 
-    // Used in ResultMapping.15.cs.
+    // Used in ResultMapping.OptimizerAndSystemAnalysisVariables.cs.
     internal static partial class QuantityConstants
     {
         internal const string DeltaT = "DeltaT";
@@ -377,7 +377,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string Type = "Type";
     }
 
-    // Used in ResultsHelper.3.cs, ResultsHelper.7.cs.
+    // Used in ResultsHelper.VisualizationFiles.cs, ResultsHelper.ProfileResults.cs.
     internal static partial class Resources
     {
         internal const string CreateProfileResultError = "CreateProfileResultError";
@@ -387,7 +387,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string ResultsHelper_RevertNameChange_OutletPressureUpstream = "ResultsHelper_RevertNameChange_OutletPressureUpstream";
     }
 
-    // Used in ResultsHelper.5.cs.
+    // Used in ResultsHelper.BranchMapsAndStoreOnWorkflow.cs.
     internal static partial class ResultConstant
     {
         internal const string INPUT_FILE_HEADER_CASE = "INPUT_FILE_HEADER_CASE";
@@ -402,7 +402,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string VFP_TABLE_HEADER_PRODUCTION = "VFP_TABLE_HEADER_PRODUCTION";
     }
 
-    // Used in ResultMapping.2.cs.
+    // Used in ResultMapping.PumpAndCompressorVariables.cs.
     internal static partial class ResultPaths
     {
         internal static partial class Compressor
@@ -461,7 +461,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         }
     }
 
-    // Used in ResultsHelper.4.cs.
+    // Used in ResultsHelper.SystemResults.cs.
     internal static partial class ResultTypeNames
     {
         internal const string GAS_USER_RATE = "GAS_USER_RATE";
@@ -476,7 +476,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string RESULTS_LABEL = "RESULTS_LABEL";
     }
 
-    // Used in ResultMapping.14.cs.
+    // Used in ResultMapping.PnsVariables.cs.
     internal static partial class ResultVariableConstants
     {
         internal const string networkEquipmentTypeName = "networkEquipmentTypeName";
@@ -488,7 +488,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string UnsupportedType_RadixBugOrMajorVersionMismatch = "UnsupportedType_RadixBugOrMajorVersionMismatch";
     }
 
-    // Used in ResultsHelper.2.cs.
+    // Used in ResultsHelper.CaseResults.cs.
     internal static partial class SimResourceStrings
     {
         internal const string ANALYSIS_RE_Pressure_Check_Before_Simulation_Available = "ANALYSIS_RE_Pressure_Check_Before_Simulation_Available";
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string LocationName = "LocationName";
     }
 
-    // Used in ResultMapping.13.cs.
+    // Used in ResultMapping.GasLiftDesignAndNodalSystemVariables.cs.
     internal static partial class SpecialUnitsConstant
     {
         internal const string GAS_FLOW_RATE_FORMAT = "GAS_FLOW_RATE_FORMAT";
@@ -524,7 +524,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string STRING = "STRING";
     }
 
-    // Used in ResultMapping.15.cs.
+    // Used in ResultMapping.OptimizerAndSystemAnalysisVariables.cs.
     internal static partial class StringConstants
     {
         internal const string DoubleType = "DoubleType";
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string TimeoutWaitingForStreamToBeUnlocked = "TimeoutWaitingForStreamToBeUnlocked";
     }
 
-    // Used in ResultMapping.12.cs.
+    // Used in ResultMapping.BranchAndNodalOperatingVariables.cs.
     internal static partial class ThermalResults
     {
         internal const string AsphalteneSubCooling = "AsphalteneSubCooling";
@@ -553,13 +553,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string WaxSubCooling = "WaxSubCooling";
     }
 
-    // Used in ResultsHelper.7.cs.
+    // Used in ResultsHelper.ProfileResults.cs.
     internal static partial class TrajectoryMeasurementProperty
     {
         internal const string MD_MUD_TVD = "MD_MUD_TVD";
     }
 
-    // Used in ResultMapping.7.cs.
+    // Used in ResultMapping.ChokeVariables.cs.
     internal static partial class Unit
     {
         internal const string BeanSize = "BeanSize";
@@ -576,7 +576,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string Volume_Rate = "Volume_Rate";
     }
 
-    // Used in ResultMapping.15.cs.
+    // Used in ResultMapping.OptimizerAndSystemAnalysisVariables.cs.
     internal static partial class UnitConstants
     {
         internal const string Dimensionless = "Dimensionless";
@@ -596,13 +596,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         internal const string WaterCut = "WaterCut";
     }
 
-    // Used in ResultsHelper.7.cs.
+    // Used in ResultsHelper.ProfileResults.cs.
     internal static partial class VenEquipmentTypes
     {
         internal const string VALVE = "VALVE";
     }
 
-    // Used in ResultMapping.6.cs.
+    // Used in ResultMapping.CompletionVariables.cs.
     internal static partial class VertexRoles
     {
         internal const string Inflow = "Inflow";

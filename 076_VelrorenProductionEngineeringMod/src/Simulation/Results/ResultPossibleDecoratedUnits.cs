@@ -1,5 +1,5 @@
 // Written for the build: the caption and the unit text shown beside it for the result variables
-// whose caption the result maps take from here (ResultMapping.4.cs).
+// whose caption the result maps take from here (ResultMapping.InjectorVariables.cs).
 namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Results
 {
     using System.Collections.Generic;
