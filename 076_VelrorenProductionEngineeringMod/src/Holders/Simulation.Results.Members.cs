@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         private const string VolumeRateMetricMmscfdResultTableColumnName = "VolumeRateMetricMmscfdResultTableColumnName";
         private const string Zone = "Zone";
         private const string Zone_tooltip = "Zone_tooltip";
-        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> kz0bbf5wsl0zyo8rl;
+        private static global::System.Collections.Generic.Dictionary<string, global::Velroren.Production.Engineering.Model.StandardDomain.Simulation.ResultVariableInfo> pumpVarMap;
     }
 
     partial class ResultMapping
@@ -272,20 +272,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         // Scrambled members of the result parsers (ResultsHelper.VisualizationFiles.cs, .SystemResults.cs, .BranchMapsAndStoreOnWorkflow.cs, .NetworkResults.cs). The equipment type codes
         // that the engine gives the well heads, junctions and pumps of a branch were hidden strings;
         // they stand here under the names the parsers compare with.
-        private static readonly global::System.Collections.Concurrent.ConcurrentDictionary<int, string> nn0qmat12m5r0i6d7dqti3cnm4mn = new global::System.Collections.Concurrent.ConcurrentDictionary<int, string>();
-        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IList<INamedExtension>>> wvpnlgke4mwaz3iai0_q1y9fwl4 = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IList<INamedExtension>>>();
-        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Tuple<INamedExtension, INamedExtension>>> v0u4ip3b7pwzhq9xvlaiz46x4n = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Tuple<INamedExtension, INamedExtension>>>();
-        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, NetworkBranchInfoForResults>> a8b33gsbgsr752t9ck0fn2 = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, NetworkBranchInfoForResults>>();
-        private static readonly object r4kfxcsai2gav91p = new object();
-        private static readonly global::System.Collections.Generic.HashSet<global::System.Type> dgexukmo_irmc_ag = new global::System.Collections.Generic.HashSet<global::System.Type> { typeof(Source), typeof(Sink), typeof(Junction) };
-        private static readonly global::System.Collections.Generic.Dictionary<string, string> b03dxofsj5xbp27z = new global::System.Collections.Generic.Dictionary<string, string>();
-        private static readonly string[] l2d4w611jcczp8ixptv3fos_b7_tq00ktc1 = { "WELLHEAD" };
-        private static readonly string[] p49ukf6wjfs8z6g385tzkjrfme4 = { GenId.SOURCE, GenId.SINK };
-        private static readonly string[] z_m00_yq6o4wlozd4mzx7iywa6oud7x9162 = { "JUNCTION" };
-        private static readonly string[] ewq64p4zmglkz2 = { GenId.COMPRESSOR, GenId.ESP, GenId.GENERIC_PUMP, GenId.PCP };
+        private static readonly global::System.Collections.Concurrent.ConcurrentDictionary<int, string> OceanMeasurementCache = new global::System.Collections.Concurrent.ConcurrentDictionary<int, string>();
+        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IList<INamedExtension>>> BranchEquipmentMaps = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IList<INamedExtension>>>();
+        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Tuple<INamedExtension, INamedExtension>>> BranchTopologyMaps = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, global::System.Tuple<INamedExtension, INamedExtension>>>();
+        private static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, NetworkBranchInfoForResults>> BranchInfoMaps = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.Dictionary<string, NetworkBranchInfoForResults>>();
+        private static readonly object NetworkResultsLock = new object();
+        private static readonly global::System.Collections.Generic.HashSet<global::System.Type> DirectNodeTypes = new global::System.Collections.Generic.HashSet<global::System.Type> { typeof(Source), typeof(Sink), typeof(Junction) };
+        private static readonly global::System.Collections.Generic.Dictionary<string, string> VariableNameReplacements = new global::System.Collections.Generic.Dictionary<string, string>();
+        private static readonly string[] WellHeadTypeCodes = { "WELLHEAD" };
+        private static readonly string[] SourceAndSinkTypeCodes = { GenId.SOURCE, GenId.SINK };
+        private static readonly string[] JunctionTypeCodes = { "JUNCTION" };
+        private static readonly string[] PumpAndCompressorTypeCodes = { GenId.COMPRESSOR, GenId.ESP, GenId.GENERIC_PUMP, GenId.PCP };
 
         /// <summary>Whether the network solution converged: the engine reports no status when it did not run.</summary>
-        private static bool i3fak8y_wyrwy(string engineStatus)
+        private static bool IsSolutionConverged(string engineStatus)
         {
             return !string.IsNullOrEmpty(engineStatus);
         }

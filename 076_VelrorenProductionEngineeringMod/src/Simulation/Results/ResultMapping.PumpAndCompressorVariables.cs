@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         {
             lock (s_syncRoot25)
             {
-                if (kz0bbf5wsl0zyo8rl != null)
+                if (pumpVarMap != null)
                 {
                     return;
                 }
@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
                 Add(ResultPaths.Pump.ElevationDeltaHeadAbbrev, ResultPaths.Pump.ElevationDeltaHeadAbbrev, CoreResourceStrings.DerivativeForJacobian, string.Empty, true, true, newPumps, typeof (double), typeof (System.Web.UI.WebControls.HotSpot));
 
-                kz0bbf5wsl0zyo8rl = newPumps;
+                pumpVarMap = newPumps;
             }
         }
         #endregion

@@ -100,7 +100,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
         internal static string PipesimToModelErrorString(int pipesimError)
         {
-            return nn0qmat12m5r0i6d7dqti3cnm4mn.GetOrAdd(pipesimError, PipesimMeasurements.PipesimToOceanMeasurement);
+            return OceanMeasurementCache.GetOrAdd(pipesimError, PipesimMeasurements.PipesimToOceanMeasurement);
         }
 
         public static void SetBranchEquipmentMap(object operationId, Dictionary<string, IList<INamedExtension>> branchEquipmentMap, Dictionary<string, Tuple<INamedExtension, INamedExtension>> branchTopologyMap, Dictionary<string, NetworkBranchInfoForResults> branchInfoMap)
@@ -113,12 +113,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 //Make the reverse lookup dictionary BranchName VS PSEClassAndName
                 branchEquipmentMapForTask[pipesimItemAndBranchNameEntry.Key] = equipmentsForBranchExceptCheckValve;
             }
-            wvpnlgke4mwaz3iai0_q1y9fwl4[operationId] = branchEquipmentMapForTask;
+            BranchEquipmentMaps[operationId] = branchEquipmentMapForTask;
 
             //Make the dictionary BranchName VS fromto
-            v0u4ip3b7pwzhq9xvlaiz46x4n[operationId] = branchTopologyMap;
+            BranchTopologyMaps[operationId] = branchTopologyMap;
             //Make the dictionary BranchName VS NetworkBranchInfoForResults
-            a8b33gsbgsr752t9ck0fn2[operationId] = branchInfoMap;
+            BranchInfoMaps[operationId] = branchInfoMap;
         }
 
         public static Dictionary<string, NetworkBranchInfoForResults> GetBranchInfoMap(object operationId, ISystemPerformanceCaseResult systemPerformanceCaseResult)
@@ -128,7 +128,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 return systemPerformanceCaseResult.OperationBranchInfoMap;
             }
             Dictionary<string, NetworkBranchInfoForResults> networkBranchInfoMap;
-            a8b33gsbgsr752t9ck0fn2.TryGetValue(operationId, out networkBranchInfoMap);
+            BranchInfoMaps.TryGetValue(operationId, out networkBranchInfoMap);
             return networkBranchInfoMap;
         }
         public static Dictionary<string, IList<INamedExtension>> GetBranchEquipmentMap(object operationId, ISystemPerformanceCaseResult systemPerformanceCaseResult)
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             else
             {
                 Dictionary<string, IList<INamedExtension>> branchEquipmentMap;
-                if (wvpnlgke4mwaz3iai0_q1y9fwl4.TryGetValue(operationId, out branchEquipmentMap))
+                if (BranchEquipmentMaps.TryGetValue(operationId, out branchEquipmentMap))
                 {
                     return branchEquipmentMap;
                 }
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             else
             {
                 Dictionary<string, Tuple<INamedExtension, INamedExtension>> branchTopologyMap;
-                if (v0u4ip3b7pwzhq9xvlaiz46x4n.TryGetValue(operationId, out branchTopologyMap))
+                if (BranchTopologyMaps.TryGetValue(operationId, out branchTopologyMap))
                 {
                     return branchTopologyMap;
                 }

@@ -31,7 +31,7 @@ public static partial class ResultsHelper
         IEngine client = engine;
         IEnumerable<IOutputVariable> outputVariables = requestedVariables;
         ISystemPerformanceCaseResult systemPerformanceCaseResult = caseResult;
-        lock (r4kfxcsai2gav91p)
+        lock (NetworkResultsLock)
         {
             errorMessage = null;
             bool defined = (operation is NetworkSimOperation) || operation is SystemPerformanceOperation;
@@ -40,7 +40,7 @@ public static partial class ResultsHelper
                 errorMessage = CoreResourceStrings.InternalError;
                 return null;
             }
-            bool solutionDidConverge = i3fak8y_wyrwy(engineStatus);
+            bool solutionDidConverge = IsSolutionConverged(engineStatus);
             systemPerformanceCaseResult?.SystemPerformanceCase.SetConverged(solutionDidConverge);
             branchEquipmentMap = GetBranchEquipmentMap((object)operation.Id, systemPerformanceCaseResult);
             branchTopologyMap = GetBranchTopologyMap((object)operation.Id, systemPerformanceCaseResult);
@@ -76,37 +76,37 @@ public static partial class ResultsHelper
                         processedKeys.Add(branchKeyValuePair.Key);
                     }
                 }
-                IEnumerable<KeyValuePair<string, IList<INamedExtension>>> enumerable = branchEquipmentMap.Where((KeyValuePair<string, IList<INamedExtension>> pair) => !processedKeys.Contains(pair.Key));
-                foreach (Equipment item in enumerable.SelectMany((KeyValuePair<string, IList<INamedExtension>> x) => x.Value).OfType<Equipment>())
+                IEnumerable<KeyValuePair<string, IList<INamedExtension>>> unprocessedBranches = branchEquipmentMap.Where((KeyValuePair<string, IList<INamedExtension>> pair) => !processedKeys.Contains(pair.Key));
+                foreach (Equipment item in unprocessedBranches.SelectMany((KeyValuePair<string, IList<INamedExtension>> x) => x.Value).OfType<Equipment>())
                 {
                     equipmentDictionary[item.Name.Trim()] = item;
                 }
             }
-            IList<Borehole> list = FacadeAccessor.Query<Borehole>(operation.DataSource, (AbstractQueryCriteria)new BoreholeAccessor.QueryCriteria
+            IList<Borehole> boreholes = FacadeAccessor.Query<Borehole>(operation.DataSource, (AbstractQueryCriteria)new BoreholeAccessor.QueryCriteria
             {
                 WellHead = new QueryConstraint<WellHead>(equipmentDictionary.Values.OfType<WellHead>())
             });
-            if (list.Count > 0)
+            if (boreholes.Count > 0)
             {
-                IList<WellString> list2 = FacadeAccessor.Query<WellString>(operation.DataSource, (AbstractQueryCriteria)new WellStringAccessor.QueryCriteria
+                IList<WellString> wellStrings = FacadeAccessor.Query<WellString>(operation.DataSource, (AbstractQueryCriteria)new WellStringAccessor.QueryCriteria
                 {
-                    Borehole = new QueryConstraint<Borehole>((IEnumerable<Borehole>)list)
+                    Borehole = new QueryConstraint<Borehole>((IEnumerable<Borehole>)boreholes)
                 });
-                if (list2.Count > 0)
+                if (wellStrings.Count > 0)
                 {
-                    foreach (Equipment item2 in FacadeAccessor.Query<Equipment>(operation.DataSource, (AbstractQueryCriteria)new EquipmentAccessor.QueryCriteria
+                    foreach (Equipment wellEquipment in FacadeAccessor.Query<Equipment>(operation.DataSource, (AbstractQueryCriteria)new EquipmentAccessor.QueryCriteria
                     {
-                        WellString = new QueryConstraint<WellString>((IEnumerable<WellString>)list2)
+                        WellString = new QueryConstraint<WellString>((IEnumerable<WellString>)wellStrings)
                     }))
                     {
-                        equipmentDictionary[((OdtDomainObjectBase)item2.WellString.Borehole.WellHead).DurableId.Instance + item2.Name.Trim()] = item2;
+                        equipmentDictionary[((OdtDomainObjectBase)wellEquipment.WellString.Borehole.WellHead).DurableId.Instance + wellEquipment.Name.Trim()] = wellEquipment;
                     }
-                    foreach (TubingSection item3 in FacadeAccessor.Query<TubingSection>(operation.DataSource, (AbstractQueryCriteria)new TubingSectionAccessor.QueryCriteria
+                    foreach (TubingSection tubingSection in FacadeAccessor.Query<TubingSection>(operation.DataSource, (AbstractQueryCriteria)new TubingSectionAccessor.QueryCriteria
                     {
-                        WellString = new QueryConstraint<WellString>((IEnumerable<WellString>)list2)
+                        WellString = new QueryConstraint<WellString>((IEnumerable<WellString>)wellStrings)
                     }))
                     {
-                        equipmentDictionary[((OdtDomainObjectBase)item3.WellString.Borehole.WellHead).DurableId.Instance + item3.Name.Trim()] = item3;
+                        equipmentDictionary[((OdtDomainObjectBase)tubingSection.WellString.Borehole.WellHead).DurableId.Instance + tubingSection.Name.Trim()] = tubingSection;
                     }
                 }
             }
@@ -114,10 +114,10 @@ public static partial class ResultsHelper
             int[] intVector = client.GetIntVector("idTopNode", nodeNames.Length);
             for (int i = 0; i < nodeNames.Length; i++)
             {
-                string text = nodeNames[i];
-                bool flag = equipmentDictionary.TryGetValue(text, out var value) && IsDirectNodeType(value);
+                string nodeName = nodeNames[i];
+                bool isDirectNode = equipmentDictionary.TryGetValue(nodeName, out var value) && IsDirectNodeType(value);
                 INetworkResultsManager networkResultsManager;
-                if (Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.NetworkResultsManager.TryGet((object)operation.Id, text, out networkResultsManager) && !flag)
+                if (Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.SystemPerformance.NetworkResultsManager.TryGet((object)operation.Id, nodeName, out networkResultsManager) && !isDirectNode)
                 {
                     networkResultsManager.ProcessNodeResults(client, taskExecution, resultService, nodeNames, i, systemPerformanceCaseResult);
                 }
@@ -128,8 +128,8 @@ public static partial class ResultsHelper
             }
             profileVariables = GetProfileVarList(outputVariables, null);
             systemVariables = outputVariables.Where((x) => x.VariableType == OutputVariableType.System).Select(x => x.Name).ToArray();
-            StringBuilder stringBuilder = new StringBuilder();
-            List<Task<StringBuilder>> list3 = new List<Task<StringBuilder>>();
+            StringBuilder errors = new StringBuilder();
+            List<Task<StringBuilder>> groupTasks = new List<Task<StringBuilder>>();
             if (systemPerformanceCaseResult != null)
             {
                 List<ScalarDataItem> data = systemPerformanceCaseResult.CreateResults().ToList();
@@ -141,26 +141,26 @@ public static partial class ResultsHelper
                 IGrouping<int, KeyValuePair<string, IList<INamedExtension>>> group = splitGroup;
                 if (FeatureAccessManager.FeatureAvailable(JetBrains.Annotations.dh17u8.mf5ztghr("", 25096)))
                 {
-                    StringBuilder stringBuilder2 = new StringBuilder();
-                    ProcessBranchGroup(client, outputVariables, stringBuilder2, resultService, equipmentDictionary, branchEquipmentMap, branchTopologyMap, taskExecution, group, profileVariables, systemVariables, systemPerformanceCaseResult);
-                    stringBuilder.Append(stringBuilder2);
+                    StringBuilder groupErrors = new StringBuilder();
+                    ProcessBranchGroup(client, outputVariables, groupErrors, resultService, equipmentDictionary, branchEquipmentMap, branchTopologyMap, taskExecution, group, profileVariables, systemVariables, systemPerformanceCaseResult);
+                    errors.Append(groupErrors);
                     continue;
                 }
-                list3.Add(Task<StringBuilder>.Factory.StartNew(() =>
+                groupTasks.Add(Task<StringBuilder>.Factory.StartNew(() =>
                 {
-                    StringBuilder stringBuilder3 = new StringBuilder();
-                    ProcessBranchGroup(client, outputVariables, stringBuilder3, resultService, equipmentDictionary, branchEquipmentMap, branchTopologyMap, taskExecution, group, profileVariables, systemVariables, systemPerformanceCaseResult);
-                    return stringBuilder3;
+                    StringBuilder groupErrors = new StringBuilder();
+                    ProcessBranchGroup(client, outputVariables, groupErrors, resultService, equipmentDictionary, branchEquipmentMap, branchTopologyMap, taskExecution, group, profileVariables, systemVariables, systemPerformanceCaseResult);
+                    return groupErrors;
                 }));
             }
-            foreach (Task<StringBuilder> item4 in list3)
+            foreach (Task<StringBuilder> task in groupTasks)
             {
-                stringBuilder.Append(item4.Result);
+                errors.Append(task.Result);
             }
-            wvpnlgke4mwaz3iai0_q1y9fwl4.Remove((object)operation.Id);
-            if ((stringBuilder).Length > 0)
+            BranchEquipmentMaps.Remove((object)operation.Id);
+            if ((errors).Length > 0)
             {
-                errorMessage = stringBuilder.ToString();
+                errorMessage = errors.ToString();
                 return null;
             }
             systemPerformanceCaseResult?.AllResultsCreated(taskExecution, SystemPerformanceResultTypes.NodeResult);
@@ -173,18 +173,18 @@ public static partial class ResultsHelper
     {
         foreach (INamedExtension item in branch.Value)
         {
-            string text = ((INamedItem)item).Name.Trim();
+            string equipmentKey = ((INamedItem)item).Name.Trim();
             if ((item as Perforation)?.IsDistributedCompletion() == true)
             {
-                text = branch.Key;
+                equipmentKey = branch.Key;
             }
             else if (useBranchKeyForWellEquipment && (item as Equipment)?.WellString != null)
             {
-                text = branch.Key;
+                equipmentKey = branch.Key;
             }
-            if (!equipment.ContainsKey(text))
+            if (!equipment.ContainsKey(equipmentKey))
             {
-                equipment.Add(text, item);
+                equipment.Add(equipmentKey, item);
             }
         }
     }
@@ -200,64 +200,64 @@ public static partial class ResultsHelper
         TaskExecution taskExecution = execution;
         ISystemPerformanceCaseResult systemPerformanceCaseResult = caseResult;
         BranchData[] branchProfileData = client.GetBranchProfileData(branchGroup.Select((KeyValuePair<string, IList<INamedExtension>> x) => x.Key).ToArray(), profileVariableNames, systemVariableNames);
-        int num = 0;
-        List<Task<StringBuilder>> list = new List<Task<StringBuilder>>(branchGroup.Count());
+        int branchIndex = 0;
+        List<Task<StringBuilder>> profileTasks = new List<Task<StringBuilder>>(branchGroup.Count());
         foreach (KeyValuePair<string, IList<INamedExtension>> item in branchGroup)
         {
-            BranchData branch = branchProfileData[num];
+            BranchData branch = branchProfileData[branchIndex];
             KeyValuePair<string, IList<INamedExtension>> pair = item;
             if (branch == null)
             {
-                bool flag = true;
+                bool logMissingBranch = true;
                 INamedExtension namedExtension = pair.Value.FirstOrDefault();
                 if (namedExtension != null)
                 {
-                    bool flag2 = namedExtension is Source || namedExtension is WellHead;
-                    if (!((INamedItem)namedExtension).IsActive & flag2)
+                    bool isSourceOrWellHead = namedExtension is Source || namedExtension is WellHead;
+                    if (!((INamedItem)namedExtension).IsActive & isSourceOrWellHead)
                     {
-                        flag = false;
+                        logMissingBranch = false;
                     }
                 }
-                if (flag)
+                if (logMissingBranch)
                 {
-                    string text = JetBrains.Annotations.dh17u8.mf5ztghr("", 58039) + pair.Key;
+                    string message = JetBrains.Annotations.dh17u8.mf5ztghr("", 58039) + pair.Key;
                     if (pair.Key.Length > 120)
                     {
-                        text += JetBrains.Annotations.dh17u8.mf5ztghr("", 51602);
+                        message += JetBrains.Annotations.dh17u8.mf5ztghr("", 51602);
                     }
-                    ContextCoreLogger.Error(text, taskExecution.TaskName, LogCategories.None);
+                    ContextCoreLogger.Error(message, taskExecution.TaskName, LogCategories.None);
                 }
             }
             else if (FeatureAccessManager.FeatureAvailable(JetBrains.Annotations.dh17u8.mf5ztghr("", 25096)))
             {
-                StringBuilder stringBuilder = CreateProfileResult(pair.Key, pair.Value, branch, resultService, branchEquipmentMap, branchTopologyMap, equipmentDictionary, client, outputVariables, taskExecution, systemPerformanceCaseResult);
-                errors.Append(stringBuilder);
+                StringBuilder profileErrors = CreateProfileResult(pair.Key, pair.Value, branch, resultService, branchEquipmentMap, branchTopologyMap, equipmentDictionary, client, outputVariables, taskExecution, systemPerformanceCaseResult);
+                errors.Append(profileErrors);
             }
             else
             {
-                Task<StringBuilder> item2 = Task<StringBuilder>.Factory.StartNew(() => CreateProfileResult(pair.Key, pair.Value, branch, resultService, branchEquipmentMap, branchTopologyMap, equipmentDictionary, client, outputVariables, taskExecution, systemPerformanceCaseResult));
-                list.Add(item2);
+                Task<StringBuilder> profileTask = Task<StringBuilder>.Factory.StartNew(() => CreateProfileResult(pair.Key, pair.Value, branch, resultService, branchEquipmentMap, branchTopologyMap, equipmentDictionary, client, outputVariables, taskExecution, systemPerformanceCaseResult));
+                profileTasks.Add(profileTask);
             }
-            num++;
+            branchIndex++;
         }
-        foreach (Task<StringBuilder> item3 in list)
+        foreach (Task<StringBuilder> task in profileTasks)
         {
-            errors.Append(item3.Result);
+            errors.Append(task.Result);
         }
     }
 
     private static void ProcessNodeResult(IEngine engine, IOperation networkOperation, TaskExecution execution, IResultService service, Dictionary<string, INamedExtension> equipment, string[] nodeNames, int[] topNodeIds, int nodeIndex, ISystemPerformanceCaseResult caseResult)
     {
-        string text = nodeNames[nodeIndex];
-        int num = topNodeIds[nodeIndex];
+        string nodeName = nodeNames[nodeIndex];
+        int topNodeId = topNodeIds[nodeIndex];
         INamedExtension namedExtension = null;
         Velroren.Production.Engineering.Model.StandardDomain.Operation operation = networkOperation as Velroren.Production.Engineering.Model.StandardDomain.Operation;
         if ((object)operation == null)
         {
             return;
         }
-        bool flag = equipment.TryGetValue(text, out var value) && IsDirectNodeType(value);
-        if (flag)
+        bool isDirectNode = equipment.TryGetValue(nodeName, out var value) && IsDirectNodeType(value);
+        if (isDirectNode)
         {
             namedExtension = value;
         }
@@ -265,19 +265,19 @@ public static partial class ResultsHelper
         {
             return;
         }
-        bool flag2 = ((INetworkOperation)(object)networkOperation).UseSurfaceBoundaryConditions;
+        bool useSurfaceBoundaryConditions = ((INetworkOperation)(object)networkOperation).UseSurfaceBoundaryConditions;
         Simulation.Engine.fman_stream_type stream;
-        if (namedExtension is WellHead && num > 0)
+        if (namedExtension is WellHead && topNodeId > 0)
         {
-            string arg = (flag2 ? JetBrains.Annotations.dh17u8.mf5ztghr("", 33721) : JetBrains.Annotations.dh17u8.mf5ztghr("", 33910));
-            stream = engine.GetStream1(arg, num);
+            string arg = (useSurfaceBoundaryConditions ? JetBrains.Annotations.dh17u8.mf5ztghr("", 33721) : JetBrains.Annotations.dh17u8.mf5ztghr("", 33910));
+            stream = engine.GetStream1(arg, topNodeId);
         }
         else
         {
             stream = engine.GetStream1(JetBrains.Annotations.dh17u8.mf5ztghr("", 52864), nodeIndex + 1);
         }
-        List<DataItem> data = ResultsHelper.ParseFStream(JetBrains.Annotations.dh17u8.mf5ztghr("", 27160), service, stream, true, flag2);
-        Type type = GetResultOperationType(networkOperation, text, caseResult);
+        List<DataItem> data = ResultsHelper.ParseFStream(JetBrains.Annotations.dh17u8.mf5ztghr("", 27160), service, stream, true, useSurfaceBoundaryConditions);
+        Type type = GetResultOperationType(networkOperation, nodeName, caseResult);
         Result result = service.CreateResult(execution, ((INamedItem)namedExtension).Name, JetBrains.Annotations.dh17u8.mf5ztghr("", 27160), null, null, Enumerable.Repeat(service.CreateInvolvedEntity((INuIdentifiable)namedExtension), 1), data, false, type);
         if (caseResult != null)
         {
@@ -311,6 +311,6 @@ public static partial class ResultsHelper
 
     private static bool IsDirectNodeType(INamedExtension item)
     {
-        return dgexukmo_irmc_ag.Contains(((object)item).GetType());
+        return DirectNodeTypes.Contains(((object)item).GetType());
     }
 }

@@ -30,9 +30,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             var adder = (startIndex == 0) ? 1 : -1;
 
             bool endTracking = false;
-            var junctions = l2d4w611jcczp8ixptv3fos_b7_tq00ktc1
-                .Concat(p49ukf6wjfs8z6g385tzkjrfme4)
-                .Concat(z_m00_yq6o4wlozd4mzx7iywa6oud7x9162)
+            var junctions = WellHeadTypeCodes
+                .Concat(SourceAndSinkTypeCodes)
+                .Concat(JunctionTypeCodes)
                 .ToList();
             while (counter < caseData.NumberOfEquipments && !endTracking)
             {
@@ -56,7 +56,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             // Remember adder is used with "+" operator. It could be -1. Hence, we are not
             // comparing any counters with zero.
             while ((localIndex >= 0) && (localIndex < caseData.NumberOfEquipments) &&
-                   (z_m00_yq6o4wlozd4mzx7iywa6oud7x9162.All(x => x != caseData.EquipmentTypes[localIndex])))
+                   (JunctionTypeCodes.All(x => x != caseData.EquipmentTypes[localIndex])))
             {
                 localIndex -= adder;
             }
@@ -392,7 +392,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                     }
                     // Exception 2: Pumps and compressors after pipes. The output of a pipe does not exist under normal circumstances... but the pump or compressor node does.
                     else if (i > 0 && nodeTypeList[i-1] == ProdEquipClass.PIPE && 
-                             nameList[i] == nameList[i - 1] && ewq64p4zmglkz2.Contains(nodeTypeList[i]))
+                             nameList[i] == nameList[i - 1] && PumpAndCompressorTypeCodes.Contains(nodeTypeList[i]))
                     {
                         remainingIndexes++;
                     }

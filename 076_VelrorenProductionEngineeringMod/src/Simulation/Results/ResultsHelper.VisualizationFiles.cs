@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 }
             }
 
-            foreach (var replace in b03dxofsj5xbp27z)
+            foreach (var replace in VariableNameReplacements)
             {
                 variable.Name = variable.Name.Replace(replace.Key, replace.Value);
             }
@@ -381,11 +381,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
                 return;
             }
 
-            switch ((l2d4w611jcczp8ixptv3fos_b7_tq00ktc1.Any(x => caseData.EquipmentTypes.First() == x)? 1 : 0) + (l2d4w611jcczp8ixptv3fos_b7_tq00ktc1.Any(x => caseData.EquipmentTypes.Last() == x)? 1 : 0))
+            switch ((WellHeadTypeCodes.Any(x => caseData.EquipmentTypes.First() == x)? 1 : 0) + (WellHeadTypeCodes.Any(x => caseData.EquipmentTypes.Last() == x)? 1 : 0))
             {
                 case 1:
                     // select wellhead 
-                    compressionWellHeadIndex = l2d4w611jcczp8ixptv3fos_b7_tq00ktc1.Any(x => caseData.EquipmentTypes.First() == x) ? 0 : caseData.NumberOfEquipments - 1;
+                    compressionWellHeadIndex = WellHeadTypeCodes.Any(x => caseData.EquipmentTypes.First() == x) ? 0 : caseData.NumberOfEquipments - 1;
                     compressorSplitWellHeadIndex = FindFirstJunctionInBranch(compressionWellHeadIndex, caseData);
                     compressionWellHead = compressionWellHeadIndex == 0
                                               ? (operation as SingleBranchOperation).Producer as WellHead
