@@ -11,8 +11,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 	/// </summary>
 	public partial class ResultMapping : ResultConstants
 	{
-		/// <summary>Perform the <see cref="InitializeStatic"/></summary>
-		private static void InitializeStatic()
+		/// <summary>Perform the <see cref="InitializeChokeVarMap"/></summary>
+		private static void InitializeChokeVarMap()
 		{
 			lock (s_syncRoot07)
 			{

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
   public partial class ResultMapping : ResultConstants
   {
     #region Initialization
-    private static void InitPerforationCatalog()
+    private static void InitializeCompletionVarMap()
     {
       lock (s_syncRoot13)
       {

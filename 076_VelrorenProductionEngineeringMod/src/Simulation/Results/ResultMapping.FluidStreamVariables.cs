@@ -8,7 +8,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 {
     public partial class ResultMapping : ResultConstants
     {
-        private static void InitResultVariablesDefinition()
+        private static void InitializeFluidStreamVarMap()
         {
             lock (s_syncRoot04)
             {

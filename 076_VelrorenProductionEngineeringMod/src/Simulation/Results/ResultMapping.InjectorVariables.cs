@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
     {
         /// <summary>Initializes the default mappings.</summary>
         [SuppressMessage("Microsoft.Maintainability", "CA1502", Justification = "Fixing needs big change so now suppressing it")]
-        private static void InitializeDefaultMappings()
+        private static void InitializeInjectorVarMap()
         {
             // Open only once even if many threads tries to call this method.
             lock (s_syncRoot18)

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 
 public partial class ResultMapping : ResultConstants
 {
-    private static void _setup()
+    private static void InitializeNodeResultVarMap()
     {
         lock (s_syncRoot05)
         {
@@ -18,84 +18,84 @@ public partial class ResultMapping : ResultConstants
 
             var vars = new Dictionary<string, ResultVariableInfo>();
 
-            _add(OV_Pressure_Out, OV_Pressure_Out, string.Empty, CoreResourceStrings.OV_Pressure_Out,
+            AddNodeVariable(OV_Pressure_Out, OV_Pressure_Out, string.Empty, CoreResourceStrings.OV_Pressure_Out,
                 CoreResourceStrings.OV_Pressure_Out_SN, OV_Pressure_Out, true, vars);
-            _add(OV_Temperature_Out, OV_Temperature_Out, string.Empty, CoreResourceStrings.OV_Temperature_Out,
+            AddNodeVariable(OV_Temperature_Out, OV_Temperature_Out, string.Empty, CoreResourceStrings.OV_Temperature_Out,
                 CoreResourceStrings.OV_Temperature_Out, OV_Temperature_Out, true, vars);
-            _add(OV_Stocktank_Liquid_Flowrate, OV_Stocktank_Liquid_Flowrate_SN, OV_Stocktank_Liquid_Flowrate_Bcpd,
+            AddNodeVariable(OV_Stocktank_Liquid_Flowrate, OV_Stocktank_Liquid_Flowrate_SN, OV_Stocktank_Liquid_Flowrate_Bcpd,
                 CoreResourceStrings.OV_Stocktank_Liquid_Flowrate,
                 CoreResourceStrings.OV_Stocktank_Liquid_Flowrate_SN, OV_Stocktank_Liquid_Flowrate_Bcpd, true, vars);
-            _add(OV_Stocktank_Oil_Flowrate, OV_Stocktank_Oil_Flowrate_Bcpd, string.Empty,
+            AddNodeVariable(OV_Stocktank_Oil_Flowrate, OV_Stocktank_Oil_Flowrate_Bcpd, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Oil_Flowrate,
                 CoreResourceStrings.OV_Stocktank_Oil_Flowrate_SN, OV_Stocktank_Liquid_Flowrate_Bcpd, true, vars);
-            _add(OV_Stocktank_Water_Flowrate, OV_Stocktank_Water_Flowrate_SN, string.Empty,
+            AddNodeVariable(OV_Stocktank_Water_Flowrate, OV_Stocktank_Water_Flowrate_SN, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Water_Flowrate, CoreResourceStrings.OV_Stocktank_Water_Flowrate_SN,
                 OV_Stocktank_Liquid_Flowrate_Bcpd, true, vars);
-            _add(OV_Stocktank_Gas_Flowrate, OV_Stocktank_Gas_Flowrate_Smcd, string.Empty,
+            AddNodeVariable(OV_Stocktank_Gas_Flowrate, OV_Stocktank_Gas_Flowrate_Smcd, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Gas_Flowrate, CoreResourceStrings.OV_Stocktank_Gas_Flowrate_SN,
                 OV_Stocktank_Gas_Flowrate_Smm3d, true, vars);
-            _add(OV_Stocktank_GOR, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_GOR,
+            AddNodeVariable(OV_Stocktank_GOR, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_GOR,
                 CoreResourceStrings.OV_Stocktank_GOR_SN, OV_Stocktank_GOR_SCPSTBO, false, vars);
-            _add(OV_Stocktank_WCT, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_WCT,
+            AddNodeVariable(OV_Stocktank_WCT, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_WCT,
                 CoreResourceStrings.OV_Stocktank_WCT_SN, OV_Stocktank_WCT_PERCENT, false, vars);
-            _add(OV_Enthalpy, OV_Enthalpy, string.Empty, CoreResourceStrings.Enthalpy,
+            AddNodeVariable(OV_Enthalpy, OV_Enthalpy, string.Empty, CoreResourceStrings.Enthalpy,
                 CoreResourceStrings.Enthalpy, string.Empty, false, vars);
-            _add(OV_Flowing_Gas_Flowrate_In_Situ, OV_Flowing_Gas_Flowrate_Smcd, string.Empty,
+            AddNodeVariable(OV_Flowing_Gas_Flowrate_In_Situ, OV_Flowing_Gas_Flowrate_Smcd, string.Empty,
                 CoreResourceStrings.OV_Flowing_Gas_Flowrate_In_Situ,
                 CoreResourceStrings.OV_Flowing_Gas_Flowrate_In_Situ_SN, OV_Flowing_Gas_Flowrate_Sm3d, false, vars);
-            _add(OV_Flowing_Gas_Flowrate_Standard, OV_Flowing_Gas_Flowrate_Smcd, string.Empty,
+            AddNodeVariable(OV_Flowing_Gas_Flowrate_Standard, OV_Flowing_Gas_Flowrate_Smcd, string.Empty,
                 CoreResourceStrings.OV_Flowing_Gas_Flowrate_Standard,
                 CoreResourceStrings.OV_Flowing_Gas_Flowrate_Standard_SN, OV_Stocktank_Gas_Flowrate_Smm3d, false,
                 vars);
-            _add(OV_Flowing_Liquid_Flowrate, OV_Flowing_Liquid_Flowrate_Rbpd, string.Empty,
+            AddNodeVariable(OV_Flowing_Liquid_Flowrate, OV_Flowing_Liquid_Flowrate_Rbpd, string.Empty,
                 CoreResourceStrings.OV_Flowing_Liquid_Flowrate, CoreResourceStrings.OV_Flowing_Liquid_Flowrate_SN,
                 OV_Flowing_Liquid_Flowrate_Sm3d, false, vars);
-            _add(OV_Flowing_Oil_Flowrate, string.Empty, string.Empty, CoreResourceStrings.OV_Flowing_Oil_Flowrate,
+            AddNodeVariable(OV_Flowing_Oil_Flowrate, string.Empty, string.Empty, CoreResourceStrings.OV_Flowing_Oil_Flowrate,
                 CoreResourceStrings.OV_Flowing_Oil_Flowrate_SN, OV_Flowing_Liquid_Flowrate_Sm3d, false, vars);
-            _add(OV_Flowing_Water_Flowrate, string.Empty, string.Empty,
+            AddNodeVariable(OV_Flowing_Water_Flowrate, string.Empty, string.Empty,
                 CoreResourceStrings.OV_Flowing_Water_Flowrate, CoreResourceStrings.OV_Flowing_Water_Flowrate_SN,
                 OV_Flowing_Liquid_Flowrate_Sm3d, false, vars);
-            _add(OV_Flowing_WCT, string.Empty, string.Empty, CoreResourceStrings.OV_Flowing_WCT,
+            AddNodeVariable(OV_Flowing_WCT, string.Empty, string.Empty, CoreResourceStrings.OV_Flowing_WCT,
                 CoreResourceStrings.OV_Flowing_WCT_SN, OV_Stocktank_WCT_PERCENT, false, vars);
-            _add(OV_Mass_Flowrate, string.Empty, string.Empty, CoreResourceStrings.OV_Mass_Flowrate,
+            AddNodeVariable(OV_Mass_Flowrate, string.Empty, string.Empty, CoreResourceStrings.OV_Mass_Flowrate,
                 CoreResourceStrings.OV_Mass_Flowrate_SN, OV_Mass_Flowrate_KgPerHR, false, vars);
-            _add(OV_Stocktank_Gas_Density, string.Empty, string.Empty,
+            AddNodeVariable(OV_Stocktank_Gas_Density, string.Empty, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Gas_Density, CoreResourceStrings.OV_Stocktank_Gas_Density_SN,
                 OV_Stocktank_Gas_Density_KgSm3, false, vars);
-            _add(OV_Stocktank_Gas_Mass_Flowrate, OV_Stocktank_Gas_Mass_Flowrate_Ibpd, string.Empty,
+            AddNodeVariable(OV_Stocktank_Gas_Mass_Flowrate, OV_Stocktank_Gas_Mass_Flowrate_Ibpd, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Gas_Mass_Flowrate,
                 CoreResourceStrings.OV_Stocktank_Gas_Mass_Flowrate_SN, OV_Mass_Flowrate_KgPerHR, false, vars);
-            _add(OV_Stocktank_Gas_Specific_Gravity, string.Empty, string.Empty,
+            AddNodeVariable(OV_Stocktank_Gas_Specific_Gravity, string.Empty, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Gas_Specific_Gravity,
                 CoreResourceStrings.OV_Stocktank_Gas_Specific_Gravity_SN, OV_Stocktank_Gas_Specific_Gravity_SGas,
                 false, vars);
-            _add(OV_Stocktank_GLR, OV_Stocktank_GLR_SCFSTB, string.Empty, CoreResourceStrings.OV_Stocktank_GLR,
+            AddNodeVariable(OV_Stocktank_GLR, OV_Stocktank_GLR_SCFSTB, string.Empty, CoreResourceStrings.OV_Stocktank_GLR,
                 CoreResourceStrings.OV_Stocktank_GLR_SN, OV_Stocktank_GOR_SCPSTBO, false, vars);
-            _add(OV_Stocktank_GWR, OV_Stocktank_GWR_SCFSTB, string.Empty, CoreResourceStrings.OV_Stocktank_GWR,
+            AddNodeVariable(OV_Stocktank_GWR, OV_Stocktank_GWR_SCFSTB, string.Empty, CoreResourceStrings.OV_Stocktank_GWR,
                 CoreResourceStrings.OV_Stocktank_GWR_SN, OV_Stocktank_GOR_SCPSTBO, false, vars);
-            _add(OV_Stocktank_LGR, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_LGR,
+            AddNodeVariable(OV_Stocktank_LGR, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_LGR,
                 CoreResourceStrings.OV_Stocktank_LGR_SN, OV_Stocktank_LGR_STBSCF, false, vars);
-            _add(OV_Stocktank_OGR, OV_Stocktank_OGR_STBSCF, string.Empty, CoreResourceStrings.OV_Stocktank_OGR,
+            AddNodeVariable(OV_Stocktank_OGR, OV_Stocktank_OGR_STBSCF, string.Empty, CoreResourceStrings.OV_Stocktank_OGR,
                 CoreResourceStrings.OV_Stocktank_OGR_SN, OV_Stocktank_LGR_STBSCF, false, vars);
-            _add(OV_Stocktank_Oil_Density, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_Oil_Density,
+            AddNodeVariable(OV_Stocktank_Oil_Density, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_Oil_Density,
                 CoreResourceStrings.OV_Stocktank_Oil_Density_SN, OV_Stocktank_Gas_Density_KgSm3, false, vars);
-            _add(OV_Stocktank_Oil_Mass_Flowrate, OV_Stocktank_Oil_Mass_Flowrate_Ibpd, string.Empty,
+            AddNodeVariable(OV_Stocktank_Oil_Mass_Flowrate, OV_Stocktank_Oil_Mass_Flowrate_Ibpd, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Oil_Mass_Flowrate,
                 CoreResourceStrings.OV_Stocktank_Oil_Mass_Flowrate_SN, OV_Mass_Flowrate_KgPerHR, false, vars);
-            _add(OV_Stocktank_Water_Density, OV_Stocktank_Water_Density_KgSm3, string.Empty,
+            AddNodeVariable(OV_Stocktank_Water_Density, OV_Stocktank_Water_Density_KgSm3, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Water_Density, CoreResourceStrings.OV_Stocktank_Water_Density_SN,
                 OV_Stocktank_Gas_Density_KgSm3, false, vars);
-            _add(OV_Stocktank_Water_Mass_Flowrate, OV_Stocktank_Water_Mass_Flowrate_Ibpd, string.Empty,
+            AddNodeVariable(OV_Stocktank_Water_Mass_Flowrate, OV_Stocktank_Water_Mass_Flowrate_Ibpd, string.Empty,
                 CoreResourceStrings.OV_Stocktank_Water_Mass_Flowrate,
                 CoreResourceStrings.OV_Stocktank_Water_Mass_Flowrate_SN, OV_Mass_Flowrate_KgPerHR, false, vars);
-            _add(OV_Stocktank_WGR, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_WGR,
+            AddNodeVariable(OV_Stocktank_WGR, string.Empty, string.Empty, CoreResourceStrings.OV_Stocktank_WGR,
                 CoreResourceStrings.OV_Stocktank_WGR_SN, OV_Stocktank_LGR_STBSCF, false, vars);
 
             nodeResultVarMap = vars;
         }
     }
 
-    private static void _add(string simResultId, string primaryForm, string alternativeForm, string name,
+    private static void AddNodeVariable(string simResultId, string primaryForm, string alternativeForm, string name,
             string shortName, string timeSeriesVariableName, bool second,
         IDictionary<string, ResultVariableInfo> dict)
     {

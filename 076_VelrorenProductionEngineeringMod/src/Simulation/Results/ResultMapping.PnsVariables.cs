@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
         #endregion
 
         #region Mapping
-        private static void CheckInitializeSynchroniseDeclarations()
+        private static void InitializePnsVarMap()
         {
             lock (syncLock)
             {

@@ -114,7 +114,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (fluidStreamVarMap == null)
                 {
-                    InitResultVariablesDefinition();
+                    InitializeFluidStreamVarMap();
                 }
 
                 return fluidStreamVarMap;
@@ -127,7 +127,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (nodeResultVarMap == null)
                 {
-                    _setup();
+                    InitializeNodeResultVarMap();
                 }
 
                 return nodeResultVarMap;
@@ -257,7 +257,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (pnsVarMap == null)
                 {
-                    CheckInitializeSynchroniseDeclarations();
+                    InitializePnsVarMap();
                 }
 
                 return pnsVarMap;
@@ -284,7 +284,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (chokeVarMap == null)
                 {
-                    InitializeStatic();
+                    InitializeChokeVarMap();
                 }
 
                 return chokeVarMap;
@@ -312,7 +312,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (completionVarMap == null)
                 {
-                    InitPerforationCatalog();
+                    InitializeCompletionVarMap();
                 }
 
                 return completionVarMap;
@@ -425,7 +425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
             {
                 if (injectorVarMap == null)
                 {
-                    InitializeDefaultMappings();
+                    InitializeInjectorVarMap();
                 }
 
                 return injectorVarMap;
