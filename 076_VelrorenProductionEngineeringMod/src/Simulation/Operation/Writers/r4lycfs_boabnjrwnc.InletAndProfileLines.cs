@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
                            INLETPRES = double.NaN;
                        break;
                    default:
-                       if (!t7j_p6peekxn1tuc6za1jplmee4)
+                       if (!IsModelCalibration)
                            break;
                        INLETPRES = GetInletPressureForModelCalibration((ModelCalibrationOperation)Operation, INLETPRES);
                        break;

@@ -24,7 +24,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         };
 
         /// <summary>The model calibration reads its inlet pressure from the calibration data.</summary>
-        private bool t7j_p6peekxn1tuc6za1jplmee4 => Operation is ModelCalibrationOperation;
+        private bool IsModelCalibration => Operation is ModelCalibrationOperation;
 
         /// <summary>The operations whose pumps the profile plots with their PVT.</summary>
         private HashSet<Type> PvtPlotOnOperations => _profileOperationTypes;
