@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Chart_Title {
             get {
-                return ResourceManager.GetString("Chart_Title", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Chart_Title", resourceCulture);
             }
         }
         
@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Chart_TitleAngle {
             get {
-                return ResourceManager.GetString("Chart_TitleAngle", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Chart_TitleAngle", resourceCulture);
             }
         }
         
@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Chart_Titles {
             get {
-                return ResourceManager.GetString("Chart_Titles", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Chart_Titles", resourceCulture);
             }
         }
         
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Chart_Tooltip {
             get {
-                return ResourceManager.GetString("Chart_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Chart_Tooltip", resourceCulture);
             }
         }
         
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChartEdit_Tooltip {
             get {
-                return ResourceManager.GetString("ChartEdit_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChartEdit_Tooltip", resourceCulture);
             }
         }
         
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChartPlotBar_SameAxes {
             get {
-                return ResourceManager.GetString("ChartPlotBar_SameAxes", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChartPlotBar_SameAxes", resourceCulture);
             }
         }
         
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChartPlotBar_SameAxesTitle {
             get {
-                return ResourceManager.GetString("ChartPlotBar_SameAxesTitle", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChartPlotBar_SameAxesTitle", resourceCulture);
             }
         }
         
@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChartSpreadsheetView {
             get {
-                return ResourceManager.GetString("ChartSpreadsheetView", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChartSpreadsheetView", resourceCulture);
             }
         }
         
@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChartSpreadsheetView_Tooltip {
             get {
-                return ResourceManager.GetString("ChartSpreadsheetView_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChartSpreadsheetView_Tooltip", resourceCulture);
             }
         }
         
@@ -94,7 +94,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChartView {
             get {
-                return ResourceManager.GetString("ChartView", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChartView", resourceCulture);
             }
         }
         
@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChartView_Tooltip {
             get {
-                return ResourceManager.GetString("ChartView_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChartView_Tooltip", resourceCulture);
             }
         }
         
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CheckValve {
             get {
-                return ResourceManager.GetString("CheckValve", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CheckValve", resourceCulture);
             }
         }
         
@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CheckValveOptions_BlockBoth {
             get {
-                return ResourceManager.GetString("CheckValveOptions_BlockBoth", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CheckValveOptions_BlockBoth", resourceCulture);
             }
         }
         
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CheckValveOptions_BlockForward {
             get {
-                return ResourceManager.GetString("CheckValveOptions_BlockForward", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CheckValveOptions_BlockForward", resourceCulture);
             }
         }
         
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CheckValveOptions_BlockNone {
             get {
-                return ResourceManager.GetString("CheckValveOptions_BlockNone", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CheckValveOptions_BlockNone", resourceCulture);
             }
         }
         
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CheckValveOptions_BlockReverse {
             get {
-                return ResourceManager.GetString("CheckValveOptions_BlockReverse", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CheckValveOptions_BlockReverse", resourceCulture);
             }
         }
         
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CheckValveOptions_None {
             get {
-                return ResourceManager.GetString("CheckValveOptions_None", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CheckValveOptions_None", resourceCulture);
             }
         }
         
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CheckValveOptions_Off {
             get {
-                return ResourceManager.GetString("CheckValveOptions_Off", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CheckValveOptions_Off", resourceCulture);
             }
         }
         
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CheckValveSetting {
             get {
-                return ResourceManager.GetString("CheckValveSetting", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CheckValveSetting", resourceCulture);
             }
         }
         
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Choke {
             get {
-                return ResourceManager.GetString("Choke", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Choke", resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Choke_ABR {
             get {
-                return ResourceManager.GetString("Choke_ABR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Choke_ABR", resourceCulture);
             }
         }
         
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChokeCorrelationNote {
             get {
-                return ResourceManager.GetString("ChokeCorrelationNote", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChokeCorrelationNote", resourceCulture);
             }
         }
         
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChokeCriticalCorrelation {
             get {
-                return ResourceManager.GetString("ChokeCriticalCorrelation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChokeCriticalCorrelation", resourceCulture);
             }
         }
         
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChokeCriticalPressureRatioTooltip {
             get {
-                return ResourceManager.GetString("ChokeCriticalPressureRatioTooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChokeCriticalPressureRatioTooltip", resourceCulture);
             }
         }
         
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChokeFracturePermeability {
             get {
-                return ResourceManager.GetString("ChokeFracturePermeability", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChokeFracturePermeability", resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChokeFractureSkin {
             get {
-                return ResourceManager.GetString("ChokeFractureSkin", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChokeFractureSkin", resourceCulture);
             }
         }
         
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChokeLength {
             get {
-                return ResourceManager.GetString("ChokeLength", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChokeLength", resourceCulture);
             }
         }
         
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChokeParameters {
             get {
-                return ResourceManager.GetString("ChokeParameters", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChokeParameters", resourceCulture);
             }
         }
         
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ChokePressureDrop {
             get {
-                return ResourceManager.GetString("ChokePressureDrop", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ChokePressureDrop", resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CHP_Label {
             get {
-                return ResourceManager.GetString("CHP_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CHP_Label", resourceCulture);
             }
         }
         
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CHP_LabelTooltip {
             get {
-                return ResourceManager.GetString("CHP_LabelTooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CHP_LabelTooltip", resourceCulture);
             }
         }
         
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Clear {
             get {
-                return ResourceManager.GetString("Clear", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Clear", resourceCulture);
             }
         }
         
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Clear_Tooltip {
             get {
-                return ResourceManager.GetString("Clear_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Clear_Tooltip", resourceCulture);
             }
         }
         
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ClearGraphics {
             get {
-                return ResourceManager.GetString("ClearGraphics", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ClearGraphics", resourceCulture);
             }
         }
         
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ClearGraphics_Tooltip {
             get {
-                return ResourceManager.GetString("ClearGraphics_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ClearGraphics_Tooltip", resourceCulture);
             }
         }
         
@@ -328,7 +328,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Clone {
             get {
-                return ResourceManager.GetString("Clone", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Clone", resourceCulture);
             }
         }
         
@@ -337,7 +337,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Clone_Tooltip {
             get {
-                return ResourceManager.GetString("Clone_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Clone_Tooltip", resourceCulture);
             }
         }
         
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CloneWithEllipses {
             get {
-                return ResourceManager.GetString("CloneWithEllipses", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CloneWithEllipses", resourceCulture);
             }
         }
         
@@ -355,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Close {
             get {
-                return ResourceManager.GetString("Close", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Close", resourceCulture);
             }
         }
         
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Close_Tooltip {
             get {
-                return ResourceManager.GetString("Close_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Close_Tooltip", resourceCulture);
             }
         }
         
@@ -373,7 +373,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CloseCurrentWorkspace {
             get {
-                return ResourceManager.GetString("CloseCurrentWorkspace", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CloseCurrentWorkspace", resourceCulture);
             }
         }
         
@@ -382,7 +382,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ClosedLoop_Warning {
             get {
-                return ResourceManager.GetString("ClosedLoop_Warning", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ClosedLoop_Warning", resourceCulture);
             }
         }
         
@@ -391,7 +391,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CloseWorkspace {
             get {
-                return ResourceManager.GetString("CloseWorkspace", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CloseWorkspace", resourceCulture);
             }
         }
         
@@ -400,7 +400,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CloseWorkspace_MsgFailedToClose {
             get {
-                return ResourceManager.GetString("CloseWorkspace_MsgFailedToClose", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CloseWorkspace_MsgFailedToClose", resourceCulture);
             }
         }
         
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CloseWorkspace_Tooltip {
             get {
-                return ResourceManager.GetString("CloseWorkspace_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CloseWorkspace_Tooltip", resourceCulture);
             }
         }
         
@@ -418,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CloseWorkspaceMsg {
             get {
-                return ResourceManager.GetString("CloseWorkspaceMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CloseWorkspaceMsg", resourceCulture);
             }
         }
         
@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CloudServiceNotInitialized {
             get {
-                return ResourceManager.GetString("CloudServiceNotInitialized", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CloudServiceNotInitialized", resourceCulture);
             }
         }
         
@@ -436,7 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Cluster {
             get {
-                return ResourceManager.GetString("Cluster", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Cluster", resourceCulture);
             }
         }
         
@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CO2Contaminants {
             get {
-                return ResourceManager.GetString("CO2Contaminants", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CO2Contaminants", resourceCulture);
             }
         }
         
@@ -454,7 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CO2Fraction {
             get {
-                return ResourceManager.GetString("CO2Fraction", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CO2Fraction", resourceCulture);
             }
         }
         
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Coated {
             get {
-                return ResourceManager.GetString("Coated", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Coated", resourceCulture);
             }
         }
         
@@ -472,7 +472,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Coefficient_Number {
             get {
-                return ResourceManager.GetString("Coefficient_Number", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Coefficient_Number", resourceCulture);
             }
         }
         
@@ -481,7 +481,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Coefficient_Type {
             get {
-                return ResourceManager.GetString("Coefficient_Type", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Coefficient_Type", resourceCulture);
             }
         }
         
@@ -490,7 +490,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Coefficient_Value {
             get {
-                return ResourceManager.GetString("Coefficient_Value", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Coefficient_Value", resourceCulture);
             }
         }
         
@@ -499,7 +499,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string COFraction {
             get {
-                return ResourceManager.GetString("COFraction", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("COFraction", resourceCulture);
             }
         }
         
@@ -508,7 +508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ColorPicker_Advanced {
             get {
-                return ResourceManager.GetString("ColorPicker_Advanced", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ColorPicker_Advanced", resourceCulture);
             }
         }
         
@@ -517,7 +517,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ColorPicker_Basic {
             get {
-                return ResourceManager.GetString("ColorPicker_Basic", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ColorPicker_Basic", resourceCulture);
             }
         }
         
@@ -526,7 +526,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ColorPicker_PaletteColors {
             get {
-                return ResourceManager.GetString("ColorPicker_PaletteColors", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ColorPicker_PaletteColors", resourceCulture);
             }
         }
         
@@ -535,7 +535,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ColorPicker_RecentColors {
             get {
-                return ResourceManager.GetString("ColorPicker_RecentColors", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ColorPicker_RecentColors", resourceCulture);
             }
         }
         
@@ -544,7 +544,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ColorPicker_StandardColors {
             get {
-                return ResourceManager.GetString("ColorPicker_StandardColors", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ColorPicker_StandardColors", resourceCulture);
             }
         }
         
@@ -553,7 +553,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CombinedFlowpathGeneration {
             get {
-                return ResourceManager.GetString("CombinedFlowpathGeneration", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CombinedFlowpathGeneration", resourceCulture);
             }
         }
         
@@ -562,7 +562,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CommandMoveDown_Tooltip {
             get {
-                return ResourceManager.GetString("CommandMoveDown_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CommandMoveDown_Tooltip", resourceCulture);
             }
         }
         
@@ -571,7 +571,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CommandMoveUp_Tooltip {
             get {
-                return ResourceManager.GetString("CommandMoveUp_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CommandMoveUp_Tooltip", resourceCulture);
             }
         }
         
@@ -580,7 +580,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CommentResultType {
             get {
-                return ResourceManager.GetString("CommentResultType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CommentResultType", resourceCulture);
             }
         }
         
@@ -589,7 +589,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Comments {
             get {
-                return ResourceManager.GetString("Comments", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Comments", resourceCulture);
             }
         }
         
@@ -598,7 +598,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompactedZoneSkin {
             get {
-                return ResourceManager.GetString("CompactedZoneSkin", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompactedZoneSkin", resourceCulture);
             }
         }
         
@@ -607,7 +607,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompactedZoneSkinTooltip {
             get {
-                return ResourceManager.GetString("CompactedZoneSkinTooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompactedZoneSkinTooltip", resourceCulture);
             }
         }
         
@@ -616,7 +616,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Company_Label {
             get {
-                return ResourceManager.GetString("Company_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Company_Label", resourceCulture);
             }
         }
         
@@ -625,7 +625,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Completion {
             get {
-                return ResourceManager.GetString("Completion", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Completion", resourceCulture);
             }
         }
         
@@ -634,7 +634,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionData {
             get {
-                return ResourceManager.GetString("CompletionData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionData", resourceCulture);
             }
         }
         
@@ -643,7 +643,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionDepth {
             get {
-                return ResourceManager.GetString("CompletionDepth", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionDepth", resourceCulture);
             }
         }
         
@@ -652,7 +652,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionDesign {
             get {
-                return ResourceManager.GetString("CompletionDesign", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionDesign", resourceCulture);
             }
         }
         
@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionFlowingPressure {
             get {
-                return ResourceManager.GetString("CompletionFlowingPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionFlowingPressure", resourceCulture);
             }
         }
         
@@ -670,7 +670,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionFlowingTemperature {
             get {
-                return ResourceManager.GetString("CompletionFlowingTemperature", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionFlowingTemperature", resourceCulture);
             }
         }
         
@@ -679,7 +679,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionInactiveNoIPRCurve {
             get {
-                return ResourceManager.GetString("CompletionInactiveNoIPRCurve", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionInactiveNoIPRCurve", resourceCulture);
             }
         }
         
@@ -688,7 +688,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionIntervalOpen {
             get {
-                return ResourceManager.GetString("CompletionIntervalOpen", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionIntervalOpen", resourceCulture);
             }
         }
         
@@ -697,7 +697,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionIntervalPerforated {
             get {
-                return ResourceManager.GetString("CompletionIntervalPerforated", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionIntervalPerforated", resourceCulture);
             }
         }
         
@@ -706,7 +706,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionIPRCurveOSNotSupported {
             get {
-                return ResourceManager.GetString("CompletionIPRCurveOSNotSupported", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionIPRCurveOSNotSupported", resourceCulture);
             }
         }
         
@@ -715,7 +715,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionModel_RatioType {
             get {
-                return ResourceManager.GetString("CompletionModel_RatioType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionModel_RatioType", resourceCulture);
             }
         }
         
@@ -724,7 +724,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionPressureDrop {
             get {
-                return ResourceManager.GetString("CompletionPressureDrop", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionPressureDrop", resourceCulture);
             }
         }
         
@@ -733,7 +733,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionRatioType_Absolute {
             get {
-                return ResourceManager.GetString("CompletionRatioType_Absolute", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionRatioType_Absolute", resourceCulture);
             }
         }
         
@@ -742,7 +742,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionRatioType_Ratio {
             get {
-                return ResourceManager.GetString("CompletionRatioType_Ratio", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionRatioType_Ratio", resourceCulture);
             }
         }
         
@@ -751,7 +751,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionResult_AbsoluteOpenFlowPotential {
             get {
-                return ResourceManager.GetString("CompletionResult_AbsoluteOpenFlowPotential", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionResult_AbsoluteOpenFlowPotential", resourceCulture);
             }
         }
         
@@ -760,7 +760,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionResult_AverageGasPI {
             get {
-                return ResourceManager.GetString("CompletionResult_AverageGasPI", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionResult_AverageGasPI", resourceCulture);
             }
         }
         
@@ -769,7 +769,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionResult_AverageLiquidPI {
             get {
-                return ResourceManager.GetString("CompletionResult_AverageLiquidPI", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionResult_AverageLiquidPI", resourceCulture);
             }
         }
         
@@ -778,7 +778,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionResult_AverageReservoirPressure {
             get {
-                return ResourceManager.GetString("CompletionResult_AverageReservoirPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionResult_AverageReservoirPressure", resourceCulture);
             }
         }
         
@@ -787,7 +787,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionResult_AverageReservoirTemperature {
             get {
-                return ResourceManager.GetString("CompletionResult_AverageReservoirTemperature", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionResult_AverageReservoirTemperature", resourceCulture);
             }
         }
         
@@ -796,7 +796,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionResult_BoundaryParameter1 {
             get {
-                return ResourceManager.GetString("CompletionResult_BoundaryParameter1", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionResult_BoundaryParameter1", resourceCulture);
             }
         }
         
@@ -805,7 +805,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionResult_BoundaryParameter2 {
             get {
-                return ResourceManager.GetString("CompletionResult_BoundaryParameter2", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionResult_BoundaryParameter2", resourceCulture);
             }
         }
         
@@ -814,7 +814,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string CompletionResult_BubblePointPressureAtReservoirTemperature {
             get {
-                return ResourceManager.GetString("CompletionResult_BubblePointPressureAtReservoirTemperature", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("CompletionResult_BubblePointPressureAtReservoirTemperature", resourceCulture);
             }
         }
     }

@@ -5,8 +5,6 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
     public partial class CoreStrings {
         private static global::System.Resources.ResourceManager resourceMan;
         private static global::System.Globalization.CultureInfo resourceCulture;
-        // The other parts of this class name the culture field so.
-        private static global::System.Globalization.CultureInfo t2u3g5nvnox_t0j => resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal CoreStrings() {

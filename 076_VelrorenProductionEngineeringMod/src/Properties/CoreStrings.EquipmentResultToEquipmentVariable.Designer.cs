@@ -10,403 +10,403 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         
         public static string EquipmentResult_StockTankDensity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("҃҄ĊĉĊ˞҈ӮӈӧӉ҈҂ҍҊґҐҏҏѰҒҗҕҙ", 37548), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("҃҄ĊĉĊ˞҈ӮӈӧӉ҈҂ҍҊґҐҏҏѰҒҗҕҙ", 37548), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankFractionLiquid {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ӝӞДμόӶӮӇӀӿӉӮӷҌҌҎҏУ", 35564), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ӝӞДμόӶӮӇӀӿӉӮӷҌҌҎҏУ", 35564), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankGasDensity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ӇӈЛϫѿҽӭԒҾӨҼԇӭԛԥԥԀԎԭ", 55549), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ӇӈЛϫѿҽӭԒҾӨҼԇӭԛԥԥԀԎԭ", 55549), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankGasFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҚқМϯϪєӔӕӚҁӝӝҿӷӿӪӦ", 35409), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҚқМϯϪєӔӕӚҁӝӝҿӷӿӪӦ", 35409), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankGasSpecificGravity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ѹѹϥϻϱҙҽ҈ӓӒҽӭԕԔԲӒԇӦ", 30368), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ѹѹϥϻϱҙҽ҈ӓӒҽӭԕԔԲӒԇӦ", 30368), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankGLR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѯѰϫ", 46152), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѯѰϫ", 46152), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankGOR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѡѠθ", 56667), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ѡѠθ", 56667), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankGWR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ѧѧω", 37874), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ѧѧω", 37874), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankLGR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ззϥ", 35719), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ззϥ", 35719), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankLiquidDensity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϗϖϧ͍̻ϰɘʏ˴ʆˮʖЕϒМПϡЊЉ", 1519), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϗϖϧ͍̻ϰɘʏ˴ʆˮʖЕϒМПϡЊЉ", 1519), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankLiquidFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ͷͷϰˈ˳ͦ̊ͫ̋̃ͼ̿ͻ˴̼ͼ̽̇ͲͯͲ", 22751), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ͷͷϰˈ˳ͦ̊ͫ̋̃ͼ̿ͻ˴̼ͼ̽̇ͲͯͲ", 22751), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankLiquidSpecificGravity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ϥϥϱϡєҽԅ҂҄ԴԗԘԆԗԘԭ", 1806), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ϥϥϱϡєҽԅ҂҄ԴԗԘԆԗԘԭ", 1806), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMassFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϫ϶ϠϪҘ҂ҙԭԬԪԼҹӗҺӛӑ", 26731), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϫ϶ϠϪҘ҂ҙԭԬԪԼҹӗҺӛӑ", 26731), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMassFractionGas {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ͰͱϨͮдՖԉӮԇԔԐԖԲԅԇ", 21784), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ͰͱϨͮдՖԉӮԇԔԐԖԲԅԇ", 21784), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMassFractionOilInFluid {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʨʩϨʨϭΖςјрϝωыСРѝРк", 5731), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʨʩϨʨϭΖςјрϝωыСРѝРк", 5731), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMassFractionOilInLiquid {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҪҫϨҪϭΖςѐѓϯүђѾіѼѰѝРк", 26374), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҪҫϨҪϭΖςѐѓϯүђѾіѼѰѝРк", 26374), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMassFractionWaterInFluid {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʓʒϨʨϭΙϕЃЇяЇЃўЊшЖѝРк", 21188), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʓʒϨʨϭΙϕЃЇяЇЃўЊшЖѝРк", 21188), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMassFractionWaterInLiquid {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˂˂ϨʨϭΙϕѕђєюәѬѣөЖѝРк", 65515), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˂˂ϨʨϭΙϕѕђєюәѬѣөЖѝРк", 65515), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMolarVolume {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԯԎϰпϗϖϫϪЇੳࣶ࣭ࣶ࣮൲ࣸ", 62074), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԯԎϰпϗϖϫϪЇੳࣶ࣭ࣶ࣮൲ࣸ", 62074), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMWGas {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("by^ϧϛθ", 59651), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("by^ϧϛθ", 59651), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankMWTotalStream {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʌʋϧϛοϸϷαπϼєϼѺѰ", 20395), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʌʋϧϛοϸϷαπϼєϼѺѰ", 20395), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankOGR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˔˕ϛ", 2702), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˔˕ϛ", 2702), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankOilDensity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϑЪПЛϏѹҬԅ҈ԗԑԞԡԅԇ", 50497), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϑЪПЛϏѹҬԅ҈ԗԑԞԡԅԇ", 50497), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankOilFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ЎЏϒЖсќўѠѣѹќ", 62631), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ЎЏϒЖсќўѠѣѹќ", 62631), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankOilMassFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("и̮Ϡ̆̉̊ϻϨҴӎӅӀӲӒԗԖ", 42169), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("и̮Ϡ̆̉̊ϻϨҴӎӅӀӲӒԗԖ", 42169), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankOilSpecificGravity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϥϤϱϡфԆԡԙԄԃԨԦ", 32066), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϥϤϱϡфԆԡԙԄԃԨԦ", 32066), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankPressureExtrapolationDistance {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϼϻϰΡϦЫᆖὍどἘᆘἙ࿘ὙὊὟὋὗὊἍἏ࿅ὝἉὙὉὍἆὗὅὍἏ", 63930), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϼϻϰΡϦЫᆖὍどἘᆘἙ࿘ὙὊὟὋὗὊἍἏ࿅ὝἉὙὉὍἆὗὅὍἏ", 63930), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankPropertiesExtrapolationDistance {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʒʲϰΡϦЫዀ፧፦ቻቛኟ፧ዧ቏ዀ኱ኔዉዅ዁ቂ዇዆ዩቃዩ዆", 41109), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʒʲϰΡϦЫዀ፧፦ቻቛኟ፧ዧ቏ዀ኱ኔዉዅ዁ቂ዇዆ዩቃዩ዆", 41109), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankTemperatureExtrapolationDistance {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˧˹ϰΡϦЫ፹ጦጧᎥᎡᎿᏀᎭᏢᎥᏋᎭὫ὚ế἞὜ὸὝ὚ὡἜἜὴὪ὚὚ὲὒὠἹὫ᎓יּ׉״ס׈׆׳װ", 49692), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˧˹ϰΡϦЫ፹ጦጧᎥᎡᎿᏀᎭᏢᎥᏋᎭὫ὚ế἞὜ὸὝ὚ὡἜἜὴὪ὚὚ὲὒὠἹὫ᎓יּ׉״ס׈׆׳װ", 49692), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankTotalMassFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϫ϶ϠϪҘ҂ҙԭԬԪԼҹӗҺӛӑ", 26731), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϫ϶ϠϪҘ҂ҙԭԬԪԼҹӗҺӛӑ", 26731), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankVolumeFractionOilInLiquidPhase {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ы˸˲γΏΌ˽ϽыѹѠӧӺӀҵԃԈԅԭ", 63332), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ы˸˲γΏΌ˽ϽыѹѠӧӺӀҵԃԈԅԭ", 63332), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankVolumeFractionWaterInLiquidPhase {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("чфϛϰΚϴЃϰяϸђщҾӪөԄөцԫԭ", 36999), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("чфϛϰΚϴЃϰяϸђщҾӪөԄөцԫԭ", 36999), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankWaterCut {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("֝ւօфЉϸ", 10411), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("֝ւօфЉϸ", 10411), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankWaterDensity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˩˦ϕЃЇяјҰҊҦҚҺҺҪҺѓҙҧ", 62515), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˩˦ϕЃЇяјҰҊҦҚҺҺҪҺѓҙҧ", 62515), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankWaterFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("כרϞϜъѨЏѷѥіѵѳѻѦ", 3737), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("כרϞϜъѨЏѷѥіѵѳѻѦ", 3737), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankWaterMassFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϹϸϪϮфҲҹԼԬԪԼҹӗҺӛӑ", 22025), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϹϸϪϮфҲҹԼԬԪԼҹӗҺӛӑ", 22025), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankWaterSpecificGravity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("͙͉ͩ́͂͘͜͝ͅ;͉͙̀͘͟ͳͿ̓͘\u034F͇\u0378͍͇͂ͻ͍͉͘͞Ϳ͉͜\u034F͊ͅͅ\u034F͍͚͕ͫ͘͞ͅ", 812), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("͙͉ͩ́͂͘͜͝ͅ;͉͙̀͘͟ͳͿ̓͘\u034F͇\u0378͍͇͂ͻ͍͉͘͞Ϳ͉͜\u034F͊ͅͅ\u034F͍͚͕ͫ͘͞ͅ", 812), resourceCulture);
             }
         }
         
         public static string EquipmentResult_StockTankWGR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ѣѧϳ", 38381), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ѣѧϳ", 38381), resourceCulture);
             }
         }
         
         public static string EquipmentResult_Temperature {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("йжϘϒϘϑϘϏФЗ", 61868), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("йжϘϒϘϑϘϏФЗ", 61868), resourceCulture);
             }
         }
         
         public static string EquipmentResult_THChoice {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϘϙΝϕЀЅѪѲѨѷЬѷ", 8850), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϘϙΝϕЀЅѪѲѨѷЬѷ", 8850), resourceCulture);
             }
         }
         
         public static string EquipmentResult_THMethod {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҴӴѧ҉ӳԳԯԤԨӲҦӦ", 27198), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҴӴѧ҉ӳԳԯԤԨӲҦӦ", 27198), resourceCulture);
             }
         }
         
         public static string EquipmentResult_TotalFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("мϿϒϼϻϤжүѬฦѰѴѾѽы", 26171), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("мϿϒϼϻϤжүѬฦѰѴѾѽы", 26171), resourceCulture);
             }
         }
         
         public static string EquipmentResult_TotalMassFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("йϾϪϼϤҘ҂ҙԭԬԪԼҹӗҺӛӑ", 46127), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("йϾϪϼϤҘ҂ҙԭԬԪԼҹӗҺӛӑ", 46127), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterCut {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("֝ւօфЉϸ", 19785), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("֝ւօфЉϸ", 19785), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterDensity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˩˦ϕЃЇяјҰҊҦҚϩϣϖЃљѷ", 60178), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˩˦ϕЃЇяјҰҊҦҚϩϣϖЃљѷ", 60178), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterFlowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("כרϞϜъѨЏѷѥычϲЁУϙ", 22311), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("כרϞϜъѨЏѷѥычϲЁУϙ", 22311), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterFVF {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԺԻϵԱύΎӊөӷԣфԸѼаЌЏзόϻ", 34896), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԺԻϵԱύΎӊөӷԣфԸѼаЌЏзόϻ", 34896), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterGasSurfaceTension {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԤԥϳϻϿЇїύϬЉΐ˼ʀƃʔʨϰϫЙϨЏϴϸϲϰϨϯϡΡΓϟ", 30958), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ԤԥϳϻϿЇїύϬЉΐ˼ʀƃʔʨϰϫЙϨЏϴϸϲϰϨϯϡΡΓϟ", 30958), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterHeatCapacity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("֮֠ϵΉϯΌܱ܎۞ܲҭܨܿܐܬܕܼӛϮΣϷ", 54581), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("֮֠ϵΉϯΌܱ܎۞ܲҭܨܿܐܬܕܼӛϮΣϷ", 54581), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterSolutionGasAtPT {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҕҠϼΆϚΓůŲĕŹƺʅ˼ʅżŰżŷż˨ʖΔϦΤϪ", 64508), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ҕҠϼΆϚΓůŲĕŹƺʅ˼ʅżŰżŷż˨ʖΔϦΤϪ", 64508), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterThermalConductivity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϒϕϿΉϑΗӟӪԼӽԺԥӽԸԼЯӝΣϕ", 35763), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ϒϕϿΉϑΗӟӪԼӽԺԥӽԸԼЯӝΣϕ", 35763), resourceCulture);
             }
         }
         
         public static string EquipmentResult_WaterViscosity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("͵͚\u0382\u0383\u0381\u0381\u0383\u0380\u0374\u0380\u0382ͅ΅ΙχϿ", 45851), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("͵͚\u0382\u0383\u0381\u0381\u0383\u0380\u0374\u0380\u0382ͅ΅ΙχϿ", 45851), resourceCulture);
             }
         }
         
         public static string EquipmentsCategory_AllEquipments {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("͡ſžͰ˦ʚ˦ʫͳ̎ͱͼ̀̽̀;ͰΚ˶̈́ͲΙ", 64077), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("͡ſžͰ˦ʚ˦ʫͳ̎ͱͼ̀̽̀;ͰΚ˶̈́ͲΙ", 64077), resourceCulture);
             }
         }
         
         public static string EquipmentsCategory_DownholeEquipments {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ǹǹǻʾʛ˱˙˰˷ˇː˧̂ˑː̌͵̖", 63738), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("Ǹǹǻʾʛ˱˙˰˷ˇː˧̂ˑː̌͵̖", 63738), resourceCulture);
             }
         }
         
         public static string EquipmentsCategory_ProfileEquipments {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʡʠʶˎʜʿͬ˺ͶͼͽͷͶ", 29691), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʡʠʶˎʜʿͬ˺ͶͼͽͷͶ", 29691), resourceCulture);
             }
         }
         
         public static string EquipmentsCategory_SinkEquipments {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ͬͫ͹ˊࡉܥसິܨक", 17107), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ͬͫ͹ˊࡉܥसິܨक", 17107), resourceCulture);
             }
         }
         
         public static string EquipmentsCategory_SourceEquipments {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ͣ͜͝ͻ̀ࡇ؅֦֦֝֠֗ઌ֢֛", 28582), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ͣ͜͝ͻ̀ࡇ؅֦֦֝֠֗ઌ֢֛", 28582), resourceCulture);
             }
         }
         
         public static string EquipmentsCategory_SurfaceEquipments {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ͯͮͶ˯̅͏ͧͧ͠͡͸̵̱ͧ", 38486), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ͯͮͶ˯̅͏ͧͧ͠͡͸̵̱ͧ", 38486), resourceCulture);
             }
         }
         
         public static string EquipmentString_Both {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ďĎ˙ə˚ʍʛʑʧʤʍʚʌ˟", 8874), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ďĎ˙ə˚ʍʛʑʧʤʍʚʌ˟", 8874), resourceCulture);
             }
         }
         
         public static string EquipmentString_Long {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ŒŇŘść˫˳˒̰̬̭̿ˏ", 34134), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ŒŇŘść˫˳˒̰̬̭̿ˏ", 34134), resourceCulture);
             }
         }
         
         public static string EquipmentString_None {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ųŴŸɋɻʑ˅̰ͼ̈̿ʌ", 17913), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ųŴŸɋɻʑ˅̰ͼ̈̿ʌ", 17913), resourceCulture);
             }
         }
         
         public static string EquipmentString_Short {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ƊƉƇƜƛƗ̡̘̠ͨ̅̿̾ͨͦʤ", 36488), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ƊƉƇƜƛƗ̡̘̠ͨ̅̿̾ͨͦʤ", 36488), resourceCulture);
             }
         }
         
         public static string EquipmentString_TailPipe {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ŒŞŎŞŇŖȉə˰ˬˮ˦ˮ˧˳ˎʛ", 57919), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ŒŞŎŞŇŖȉə˰ˬˮ˦ˮ˧˳ˎʛ", 57919), resourceCulture);
             }
         }
         
         public static string EquipmentTemperatureSpec_deltaTemperature {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ֹ֚      ##-#!-$(.ԫֳ֦֧֫֜֊ֽ֞֒֠∑῎἗\u1fff√∐∈–∏„‚÷∏∆–῎", 38790), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ֹ֚      ##-#!-$(.ԫֳ֦֧֫֜֊ֽ֞֒֠∑῎἗\u1fff√∐∈–∏„‚÷∏∆–῎", 38790), resourceCulture);
             }
         }
         
         public static string EquipmentTemperatureSpec_dischargeTemperature {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("—Ў֛֒֨֬ԙԌԍԗԞԍԗ-'0))!.%#!&ὅ։ὯῆÔỄÓÖὅ^῎", 58926), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("—Ў֛֒֨֬ԙԌԍԗԞԍԗ-'0))!.%#!&ὅ։ὯῆÔỄÓÖὅ^῎", 58926), resourceCulture);
             }
         }
         
         public static string EquipmentTemperatureSpec_duty {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("皦瓬锲镱璯塉璻嵟呓Ԝ֑֕", 51863), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("皦瓬锲镱璯塉璻嵟呓Ԝ֑֕", 51863), resourceCulture);
             }
         }
         
         public static string EquipmentVariableObjectType_Choke {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ӅӆӎӈԂԓԪԴԠԲЩԲ", 25489), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ӅӆӎӈԂԓԪԴԠԲЩԲ", 25489), resourceCulture);
             }
         }
     }

@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string EquipmentVariableObjectType_Compressor {
             get {
-                return ResourceManager.GetString("EquipmentVariableObjectType_Compressor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("EquipmentVariableObjectType_Compressor", resourceCulture);
             }
         }
         
@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string EquipmentVariableObjectType_Downholechoke {
             get {
-                return ResourceManager.GetString("EquipmentVariableObjectType_Downholechoke", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("EquipmentVariableObjectType_Downholechoke", resourceCulture);
             }
         }
         
@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string EquipmentVariableObjectType_DownholeEsp {
             get {
-                return ResourceManager.GetString("EquipmentVariableObjectType_DownholeEsp", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("EquipmentVariableObjectType_DownholeEsp", resourceCulture);
             }
         }
         
@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string EquipmentVariableObjectType_Downholesssv {
             get {
-                return ResourceManager.GetString("EquipmentVariableObjectType_Downholesssv", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("EquipmentVariableObjectType_Downholesssv", resourceCulture);
             }
         }
         
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string EquipmentVariableObjectType_Expander {
             get {
-                return ResourceManager.GetString("EquipmentVariableObjectType_Expander", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("EquipmentVariableObjectType_Expander", resourceCulture);
             }
         }
         
@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string EquipmentVariableObjectType_Genericpump {
             get {
-                return ResourceManager.GetString("EquipmentVariableObjectType_Genericpump", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("EquipmentVariableObjectType_Genericpump", resourceCulture);
             }
         }
         
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string EquipmentVariableObjectType_Multiphasebooster {
             get {
-                return ResourceManager.GetString("EquipmentVariableObjectType_Multiphasebooster", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("EquipmentVariableObjectType_Multiphasebooster", resourceCulture);
             }
         }
         
@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string EquipmentVariableObjectType_Verticalcompletion {
             get {
-                return ResourceManager.GetString("EquipmentVariableObjectType_Verticalcompletion", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("EquipmentVariableObjectType_Verticalcompletion", resourceCulture);
             }
         }
         
@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionalVelocityRatio {
             get {
-                return ResourceManager.GetString("ErosionalVelocityRatio", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionalVelocityRatio", resourceCulture);
             }
         }
         
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionModel_API14e {
             get {
-                return ResourceManager.GetString("ErosionModel_API14e", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionModel_API14e", resourceCulture);
             }
         }
         
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionModel_Salama2000 {
             get {
-                return ResourceManager.GetString("ErosionModel_Salama2000", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionModel_Salama2000", resourceCulture);
             }
         }
         
@@ -108,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionModelCaption {
             get {
-                return ResourceManager.GetString("ErosionModelCaption", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionModelCaption", resourceCulture);
             }
         }
         
@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionOptions {
             get {
-                return ResourceManager.GetString("ErosionOptions", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionOptions", resourceCulture);
             }
         }
         
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionOptionsTabHeader {
             get {
-                return ResourceManager.GetString("ErosionOptionsTabHeader", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionOptionsTabHeader", resourceCulture);
             }
         }
         
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionRatio {
             get {
-                return ResourceManager.GetString("ErosionRatio", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionRatio", resourceCulture);
             }
         }
         
@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionVelocity {
             get {
-                return ResourceManager.GetString("ErosionVelocity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionVelocity", resourceCulture);
             }
         }
         
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErosionVelocityConstant {
             get {
-                return ResourceManager.GetString("ErosionVelocityConstant", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErosionVelocityConstant", resourceCulture);
             }
         }
         
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Error {
             get {
-                return ResourceManager.GetString("Error", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Error", resourceCulture);
             }
         }
         
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Error_FailedToDisplayResults {
             get {
-                return ResourceManager.GetString("Error_FailedToDisplayResults", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Error_FailedToDisplayResults", resourceCulture);
             }
         }
         
@@ -180,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Error_FailedToReadResults {
             get {
-                return ResourceManager.GetString("Error_FailedToReadResults", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Error_FailedToReadResults", resourceCulture);
             }
         }
         
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Error_ResultsError {
             get {
-                return ResourceManager.GetString("Error_ResultsError", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Error_ResultsError", resourceCulture);
             }
         }
         
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_ESPDesignForInjectionWellsIsNotSupported {
             get {
-                return ResourceManager.GetString("ErrorMessage_ESPDesignForInjectionWellsIsNotSupported", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_ESPDesignForInjectionWellsIsNotSupported", resourceCulture);
             }
         }
         
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_InletNotDefined {
             get {
-                return ResourceManager.GetString("ErrorMessage_InletNotDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_InletNotDefined", resourceCulture);
             }
         }
         
@@ -216,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_JunctionEndOfBranch {
             get {
-                return ResourceManager.GetString("ErrorMessage_JunctionEndOfBranch", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_JunctionEndOfBranch", resourceCulture);
             }
         }
         
@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_JunctionIsNotSource {
             get {
-                return ResourceManager.GetString("ErrorMessage_JunctionIsNotSource", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_JunctionIsNotSource", resourceCulture);
             }
         }
         
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_MultiComp {
             get {
-                return ResourceManager.GetString("ErrorMessage_MultiComp", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_MultiComp", resourceCulture);
             }
         }
         
@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_MultiESP {
             get {
-                return ResourceManager.GetString("ErrorMessage_MultiESP", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_MultiESP", resourceCulture);
             }
         }
         
@@ -252,7 +252,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_MultiGasLift {
             get {
-                return ResourceManager.GetString("ErrorMessage_MultiGasLift", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_MultiGasLift", resourceCulture);
             }
         }
         
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_MultiPCP {
             get {
-                return ResourceManager.GetString("ErrorMessage_MultiPCP", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_MultiPCP", resourceCulture);
             }
         }
         
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_MultipleWells {
             get {
-                return ResourceManager.GetString("ErrorMessage_MultipleWells", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_MultipleWells", resourceCulture);
             }
         }
         
@@ -279,7 +279,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_NoComp {
             get {
-                return ResourceManager.GetString("ErrorMessage_NoComp", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_NoComp", resourceCulture);
             }
         }
         
@@ -288,7 +288,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_NoEquipmentSelected {
             get {
-                return ResourceManager.GetString("ErrorMessage_NoEquipmentSelected", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_NoEquipmentSelected", resourceCulture);
             }
         }
         
@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_NoFluidDefined {
             get {
-                return ResourceManager.GetString("ErrorMessage_NoFluidDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_NoFluidDefined", resourceCulture);
             }
         }
         
@@ -306,7 +306,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_NoItemSelected {
             get {
-                return ResourceManager.GetString("ErrorMessage_NoItemSelected", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_NoItemSelected", resourceCulture);
             }
         }
         
@@ -315,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_SelectedItemIsInactive {
             get {
-                return ResourceManager.GetString("ErrorMessage_SelectedItemIsInactive", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_SelectedItemIsInactive", resourceCulture);
             }
         }
         
@@ -324,7 +324,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_SourceJunctionEndOfBranch {
             get {
-                return ResourceManager.GetString("ErrorMessage_SourceJunctionEndOfBranch", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_SourceJunctionEndOfBranch", resourceCulture);
             }
         }
         
@@ -333,7 +333,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_UnableToOpenWorkspace {
             get {
-                return ResourceManager.GetString("ErrorMessage_UnableToOpenWorkspace", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_UnableToOpenWorkspace", resourceCulture);
             }
         }
         
@@ -342,7 +342,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_UnsupportedFluidType {
             get {
-                return ResourceManager.GetString("ErrorMessage_UnsupportedFluidType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_UnsupportedFluidType", resourceCulture);
             }
         }
         
@@ -351,7 +351,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMessage_WrongEquipmentSelected {
             get {
-                return ResourceManager.GetString("ErrorMessage_WrongEquipmentSelected", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMessage_WrongEquipmentSelected", resourceCulture);
             }
         }
         
@@ -366,7 +366,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ErrorMsg_ForMaxProfile_Selection {
             get {
-                return ResourceManager.GetString("ErrorMsg_ForMaxProfile_Selection", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ErrorMsg_ForMaxProfile_Selection", resourceCulture);
             }
         }
         
@@ -375,7 +375,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP {
             get {
-                return ResourceManager.GetString("ESP", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP", resourceCulture);
             }
         }
         
@@ -384,7 +384,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_DeltaP {
             get {
-                return ResourceManager.GetString("ESP_DeltaP", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_DeltaP", resourceCulture);
             }
         }
         
@@ -393,7 +393,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_DeltaP_SN {
             get {
-                return ResourceManager.GetString("ESP_DeltaP_SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_DeltaP_SN", resourceCulture);
             }
         }
         
@@ -402,7 +402,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Efficiency {
             get {
-                return ResourceManager.GetString("ESP_Efficiency", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Efficiency", resourceCulture);
             }
         }
         
@@ -411,7 +411,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Efficiency_SN {
             get {
-                return ResourceManager.GetString("ESP_Efficiency_SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Efficiency_SN", resourceCulture);
             }
         }
         
@@ -420,7 +420,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Head {
             get {
-                return ResourceManager.GetString("ESP_Head", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Head", resourceCulture);
             }
         }
         
@@ -429,7 +429,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Head_SN {
             get {
-                return ResourceManager.GetString("ESP_Head_SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Head_SN", resourceCulture);
             }
         }
         
@@ -438,7 +438,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Number_of_Stages {
             get {
-                return ResourceManager.GetString("ESP_Number_of_Stages", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Number_of_Stages", resourceCulture);
             }
         }
         
@@ -447,7 +447,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Number_of_Stages_SN {
             get {
-                return ResourceManager.GetString("ESP_Number_of_Stages_SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Number_of_Stages_SN", resourceCulture);
             }
         }
         
@@ -456,7 +456,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Esp_OperatingFrequency_ValidationName {
             get {
-                return ResourceManager.GetString("Esp_OperatingFrequency_ValidationName", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Esp_OperatingFrequency_ValidationName", resourceCulture);
             }
         }
         
@@ -465,7 +465,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Power {
             get {
-                return ResourceManager.GetString("ESP_Power", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Power", resourceCulture);
             }
         }
         
@@ -474,7 +474,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Power_SN {
             get {
-                return ResourceManager.GetString("ESP_Power_SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Power_SN", resourceCulture);
             }
         }
         
@@ -483,7 +483,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Slippage_Factor {
             get {
-                return ResourceManager.GetString("ESP_Slippage_Factor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Slippage_Factor", resourceCulture);
             }
         }
         
@@ -492,7 +492,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Tooltip {
             get {
-                return ResourceManager.GetString("ESP_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Tooltip", resourceCulture);
             }
         }
         
@@ -501,7 +501,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Volume__Gas_at_pump_inlet {
             get {
-                return ResourceManager.GetString("ESP_Volume__Gas_at_pump_inlet", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Volume__Gas_at_pump_inlet", resourceCulture);
             }
         }
         
@@ -510,7 +510,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESP_Volume__Gas_at_pump_inlet_SN {
             get {
-                return ResourceManager.GetString("ESP_Volume__Gas_at_pump_inlet_SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESP_Volume__Gas_at_pump_inlet_SN", resourceCulture);
             }
         }
         
@@ -519,7 +519,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPBaseFrequency {
             get {
-                return ResourceManager.GetString("ESPBaseFrequency", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPBaseFrequency", resourceCulture);
             }
         }
         
@@ -528,7 +528,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPBaseSpeed {
             get {
-                return ResourceManager.GetString("ESPBaseSpeed", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPBaseSpeed", resourceCulture);
             }
         }
         
@@ -537,7 +537,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPCatalog {
             get {
-                return ResourceManager.GetString("ESPCatalog", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPCatalog", resourceCulture);
             }
         }
         
@@ -546,7 +546,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPCatalog_Tooltip {
             get {
-                return ResourceManager.GetString("ESPCatalog_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPCatalog_Tooltip", resourceCulture);
             }
         }
         
@@ -555,7 +555,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPD_DummyPump {
             get {
-                return ResourceManager.GetString("ESPD_DummyPump", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPD_DummyPump", resourceCulture);
             }
         }
         
@@ -564,7 +564,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDActualPerfPlot_Header {
             get {
-                return ResourceManager.GetString("ESPDActualPerfPlot_Header", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDActualPerfPlot_Header", resourceCulture);
             }
         }
         
@@ -573,7 +573,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDActualVariancePlot_Header {
             get {
-                return ResourceManager.GetString("ESPDActualVariancePlot_Header", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDActualVariancePlot_Header", resourceCulture);
             }
         }
         
@@ -582,7 +582,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDEquipmentClearance {
             get {
-                return ResourceManager.GetString("ESPDEquipmentClearance", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDEquipmentClearance", resourceCulture);
             }
         }
         
@@ -591,7 +591,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDesign {
             get {
-                return ResourceManager.GetString("ESPDesign", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDesign", resourceCulture);
             }
         }
         
@@ -600,7 +600,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDesign_Tooltip {
             get {
-                return ResourceManager.GetString("ESPDesign_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDesign_Tooltip", resourceCulture);
             }
         }
         
@@ -609,7 +609,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDesignDescription {
             get {
-                return ResourceManager.GetString("ESPDesignDescription", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDesignDescription", resourceCulture);
             }
         }
         
@@ -618,7 +618,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDFlowrateFactor {
             get {
-                return ResourceManager.GetString("ESPDFlowrateFactor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDFlowrateFactor", resourceCulture);
             }
         }
         
@@ -627,7 +627,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDFluidLevel {
             get {
-                return ResourceManager.GetString("ESPDFluidLevel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDFluidLevel", resourceCulture);
             }
         }
         
@@ -636,7 +636,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDFluidOverPump {
             get {
-                return ResourceManager.GetString("ESPDFluidOverPump", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDFluidOverPump", resourceCulture);
             }
         }
         
@@ -645,7 +645,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDFluidTemperatureRise {
             get {
-                return ResourceManager.GetString("ESPDFluidTemperatureRise", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDFluidTemperatureRise", resourceCulture);
             }
         }
         
@@ -654,7 +654,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDGasSepEfficiency {
             get {
-                return ResourceManager.GetString("ESPDGasSepEfficiency", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDGasSepEfficiency", resourceCulture);
             }
         }
         
@@ -663,7 +663,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDGasSepPresent {
             get {
-                return ResourceManager.GetString("ESPDGasSepPresent", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDGasSepPresent", resourceCulture);
             }
         }
         
@@ -672,7 +672,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDHdInletConditions {
             get {
-                return ResourceManager.GetString("ESPDHdInletConditions", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDHdInletConditions", resourceCulture);
             }
         }
         
@@ -681,7 +681,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDHdPumpSelection {
             get {
-                return ResourceManager.GetString("ESPDHdPumpSelection", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDHdPumpSelection", resourceCulture);
             }
         }
         
@@ -690,7 +690,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDHeadFactor {
             get {
-                return ResourceManager.GetString("ESPDHeadFactor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDHeadFactor", resourceCulture);
             }
         }
         
@@ -699,7 +699,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDiameter {
             get {
-                return ResourceManager.GetString("ESPDiameter", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDiameter", resourceCulture);
             }
         }
         
@@ -708,7 +708,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDiameterTooLargeMsg {
             get {
-                return ResourceManager.GetString("ESPDiameterTooLargeMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDiameterTooLargeMsg", resourceCulture);
             }
         }
         
@@ -717,7 +717,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDIntakeGasRate {
             get {
-                return ResourceManager.GetString("ESPDIntakeGasRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDIntakeGasRate", resourceCulture);
             }
         }
         
@@ -726,7 +726,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDIntakeGasVolFraction {
             get {
-                return ResourceManager.GetString("ESPDIntakeGasVolFraction", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDIntakeGasVolFraction", resourceCulture);
             }
         }
         
@@ -735,7 +735,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDIntakeLiquidRate {
             get {
-                return ResourceManager.GetString("ESPDIntakeLiquidRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDIntakeLiquidRate", resourceCulture);
             }
         }
         
@@ -744,7 +744,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDIntakePressure {
             get {
-                return ResourceManager.GetString("ESPDIntakePressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDIntakePressure", resourceCulture);
             }
         }
         
@@ -753,7 +753,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDIntakeTotalRate {
             get {
-                return ResourceManager.GetString("ESPDIntakeTotalRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDIntakeTotalRate", resourceCulture);
             }
         }
         
@@ -762,7 +762,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDNumStagesReq {
             get {
-                return ResourceManager.GetString("ESPDNumStagesReq", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDNumStagesReq", resourceCulture);
             }
         }
         
@@ -771,7 +771,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDOperatingFlowRate {
             get {
-                return ResourceManager.GetString("ESPDOperatingFlowRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDOperatingFlowRate", resourceCulture);
             }
         }
         
@@ -780,7 +780,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ESPDPostESPNodalPlot_Header {
             get {
-                return ResourceManager.GetString("ESPDPostESPNodalPlot_Header", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ESPDPostESPNodalPlot_Header", resourceCulture);
             }
         }
     }

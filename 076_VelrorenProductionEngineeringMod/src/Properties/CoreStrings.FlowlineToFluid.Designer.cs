@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Flowline {
             get {
-                return ResourceManager.GetString("Flowline", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Flowline", resourceCulture);
             }
         }
 
@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Flowline_ABR {
             get {
-                return ResourceManager.GetString("Flowline-ABR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Flowline-ABR", resourceCulture);
             }
         }
 
@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineDetailedToSimpleWarning {
             get {
-                return ResourceManager.GetString("FlowlineDetailedToSimpleWarning", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineDetailedToSimpleWarning", resourceCulture);
             }
         }
 
@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineEditor {
             get {
-                return ResourceManager.GetString("FlowlineEditor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineEditor", resourceCulture);
             }
         }
 
@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineIsClosestTo {
             get {
-                return ResourceManager.GetString("FlowlineIsClosestTo", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineIsClosestTo", resourceCulture);
             }
         }
 
@@ -57,7 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineManager {
             get {
-                return ResourceManager.GetString("FlowlineManager", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineManager", resourceCulture);
             }
         }
 
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineManager_Tooltip {
             get {
-                return ResourceManager.GetString("FlowlineManager-Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineManager-Tooltip", resourceCulture);
             }
         }
 
@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlinePathName {
             get {
-                return ResourceManager.GetString("FlowlinePathName", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlinePathName", resourceCulture);
             }
         }
 
@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineRiserCatalog {
             get {
-                return ResourceManager.GetString("FlowlineRiserCatalog", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineRiserCatalog", resourceCulture);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineRiserCatalog_Tooltip {
             get {
-                return ResourceManager.GetString("FlowlineRiserCatalog-Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineRiserCatalog-Tooltip", resourceCulture);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineSettings {
             get {
-                return ResourceManager.GetString("FlowlineSettings", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineSettings", resourceCulture);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineStartsAt {
             get {
-                return ResourceManager.GetString("FlowlineStartsAt", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineStartsAt", resourceCulture);
             }
         }
 
@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineSurveyData {
             get {
-                return ResourceManager.GetString("FlowlineSurveyData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineSurveyData", resourceCulture);
             }
         }
 
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineType_Land {
             get {
-                return ResourceManager.GetString("FlowlineType-Land", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineType-Land", resourceCulture);
             }
         }
 
@@ -138,7 +138,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowlineType_Subsea {
             get {
-                return ResourceManager.GetString("FlowlineType-Subsea", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowlineType-Subsea", resourceCulture);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowParameter {
             get {
-                return ResourceManager.GetString("FlowParameter", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowParameter", resourceCulture);
             }
         }
 
@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Flowpath {
             get {
-                return ResourceManager.GetString("Flowpath", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Flowpath", resourceCulture);
             }
         }
 
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Flowpath_Tooltip {
             get {
-                return ResourceManager.GetString("Flowpath-Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Flowpath-Tooltip", resourceCulture);
             }
         }
 
@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowpathNotFound {
             get {
-                return ResourceManager.GetString("FlowpathNotFound", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowpathNotFound", resourceCulture);
             }
         }
 
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Flowrate {
             get {
-                return ResourceManager.GetString("Flowrate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Flowrate", resourceCulture);
             }
         }
 
@@ -192,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Flowrate_Abbreviation {
             get {
-                return ResourceManager.GetString("Flowrate-Abbreviation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Flowrate-Abbreviation", resourceCulture);
             }
         }
 
@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateBeyondCurveMaxRate {
             get {
-                return ResourceManager.GetString("FlowRateBeyondCurveMaxRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateBeyondCurveMaxRate", resourceCulture);
             }
         }
 
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowrateBracket {
             get {
-                return ResourceManager.GetString("FlowrateBracket", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowrateBracket", resourceCulture);
             }
         }
 
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowrateCondition {
             get {
-                return ResourceManager.GetString("FlowrateCondition", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowrateCondition", resourceCulture);
             }
         }
 
@@ -228,7 +228,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateCondition_Flowing {
             get {
-                return ResourceManager.GetString("FlowRateCondition-Flowing", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateCondition-Flowing", resourceCulture);
             }
         }
 
@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateCondition_StockTank {
             get {
-                return ResourceManager.GetString("FlowRateCondition-StockTank", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateCondition-StockTank", resourceCulture);
             }
         }
 
@@ -246,7 +246,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowrateDerivativeOfOutletPressure {
             get {
-                return ResourceManager.GetString("FlowrateDerivativeOfOutletPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowrateDerivativeOfOutletPressure", resourceCulture);
             }
         }
 
@@ -255,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateNotSetMsg {
             get {
-                return ResourceManager.GetString("FlowRateNotSetMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateNotSetMsg", resourceCulture);
             }
         }
 
@@ -264,7 +264,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowratePoints {
             get {
-                return ResourceManager.GetString("FlowratePoints", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowratePoints", resourceCulture);
             }
         }
 
@@ -273,7 +273,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateRatioCritical {
             get {
-                return ResourceManager.GetString("FlowRateRatioCritical", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateRatioCritical", resourceCulture);
             }
         }
 
@@ -282,7 +282,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateShortType_GasFlowRate {
             get {
-                return ResourceManager.GetString("FlowRateShortType-GasFlowRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateShortType-GasFlowRate", resourceCulture);
             }
         }
 
@@ -291,7 +291,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateShortType_LiquidFlowRate {
             get {
-                return ResourceManager.GetString("FlowRateShortType-LiquidFlowRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateShortType-LiquidFlowRate", resourceCulture);
             }
         }
 
@@ -300,7 +300,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateShortType_MassFlowRate {
             get {
-                return ResourceManager.GetString("FlowRateShortType-MassFlowRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateShortType-MassFlowRate", resourceCulture);
             }
         }
 
@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateType {
             get {
-                return ResourceManager.GetString("FlowRateType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateType", resourceCulture);
             }
         }
 
@@ -318,7 +318,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateType_GasFlowRate {
             get {
-                return ResourceManager.GetString("FlowRateType-GasFlowRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateType-GasFlowRate", resourceCulture);
             }
         }
 
@@ -327,7 +327,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateType_GasFlowRate_SN {
             get {
-                return ResourceManager.GetString("FlowRateType-GasFlowRate-SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateType-GasFlowRate-SN", resourceCulture);
             }
         }
 
@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateType_LiquidFlowRate {
             get {
-                return ResourceManager.GetString("FlowRateType-LiquidFlowRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateType-LiquidFlowRate", resourceCulture);
             }
         }
 
@@ -345,7 +345,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateType_LiquidFlowRate_SN {
             get {
-                return ResourceManager.GetString("FlowRateType-LiquidFlowRate-SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateType-LiquidFlowRate-SN", resourceCulture);
             }
         }
 
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateType_MassFlowRate {
             get {
-                return ResourceManager.GetString("FlowRateType-MassFlowRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateType-MassFlowRate", resourceCulture);
             }
         }
 
@@ -363,7 +363,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateType_MassFlowRate_SN {
             get {
-                return ResourceManager.GetString("FlowRateType-MassFlowRate-SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateType-MassFlowRate-SN", resourceCulture);
             }
         }
 
@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRateUnit {
             get {
-                return ResourceManager.GetString("FlowRateUnit", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRateUnit", resourceCulture);
             }
         }
 
@@ -381,7 +381,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRegimeNumber_GL {
             get {
-                return ResourceManager.GetString("FlowRegimeNumber_GL", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRegimeNumber_GL", resourceCulture);
             }
         }
 
@@ -390,7 +390,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRegimeNumber_OW {
             get {
-                return ResourceManager.GetString("FlowRegimeNumber_OW", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRegimeNumber_OW", resourceCulture);
             }
         }
 
@@ -419,7 +419,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRegimes_GL {
             get {
-                return ResourceManager.GetString("FlowRegimes_GL", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRegimes_GL", resourceCulture);
             }
         }
 
@@ -443,7 +443,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRegimes_OW {
             get {
-                return ResourceManager.GetString("FlowRegimes_OW", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRegimes_OW", resourceCulture);
             }
         }
 
@@ -452,7 +452,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowRegimeUndefined {
             get {
-                return ResourceManager.GetString("FlowRegimeUndefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowRegimeUndefined", resourceCulture);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowType {
             get {
-                return ResourceManager.GetString("FlowType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowType", resourceCulture);
             }
         }
 
@@ -470,7 +470,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowType_Annulus {
             get {
-                return ResourceManager.GetString("FlowType-Annulus", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowType-Annulus", resourceCulture);
             }
         }
 
@@ -479,7 +479,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FlowType_Pipe {
             get {
-                return ResourceManager.GetString("FlowType-Pipe", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FlowType-Pipe", resourceCulture);
             }
         }
 
@@ -488,7 +488,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Fluid {
             get {
-                return ResourceManager.GetString("Fluid", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Fluid", resourceCulture);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidCatalog {
             get {
-                return ResourceManager.GetString("FluidCatalog", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidCatalog", resourceCulture);
             }
         }
 
@@ -506,7 +506,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidCatalog_Tooltip {
             get {
-                return ResourceManager.GetString("FluidCatalog-Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidCatalog-Tooltip", resourceCulture);
             }
         }
 
@@ -515,7 +515,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidComponents {
             get {
-                return ResourceManager.GetString("FluidComponents", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidComponents", resourceCulture);
             }
         }
 
@@ -524,7 +524,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidDesign {
             get {
-                return ResourceManager.GetString("FluidDesign", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidDesign", resourceCulture);
             }
         }
 
@@ -533,7 +533,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidEditor {
             get {
-                return ResourceManager.GetString("FluidEditor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidEditor", resourceCulture);
             }
         }
 
@@ -542,7 +542,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidEntryType {
             get {
-                return ResourceManager.GetString("FluidEntryType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidEntryType", resourceCulture);
             }
         }
 
@@ -551,7 +551,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidEntryType_Distributed {
             get {
-                return ResourceManager.GetString("FluidEntryType-Distributed", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidEntryType-Distributed", resourceCulture);
             }
         }
 
@@ -560,7 +560,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidEntryType_SinglePoint {
             get {
-                return ResourceManager.GetString("FluidEntryType-SinglePoint", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidEntryType-SinglePoint", resourceCulture);
             }
         }
 
@@ -569,7 +569,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidFileWriteError {
             get {
-                return ResourceManager.GetString("FluidFileWriteError", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidFileWriteError", resourceCulture);
             }
         }
 
@@ -578,7 +578,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidImportCreateNewFluid {
             get {
-                return ResourceManager.GetString("FluidImportCreateNewFluid", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidImportCreateNewFluid", resourceCulture);
             }
         }
 
@@ -587,7 +587,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidImportDontImportFluid {
             get {
-                return ResourceManager.GetString("FluidImportDontImportFluid", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidImportDontImportFluid", resourceCulture);
             }
         }
 
@@ -596,7 +596,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidImportOverwritePVTFluid {
             get {
-                return ResourceManager.GetString("FluidImportOverwritePVTFluid", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidImportOverwritePVTFluid", resourceCulture);
             }
         }
 
@@ -605,7 +605,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidImportUseExistingFluid {
             get {
-                return ResourceManager.GetString("FluidImportUseExistingFluid", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidImportUseExistingFluid", resourceCulture);
             }
         }
 
@@ -614,7 +614,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidLinkType_MultiFractured {
             get {
-                return ResourceManager.GetString("FluidLinkType_MultiFractured", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidLinkType_MultiFractured", resourceCulture);
             }
         }
 
@@ -623,7 +623,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidLinkType_OpenHole {
             get {
-                return ResourceManager.GetString("FluidLinkType_OpenHole", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidLinkType_OpenHole", resourceCulture);
             }
         }
 
@@ -632,7 +632,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidLinkType_Perforation {
             get {
-                return ResourceManager.GetString("FluidLinkType_Perforation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidLinkType_Perforation", resourceCulture);
             }
         }
 
@@ -641,7 +641,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidManager {
             get {
-                return ResourceManager.GetString("FluidManager", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidManager", resourceCulture);
             }
         }
 
@@ -650,7 +650,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidMappingManager {
             get {
-                return ResourceManager.GetString("FluidMappingManager", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidMappingManager", resourceCulture);
             }
         }
 
@@ -659,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidMappingManager_Tooltip {
             get {
-                return ResourceManager.GetString("FluidMappingManager-Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidMappingManager-Tooltip", resourceCulture);
             }
         }
 
@@ -668,7 +668,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidMeanDensity {
             get {
-                return ResourceManager.GetString("FluidMeanDensity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidMeanDensity", resourceCulture);
             }
         }
 
@@ -677,7 +677,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidMeanVelocity {
             get {
-                return ResourceManager.GetString("FluidMeanVelocity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidMeanVelocity", resourceCulture);
             }
         }
 
@@ -686,7 +686,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidMode {
             get {
-                return ResourceManager.GetString("FluidMode", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidMode", resourceCulture);
             }
         }
 
@@ -695,7 +695,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidMode_Tooltip {
             get {
-                return ResourceManager.GetString("FluidMode-Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidMode-Tooltip", resourceCulture);
             }
         }
 
@@ -704,7 +704,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidModel {
             get {
-                return ResourceManager.GetString("FluidModel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidModel", resourceCulture);
             }
         }
 
@@ -713,7 +713,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidModelWithEllipses {
             get {
-                return ResourceManager.GetString("FluidModelWithEllipses", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidModelWithEllipses", resourceCulture);
             }
         }
 
@@ -722,7 +722,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidName {
             get {
-                return ResourceManager.GetString("FluidName", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidName", resourceCulture);
             }
         }
 
@@ -731,7 +731,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidNoGlobalFluids {
             get {
-                return ResourceManager.GetString("FluidNoGlobalFluids", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidNoGlobalFluids", resourceCulture);
             }
         }
 
@@ -740,7 +740,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidNotDefined {
             get {
-                return ResourceManager.GetString("FluidNotDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidNotDefined", resourceCulture);
             }
         }
 
@@ -749,7 +749,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidOverrideMethod {
             get {
-                return ResourceManager.GetString("FluidOverrideMethod", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidOverrideMethod", resourceCulture);
             }
         }
 
@@ -758,7 +758,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidOverrideMethod_ConingData {
             get {
-                return ResourceManager.GetString("FluidOverrideMethod-ConingData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidOverrideMethod-ConingData", resourceCulture);
             }
         }
 
@@ -767,7 +767,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidOverrideMethod_None {
             get {
-                return ResourceManager.GetString("FluidOverrideMethod-None", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidOverrideMethod-None", resourceCulture);
             }
         }
 
@@ -776,7 +776,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidOverrideMethod_PhaseRatio {
             get {
-                return ResourceManager.GetString("FluidOverrideMethod-PhaseRatio", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidOverrideMethod-PhaseRatio", resourceCulture);
             }
         }
 
@@ -785,7 +785,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidPackageType_DBR_2PHASE {
             get {
-                return ResourceManager.GetString("FluidPackageType-DBR_2PHASE", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidPackageType-DBR_2PHASE", resourceCulture);
             }
         }
 
@@ -794,7 +794,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidPackageType_E300 {
             get {
-                return ResourceManager.GetString("FluidPackageType-E300", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidPackageType-E300", resourceCulture);
             }
         }
 
@@ -803,7 +803,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidPackageType_MULTIFLASH {
             get {
-                return ResourceManager.GetString("FluidPackageType-MULTIFLASH", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidPackageType-MULTIFLASH", resourceCulture);
             }
         }
 
@@ -812,7 +812,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidPackageType_REFPROP {
             get {
-                return ResourceManager.GetString("FluidPackageType-REFPROP", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidPackageType-REFPROP", resourceCulture);
             }
         }
 
@@ -821,7 +821,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidPackageType_SYMMETRY {
             get {
-                return ResourceManager.GetString("FluidPackageType-SYMMETRY", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidPackageType-SYMMETRY", resourceCulture);
             }
         }
 
@@ -830,7 +830,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidParameter {
             get {
-                return ResourceManager.GetString("FluidParameter", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidParameter", resourceCulture);
             }
         }
 
@@ -839,7 +839,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidPhases {
             get {
-                return ResourceManager.GetString("FluidPhases", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidPhases", resourceCulture);
             }
         }
 
@@ -848,7 +848,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidProperties {
             get {
-                return ResourceManager.GetString("FluidProperties", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidProperties", resourceCulture);
             }
         }
 
@@ -857,7 +857,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string FluidPropertyModels {
             get {
-                return ResourceManager.GetString("FluidPropertyModels", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("FluidPropertyModels", resourceCulture);
             }
         }
     }

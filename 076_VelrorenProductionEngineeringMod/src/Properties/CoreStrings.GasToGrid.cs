@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasOilRatioTypes_LGR {
             get {
-                return ResourceManager.GetString("GasOilRatioTypes_LGR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasOilRatioTypes_LGR", resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasOilRatioTypes_OGR {
             get {
-                return ResourceManager.GetString("GasOilRatioTypes_OGR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasOilRatioTypes_OGR", resourceCulture);
             }
         }
 
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasPhaseFlowCoefficient {
             get {
-                return ResourceManager.GetString("GasPhaseFlowCoefficient", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasPhaseFlowCoefficient", resourceCulture);
             }
         }
 
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasRate {
             get {
-                return ResourceManager.GetString("GasRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasRate", resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasRatio {
             get {
-                return ResourceManager.GetString("GasRatio", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasRatio", resourceCulture);
             }
         }
 
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasRatioType {
             get {
-                return ResourceManager.GetString("GasRatioType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasRatioType", resourceCulture);
             }
         }
 
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasRatioUnit {
             get {
-                return ResourceManager.GetString("GasRatioUnit", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasRatioUnit", resourceCulture);
             }
         }
 
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasRemoved {
             get {
-                return ResourceManager.GetString("GasRemoved", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasRemoved", resourceCulture);
             }
         }
 
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasSeparatorPresent {
             get {
-                return ResourceManager.GetString("GasSeparatorPresent", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasSeparatorPresent", resourceCulture);
             }
         }
 
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasSpecificGravity {
             get {
-                return ResourceManager.GetString("GasSpecificGravity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasSpecificGravity", resourceCulture);
             }
         }
 
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasSpecificGravity_Label {
             get {
-                return ResourceManager.GetString("GasSpecificGravity_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasSpecificGravity_Label", resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasSpecificGravityConed {
             get {
-                return ResourceManager.GetString("GasSpecificGravityConed", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasSpecificGravityConed", resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasVelocity {
             get {
-                return ResourceManager.GetString("GasVelocity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasVelocity", resourceCulture);
             }
         }
 
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasViscosity {
             get {
-                return ResourceManager.GetString("GasViscosity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasViscosity", resourceCulture);
             }
         }
 
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasViscosityCorrelation_Leeetal {
             get {
-                return ResourceManager.GetString("GasViscosityCorrelation_Leeetal", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasViscosityCorrelation_Leeetal", resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasVolFraction {
             get {
-                return ResourceManager.GetString("GasVolFraction", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasVolFraction", resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasVolumeFraction {
             get {
-                return ResourceManager.GetString("GasVolumeFraction", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasVolumeFraction", resourceCulture);
             }
         }
 
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasVolumeFraction_Abbreviation {
             get {
-                return ResourceManager.GetString("GasVolumeFraction_Abbreviation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasVolumeFraction_Abbreviation", resourceCulture);
             }
         }
 
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasWaterRatioType_GWR {
             get {
-                return ResourceManager.GetString("GasWaterRatioType_GWR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasWaterRatioType_GWR", resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasWaterRatioType_WaterCut {
             get {
-                return ResourceManager.GetString("GasWaterRatioType_WaterCut", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasWaterRatioType_WaterCut", resourceCulture);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasWaterRatioType_WGR {
             get {
-                return ResourceManager.GetString("GasWaterRatioType_WGR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasWaterRatioType_WGR", resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasZ {
             get {
-                return ResourceManager.GetString("GasZ", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasZ", resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasZCorrelation_HallAndYarborough {
             get {
-                return ResourceManager.GetString("GasZCorrelation_HallAndYarborough", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasZCorrelation_HallAndYarborough", resourceCulture);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasZCorrelation_Robinsonetal {
             get {
-                return ResourceManager.GetString("GasZCorrelation_Robinsonetal", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasZCorrelation_Robinsonetal", resourceCulture);
             }
         }
 
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasZCorrelation_Standing {
             get {
-                return ResourceManager.GetString("GasZCorrelation_Standing", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasZCorrelation_Standing", resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GasZFactor {
             get {
-                return ResourceManager.GetString("GasZFactor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GasZFactor", resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Gauge {
             get {
-                return ResourceManager.GetString("Gauge", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Gauge", resourceCulture);
             }
         }
         
@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Gauges {
             get {
-                return ResourceManager.GetString("Gauges", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Gauges", resourceCulture);
             }
         }
         
@@ -268,7 +268,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GeneralData {
             get {
-                return ResourceManager.GetString("GeneralData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GeneralData", resourceCulture);
             }
         }
         
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Generated_By {
             get {
-                return ResourceManager.GetString("Generated_By", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Generated_By", resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Generated_For {
             get {
-                return ResourceManager.GetString("Generated_For", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Generated_For", resourceCulture);
             }
         }
 
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenerateExampleFluidTestData {
             get {
-                return ResourceManager.GetString("GenerateExampleFluidTestData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenerateExampleFluidTestData", resourceCulture);
             }
         }
 
@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenerateExampleFluidTestData_Text {
             get {
-                return ResourceManager.GetString("GenerateExampleFluidTestData_Text", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenerateExampleFluidTestData_Text", resourceCulture);
             }
         }
 
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenerateFluidTestDataLabel {
             get {
-                return ResourceManager.GetString("GenerateFluidTestDataLabel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenerateFluidTestDataLabel", resourceCulture);
             }
         }
 
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenerateGasLiftDesignReport_Tooltip {
             get {
-                return ResourceManager.GetString("GenerateGasLiftDesignReport_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenerateGasLiftDesignReport_Tooltip", resourceCulture);
             }
         }
 
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenerateReport_Label {
             get {
-                return ResourceManager.GetString("GenerateReport_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenerateReport_Label", resourceCulture);
             }
         }
         
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenerateReport_Tooltip {
             get {
-                return ResourceManager.GetString("GenerateReport_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenerateReport_Tooltip", resourceCulture);
             }
         }
 
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenerateReportFailed {
             get {
-                return ResourceManager.GetString("GenerateReportFailed", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenerateReportFailed", resourceCulture);
             }
         }
 
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GeneratingElevationPoints {
             get {
-                return ResourceManager.GetString("GeneratingElevationPoints", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GeneratingElevationPoints", resourceCulture);
             }
         }
 
@@ -370,7 +370,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericComponentConversionFailure {
             get {
-                return ResourceManager.GetString("GenericComponentConversionFailure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericComponentConversionFailure", resourceCulture);
             }
         }
 
@@ -379,7 +379,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericEquipment {
             get {
-                return ResourceManager.GetString("GenericEquipment", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericEquipment", resourceCulture);
             }
         }
 
@@ -388,7 +388,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericEquipment_ABR {
             get {
-                return ResourceManager.GetString("GenericEquipment_ABR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericEquipment_ABR", resourceCulture);
             }
         }
 
@@ -397,7 +397,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericEquipmentRoute_defaultRoute {
             get {
-                return ResourceManager.GetString("GenericEquipmentRoute_defaultRoute", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericEquipmentRoute_defaultRoute", resourceCulture);
             }
         }
 
@@ -406,7 +406,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericEquipmentRoute_isenthalpicRoute {
             get {
-                return ResourceManager.GetString("GenericEquipmentRoute_isenthalpicRoute", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericEquipmentRoute_isenthalpicRoute", resourceCulture);
             }
         }
 
@@ -415,7 +415,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericEquipmentRoute_isentropicRoute {
             get {
-                return ResourceManager.GetString("GenericEquipmentRoute_isentropicRoute", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericEquipmentRoute_isentropicRoute", resourceCulture);
             }
         }
 
@@ -424,7 +424,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericEquipmentRoute_isothermalRoute {
             get {
-                return ResourceManager.GetString("GenericEquipmentRoute_isothermalRoute", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericEquipmentRoute_isothermalRoute", resourceCulture);
             }
         }
         
@@ -433,7 +433,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericPump_ABR {
             get {
-                return ResourceManager.GetString("GenericPump_ABR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericPump_ABR", resourceCulture);
             }
         }
         
@@ -442,7 +442,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericValveOptions_EquivalentChokeArea {
             get {
-                return ResourceManager.GetString("GenericValveOptions_EquivalentChokeArea", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericValveOptions_EquivalentChokeArea", resourceCulture);
             }
         }
 
@@ -451,7 +451,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GenericValveOptions_PortDiameter {
             get {
-                return ResourceManager.GetString("GenericValveOptions_PortDiameter", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GenericValveOptions_PortDiameter", resourceCulture);
             }
         }
         
@@ -460,7 +460,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GeometryConstantLabel {
             get {
-                return ResourceManager.GetString("GeometryConstantLabel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GeometryConstantLabel", resourceCulture);
             }
         }
         
@@ -469,7 +469,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GeometryProfileType {
             get {
-                return ResourceManager.GetString("GeometryProfileType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GeometryProfileType", resourceCulture);
             }
         }
         
@@ -478,7 +478,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GeometryProfileType_Horizontal {
             get {
-                return ResourceManager.GetString("GeometryProfileType_Horizontal", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GeometryProfileType_Horizontal", resourceCulture);
             }
         }
 
@@ -487,7 +487,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GeometryProfileType_Vertical {
             get {
-                return ResourceManager.GetString("GeometryProfileType_Vertical", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GeometryProfileType_Vertical", resourceCulture);
             }
         }
         
@@ -496,7 +496,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GeothermalProperties {
             get {
-                return ResourceManager.GetString("GeothermalProperties", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GeothermalProperties", resourceCulture);
             }
         }
 
@@ -505,7 +505,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GetFromGlobalEnvironmentalData {
             get {
-                return ResourceManager.GetString("GetFromGlobalEnvironmentalData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GetFromGlobalEnvironmentalData", resourceCulture);
             }
         }
 
@@ -514,7 +514,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GignosticsAnySeries_Label {
             get {
-                return ResourceManager.GetString("GignosticsAnySeries_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GignosticsAnySeries_Label", resourceCulture);
             }
         }
 
@@ -523,7 +523,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GIS_Web_Service_Error {
             get {
-                return ResourceManager.GetString("GIS_Web_Service_Error", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GIS_Web_Service_Error", resourceCulture);
             }
         }
         
@@ -532,7 +532,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GISComment {
             get {
-                return ResourceManager.GetString("GISComment", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GISComment", resourceCulture);
             }
         }
         
@@ -541,7 +541,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GISComment_Tooltip {
             get {
-                return ResourceManager.GetString("GISComment_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GISComment_Tooltip", resourceCulture);
             }
         }
         
@@ -550,7 +550,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GISComments {
             get {
-                return ResourceManager.GetString("GISComments", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GISComments", resourceCulture);
             }
         }
         
@@ -559,7 +559,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GISNodes {
             get {
-                return ResourceManager.GetString("GISNodes", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GISNodes", resourceCulture);
             }
         }
 
@@ -568,7 +568,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GLDiagnosticsPlotsTabLabel {
             get {
-                return ResourceManager.GetString("GLDiagnosticsPlotsTabLabel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GLDiagnosticsPlotsTabLabel", resourceCulture);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GlDiagnosticsThrotlling_Label {
             get {
-                return ResourceManager.GetString("GlDiagnosticsThrotlling_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GlDiagnosticsThrotlling_Label", resourceCulture);
             }
         }
 
@@ -586,7 +586,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GlDiagnosticsType_Label {
             get {
-                return ResourceManager.GetString("GlDiagnosticsType_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GlDiagnosticsType_Label", resourceCulture);
             }
         }
 
@@ -595,7 +595,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GLDiagnosticType_FixedBoth {
             get {
-                return ResourceManager.GetString("GLDiagnosticType_FixedBoth", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GLDiagnosticType_FixedBoth", resourceCulture);
             }
         }
 
@@ -604,7 +604,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GLDiagnosticType_FixedInjection {
             get {
-                return ResourceManager.GetString("GLDiagnosticType_FixedInjection", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GLDiagnosticType_FixedInjection", resourceCulture);
             }
         }
 
@@ -613,7 +613,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GLDiagnosticType_FixedPressure {
             get {
-                return ResourceManager.GetString("GLDiagnosticType_FixedPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GLDiagnosticType_FixedPressure", resourceCulture);
             }
         }
 
@@ -622,7 +622,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GlobalData {
             get {
-                return ResourceManager.GetString("GlobalData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GlobalData", resourceCulture);
             }
         }
         
@@ -631,7 +631,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GlobalDataUsage_Override {
             get {
-                return ResourceManager.GetString("GlobalDataUsage_Override", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GlobalDataUsage_Override", resourceCulture);
             }
         }
         
@@ -640,7 +640,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GlobalDataUsage_Use {
             get {
-                return ResourceManager.GetString("GlobalDataUsage_Use", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GlobalDataUsage_Use", resourceCulture);
             }
         }
 
@@ -649,7 +649,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GlobalEnvironmentalSettings {
             get {
-                return ResourceManager.GetString("GlobalEnvironmentalSettings", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GlobalEnvironmentalSettings", resourceCulture);
             }
         }
 
@@ -658,7 +658,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GlobalFluids {
             get {
-                return ResourceManager.GetString("GlobalFluids", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GlobalFluids", resourceCulture);
             }
         }
 
@@ -667,7 +667,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GlobalWellsOfflineCaption {
             get {
-                return ResourceManager.GetString("GlobalWellsOfflineCaption", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GlobalWellsOfflineCaption", resourceCulture);
             }
         }
         
@@ -676,7 +676,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GLR {
             get {
-                return ResourceManager.GetString("GLR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GLR", resourceCulture);
             }
         }
         
@@ -685,7 +685,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GLRNotDefined {
             get {
-                return ResourceManager.GetString("GLRNotDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GLRNotDefined", resourceCulture);
             }
         }
         
@@ -694,7 +694,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GOR {
             get {
-                return ResourceManager.GetString("GOR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GOR", resourceCulture);
             }
         }
         
@@ -703,7 +703,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GORNotDefined {
             get {
-                return ResourceManager.GetString("GORNotDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GORNotDefined", resourceCulture);
             }
         }
 
@@ -712,7 +712,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Grade {
             get {
-                return ResourceManager.GetString("Grade", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Grade", resourceCulture);
             }
         }
 
@@ -721,7 +721,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GravelPackPressureDrop {
             get {
-                return ResourceManager.GetString("GravelPackPressureDrop", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GravelPackPressureDrop", resourceCulture);
             }
         }
 
@@ -730,7 +730,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GravelPackSkin {
             get {
-                return ResourceManager.GetString("GravelPackSkin", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GravelPackSkin", resourceCulture);
             }
         }
 
@@ -739,7 +739,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GravelPackSkinTooltip {
             get {
-                return ResourceManager.GetString("GravelPackSkinTooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GravelPackSkinTooltip", resourceCulture);
             }
         }
         
@@ -748,7 +748,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GravelPermeability {
             get {
-                return ResourceManager.GetString("GravelPermeability", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GravelPermeability", resourceCulture);
             }
         }
         
@@ -757,7 +757,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GreaterThan {
             get {
-                return ResourceManager.GetString("GreaterThan", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GreaterThan", resourceCulture);
             }
         }
         
@@ -766,7 +766,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GreaterThanOrEqualTo {
             get {
-                return ResourceManager.GetString("GreaterThanOrEqualTo", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GreaterThanOrEqualTo", resourceCulture);
             }
         }
         
@@ -775,7 +775,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GreaterThanZero {
             get {
-                return ResourceManager.GetString("GreaterThanZero", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GreaterThanZero", resourceCulture);
             }
         }
 
@@ -784,7 +784,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Grid_CollapseAll {
             get {
-                return ResourceManager.GetString("Grid_CollapseAll", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Grid_CollapseAll", resourceCulture);
             }
         }
 
@@ -793,7 +793,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Grid_CollapseAll_Tooltip {
             get {
-                return ResourceManager.GetString("Grid_CollapseAll_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Grid_CollapseAll_Tooltip", resourceCulture);
             }
         }
 
@@ -802,7 +802,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Grid_ColumnChooser {
             get {
-                return ResourceManager.GetString("Grid_ColumnChooser", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Grid_ColumnChooser", resourceCulture);
             }
         }
 
@@ -811,7 +811,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Grid_ColumnChooser_Tooltip {
             get {
-                return ResourceManager.GetString("Grid_ColumnChooser_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Grid_ColumnChooser_Tooltip", resourceCulture);
             }
         }
 
@@ -820,7 +820,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Grid_ExpandAll {
             get {
-                return ResourceManager.GetString("Grid_ExpandAll", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Grid_ExpandAll", resourceCulture);
             }
         }
 
@@ -829,7 +829,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Grid_ExpandAll_Tooltip {
             get {
-                return ResourceManager.GetString("Grid_ExpandAll_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Grid_ExpandAll_Tooltip", resourceCulture);
             }
         }
 
@@ -838,7 +838,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string GridCopyCaption {
             get {
-                return ResourceManager.GetString("GridCopyCaption", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("GridCopyCaption", resourceCulture);
             }
         }
     }

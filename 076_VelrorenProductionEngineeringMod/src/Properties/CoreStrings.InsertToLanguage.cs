@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertConnetor {
             get {
-                return ResourceManager.GetString("InsertConnetor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertConnetor", resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertEquipment {
             get {
-                return ResourceManager.GetString("InsertEquipment", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertEquipment", resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertFolder {
             get {
-                return ResourceManager.GetString("InsertFolder", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertFolder", resourceCulture);
             }
         }
         
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertingConnection {
             get {
-                return ResourceManager.GetString("InsertingConnection", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertingConnection", resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertionCanceled {
             get {
-                return ResourceManager.GetString("InsertionCanceled", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertionCanceled", resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertMultipleEquipment {
             get {
-                return ResourceManager.GetString("InsertMultipleEquipment", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertMultipleEquipment", resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertNodalPoint {
             get {
-                return ResourceManager.GetString("InsertNodalPoint", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertNodalPoint", resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertNodalPointCanceled {
             get {
-                return ResourceManager.GetString("InsertNodalPointCanceled", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertNodalPointCanceled", resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertNodalPointToInletCanceled {
             get {
-                return ResourceManager.GetString("InsertNodalPointToInletCanceled", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertNodalPointToInletCanceled", resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertNodalPointToOutletCanceled {
             get {
-                return ResourceManager.GetString("InsertNodalPointToOutletCanceled", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertNodalPointToOutletCanceled", resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertWellWithoutTemplate {
             get {
-                return ResourceManager.GetString("InsertWellWithoutTemplate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertWellWithoutTemplate", resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsertWellWithTemplate {
             get {
-                return ResourceManager.GetString("InsertWellWithTemplate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsertWellWithTemplate", resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsideDiameter {
             get {
-                return ResourceManager.GetString("InsideDiameter", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsideDiameter", resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsideDiameter_SN {
             get {
-                return ResourceManager.GetString("InsideDiameter_SN", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsideDiameter_SN", resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InsideFilmCoefficientMethodCaption {
             get {
-                return ResourceManager.GetString("InsideFilmCoefficientMethodCaption", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InsideFilmCoefficientMethodCaption", resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InstallCompletion {
             get {
-                return ResourceManager.GetString("InstallCompletion", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InstallCompletion", resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InstallESP {
             get {
-                return ResourceManager.GetString("InstallESP", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InstallESP", resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InstallGaslift_Label {
             get {
-                return ResourceManager.GetString("InstallGaslift_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InstallGaslift_Label", resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InstallGaslift_Tooltip {
             get {
-                return ResourceManager.GetString("InstallGaslift_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InstallGaslift_Tooltip", resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Insulated {
             get {
-                return ResourceManager.GetString("Insulated", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Insulated", resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IntakeConditions {
             get {
-                return ResourceManager.GetString("IntakeConditions", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IntakeConditions", resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IntegersOnlyPlease {
             get {
-                return ResourceManager.GetString("IntegersOnlyPlease", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IntegersOnlyPlease", resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Interpolate {
             get {
-                return ResourceManager.GetString("Interpolate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Interpolate", resourceCulture);
             }
         }
         
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InterstageTemperature {
             get {
-                return ResourceManager.GetString("InterstageTemperature", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InterstageTemperature", resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Interval {
             get {
-                return ResourceManager.GetString("Interval", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Interval", resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IntervalMaxPoints {
             get {
-                return ResourceManager.GetString("IntervalMaxPoints", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IntervalMaxPoints", resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IntervalShow {
             get {
-                return ResourceManager.GetString("IntervalShow", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IntervalShow", resourceCulture);
             }
         }
         
@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Invalid_DesignFlowrateMsg {
             get {
-                return ResourceManager.GetString("Invalid_DesignFlowrateMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Invalid_DesignFlowrateMsg", resourceCulture);
             }
         }
         
@@ -268,7 +268,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Invalid_DesignFrequencyMsg {
             get {
-                return ResourceManager.GetString("Invalid_DesignFrequencyMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Invalid_DesignFrequencyMsg", resourceCulture);
             }
         }
         
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InvalidAnnularFlow {
             get {
-                return ResourceManager.GetString("InvalidAnnularFlow", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InvalidAnnularFlow", resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InvalidNodalFlowpath {
             get {
-                return ResourceManager.GetString("InvalidNodalFlowpath", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InvalidNodalFlowpath", resourceCulture);
             }
         }
         
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InvalidNodalPath {
             get {
-                return ResourceManager.GetString("InvalidNodalPath", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InvalidNodalPath", resourceCulture);
             }
         }
         
@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InvalidOutletPressureMsg {
             get {
-                return ResourceManager.GetString("InvalidOutletPressureMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InvalidOutletPressureMsg", resourceCulture);
             }
         }
         
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string InvalidPluginLibrary {
             get {
-                return ResourceManager.GetString("InvalidPluginLibrary", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("InvalidPluginLibrary", resourceCulture);
             }
         }
         
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPR {
             get {
-                return ResourceManager.GetString("IPR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPR", resourceCulture);
             }
         }
         
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRCalculation {
             get {
-                return ResourceManager.GetString("IPRCalculation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRCalculation", resourceCulture);
             }
         }
         
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRCalculationBasis {
             get {
-                return ResourceManager.GetString("IPRCalculationBasis", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRCalculationBasis", resourceCulture);
             }
         }
         
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IprCalculationType_ConstantPressure {
             get {
-                return ResourceManager.GetString("IprCalculationType_ConstantPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IprCalculationType_ConstantPressure", resourceCulture);
             }
         }
         
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IprCalculationType_ConstantRate {
             get {
-                return ResourceManager.GetString("IprCalculationType_ConstantRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IprCalculationType_ConstantRate", resourceCulture);
             }
         }
         
@@ -367,7 +367,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRForchheimer_CoefficientA {
             get {
-                return ResourceManager.GetString("IPRForchheimer_CoefficientA", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRForchheimer_CoefficientA", resourceCulture);
             }
         }
         
@@ -376,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRForchheimer_CoefficientF {
             get {
-                return ResourceManager.GetString("IPRForchheimer_CoefficientF", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRForchheimer_CoefficientF", resourceCulture);
             }
         }
         
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRJones_CoefficientA {
             get {
-                return ResourceManager.GetString("IPRJones_CoefficientA", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRJones_CoefficientA", resourceCulture);
             }
         }
         
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRJones_CoefficientB {
             get {
-                return ResourceManager.GetString("IPRJones_CoefficientB", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRJones_CoefficientB", resourceCulture);
             }
         }
         
@@ -403,7 +403,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRMethod {
             get {
-                return ResourceManager.GetString("IPRMethod", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRMethod", resourceCulture);
             }
         }
         
@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModel {
             get {
-                return ResourceManager.GetString("IPRModel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModel", resourceCulture);
             }
         }
         
@@ -421,7 +421,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelTestType {
             get {
-                return ResourceManager.GetString("IPRModelTestType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelTestType", resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_BabuOdehPSS {
             get {
-                return ResourceManager.GetString("IPRModelType_BabuOdehPSS", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_BabuOdehPSS", resourceCulture);
             }
         }
         
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_BackPressureEquation {
             get {
-                return ResourceManager.GetString("IPRModelType_BackPressureEquation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_BackPressureEquation", resourceCulture);
             }
         }
         
@@ -448,7 +448,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_DarcyEquation {
             get {
-                return ResourceManager.GetString("IPRModelType_DarcyEquation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_DarcyEquation", resourceCulture);
             }
         }
         
@@ -457,7 +457,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_DistributedPIHorizontal {
             get {
-                return ResourceManager.GetString("IPRModelType_DistributedPIHorizontal", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_DistributedPIHorizontal", resourceCulture);
             }
         }
         
@@ -466,7 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_DistributedPIVertical {
             get {
-                return ResourceManager.GetString("IPRModelType_DistributedPIVertical", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_DistributedPIVertical", resourceCulture);
             }
         }
         
@@ -475,7 +475,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_FetkovitchEquation {
             get {
-                return ResourceManager.GetString("IPRModelType_FetkovitchEquation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_FetkovitchEquation", resourceCulture);
             }
         }
         
@@ -484,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_ForchheimerEquation {
             get {
-                return ResourceManager.GetString("IPRModelType_ForchheimerEquation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_ForchheimerEquation", resourceCulture);
             }
         }
         
@@ -493,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_HydraulicFracture {
             get {
-                return ResourceManager.GetString("IPRModelType_HydraulicFracture", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_HydraulicFracture", resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_JonesEquation {
             get {
-                return ResourceManager.GetString("IPRModelType_JonesEquation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_JonesEquation", resourceCulture);
             }
         }
         
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_JoshiSS {
             get {
-                return ResourceManager.GetString("IPRModelType_JoshiSS", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_JoshiSS", resourceCulture);
             }
         }
         
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_MultiPoint {
             get {
-                return ResourceManager.GetString("IPRModelType_MultiPoint", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_MultiPoint", resourceCulture);
             }
         }
         
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_TrilinearTransientIPR {
             get {
-                return ResourceManager.GetString("IPRModelType_TrilinearTransientIPR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_TrilinearTransientIPR", resourceCulture);
             }
         }
         
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_VogelEquation {
             get {
-                return ResourceManager.GetString("IPRModelType_VogelEquation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_VogelEquation", resourceCulture);
             }
         }
         
@@ -547,7 +547,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRModelType_WellPI {
             get {
-                return ResourceManager.GetString("IPRModelType_WellPI", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRModelType_WellPI", resourceCulture);
             }
         }
         
@@ -556,7 +556,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IPRPerformanceChart {
             get {
-                return ResourceManager.GetString("IPRPerformanceChart", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IPRPerformanceChart", resourceCulture);
             }
         }
         
@@ -565,7 +565,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IsActive {
             get {
-                return ResourceManager.GetString("IsActive", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IsActive", resourceCulture);
             }
         }
         
@@ -574,7 +574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IsDataMatchingInitialResult {
             get {
-                return ResourceManager.GetString("IsDataMatchingInitialResult", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IsDataMatchingInitialResult", resourceCulture);
             }
         }
         
@@ -583,7 +583,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IsDowncomer {
             get {
-                return ResourceManager.GetString("IsDowncomer", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IsDowncomer", resourceCulture);
             }
         }
         
@@ -592,7 +592,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IsLuiquidToSurface_Label {
             get {
-                return ResourceManager.GetString("IsLuiquidToSurface_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IsLuiquidToSurface_Label", resourceCulture);
             }
         }
         
@@ -601,7 +601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IsobaricSpecificHeatCapacity {
             get {
-                return ResourceManager.GetString("IsobaricSpecificHeatCapacity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IsobaricSpecificHeatCapacity", resourceCulture);
             }
         }
         
@@ -610,7 +610,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IsochoricSpecificHeatCapacity {
             get {
-                return ResourceManager.GetString("IsochoricSpecificHeatCapacity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IsochoricSpecificHeatCapacity", resourceCulture);
             }
         }
         
@@ -619,7 +619,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string IsReciprocatingCompressor {
             get {
-                return ResourceManager.GetString("IsReciprocatingCompressor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("IsReciprocatingCompressor", resourceCulture);
             }
         }
         
@@ -628,7 +628,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Issues {
             get {
-                return ResourceManager.GetString("Issues", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Issues", resourceCulture);
             }
         }
         
@@ -637,7 +637,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Item {
             get {
-                return ResourceManager.GetString("Item", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Item", resourceCulture);
             }
         }
         
@@ -646,7 +646,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ItemsDeleteComfirmation {
             get {
-                return ResourceManager.GetString("ItemsDeleteComfirmation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ItemsDeleteComfirmation", resourceCulture);
             }
         }
         
@@ -655,7 +655,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Job_Info {
             get {
-                return ResourceManager.GetString("Job_Info", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Job_Info", resourceCulture);
             }
         }
         
@@ -664,7 +664,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string JouleThompsonDifferentialTemperature_Abbreviation {
             get {
-                return ResourceManager.GetString("JouleThompsonDifferentialTemperature_Abbreviation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("JouleThompsonDifferentialTemperature_Abbreviation", resourceCulture);
             }
         }
         
@@ -673,7 +673,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string JouleThomsonCoefficient {
             get {
-                return ResourceManager.GetString("JouleThomsonCoefficient", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("JouleThomsonCoefficient", resourceCulture);
             }
         }
         
@@ -682,7 +682,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Junction {
             get {
-                return ResourceManager.GetString("Junction", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Junction", resourceCulture);
             }
         }
         
@@ -691,7 +691,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Junction_ABR {
             get {
-                return ResourceManager.GetString("Junction_ABR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Junction_ABR", resourceCulture);
             }
         }
         
@@ -700,7 +700,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string JunctionMustBeSource {
             get {
-                return ResourceManager.GetString("JunctionMustBeSource", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("JunctionMustBeSource", resourceCulture);
             }
         }
         
@@ -709,7 +709,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string JunctionNotTreatAsSourceErrorMsg {
             get {
-                return ResourceManager.GetString("JunctionNotTreatAsSourceErrorMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("JunctionNotTreatAsSourceErrorMsg", resourceCulture);
             }
         }
         
@@ -720,7 +720,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string JunctionNotTreatAsSourceErrorMsg1 {
             get {
-                return ResourceManager.GetString("JunctionNotTreatAsSourceErrorMsg1", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("JunctionNotTreatAsSourceErrorMsg1", resourceCulture);
             }
         }
         
@@ -729,7 +729,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Junctions {
             get {
-                return ResourceManager.GetString("Junctions", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Junctions", resourceCulture);
             }
         }
         
@@ -738,7 +738,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string k1 {
             get {
-                return ResourceManager.GetString("k1", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("k1", resourceCulture);
             }
         }
         
@@ -747,7 +747,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string k1OilInWater {
             get {
-                return ResourceManager.GetString("k1OilInWater", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("k1OilInWater", resourceCulture);
             }
         }
         
@@ -756,7 +756,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string k2 {
             get {
-                return ResourceManager.GetString("k2", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("k2", resourceCulture);
             }
         }
         
@@ -765,7 +765,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string k2WaterInOil {
             get {
-                return ResourceManager.GetString("k2WaterInOil", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("k2WaterInOil", resourceCulture);
             }
         }
         
@@ -774,7 +774,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string KeepStreamDensity {
             get {
-                return ResourceManager.GetString("KeepStreamDensity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("KeepStreamDensity", resourceCulture);
             }
         }
         
@@ -783,7 +783,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string KickoffPressure_Label {
             get {
-                return ResourceManager.GetString("KickoffPressure_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("KickoffPressure_Label", resourceCulture);
             }
         }
         
@@ -792,7 +792,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Label {
             get {
-                return ResourceManager.GetString("Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Label", resourceCulture);
             }
         }
         
@@ -801,7 +801,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LabelInterval {
             get {
-                return ResourceManager.GetString("LabelInterval", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LabelInterval", resourceCulture);
             }
         }
         
@@ -810,7 +810,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LabelIntervalMaxPoints {
             get {
-                return ResourceManager.GetString("LabelIntervalMaxPoints", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LabelIntervalMaxPoints", resourceCulture);
             }
         }
         
@@ -819,7 +819,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Labels {
             get {
-                return ResourceManager.GetString("Labels", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Labels", resourceCulture);
             }
         }
         
@@ -828,7 +828,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Labels_Tooltip {
             get {
-                return ResourceManager.GetString("Labels_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Labels_Tooltip", resourceCulture);
             }
         }
         
@@ -837,7 +837,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LabelWorkspaceName {
             get {
-                return ResourceManager.GetString("LabelWorkspaceName", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LabelWorkspaceName", resourceCulture);
             }
         }
         
@@ -846,7 +846,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LandHeatTransferData {
             get {
-                return ResourceManager.GetString("LandHeatTransferData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LandHeatTransferData", resourceCulture);
             }
         }
         
@@ -855,7 +855,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Language {
             get {
-                return ResourceManager.GetString("Language", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Language", resourceCulture);
             }
         }
     }

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LanguageChangeOnRestart {
             get {
-                return ResourceManager.GetString("LanguageChangeOnRestart", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LanguageChangeOnRestart", resourceCulture);
             }
         }
         
@@ -21,7 +21,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasAtLeastOneDataChannelMustBeDefined {
             get {
-                return ResourceManager.GetString("LasAtLeastOneDataChannelMustBeDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasAtLeastOneDataChannelMustBeDefined", resourceCulture);
             }
         }
         
@@ -30,7 +30,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasDepthChannelMustBeDefined {
             get {
-                return ResourceManager.GetString("LasDepthChannelMustBeDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasDepthChannelMustBeDefined", resourceCulture);
             }
         }
         
@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasDepthChannelNotFound {
             get {
-                return ResourceManager.GetString("LasDepthChannelNotFound", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasDepthChannelNotFound", resourceCulture);
             }
         }
         
@@ -48,7 +48,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasFileCouldNotBeImported {
             get {
-                return ResourceManager.GetString("LasFileCouldNotBeImported", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasFileCouldNotBeImported", resourceCulture);
             }
         }
         
@@ -57,7 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LASFilter {
             get {
-                return ResourceManager.GetString("LASFilter", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LASFilter", resourceCulture);
             }
         }
         
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasInvalidAsciiInUnit {
             get {
-                return ResourceManager.GetString("LasInvalidAsciiInUnit", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasInvalidAsciiInUnit", resourceCulture);
             }
         }
         
@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasInvalidChannelUnit {
             get {
-                return ResourceManager.GetString("LasInvalidChannelUnit", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasInvalidChannelUnit", resourceCulture);
             }
         }
         
@@ -84,7 +84,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasInvalidParameterUnit {
             get {
-                return ResourceManager.GetString("LasInvalidParameterUnit", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasInvalidParameterUnit", resourceCulture);
             }
         }
         
@@ -93,7 +93,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasRefHelpForUnits {
             get {
-                return ResourceManager.GetString("LasRefHelpForUnits", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasRefHelpForUnits", resourceCulture);
             }
         }
         
@@ -102,7 +102,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasStartDepthMustBeDefined {
             get {
-                return ResourceManager.GetString("LasStartDepthMustBeDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasStartDepthMustBeDefined", resourceCulture);
             }
         }
         
@@ -111,7 +111,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasStepMustBeDefined {
             get {
-                return ResourceManager.GetString("LasStepMustBeDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasStepMustBeDefined", resourceCulture);
             }
         }
         
@@ -120,7 +120,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasStopDepthMustBeDefined {
             get {
-                return ResourceManager.GetString("LasStopDepthMustBeDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasStopDepthMustBeDefined", resourceCulture);
             }
         }
         
@@ -129,7 +129,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LastModifiedDate {
             get {
-                return ResourceManager.GetString("LastModifiedDate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LastModifiedDate", resourceCulture);
             }
         }
         
@@ -138,7 +138,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LasUnitWillBeReplaced {
             get {
-                return ResourceManager.GetString("LasUnitWillBeReplaced", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LasUnitWillBeReplaced", resourceCulture);
             }
         }
         
@@ -147,7 +147,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LatentHeatOfVaporization {
             get {
-                return ResourceManager.GetString("LatentHeatOfVaporization", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LatentHeatOfVaporization", resourceCulture);
             }
         }
         
@@ -156,7 +156,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Latitude {
             get {
-                return ResourceManager.GetString("Latitude", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Latitude", resourceCulture);
             }
         }
         
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LaunchingTask {
             get {
-                return ResourceManager.GetString("LaunchingTask", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LaunchingTask", resourceCulture);
             }
         }
         
@@ -174,7 +174,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Layer {
             get {
-                return ResourceManager.GetString("Layer", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Layer", resourceCulture);
             }
         }
         
@@ -183,7 +183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LayerNotExsitingError {
             get {
-                return ResourceManager.GetString("LayerNotExsitingError", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LayerNotExsitingError", resourceCulture);
             }
         }
         
@@ -192,7 +192,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Layers_Tooltip {
             get {
-                return ResourceManager.GetString("Layers_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Layers_Tooltip", resourceCulture);
             }
         }
         
@@ -201,7 +201,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Layout {
             get {
-                return ResourceManager.GetString("Layout", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Layout", resourceCulture);
             }
         }
         
@@ -210,7 +210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Layout_DoNotShowTasksAndInputs {
             get {
-                return ResourceManager.GetString("Layout_DoNotShowTasksAndInputs", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Layout_DoNotShowTasksAndInputs", resourceCulture);
             }
         }
         
@@ -219,7 +219,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Layout_ShowInputsOnly {
             get {
-                return ResourceManager.GetString("Layout_ShowInputsOnly", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Layout_ShowInputsOnly", resourceCulture);
             }
         }
         
@@ -228,7 +228,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Layout_ShowTasksAndInputs {
             get {
-                return ResourceManager.GetString("Layout_ShowTasksAndInputs", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Layout_ShowTasksAndInputs", resourceCulture);
             }
         }
         
@@ -237,7 +237,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Layout_ShowTasksOnly {
             get {
-                return ResourceManager.GetString("Layout_ShowTasksOnly", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Layout_ShowTasksOnly", resourceCulture);
             }
         }
         
@@ -246,7 +246,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Layout_Tooltip {
             get {
-                return ResourceManager.GetString("Layout_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Layout_Tooltip", resourceCulture);
             }
         }
         
@@ -255,7 +255,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LayoutDirection_Left {
             get {
-                return ResourceManager.GetString("LayoutDirection_Left", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LayoutDirection_Left", resourceCulture);
             }
         }
         
@@ -264,7 +264,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LayoutDirection_Right {
             get {
-                return ResourceManager.GetString("LayoutDirection_Right", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LayoutDirection_Right", resourceCulture);
             }
         }
         
@@ -273,7 +273,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LayoutType {
             get {
-                return ResourceManager.GetString("LayoutType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LayoutType", resourceCulture);
             }
         }
         
@@ -282,7 +282,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LayoutType_Auto {
             get {
-                return ResourceManager.GetString("LayoutType_Auto", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LayoutType_Auto", resourceCulture);
             }
         }
         
@@ -291,7 +291,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LayoutType_None {
             get {
-                return ResourceManager.GetString("LayoutType_None", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LayoutType_None", resourceCulture);
             }
         }
         
@@ -300,7 +300,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LayoutType_PreserveKnownPositions {
             get {
-                return ResourceManager.GetString("LayoutType_PreserveKnownPositions", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LayoutType_PreserveKnownPositions", resourceCulture);
             }
         }
         
@@ -309,7 +309,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LayoutType_SelectedItems {
             get {
-                return ResourceManager.GetString("LayoutType_SelectedItems", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LayoutType_SelectedItems", resourceCulture);
             }
         }
         
@@ -318,7 +318,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Legend {
             get {
-                return ResourceManager.GetString("Legend", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Legend", resourceCulture);
             }
         }
         
@@ -327,7 +327,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Legend_Tooltip {
             get {
-                return ResourceManager.GetString("Legend_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Legend_Tooltip", resourceCulture);
             }
         }
         
@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Length {
             get {
-                return ResourceManager.GetString("Length", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Length", resourceCulture);
             }
         }
         
@@ -345,7 +345,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LessThan {
             get {
-                return ResourceManager.GetString("LessThan", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LessThan", resourceCulture);
             }
         }
         
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LessThanEqual {
             get {
-                return ResourceManager.GetString("LessThanEqual", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LessThanEqual", resourceCulture);
             }
         }
         
@@ -363,7 +363,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LGRNotDefined {
             get {
-                return ResourceManager.GetString("LGRNotDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LGRNotDefined", resourceCulture);
             }
         }
         
@@ -372,7 +372,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseCheckout {
             get {
-                return ResourceManager.GetString("LicenseCheckout", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseCheckout", resourceCulture);
             }
         }
         
@@ -381,7 +381,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseCheckoutOption_AsNeeded {
             get {
-                return ResourceManager.GetString("LicenseCheckoutOption_AsNeeded", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseCheckoutOption_AsNeeded", resourceCulture);
             }
         }
         
@@ -390,7 +390,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseCheckoutOption_AtStartup {
             get {
-                return ResourceManager.GetString("LicenseCheckoutOption_AtStartup", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseCheckoutOption_AtStartup", resourceCulture);
             }
         }
         
@@ -399,7 +399,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicensedFeatureStatus_Available {
             get {
-                return ResourceManager.GetString("LicensedFeatureStatus_Available", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicensedFeatureStatus_Available", resourceCulture);
             }
         }
         
@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicensedFeatureStatus_NotAvailable {
             get {
-                return ResourceManager.GetString("LicensedFeatureStatus_NotAvailable", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicensedFeatureStatus_NotAvailable", resourceCulture);
             }
         }
         
@@ -417,7 +417,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicensedFeatureStatus_Unknown {
             get {
-                return ResourceManager.GetString("LicensedFeatureStatus_Unknown", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicensedFeatureStatus_Unknown", resourceCulture);
             }
         }
         
@@ -426,7 +426,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseError {
             get {
-                return ResourceManager.GetString("LicenseError", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseError", resourceCulture);
             }
         }
         
@@ -435,7 +435,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_LedaFlow {
             get {
-                return ResourceManager.GetString("LicenseFeature_LedaFlow", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_LedaFlow", resourceCulture);
             }
         }
         
@@ -444,7 +444,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_MultiflashAsphaltine {
             get {
-                return ResourceManager.GetString("LicenseFeature_MultiflashAsphaltine", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_MultiflashAsphaltine", resourceCulture);
             }
         }
         
@@ -453,7 +453,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_MultiflashBase {
             get {
-                return ResourceManager.GetString("LicenseFeature_MultiflashBase", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_MultiflashBase", resourceCulture);
             }
         }
         
@@ -462,7 +462,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_MultiflashHydrates {
             get {
-                return ResourceManager.GetString("LicenseFeature_MultiflashHydrates", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_MultiflashHydrates", resourceCulture);
             }
         }
         
@@ -471,7 +471,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_MultiflashWax {
             get {
-                return ResourceManager.GetString("LicenseFeature_MultiflashWax", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_MultiflashWax", resourceCulture);
             }
         }
         
@@ -480,7 +480,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_Olga3Phase {
             get {
-                return ResourceManager.GetString("LicenseFeature_Olga3Phase", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_Olga3Phase", resourceCulture);
             }
         }
         
@@ -489,7 +489,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_PipesimAdvancedWell {
             get {
-                return ResourceManager.GetString("LicenseFeature_PipesimAdvancedWell", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_PipesimAdvancedWell", resourceCulture);
             }
         }
         
@@ -498,7 +498,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_PipesimNetworkEngine {
             get {
-                return ResourceManager.GetString("LicenseFeature_PipesimNetworkEngine", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_PipesimNetworkEngine", resourceCulture);
             }
         }
         
@@ -507,7 +507,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_PipesimNetworkModeling {
             get {
-                return ResourceManager.GetString("LicenseFeature_PipesimNetworkModeling", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_PipesimNetworkModeling", resourceCulture);
             }
         }
         
@@ -516,7 +516,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_PipesimSingleBranchEngine {
             get {
-                return ResourceManager.GetString("LicenseFeature_PipesimSingleBranchEngine", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_PipesimSingleBranchEngine", resourceCulture);
             }
         }
         
@@ -525,7 +525,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_PipesimSingleBranchModeling {
             get {
-                return ResourceManager.GetString("LicenseFeature_PipesimSingleBranchModeling", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_PipesimSingleBranchModeling", resourceCulture);
             }
         }
         
@@ -534,7 +534,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_PVTToolboxBase {
             get {
-                return ResourceManager.GetString("LicenseFeature_PVTToolboxBase", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_PVTToolboxBase", resourceCulture);
             }
         }
         
@@ -543,7 +543,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_PythonToolkit {
             get {
-                return ResourceManager.GetString("LicenseFeature_PythonToolkit", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_PythonToolkit", resourceCulture);
             }
         }
         
@@ -552,7 +552,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_SymmetryPVT {
             get {
-                return ResourceManager.GetString("LicenseFeature_SymmetryPVT", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_SymmetryPVT", resourceCulture);
             }
         }
         
@@ -561,7 +561,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseFeature_TPA {
             get {
-                return ResourceManager.GetString("LicenseFeature_TPA", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseFeature_TPA", resourceCulture);
             }
         }
         
@@ -570,7 +570,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseInformation {
             get {
-                return ResourceManager.GetString("LicenseInformation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseInformation", resourceCulture);
             }
         }
         
@@ -579,7 +579,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseLost {
             get {
-                return ResourceManager.GetString("LicenseLost", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseLost", resourceCulture);
             }
         }
         
@@ -589,7 +589,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicensePreCheckoutFailed {
             get {
-                return ResourceManager.GetString("LicensePreCheckoutFailed", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicensePreCheckoutFailed", resourceCulture);
             }
         }
         
@@ -598,7 +598,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseReconnecting {
             get {
-                return ResourceManager.GetString("LicenseReconnecting", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseReconnecting", resourceCulture);
             }
         }
         
@@ -607,7 +607,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseReleaseFailed {
             get {
-                return ResourceManager.GetString("LicenseReleaseFailed", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseReleaseFailed", resourceCulture);
             }
         }
         
@@ -616,7 +616,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LicenseRestored {
             get {
-                return ResourceManager.GetString("LicenseRestored", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LicenseRestored", resourceCulture);
             }
         }
         
@@ -625,7 +625,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Licensing {
             get {
-                return ResourceManager.GetString("Licensing", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Licensing", resourceCulture);
             }
         }
         
@@ -634,7 +634,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LiftPumpFixedPowerLoss {
             get {
-                return ResourceManager.GetString("LiftPumpFixedPowerLoss", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LiftPumpFixedPowerLoss", resourceCulture);
             }
         }
         
@@ -643,7 +643,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LiftPumpPowerCoefficient {
             get {
-                return ResourceManager.GetString("LiftPumpPowerCoefficient", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LiftPumpPowerCoefficient", resourceCulture);
             }
         }
         
@@ -652,7 +652,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LiftPumpPowerCorrection {
             get {
-                return ResourceManager.GetString("LiftPumpPowerCorrection", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LiftPumpPowerCorrection", resourceCulture);
             }
         }
         
@@ -661,7 +661,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LimitedBy {
             get {
-                return ResourceManager.GetString("LimitedBy", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LimitedBy", resourceCulture);
             }
         }
         
@@ -670,7 +670,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LimitInflowCurves {
             get {
-                return ResourceManager.GetString("LimitInflowCurves", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LimitInflowCurves", resourceCulture);
             }
         }
         
@@ -679,7 +679,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LimitOutflowCurves {
             get {
-                return ResourceManager.GetString("LimitOutflowCurves", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LimitOutflowCurves", resourceCulture);
             }
         }
         
@@ -688,7 +688,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineNodeAdd {
             get {
-                return ResourceManager.GetString("LineNodeAdd", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineNodeAdd", resourceCulture);
             }
         }
         
@@ -697,7 +697,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineNodeAdd_Tooltip {
             get {
-                return ResourceManager.GetString("LineNodeAdd_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineNodeAdd_Tooltip", resourceCulture);
             }
         }
         
@@ -706,7 +706,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineNodeDelete {
             get {
-                return ResourceManager.GetString("LineNodeDelete", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineNodeDelete", resourceCulture);
             }
         }
         
@@ -715,7 +715,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineNodeDelete_Tooltip {
             get {
-                return ResourceManager.GetString("LineNodeDelete_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineNodeDelete_Tooltip", resourceCulture);
             }
         }
         
@@ -724,7 +724,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineNodeMove {
             get {
-                return ResourceManager.GetString("LineNodeMove", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineNodeMove", resourceCulture);
             }
         }
         
@@ -733,7 +733,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineNodeMove_Tooltip {
             get {
-                return ResourceManager.GetString("LineNodeMove_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineNodeMove_Tooltip", resourceCulture);
             }
         }
         
@@ -742,7 +742,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineNodes {
             get {
-                return ResourceManager.GetString("LineNodes", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineNodes", resourceCulture);
             }
         }
         
@@ -751,7 +751,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineNodes_Tooltip {
             get {
-                return ResourceManager.GetString("LineNodes_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineNodes_Tooltip", resourceCulture);
             }
         }
         
@@ -760,7 +760,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineSplit {
             get {
-                return ResourceManager.GetString("LineSplit", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineSplit", resourceCulture);
             }
         }
         
@@ -769,7 +769,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LineSplit_Tooltip {
             get {
-                return ResourceManager.GetString("LineSplit_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LineSplit_Tooltip", resourceCulture);
             }
         }
         
@@ -778,7 +778,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Link_ABR {
             get {
-                return ResourceManager.GetString("Link_ABR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Link_ABR", resourceCulture);
             }
         }
         
@@ -787,7 +787,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LinkLabels {
             get {
-                return ResourceManager.GetString("LinkLabels", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LinkLabels", resourceCulture);
             }
         }
         
@@ -796,7 +796,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Links {
             get {
-                return ResourceManager.GetString("Links", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Links", resourceCulture);
             }
         }
         
@@ -805,7 +805,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LiqFlowrate {
             get {
-                return ResourceManager.GetString("LiqFlowrate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LiqFlowrate", resourceCulture);
             }
         }
         
@@ -814,7 +814,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Liquid {
             get {
-                return ResourceManager.GetString("Liquid", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Liquid", resourceCulture);
             }
         }
         
@@ -823,7 +823,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string LiquidFlowrate {
             get {
-                return ResourceManager.GetString("LiquidFlowrate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("LiquidFlowrate", resourceCulture);
             }
         }
     }

@@ -10,565 +10,565 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         
         public static string ModelImportFinished {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7756), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7756), resourceCulture);
             }
         }
         
         public static string ModelImportWarning {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ȤȆȍȌȅȠȄșȆțȝȾȈțȇȀȇȎ", 617), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ȤȆȍȌȅȠȄșȆțȝȾȈțȇȀȇȎ", 617), resourceCulture);
             }
         }
         
         public static string ModelItemType_CheckValve {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 43442), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 43442), resourceCulture);
             }
         }
         
         public static string ModelItemType_Choke {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4642), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4642), resourceCulture);
             }
         }
         
         public static string ModelItemType_Compressor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10920), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10920), resourceCulture);
             }
         }
         
         public static string ModelItemType_ConnectorLink {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14502), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14502), resourceCulture);
             }
         }
         
         public static string ModelItemType_EngineKeywords {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3954), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3954), resourceCulture);
             }
         }
         
         public static string ModelItemType_ESP {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64244), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64244), resourceCulture);
             }
         }
         
         public static string ModelItemType_Expander {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9912), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9912), resourceCulture);
             }
         }
         
         public static string ModelItemType_Flowline {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 56084), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 56084), resourceCulture);
             }
         }
         
         public static string ModelItemType_GasLiftInjection {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33699), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33699), resourceCulture);
             }
         }
         
         public static string ModelItemType_GenericEquipment {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35951), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35951), resourceCulture);
             }
         }
         
         public static string ModelItemType_GenericPump {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28628), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28628), resourceCulture);
             }
         }
         
         public static string ModelItemType_HeatExchanger {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19690), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19690), resourceCulture);
             }
         }
         
         public static string ModelItemType_InjectionPoint {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64119), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64119), resourceCulture);
             }
         }
         
         public static string ModelItemType_Injector {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30769), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30769), resourceCulture);
             }
         }
         
         public static string ModelItemType_Junction {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22738), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22738), resourceCulture);
             }
         }
         
         public static string ModelItemType_MultiphaseBooster {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62730), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62730), resourceCulture);
             }
         }
         
         public static string ModelItemType_MultiplierAdder {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 36563), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 36563), resourceCulture);
             }
         }
         
         public static string ModelItemType_NodalPoint {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9878), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9878), resourceCulture);
             }
         }
         
         public static string ModelItemType_Packer {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29212), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29212), resourceCulture);
             }
         }
         
         public static string ModelItemType_PCP {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 45924), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 45924), resourceCulture);
             }
         }
         
         public static string ModelItemType_Riser {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18152), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18152), resourceCulture);
             }
         }
         
         public static string ModelItemType_RodPump {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 5743), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 5743), resourceCulture);
             }
         }
         
         public static string ModelItemType_Separator {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2682), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2682), resourceCulture);
             }
         }
         
         public static string ModelItemType_SinglephaseSeparator {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49213), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49213), resourceCulture);
             }
         }
         
         public static string ModelItemType_Sink {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12148), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12148), resourceCulture);
             }
         }
         
         public static string ModelItemType_SlidingSleeve {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33748), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33748), resourceCulture);
             }
         }
         
         public static string ModelItemType_Source {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8670), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8670), resourceCulture);
             }
         }
         
         public static string ModelItemType_SpotReport {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34955), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34955), resourceCulture);
             }
         }
         
         public static string ModelItemType_ThreePhaseSeparator {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51334), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51334), resourceCulture);
             }
         }
         
         public static string ModelItemType_TwoPhaseSeparator {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 13206), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 13206), resourceCulture);
             }
         }
         
         public static string ModelItemType_UserEquipment {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42664), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42664), resourceCulture);
             }
         }
         
         public static string ModelItemType_Well {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33155), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33155), resourceCulture);
             }
         }
         
         public static string ModelManagementAuthorizationFailed {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1090), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1090), resourceCulture);
             }
         }
         
         public static string ModelManagementAuthorized {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35283), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35283), resourceCulture);
             }
         }
         
         public static string Models {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51574), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51574), resourceCulture);
             }
         }
         
         public static string ModelWellsImported {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 45892), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 45892), resourceCulture);
             }
         }
         
         public static string MolarDensity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29645), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29645), resourceCulture);
             }
         }
         
         public static string MolarEnthalpy {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39939), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39939), resourceCulture);
             }
         }
         
         public static string MolarEntropy {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49075), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49075), resourceCulture);
             }
         }
         
         public static string MolarGibbsFreeEnergy {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37765), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37765), resourceCulture);
             }
         }
         
         public static string MolarInternalEnergy {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15502), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15502), resourceCulture);
             }
         }
         
         public static string MolarVolume {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10760), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10760), resourceCulture);
             }
         }
         
         public static string MolecularFormula {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59613), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59613), resourceCulture);
             }
         }
         
         public static string MolecularWeight {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7863), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7863), resourceCulture);
             }
         }
         
         public static string MolecularWeight1 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23333), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23333), resourceCulture);
             }
         }
         
         public static string MoleFraction {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10355), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10355), resourceCulture);
             }
         }
         
         public static string MoleInputMethod_GWR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30630), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30630), resourceCulture);
             }
         }
         
         public static string MoleInputMethod_Mass {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 56222), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 56222), resourceCulture);
             }
         }
         
         public static string MoleInputMethod_Molarity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 24305), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 24305), resourceCulture);
             }
         }
         
         public static string MoleInputMethod_VolumeRatio {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52059), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52059), resourceCulture);
             }
         }
         
         public static string MoleInputMethod_WGR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 13339), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 13339), resourceCulture);
             }
         }
         
         public static string MoleNumber {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 31257), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 31257), resourceCulture);
             }
         }
         
         public static string Moles {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9643), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9643), resourceCulture);
             }
         }
         
         public static string Moody {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22907), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22907), resourceCulture);
             }
         }
         
         public static string MoreBCsWarningMessage {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4620), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4620), resourceCulture);
             }
         }
         
         public static string Motor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63415), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63415), resourceCulture);
             }
         }
         
         public static string Motor_Coefficients {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47648), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47648), resourceCulture);
             }
         }
         
         public static string Motor_NP_Amperage {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 24798), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 24798), resourceCulture);
             }
         }
         
         public static string MotorCatalog {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39229), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39229), resourceCulture);
             }
         }
         
         public static string MotorCurrent {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58768), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58768), resourceCulture);
             }
         }
         
         public static string MotorEfficiency {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 57863), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 57863), resourceCulture);
             }
         }
         
         public static string MotorLoad {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63484), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63484), resourceCulture);
             }
         }
         
         public static string MotorPowerFactor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39217), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39217), resourceCulture);
             }
         }
         
         public static string MotorVoltage {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41633), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41633), resourceCulture);
             }
         }
         
         public static string MoveEquipment {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44407), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44407), resourceCulture);
             }
         }
         
         public static string MsgConfirmPublish {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19465), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19465), resourceCulture);
             }
         }
         
         public static string MsgDeleteSelectedConfirmation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58694), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58694), resourceCulture);
             }
         }
         
         public static string MsgDeleteSelectedWorkspacesFailed {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22662), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22662), resourceCulture);
             }
         }
         
         public static string MsgDoYouWantToContinue {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63184), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63184), resourceCulture);
             }
         }
         
         public static string MsgUnsavedChanges {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15821), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15821), resourceCulture);
             }
         }
         
         public static string MsgUnsavedChangesPublish {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44094), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44094), resourceCulture);
             }
         }
         
         public static string MsgUnsavedChangesPublishModelManagement {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 53977), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 53977), resourceCulture);
             }
         }
         
         public static string MultiFractured {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39273), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 39273), resourceCulture);
             }
         }
         
         public static string MultilayerCompletionsRequirePressureMessage {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38335), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38335), resourceCulture);
             }
         }
         
         public static string MultiPhaseBooster {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7997), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7997), resourceCulture);
             }
         }
         
         public static string MultiphaseBooster_ABR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4499), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4499), resourceCulture);
             }
         }
         
         public static string MultiplierAdder_ABR {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35384), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35384), resourceCulture);
             }
         }
         
         public static string MultiplierFunctionType {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 16650), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 16650), resourceCulture);
             }
         }
         
         public static string MultiplierFunctionType_Add {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 54742), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 54742), resourceCulture);
             }
         }
         
         public static string MultiplierFunctionType_Multiply {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("\u0012*3+6/36:-\u0019*1<+601\u000B&/:\0\u0012*3+6/3&", 95), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("\u0012*3+6/36:-\u0019*1<+601\u000B&/:\0\u0012*3+6/3&", 95), resourceCulture);
             }
         }
         
         public static string MustBeBetween {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63426), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63426), resourceCulture);
             }
         }
         
         public static string MustBePositiveOrNull {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33820), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33820), resourceCulture);
             }
         }
         
         public static string MustBeSpecified {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27547), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27547), resourceCulture);
             }
         }
         
         public static string MustSelectSuitableItemBeforeLaunchTask {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51321), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51321), resourceCulture);
             }
         }
         
         public static string N2Contaminants {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29299), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29299), resourceCulture);
             }
         }
         
         public static string N2Fraction {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33154), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33154), resourceCulture);
             }
         }
         
         public static string Name {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52606), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52606), resourceCulture);
             }
         }
         
         public static string Name_LabelTooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64369), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64369), resourceCulture);
             }
         }
         
         public static string NameSeparator {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 40474), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 40474), resourceCulture);
             }
         }
         
         public static string NavigateFirst {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2476), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2476), resourceCulture);
             }
         }
         
         public static string NavigateFirst_Tooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1948), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1948), resourceCulture);
             }
         }
         
         public static string NavigateLast {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12889), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12889), resourceCulture);
             }
         }
     }

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NominalDiameterSI_Abbreviation {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈˉ˘ˆˈˌˏʨˀ˶ˈ˺ˉˉ˃ˇˏˈˎˌˀ˵˺ˇ˛ˌˊˈ", 57981), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈˉ˘ˆˈˌˏʨˀ˶ˈ˺ˉˉ˃ˇˏˈˎˌˀ˵˺ˇ˛ˌˊˈ", 57981), resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NominalRate {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋ", 4319), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋ", 4319), resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NominalRateAtBaseSpeed {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋʹʦˊˑˇˆˍˋʦˀˌˈˆˁˌʷˌˈ", 43554), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋʹʦˊˑˇˆˍˋʦˀˌˈˆˁˌʷˌˈ", 43554), resourceCulture);
             }
         }
         
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NominalRateAtBaseSpeed_SN {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋʹʦˊˑˇˆˍˋʦˀˌˈˆˁˌʷˌˈˠʾʶʼ˲ˊˆ˔ˉ", 60663), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋʹʦˊˑˇˆˍˋʦˀˌˈˆˁˌʷˌˈˠʾʶʼ˲ˊˆ˔ˉ", 60663), resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NominalRateAtDesignSpeed {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋʹʦˊˑˇˆˍˋʩͷːˋʹʦˊˑˇˆˍ", 8651), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋʹʦˊˑˇˆˍˋʩͷːˋʹʦˊˑˇˆˍ", 8651), resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NominalRateAtDesignSpeed_SN {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋʹʦˊˑˇˆˍˋʩͷːˋʹʦˊˑˇˆˍˠʾʶʼ˲ˊˆ˔ˉ", 48923), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ˎʹˉˈˋʹʦˊˑˇˆˍˋʩͷːˋʹʦˊˑˇˆˍˠʾʶʼ˲ˊˆ˔ˉ", 48923), resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string None {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ʹˈ˸ˌˌˇˎ", 57307), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˍˊ˘ʹˈ˸ˌˌˇˎ", 57307), resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoOperationSelectedMsg {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵͶ˭˹ͷʹʣͼ˝˶ʹ", 12923), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵͶ˭˹ͷʹʣͼ˝˶ʹ", 12923), resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoProducerisSelectedMsg {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˱ː˯ˍː˛ˊ˜˚ˍ˖ˌˬ˚˓˚˜ˋ˚˛˲ˌ˘", 703), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("˱ː˯ˍː˛ˊ˜˚ˍ˖ˌˬ˚˓˚˜ˋ˚˛˲ˌ˘", 703), resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoPropertyAvailable {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵͼ˭˹ˎ˶ʹʲͼ˝ˊ˚˛", 57014), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵͼ˭˹ˎ˶ʹʲͼ˝ˊ˚˛", 57014), resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoResultDetailsAvailable {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʸˑʼʥʽʣͼ˝˶ʹ", 25973), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʸˑʼʥʽʣͼ˝˶ʹ", 25973), resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoSingleWellSelectedForEdit {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵͷˠͻͷ˵ˍˌ˵˳ͷˍ˷˺˚ˏͼ˭˹͸˶˵ͼˏ˖˖", 9249), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵͷˠͻͷ˵ˍˌ˵˳ͷˍ˷˺˚ˏͼ˭˹͸˶˵ͼˏ˖˖", 9249), resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotAllowed {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˴ʿͼ˝˶ʹͷˋ͸˻˛", 20294), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˴ʿͼ˝˶ʹͷˋ͸˻˛", 20294), resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotAnyP {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳʹ˜ͷˋͺ˻̀ˆͺˍ˸̂", 9931), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳʹ˜ͷˋͺ˻̀ˆͺˍ˸̂", 9931), resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotAValidLasFile {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʶ˸ˋͼ̀ˎ˲˶ˎˀʹʥˑˊ˒˗˝ˈˉ", 29644), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʶ˸ˋͼ̀ˎ˲˶ˎˀʹʥˑˊ˒˗˝ˈˉ", 29644), resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotifyConnectionLost {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͿˎ̈́̈́ˋ͹ͳˊˌ˴ʬˉˇ˗˖ˊˏˊ˘˛˗˖ʹʥ", 8211), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͿˎ̈́̈́ˋ͹ͳˊˌ˴ʬˉˇ˗˖ˊˏˊ˘˛˗˖ʹʥ", 8211), resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotifyConnectionReestablished {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͿˎ̈́̈́ˋ͹ͳˊˌ˴ʬˉˇ˗˖ˊ˘̇ˀʸˈʸˑ˔ˋ˘˚ˌ˘ʹʦʥ", 63596), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͿˎ̈́̈́ˋ͹ͳˊˌ˴ʬˉˇ˗˖ˊ˘̇ˀʸˈʸˑ˔ˋ˘˚ˌ˘ʹʦʥ", 63596), resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotifyDelfiSessionExpired {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʹͶʹˎͷˎͻ͵̉ˈ̇͵̀˸̊̇ˎ̋͜ˊͻʹͳ˔ˌ˞˕˛ʼ̌̈́ˎ͵Ͷͷˢͻͷˉ˼ˍˌ˒ˋ˚ˍˑ˨˫˜˜ˠ˛υ", 39999), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʹͶʹˎͷˎͻ͵̉ˈ̇͵̀˸̊̇ˎ̋͜ˊͻʹͳ˔ˌ˞˕˛ʼ̌̈́ˎ͵Ͷͷˢͻͷˉ˼ˍˌ˒ˋ˚ˍˑ˨˫˜˜ˠ˛υ", 39999), resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotifyDelfiSessionRestored {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʫˎʵ͸̉ʹͼͷˋʹͼ˴ˎ͵̉ˈ̇͵̌˸ͻ ̀ˆͺˍ˸̀ ̌ͺˋ͸ͻͶˍ˹ˋ̄ˍˌ˒ˋ˚ˍˑ˨˫˜˜ˠ˛ʼ̋͝", 8546), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʫˎʵ͸̉ʹͼͷˋʹͼ˴ˎ͵̉ˈ̇͵̌˸ͻ ̀ˆͺˍ˸̀ ̌ͺˋ͸ͻͶˍ˹ˋ̄ˍˌ˒ˋ˚ˍˑ˨˫˜˜ˠ˛ʼ̋͝", 8546), resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotifySubscriptionChange {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʹͶˌˈ˾˛ˇʹï˔ˌ˞˕", 49518), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʹͶˌˈ˾˛ˇʹï˔ˌ˞˕", 49518), resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotSupported {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˴ˀͷˋ͵˷̉ˆ̉ˍˊ˘ˎ", 11275), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˴ˀͷˋ͵˷̉ˆ̉ˍˊ˘ˎ", 11275), resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NotSupportedLasFileVersion {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˴ˀͷˋ͵˷̉ˆ̉ˍˊ˘ˎˊ˵̉ɂʶ˸ˋͼ̀ˎ˲˶ˎˀ̇˸ˋ͹̄ʹʥ", 51389), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˴ˀͷˋ͵˷̉ˆ̉ˍˊ˘ˎˊ˵̉ɂʶ˸ˋͼ̀ˎ˲˶ˎˀ̇˸ˋ͹̄ʹʥ", 51389), resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoTwoConnectionObj {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʫͼˍˊ˔ͳ˳̉ˌ˛ː˙ˋˢͷ˴ˈˢ˘˔˝ˎ˙ˍˊ˜˙ˉˠ˔ˌ˞˕ˢ˃˾˾˸̐ˎ˲˶ˎˀˇˠʤʠʼ˲ˊˆ˔ˉϊ", 64116), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʫͼˍˊ˔ͳ˳̉ˌ˛ː˙ˋˢͷ˴ˈˢ˘˔˝ˎ˙ˍˊ˜˙ˉˠ˔ˌ˞˕ˢ˃˾˾˸̐ˎ˲˶ˎˀˇˠʤʠʼ˲ˊˆ˔ˉϊ", 64116), resourceCulture);
             }
         }
         
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoWellSelectedOrAvailableInWorkspace {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʺ˲˶˾˲ˍˌ˴ʬˉˇ˗˖˝ˊˏˊ˘˛˗˖˫ͷːːˑ˘̇ˀʸˈʷ˸˛ˌ˘ˋˇ˗˖ˋ˒˙ˍ̋ˋ˖˙˔ˌ˞˕ˠ˵̇ˎ˲˶ˎˀʹʥ", 30455), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʺ˲˶˾˲ˍˌ˴ʬˉˇ˗˖˝ˊˏˊ˘˛˗˖˫ͷːːˑ˘̇ˀʸˈʷ˸˛ˌ˘ˋˇ˗˖ˋ˒˙ˍ̋ˋ˖˙˔ˌ˞˕ˠ˵̇ˎ˲˶ˎˀʹʥ", 30455), resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoWellSurveyData_Tooltip {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʺ̐ˆˀʳͷͻˀ˴̇ˌͷˋ͵˷̉ˆ̉ˍˊˈˢˍˉ˙˸̐ˎ˲˶ˎˀˇʹʥ", 2434), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʺ̐ˆˀʳͷͻˀ˴̇ˌͷˋ͵˷̉ˆ̉ˍˊˈˢˍˉ˙˸̐ˎ˲˶ˎˀˇʹʥ", 2434), resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NoWorkspaceOrTemplateSelected {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʺ̐ˆˌˈ˸ˉ́ͼ̀ʹʣ˜ˑ˚˙˚˘ˏ˒", 60434), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʺ̐ˆˌˈ˸ˉ́ͼ̀ʹʣ˜ˑ˚˙˚˘ˏ˒", 60434), resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NP_Amperage {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʶʻˑˌˏ˔ˉˌˋ", 64810), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʶʻˑˌˏ˔ˉˌˋ", 64810), resourceCulture);
             }
         }
         
@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NP_Power {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʶʻˑˌˏ˔ˉˌˋ", 47498), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʶʻˑˌˏ˔ˉˌˋ", 47498), resourceCulture);
             }
         }
         
@@ -268,7 +268,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NP_Voltage {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʶʻˑˌˏ˔ˉˌˋ", 54602), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʶʻˑˌˏ˔ˉˌˋ", 54602), resourceCulture);
             }
         }
         
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NumberNotMatching {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͿˇʸˢʿͳ˨˹͸ͻˌ˸̂˶̉˼ˢ˞ˆˆˍ˔ˌˠ˱ˆˀ˾˸̆ˋ̌˶͹̐ˆˀ˚˔˘˓˚ˆ˝˗ˊˈ", 53720), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͿˇʸˢʿͳ˨˹͸ͻˌ˸̂˶̉˼ˢ˞ˆˆˍ˔ˌˠ˱ˆˀ˾˸̆ˋ̌˶͹̐ˆˀ˚˔˘˓˚ˆ˝˗ˊˈ", 53720), resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NumberOfHydraulicFracturesLabel {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʻˑˋʴʷˍˈ˸ʺ˸̐ʭ˻˵˸ˊ˸̑", 7838), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʻˑˋʴʷˍˈ˸ʺ˸̐ʭ˻˵˸ˊ˸̑", 7838), resourceCulture);
             }
         }
         
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NumberOfPoles {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʻˑˋʽˀˑˌˌ˭˷ˍˈˋ", 51901), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʻˑˋʽˀˑˌˌ˭˷ˍˈˋ", 51901), resourceCulture);
             }
         }
         
@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string NumberOfStages {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʻˑˋʺ˔˚˝˖ˈˈˋ", 54523), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʻˑˋʺ˔˚˝˖ˈˈˋ", 54523), resourceCulture);
             }
         }
         
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Object {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴˈͿ˳˟˵ˌ˚", 46376), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴˈͿ˳˟˵ˌ˚", 46376), resourceCulture);
             }
         }
         
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ObjectLayers {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴˈͿ˳˟˵ˌ˚ˊ̈ˈˏ˕˕", 54135), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴˈͿ˳˟˵ˌ˚ˊ̈ˈˏ˕˕", 54135), resourceCulture);
             }
         }
         
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ObjectLayers_Tooltip {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵ̉̇˳˸ˏˊ̊ˌ˳ˊ̈ˈˏ˕˕ˠͳ˯ˋ̐˵̀ɂʹ̀ʹˈͶ̉ͷ˶ ˴ʿͼ̀ˎ˲˶ˎˀˠ˲˶˾˲ˍˌ˴ʬˉˇʹʥ", 38970), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵ̉̇˳˸ˏˊ̊ˌ˳ˊ̈ˈˏ˕˕ˠͳ˯ˋ̐˵̀ɂʹ̀ʹˈͶ̉ͷ˶ ˴ʿͼ̀ˎ˲˶ˎˀˠ˲˶˾˲ˍˌ˴ʬˉˇʹʥ", 38970), resourceCulture);
             }
         }
         
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ObjectType {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴˈͿ˳˟˵ˌ˚ʵˉˈ", 8686), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴˈͿ˳˟˵ˌ˚ʵˉˈ", 8686), resourceCulture);
             }
         }
         
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OGRNotDefined {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧˈ˔ˍˍˇˎˎ˘ˋʸˉͷ˶˚˸˶ͼˍˊ", 32641), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧˈ˔ˍˍˇˎˎ˘ˋʸˉͷ˶˚˸˶ͼˍˊ", 32641), resourceCulture);
             }
         }
         
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Oil {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏ", 62137), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏ", 62137), resourceCulture);
             }
         }
         
@@ -367,7 +367,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Oil1 {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏ˶ʴͷˋͺ˸ʹʸʨ", 28226), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏ˶ʴͷˋͺ˸ʹʸʨ", 28226), resourceCulture);
             }
         }
         
@@ -376,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilDensityAboveBubblePointCorrelation_PetroskyFarshad {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʹʥ˾˒˴ˌ˚ˢˈɂʹ", 35040), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʹʥ˾˒˴ˌ˚ˢˈɂʹ", 35040), resourceCulture);
             }
         }
         
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilDensityAboveBubblePointCorrelation_VasquezAndBeggs {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʹʥ˽˶˕ˎˊˍˆˉˌ", 51596), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʹʥ˽˶˕ˎˊˍˆˉˌ", 51596), resourceCulture);
             }
         }
         
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilDensityCorrelation_Elsharkawy {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʱˉˀ˟˖ˈ˘ˉʹʥ", 46773), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʱˉˀ˟˖ˈ˘ˉʹʥ", 46773), resourceCulture);
             }
         }
         
@@ -403,7 +403,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilDensityCorrelation_Kartoatmodjo {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʲˈ˕˙˔˝ˈˎˈʹʥ", 64295), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʲˈ˕˙˔˝ˈˎˈʹʥ", 64295), resourceCulture);
             }
         }
         
@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilDensityCorrelation_PetroskyFarshad {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʱˉ˔ɂʹ", 50600), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʱˉ˔ɂʹ", 50600), resourceCulture);
             }
         }
         
@@ -421,7 +421,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilDensityCorrelation_Standing {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʱˉˍͷˈˈ˞", 53824), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʱˉˍͷˈˈ˞", 53824), resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilDensityCorrelation_VasquezAndBeggs {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʱˉˍͺ˳ˋ́ˍ", 9275), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͻ˳̇˴ˊˍˀ˘ˇ˸ˉˈˋˋ˖˴ʱˉˍͺ˳ˋ́ˍ", 9275), resourceCulture);
             }
         }
         
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilFlowrate {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏʬˌˠˋˌ˶ˋˊ́", 15939), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏʬˌˠˋˌ˶ˋˊ́", 15939), resourceCulture);
             }
         }
         
@@ -448,7 +448,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilFormationVolumeFactor_Abbreviation {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʸʸ˛ʾʩ", 65075), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʸʸ˛ʾʩ", 65075), resourceCulture);
             }
         }
         
@@ -457,7 +457,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilHoldup {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏʸˏˏʦˋʹͻ", 4288), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏʸˏˏʦˋʹͻ", 4288), resourceCulture);
             }
         }
         
@@ -466,7 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OilSG {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏʶ", 34942), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈʽˋˏʶ", 34942), resourceCulture);
             }
         }
         
@@ -475,7 +475,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Ok {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴ˃˲", 28480), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴ˃˲", 28480), resourceCulture);
             }
         }
         
@@ -484,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Ok_Tooltip {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴˈ˔ˍˍˇˎˎˋˌ˸̇ˆϊ", 31144), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴˈ˔ˍˍˇˎˎˋˌ˸̇ˆϊ", 31144), resourceCulture);
             }
         }
         
@@ -493,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OldProfileGeneration {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴͷˋ͵˛ͷˋˆ˲ˉˈ˽˔ˍˠ˺̉ˇ˴ˌˌˑˌ˹ˋ", 52350), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴͷˋ͵˛ͷˋˆ˲ˉˈ˽˔ˍˠ˺̉ˇ˴ˌˌˑˌ˹ˋ", 52350), resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OmegaA {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤˈͶˊˈ˴ˌ₼", 31438), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤˈͶˊˈ˴ˌ₼", 31438), resourceCulture);
             }
         }
         
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OmegaB {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤˈͶˊˈ˴ˌ̂", 7262), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤˈͶˊˈ˴ˌ̂", 7262), resourceCulture);
             }
         }
         
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OneGunSystemRequired {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͺ˔˘ˍˎͺ˵ˌ˺˛ˍˈˢʿˎ˱ˋ˒˗ˈˠʶˌ˻˔ˌ˞˕ʧʹʥ", 46168), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͺ˔˘ˍˎͺ˵ˌ˺˛ˍˈˢʿˎ˱ˋ˒˗ˈˠʶˌ˻˔ˌ˞˕ʧʹʥ", 46168), resourceCulture);
             }
         }
         
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string MelteToWetGasCompressorSpeedSpec_speedSetPoint {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˳˴ˆˈˏˍͼˏˌͼ˼˼ˏ˺˒˚˕˝˓˚", 9123), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˳˴ˆˈˏˍͼˏˌͼ˼˼ˏ˺˒˚˕˝˓˚", 9123), resourceCulture);
             }
         }
         
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OneSurveyProfileDataRequired {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͺ˔˘ˍˎͺ˵ˌ˺˛ˍˈˢ˴˲˶ˑˢˎˎˇˌˍˈ˸̇ˆˠ˔ˌ˞˕ˢˈˈ˓ˎ˙ˍˑʹʥ", 35593), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʵʭʻˋˉˋˍˑˇˏˈͺ˔˘ˍˎͺ˵ˌ˺˛ˍˈˢ˴˲˶ˑˢˎˎˇˌˍˈ˸̇ˆˠ˔ˌ˞˕ˢˈˈ˓ˎ˙ˍˑʹʥ", 35593), resourceCulture);
             }
         }
         
@@ -547,7 +547,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Open {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴ͸˻", 24782), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴ͸˻", 24782), resourceCulture);
             }
         }
         
@@ -556,7 +556,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenCurrentWorkspace {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʸͼ˳ˍ˘˙ˋ˭ͼ˝˶͵ˌ˸ʿ", 27967), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʸͼ˳ˍ˘˙ˋ˭ͼ˝˶͵ˌ˸ʿ", 27967), resourceCulture);
             }
         }
         
@@ -565,7 +565,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenFromCloud {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʸͼ˳ˍ˘ˍˉ˷̈́", 38108), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʸͼ˳ˍ˘ˍˉ˷̈́", 38108), resourceCulture);
             }
         }
         
@@ -574,7 +574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenFromCloudToolTip {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʸͼ˳ˍ˘ˍˉʶ˳ˋˆˋ˵ͼ˝˶ˆ˔˝˸ˍͼˏˌʹ˶˹̅", 11907), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʸͼ˳ˍ˘ˍˉʶ˳ˋˆˋ˵ͼ˝˶ˆ˔˝˸ˍͼˏˌʹ˶˹̅", 11907), resourceCulture);
             }
         }
         
@@ -583,7 +583,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpeningArea {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌˈˍʶ˴˷ˏˋ", 29114), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌˈˍʶ˴˷ˏˋ", 29114), resourceCulture);
             }
         }
         
@@ -592,7 +592,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpeningAreaShouldBeIncreasing {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌˈˍʶ˴˷ˏˋˡ˸̅ˉˈˋ˞ʹˑͷ˘ˊˋˉˋˍ˘", 35927), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌˈˍʶ˴˷ˏˋˡ˸̅ˉˈˋ˞ʹˑͷ˘ˊˋˉˋˍ˘", 35927), resourceCulture);
             }
         }
         
@@ -601,7 +601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpeningModel {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌˈˍʩͳ˶ˉ˔˖", 51616), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌˈˍʩͳ˶ˉ˔˖", 51616), resourceCulture);
             }
         }
         
@@ -610,7 +610,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenInterval {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌʼ˲ˀˑˌ˙", 45916), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌʼ˲ˀˑˌ˙", 45916), resourceCulture);
             }
         }
         
@@ -619,7 +619,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenPerforations {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌͳ˳˝˕ˋˉˌˈˌˏˌ", 35001), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌͳ˳˝˕ˋˉˌˈˌˏˌ", 35001), resourceCulture);
             }
         }
         
@@ -629,7 +629,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenPre2015GasliftInjWarning {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴϊ˟˥ˏˉˤ˚˖˚ˈˍˆˠˍˋˊˌˈΊˋˋˎˠ˩˾˃ˡˤˠϊͻ͸˻ˠˍˋ˘ˍˠͺ˻ˡˆ˘ˈˠˈˍˣˍˏˋˌ˸ˎˠˏˎˆ˚˔ˊˈΊ˳ˎˍˠͺͳͼˠ˺˶˘˖ˠ̂͸ˋˈˣ˘ˏˋˌ˚͸ϊˌˑˠˈˌ˞ˈˠ˘ˊˍˠ˟˾˃˂ˆˠͼ˳ͷ˴ˏˈˊϊ˳", 60610), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴϊ˟˥ˏˉˤ˚˖˚ˈˍˆˠˍˋˊˌˈΊˋˋˎˠ˩˾˃ˡˤˠϊͻ͸˻ˠˍˋ˘ˍˠͺ˻ˡˆ˘ˈˠˈˍˣˍˏˋˌ˸ˎˠˏˎˆ˚˔ˊˈΊ˳ˎˍˠͺͳͼˠ˺˶˘˖ˠ̂͸ˋˈˣ˘ˏˋˌ˚͸ϊˌˑˠˈˌ˞ˈˠ˘ˊˍˠ˟˾˃˂ˆˠͼ˳ͷ˴ˏˈˊϊ˳", 60610), resourceCulture);
             }
         }
         
@@ -638,7 +638,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenProjectFromModelManagement {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌˍˤˆˍˋˊˌˈˍˏˈʷˍˊˈˋˆˆˌ", 32505), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌˍˤˆˍˋˊˌˈˍˏˈʷˍˊˈˋˆˆˌ", 32505), resourceCulture);
             }
         }
         
@@ -647,7 +647,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenProjectFromModelManagementFailed {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵˌͼ˧˃ˊˡ˃ˌˏˆ̈̇ˉˈˋˆˆˌˢˍʾˆˎ˞ˡͽͼˏˈ˟̇ˌˡˋˏˆˠʲˈˏˌ˿˚ˋˍˏͳˠͶˎˋˈˏˎࠄˌˢˎˋ˖̇˳ˠ˧˴̈́ˌˌˍˠˍˤˠˉ˒ˉˋʹʥ", 31517), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵˌͼ˧˃ˊˡ˃ˌˏˆ̈̇ˉˈˋˆˆˌˢˍʾˆˎ˞ˡͽͼˏˈ˟̇ˌˡˋˏˆˠʲˈˏˌ˿˚ˋˍˏͳˠͶˎˋˈˏˎࠄˌˢˎˋ˖̇˳ˠ˧˴̈́ˌˌˍˠˍˤˠˉ˒ˉˋʹʥ", 31517), resourceCulture);
             }
         }
         
@@ -656,7 +656,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenProjectWarningCaption {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶˆ˘ˋˏˆˠͷ˵˳˅˷ˋˆ˹ˉ˧ˋˆˆˌˠϊˈˌ˞˕˕ˠͳ̄͸̐ˉˑϊˊˉˠˉ˒˕ˏ˔ˍˎˍˈ˨ˢˈ˔˚ˊ˨˞ˆˎˍˈˆͷ͹ϊˠˎˋˈˠ̄ˆˢ˳ˏˆˏˠ˳˚˺ˆ˦ϊˌˉˢˏˋˌ˼ˆˌˏˌˆˍˈˢ˝˔˗˒˒ͽ˥ˠ˧˶ʼ˵˶ˠͼˏˈˌ˞˕ˢ˦˸˼ⷅʹˑͷ˘ˊˋˉˋˍ˘", 64850), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶˆ˘ˋˏˆˠͷ˵˳˅˷ˋˆ˹ˉ˧ˋˆˆˌˠϊˈˌ˞˕˕ˠͳ̄͸̐ˉˑϊˊˉˠˉ˒˕ˏ˔ˍˎˍˈ˨ˢˈ˔˚ˊ˨˞ˆˎˍˈˆͷ͹ϊˠˎˋˈˠ̄ˆˢ˳ˏˆˏˠ˳˚˺ˆ˦ϊˌˉˢˏˋˌ˼ˆˌˏˌˆˍˈˢ˝˔˗˒˒ͽ˥ˠ˧˶ʼ˵˶ˠͼˏˈˌ˞˕ˢ˦˸˼ⷅʹˑͷ˘ˊˋˉˋˍ˘", 64850), resourceCulture);
             }
         }
         
@@ -665,7 +665,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenShapeFile {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌʽˋˏͼ˳˃ˉ", 59210), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˌ˔˘ˌʽˋˏͼ˳˃ˉ", 59210), resourceCulture);
             }
         }
         
@@ -676,7 +676,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenShapeFile_Tooltip {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˃ˌˊˉˠˎˎ˘ˏ˳ˋ˘˘˖ˠˈ˶̉ˆˠͷ˵ͼ˳˃ˉʷˍˈˠ˲˶˓˔˟ˋˠˡˊˌ˞˲˃ˉˠψ˭ˌ˘̄ˆˋ̄˳̇˴ˊˍˀ˘ˇ˸ˈˠˁˢʽ˘ˏ˷˳˟ˏˆ˘˖ˠ˳˚˺ˆˠ˔ˌ˞˕ˠˡˊΊˌ˞˲˃ˉˠˈ˂ˏˊ˲ˏˍˉˠˈ˓˶ˈˈˎˋ˔ˍʹ˂ˈ̉͸˴ˆˈˎˋ˔ˍ˷˳˟ˏʻˑˋʴʷˍˈˢˎ˞ˈˎ˶˳˟ˏ˳˚˺ˆˠˍͼπˣ˔ˌ˞˕̀ˠ̎͸ˋˌˢ˴ˀ˞ˋˏ˶ˍˈʹ˂ͻˍˠˁͻˢ˳˟ˏ˳˚˺ˆˠˍ˘ˆ˶ˈ˺˴˘˝ˆˠ̄˄˳̇˴ˊˍˀ˘ˇ˸ˈˠˁˢͿˎ̈́̈́ˋ̄˳̇˴ˊˍˀ˘ˇ˸ˈʹʥ", 62701), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˃ˌˊˉˠˎˎ˘ˏ˳ˋ˘˘˖ˠˈ˶̉ˆˠͷ˵ͼ˳˃ˉʷˍˈˠ˲˶˓˔˟ˋˠˡˊˌ˞˲˃ˉˠψ˭ˌ˘̄ˆˋ̄˳̇˴ˊˍˀ˘ˇ˸ˈˠˁˢʽ˘ˏ˷˳˟ˏˆ˘˖ˠ˳˚˺ˆˠ˔ˌ˞˕ˠˡˊΊˌ˞˲˃ˉˠˈ˂ˏˊ˲ˏˍˉˠˈ˓˶ˈˈˎˋ˔ˍʹ˂ˈ̉͸˴ˆˈˎˋ˔ˍ˷˳˟ˏʻˑˋʴʷˍˈˢˎ˞ˈˎ˶˳˟ˏ˳˚˺ˆˠˍͼπˣ˔ˌ˞˕̀ˠ̎͸ˋˌˢ˴ˀ˞ˋˏ˶ˍˈʹ˂ͻˍˠˁͻˢ˳˟ˏ˳˚˺ˆˠˍ˘ˆ˶ˈ˺˴˘˝ˆˠ̄˄˳̇˴ˊˍˀ˘ˇ˸ˈˠˁˢͿˎ̈́̈́ˋ̄˳̇˴ˊˍˀ˘ˇ˸ˈʹʥ", 62701), resourceCulture);
             }
         }
         
@@ -685,7 +685,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenWorkspace {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʪͻʸˁˀˌ˒ˑˋͼ", 16052), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʴʪͻʸˁˀˌ˒ˑˋͼ", 16052), resourceCulture);
             }
         }
         
@@ -694,7 +694,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenWorkspace_ProgressMessage {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˍˋˌˈˍ˃˳˱ˋˍˉˤ˚˖˾˾˴", 3882), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸˍˋˌˈˍ˃˳˱ˋˍˉˤ˚˖˾˾˴", 3882), resourceCulture);
             }
         }
         
@@ -703,7 +703,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OpenWorkspace_Tooltip {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵͳ˳ˏ˛ˌ˘ˎ˘˖ˌ̅˘ˈͷˉˈˏˊˌ˘ˎ˸ˈͶ˶ˈͷˀ˴ˀˈ˴̇ˌˢ˔˚ˉˊˋˉˋˍ˘ʟɂʹ", 25083), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʵͳ˳ˏ˛ˌ˘ˎ˘˖ˌ̅˘ˈͷˉˈˏˊˌ˘ˎ˸ˈͶ˶ˈͷˀ˴ˀˈ˴̇ˌˢ˔˚ˉˊˋˉˋˍ˘ʟɂʹ", 25083), resourceCulture);
             }
         }
         
@@ -712,7 +712,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingFlowrate {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘˳ˆˌ˸ˈ", 46582), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘˳ˆˌ˸ˈ", 46582), resourceCulture);
             }
         }
         
@@ -721,7 +721,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingFrequency {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ʿˏˎˈˈˍˌ˘", 29008), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ʿˏˎˈˈˍˌ˘", 29008), resourceCulture);
             }
         }
         
@@ -730,7 +730,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingInjPressure_Label {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͺˍˈˌˈˡ˔˘ˈˍˈ˘˖ˌ", 39610), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͺˍˈˌˈˡ˔˘ˈˍˈ˘˖ˌ", 39610), resourceCulture);
             }
         }
         
@@ -739,7 +739,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingParameter {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͼ̆˝ˆˌˌ˞˚", 45805), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͼ̆˝ˆˌˌ˞˚", 45805), resourceCulture);
             }
         }
         
@@ -748,7 +748,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingPoint {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͼˏˈˉˎ˶ˍʺ", 22028), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͼˏˈˉˎ˶ˍʺ", 22028), resourceCulture);
             }
         }
         
@@ -757,7 +757,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingProdPressure_Label {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽ̄˝˕̄ˈˈ˶ˊˍˊˈ̆ˎˈˏ˖̇˵ˈˏ̀ˌˇ˼ˈˍˌ", 16332), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽ̄˝˕̄ˈˈ˶ˊˍˊˈ̆ˎˈˏ˖̇˵ˈˏ̀ˌˇ˼ˈˍˌ", 16332), resourceCulture);
             }
         }
         
@@ -766,7 +766,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingSpeed {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͺˍˈˀˆˉʼ˳", 35553), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͺˍˈˀˆˉʼ˳", 35553), resourceCulture);
             }
         }
         
@@ -775,7 +775,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingValveDP_Label {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘˾ˆˌˠ˶ˎˌ˳ˏͼ˳˃ˌ", 19795), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘˾ˆˌˠ˶ˎˌ˳ˏͼ˳˃ˌ", 19795), resourceCulture);
             }
         }
         
@@ -784,7 +784,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingValvesType_IPO {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽͳ˖ˎˀ˷˗ˌͼ˳˃ˌȃˋˈ", 65414), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽͳ˖ˎˀ˷˗ˌͼ˳˃ˌȃˋˈ", 65414), resourceCulture);
             }
         }
         
@@ -793,7 +793,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingValvesType_Label {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽͳ˖ˎˀ˷˗ˌ˴ˉˈ", 52785), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽͳ˖ˎˀ˷˗ˌ˴ˉˈ", 52785), resourceCulture);
             }
         }
         
@@ -802,7 +802,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingValvesType_Orifice {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽͳ˖ˎˀ˷˗ˌͼ˳˃ˌȃˋˈˠ˝˖˕˗ˌˏˈ", 61007), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽͳ˖ˎˀ˷˗ˌͼ˳˃ˌȃˋˈˠ˝˖˕˗ˌˏˈ", 61007), resourceCulture);
             }
         }
         
@@ -811,7 +811,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperatingValvesType_PPO {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽͳ˖ˎˀ˷˗ˌ˽˽˚", 62861), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʳ˶ˀˋ˘ͽͳ˖ˎˀ˷˗ˌ˽˽˚", 62861), resourceCulture);
             }
         }
         
@@ -820,7 +820,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperationDescription {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˳˴ːˍˑˎˍ˗ˌ˕ˊ˒ˉˑňˍ˔ˍ˶˓˔", 30638), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˳˴ːˍˑˎˍ˗ˌ˕ˊ˒ˉˑňˍ˔ˍ˶˓˔", 30638), resourceCulture);
             }
         }
 
@@ -829,7 +829,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperationName {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˳˴ːˍˑˎˍˊ̌ˉ˙˖ˆ˗ˌ˔", 46241), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˳˴ːˍˑˎˍˊ̌ˉ˙˖ˆ˗ˌ˔", 46241), resourceCulture);
             }
         }
         
@@ -838,7 +838,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OperationParameters {
             get {
-                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˳˴ːˍˑˎˍˊ̌ˉ˙˖ˆ˗ˌ˔ˊ˶˟˕˫ˆˏˉˋ", 61087), t2u3g5nvnox_t0j);
+                return CoreStrings.ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ʸʺʸʪʹʬʸʧʼʤʹʴʴʡʸʶ˳˴ːˍˑˎˍˊ̌ˉ˙˖ˆ˗ˌ˔ˊ˶˟˕˫ˆˏˉˋ", 61087), resourceCulture);
             }
         }
     }

@@ -13,7 +13,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string Operations {
             get {
-                return ResourceManager.GetString("Operations", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Operations", resourceCulture);
             }
         }
         
@@ -22,7 +22,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerAccBranchCons {
             get {
-                return ResourceManager.GetString("OptimizerAccBranchCons", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerAccBranchCons", resourceCulture);
             }
         }
         
@@ -31,7 +31,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerAlhanati {
             get {
-                return ResourceManager.GetString("OptimizerAlhanati", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerAlhanati", resourceCulture);
             }
         }
         
@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerBoundaryConditions {
             get {
-                return ResourceManager.GetString("OptimizerBoundaryConditions", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerBoundaryConditions", resourceCulture);
             }
         }
         
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerCategories {
             get {
-                return ResourceManager.GetString("OptimizerCategories", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerCategories", resourceCulture);
             }
         }
         
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerChartInvalidMessage {
             get {
-                return ResourceManager.GetString("OptimizerChartInvalidMessage", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerChartInvalidMessage", resourceCulture);
             }
         }
         
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerChokeBeanSize {
             get {
-                return ResourceManager.GetString("OptimizerChokeBeanSize", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerChokeBeanSize", resourceCulture);
             }
         }
         
@@ -76,7 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerControlLevel {
             get {
-                return ResourceManager.GetString("OptimizerControlLevel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerControlLevel", resourceCulture);
             }
         }
         
@@ -85,7 +85,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerControlPerCurve {
             get {
-                return ResourceManager.GetString("OptimizerControlPerCurve", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerControlPerCurve", resourceCulture);
             }
         }
         
@@ -94,7 +94,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerControlVariables {
             get {
-                return ResourceManager.GetString("OptimizerControlVariables", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerControlVariables", resourceCulture);
             }
         }
         
@@ -103,7 +103,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerConvergenceTolerance {
             get {
-                return ResourceManager.GetString("OptimizerConvergenceTolerance", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerConvergenceTolerance", resourceCulture);
             }
         }
         
@@ -112,7 +112,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerConvergTolerance {
             get {
-                return ResourceManager.GetString("OptimizerConvergTolerance", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerConvergTolerance", resourceCulture);
             }
         }
         
@@ -121,7 +121,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerCurveParamLabel {
             get {
-                return ResourceManager.GetString("OptimizerCurveParamLabel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerCurveParamLabel", resourceCulture);
             }
         }
         
@@ -130,7 +130,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerDampingFactor {
             get {
-                return ResourceManager.GetString("OptimizerDampingFactor", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerDampingFactor", resourceCulture);
             }
         }
         
@@ -139,7 +139,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerDampingThreshold {
             get {
-                return ResourceManager.GetString("OptimizerDampingThreshold", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerDampingThreshold", resourceCulture);
             }
         }
         
@@ -148,7 +148,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerDisplayInitialResults {
             get {
-                return ResourceManager.GetString("OptimizerDisplayInitialResults", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerDisplayInitialResults", resourceCulture);
             }
         }
         
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerDualstring {
             get {
-                return ResourceManager.GetString("OptimizerDualstring", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerDualstring", resourceCulture);
             }
         }
         
@@ -166,7 +166,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerEnabled {
             get {
-                return ResourceManager.GetString("OptimizerEnabled", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerEnabled", resourceCulture);
             }
         }
         
@@ -175,7 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerEspFrequency {
             get {
-                return ResourceManager.GetString("OptimizerEspFrequency", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerEspFrequency", resourceCulture);
             }
         }
         
@@ -184,7 +184,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerFixedFrequency {
             get {
-                return ResourceManager.GetString("OptimizerFixedFrequency", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerFixedFrequency", resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerFixedGasliftRate {
             get {
-                return ResourceManager.GetString("OptimizerFixedGasliftRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerFixedGasliftRate", resourceCulture);
             }
         }
         
@@ -202,7 +202,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerForcedFixedFrequency {
             get {
-                return ResourceManager.GetString("OptimizerForcedFixedFrequency", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerForcedFixedFrequency", resourceCulture);
             }
         }
         
@@ -211,7 +211,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerForcedFixedGasliftRate {
             get {
-                return ResourceManager.GetString("OptimizerForcedFixedGasliftRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerForcedFixedGasliftRate", resourceCulture);
             }
         }
         
@@ -220,7 +220,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerForceInjToValve {
             get {
-                return ResourceManager.GetString("OptimizerForceInjToValve", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerForceInjToValve", resourceCulture);
             }
         }
         
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerForceStableFlow {
             get {
-                return ResourceManager.GetString("OptimizerForceStableFlow", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerForceStableFlow", resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerFullTraverse {
             get {
-                return ResourceManager.GetString("OptimizerFullTraverse", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerFullTraverse", resourceCulture);
             }
         }
         
@@ -247,7 +247,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGasLiftRate {
             get {
-                return ResourceManager.GetString("OptimizerGasLiftRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGasLiftRate", resourceCulture);
             }
         }
         
@@ -256,7 +256,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGasrateMarginal {
             get {
-                return ResourceManager.GetString("OptimizerGasrateMarginal", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGasrateMarginal", resourceCulture);
             }
         }
         
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGenCurves {
             get {
-                return ResourceManager.GetString("OptimizerGenCurves", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGenCurves", resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGenerateCurvesLabel {
             get {
-                return ResourceManager.GetString("OptimizerGenerateCurvesLabel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGenerateCurvesLabel", resourceCulture);
             }
         }
         
@@ -283,7 +283,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGenerateCurvesTypes_Always {
             get {
-                return ResourceManager.GetString("OptimizerGenerateCurvesTypes_Always", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGenerateCurvesTypes_Always", resourceCulture);
             }
         }
         
@@ -292,7 +292,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGenerateCurvesTypes_AsNeeded {
             get {
-                return ResourceManager.GetString("OptimizerGenerateCurvesTypes_AsNeeded", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGenerateCurvesTypes_AsNeeded", resourceCulture);
             }
         }
         
@@ -301,7 +301,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGenerateCurvesTypes_SelectedWells {
             get {
-                return ResourceManager.GetString("OptimizerGenerateCurvesTypes_SelectedWells", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGenerateCurvesTypes_SelectedWells", resourceCulture);
             }
         }
         
@@ -310,7 +310,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMaxCO2 {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMaxCO2", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMaxCO2", resourceCulture);
             }
         }
         
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMaxH2S {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMaxH2S", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMaxH2S", resourceCulture);
             }
         }
         
@@ -328,7 +328,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMaxLiquidRate {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMaxLiquidRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMaxLiquidRate", resourceCulture);
             }
         }
         
@@ -337,7 +337,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMaxOilRate {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMaxOilRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMaxOilRate", resourceCulture);
             }
         }
         
@@ -346,7 +346,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMaxProdGasRate {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMaxProdGasRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMaxProdGasRate", resourceCulture);
             }
         }
         
@@ -355,7 +355,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMaxTotalGasRate {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMaxTotalGasRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMaxTotalGasRate", resourceCulture);
             }
         }
         
@@ -364,7 +364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMaxTotalGOR {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMaxTotalGOR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMaxTotalGOR", resourceCulture);
             }
         }
         
@@ -373,7 +373,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMaxWaterRate {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMaxWaterRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMaxWaterRate", resourceCulture);
             }
         }
         
@@ -382,7 +382,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerGlobalMinTotalGasRate {
             get {
-                return ResourceManager.GetString("OptimizerGlobalMinTotalGasRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerGlobalMinTotalGasRate", resourceCulture);
             }
         }
         
@@ -391,7 +391,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerIgnoreGlobal {
             get {
-                return ResourceManager.GetString("OptimizerIgnoreGlobal", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerIgnoreGlobal", resourceCulture);
             }
         }
         
@@ -400,7 +400,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerIgnoreLocal {
             get {
-                return ResourceManager.GetString("OptimizerIgnoreLocal", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerIgnoreLocal", resourceCulture);
             }
         }
         
@@ -409,7 +409,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialConditions {
             get {
-                return ResourceManager.GetString("OptimizerInitialConditions", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialConditions", resourceCulture);
             }
         }
         
@@ -418,7 +418,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialDual {
             get {
-                return ResourceManager.GetString("OptimizerInitialDual", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialDual", resourceCulture);
             }
         }
         
@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialDualString {
             get {
-                return ResourceManager.GetString("OptimizerInitialDualString", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialDualString", resourceCulture);
             }
         }
         
@@ -436,7 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialDualStringTooltip {
             get {
-                return ResourceManager.GetString("OptimizerInitialDualStringTooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialDualStringTooltip", resourceCulture);
             }
         }
         
@@ -445,7 +445,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialDualTooltip {
             get {
-                return ResourceManager.GetString("OptimizerInitialDualTooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialDualTooltip", resourceCulture);
             }
         }
         
@@ -454,7 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitializationLabel {
             get {
-                return ResourceManager.GetString("OptimizerInitializationLabel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitializationLabel", resourceCulture);
             }
         }
         
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialName {
             get {
-                return ResourceManager.GetString("OptimizerInitialName", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialName", resourceCulture);
             }
         }
         
@@ -474,7 +474,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialNameTooltip {
             get {
-                return ResourceManager.GetString("OptimizerInitialNameTooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialNameTooltip", resourceCulture);
             }
         }
         
@@ -483,7 +483,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialType {
             get {
-                return ResourceManager.GetString("OptimizerInitialType", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialType", resourceCulture);
             }
         }
         
@@ -493,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitialTypeTooltip {
             get {
-                return ResourceManager.GetString("OptimizerInitialTypeTooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitialTypeTooltip", resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInitWellPressure {
             get {
-                return ResourceManager.GetString("OptimizerInitWellPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInitWellPressure", resourceCulture);
             }
         }
         
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInjectionGasrateTypes_FixedInjectionGasrate {
             get {
-                return ResourceManager.GetString("OptimizerInjectionGasrateTypes_FixedInjectionGasrate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInjectionGasrateTypes_FixedInjectionGasrate", resourceCulture);
             }
         }
         
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerInjectionGasrateTypes_MaximumInjectionGasrate {
             get {
-                return ResourceManager.GetString("OptimizerInjectionGasrateTypes_MaximumInjectionGasrate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerInjectionGasrateTypes_MaximumInjectionGasrate", resourceCulture);
             }
         }
         
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerLinkToOptimizerTolerance {
             get {
-                return ResourceManager.GetString("OptimizerLinkToOptimizerTolerance", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerLinkToOptimizerTolerance", resourceCulture);
             }
         }
         
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaDrawDown {
             get {
-                return ResourceManager.GetString("OptimizerMaDrawDown", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaDrawDown", resourceCulture);
             }
         }
         
@@ -547,7 +547,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxBeanPerWell {
             get {
-                return ResourceManager.GetString("OptimizerMaxBeanPerWell", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxBeanPerWell", resourceCulture);
             }
         }
         
@@ -556,7 +556,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxBeanSize {
             get {
-                return ResourceManager.GetString("OptimizerMaxBeanSize", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxBeanSize", resourceCulture);
             }
         }
         
@@ -565,7 +565,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxChpForInjection {
             get {
-                return ResourceManager.GetString("OptimizerMaxChpForInjection", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxChpForInjection", resourceCulture);
             }
         }
         
@@ -574,7 +574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxCO2 {
             get {
-                return ResourceManager.GetString("OptimizerMaxCO2", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxCO2", resourceCulture);
             }
         }
         
@@ -583,7 +583,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxEVR {
             get {
-                return ResourceManager.GetString("OptimizerMaxEVR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxEVR", resourceCulture);
             }
         }
         
@@ -592,7 +592,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxFreqPerWell {
             get {
-                return ResourceManager.GetString("OptimizerMaxFreqPerWell", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxFreqPerWell", resourceCulture);
             }
         }
         
@@ -601,7 +601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxFrequency {
             get {
-                return ResourceManager.GetString("OptimizerMaxFrequency", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxFrequency", resourceCulture);
             }
         }
         
@@ -610,7 +610,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxGasliftPerWell {
             get {
-                return ResourceManager.GetString("OptimizerMaxGasliftPerWell", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxGasliftPerWell", resourceCulture);
             }
         }
         
@@ -619,7 +619,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxGasliftRate {
             get {
-                return ResourceManager.GetString("OptimizerMaxGasliftRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxGasliftRate", resourceCulture);
             }
         }
         
@@ -628,7 +628,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxGOR {
             get {
-                return ResourceManager.GetString("OptimizerMaxGOR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxGOR", resourceCulture);
             }
         }
         
@@ -637,7 +637,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxH2S {
             get {
-                return ResourceManager.GetString("OptimizerMaxH2S", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxH2S", resourceCulture);
             }
         }
         
@@ -646,7 +646,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaximumConsIterations {
             get {
-                return ResourceManager.GetString("OptimizerMaximumConsIterations", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaximumConsIterations", resourceCulture);
             }
         }
         
@@ -655,7 +655,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaximumPressIterations {
             get {
-                return ResourceManager.GetString("OptimizerMaximumPressIterations", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaximumPressIterations", resourceCulture);
             }
         }
         
@@ -664,7 +664,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxLiquidRate {
             get {
-                return ResourceManager.GetString("OptimizerMaxLiquidRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxLiquidRate", resourceCulture);
             }
         }
         
@@ -673,7 +673,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxOilRate {
             get {
-                return ResourceManager.GetString("OptimizerMaxOilRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxOilRate", resourceCulture);
             }
         }
         
@@ -682,7 +682,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxPower {
             get {
-                return ResourceManager.GetString("OptimizerMaxPower", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxPower", resourceCulture);
             }
         }
         
@@ -691,7 +691,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxRestarts {
             get {
-                return ResourceManager.GetString("OptimizerMaxRestarts", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxRestarts", resourceCulture);
             }
         }
         
@@ -700,7 +700,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxSpeed {
             get {
-                return ResourceManager.GetString("OptimizerMaxSpeed", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxSpeed", resourceCulture);
             }
         }
         
@@ -709,7 +709,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxSpeedPerWell {
             get {
-                return ResourceManager.GetString("OptimizerMaxSpeedPerWell", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxSpeedPerWell", resourceCulture);
             }
         }
         
@@ -718,7 +718,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxTotalGasRate {
             get {
-                return ResourceManager.GetString("OptimizerMaxTotalGasRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxTotalGasRate", resourceCulture);
             }
         }
         
@@ -727,7 +727,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxVelocity {
             get {
-                return ResourceManager.GetString("OptimizerMaxVelocity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxVelocity", resourceCulture);
             }
         }
         
@@ -736,7 +736,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxWaterRate {
             get {
-                return ResourceManager.GetString("OptimizerMaxWaterRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxWaterRate", resourceCulture);
             }
         }
         
@@ -745,7 +745,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMaxWellheadTemp {
             get {
-                return ResourceManager.GetString("OptimizerMaxWellheadTemp", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMaxWellheadTemp", resourceCulture);
             }
         }
         
@@ -754,7 +754,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMembers {
             get {
-                return ResourceManager.GetString("OptimizerMembers", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMembers", resourceCulture);
             }
         }
         
@@ -763,7 +763,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         /// </summary>
         public static string OptimizerMinBeanPerWell {
             get {
-                return ResourceManager.GetString("OptimizerMinBeanPerWell", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("OptimizerMinBeanPerWell", resourceCulture);
             }
         }
     }

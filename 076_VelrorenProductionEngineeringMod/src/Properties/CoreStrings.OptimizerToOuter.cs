@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinBeanSize {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29889), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29889), resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinBubblePressure {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1495), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1495), resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinFreqPerWell {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59766), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59766), resourceCulture);
             }
         }
         
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinFrequency {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7286), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7286), resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinGasliftPerWell {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12938), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12938), resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinGasliftRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23597), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23597), resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinimumGasRateLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44337), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44337), resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinLiquidRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52307), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52307), resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinPower {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 50532), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 50532), resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinPowerLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28684), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28684), resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinSpeed {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42682), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42682), resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinSpeedPerWell {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 53905), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 53905), resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerMinTotalGasRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34637), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34637), resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerNetworkFailureTolerance {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4173), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4173), resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerNetworkTolerance {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38092), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38092), resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2129), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2129), resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MaxLiquidRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59136), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59136), resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MaxOilRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7977), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7977), resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MaxProducedGasRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 55958), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 55958), resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MaxTotalGasRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64584), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64584), resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MinLiquidRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63869), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63869), resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MinOilRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44988), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44988), resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MinPower {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41712), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41712), resourceCulture);
             }
         }
         
@@ -223,7 +223,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MinProducedGasRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18521), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18521), resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerObjectiveFunction_MinTotalGasRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32619), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32619), resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerOptimizationLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37475), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37475), resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerOptimizationType {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63442), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63442), resourceCulture);
             }
         }
         
@@ -259,7 +259,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerPCPSpeed {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7322), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7322), resourceCulture);
             }
         }
         
@@ -268,7 +268,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerPopulatedFromModel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42578), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42578), resourceCulture);
             }
         }
         
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerPowerMarginal {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10200), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10200), resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerPowerTypes_FixedPower {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46771), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46771), resourceCulture);
             }
         }
         
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerPowerTypes_MaximumPower {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 21322), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 21322), resourceCulture);
             }
         }
         
@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerPressureConvergenceTolerance {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30590), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30590), resourceCulture);
             }
         }
         
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerPressurePerWell {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20503), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20503), resourceCulture);
             }
         }
         
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerRateTypes_FixedGasrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15195), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15195), resourceCulture);
             }
         }
         
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerRateTypes_FixedLiquidrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17196), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17196), resourceCulture);
             }
         }
         
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerRateTypes_FixedOilrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9235), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 9235), resourceCulture);
             }
         }
         
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerRegenerateLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59837), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59837), resourceCulture);
             }
         }
         
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerRegenerateLabelTooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18649), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18649), resourceCulture);
             }
         }
         
@@ -367,7 +367,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerSearchConvergenceTolerance {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62474), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62474), resourceCulture);
             }
         }
         
@@ -376,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerSearchLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 54116), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 54116), resourceCulture);
             }
         }
         
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerSolverLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28903), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28903), resourceCulture);
             }
         }
         
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerStableFlowMargin {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 36418), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 36418), resourceCulture);
             }
         }
         
@@ -403,7 +403,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerUnconvergedResults {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19111), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19111), resourceCulture);
             }
         }
         
@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerUpdateBackToModel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27801), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27801), resourceCulture);
             }
         }
         
@@ -421,7 +421,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerUseControlParam {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14708), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14708), resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerUseLastPressure {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58250), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58250), resourceCulture);
             }
         }
         
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerUseRestartFiles {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 60684), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 60684), resourceCulture);
             }
         }
         
@@ -448,7 +448,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerVerboseMesages {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42030), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42030), resourceCulture);
             }
         }
         
@@ -457,7 +457,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerWellContributionLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 53567), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 53567), resourceCulture);
             }
         }
         
@@ -466,7 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerWellMayBeShutin {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 6235), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 6235), resourceCulture);
             }
         }
         
@@ -475,7 +475,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptimizerWellMayShutin {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28980), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28980), resourceCulture);
             }
         }
         
@@ -484,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Option_Carousal {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1664), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1664), resourceCulture);
             }
         }
         
@@ -493,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Option_Grid {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3371), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3371), resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Option_MoreWorkSpace {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48216), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48216), resourceCulture);
             }
         }
         
@@ -511,7 +511,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Options {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42962), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42962), resourceCulture);
             }
         }
         
@@ -520,7 +520,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Options_Diagnostics {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26904), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26904), resourceCulture);
             }
         }
         
@@ -529,7 +529,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Options_OpenLog {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28394), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28394), resourceCulture);
             }
         }
         
@@ -538,7 +538,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptionsDisplay {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 21677), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 21677), resourceCulture);
             }
         }
         
@@ -547,7 +547,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OptionsVersionHistory {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35469), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35469), resourceCulture);
             }
         }
         
@@ -556,7 +556,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OriginalMoleFraction {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 31109), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 31109), resourceCulture);
             }
         }
         
@@ -565,7 +565,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSPerformanceChartTitle {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18099), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18099), resourceCulture);
             }
         }
         
@@ -574,7 +574,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderDP {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59787), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59787), resourceCulture);
             }
         }
         
@@ -583,7 +583,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderMaxPower {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23029), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23029), resourceCulture);
             }
         }
         
@@ -592,7 +592,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderMaxSpeedLimit {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 24157), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 24157), resourceCulture);
             }
         }
         
@@ -601,7 +601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderMinFlow {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 50082), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 50082), resourceCulture);
             }
         }
         
@@ -610,7 +610,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderMinPower {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 40056), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 40056), resourceCulture);
             }
         }
         
@@ -619,7 +619,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderMinSpeedLimit {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26587), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26587), resourceCulture);
             }
         }
         
@@ -628,7 +628,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderOperatingPoint {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63760), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 63760), resourceCulture);
             }
         }
         
@@ -637,7 +637,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderPower {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2834), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2834), resourceCulture);
             }
         }
         
@@ -646,7 +646,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderSpeed {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48541), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48541), resourceCulture);
             }
         }
         
@@ -655,7 +655,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OSSTableHeaderSpeedLimit {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12848), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12848), resourceCulture);
             }
         }
         
@@ -664,7 +664,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Other {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8829), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 8829), resourceCulture);
             }
         }
         
@@ -673,7 +673,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OtherUnloadingTempType_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35361), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 35361), resourceCulture);
             }
         }
         
@@ -682,7 +682,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OuterDiameterOptions_OuterDiameter {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ȿȅȄȕȂȴșȑȝȕȄȕȂȿȀȄșȟȞȃȯȿȅȄȕȂȴșȑȝȕȄȕȂ", 624), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("ȿȅȄȕȂȴșȑȝȕȄȕȂȿȀȄșȟȞȃȯȿȅȄȕȂȴșȑȝȕȄȕȂ", 624), resourceCulture);
             }
         }
         
@@ -691,7 +691,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OuterDiameterOptions_WallThickness {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 6465), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 6465), resourceCulture);
             }
         }
         
@@ -700,7 +700,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OuterPipeInsideDiameter {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23321), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23321), resourceCulture);
             }
         }
         
@@ -709,7 +709,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OuterPipeOutsideDiameterOptions_OuterPipeOutsideDiameter {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51192), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51192), resourceCulture);
             }
         }
         
@@ -718,7 +718,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OuterPipeOutsideDiameterOptions_OuterPipeWallThickness {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49953), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49953), resourceCulture);
             }
         }
         
@@ -727,7 +727,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string OuterReservoirCompressibility {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1660), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1660), resourceCulture);
             }
         }
     }

@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Head_in_psia_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("PCP Head(psia)", 9467), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("PCP Head(psia)", 9467), resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Pcp_OperatingSpeed_ValidationName {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Operating Speed (rev/min)", 15540), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Operating Speed (rev/min)", 15540), resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Power {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Power (hp)", 41976), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Power (hp)", 41976), resourceCulture);
             }
         }
         
@@ -43,7 +43,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Power_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Power (hp)", 46901), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Power (hp)", 46901), resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Speed {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Speed (rev/min)", 35860), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Speed (rev/min)", 35860), resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Speed_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Speed(rev/min)", 31121), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Speed(rev/min)", 31121), resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Suction_Pressure {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Suction Pressure (psia)", 21356), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Suction Pressure (psia)", 21356), resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Suction_Pressure_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Suction Pressure(psia)", 61536), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Suction Pressure(psia)", 61536), resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Suction_Total_Vol_Flowrate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Suction - Total Vol. Flow Rate (ft3/d)", 36838), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Suction - Total Vol. Flow Rate (ft3/d)", 36838), resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Suction_Total_Vol_Flowrate_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Suction - Total Vol. Flow Rate(ft3/d)", 33929), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Suction - Total Vol. Flow Rate(ft3/d)", 33929), resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Tooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Available atmospheric operating pressure ", 53586), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Available atmospheric operating pressure ", 53586), resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Torque {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Torque (lbf.ft)", 28147), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Torque (lbf.ft)", 28147), resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCP_Torque_SN {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Torque(lbf.ft)", 21907), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Torque(lbf.ft)", 21907), resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCPCatalog {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("PCP/MCP Catalog", 39532), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("PCP/MCP Catalog", 39532), resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCPCatalog_Tooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("PCP/MCP Catalog", 49324), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("PCP/MCP Catalog", 49324), resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCPCatalogDesignFlowrateFilter_Tooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Select Design Flowrate", 42387), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Select Design Flowrate", 42387), resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCPCatalogDiameterFilter_Tooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Filter by PCP Diameter", 18811), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Filter by PCP Diameter", 18811), resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCPRodDiameter {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Rod Diameter (in)", 45766), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Rod Diameter (in)", 45766), resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCPSlipFactor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Slip Factor (%)", 55406), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Slip Factor (%)", 55406), resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PCPTopDrive {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Top Drive", 24749), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Top Drive", 24749), resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PenModel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pen Model (%)", 55480), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pen Model (%)", 55480), resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PercentageExpected {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("% Expected", 63887), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("% Expected", 63887), resourceCulture);
             }
         }
         
@@ -217,7 +217,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
             get {
                 return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation open hole inflow analysis cannot be performed due to missing or new open hole" +
                             " top/bottom depth available.\r\nPlease change the open hole top/bottom depth to co" +
-                            "rresponding .wbd.json ones from Schematic module..", 30919), t2u3g5nvnox_t0j);
+                            "rresponding .wbd.json ones from Schematic module..", 30919), resourceCulture);
             }
         }
         
@@ -226,7 +226,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforatedDepthTVD {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode(@"Perforation Depth (TVD) (ft)Top and Bottom depth of perforated interval (The true vertical distance between the depth and normalized to sea level).", 11043), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode(@"Perforation Depth (TVD) (ft)Top and Bottom depth of perforated interval (The true vertical distance between the depth and normalized to sea level).", 11043), resourceCulture);
             }
         }
         
@@ -236,7 +236,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         public static string PerforatedDeviation {
             get {
                 return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Deviation (º)Angle of the deviation at the perforation interval top and bot" +
-                            "tom depth.", 40445), t2u3g5nvnox_t0j);
+                            "tom depth.", 40445), resourceCulture);
             }
         }
         
@@ -245,7 +245,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforatedInterval {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforated Interval", 37944), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforated Interval", 37944), resourceCulture);
             }
         }
         
@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
                 return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation open hole inflow analysis is only available for sand perforations." +
                             "\r\nPlease go to Perforation module and check if sand perforation option is" +
                             " selected OR now you can start simulation without performing perforation open" +
-                            " hole inflow analysis.", 10653), t2u3g5nvnox_t0j);
+                            " hole inflow analysis.", 10653), resourceCulture);
             }
         }
         
@@ -267,7 +267,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforatingSystem {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforating System", 27612), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforating System", 27612), resourceCulture);
             }
         }
         
@@ -277,7 +277,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         public static string PerforatingSystemTooltip {
             get {
                 return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforating system used to create the perforations. If no specific catalog is cho" +
-                            "sen, constant performance values will be used instead.", 36970), t2u3g5nvnox_t0j);
+                            "sen, constant performance values will be used instead.", 36970), resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Perforation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation", 59316), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation", 59316), resourceCulture);
             }
         }
         
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationAnalysis {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Analysis", 62359), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Analysis", 62359), resourceCulture);
             }
         }
         
@@ -304,7 +304,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationAnalysis_Tooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Enter Reservoir PressureAverage reservoir pressure.", 27010), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Enter Reservoir PressureAverage reservoir pressure.", 27010), resourceCulture);
             }
         }
         
@@ -313,7 +313,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationDensity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Density (1/ft)", 33810), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Density (1/ft)", 33810), resourceCulture);
             }
         }
         
@@ -322,7 +322,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationFlowRateType_GasFlowRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Formation gas flow rate", 56606), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Formation gas flow rate", 56606), resourceCulture);
             }
         }
         
@@ -331,7 +331,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationFlowRateType_LiquidFlowRate {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Formation liquid flow rate", 40269), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Formation liquid flow rate", 40269), resourceCulture);
             }
         }
         
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("# Perforated Intervals", 64261), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("# Perforated Intervals", 64261), resourceCulture);
             }
         }
         
@@ -349,7 +349,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationLength {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Length (in)", 10559), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Length (in)", 10559), resourceCulture);
             }
         }
         
@@ -358,7 +358,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationReservoirPressure_ValidationName {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Reservoir Pressure", 7935), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Reservoir Pressure", 7935), resourceCulture);
             }
         }
         
@@ -367,7 +367,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationSkin {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Skin", 37785), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Skin", 37785), resourceCulture);
             }
         }
         
@@ -376,7 +376,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationSkin_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Skin", 23488), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Skin", 23488), resourceCulture);
             }
         }
         
@@ -385,7 +385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationSkin_LabelTooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Skin", 37306), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perforation Skin", 37306), resourceCulture);
             }
         }
         
@@ -394,7 +394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationSkinMethod_KarakasTariq {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Karakas-Tariq", 2216), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Karakas-Tariq", 2216), resourceCulture);
             }
         }
         
@@ -403,7 +403,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerforationSkinMethod_McLeod {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("McLeod (1983)", 63120), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("McLeod (1983)", 63120), resourceCulture);
             }
         }
         
@@ -412,7 +412,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerformanceCurve {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Performance Curve Data", 54222), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Performance Curve Data", 54222), resourceCulture);
             }
         }
         
@@ -421,7 +421,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerformanceCurves {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Performance Curve", 52875), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Performance Curve", 52875), resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerformanceData {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Performance Data", 41034), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Performance Data", 41034), resourceCulture);
             }
         }
         
@@ -439,7 +439,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PerformCalibrationButtonLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perform pH Calibration", 36348), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Perform pH Calibration", 36348), resourceCulture);
             }
         }
         
@@ -448,7 +448,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PermanentMagnetMotor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permanent Magnet Motor", 31566), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permanent Magnet Motor", 31566), resourceCulture);
             }
         }
         
@@ -457,7 +457,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Permeability {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permeability  (md)", 8923), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permeability  (md)", 8923), resourceCulture);
             }
         }
         
@@ -466,7 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PermeabilityCompacted {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permeability Compacted  (md)", 9188), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permeability Compacted  (md)", 9188), resourceCulture);
             }
         }
         
@@ -475,7 +475,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PermeabilityDamaged {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permeability Damaged  (md)", 57166), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permeability Damaged  (md)", 57166), resourceCulture);
             }
         }
         
@@ -484,7 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PermeabilityX_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Kh (md)", 21887), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Kh (md)", 21887), resourceCulture);
             }
         }
         
@@ -493,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PermeabilityY_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Kv (md)", 27619), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Kv (md)", 27619), resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PermeabilityZ_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("PKV (md)", 40805), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("PKV (md)", 40805), resourceCulture);
             }
         }
         
@@ -513,7 +513,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
             get {
                 return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Permutes the chosen Sieve with all other Sieves, randomly in-between the Targets." +
                             " Combination to overcome risk of permutation errors. Explicit restricted to 20" +
-                            " since otherwise calculation time would be high.", 51034), t2u3g5nvnox_t0j);
+                            " since otherwise calculation time would be high.", 51034), resourceCulture);
             }
         }
         
@@ -522,7 +522,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PH {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("pH", 13442), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("pH", 13442), resourceCulture);
             }
         }
         
@@ -531,7 +531,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Phase {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase", 29653), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase", 29653), resourceCulture);
             }
         }
         
@@ -540,7 +540,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseAngle {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Angle (degree)", 24120), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Angle (degree)", 24120), resourceCulture);
             }
         }
         
@@ -549,7 +549,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseBehavior {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Behavior", 56267), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Behavior", 56267), resourceCulture);
             }
         }
         
@@ -558,7 +558,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseCompositions {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Compositions", 25178), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Compositions", 25178), resourceCulture);
             }
         }
         
@@ -567,7 +567,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseDiagram {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Diagram", 56871), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Diagram", 56871), resourceCulture);
             }
         }
         
@@ -576,7 +576,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseDiagram_Tooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Refresh Phase Behaviors (PVT results)", 4373), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Refresh Phase Behaviors (PVT results)", 4373), resourceCulture);
             }
         }
         
@@ -585,7 +585,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhasediagramGenerationComplete {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase diagram generation completed.", 3872), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase diagram generation completed.", 3872), resourceCulture);
             }
         }
         
@@ -595,7 +595,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         public static string PhasediagramGenerationException {
             get {
                 return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Exception occurred during the generation of the phase diagrams {0}. Please try to " +
-                            "recalculate the diagrams.", 7200), t2u3g5nvnox_t0j);
+                            "recalculate the diagrams.", 7200), resourceCulture);
             }
         }
         
@@ -604,7 +604,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseEnvelope {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Envelope", 53814), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Envelope", 53814), resourceCulture);
             }
         }
         
@@ -614,7 +614,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         public static string PhaseEnvelopeDataNotAvailable_QuickTip {
             get {
                 return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase envelope data is not available. Please go to \'Flow Correlation\' tab and upda" +
-                            "te the inputs.", 26525), t2u3g5nvnox_t0j);
+                            "te the inputs.", 26525), resourceCulture);
             }
         }
         
@@ -623,7 +623,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseEnvelopeGenerationInProgress {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase envelope generation is in progress.", 48367), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase envelope generation is in progress.", 48367), resourceCulture);
             }
         }
         
@@ -632,7 +632,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseEnvelopePlot {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Plot", 17565), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Plot", 17565), resourceCulture);
             }
         }
         
@@ -641,7 +641,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseProperties {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Properties", 48678), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Properties", 48678), resourceCulture);
             }
         }
         
@@ -650,7 +650,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhaseRatio {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Ratio", 38568), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phase Ratio", 38568), resourceCulture);
             }
         }
         
@@ -659,7 +659,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Phasing {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phasing", 34326), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phasing", 34326), resourceCulture);
             }
         }
         
@@ -668,7 +668,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhasingAngle {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phasing Angle (lbf.ft)", 63234), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Phasing Angle (lbf.ft)", 63234), resourceCulture);
             }
         }
         
@@ -677,7 +677,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhasingAngleTooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Angle between the following two perforation charges.", 28920), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Angle between the following two perforation charges.", 28920), resourceCulture);
             }
         }
         
@@ -686,7 +686,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PhysicalProperties {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Physical Properties", 43418), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Physical Properties", 43418), resourceCulture);
             }
         }
         
@@ -695,7 +695,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialData {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe burial data summary", 54089), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe burial data summary", 54089), resourceCulture);
             }
         }
         
@@ -704,7 +704,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialDepth {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe Burial Depth (ft)", 33070), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe Burial Depth (ft)", 33070), resourceCulture);
             }
         }
         
@@ -713,7 +713,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialMethod_Method1983 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("1983 Ramey", 17990), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("1983 Ramey", 17990), resourceCulture);
             }
         }
         
@@ -722,7 +722,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialMethod_Method2000 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("2000 Mokhatab et al.", 54410), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("2000 Mokhatab et al.", 54410), resourceCulture);
             }
         }
         
@@ -731,7 +731,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialMethod_Method2009 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("2009 Olatunbosun et al.", 46277), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("2009 Olatunbosun et al.", 46277), resourceCulture);
             }
         }
         
@@ -740,7 +740,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialMethodCaption {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe Burial Method", 30595), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe Burial Method", 30595), resourceCulture);
             }
         }
         
@@ -749,7 +749,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialState_Elevated {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Raised", 11251), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Raised", 11251), resourceCulture);
             }
         }
         
@@ -758,7 +758,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialState_Fully {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Fully Buried", 53785), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Fully Buried", 53785), resourceCulture);
             }
         }
         
@@ -767,7 +767,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialState_Half {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Partially Buried", 7151), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Partially Buried", 7151), resourceCulture);
             }
         }
         
@@ -776,7 +776,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialState_PartialAbove {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Partial above", 4405), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Partial above", 4405), resourceCulture);
             }
         }
         
@@ -785,7 +785,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeBurialState_PartialBelow {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Partial below", 64503), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Partial below", 64503), resourceCulture);
             }
         }
         
@@ -794,7 +794,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeConductivity {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe Conductivity", 55648), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe Conductivity", 55648), resourceCulture);
             }
         }
         
@@ -803,7 +803,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeDeploymentYear {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe Deployment Year", 55997), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe Deployment Year", 55997), resourceCulture);
             }
         }
         
@@ -812,7 +812,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipelineIntegrityTabHeader {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipeline Integrity", 62373), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipeline Integrity", 62373), resourceCulture);
             }
         }
         
@@ -821,7 +821,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string PipeSegmentationData {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe segmentation data summary", 65492), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipe segmentation data summary", 65492), resourceCulture);
             }
         }
         
@@ -830,7 +830,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Pipesim {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipesim", 39773), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.StringDecoder.Decode("Pipesim", 39773), resourceCulture);
             }
         }
     }

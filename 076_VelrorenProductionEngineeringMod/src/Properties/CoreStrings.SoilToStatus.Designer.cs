@@ -9,7 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilData {
             get {
-                return ResourceManager.GetString("SoilData", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilData", resourceCulture);
             }
         }
         
@@ -18,7 +18,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_Clay {
             get {
-                return ResourceManager.GetString("SoilType_Clay", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_Clay", resourceCulture);
             }
         }
         
@@ -27,7 +27,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_ClayDry {
             get {
-                return ResourceManager.GetString("SoilType_ClayDry", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_ClayDry", resourceCulture);
             }
         }
         
@@ -36,7 +36,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_ClayFrozen {
             get {
-                return ResourceManager.GetString("SoilType_ClayFrozen", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_ClayFrozen", resourceCulture);
             }
         }
         
@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_ClayMoist {
             get {
-                return ResourceManager.GetString("SoilType_ClayMoist", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_ClayMoist", resourceCulture);
             }
         }
         
@@ -54,7 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_ClayWet {
             get {
-                return ResourceManager.GetString("SoilType_ClayWet", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_ClayWet", resourceCulture);
             }
         }
         
@@ -63,7 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_Deepwater {
             get {
-                return ResourceManager.GetString("SoilType_Deepwater", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_Deepwater", resourceCulture);
             }
         }
         
@@ -72,7 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_DrySand {
             get {
-                return ResourceManager.GetString("SoilType_DrySand", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_DrySand", resourceCulture);
             }
         }
         
@@ -81,7 +81,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_Gravel {
             get {
-                return ResourceManager.GetString("SoilType_Gravel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_Gravel", resourceCulture);
             }
         }
         
@@ -90,7 +90,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_GravelSandy {
             get {
-                return ResourceManager.GetString("SoilType_GravelSandy", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_GravelSandy", resourceCulture);
             }
         }
         
@@ -99,7 +99,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_Ice {
             get {
-                return ResourceManager.GetString("SoilType_Ice", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_Ice", resourceCulture);
             }
         }
         
@@ -108,7 +108,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_IceN40C {
             get {
-                return ResourceManager.GetString("SoilType_IceN40C", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_IceN40C", resourceCulture);
             }
         }
         
@@ -117,7 +117,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_Limestone {
             get {
-                return ResourceManager.GetString("SoilType_Limestone", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_Limestone", resourceCulture);
             }
         }
         
@@ -126,7 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_Loam {
             get {
-                return ResourceManager.GetString("SoilType_Loam", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_Loam", resourceCulture);
             }
         }
         
@@ -135,7 +135,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_Mud {
             get {
-                return ResourceManager.GetString("SoilType_Mud", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_Mud", resourceCulture);
             }
         }
         
@@ -144,7 +144,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_PeatDry {
             get {
-                return ResourceManager.GetString("SoilType_PeatDry", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_PeatDry", resourceCulture);
             }
         }
         
@@ -153,7 +153,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_PeatIcy {
             get {
-                return ResourceManager.GetString("SoilType_PeatIcy", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_PeatIcy", resourceCulture);
             }
         }
         
@@ -162,7 +162,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_PeatWet {
             get {
-                return ResourceManager.GetString("SoilType_PeatWet", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_PeatWet", resourceCulture);
             }
         }
         
@@ -171,7 +171,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_Sandstone {
             get {
-                return ResourceManager.GetString("SoilType_Sandstone", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_Sandstone", resourceCulture);
             }
         }
         
@@ -180,7 +180,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_SandyDry {
             get {
-                return ResourceManager.GetString("SoilType_SandyDry", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_SandyDry", resourceCulture);
             }
         }
         
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_SandyMoist {
             get {
-                return ResourceManager.GetString("SoilType_SandyMoist", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_SandyMoist", resourceCulture);
             }
         }
         
@@ -198,7 +198,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_SandySoaked {
             get {
-                return ResourceManager.GetString("SoilType_SandySoaked", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_SandySoaked", resourceCulture);
             }
         }
         
@@ -207,7 +207,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_SnowHard {
             get {
-                return ResourceManager.GetString("SoilType_SnowHard", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_SnowHard", resourceCulture);
             }
         }
         
@@ -216,7 +216,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_SnowLoose {
             get {
-                return ResourceManager.GetString("SoilType_SnowLoose", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_SnowLoose", resourceCulture);
             }
         }
         
@@ -225,7 +225,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_UserDefined {
             get {
-                return ResourceManager.GetString("SoilType_UserDefined", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_UserDefined", resourceCulture);
             }
         }
         
@@ -234,7 +234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SoilType_WetSand {
             get {
-                return ResourceManager.GetString("SoilType_WetSand", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SoilType_WetSand", resourceCulture);
             }
         }
         
@@ -243,7 +243,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolidCO2Line {
             get {
-                return ResourceManager.GetString("SolidCO2Line", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolidCO2Line", resourceCulture);
             }
         }
         
@@ -252,7 +252,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionGasCorrelation_DeGhettoEtAl {
             get {
-                return ResourceManager.GetString("SolutionGasCorrelation_DeGhettoEtAl", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionGasCorrelation_DeGhettoEtAl", resourceCulture);
             }
         }
         
@@ -261,7 +261,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionGasCorrelation_Glaso {
             get {
-                return ResourceManager.GetString("SolutionGasCorrelation_Glaso", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionGasCorrelation_Glaso", resourceCulture);
             }
         }
         
@@ -270,7 +270,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionGasCorrelation_Kartoatmodjo {
             get {
-                return ResourceManager.GetString("SolutionGasCorrelation_Kartoatmodjo", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionGasCorrelation_Kartoatmodjo", resourceCulture);
             }
         }
         
@@ -279,7 +279,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionGasCorrelation_Lasater {
             get {
-                return ResourceManager.GetString("SolutionGasCorrelation_Lasater", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionGasCorrelation_Lasater", resourceCulture);
             }
         }
         
@@ -288,7 +288,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionGasCorrelation_PetroskyFarshad {
             get {
-                return ResourceManager.GetString("SolutionGasCorrelation_PetroskyFarshad", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionGasCorrelation_PetroskyFarshad", resourceCulture);
             }
         }
         
@@ -297,7 +297,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionGasCorrelation_Standing {
             get {
-                return ResourceManager.GetString("SolutionGasCorrelation_Standing", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionGasCorrelation_Standing", resourceCulture);
             }
         }
         
@@ -306,7 +306,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionGasCorrelation_VasquezAndBeggs {
             get {
-                return ResourceManager.GetString("SolutionGasCorrelation_VasquezAndBeggs", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionGasCorrelation_VasquezAndBeggs", resourceCulture);
             }
         }
         
@@ -315,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionPointType_InjectionPressure {
             get {
-                return ResourceManager.GetString("SolutionPointType_InjectionPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionPointType_InjectionPressure", resourceCulture);
             }
         }
         
@@ -324,7 +324,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionPointType_InjectionRate {
             get {
-                return ResourceManager.GetString("SolutionPointType_InjectionRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionPointType_InjectionRate", resourceCulture);
             }
         }
         
@@ -333,7 +333,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionPointType_Label {
             get {
-                return ResourceManager.GetString("SolutionPointType_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionPointType_Label", resourceCulture);
             }
         }
         
@@ -342,7 +342,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionPointType_LiquidProdRate {
             get {
-                return ResourceManager.GetString("SolutionPointType_LiquidProdRate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionPointType_LiquidProdRate", resourceCulture);
             }
         }
         
@@ -351,7 +351,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolutionPointType_ReservoirPressure {
             get {
-                return ResourceManager.GetString("SolutionPointType_ReservoirPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolutionPointType_ReservoirPressure", resourceCulture);
             }
         }
         
@@ -360,7 +360,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SolverAlgorithmOptions_Wegstein {
             get {
-                return ResourceManager.GetString("SolverAlgorithmOptions_Wegstein", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SolverAlgorithmOptions_Wegstein", resourceCulture);
             }
         }
         
@@ -369,7 +369,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Source {
             get {
-                return ResourceManager.GetString("Source", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Source", resourceCulture);
             }
         }
         
@@ -378,7 +378,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Source_ABR {
             get {
-                return ResourceManager.GetString("Source_ABR", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Source_ABR", resourceCulture);
             }
         }
         
@@ -387,7 +387,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SourceCannotHaveIncomingConnections {
             get {
-                return ResourceManager.GetString("SourceCannotHaveIncomingConnections", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SourceCannotHaveIncomingConnections", resourceCulture);
             }
         }
         
@@ -396,7 +396,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SourceFluidProperties {
             get {
-                return ResourceManager.GetString("SourceFluidProperties", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SourceFluidProperties", resourceCulture);
             }
         }
         
@@ -405,7 +405,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Sources {
             get {
-                return ResourceManager.GetString("Sources", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Sources", resourceCulture);
             }
         }
         
@@ -414,7 +414,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SourcesCannotHavePressureMessage {
             get {
-                return ResourceManager.GetString("SourcesCannotHavePressureMessage", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SourcesCannotHavePressureMessage", resourceCulture);
             }
         }
         
@@ -423,7 +423,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SourcesRequireFlowrateMessage {
             get {
-                return ResourceManager.GetString("SourcesRequireFlowrateMessage", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SourcesRequireFlowrateMessage", resourceCulture);
             }
         }
         
@@ -432,7 +432,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SourcesRequirePressureOrFlowrateOrPQTableMessage {
             get {
-                return ResourceManager.GetString("SourcesRequirePressureOrFlowrateOrPQTableMessage", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SourcesRequirePressureOrFlowrateOrPQTableMessage", resourceCulture);
             }
         }
         
@@ -441,7 +441,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SourceWithotBC {
             get {
-                return ResourceManager.GetString("SourceWithotBC", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SourceWithotBC", resourceCulture);
             }
         }
         
@@ -450,7 +450,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Space {
             get {
-                return ResourceManager.GetString("Space", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Space", resourceCulture);
             }
         }
         
@@ -459,7 +459,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpacingControl_Label {
             get {
-                return ResourceManager.GetString("SpacingControl_Label", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpacingControl_Label", resourceCulture);
             }
         }
         
@@ -468,7 +468,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpanCatalogIsUpToDate {
             get {
-                return ResourceManager.GetString("SpanCatalogIsUpToDate", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpanCatalogIsUpToDate", resourceCulture);
             }
         }
         
@@ -477,7 +477,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpecificGravity {
             get {
-                return ResourceManager.GetString("SpecificGravity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpecificGravity", resourceCulture);
             }
         }
         
@@ -486,7 +486,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpecificHeatCapacity {
             get {
-                return ResourceManager.GetString("SpecificHeatCapacity", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpecificHeatCapacity", resourceCulture);
             }
         }
         
@@ -495,7 +495,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Specify {
             get {
-                return ResourceManager.GetString("Specify", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Specify", resourceCulture);
             }
         }
         
@@ -504,7 +504,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Speed {
             get {
-                return ResourceManager.GetString("Speed", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Speed", resourceCulture);
             }
         }
         
@@ -513,7 +513,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpeedOfSound {
             get {
-                return ResourceManager.GetString("SpeedOfSound", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpeedOfSound", resourceCulture);
             }
         }
         
@@ -522,7 +522,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpeedRpm {
             get {
-                return ResourceManager.GetString("SpeedRpm", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpeedRpm", resourceCulture);
             }
         }
         
@@ -531,7 +531,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpeedSet {
             get {
-                return ResourceManager.GetString("SpeedSet", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpeedSet", resourceCulture);
             }
         }
         
@@ -540,7 +540,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReport {
             get {
-                return ResourceManager.GetString("SpotReport", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReport", resourceCulture);
             }
         }
         
@@ -549,7 +549,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportCustom {
             get {
-                return ResourceManager.GetString("SpotReportCustom", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportCustom", resourceCulture);
             }
         }
         
@@ -558,7 +558,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportCustomNotification {
             get {
-                return ResourceManager.GetString("SpotReportCustomNotification", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportCustomNotification", resourceCulture);
             }
         }
         
@@ -567,7 +567,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportCustomOutputVariables {
             get {
-                return ResourceManager.GetString("SpotReportCustomOutputVariables", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportCustomOutputVariables", resourceCulture);
             }
         }
         
@@ -576,7 +576,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportCustomReportName {
             get {
-                return ResourceManager.GetString("SpotReportCustomReportName", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportCustomReportName", resourceCulture);
             }
         }
         
@@ -585,7 +585,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportDetails {
             get {
-                return ResourceManager.GetString("SpotReportDetails", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportDetails", resourceCulture);
             }
         }
         
@@ -594,7 +594,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportFlowingMass {
             get {
-                return ResourceManager.GetString("SpotReportFlowingMass", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportFlowingMass", resourceCulture);
             }
         }
         
@@ -603,7 +603,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportFlowingVolume {
             get {
-                return ResourceManager.GetString("SpotReportFlowingVolume", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportFlowingVolume", resourceCulture);
             }
         }
         
@@ -612,7 +612,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportGas {
             get {
-                return ResourceManager.GetString("SpotReportGas", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportGas", resourceCulture);
             }
         }
         
@@ -621,7 +621,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportMixture {
             get {
-                return ResourceManager.GetString("SpotReportMixture", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportMixture", resourceCulture);
             }
         }
         
@@ -630,7 +630,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportOil {
             get {
-                return ResourceManager.GetString("SpotReportOil", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportOil", resourceCulture);
             }
         }
         
@@ -639,7 +639,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportPhaseFractions {
             get {
-                return ResourceManager.GetString("SpotReportPhaseFractions", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportPhaseFractions", resourceCulture);
             }
         }
         
@@ -648,7 +648,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpotReportWater {
             get {
-                return ResourceManager.GetString("SpotReportWater", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpotReportWater", resourceCulture);
             }
         }
         
@@ -657,7 +657,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpringPressureLabel {
             get {
-                return ResourceManager.GetString("SpringPressureLabel", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpringPressureLabel", resourceCulture);
             }
         }
         
@@ -666,7 +666,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SpringPressureLabelToolTip {
             get {
-                return ResourceManager.GetString("SpringPressureLabelToolTip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SpringPressureLabelToolTip", resourceCulture);
             }
         }
         
@@ -675,7 +675,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string SSSV {
             get {
-                return ResourceManager.GetString("SSSV", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("SSSV", resourceCulture);
             }
         }
         
@@ -684,7 +684,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Stability {
             get {
-                return ResourceManager.GetString("Stability", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Stability", resourceCulture);
             }
         }
         
@@ -693,7 +693,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StageMissingMsg {
             get {
-                return ResourceManager.GetString("StageMissingMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StageMissingMsg", resourceCulture);
             }
         }
         
@@ -702,7 +702,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StageNumber {
             get {
-                return ResourceManager.GetString("StageNumber", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StageNumber", resourceCulture);
             }
         }
         
@@ -711,7 +711,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StageNumberMustBePositiveIntMsg {
             get {
-                return ResourceManager.GetString("StageNumberMustBePositiveIntMsg", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StageNumberMustBePositiveIntMsg", resourceCulture);
             }
         }
         
@@ -720,7 +720,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Stages {
             get {
-                return ResourceManager.GetString("Stages", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Stages", resourceCulture);
             }
         }
         
@@ -729,7 +729,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StandOff {
             get {
-                return ResourceManager.GetString("StandOff", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StandOff", resourceCulture);
             }
         }
         
@@ -738,7 +738,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StandOffOrCollarOD {
             get {
-                return ResourceManager.GetString("StandOffOrCollarOD", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StandOffOrCollarOD", resourceCulture);
             }
         }
         
@@ -747,7 +747,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Start {
             get {
-                return ResourceManager.GetString("Start", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Start", resourceCulture);
             }
         }
         
@@ -756,7 +756,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StartEngineProcessError {
             get {
-                return ResourceManager.GetString("StartEngineProcessError", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StartEngineProcessError", resourceCulture);
             }
         }
         
@@ -765,7 +765,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StartEquipmentSelectionErrorMsg1 {
             get {
-                return ResourceManager.GetString("StartEquipmentSelectionErrorMsg1", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StartEquipmentSelectionErrorMsg1", resourceCulture);
             }
         }
         
@@ -774,7 +774,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StartEquipmentSelectionErrorMsg2 {
             get {
-                return ResourceManager.GetString("StartEquipmentSelectionErrorMsg2", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StartEquipmentSelectionErrorMsg2", resourceCulture);
             }
         }
         
@@ -783,7 +783,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StartingPoint {
             get {
-                return ResourceManager.GetString("StartingPoint", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StartingPoint", resourceCulture);
             }
         }
         
@@ -792,7 +792,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StartNode {
             get {
-                return ResourceManager.GetString("StartNode", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StartNode", resourceCulture);
             }
         }
         
@@ -801,7 +801,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StaticBHT {
             get {
-                return ResourceManager.GetString("StaticBHT", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StaticBHT", resourceCulture);
             }
         }
         
@@ -810,7 +810,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StaticPressure {
             get {
-                return ResourceManager.GetString("StaticPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StaticPressure", resourceCulture);
             }
         }
         
@@ -819,7 +819,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StaticPressureDifference {
             get {
-                return ResourceManager.GetString("StaticPressureDifference", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StaticPressureDifference", resourceCulture);
             }
         }
         
@@ -828,7 +828,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string StaticReservoirPressure {
             get {
-                return ResourceManager.GetString("StaticReservoirPressure", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("StaticReservoirPressure", resourceCulture);
             }
         }
         
@@ -837,7 +837,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Status {
             get {
-                return ResourceManager.GetString("Status", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Status", resourceCulture);
             }
         }
         
@@ -846,7 +846,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Status_InitializingRibbon {
             get {
-                return ResourceManager.GetString("Status_InitializingRibbon", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Status_InitializingRibbon", resourceCulture);
             }
         }
     }

@@ -12,547 +12,547 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         
         public static string Validation_ValidRange_X_InclusiveY {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 57781), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 57781), resourceCulture);
             }
         }
         
         public static string Validation_ValidRange_XGreaterThanZero {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10039), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10039), resourceCulture);
             }
         }
         
         public static string Validation_ValidRange_XInclusive {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 61410), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 61410), resourceCulture);
             }
         }
         
         public static string Validation_ValidRange_XInclusive_Y {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49788), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49788), resourceCulture);
             }
         }
         
         public static string Validation_ValidRangeBetweenXandY {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44436), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44436), resourceCulture);
             }
         }
         
         public static string Validation_ValuesLimit {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47506), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47506), resourceCulture);
             }
         }
         
         public static string ValidationCenter_Tooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17720), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17720), resourceCulture);
             }
         }
         
         public static string Value {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19930), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 19930), resourceCulture);
             }
         }
         
         public static string ValueSpecification_Calculated {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58145), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58145), resourceCulture);
             }
         }
         
         public static string ValueSpecification_UserDefined {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33293), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 33293), resourceCulture);
             }
         }
         
         public static string Valve_DischargeCoefficient {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27452), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27452), resourceCulture);
             }
         }
         
         public static string Valve_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2634), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2634), resourceCulture);
             }
         }
         
         public static string Valve_MD {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46884), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46884), resourceCulture);
             }
         }
         
         public static string Valve_MDTooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 57230), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 57230), resourceCulture);
             }
         }
         
         public static string Valve_Name {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 25595), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 25595), resourceCulture);
             }
         }
         
         public static string Valve_OperationMode {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 56837), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 56837), resourceCulture);
             }
         }
         
         public static string Valve_PortSize {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52831), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52831), resourceCulture);
             }
         }
         
         public static string Valve_PortSizeTooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28232), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28232), resourceCulture);
             }
         }
         
         public static string Valve_Ptrd {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20788), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20788), resourceCulture);
             }
         }
         
         public static string Valve_Ptro {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37517), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37517), resourceCulture);
             }
         }
         
         public static string Valve_Series {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27274), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27274), resourceCulture);
             }
         }
         
         public static string Valve_TuningFactor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 21845), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 21845), resourceCulture);
             }
         }
         
         public static string Valve_TVD {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 56019), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 56019), resourceCulture);
             }
         }
         
         public static string Valve_TVDTooltip {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32755), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32755), resourceCulture);
             }
         }
         
         public static string Valve_Type {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12691), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12691), resourceCulture);
             }
         }
         
         public static string ValveClose_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48689), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48689), resourceCulture);
             }
         }
         
         public static string ValveClosePressure_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 6032), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 6032), resourceCulture);
             }
         }
         
         public static string ValveClosingPressure_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37087), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 37087), resourceCulture);
             }
         }
         
         public static string ValveDischarge_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28418), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28418), resourceCulture);
             }
         }
         
         public static string ValveDomePressure_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59600), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 59600), resourceCulture);
             }
         }
         
         public static string ValveDummy_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28430), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 28430), resourceCulture);
             }
         }
         
         public static string ValveGasRate_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 65421), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 65421), resourceCulture);
             }
         }
         
         public static string ValveIsClosed_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17407), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 17407), resourceCulture);
             }
         }
         
         public static string ValveIsOpen_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41623), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41623), resourceCulture);
             }
         }
         
         public static string ValveIsPartiallyOpen_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 65249), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 65249), resourceCulture);
             }
         }
         
         public static string ValveIsSubmerge_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23910), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23910), resourceCulture);
             }
         }
         
         public static string ValveNotFound_Error {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10080), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10080), resourceCulture);
             }
         }
         
         public static string ValveOpen_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48257), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 48257), resourceCulture);
             }
         }
         
         public static string ValveOpeningPressure_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 43211), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 43211), resourceCulture);
             }
         }
         
         public static string ValveOpenPressure_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30290), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30290), resourceCulture);
             }
         }
         
         public static string ValvePartiallyOpen_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49827), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 49827), resourceCulture);
             }
         }
         
         public static string ValvePlacementAndGasLiftInjectionRates_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44083), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44083), resourceCulture);
             }
         }
         
         public static string ValvePortDiameter {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1374), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1374), resourceCulture);
             }
         }
         
         public static string ValvePortSize_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44719), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 44719), resourceCulture);
             }
         }
         
         public static string ValvePtro_Abbreviation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42029), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 42029), resourceCulture);
             }
         }
         
         public static string ValveSelectionFilter_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46792), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 46792), resourceCulture);
             }
         }
         
         public static string ValveSize_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14636), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14636), resourceCulture);
             }
         }
         
         public static string ValveSizeLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7897), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7897), resourceCulture);
             }
         }
         
         public static string ValveSubmerge_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3105), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3105), resourceCulture);
             }
         }
         
         public static string ValveTemperatureCorrection_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51459), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51459), resourceCulture);
             }
         }
         
         public static string ValveType_Label {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26564), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 26564), resourceCulture);
             }
         }
         
         public static string ValveTypeEnum_Point {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34959), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34959), resourceCulture);
             }
         }
         
         public static string ValveTypeEnum_Port {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 16666), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 16666), resourceCulture);
             }
         }
         
         public static string ValveTypeEnum_Valve {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34215), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 34215), resourceCulture);
             }
         }
         
         public static string ValveTypeEnum_VpcValve {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7405), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 7405), resourceCulture);
             }
         }
         
         public static string ValveTypeLabel {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47151), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 47151), resourceCulture);
             }
         }
         
         public static string VAMProprietaryInfoMsg {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 13048), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 13048), resourceCulture);
             }
         }
         
         public static string Vapor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20879), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20879), resourceCulture);
             }
         }
         
         public static string Variable {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23187), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 23187), resourceCulture);
             }
         }
         
         public static string Variable1 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 60183), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 60183), resourceCulture);
             }
         }
         
         public static string Variable10 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22775), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 22775), resourceCulture);
             }
         }
         
         public static string Variable2 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62716), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 62716), resourceCulture);
             }
         }
         
         public static string Variable3 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18377), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 18377), resourceCulture);
             }
         }
         
         public static string Variable4 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15108), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 15108), resourceCulture);
             }
         }
         
         public static string Variable5 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 31528), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 31528), resourceCulture);
             }
         }
         
         public static string Variable6 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51206), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 51206), resourceCulture);
             }
         }
         
         public static string Variable7 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32040), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32040), resourceCulture);
             }
         }
         
         public static string Variable8 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 13091), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 13091), resourceCulture);
             }
         }
         
         public static string Variable9 {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 43431), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 43431), resourceCulture);
             }
         }
         
         public static string VariableCodeColumnCaption {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64964), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 64964), resourceCulture);
             }
         }
         
         public static string VariableNameColumnCaption {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3497), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 3497), resourceCulture);
             }
         }
         
         public static string VariableSpeedCurve {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12428), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 12428), resourceCulture);
             }
         }
         
         public static string VendorFilePath {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20859), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 20859), resourceCulture);
             }
         }
         
         public static string VendorSpeed {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2371), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 2371), resourceCulture);
             }
         }
         
         public static string Verify_Map_Service_Input {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30700), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 30700), resourceCulture);
             }
         }
         
         public static string VersionNotMatchingError {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58553), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58553), resourceCulture);
             }
         }
         
         public static string Vertical {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27208), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 27208), resourceCulture);
             }
         }
         
         public static string VerticalDistance {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14246), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 14246), resourceCulture);
             }
         }
         
         public static string VerticalDistanceType_Depth {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41918), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41918), resourceCulture);
             }
         }
         
         public static string VerticalDistanceType_Elevation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 6625), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 6625), resourceCulture);
             }
         }
         
         public static string VerticalFlowCorrelation {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 54981), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 54981), resourceCulture);
             }
         }
         
         public static string VerticalFlowCorrelationCaption {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29343), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 29343), resourceCulture);
             }
         }
         
         public static string VerticalFlowCorrelationFrictionFactorCaption {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52514), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 52514), resourceCulture);
             }
         }
         
         public static string VerticalFlowCorrelationHoldupFactorCaption {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58915), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 58915), resourceCulture);
             }
         }
         
         public static string VerticalFlowCorrelationSourceCaption {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41206), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 41206), resourceCulture);
             }
         }
         
         public static string VerticalFlowFrictionFactor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38396), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 38396), resourceCulture);
             }
         }
         
         public static string VerticalFlowHoldupFactor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1023), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 1023), resourceCulture);
             }
         }
         
         public static string VerticalFlowMultiPhase {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32801), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 32801), resourceCulture);
             }
         }
         
         public static string VerticalFlowSource {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 61057), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 61057), resourceCulture);
             }
         }
         
         public static string VerticalFrictionFactor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4635), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 4635), resourceCulture);
             }
         }
         
         public static string VerticalHoldupFactor {
             get {
-                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10185), t2u3g5nvnox_t0j);
+                return ResourceManager.GetString(JetBrains.Annotations.dh17u8.mf5ztghr("", 10185), resourceCulture);
             }
         }
     }

@@ -14,7 +14,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoneManager {
             get {
-                return ResourceManager.GetString("ZoneManager", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoneManager", resourceCulture);
             }
         }
         
@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoneMaterial {
             get {
-                return ResourceManager.GetString("ZoneMaterial", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoneMaterial", resourceCulture);
             }
         }
         
@@ -32,7 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string Zones {
             get {
-                return ResourceManager.GetString("Zones", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("Zones", resourceCulture);
             }
         }
         
@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomArea {
             get {
-                return ResourceManager.GetString("ZoomArea", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomArea", resourceCulture);
             }
         }
         
@@ -50,7 +50,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomArea_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomArea_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomArea_Tooltip", resourceCulture);
             }
         }
         
@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomBottomDepth {
             get {
-                return ResourceManager.GetString("ZoomBottomDepth", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomBottomDepth", resourceCulture);
             }
         }
         
@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomBottomDepth_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomBottomDepth_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomBottomDepth_Tooltip", resourceCulture);
             }
         }
         
@@ -77,7 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomDepth {
             get {
-                return ResourceManager.GetString("ZoomDepth", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomDepth", resourceCulture);
             }
         }
         
@@ -86,7 +86,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomDepth_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomDepth_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomDepth_Tooltip", resourceCulture);
             }
         }
         
@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomFullExtent {
             get {
-                return ResourceManager.GetString("ZoomFullExtent", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomFullExtent", resourceCulture);
             }
         }
         
@@ -104,7 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomFullExtent_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomFullExtent_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomFullExtent_Tooltip", resourceCulture);
             }
         }
         
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomIn {
             get {
-                return ResourceManager.GetString("ZoomIn", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomIn", resourceCulture);
             }
         }
         
@@ -122,7 +122,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomIn_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomIn_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomIn_Tooltip", resourceCulture);
             }
         }
         
@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomNext {
             get {
-                return ResourceManager.GetString("ZoomNext", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomNext", resourceCulture);
             }
         }
         
@@ -140,7 +140,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomNext_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomNext_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomNext_Tooltip", resourceCulture);
             }
         }
         
@@ -149,7 +149,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomOut {
             get {
-                return ResourceManager.GetString("ZoomOut", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomOut", resourceCulture);
             }
         }
         
@@ -158,7 +158,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomOut_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomOut_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomOut_Tooltip", resourceCulture);
             }
         }
         
@@ -167,7 +167,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomPrevious {
             get {
-                return ResourceManager.GetString("ZoomPrevious", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomPrevious", resourceCulture);
             }
         }
         
@@ -176,7 +176,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomPrevious_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomPrevious_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomPrevious_Tooltip", resourceCulture);
             }
         }
         
@@ -185,7 +185,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomToFit {
             get {
-                return ResourceManager.GetString("ZoomToFit", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomToFit", resourceCulture);
             }
         }
         
@@ -194,7 +194,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomToFit_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomToFit_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomToFit_Tooltip", resourceCulture);
             }
         }
         
@@ -203,7 +203,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomToLocation {
             get {
-                return ResourceManager.GetString("ZoomToLocation", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomToLocation", resourceCulture);
             }
         }
         
@@ -212,7 +212,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomToLocation_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomToLocation_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomToLocation_Tooltip", resourceCulture);
             }
         }
         
@@ -221,7 +221,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomTopDepth {
             get {
-                return ResourceManager.GetString("ZoomTopDepth", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomTopDepth", resourceCulture);
             }
         }
         
@@ -230,7 +230,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomTopDepth_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomTopDepth_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomTopDepth_Tooltip", resourceCulture);
             }
         }
         
@@ -239,7 +239,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomToSelected {
             get {
-                return ResourceManager.GetString("ZoomToSelected", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomToSelected", resourceCulture);
             }
         }
         
@@ -248,7 +248,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties {
         /// </summary>
         public static string ZoomToSelected_Tooltip {
             get {
-                return ResourceManager.GetString("ZoomToSelected_Tooltip", t2u3g5nvnox_t0j);
+                return ResourceManager.GetString("ZoomToSelected_Tooltip", resourceCulture);
             }
         }
     }
