@@ -415,7 +415,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
            WellHeatTransferWriter.Borehole = wellHead.DefaultBorehole;
            string str = WellHeatTransferWriter.GetTemperatureLine(measuredDepth, ambientTemperature, isWellheadDepth, true, GetWellTubingInfo(wellHead.DefaultBorehole), isAnnularFlow);
            System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-           stringBuilder.AppendFormat("/* Node with TVD = {0} {1} */", (object)x9fs6y_gk7k5wbdjz0agtx0.GetTVDFromMDString(measuredDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, sortedSurveys, true, "/* calculated */"), (object)str, (object)GetNodeMeasuredDataPointsString(measuredDepth, measuredDataPoints));
+           stringBuilder.AppendFormat("/* Node with TVD = {0} {1} */", (object)TvdConverter.GetTVDFromMDString(measuredDepth, wellHead.DefaultBorehole.Trajectory.SurveyType, sortedSurveys, true, "/* calculated */"), (object)str, (object)GetNodeMeasuredDataPointsString(measuredDepth, measuredDataPoints));
            stringBuilder.AppendLine();
            return stringBuilder.ToString();
        }

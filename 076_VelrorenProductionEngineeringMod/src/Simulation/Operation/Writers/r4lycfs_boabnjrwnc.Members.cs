@@ -15,7 +15,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
     internal partial class r4lycfs_boabnjrwnc
     {
         /// <summary>Text written where a report header would stand; the header itself is hidden.</summary>
-        private const string hhlf3iqjpy2s1uu9z3q8n = "";
+        private const string ReportHeader = "";
 
         /// <summary>The flow path nodes whose item the well profile writes as equipment.</summary>
         private static readonly FlowPathNodeType[] EquipmentNodeTypes =
@@ -213,7 +213,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         internal static readonly string jbnq_3_j4p0c3 = Environment.NewLine;
 
         /// <summary>The line that closes a comment block of the input.</summary>
-        internal const string l9q89a931uoipc2bb9w1sk8ytwo15 = @"/******************************************";
+        internal const string CommentBlockLine = @"/******************************************";
 
         /// <summary>The lines of an item that writes nothing.</summary>
         internal static readonly string EmptyText = string.Empty;

@@ -247,19 +247,19 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operat
         {
             if (includeKeywords && !String.IsNullOrWhiteSpace(keywords))
             {
-                sb.AppendLine(uo_nv64rs8.l9q89a931uoipc2bb9w1sk8ytwo15);
+                sb.AppendLine(uo_nv64rs8.CommentBlockLine);
                 sb.AppendLine(uo_nv64rs8.jbnq_3_j4p0c3);
             }
 
             if (!(Operation is NetworkSimOperation) && !(Operation is WellOptimizerOperation))
             {
-                for (int i = 0; i < hhlf3iqjpy2s1uu9z3q8n.Length; i++)
+                for (int i = 0; i < ReportHeader.Length; i++)
                 {
                     if (i == 0)
                     {
                         sb.Append(@"   *");
                     }
-                    sb.Append(hhlf3iqjpy2s1uu9z3q8n[i]);
+                    sb.Append(ReportHeader[i]);
                 }
 
                 sb.AppendLine(uo_nv64rs8.jbnq_3_j4p0c3);

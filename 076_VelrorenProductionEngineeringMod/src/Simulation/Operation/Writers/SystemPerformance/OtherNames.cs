@@ -205,7 +205,6 @@ global using WellsWriter = Velroren.Production.Engineering.Model.StandardDomain.
 global using TrajectoryDepthConverter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
 global using TrajectoryCommon = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
 global using WellPathUtility_Spatial = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
-global using x9fs6y_gk7k5wbdjz0agtx0 = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.TvdConverter;
 // The segment lines of a perforation between two flow path nodes (new(flowPath, node, nextNode, writer, surveys, visited, measuredData), GenerateSegmentLines).
 global using FlowLineSegmentsWriter = Velroren.Production.Engineering.Model.StandardDomain.Simulation.Operation.Writers.PerforationSegmentLinesGenerator;
 // The pump writers of the well equipment (new(operation, mainCodeItems, [lines,] uidGenerator, keywordInfo, ignoreInactive), GenerateFullInputLines, RecombineGasAtWellHead).
