@@ -9,8 +9,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Simulation.Result
 		{
 			lock (s_syncRoot12)
 			{
-				bool flag = flowControlValveVarMap != null;
-				if (!flag)
+				if (flowControlValveVarMap == null)
 				{
 					Dictionary<string, ResultVariableInfo> dictionary = new Dictionary<string, ResultVariableInfo>();
 					ResultMapping.AddResultVariable("FcvOpeningArea", "flowControlValveOpeningArea", CoreResourceStrings.OpeningArea, string.Empty, "independent", true, dictionary, typeof(double), typeof(FlowControlValve));
