@@ -8,7 +8,7 @@ using static Velroren.Production.Common.Diagnostics.Status;
 namespace Velroren.Production.Engineering.Model.StandardDomain.Tests
 {
     /// <summary>
-    /// The jobs of issue 14 through 076's own classes, as far as each gets here. A model workspace
+    /// The model's jobs through 076's own classes, as far as each gets here. A model workspace
     /// starts with a temporary file from kernel32's GetTempFileName, which Mono lacks; past it, the
     /// model's data source would stop at the metamodel (Seabed_510_2013_MetaModel is not built).
     /// </summary>
