@@ -194,8 +194,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
             finally
             {
                 NuDataManager.WorkspaceEvents.RaiseClosed(workspace, opened);
-                ((IDisposable)hosting).Dispose();
-                ((IDisposable)objects).Dispose();
+                hosting.Dispose();
+                objects.Dispose();
                 results.Dispose();
             }
         }
@@ -265,8 +265,8 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Tests
             finally
             {
                 OdtObjectHostingModule.RegisterDomainModelAndImplementation(null, null);
-                ((IDisposable)hosting).Dispose();
-                ((IDisposable)objects).Dispose();
+                hosting.Dispose();
+                objects.Dispose();
                 sources.ForEach(source => source.Dispose());
             }
         }

@@ -119,7 +119,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.Tests
                 Assert.Equal(1, count);
                 var result = Assert.Single(read);
                 Assert.Equal(("Case 1", "NodalAnalysis", "Operating point"), (result.Name, result.ResultType, result.Description));
-                Assert.Equal("r1", ((INuIdentifiable)result).DurableId.Instance);
+                Assert.Equal("r1", result.DurableId.Instance);
                 var entity = Assert.Single(result.InvolvedEntities);
                 Assert.Equal(("W-1", "Well"), (entity.EntityId, entity.EntityType));
 
@@ -164,7 +164,7 @@ namespace Velroren.Production.Engineering.ResultsDatabase.Tests
 
             public void Dispose()
             {
-                ((IDisposable)store).Dispose();
+                store.Dispose();
             }
         }
     }

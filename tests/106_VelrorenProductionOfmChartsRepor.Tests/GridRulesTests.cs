@@ -56,7 +56,7 @@ namespace Velroren.Production.Ofm.Charts.Report.Tests
             Assert.Equal("PROD", ((CrossFieldRecordFilter)restoredInner.Filters[1]).Operand);
 
             // Only a group can be restored as the root.
-            Assert.Null(((CrossFieldRecordFilterBase)group.Filters[0]).SerializeCrossFilters().DeserializeCrossFieldGroup());
+            Assert.Null(group.Filters[0].SerializeCrossFilters().DeserializeCrossFieldGroup());
         }
     }
 }
