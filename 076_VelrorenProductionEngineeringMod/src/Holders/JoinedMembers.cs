@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public partial class Model
     {
-        // Model.6.cs reads the model's implementation object under this (scrambled) name; Model.5.cs
+        // Model.PropertiesErosionToWindSpeed.cs reads the model's implementation object under this (scrambled) name; Model.ConstructionAndFluidPackage.cs
         // holds it as ModelImpl.
         private IImplModel ohpt => ModelImpl;
     }

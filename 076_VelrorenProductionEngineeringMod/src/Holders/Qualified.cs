@@ -28,7 +28,7 @@ namespace Velroren.Production.Engineering.Model
 
 namespace Velroren.Production.Engineering.Model.Infrastructure
 {
-    // Used in Model.2.cs.
+    // Used in Model.SeawaterGradientsAndFluids.cs.
     internal static partial class Messages
     {
         internal static partial class ModelMessages

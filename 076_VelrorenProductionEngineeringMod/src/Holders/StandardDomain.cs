@@ -3246,7 +3246,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Choke = "Choke";
     }
 
-    // Used in Model.3.cs.
+    // Used in Model.OperationCreationAndOptions.cs.
     internal static partial class SimulationOptionInfo
     {
         internal const string CaseToPrintOutputName = "CaseToPrintOutputName";
