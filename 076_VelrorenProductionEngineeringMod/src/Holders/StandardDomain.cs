@@ -3353,7 +3353,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Pressure = "Pressure";
     }
 
-    // Used in ModelCalibrationOperation.starfish.cs.
+    // Used in ModelCalibrationOperationSeabedImplAccessor.MakeQueryFromCriteria.cs.
     internal static partial class Starfish
     {
         internal static partial class StandardDomain
