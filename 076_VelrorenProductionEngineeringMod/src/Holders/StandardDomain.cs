@@ -3007,7 +3007,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string SensitivityDescTransientFlowRateMass = "SensitivityDescTransientFlowRateMass";
     }
 
-    // Used in ESPSeabedImplAccessor.9.cs, EngineSettingsHelper.cs, GaugeSeabedImplAccessor.cs, ModelItemSeabedImplAccessor.3.cs and others.
+    // Used in ESPSeabedImplAccessor.9.cs, EngineSettingsHelper.cs, GaugeSeabedImplAccessor.cs, ModelItemSeabedImplAccessor.ImplLifecycle.cs and others.
     internal static partial class Resources
     {
         internal const string AdvancedWellToConventionalWellLog = "AdvancedWellToConventionalWellLog";
