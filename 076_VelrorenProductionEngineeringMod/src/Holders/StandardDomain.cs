@@ -575,7 +575,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string SeabedWaterTempMin = "SeabedWaterTempMin";
     }
 
-    // Used in FluidExportExtensions.cs, ModelSeabedImpl.13.cs.
+    // Used in FluidExportExtensions.cs, ModelSeabedImpl.InnerFields.cs.
     internal static partial class CommonConstants
     {
         internal const string DEFAULT_GROUP_NAME = "DEFAULT_GROUP_NAME";
@@ -1109,7 +1109,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in ModelSeabedImpl.15.cs.
+    // Used in ModelSeabedImpl.OptionCollectionAndPropertyMap.cs.
     internal static partial class DbUIStrings
     {
         internal const string __sqmSourceId = "__sqmSourceId";
@@ -1582,7 +1582,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Xml_TopMeasurement_PropertyName = "Xml_TopMeasurement_PropertyName";
     }
 
-    // Used in ModelSeabedImpl.14.cs.
+    // Used in ModelSeabedImpl.SeabedOperations.cs.
     internal static partial class GeneratedCode
     {
         internal const string COL_PRODSYSID = "COL_PRODSYSID";
