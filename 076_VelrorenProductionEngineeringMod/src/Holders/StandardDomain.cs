@@ -1067,7 +1067,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string OWNER_ID = "OWNER_ID";
     }
 
-    // Used in ModelSeabedImplAccessor.2.cs.
+    // Used in ModelSeabedImplAccessor.CompositionConditions.cs.
     internal static partial class DataStore
     {
         internal static partial class SeabedDataStore
@@ -1222,7 +1222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string GRAVELPACKPERMEABILITY = "GRAVELPACKPERMEABILITY";
     }
 
-    // Used in ModelSeabedImplAccessor.13.cs, SinglePointCalibrationSeabedImplAccessor.4.cs.
+    // Used in ModelSeabedImplAccessor.WindSpeedConditionsAndPrimaryKey.cs, SinglePointCalibrationSeabedImplAccessor.4.cs.
     internal static partial class DomainConstants
     {
         internal static partial class ModelConstants
@@ -2425,7 +2425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in LocalConstraintItemSeabedImplAccessor.8.cs, ModelSeabedImplAccessor.8.cs, PerforationGunSeabedImplAccessor.3.cs.
+    // Used in LocalConstraintItemSeabedImplAccessor.8.cs, ModelSeabedImplAccessor.NameAndNetSolverConditions.cs, PerforationGunSeabedImplAccessor.3.cs.
     internal static partial class ParameterNames
     {
         internal const string DIMENSIONLESS = "DIMENSIONLESS";
@@ -2759,7 +2759,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string WctTH = "WctTH";
     }
 
-    // Used in CompletionExtension.cs, ESPMotorCoefficientSeabedImpl.cs, ForchheimerCompletionModelSeabedImplAccessor.cs, ModelSeabedImplAccessor.8.cs and others.
+    // Used in CompletionExtension.cs, ESPMotorCoefficientSeabedImpl.cs, ForchheimerCompletionModelSeabedImplAccessor.cs, ModelSeabedImplAccessor.NameAndNetSolverConditions.cs and others.
     internal static partial class PropertyNames
     {
         internal const string AMPValue = "AMPValue";
