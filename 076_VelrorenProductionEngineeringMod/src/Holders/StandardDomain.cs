@@ -1361,7 +1361,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string PHYSICALTABLENAME = "PHYSICALTABLENAME";
     }
 
-    // Used in NetworkSeabedImpl.5.cs.
+    // Used in NetworkSeabedImpl.CachedQueriesByPathAndId.cs.
     internal static partial class Elements
     {
         internal const string mh5kl5 = "mh5kl5";
@@ -3874,7 +3874,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string UnitChangeMessageCtxt = "UnitChangeMessageCtxt";
     }
 
-    // Used in NetworkSeabedImpl.5.cs.
+    // Used in NetworkSeabedImpl.CachedQueriesByPathAndId.cs.
     internal static partial class XElements
     {
         internal const string _b_cbk5u = "_b_cbk5u";
