@@ -935,7 +935,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string _SINGLE_PHASE_FLOW_CORRELATION = "_SINGLE_PHASE_FLOW_CORRELATION";
     }
 
-    // Used in PerforationAnalysisOperationSeabedImplAccessor.6.cs.
+    // Used in PerforationAnalysisOperationSeabedImplAccessor.RockAndStressConditions.cs.
     internal static partial class ConstantsGenerated
     {
         internal static partial class MetaName
@@ -946,7 +946,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in PerforationAnalysisOperationSeabedImplAccessor.6.cs.
+    // Used in PerforationAnalysisOperationSeabedImplAccessor.RockAndStressConditions.cs.
     internal static partial class ConstantsSeabed
     {
         internal static partial class EntityTable
@@ -2151,7 +2151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string UseWellOverrideCorrelations = "UseWellOverrideCorrelations";
     }
 
-    // Used in PerforationAnalysisOperationSeabedImplAccessor.2.cs.
+    // Used in PerforationAnalysisOperationSeabedImplAccessor.ImplLifecycleAndAnalysisConditions.cs.
     internal static partial class ModelMetadata
     {
         internal static partial class EntityTypeNames
@@ -2161,7 +2161,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in PerforationAnalysisOperationSeabedImplAccessor.2.cs.
+    // Used in PerforationAnalysisOperationSeabedImplAccessor.ImplLifecycleAndAnalysisConditions.cs.
     internal static partial class ModelMetadataExtensions
     {
         internal const string AttributeName_PerforationAnalysisOperation_AnalysisDate = "AttributeName_PerforationAnalysisOperation_AnalysisDate";
