@@ -2425,7 +2425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in LocalConstraintItemSeabedImplAccessor.8.cs, ModelSeabedImplAccessor.NameAndNetSolverConditions.cs, PerforationGunSeabedImplAccessor.3.cs.
+    // Used in LocalConstraintItemSeabedImplAccessor.8.cs, ModelSeabedImplAccessor.NameAndNetSolverConditions.cs, PerforationGunSeabedImplAccessor.DiameterAndHardwareConditions.cs.
     internal static partial class ParameterNames
     {
         internal const string DIMENSIONLESS = "DIMENSIONLESS";
@@ -3684,7 +3684,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string self = "self";
     }
 
-    // Used in DistributedCompletionModelSeabedImplAccessor.6.cs, PerforationGunSeabedImplAccessor.3.cs, ReciprocatingCompressorCurveDataSeabedImpl.cs, VFPTablesOperationSeabedImplAccessor.cs.
+    // Used in DistributedCompletionModelSeabedImplAccessor.6.cs, PerforationGunSeabedImplAccessor.DiameterAndHardwareConditions.cs, ReciprocatingCompressorCurveDataSeabedImpl.cs, VFPTablesOperationSeabedImplAccessor.cs.
     internal static partial class TableNames
     {
         internal const string PERFORATIONGUN = "PERFORATIONGUN";
