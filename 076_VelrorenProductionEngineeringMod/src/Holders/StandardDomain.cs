@@ -1203,7 +1203,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string EmptyString = "EmptyString";
     }
 
-    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.abs.cs.
+    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.cs.
     internal static partial class DictOfPackages
     {
         internal const string c_KeyEntityType = "c_KeyEntityType";
@@ -2545,7 +2545,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string NotificationMessage_InvalidProject = "NotificationMessage_InvalidProject";
     }
 
-    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.abs.cs.
+    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.cs.
     internal static partial class PktAttributeDefinition
     {
         internal const string c_Manufacturer = "c_Manufacturer";
@@ -2558,27 +2558,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string c_Watts = "c_Watts";
     }
 
-    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.abs.cs.
+    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.cs.
     internal static partial class PktCatalogData
     {
         internal const string c_FK_CatalogData = "c_FK_CatalogData";
         internal const string c_VisibleToAll = "c_VisibleToAll";
     }
 
-    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.abs.cs.
+    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.cs.
     internal static partial class PktCatalogItem
     {
         internal const string c_DataFlags = "c_DataFlags";
         internal const string c_ObjectId = "c_ObjectId";
     }
 
-    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.abs.cs.
+    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.cs.
     internal static partial class PktDataRecord
     {
         internal const string c_ID = "c_ID";
     }
 
-    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.abs.cs.
+    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.cs.
     internal static partial class PktReciprocatingCompressorCatalogData
     {
         internal const string c_AbsMaxCapacity = "c_AbsMaxCapacity";
@@ -2588,7 +2588,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string c_NumberStages = "c_NumberStages";
     }
 
-    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.abs.cs.
+    // Used in ReciprocatingCompressorCatalogDataSeabedImpl.cs.
     internal static partial class PktReciprocatingCompressorCurveData
     {
         internal const string c_EntityName = "c_EntityName";
