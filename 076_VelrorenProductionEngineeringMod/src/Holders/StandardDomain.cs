@@ -2179,7 +2179,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string TableName_Perforation_RMInformation = "TableName_Perforation_RMInformation";
     }
 
-    // Used in SeabedImplModule.4.cs.
+    // Used in SeabedImplModule.ConstructorAndGeothermalUpdates.cs.
     internal static partial class ModelOptions
     {
         internal const string HasMudlinesPropertyName = "HasMudlinesPropertyName";
