@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in SinglePointCalibrationSeabedImpl.6.cs.
+    // Used in SinglePointCalibrationSeabedImpl.ScpQueries.cs.
     internal static partial class IApiConstantDefinition
     {
         internal const string SCP_CALFACTORS_SEA_BED_Field = "SCP_CALFACTORS_SEA_BED_Field";

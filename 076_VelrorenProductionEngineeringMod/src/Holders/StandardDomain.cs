@@ -2848,7 +2848,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string C_USECURVES_PROPERTYNAME = "C_USECURVES_PROPERTYNAME";
     }
 
-    // Used in SinglePointCalibrationSeabedImpl.4.cs.
+    // Used in SinglePointCalibrationSeabedImpl.ReferencedObjectHandlersAndDelete.cs.
     internal static partial class QTisEDyHkVguNYVqRqqGKrKunRjySts
     {
         internal const string StarfishBelowBBPLiveOilViscosityIdProp_ahT54VW2eJmoLHzSNg9 = "StarfishBelowBBPLiveOilViscosityIdProp_ahT54VW2eJmoLHzSNg9";
