@@ -1848,7 +1848,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Fraction = "Fraction";
     }
 
-    // Used in SourceSeabedImplAccessor.4.cs.
+    // Used in SourceSeabedImplAccessor.PqCurveAndPressureConditions.cs.
     internal static partial class ImpPQCurve
     {
         internal const string PressureField = "PressureField";
@@ -1861,7 +1861,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string StartReference = "StartReference";
     }
 
-    // Used in SourceSeabedImplAccessor.4.cs.
+    // Used in SourceSeabedImplAccessor.PqCurveAndPressureConditions.cs.
     internal static partial class ImplConstants
     {
         internal static partial class PQCurveSeabedData
