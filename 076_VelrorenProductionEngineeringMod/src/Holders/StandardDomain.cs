@@ -976,7 +976,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string UseProjectOptionsOnly = "UseProjectOptionsOnly";
     }
 
-    // Used in VFPTablesOperation.svc.cs.
+    // Used in VFPTablesOperation.cs.
     internal static partial class CoreNames
     {
         internal const string GasLiquidRatio = "GasLiquidRatio";
