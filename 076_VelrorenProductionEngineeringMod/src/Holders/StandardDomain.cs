@@ -3308,7 +3308,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string UserTag = "UserTag";
     }
 
-    // Used in VFPTablesOperationSeabedImplAccessor.5.cs.
+    // Used in VFPTablesOperationSeabedImplAccessor.LgrCondition.cs.
     internal static partial class StandardDomainDefinitions
     {
         internal const string ATTRIB_OPERATIONID_NONSIM = "ATTRIB_OPERATIONID_NONSIM";
