@@ -91,7 +91,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string FluidTuningConfigKey = "FluidTuningConfigKey";
     }
 
-    // Used in ValidationService.2.cs.
+    // Used in ValidationService.Implementation.cs.
     internal static partial class ApplicationStates
     {
         internal const string ApplicationIsActive = "ApplicationIsActive";
@@ -2364,7 +2364,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string KeyAttributeName = "KeyAttributeName";
     }
 
-    // Used in ValidationService.2.cs.
+    // Used in ValidationService.Implementation.cs.
     internal static partial class OnePipeFeatureFlagConstants
     {
         internal const string ValidationServiceInstrumentation = "ValidationServiceInstrumentation";
@@ -2601,7 +2601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string pvtToolBox = "pvtToolBox";
     }
 
-    // Used in ValidationService.2.cs.
+    // Used in ValidationService.Implementation.cs.
     internal static partial class ProgressKeys
     {
         internal const string ApplicationQuittingFlag = "ApplicationQuittingFlag";
@@ -3866,7 +3866,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string SinglePointCalibrationTableName = "SinglePointCalibrationTableName";
     }
 
-    // Used in ValidationService.2.cs.
+    // Used in ValidationService.Implementation.cs.
     internal static partial class WkspAccessor
     {
         internal const string ApplicationActivateWkspCloseMessageCtxt = "ApplicationActivateWkspCloseMessageCtxt";
