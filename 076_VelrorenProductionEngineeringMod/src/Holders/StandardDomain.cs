@@ -970,7 +970,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string KeyAttributeName = "KeyAttributeName";
     }
 
-    // Used in WellHead.3.cs.
+    // Used in WellHead.FlowPathsAndNodalPoint.cs.
     internal static partial class CoreModelOptions
     {
         internal const string UseProjectOptionsOnly = "UseProjectOptionsOnly";
@@ -2145,7 +2145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in WellHead.2.cs.
+    // Used in WellHead.ConnectionsAndGasLiftValves.cs.
     internal static partial class ModelKeys
     {
         internal const string UseWellOverrideCorrelations = "UseWellOverrideCorrelations";
@@ -2370,7 +2370,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string ValidationServiceInstrumentation = "ValidationServiceInstrumentation";
     }
 
-    // Used in WellHead.4.cs.
+    // Used in WellHead.EquipmentLookups.cs.
     internal static partial class OperationPathGroup
     {
         internal static partial class PropertyNames
@@ -3846,7 +3846,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in WellHead.4.cs.
+    // Used in WellHead.EquipmentLookups.cs.
     internal static partial class WellHeadGroup
     {
         internal static partial class PropertyNames
