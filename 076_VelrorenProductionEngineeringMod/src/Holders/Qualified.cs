@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.DataObjec
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
 {
-    // Used in WellHeadSeabedImplAccessor.12.cs.
+    // Used in WellHeadSeabedImplAccessor.MakeQueryFromCriteria.cs.
     internal static partial class AttributeSchema
     {
         internal static partial class WellHead2
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string SCP_MIDPT_VELOCITY_SEA_BED_OP_Field = "SCP_MIDPT_VELOCITY_SEA_BED_OP_Field";
     }
 
-    // Used in WellHeadSeabedImpl.gen.cs.
+    // Used in WellHeadSeabedImplAccessor.GasLiftAndTemplateConditions.cs.
     internal static partial class StarfishSeabed
     {
         internal static partial class Entities

@@ -2855,7 +2855,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string StarfishBubblepointSatGasId_mfF1eNQblXzFymzjQ9cCfznOdYNvrZmJCOzPTuEYsrcHu = "StarfishBubblepointSatGasId_mfF1eNQblXzFymzjQ9cCfznOdYNvrZmJCOzPTuEYsrcHu";
     }
 
-    // Used in WellHeadSeabedImplAccessor.4.cs.
+    // Used in WellHeadSeabedImplAccessor.BoreholesToGasFlowRateConditions.cs.
     internal static partial class Queries
     {
         internal const string ParameterKey = "ParameterKey";
@@ -3234,7 +3234,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string PERFORATION_GUN_TABLE = "PERFORATION_GUN_TABLE";
     }
 
-    // Used in WellHeadSeabedImplAccessor.10.cs.
+    // Used in WellHeadSeabedImplAccessor.TubingAndWellheadConditions.cs.
     internal static partial class SeabedTestRackInstanceDataSpecAdapter
     {
         internal const string SDS_ENTITY_NAME = "SDS_ENTITY_NAME";
@@ -3601,7 +3601,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string idGeothermalSurveySeabedInterface = "idGeothermalSurveySeabedInterface";
     }
 
-    // Used in WellHeadSeabedImplAccessor.6.cs.
+    // Used in WellHeadSeabedImplAccessor.ModelAndNitrogenConditions.cs.
     internal static partial class Symbols
     {
         internal const string FLUID_ID = "FLUID_ID";
@@ -3611,7 +3611,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string VALUE = "VALUE";
     }
 
-    // Used in WellHeadSeabedImplAccessor.6.cs.
+    // Used in WellHeadSeabedImplAccessor.ModelAndNitrogenConditions.cs.
     internal static partial class SymbolsILP
     {
         internal const string MODEL_OBJECT_ID = "MODEL_OBJECT_ID";
