@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string VANDUSERK2 = "VANDUSERK2";
     }
 
-    // Used in WellOptimizerOperationSeabedImplAccessor.11.cs.
+    // Used in WellOptimizerOperationSeabedImplAccessor.MakeQueryFromCriteria.cs.
     internal static partial class AttributeTypes
     {
         internal const string accelerateBranchConstraints = "accelerateBranchConstraints";
@@ -1446,7 +1446,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string FETKOVITCH_EQUATION_MODEL = "FETKOVITCH_EQUATION_MODEL";
     }
 
-    // Used in BoundaryPairSeabedImplAccessor.cs, WellOptimizerOperationSeabedImplAccessor.11.cs.
+    // Used in BoundaryPairSeabedImplAccessor.cs, WellOptimizerOperationSeabedImplAccessor.MakeQueryFromCriteria.cs.
     internal static partial class EntityTypes
     {
         internal const string MainLoopBundleBoundaryPair = "MainLoopBundleBoundaryPair";
@@ -2881,7 +2881,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Unknown = "Unknown";
     }
 
-    // Used in ESPMotorCoefficientSeabedImpl.cs, FlowlineSeabedImplAccessor.10.cs, WellOptimizerOperationSeabedImplAccessor.2.cs.
+    // Used in ESPMotorCoefficientSeabedImpl.cs, FlowlineSeabedImplAccessor.10.cs, WellOptimizerOperationSeabedImplAccessor.ImplLifecycle.cs.
     internal static partial class QueryParameterNames
     {
         internal const string ENTITY_ID = "ENTITY_ID";
@@ -3700,7 +3700,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string T1 = "T1";
     }
 
-    // Used in CompressorCatalogDataSeabedImpl.cs, WellOptimizerOperationSeabedImplAccessor.11.cs.
+    // Used in CompressorCatalogDataSeabedImpl.cs, WellOptimizerOperationSeabedImplAccessor.MakeQueryFromCriteria.cs.
     internal static partial class Tables
     {
         internal const string COMPRESSOR_CATALOG_DATA = "COMPRESSOR_CATALOG_DATA";
