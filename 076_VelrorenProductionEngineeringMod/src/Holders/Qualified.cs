@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model
         }
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.6.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.BelowBbpGasZAndLiveOilViscosityConditions.cs.
     internal static partial class Standard
     {
         internal static partial class Tables
@@ -133,7 +133,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Odt.OdtToolkit
 
 namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common
 {
-    // Used in SinglePointCalibrationSeabedImplAccessor.17.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.MakeQueryFromCriteria.cs.
     internal static partial class AbstractEntity
     {
         internal const string TypeAttrib = "TypeAttrib";
@@ -356,13 +356,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         internal const string ESP_Frequency = "ESP_Frequency";
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.12.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.GorFactorConditionFromExecutionLog.cs.
     internal static partial class EntityName
     {
         internal const string ExecutionLogRecord = "ExecutionLogRecord";
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.12.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.GorFactorConditionFromExecutionLog.cs.
     internal static partial class Key
     {
         internal const string Id = "Id";
@@ -407,7 +407,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain.Properties
         internal const string Temperature = "Temperature";
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.12.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.GorFactorConditionFromExecutionLog.cs.
     internal static partial class VariableName
     {
         internal const string IdExecutionLogRecordRelation = "IdExecutionLogRecordRelation";

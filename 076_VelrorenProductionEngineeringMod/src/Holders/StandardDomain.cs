@@ -493,7 +493,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string OptionTable = "OptionTable";
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.7.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.BelowBbpOfvfAndTypeConditions.cs.
     internal static partial class CalibrationPointSchema
     {
         internal const string CalibrationPointOrdinalAttributeTag = "CalibrationPointOrdinalAttributeTag";
@@ -1222,7 +1222,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string GRAVELPACKPERMEABILITY = "GRAVELPACKPERMEABILITY";
     }
 
-    // Used in ModelSeabedImplAccessor.WindSpeedConditionsAndPrimaryKey.cs, SinglePointCalibrationSeabedImplAccessor.4.cs.
+    // Used in ModelSeabedImplAccessor.WindSpeedConditionsAndPrimaryKey.cs, SinglePointCalibrationSeabedImplAccessor.AboveBbpOfvfAndTypeConditions.cs.
     internal static partial class DomainConstants
     {
         internal static partial class ModelConstants
@@ -1405,7 +1405,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string TABLE_ID = "TABLE_ID";
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.7.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.BelowBbpOfvfAndTypeConditions.cs.
     internal static partial class EntityNameConstants
     {
         internal const string CalibrationPointEntity = "CalibrationPointEntity";
@@ -1428,7 +1428,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string elem_COMPLETION_MODEL = "elem_COMPLETION_MODEL";
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.7.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.BelowBbpOfvfAndTypeConditions.cs.
     internal static partial class EntityRelationshipNameConstants
     {
         internal const string BlackOilCalibrationCalibrationPointAssociation = "BlackOilCalibrationCalibrationPointAssociation";
@@ -1632,7 +1632,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string UpdateUserPropertyName = "UpdateUserPropertyName";
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.9.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.DeadOilViscosityConditions.cs.
     internal static partial class Hootivity_Base
     {
         internal const string ___JARL______ = "___JARL______";
@@ -3855,7 +3855,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in SinglePointCalibrationSeabedImplAccessor.3.cs.
+    // Used in SinglePointCalibrationSeabedImplAccessor.AboveBbpCompressibilityAndDensityConditions.cs.
     internal static partial class WellboreModelConstants
     {
         internal const string AboveBBPCompressibilityAttribute = "AboveBBPCompressibilityAttribute";
