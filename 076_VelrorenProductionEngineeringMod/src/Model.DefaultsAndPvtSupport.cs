@@ -530,11 +530,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return FluidType == FluidMode.fluidCompositional || FluidType == FluidMode.fluidMFL;
         }
 
-        private static readonly object foijid_2zuur6tjja_ltv2kh7 = new object();
+        private static readonly object compositionalSupportLock = new object();
 
         public static void EnableCompositionalSupport()
         {
-            lock (foijid_2zuur6tjja_ltv2kh7)
+            lock (compositionalSupportLock)
             {
                 /* Only need to enable binding path once */
                 if (!zz78z9h76cfb5uc54mu5cqxb_4h7)

@@ -23,7 +23,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("")]
         public RiskIndexLimits ErosionLimits {
             get {
-                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ohpt.ErosionLimits);
+                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ModelImpl.ErosionLimits);
             }
             set {
                 // The write-access check runs before the assignment, so the engine-side field is
@@ -33,27 +33,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 // The explicit interface cast throws InvalidCastException if ToImpl yields an
                 // object that does not implement IImplRiskIndexLimits. A null result passes
                 // through the cast as null.
-                ohpt.ErosionLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
+                ModelImpl.ErosionLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
             }
         }
         [Description("")]
         public FluidPackageType FluidPackage {
             get {
-                return ohpt.FluidPackage;
+                return ModelImpl.FluidPackage;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.FluidPackage = value;
+                ModelImpl.FluidPackage = value;
             }
         }
         [Description("Fluid Type")]
         public FluidMode FluidType {
             get {
-                return ohpt.FluidType;
+                return ModelImpl.FluidType;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.FluidType = value;
+                ModelImpl.FluidType = value;
             }
         }
         /// <summary>
@@ -65,51 +65,51 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("Geothermal Gradient")]
         public double GeothermalGradient {
             get {
-                return ohpt.GeothermalGradient;
+                return ModelImpl.GeothermalGradient;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.GeothermalGradient = value;
+                ModelImpl.GeothermalGradient = value;
             }
         }
         [Description("")]
         public GISSettings GISSettings {
             get {
-                return FacadeAccessor.Host.Admin.ToFacade<GISSettings>(ohpt.GISSettings);
+                return FacadeAccessor.Host.Admin.ToFacade<GISSettings>(ModelImpl.GISSettings);
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.GISSettings = (IImplGISSettings)FacadeAccessor.Host.Admin.ToImpl(value);
+                ModelImpl.GISSettings = (IImplGISSettings)FacadeAccessor.Host.Admin.ToImpl(value);
             }
         }
         [Description("")]
         public RiskIndexLimits MAOPLimits {
             get {
-                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ohpt.MAOPLimits);
+                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ModelImpl.MAOPLimits);
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.MAOPLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
+                ModelImpl.MAOPLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
             }
         }
         [Description("Name")]
         public string Name {
             get {
-                return ohpt.Name;
+                return ModelImpl.Name;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.Name = value;
+                ModelImpl.Name = value;
             }
         }
         [Description("Network Bottom Keywords")]
         public string NetBottomKeywords {
             get {
-                return ohpt.NetBottomKeywords;
+                return ModelImpl.NetBottomKeywords;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.NetBottomKeywords = value;
+                ModelImpl.NetBottomKeywords = value;
             }
         }
         /// <summary>
@@ -120,21 +120,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Validator(GreaterThan = 0d)]
         public int NetMaxIterations {
             get {
-                return ohpt.NetMaxIterations;
+                return ModelImpl.NetMaxIterations;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.NetMaxIterations = value;
+                ModelImpl.NetMaxIterations = value;
             }
         }
         [Description("Solver for network simulation")]
         public NetSolver NetSolver {
             get {
-                return ohpt.NetSolver;
+                return ModelImpl.NetSolver;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.NetSolver = value;
+                ModelImpl.NetSolver = value;
             }
         }
         /// <summary>
@@ -147,21 +147,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Validator(GreaterThan = 0d, LessThanOrEqualTo = 100d)]
         public double NetTolerance {
             get {
-                return ohpt.NetTolerance;
+                return ModelImpl.NetTolerance;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.NetTolerance = value;
+                ModelImpl.NetTolerance = value;
             }
         }
         [Description("Network Top Keywords")]
         public string NetTopKeywords {
             get {
-                return ohpt.NetTopKeywords;
+                return ModelImpl.NetTopKeywords;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.NetTopKeywords = value;
+                ModelImpl.NetTopKeywords = value;
             }
         }
         /// <summary>
@@ -177,184 +177,184 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         [Description("")]
         public OptionCollection Options {
             get {
-                return FacadeAccessor.Host.Admin.ToFacade<OptionCollection>(ohpt.Options);
+                return FacadeAccessor.Host.Admin.ToFacade<OptionCollection>(ModelImpl.Options);
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.Options = (IImplOptionCollection)FacadeAccessor.Host.Admin.ToImpl(value);
+                ModelImpl.Options = (IImplOptionCollection)FacadeAccessor.Host.Admin.ToImpl(value);
             }
         }
         [Description("Salinity Model (None, Ion Concentration or TDS)")]
         public SalinityModelType SalinityModelType {
             get {
-                return ohpt.SalinityModelType;
+                return ModelImpl.SalinityModelType;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.SalinityModelType = value;
+                ModelImpl.SalinityModelType = value;
             }
         }
         [Description("Seawater Gradient Table")]
         public SeaWaterGradient SeaWaterGradientType {
             get {
-                return ohpt.SeaWaterGradientType;
+                return ModelImpl.SeaWaterGradientType;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.SeaWaterGradientType = value;
+                ModelImpl.SeaWaterGradientType = value;
             }
         }
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Temperature")]
         [Description("Seawater Surface Temperature")]
         public double SeawaterSurfaceTemperature {
             get {
-                return ohpt.SeawaterSurfaceTemperature;
+                return ModelImpl.SeawaterSurfaceTemperature;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.SeawaterSurfaceTemperature = value;
+                ModelImpl.SeawaterSurfaceTemperature = value;
             }
         }
         [Description("")]
         public bool ShowAllComponents {
             get {
-                return ohpt.ShowAllComponents;
+                return ModelImpl.ShowAllComponents;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.ShowAllComponents = value;
+                ModelImpl.ShowAllComponents = value;
             }
         }
         [Description("Single Branch Keywords")]
         public string SingleBranchKeywords {
             get {
-                return ohpt.SingleBranchKeywords;
+                return ModelImpl.SingleBranchKeywords;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.SingleBranchKeywords = value;
+                ModelImpl.SingleBranchKeywords = value;
             }
         }
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Thermal_Conductivity")]
         [Description("Soil Conductivity")]
         public double SoilConductivity {
             get {
-                return ohpt.SoilConductivity;
+                return ModelImpl.SoilConductivity;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.SoilConductivity = value;
+                ModelImpl.SoilConductivity = value;
             }
         }
         [Description("Soil Type")]
         public SoilType SoilType {
             get {
-                return ohpt.SoilType;
+                return ModelImpl.SoilType;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.SoilType = value;
+                ModelImpl.SoilType = value;
             }
         }
         [Description("")]
         public ThermalCoefficientsMethod ThermalCoefficientsCorrelation {
             get {
-                return ohpt.ThermalCoefficientsCorrelation;
+                return ModelImpl.ThermalCoefficientsCorrelation;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.ThermalCoefficientsCorrelation = value;
+                ModelImpl.ThermalCoefficientsCorrelation = value;
             }
         }
         [Description("")]
         public RiskIndexLimits TpaCorrosionLimits {
             get {
-                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ohpt.TpaCorrosionLimits);
+                return FacadeAccessor.Host.Admin.ToFacade<RiskIndexLimits>(ModelImpl.TpaCorrosionLimits);
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.TpaCorrosionLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
+                ModelImpl.TpaCorrosionLimits = (IImplRiskIndexLimits)FacadeAccessor.Host.Admin.ToImpl(value);
             }
         }
         [Description("")]
         public UnitSet UnitSet {
             get {
-                return FacadeAccessor.Host.Admin.ToFacade<UnitSet>(ohpt.UnitSet);
+                return FacadeAccessor.Host.Admin.ToFacade<UnitSet>(ModelImpl.UnitSet);
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.UnitSet = (IImplUnitSet)FacadeAccessor.Host.Admin.ToImpl(value);
+                ModelImpl.UnitSet = (IImplUnitSet)FacadeAccessor.Host.Admin.ToImpl(value);
             }
         }
         [Description("")]
         public bool UserDefinedBICs {
             get {
-                return ohpt.UserDefinedBICs;
+                return ModelImpl.UserDefinedBICs;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.UserDefinedBICs = value;
+                ModelImpl.UserDefinedBICs = value;
             }
         }
         [Description("")]
         public UserProfile UserProfileObject {
             get {
-                return FacadeAccessor.Host.Admin.ToFacade<UserProfile>(ohpt.UserProfileObject);
+                return FacadeAccessor.Host.Admin.ToFacade<UserProfile>(ModelImpl.UserProfileObject);
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.UserProfileObject = (IImplUserProfile)FacadeAccessor.Host.Admin.ToImpl(value);
+                ModelImpl.UserProfileObject = (IImplUserProfile)FacadeAccessor.Host.Admin.ToImpl(value);
             }
         }
         [Description("")]
         public bool UseVPCForGasLift {
             get {
-                return ohpt.UseVPCForGasLift;
+                return ModelImpl.UseVPCForGasLift;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.UseVPCForGasLift = value;
+                ModelImpl.UseVPCForGasLift = value;
             }
         }
         [Description("Wells offline option")]
         public UseWellCurves UseWellCurves {
             get {
-                return ohpt.UseWellCurves;
+                return ModelImpl.UseWellCurves;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.UseWellCurves = value;
+                ModelImpl.UseWellCurves = value;
             }
         }
         [Description("")]
         public ViscosityMethod ViscosityCorrelation {
             get {
-                return ohpt.ViscosityCorrelation;
+                return ModelImpl.ViscosityCorrelation;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.ViscosityCorrelation = value;
+                ModelImpl.ViscosityCorrelation = value;
             }
         }
         [Description("")]
         public VolShiftPropMethod VolumeShiftCorrelation {
             get {
-                return ohpt.VolumeShiftCorrelation;
+                return ModelImpl.VolumeShiftCorrelation;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.VolumeShiftCorrelation = value;
+                ModelImpl.VolumeShiftCorrelation = value;
             }
         }
         [global::Velroren.Production.Engineering.Model.Infrastructure.Hosting.UnitMeasurement("Velocity")]
         [Description("Wind Speed")]
         public double WindSpeed {
             get {
-                return ohpt.WindSpeed;
+                return ModelImpl.WindSpeed;
             }
             set {
                 Util.WriteAccess(this);
-                ohpt.WindSpeed = value;
+                ModelImpl.WindSpeed = value;
             }
         }
         /// <summary>

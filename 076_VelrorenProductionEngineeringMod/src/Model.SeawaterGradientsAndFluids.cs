@@ -93,10 +93,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
         }
 
-        private RiskLimitsValidationHelper uk3gtdnb7jie8cw2qmh3eeuo => new RiskLimitsValidationHelper(this, ErosionLimits, PipelineIntegrityType.Erosion);
-        private RiskLimitsValidationHelper i9jnmj0f8c75e7zb0dxqrt76bc09q => new RiskLimitsValidationHelper(this, TpaCorrosionLimits, PipelineIntegrityType.Corrosion);
-        private RiskLimitsValidationHelper qchkape1sljlsz51fm21p_as71 => new RiskLimitsValidationHelper(this, CorrosionLimits, PipelineIntegrityType.Corrosion);
-        private RiskLimitsValidationHelper wfl_o6nkmr8bicsfd6a01 => new RiskLimitsValidationHelper(this, MAOPLimits, PipelineIntegrityType.MAOP);
+        private RiskLimitsValidationHelper erosionLimitsValidationHelper => new RiskLimitsValidationHelper(this, ErosionLimits, PipelineIntegrityType.Erosion);
+        private RiskLimitsValidationHelper tpaCorrosionLimitsValidationHelper => new RiskLimitsValidationHelper(this, TpaCorrosionLimits, PipelineIntegrityType.Corrosion);
+        private RiskLimitsValidationHelper corrosionLimitsValidationHelper => new RiskLimitsValidationHelper(this, CorrosionLimits, PipelineIntegrityType.Corrosion);
+        private RiskLimitsValidationHelper maopLimitsValidationHelper => new RiskLimitsValidationHelper(this, MAOPLimits, PipelineIntegrityType.MAOP);
 
         public void AddRiskLimitsValidations(ConcurrentDictionary<ValidationIssueKey, ValidationIssue> issues)
         {
@@ -108,10 +108,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     issueList.TryAdd(key, issue);
                 }
             }
-            Push(issues, this.uk3gtdnb7jie8cw2qmh3eeuo.GetIssues());
-            Push(issues, this.CorrosionModel == CorrosionModel.Tpa ? this.i9jnmj0f8c75e7zb0dxqrt76bc09q.GetIssues() :
-                this.qchkape1sljlsz51fm21p_as71.GetIssues());
-            Push(issues, this.wfl_o6nkmr8bicsfd6a01.GetIssues());
+            Push(issues, this.erosionLimitsValidationHelper.GetIssues());
+            Push(issues, this.CorrosionModel == CorrosionModel.Tpa ? this.tpaCorrosionLimitsValidationHelper.GetIssues() :
+                this.corrosionLimitsValidationHelper.GetIssues());
+            Push(issues, this.maopLimitsValidationHelper.GetIssues());
         }
 
         public void InitializeOptimizerCategories()

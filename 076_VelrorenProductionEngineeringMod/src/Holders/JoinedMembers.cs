@@ -8,11 +8,4 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         // gives it; GLDipOperation computes it as EffectiveSpecificGravity.
         public double SG => EffectiveSpecificGravity;
     }
-
-    public partial class Model
-    {
-        // Model.PropertiesErosionToWindSpeed.cs reads the model's implementation object under this (scrambled) name; Model.ConstructionAndFluidPackage.cs
-        // holds it as ModelImpl.
-        private IImplModel ohpt => ModelImpl;
-    }
 }
