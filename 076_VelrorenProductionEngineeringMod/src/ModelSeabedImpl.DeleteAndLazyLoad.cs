@@ -274,7 +274,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			if (foreignKeyVal == DBNull.Value) { results = null; }
 			else
 			{ var sq = SelectQueryModelFluidBinaryCoefficient(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); var addToContext = !OI.IsNew; results = QueryEntities<IImplFluidBinaryCoefficient>((ISimpleTableReference)sq.TableReference, sq, addToContext, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadFluidBinaryCoefficientsCore"))); results.CacheState = CollectionCacheState.ForeignKeyOnly; }
-			this.SubscribeToObjectDeleted(results, this, gi9al482_kjtc3ven81ir9_2wbawwa63mflzhd22z);
+			this.SubscribeToObjectDeleted(results, this, DispatchFluidBinaryCoefficientsDeleted);
 			return results;
 		}
 
@@ -285,7 +285,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			IImplDeWaardCorrosionModel result = null; object foreignKeyVal = DBNull.Value; var OI = this.GetRootPart(EntityCreateOption.DontCreate); if (OI != null) { foreignKeyVal = ((IDictionaryObject)OI).Get("DeWaardCorrosionModelUID"); }
 			if (foreignKeyVal != DBNull.Value) { ISelectQuery sq = null; sq = SelectQueryModelDeWaardCorrosionModel(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); result = result ?? this.QueryEntity<IImplDeWaardCorrosionModel>((ISimpleTableReference)sq.TableReference, sq, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadDeWaardCorrosionModel"))); }
-			this.SubscribeToObjectDeleted(result, this, msplxh6om8bm2tkr3_6jz2wdjsmi2nsob4j1xf3tyuz0roeb0g1b);
+			this.SubscribeToObjectDeleted(result, this, DispatchDeWaardCorrosionModelDeleted);
 			return result;
 		}
 
@@ -294,7 +294,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			IImplFlowCorrelation result = null; object foreignKeyVal = DBNull.Value; var OI = this.GetRootPart(EntityCreateOption.DontCreate); if (OI != null) { foreignKeyVal = ((IDictionaryObject)OI).Get("FlowCorrelationUID"); }
 			if (foreignKeyVal != DBNull.Value) { ISelectQuery sq = null; sq = SelectQueryModelFlowCorrelation(this.OdtDataSource.StarfishMetaModel, StarfishQueryFactory); result = result ?? this.QueryEntity<IImplFlowCorrelation>((ISimpleTableReference)sq.TableReference, sq, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(foreignKeyVal, QueryDataTypes.INTEGER, "ModelSeabedImpl.LoadFlowCorrelation"))); }
-			this.SubscribeToObjectDeleted(result, this, bmdoftkzo_rvisoz7xze69wlelviyzuyf7dg2kobzre5dl);
+			this.SubscribeToObjectDeleted(result, this, DispatchFlowCorrelationDeleted);
 			return result;
 		}
 

@@ -40,7 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 returnValue = this.QueryEntity<IImplGISSettings>((ISimpleTableReference)query.TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(childEntityKey, QueryDataTypes.INTEGER, CommonConstants.PRIMARY_KEY_COLUMN_NAME)));
             }
 
-            base.SubscribeToObjectDeleted(returnValue, this, hzhxklcwc0265xcuh9ze7a63xs3r4jrg1c7);
+            base.SubscribeToObjectDeleted(returnValue, this, DispatchGisSettingsDeleted);
             return returnValue;
         }
 
@@ -66,7 +66,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 returnValue = this.QueryEntity<IImplRiskIndexLimits>((ISimpleTableReference)query.TableReference, query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(childEntityKey, QueryDataTypes.INTEGER, CommonConstants.PRIMARY_KEY_COLUMN_NAME)));
             }
 
-            base.SubscribeToObjectDeleted(returnValue, this, d19wjxcte7boc2r1inx3y3j12xceepks6f);
+            base.SubscribeToObjectDeleted(returnValue, this, DispatchRiskIndexLimits3Deleted);
             return returnValue;
         }
 
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 returnValue.CacheState = CollectionCacheState.FullyRetrieved;
             }
             
-            base.SubscribeToObjectDeleted(returnValue, this, f8bt1ured0nsg3i4t59y9i3zktiwjzxuvybd4h0);
+            base.SubscribeToObjectDeleted(returnValue, this, DispatchModelPropertyDeleted);
             return returnValue;
         }
 
@@ -134,7 +134,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 _tempObjectArray.CacheState = CollectionCacheState.FullyRetrieved;
             }
 
-            base.SubscribeToObjectDeleted(_tempObjectArray, this, fd_q8m1jbdb670qdd22qxuxib_hhyvu0);
+            base.SubscribeToObjectDeleted(_tempObjectArray, this, DispatchNetworkDeleted);
             return _tempObjectArray;
         }
 

@@ -111,12 +111,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		public virtual void UpdateCompositionalBIPsCache(IEnumerable<IImplFluidBinaryCoefficient> collection)
 		{
-			UpdateCollectionCache(compositionalBIPsCache, collection, new ObjectDeletedDispatchedHandler(gi9al482_kjtc3ven81ir9_2wbawwa63mflzhd22z));
+			UpdateCollectionCache(compositionalBIPsCache, collection, new ObjectDeletedDispatchedHandler(DispatchFluidBinaryCoefficientsDeleted));
 		}
 
 		public virtual void UpdateFluidComponentLibraryCache(IEnumerable<IImplFluidComponent> collection)
 		{
-			UpdateCollectionCache(fluidComponentsCache, collection, new ObjectDeletedDispatchedHandler(ab9ufuiviejihdlcijcw7lig832oocl5l7yvajw7qzywp));
+			UpdateCollectionCache(fluidComponentsCache, collection, new ObjectDeletedDispatchedHandler(DispatchFluidComponentsDeleted));
 		}
 	}
 }

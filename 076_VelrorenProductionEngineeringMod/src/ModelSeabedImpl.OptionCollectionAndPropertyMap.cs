@@ -45,7 +45,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			}			
 			
 			
-			SubscribeToObjectDeleted(optionCollection_Seabed_0,this,l0ot483pyypv3omxuysfz63v4i7k4sv);
+			SubscribeToObjectDeleted(optionCollection_Seabed_0,this,DispatchOptionCollectionDeleted);
 			
 			return optionCollection_Seabed_0;
 		}	

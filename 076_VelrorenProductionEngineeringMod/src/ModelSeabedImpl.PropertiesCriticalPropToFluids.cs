@@ -75,7 +75,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultDeWaardCorrosionModel)
             {
                var previous = DefaultDeWaardCorrosionModel;
-               SubscribeToObjectDeleted(value, this, msplxh6om8bm2tkr3_6jz2wdjsmi2nsob4j1xf3tyuz0roeb0g1b);
+               SubscribeToObjectDeleted(value, this, DispatchDeWaardCorrosionModelDeleted);
                this.deWaardCorrosionModelCache.Uncache();
                if ((object)value != null && value.IsGood && ((DeWaardCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
@@ -131,7 +131,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultFlowCorrelation)
             {
                var previous = DefaultFlowCorrelation;
-               SubscribeToObjectDeleted(value, this, bmdoftkzo_rvisoz7xze69wlelviyzuyf7dg2kobzre5dl);
+               SubscribeToObjectDeleted(value, this, DispatchFlowCorrelationDeleted);
                this.flowCorrelationCache.Uncache();
                if ((object)value != null && value.IsGood && ((FlowCorrelationSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
@@ -160,7 +160,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultHeatTransferOptions)
             {
                var previous = DefaultHeatTransferOptions;
-               SubscribeToObjectDeleted(value, this, hub3peu3qg5f7idlt_4kow4yco14dxk56je_x_0dxr4o858pan);
+               SubscribeToObjectDeleted(value, this, DispatchHeatTransferOptionsDeleted);
                this.heatTransferOptionsCache.Uncache();
                if ((object)value != null && value.IsGood && ((HeatTransferOptionsSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
@@ -189,7 +189,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultMAOPModel)
             {
                var previous = DefaultMAOPModel;
-               SubscribeToObjectDeleted(value, this, xdh8xr24nj7eo31czwz1hhw3e425vgbcsae4vu_j);
+               SubscribeToObjectDeleted(value, this, DispatchMaopModelDeleted);
                this.maopModelCache.Uncache();
                if ((object)value != null && value.IsGood && ((MAOPModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
@@ -218,7 +218,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != DefaultTpaCorrosionModel)
             {
                var previous = DefaultTpaCorrosionModel;
-               SubscribeToObjectDeleted(value, this, qfdzrrd1r20kwfyw1ownae3ihk7xz921t9smd81gjbpmsp5q);
+               SubscribeToObjectDeleted(value, this, DispatchTpaCorrosionModelDeleted);
                this.tpaCorrosionModelCache.Uncache();
                if ((object)value != null && value.IsGood && ((TpaCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {
@@ -315,7 +315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if ((object)value == null || value != ErosionLimits)
             {
                var previous = ErosionLimits;
-               SubscribeToObjectDeleted(value, this, wxcfmk54x929hwzumwxwdkk9dvk0xzdz8h8ph);
+               SubscribeToObjectDeleted(value, this, DispatchRiskIndexLimits2Deleted);
                this.secondRiskIndexLimitsCache.Uncache();
                if ((object)value != null && value.IsGood && ((RiskIndexLimitsSeabedImpl)value).GetRootPart(EntityCreateOption.Required) != null)
                {

@@ -77,7 +77,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
         if (value == null || value != GISSettings)
         {
           IImplGISSettings oldValue = GISSettings;
-          SubscribeToObjectDeleted(value, this, hzhxklcwc0265xcuh9ze7a63xs3r4jrg1c7);
+          SubscribeToObjectDeleted(value, this, DispatchGisSettingsDeleted);
           gisSettingsCache.Uncache();
           if (value != null && value.IsGood && ((GISSettingsSeabedImpl)value).GetRootPart() != null)
           {
@@ -119,7 +119,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
         if (value == null || value != MAOPLimits)
         {
           IImplRiskIndexLimits oldValue = MAOPLimits;
-          SubscribeToObjectDeleted(value, this, d19wjxcte7boc2r1inx3y3j12xceepks6f);
+          SubscribeToObjectDeleted(value, this, DispatchRiskIndexLimits3Deleted);
           thirdRiskIndexLimitsCache.Uncache();
           if (value != null && value.IsGood && ((RiskIndexLimitsSeabedImpl)value).GetRootPart() != null)
           {
@@ -268,7 +268,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
         if (value == null || value != Options)
         {
           IImplOptionCollection oldValue = Options;
-          SubscribeToObjectDeleted(value, this, l0ot483pyypv3omxuysfz63v4i7k4sv);
+          SubscribeToObjectDeleted(value, this, DispatchOptionCollectionDeleted);
           optionCollectionCache.Uncache();
           if (value != null && value.IsGood && ((OptionCollectionSeabedImpl)value).GetRootPart() != null)
           {
@@ -461,7 +461,7 @@ public partial class ModelSeabedImpl : ModelItemSeabedImpl, IImplModel
         if (value == null || value != TpaCorrosionLimits)
         {
           IImplRiskIndexLimits oldValue = TpaCorrosionLimits;
-          SubscribeToObjectDeleted(value, this, og6rs8v89541arcihzhqpf0hqttc72e4hf886ne49f);
+          SubscribeToObjectDeleted(value, this, DispatchRiskIndexLimits4Deleted);
           fourthRiskIndexLimitsCache.Uncache();
           if (value != null && value.IsGood && ((RiskIndexLimitsSeabedImpl)value).GetRootPart() != null)
           {

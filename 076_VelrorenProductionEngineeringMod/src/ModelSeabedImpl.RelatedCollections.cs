@@ -41,7 +41,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(value, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr(@"", 40227))));
                 }
             }
-            SubscribeToObjectDeleted(result, this, hub3peu3qg5f7idlt_4kow4yco14dxk56je_x_0dxr4o858pan);
+            SubscribeToObjectDeleted(result, this, DispatchHeatTransferOptionsDeleted);
             return result;
         }
 
@@ -69,7 +69,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            SubscribeToObjectDeleted(result, this, xdh8xr24nj7eo31czwz1hhw3e425vgbcsae4vu_j);
+            SubscribeToObjectDeleted(result, this, DispatchMaopModelDeleted);
             return result;
         }
 
@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(value, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr(@"", 40227))));
                 }
             }
-            SubscribeToObjectDeleted(result, this, qfdzrrd1r20kwfyw1ownae3ihk7xz921t9smd81gjbpmsp5q);
+            SubscribeToObjectDeleted(result, this, DispatchTpaCorrosionModelDeleted);
             return result;
         }
 
@@ -123,7 +123,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(value, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr(@"", 40227))));
                 }
             }
-            SubscribeToObjectDeleted(result, this, taz86h4hlo03k15vxso2txtas9dw68znz022w08);
+            SubscribeToObjectDeleted(result, this, DispatchRiskIndexLimits1Deleted);
             return result;
         }
 
@@ -157,7 +157,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 result.CacheState = CollectionCacheState.Loaded;
             }
 
-            SubscribeToObjectDeleted<IImplFluidComponent>(result, this, ab9ufuiviejihdlcijcw7lig832oocl5l7yvajw7qzywp);
+            SubscribeToObjectDeleted<IImplFluidComponent>(result, this, DispatchFluidComponentsDeleted);
 
             return result;
         }
@@ -319,7 +319,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 result.CacheState = CollectionCacheState.Loaded;
             }
-            SubscribeToObjectDeleted<IImplFluid>(result, this, rc9n1b4feiu1g3mat5fq1a_yofb_vd);
+            SubscribeToObjectDeleted<IImplFluid>(result, this, DispatchFluidsDeleted);
             return result;
         }
 
@@ -353,7 +353,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 result.CacheState = CollectionCacheState.Loaded;
             }
 
-            SubscribeToObjectDeleted<IImplGISBookmark>(result, this, rq6arl6i2f3crbp1ezndpgbevf_te78l_ia7);
+            SubscribeToObjectDeleted<IImplGISBookmark>(result, this, DispatchGisBookmarkDeleted);
 
             return result;
         }
@@ -387,7 +387,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((int)rValue, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr(@"", 40227))));
                 result.CacheState = CollectionCacheState.Loaded;
             }
-            SubscribeToObjectDeleted<IImplGISLayerProperty>(result, this, egqutu7o1qy8m07z5gm__s1e1j2trslo02t52b1kdz);
+            SubscribeToObjectDeleted<IImplGISLayerProperty>(result, this, DispatchGisLayerPropertyDeleted);
             return result;
         }
 

@@ -15,22 +15,22 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
         private static ISelectQuery jtlwyiywo3ji87gp514, juv25lcy3klcf_if9rk, ps5nv73lutdv3xwyn5z;
 
-        private static void qh68cbhlvuevf2wwmveoxeitxvcx545(object sender, ObjectDeletedDispatchedEventArgs e)
+        private static void DispatchUnitSetDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
             ((ModelSeabedImpl)e.TargetObject).OnUnitSetStateChanged(e.DeletedObject, null);
         }
 
-        private static void gbfq3wqr2rdn7wnlb1svkjxj_z9dj7_bmw6_z4gz9(object sender, ObjectDeletedDispatchedEventArgs e)
+        private static void DispatchUserProfileDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
             ((ModelSeabedImpl)e.TargetObject).OnUserProfileStateChanged(e.DeletedObject, null);
         }
 
-        private static void og6rs8v89541arcihzhqpf0hqttc72e4hf886ne49f(object sender, ObjectDeletedDispatchedEventArgs e)
+        private static void DispatchRiskIndexLimits4Deleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
             ((ModelSeabedImpl)e.TargetObject).OnRiskIndexLimits4StateChanged(e.DeletedObject, null);
         }
 
-        private static void dxnwjen0w59c6jfw_a44mkzjlonif2_4rvyk3(object sender, ObjectDeletedDispatchedEventArgs e)
+        private static void DispatchWellHeadDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
         {
             ((ModelSeabedImpl)e.TargetObject).OnWellHeadStateChanged(e.DeletedObject, null);
         }
@@ -59,7 +59,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 result = QueryEntity<IImplRiskIndexLimits>((ISimpleTableReference)query.TableReference, query,
                     StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(value, QueryDataTypes.INTEGER, "System.Int32")));
             }
-            SubscribeToObjectDeleted(result, this, wxcfmk54x929hwzumwxwdkk9dvk0xzdz8h8ph);
+            SubscribeToObjectDeleted(result, this, DispatchRiskIndexLimits2Deleted);
             return result;
         }
 

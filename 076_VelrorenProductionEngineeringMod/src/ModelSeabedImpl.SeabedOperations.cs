@@ -336,7 +336,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (returnCollection != null)
                 returnCollection.CacheState = CollectionCacheState.Cached;
 
-            SubscribeToObjectDeleted(returnCollection, this, b_bjfo10n27r5qnyov139db40_uv89sh9b);
+            SubscribeToObjectDeleted(returnCollection, this, DispatchOperationDeleted);
 
             return returnCollection;
         }

@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)_1_keyValue, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227))));
 			collection.CacheState = CollectionCacheState.Cached;
 			}
-			SubscribeToObjectDeleted<IImplSeawaterGeothermalSurvey>(collection, this, xf9q9wovq3dhurojv5jm1946o1vvrp3jxwoykpogpmm5fck);
+			SubscribeToObjectDeleted<IImplSeawaterGeothermalSurvey>(collection, this, DispatchSeawaterGeothermalSurveyDeleted);
 
 			 return collection;
 			#endregion // Generated code
@@ -190,7 +190,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue((int)_1_keyValue, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227))));
 			collection.CacheState = CollectionCacheState.Cached;
 			}
-			SubscribeToObjectDeleted<IImplWellHead>(collection, this, dxnwjen0w59c6jfw_a44mkzjlonif2_4rvyk3);
+			SubscribeToObjectDeleted<IImplWellHead>(collection, this, DispatchWellHeadDeleted);
 
 			 return collection;
 			#endregion // Generated code
@@ -215,7 +215,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISelectQuery query = null; query = CreateQueryRiskIndexLimitsBySeabedId(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory); if (theObject == null) { theObject = QueryEntity<IImplRiskIndexLimits>((ISimpleTableReference)query.TableReference, 
 					query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(keyValue, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227))));}
 			}
-			SubscribeToObjectDeleted(theObject, this, og6rs8v89541arcihzhqpf0hqttc72e4hf886ne49f);
+			SubscribeToObjectDeleted(theObject, this, DispatchRiskIndexLimits4Deleted);
 			
 	return theObject;
 			#endregion // Generated code
@@ -240,7 +240,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISelectQuery query = null; query = CreateQueryUnitSetBySeabedId(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory); if (theObject == null) { theObject = QueryEntity<IImplUnitSet>((ISimpleTableReference)query.TableReference, 
 					query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(keyValue, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227))));}
 			}
-			SubscribeToObjectDeleted(theObject, this, qh68cbhlvuevf2wwmveoxeitxvcx545);
+			SubscribeToObjectDeleted(theObject, this, DispatchUnitSetDeleted);
 			
 	return theObject;
 			#endregion // Generated code
@@ -265,7 +265,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISelectQuery query = null; query = CreateQueryUserProfileBySeabedId(OdtDataSource.StarfishMetaModel, AbstractDOGObject.StarfishQueryFactory); if (theObject == null) { theObject = QueryEntity<IImplUserProfile>((ISimpleTableReference)query.TableReference, 
 					query, AbstractDOGObject.StarfishQueryFactory.CreateValueOperand(AbstractDOGObject.StarfishQueryFactory.CreateDataValue(keyValue, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227))));}
 			}
-			SubscribeToObjectDeleted(theObject, this, gbfq3wqr2rdn7wnlb1svkjxj_z9dj7_bmw6_z4gz9);
+			SubscribeToObjectDeleted(theObject, this, DispatchUserProfileDeleted);
 			
 	return theObject;
 			#endregion // Generated code

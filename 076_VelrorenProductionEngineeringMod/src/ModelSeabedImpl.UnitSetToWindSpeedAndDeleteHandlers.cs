@@ -19,7 +19,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
       set {
         if (value == null || (object) value != (object) this.UnitSet) {
           IImplUnitSet unitSet = this.UnitSet;
-          this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(ModelSeabedImpl.qh68cbhlvuevf2wwmveoxeitxvcx545));
+          this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(ModelSeabedImpl.DispatchUnitSetDeleted));
           this.unitSetCache.Uncache();
           if (value != null && value.IsGood && (object) ((UnitSetSeabedImpl) value).GetRootPart(EntityCreateOption.NONE) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", (object) ((UnitSetSeabedImpl) value).GetRootPart(EntityCreateOption.NONE).GetInt(""));
@@ -47,7 +47,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
       set {
         if (value == null || (object) value != (object) this.UserProfileObject) {
           IImplUserProfile userProfileObject = this.UserProfileObject;
-          this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(ModelSeabedImpl.gbfq3wqr2rdn7wnlb1svkjxj_z9dj7_bmw6_z4gz9));
+          this.SubscribeToObjectDeleted((IDomainObjectImpl) value, (INuIdentifiable) this, new ObjectDeletedDispatchedHandler(ModelSeabedImpl.DispatchUserProfileDeleted));
           this.userProfileCache.Uncache();
           if (value != null && value.IsGood && (object) ((UserProfileSeabedImpl) value).GetRootPart(EntityCreateOption.NONE) != null)
             this.PutColumn((IDictionaryObjectEx) this.GetRootPart(EntityCreateOption.CREATE_IF_NEEDED), "", (object) ((UserProfileSeabedImpl) value).GetRootPart(EntityCreateOption.NONE).GetInt(""));
@@ -104,101 +104,101 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
       }
     }
 
-    private static void gi9al482_kjtc3ven81ir9_2wbawwa63mflzhd22z(
+    private static void DispatchFluidBinaryCoefficientsDeleted(
       object sender,
       ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).HandleFluidBinaryCoefficientsState(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void taz86h4hlo03k15vxso2txtas9dw68znz022w08(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchRiskIndexLimits1Deleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnRiskIndexLimits1StateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void msplxh6om8bm2tkr3_6jz2wdjsmi2nsob4j1xf3tyuz0roeb0g1b(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchDeWaardCorrosionModelDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnDeWaardCorrosionModelStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void bmdoftkzo_rvisoz7xze69wlelviyzuyf7dg2kobzre5dl(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchFlowCorrelationDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnFlowCorrelationStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void hub3peu3qg5f7idlt_4kow4yco14dxk56je_x_0dxr4o858pan(
+    private static void DispatchHeatTransferOptionsDeleted(
       object sender,
       ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnHeatTransferOptionsStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void xdh8xr24nj7eo31czwz1hhw3e425vgbcsae4vu_j(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchMaopModelDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnMaopModelStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void qfdzrrd1r20kwfyw1ownae3ihk7xz921t9smd81gjbpmsp5q(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchTpaCorrosionModelDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnTpaCorrosionModelStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void wxcfmk54x929hwzumwxwdkk9dvk0xzdz8h8ph(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchRiskIndexLimits2Deleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnRiskIndexLimits2StateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void ab9ufuiviejihdlcijcw7lig832oocl5l7yvajw7qzywp(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchFluidComponentsDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).HandleFluidComponentsState(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void rc9n1b4feiu1g3mat5fq1a_yofb_vd(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchFluidsDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).HandleFluidsState(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void rq6arl6i2f3crbp1ezndpgbevf_te78l_ia7(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchGisBookmarkDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnGisBookmarkStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void egqutu7o1qy8m07z5gm__s1e1j2trslo02t52b1kdz(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchGisLayerPropertyDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnGisLayerPropertyStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void hzhxklcwc0265xcuh9ze7a63xs3r4jrg1c7(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchGisSettingsDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnGisSettingsStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void d19wjxcte7boc2r1inx3y3j12xceepks6f(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchRiskIndexLimits3Deleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnRiskIndexLimits3StateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void f8bt1ured0nsg3i4t59y9i3zktiwjzxuvybd4h0(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchModelPropertyDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnModelPropertyStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void fd_q8m1jbdb670qdd22qxuxib_hhyvu0(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchNetworkDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnNetworkStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void b_bjfo10n27r5qnyov139db40_uv89sh9b(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchOperationDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnOperationStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void l0ot483pyypv3omxuysfz63v4i7k4sv(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchOptionCollectionDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnOptionCollectionStateChanged(e.DeletedObject, (EventArgs) null);
     }
 
-    private static void xf9q9wovq3dhurojv5jm1946o1vvrp3jxwoykpogpmm5fck(object sender, ObjectDeletedDispatchedEventArgs e)
+    private static void DispatchSeawaterGeothermalSurveyDeleted(object sender, ObjectDeletedDispatchedEventArgs e)
     {
       ((ModelSeabedImpl) e.TargetObject).OnSeawaterGeothermalSurveyStateChanged(e.DeletedObject, (EventArgs) null);
     }

@@ -16,42 +16,42 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			// The dispatcher passed here must be the one for fluids; passing another list's
 			// dispatcher would route this list's removal handling to the wrong place.
-			base.UpdateCollectionCache(fluidsCache, collection, rc9n1b4feiu1g3mat5fq1a_yofb_vd);
+			base.UpdateCollectionCache(fluidsCache, collection, DispatchFluidsDeleted);
 		}
 		
 		virtual public void UpdateGISBookmarksCache(System.Collections.Generic.IEnumerable<IImplGISBookmark> collection)
 		{
-			base.UpdateCollectionCache(gisBookmarksCache, collection, rq6arl6i2f3crbp1ezndpgbevf_te78l_ia7);
+			base.UpdateCollectionCache(gisBookmarksCache, collection, DispatchGisBookmarkDeleted);
 		}
 		
 		virtual public void UpdateGISLayerPropertiesCache(System.Collections.Generic.IEnumerable<IImplGISLayerProperty> collection)
 		{
-			base.UpdateCollectionCache(gisLayerPropertiesCache, collection, egqutu7o1qy8m07z5gm__s1e1j2trslo02t52b1kdz);
+			base.UpdateCollectionCache(gisLayerPropertiesCache, collection, DispatchGisLayerPropertyDeleted);
 		}
 		
 		virtual public void UpdateModelPropertiesCache(System.Collections.Generic.IEnumerable<IImplModelProperty> collection)
 		{
-			base.UpdateCollectionCache(modelPropertiesCache, collection, f8bt1ured0nsg3i4t59y9i3zktiwjzxuvybd4h0);
+			base.UpdateCollectionCache(modelPropertiesCache, collection, DispatchModelPropertyDeleted);
 		}
 		
 		virtual public void UpdateNetworksCache(System.Collections.Generic.IEnumerable<IImplNetwork> collection)
 		{
-			base.UpdateCollectionCache(networksCache, collection, fd_q8m1jbdb670qdd22qxuxib_hhyvu0);
+			base.UpdateCollectionCache(networksCache, collection, DispatchNetworkDeleted);
 		}
 		
 		virtual public void UpdateOperationsCache(System.Collections.Generic.IEnumerable<IImplOperation> collection)
 		{
-			base.UpdateCollectionCache(operationsCache, collection, b_bjfo10n27r5qnyov139db40_uv89sh9b);
+			base.UpdateCollectionCache(operationsCache, collection, DispatchOperationDeleted);
 		}
 		
 		virtual public void UpdateSeawaterGeothermalTableCache(System.Collections.Generic.IEnumerable<IImplSeawaterGeothermalSurvey> collection)
 		{
-			base.UpdateCollectionCache(seawaterGeothermalSurveysCache, collection, xf9q9wovq3dhurojv5jm1946o1vvrp3jxwoykpogpmm5fck);
+			base.UpdateCollectionCache(seawaterGeothermalSurveysCache, collection, DispatchSeawaterGeothermalSurveyDeleted);
 		}
 		
 		virtual public void UpdateTemplateWellsCache(System.Collections.Generic.IEnumerable<IImplWellHead> collection)
 		{
-			base.UpdateCollectionCache(wellHeadsCache, collection, dxnwjen0w59c6jfw_a44mkzjlonif2_4rvyk3);
+			base.UpdateCollectionCache(wellHeadsCache, collection, DispatchWellHeadDeleted);
 		}
 	}
 }

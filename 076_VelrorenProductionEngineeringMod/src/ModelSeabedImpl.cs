@@ -408,7 +408,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                             || ((object)(value) != (object)(this.CorrosionLimits)))) 
                 {
                     IImplRiskIndexLimits cachingObject = this.CorrosionLimits;
-                    this.SubscribeToObjectDeleted(value, this, new ObjectDeletedDispatchedHandler(taz86h4hlo03k15vxso2txtas9dw68znz022w08
+                    this.SubscribeToObjectDeleted(value, this, new ObjectDeletedDispatchedHandler(DispatchRiskIndexLimits1Deleted
                         ));
                     this.corrosionLimitsCache.Uncache();
                     if (((value != null) 
