@@ -69,11 +69,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 markForDeletion((IDomainObjectImpl)WellStreamOutlet);
             }
 
-            if (!ma1bolugt11.TrueForAll(LoadBoreholeCache, impl => ((BoreholeSeabedImpl)impl).CanDelete(objectsToDelete))) return false;
-            ma1bolugt11.ForEach(LoadBoreholeCache, obj => markForDeletion((IDomainObjectImpl)obj));
+            if (!boreholesCache.TrueForAll(LoadBoreholeCache, impl => ((BoreholeSeabedImpl)impl).CanDelete(objectsToDelete))) return false;
+            boreholesCache.ForEach(LoadBoreholeCache, obj => markForDeletion((IDomainObjectImpl)obj));
 
-            if (!vq7z2phq.TrueForAll(LoadFluidCache, impl => ((FluidSeabedImpl)impl).CanDelete(objectsToDelete))) return false;
-            vq7z2phq.ForEach(LoadFluidCache, obj => markForDeletion((IDomainObjectImpl)obj));
+            if (!fluidsCache.TrueForAll(LoadFluidCache, impl => ((FluidSeabedImpl)impl).CanDelete(objectsToDelete))) return false;
+            fluidsCache.ForEach(LoadFluidCache, obj => markForDeletion((IDomainObjectImpl)obj));
 
             return base.CanDelete(objectsToDelete);
         }

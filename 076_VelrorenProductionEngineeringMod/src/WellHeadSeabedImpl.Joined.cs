@@ -14,20 +14,20 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public partial class WellHeadSeabedImpl
     {
-        private static IDictionary<string, IDictionary<string, IList<string>>> kkwbk6f5wihdz7wv2aihxv1v6w3pvvizlyu;
+        private static IDictionary<string, IDictionary<string, IList<string>>> s_partToAttributePropertyPairsMap;
 
-        private readonly CacheReference<IImplModel> fo6t_hr = new CacheReference<IImplModel>();
-        private readonly CacheReference<IImplFlowCorrelation> bn_ri5jvgkwuzqv0c2_19 = new CacheReference<IImplFlowCorrelation>();
-        private readonly CacheReference<IImplDeWaardCorrosionModel> lfsqlecpcir_4p84xmr0z63aq_7ceda = new CacheReference<IImplDeWaardCorrosionModel>();
-        private readonly CacheReference<IImplTpaCorrosionModel> dc9fc6yhbjhjcnj5a0c39zw9xpo = new CacheReference<IImplTpaCorrosionModel>();
-        private readonly CacheReference<IImplHeatTransferOptions> ywcvapxuj_ght976s8bw1krqj = new CacheReference<IImplHeatTransferOptions>();
-        private readonly CacheReference<IImplEquipment> jreizh03_qr9rtj3n03sh = new CacheReference<IImplEquipment>();
-        private readonly CacheReference<IImplSource> ufo8rke49pule23hot = new CacheReference<IImplSource>();
-        private readonly CacheReference<IImplBlackOilFluid> hkwgwrumc0xph4ioyxyipqb3q = new CacheReference<IImplBlackOilFluid>();
-        private readonly CacheReference<IImplCompositionalFluid> g2m_x695p7lqy1r2f8ibv6bkn5izyf = new CacheReference<IImplCompositionalFluid>();
-        private readonly CacheReference<IImplMFLFluid> nq8biq74tx9vcmkjgqhf = new CacheReference<IImplMFLFluid>();
-        private readonly CollectionCache<IImplBorehole> ma1bolugt11 = new CollectionCache<IImplBorehole>();
-        private readonly CollectionCache<IImplFluid> vq7z2phq = new CollectionCache<IImplFluid>();
+        private readonly CacheReference<IImplModel> modelCache = new CacheReference<IImplModel>();
+        private readonly CacheReference<IImplFlowCorrelation> flowCorrelationCache = new CacheReference<IImplFlowCorrelation>();
+        private readonly CacheReference<IImplDeWaardCorrosionModel> deWaardCorrosionModelCache = new CacheReference<IImplDeWaardCorrosionModel>();
+        private readonly CacheReference<IImplTpaCorrosionModel> tpaCorrosionModelCache = new CacheReference<IImplTpaCorrosionModel>();
+        private readonly CacheReference<IImplHeatTransferOptions> heatTransferOptionsCache = new CacheReference<IImplHeatTransferOptions>();
+        private readonly CacheReference<IImplEquipment> wellOutletEquipmentCache = new CacheReference<IImplEquipment>();
+        private readonly CacheReference<IImplSource> wellStreamOutletCache = new CacheReference<IImplSource>();
+        private readonly CacheReference<IImplBlackOilFluid> blackOilFluidCache = new CacheReference<IImplBlackOilFluid>();
+        private readonly CacheReference<IImplCompositionalFluid> compositionalFluidCache = new CacheReference<IImplCompositionalFluid>();
+        private readonly CacheReference<IImplMFLFluid> mflFluidCache = new CacheReference<IImplMFLFluid>();
+        private readonly CollectionCache<IImplBorehole> boreholesCache = new CollectionCache<IImplBorehole>();
+        private readonly CollectionCache<IImplFluid> fluidsCache = new CollectionCache<IImplFluid>();
 
         internal WellHeadSeabedImpl(OdtCacheApi cacheApiInstance, AbstractImplAccessor accessor, INuDataSource dataSource, object[] initValuePairs)
             : base(cacheApiInstance, accessor, dataSource, initValuePairs)

@@ -63,11 +63,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         public virtual void UpdateBoreholesCache(IEnumerable<IImplBorehole> collection)
         {
-            UpdateCollectionCache(ma1bolugt11, collection, DispatchObjectDeleted4);
+            UpdateCollectionCache(boreholesCache, collection, DispatchObjectDeleted4);
         }
         public virtual void UpdateFluidsCache(IEnumerable<IImplFluid> collection)
         {
-            UpdateCollectionCache(vq7z2phq, collection, DispatchObjectDeleted5);
+            UpdateCollectionCache(fluidsCache, collection, DispatchObjectDeleted5);
         }
     }
 }

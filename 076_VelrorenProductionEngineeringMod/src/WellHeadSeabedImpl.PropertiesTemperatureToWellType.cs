@@ -79,14 +79,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return jreizh03_qr9rtj3n03sh.Get(new Func<IImplEquipment>(QueryParentEquipment));
+                return wellOutletEquipmentCache.Get(new Func<IImplEquipment>(QueryParentEquipment));
             }
             set
             {
                 if (value == null || value != WellOutletEquipment)
                 {
                     SubscribeToObjectDeleted((IDomainObjectImpl)value, this, DispatchWellOutletEquipmentDeleted);
-                    jreizh03_qr9rtj3n03sh.Uncache();
+                    wellOutletEquipmentCache.Uncache();
                     if (value != null && ((IDomainObjectImpl)value).IsGood)
                     {
                         SetAssocParent(GetRootPart(EntityCreateOption.Create), ((EquipmentSeabedImpl)value).GetRootPart(EntityCreateOption.Create), JetBrains.Annotations.dh17u8.mf5ztghr("", 12024));
@@ -95,7 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     {
                         RemoveAssocParent(GetRootPart(EntityCreateOption.Create), (DataObject)null, JetBrains.Annotations.dh17u8.mf5ztghr("", 12024));
                     }
-                    jreizh03_qr9rtj3n03sh.Update(value);
+                    wellOutletEquipmentCache.Update(value);
                 }
             }
         }
@@ -105,7 +105,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                return ufo8rke49pule23hot.Get(new Func<IImplSource>(QuerySource));
+                return wellStreamOutletCache.Get(new Func<IImplSource>(QuerySource));
             }
             set
             {
@@ -113,7 +113,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     IImplSource previous = WellStreamOutlet;
                     SubscribeToObjectDeleted((IDomainObjectImpl)value, this, DispatchWellStreamOutletDeleted);
-                    ufo8rke49pule23hot.Uncache();
+                    wellStreamOutletCache.Uncache();
                     if (value != null && ((IDomainObjectImpl)value).IsGood && ((SourceSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate) != null)
                     {
                         this.PutColumn(GetRootPart(EntityCreateOption.Create), JetBrains.Annotations.dh17u8.mf5ztghr("", 23436), ((SourceSeabedImpl)value).GetRootPart(EntityCreateOption.DoNotCreate).GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)));
@@ -132,7 +132,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         ((SourceSeabedImpl)value).UncacheParent(false);
                         ((SourceSeabedImpl)value).RaiseCollectionChanged(JetBrains.Annotations.dh17u8.mf5ztghr("", 30521));
                     }
-                    ufo8rke49pule23hot.Update(value);
+                    wellStreamOutletCache.Update(value);
                 }
             }
         }

@@ -15,9 +15,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	{
 		protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap()
 		{
-			if (kkwbk6f5wihdz7wv2aihxv1v6w3pvvizlyu == null)
+			if (s_partToAttributePropertyPairsMap == null)
 			{
-				kkwbk6f5wihdz7wv2aihxv1v6w3pvvizlyu = new Dictionary<string, IDictionary<string, IList<string>>>();
+				s_partToAttributePropertyPairsMap = new Dictionary<string, IDictionary<string, IList<string>>>();
 				Dictionary<string, IList<string>> dictionary = new Dictionary<string, IList<string>>(52);
 				dictionary.Add(dh17u8.mf5ztghr("", 38253), new string[1]
 				{
@@ -227,9 +227,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				{
 					dh17u8.mf5ztghr("", 62833)
 				});
-				kkwbk6f5wihdz7wv2aihxv1v6w3pvvizlyu.Add(string.Empty, dictionary);
+				s_partToAttributePropertyPairsMap.Add(string.Empty, dictionary);
 			}
-			return kkwbk6f5wihdz7wv2aihxv1v6w3pvvizlyu;
+			return s_partToAttributePropertyPairsMap;
 		}
 
 		private IImplEquipment QueryParentEquipment()
@@ -292,27 +292,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheBlackOilFluid(bool isDeleting)
 		{
-			hkwgwrumc0xph4ioyxyipqb3q.Uncache();
+			blackOilFluidCache.Uncache();
 		}
 
 		internal void UncacheCompositionalFluid(bool isDeleting)
 		{
-			g2m_x695p7lqy1r2f8ibv6bkn5izyf.Uncache();
+			compositionalFluidCache.Uncache();
 		}
 
 		internal void UncacheMFLFluid(bool isDeleting)
 		{
-			nq8biq74tx9vcmkjgqhf.Uncache();
+			mflFluidCache.Uncache();
 		}
 
 		internal void UncacheBoreholes(bool isDeleting)
 		{
-			ma1bolugt11.Uncache();
+			boreholesCache.Uncache();
 		}
 
 		internal void UncacheFluids(bool isDeleting)
 		{
-			vq7z2phq.Uncache();
+			fluidsCache.Uncache();
 		}
 
 		private void OnModelDeleted(object sender, EventArgs e)
@@ -326,7 +326,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheModel(bool isDeleting)
 		{
-			fo6t_hr.Uncache();
+			modelCache.Uncache();
 		}
 
 		private void OnFlowCorrelationDeleted(object sender, EventArgs e)
@@ -340,7 +340,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheFlowCorrelation(bool isDeleting)
 		{
-			bn_ri5jvgkwuzqv0c2_19.Uncache();
+			flowCorrelationCache.Uncache();
 		}
 
 		private void OnDeWaardCorrosionModelDeleted(object sender, EventArgs e)
@@ -354,7 +354,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheDeWaardCorrosionModel(bool isDeleting)
 		{
-			lfsqlecpcir_4p84xmr0z63aq_7ceda.Uncache();
+			deWaardCorrosionModelCache.Uncache();
 		}
 
 		private void OnAssociatedObjectDeleted(object sender, EventArgs e)

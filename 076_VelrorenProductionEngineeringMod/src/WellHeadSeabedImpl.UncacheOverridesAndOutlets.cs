@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 	{
 		internal void UncacheOverrideTpaCorrosionModel(bool notify)
 		{
-			dc9fc6yhbjhjcnj5a0c39zw9xpo.Uncache();
+			tpaCorrosionModelCache.Uncache();
 		}
 
 		private void OnOverrideTransferOptionsChanged(object sender, EventArgs e)
@@ -30,12 +30,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheOverrideTransferOptions(bool notify)
 		{
-			ywcvapxuj_ght976s8bw1krqj.Uncache();
+			heatTransferOptionsCache.Uncache();
 		}
 
 		internal void UncacheWellOutletEquipment(bool notify)
 		{
-			jreizh03_qr9rtj3n03sh.Uncache();
+			wellOutletEquipmentCache.Uncache();
 		}
 
 		private void OnWellOutletEquipmentChanged(object sender, EventArgs e)
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		internal void UncacheWellStreamOutlet(bool notify)
 		{
-			ufo8rke49pule23hot.Uncache();
+			wellStreamOutletCache.Uncache();
 		}
 
 		private void OnWellStreamOutletChanged(object sender, EventArgs e)

@@ -17,7 +17,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return fo6t_hr.Get(LoadModel);
+        return modelCache.Get(LoadModel);
       }
 
       set
@@ -26,7 +26,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplModel previousModel = Model;
           SubscribeToObjectDeleted(value, this, DispatchObjectDeleted6);
-          fo6t_hr.Uncache();
+          modelCache.Uncache();
 
           if (value != null && value.IsGood && ((ModelSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
           {
@@ -49,7 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             ((AbstractDOGObject)value).RaiseCollectionChanged(dh17u8.mf5ztghr(string.Empty, 21115));
           }
 
-          fo6t_hr.Update(value);
+          modelCache.Update(value);
         }
       }
     }
@@ -58,7 +58,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return bn_ri5jvgkwuzqv0c2_19.Get(LoadFlowCorrelation);
+        return flowCorrelationCache.Get(LoadFlowCorrelation);
       }
 
       set
@@ -67,7 +67,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplFlowCorrelation previousCorrelation = OverrideCorrelation;
           SubscribeToObjectDeleted(value, this, DispatchObjectDeleted7);
-          bn_ri5jvgkwuzqv0c2_19.Uncache();
+          flowCorrelationCache.Uncache();
 
           if (value != null && value.IsGood && ((FlowCorrelationSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
           {
@@ -78,7 +78,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             PutColumn((IDictionaryObjectEx)GetRootPart(EntityCreateOption.Update), dh17u8.mf5ztghr(string.Empty, 26327), null);
           }
 
-          bn_ri5jvgkwuzqv0c2_19.Update(value);
+          flowCorrelationCache.Update(value);
         }
       }
     }
@@ -87,7 +87,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return lfsqlecpcir_4p84xmr0z63aq_7ceda.Get(LoadDeWaardCorrosionModel);
+        return deWaardCorrosionModelCache.Get(LoadDeWaardCorrosionModel);
       }
 
       set
@@ -96,7 +96,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplDeWaardCorrosionModel previousDeWaardModel = OverrideDeWaardCorrosionModel;
           SubscribeToObjectDeleted(value, this, DispatchObjectDeleted8);
-          lfsqlecpcir_4p84xmr0z63aq_7ceda.Uncache();
+          deWaardCorrosionModelCache.Uncache();
 
           if (value != null && value.IsGood && ((DeWaardCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
           {
@@ -107,7 +107,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             PutColumn((IDictionaryObjectEx)GetRootPart(EntityCreateOption.Update), dh17u8.mf5ztghr(string.Empty, 27282), null);
           }
 
-          lfsqlecpcir_4p84xmr0z63aq_7ceda.Update(value);
+          deWaardCorrosionModelCache.Update(value);
         }
       }
     }
@@ -116,7 +116,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return dc9fc6yhbjhjcnj5a0c39zw9xpo.Get(LoadTpaCorrosionModel);
+        return tpaCorrosionModelCache.Get(LoadTpaCorrosionModel);
       }
 
       set
@@ -125,7 +125,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplTpaCorrosionModel previousTpaModel = OverrideTpaCorrosionModel;
           SubscribeToObjectDeleted(value, this, DispatchObjectDeleted9);
-          dc9fc6yhbjhjcnj5a0c39zw9xpo.Uncache();
+          tpaCorrosionModelCache.Uncache();
 
           if (value != null && value.IsGood && ((TpaCorrosionModelSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
           {
@@ -136,7 +136,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             PutColumn((IDictionaryObjectEx)GetRootPart(EntityCreateOption.Update), dh17u8.mf5ztghr(string.Empty, 44189), null);
           }
 
-          dc9fc6yhbjhjcnj5a0c39zw9xpo.Update(value);
+          tpaCorrosionModelCache.Update(value);
         }
       }
     }
@@ -145,7 +145,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     {
       get
       {
-        return ywcvapxuj_ght976s8bw1krqj.Get(LoadHeatTransferOptions);
+        return heatTransferOptionsCache.Get(LoadHeatTransferOptions);
       }
 
       set
@@ -154,7 +154,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
           IImplHeatTransferOptions previousTransferOptions = OverrideTransferOptions;
           SubscribeToObjectDeleted(value, this, DispatchObjectDeleted10);
-          ywcvapxuj_ght976s8bw1krqj.Uncache();
+          heatTransferOptionsCache.Uncache();
 
           if (value != null && value.IsGood && ((HeatTransferOptionsSeabedImpl)value).GetRootPart(EntityCreateOption.Create) != null)
           {
@@ -165,7 +165,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             PutColumn((IDictionaryObjectEx)GetRootPart(EntityCreateOption.Update), dh17u8.mf5ztghr(string.Empty, 25478), null);
           }
 
-          ywcvapxuj_ght976s8bw1krqj.Update(value);
+          heatTransferOptionsCache.Update(value);
         }
       }
     }

@@ -24,16 +24,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             protected IConditional GetPressureGradientType(WellHeadAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-	            IConditional conditional2 = null;
-	            ISimpleTableReference simpleTableReference2 = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
+	            IConditional predicate = null;
+	            ISimpleTableReference tableReference = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
 	            if ((criteria.PressureGradientType.Operator == PredicateOperator.IS_NULL || criteria.PressureGradientType.Operator == PredicateOperator.IS_NOT_NULL))
 	            {
-		            conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Grad_Type"), simpleTableReference2), criteria.PressureGradientType.Operator);
-		            return conditional2;
+		            predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Grad_Type"), tableReference), criteria.PressureGradientType.Operator);
+		            return predicate;
 	            }
 	            if ((criteria.PressureGradientType.Operator != PredicateOperator.BETWEEN && criteria.PressureGradientType.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Grad_Type"), simpleTableReference2), criteria.PressureGradientType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "p_dpgrac_7"));
+		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Grad_Type"), tableReference), criteria.PressureGradientType.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "p_dpgrac_7"));
 		            if ((criteria.PressureGradientType.SetConstraintValues != null))
 		            {
 			            string[] values = new String[criteria.PressureGradientType.SetConstraintValues.Count-1 + 1];
@@ -48,24 +48,24 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(WellHeadSeabedImpl.ConvertToString(criteria.PressureGradientType.SingletonConstraintValue))));
 		            }
-		            return conditional2;
+		            return predicate;
 	            }
-	            return conditional2;
+	            return predicate;
             }
 
 
             protected IConditional GetSurfaceGasPressure(WellHeadAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-	            IConditional conditional2 = null;
-	            ISimpleTableReference simpleTableReference2 = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
+	            IConditional predicate = null;
+	            ISimpleTableReference tableReference = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
 	            if ((criteria.SurfaceGasPressure.Operator == PredicateOperator.IS_NULL || criteria.SurfaceGasPressure.Operator == PredicateOperator.IS_NOT_NULL))
 	            {
-		            conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tf_Pi"), simpleTableReference2), criteria.SurfaceGasPressure.Operator);
-		            return conditional2;
+		            predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Tf_Pi"), tableReference), criteria.SurfaceGasPressure.Operator);
+		            return predicate;
 	            }
 	            if ((criteria.SurfaceGasPressure.Operator != PredicateOperator.BETWEEN && criteria.SurfaceGasPressure.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tf_Pi"), simpleTableReference2), criteria.SurfaceGasPressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
+		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Tf_Pi"), tableReference), criteria.SurfaceGasPressure.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
 		            if ((criteria.SurfaceGasPressure.SetConstraintValues != null))
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SurfaceGasPressure.SetConstraintValues)));
@@ -74,23 +74,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SurfaceGasPressure.SingletonConstraintValue)));
 		            }
-		            return conditional2;
+		            return predicate;
 	            }
-	            return conditional2;
+	            return predicate;
             }
 
             protected IConditional GetSurfaceGasTemperature(WellHeadAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-	            IConditional conditional2 = null;
-	            ISimpleTableReference simpleTableReference2 = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
+	            IConditional predicate = null;
+	            ISimpleTableReference tableReference = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
 	            if ((criteria.SurfaceGasTemperature.Operator == PredicateOperator.IS_NULL || criteria.SurfaceGasTemperature.Operator == PredicateOperator.IS_NOT_NULL))
 	            {
-		            conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Temp"), simpleTableReference2), criteria.SurfaceGasTemperature.Operator);
-		            return conditional2;
+		            predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Temp"), tableReference), criteria.SurfaceGasTemperature.Operator);
+		            return predicate;
 	            }
 	            if ((criteria.SurfaceGasTemperature.Operator != PredicateOperator.BETWEEN && criteria.SurfaceGasTemperature.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Temp"), simpleTableReference2), criteria.SurfaceGasTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
+		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Temp"), tableReference), criteria.SurfaceGasTemperature.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
 		            if ((criteria.SurfaceGasTemperature.SetConstraintValues != null))
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.SurfaceGasTemperature.SetConstraintValues)));
@@ -99,23 +99,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.SurfaceGasTemperature.SingletonConstraintValue)));
 		            }
-		            return conditional2;
+		            return predicate;
 	            }
-	            return conditional2;
+	            return predicate;
             }
 
             protected IConditional GetTargetInjectionRate(WellHeadAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-	            IConditional conditional2 = null;
-	            ISimpleTableReference simpleTableReference2 = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
+	            IConditional predicate = null;
+	            ISimpleTableReference tableReference = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
 	            if ((criteria.TargetInjectionRate.Operator == PredicateOperator.IS_NULL || criteria.TargetInjectionRate.Operator == PredicateOperator.IS_NOT_NULL))
 	            {
-		            conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tf_Qi"), simpleTableReference2), criteria.TargetInjectionRate.Operator);
-		            return conditional2;
+		            predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Tf_Qi"), tableReference), criteria.TargetInjectionRate.Operator);
+		            return predicate;
 	            }
 	            if ((criteria.TargetInjectionRate.Operator != PredicateOperator.BETWEEN && criteria.TargetInjectionRate.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tf_Qi"), simpleTableReference2), criteria.TargetInjectionRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
+		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Tf_Qi"), tableReference), criteria.TargetInjectionRate.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
 		            if ((criteria.TargetInjectionRate.SetConstraintValues != null))
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TargetInjectionRate.SetConstraintValues)));
@@ -124,23 +124,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.TargetInjectionRate.SingletonConstraintValue)));
 		            }
-		            return conditional2;
+		            return predicate;
 	            }
-	            return conditional2;
+	            return predicate;
             }
 
             protected IConditional GetTempCorrectionStartingDepth(WellHeadAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-	            IConditional conditional2 = null;
-	            ISimpleTableReference simpleTableReference2 = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
+	            IConditional predicate = null;
+	            ISimpleTableReference tableReference = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
 	            if ((criteria.TempCorrectionStartingDepth.Operator == PredicateOperator.IS_NULL || criteria.TempCorrectionStartingDepth.Operator == PredicateOperator.IS_NOT_NULL))
 	            {
-		            conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tgrad_Startdepth"), simpleTableReference2), criteria.TempCorrectionStartingDepth.Operator);
-		            return conditional2;
+		            predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Tgrad_Startdepth"), tableReference), criteria.TempCorrectionStartingDepth.Operator);
+		            return predicate;
 	            }
 	            if ((criteria.TempCorrectionStartingDepth.Operator != PredicateOperator.BETWEEN && criteria.TempCorrectionStartingDepth.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tgrad_Startdepth"), simpleTableReference2), criteria.TempCorrectionStartingDepth.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
+		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Tgrad_Startdepth"), tableReference), criteria.TempCorrectionStartingDepth.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "p_dsgpre_8"));
 		            if ((criteria.TempCorrectionStartingDepth.SetConstraintValues != null))
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue((double[])criteria.TempCorrectionStartingDepth.SetConstraintValues)));
@@ -149,23 +149,23 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.TempCorrectionStartingDepth.SingletonConstraintValue)));
 		            }
-		            return conditional2;
+		            return predicate;
 	            }
-	            return conditional2;
+	            return predicate;
             }
 
             protected IConditional GetTemperatureCorrection(WellHeadAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
             {
-	            IConditional conditional2 = null;
-	            ISimpleTableReference simpleTableReference2 = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
+	            IConditional predicate = null;
+	            ISimpleTableReference tableReference = this.GetSimpleTableReference("Inj_Well", this.Model.GetEntity("StandardDomain::WellHead"));
 	            if ((criteria.TemperatureCorrection.Operator == PredicateOperator.IS_NULL || criteria.TemperatureCorrection.Operator == PredicateOperator.IS_NOT_NULL))
 	            {
-		            conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tgrad_Enabled"), simpleTableReference2), criteria.TemperatureCorrection.Operator);
-		            return conditional2;
+		            predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Tgrad_Enabled"), tableReference), criteria.TemperatureCorrection.Operator);
+		            return predicate;
 	            }
 	            if ((criteria.TemperatureCorrection.Operator != PredicateOperator.BETWEEN && criteria.TemperatureCorrection.Operator != PredicateOperator.NOT_BETWEEN))
 	            {
-		            conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute("Inj_Well.Tgrad_Enabled"), simpleTableReference2), criteria.TemperatureCorrection.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "p_dtcorac_11"));
+		            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(tableReference.QueryEntity.GetAttribute("Inj_Well.Tgrad_Enabled"), tableReference), criteria.TemperatureCorrection.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "p_dtcorac_11"));
 		            if ((criteria.TemperatureCorrection.SetConstraintValues != null))
 		            {
 			            int[] values = new Int32[criteria.TemperatureCorrection.SetConstraintValues.Count-1 + 1];
@@ -180,9 +180,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		            {
 			            parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(NamedItemSeabedImpl.ConvertToInt32Internal(criteria.TemperatureCorrection.SingletonConstraintValue))));
 		            }
-		            return conditional2;
+		            return predicate;
 	            }
-	            return conditional2;
+	            return predicate;
             }
         }
     }
