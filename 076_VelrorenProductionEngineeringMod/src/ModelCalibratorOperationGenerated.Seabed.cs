@@ -34,12 +34,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         
         #region properties
         
-        private static readonly StringDataModelType gi9mkk71g2zrqv0w = new StringDataModelType("ModelCalibrationOperation");
+        private static readonly StringDataModelType s_dataModelType = new StringDataModelType("ModelCalibrationOperation");
 
         protected override StringDataModelType DataModelType
         {
             // Returns the strict data type tag. 
-            get { return gi9mkk71g2zrqv0w; }
+            get { return s_dataModelType; }
         }
         private Dictionary<string, IList<IAbstractEntityImplAccessor<IImplModelCalibrationOperation>>> AssociationMap
         {

@@ -25,8 +25,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         #endregion
         #region Overrides
-        private static readonly StringDataModelType iow5g3g7uzaewqq2 = new StringDataModelType("ModelItem");
-        protected override StringDataModelType DataModelType { get {return iow5g3g7uzaewqq2;} }
+        private static readonly StringDataModelType s_dataModelType = new StringDataModelType("ModelItem");
+        protected override StringDataModelType DataModelType { get {return s_dataModelType;} }
         #endregion
 		#region Composition and Navigation Relations
         private Dictionary<string, IList<IAbstractEntityImplAccessor<IImplModelItem>>> _implAccessorsByRelationLocalName;

@@ -12,7 +12,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     public partial class SinglePointCalibrationSeabedImpl : BlackOilCalibrationSeabedImpl, IImplSinglePointCalibration, IImplBlackOilCalibration, IImplModelItem, IDomainObjectImpl, INuIdentifiable, IEquatable<IImplModelItem>, IEquatable<IImplBlackOilCalibration>, IEquatable<IImplSinglePointCalibration>
     {
         private static IModel queryModel;
-        private static IDictionary<string, IDictionary<string, IList<string>>> z112o46t52dd4urh6vjd2zxaip4_vf40uxb;
+        private static IDictionary<string, IDictionary<string, IList<string>>> s_partToAttributePropertyPairsMap;
         private static ISelectQuery firstSelectQuery;
         private static ISelectQuery secondSelectQuery;
         private static ISelectQuery thirdSelectQuery;

@@ -19,9 +19,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		/// </remarks>
 		protected override global::System.Collections.Generic.IDictionary<string, global::System.Collections.Generic.IDictionary<string, global::System.Collections.Generic.IList<string>>> GetPartToAttributePropertyPairsMap()
 		{
-			if (z112o46t52dd4urh6vjd2zxaip4_vf40uxb == null)
+			if (s_partToAttributePropertyPairsMap == null)
 			{
-				z112o46t52dd4urh6vjd2zxaip4_vf40uxb = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IDictionary<string, global::System.Collections.Generic.IList<string>>>();
+				s_partToAttributePropertyPairsMap = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IDictionary<string, global::System.Collections.Generic.IList<string>>>();
 
 				global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IList<string>> iAttributePropMap = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IList<string>>(40);
 
@@ -66,10 +66,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				iAttributePropMap.Add(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 46764), new string[1] { global::JetBrains.Annotations.dh17u8.mf5ztghr("", 36419) });
 				iAttributePropMap.Add(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 19338), new string[1] { global::JetBrains.Annotations.dh17u8.mf5ztghr("", 60476) });
 
-				z112o46t52dd4urh6vjd2zxaip4_vf40uxb.Add(string.Empty, iAttributePropMap);
+				s_partToAttributePropertyPairsMap.Add(string.Empty, iAttributePropMap);
 			}
 
-			return z112o46t52dd4urh6vjd2zxaip4_vf40uxb;
+			return s_partToAttributePropertyPairsMap;
 		}
         /// <summary>
 		/// Get input collection of calibration test data.

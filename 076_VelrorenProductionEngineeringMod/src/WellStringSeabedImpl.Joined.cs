@@ -11,7 +11,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
     public partial class WellStringSeabedImpl
     {
-        private static IDictionary<string, IDictionary<string, IList<string>>> l0im29l9scdhc5uxuzcq_y0klchpgo89drt;
+        private static IDictionary<string, IDictionary<string, IList<string>>> s_partToAttributePropertyPairsMap;
 
         private static class Data
         {

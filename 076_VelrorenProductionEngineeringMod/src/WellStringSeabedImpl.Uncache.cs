@@ -65,10 +65,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override IDictionary<string, IDictionary<string, IList<string>>> GetPartToAttributePropertyPairsMap()
         {
-            if (l0im29l9scdhc5uxuzcq_y0klchpgo89drt == null)
+            if (s_partToAttributePropertyPairsMap == null)
             {
-                l0im29l9scdhc5uxuzcq_y0klchpgo89drt = new Dictionary<string, IDictionary<string, IList<string>>>();
-                IDictionary<string, IList<string>> dictionary2 = new Dictionary<string, IList<string>>(13)
+                s_partToAttributePropertyPairsMap = new Dictionary<string, IDictionary<string, IList<string>>>();
+                IDictionary<string, IList<string>> rootPartMap = new Dictionary<string, IList<string>>(13)
                 {
                     {
                         Data.PROP_BOREHOLE_ID,
@@ -162,9 +162,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                         }
                     }
                 };
-                l0im29l9scdhc5uxuzcq_y0klchpgo89drt.Add(string.Empty, dictionary2);
+                s_partToAttributePropertyPairsMap.Add(string.Empty, rootPartMap);
             }
-            return l0im29l9scdhc5uxuzcq_y0klchpgo89drt;
+            return s_partToAttributePropertyPairsMap;
         }
 
         internal void UncacheBorehole(bool notify)
