@@ -351,21 +351,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.FlowCorrelation.Operator == PredicateOperator.EQUAL_TO) {
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
 					QueryDataTypes.INTEGER, "PVTSimulationCase", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
 						ToImpl<FlowCorrelationSeabedImpl>(criteria.FlowCorrelation.SingletonConstraintValue).GetRootPart(EntityCreateOption.NoCreate).GetInt(ms_Id_RootEntityPropertyName))));
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.FlowCorrelation.Operator == PredicateOperator.NOT_EQUAL_TO) {
-					IConditional conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
 					QueryDataTypes.INTEGER, "PVTSimulationCase", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
 						ToImpl<FlowCorrelationSeabedImpl>(criteria.FlowCorrelation.SingletonConstraintValue).GetRootPart(EntityCreateOption.NoCreate).GetInt(ms_Id_RootEntityPropertyName))));
-					return conditional2;
+					return predicate;
 				}
 				if (criteria.FlowCorrelation.Operator == PredicateOperator.IN) {
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
 					QueryDataTypes.INTEGER, "PVTSimulationCase", 0));
 					if ((criteria.FlowCorrelation.SetConstraintValues) != null) {
 						var intarr = new int[criteria.FlowCorrelation.SetConstraintValues.Count];
@@ -375,10 +375,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
 						ToImpl<FlowCorrelationSeabedImpl>(criteria.FlowCorrelation.SingletonConstraintValue).GetRootPart(EntityCreateOption.NoCreate).GetInt(ms_Id_RootEntityPropertyName))));
 					}
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.FlowCorrelation.Operator == PredicateOperator.NOT_IN) {
-					IConditional conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_FlowCorrelation_AccessPropertyName), tableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
 					QueryDataTypes.INTEGER, "PVTSimulationCase", 0));
 					if ((criteria.FlowCorrelation.SetConstraintValues) != null) {
 						var intarr = new int[criteria.FlowCorrelation.SetConstraintValues.Count];
@@ -388,7 +388,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
 						ToImpl<FlowCorrelationSeabedImpl>(criteria.FlowCorrelation.SingletonConstraintValue).GetRootPart(EntityCreateOption.NoCreate).GetInt(ms_Id_RootEntityPropertyName))));
 					}
-					return conditional2;
+					return predicate;
 				}
 				return null;
 			}
@@ -426,21 +426,21 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.HeatTransferOptions.Operator == PredicateOperator.EQUAL_TO) {
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
 					QueryDataTypes.INTEGER, "PVTSimulationCase", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
 						ToImpl<HeatTransferOptionsSeabedImpl>(criteria.HeatTransferOptions.SingletonConstraintValue).GetRootPart(EntityCreateOption.NoCreate).GetInt(ms_Id_RootEntityPropertyName))));
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.HeatTransferOptions.Operator == PredicateOperator.NOT_EQUAL_TO) {
-					IConditional conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
 					QueryDataTypes.INTEGER, "PVTSimulationCase", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
 						ToImpl<HeatTransferOptionsSeabedImpl>(criteria.HeatTransferOptions.SingletonConstraintValue).GetRootPart(EntityCreateOption.NoCreate).GetInt(ms_Id_RootEntityPropertyName))));
-					return conditional2;
+					return predicate;
 				}
 				if (criteria.HeatTransferOptions.Operator == PredicateOperator.IN) {
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
 					QueryDataTypes.INTEGER, "PVTSimulationCase", 0));
 					if ((criteria.HeatTransferOptions.SetConstraintValues) != null) {
 						var intarr = new int[criteria.HeatTransferOptions.SetConstraintValues.Count];
@@ -450,10 +450,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
 						ToImpl<HeatTransferOptionsSeabedImpl>(criteria.HeatTransferOptions.SingletonConstraintValue).GetRootPart(EntityCreateOption.NoCreate).GetInt(ms_Id_RootEntityPropertyName))));
 					}
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.HeatTransferOptions.Operator == PredicateOperator.NOT_IN) {
-					IConditional conditional2 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ms_HeatTransferOptions_AccessPropertyName), tableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count,
 					QueryDataTypes.INTEGER, "PVTSimulationCase", 0));
 					if ((criteria.HeatTransferOptions.SetConstraintValues) != null) {
 						var intarr = new int[criteria.HeatTransferOptions.SetConstraintValues.Count];
@@ -463,7 +463,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(
 						ToImpl<HeatTransferOptionsSeabedImpl>(criteria.HeatTransferOptions.SingletonConstraintValue).GetRootPart(EntityCreateOption.NoCreate).GetInt(ms_Id_RootEntityPropertyName))));
 					}
-					return conditional2;
+					return predicate;
 				}
 				return null;
 			}

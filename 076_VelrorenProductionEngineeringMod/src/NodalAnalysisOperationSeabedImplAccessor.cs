@@ -175,29 +175,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.Limits.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IS_NULL);
-					return conditional;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IS_NULL);
+					return predicate;
 				}
 				if (criteria.Limits.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IS_NOT_NULL);
-					return conditional2;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IS_NOT_NULL);
+					return predicate;
 				}
 				if (criteria.Limits.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<NodalAnalysisLimitsSeabedImpl>(criteria.Limits.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.Limits.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional conditional4 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<NodalAnalysisLimitsSeabedImpl>(criteria.Limits.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
-					return conditional4;
+					return predicate;
 				}
 				if (criteria.Limits.Operator == PredicateOperator.IN)
 				{
-					IConditional conditional5 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					if (criteria.Limits.SetConstraintValues != null)
 					{
 						int[] intValues = new int[criteria.Limits.SetConstraintValues.Count];
@@ -211,11 +211,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<NodalAnalysisLimitsSeabedImpl>(criteria.Limits.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
 					}
-					return conditional5;
+					return predicate;
 				}
 				if (criteria.Limits.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional conditional6 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					if (criteria.Limits.SetConstraintValues != null)
 					{
 						int[] intValues2 = new int[criteria.Limits.SetConstraintValues.Count];
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<NodalAnalysisLimitsSeabedImpl>(criteria.Limits.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
 					}
-					return conditional6;
+					return predicate;
 				}
 				return null;
 			}
@@ -241,29 +241,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IS_NULL);
-					return conditional;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IS_NULL);
+					return predicate;
 				}
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IS_NOT_NULL);
-					return conditional2;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IS_NOT_NULL);
+					return predicate;
 				}
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<MeasurementPointSeabedImpl>(criteria.MeasurementPoint.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional conditional4 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<MeasurementPointSeabedImpl>(criteria.MeasurementPoint.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
-					return conditional4;
+					return predicate;
 				}
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.IN)
 				{
-					IConditional conditional5 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					if (criteria.MeasurementPoint.SetConstraintValues != null)
 					{
 						int[] intValues = new int[criteria.MeasurementPoint.SetConstraintValues.Count];
@@ -277,11 +277,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<MeasurementPointSeabedImpl>(criteria.MeasurementPoint.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
 					}
-					return conditional5;
+					return predicate;
 				}
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional conditional6 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					if (criteria.MeasurementPoint.SetConstraintValues != null)
 					{
 						int[] intValues2 = new int[criteria.MeasurementPoint.SetConstraintValues.Count];
@@ -295,7 +295,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<MeasurementPointSeabedImpl>(criteria.MeasurementPoint.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
 					}
-					return conditional6;
+					return predicate;
 				}
 				return null;
 			}
@@ -307,29 +307,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IS_NULL);
-					return conditional;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IS_NULL);
+					return predicate;
 				}
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IS_NOT_NULL);
-					return conditional2;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IS_NOT_NULL);
+					return predicate;
 				}
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<SpecialSensObjectSeabedImpl>(criteria.OutflowFluidSensitivity.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional conditional4 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<SpecialSensObjectSeabedImpl>(criteria.OutflowFluidSensitivity.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
-					return conditional4;
+					return predicate;
 				}
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.IN)
 				{
-					IConditional conditional5 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					if (criteria.OutflowFluidSensitivity.SetConstraintValues != null)
 					{
 						int[] intValues = new int[criteria.OutflowFluidSensitivity.SetConstraintValues.Count];
@@ -343,11 +343,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<SpecialSensObjectSeabedImpl>(criteria.OutflowFluidSensitivity.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
 					}
-					return conditional5;
+					return predicate;
 				}
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional conditional6 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					if (criteria.OutflowFluidSensitivity.SetConstraintValues != null)
 					{
 						int[] intValues2 = new int[criteria.OutflowFluidSensitivity.SetConstraintValues.Count];
@@ -361,7 +361,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<SpecialSensObjectSeabedImpl>(criteria.OutflowFluidSensitivity.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
 					}
-					return conditional6;
+					return predicate;
 				}
 				return null;
 			}
@@ -373,29 +373,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IS_NULL);
-					return conditional;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IS_NULL);
+					return predicate;
 				}
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IS_NOT_NULL);
-					return conditional2;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IS_NOT_NULL);
+					return predicate;
 				}
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<SpecialSensObjectSeabedImpl>(criteria.OutflowSystemSensitivity.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional conditional4 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<SpecialSensObjectSeabedImpl>(criteria.OutflowSystemSensitivity.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
-					return conditional4;
+					return predicate;
 				}
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.IN)
 				{
-					IConditional conditional5 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					if (criteria.OutflowSystemSensitivity.SetConstraintValues != null)
 					{
 						int[] intValues = new int[criteria.OutflowSystemSensitivity.SetConstraintValues.Count];
@@ -409,11 +409,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<SpecialSensObjectSeabedImpl>(criteria.OutflowSystemSensitivity.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
 					}
-					return conditional5;
+					return predicate;
 				}
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional conditional6 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "${PRED_P}", 0));
 					if (criteria.OutflowSystemSensitivity.SetConstraintValues != null)
 					{
 						int[] intValues2 = new int[criteria.OutflowSystemSensitivity.SetConstraintValues.Count];
@@ -427,7 +427,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<SpecialSensObjectSeabedImpl>(criteria.OutflowSystemSensitivity.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NULL).GetInt("DOTDataObjectId"))));
 					}
-					return conditional6;
+					return predicate;
 				}
 				return null;
 			}

@@ -47,61 +47,61 @@ public partial class SinglePointCalibrationSeabedImplAccessor : ImplAccessor<IIm
 			IModel model = base.Model;
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.IS_NULL)
 			{
-				IConditional conditional = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IS_NULL);
-				return conditional;
+				IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IS_NULL);
+				return predicate;
 			}
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.IS_NOT_NULL)
 			{
-				IConditional conditional2 = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-				return conditional2;
+				IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IS_NOT_NULL);
+				return predicate;
 			}
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.EQUAL_TO)
 			{
-				IConditional conditional3 = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ServiceMethodCode, 0));
+				IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ServiceMethodCode, 0));
 				parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.DeadOilViscosityCalibrationFactorData.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CreateIfMissing).GetInt(___NODZLENO___DLL))));
-				return conditional3;
+				return predicate;
 			}
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.NOT_EQUAL_TO)
 			{
-				IConditional conditional4 = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ServiceMethodCode, 0));
+				IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ServiceMethodCode, 0));
 				parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.DeadOilViscosityCalibrationFactorData.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CreateIfMissing).GetInt(___NODZLENO___DLL))));
-				return conditional4;
+				return predicate;
 			}
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.IN)
 			{
-				IConditional conditional5 = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IN, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ServiceMethodCode, 0));
+				IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IN, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ServiceMethodCode, 0));
 				if (criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues != null)
 				{
-					int[] array = new int[criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues.Count];
+					int[] factorDataIds = new int[criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues.Count];
 					for (int i = 0; i < criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues.Count; i++)
 					{
-						array[i] = ((AbstractDOGObject)base.ToImpl<CalibrationFactorDataSeabedImpl>(((IList<CalibrationFactorData>)criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues)[i])).GetRootPart(EntityCreateOption.CreateIfMissing).GetInt(___NODZLENO___DLL);
+						factorDataIds[i] = ((AbstractDOGObject)base.ToImpl<CalibrationFactorDataSeabedImpl>(((IList<CalibrationFactorData>)criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues)[i])).GetRootPart(EntityCreateOption.CreateIfMissing).GetInt(___NODZLENO___DLL);
 					}
-					parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(array)));
+					parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(factorDataIds)));
 				}
 				else
 				{
 					parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.DeadOilViscosityCalibrationFactorData.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CreateIfMissing).GetInt(___NODZLENO___DLL))));
 				}
-				return conditional5;
+				return predicate;
 			}
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.NOT_IN)
 			{
-				IConditional conditional6 = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.NOT_IN, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ServiceMethodCode, 0));
+				IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.NOT_IN, AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, ServiceMethodCode, 0));
 				if (criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues != null)
 				{
-					int[] array2 = new int[criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues.Count];
+					int[] factorDataIds = new int[criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues.Count];
 					for (int j = 0; j < criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues.Count; j++)
 					{
-						array2[j] = ((AbstractDOGObject)base.ToImpl<CalibrationFactorDataSeabedImpl>(((IList<CalibrationFactorData>)criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues)[j])).GetRootPart(EntityCreateOption.CreateIfMissing).GetInt(___NODZLENO___DLL);
+						factorDataIds[j] = ((AbstractDOGObject)base.ToImpl<CalibrationFactorDataSeabedImpl>(((IList<CalibrationFactorData>)criteria.DeadOilViscosityCalibrationFactorData.SetConstraintValues)[j])).GetRootPart(EntityCreateOption.CreateIfMissing).GetInt(___NODZLENO___DLL);
 					}
-					parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(array2)));
+					parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(factorDataIds)));
 				}
 				else
 				{
 					parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.DeadOilViscosityCalibrationFactorData.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CreateIfMissing).GetInt(___NODZLENO___DLL))));
 				}
-				return conditional6;
+				return predicate;
 			}
 			return null;
 		}

@@ -41,10 +41,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
                 if (criteria.OilViscosityAboveBpCalibrationFactorData.Operator == PredicateOperator.EQUAL_TO)
                 {
-                    var val1 = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
-                    var part = val1.GetRootPart(EntityCreateOption.Ignore);
-                    var int1 = part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
-                    var constValue1 = AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(int1);
+                    var factorData = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
+                    var part = factorData.GetRootPart(EntityCreateOption.Ignore);
+                    var factorDataId = part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
+                    var factorDataIdValue = AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(factorDataId);
 
                     var queryCriteriaOilViscosityAboveBpCalibrationFactorDataEQUAL_TO =
                         AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
@@ -52,15 +52,15 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                 str_SCAL_TBL),
                           PredicateOperator.EQUAL_TO,
                           AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227)));
-                    parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(constValue1));
+                    parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(factorDataIdValue));
                     return queryCriteriaOilViscosityAboveBpCalibrationFactorDataEQUAL_TO;
                 }
                 if (criteria.OilViscosityAboveBpCalibrationFactorData.Operator == PredicateOperator.NOT_EQUAL_TO)
                 {
-                    var val1 = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
-                    var part = val1.GetRootPart(EntityCreateOption.Ignore);
-                    var int1 = part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
-                    var constValue1 = AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(int1);
+                    var factorData = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
+                    var part = factorData.GetRootPart(EntityCreateOption.Ignore);
+                    var factorDataId = part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
+                    var factorDataIdValue = AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(factorDataId);
 
                     var queryCriteriaOilViscosityAboveBpCalibrationFactorDataNotEqualTo1 =
                         AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate(
@@ -68,7 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                                 str_SCAL_TBL),
                           PredicateOperator.NOT_EQUAL_TO,
                           AbstractQueryProcessor.StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, JetBrains.Annotations.dh17u8.mf5ztghr("", 40227)));
-                    parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(constValue1));
+                    parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(factorDataIdValue));
                     return queryCriteriaOilViscosityAboveBpCalibrationFactorDataNotEqualTo1;
                 }
 
@@ -83,26 +83,26 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues != null)
                     {
-                        var values1 = new int[criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues.Count];
+                        var factorDataIds = new int[criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues.Count];
                         for (int index = 0;
                             index < criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues.Count;
                             index++)
                         {
-                            CalibrationFactorDataSeabedImpl val = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues[index]);
-                            var part = val.GetRootPart(EntityCreateOption.Ignore);
-                            values1.SetValue(part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541)), index);
+                            CalibrationFactorDataSeabedImpl factorData = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues[index]);
+                            var part = factorData.GetRootPart(EntityCreateOption.Ignore);
+                            factorDataIds.SetValue(part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541)), index);
                         }
                         parameterBindings.Add(
                             AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values1)));
+                                AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(factorDataIds)));
                     }
                     else
                     {
-                            CalibrationFactorDataSeabedImpl val = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
-                            var val2 = val.GetRootPart(EntityCreateOption.Ignore);
-                            var values1 = val2.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
+                            CalibrationFactorDataSeabedImpl factorData = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
+                            var part = factorData.GetRootPart(EntityCreateOption.Ignore);
+                            var factorDataId = part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
                             parameterBindings.Add(
-                        AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values1)));
+                        AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(factorDataId)));
 
                     }
                     return queryCriteriaOilViscosityAboveBpCalibrationFactorDataIN;
@@ -119,26 +119,26 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                     if (criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues != null)
                     {
-                        var values1 = new int[criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues.Count];
+                        var factorDataIds = new int[criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues.Count];
                         for (int index = 0;
                             index < criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues.Count;
                             index++)
                         {
-                            CalibrationFactorDataSeabedImpl val = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues[index]);
-                            var part = val.GetRootPart(EntityCreateOption.Ignore);
-                            values1.SetValue(part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541)), index);
+                            CalibrationFactorDataSeabedImpl factorData = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SetConstraintValues[index]);
+                            var part = factorData.GetRootPart(EntityCreateOption.Ignore);
+                            factorDataIds.SetValue(part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541)), index);
                         }
 
                         parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(values1)));
+                                                                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(factorDataIds)));
                     }
                     else
                     {
-                            CalibrationFactorDataSeabedImpl val1 = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
-                            var val = val1.GetRootPart(EntityCreateOption.Ignore);
-                            var part = val.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
+                            CalibrationFactorDataSeabedImpl factorData = base.ToImpl<CalibrationFactorDataSeabedImpl>(criteria.OilViscosityAboveBpCalibrationFactorData.SingletonConstraintValue);
+                            var part = factorData.GetRootPart(EntityCreateOption.Ignore);
+                            var factorDataId = part.GetInt(JetBrains.Annotations.dh17u8.mf5ztghr("ٌ١", 1541));
                             parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
-                                                                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(part)));
+                                                                            AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(factorDataId)));
                     }
                     return queryCriteriaOilViscosityAboveBpCalibrationFactorDataNOT_IN;
                 }

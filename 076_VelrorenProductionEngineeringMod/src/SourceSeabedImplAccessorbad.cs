@@ -16,29 +16,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISimpleTableReference simpleTableReference = base.GetSimpleTableReference(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 1184), entityDefinition);
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IS_NULL);
-					return result;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IS_NULL);
+					return predicate;
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional result2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-					return result2;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IS_NOT_NULL);
+					return predicate;
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional result3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, global::JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, global::JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<BlackOilFluidSeabedImpl>(criteria.AssociatedBlackOilFluid.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NOT_EXISTS).GetInt(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)))));
-					return result3;
+					return predicate;
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional result4 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, global::JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, global::JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<BlackOilFluidSeabedImpl>(criteria.AssociatedBlackOilFluid.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NOT_EXISTS).GetInt(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)))));
-					return result4;
+					return predicate;
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IN)
 				{
-					IConditional result5 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, global::JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, global::JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0));
 					if (criteria.AssociatedBlackOilFluid.SetConstraintValues != null)
 					{
 						int[] dataArray = new int[criteria.AssociatedBlackOilFluid.SetConstraintValues.Count];
@@ -52,11 +52,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<BlackOilFluidSeabedImpl>(criteria.AssociatedBlackOilFluid.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NOT_EXISTS).GetInt(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)))));
 					}
-					return result5;
+					return predicate;
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional result6 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, global::JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, global::JetBrains.Annotations.dh17u8.mf5ztghr("", 40227), 0));
 					if (criteria.AssociatedBlackOilFluid.SetConstraintValues != null)
 					{
 						int[] dataArray2 = new int[criteria.AssociatedBlackOilFluid.SetConstraintValues.Count];
@@ -70,7 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(((AbstractDOGObject)base.ToImpl<BlackOilFluidSeabedImpl>(criteria.AssociatedBlackOilFluid.SingletonConstraintValue)).GetRootPart(EntityCreateOption.CREATE_IF_NOT_EXISTS).GetInt(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 1541)))));
 					}
-					return result6;
+					return predicate;
 				}
 				return null;
 			}

@@ -342,29 +342,29 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IS_NULL);
-					return conditional;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IS_NULL);
+					return predicate;
 				}
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional conditional2 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-					return conditional2;
+					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IS_NOT_NULL);
+					return predicate;
 				}
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.EQUAL_TO)
 				{
-					IConditional conditional3 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227), 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227), 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<ValveCatalogDataSeabedImpl>(criteria.ValveCatalogData.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt(StringDecoder.Get("", 1541)))));
-					return conditional3;
+					return predicate;
 				}
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.NOT_EQUAL_TO)
 				{
-					IConditional conditional4 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227), 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.NOT_EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227), 0));
 					parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<ValveCatalogDataSeabedImpl>(criteria.ValveCatalogData.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt(StringDecoder.Get("", 1541)))));
-					return conditional4;
+					return predicate;
 				}
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.IN)
 				{
-					IConditional conditional5 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227), 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227), 0));
 					if (criteria.ValveCatalogData.SetConstraintValues != null)
 					{
 						int[] numbers = new int[criteria.ValveCatalogData.SetConstraintValues.Count];
@@ -378,25 +378,25 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<ValveCatalogDataSeabedImpl>(criteria.ValveCatalogData.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt(StringDecoder.Get("", 1541)))));
 					}
-					return conditional5;
+					return predicate;
 				}
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.NOT_IN)
 				{
-					IConditional conditional6 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227), 0));
+					IConditional predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.NOT_IN, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, StringDecoder.Get("", 40227), 0));
 					if (criteria.ValveCatalogData.SetConstraintValues != null)
 					{
-						int[] numbers1 = new int[criteria.ValveCatalogData.SetConstraintValues.Count];
+						int[] numbers = new int[criteria.ValveCatalogData.SetConstraintValues.Count];
 						for (int j = 0; j < criteria.ValveCatalogData.SetConstraintValues.Count; j++)
 						{
-							numbers1[j] = ToImpl<ValveCatalogDataSeabedImpl>(criteria.ValveCatalogData.SetConstraintValues[j]).GetRootPart(EntityCreateOption.Create).GetInt(StringDecoder.Get("", 1541));
+							numbers[j] = ToImpl<ValveCatalogDataSeabedImpl>(criteria.ValveCatalogData.SetConstraintValues[j]).GetRootPart(EntityCreateOption.Create).GetInt(StringDecoder.Get("", 1541));
 						}
-						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(numbers1)));
+						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(numbers)));
 					}
 					else
 					{
 						parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(ToImpl<ValveCatalogDataSeabedImpl>(criteria.ValveCatalogData.SingletonConstraintValue).GetRootPart(EntityCreateOption.Create).GetInt(StringDecoder.Get("", 1541)))));
 					}
-					return conditional6;
+					return predicate;
 				}
 				return null;
 			}
