@@ -139,12 +139,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             set
             {
-                int value2 = 0;
+                int storedValue = 0;
                 if (value)
                 {
-                    value2 = 1;
+                    storedValue = 1;
                 }
-                this.PutInt(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "UseBraunerUllmanEquation", value2, false);
+                this.PutInt(this.GetRootPart(Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Common.EntityCreateOption.EBestEffort), "UseBraunerUllmanEquation", storedValue, false);
             }
         }
 

@@ -220,9 +220,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ChasingTechnique cloningRule = implVersion.GetCloningRule("InflowData", cloningContext);
                 if (cloningRule == ChasingTechnique.NEWCLONE)
                 {
-                    foreach (IPRModelDataPointSeabedImpl item1 in InflowData.OrderBy(x => x.Id))
+                    foreach (IPRModelDataPointSeabedImpl dataPoint in InflowData.OrderBy(x => x.Id))
                     {
-                        IVersionableImpl returnedObject = visitor.Execute(item1, destinationDataSource);
+                        IVersionableImpl returnedObject = visitor.Execute(dataPoint, destinationDataSource);
                     }
                 }
             }

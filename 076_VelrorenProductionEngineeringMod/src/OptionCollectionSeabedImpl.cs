@@ -277,11 +277,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ChasingTechnique cloningRule = implVersion.GetCloningRule.Invoke("Options", cloningContext);
                 if (cloningRule == ChasingTechnique.Chase)
                 {
-                    foreach (var obj2 in from x in this.Options
+                    foreach (var option in from x in this.Options
                                          orderby x.Id
                                          select x)
                     {
-                        OptionSeabedImpl optionSeabedImpl = (OptionSeabedImpl)((object)obj2);
+                        OptionSeabedImpl optionSeabedImpl = (OptionSeabedImpl)((object)option);
                         IVersionableImpl src = visitor.Execute(optionSeabedImpl, destinationDataSource);
                     }
                 }

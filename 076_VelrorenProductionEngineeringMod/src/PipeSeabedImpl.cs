@@ -33,8 +33,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 return returnValue;
             }
             set {
-                var value2 = 0; if (value) value2 = 1;
-                PutInt(GetRootPart(EntityCreateOption.Create), "ENTERRODFT", value2, false);
+                var storedValue = 0; if (value) storedValue = 1;
+                PutInt(GetRootPart(EntityCreateOption.Create), "ENTERRODFT", storedValue, false);
             }
         }
 

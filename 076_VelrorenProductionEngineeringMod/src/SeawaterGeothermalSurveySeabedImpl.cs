@@ -273,9 +273,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         if (chasingTech == ChasingTechnique.Chase2)
         {
           var obj = (ModelSeabedImpl)this.Model;
-          visitor.Resolve(obj, destinationDataSource, obj1 =>
+          visitor.Resolve(obj, destinationDataSource, resolvedModel =>
           {
-            implVersionSeawaterGeothermalSurvey.Model = (ModelSeabedImpl)obj1;
+            implVersionSeawaterGeothermalSurvey.Model = (ModelSeabedImpl)resolvedModel;
           });
         }
         if (chasingTech == ChasingTechnique.MakeNull)

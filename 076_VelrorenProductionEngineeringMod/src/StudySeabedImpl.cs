@@ -446,10 +446,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 
 
-		private void OnObjectDeletedTaskExecutions(object obj2, EventArgs objDeletEventArgs)
+		private void OnObjectDeletedTaskExecutions(object sender, EventArgs objDeletEventArgs)
 		{
 
-			IDictionaryObjectEx objParent = (IDictionaryObjectEx)obj2;
+			IDictionaryObjectEx objParent = (IDictionaryObjectEx)sender;
 	
 			if((objParent.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
 			{
@@ -468,10 +468,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			_workspace.Uncache();
 		}
 
-        private void OnObjectDeletedWorkspace(object obj2, EventArgs objDeletEventArgs)
+        private void OnObjectDeletedWorkspace(object sender, EventArgs objDeletEventArgs)
         {
 
-            IDictionaryObjectEx objParent = (IDictionaryObjectEx)obj2;
+            IDictionaryObjectEx objParent = (IDictionaryObjectEx)sender;
 	
             if((objParent.State & DictionaryObjectState.Deleted) == DictionaryObjectState.Deleted)
             {

@@ -67,9 +67,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 {
                     IEnumerable<Connection> eqT = equipment.GetConnections().ToList();
                     linkConnection.AddRange(eqT.Where(c => c.IsLink));
-                    foreach (var item1 in eqT)
+                    foreach (var equipmentConnection in eqT)
                     {
-                        Equipment e1 = item1.StartEquipment, e2 = item1.EndEquipment;
+                        Equipment e1 = equipmentConnection.StartEquipment, e2 = equipmentConnection.EndEquipment;
                         if (e1 != null && e1 != equipment)
                         {
                             equipments.Add(e1);

@@ -1359,9 +1359,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             var foundCasings = new List<TubingSection>();
 
-            foreach (var string1 in Borehole.WellStrings)
+            foreach (var wellString in Borehole.WellStrings)
             {
-                var foundCasing = string1.GetNonTubingSectionsAtDepth(measuredDepth);
+                var foundCasing = wellString.GetNonTubingSectionsAtDepth(measuredDepth);
                 if (foundCasing != null)
                     foundCasings.AddRange(foundCasing);
             }
@@ -1381,9 +1381,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             var foundCasings = new List<TubingSection>();
             TubingSection lastFoundCasing = null;
 
-            foreach (var string1 in Borehole.WellStrings)
+            foreach (var wellString in Borehole.WellStrings)
             {
-                var foundCasing = string1.GetNonTubingSectionsAtDepth(measuredDepth);
+                var foundCasing = wellString.GetNonTubingSectionsAtDepth(measuredDepth);
                 if (foundCasing != null)
                 {
 
