@@ -284,8 +284,8 @@ public class NetworkViewSeabedImplAccessor : ImplAccessor<IImplNetworkView>, IAb
           }
           if (criteria.Network.Operator == PredicateOperator.IS_NOT_NULL)
           {
-            IConditional conditional1 = StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("NetworkId"), xtableReference), PredicateOperator.IS_NOT_NULL);
-            return conditional1;
+            IConditional conditional = StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("NetworkId"), xtableReference), PredicateOperator.IS_NOT_NULL);
+            return conditional;
           }
           if (criteria.Network.Operator == PredicateOperator.EQUAL_TO)
           {

@@ -28,16 +28,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       /// <returns></returns>
       protected IConditional GetVerticalStressGradient(PerforationAnalysisOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
       {
-        IConditional conditional1 = null;
+        IConditional predicate = null;
         ISimpleTableReference engineeringOperation = GetSimpleTableReference("engineering_op", Model.GetEntity("Perforation Design"));
         if (criteria.VerticalStressGradient.Operator == PredicateOperator.IS_NULL || criteria.VerticalStressGradient.Operator == PredicateOperator.IS_NOT_NULL)
         {
-          conditional1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("vertical_stress_grad"), engineeringOperation), criteria.VerticalStressGradient.Operator);
-            return conditional1;
+          predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("vertical_stress_grad"), engineeringOperation), criteria.VerticalStressGradient.Operator);
+            return predicate;
         }
         if (criteria.VerticalStressGradient.Operator != PredicateOperator.BETWEEN && criteria.VerticalStressGradient.Operator != PredicateOperator.NOT_BETWEEN)
         {
-          conditional1 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("vertical_stress_grad"), engineeringOperation), criteria.VerticalStressGradient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "vertical_stress_grad"));
+          predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("vertical_stress_grad"), engineeringOperation), criteria.VerticalStressGradient.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.DOUBLE, "vertical_stress_grad"));
           if (criteria.VerticalStressGradient.SetConstraintValues != null)
           {
             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VerticalStressGradient.SetConstraintValues.ToArray())));
@@ -45,9 +45,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           else {
             parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.VerticalStressGradient.SingletonConstraintValue)));
           }
-          return conditional1;
+          return predicate;
         }
-        return conditional1;
+        return predicate;
 
       }
 
@@ -59,18 +59,18 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       /// <returns></returns>
       protected IConditional GetWellName(PerforationAnalysisOperationAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
       {
-        IConditional conditional1 = null;
+        IConditional predicate = null;
         ISimpleTableReference engineeringOperation = GetSimpleTableReference("engineering_op", Model.GetEntity("Perforation Design"));
         if (criteria.WellName.Operator == PredicateOperator.IS_NULL || criteria.WellName.Operator == PredicateOperator.IS_NOT_NULL)
         {
-          conditional1 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("well_name"), engineeringOperation), criteria.WellName.Operator);
-            return conditional1;
+          predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("well_name"), engineeringOperation), criteria.WellName.Operator);
+            return predicate;
         }
         if (criteria.WellName.Operator != PredicateOperator.BETWEEN && criteria.WellName.Operator != PredicateOperator.NOT_BETWEEN)
         {
           if (criteria.WellName.IsCaseInsensitive)
           {
-            conditional1 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateScalarFunctionOperand(ScalarFunctionType.UPPER, StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("well_name"), engineeringOperation)), criteria.WellName.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "well_name_ignore_case"));
+            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateScalarFunctionOperand(ScalarFunctionType.UPPER, StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("well_name"), engineeringOperation)), criteria.WellName.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "well_name_ignore_case"));
             if (criteria.WellName.SetConstraintValues != null)
             {
               var conSVal = new string[criteria.WellName.SetConstraintValues.Count];
@@ -89,7 +89,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           }
           else
           {
-            conditional1 = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("well_name"), engineeringOperation), criteria.WellName.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "well_name_ignore_case"));
+            predicate = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(engineeringOperation.QueryEntity.GetAttribute("well_name"), engineeringOperation), criteria.WellName.Operator, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.NVARCHAR, "well_name_ignore_case"));
             if (criteria.WellName.SetConstraintValues != null)
             {
               parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WellName.SetConstraintValues.ToArray())));
@@ -99,9 +99,9 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
               parameterBindings.Add(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(criteria.WellName.SingletonConstraintValue)));
             }
           }
-          return conditional1;
+          return predicate;
         }
-        return conditional1;
+        return predicate;
 
       }
 

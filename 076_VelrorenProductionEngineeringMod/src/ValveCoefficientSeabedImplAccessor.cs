@@ -435,8 +435,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						AddIfNonNull(conditions, GetOpeningArea(criteria, parameterBindings));
 					}
-					ISimpleTableReference simpleTableReference1 = GetSimpleTableReference(StringDecoder.Get("", 1184), Model.GetEntity(StringDecoder.Get("", 54042)));
-					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference1.QueryEntity.GetAttribute(StringDecoder.Get("", 29114)), simpleTableReference1), criteria.OpeningArea.Ordering, criteria.OpeningArea.OrderRank);
+					ISimpleTableReference simpleTableReference = GetSimpleTableReference(StringDecoder.Get("", 1184), Model.GetEntity(StringDecoder.Get("", 54042)));
+					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute(StringDecoder.Get("", 29114)), simpleTableReference), criteria.OpeningArea.Ordering, criteria.OpeningArea.OrderRank);
 				}
 
 				if (criteria.LiquidFlowCoefficient != null)
@@ -445,8 +445,8 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						AddIfNonNull(conditions, GetLiquidFlowCoefficient(criteria, parameterBindings));
 					}
-					ISimpleTableReference simpleTableReference2 = GetSimpleTableReference(StringDecoder.Get("", 1184), Model.GetEntity(StringDecoder.Get("", 54042)));
-					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference2.QueryEntity.GetAttribute(StringDecoder.Get("", 34987)), simpleTableReference2), criteria.LiquidFlowCoefficient.Ordering, criteria.LiquidFlowCoefficient.OrderRank);
+					ISimpleTableReference simpleTableReference = GetSimpleTableReference(StringDecoder.Get("", 1184), Model.GetEntity(StringDecoder.Get("", 54042)));
+					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute(StringDecoder.Get("", 34987)), simpleTableReference), criteria.LiquidFlowCoefficient.Ordering, criteria.LiquidFlowCoefficient.OrderRank);
 				}
 
 				if (criteria.GasFlowCoefficient != null)
@@ -455,16 +455,16 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					{
 						AddIfNonNull(conditions, GetGasFlowCoefficient(criteria, parameterBindings));
 					}
-					ISimpleTableReference simpleTableReference3 = GetSimpleTableReference(StringDecoder.Get("", 1184), Model.GetEntity(StringDecoder.Get("", 54042)));
-					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference3.QueryEntity.GetAttribute(StringDecoder.Get("", 37438)), simpleTableReference3), criteria.GasFlowCoefficient.Ordering, criteria.GasFlowCoefficient.OrderRank);
+					ISimpleTableReference simpleTableReference = GetSimpleTableReference(StringDecoder.Get("", 1184), Model.GetEntity(StringDecoder.Get("", 54042)));
+					AddOrderingIfNotNone(StarfishQueryFactory.CreateAttributeOperand(simpleTableReference.QueryEntity.GetAttribute(StringDecoder.Get("", 37438)), simpleTableReference), criteria.GasFlowCoefficient.Ordering, criteria.GasFlowCoefficient.OrderRank);
 				}
 
 				if (criteria.ValveCatalogData != null)
 				{
-					IConditional conditional1 = GetValveCatalogData(criteria, parameterBindings);
-					if (conditional1 != null)
+					IConditional catalogDataCondition = GetValveCatalogData(criteria, parameterBindings);
+					if (catalogDataCondition != null)
 					{
-						AddIfNonNull(conditions, conditional1);
+						AddIfNonNull(conditions, catalogDataCondition);
 					}
 					else
 					{
