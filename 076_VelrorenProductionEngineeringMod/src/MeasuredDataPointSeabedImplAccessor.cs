@@ -159,8 +159,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override IImplMeasuredDataPoint MakeNewImpl(Object[] initValuePairs)
         {
-            IImplMeasuredDataPoint result = new MeasuredDataPointSeabedImpl(Cache, this, this.DataSource, initValuePairs);
-            return result;
+            return new MeasuredDataPointSeabedImpl(Cache, this, this.DataSource, initValuePairs);
         }
 
         protected override IImplMeasuredDataPoint MakeNewImpl(IDictionaryObjectEx rootPart)

@@ -54,8 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
       return OnImplRemoving(p_Impl);
     }
     internal static MelteToBoosterParameterBagSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService) {
-      var t = new MelteToBoosterParameterBagSeabedImplAccessor(dataSource, host, associationService);
-      return t;
+      return new MelteToBoosterParameterBagSeabedImplAccessor(dataSource, host, associationService);
     }
     protected override IList<IDictionaryObjectEx> FindAllImpl() {
        
@@ -455,8 +454,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
       /// </summary>
       public override IOperand[] GetPrimaryKeyAttributes() {
         IEntityDefinition parentEntity=Model.GetEntity(ModelConstants.OSBPBAGSEABED_ENTITY_TYPE_NAME);
-        var pkOperands = new IOperand[]{StarfishQueryFactory.CreateAttributeOperand(parentEntity.GetAttribute(ModelConstants.ENTITY_ATTRIBUTE_NAME_DURABLE_ID),GetSimpleTableReference(ModelConstants .ENTITY_ALIAS,parentEntity))};
-        return pkOperands;
+        return new IOperand[]{StarfishQueryFactory.CreateAttributeOperand(parentEntity.GetAttribute(ModelConstants.ENTITY_ATTRIBUTE_NAME_DURABLE_ID),GetSimpleTableReference(ModelConstants .ENTITY_ALIAS,parentEntity))};
       }
 
       /// <summary>

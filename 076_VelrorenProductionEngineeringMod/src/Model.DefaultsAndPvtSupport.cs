@@ -32,8 +32,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             query.Network = DefaultNetwork;
             query.IsTemplate = false;
 
-            IList<WellHead> heads = FacadeAccessor.Query<WellHead>(this.DataSource, query);
-            return heads;
+            return FacadeAccessor.Query<WellHead>(this.DataSource, query);
         }
 
         private string generate_unique_name()

@@ -503,8 +503,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             return Enumerable.Empty<string>();
          }
          var modifiedWells = _modifiedWellsHandler.GetChangedWells().Select(x => x.Key).OfType<WellHead>().Where(x => x != null);
-         var unchangedWells = wells.Except(modifiedWells).Select(x => x.Name);
-         return unchangedWells;
+         return wells.Except(modifiedWells).Select(x => x.Name);
       }
       #endregion /Overrides of ModelItem
 

@@ -266,8 +266,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					if (criteria.HorizontalFlowCorrelations.Ordering != Infrastructure.Toolkit.Common.Ordering.NONE) throw new NotImplementedException();
 				}
 				
-				var success = base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);
-				return success;
+				return base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);
 			}
 		}
 	}

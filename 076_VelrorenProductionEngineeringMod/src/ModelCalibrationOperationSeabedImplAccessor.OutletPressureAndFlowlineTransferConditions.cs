@@ -51,13 +51,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.OverrideFlowlineTransferOptions.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional expression = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(modelCalibrationOperationEntity.GetAttribute("MODE"), modelCalibrationOperationReference), PredicateOperator.IS_NULL);
-                    return expression;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(modelCalibrationOperationEntity.GetAttribute("MODE"), modelCalibrationOperationReference), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.OverrideFlowlineTransferOptions.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional expression = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(modelCalibrationOperationEntity.GetAttribute("MODE"), modelCalibrationOperationReference), PredicateOperator.IS_NOT_NULL);
-                    return expression;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(modelCalibrationOperationEntity.GetAttribute("MODE"), modelCalibrationOperationReference), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.OverrideFlowlineTransferOptions.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -34,14 +34,12 @@
 
 					 if( criteria.OverrideWellTransferOptions.Operator == PredicateOperator.IS_NULL )
 					 {
-						 IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(simulationOperationBaseEntity.GetAttribute("SWctos"), tableRef), PredicateOperator.IS_NULL);
-						 return  predicate;
+						 return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(simulationOperationBaseEntity.GetAttribute("SWctos"), tableRef), PredicateOperator.IS_NULL);
 					 }
 	
 					 if( criteria.OverrideWellTransferOptions.Operator == PredicateOperator.IS_NOT_NULL )
 					 {
-						 IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(simulationOperationBaseEntity.GetAttribute("SWctos"), tableRef), PredicateOperator.IS_NOT_NULL);
-						 return  predicate;
+						 return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(simulationOperationBaseEntity.GetAttribute("SWctos"), tableRef), PredicateOperator.IS_NOT_NULL);
 					 }
 	
 					 if( criteria.OverrideWellTransferOptions.Operator == PredicateOperator.EQUAL_TO )

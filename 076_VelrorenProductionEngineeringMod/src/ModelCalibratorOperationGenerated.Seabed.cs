@@ -77,8 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private IList<IAbstractEntityImplAccessor<IImplModelCalibrationOperation>> GetAssociationAccessorsForLink(string linkName)
         {
-            var accessors = AssociationMap[linkName];
-            return accessors;
+            return AssociationMap[linkName];
         }
         
         IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(Velroren.Production.Engineering.Model.Infrastructure.Data.DurableId _id)

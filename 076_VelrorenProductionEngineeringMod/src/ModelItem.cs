@@ -95,8 +95,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			if (validationRootObject is IHasModelContext)
 			{
-				Model model = ((IHasModelContext)validationRootObject).ParentModel;
-				return model;
+				return ((IHasModelContext)validationRootObject).ParentModel;
 			}
 			return null;
 		}

@@ -179,8 +179,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private bool CheckCanDelete(IDomainObject domainObject)
         {
-            var destroy = _canDeleteChecker[domainObject.GetType()](domainObject);
-            return destroy;
+            return _canDeleteChecker[domainObject.GetType()](domainObject);
         }
 
         public IStrictOption<bool> Delete(IDomainObject domainObject, Model model, IStatus status)
@@ -325,38 +324,32 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static IOdtDictionary CreateGenericEquipment(Network network)
         {
-            var createdEquipment = network.CreateGenericEquipment();
-            return createdEquipment;
+            return network.CreateGenericEquipment();
         }
 
         private static IOdtDictionary CreateDefaultSource(Network network)
         {
-            var createdSource = network.CreateSource();
-            return createdSource;
+            return network.CreateSource();
         }
 
         private static IOdtDictionary CreateDefaultTwoPhaseSeparator(Network network)
         {
-            var createdEquipment = network.CreateTwoPhaseSeparator();
-            return createdEquipment;
+            return network.CreateTwoPhaseSeparator();
         }
 
         private static IOdtDictionary CreateDefaultThreePhaseSeparator(Network network)
         {
-            var createdEquipment = network.CreateThreePhaseSeparator();
-            return createdEquipment;
+            return network.CreateThreePhaseSeparator();
         }
 
         private static IOdtDictionary CreateDefaultSink(Network network)
         {
-            var createdSink = network.CreateSink();
-            return createdSink;
+            return network.CreateSink();
         }
 
         private static IOdtDictionary CreateDefaultJunction(Network network)
         {
-            var createdEquipment = network.CreateJunction();
-            return createdEquipment;
+            return network.CreateJunction();
         }
 
         private static IOdtDictionary CreateDefaultInjector(Network network)
@@ -366,14 +359,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static IOdtDictionary CreateDefaultHeatExchanger(Network network)
         {
-            var createdEquipment = network.CreateHeatExchanger();
-            return createdEquipment;
+            return network.CreateHeatExchanger();
         }
 
         private IOdtDictionary CreateDefaultFlowline(Network network)
         {
-            var createdFlowline = network.CreateFlowline();
-            return createdFlowline;
+            return network.CreateFlowline();
         }
 
         private static IOdtDictionary CreateDefaultFlowCorrelation(Network network)
@@ -383,14 +374,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static IOdtDictionary CreateDefaultCheckValve(Network network)
         {
-            var createdCheckValve = network.CreateCheckValve();
-            return createdCheckValve;
+            return network.CreateCheckValve();
         }
 
         private static IOdtDictionary CreateDefaultSpotReport(Network network)
         {
-            var createdSpotReport = network.CreateSpotReport();
-            return createdSpotReport;
+            return network.CreateSpotReport();
         }
 
         private static IOdtDictionary CreateDefaultNetworkSimOperation(Network network)
@@ -423,32 +412,27 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static IOdtDictionary CreateDefaultChoke(Network network)
         {
-            var createdChoke = network.CreateChoke();
-            return createdChoke;
+            return network.CreateChoke();
         }
 
         private static IOdtDictionary CreateDefaultCompressor(Network network)
         {
-            var createdCompressor = network.CreateCompressor();
-            return createdCompressor;
+            return network.CreateCompressor();
         }
 
         private static IOdtDictionary CreateDefaultExpander(Network network)
         {
-            var createdExpander = network.CreateExpander();
-            return createdExpander;
+            return network.CreateExpander();
         }
 
         private static IOdtDictionary CreateDefaultGenericPump(Network network)
         {
-            var createdPump = network.CreateGenericPump();
-            return createdPump;
+            return network.CreateGenericPump();
         }
 
         private static IOdtDictionary CreateDefaultMultiphaseBooster(Network network)
         {
-            var createdBooster = network.CreateMultiphaseBooster();
-            return createdBooster;
+            return network.CreateMultiphaseBooster();
         }
 
         private static IOdtDictionary CreateDefaultMultiplierAdder(Network network)
@@ -482,8 +466,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static IOdtDictionary CreateDefaultBlackOilFluid(Network network)
         {
-            var createdFluid = network.Model.CreateBlackOilFluid(null);
-            return createdFluid;
+            return network.Model.CreateBlackOilFluid(null);
         }
 
         public static void DeleteEquipmentMeasurementPoints(INuTransaction txn, IDomainObject item)
@@ -851,8 +834,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (equipment == null)
                 return false;
 
-            bool destroy = equipment.Network != null;
-            return destroy;
+            return equipment.Network != null;
         }
 
         private static bool IsValidTubingSection(IDomainObject dictionary)
@@ -879,8 +861,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return true;
 
             var wellHead = tubingSection.WellString.Borehole.WellHead;
-            var destroy = !wellHead.IsBuiltinTemplate;
-            return destroy;
+            return !wellHead.IsBuiltinTemplate;
         }
 
         private static bool IsValidEngineKeywords(IDomainObject dictionary)
@@ -892,8 +873,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (keywords.Network != null)
                 return true;
 
-            var destroy = IsValidWellEquipment(keywords);
-            return destroy;
+            return IsValidWellEquipment(keywords);
         }
 
         private static bool IsValidChoke(IDomainObject dictionary)
@@ -904,8 +884,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (choke.Network != null)
                 return true;
-            var destroy = IsValidWellEquipment(choke);
-            return destroy;
+            return IsValidWellEquipment(choke);
         }
 
         private static bool IsValidWellEquipment(IDomainObject dictionary)
@@ -921,8 +900,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             if (wellHead == null)
                 return true;
 
-            bool destroy = !wellHead.IsBuiltinTemplate;
-            return destroy;
+            return !wellHead.IsBuiltinTemplate;
         }
 
         private static WellHead GetAssociatedWellHead(Equipment joint)

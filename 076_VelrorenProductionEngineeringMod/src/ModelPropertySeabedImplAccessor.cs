@@ -73,8 +73,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 		}
 		
 		private IList<IAbstractEntityImplAccessor<IImplModelProperty>> getImplAccessors(string typeName) {
-			IList<IAbstractEntityImplAccessor<IImplModelProperty>> result = implAccessors[typeName];
-			return result;
+			return implAccessors[typeName];
 		}
 		
 		
@@ -152,8 +151,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 			System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(partName));
 			IEntityDefinition entity = metaModel.GetEntity(cs_DataType);
 			ISimpleTableReference table = getSimpleTableReference(cs_DataTableName, entity);
-			string[] partConditions = new string[0];
-			return partConditions;
+			return new string[0];
 		}
 		
 		#region  IAbstractEntityImplAccessor<IImplModelItem> implements

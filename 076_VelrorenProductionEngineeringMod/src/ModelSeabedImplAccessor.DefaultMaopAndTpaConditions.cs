@@ -20,14 +20,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference simpleTableReference = this.GetSimpleTableReference("Rel_Model_MAOP", entityDefinition);
                 if (criteria.DefaultMAOPModel.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("DefaultMAOPModel"), simpleTableReference), PredicateOperator.IS_NULL);
-                    return predicate;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("DefaultMAOPModel"), simpleTableReference), PredicateOperator.IS_NULL);
                 }
 
                 if (criteria.DefaultMAOPModel.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("DefaultMAOPModel"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-                    return predicate;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("DefaultMAOPModel"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
                 }
 
                 if (criteria.DefaultMAOPModel.Operator == PredicateOperator.EQUAL_TO)
@@ -97,14 +95,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference simpleTableReference = this.GetSimpleTableReference("Rel_Model_MAOP", entityDefinition);
                 if (criteria.DefaultTpaCorrosionModel.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("DefaultTpaCorrosionModel"), simpleTableReference), PredicateOperator.IS_NULL);
-                    return predicate;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("DefaultTpaCorrosionModel"), simpleTableReference), PredicateOperator.IS_NULL);
                 }
 
                 if (criteria.DefaultTpaCorrosionModel.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("DefaultTpaCorrosionModel"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-                    return predicate;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("DefaultTpaCorrosionModel"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
                 }
 
                 if (criteria.DefaultTpaCorrosionModel.Operator == PredicateOperator.EQUAL_TO)

@@ -71,13 +71,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (Equals(criteria.GISSettings.Operator, PredicateOperator.IS_NULL))
                 {
-                    var predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ival1"), tableReference), PredicateOperator.IS_NULL);
-                    return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ival1"), tableReference), PredicateOperator.IS_NULL);
                 }
                 if (Equals(criteria.GISSettings.Operator, PredicateOperator.IS_NOT_NULL))
                 {
-                    var predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ival1"), tableReference), PredicateOperator.IS_NOT_NULL);
-                    return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ival1"), tableReference), PredicateOperator.IS_NOT_NULL);
                 }
                 if (Equals(criteria.GISSettings.Operator, PredicateOperator.EQUAL_TO))
                 {
@@ -144,13 +142,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (Equals(criteria.MAOPLimits.Operator, PredicateOperator.IS_NULL))
                 {
-                    var predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ival2"), tableReference), PredicateOperator.IS_NULL);
-                    return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ival2"), tableReference), PredicateOperator.IS_NULL);
                 }
                 if (Equals(criteria.MAOPLimits.Operator, PredicateOperator.IS_NOT_NULL))
                 {
-                    var predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ival2"), tableReference), PredicateOperator.IS_NOT_NULL);
-                    return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("ival2"), tableReference), PredicateOperator.IS_NOT_NULL);
                 }
                 if (Equals(criteria.MAOPLimits.Operator, PredicateOperator.EQUAL_TO))
                 {

@@ -181,8 +181,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 						parameterBindings.Add(AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand(
 							AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue(this.ToImpl<OptionCollectionSeabedImpl>(criteria.Options.SingletonConstraintValue).GetRootPart(EntityCreateOption.AlwaysGetExisting).GetInt("optionsKey"))));
 					}
-					IConditional condition1 = condition0;
-					return condition1;
+					return condition0;
 				}
 				return null;
 			}

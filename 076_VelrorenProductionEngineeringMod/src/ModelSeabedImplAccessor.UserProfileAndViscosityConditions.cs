@@ -27,13 +27,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = Model;
                 if (criteria.UserProfileObject.Operator == PredicateOperator.IS_NULL)
                 {
-                    var isNull = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr(@"ᕧᕦᕼᕤᕬᕫᕪᕧᕹᕺᕩᕹᕻᖷᖼᖴᖰ", 27372)), simpleTableReferenceMainRootEntity), PredicateOperator.IS_NULL);
-                    return isNull;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr(@"ᕧᕦᕼᕤᕬᕫᕪᕧᕹᕺᕩᕹᕻᖷᖼᖴᖰ", 27372)), simpleTableReferenceMainRootEntity), PredicateOperator.IS_NULL);
                 }
                 if (criteria.UserProfileObject.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    var isNotNull = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr(@"ᕧᕦᕼᕤᕬᕫᕪᕧᕹᕺᕩᕹᕻᖷᖼᖴᖰ", 27372)), simpleTableReferenceMainRootEntity), PredicateOperator.IS_NOT_NULL);
-                    return isNotNull;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(JetBrains.Annotations.dh17u8.mf5ztghr(@"ᕧᕦᕼᕤᕬᕫᕪᕧᕹᕺᕩᕹᕻᖷᖼᖴᖰ", 27372)), simpleTableReferenceMainRootEntity), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.UserProfileObject.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -120,13 +120,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if( criteria.CorrosionLimits.Operator == PredicateOperator.IS_NULL )
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( "RiskIndexLimits" ), tableReference ), PredicateOperator.IS_NULL );
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( "RiskIndexLimits" ), tableReference ), PredicateOperator.IS_NULL );
                 }
                 if( criteria.CorrosionLimits.Operator == PredicateOperator.IS_NOT_NULL )
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( "RiskIndexLimits" ), tableReference ), PredicateOperator.IS_NOT_NULL );
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( entity.GetAttribute( "RiskIndexLimits" ), tableReference ), PredicateOperator.IS_NOT_NULL );
                 }
                 if( criteria.CorrosionLimits.Operator == PredicateOperator.EQUAL_TO )
                 {

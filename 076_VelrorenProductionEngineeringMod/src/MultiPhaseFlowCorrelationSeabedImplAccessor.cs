@@ -40,8 +40,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         internal static MultiPhaseFlowCorrelationSeabedImplAccessor Create(OdtDataSource dataSource, IDomainObjectHost host, IDomainObjectAssociationService<AbstractDOGObject> associationService)
         {
-            MultiPhaseFlowCorrelationSeabedImplAccessor result = new MultiPhaseFlowCorrelationSeabedImplAccessor(dataSource, host, associationService);
-            return result;
+            return new MultiPhaseFlowCorrelationSeabedImplAccessor(dataSource, host, associationService);
         }
 
 		IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId id)
@@ -340,13 +339,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel metamodel = this.Model;
 				if (criteria.HModelCalibrationOperation.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional criterion = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(MULTIPHASEFLOWCORRELATION_MMODELCALIBRATIONFUNCTION), table), PredicateOperator.IS_NULL);
-					return criterion;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(MULTIPHASEFLOWCORRELATION_MMODELCALIBRATIONFUNCTION), table), PredicateOperator.IS_NULL);
 				}
 				if (criteria.HModelCalibrationOperation.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional criterion = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(MULTIPHASEFLOWCORRELATION_MMODELCALIBRATIONFUNCTION), table), PredicateOperator.IS_NOT_NULL);
-					return criterion;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(MULTIPHASEFLOWCORRELATION_MMODELCALIBRATIONFUNCTION), table), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.HModelCalibrationOperation.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -447,13 +444,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel metamodel = this.Model;
 				if (criteria.VModelCalibrationOperation.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional criterion = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(MULTIPHASEFLOWCORRELATION_MMODELCALIBRATIONFUNCTION1), table), PredicateOperator.IS_NULL);
-					return criterion;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(MULTIPHASEFLOWCORRELATION_MMODELCALIBRATIONFUNCTION1), table), PredicateOperator.IS_NULL);
 				}
 				if (criteria.VModelCalibrationOperation.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional criterion = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(MULTIPHASEFLOWCORRELATION_MMODELCALIBRATIONFUNCTION1), table), PredicateOperator.IS_NOT_NULL);
-					return criterion;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(MULTIPHASEFLOWCORRELATION_MMODELCALIBRATIONFUNCTION1), table), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.VModelCalibrationOperation.Operator == PredicateOperator.EQUAL_TO)
 				{

@@ -116,8 +116,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
     }
 
     private IList<IAbstractEntityImplAccessor<IImplNamedItem>> GetAccessorsForType(string typeName) {
-      IList<IAbstractEntityImplAccessor<IImplNamedItem>> accessors = AccessorsByTypeName[typeName];
-      return accessors;
+      return AccessorsByTypeName[typeName];
     }
 
     IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId durableId) {

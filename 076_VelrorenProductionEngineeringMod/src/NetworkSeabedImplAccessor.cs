@@ -180,12 +180,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 				ISimpleTableReference tblRef = GetSimpleTableReference("nwk", entityDef);
 				IModel metaModel = this.Model;
 				if (criteria.Model.Operator == PredicateOperator.IS_NULL) {
-					IConditional pred = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDef.GetAttribute("Model"), tblRef), PredicateOperator.IS_NULL);
-					return pred;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDef.GetAttribute("Model"), tblRef), PredicateOperator.IS_NULL);
 				}
 				if (criteria.Model.Operator == PredicateOperator.IS_NOT_NULL) {
-					IConditional pred = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDef.GetAttribute("Model"), tblRef), PredicateOperator.IS_NOT_NULL);
-					return pred;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDef.GetAttribute("Model"), tblRef), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.Model.Operator == PredicateOperator.EQUAL_TO) {
 					IConditional pred = StarfishQueryFactory.CreateBinaryPredicate(

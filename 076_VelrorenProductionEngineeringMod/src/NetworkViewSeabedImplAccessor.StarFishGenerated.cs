@@ -166,8 +166,7 @@ public class NetworkViewSeabedImplAccessor : ImplAccessor<IImplNetworkView>, IAb
 
     protected override IImplNetworkView MakeNewImpl(object[] initValuePairs)
     {
-        IImplNetworkView impl =  new NetworkViewSeabedImpl(Cache, this, DataSource, initValuePairs);
-        return impl;
+        return new NetworkViewSeabedImpl(Cache, this, DataSource, initValuePairs);
     }
     
     protected override IImplNetworkView MakeNewImpl(IDictionaryObjectEx rootPart)
@@ -279,13 +278,11 @@ public class NetworkViewSeabedImplAccessor : ImplAccessor<IImplNetworkView>, IAb
           IModel metaModel = Model;
           if (criteria.Network.Operator == PredicateOperator.IS_NULL)
           {
-            IConditional conditional = StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("NetworkId"), xtableReference), PredicateOperator.IS_NULL);
-            return conditional;
+            return StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("NetworkId"), xtableReference), PredicateOperator.IS_NULL);
           }
           if (criteria.Network.Operator == PredicateOperator.IS_NOT_NULL)
           {
-            IConditional conditional = StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("NetworkId"), xtableReference), PredicateOperator.IS_NOT_NULL);
-            return conditional;
+            return StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("NetworkId"), xtableReference), PredicateOperator.IS_NOT_NULL);
           }
           if (criteria.Network.Operator == PredicateOperator.EQUAL_TO)
           {

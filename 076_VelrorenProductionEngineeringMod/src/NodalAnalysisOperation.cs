@@ -110,8 +110,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 }
             }
 
-            int combinations = Math.Max(wellStreamCount, 1) * Math.Max(systemCount, 1);
-            return combinations;
+            return Math.Max(wellStreamCount, 1) * Math.Max(systemCount, 1);
         }
 
         /// <summary>

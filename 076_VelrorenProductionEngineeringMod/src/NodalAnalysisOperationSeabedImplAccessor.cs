@@ -175,13 +175,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.Limits.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IS_NULL);
 				}
 				if (criteria.Limits.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("LimitsID"), operationTable), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.Limits.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -241,13 +239,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IS_NULL);
 				}
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WellPointID"), operationTable), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.MeasurementPoint.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -307,13 +303,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IS_NULL);
 				}
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowFluidSensitivityID"), operationTable), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.OutflowFluidSensitivity.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -373,13 +367,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IS_NULL);
 				}
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationDefinition.GetAttribute("WBNAOutflowSystemSensitivityID"), operationTable), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.OutflowSystemSensitivity.Operator == PredicateOperator.EQUAL_TO)
 				{

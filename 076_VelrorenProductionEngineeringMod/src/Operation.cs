@@ -857,8 +857,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		public virtual BoundaryPair CreateInflowBoundaryCondition(WellHead well, FluidLink inflow, 
 			[JetBrains.Annotations.NamedParameter] ICollection<BoundaryPair> boundaryPairs)
 		{
-			var boundaryPair = CreateBoundaryPair(well, inflow, boundaryPairs);
-			return boundaryPair;
+			return CreateBoundaryPair(well, inflow, boundaryPairs);
 		}
 		
 		private BoundaryPair CreateBoundaryPair(

@@ -417,13 +417,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = base.Model;
                 if ( criteria.Context.Operator == PredicateOperator.IS_NULL )
                 {
-                    IConditional conditionsContext4 = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand( AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue( 1, QueryDataTypes.INTEGER, "Db_Base_Property" ) ), PredicateOperator.EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand( AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue( 1, QueryDataTypes.INTEGER, "Db_Base_Property" ) ) );
-                    return conditionsContext4;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand( AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue( 1, QueryDataTypes.INTEGER, "Db_Base_Property" ) ), PredicateOperator.EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand( AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue( 1, QueryDataTypes.INTEGER, "Db_Base_Property" ) ) );
                 }
                 if ( criteria.Context.Operator == PredicateOperator.IS_NOT_NULL )
                 {
-                    IConditional conditionsContext3 = AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand( AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue( 1, QueryDataTypes.INTEGER, "Db_Base_Property" ) ), PredicateOperator.EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand( AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue( 1, QueryDataTypes.INTEGER, "Db_Base_Property" ) ) );
-                    return conditionsContext3;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreateBinaryPredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand( AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue( 1, QueryDataTypes.INTEGER, "Db_Base_Property" ) ), PredicateOperator.EQUAL_TO, AbstractQueryProcessor.StarfishQueryFactory.CreateValueOperand( AbstractQueryProcessor.StarfishQueryFactory.CreateDataValue( 1, QueryDataTypes.INTEGER, "Db_Base_Property" ) ) );
                 }
                 if ( criteria.Context.Operator == PredicateOperator.EQUAL_TO )
                 {
@@ -577,13 +575,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = base.Model;
                 if ( criteria.Model.Operator == PredicateOperator.IS_NULL )
                 {
-                    IConditional conditionsModel4 = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMModel" ), queryAlias ), PredicateOperator.IS_NULL );
-                    return conditionsModel4;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMModel" ), queryAlias ), PredicateOperator.IS_NULL );
                 }
                 if ( criteria.Model.Operator == PredicateOperator.IS_NOT_NULL )
                 {
-                    IConditional conditionsModel3 = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMModel" ), queryAlias ), PredicateOperator.IS_NOT_NULL );
-                    return conditionsModel3;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMModel" ), queryAlias ), PredicateOperator.IS_NOT_NULL );
                 }
                 if ( criteria.Model.Operator == PredicateOperator.EQUAL_TO )
                 {
@@ -727,13 +723,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = base.Model;
                 if ( criteria.Options.Operator == PredicateOperator.IS_NULL )
                 {
-                    IConditional conditionsOptions4 = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMOptions" ), queryAlias ), PredicateOperator.IS_NULL );
-                    return conditionsOptions4;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMOptions" ), queryAlias ), PredicateOperator.IS_NULL );
                 }
                 if ( criteria.Options.Operator == PredicateOperator.IS_NOT_NULL )
                 {
-                    IConditional conditionsOptions3 = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMOptions" ), queryAlias ), PredicateOperator.IS_NOT_NULL );
-                    return conditionsOptions3;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMOptions" ), queryAlias ), PredicateOperator.IS_NOT_NULL );
                 }
                 if ( criteria.Options.Operator == PredicateOperator.EQUAL_TO )
                 {
@@ -807,13 +801,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = base.Model;
                 if ( criteria.Study.Operator == PredicateOperator.IS_NULL )
                 {
-                    IConditional conditionsStudy4 = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMStudy" ), queryAlias ), PredicateOperator.IS_NULL );
-                    return conditionsStudy4;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMStudy" ), queryAlias ), PredicateOperator.IS_NULL );
                 }
                 if ( criteria.Study.Operator == PredicateOperator.IS_NOT_NULL )
                 {
-                    IConditional conditionsStudy3 = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMStudy" ), queryAlias ), PredicateOperator.IS_NOT_NULL );
-                    return conditionsStudy3;
+                    return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate( AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand( queryEntity.GetAttribute( "CEDMStudy" ), queryAlias ), PredicateOperator.IS_NOT_NULL );
                 }
                 if ( criteria.Study.Operator == PredicateOperator.EQUAL_TO )
                 {

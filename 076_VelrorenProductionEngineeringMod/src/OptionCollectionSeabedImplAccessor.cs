@@ -342,8 +342,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       ISimpleTableReference referenceToEntity0 =
         this.GetSimpleTableReference("T0", entity0);
       IModel myModel = this.Model;
-      IConditional conditional = null;
-      return conditional;
+      return null;
     }
 
     protected IConditional GetUpdateDate(

@@ -422,13 +422,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel xmodel = this.Model;
 				if (criteria.CatalogData.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional xrel = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(xconstrainedEntityDef.GetAttribute("$as_PCP_id_forward"), xmainEntityTableRef), PredicateOperator.IS_NULL);
-					return xrel;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(xconstrainedEntityDef.GetAttribute("$as_PCP_id_forward"), xmainEntityTableRef), PredicateOperator.IS_NULL);
 				}
 				if (criteria.CatalogData.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional xrel = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(xconstrainedEntityDef.GetAttribute("$as_PCP_id_forward"), xmainEntityTableRef), PredicateOperator.IS_NOT_NULL);
-					return xrel;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(xconstrainedEntityDef.GetAttribute("$as_PCP_id_forward"), xmainEntityTableRef), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.CatalogData.Operator == PredicateOperator.EQUAL_TO)
 				{

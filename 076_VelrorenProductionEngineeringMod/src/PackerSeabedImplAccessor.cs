@@ -267,8 +267,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
         }
 
         protected override IImplPacker MakeNewImpl(object[] initValuePairs) {
-            IImplPacker impl = new PackerSeabedImpl(Cache, this, DataSource, initValuePairs);
-            return impl;
+            return new PackerSeabedImpl(Cache, this, DataSource, initValuePairs);
         }
 
         IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.MakeNewImpl(IDictionaryObjectEx rootPart) {

@@ -79,8 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
 
                 var deviationSurveyType = borehole.Trajectory.SurveyType;
                 var perforationTvdengr = Simulation.Operation.FieldManagerUtilPlotTrajectory.GetTVDFromMD(PerforationDepth, deviationSurveyType, trajectorySurveyList);
-                var operationENGr = perforationTvdengr * VerticalStressGradient;
-                return operationENGr;
+                return perforationTvdengr * VerticalStressGradient;
             }
         }
 

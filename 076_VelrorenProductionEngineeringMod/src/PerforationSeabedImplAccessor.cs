@@ -737,8 +737,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         /// <param name="initValuePairs">The init value pairs.</param>
         protected override IImplPerforation MakeNewImpl(object[] initValuePairs) {
-            var newImpl = new PerforationSeabedImpl(this.Cache, this, this.DataSource, initValuePairs);
-            return newImpl;
+            return new PerforationSeabedImpl(this.Cache, this, this.DataSource, initValuePairs);
         }
 
         /// <summary>

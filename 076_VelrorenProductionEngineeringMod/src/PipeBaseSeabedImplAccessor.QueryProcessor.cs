@@ -150,13 +150,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var model = Model;
                 if (criteria.HeatTransfer.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.IS_NULL);
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.IS_NULL);
                 }
                 if (criteria.HeatTransfer.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.IS_NOT_NULL);
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pipeBaseTableDefinition.GetAttribute("HeatTransferType"), pipeBaseTableReference), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.HeatTransfer.Operator == PredicateOperator.EQUAL_TO)
                 {

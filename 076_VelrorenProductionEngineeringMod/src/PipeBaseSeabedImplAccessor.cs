@@ -68,8 +68,7 @@ public partial class PipeBaseSeabedImplAccessor : ImplAccessor<IImplPipeBase>, I
     
     private IList<IAbstractEntityImplAccessor<IImplPipeBase>> GetSubtypeAccessorsForTypeName(string typeName)
     {
-        var list = SubtypeAccessorsByType[typeName];
-        return list;
+        return SubtypeAccessorsByType[typeName];
     }
 
     IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId DurableId)

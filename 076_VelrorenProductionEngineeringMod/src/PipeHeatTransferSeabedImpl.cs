@@ -138,8 +138,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return m__GeothermalSurvey_Survey.Get(() =>
 				{
-				    var newCacheReference = QueryRelatedImpl();
-				    return newCacheReference;
+				    return QueryRelatedImpl();
 				});
             }
 			set
@@ -189,8 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				return m__heattransfer_collPipeHeatTransfer.Get(() =>
 				{
-				    DomainObjectCollection<IImplCoatingHeatTransfer> newCollection = GetOwnedCoatingProperties();
-				    return newCollection;
+				    return GetOwnedCoatingProperties();
 				});
 			}
 		}

@@ -232,8 +232,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         protected override IImplPipe MakeNewImpl(object[] initValuePairs)
         {
-            IImplPipe derivedImpl = new PipeSeabedImpl(this.Cache, this, this.DataSource, initValuePairs);
-            return derivedImpl;
+            return new PipeSeabedImpl(this.Cache, this, this.DataSource, initValuePairs);
         }
 
 
@@ -385,13 +384,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference t = GetSimpleTableReference("ROOT", Model.GetEntity("Pipe"));
 				if (criteria.Network.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pipewayEntity.GetAttribute("PipewayStream"), t), PredicateOperator.IS_NULL);
-					return cond;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pipewayEntity.GetAttribute("PipewayStream"), t), PredicateOperator.IS_NULL);
 				}
 				else if (criteria.Network.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pipewayEntity.GetAttribute("PipewayStream"), t), PredicateOperator.IS_NOT_NULL);
-					return cond;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(pipewayEntity.GetAttribute("PipewayStream"), t), PredicateOperator.IS_NOT_NULL);
 				}
 				else if (criteria.Network.Operator == PredicateOperator.EQUAL_TO)
 				{

@@ -51,8 +51,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
 
             var sUnit = converter != null ? converter.DisplaySymbol : "";
-            var value = converter == null ? String.Format("{0} {1}", this.DoubleValue, sUnit) : converter.ConvertAndFormat(this.DoubleValue) + " " + sUnit;
-            return value;
+            return converter == null ? String.Format("{0} {1}", this.DoubleValue, sUnit) : converter.ConvertAndFormat(this.DoubleValue) + " " + sUnit;
         }
         private Dictionary<CheckValveOptions, string> _checkValveOptionsStr = new Dictionary<CheckValveOptions, string>
            {

@@ -49,8 +49,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
         IList<IAbstractEntityImplAccessor<IImplPump>> GetAbstractConcreteHierarchyByDataModel(string dataModel)
         {
-            var retVal = AbstractConcreteHierarchyHelper[dataModel];
-            return retVal;
+            return AbstractConcreteHierarchyHelper[dataModel];
         }
         
         IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId DurableId)

@@ -105,13 +105,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			IModel model = Model;
 			if (criteria.ReciprocatingCompressorCurveData.Operator == PredicateOperator.IS_NULL)
 			{
-				IConditional conditional0 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition0.GetAttribute("Parent"), tableReference0), PredicateOperator.IS_NULL);
-				return conditional0;
+				return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition0.GetAttribute("Parent"), tableReference0), PredicateOperator.IS_NULL);
 			}
 			if (criteria.ReciprocatingCompressorCurveData.Operator == PredicateOperator.IS_NOT_NULL)
 			{
-				IConditional conditional0 = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition0.GetAttribute("Parent"), tableReference0), PredicateOperator.IS_NOT_NULL);
-				return conditional0;
+				return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition0.GetAttribute("Parent"), tableReference0), PredicateOperator.IS_NOT_NULL);
 			}
 			if (criteria.ReciprocatingCompressorCurveData.Operator == PredicateOperator.EQUAL_TO)
 			{

@@ -55,8 +55,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal static ReciprocatingCompressorCurveDataSeabedImplAccessor Create( OdtDataSource dataSource, IDomainObjectHost host, 
                                                 IDomainObjectAssociationService<AbstractDOGObject> associationService )
         {
-            var impl = new ReciprocatingCompressorCurveDataSeabedImplAccessor( dataSource, host, associationService );
-            return impl;
+            return new ReciprocatingCompressorCurveDataSeabedImplAccessor( dataSource, host, associationService );
         }
         /// <summary>
         /// Cast method converts type.
@@ -266,13 +265,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel metaModel = Model;
                 if ( criteria.ReciprocatingCompressorCatalogData.Operator == PredicateOperator.IS_NULL )
                 {
-                    IConditional predicateCondition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( rootEntityDefinition.GetAttribute( ATTR_RECIPROCATING_COMPRESSOR_CATALOG_DATA_ID ), rootEntityTableReference ), PredicateOperator.IS_NULL );
-                    return predicateCondition;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( rootEntityDefinition.GetAttribute( ATTR_RECIPROCATING_COMPRESSOR_CATALOG_DATA_ID ), rootEntityTableReference ), PredicateOperator.IS_NULL );
                 }
                 else if ( criteria.ReciprocatingCompressorCatalogData.Operator == PredicateOperator.IS_NOT_NULL )
                 {
-                    IConditional predicateCondition = StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( rootEntityDefinition.GetAttribute( ATTR_RECIPROCATING_COMPRESSOR_CATALOG_DATA_ID ), rootEntityTableReference ), PredicateOperator.IS_NOT_NULL );
-                    return predicateCondition;
+                    return StarfishQueryFactory.CreatePredicate( StarfishQueryFactory.CreateAttributeOperand( rootEntityDefinition.GetAttribute( ATTR_RECIPROCATING_COMPRESSOR_CATALOG_DATA_ID ), rootEntityTableReference ), PredicateOperator.IS_NOT_NULL );
                 }
                 if ( criteria.ReciprocatingCompressorCatalogData.Operator == PredicateOperator.EQUAL_TO )
                 {

@@ -268,13 +268,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = Model;
                 if (criteria.DarcyCompletionModel.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("DarcyCompletionModel"), table_reference), PredicateOperator.IS_NULL);
-                    return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("DarcyCompletionModel"), table_reference), PredicateOperator.IS_NULL);
                 }
                 if (criteria.DarcyCompletionModel.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("DarcyCompletionModel"), table_reference), PredicateOperator.IS_NOT_NULL);
-                    return predicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(rootEntity.GetAttribute("DarcyCompletionModel"), table_reference), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.DarcyCompletionModel.Operator == PredicateOperator.EQUAL_TO)
                 {

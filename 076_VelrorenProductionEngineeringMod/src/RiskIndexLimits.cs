@@ -126,8 +126,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                Type type = typeof (IImplRiskIndexLimits);
-                return type;
+                return typeof (IImplRiskIndexLimits);
             }
         }
 

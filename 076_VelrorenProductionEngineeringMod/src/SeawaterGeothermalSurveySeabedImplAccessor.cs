@@ -282,12 +282,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 ISimpleTableReference ownerTable = GetSimpleTableReference("tbl", ownerEntity);
                 IModel me = Model;
                 if (criteria.Model.Operator == PredicateOperator.IS_NULL) {
-                    IConditional retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEntity.GetAttribute("originalId"), ownerTable), PredicateOperator.IS_NULL);
-                    return retVal;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEntity.GetAttribute("originalId"), ownerTable), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.Model.Operator == PredicateOperator.IS_NOT_NULL) {
-                    IConditional retVal = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEntity.GetAttribute("originalId"), ownerTable), PredicateOperator.IS_NOT_NULL);
-                    return retVal;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEntity.GetAttribute("originalId"), ownerTable), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.Model.Operator == PredicateOperator.EQUAL_TO) {
                     IConditional retVal = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(ownerEntity.GetAttribute("originalId"), ownerTable), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "DataObjectRevision"));

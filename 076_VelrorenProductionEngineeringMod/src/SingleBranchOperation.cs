@@ -784,8 +784,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 return 0;
             }
 
-            int numCases = sv.ValuesList.Count(v => v != null && v.Value.IsNotNaN());
-            return numCases;
+            return sv.ValuesList.Count(v => v != null && v.Value.IsNotNaN());
         }
 
         public virtual bool IsAlhanati

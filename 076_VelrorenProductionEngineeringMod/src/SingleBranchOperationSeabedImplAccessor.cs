@@ -84,8 +84,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private IList<IAbstractEntityImplAccessor<IImplSingleBranchOperation>> GetAccessors(string typeName) 
         {
-            IList<IAbstractEntityImplAccessor<IImplSingleBranchOperation>> a = AccessorsByType[typeName];
-            return a;
+            return AccessorsByType[typeName];
         }
         IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId durableId)
         {
@@ -383,13 +382,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 IEntityDefinition a = Model.GetEntity(@"ModelItem"); IEntityDefinition b = Model.GetEntity(@"Simulator - Root"); ISimpleTableReference c = GetSimpleTableReference(@"ta", a); ISimpleTableReference d = GetSimpleTableReference(@"tb", b); ISimpleTableReference e = GetSimpleTableReference(@"tc", b); if (criteria.BranchTerminator.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional g = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")));
-                    return g;
+                    return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")));
                 }
                 if (criteria.BranchTerminator.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional h = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")));
-                    return h;
+                    return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")));
                 }
                 if (criteria.BranchTerminator.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -456,13 +453,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 IEntityDefinition a = Model.GetEntity(@"ModelItem"); ISimpleTableReference b = GetSimpleTableReference(@"ta", a); if (criteria.CalcVariable.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional d = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"G4"), b), PredicateOperator.IS_NULL);
-                    return d;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"G4"), b), PredicateOperator.IS_NULL);
                 }
                 if (criteria.CalcVariable.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional e = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"G4"), b), PredicateOperator.IS_NOT_NULL);
-                    return e;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"G4"), b), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.CalcVariable.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -530,13 +525,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 IEntityDefinition a = Model.GetEntity(@"ModelItem"); ISimpleTableReference b = GetSimpleTableReference(@"ta", a); if (criteria.GasliftSensitivity.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional d = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"Sign"), b), PredicateOperator.IS_NULL);
-                    return d;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"Sign"), b), PredicateOperator.IS_NULL);
                 }
                 if (criteria.GasliftSensitivity.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional e = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"Sign"), b), PredicateOperator.IS_NOT_NULL);
-                    return e;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"Sign"), b), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.GasliftSensitivity.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -597,13 +590,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 IEntityDefinition a = Model.GetEntity(@"ModelItem"); ISimpleTableReference b = GetSimpleTableReference(@"ta", a); if (criteria.InflowFluidSensitivity.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional d = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"Bias"), b), PredicateOperator.IS_NULL);
-                    return d;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"Bias"), b), PredicateOperator.IS_NULL);
                 }
                 if (criteria.InflowFluidSensitivity.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional e = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"Bias"), b), PredicateOperator.IS_NOT_NULL);
-                    return e;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"Bias"), b), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.InflowFluidSensitivity.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -664,13 +655,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 IEntityDefinition a = Model.GetEntity(@"ModelItem"); ISimpleTableReference b = GetSimpleTableReference(@"ta", a); if (criteria.InflowSystemSensitivity.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional d = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"UID_NA"), b), PredicateOperator.IS_NULL);
-                    return d;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"UID_NA"), b), PredicateOperator.IS_NULL);
                 }
                 if (criteria.InflowSystemSensitivity.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional e = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"UID_NA"), b), PredicateOperator.IS_NOT_NULL);
-                    return e;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(a.GetAttribute(@"UID_NA"), b), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.InflowSystemSensitivity.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -731,13 +720,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 IEntityDefinition a = Model.GetEntity(@"ModelItem"); IEntityDefinition b = Model.GetEntity(@"Simulator - Root"); ISimpleTableReference c = GetSimpleTableReference(@"ta", a); ISimpleTableReference d = GetSimpleTableReference(@"tb", b); ISimpleTableReference e = GetSimpleTableReference(@"tc", b); if (criteria.Producer.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional g = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")));
-                    return g;
+                    return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")));
                 }
                 if (criteria.Producer.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional h = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")));
-                    return h;
+                    return StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateValueOperand(StarfishQueryFactory.CreateDataValue(1, QueryDataTypes.INTEGER, @"dummyLocalIntegerParameterTypes")));
                 }
                 if (criteria.Producer.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -21,13 +21,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = Model;
                 if (criteria.OilViscosityAtOrBelowBpCalibrationFactorData.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntityDefinition.GetAttribute("OilViscosityAtOrBelowBpCalibrationFactorData"), queryEntityReference), PredicateOperator.IS_NULL);
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntityDefinition.GetAttribute("OilViscosityAtOrBelowBpCalibrationFactorData"), queryEntityReference), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.OilViscosityAtOrBelowBpCalibrationFactorData.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntityDefinition.GetAttribute("OilViscosityAtOrBelowBpCalibrationFactorData"), queryEntityReference), PredicateOperator.IS_NOT_NULL);
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntityDefinition.GetAttribute("OilViscosityAtOrBelowBpCalibrationFactorData"), queryEntityReference), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.OilViscosityAtOrBelowBpCalibrationFactorData.Operator == PredicateOperator.EQUAL_TO)
                 {

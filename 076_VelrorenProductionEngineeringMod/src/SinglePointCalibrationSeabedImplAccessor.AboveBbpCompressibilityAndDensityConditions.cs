@@ -28,14 +28,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.AboveBBPCompressibility.Operator == global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NULL)
                 {
-                    var op = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.GetAttribute(WellboreModelConstants.AboveBBPCompressibilityAttribute), alderelTableReference), global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NULL);
-                    return op;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.GetAttribute(WellboreModelConstants.AboveBBPCompressibilityAttribute), alderelTableReference), global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NULL);
                 }
 
                 if (criteria.AboveBBPCompressibility.Operator == global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NOT_NULL)
                 {
-                    var op = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.GetAttribute(WellboreModelConstants.AboveBBPCompressibilityAttribute), alderelTableReference), global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NOT_NULL);
-                    return op;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.GetAttribute(WellboreModelConstants.AboveBBPCompressibilityAttribute), alderelTableReference), global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NOT_NULL);
                 }
 
                 if (criteria.AboveBBPCompressibility.Operator == global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.EQUAL_TO)
@@ -110,14 +108,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.AboveBBPDensity.Operator == global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NULL)
                 {
-                    var op = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.GetAttribute(WellboreModelConstants.AboveBBPDensityAttribute), alderelTableReference), global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NULL);
-                    return op;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.GetAttribute(WellboreModelConstants.AboveBBPDensityAttribute), alderelTableReference), global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NULL);
                 }
 
                 if (criteria.AboveBBPDensity.Operator == global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NOT_NULL)
                 {
-                    var op = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.GetAttribute(WellboreModelConstants.AboveBBPDensityAttribute), alderelTableReference), global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NOT_NULL);
-                    return op;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(targetEntity.GetAttribute(WellboreModelConstants.AboveBBPDensityAttribute), alderelTableReference), global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.IS_NOT_NULL);
                 }
 
                 if (criteria.AboveBBPDensity.Operator == global::Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query.PredicateOperator.EQUAL_TO)

@@ -40,14 +40,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				var simpleTableReference = GetSimpleTableReference(CalibrationPoint.EntityName, tableDefinition);
 				if (criteria.AboveBBPOFVF.Operator == PredicateOperator.IS_NULL)
 				{
-					var conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableDefinition.GetAttribute(CalibrationPoint.ResidualKey), simpleTableReference), PredicateOperator.IS_NULL);
-					return conditional;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableDefinition.GetAttribute(CalibrationPoint.ResidualKey), simpleTableReference), PredicateOperator.IS_NULL);
 				}
 				else
 				if (criteria.AboveBBPOFVF.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					var conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableDefinition.GetAttribute(CalibrationPoint.ResidualKey), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-					return conditional;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(tableDefinition.GetAttribute(CalibrationPoint.ResidualKey), simpleTableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				else
 				if (criteria.AboveBBPOFVF.Operator == PredicateOperator.EQUAL_TO)

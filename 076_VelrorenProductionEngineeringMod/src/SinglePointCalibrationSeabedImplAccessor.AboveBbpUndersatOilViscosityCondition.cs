@@ -36,13 +36,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = this.Model;
 				if (criteria.AboveBBPUndersatOilViscosity.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional _predicate_0 = StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(_entity.GetAttribute("AboveBBPUndersatOilViscosity"), _tableRef), PredicateOperator.IS_NULL);
-					return _predicate_0;
+					return StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(_entity.GetAttribute("AboveBBPUndersatOilViscosity"), _tableRef), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AboveBBPUndersatOilViscosity.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional _predicate_1 = StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(_entity.GetAttribute("AboveBBPUndersatOilViscosity"), _tableRef), PredicateOperator.IS_NOT_NULL);
-					return _predicate_1;
+					return StarfishQueryFactory.CreatePredicate((IOperand) StarfishQueryFactory.CreateAttributeOperand(_entity.GetAttribute("AboveBBPUndersatOilViscosity"), _tableRef), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AboveBBPUndersatOilViscosity.Operator == PredicateOperator.EQUAL_TO)
 				{

@@ -47,13 +47,11 @@ public partial class SinglePointCalibrationSeabedImplAccessor : ImplAccessor<IIm
 			IModel model = base.Model;
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.IS_NULL)
 			{
-				IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IS_NULL);
-				return predicate;
+				return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IS_NULL);
 			}
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.IS_NOT_NULL)
 			{
-				IConditional predicate = AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-				return predicate;
+				return AbstractQueryProcessor.StarfishQueryFactory.CreatePredicate(AbstractQueryProcessor.StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(Lk_Zap), simpleTableReference), PredicateOperator.IS_NOT_NULL);
 			}
 			if (criteria.DeadOilViscosityCalibrationFactorData.Operator == PredicateOperator.EQUAL_TO)
 			{

@@ -51,13 +51,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.GasViscosityCalibrationFactorData.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional queryClause = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(relatedEntity.GetAttribute("CalibrationFactorDataId"), tableReference), PredicateOperator.IS_NULL);
-                    return queryClause;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(relatedEntity.GetAttribute("CalibrationFactorDataId"), tableReference), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.GasViscosityCalibrationFactorData.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional queryClause = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(relatedEntity.GetAttribute("CalibrationFactorDataId"), tableReference), PredicateOperator.IS_NOT_NULL);
-                    return queryClause;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(relatedEntity.GetAttribute("CalibrationFactorDataId"), tableReference), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.GasViscosityCalibrationFactorData.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -25,14 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var model = Model;
                 if (ReferenceEquals(criteria.GorCalibrationFactorData.Operator, PredicateOperator.IS_NULL))
                 {
-                    var predicate = ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"GorCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NULL));
-                    return predicate;
+                    return ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"GorCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NULL));
                 }
 
                 if (ReferenceEquals(criteria.GorCalibrationFactorData.Operator, PredicateOperator.IS_NOT_NULL))
                 {
-                    var predicate = ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"GorCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NOT_NULL));
-                    return predicate;
+                    return ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"GorCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NOT_NULL));
                 }
 
                 if (ReferenceEquals(criteria.GorCalibrationFactorData.Operator, PredicateOperator.EQUAL_TO))
@@ -144,14 +142,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var model = Model;
                 if (ReferenceEquals(criteria.WaterFvfCalibrationFactorData.Operator, PredicateOperator.IS_NULL))
                 {
-                    var predicate = ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"WaterFvfCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NULL));
-                    return predicate;
+                    return ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"WaterFvfCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NULL));
                 }
 
                 if (ReferenceEquals(criteria.WaterFvfCalibrationFactorData.Operator, PredicateOperator.IS_NOT_NULL))
                 {
-                    var predicate = ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"WaterFvfCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NOT_NULL));
-                    return predicate;
+                    return ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"WaterFvfCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NOT_NULL));
                 }
 
                 if (ReferenceEquals(criteria.WaterFvfCalibrationFactorData.Operator, PredicateOperator.EQUAL_TO))

@@ -25,14 +25,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var model = Model;
                 if (ReferenceEquals(criteria.WaterViscosityCalibrationFactorData.Operator, PredicateOperator.IS_NULL))
                 {
-                    var predicate = ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"WaterViscosityCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NULL));
-                    return predicate;
+                    return ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"WaterViscosityCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NULL));
                 }
 
                 if (ReferenceEquals(criteria.WaterViscosityCalibrationFactorData.Operator, PredicateOperator.IS_NOT_NULL))
                 {
-                    var predicate = ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"WaterViscosityCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NOT_NULL));
-                    return predicate;
+                    return ((IConditional)StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(singlePointCalibrationEntity.GetAttribute(@"WaterViscosityCalibrationFactorDataID"), singlePointCalibrationTable), PredicateOperator.IS_NOT_NULL));
                 }
 
                 if (ReferenceEquals(criteria.WaterViscosityCalibrationFactorData.Operator, PredicateOperator.EQUAL_TO))

@@ -38,13 +38,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				// ------------- Entity: Source    Attribute: AssociatedCompositionalFluid -------------
 				if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.IS_NULL);
 				}
 				else if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_CFLUID_STARID"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				else if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -115,13 +113,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				// ------------- Entity: Source    Attribute: AssociatedMFLFluid -------------
 				if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.IS_NULL);
 				}
 				else if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("SOURCE_MFL_FLUID_STARID"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				else if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.EQUAL_TO)
 				{

@@ -16,13 +16,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				ISimpleTableReference simpleTableReference = base.GetSimpleTableReference(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 1184), entityDefinition);
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute(global::JetBrains.Annotations.dh17u8.mf5ztghr("", 62979)), simpleTableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.EQUAL_TO)
 				{

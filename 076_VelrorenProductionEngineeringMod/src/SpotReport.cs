@@ -436,8 +436,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 			{
 				if (!string.IsNullOrEmpty(CustomKeywords))
 				{
-					IEnumerable<string> result = CustomKeywords.Split(',');
-					return result;
+					return CustomKeywords.Split(',');
 				}
 				else
 				{
@@ -465,8 +464,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			string result = FlowMapPrefix + Name + PipeSim.DomainConversion.CoreResources.Globalization.Symbols.Underscore + operation.Name;
 			result = result.Replace(CoreResourceStrings.Space, PipeSim.DomainConversion.CoreResources.Globalization.Symbols.Underscore);
-			string validResult = System.IO.Path.GetInvalidFileNameChars().Aggregate(result, (current, c) => current.Replace(c, '_'));
-			return validResult;
+			return System.IO.Path.GetInvalidFileNameChars().Aggregate(result, (current, c) => current.Replace(c, '_'));
 		}
 	}
 }

@@ -77,8 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                System.Type[] immediateSubtypes = new System.Type[0];
-                return immediateSubtypes;
+                return new System.Type[0];
             }
         }
         /// <summary>

@@ -71,8 +71,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		IList<IAbstractEntityImplAccessor<IImplBaseVariable>> GetCandidateImplAccessors(string typeName)
 		{
-			IList<IAbstractEntityImplAccessor<IImplBaseVariable>> accessors = DerivedTypeImplAccessorMap[typeName];
-			return accessors;
+			return DerivedTypeImplAccessorMap[typeName];
 		}
 
 		#region IAbstractEntityImplAccessor<IImplModelItem> members
@@ -1095,8 +1094,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 					}
 				}
 				
-				bool result = base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);
-				return result;
+				return base.MakeQueryFromCriteria(xcriteria, conditions, parameterBindings);
 			}
 		}
 		#endregion

@@ -72,8 +72,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                System.Type[] immediateSubtypes = new System.Type[0];
-                return immediateSubtypes;
+                return new System.Type[0];
             }
         }
         internal static SteamFluidAccessor CreateAccessor(Velroren.Production.Engineering.Model.Infrastructure.Hosting.IDomainObjectHost host)

@@ -399,13 +399,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 
                 if (criteria.Workspace.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entitydef.GetAttribute("EBPSI_23"), stableref0), PredicateOperator.IS_NULL);
-                    return result;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entitydef.GetAttribute("EBPSI_23"), stableref0), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.Workspace.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entitydef.GetAttribute("EBPSI_23"), stableref0), PredicateOperator.IS_NOT_NULL);
-                    return result;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entitydef.GetAttribute("EBPSI_23"), stableref0), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.Workspace.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -80,8 +80,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			// The wrapper keeps a reference to this accessor as well as to the implementation
 			// object.
-			SurfaceLocation access = new SurfaceLocation(this, domainObjectImpl);
-			return access;
+			return new SurfaceLocation(this, domainObjectImpl);
 		}
 		
 		/// <summary>

@@ -188,8 +188,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     ISensitivityVariableExtension first = sensitivityVariables.FirstOrDefault(s => s.VariableType == SensitivityVariableType.varXAxis);
                     if (first == null)
                         return 0;
-                    int count = first.ValuesList.Count(v => v != null && DataHelper.IsNotNaN(v.Value));
-                    return count;
+                    return first.ValuesList.Count(v => v != null && DataHelper.IsNotNaN(v.Value));
                 case SystemSensitivityMethod.StepWithVariable1:
                     var list = new List<ISensitivityVariableExtension>();
                     var xAxis = sensitivityVariables.FirstOrDefault(s => s.VariableType == SensitivityVariableType.varXAxis);

@@ -79,8 +79,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		public override SystemAnalysisOperation Materialize(IImplSystemAnalysisOperation domainObjectImpl)
 		{
-			SystemAnalysisOperation access = new SystemAnalysisOperation(this, domainObjectImpl);
-			return access;
+			return new SystemAnalysisOperation(this, domainObjectImpl);
 		}
 		
 		/// <summary>

@@ -353,8 +353,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             get
             {
-                var nodes = GetAllBranches().SelectMany(b => b.Nodes).Distinct();
-                return nodes;
+                return GetAllBranches().SelectMany(b => b.Nodes).Distinct();
             }
         }
 

@@ -74,8 +74,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		public override SystemPerformanceOperation Materialize(IImplSystemPerformanceOperation domainObjectImpl)
 		{
-			SystemPerformanceOperation access = new SystemPerformanceOperation(this, domainObjectImpl);
-			return access;
+			return new SystemPerformanceOperation(this, domainObjectImpl);
 		}
 		
 		/// <summary>

@@ -76,8 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		
 		public override TabularDataItem Materialize(IImplTabularDataItem domainObjectImpl)
 		{
-			TabularDataItem access = new TabularDataItem(this, domainObjectImpl);
-			return access;
+			return new TabularDataItem(this, domainObjectImpl);
 		}
 		
 		/// <summary>

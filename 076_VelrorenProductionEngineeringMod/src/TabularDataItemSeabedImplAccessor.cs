@@ -198,12 +198,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain {
                 ISimpleTableReference entityReference = base.GetSimpleTableReference(EntityMapping.TABLE_ID, entity);
                 IModel metaModel = base.Model;
                 if ((criteria.IndexArray.Operator == PredicateOperator.IS_NULL)) {
-                    IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ARRAY_ID), entityReference), PredicateOperator.IS_NULL);
-                    return result;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ARRAY_ID), entityReference), PredicateOperator.IS_NULL);
                 }
                 if ((criteria.IndexArray.Operator == PredicateOperator.IS_NOT_NULL)) {
-                    IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ARRAY_ID), entityReference), PredicateOperator.IS_NOT_NULL);
-                    return result;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ARRAY_ID), entityReference), PredicateOperator.IS_NOT_NULL);
                 }
                 if ((criteria.IndexArray.Operator == PredicateOperator.EQUAL_TO)) {
                     IConditional result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(ARRAY_ID), entityReference), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, PARAMETER_INDEX));

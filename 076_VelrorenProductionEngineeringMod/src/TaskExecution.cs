@@ -420,8 +420,7 @@ public partial class TaskExecution : OdtDictionaryBase, IDomainObject, Infrastru
         var operationId = operation.DurableId.ToString();
         var taskQueryCriteria = new TaskExecutionAccessor.QueryCriteria() { Study = study, Type = taskName, ConfigurationReference = operationId };
         var tasks = Infrastructure.Toolkit.Common.FacadeAccessor.Query<TaskExecution>(operation.DataSource, taskQueryCriteria);
-        var task = tasks.FirstOrDefault();
-        return task;
+        return tasks.FirstOrDefault();
     }
 
     /// <summary>

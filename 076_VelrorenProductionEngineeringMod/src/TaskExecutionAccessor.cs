@@ -77,8 +77,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 		{
 			// Binds the new wrapper to this accessor together with the implementation object
 			// passed in.
-			TaskExecution access = new TaskExecution(this, domainObjectImpl);
-			return access;
+			return new TaskExecution(this, domainObjectImpl);
 		}
 		
 		/// <summary>

@@ -175,8 +175,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             }
             else
             {
-                bool result = base.GetPartAndAttributeForProperty(propertyName, out partName, out attributeNames);
-                return result;
+                return base.GetPartAndAttributeForProperty(propertyName, out partName, out attributeNames);
             }
         }
 

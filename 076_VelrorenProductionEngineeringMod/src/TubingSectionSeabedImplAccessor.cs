@@ -848,15 +848,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var model = Model;
                 if (criteria.WellString.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional xpredicate = StarfishQueryFactory .CreatePredicate(StarfishQueryFactory .CreateAttributeOperand(xsourceEntity.GetAttribute("WellString"), xsourceTable), PredicateOperator.IS_NULL);
-                    return xpredicate;
+                    return StarfishQueryFactory .CreatePredicate(StarfishQueryFactory .CreateAttributeOperand(xsourceEntity.GetAttribute("WellString"), xsourceTable), PredicateOperator.IS_NULL);
                 }
                 else
                 {
                     if (criteria.WellString.Operator == PredicateOperator.IS_NOT_NULL)
                     {
-                        IConditional xpredicate = StarfishQueryFactory .CreatePredicate(StarfishQueryFactory .CreateAttributeOperand(xsourceEntity.GetAttribute("WellString"), xsourceTable), PredicateOperator.IS_NOT_NULL);
-                        return xpredicate;
+                        return StarfishQueryFactory .CreatePredicate(StarfishQueryFactory .CreateAttributeOperand(xsourceEntity.GetAttribute("WellString"), xsourceTable), PredicateOperator.IS_NOT_NULL);
                     }
                     else 
                     {

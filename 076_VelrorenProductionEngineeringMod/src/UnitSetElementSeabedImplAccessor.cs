@@ -282,16 +282,12 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
                 if (criteria.UnitSet.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional multiplexedPredicate =
-                        StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("UnitSetId"), table), PredicateOperator.IS_NULL);
-                    return multiplexedPredicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("UnitSetId"), table), PredicateOperator.IS_NULL);
                 }
 
                 if (criteria.UnitSet.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional multiplexedPredicate =
-                        StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("UnitSetId"), table), PredicateOperator.IS_NOT_NULL);
-                    return multiplexedPredicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("UnitSetId"), table), PredicateOperator.IS_NOT_NULL);
                 }
 
                 if (criteria.UnitSet.Operator == PredicateOperator.EQUAL_TO)

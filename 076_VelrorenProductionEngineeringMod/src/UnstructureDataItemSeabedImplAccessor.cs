@@ -70,8 +70,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 		private IList<IAbstractEntityImplAccessor<IImplUnstructureDataItem>> GetSubtypeAccessors(string typeName)
 		{
-			IList<IAbstractEntityImplAccessor<IImplUnstructureDataItem>> a = SubtypeAccessors[typeName];
-			return a;
+			return SubtypeAccessors[typeName];
 		}
 
 		IImplDataItem IAbstractEntityImplAccessor<IImplDataItem>.GetImpl(Velroren.Production.Engineering.Model.Infrastructure.Data.DurableId durableId)

@@ -262,8 +262,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     }
     protected override IImplUserEquipment MakeNewImpl(object[] initValuePairs)
     {
-      IImplUserEquipment impl = new UserEquipmentSeabedImpl(Cache, this, DataSource, initValuePairs);
-      return impl;
+      return new UserEquipmentSeabedImpl(Cache, this, DataSource, initValuePairs);
     }
 
     IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.MakeNewImpl(IDictionaryObjectEx rootPart)

@@ -51,12 +51,10 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 ISimpleTableReference tableReference1 = GetSimpleTableReference("T_VFP_OPERATIONS", operationEntity1);
                 IModel model = this.Model;
                 if (criteria.WaterCutCondition.Operator == PredicateOperator.IS_NULL) {
-                    IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationEntity1.GetAttribute("WATER_CUT_CONDITION"), tableReference1), PredicateOperator.IS_NULL);
-                    return result;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationEntity1.GetAttribute("WATER_CUT_CONDITION"), tableReference1), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.WaterCutCondition.Operator == PredicateOperator.IS_NOT_NULL) {
-                    IConditional result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationEntity1.GetAttribute("WATER_CUT_CONDITION"), tableReference1), PredicateOperator.IS_NOT_NULL);
-                    return result;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(operationEntity1.GetAttribute("WATER_CUT_CONDITION"), tableReference1), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.WaterCutCondition.Operator == PredicateOperator.EQUAL_TO) {
                     IConditional result = StarfishQueryFactory.CreateBinaryPredicate(StarfishQueryFactory.CreateAttributeOperand(operationEntity1.GetAttribute("WATER_CUT_CONDITION"), tableReference1), PredicateOperator.EQUAL_TO, StarfishQueryFactory.CreateParameterOperand(parameterBindings.Count, QueryDataTypes.INTEGER, "WATER_CUT_CONDITION", 0));

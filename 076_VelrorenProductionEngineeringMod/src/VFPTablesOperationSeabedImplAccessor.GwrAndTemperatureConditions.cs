@@ -52,13 +52,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = Model;
                 if (criteria.GWRCondition.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(reqEntity.GetAttribute("DesiredPressureVariable"), tableRef), PredicateOperator.IS_NULL);
-                    return condition;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(reqEntity.GetAttribute("DesiredPressureVariable"), tableRef), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.GWRCondition.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional condition = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(reqEntity.GetAttribute("DesiredPressureVariable"), tableRef), PredicateOperator.IS_NOT_NULL);
-                    return condition;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(reqEntity.GetAttribute("DesiredPressureVariable"), tableRef), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.GWRCondition.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -929,8 +929,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                     // i.e. key = "@@" and original = "@@Thing1" should return "Thing1"
                     string after = originalFileString.Replace(key, "");
 
-                    string result = this.m_resourceFlags[key].Invoke(after);
-                    return result;
+                    return this.m_resourceFlags[key].Invoke(after);
                 }
             }
 

@@ -342,13 +342,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 				IModel model = Model;
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IS_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IS_NULL);
 				}
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional predicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-					return predicate;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition1.GetAttribute(StringDecoder.Get("", 57884)), simpleTableReference), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.ValveCatalogData.Operator == PredicateOperator.EQUAL_TO)
 				{

@@ -62,8 +62,7 @@ public partial class MeasurementPointSeabedImplAccessor : ImplAccessor<IImplMeas
 
     private IList<IAbstractEntityImplAccessor<IImplMeasurementPoint>> GetSeabedChildrenImplAccessors(string typeName)
     {
-        IList<IAbstractEntityImplAccessor<IImplMeasurementPoint>> result = SeabedChildrenTypeToImplAccessorsMap[typeName];
-        return result;
+        return SeabedChildrenTypeToImplAccessorsMap[typeName];
     }
 
     IImplModelItem IAbstractEntityImplAccessor<IImplModelItem>.GetImpl(DurableId DurableId)
@@ -378,13 +377,11 @@ public partial class MeasurementPointSeabedImplAccessor : ImplAccessor<IImplMeas
             var queryTable = GetSimpleTableReference(TABLE_NAME, entity);
             if (criteria.ConnectionPoint.Operator == PredicateOperator.IS_NULL)
             {
-                var cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ConnectionPoint"), queryTable), PredicateOperator.IS_NULL);
-                return cond;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ConnectionPoint"), queryTable), PredicateOperator.IS_NULL);
             }
             else if (criteria.ConnectionPoint.Operator == PredicateOperator.IS_NOT_NULL)
             {
-                var cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ConnectionPoint"), queryTable), PredicateOperator.IS_NOT_NULL);
-                return cond;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("ConnectionPoint"), queryTable), PredicateOperator.IS_NOT_NULL);
             }
             else if (criteria.ConnectionPoint.Operator == PredicateOperator.EQUAL_TO)
             {
@@ -439,13 +436,11 @@ public partial class MeasurementPointSeabedImplAccessor : ImplAccessor<IImplMeas
             var queryTable = GetSimpleTableReference(TABLE_NAME, entity);
             if (criteria.Location.Operator == PredicateOperator.IS_NULL)
             {
-                var cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("_Equipment"), queryTable), PredicateOperator.IS_NULL);
-                return cond;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("_Equipment"), queryTable), PredicateOperator.IS_NULL);
             }
             else if (criteria.Location.Operator == PredicateOperator.IS_NOT_NULL)
             {
-                var cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("_Equipment"), queryTable), PredicateOperator.IS_NOT_NULL);
-                return cond;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("_Equipment"), queryTable), PredicateOperator.IS_NOT_NULL);
             }
             else if (criteria.Location.Operator == PredicateOperator.EQUAL_TO)
             {
@@ -500,13 +495,11 @@ public partial class MeasurementPointSeabedImplAccessor : ImplAccessor<IImplMeas
             var queryTable = GetSimpleTableReference(TABLE_NAME, entity);
             if (criteria.WellString.Operator == PredicateOperator.IS_NULL)
             {
-                var cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(WELL_ATTRIBUTE), queryTable), PredicateOperator.IS_NULL);
-                return cond;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(WELL_ATTRIBUTE), queryTable), PredicateOperator.IS_NULL);
             }
             else if (criteria.WellString.Operator == PredicateOperator.IS_NOT_NULL)
             {
-                var cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(WELL_ATTRIBUTE), queryTable), PredicateOperator.IS_NOT_NULL);
-                return cond;
+                return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute(WELL_ATTRIBUTE), queryTable), PredicateOperator.IS_NOT_NULL);
             }
             else if (criteria.WellString.Operator == PredicateOperator.EQUAL_TO)
             {

@@ -57,8 +57,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             {
                 // An empty array means this type declares no immediate subtypes, so nothing
                 // further is added for subtypes when this type is handled.
-                System.Type[] subtypes = new System.Type[0];
-                return subtypes;
+                return new System.Type[0];
             }
         }
         #endregion
@@ -69,8 +68,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         internal static VpcGasLiftValveAccessor CreateAccessor(Infrastructure.Hosting.IDomainObjectHost host)       
         {
-            VpcGasLiftValveAccessor accessor = new VpcGasLiftValveAccessor(host);
-            return accessor;            
+            return new VpcGasLiftValveAccessor(host);            
         }
 
         /// <summary>
@@ -84,8 +82,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             // The base returns the accessor typed as the generic base, so it is cast here; the
             // cast throws InvalidCastException if the host holds an accessor of another type for
             // this facade.
-            VpcGasLiftValveAccessor accessor = (VpcGasLiftValveAccessor)Infrastructure.Toolkit.Common.Accessor<VpcGasLiftValve,IImplVpcGasLiftValve>.GetFacadeAccessor(host);
-            return accessor;
+            return (VpcGasLiftValveAccessor)Infrastructure.Toolkit.Common.Accessor<VpcGasLiftValve,IImplVpcGasLiftValve>.GetFacadeAccessor(host);
         }
 
 		/// <summary>
@@ -107,8 +104,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             // Each call creates a new facade around the given implementation, so two calls with
             // the same implementation give two distinct facade objects.
-            VpcGasLiftValve facade = new VpcGasLiftValve(this, domainObjectImpl);
-            return facade;
+            return new VpcGasLiftValve(this, domainObjectImpl);
         }
 
 

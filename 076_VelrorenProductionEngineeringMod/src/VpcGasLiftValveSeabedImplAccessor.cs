@@ -305,8 +305,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             public override IOperand[] GetPrimaryKeyAttributes()
             {
                 var entityDef = Model.GetEntity(__EntityLabels_.VpcGasLiftValve);
-                IOperand[] primaryKeys = new IOperand[] { StarfishQueryFactory.CreateAttributeOperand(entityDef.GetAttribute(__AttributeLabels_.VpcGasLiftValve.ModelItemID), GetSimpleTableReference(__ConstantLabels_._reference_, entityDef)) };
-                return primaryKeys;
+                return new IOperand[] { StarfishQueryFactory.CreateAttributeOperand(entityDef.GetAttribute(__AttributeLabels_.VpcGasLiftValve.ModelItemID), GetSimpleTableReference(__ConstantLabels_._reference_, entityDef)) };
             }
 
             public override bool MakeQueryFromCriteria(AbstractQueryCriteria xcriteria, IList<IConditional> conditions, IList<IValueOperand> parameterBindings)

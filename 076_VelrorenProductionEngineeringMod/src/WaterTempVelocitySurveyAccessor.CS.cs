@@ -52,8 +52,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             get
             {
                 // An empty array means this type declares no immediate subtypes.
-                System.Type[] subtypes = new System.Type[0];
-                return subtypes;
+                return new System.Type[0];
             }
         }
         #endregion
@@ -64,8 +63,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         internal static WaterTempVelocitySurveyAccessor CreateAccessor(Infrastructure.Hosting.IDomainObjectHost host)       
         {
-            WaterTempVelocitySurveyAccessor accessor = new WaterTempVelocitySurveyAccessor(host);
-            return accessor;            
+            return new WaterTempVelocitySurveyAccessor(host);            
         }
 
         /// <summary>
@@ -78,8 +76,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             // The cast narrows the base accessor and throws InvalidCastException if the host holds
             // an accessor of another type.
-            WaterTempVelocitySurveyAccessor accessor = (WaterTempVelocitySurveyAccessor)Infrastructure.Toolkit.Common.Accessor<WaterTempVelocitySurvey,IImplWaterTempVelocitySurvey>.GetFacadeAccessor(host);
-            return accessor;
+            return (WaterTempVelocitySurveyAccessor)Infrastructure.Toolkit.Common.Accessor<WaterTempVelocitySurvey,IImplWaterTempVelocitySurvey>.GetFacadeAccessor(host);
         }
 
 		public Infrastructure.Toolkit.Query.ISelectQuery GetQuery(Infrastructure.Data.INuDataSource dataSource, WaterTempVelocitySurveyAccessor.QueryCriteria criteria, out Infrastructure.Toolkit.Query.IValueOperand[] parameterBindings)
@@ -96,8 +93,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         public override WaterTempVelocitySurvey Materialize(IImplWaterTempVelocitySurvey domainObjectImpl)
         {
             // Each call wraps the implementation in a new facade bound to this accessor.
-            WaterTempVelocitySurvey facade = new WaterTempVelocitySurvey(this, domainObjectImpl);
-            return facade;
+            return new WaterTempVelocitySurvey(this, domainObjectImpl);
         }
 
 

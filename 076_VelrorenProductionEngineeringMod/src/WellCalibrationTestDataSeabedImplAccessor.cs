@@ -347,8 +347,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
              IEntityDefinition baseEntity = Model.GetEntity("WellCalibrationTestData");
              var baseEntityTable = GetSimpleTableReference("", baseEntity);
              var model = Model;
-             IConditional result = null;
-             return result;
+             return null;
          }
          
  
@@ -357,8 +356,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
              IEntityDefinition baseEntity = Model.GetEntity("WellCalibrationTestData");
              var baseEntityTable = GetSimpleTableReference("", baseEntity);
              var model = Model;
-             IConditional result = null;
-             return result;
+             return null;
          }
  
          protected IConditional GetWellCalibrationOperation(WellCalibrationTestDataAccessor.QueryCriteria criteria, IList<IValueOperand> parameterBindings)
@@ -368,13 +366,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
              var model = Model;
              if (criteria.WellCalibrationOperation.Operator == PredicateOperator.IS_NULL)
              {
-                 var result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(wellCalibrationTestData.GetAttribute("WellCalibrationOperation_pk"), wellCalibrationTestDataTable), PredicateOperator.IS_NULL);
-                 return result;
+                 return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(wellCalibrationTestData.GetAttribute("WellCalibrationOperation_pk"), wellCalibrationTestDataTable), PredicateOperator.IS_NULL);
              }
              if (criteria.WellCalibrationOperation.Operator == PredicateOperator.IS_NOT_NULL)
              {
-                 var result = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(wellCalibrationTestData.GetAttribute("WellCalibrationOperation_pk"), wellCalibrationTestDataTable), PredicateOperator.IS_NOT_NULL);
-                 return result;
+                 return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(wellCalibrationTestData.GetAttribute("WellCalibrationOperation_pk"), wellCalibrationTestDataTable), PredicateOperator.IS_NOT_NULL);
              }
              if (criteria.WellCalibrationOperation.Operator == PredicateOperator.EQUAL_TO)
              {

@@ -484,8 +484,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         {
             var rates = ActivePorts.Where(p => p.GasRate.IsNotNaN()).Select(p=> p.GasRate);
             if (!rates.Any()) { return double.NaN;}
-            var totalRate = rates.Sum();
-            return totalRate;
+            return rates.Sum();
         }
 
         /// <summary>

@@ -19,13 +19,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = Model;
                 if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("AssociatedCompositionalFluidId"), simpleTableReference), PredicateOperator.IS_NULL);
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("AssociatedCompositionalFluidId"), simpleTableReference), PredicateOperator.IS_NULL);
                 }
                 if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("AssociatedCompositionalFluidId"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("AssociatedCompositionalFluidId"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.EQUAL_TO)
                 {
@@ -85,13 +83,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel model = Model;
                 if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("AssociatedMFLFluidId"), simpleTableReference), PredicateOperator.IS_NULL);
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("AssociatedMFLFluidId"), simpleTableReference), PredicateOperator.IS_NULL);
                 }
                 if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional conditional = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("AssociatedMFLFluidId"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
-                    return conditional;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entity.GetAttribute("AssociatedMFLFluidId"), simpleTableReference), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.EQUAL_TO)
                 {

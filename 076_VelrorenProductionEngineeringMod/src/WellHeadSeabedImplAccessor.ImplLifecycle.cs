@@ -132,13 +132,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 IModel metaModel = this.Model;
                 if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("FLUID"), reference), PredicateOperator.IS_NULL);
-                    return cond;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("FLUID"), reference), PredicateOperator.IS_NULL);
                 }
                 else if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional cond = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("FLUID"), reference), PredicateOperator.IS_NOT_NULL);
-                    return cond;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(entityDefinition.GetAttribute("FLUID"), reference), PredicateOperator.IS_NOT_NULL);
                 }
                 else if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.EQUAL_TO)
                 {

@@ -34,13 +34,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 // optimize IS_NULL,IS_NOT_NULL for null value,
                 if (criteria.OverrideDeWaardCorrosionModel.Operator == PredicateOperator.IS_NULL)
                 {
-                    IConditional invCons0OverrideDeWaardCorrosionModelPredicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(invCons0Entity.GetAttribute(@"overridedewaardcorrosionmodel"), invCons0TableRef), PredicateOperator.IS_NULL);
-                    return invCons0OverrideDeWaardCorrosionModelPredicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(invCons0Entity.GetAttribute(@"overridedewaardcorrosionmodel"), invCons0TableRef), PredicateOperator.IS_NULL);
                 }
                 if (criteria.OverrideDeWaardCorrosionModel.Operator == PredicateOperator.IS_NOT_NULL)
                 {
-                    IConditional invCons0OverrideDeWaardCorrosionModelPredicate = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(invCons0Entity.GetAttribute(@"overridedewaardcorrosionmodel"), invCons0TableRef), PredicateOperator.IS_NOT_NULL);
-                    return invCons0OverrideDeWaardCorrosionModelPredicate;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(invCons0Entity.GetAttribute(@"overridedewaardcorrosionmodel"), invCons0TableRef), PredicateOperator.IS_NOT_NULL);
                 }
                 if (criteria.OverrideDeWaardCorrosionModel.Operator == PredicateOperator.EQUAL_TO)
                 {

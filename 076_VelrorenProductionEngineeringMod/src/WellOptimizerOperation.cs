@@ -792,8 +792,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       List<string> groupNames = operation.GroupEntities
         .Select(
           group => group.Name).ToList();
-      bool result = groupNames.Count() == groupNames.Distinct().Count();
-      return result;
+      return groupNames.Count() == groupNames.Distinct().Count();
     }
     public static IEnumerable<WellHead> WellHeads
     {
@@ -809,8 +808,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           Top = 1
         };
 
-        IList<WellHead> result = ((IDomainObject)model).FacadeAccessor.Query<WellHead>(model.DataSource, criteria);
-        return result;
+        return ((IDomainObject)model).FacadeAccessor.Query<WellHead>(model.DataSource, criteria);
       }
     }
 
@@ -826,9 +824,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           Top = 1
         };
 
-        IEnumerable<Flowline> result =
-          ((IDomainObject)model).FacadeAccessor.Query<Flowline>(model.DataSource, criteria).Where(f => f.GetConnections().Count() > 1);
-        return result;
+        return ((IDomainObject)model).FacadeAccessor.Query<Flowline>(model.DataSource, criteria).Where(f => f.GetConnections().Count() > 1);
       }
     }
 
@@ -845,8 +841,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
           Top = 1
         };
 
-        IEnumerable<Sink> result = ((IDomainObject)model).FacadeAccessor.Query<Sink>(model.DataSource, criteria).Where(s => s.GetConnections().Any());
-        return result;
+        return ((IDomainObject)model).FacadeAccessor.Query<Sink>(model.DataSource, criteria).Where(s => s.GetConnections().Any());
       }
     }
 
@@ -1018,8 +1013,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         extraLoad["model_path"] = Path.GetFileName(tntFullPath);
       }
 
-      string result = JsonConvert.SerializeObject(extraLoad, Formatting.Indented);
-      return result;
+      return JsonConvert.SerializeObject(extraLoad, Formatting.Indented);
     }
 
     /*
@@ -1042,8 +1036,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       AddFullNameSpaceToNode(keyOnlyDictionary, typeof(Timeout), "timeout");
       ForceNamespaceOnEnums(keyOnlyDictionary);
 
-      string result = JsonConvert.SerializeObject(keyOnlyDictionary, indented?Formatting.Indented:Formatting.None);
-      return result;
+      return JsonConvert.SerializeObject(keyOnlyDictionary, indented?Formatting.Indented:Formatting.None);
     }
 
     private static void ForceNamespaceOnEnums(Dictionary<string, object> payload)

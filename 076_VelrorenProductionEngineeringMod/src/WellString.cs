@@ -1053,8 +1053,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 .ToList();
             if (!tubingTailPipeSections.Any()) return 0;
 
-            var totalLength = tubingTailPipeSections.Max(s => s.TopMeasuredDepth + s.Length);
-            return totalLength;
+            return tubingTailPipeSections.Max(s => s.TopMeasuredDepth + s.Length);
         }
 
 
@@ -1482,8 +1481,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
             if (tubing != null || !includeNearest) return tubing;
 
-            var casingSection = GetDeepestCasingSection(out _);
-            return casingSection;
+            return GetDeepestCasingSection(out _);
         }
         
 
@@ -1854,8 +1852,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
             
             var filteredList = DownholeEquipment.Where(e => IsEquipmentActive(e)&&range.IsWithin(e.Location));
             if(!orderByDepth) return filteredList;
-            var orderedList = filteredList.OrderBy(e=>e.Location.Depth);
-            return orderedList;
+            return filteredList.OrderBy(e=>e.Location.Depth);
         }
 
         public IEnumerable<Equipment> EquipmentsInRangeNotTailPipeOrderedByDepth(DoubleRange range = null)

@@ -286,13 +286,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var metaModel = this.Model;
                 if (Equals(criteria.Borehole.Operator, PredicateOperator.IS_NULL))
                 {
-                    var test = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(Attribute_FromBorehole_ID_Q2_Aafu8Km7fOB8UBJuxfuUg), tableAlias), PredicateOperator.IS_NULL);
-                    return test;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(Attribute_FromBorehole_ID_Q2_Aafu8Km7fOB8UBJuxfuUg), tableAlias), PredicateOperator.IS_NULL);
                 }
                 if (Equals(criteria.Borehole.Operator, PredicateOperator.IS_NOT_NULL))
                 {
-                    var test = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(Attribute_FromBorehole_ID_Q2_Aafu8Km7fOB8UBJuxfuUg), tableAlias), PredicateOperator.IS_NOT_NULL);
-                    return test;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(Attribute_FromBorehole_ID_Q2_Aafu8Km7fOB8UBJuxfuUg), tableAlias), PredicateOperator.IS_NOT_NULL);
                 }
                 if (Equals(criteria.Borehole.Operator, PredicateOperator.EQUAL_TO))
                 {
@@ -498,13 +496,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
                 var metaModel = this.Model;
                 if (Equals(criteria.StreamOutlet.Operator, PredicateOperator.IS_NULL))
                 {
-                    var test = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(EquipmentInterface_Outlets_ID_Qteh_c58KWmOB8UBJuxfuUg), tableAlias), PredicateOperator.IS_NULL);
-                    return test;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(EquipmentInterface_Outlets_ID_Qteh_c58KWmOB8UBJuxfuUg), tableAlias), PredicateOperator.IS_NULL);
                 }
                 if (Equals(criteria.StreamOutlet.Operator, PredicateOperator.IS_NOT_NULL))
                 {
-                    var test = StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(EquipmentInterface_Outlets_ID_Qteh_c58KWmOB8UBJuxfuUg), tableAlias), PredicateOperator.IS_NOT_NULL);
-                    return test;
+                    return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(queryEntity.GetAttribute(EquipmentInterface_Outlets_ID_Qteh_c58KWmOB8UBJuxfuUg), tableAlias), PredicateOperator.IS_NOT_NULL);
                 }
                 if (Equals(criteria.StreamOutlet.Operator, PredicateOperator.EQUAL_TO))
                 {

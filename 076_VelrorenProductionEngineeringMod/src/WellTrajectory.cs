@@ -422,8 +422,7 @@ public partial class WellTrajectory : ModelItem, IWellTrajectory
         var numerator = firstX * secondY - secondX * firstY + targetY * (secondX - firstX);
         var denominator = secondY - firstY;
         var intersectionX = numerator / denominator;
-        var distance = Flowline.CalculateMeasuredDistance(intersectionX, targetY, firstX, firstY);
-        return distance;
+        return Flowline.CalculateMeasuredDistance(intersectionX, targetY, firstX, firstY);
     }
     #endregion
 
@@ -485,8 +484,7 @@ public partial class WellTrajectory : ModelItem, IWellTrajectory
 
             var tvd = measurement.TrueVerticalDepth - previous.TrueVerticalDepth;
             var dumx21 = tvd / Math.Cos(previous.Inclination);
-            var mdOfMeasurement = previous.MeasuredDepth + dumx21;
-            return mdOfMeasurement;
+            return previous.MeasuredDepth + dumx21;
         }
 
         /// <summary>
@@ -503,8 +501,7 @@ public partial class WellTrajectory : ModelItem, IWellTrajectory
             }
 
             var md = measurement.MeasuredDepth - previous.MeasuredDepth;
-            var tvd = previous.TrueVerticalDepth + (md * Math.Cos(previous.Inclination));
-            return tvd;
+            return previous.TrueVerticalDepth + (md * Math.Cos(previous.Inclination));
         }
 
         /// <summary>
@@ -576,8 +573,7 @@ public partial class WellTrajectory : ModelItem, IWellTrajectory
                 return Double.NaN;
             }
 
-            var horizontalDisplacement = previousOffset + Math.Sqrt((Math.Pow(md, 2) - Math.Pow(tvd, 2)));
-            return horizontalDisplacement;
+            return previousOffset + Math.Sqrt((Math.Pow(md, 2) - Math.Pow(tvd, 2)));
         }
     }
 

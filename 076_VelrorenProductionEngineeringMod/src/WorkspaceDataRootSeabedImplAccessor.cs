@@ -220,8 +220,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
       /// <seealso cref="IDomainObjectImplAccessor.NewImpl"/> 
       protected override IImplWorkspaceDataRoot MakeNewImpl(object[] initValuePairs)
       {
-         IImplWorkspaceDataRoot newImpl = new WorkspaceDataRootSeabedImpl(base.Cache, this, base.DataSource, initValuePairs); 
-         return newImpl; 
+         return new WorkspaceDataRootSeabedImpl(base.Cache, this, base.DataSource, initValuePairs); 
       }
 
       /// <summary>

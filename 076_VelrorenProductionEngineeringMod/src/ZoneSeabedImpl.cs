@@ -54,8 +54,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         /// </summary>
         public static ZoneMaterial ConvertToZoneMaterial(string originalValue)
         {
-            ZoneMaterial result = EnumHelper.FromString<ZoneMaterial>(originalValue);
-            return result;
+            return EnumHelper.FromString<ZoneMaterial>(originalValue);
         }
 
         private CacheReference<IImplBlackOilFluid> AssociatedBlackOilFluidCache = new CacheReference<IImplBlackOilFluid>();

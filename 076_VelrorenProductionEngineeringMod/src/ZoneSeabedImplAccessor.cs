@@ -295,15 +295,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional result =
-						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("BlackOilFluidFK"), zoneFKTable), PredicateOperator.IS_NULL); 
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("BlackOilFluidFK"), zoneFKTable), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional result =
-						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("BlackOilFluidFK"), zoneFKTable), PredicateOperator.IS_NOT_NULL); 
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("BlackOilFluidFK"), zoneFKTable), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AssociatedBlackOilFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -370,15 +366,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional result =
-						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("CompositionalFluidFK"), zoneFKTable), PredicateOperator.IS_NULL); 
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("CompositionalFluidFK"), zoneFKTable), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional result =
-						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("CompositionalFluidFK"), zoneFKTable), PredicateOperator.IS_NOT_NULL); 
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("CompositionalFluidFK"), zoneFKTable), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AssociatedCompositionalFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -445,15 +437,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional result =
-						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("MFLFluidFK"), zoneFKTable), PredicateOperator.IS_NULL); 
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("MFLFluidFK"), zoneFKTable), PredicateOperator.IS_NULL);
 				}
 				if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional result =
-						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("MFLFluidFK"), zoneFKTable), PredicateOperator.IS_NOT_NULL); 
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("MFLFluidFK"), zoneFKTable), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.AssociatedMFLFluid.Operator == PredicateOperator.EQUAL_TO)
 				{
@@ -627,15 +615,11 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
 				if (criteria.Network.Operator == PredicateOperator.IS_NULL)
 				{
-					IConditional result =
-						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("NetworkFK"), zoneFKTable), PredicateOperator.IS_NULL); 
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("NetworkFK"), zoneFKTable), PredicateOperator.IS_NULL);
 				}
 				if (criteria.Network.Operator == PredicateOperator.IS_NOT_NULL)
 				{
-					IConditional result =
-						StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("NetworkFK"), zoneFKTable), PredicateOperator.IS_NOT_NULL); 
-					return result;
+					return StarfishQueryFactory.CreatePredicate(StarfishQueryFactory.CreateAttributeOperand(zoneFK.GetAttribute("NetworkFK"), zoneFKTable), PredicateOperator.IS_NOT_NULL);
 				}
 				if (criteria.Network.Operator == PredicateOperator.EQUAL_TO)
 				{
