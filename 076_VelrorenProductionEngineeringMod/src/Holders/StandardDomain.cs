@@ -398,14 +398,14 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in BlackOilFluidSeabedImplAccessor.3.cs.
+    // Used in BlackOilFluidSeabedImplAccessor.COFractionToDeadOilViscosity2Conditions.cs.
     internal static partial class BlackOilFluidImpl
     {
         internal const string TablePrefix2 = "TablePrefix2";
         internal const string ValueParameterName = "ValueParameterName";
     }
 
-    // Used in BlackOilFluidSeabedImplAccessor.10.cs.
+    // Used in BlackOilFluidSeabedImplAccessor.QueryFromCriteria.cs.
     internal static partial class BlackOilFluidSeabedAccessor
     {
         internal const string APIAttributeName = "APIAttributeName";
@@ -3196,7 +3196,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string DC_THICKNESS_COLUMN_NAME = "DC_THICKNESS_COLUMN_NAME";
     }
 
-    // Used in BlackOilFluidSeabedImplAccessor.3.cs.
+    // Used in BlackOilFluidSeabedImplAccessor.COFractionToDeadOilViscosity2Conditions.cs.
     internal static partial class SeabedEntities
     {
         internal static partial class BlackOilFluidSeabedImplEntities
