@@ -39,7 +39,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string propertyName_BaseMap = "propertyName_BaseMap";
     }
 
-    // Used in BoundaryPairSeabedImplAccessor.5.cs.
+    // Used in BoundaryPairSeabedImplAccessor.PressureToWaterCutConditions.cs.
     internal static partial class AbstractGeneratedImpl
     {
         internal const string DbaoFeature = "DbaoFeature";
@@ -758,7 +758,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string WGR = "WGR";
     }
 
-    // Used in ArchiveHelpers.cs, BoundaryPairSeabedImplAccessor.7.cs, CoatingHeatTransferSeabedImplAccessor.cs, FileArchiveManager.cs and others.
+    // Used in ArchiveHelpers.cs, BoundaryPairSeabedImplAccessor.QueryFromCriteria.cs, CoatingHeatTransferSeabedImplAccessor.cs, FileArchiveManager.cs and others.
     internal static partial class Constants
     {
         internal const string ATTR_IPR_APPLY_TO_NODAL = "ATTR_IPR_APPLY_TO_NODAL";
@@ -3315,7 +3315,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string TABLE_Sensitivityvariables = "TABLE_Sensitivityvariables";
     }
 
-    // Used in BoundaryPairSeabedImplAccessor.3.cs.
+    // Used in BoundaryPairSeabedImplAccessor.InjectionRateToLiquidLevelConditions.cs.
     internal static partial class StandardDomainEntities
     {
         internal const string BOUNDARYPAIR = "BOUNDARYPAIR";
