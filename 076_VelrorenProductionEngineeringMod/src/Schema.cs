@@ -1,7 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain.Schema
 {
     // The names of the Seabed entities and attributes that the query processors name through this
-    // namespace (CompositionalFluidSeabedImplAccessor.4.cs); the same names that the other parts of
+    // namespace (CompositionalFluidSeabedImplAccessor.SaltWaterTemperatureToTotalDissolvedSolidsConditions.cs); the same names that the other parts of
     // those accessors give as plain strings.
 
     /// <summary>The entity every model item is stored in.</summary>

@@ -116,7 +116,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string N_EXPONENT = "N_EXPONENT";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.6.cs, ConnectionSeabedImplAccessor.cs, DistributedCompletionModelSeabedImplAccessor.5.cs, ForchheimerCompletionModelSeabedImplAccessor.cs and others.
+    // Used in CompositionalFluidSeabedImplAccessor.QueryFromCriteria.cs, ConnectionSeabedImplAccessor.cs, DistributedCompletionModelSeabedImplAccessor.5.cs, ForchheimerCompletionModelSeabedImplAccessor.cs and others.
     internal static partial class AttributeNames
     {
         internal const string ATTRIBUTE_ENDEQUIPMENT = "ATTRIBUTE_ENDEQUIPMENT";
@@ -229,7 +229,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Model = "Model";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.5.cs.
+    // Used in CompositionalFluidSeabedImplAccessor.UseBraunerUllmanEquationToVandUserk2Conditions.cs.
     internal static partial class AttributeSeabedNames
     {
         internal const string BRAUNERULLMANID = "BRAUNERULLMANID";
@@ -1411,7 +1411,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string CalibrationPointEntity = "CalibrationPointEntity";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.6.cs, CompressorCatalogDataSeabedImpl.cs, ConnectionSeabedImplAccessor.cs, DistributedCompletionModelSeabedImplAccessor.5.cs and others.
+    // Used in CompositionalFluidSeabedImplAccessor.QueryFromCriteria.cs, CompressorCatalogDataSeabedImpl.cs, ConnectionSeabedImplAccessor.cs, DistributedCompletionModelSeabedImplAccessor.5.cs and others.
     internal static partial class EntityNames
     {
         internal const string COMPRESSOR_CURVE_DATA = "COMPRESSOR_CURVE_DATA";
@@ -1434,7 +1434,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string BlackOilCalibrationCalibrationPointAssociation = "BlackOilCalibrationCalibrationPointAssociation";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.5.cs.
+    // Used in CompositionalFluidSeabedImplAccessor.UseBraunerUllmanEquationToVandUserk2Conditions.cs.
     internal static partial class EntitySeabedNames
     {
         internal const string BRAUNERULLMAN = "BRAUNERULLMAN";
@@ -1502,7 +1502,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string NOTES = "NOTES";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.5.cs.
+    // Used in CompositionalFluidSeabedImplAccessor.UseBraunerUllmanEquationToVandUserk2Conditions.cs.
     internal static partial class FluidSeabedImplAccessorResources
     {
         internal const string TABLE_NAME = "TABLE_NAME";
@@ -2437,7 +2437,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string sf1_netTolerance = "sf1_netTolerance";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.5.cs.
+    // Used in CompositionalFluidSeabedImplAccessor.UseBraunerUllmanEquationToVandUserk2Conditions.cs.
     internal static partial class ParameterSeabedNames
     {
         internal const string UNLABELLED_PARAMETER_NAME = "UNLABELLED_PARAMETER_NAME";
@@ -3066,7 +3066,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string UpstreamCoolerModel = "UpstreamCoolerModel";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.2.cs.
+    // Used in CompositionalFluidSeabedImplAccessor.BariumIonToComponentFractionTypeConditions.cs.
     internal static partial class STAR_Others
     {
         internal const string CompositionalFluids_TableName = "CompositionalFluids_TableName";
