@@ -1006,7 +1006,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string ToolcalMtc = "ToolcalMtc";
     }
 
-    // Used in DarcyCompletionModelSeabedImplAccessor.3.cs.
+    // Used in DarcyCompletionModelSeabedImplAccessor.CompletionVerticalPermRatioToDamagedZoneThicknessConditions.cs.
     internal static partial class DarcyCompletionModelEntityConstants
     {
         internal const string DC_ENTITY_NAME = "DC_ENTITY_NAME";
@@ -1825,7 +1825,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string PROP_SeparatedFluid = "PROP_SeparatedFluid";
     }
 
-    // Used in DarcyCompletionModelSeabedImplAccessor.4.cs.
+    // Used in DarcyCompletionModelSeabedImplAccessor.DeviationSkinToFractureHalfLengthConditions.cs.
     internal static partial class IdrsAttributeTypeNames
     {
         internal const string DeviationSkinStoredValue = "DeviationSkinStoredValue";
@@ -1836,13 +1836,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string FractureHalfLength = "FractureHalfLength";
     }
 
-    // Used in DarcyCompletionModelSeabedImplAccessor.4.cs.
+    // Used in DarcyCompletionModelSeabedImplAccessor.DeviationSkinToFractureHalfLengthConditions.cs.
     internal static partial class IdrsEntityTypeNames
     {
         internal const string TabularEntity = "TabularEntity";
     }
 
-    // Used in DarcyCompletionModelSeabedImplAccessor.4.cs.
+    // Used in DarcyCompletionModelSeabedImplAccessor.DeviationSkinToFractureHalfLengthConditions.cs.
     internal static partial class IdrsUnitOfMeasureNames
     {
         internal const string Fraction = "Fraction";
@@ -2244,7 +2244,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string C_SIMID_PROPERTYNAME = "C_SIMID_PROPERTYNAME";
     }
 
-    // Used in DarcyCompletionModelSeabedImplAccessor.2.cs.
+    // Used in DarcyCompletionModelSeabedImplAccessor.FactoryAndCalculateMechanicalSkinToCompactedZonePermRatioConditions.cs.
     internal static partial class Names
     {
         internal static partial class ParameterNames
@@ -3183,7 +3183,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string GAUGE = "GAUGE";
     }
 
-    // Used in DarcyCompletionModelSeabedImplAccessor.3.cs.
+    // Used in DarcyCompletionModelSeabedImplAccessor.CompletionVerticalPermRatioToDamagedZoneThicknessConditions.cs.
     internal static partial class SeabedConstants
     {
         internal const string DAMAGED_ZONE_REFERENCE_ENTITY_NAME = "DAMAGED_ZONE_REFERENCE_ENTITY_NAME";
@@ -3428,7 +3428,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string NamedItemIsVisiblePropertyName = "NamedItemIsVisiblePropertyName";
     }
 
-    // Used in DarcyCompletionModelSeabedImplAccessor.4.cs.
+    // Used in DarcyCompletionModelSeabedImplAccessor.DeviationSkinToFractureHalfLengthConditions.cs.
     internal static partial class StarfishQuerable
     {
         internal const string TabularEntity = "TabularEntity";
@@ -3751,7 +3751,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in DarcyCompletionModelSeabedImplAccessor.8.cs.
+    // Used in DarcyCompletionModelSeabedImplAccessor.UseVogelBelowBubblepointToWellCompletionTypeConditions.cs.
     internal static partial class UnitType
     {
         internal const string UT_NODIM = "UT_NODIM";
