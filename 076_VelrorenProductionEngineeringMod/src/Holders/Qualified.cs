@@ -258,7 +258,7 @@ namespace Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query
         }
     }
 
-    // Used in DistributedCompletionModelSeabedImplAccessor.5.cs.
+    // Used in DistributedCompletionModelSeabedImplAccessor.GravelPackSkinToLocationXPosConditions.cs.
     internal static partial class OperatorFunctions
     {
         internal const string CONDITIONAL = "CONDITIONAL";

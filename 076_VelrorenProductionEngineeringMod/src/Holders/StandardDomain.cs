@@ -116,7 +116,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string N_EXPONENT = "N_EXPONENT";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.QueryFromCriteria.cs, ConnectionSeabedImplAccessor.cs, DistributedCompletionModelSeabedImplAccessor.5.cs, ForchheimerCompletionModelSeabedImplAccessor.cs and others.
+    // Used in CompositionalFluidSeabedImplAccessor.QueryFromCriteria.cs, ConnectionSeabedImplAccessor.cs, DistributedCompletionModelSeabedImplAccessor.GravelPackSkinToLocationXPosConditions.cs, ForchheimerCompletionModelSeabedImplAccessor.cs and others.
     internal static partial class AttributeNames
     {
         internal const string ATTRIBUTE_ENDEQUIPMENT = "ATTRIBUTE_ENDEQUIPMENT";
@@ -1210,7 +1210,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string c_KeyVersionInfo = "c_KeyVersionInfo";
     }
 
-    // Used in DistributedCompletionModelSeabedImplAccessor.4.cs.
+    // Used in DistributedCompletionModelSeabedImplAccessor.DeviationSkinToGravelPackPermeabilityConditions.cs.
     internal static partial class DomainAttributeNames
     {
         internal const string DEVIATIONSKIN = "DEVIATIONSKIN";
@@ -1245,7 +1245,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string VFPTablesOperation = "VFPTablesOperation";
     }
 
-    // Used in DistributedCompletionModelSeabedImplAccessor.4.cs.
+    // Used in DistributedCompletionModelSeabedImplAccessor.DeviationSkinToGravelPackPermeabilityConditions.cs.
     internal static partial class DomainEntityNames
     {
         internal const string COMPLETION_MODEL = "COMPLETION_MODEL";
@@ -1411,7 +1411,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string CalibrationPointEntity = "CalibrationPointEntity";
     }
 
-    // Used in CompositionalFluidSeabedImplAccessor.QueryFromCriteria.cs, CompressorCatalogDataSeabedImpl.cs, ConnectionSeabedImplAccessor.cs, DistributedCompletionModelSeabedImplAccessor.5.cs and others.
+    // Used in CompositionalFluidSeabedImplAccessor.QueryFromCriteria.cs, CompressorCatalogDataSeabedImpl.cs, ConnectionSeabedImplAccessor.cs, DistributedCompletionModelSeabedImplAccessor.GravelPackSkinToLocationXPosConditions.cs and others.
     internal static partial class EntityNames
     {
         internal const string COMPRESSOR_CURVE_DATA = "COMPRESSOR_CURVE_DATA";
@@ -3672,7 +3672,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string ESPMotorCatalogData = "ESPMotorCatalogData";
     }
 
-    // Used in DistributedCompletionModelSeabedImplAccessor.4.cs.
+    // Used in DistributedCompletionModelSeabedImplAccessor.DeviationSkinToGravelPackPermeabilityConditions.cs.
     internal static partial class TableAliases
     {
         internal const string Location = "Location";
@@ -3684,7 +3684,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string self = "self";
     }
 
-    // Used in DistributedCompletionModelSeabedImplAccessor.6.cs, PerforationGunSeabedImplAccessor.DiameterAndHardwareConditions.cs, ReciprocatingCompressorCurveDataSeabedImpl.cs, VFPTablesOperationSeabedImplAccessor.cs.
+    // Used in DistributedCompletionModelSeabedImplAccessor.PerforationLengthToRatioTypeConditions.cs, PerforationGunSeabedImplAccessor.DiameterAndHardwareConditions.cs, ReciprocatingCompressorCurveDataSeabedImpl.cs, VFPTablesOperationSeabedImplAccessor.cs.
     internal static partial class TableNames
     {
         internal const string PERFORATIONGUN = "PERFORATIONGUN";
