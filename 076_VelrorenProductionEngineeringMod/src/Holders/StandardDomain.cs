@@ -16,7 +16,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Col_updateUser = "Col_updateUser";
     }
 
-    // Used in ESPSeabedImplAccessor.5.cs.
+    // Used in ESPSeabedImplAccessor.HeadFactorToMinFlowRateConditions.cs.
     internal static partial class ATTRIBUTE_NAMES
     {
         internal const string HEADFACTOR = "HEADFACTOR";
@@ -1280,7 +1280,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string WellHeadPipelineTemplate = "WellHeadPipelineTemplate";
     }
 
-    // Used in ESPSeabedImplAccessor.5.cs.
+    // Used in ESPSeabedImplAccessor.HeadFactorToMinFlowRateConditions.cs.
     internal static partial class ENTITY_NAMES
     {
         internal const string ESP = "ESP";
@@ -1344,13 +1344,13 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Name_BlackOilFc_WaterMethod_UsePressureCorrelation = "Name_BlackOilFc_WaterMethod_UsePressureCorrelation";
     }
 
-    // Used in ESPSeabedImplAccessor.3.cs.
+    // Used in ESPSeabedImplAccessor.CatalogDataToDiameterConditions.cs.
     internal static partial class ESPCatalogDataSeabed
     {
         internal const string ATTR_CATEGORY = "ATTR_CATEGORY";
     }
 
-    // Used in ESPSeabedImplAccessor.3.cs.
+    // Used in ESPSeabedImplAccessor.CatalogDataToDiameterConditions.cs.
     internal static partial class ESPSeabed
     {
         internal const string ATTR_CATALOGDATA = "ATTR_CATALOGDATA";
@@ -1903,7 +1903,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string GLDesignOperationClassName = "GLDesignOperationClassName";
     }
 
-    // Used in ESPSeabedImplAccessor.3.cs.
+    // Used in ESPSeabedImplAccessor.CatalogDataToDiameterConditions.cs.
     internal static partial class InfrastructureConstants
     {
         internal const string QueryParameterNamePrefix = "QueryParameterNamePrefix";
@@ -3007,7 +3007,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string SensitivityDescTransientFlowRateMass = "SensitivityDescTransientFlowRateMass";
     }
 
-    // Used in ESPSeabedImplAccessor.9.cs, EngineSettingsHelper.cs, GaugeSeabedImplAccessor.cs, ModelItemSeabedImplAccessor.ImplLifecycle.cs and others.
+    // Used in ESPSeabedImplAccessor.ConcreteSubtypeNames.cs, EngineSettingsHelper.cs, GaugeSeabedImplAccessor.cs, ModelItemSeabedImplAccessor.ImplLifecycle.cs and others.
     internal static partial class Resources
     {
         internal const string AdvancedWellToConventionalWellLog = "AdvancedWellToConventionalWellLog";
@@ -3624,7 +3624,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string VERSION_INFO = "VERSION_INFO";
     }
 
-    // Used in ESPSeabedImplAccessor.5.cs.
+    // Used in ESPSeabedImplAccessor.HeadFactorToMinFlowRateConditions.cs.
     internal static partial class TABLE_ALIASES
     {
         internal const string ESP = "ESP";
