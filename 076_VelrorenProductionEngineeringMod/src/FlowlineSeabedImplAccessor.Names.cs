@@ -3,7 +3,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
     using Velroren.Production.Engineering.Model.Infrastructure.Toolkit.Query;
 
     /// <summary>
-    /// Names the parameter of a reference query (FlowlineSeabedImplAccessor.7.cs) after the extent,
+    /// Names the parameter of a reference query (FlowlineSeabedImplAccessor.OverrideMAOPModelToOverrideTpaCorrosionModelConditions.cs) after the extent,
     /// the metamodel, that the query runs in.
     /// </summary>
     internal static class ImplInfraCommsHelper

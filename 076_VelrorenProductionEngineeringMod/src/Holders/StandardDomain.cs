@@ -1468,7 +1468,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Injector_GasWaterRatioType = "Injector_GasWaterRatioType";
     }
 
-    // Used in FlowlineSeabedImplAccessor.10.cs.
+    // Used in FlowlineSeabedImplAccessor.UseDepthToWaterInterpolationMethodConditions.cs.
     internal static partial class EquipmentElementNames
     {
         internal const string EQUIPMENT = "EQUIPMENT";
@@ -1887,7 +1887,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string ENTITY_KEY = "ENTITY_KEY";
     }
 
-    // Used in FlowlineSeabedImplAccessor.7.cs.
+    // Used in FlowlineSeabedImplAccessor.OverrideMAOPModelToOverrideTpaCorrosionModelConditions.cs.
     internal static partial class ImplSchemaConstants
     {
         internal const string AttributeModelId = "AttributeModelId";
@@ -1940,7 +1940,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in FlowlineSeabedImplAccessor.10.cs.
+    // Used in FlowlineSeabedImplAccessor.UseDepthToWaterInterpolationMethodConditions.cs.
     internal static partial class LayoutTables
     {
         internal const string STARFISH_LAYOUT = "STARFISH_LAYOUT";
@@ -2881,7 +2881,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Unknown = "Unknown";
     }
 
-    // Used in ESPMotorCoefficientSeabedImpl.cs, FlowlineSeabedImplAccessor.10.cs, WellOptimizerOperationSeabedImplAccessor.ImplLifecycle.cs.
+    // Used in ESPMotorCoefficientSeabedImpl.cs, FlowlineSeabedImplAccessor.UseDepthToWaterInterpolationMethodConditions.cs, WellOptimizerOperationSeabedImplAccessor.ImplLifecycle.cs.
     internal static partial class QueryParameterNames
     {
         internal const string ENTITY_ID = "ENTITY_ID";
@@ -3440,7 +3440,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string BlackOilThermalData = "BlackOilThermalData";
     }
 
-    // Used in FlowlineSeabedImplAccessor.10.cs.
+    // Used in FlowlineSeabedImplAccessor.UseDepthToWaterInterpolationMethodConditions.cs.
     internal static partial class StarfishTableColumns
     {
         internal const string STARFISHFLINE_USEDEPTH = "STARFISHFLINE_USEDEPTH";
