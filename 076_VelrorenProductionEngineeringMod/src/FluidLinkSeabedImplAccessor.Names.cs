@@ -1,7 +1,7 @@
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     // The fluid link's table, alias, attributes and query parameter names that
-    // FluidLinkSeabedImplAccessor.6.cs reads: the columns FluidLinkSeabedImpl stores its values in.
+    // FluidLinkSeabedImplAccessor.LGRToUseConingDataConditions.cs reads: the columns FluidLinkSeabedImpl stores its values in.
     internal static partial class SeabedConstants
     {
         internal const string FLUID_LINK_TABLE = "FLUID_LINK_SEABED";
