@@ -1385,7 +1385,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in GLDesignOperationSeabedImplAccessor.7.cs.
+    // Used in GLDesignOperationSeabedImplAccessor.PressureDropToSolutionPointTypeConditions.cs.
     internal static partial class EntityAliases
     {
         internal const string P4D_GL_DESIGN_OPERATION = "P4D_GL_DESIGN_OPERATION";
@@ -1508,7 +1508,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string TABLE_NAME = "TABLE_NAME";
     }
 
-    // Used in GLDesignOperationSeabedImplAccessor.12.cs.
+    // Used in GLDesignOperationSeabedImplAccessor.QueryFromCriteria.cs.
     internal static partial class G
     {
         internal const string sbiIID_ = "sbiIID_";
@@ -1897,7 +1897,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string FlowlineTable = "FlowlineTable";
     }
 
-    // Used in GLDesignOperationSeabedImplAccessor.7.cs.
+    // Used in GLDesignOperationSeabedImplAccessor.PressureDropToSolutionPointTypeConditions.cs.
     internal static partial class ImplStrings
     {
         internal const string GLDesignOperationClassName = "GLDesignOperationClassName";
@@ -3972,7 +3972,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string VpcGasLiftValve = "VpcGasLiftValve";
     }
 
-    // Used in GLDesignOperationSeabedImplAccessor.12.cs.
+    // Used in GLDesignOperationSeabedImplAccessor.QueryFromCriteria.cs.
     internal static partial class a
     {
         internal const string aCATG_ = "aCATG_";
@@ -4023,7 +4023,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string aWEL_ = "aWEL_";
     }
 
-    // Used in GLDesignOperationSeabedImplAccessor.12.cs.
+    // Used in GLDesignOperationSeabedImplAccessor.QueryFromCriteria.cs.
     internal static partial class d
     {
         internal const string dcIID = "dcIID";
