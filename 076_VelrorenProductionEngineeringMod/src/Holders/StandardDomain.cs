@@ -1197,7 +1197,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string ESPMotorCatalogDataIdKey = "ESPMotorCatalogDataIdKey";
     }
 
-    // Used in LocalConstraintItemSeabedImplAccessor.4.cs.
+    // Used in LocalConstraintItemSeabedImplAccessor.MaxEvrToMaxLiquidRateConditions.cs.
     internal static partial class DiagnosticRes
     {
         internal const string EmptyString = "EmptyString";
@@ -2425,7 +2425,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         }
     }
 
-    // Used in LocalConstraintItemSeabedImplAccessor.8.cs, ModelSeabedImplAccessor.NameAndNetSolverConditions.cs, PerforationGunSeabedImplAccessor.DiameterAndHardwareConditions.cs.
+    // Used in LocalConstraintItemSeabedImplAccessor.SiblingWellIdToWellMayShutInConditions.cs, ModelSeabedImplAccessor.NameAndNetSolverConditions.cs, PerforationGunSeabedImplAccessor.DiameterAndHardwareConditions.cs.
     internal static partial class ParameterNames
     {
         internal const string DIMENSIONLESS = "DIMENSIONLESS";
