@@ -1,11 +1,11 @@
 // Written for the build: the members that the parts of FlowlineSeabedImpl name and that none of
 // them holds. The parts come from several versions of the class; the caches and uncache methods
-// they share stand under the names of FlowlineSeabedImpl.cs and FlowlineSeabedImpl.6.cs. What is
+// they share stand under the names of FlowlineSeabedImpl.cs and FlowlineSeabedImpl.CacheHandling.cs. What is
 // left is written here: the queries that load a referenced object by the key the setters store
 // (the "RID" of the override models and the pipe section, the "ID" of the rest; the simple
 // survey points by the "FlowlineOID" that their Flowline setter writes), the handlers
 // that drop a cache when its object is deleted, and the reference column reader of the setters'
-// version (FlowlineSeabedImpl.2.cs).
+// version (FlowlineSeabedImpl.OverrideDeWaardToWaterInterpolationProperties.cs).
 namespace Velroren.Production.Engineering.Model.StandardDomain
 {
     using System;
@@ -53,7 +53,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private static ISelectQuery p1j5vb0vtd59ex5o(IModel model, IStructuredQueryFactory queryFactory) => SelectByKey(model, queryFactory, "Pipe", "RID");
 
-        // The setters of FlowlineSeabedImpl.2.cs store the RID of the referenced object in the
+        // The setters of FlowlineSeabedImpl.OverrideDeWaardToWaterInterpolationProperties.cs store the RID of the referenced object in the
         // column of the property's name; the getters read it back as the object.
         private object GetColumnAsObject(IDictionaryObjectEx part, string column)
         {

@@ -2082,7 +2082,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string MetaInformationDataPath = "MetaInformationDataPath";
     }
 
-    // Used in FlowlineSeabedImpl.7.cs, MelteToBoosterParameterBagSeabedImplAccessor.cs.
+    // Used in FlowlineSeabedImpl.ExecuteOnDomainObjectFields.cs, MelteToBoosterParameterBagSeabedImplAccessor.cs.
     internal static partial class ModelConstants
     {
         internal const string DetailedGeographicSurveys = "DetailedGeographicSurveys";
