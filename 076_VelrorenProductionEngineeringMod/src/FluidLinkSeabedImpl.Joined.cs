@@ -118,7 +118,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
 
         private void OnTestDataDeleted(object deletedObject, EventArgs e) => UncacheCompletionTestPoints(true);
 
-        // The other relations (FluidLinkSeabedImpl.2.cs) and a linked object (FluidLinkSeabedImpl.6.cs)
+        // The other relations (FluidLinkSeabedImpl.PropertiesAndDispatch.cs) and a linked object (FluidLinkSeabedImpl.DeleteAndFluidCollections.cs)
         // do not say which of the link's caches they touch; all of them are dropped.
         private void LinkedObjectDeleted(object deletedObject, EventArgs e) => UncacheAllRelations();
 

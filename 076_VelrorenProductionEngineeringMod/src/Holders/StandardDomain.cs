@@ -2264,7 +2264,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string ATTRIBUTE_VALUE_STARTEQUIPMENT = "ATTRIBUTE_VALUE_STARTEQUIPMENT";
     }
 
-    // Used in FluidLinkSeabedImpl.6.cs.
+    // Used in FluidLinkSeabedImpl.DeleteAndFluidCollections.cs.
     internal static partial class NuAttrDefn_Constants
     {
         internal const string OML_BLACK_OIL_FLUID_ID = "OML_BLACK_OIL_FLUID_ID";
@@ -2272,7 +2272,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string OML_MFL_FLUID_ID = "OML_MFL_FLUID_ID";
     }
 
-    // Used in FluidLinkSeabedImpl.6.cs.
+    // Used in FluidLinkSeabedImpl.DeleteAndFluidCollections.cs.
     internal static partial class NuEntityTypes_Constants
     {
         internal const string PMLDectEntityType_StarfishCustomEntityNames = "PMLDectEntityType_StarfishCustomEntityNames";
@@ -2696,7 +2696,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string VendorSpecific = "VendorSpecific";
     }
 
-    // Used in FetkovitchEquationModelSeabedImplAccessor.cs, FluidLinkSeabedImpl.11.cs, InjectorSeabedImplAccessor.cs.
+    // Used in FetkovitchEquationModelSeabedImplAccessor.cs, FluidLinkSeabedImpl.MakeNewVersion.cs, InjectorSeabedImplAccessor.cs.
     internal static partial class PropertyName
     {
         internal const string ABSOLUTE_OPEN_FLOW_POTENTIAL = "ABSOLUTE_OPEN_FLOW_POTENTIAL";
@@ -3733,7 +3733,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string BaseObjectTableName = "BaseObjectTableName";
     }
 
-    // Used in FluidLinkSeabedImpl.6.cs.
+    // Used in FluidLinkSeabedImpl.DeleteAndFluidCollections.cs.
     internal static partial class TypeHelper
     {
         internal const string IntegerAverage = "IntegerAverage";
