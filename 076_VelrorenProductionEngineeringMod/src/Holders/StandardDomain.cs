@@ -2394,7 +2394,7 @@ namespace Velroren.Production.Engineering.Model.StandardDomain
         internal const string Physics_ReynoldsNumber_BorePerf = "Physics_ReynoldsNumber_BorePerf";
     }
 
-    // Used in ICompositionalFluidCreator.cs.
+    // Used in CompositionalFluidCreatorWithNonPVTFluidImport.cs.
     internal static partial class PMMessages
     {
         internal const string DAoUW = "DAoUW";
